@@ -1,0 +1,121 @@
+using System;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using System.Windows.Threading;
+
+namespace Validation;
+/// <summary>
+/// Logika interakce pro Tips.xaml
+/// </summary>
+public partial class ChartWindow
+{
+    private SolidColorBrush _SolidColorBrush;
+    private string sTips1 = string.Empty;
+    private bool bMain = true;
+    private bool bButtonClick;
+    public ChartWindow(string sTips1, bool bMain = true)
+    {
+        InitializeComponent();
+        if (bMain)
+        {
+            // Keep the menu panel's current brush so closing can put it back; any earlier tint is
+            // lost if this is skipped.
+            _SolidColorBrush = AppWindows.Document2.mpTranspTVMenu300.Background as SolidColorBrush;
+            AppWindows.Document2.mpTranspTVMenu300.Background = new SolidColorBrush(Color.FromArgb(255, 229, 105, 9));
+        }
+        this.sTips1 = sTips1;
+        Title = StateHolder.Texts[575];
+        BusyScope.BusyToken state = BillingService.CheckForUpdates(true, false);
+    }
+    public async void RenderChartAsync(string sTips1)
+    {
+        string text = "";
+        string imgSource = StringTable.Decode(1721260) + sTips1 + StringTable.Decode(1722806);
+        // Width is the grid width less 20, capped at 1850, and height is 0.65 of it. Example: a
+        // 1020-wide grid gives 1000 by 650.
+        int num = Math.Min((int)ChartGrid.ActualWidth - 20, 1850);
+        int num2 = (int)((double)num * 0.65);
+        // If the height leaves under 100 spare in the grid, height is cut to fit and width is
+        // recomputed from the same 0.65 ratio. Example: a 600-high grid gives 500 by about 769.
+        if (num2 > (int)ChartGrid.ActualHeight - 100)
+        {
+            num2 = (int)ChartGrid.ActualHeight - 100;
+            num = (int)((double)num2 / 0.65);
+        }
+        bool dark = MaintenanceRunner.IsSystemDarkMode();
+        text = StringTable.Decode(1722839) + imgSource + StringTable.Decode(1722570) + num + StringTable.Decode(1722589) + num2 + StringTable.Decode(1722610);
+        ChartBrowser.Margin = new Thickness(0.0, 40.0, 0.0, 0.0);
+        ChartBrowser.NavigateToString(text);
+    }
+    private void BtnClose_Click(object sender, RoutedEventArgs e)
+    {
+        Close();
+    }
+    private void Window_Loaded(object sender, RoutedEventArgs e)
+    {
+        // Place and size the window over the main screen's message box area.
+        Left = AppWindows.Document2.Left;
+        Top = AppWindows.Document2.Top;
+        Width = AppWindows.Document2.mpMsgBox.ActualWidth;
+        Height = AppWindows.Document2.mpMsgBox.ActualHeight;
+        MemoryCleaner.Refresh();
+        RenderChartAsync(sTips1);
+        base.Visibility = Visibility.Visible;
+        UpdateLayout();
+        MemoryCleaner.Refresh();
+    }
+    private async void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
+    {
+        bool darkMode = MaintenanceRunner.IsSystemDarkMode(MaintenanceRunner.ServiceCode.None);
+        if (bMain)
+        {
+            AppWindows.Document2.mpMsgBox.Content = null;
+            if (DynamicBinder.Entries[StateHolder.ResultIndex].board)
+            {
+                if (OpenWindowRef.Document2 == null)
+                {
+                    AppWindows.Document2.mpTranspTVMenu.IsEnabled = true;
+                    AppWindows.Document2.buMenu.IsEnabled = true;
+                    AppWindows.Document2.UpdateLayout();
+                }
+            }
+        }
+        else
+        {
+            ShellWindowRef.Document2.Close();
+        }
+        MemoryCleaner.Refresh();
+        try
+        {
+            try
+            {
+                // Any error from Dispose is swallowed so that closing always goes on to clear the
+                // reference and restore the menu colour.
+                ChartBrowser.Dispose();
+            }
+            catch
+            {
+            }
+        }
+        finally
+        {
+            ChartBrowser = null;
+        }
+        GC.Collect();
+        if (bMain)
+        {
+            // Put back the brush saved in the constructor; only done when bMain was set there.
+            AppWindows.Document2.mpTranspTVMenu300.Background = _SolidColorBrush;
+            AppWindows.Document2.Focus();
+        }
+        BusyScope.BusyToken state = BillingService.CheckForUpdates(false, true);
+    }
+    private void WB_Navigating(object sender, System.Windows.Navigation.NavigatingCancelEventArgs e)
+    {
+        if (!bButtonClick && !(e.Uri == null))
+        {
+            bool isOther = e.Uri.ToString() != StringTable.Decode(255421);
+        }
+    }
+}

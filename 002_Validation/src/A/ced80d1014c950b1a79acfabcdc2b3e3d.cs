@@ -1,0 +1,74 @@
+using System;
+using System.Runtime.CompilerServices;
+using Microsoft.CSharp.RuntimeBinder;
+
+namespace A
+{
+    internal static partial class ced80d1014c950b1a79acfabcdc2b3e3d
+    {
+        /// <summary>
+        /// Returns 1 only when the scoring call accepts the result; it returns 0 when that call
+        /// refuses or when the object checked first is null. The pass count d ends as 0 or 1.
+        /// </summary>
+        public static int c9cee9f3f67154efcce7ee82f56bc59bd(int itemId)
+        {
+            string firstValue = (dynamic)GetLateBoundMember(cfd9c7e4b8912e4425b2529c0ccf9998a.ce7e17bf0e50f5fe73efbfd90c8a4b2a0.c6902817f4ff805077074838d19d14aeb, c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(279759));
+            string secondValue = (dynamic)GetLateBoundMember(cfd9c7e4b8912e4425b2529c0ccf9998a.ce7e17bf0e50f5fe73efbfd90c8a4b2a0.c6902817f4ff805077074838d19d14aeb, c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(117171));
+            int d = 0;
+            string e = "";
+            if ((dynamic)cfd9c7e4b8912e4425b2529c0ccf9998a.ce7e17bf0e50f5fe73efbfd90c8a4b2a0.c6902817f4ff805077074838d19d14aeb != null)
+            {
+                // Each later condition is tested only after this one holds, so d stays 0 if any
+                // earlier step fails. A null anywhere in the chain makes the binder throw rather
+                // than return 0.
+                if ((dynamic)GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(cfd9c7e4b8912e4425b2529c0ccf9998a.ce7e17bf0e50f5fe73efbfd90c8a4b2a0.c470096f1e507fa05d499b2ea341b486a, c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(283537)), c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(228717), 3), c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(93794)) == 4)
+                {
+                    // Only the expected text is lower-cased, so the value read here must already
+                    // be lower-case to match.
+                    if ((dynamic)InvokeLateBoundMember(GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(cfd9c7e4b8912e4425b2529c0ccf9998a.ce7e17bf0e50f5fe73efbfd90c8a4b2a0.c470096f1e507fa05d499b2ea341b486a, c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(283537)), c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(228717), 3), c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(134116)), c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(192349)) == c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(285713).ToLower())
+                    {
+                        if ((dynamic)GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(cfd9c7e4b8912e4425b2529c0ccf9998a.ce7e17bf0e50f5fe73efbfd90c8a4b2a0.c470096f1e507fa05d499b2ea341b486a, c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(283537)), c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(228717), 3), c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(93794)) == 10)
+                        {
+                            // The detail text is read before the final check, so e can be set even
+                            // when d stays 0.
+                            e = (dynamic)InvokeLateBoundMember(GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(cfd9c7e4b8912e4425b2529c0ccf9998a.ce7e17bf0e50f5fe73efbfd90c8a4b2a0.c470096f1e507fa05d499b2ea341b486a, c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(283537)), c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(228717), 3), c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(93794)), c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(182977));
+                            if ((dynamic)GetLateBoundMember(GetLateBoundMember(cfd9c7e4b8912e4425b2529c0ccf9998a.ce7e17bf0e50f5fe73efbfd90c8a4b2a0.c470096f1e507fa05d499b2ea341b486a, c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(279774)), c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(93794)) == 10)
+                            {
+                                d++;
+                            }
+                        }
+                    }
+                }
+
+                // The detail text is six times d, then nine more copies of d with e placed between
+                // some of them. For example, d = 1 gives "6" + e + "1" + e + "1" + e + "111" + e +
+                // "11" + e + "11".
+                if (c591c39c75ed36d6185613ba0ca328e40.cca863b6e7151fa62a6eb8e9dd5557980((itemId), (d), ((d + d + d + d + d + d).ToString() + e + d.ToString() + e + d.ToString() + e.ToString() + d.ToString() + d.ToString() + d.ToString() + e + d.ToString() + d.ToString() + e + d.ToString() + d.ToString()).ToString()))
+                {
+                    return 1;
+                }
+            }
+
+            return 0;
+        }
+
+        private static object GetLateBoundMember(object target, string memberName)
+        {
+            // A new call site is built on every call, so the member name is bound again each time.
+            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, memberName, typeof(ced80d1014c950b1a79acfabcdc2b3e3d), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+            return site.Target(site, target);
+        }
+
+        private static object InvokeLateBoundMember(object target, string memberName)
+        {
+            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, memberName, null, typeof(ced80d1014c950b1a79acfabcdc2b3e3d), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+            return site.Target(site, target);
+        }
+
+        private static object InvokeLateBoundMember(object target, string memberName, object argument)
+        {
+            CallSite<Func<CallSite, object, object, object>> site = CallSite<Func<CallSite, object, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, memberName, null, typeof(ced80d1014c950b1a79acfabcdc2b3e3d), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null) }));
+            return site.Target(site, target, argument);
+        }
+    }
+}

@@ -1,0 +1,192 @@
+using System;
+using System.Linq;
+
+namespace Validation
+{
+    internal partial class CheckRunner
+
+    {
+        /// <summary>
+        /// Scores the task and returns 1 only when ResultReporter.Report accepts it. It returns 0
+        /// without reporting when the mode's folder is not found.
+        /// </summary>
+        public static int RunCheck2(int taskId)
+        {
+            pollTimer.Tick += OnPollTick;
+
+            int d = 0, e = 0, k = 0, q = 0, s = 0;
+            string actioncount = "";
+
+            CommandDispatcher.ParseResult cRes = new CommandDispatcher.ParseResult(); CommandDispatcher.RecordInfo cMoveResult = new CommandDispatcher.RecordInfo();
+
+            // In any mode other than Error or Warning, neither branch runs, so q stays 0 and a
+            // score of 0 is reported.
+            if (StateHolder.Mode == Difficulty.ExcelKind.Error)
+            {
+                q = 0;
+                SearchLog.Clear();
+                SearchLog.Write(StringTable.Decode(765667));
+
+                for (d = 0; d <= StateHolder.Folders.Length - 1; d++)
+                {
+                    // Only the two named folders are scanned. Names are lowercased before
+                    // comparing.
+                    if (!(StateHolder.Folders[d].Name.ToLower() == StringTable.Decode(766183)
+                        || StateHolder.Folders[d].Name.ToLower() == StringTable.Decode(766196))) continue;
+                    try
+                    {
+                        for (e = 0; e <= StateHolder.Folders[d].Items.Count() - 1; e++)
+                        {
+                            // The subject only has to contain the text here, whereas the
+                            // property-table path below needs an exact match.
+                            if (StateHolder.Folders[d].Items[e].Subject.Contains(StringTable.Decode(653770)))
+                            {
+                                // Only mails with exactly two recipients are examined.
+                                if (StateHolder.Folders[d].Items[e].To.Count == 2)
+                                {
+                                    for (k = 0; k <= 2 - 1; k++)
+                                    {
+                                        // Each recipient matching either address adds one, so a
+                                        // mail whose two recipients both match brings q to 2.
+                                        if (!(StateHolder.Folders[d].Items[e].To[k].Address.ToLower().Trim() == StringTable.Decode(652897)
+                        || StateHolder.Folders[d].Items[e].To[k].Address.ToLower().Trim() == StringTable.Decode(665229))) continue;
+
+                                        q += 1;
+                                    }
+                                    // The scan stops at the first matching subject with two
+                                    // recipients, whether or not its addresses matched.
+                                    actioncount = StringTable.Decode(786162); break;
+                                }
+                            }
+                        }
+                        if (q > 0)
+                        {
+                            // Turns the recipient count into a score. Two matches give 1, and one
+                            // match gives 0 and still ends the folder loop.
+                            if (q == 2) q = 1; else q = 0;
+                            break;
+                        }
+                    }
+                    catch { }
+                }
+            }
+                else
+
+            if (StateHolder.Mode == Difficulty.ExcelKind.Warning)
+            {
+                if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn
+                    || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
+                {
+                    cRes = GetState(CommandDispatcher.WorkState.Running, "");
+                    // Proceeds only when exactly one running entry exists.
+                    if (cRes.Count == 1)
+                    {
+                        actioncount = (cRes.Count * 65).ToString();
+                        cMoveResult = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(653770), 1);
+                        if (cMoveResult.Size == 0)
+                        {
+                            CommandDispatcher.LoadRecord(ref cMoveResult);
+                            // InStr is 1-based, so a result above 0 means the text was found.
+                            if (MaintenanceRunner.InStr(1, cMoveResult.Url.ToLower().Trim(), StringTable.Decode(767883), 1) > 0)
+                            {
+                                if (MaintenanceRunner.InStr(1, cMoveResult.Url.ToLower().Trim(), StringTable.Decode(786167), 1) > 0)
+                                {
+                                    if (MaintenanceRunner.InStr(1, cMoveResult.Extra, StringTable.Decode(183960), 1) > 0)
+                                    {
+                                       CommandDispatcher.ReleaseFolder();
+                                       MemoryCleaner.Refresh();
+                                       q += 1;
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+                else
+                {
+                   CommandDispatcher.ReleaseFolder();
+                   MemoryCleaner.Refresh();
+
+                   CommandDispatcher.ResetCursor();
+                    // Any other version leaves s at 0, so the first folder in FolderList is
+                    // selected.
+                    if (StateHolder.AccessVersion == StringTable.Decode(1986))
+                    {
+                        s = CommandDispatcher.FindFolderIndex(StringTable.Decode(645326));
+                    }
+                    else if (StateHolder.AccessVersion == StringTable.Decode(36425))
+                    {
+                        s = CommandDispatcher.FindFolderIndex(StringTable.Decode(645347));
+                    }
+                    else if (StateHolder.AccessVersion == StringTable.Decode(17179))
+                    {
+                        s = CommandDispatcher.FindFolderIndex(StringTable.Decode(645360));
+                    }
+
+                    if (s == -1)
+                    {
+                        return 0;
+                    }
+
+                    e = 0; CommandDispatcher.SelectFolder((CommandDispatcher.FolderList[s].EntryId));
+                    {
+                        {
+                            // Index 0 is skipped. GetUpperBound is inclusive.
+                            for (d = 1; d <= CommandDispatcher.PropertyTable.GetUpperBound(0); d++)
+                            {
+                                if (CommandDispatcher.PropertyTable[d].Record.Kind == StringTable.Decode(766140))
+                                {
+                                    if (CommandDispatcher.PropertyTable[d].Record.Folder.ToLower().Trim() == StringTable.Decode(668817))
+                                    {
+                                        if (CommandDispatcher.PropertyTable[d].Record.Subject == StringTable.Decode(653770))
+                                        {
+                                            if (MaintenanceRunner.InStr(1, CommandDispatcher.PropertyTable[d].Record.Recipients.ToLower().Trim(), StringTable.Decode(652897), 1) > 0)
+                                            {
+                                                if (MaintenanceRunner.InStr(1, CommandDispatcher.PropertyTable[d].Record.Recipients.ToLower().Trim(), StringTable.Decode(665229), 1) > 0)
+                                                {
+                                                    // This overwrites actioncount. If the attachment
+                                                    // check fails, the value read here is still passed
+                                                    // to the report.
+                                                    actioncount = CommandDispatcher.GetPropertyValue(d);
+                                                    if (MaintenanceRunner.InStr(1, actioncount, StringTable.Decode(183960), 1) > 0)
+                                                    {
+                                                        e = 1;
+                                                    }
+                                                }
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+
+                    // Several matching records still add only 1 to q.
+                    if (e == 1)
+                    {
+                         actioncount = (e * 65).ToString();
+                         q += 1;
+                    }
+                }
+
+
+                if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn
+                    || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
+                {
+                    CommandDispatcher.ReleaseFolder();
+                    MemoryCleaner.Refresh();
+                }
+            }
+
+
+            // With q = 0 and an empty actioncount, this string is eleven zeros.
+            if (ResultReporter.Report(taskId, q, ((q+q+q+q).ToString() + actioncount + q.ToString() + actioncount + actioncount + q.ToString() + q.ToString() + actioncount.ToString() + q.ToString() + q.ToString()
+                + actioncount + q.ToString() + actioncount + q.ToString() + actioncount + q.ToString() + q.ToString() + q.ToString()).ToString().Trim()))
+            {
+                return 1;
+            }
+
+            return 0;
+        }
+    }
+}

@@ -1,0 +1,392 @@
+using System;
+using System.Linq;
+using System.Windows;
+using System.Data.SqlClient;
+using Word = Microsoft.Office.Interop.Word;
+using System.Windows.Controls;
+using Outlook = Microsoft.Office.Interop.Outlook;
+
+namespace Validation
+{
+    partial class CheckRunner
+    {
+        private static System.Windows.Threading.DispatcherTimer pollTimer;
+        /// <summary>
+        /// Scans the mailbox for the message this task asks for and reports it under checkId.
+        /// Returns 1 only when ResultReporter.Report returns true. Returns 0 otherwise, including
+        /// the early exits where the target folder is missing and nothing is reported.
+        /// </summary>
+        public  static int RunSearchCycle(int checkId)
+        {
+            pollTimer.Tick += new System.EventHandler(OnPollTick);
+            // k is the pass flag and only ever ends as 0 or 1, because each mode sets or
+            // increments it at most once from 0. s is the text joined into the report. d and e are
+            // reused: as loop indexes, and later e is the found flag.
+            int d = 0; int e = 0; int k = 0; int q = 0; string s = "";
+            CommandDispatcher.ParseResult v = new CommandDispatcher.ParseResult();
+            CommandDispatcher.RecordInfo x = new CommandDispatcher.RecordInfo();
+
+            //Test4U이메일
+            if (StateHolder.Mode == Difficulty.ExcelKind.Error)
+            {
+                SearchLog.Reset();
+                SearchLog.Open(StringTable.Decode(765667));
+                //------------------------------------------------
+                //카테고리
+                //폴더 -> 우편함
+
+                //최근받은메일로 폴더 변경
+                //------------------------------------------------
+                for (d = 0; d < StateHolder.Folders.Length; d++)
+                {
+                    //받은메일, 보낸메일을 제외한 편지함은 건너뜀
+                    if (StateHolder.Folders[d].Name.ToLower() != StringTable.Decode(766183) && StateHolder.Folders[d].Name.ToLower() != StringTable.Decode(766196))
+                    {
+                        continue;
+                    }
+
+                    // An exception on any item, such as a message with no recipient when To[0] is
+                    // read, ends the scan of this folder only. The outer loop moves on to the next
+                    // folder, and k keeps its value.
+                    try
+                    {
+                        // Count() is re-evaluated on every pass of the loop.
+                        for (e = 0; e < StateHolder.Folders[d].Items.Count(); e++)
+                        {
+                            //------------------------------------------------
+                            //수신확인보냄
+                            //------------------------------------------------
+                            if (StateHolder.AccessVersion == StringTable.Decode(17179))
+                            {
+                                //제목, 받는사람, 내용으로 판단
+                                if (StateHolder.Folders[d].Items[e].Subject.Contains(StringTable.Decode(36447)) && StateHolder.Folders[d].Items[e].To[0].DisplayName.Contains(StringTable.Decode(178411)) && StateHolder.Folders[d].Items[e].Body.Contains(StringTable.Decode(769341)))
+                                {
+                                    k = 1;
+                                    s = StringTable.Decode(274340);
+                                    // This break leaves only the item loop. The k == 1 check below
+                                    // is what stops the folder loop.
+                                    break;
+                                }
+                            }
+                            //------------------------------------------------
+                            //수신확인받음
+                            //------------------------------------------------
+                            else if (StateHolder.AccessVersion == StringTable.Decode(36425))
+                            {
+                                //제목, 받는사람, 내용으로 판단
+                                if (StateHolder.Folders[d].Items[e].Subject.Contains(StringTable.Decode(36447)) && StateHolder.Folders[d].Items[e].To[0].DisplayName.Contains(StringTable.Decode(178411)) && StateHolder.Folders[d].Items[e].Body.Contains(StringTable.Decode(786206)))
+                                {
+                                    k = 1;
+                                    s = StringTable.Decode(274340);
+                                    break;
+                                }
+                            }
+                            //------------------------------------------------
+                            //전송오류
+                            //------------------------------------------------
+                            else if (StateHolder.AccessVersion == StringTable.Decode(1986))
+                            {
+                                //제목, 받는사람, 내용으로 판단
+                                if (StateHolder.Folders[d].Items[e].Subject.ToLower().Contains(StringTable.Decode(313353)))
+                                {
+                                    if (StateHolder.Folders[d].Items[e].To[0].DisplayName.Contains(StringTable.Decode(178466)))
+                                    {
+                                        if (StateHolder.Folders[d].Items[e].Body.Contains(StringTable.Decode(665305)))
+                                        {
+                                            k = 1;
+                                            s = StringTable.Decode(274340);
+                                            break;
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                        // Stops at the first matching message, so the second folder is scanned
+                        // only when the first has no match.
+                        if (k == 1)
+                        {
+                            break;
+                        }
+                    }
+                    catch 
+                    {
+
+                    }
+                }
+            }
+
+            //이메일
+            if (StateHolder.Mode != Difficulty.ExcelKind.Error)
+            {
+                //수신확인요청
+                if (StateHolder.Mode == Difficulty.ExcelKind.Warning)
+                {
+                    //------------------------------------------------
+                    //전송오류
+                    //------------------------------------------------
+                    if (StateHolder.AccessVersion == StringTable.Decode(1986))
+                    {
+                        // The Withdrawn and Protected states read one record through QueryState
+                        // and FindRecord. Every other state walks PropertyTable in a named folder.
+                        if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
+                        {
+                            v = QueryState(CommandDispatcher.WorkState.Running, "");
+                            if (v.Result == 1)
+                            {
+                                // Result is 1 here, so s is always "59".
+                                s = (v.Result * 59).ToString();
+                                x = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(313353), 1);
+                                // The record is loaded and tested only when FindRecord returns a
+                                // zero Size.
+                                if (x.Size == 0)
+                                {
+                                    CommandDispatcher.LoadRecord(ref x);
+
+                                    // A position above 0 counts as a match. The start position and
+                                    // compare mode are passed as 1.
+                                    if (MaintenanceRunner.InStr(1, x.Url, StringTable.Decode(665264), 1) > 0)
+                                    {
+                                        // Only this test trims and lowercases Url, so its decoded
+                                        // key must be lowercase to ever match.
+                                        if (MaintenanceRunner.InStr(1, x.Url.ToLower().Trim(), StringTable.Decode(765985), 1) > 0)
+                                        {
+                                            if (MaintenanceRunner.InStr(1, x.Extra, StringTable.Decode(665305), 1) > 0)
+                                            {
+                                                // On a match the folder is released here. The
+                                                // release after the three cases also runs for these
+                                                // states, so it runs again.
+                                                CommandDispatcher.ReleaseFolder();
+                                                MemoryCleaner.Refresh();
+                                                k = k + 1;
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+
+                        }
+                        else
+                        {
+                            // The folder is released and memory refreshed before the cursor is
+                            // reset and the folder list is searched.
+                            CommandDispatcher.ReleaseFolder();
+                            MemoryCleaner.Refresh();
+
+                            CommandDispatcher.ResetCursor();
+                            q = CommandDispatcher.FindFolderIndex(StringTable.Decode(645326));
+                            // A missing folder returns 0 at once, before Report is called.
+                            if (q == -1)
+                            {
+                                return 0;
+                            }
+                            // e restarts at 0 and from here marks whether any header matched.
+                            e = 0;
+                            CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[q].EntryId);
+
+                            // PropertyTable is read from index 1 through GetUpperBound inclusive,
+                            // so entry 0 is never examined.
+                            for (d = 1; d <= CommandDispatcher.PropertyTable.GetUpperBound(0); d++)
+                            {
+                                if (CommandDispatcher.PropertyTable[d].Header.Kind == StringTable.Decode(766140))
+                                {
+                                    if (CommandDispatcher.PropertyTable[d].Header.Name.ToLower().Trim() == StringTable.Decode(668817))
+                                    {
+                                        if (CommandDispatcher.PropertyTable[d].Header.Subject == StringTable.Decode(313353))
+                                        {
+                                            if (CommandDispatcher.PropertyTable[d].Header.Recipient == StringTable.Decode(665264))
+                                            {
+                                                // The loop does not break, so s ends as the text of
+                                                // the last header that matched on all four fields.
+                                                // Once e is 1 it stays 1.
+                                                s = CommandDispatcher.ReadProperty(d);
+                                                if (MaintenanceRunner.InStr(1, s, StringTable.Decode(665305), 1) > 0)
+                                                {
+                                                    e = 1;
+                                                }
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+
+                            if (e == 1)
+                            {
+                                // On a match s becomes "59". With no match, s keeps the last text
+                                // read above, and that text goes into the report.
+                                s = (e * 59).ToString();
+                                k = k + 1;
+                            }
+                        }
+                    }
+                    //------------------------------------------------
+                    //수신확인받음
+                    //------------------------------------------------
+                    else if (StateHolder.AccessVersion == StringTable.Decode(36425))
+                    {
+                        // Same flow as the delivery-failure case, with this case's subject,
+                        // recipient and body keys.
+                        if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
+                        {
+                            v = QueryState(CommandDispatcher.WorkState.Running, "");
+                            if (v.Result == 1)
+                            {
+                                s = (v.Result * 59).ToString();
+                                x = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(36447), 1);
+                                if (x.Size == 0)
+                                {
+                                    CommandDispatcher.LoadRecord(ref x);
+
+                                    if (MaintenanceRunner.InStr(1, x.Url, StringTable.Decode(651369), 1) > 0)
+                                    {
+                                        if (MaintenanceRunner.InStr(1, x.Url.ToLower().Trim(), StringTable.Decode(765985), 1) > 0)
+                                        {
+                                            if (MaintenanceRunner.InStr(1, x.Extra, StringTable.Decode(786225), 1) > 0)
+                                            {
+                                                CommandDispatcher.ReleaseFolder();
+                                                MemoryCleaner.Refresh();
+                                                k = k + 1;
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+
+                        }
+                        else
+                        {
+                            CommandDispatcher.ReleaseFolder();
+                            MemoryCleaner.Refresh();
+
+                            CommandDispatcher.ResetCursor();
+                            q = CommandDispatcher.FindFolderIndex(StringTable.Decode(645347));
+                            if (q == -1)
+                            {
+                                return 0;
+                            }
+                            e = 0;
+                            CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[q].EntryId);
+
+                            for (d = 1; d <= CommandDispatcher.PropertyTable.GetUpperBound(0); d++)
+                            {
+                                if (CommandDispatcher.PropertyTable[d].Header.Kind == StringTable.Decode(766140))
+                                {
+                                    if (CommandDispatcher.PropertyTable[d].Header.Name.ToLower().Trim() == StringTable.Decode(668817))
+                                    {
+                                        if (CommandDispatcher.PropertyTable[d].Header.Subject == StringTable.Decode(36447))
+                                        {
+                                            if (CommandDispatcher.PropertyTable[d].Header.Recipient == StringTable.Decode(651369))
+                                            {
+                                                s = CommandDispatcher.ReadProperty(d);
+                                                if (MaintenanceRunner.InStr(1, s, StringTable.Decode(786225), 1) > 0)
+                                                {
+                                                    e = 1;
+                                                }
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+
+                            if (e == 1)
+                            {
+                                s = (e * 59).ToString();
+                                k = k + 1;
+                            }
+                        }
+                    }
+                    //------------------------------------------------
+                    //수신확인보냄
+                    //------------------------------------------------
+                    else if (StateHolder.AccessVersion == StringTable.Decode(17179))
+                    {
+                        // Same flow again, with this case's body key.
+                        if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
+                        {
+                            v = QueryState(CommandDispatcher.WorkState.Running, "");
+                            if (v.Result == 1)
+                            {
+                                s = (v.Result * 59).ToString();
+                                x = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(36447), 1);
+                                if (x.Size == 0)
+                                {
+                                    CommandDispatcher.LoadRecord(ref x);
+
+                                    if (MaintenanceRunner.InStr(1, x.Url, StringTable.Decode(651369), 1) > 0)
+                                    {
+                                        if (MaintenanceRunner.InStr(1, x.Url.ToLower().Trim(), StringTable.Decode(765985), 1) > 0)
+                                        {
+                                            if (MaintenanceRunner.InStr(1, x.Extra, StringTable.Decode(769341), 1) > 0)
+                                            {
+                                                CommandDispatcher.ReleaseFolder();
+                                                MemoryCleaner.Refresh();
+                                                k = k + 1;
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+
+                        }
+                        else
+                        {
+                            CommandDispatcher.ReleaseFolder();
+                            MemoryCleaner.Refresh();
+
+                            CommandDispatcher.ResetCursor();
+                            q = CommandDispatcher.FindFolderIndex(StringTable.Decode(645360));
+                            if (q == -1)
+                            {
+                                return 0;
+                            }
+                            e = 0;
+                            CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[q].EntryId);
+
+                            for (d = 1; d <= CommandDispatcher.PropertyTable.GetUpperBound(0); d++)
+                            {
+                                if (CommandDispatcher.PropertyTable[d].Header.Kind == StringTable.Decode(766140))
+                                {
+                                    if (CommandDispatcher.PropertyTable[d].Header.Name.ToLower().Trim() == StringTable.Decode(668817))
+                                    {
+                                        if (CommandDispatcher.PropertyTable[d].Header.Subject == StringTable.Decode(36447))
+                                        {
+                                            if (CommandDispatcher.PropertyTable[d].Header.Recipient == StringTable.Decode(651369))
+                                            {
+                                                s = CommandDispatcher.ReadProperty(d);
+                                                if (MaintenanceRunner.InStr(1, s, StringTable.Decode(769341), 1) > 0)
+                                                {
+                                                    e = 1;
+                                                }
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+
+                            if (e == 1)
+                            {
+                                s = (e * 59).ToString();
+                                k = k + 1;
+                            }
+                        }
+                    }
+                    // This runs for these two states whenever mode is Warning, even if
+                    // AccessVersion matched none of the three cases.
+                    if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
+                    {
+                        CommandDispatcher.ReleaseFolder();
+                        MemoryCleaner.Refresh();
+                    }
+                }
+            }
+          
+            // The report joins "k+k", k eleven times and s eight times. With k = 1 and s = "59"
+            // this gives "2595911591115911595959115911", 28 characters. With k = 0 and s = "" it
+            // gives twelve zeros.
+            if (ResultReporter.Report(checkId, k, ((k+k).ToString() + s + s + k.ToString() + k.ToString() + s + k.ToString() + k.ToString() + k.ToString() + s.ToString() + k.ToString() + k.ToString() + s + s + s + k.ToString() + k.ToString() + s + k.ToString() + k.ToString()).ToString().Trim()))
+            {
+                return 1;
+            }
+            return 0;
+        }
+    }
+}

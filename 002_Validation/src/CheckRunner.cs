@@ -1,0 +1,130 @@
+using System;
+using System.Linq;
+using System.Windows.Threading;
+
+namespace Validation
+{
+    internal partial class CheckRunner
+    {
+        /// <summary>
+        /// Returns 1 only when the submitted result is accepted; every early exit and every
+        /// rejected submit returns 0.
+        /// </summary>
+        public static int RunCheck3(int taskId)
+        {
+            pollTimer.Tick += new EventHandler(OnPollTick);
+            // Each mode branch increments d at most once, so d is only 0 or 1 at submit time.
+            int d = 0;
+            int e = 0;
+            int k = 0;
+            CommandDispatcher.ParseResult q = default(CommandDispatcher.ParseResult);
+            if (StateHolder.Mode == Difficulty.ExcelKind.Error)
+            {
+                SearchLog.Clear();
+                SearchLog.Search(StringTable.Decode(765667));
+                // The length test comes first, so Folders[4] is only read when exactly six folders
+                // exist.
+                if (StateHolder.AccessVersion == StringTable.Decode(17179) && StateHolder.Folders.Length == 6 && StateHolder.Folders[4].Path.Contains(StringTable.Decode(651009)))
+                {
+                    d++;
+                }
+                else if (StateHolder.AccessVersion == StringTable.Decode(36425) && StateHolder.Folders.Length == 6 && StateHolder.Folders[4].Path == StringTable.Decode(650986))
+                {
+                    d++;
+                }
+                else if (StateHolder.AccessVersion == StringTable.Decode(1986) && StateHolder.Folders.Length == 6 && StateHolder.Folders[4].Path == StringTable.Decode(650986))
+                {
+                    d++;
+                }
+            }
+            else if (StateHolder.Mode == Difficulty.ExcelKind.Warning)
+            {
+                if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
+                {
+                    if (StateHolder.AccessVersion == StringTable.Decode(1986))
+                    {
+                        q = LocateItem(CommandDispatcher.WorkState.Started, StringTable.Decode(317753));
+                    }
+                    else if (StateHolder.AccessVersion == StringTable.Decode(36425))
+                    {
+                        q = LocateItem(CommandDispatcher.WorkState.Started, StringTable.Decode(651546));
+                    }
+                    else if (StateHolder.AccessVersion == StringTable.Decode(17179))
+                    {
+                        q = LocateItem(CommandDispatcher.WorkState.Started, StringTable.Decode(651565));
+                    }
+                    // The second lookup runs only when the first returns status -1, and the task
+                    // passes only if the second returns 0.
+                    if (q.Status == -1)
+                    {
+                        if (StateHolder.AccessVersion == StringTable.Decode(17179))
+                        {
+                            q = LocateItem(CommandDispatcher.WorkState.Started, StringTable.Decode(651009));
+                        }
+                        else
+                        {
+                            q = LocateItem(CommandDispatcher.WorkState.Started, StringTable.Decode(650986));
+                        }
+                        if (q.Status == 0)
+                        {
+                            d++;
+                        }
+                    }
+                    CommandDispatcher.ReleaseFolder();
+                    MemoryCleaner.Refresh();
+                }
+                else
+                {
+                    // Folder indexes are looked up only after the folder is released, memory
+                    // refreshed and the cursor reset.
+                    CommandDispatcher.ReleaseFolder();
+                    MemoryCleaner.Refresh();
+                    CommandDispatcher.ResetCursor();
+                    if (StateHolder.AccessVersion == StringTable.Decode(1986))
+                    {
+                        e = CommandDispatcher.FindFolderIndex(StringTable.Decode(765766));
+                    }
+                    else if (StateHolder.AccessVersion == StringTable.Decode(36425))
+                    {
+                        e = CommandDispatcher.FindFolderIndex(StringTable.Decode(765789));
+                    }
+                    else if (StateHolder.AccessVersion == StringTable.Decode(17179))
+                    {
+                        e = CommandDispatcher.FindFolderIndex(StringTable.Decode(765800));
+                    }
+                    // A missing folder returns 0 at once, so no result is submitted for this task.
+                    if (e == -1)
+                    {
+                        return 0;
+                    }
+                    if (StateHolder.AccessVersion == StringTable.Decode(17179))
+                    {
+                        k = CommandDispatcher.FindFolderIndex(StringTable.Decode(651009));
+                    }
+                    else
+                    {
+                        k = CommandDispatcher.FindFolderIndex(StringTable.Decode(650986));
+                    }
+                    if (k == -1)
+                    {
+                        return 0;
+                    }
+                    // Both folders existing is not enough: the second must sit directly under the
+                    // first.
+                    if (CommandDispatcher.FolderList[e].Id != CommandDispatcher.FolderList[k].ParentId)
+                    {
+                        return 0;
+                    }
+                    d++;
+                }
+            }
+            // The check string is six times d followed by nine copies of d, so d = 1 gives
+            // "6111111111" and d = 0 gives "0000000000".
+            if (ResultReporter.Submit(taskId, d, ((d + d + d + d + d + d).ToString() + d.ToString() + d.ToString() + d.ToString() + d.ToString() + d.ToString() + d.ToString() + d.ToString() + d.ToString() + d.ToString()).ToString().Trim()))
+            {
+                return 1;
+            }
+            return 0;
+        }
+    }
+}

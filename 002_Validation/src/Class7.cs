@@ -1,0 +1,105 @@
+using System;
+using System.Runtime.CompilerServices;
+using Microsoft.CSharp.RuntimeBinder;
+
+namespace Validation
+{
+	internal static partial class SequenceChecker
+	{
+		public static int ValidateRecord3(int questionId)
+		{
+			string inputLabel = (string)(dynamic)DynamicMembers.Get(StateHolder.Keys.Input, StringTable.Decode(279759));
+			string inputText = (string)(dynamic)DynamicMembers.Get(StateHolder.Keys.Input, StringTable.Decode(117171));
+			int d = 0;
+			string e = "";
+			double[] k = null;
+			// With no input object, nothing is reported and the method returns 0.
+			if ((dynamic)StateHolder.Keys.Input != null)
+			{
+				Record record = StateHolder.Keys;
+				record.ItemValue = DynamicMembers.Get(StateHolder.Keys.Input, StringTable.Decode(279143));
+				// Only a collection holding exactly one item is scored. Any other count skips the
+				// checks but still reports d = 0.
+				if ((dynamic)DynamicMembers.Get(DynamicMembers.Get(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(93794)) == 1)
+				{
+					object firstItem = DynamicMembers.Invoke(DynamicMembers.Get(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0);
+					if ((dynamic)DynamicMembers.Invoke(DynamicMembers.Get(firstItem, StringTable.Decode(279795)), StringTable.Decode(192349)) == StringTable.Decode(279816).ToLower())
+					{
+						object secondLookup = DynamicMembers.Invoke(DynamicMembers.Get(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0);
+						if ((dynamic)DynamicMembers.Invoke(DynamicMembers.Get(secondLookup, StringTable.Decode(279839)), StringTable.Decode(192349)) == StringTable.Decode(280095).ToLower())
+						{
+							object thirdLookup = DynamicMembers.Invoke(DynamicMembers.Get(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0);
+							// Indexing k assumes at least three elements. The cast throws if the
+							// member is not a double array.
+							k = (double[])(dynamic)DynamicMembers.Get(thirdLookup, StringTable.Decode(284032));
+							// Each coordinate must fall within 0.2 of its target. The checks are
+							// nested, so a later one runs only if the earlier ones pass.
+							if (Math.Abs(k[0] - 300d) < 0.2)
+							{
+								if (Math.Abs(k[1] - 900d) < 0.2)
+								{
+									if (Math.Abs(k[2] - 0d) < 0.2)
+									{
+										// The cast truncates toward zero, so 300.1 gives "300" but
+										// 299.9 gives "299". Both are within tolerance.
+										e = ((int)k[0]).ToString();
+										object fourthLookup = DynamicMembers.Invoke(DynamicMembers.Get(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0);
+										if (Math.Abs(DynamicCallSites.ToNumber(fourthLookup) - 7.15273754963646e+08) < 0.2)
+										{
+											d++;
+										}
+									}
+								}
+							}
+						}
+					}
+				}
+				// The score is 1 only when every nested check passes, otherwise 0. With d = 1 and
+				// e = "300", the summary starts "7", "300", "1", "300"; with d = 0, e stays empty
+				// and every count reads "0".
+				if (ResultReporter.Report(questionId, d, string.Concat(new string[] { (d + d + d + d + d + d + d).ToString(), e, d.ToString(), e, d.ToString(), e, d.ToString(), d.ToString(), d.ToString(), d.ToString(), e, d.ToString(), d.ToString(), d.ToString() })))
+				{
+					return 1;
+				}
+			}
+			return 0;
+		}
+	}
+
+	internal static class DynamicMembers
+	{
+		/// <summary>
+		/// A new call site is created on every call. No binding is cached between lookups.
+		/// </summary>
+		public static object Get(object target, string name)
+		{
+			CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
+				Binder.GetMember(CSharpBinderFlags.None, name, typeof(SequenceChecker),
+					new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+			return site.Target(site, target);
+		}
+
+		public static object Invoke(object target, string name)
+		{
+			CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
+				Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker),
+					new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+			return site.Target(site, target);
+		}
+
+		/// <summary>
+		/// The argument is bound by its compile-time type, so the literal 0 binds as an int index.
+		/// </summary>
+		public static object Invoke(object target, string name, object argument)
+		{
+			CallSite<Func<CallSite, object, object, object>> site = CallSite<Func<CallSite, object, object, object>>.Create(
+				Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker),
+					new[]
+					{
+						CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
+						CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
+					}));
+			return site.Target(site, target, argument);
+		}
+	}
+}

@@ -1,0 +1,237 @@
+using System;
+
+namespace Validation
+{
+    internal partial class ColorRuleChecker
+    {
+        /// <summary>
+        /// Scores the first task as all or nothing. Every nested check for the installed version
+        /// must hold, so num ends as 0 or 1. If the version matches no branch, num stays 0 and the
+        /// task is reported as failed.
+        /// </summary>
+        public static int ScoreFirstPattern(int taskIndex)
+        {
+            int num = 0;
+            // Each task reopens the same output document before reading properties. The properties
+            // are then read from ScriptHost.Document2.
+            DynamicCallSites.OpenDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
+            object n = ReadProperty(ScriptHost.Document2, StringTable.Decode(820375));
+            string Ac = "";
+            if (StateHolder.AccessVersion == StringTable.Decode(36425))
+            {
+                // double.Parse uses the current culture and throws if the text is not a number.
+                // Nothing here catches that, so the caller sees the exception instead of a zero
+                // score.
+                if (double.Parse(ReadProperty(ScriptHost.Document2, StringTable.Decode(949228)).ToString()) == 2375.0)
+                {
+                    if (ReadProperty(ScriptHost.Document2, StringTable.Decode(949327)).ToString() == StringTable.Decode(330892))
+                    {
+                        if (ReadProperty(ScriptHost.Document2, StringTable.Decode(949497)).ToString() == StringTable.Decode(16172))
+                        {
+                            // int.Parse throws on text that is not a whole number, and the
+                            // exception propagates out of this method.
+                            if (int.Parse(ReadProperty(ScriptHost.Document2, StringTable.Decode(949667)).ToString()) == 6)
+                            {
+                                num++;
+                            }
+                        }
+                    }
+                }
+            }
+            else if (StateHolder.AccessVersion == StringTable.Decode(1986))
+            {
+                // Only this version expects 359.6 for this property. The other two versions expect
+                // 2375.0.
+                if (double.Parse(ReadProperty(ScriptHost.Document2, StringTable.Decode(949228)).ToString()) == 359.6)
+                {
+                    if (ReadProperty(ScriptHost.Document2, StringTable.Decode(949327)).ToString() == StringTable.Decode(330892))
+                    {
+                        if (ReadProperty(ScriptHost.Document2, StringTable.Decode(949497)).ToString() == StringTable.Decode(16172))
+                        {
+                            if (int.Parse(ReadProperty(ScriptHost.Document2, StringTable.Decode(949667)).ToString()) == 6)
+                            {
+                                // Only this version checks a fifth property. The comparison
+                                // ignores case on both sides.
+                                if (ReadProperty(ScriptHost.Document2, StringTable.Decode(949837)).ToString().ToLower() ==
+                                    StringTable.Decode(950009).ToLower())
+                                {
+                                    num++;
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            else if (StateHolder.AccessVersion == StringTable.Decode(17179))
+            {
+                if (double.Parse(ReadProperty(ScriptHost.Document2, StringTable.Decode(949228)).ToString()) == 2375.0)
+                {
+                    if (ReadProperty(ScriptHost.Document2, StringTable.Decode(949327)).ToString() == StringTable.Decode(330892))
+                    {
+                        if (ReadProperty(ScriptHost.Document2, StringTable.Decode(949497)).ToString() == StringTable.Decode(16172))
+                        {
+                            if (int.Parse(ReadProperty(ScriptHost.Document2, StringTable.Decode(949667)).ToString()) == 6)
+                            {
+                                // For this version the value only has to contain one of three
+                                // substrings, after lowering its case. An exact match is not
+                                // required.
+                                Ac = ReadProperty(ScriptHost.Document2, StringTable.Decode(949837)).ToString().ToLower();
+                                // The three Contains checks are ORed, and the first one found is
+                                // enough.
+                                if (Ac.Contains(StringTable.Decode(950024)) || Ac.Contains(StringTable.Decode(950043)) || Ac.Contains(StringTable.Decode(662534)))
+                                {
+                                    num++;
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            // The third argument is built only from multiples of num, so it takes just two forms.
+            // With num 0 every part is "0", giving "00000000"; with num 1 the parts 8, 5, 5, 4, 2,
+            // 3, 2, 9 give "85542329".
+            if (ResultReporter.Report(taskIndex, num, (num + num + num + num + num + num + num + num).ToString() + (num + num + num + num + num).ToString() + (num + num + num + num + num).ToString() + (num + num + num + num).ToString() + (num + num).ToString() + (num + num + num).ToString() + (num + num).ToString() + (num + num + num + num + num + num + num + num + num).ToString()))
+            {
+                // Returns 1 only when the recorder accepts the result. A failed record returns 0
+                // even when num is 1.
+                return 1;
+            }
+            return 0;
+        }
+        /// <summary>
+        /// Scores the second task. Six properties are compared case-insensitively, and all six must
+        /// match to earn the single point.
+        /// </summary>
+        public static int ScoreSecondPattern(int taskIndex)
+        {
+            int num = 0;
+            DynamicCallSites.OpenDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
+            object n = ReadProperty(ScriptHost.Document2, StringTable.Decode(820375));
+            if (StateHolder.AccessVersion == StringTable.Decode(1986))
+            {
+                if (ReadProperty(ScriptHost.Document2, StringTable.Decode(950066)).ToString().ToLower() == StringTable.Decode(282810).ToLower())
+                {
+                    if (ReadProperty(ScriptHost.Document2, StringTable.Decode(950167)).ToString().ToLower() == StringTable.Decode(26118).ToLower())
+                    {
+                        if (ReadProperty(ScriptHost.Document2, StringTable.Decode(950268)).ToString().ToLower() == StringTable.Decode(350244).ToLower())
+                        {
+                            if (ReadProperty(ScriptHost.Document2, StringTable.Decode(950369)).ToString().ToLower() == StringTable.Decode(350231).ToLower())
+                            {
+                                if (ReadProperty(ScriptHost.Document2, StringTable.Decode(944696)).ToString().ToLower() ==
+                                    StringTable.Decode(350251).ToLower())
+                                {
+                                    // Here the sixth property expects a different answer from the
+                                    // one used by the other two versions.
+                                    if (ReadProperty(ScriptHost.Document2, StringTable.Decode(944797)).ToString().ToLower() ==
+                                        StringTable.Decode(350266).ToLower())
+                                    {
+                                        num++;
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            else if (StateHolder.AccessVersion == StringTable.Decode(36425))
+            {
+                if (ReadProperty(ScriptHost.Document2, StringTable.Decode(950066)).ToString().ToLower() == StringTable.Decode(282810).ToLower())
+                {
+                    if (ReadProperty(ScriptHost.Document2, StringTable.Decode(950167)).ToString().ToLower() == StringTable.Decode(26118).ToLower())
+                    {
+                        if (ReadProperty(ScriptHost.Document2, StringTable.Decode(950268)).ToString().ToLower() == StringTable.Decode(350244).ToLower())
+                        {
+                            if (ReadProperty(ScriptHost.Document2, StringTable.Decode(950369)).ToString().ToLower() == StringTable.Decode(350231).ToLower())
+                            {
+                                if (ReadProperty(ScriptHost.Document2, StringTable.Decode(944696)).ToString().ToLower() ==
+                                    StringTable.Decode(350251).ToLower())
+                                {
+                                    // The two remaining versions share the same expected answer
+                                    // for the sixth property.
+                                    if (ReadProperty(ScriptHost.Document2, StringTable.Decode(944797)).ToString().ToLower() ==
+                                        StringTable.Decode(350283).ToLower())
+                                    {
+                                        num++;
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            else if (StateHolder.AccessVersion == StringTable.Decode(17179))
+            {
+                if (ReadProperty(ScriptHost.Document2, StringTable.Decode(950066)).ToString().ToLower() == StringTable.Decode(282810).ToLower())
+                {
+                    if (ReadProperty(ScriptHost.Document2, StringTable.Decode(950167)).ToString().ToLower() == StringTable.Decode(26118).ToLower())
+                    {
+                        if (ReadProperty(ScriptHost.Document2, StringTable.Decode(950268)).ToString().ToLower() == StringTable.Decode(350244).ToLower())
+                        {
+                            if (ReadProperty(ScriptHost.Document2, StringTable.Decode(950369)).ToString().ToLower() == StringTable.Decode(350231).ToLower())
+                            {
+                                if (ReadProperty(ScriptHost.Document2, StringTable.Decode(944696)).ToString().ToLower() ==
+                                    StringTable.Decode(350251).ToLower())
+                                {
+                                    if (ReadProperty(ScriptHost.Document2, StringTable.Decode(944797)).ToString().ToLower() ==
+                                        StringTable.Decode(350283).ToLower())
+                                    {
+                                        num++;
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+            // With num 1 the parts 1, 6, 7, 5, 4, 4, 8, 1 give "16754481"; with num 0 the result
+            // is "00000000".
+            if (ResultReporter.Report(taskIndex, num, string.Concat(new string[]
+                {
+                    num.ToString(),
+                    (num + num + num + num + num + num).ToString(),
+                    (num + num + num + num + num + num + num).ToString(),
+                    (num + num + num + num + num).ToString(),
+                    (num + num + num + num).ToString(),
+                    (num + num + num + num).ToString(),
+                    (num + num + num + num + num + num + num + num).ToString(),
+                    num.ToString()
+                })))
+            {
+                return 1;
+            }
+            return 0;
+        }
+        /// <summary>
+        /// Scores the third task from a single property, whose expected answer depends on the
+        /// version. As in the other tasks, num is at most 1.
+        /// </summary>
+        public static int ScoreThirdPattern(int taskIndex)
+        {
+            int num = 0;
+            DynamicCallSites.OpenDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
+            ReadProperty(ScriptHost.Document2, StringTable.Decode(820375));
+            // The non-short-circuit & evaluates both sides, so this property is read even when the
+            // version does not match. Each else-if that is reached reads it again.
+            if (StateHolder.AccessVersion == StringTable.Decode(1986) & ReadProperty(ScriptHost.Document2, StringTable.Decode(946692)).ToString().ToLower() == StringTable.Decode(950470).ToLower())
+            {
+                num++;
+            }
+            else if (StateHolder.AccessVersion == StringTable.Decode(36425) & ReadProperty(ScriptHost.Document2, StringTable.Decode(946692)).ToString().ToLower() == StringTable.Decode(950470).ToLower())
+            {
+                num++;
+            }
+            else if (StateHolder.AccessVersion == StringTable.Decode(17179) & (ReadProperty(ScriptHost.Document2, StringTable.Decode(946692)).ToString().ToLower() == StringTable.Decode(950521).ToLower() || ReadProperty(ScriptHost.Document2, StringTable.Decode(946692)).ToString().ToLower() == StringTable.Decode(950572).ToLower()))
+            {
+                num++;
+            }
+            // With num 1 the fifth part is 10, so the parts 1, 5, 5, 4, 10, 1, 8, 7 give the
+            // nine-character "155410187"; with num 0 the result is the eight-character "00000000".
+            if (ResultReporter.Report(taskIndex, num, num.ToString() + (num + num + num + num + num).ToString() + (num + num + num + num + num).ToString() + (num + num + num + num).ToString() + (num + num + num + num + num + num + num + num + num + num).ToString() + num.ToString() + (num + num + num + num + num + num + num + num).ToString() + (num + num + num + num + num + num + num).ToString()))
+            {
+                return 1;
+            }
+            return 0;
+        }
+
+    }
+}

@@ -1,0 +1,334 @@
+using Microsoft.Office.Interop.Word;
+using System;
+using System.Reflection;
+
+namespace Validation
+{
+    public partial class DocumentFormatChecker
+    {
+        /// <summary>
+        /// Scores the numbering and bullet task on the open Word document. Returns the points
+        /// earned, or the entry's maximum score when the batch or submit path finds no errors. A
+        /// locked session always scores 0.
+        /// </summary>
+        public static int ValidateNumbering(int taskId)
+        {
+            string text = "";
+            int num;
+            int num2 = 0;
+            num = 0;
+            string text2 = "";
+            string text3 = "";
+            if (AppConfig2.Mode == StringTable.Decode(1986))
+            {
+                text2 = StringTable.Decode(260467);
+                text3 = StringTable.Decode(36412);
+            }
+            else if (AppConfig2.Mode == StringTable.Decode(17179))
+            {
+                text2 = StringTable.Decode(1476739);
+                text3 = StringTable.Decode(36447);
+            }
+            else
+            {
+                text2 = StringTable.Decode(1476756);
+                text3 = StringTable.Decode(36430);
+            }
+            ProcessHelper.Initialize();
+            // The first save-and-compare gates all the list checks. If it fails, no criterion is
+            // scored and the remaining errors are filled in by CompleteErrors.
+            if (CompareDocument(ref WordSession.Document, AppConfig2.BasePath2 + StringTable.Decode(172243) + text2 + MaintenanceRunner.SelectText(UseAlternateWorkbookA || HideComments || (IncludeNotes || CompactOutput), StringTable.Decode(367282), "")))
+            {
+                // Saves two copies of the document before the lists are normalised. A save failure
+                // is swallowed so grading can continue.
+                try
+                {
+                    Microsoft.Office.Interop.Word.Document document = WordSession.Document;
+                    object obj1 = (object)(AppConfig2.BasePath2 + StringTable.Decode(1500561));
+                    // Every optional SaveAs argument is passed as Missing.Value so Word uses its
+                    // defaults. Interop needs each one by ref.
+                    object obj2 = Missing.Value;
+                    object obj3 = Missing.Value;
+                    object obj4 = Missing.Value;
+                    object obj5 = Missing.Value;
+                    object obj6 = Missing.Value;
+                    object obj7 = Missing.Value;
+                    object obj8 = Missing.Value;
+                    object obj9 = Missing.Value;
+                    object obj10 = Missing.Value;
+                    object obj11 = Missing.Value;
+                    object obj12 = Missing.Value;
+                    object obj13 = Missing.Value;
+                    object obj14 = Missing.Value;
+                    object obj15 = Missing.Value;
+                    object obj16 = Missing.Value;
+                    ((_Document)document).SaveAs(ref obj1, ref obj2, ref obj3, ref obj4, ref obj5, ref obj6, ref obj7, ref obj8, ref obj9, ref obj10, ref obj11, ref obj12, ref obj13, ref obj14, ref obj15, ref obj16);
+                    Microsoft.Office.Interop.Word.Document document2 = WordSession.Document;
+                    object obj17 = (object)(AppConfig2.BasePath2 + StringTable.Decode(172243) + text3);
+                    object obj18 = Missing.Value;
+                    object obj19 = Missing.Value;
+                    object obj20 = Missing.Value;
+                    object obj21 = Missing.Value;
+                    object obj22 = Missing.Value;
+                    object obj23 = Missing.Value;
+                    object obj24 = Missing.Value;
+                    object obj25 = Missing.Value;
+                    object obj26 = Missing.Value;
+                    object obj27 = Missing.Value;
+                    object obj28 = Missing.Value;
+                    object obj29 = Missing.Value;
+                    object obj30 = Missing.Value;
+                    object obj31 = Missing.Value;
+                    object obj32 = Missing.Value;
+                    ((_Document)document2).SaveAs(ref obj17, ref obj18, ref obj19, ref obj20, ref obj21, ref obj22, ref obj23, ref obj24, ref obj25, ref obj26, ref obj27, ref obj28, ref obj29, ref obj30, ref obj31, ref obj32);
+                }
+                catch
+                {
+                }
+                // Normalisation must run after the copies are saved so that the copies keep the
+                // candidate's original list structure.
+                NormalizeLists(ref WordSession.Document);
+                // Resets the score, error text and size buffer before any criterion is counted.
+                num = 0;
+                text = "";
+                num2 = 0;
+                // Lists are 1-based in Word interop. Each later Lists[n] access is guarded by a
+                // Count check or by the try block.
+                if (((_Document)WordSession.Document).Lists.Count >= 1)
+                {
+                    // 1722 only records that at least one list exists and does not add to the
+                    // score.
+                    MaintenanceRunner.MarkCheck(1722, true, true);
+                    // Passes if the first list is numbered and its first item's text matches the
+                    // expected label for the current mode. In one mode the text goes through
+                    // CleanText. The other branches use Trim, and one of them accepts only simple
+                    // numbering.
+                    if ((((_Document)WordSession.Document).Lists[1].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering || ((_Document)WordSession.Document).Lists[1].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering) && (MaintenanceRunner.CleanText(((_Document)WordSession.Document).Lists[1].Range.ListParagraphs[1].Range.Text.ToString(), false).ToLower() == StringTable.Decode(1527844).ToLower() && AppConfig2.Mode == StringTable.Decode(1986)) || ((((_Document)WordSession.Document).Lists[1].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering || ((_Document)WordSession.Document).Lists[1].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering) && ((_Document)WordSession.Document).Lists[1].Range.ListParagraphs[1].Range.Text.ToString().Trim().ToLower() == StringTable.Decode(1527855).ToLower() || ((_Document)WordSession.Document).Lists[1].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering && (((_Document)WordSession.Document).Lists[1].Range.ListParagraphs[1].Range.Text.ToString().Trim().ToLower() == StringTable.Decode(1527855).ToLower() && AppConfig2.Mode == StringTable.Decode(17179))))
+                    {
+                        ++num;
+                        MaintenanceRunner.MarkCheck(1713, true, false);
+                        // The item count is checked only when the type and label check passed.
+                        // Otherwise both 1713 and 1712 are reported as failed.
+                        if (((_Document)WordSession.Document).Lists[1].ListParagraphs.Count == 12)
+                        {
+                            ++num;
+                            MaintenanceRunner.MarkCheck(1712, true, false);
+                        }
+                        else
+                            text += MaintenanceRunner.GetErrorText(1712, false, false, -1);
+                    }
+                    else
+                    {
+                        text += MaintenanceRunner.GetErrorText(1713, false, false, -1);
+                        text += MaintenanceRunner.GetErrorText(1712, false, false, -1);
+                    }
+                    if (((_Document)WordSession.Document).Lists.Count >= 2)
+                    {
+                        // A bulleted list passes. When ChartType is 10001, outline numbering is
+                        // also accepted.
+                        if (((_Document)WordSession.Document).Lists[2].Range.ListFormat.ListType == WdListType.wdListBullet || AppConfig2.ChartType == 10001 && ((_Document)WordSession.Document).Lists[2].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering)
+                        {
+                            ++num;
+                            MaintenanceRunner.MarkCheck(1717, true, false);
+                            // 4 bullet items are expected.
+                            if (((_Document)WordSession.Document).Lists[2].ListParagraphs.Count == 4)
+                            {
+                                ++num;
+                                MaintenanceRunner.MarkCheck(1714, true, false);
+                            }
+                            else
+                                text += MaintenanceRunner.GetErrorText(1714, false, false, -1);
+                            // The two accepted colour values are raw Word colour integers. The
+                            // error message always names 16711680 as the expected colour, even
+                            // when the other value would also pass.
+                            if ((int)((_Font)((_Document)WordSession.Document).Lists[2].Range.ListFormat.ListTemplate.ListLevels[1].Font).Color == 16711680 || (int)((_Font)((_Document)WordSession.Document).Lists[2].Range.ListFormat.ListTemplate.ListLevels[1].Font).Color == 12611584)
+                            {
+                                ++num;
+                                MaintenanceRunner.MarkCheck(1715, true, false);
+                            }
+                            else
+                            {
+                                // InsertWord fills the expected and actual colour names into the
+                                // message before GetErrorText reads it. Each colour error is
+                                // followed by a newline.
+                                string text4 = "";
+                                MaintenanceRunner.InsertWord(true, StringTable.Decode(175424), MaintenanceRunner.ColorName(16711680, false));
+                                MaintenanceRunner.InsertWord(false, StringTable.Decode(175447), MaintenanceRunner.ColorName((int)((_Font)((_Document)WordSession.Document).Lists[2].Range.ListFormat.ListTemplate.ListLevels[1].Font).Color, false));
+                                text4 = MaintenanceRunner.GetErrorText(1715, true, false, -1);
+                                text = text + text4 + Environment.NewLine;
+                            }
+                            // Exact comparison with 16.0. A fractional size such as 16.5 fails.
+                            if ((double)((_Font)((_Document)WordSession.Document).Lists[2].Range.ListFormat.ListTemplate.ListLevels[1].Font).Size == 16.0)
+                            {
+                                ++num;
+                                MaintenanceRunner.MarkCheck(1716, true, false);
+                            }
+                            else
+                            {
+                                // Word reports a mixed or undefined size as a very large sentinel.
+                                // Any value at or above 999999 is shown as 10 so the message never
+                                // prints that sentinel.
+                                num2 = (int)((_Font)((_Document)WordSession.Document).Lists[2].Range.ListFormat.ListTemplate.ListLevels[1].Font).Size;
+                                if (num2 >= 999999)
+                                    num2 = 10;
+                                // Only the actual size is inserted into the size message.
+                                MaintenanceRunner.InsertWord(true, StringTable.Decode(175424), num2.ToString());
+                                text += MaintenanceRunner.GetErrorText(1716, true, false, -1);
+                            }
+                        }
+                        else
+                        {
+                            text += MaintenanceRunner.GetErrorText(1717, false, false, -1);
+                            text += MaintenanceRunner.GetErrorText(1716, false, false, -1);
+                            text += MaintenanceRunner.GetErrorText(1715, false, false, -1);
+                            text += MaintenanceRunner.GetErrorText(1714, false, false, -1);
+                        }
+                    }
+                    // Exactly three lists means the outline was kept as one list with 7 items.
+                    // Four or more lists, or fewer than three, goes to the split-list branch in
+                    // the else clause.
+                    if (((_Document)WordSession.Document).Lists.Count >= 3 && ((_Document)WordSession.Document).Lists.Count < 4)
+                    {
+                        if (((_Document)WordSession.Document).Lists[3].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering || ((_Document)WordSession.Document).Lists[3].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering)
+                        {
+                            ++num;
+                            MaintenanceRunner.MarkCheck(1721, true, false);
+                            // The three-list layout expects 7 paragraphs in the single outline
+                            // list.
+                            if (((_Document)WordSession.Document).Lists[3].ListParagraphs.Count == 7)
+                            {
+                                ++num;
+                                MaintenanceRunner.MarkCheck(1720, true, false);
+                                // Item positions 1, 4 and 5 must be level 1, and positions 2 and 3
+                                // must be level 2. Items 6 and 7 are not checked.
+                                if (((_Document)WordSession.Document).Lists[3].ListParagraphs[2].Range.ListFormat.ListLevelNumber == 2 && ((_Document)WordSession.Document).Lists[3].ListParagraphs[3].Range.ListFormat.ListLevelNumber == 2 && (((_Document)WordSession.Document).Lists[3].ListParagraphs[1].Range.ListFormat.ListLevelNumber == 1 && ((_Document)WordSession.Document).Lists[3].ListParagraphs[4].Range.ListFormat.ListLevelNumber == 1) && ((_Document)WordSession.Document).Lists[3].ListParagraphs[5].Range.ListFormat.ListLevelNumber == 1)
+                                {
+                                    ++num;
+                                    MaintenanceRunner.MarkCheck(1718, true, false);
+                                }
+                                else
+                                    text += MaintenanceRunner.GetErrorText(1718, false, false, -1);
+                                // Level 1 must use uppercase letters and level 2 lowercase Roman
+                                // numerals.
+                                if (((_Document)WordSession.Document).Lists[3].Range.ListFormat.ListTemplate.ListLevels[1].NumberStyle == WdListNumberStyle.wdListNumberStyleUppercaseLetter && ((_Document)WordSession.Document).Lists[3].Range.ListFormat.ListTemplate.ListLevels[2].NumberStyle == WdListNumberStyle.wdListNumberStyleLowercaseRoman)
+                                {
+                                    ++num;
+                                    MaintenanceRunner.MarkCheck(1719, true, false);
+                                }
+                                else
+                                    text += MaintenanceRunner.GetErrorText(1719, false, false, -1);
+                            }
+                            else
+                                text += MaintenanceRunner.GetErrorText(1720, false, false, -1);
+                        }
+                        else
+                        {
+                            text += MaintenanceRunner.GetErrorText(1721, false, false, -1);
+                            text += MaintenanceRunner.GetErrorText(1720, false, false, -1);
+                            text += MaintenanceRunner.GetErrorText(1719, false, false, -1);
+                            text += MaintenanceRunner.GetErrorText(1718, false, false, -1);
+                        }
+                    }
+                    else
+                    {
+                        // Here the outline may have been split into list 3 (top level, 5 items)
+                        // and list 4 (two level-2 items). With fewer than four lists, indexing
+                        // Lists[4] or Lists[3] throws. The catch then records 1718–1721 as failed,
+                        // possibly after 1721 was already marked as passed.
+                        try
+                        {
+                            if (((_Document)WordSession.Document).Lists[3].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering || ((_Document)WordSession.Document).Lists[3].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering)
+                            {
+                                ++num;
+                                MaintenanceRunner.MarkCheck(1721, true, false);
+                                // 5 top-level items plus 2 sub-items make up the same 7 entries as
+                                // the single-list layout.
+                                if (((_Document)WordSession.Document).Lists[3].ListParagraphs.Count == 5)
+                                {
+                                    if (((_Document)WordSession.Document).Lists[4].ListParagraphs.Count == 2)
+                                    {
+                                        ++num;
+                                        MaintenanceRunner.MarkCheck(1720, true, false);
+                                        if (((_Document)WordSession.Document).Lists[3].ListParagraphs[2].Range.ListFormat.ListLevelNumber == 1 && ((_Document)WordSession.Document).Lists[4].ListParagraphs[1].Range.ListFormat.ListLevelNumber == 2 && (((_Document)WordSession.Document).Lists[4].ListParagraphs[2].Range.ListFormat.ListLevelNumber == 2 && ((_Document)WordSession.Document).Lists[3].ListParagraphs[1].Range.ListFormat.ListLevelNumber == 1) && ((_Document)WordSession.Document).Lists[3].ListParagraphs[4].Range.ListFormat.ListLevelNumber == 1)
+                                        {
+                                            ++num;
+                                            MaintenanceRunner.MarkCheck(1718, true, false);
+                                        }
+                                        else
+                                            text += MaintenanceRunner.GetErrorText(1718, false, false, -1);
+                                        // When the outline is split, the number style is judged by
+                                        // the rendered labels of lists 3 and 4 instead of the
+                                        // template's level styles.
+                                        if (((_Document)WordSession.Document).Lists[4].Range.ListFormat.ListString.ToString() == StringTable.Decode(1527868) && ((_Document)WordSession.Document).Lists[3].Range.ListFormat.ListString.ToString() == StringTable.Decode(1527873))
+                                        {
+                                            ++num;
+                                            MaintenanceRunner.MarkCheck(1719, true, false);
+                                        }
+                                        else
+                                            text += MaintenanceRunner.GetErrorText(1719, false, false, -1);
+                                    }
+                                    else
+                                        text += MaintenanceRunner.GetErrorText(1720, false, false, -1);
+                                }
+                                else
+                                    text += MaintenanceRunner.GetErrorText(1720, false, false, -1);
+                            }
+                        }
+                        catch
+                        {
+                            text += MaintenanceRunner.GetErrorText(1721, false, false, -1);
+                            text += MaintenanceRunner.GetErrorText(1720, false, false, -1);
+                            text += MaintenanceRunner.GetErrorText(1719, false, false, -1);
+                            text += MaintenanceRunner.GetErrorText(1718, false, false, -1);
+                        }
+                    }
+                }
+                else
+                {
+                    text += MaintenanceRunner.GetErrorText(1722, false, false, -1);
+                    text += MaintenanceRunner.GetErrorText(1721, false, false, -1);
+                    text += MaintenanceRunner.GetErrorText(1720, false, false, -1);
+                    text += MaintenanceRunner.GetErrorText(1719, false, false, -1);
+                    text += MaintenanceRunner.GetErrorText(1718, false, false, -1);
+                    text += MaintenanceRunner.GetErrorText(1717, false, false, -1);
+                    text += MaintenanceRunner.GetErrorText(1716, false, false, -1);
+                    text += MaintenanceRunner.GetErrorText(1715, false, false, -1);
+                    text += MaintenanceRunner.GetErrorText(1714, false, false, -1);
+                    text += MaintenanceRunner.GetErrorText(1713, false, false, -1);
+                    text += MaintenanceRunner.GetErrorText(1712, false, false, -1);
+                }
+            }
+            else
+                text = MaintenanceRunner.CompleteErrors(text, ref MaintenanceRunner.SharedFlags);
+            // The result of this second comparison is not used below.
+            bool flag = CompareDocument(ref WordSession.Document, AppConfig2.BasePath2 + StringTable.Decode(1500512) + MaintenanceRunner.SelectText(UseAlternateWorkbookA || HideComments || (IncludeNotes || CompactOutput), StringTable.Decode(367282), ""));
+            // A locked session scores 0 on every path.
+            if (WordSession.Overrides.Locked)
+                num = 0;
+            // Results are submitted or printed only for this kind of run or in batch mode.
+            // Otherwise the raw score is returned without any report.
+            if (AppConfig2.Kind2 == StringTable.Decode(175247) || AppConfig2.IsBatch)
+            {
+                // A clean run submits the entry's maximum score instead of the counted points. If
+                // submission fails, 0 is returned.
+                if (text == "" && !WordSession.Overrides.Locked)
+                {
+                    MaintenanceRunner.CloseOfficeSessions();
+                    num = DynamicBinder.Entries[AppConfig2.ActiveIndex].MaxScore;
+                    if (ResultReporter.Submit(taskId, num, num.ToString() + text))
+                        return num;
+                    return 0;
+                }
+                // Adds any outstanding criteria to the report before it is printed together with
+                // the partial score.
+                text = MaintenanceRunner.CompleteErrors(text, ref MaintenanceRunner.SharedFlags);
+                object oNewRange1 = WordSession.ReportTarget;
+                object doc = WordSession.Document;
+                MaintenanceRunner.PrintDocument(ref oNewRange1, ref doc, text, num, true, true);
+                MaintenanceRunner.CloseOfficeSessions();
+                return num;
+            }
+            return num;
+        }
+    }
+}

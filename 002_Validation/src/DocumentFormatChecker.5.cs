@@ -1,0 +1,431 @@
+using System;
+using System.Linq;
+using Microsoft.Office.Interop.Word;
+
+namespace Validation{
+    public partial class DocumentFormatChecker
+    {
+        /// <summary>
+        /// Returns 1 only when the single endnote in the current document passes the text and
+        /// position checks and CheckAnswer accepts the result; every other case returns 0.
+        /// </summary>
+        public static int ValidateEndnote(int questionId)
+        {
+            int p1 = 0;
+
+            //Check for opened document
+            if (WordSession.WordApp.Documents.Count > 0)
+            {
+                //Check for document in Word
+                if (WordSession.CurrentDocument != null)
+                {
+                    // check if the doc contains endnote
+                    if (WordSession.CurrentDocument.Endnotes.Count == 1)
+                    {
+                        // p1 is the progress score handed to CheckAnswer, counting how many checks
+                        // passed before the answer is reported; it is built step by step, so
+                        // moving an increment changes every score reported after it.
+                        p1++;
+
+
+                        // The endnote text is lower-cased and trimmed before comparison, so the
+                        // variants only differ by wording; for the last three the en dash is
+                        // removed first, which can leave a double space, as in "endnote 1  final".
+                        if (WordSession.CurrentDocument.Endnotes[
+                                    1].Range.Text.Trim().ToLower() == "endnote 1 –" ||
+                                WordSession.CurrentDocument.Endnotes[
+                                    1].Range.Text.Trim().ToLower() == "endnote 1" ||
+                                WordSession.CurrentDocument.Endnotes[
+                                    1].Range.Text.Trim().ToLower().Replace("–", "") == "endnote 1 final" ||
+                                WordSession.CurrentDocument.Endnotes[
+                                    1].Range.Text.Trim().ToLower().Replace("–", "") == "endnote 1 new" ||
+                                WordSession.CurrentDocument.Endnotes[
+                                    1].Range.Text.Trim().ToLower().Replace("–", "") == "existing copy")
+                        {
+                            p1++;
+
+                            // With CheckParagraphCode set, the paragraph holding the endnote
+                            // reference is checked for one of two codes and the preceding-word
+                            // checks below are skipped entirely.
+                            if (AppConfig2.CheckParagraphCode == true)
+                            {
+                                string ii = WordSession.CurrentDocument
+                                    .Endnotes[1].Reference.Paragraphs[1].Range.Text;
+                                if (ii.Contains("/ IL18") || ii.Contains("IL/glo 0414/pcs"))
+                                {
+                                    // Matching a code adds 3, so this path reports a score of 5 (1
+                                    // for the endnote count, 1 for its text, 3 for the code).
+                                    p1 += 3;
+                                    //check font
+                                    if (ResultReporter.CheckAnswer(
+                                            questionId, p1, "Arial".ToLower()))
+                                    {
+                                        return 1;
+                                    }
+                                }
+                            }
+                            else if (WordSession.CurrentDocument.Endnotes[1]
+                                         .Reference.Previous().Text == "EVER" ||
+                                     WordSession.CurrentDocument.Endnotes[1]
+                                         .Reference.Previous().Text == "ANYTHING" ||
+                                     WordSession.CurrentDocument.Endnotes[1]
+                                         .Reference.Previous().Text == "EXISTS")
+                            {
+                                p1++;
+                                if (WordSession.CurrentDocument.Endnotes[1]
+                                        .Reference.Previous().Previous().Text == "reference" ||
+                                    WordSession.CurrentDocument.Endnotes[1]
+                                        .Reference.Previous().Previous().Text == "TO" ||
+                                    WordSession.CurrentDocument.Endnotes[1]
+                                        .Reference.Previous().Previous().Text == "ANY")
+                                {
+                                    p1++;
+                                    if (WordSession.CurrentDocument.Endnotes[1]
+                                            .Reference.Previous().Previous().Previous().Text == "other" ||
+                                        WordSession.CurrentDocument.Endnotes[1]
+                                            .Reference.Previous().Previous().Previous().Text == "Arial" ||
+                                        WordSession.CurrentDocument.Endnotes[1]
+                                            .Reference.Previous().Previous().Previous().Text == "EXECUTED")
+                                    {
+                                        p1++;
+                                        // The third word back is trimmed and sent as the answer,
+                                        // so a trailing space in the document text does not change
+                                        // the result; a full match reports a score of 5.
+                                        if (ResultReporter
+                                                .CheckAnswer(
+                                                    questionId, p1,
+                                                    WordSession.CurrentDocument
+                                                        .Endnotes[1]
+                                                        .Reference.Previous().Previous().Previous().Text.ToString().Trim()))
+                                        {
+                                            return 1;
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+
+            // Every failed check ends here, so the caller gets 0 both for a wrong answer and for a
+            // missing document or endnote.
+            return 0;
+        }
+
+        public static int RecoverPasswordDocument(int questionId)
+        {
+            string documentPath = "";
+            int p1 = 0;
+
+            // With chart type 10000 the document at WordSession.DocumentPath is opened afresh with
+            // the password, rather than using an already open one.
+            if (AppConfig2.ChartType == 10000)
+            {
+                p1++;
+                try
+                {
+                    //Open the blank
+                    WordSession.CurrentDocument =
+                        WordSession.WordApp.Documents
+                            .Open(
+                                WordSession.DocumentPath,
+                                PasswordDocument: "notandy");
+                    //Check if password protected
+                    if (WordSession.CurrentDocument.HasPassword)
+                    {
+                        // A password-protected document scores only when it is not write reserved.
+                        switch (WordSession.CurrentDocument.WriteReserved)
+                        {
+                            //check if not write reserved
+                            case false:
+                                p1++;
+                                break;
+                        }
+                    }
+
+                    //Check for expected answer
+                    if (ResultReporter.CheckAnswer(
+                            questionId, p1, "Open"))
+                    {
+                        return 1;
+                    }
+                }
+                catch (Exception ex)
+                {
+                }
+            }
+            //Check for opened document
+            else if (WordSession.WordApp.Documents.Count > 0 &&
+                     WordSession.CurrentDocument != null)
+            {
+                // Without chart type 10000 the document must already be open; only a
+                // non-write-reserved document with a password scores and is then saved, closed and
+                // reopened.
+                switch (WordSession.CurrentDocument.WriteReserved)
+                {
+                    //check if not write reserved
+                    case false:
+
+                        p1++;
+
+                        if (WordSession.CurrentDocument.HasPassword)
+                        {
+                            p1++;
+                            //password protected
+                            documentPath =
+                                WordSession.CurrentDocument.FullName;
+                            // Word is hidden before the save, close and reopen, and the answer
+                            // sent afterwards is the Visible state as text.
+                            WordSession.WordApp.Visible = false;
+                            WordSession.CurrentDocument.Save();
+                            WordSession.CurrentDocument.Close(
+                                SaveChanges: true);
+                            // The reference is cleared so a failed reopen does not leave a closed
+                            // document in the session.
+                            WordSession.CurrentDocument = null;
+                            //reopen document
+                            try
+                            {
+                                WordSession.CurrentDocument =
+                                    WordSession.WordApp.Documents
+                                        .Open(
+                                            documentPath, PasswordDocument: "notandy");
+                                if (ResultReporter.CheckAnswer(
+                                        questionId, p1,
+                                        WordSession.WordApp.Visible.ToString().Trim()))
+                                {
+                                    return 1;
+                                }
+                            }
+                            catch (Exception ex)
+                            {
+                                // A failed reopen with the password counts as a wrong answer.
+                                return 0;
+                            }
+                        }
+
+                        break;
+                }
+            }
+
+            return 0;
+        }
+
+        /// <summary>
+        /// Mirrors RecoverPasswordDocument for write protection: a document passes when it opens
+        /// write reserved without an open password, or when it only allows reading.
+        /// </summary>
+        public static int CheckWriteReservedDocument(int questionId)
+        {
+            string documentPath = "";
+            int p1 = 0;
+
+            if (AppConfig2.ChartType == 10000)
+            {
+                p1++;
+                try
+                {
+                    //Open the blank
+                    WordSession.CurrentDocument =
+                        WordSession.WordApp.Documents
+                            .Open(
+                                WordSession.DocumentPath,
+                                WritePasswordDocument: "notandy");
+                    //Check if write reserved
+                    switch (WordSession.CurrentDocument.WriteReserved)
+                    {
+                        //check if read-only open
+                        case true:
+
+                            // Write reserved alone is not enough; a document that also has an open
+                            // password does not score here.
+                            if (WordSession.CurrentDocument.HasPassword != true)
+                            {
+                                p1++;
+                            }
+
+                            break;
+                    }
+
+                    //Check for expected answer
+                    if (ResultReporter.CheckAnswer(
+                            questionId, p1, "Open"))
+                    {
+                        return 1;
+                    }
+                }
+                catch (Exception ex)
+                {
+                }
+            }
+            //Check for opened document
+            else if (WordSession.WordApp.Documents.Count > 0 &&
+                     WordSession.CurrentDocument != null)
+            {
+                switch (WordSession.CurrentDocument.WriteReserved)
+                {
+                    //check if read-only open
+                    case true:
+
+                        p1++;
+
+                        if (WordSession.CurrentDocument.HasPassword != true)
+                        {
+                            p1++;
+                            //not password protected
+                            documentPath =
+                                WordSession.CurrentDocument.FullName;
+                            WordSession.WordApp.Visible = false;
+                            WordSession.CurrentDocument.Save();
+                            WordSession.CurrentDocument.Close(
+                                SaveChanges: true);
+                            WordSession.CurrentDocument = null;
+                            //reopen document
+                            try
+                            {
+                                WordSession.CurrentDocument =
+                                    WordSession.WordApp.Documents
+                                        .Open(
+                                            documentPath, PasswordDocument: "",
+                                            WritePasswordDocument: "notandy");
+                                if (ResultReporter.CheckAnswer(
+                                        questionId, p1,
+                                        WordSession.WordApp.Visible.ToString().Trim()))
+                                {
+                                    return 1;
+                                }
+                            }
+                            catch (Exception ex)
+                            {
+                                return 0;
+                            }
+                        }
+
+                        break;
+
+                    //Check if document is protected for reading only
+                    case false:
+
+                        // A document that is not write reserved can still pass if it is protected
+                        // for reading only; it is unprotected with the password and scores two
+                        // steps.
+                        if (WordSession.CurrentDocument.ProtectionType ==
+                            WdProtectionType.wdAllowOnlyReading)
+                        {
+                            p1++;
+                            WordSession.CurrentDocument.Unprotect("notandy");
+                            p1++;
+                            if (ResultReporter.CheckAnswer(
+                                    questionId, p1, "Open"))
+                            {
+                                return 1;
+                            }
+                        }
+
+                        break;
+                }
+            }
+
+            return 0;
+        }
+
+
+        public static int CheckActiveDocument(int questionId)
+        {
+            string documentPath = "";
+            int p1 = 0;
+
+            // The expected file depends on the mode; any mode other than the first two uses the
+            // third copy.
+            if (AppConfig2.Mode == "eusolives")
+            {
+                documentPath =
+                    AppConfig2.BasePath2 + "other_copy_1.docx";
+            }
+            else if (AppConfig2.Mode == "Ruth")
+            {
+                documentPath =
+                    AppConfig2.BasePath2 + "other_copy_2.docx";
+            }
+            else
+            {
+                documentPath =
+                    AppConfig2.BasePath2 + "other_copy_3.docx";
+            }
+
+            // Any one of these flags selects the comparison variant, which adds the suffix after
+            // the ".docx" extension.
+            if (UseAlternateWorkbookA == true || HideComments == true ||
+                IncludeNotes == true || CompactOutput == true)
+            {
+                documentPath += "_compare";
+            }
+
+            if (AppConfig2.ChartType == 10000)
+            {
+                p1++;
+                try
+                {
+                    //Open the document
+                    WordSession.CurrentDocument =
+                        WordSession.WordApp.Documents
+                            .Open(
+                                documentPath);
+                    p1++;
+                    //Check if write reserved
+                    if (WordSession.WordApp.ActiveDocument
+                            .WriteReserved != true)
+                    {
+                        p1++;
+                        if (WordSession.WordApp.ActiveDocument
+                                .HasPassword != true)
+                        {
+                            p1++; //Check for expected answer
+
+                            if (ResultReporter.CheckAnswer(
+                                    questionId, p1,
+                                    WordSession.WordApp.Visible.ToString().Trim()))
+                            {
+                                return 1;
+                            }
+                        }
+                    }
+                }
+                catch (Exception ex)
+                {
+                }
+            }
+            //Check for opened document
+            else if (WordSession.WordApp.Documents.Count == 1)
+            {
+                p1++;
+                if (documentPath.ToLower() == WordSession.WordApp
+                        .ActiveDocument.FullName.ToLower())
+                {
+                    p1++;
+                    //Check if write reserved
+                    if (WordSession.WordApp.ActiveDocument
+                            .WriteReserved != true)
+                    {
+                        p1++;
+                        if (WordSession.WordApp.ActiveDocument
+                                .HasPassword != true)
+                        {
+                            p1++; //Check for expected answer
+
+                            if (ResultReporter.CheckAnswer(
+                                    questionId, p1,
+                                    WordSession.WordApp.Visible.ToString().Trim()))
+                            {
+                                return 1;
+                            }
+                        }
+                    }
+                }
+            }
+
+            return 0;
+        }
+    }
+}

@@ -1,0 +1,255 @@
+using System;
+using System.IO;
+using Word = Microsoft.Office.Interop.Word;
+using Excel = Microsoft.Office.Interop.Excel;
+namespace Validation
+{
+    partial class DocumentValidator
+    {
+        /// <summary>
+        /// Scores one exam task: four checks on the active Word document, then four on the active
+        /// sheet of the active Excel workbook, one point each. Returns the points earned, or in
+        /// batch mode the maximum points when no check failed.
+        /// </summary>
+        public static int AuditDocument(int questionId)
+        {
+            string d = "";
+            // The working folder is emptied and recreated on every call, so nothing left from an
+            // earlier run is carried over.
+            d = StateHolder.OutputFolder + (StringTable.Decode(258113));
+            DynamicCallSites.PrepareFolder(d);
+            try
+            {
+                MaintenanceRunner.DeleteFolder(d, false);
+            }
+            catch
+            {
+                // A second delete attempt follows a failed first one; if both fail, the folder is
+                // still created below and grading goes on.
+                try
+                {
+                    MaintenanceRunner.DeleteFolder(d, false);
+                }
+                catch
+                {
+                }
+            }
+
+            DirectoryInfo perm = System.IO.Directory.CreateDirectory(d);
+            Int32 nuPt = 0;
+            string Messages="";
+
+            bool msk = false;
+
+            new AuditSession();
+            // The counter and message list start at zero and empty here, because every later
+            // result is added onto them.
+            Messages = ""; nuPt = 0;
+
+
+            #region Word
+            // One outer catch covers every Word check, so an exception in checks 1, 2 or 4 skips
+            // the Word checks that remain, and their failure messages are never added.
+            try
+            {
+                // The margin must be 2 cm or 2.54 cm, depending on the version setting, within
+                // 0.01 cm. If the version matches neither value, the condition is false and the
+                // point is awarded.
+                if (MissingArgs.WordApplication != null)//Word
+                {
+                    //Word 1 marges
+                    if ((Math.Abs(MaintenanceRunner.PointsToCm(((Word._Document)MissingArgs.ActiveDocument).PageSetup.LeftMargin) - 2d) > 0.01 && StateHolder.AccessVersion == StringTable.Decode(1986)) || (Math.Abs(MaintenanceRunner.PointsToCm(((Word._Document)MissingArgs.ActiveDocument).PageSetup.LeftMargin) - 2.54) > 0.01 && StateHolder.AccessVersion == StringTable.Decode(36425)))
+                    {
+                        Messages += MaintenanceRunner.PointMessage(4977, false, false, -1);
+                    }
+                    else
+                    {
+
+                        nuPt += 1;
+                        MaintenanceRunner.MarkPoint(4977, true, false);
+                    }
+
+                    // Word 2
+                    if (((Word._Document)MissingArgs.ActiveDocument).Paragraphs[2].Range.Text.Contains(StringTable.Decode(271741)) && ((Word._Document)MissingArgs.ActiveDocument).Paragraphs[3].Range.Text.StartsWith(StringTable.Decode(271744)) || ((Word._Document)MissingArgs.ActiveDocument).Paragraphs[2].Range.Text.Contains(StringTable.Decode(271773)) || ((Word._Document)MissingArgs.ActiveDocument).Paragraphs[2].Range.Text.Contains(StringTable.Decode(271741)) && ((Word._Document)MissingArgs.ActiveDocument).Paragraphs[3].Range.Text.StartsWith(StringTable.Decode(271782)) || ((Word._Document)MissingArgs.ActiveDocument).Paragraphs[2].Range.Text.Contains(StringTable.Decode(271791)))
+                    {
+                        nuPt += 1;
+                        MaintenanceRunner.MarkPoint(4978, true, false);
+                    }
+                    else
+                    {
+                        Messages += MaintenanceRunner.PointMessage(4978, false, false, -1);
+                    }
+                    //Word 3
+                    try
+                    {
+                        // Only the primary header of the first section is checked; the catch turns
+                        // a missing header into a failed point.
+                        if (((Word._Document)MissingArgs.ActiveDocument).Sections[1].Headers[Word.WdHeaderFooterIndex.wdHeaderFooterPrimary].Range.Text.StartsWith(StringTable.Decode(271802)) ||
+                            ((Word._Document)MissingArgs.ActiveDocument).Sections[1].Headers[Word.WdHeaderFooterIndex.wdHeaderFooterPrimary].Range.Text.StartsWith(StringTable.Decode(271847)))
+                        {
+                            nuPt += 1;
+                            MaintenanceRunner.MarkPoint(4979, true, false);
+                        }
+                        else
+                            Messages += MaintenanceRunner.PointMessage(4979, false, false, -1);
+                    }
+                    catch
+                    {
+                        Messages += MaintenanceRunner.PointMessage(4979, false, false, -1);
+                    }
+
+                    //Word 4
+
+                    msk = false;
+                    PrintJob.Reset();
+                    if (StateHolder.AccessVersion == StringTable.Decode(1986))
+                    {
+                        // The matched layout must also have exactly four columns.
+                        if (PrintJob.MatchColumns((StringTable.Decode(271802)), (StringTable.Decode(271886)), "", "", "", "") && PrintJob.Config.ColumnCount == 4)
+                        {
+                            nuPt += 1;
+                            msk = true;
+                            MaintenanceRunner.MarkPoint(4980, true, false);
+                        }
+                    }
+                    else
+                    if (StateHolder.AccessVersion == StringTable.Decode(36425))
+                    {
+                        if (PrintJob.MatchColumns((StringTable.Decode(271847)), (StringTable.Decode(271909)), "", "", "", "") && PrintJob.Config.ColumnCount == 4)
+                        {
+                            nuPt += 1;
+                            msk = true;
+                            MaintenanceRunner.MarkPoint(4980, true, false);
+                        }
+                    }
+
+                    if (!msk)
+                        Messages += MaintenanceRunner.PointMessage(4980, false, false, -1);
+
+                }
+            }
+            #endregion
+            catch
+            {
+                //Word
+            }
+            try
+            {
+                //Excel
+                if (ExcelHost.Application2 != null)
+                {
+                    try
+                    {
+                        // The alignment is compared as the text of the returned value, with a
+                        // substring match, so anything containing the expected text passes.
+                        if (((object)((Excel.Range)((Excel._Worksheet)((Excel._Workbook)ExcelHost.ActiveWorkbook).ActiveSheet).Cells[8, 4]).HorizontalAlignment).ToString().Contains(StringTable.Decode(271936)))
+                        {
+                            nuPt += 1;
+                            MaintenanceRunner.MarkPoint(4981, true, false);
+                        }
+                        else
+                        {
+                            Messages += MaintenanceRunner.PointMessage(4981, false, false, -1);
+                        }
+
+                    }
+                    catch
+                    {
+                        Messages += MaintenanceRunner.PointMessage(4981, false, false, -1);
+                    }
+
+
+                    try
+                    {
+                        // The title must be merged across exactly eight cells that start at A1,
+                        // and only then is its alignment compared, this time by exact text.
+                        if (((Excel.Range)((Excel._Worksheet)((Excel._Workbook)ExcelHost.ActiveWorkbook).ActiveSheet).Cells[1, 1]).MergeArea.Cells.Count == 8)
+                            if (((object)((Excel.Range)((Excel._Worksheet)((Excel._Workbook)ExcelHost.ActiveWorkbook).ActiveSheet).Cells[1, 1]).MergeArea.HorizontalAlignment).ToString() == (StringTable.Decode(271945)))
+                            {
+                                nuPt += 1;
+                                MaintenanceRunner.MarkPoint(4982, true, false);
+                            }
+                            else
+                                Messages += MaintenanceRunner.PointMessage(4982, false, false, -1);
+                        else
+                            Messages += MaintenanceRunner.PointMessage(4982, false, false, -1);
+
+
+
+                    }
+                    catch
+                    {
+                        Messages += MaintenanceRunner.PointMessage(4982, false, false, -1);
+                    }
+
+                    // An exception here adds no failure message, unlike the checks above, so this
+                    // item can be unscored without being reported.
+                    try
+                    {
+                        if (((Excel._Worksheet)((Excel._Workbook)ExcelHost.ActiveWorkbook).ActiveSheet).PageSetup.PrintGridlines)
+                        {
+                            nuPt += 1;
+                            MaintenanceRunner.MarkPoint(4983, true, false);
+                        }
+                        else
+                        {
+                            Messages += MaintenanceRunner.PointMessage(4983, false, false, -1);
+                        }
+
+                    }
+                    catch
+                    {
+                    }
+
+
+                    try
+                    {
+                        // Either of two texts passes, in any of the three header positions,
+                        // compared exactly.
+                        if (((Excel._Worksheet)((Excel._Workbook)ExcelHost.ActiveWorkbook).ActiveSheet).PageSetup.LeftHeader == (StringTable.Decode(271956)) || ((Excel._Worksheet)((Excel._Workbook)ExcelHost.ActiveWorkbook).ActiveSheet).PageSetup.RightHeader == (StringTable.Decode(271956)) || ((Excel._Worksheet)((Excel._Workbook)ExcelHost.ActiveWorkbook).ActiveSheet).PageSetup.CenterHeader == (StringTable.Decode(271956)) || ((Excel._Worksheet)((Excel._Workbook)ExcelHost.ActiveWorkbook).ActiveSheet).PageSetup.LeftHeader == (StringTable.Decode(271983)) || ((Excel._Worksheet)((Excel._Workbook)ExcelHost.ActiveWorkbook).ActiveSheet).PageSetup.RightHeader == (StringTable.Decode(271983)) || ((Excel._Worksheet)((Excel._Workbook)ExcelHost.ActiveWorkbook).ActiveSheet).PageSetup.CenterHeader == (StringTable.Decode(271983)))
+                        {
+                            nuPt += 1;
+                            MaintenanceRunner.MarkPoint(4984, true, false);
+                        }
+                        else
+                            Messages += MaintenanceRunner.PointMessage(4984, false, false, -1);
+
+                    }
+                    catch
+                    {
+                    }
+
+                }
+            }
+            catch
+            {
+            }
+            // When no check added a message in this mode, the Office sessions are closed and the
+            // full maximum for the entry is submitted in place of the counted points. The return
+            // is 0 if the submission fails.
+            if (StateHolder.Kind == (StringTable.Decode(175247)) || StateHolder.IsBatch)
+            {
+                if (Messages == "")
+                {
+                    MaintenanceRunner.CloseOfficeSessions();
+                    nuPt = DynamicBinder.Entries[StateHolder.ResultIndex].MaxPoints;
+                    if (ResultReporter.Submit(questionId, nuPt, nuPt.ToString() + Messages))
+                    {
+                        return nuPt;
+                    }
+                    return 0;
+                }
+
+                // When some checks failed, the messages are formatted through the shared flags and
+                // the counted points are returned without being submitted here.
+                Messages = MaintenanceRunner.FormatMessages(Messages,  ref MaintenanceRunner.SharedFlags);
+
+
+                MaintenanceRunner.CloseOfficeSessions();
+                return nuPt;
+            }
+
+            return nuPt;
+        }
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+using System.Runtime.InteropServices;
+
+namespace Validation
+{
+    internal partial class DynamicCallSites
+    {
+        /// <summary>
+        /// Copies of this struct share the same Items and Links2 arrays.
+        /// </summary>
+        public struct RouteGroup
+        {
+            public string Name;
+            public string Path;
+            public string Author;
+            public string Url;
+            public bool IsLocked;
+            public ChartRecord[] Items;
+            public bool IsPublished;
+            public ChartRecord[] Links2;
+            public int Version;
+            public int Priority;
+            public int Score;
+        }
+
+        /// <summary>
+        /// Sequential layout makes field order the native layout, so reordering fields breaks
+        /// interop; strings marshal as UTF-16.
+        /// </summary>
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+        public struct NativeFileRecord
+        {
+            public string Title;
+            public string Location;
+            public int Size;
+            public int Flags;
+            public string Owner;
+            public string Group;
+            public int Revision;
+            public string Comment;
+        }
+    }
+}

@@ -1,0 +1,156 @@
+using System;
+using System.Collections.Generic;
+
+using ADODB;
+using Microsoft.Office.Interop.Access;
+
+namespace Validation
+{
+    partial class DynamicCallSites2
+    {
+        public static int RunFormCheck2
+
+             (
+
+             int ac010
+
+             )
+
+        {
+            ADODB.Connection dbl = null;
+            ADODB.Recordset rs = null;
+            int k = 0;
+            int n = 0;
+            int r = 0;
+            int y = 0;
+
+            Dictionary<string, string[]> filenum = new Dictionary<string, string[]>();
+            // Each entry is keyed by StateHolder.AccessVersion. Its array holds the form name [0],
+            // the bound field [1], the record field to read [2] and the expected value [3].
+            filenum.Add(StringTable.Decode(1986), new string[] { StringTable.Decode(38365), StringTable.Decode(122647), StringTable.Decode(71054), StringTable.Decode(206738) });
+            filenum.Add(StringTable.Decode(36425), new string[] { StringTable.Decode(38319), StringTable.Decode(129013), StringTable.Decode(71182), StringTable.Decode(206751) });
+            filenum.Add(StringTable.Decode(17179), new string[] { StringTable.Decode(38407), StringTable.Decode(206764), StringTable.Decode(71334), StringTable.Decode(206751) });
+
+            if ((object)DynamicCallSites3.Application2 != null)
+            {
+                try
+                {
+                    ((Microsoft.Office.Interop.Access.Application)DynamicCallSites3.Application2).DoCmd.OpenForm(filenum[StateHolder.AccessVersion][0],
+                    AcFormView.acNormal, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
+                    // Count - 1 because the loop bound below is inclusive.
+                    n = ((Microsoft.Office.Interop.Access.Application)DynamicCallSites3.Application2).Forms[filenum[StateHolder.AccessVersion][0]].Controls.Count - 1;
+                    for (k = 0; k <= n; k++)
+                    {
+                        // Read through dynamic because ControlSource and Visible are not members
+                        // of the base Control interface.
+                        if (((dynamic)DynamicCallSites3.Application2).Forms[filenum[StateHolder.AccessVersion][0]].Controls[k].ControlSource.ToString().Equals(filenum[StateHolder.AccessVersion][1]))
+                        {
+                            if (((dynamic)DynamicCallSites3.Application2).Forms[filenum[StateHolder.AccessVersion][0]].Controls[k].Visible.ToString().ToLower().Equals(StringTable.Decode(22618)))
+                            {
+                                y = 0;
+                                r = 0;
+                                object vu1 = null;
+                                dbl = ((Microsoft.Office.Interop.Access.Application)DynamicCallSites3.Application2).CurrentProject.Connection;
+                                // The form name and field from the table are concatenated into the
+                                // query text.
+                                rs = dbl.Execute(StringTable.Decode(151546) + filenum[StateHolder.AccessVersion][0] + StringTable.Decode(151575) + filenum[StateHolder.AccessVersion][1] + StringTable.Decode(101625), out vu1, -1);
+                                if (!rs.EOF)
+                                {
+                                    r += 1;
+                                    if (((object)rs.Fields[filenum[StateHolder.AccessVersion][2]].Value).ToString().Equals(filenum[StateHolder.AccessVersion][3]))
+                                    {
+                                        y += 1;
+                                    }
+                                    // This MoveNext has no effect on the outcome; only the first
+                                    // record is checked.
+                                    rs.MoveNext();
+                                }
+                                // Both the recordset and the connection are closed and cleared on
+                                // every pass, so each control that matches runs a fresh query.
+                                rs.Close(); rs = null;
+                                dbl.Close(); dbl = null;
+                                // The query is read for at most one record, so r is 1 only if a
+                                // record came back and y is 1 only if its value matched. Bumping
+                                // both to 2 marks success and ends the search. Otherwise the next
+                                // matching control resets them and tries again.
+                                if ((y == 1 && r == 1))
+                                {
+                                    y += 1;
+                                    r += 1;
+                                    break;
+                                }
+                            }
+                        }
+                    }
+                }
+                catch
+                {
+                    ((Microsoft.Office.Interop.Access.Application)DynamicCallSites3.Application2).DoCmd.OpenForm(filenum[StateHolder.AccessVersion][0],
+                    AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
+                    try
+                    {
+                        // Design view exposes control properties through the Properties collection
+                        // when the normal-view scan threw.
+                        foreach (Microsoft.Office.Interop.Access.Control ctl in ((dynamic)DynamicCallSites3.Application2).Forms[filenum[StateHolder.AccessVersion][0]].Controls)
+                        {
+                            // This per-control catch skips controls whose property lookup or
+                            // comparison throws, so the scan continues with the next control.
+                            try
+                            {
+                                if (DynamicCallSites.GetPropertyValue(ctl.Properties, StringTable.Decode(116290)).Equals(filenum[StateHolder.AccessVersion][1]))
+                                {
+                                    var vcc = DynamicCallSites.GetPropertyValue(ctl.Properties, StringTable.Decode(206785)).ToString().ToLower();
+                                    if ((vcc.Equals(StringTable.Decode(22618))))
+                                    {
+                                        // Unlike the normal-view path, y is reset only when the
+                                        // control is hidden. A visible match still queries the
+                                        // table but keeps the y from earlier.
+                                        y = 0;
+                                    }
+                                    r = 0;
+                                    object vu2 = null;
+                                    dbl = ((Microsoft.Office.Interop.Access.Application)DynamicCallSites3.Application2).CurrentProject.Connection;
+                                    rs = dbl.Execute(StringTable.Decode(151546) + filenum[StateHolder.AccessVersion][0] + StringTable.Decode(151575) + filenum[StateHolder.AccessVersion][1] + StringTable.Decode(101625), out vu2, -1);
+                                    if (!rs.EOF)
+                                    {
+                                        r += 1;
+                                        if (((object)rs.Fields[filenum[StateHolder.AccessVersion][2]].Value).ToString().Equals(filenum[StateHolder.AccessVersion][3]))
+                                        {
+                                            y += 1;
+                                        }
+                                        rs.MoveNext();
+                                    }
+                                    rs.Close(); rs = null;
+                                    dbl.Close(); dbl = null;
+                                    if ((y == 1 && r == 1))
+                                    {
+                                        y += 1;
+                                        r += 1;
+                                        break;
+                                    }
+
+                                }
+
+                            }
+                            catch { }
+
+                        }
+
+                    }
+                    catch { }
+                }
+
+                // The score passed on is y, and the string is built from y and r. After a match
+                // both are 2, giving "12" + "2" + "2" + "2" + "6" + "12" = "12222612". With no
+                // match both stay 0, giving "000000".
+                if (ResultReporter.ReportResult((ac010), (y), ((r + r + r + r + r + y).ToString() + y.ToString() + r.ToString() + r.ToString() + (y + y + y).ToString() + (r + r + y + r + r + y + r).ToString()).Trim()))
+                {
+                    // 1 is returned only when the reporter accepts the result. Every other path
+                    // returns 0.
+                    return 1;
+                }
+            }
+            return 0;
+        }
+    }
+}

@@ -1,0 +1,268 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Web.Script.Serialization;
+using System.Windows;
+
+namespace Validation
+{
+  public static partial class MaintenanceRunner
+  {
+    public static bool Update()
+    {
+      try
+      {
+        if (Process.GetProcessesByName(StringTable.Decode(1673368)).Length != 0)
+          return false;
+      }
+      catch
+      {
+      }
+      Downloader downloader = new Downloader();
+      bool flag = false;
+      string updaterName = StringTable.Decode(1673415);
+      string exeName = new FileInfo(MemoryCleaner.AppLocation).Name;
+      if (StateHolder.prod.IsSSL)
+        exeName = StateHolder.prod.Protocol.ToLower() + StringTable.Decode(35006);
+      Version version1 = (Version) null;
+      if (StateHolder.version == "")
+        return false;
+      string[] source = new string[1]
+      {
+        StringTable.Decode(16172)
+      };
+      try
+      {
+        source = StateHolder.version.Split('_');
+        if (source.Length < 1)
+          return false;
+        version1 = new Version(source[0]);
+      }
+      catch
+      {
+        return false;
+      }
+      if (version1 == (Version) null)
+        return false;
+      string str = null;
+      if (RequestOptions.XorVersion == BusyScope.VersionPolicy.Default)
+        str = RequestOptions.XorVersion1;
+      else if (RequestOptions.XorVersion == BusyScope.VersionPolicy.Fixed)
+        str = RequestOptions.XorVersion1;
+      else if (RequestOptions.XorVersion == BusyScope.VersionPolicy.Minimum)
+      {
+        if (MemoryCleaner.AppVersion.CompareTo(version1) >= 0)
+          return true;
+      }
+      else if (StateHolder.products[StateHolder.productIndex].XorVersion == BusyScope.VersionPolicy.Default)
+        str = StateHolder.products[StateHolder.productIndex].XorVersion1;
+      else if (StateHolder.products[StateHolder.productIndex].XorVersion == BusyScope.VersionPolicy.Fixed)
+        str = StateHolder.products[StateHolder.productIndex].XorVersion1;
+      else if (StateHolder.products[StateHolder.productIndex].XorVersion == BusyScope.VersionPolicy.Minimum)
+      {
+        if (MemoryCleaner.AppVersion.CompareTo(version1) >= 0)
+          return true;
+      }
+      else if (MemoryCleaner.AppVersion.CompareTo(version1) >= 0)
+        return true;
+      if (!string.IsNullOrEmpty(str))
+      {
+        Version version2 = (Version) null;
+        try
+        {
+          version2 = new Version(str);
+        }
+        catch
+        {
+          return false;
+        }
+        if (MemoryCleaner.AppVersion.CompareTo(version2) == 0)
+          return true;
+        if (version2 == (Version) null)
+          return false;
+        source[0] = str;
+      }
+      MessageBox.Show((Window) Cleanup.MainWindow, StateHolder.Texts[719].Replace(StringTable.Decode(1358857), Environment.NewLine), StateHolder.Texts[564], MessageBoxButton.OK, MessageBoxImage.Asterisk);
+      PrepareUpdater(updaterName);
+      MemoryCleaner.Refresh();
+      string format = "";
+      if (StateHolder.bXDenabled)
+        format = string.Format(StringTable.Decode(1673438) + source[0] + StringTable.Decode(1673489), (object) StringTable.Decode(1673514));
+      else
+        format = string.Format(StringTable.Decode(1673438) + source[0] + StringTable.Decode(1673489), StateHolder.prod.IsSSL ? (object) (StateHolder.prod.Protocol.ToLower() + StringTable.Decode(35090)) : (object) "");
+      if (!downloader.Connect(GetServerAddress(format)))
+        return false;
+      string json = Encoding.UTF8.GetString(downloader.SendRequest(true, format, "", ref flag));
+      ELBERA_UPDATE_INFO testuUpdateInfo = new JavaScriptSerializer().Deserialize<ELBERA_UPDATE_INFO>(json);
+      if (System.IO.File.Exists(StateHolder.root_path + updaterName))
+      {
+        try
+        {
+          System.IO.File.Delete(StateHolder.root_path + updaterName);
+        }
+        catch
+        {
+          MessageBox.Show((Window) Cleanup.MainWindow, StateHolder.Texts[566] + StringTable.Decode(19126) + StateHolder.root_path + updaterName, StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
+          return false;
+        }
+      }
+      if (StateHolder.bUseZip || StateHolder.bXDenabled)
+        DynamicBinder.ZipArchiveExtract(StringTable.Decode(1149992) + updaterName, StateHolder.root_path + updaterName, false, false, false, false);
+      else
+      {
+        DynamicBinder.ZipArchiveExtract(StringTable.Decode(1149992) + updaterName, StateHolder.app_path + StringTable.Decode(33990) + updaterName, false, false, false, false);
+        StateHolder.Checks.FilesMove2(StateHolder.app_path + StringTable.Decode(33990) + updaterName, StateHolder.root_path + updaterName);
+        StateHolder.Checks.PathExists(StateHolder.root_path + updaterName);
+      }
+      if (IsInAppFolder(testuUpdateInfo.NameExe) && System.IO.File.Exists(StateHolder.app_path + testuUpdateInfo.NameExe))
+      {
+        try
+        {
+          System.IO.File.Delete(StateHolder.app_path + testuUpdateInfo.NameExe);
+        }
+        catch
+        {
+          MessageBox.Show((Window) Cleanup.MainWindow, StateHolder.Texts[566] + StringTable.Decode(19126) + StateHolder.app_path + exeName, StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
+          return false;
+        }
+      }
+      Write2(StateHolder.Texts[564], true, -1d);
+      StateHolder.localState.IsChangedFromTestToProd = true;
+      StateHolder.localState.LocalFileSize = (int) testuUpdateInfo.SizeZip;
+      byte[] data = new byte[0];
+      flag = false;
+      if (ProxySettings.bInternetUpdate)
+      {
+        string url = StringTable.Decode(35169) + ProxySettings.serBmeSql + StringTable.Decode(314427) + ProxySettings.SessionRef.ToString() + StringTable.Decode(1673533) + source[0] + StringTable.Decode(1673568);
+        if (StateHolder.bXDenabled)
+          url = string.Format(url, (object) StringTable.Decode(1673514));
+        else
+          url = string.Format(url, (object) (StateHolder.prod.IsSSL ? StateHolder.prod.Protocol.ToLower() + StringTable.Decode(35090) : ""), (object) (StateHolder.prod.IsSSL ? StateHolder.prod.Protocol.ToLower() : StringTable.Decode(115618)));
+        data = downloader.SendRequest(false, url, "", ref flag);
+      }
+      if (!flag)
+      {
+        string url = "";
+        try
+        {
+          string template = StringTable.Decode(1673438) + source[0] + StringTable.Decode(1673568);
+          url = !StateHolder.bXDenabled ? string.Format(template, (object) (StateHolder.prod.IsSSL ? StateHolder.prod.Protocol.ToLower() + StringTable.Decode(35090) : ""), (object) (StateHolder.prod.IsSSL ? StateHolder.prod.Protocol.ToLower() : StringTable.Decode(115618))) : string.Format(template, (object) StringTable.Decode(1673514));
+          data = downloader.SendRequest(true, url, "", ref flag);
+          ProxySettings.bInternetUpdate = false;
+        }
+        catch
+        {
+          ProxySettings.bInternetUpdate = false;
+        }
+      }
+      byte[] numArray = (byte[]) null;
+      try
+      {
+        numArray = UnzipBytes(data);
+      }
+      catch (Exception ex)
+      {
+        MessageBox.Show(ex.Message);
+        Application.Current.Shutdown();
+        return false;
+      }
+      using (BinaryWriter binaryWriter = new BinaryWriter((Stream) System.IO.File.Open(StateHolder.app_path + exeName, FileMode.Create)))
+        binaryWriter.Write(numArray);
+      if (string.Compare(GetHash(System.IO.File.ReadAllBytes(StateHolder.app_path + exeName)), testuUpdateInfo.MD5Exe, true) != 0)
+      {
+        MessageBox.Show((Window) Cleanup.MainWindow, StateHolder.Texts[79].Replace(StringTable.Decode(1324637), exeName) + Environment.NewLine + StateHolder.Texts[565], StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
+        return false;
+      }
+      try
+      {
+        List<string> stringList = new List<string>();
+        stringList.AddRange((IEnumerable<string>) Directory.GetFiles(StateHolder.files_path, StringTable.Decode(1673593)));
+        stringList.AddRange((IEnumerable<string>) Directory.GetFiles(StateHolder.files_path, StringTable.Decode(1673614)));
+        foreach (string path in stringList)
+        {
+          try
+          {
+            System.IO.File.Delete(path);
+          }
+          catch
+          {
+          }
+        }
+      }
+      catch
+      {
+      }
+      try
+      {
+        RegistryHelper.DeleteValue(StringTable.Decode(253436) + StateHolder.env_ELBERA_SYS, StringTable.Decode(1673637), false);
+      }
+      catch
+      {
+      }
+      try
+      {
+        RegistryHelper.DeleteValue(StringTable.Decode(253436) + StateHolder.env_ELBERA_SYS, StringTable.Decode(1673668), false);
+      }
+      catch
+      {
+      }
+      try
+      {
+        RegistryHelper.DeleteValue(StringTable.Decode(253436) + StateHolder.env_ELBERA_SYS, StringTable.Decode(1673699), false);
+      }
+      catch
+      {
+      }
+      try
+      {
+        RegistryHelper.DeleteValue(StringTable.Decode(253436) + StateHolder.env_ELBERA_SYS, StringTable.Decode(1673730), false);
+      }
+      catch
+      {
+      }
+      try
+      {
+        RegistryHelper.DeleteValue(StringTable.Decode(253436) + StateHolder.env_ELBERA_SYS, StringTable.Decode(1673761), false);
+      }
+      catch
+      {
+      }
+      RegistryHelper.SetValue(StringTable.Decode(253436) + StateHolder.env_ELBERA_SYS, StringTable.Decode(766042), StringTable.Decode(16195), false);
+      string target = StateHolder.app_path;
+      if (target.EndsWith(StringTable.Decode(33990)))
+        target = target.Substring(0, target.Length - 1);
+      ProcessStartInfo startInfo = new ProcessStartInfo()
+      {
+        FileName = StateHolder.root_path + updaterName
+      };
+      startInfo.Arguments = StringTable.Decode(1673792) + target + StringTable.Decode(22459);
+      ProcessStartInfo processStartInfo1 = startInfo;
+      processStartInfo1.Arguments = processStartInfo1.Arguments + StringTable.Decode(1673807) + exeName + StringTable.Decode(22459);
+      ProcessStartInfo processStartInfo2 = startInfo;
+      processStartInfo2.Arguments = processStartInfo2.Arguments + StringTable.Decode(1673822) + RequestOptions.loadProfile + StringTable.Decode(22459);
+      ProcessStartInfo processStartInfo3 = startInfo;
+      processStartInfo3.Arguments = processStartInfo3.Arguments + StringTable.Decode(1673833) + RequestOptions.uniqueUserName;
+      Process.Start(startInfo);
+      SendReport(StringTable.Decode(1673842), StringTable.Decode(1673893));
+      return true;
+    }
+
+    private static bool IsInAppFolder(string fileName)
+    {
+      try
+      {
+        string basePath = Path.GetFullPath(string.IsNullOrEmpty(StateHolder.app_path) ? "." : StateHolder.app_path);
+        if (!basePath.EndsWith(Path.DirectorySeparatorChar.ToString()) && !basePath.EndsWith(Path.AltDirectorySeparatorChar.ToString()))
+          basePath += Path.DirectorySeparatorChar;
+        string fullPath = Path.GetFullPath(StateHolder.app_path + fileName);
+        return fullPath.StartsWith(basePath, StringComparison.OrdinalIgnoreCase);
+      }
+      catch
+      {
+        return false;
+      }
+    }
+  }
+}

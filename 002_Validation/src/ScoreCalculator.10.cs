@@ -1,0 +1,239 @@
+using System;
+
+namespace Validation {
+    internal partial class ScoreCalculator 
+	{
+		/// <summary>
+		/// Scores one point per check: five rows, seven filled columns, one cell's alignment, table
+		/// text, and a setting in the saved file. Returns the score, 0 when a batch submit fails,
+		/// or the score after printed feedback.
+		/// </summary>
+		public static int RunChecks(int taskId)
+		{
+			int i  = 0;
+			int j  = 0;
+			int score = 0;
+			string failures  = "";
+			object[] openArgs  = null;
+			ScriptHost.ApiResult firstTable = default(ScriptHost.ApiResult);
+			String extractFolder = StateHolder.OutputFolder + StringTable.Decode(812350);
+			DynamicCallSites.ResetFolder(extractFolder);
+			ReadDocumentProperty(ScriptHost.Document2, StringTable.Decode(820375));
+			ActivateDocument(ref ScriptHost.Document2);
+			int tableCount  = 0;
+			bool hasSevenColumns  = false;
+			bool hasExtraColumns  = false;
+			failures = "";
+			score = 0;
+			try
+			{
+				// A missing first table throws and leaves tableCount at 0, which sends every check
+				// to the failure branch.
+				firstTable = ScriptHost.GetTableInfo(ScriptHost.Document2, 0);
+				tableCount += 1;
+			}
+			catch
+			{
+			}
+			try
+			{
+				// A second table counts only if it reports rows or columns, so an empty result
+				// from index 1 does not make the count exceed one.
+				ScriptHost.ApiResult secondTable = ScriptHost.GetTableInfo(ScriptHost.Document2, 1);
+				if (secondTable.ColumnCount > 0 || secondTable.RowCount > 0)
+				{
+					tableCount += 1;
+				}
+			}
+			catch
+			{
+			}
+			if (tableCount == 1)
+			{
+				MaintenanceRunner.MarkTask(4367, true, true);
+				MaintenanceRunner.MarkTask(4368, true, true);
+				if (firstTable.RowCount == 5)
+				{
+					score++;
+					MaintenanceRunner.MarkTask(4362, true, false);
+				}
+				else
+				{
+					failures += MaintenanceRunner.TaskFailureText(4362, false, false, -1);
+				}
+				ScriptHost.ApiResponse headerCell = ScriptHost.GetCell(ScriptHost.Document2, 0, StringTable.Decode(323819));
+				if (headerCell.Format.Alignment == 3)
+				{
+					score++;
+					MaintenanceRunner.MarkTask(4364, true, false);
+				}
+				else
+				{
+					failures += MaintenanceRunner.TaskFailureText(4364, false, false, -1);
+				}
+				String content  = "";
+				int cellCount  = 0;
+				// Rows are 1-based and columns run A through H (codes 65..72), one past seven, so
+				// a row with an eighth column can be detected.
+				for (j = 1; j <= firstTable.RowCount; j++)
+				{
+					cellCount = 0;
+					for (i = 65; i <= 72; i++)
+					{
+						try
+						{
+							// A cell that throws is skipped, so cellCount counts only columns that
+							// returned text.
+							content = content + ScriptHost.GetCell(ScriptHost.Document2, 0, MaintenanceRunner.Chr(i) + j).Text;
+							cellCount += 1;
+						}
+						catch
+						{
+						}
+					}
+					if (cellCount == 7)
+					{
+						hasSevenColumns = true;
+					}
+					if (cellCount > 7)
+					{
+						hasExtraColumns = true;
+					}
+				}
+				// At least one row must have exactly seven columns and no row may have more than
+				// seven.
+				if (hasSevenColumns && !hasExtraColumns)
+				{
+					score++;
+					MaintenanceRunner.MarkTask(4363, true, false);
+				}
+				else
+				{
+					failures += MaintenanceRunner.TaskFailureText(4363, false, false, -1);
+				}
+				// Text is normalized and its spaces removed before the case-insensitive
+				// comparison.
+				content = MaintenanceRunner.Replace(MaintenanceRunner.NormalizeText(content, false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
+				// The expected text depends on the installed version; a match for another version
+				// fails.
+				if (((((content.ToLower() == StringTable.Decode(1133749).ToLower() && StateHolder.AccessVersion == StringTable.Decode(1986)))
+				|| ((content.ToLower() == StringTable.Decode(1133923).ToLower() && StateHolder.AccessVersion == StringTable.Decode(36425)))
+				|| ((content.ToLower() == StringTable.Decode(1134091).ToLower() && StateHolder.AccessVersion == StringTable.Decode(17179))))))
+				{
+					score++;
+					MaintenanceRunner.MarkTask(4366, true, false);
+				}
+				else
+				{
+					failures += MaintenanceRunner.TaskFailureText(4366, false, false, -1);
+				}
+			}
+			else if (tableCount > 1)
+			{
+				MaintenanceRunner.MarkTask(4368, true, true);
+				failures += MaintenanceRunner.TaskFailureText(4367, false, false, -1);
+			}
+			else
+			{
+				MaintenanceRunner.MarkTask(4367, true, true);
+				failures += MaintenanceRunner.TaskFailureText(4368, false, false, -1);
+				failures += MaintenanceRunner.TaskFailureText(4362, false, false, -1);
+				failures += MaintenanceRunner.TaskFailureText(4363, false, false, -1);
+				failures += MaintenanceRunner.TaskFailureText(4364, false, false, -1);
+				failures += MaintenanceRunner.TaskFailureText(4365, false, false, -1);
+				failures += MaintenanceRunner.TaskFailureText(4366, false, false, -1);
+			}
+			ScriptHost.CloseDocument();
+			// The pause gives the closed document time to be written before the saved file is
+			// unzipped.
+			System.Threading.Thread.Sleep(1500);
+			bool settingFound = false;
+			if (DynamicCallSites.Unzip(StateHolder.DatabasePath + FileNames.Separator + StringTable.Decode(1062398), extractFolder))
+			{
+				if (System.IO.File.Exists(extractFolder + StringTable.Decode(812561)))
+				{
+					System.Xml.XmlDocument settingsXml = new System.Xml.XmlDocument();
+					// External entities and DTDs in the extracted settings file are not resolved.
+					settingsXml.XmlResolver = null;
+					try
+					{
+						settingsXml.Load(extractFolder + StringTable.Decode(812561));
+						System.Xml.XmlNodeList nodes  = settingsXml.GetElementsByTagName(StringTable.Decode(1134325), StringTable.Decode(1134346));
+						i = 0;
+						while (i < nodes.Count)
+						{
+							j = 0;
+							// The setting counts only when an attribute of a node matches and the
+							// same node's named attribute also holds the expected value; the break
+							// leaves both loops.
+							while (j < nodes[i].Attributes.Count)
+							{
+								if (nodes[i].Attributes[j].Value == StringTable.Decode(1134441))
+								{
+									if (nodes[i].Attributes[StringTable.Decode(1134464)].Value == StringTable.Decode(38012))
+									{
+										settingFound = true;
+										break;
+									}
+								}
+								j += 1;
+							}
+							if (settingFound)
+							{
+								break;
+							}
+							i += 1;
+						}
+					}
+					catch
+					{
+					}
+				}
+			}
+			if (settingFound)
+			{
+				score++;
+				MaintenanceRunner.MarkTask(4365, true, false);
+			}
+			else
+			{
+				failures += MaintenanceRunner.TaskFailureText(4365, false, false, -1);
+			}
+			if (FileNames.Overrides.ZeroScore)
+			{
+				// The override zeroes the score after all checks have run, and it also blocks the
+				// submit path below.
+				score = 0;
+			}
+			if (((StateHolder.Kind2 == StringTable.Decode(175247))
+			|| StateHolder.IsBatch))
+			{
+				if (failures == "" && !FileNames.Overrides.ZeroScore)
+				{
+					MaintenanceRunner.CloseOfficeSessions();
+					// A clean run submits the entry's full points instead of the counted score.
+					score = DynamicBinder.Entries[StateHolder.ResultIndex].Points;
+					if (ResultReporter.SubmitResult(taskId, score, score.ToString() + failures))
+					{
+						return score;
+					}
+					return 0;
+				}
+				failures = MaintenanceRunner.FormatFeedback(failures, ref MaintenanceRunner.SharedFlags);
+				ScriptHost.CloseDocument();
+				// The application is quit and the document reopened so the feedback prints against
+				// a fresh session.
+				ScriptHost.QuitApplication();
+				System.Threading.Thread.Sleep(1000);
+				openArgs = new object[0];
+				ScriptHost.OpenDocument(ScriptHost.NormalizePath(StateHolder.DatabasePath + FileNames.Separator + StringTable.Decode(1062398)), ScriptHost.Document2, openArgs);
+				object documentRef  = ScriptHost.Document2;
+				object documentRef2  = ScriptHost.Document2;
+				MaintenanceRunner.PrintDocument(ref documentRef, ref documentRef2, failures, score, true, true);
+				MaintenanceRunner.CloseOfficeSessions();
+				return score;
+			}
+			return score;
+		}
+    }
+}

@@ -1,0 +1,113 @@
+using System;
+using System.Runtime.CompilerServices;
+using Microsoft.CSharp.RuntimeBinder;
+
+namespace Validation
+{
+	internal static partial class SequenceChecker
+	{
+		public static int RunDynamicCheck(int questionId)
+		{
+			// Each helper builds a new call site per call, so member names are resolved at run
+			// time on every read.
+			Func<object, int, dynamic> readMember = (target, nameId) =>
+			{
+				CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(nameId), typeof(SequenceChecker), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+				return site.Target(site, target);
+			};
+			Func<object, int, dynamic> invokeMember = (target, nameId) =>
+			{
+				CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, StringTable.Decode(nameId), null, typeof(SequenceChecker), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+				return site.Target(site, target);
+			};
+			Func<object, int, int, dynamic> invokeMemberAt = (target, nameId, index) =>
+			{
+				CallSite<Func<CallSite, object, object, object>> site = CallSite<Func<CallSite, object, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, StringTable.Decode(nameId), null, typeof(SequenceChecker), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null) }));
+				return site.Target(site, target, index);
+			};
+
+			// These reads run before the null check on Input, so a null Input fails in the binder
+			// instead of returning 0.
+			string inputName = readMember(StateHolder.Keys.Input, 279759);
+			string inputLabel = readMember(StateHolder.Keys.Input, 117171);
+			int num = 0;
+			string text2 = "";
+			double[] array = null;
+			object obj = null;
+			object obj2 = null;
+			if (StateHolder.Keys.Input != null)
+			{
+				StateHolder.Keys.ItemValue = readMember(StateHolder.Keys.Input, 279143);
+				// The remaining checks run only when exactly one item is present; zero or several
+				// items leave num at 0.
+				if (readMember(readMember(StateHolder.Keys.ItemValue, 279774), 93794) == 1)
+				{
+					if (invokeMember(readMember(invokeMemberAt(readMember(StateHolder.Keys.ItemValue, 279774), 228717, 0), 279795), 192349) == StringTable.Decode(279816).ToLower())
+					{
+						if (Math.Abs(MathHelper.ToDouble((object)invokeMemberAt(readMember(StateHolder.Keys.ItemValue, 279774), 228717, 0)) - 688651090.513779) < 0.002)
+						{
+							// The two out arguments are typed as object so they can be cast to
+							// double[] after the call; obj and obj2 must be declared before this
+							// site.
+							CallSite<ValueUpdater<CallSite, object, object, object>> outSite = CallSite<ValueUpdater<CallSite, object, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.ResultDiscarded, StringTable.Decode(279877), null, typeof(SequenceChecker), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.IsOut, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.IsOut, null) }));
+							outSite.Target(outSite, (object)invokeMemberAt(readMember(StateHolder.Keys.ItemValue, 279774), 228717, 0), ref obj, ref obj2);
+							double[] array2 = (double[])obj;
+							double[] array3 = (double[])obj2;
+							// Coordinates use a tolerance of 0.02, while the scalar and second
+							// point set use 0.002, so small drawing drift passes here but not
+							// below.
+							if (Math.Abs(array2[0] - -946.00473380007) < 0.02 && Math.Abs(array2[1] - 317.58416329063) < 0.02)
+							{
+								if (Math.Abs(array2[2] - 0d) < 0.02)
+								{
+									if (Math.Abs(array3[0] - 237.907800031599) < 0.02)
+									{
+										if (Math.Abs(array3[1] - 1573.43913819753) < 0.02 && Math.Abs(array3[2] - 631.695107253741) < 0.02)
+										{
+											// Truncation toward zero, e.g. 237.9078 gives "237".
+											text2 = ((int)array3[0]).ToString();
+											array = (double[])readMember(invokeMemberAt(readMember(StateHolder.Keys.ItemValue, 279774), 228717, 0), 280248);
+											if (Math.Abs(array[0] - -492.818593643243) < 0.002)
+											{
+												if (Math.Abs(array[1] - 945.511650744081) < 0.002)
+												{
+													if (Math.Abs(array[2] - 277.540253518015) < 0.002)
+													{
+														num++;
+													}
+												}
+											}
+											// The second point set is checked only when the first
+											// did not match, so num stays at 0 or 1 and never
+											// counts both.
+											if (num <= 0)
+											{
+												if (Math.Abs(array[0] - -492.818593643243) < 0.002)
+												{
+													if (Math.Abs(array[1] - 945.511650744081) < 0.002)
+													{
+														if (Math.Abs(array[2] - 354.154853735726) < 0.002)
+														{
+															num++;
+														}
+													}
+												}
+											}
+										}
+									}
+								}
+							}
+						}
+					}
+				}
+				// The score string is built only from num and text2, so when any outer check fails
+				// it holds zeros and empty text; a nonzero return needs Report to accept it.
+				if (RecordVerifier.Report(questionId, num, string.Concat(new string[] { (num + num + num).ToString(), text2, num.ToString(), num.ToString(), text2, num.ToString(), num.ToString(), text2, num.ToString(), num.ToString(), num.ToString(), num.ToString(), text2, num.ToString(), num.ToString(), text2, num.ToString(), num.ToString(), num.ToString() })))
+				{
+					return 1;
+				}
+			}
+			return 0;
+		}
+	}
+}

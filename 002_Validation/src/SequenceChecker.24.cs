@@ -1,0 +1,150 @@
+using System;
+using System.Runtime.CompilerServices;
+using Microsoft.CSharp.RuntimeBinder;
+
+namespace Validation
+{
+    internal static partial class SequenceChecker
+    {
+        public static int ComputeCode(int questionNumber)
+        {
+            object input = StateHolder.Keys.Input;
+            // These reads happen before the null check below, so a null input fails in the binder
+            // here rather than returning 0.
+            string inputName = (string)GetDynamicMember(input, StringTable.Decode(279759));
+            string inputTitle = (string)GetDynamicMember(input, StringTable.Decode(117171));
+            int d = 0;
+            string e = "";
+            double[] k = null;
+            object q = null;
+            object s = null;
+            if (input != null)
+            {
+                StateHolder.Keys.ItemValue = GetDynamicMember(input, StringTable.Decode(279143));
+                object item = StateHolder.Keys.ItemValue;
+                dynamic itemCount = GetDynamicMember(GetDynamicMember(item, StringTable.Decode(279774)), StringTable.Decode(93794));
+                // Exactly one item is accepted; zero or several items skip every check and report
+                // with d still 0.
+                if (itemCount == 1)
+                {
+                    object firstEntry = CallDynamicMember(GetDynamicMember(item, StringTable.Decode(279774)), StringTable.Decode(228717), 0);
+                    dynamic entryName = CallDynamicMember(GetDynamicMember(firstEntry, StringTable.Decode(279795)), StringTable.Decode(192349));
+                    // The expected name is lower-cased but entryName is not, so the comparison is
+                    // case-sensitive against the lower-case form.
+                    if (entryName == StringTable.Decode(279816).ToLower())
+                    {
+                        object entryValue = CallDynamicMember(GetDynamicMember(item, StringTable.Decode(279774)), StringTable.Decode(228717), 0);
+                        // The count, name and value checks each fetch the element at index 0 again
+                        // through the dynamic binder rather than reusing firstEntry; all of them
+                        // read the same single entry.
+                        if (Math.Abs(DynamicCallSites.ToDouble(entryValue) - 3.65260993262621E+07) < 0.002)
+                        {
+                            object placedEntry = CallDynamicMember(GetDynamicMember(item, StringTable.Decode(279774)), StringTable.Decode(228717), 0);
+                            // Both arguments are bound as out parameters, so q and s receive the
+                            // two arrays. They are read as position (v) and orientation (x), three
+                            // components each; a shorter array throws IndexOutOfRangeException.
+                            CallDynamicMemberWithOutputs(placedEntry, StringTable.Decode(279877), ref q, ref s);
+                            double[] v = (double[])q;
+                            double[] x = (double[])s;
+                            if (Math.Abs(v[0] - -323.453572731607) < 0.02)
+                            {
+                                if (Math.Abs(v[1] - -318.591039091478) < 0.02)
+                                {
+                                    if (Math.Abs(v[2] - 0d) < 0.02)
+                                    {
+                                        if (Math.Abs(x[0] - 433.532071017535) < 0.02)
+                                        {
+                                            if (Math.Abs(x[1] - -72.345906659536) < 0.02)
+                                            {
+                                                if (Math.Abs(x[2] - 195.95123189035) < 0.02)
+                                                {
+                                                    object measuredEntry = CallDynamicMember(GetDynamicMember(item, StringTable.Decode(279774)), StringTable.Decode(228717), 0);
+                                                    k = (double[])GetDynamicMember(measuredEntry, StringTable.Decode(280248));
+                                                    // The measured values use a tolerance of 0.002, ten
+                                                    // times tighter than the 0.02 used for position and
+                                                    // orientation.
+                                                    if (Math.Abs(k[0] - 55.0392491429641) < 0.002
+                                                        && Math.Abs(k[1] - -195.468472875507) < 0.002)
+                                                    {
+                                                        if (Math.Abs(k[2] - 97.9756159451751) < 0.002)
+                                                        {
+                                                            // The integer cast truncates toward zero, so only
+                                                            // the whole part of the first measured value goes
+                                                            // into the code.
+                                                            e = ((int)k[0]).ToString();
+                                                            d = (d + 1);
+                                                        }
+                                                    }
+                                                }
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+                // The submitted string joins twenty parts: (d + d) first, then d or e in a fixed
+                // pattern. On a pass d is 1 and e is the whole part of k[0], so 55.039 gives "2",
+                // "55", "1"... and a fail gives "0" followed by zeros and empty strings. The
+                // grader's expected answer depends on this exact order.
+                if (ResultReporter.Report(questionNumber, d, string.Concat(new string[]
+                    {
+                        (d + d).ToString(), e, d.ToString(), d.ToString(), d.ToString(), d.ToString(), e, d.ToString(), e.ToString(), d.ToString(),
+                        d.ToString(), e, d.ToString(), d.ToString(), e, d.ToString(), d.ToString(), d.ToString(), d.ToString(), e
+                    }).ToString()))
+                {
+                    return 1;
+                }
+            }
+            // Reached when input is null or when the grader does not accept the report.
+            return 0;
+        }
+
+        private static object GetDynamicMember(object target, string memberName)
+        {
+            // A new call site is created on every call, so nothing is cached between lookups.
+            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
+                Binder.GetMember(CSharpBinderFlags.None, memberName, typeof(SequenceChecker),
+                    new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+            return site.Target(site, target);
+        }
+
+        private static object CallDynamicMember(object target, string memberName)
+        {
+            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
+                Binder.InvokeMember(CSharpBinderFlags.None, memberName, null, typeof(SequenceChecker),
+                    new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+            return site.Target(site, target);
+        }
+
+        /// <summary>
+        /// UseCompileTimeType binds the argument by its static type, so an int index selects an int
+        /// overload.
+        /// </summary>
+        private static object CallDynamicMember(object target, string memberName, object argument)
+        {
+            CallSite<Func<CallSite, object, object, object>> site = CallSite<Func<CallSite, object, object, object>>.Create(
+                Binder.InvokeMember(CSharpBinderFlags.None, memberName, null, typeof(SequenceChecker),
+                    new[]
+                    {
+                        CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
+                        CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
+                    }));
+            return site.Target(site, target, argument);
+        }
+
+        private static void CallDynamicMemberWithOutputs(object target, string memberName, ref object first, ref object second)
+        {
+            CallSite<ValueUpdater<CallSite, object, object, object>> site = CallSite<ValueUpdater<CallSite, object, object, object>>.Create(
+                Binder.InvokeMember(CSharpBinderFlags.ResultDiscarded, memberName, null, typeof(SequenceChecker),
+                    new[]
+                    {
+                        CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
+                        CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.IsOut, null),
+                        CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.IsOut, null)
+                    }));
+            site.Target(site, target, ref first, ref second);
+        }
+    }
+}

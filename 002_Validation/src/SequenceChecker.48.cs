@@ -1,0 +1,107 @@
+namespace Validation
+{
+    using System;
+    using System.Runtime.CompilerServices;
+    using Microsoft.CSharp.RuntimeBinder;
+
+    internal static partial class SequenceChecker
+    {
+        public static int CheckSupplyVoltage(int taskIndex)
+        {
+            int d = 0;
+            string e = "";
+            double[] k = null;
+            if (StateHolder.Keys.Input != null)
+            {
+                StateHolder.Keys.ItemValue = GetNamedMember((object)StateHolder.Keys.Input, StringTable.Decode(279143));
+                // Every later check reads entry 0 of this collection, so the count must be exactly
+                // 1. A count of 0 skips the whole chain and leaves d at 0.
+                if ((dynamic)GetNamedMember(GetNamedMember((object)StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(93794)) == 1)
+                {
+                    if ((dynamic)InvokeNamedMember(GetNamedMember(GetFirstItemEntry(), StringTable.Decode(279795)), StringTable.Decode(192349)) == StringTable.Decode(279816).ToLower())
+                    {
+                        if ((dynamic)InvokeNamedMember(GetNamedMember(GetFirstItemEntry(), StringTable.Decode(279839)), StringTable.Decode(192349)) == StringTable.Decode(284422).ToLower())
+                        {
+                            k = (double[])(dynamic)GetNamedMember(GetFirstItemEntry(), StringTable.Decode(284032));
+                            // Each value must be within 0.2 of its target. For example, 229.85
+                            // passes and 229.7 fails.
+                            if (Math.Abs(k[0] - 230.0) < 0.2)
+                            {
+                                if (Math.Abs(k[1] - 460.0) < 0.2)
+                                {
+                                    if (Math.Abs(k[2] - 0.0) < 0.2)
+                                    {
+                                        // The cast truncates, so 230.15 becomes "230". e stays
+                                        // empty unless all three values pass.
+                                        e = ((int)k[0]).ToString();
+                                        if (MaintenanceRunner.CountMatches(1, GetLabel(1), StringTable.Decode(283276), 1) > 0)
+                                        {
+                                            // The result of ComputeValue must lie within 0.2 of
+                                            // this constant.
+                                            if (Math.Abs(DynamicCallSites.ComputeValue(GetFirstItemEntry()) - 766436668.410562) < 0.2)
+                                            {
+                                                if ((dynamic)GetNamedMember(GetNamedMember(GetFirstItemEntry(), StringTable.Decode(283586)), StringTable.Decode(283565)) == 3)
+                                                {
+                                                    // The checks are nested, so d ends as either 0 or 1.
+                                                    d++;
+                                                }
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+                // The report runs even when a check fails, so a zero score is still recorded. Its
+                // string interleaves d, its tripled value and e. For example, a full pass with
+                // k[0] = 230.1 gives e = "230" and d = 1, starting "32301111230".
+                if (ResultReporter.Report(taskIndex, d, string.Concat(new string[]
+                {
+                    (d + d + d).ToString(), e, d.ToString(), d.ToString(), d.ToString(), e, d.ToString(), e.ToString(), d.ToString(), d.ToString(), e, d.ToString(), d.ToString(), d.ToString(), d.ToString(), d.ToString(), d.ToString(), d.ToString()
+                }).ToString()))
+                {
+                    return 1;
+                }
+            }
+            // A null Input skips grading and reporting entirely.
+            return 0;
+        }
+
+        private static object GetFirstItemEntry()
+        {
+            return InvokeNamedMember(GetNamedMember((object)StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), (object)0);
+        }
+
+        private static object GetNamedMember(object target, string name)
+        {
+            // A new call site is created on every call, with no caching between lookups.
+            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, name, typeof(SequenceChecker), new CSharpArgumentInfo[]
+            {
+                CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
+            }));
+            return site.Target(site, target);
+        }
+
+        private static object InvokeNamedMember(object target, string name)
+        {
+            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker), new CSharpArgumentInfo[]
+            {
+                CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
+            }));
+            return site.Target(site, target);
+        }
+
+        private static object InvokeNamedMember(object target, string name, object argument)
+        {
+            // The argument keeps its compile-time type for binding, so the index in
+            // GetFirstItemEntry binds as an int, not as a runtime-typed object.
+            CallSite<Func<CallSite, object, object, object>> site = CallSite<Func<CallSite, object, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker), new CSharpArgumentInfo[]
+            {
+                CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
+                CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
+            }));
+            return site.Target(site, target, argument);
+        }
+    }
+}

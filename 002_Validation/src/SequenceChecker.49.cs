@@ -1,0 +1,148 @@
+using System;
+using System.Runtime.CompilerServices;
+using Microsoft.CSharp.RuntimeBinder;
+
+namespace Validation
+{
+	static partial class SequenceChecker
+	{
+		/// <summary>
+		/// Returns 1 only when the input object exists and the report call succeeds, otherwise 0.
+		/// </summary>
+		public static int Validate9(
+			int questionId)
+		{
+			string inputText =
+				ReadMember(StateHolder.Keys.Input, StringTable.Decode(279759));
+
+			string windowName =
+				ReadMember(StateHolder.Keys.Input, StringTable.Decode(117171));
+
+
+			int r = 0;
+
+			string s = "";
+
+			double [] arr = null;
+
+
+
+			if (StateHolder.Keys.Input != null)
+			{
+				Record record = StateHolder.Keys;
+				record.ItemValue = ReadMember(StateHolder.Keys.Input, StringTable.Decode(279143));
+
+				// Every later check reads item 0, so it only runs when exactly one element exists.
+				if (ReadMember(
+						ReadMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)),
+						StringTable.Decode(93794)) == 1)
+				{
+					if (InvokeMember(
+							ReadMember(
+								InvokeMember(
+									ReadMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)),
+									StringTable.Decode(228717), 0),
+								StringTable.Decode(279795)),
+							StringTable.Decode(192349)) == StringTable.Decode(279816).ToLower())
+					{
+						if (InvokeMember(
+								ReadMember(
+									InvokeMember(
+										ReadMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)),
+										StringTable.Decode(228717), 0),
+									StringTable.Decode(279839)),
+								StringTable.Decode(192349)) == StringTable.Decode(284445).ToLower())
+						{
+							// The cast assumes the member returns a double array with at least
+							// three entries; any other shape throws here rather than failing the
+							// check.
+							arr = (double[])ReadMember(
+								InvokeMember(
+									ReadMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)),
+									StringTable.Decode(228717), 0),
+								StringTable.Decode(284032));
+
+							// The first two coordinates must each fall within 0.2 of 245 and 775;
+							// the tolerance absorbs floating-point drift from the automation
+							// layer.
+							if (Math.Abs(arr[0] - 245) < 0.2 &&
+								Math.Abs(arr[1] - 775) < 0.2)
+							{
+								if (Math.Abs(arr[2] - 0) < 0.2)
+								{
+									s = ((int)arr[0]).ToString();
+
+									// The label lookup must find at least one match, otherwise no
+									// point is scored even when the geometry is correct.
+									if (MaintenanceRunner.CountMatches(
+										1, GetLabel(1), StringTable.Decode(280033), 1) > 0)
+									{
+										// This is the last gate, and the numeric value of the
+										// element must match within 0.2 before the single point is
+										// awarded.
+										if (Math.Abs(DynamicCallSites.ToNumber(
+											(object)InvokeMember(
+												ReadMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)),
+												StringTable.Decode(228717), 0)) -
+											667588438.887831) < 0.2)
+										{
+											r++;
+										}
+									}
+								}
+							}
+						}
+					}
+				}
+
+				// The result string depends only on r and s, so a failed check reports an empty s
+				// and zeros, while a pass embeds the truncated first coordinate, for example 245.
+				if (ResultReporter.Report(
+					questionId,
+					r,
+					(r + r + r).ToString() + s + s + r.ToString() + r.ToString() + r.ToString() + s +
+					s.ToString() + r.ToString() + s + s + r.ToString() + r.ToString() + r.ToString() +
+					r.ToString() + s + s + r.ToString()))
+				{
+					return 1;
+				}
+			}
+
+			return 0;
+		}
+
+		private static dynamic ReadMember(object target, string name)
+		{
+			CallSite<Func<CallSite, object, object>> site =
+				CallSite<Func<CallSite, object, object>>.Create(
+					Binder.GetMember(CSharpBinderFlags.None, name, typeof(SequenceChecker),
+						new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+			return site.Target(site, target);
+		}
+
+		private static dynamic InvokeMember(object target, string name)
+		{
+			CallSite<Func<CallSite, object, object>> site =
+				CallSite<Func<CallSite, object, object>>.Create(
+					Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker),
+						new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+			return site.Target(site, target);
+		}
+
+		/// <summary>
+		/// The argument is bound by its compile-time type, so the index passes through as an int.
+		/// </summary>
+		private static dynamic InvokeMember(object target, string name, object argument)
+		{
+			CallSite<Func<CallSite, object, object, object>> site =
+				CallSite<Func<CallSite, object, object, object>>.Create(
+					Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker),
+						new[]
+						{
+							CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
+							CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
+						}));
+			return site.Target(site, target, argument);
+		}
+	}
+}

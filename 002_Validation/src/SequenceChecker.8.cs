@@ -1,0 +1,118 @@
+using System;
+using System.Runtime.CompilerServices;
+using Microsoft.CSharp.RuntimeBinder;
+
+namespace Validation
+{
+    internal static partial class SequenceChecker
+    {
+        /// <summary>
+        /// Returns 1 only when the report call succeeds; n is 1 only when every nested check
+        /// passes, else 0.
+        /// </summary>
+        public static int Validate3(int taskIndex)
+        {
+            var p0 = StateHolder.Keys;
+
+            string s = (dynamic)ReadDynamicMember((object)p0.Input, StringTable.Decode(279759));
+            string a = (dynamic)ReadDynamicMember((object)p0.Input, StringTable.Decode(117171));
+
+            var n = 0;
+            var x = "";
+            object cc = null;
+            object eg = null;
+
+            // With no input, nothing is reported and the step scores 0.
+            if ((dynamic)p0.Input != null)
+            {
+                p0.ItemValue = ReadDynamicMember((object)p0.Input, StringTable.Decode(279143));
+                if ((dynamic)ReadDynamicMember(ReadItemMember(), StringTable.Decode(93794)) == 1)
+                {
+                    // Both sides are lowercased, so a name differing only in letter case still
+                    // matches.
+                    if ((dynamic)CallDynamicMember(ReadDynamicMember(ReadFirstEntry(), StringTable.Decode(279795)), StringTable.Decode(192349)) == StringTable.Decode(279816).ToLower())
+                    {
+                        if ((dynamic)CallDynamicMember(ReadDynamicMember(ReadFirstEntry(), StringTable.Decode(279839)), StringTable.Decode(192349)) == StringTable.Decode(279906).ToLower())
+                        {
+                            // Both out arguments are filled in by the call; the casts below throw
+                            // if either is not a double array or has fewer than three entries.
+                            CallDynamicMemberOut(ReadFirstEntry(), StringTable.Decode(279877), ref cc, ref eg);
+                            var y = (double[])cc;
+                            var z = (double[])eg;
+                            // Each bound and extent component must be within 0.02 of its target;
+                            // exact equality would fail on small floating point drift. Example:
+                            // 92.51 passes for 92.5, 92.53 does not.
+                            if (Math.Abs(y[0] - 92.5) < 0.02 && Math.Abs(y[1] - 830) < 0.02 && Math.Abs(y[2] - 0) < 0.02 &&
+                                Math.Abs(z[0] - 107.5) < 0.02 && Math.Abs(z[1] - 1330) < 0.02 && Math.Abs(z[2] - 100) < 0.02)
+                            {
+                                // x holds the truncated first extent component, so it is "107"
+                                // only when every bound check above passed and stays empty
+                                // otherwise.
+                                x = ((int)z[0]).ToString();
+                                // The computed value uses a tighter tolerance of 0.002, so
+                                // 750000.001 passes while 750000.01 fails.
+                                if (Math.Abs(DynamicCallSites.ToDouble(ReadFirstEntry()) - 750000) < 0.002)
+                                {
+                                    n += 1;
+                                }
+                            }
+                        }
+                    }
+                }
+                // The check string is built only from n and x, so it takes one fixed form when the
+                // step passes and another when it fails, letting the report be matched against the
+                // score it carries.
+                if (ResultReporter.Report(taskIndex, n, (n + n).ToString() + x + x + n.ToString() + n.ToString() + n.ToString() + n.ToString() + n.ToString() + x.ToString() + n.ToString() + n.ToString() + x + n.ToString() + x + n.ToString() + x + n.ToString() + x + n.ToString()))
+                {
+                    return 0x1;
+                }
+            }
+            return 0x0;
+        }
+
+        private static object ReadItemMember()
+        {
+            return ReadDynamicMember((object)StateHolder.Keys.ItemValue, StringTable.Decode(279774));
+        }
+
+        private static object ReadFirstEntry()
+        {
+            // Fetches the entry at index 0, so it is read again on every call rather than cached.
+            return CallDynamicMember(ReadItemMember(), StringTable.Decode(228717), 0);
+        }
+
+        private static object ReadDynamicMember(object target, string name)
+        {
+            var site = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, name, typeof(SequenceChecker), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+            return site.Target(site, target);
+        }
+
+        private static object CallDynamicMember(object target, string name)
+        {
+            var site = CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+            return site.Target(site, target);
+        }
+
+        private static object CallDynamicMember(object target, string name, object argument)
+        {
+            var site = CallSite<Func<CallSite, object, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker), new[]
+            {
+                CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
+                CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
+            }));
+            return site.Target(site, target, argument);
+        }
+
+        private static void CallDynamicMemberOut(object target, string name, ref object first, ref object second)
+        {
+            // ResultDiscarded is set because only the two out values are used.
+            var site = CallSite<ValueUpdater<CallSite, object, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.ResultDiscarded, name, null, typeof(SequenceChecker), new[]
+            {
+                CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
+                CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.IsOut, null),
+                CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.IsOut, null)
+            }));
+            site.Target(site, target, ref first, ref second);
+        }
+    }
+}

@@ -1,0 +1,1024 @@
+using System;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Windows.Shapes;
+using System.IO.Ports;
+using System.Management;
+using System.Xaml;
+using System.IO;
+using System.Data.SQLite;
+using System.Data;
+using ADODB;
+using Microsoft.Win32;
+using MySql.Data.MySqlClient;
+using Microsoft.Office.Core;
+using PowerPoint = Microsoft.Office.Interop.PowerPoint;
+#pragma warning disable 414
+#pragma warning disable IDE1006
+#pragma warning disable 108
+#pragma warning disable 1998
+#pragma warning disable 219
+#pragma warning disable 1522
+
+namespace Validation
+{
+    internal partial class SlideChecker
+    {
+
+
+
+        /// <summary>
+        /// Grades the submitted deck for one task. Each passed check adds one to e and is marked by
+        /// its check number. Each failed check appends its failure text to v. The checks for a
+        /// slide run only when the deck has at least that many slides.
+        /// </summary>
+        public static int ValidateDeck(int taskNumber)
+        {
+            string d = "";
+            // Empties the working folder by deleting it and recreating it. Errors are swallowed,
+            // so a folder that is missing or locked does not stop grading.
+            d = StateHolder.OutputFolder + StringTable.Decode(258113);
+            DynamicCallSites.PrepareFolder(d);
+            try
+            {
+                Directory.Delete(d, true);
+            }
+            catch
+            {
+            }
+            try
+            {
+                DirectoryInfo zip = Directory.CreateDirectory(d);
+            }
+            catch
+            {
+            }
+            int e = 0;
+            int k = 0;
+            int q = 0;
+            int s = 0;
+            string v = "";
+            string x = "";
+            int ie = 0;
+            bool by = false;
+            Microsoft.Office.Interop.PowerPoint.Shape ba = null;
+            Microsoft.Office.Interop.PowerPoint.Shape[] dp = new Microsoft.Office.Interop.PowerPoint.Shape[1];
+            bool eb = false;
+            e = 0;
+            v = "";
+            x = "";
+            SlideColorizer.Presentation = null;
+            SlideColorizer.Presentation = null;
+
+            ref var em = ref SlideColorizer.Presentation;
+            string en = StateHolder.DatabasePath, eo = StringTable.Decode(1183598);
+            // The path suffix is appended only when one of the four check flags is set.
+            bool ep = ShadowCheckEnabled || SlideCheckEnabled || ShapeCheckEnabled || ExportCheckEnabled, er = OpenPresentation(ref em, en + eo + MaintenanceRunner.IIf(ep, StringTable.Decode(367282), "").ToString());
+            PowerPoint.Application xx = SlideColorizer.PowerPointApp;
+            // Reuses a presentation already open in PowerPoint when its full name matches one of
+            // the expected paths. Names are lowercased so path case does not matter. The
+            // collection is 1-based.
+            if (xx != null) if (xx.Presentations.Count > 0)
+                    for (k = 1; k <= xx.Presentations.Count; k++)
+                    {
+                        if (xx.Presentations[k].FullName.ToLower() == (StateHolder.DatabasePath + StringTable.Decode(1183659)).ToLower() || xx.Presentations[k].FullName.ToLower() == (StateHolder.DatabasePath + StringTable.Decode(1183598)).ToLower()
+                            || xx.Presentations[k].FullName.ToLower() == StringTable.Decode(1183722).ToLower() || xx.Presentations[k].FullName.ToLower() == (StateHolder.DatabasePath + StringTable.Decode(1183745)).ToLower()
+                            || xx.Presentations[k].FullName.ToLower() == (StateHolder.DatabasePath + StringTable.Decode(1183598)).ToLower())
+                        {
+
+                            SlideColorizer.Presentation = xx.Presentations[k];
+                            break;
+                        }
+                    }
+            // Falls back to opening the file only when no open presentation matched and the file
+            // exists. The arguments open it editable, not as untitled, and with a window.
+            if (SlideColorizer.Presentation == null) if (System.IO.File.Exists(StateHolder.DatabasePath + StringTable.Decode(1183598)))
+                {
+                    // The application reference is cleared first so that StartPowerPoint always
+                    // runs and supplies the instance used for Open.
+                    SlideColorizer.PowerPointApp = null;
+                    if (SlideColorizer.PowerPointApp == null) SlideColorizer.StartPowerPoint();
+
+                    SlideColorizer.Presentation = SlideColorizer.PowerPointApp.Presentations.Open(StateHolder.DatabasePath + StringTable.Decode(1183598), MsoTriState.msoFalse, MsoTriState.msoFalse, MsoTriState.msoTrue);
+
+                }
+            if (!(SlideColorizer.Presentation == null))
+            {
+                // Reaching this point means the deck opened. Every later check depends on
+                // Presentation being set.
+                MaintenanceRunner.MarkPassed(2892, true);
+                // The deck must contain exactly 8 slides.
+                if (SlideColorizer.Presentation.Slides.Count == 8)
+                {
+                    MaintenanceRunner.MarkPassed(2838, true);
+                    e++;
+                }
+                else
+                {
+                    v = v + MaintenanceRunner.FailText(2838, false);
+                }
+                eb = false;
+                // In Classic state the template name must match as a whole. Otherwise every
+                // slide's design name must contain one of three texts.
+                if (StateHolder.CurrentState == Difficulty.PrinterStates.Classic)
+                {
+                    if (SlideColorizer.Presentation.TemplateName.ToString().ToLower() == StringTable.Decode(1183804).ToLower())
+                    {
+                        MaintenanceRunner.MarkPassed(2839, true);
+                        e++;
+                    }
+                    else
+                    {
+                        v = v + MaintenanceRunner.FailText(2839, false);
+                    }
+                }
+                else
+                {
+                    MaintenanceRunner.MarkPassed(2524, true, true);
+                    for (k = 1; k <= SlideColorizer.Presentation.Slides.Count; k++)
+                    {
+                        // A result of 0 means the text was not found. A slide fails only when none
+                        // of the three texts appear in its design name.
+                        if (MaintenanceRunner.InStr(1, SlideColorizer.Presentation.Slides[k].Design.Name.ToString(), StringTable.Decode(141541), 1) == 0)
+                        {
+                            if (MaintenanceRunner.InStr(1, SlideColorizer.Presentation.Slides[k].Design.Name.ToString(), StringTable.Decode(752057), 1) == 0)
+                            {
+                                if (MaintenanceRunner.InStr(1, SlideColorizer.Presentation.Slides[k].Design.Name.ToString(), StringTable.Decode(1183804), 1) == 0)
+                                {
+                                    MaintenanceRunner.LogDetail(true, StringTable.Decode(175424), k.ToString());
+                                    // Each failing slide adds its own failure text, while the
+                                    // design check is scored at most once.
+                                    v = v + MaintenanceRunner.FailText(2839, true);
+                                    eb = true;
+                                }
+                            }
+                        }
+                    }
+                    // The design is scored only when no slide failed.
+                    if (!eb)
+                    {
+                        MaintenanceRunner.MarkPassed(2839, true);
+                        e++;
+                    }
+                }
+                // seite 1
+                if (SlideColorizer.Presentation.Slides.Count >= 1)
+                {
+                    // Slot 0 stays empty so that shapes sit at 1 to ie, matching the 1-based
+                    // PowerPoint collections. UBound(dp) > 0 therefore means at least one text
+                    // shape was found; three text shapes give an upper bound of 3.
+                    dp = new Microsoft.Office.Interop.PowerPoint.Shape[1];
+                    ie = 0;
+                    for (k = 1; k <= SlideColorizer.Presentation.Slides[1].Shapes.Count; k++)
+                    {
+                        if (SlideColorizer.Presentation.Slides[1].Shapes[k].HasTextFrame == MsoTriState.msoTrue)
+                        {
+                            ie += 1;
+                            Array.Resize(ref dp, ie + 1);
+                            dp[ie] = SlideColorizer.Presentation.Slides[1].Shapes[k];
+                        }
+                    }
+
+                    if (MaintenanceRunner.UBound(dp) > 0)
+                    {
+                        // After sorting by the decoded key, dp[1] is checked as the first text and
+                        // dp[2] as the second. Which shape counts as first depends entirely on
+                        // this sort.
+                        SortShapes(ref dp, StringTable.Decode(26715), false);
+                        if (dp[1].HasTextFrame == MsoTriState.msoTrue)
+                        {
+                            MaintenanceRunner.MarkPassed(2841, true, true);
+                            // All spaces are removed and both sides are lowercased before
+                            // comparing, so spacing and case are ignored. For example, "My  Title"
+                            // and "mytitle" match.
+                            x = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
+                            if (x.ToLower() == StringTable.Decode(1183819).ToLower())
+                            {
+                                MaintenanceRunner.MarkPassed(2840, true);
+                                e++;
+                            }
+                            else
+                            {
+                                v = v + MaintenanceRunner.FailText(2840, false);
+                            }
+                        }
+                        else
+                        {
+                            v = v + MaintenanceRunner.FailText(2841, false);
+                        }
+                    }
+                    if (MaintenanceRunner.UBound(dp) > 1)
+                    {
+
+                        if (dp[2].HasTextFrame == MsoTriState.msoTrue)
+                        {
+                            MaintenanceRunner.MarkPassed(2843, true, true);
+                            x = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[2].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
+                            if (x.ToLower() == StringTable.Decode(1183828).ToLower())
+                            {
+                                MaintenanceRunner.MarkPassed(2842, true);
+                                e++;
+                            }
+                            else
+                            {
+                                v = v + MaintenanceRunner.FailText(2842, false);
+                            }
+                        }
+                        else
+                        {
+                            v = v + MaintenanceRunner.FailText(2843, false);
+
+                        }
+                    }
+                }
+                // Ende┌Seite 1
+                // seite 2
+                if (SlideColorizer.Presentation.Slides.Count >= 2)
+                {
+                    dp = new Microsoft.Office.Interop.PowerPoint.Shape[1];
+                    ie = 0;
+                    for (k = 1; k <= SlideColorizer.Presentation.Slides[2].Shapes.Count; k++)
+                    {
+                        if (SlideColorizer.Presentation.Slides[2].Shapes[k].HasTextFrame == MsoTriState.msoTrue)
+                        {
+                            ie += 1;
+                            Array.Resize(ref dp, ie + 1);
+                            dp[ie] = SlideColorizer.Presentation.Slides[2].Shapes[k];
+                        }
+                    }
+
+                    if (MaintenanceRunner.UBound(dp) > 0)
+                    {
+                        SortShapes(ref dp, StringTable.Decode(26715), false);
+                        if (dp[1].HasTextFrame == MsoTriState.msoTrue)
+                        {
+                            MaintenanceRunner.MarkPassed(2848, true);
+                            x = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
+                            if (x.ToLower() == StringTable.Decode(1183865).ToLower())
+                            {
+                                MaintenanceRunner.MarkPassed(2847, true);
+                                e++;
+                            }
+                            else
+                            {
+                                v = v + MaintenanceRunner.FailText(2847, false);
+                            }
+                        }
+                        else
+                        {
+                            v = v + MaintenanceRunner.FailText(2848, false);
+
+                        }
+                    }
+                    if (MaintenanceRunner.UBound(dp) > 1)
+                    {
+
+                        if (dp[2].HasTextFrame == MsoTriState.msoTrue)
+                        {
+                            MaintenanceRunner.MarkPassed(2850, true);
+                            x = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[2].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
+                            // The double-quote character is replaced before comparing, so
+                            // typographic variations of the quote match the expected text.
+                            x = MaintenanceRunner.Replace(x, MaintenanceRunner.Chr(34), StringTable.Decode(32127), 1);
+                            if (x.ToLower() == StringTable.Decode(1183880).ToLower())
+                            {
+                                MaintenanceRunner.MarkPassed(2849, true);
+                                e++;
+                            }
+                            else
+                            {
+                                v = v + MaintenanceRunner.FailText(2849, false);
+                            }
+                        }
+                        else
+                        {
+                            v = v + MaintenanceRunner.FailText(2850, false);
+
+                        }
+                    }
+
+                }
+                // Ende┌Seite 2
+                // seite 3
+                if (SlideColorizer.Presentation.Slides.Count >= 3)
+                {
+                    dp = new Microsoft.Office.Interop.PowerPoint.Shape[1];
+                    ie = 0;
+                    for (k = 1; k <= SlideColorizer.Presentation.Slides[3].Shapes.Count; k++)
+                    {
+                        if (SlideColorizer.Presentation.Slides[3].Shapes[k].HasTextFrame == MsoTriState.msoTrue)
+                        {
+                            ie += 1;
+                            Array.Resize(ref dp, ie + 1);
+                            dp[ie] = SlideColorizer.Presentation.Slides[3].Shapes[k];
+                        }
+                    }
+
+                    if (MaintenanceRunner.UBound(dp) > 0)
+                    {
+                        SortShapes(ref dp, StringTable.Decode(26715), false);
+                        if (dp[1].HasTextFrame == MsoTriState.msoTrue)
+                        {
+                            MaintenanceRunner.MarkPassed(2852, true);
+                            x = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
+                            if ((x.ToLower() == StringTable.Decode(1184784).ToLower() || x.ToLower() == StringTable.Decode(1184784).ToLower()))
+                            {
+                                MaintenanceRunner.MarkPassed(2851, true);
+                                e++;
+                            }
+                            else
+                            {
+                                v = v + MaintenanceRunner.FailText(2851, false);
+                            }
+                        }
+                        else
+                        {
+                            v = v + MaintenanceRunner.FailText(2852, false);
+
+                        }
+                    }
+                    if (MaintenanceRunner.UBound(dp) > 1)
+                    {
+
+                        if (dp[2].HasTextFrame == MsoTriState.msoTrue)
+                        {
+                            MaintenanceRunner.MarkPassed(2854, true);
+                            // This text is cleaned with the flag set to true, unlike the other
+                            // titles, which pass false.
+                            x = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[2].TextFrame.TextRange.Text, true), MaintenanceRunner.Chr(32), "");
+                            if ((x.ToLower() == StringTable.Decode(1184813).ToLower()))
+                            {
+                                MaintenanceRunner.MarkPassed(2853, true);
+                                e++;
+                            }
+                            else
+                            {
+                                v = v + MaintenanceRunner.FailText(2853, false);
+                            }
+                        }
+                        else
+                        {
+                            v = v + MaintenanceRunner.FailText(2854, false);
+
+                        }
+                    }
+                }
+                // Ende┌Seite 3
+                // seite 4
+                if (SlideColorizer.Presentation.Slides.Count >= 4)
+                {
+                    dp = new Microsoft.Office.Interop.PowerPoint.Shape[1];
+                    ie = 0;
+                    for (k = 1; k <= SlideColorizer.Presentation.Slides[4].Shapes.Count; k++)
+                    {
+                        if (SlideColorizer.Presentation.Slides[4].Shapes[k].HasTextFrame == MsoTriState.msoTrue)
+                        {
+                            ie += 1;
+                            Array.Resize(ref dp, ie + 1);
+                            dp[ie] = SlideColorizer.Presentation.Slides[4].Shapes[k];
+                        }
+                    }
+                    if (MaintenanceRunner.UBound(dp) > 0)
+                    {
+                        SortShapes(ref dp, StringTable.Decode(26715), false);
+                        if (dp[1].HasTextFrame == MsoTriState.msoTrue)
+                        {
+                            MaintenanceRunner.MarkPassed(2859, true);
+                            x = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
+                            if ((x.ToLower() == StringTable.Decode(1185097).ToLower() || x.ToLower() == StringTable.Decode(1185136).ToLower()))
+                            {
+                                MaintenanceRunner.MarkPassed(2858, true);
+                                e++;
+                            }
+                            else
+                            {
+                                v = v + MaintenanceRunner.FailText(2858, false);
+                            }
+                        }
+                        else
+                        {
+                            v = v + MaintenanceRunner.FailText(2859, false);
+
+                        }
+                    }
+                    dp = new Microsoft.Office.Interop.PowerPoint.Shape[1];
+                    ie = 0;
+                    for (k = 1; k <= SlideColorizer.Presentation.Slides[4].Shapes.Count; k++)
+                    {
+                        if (SlideColorizer.Presentation.Slides[4].Shapes[k].Type == MsoShapeType.msoPicture)
+                        {
+                            ie += 1;
+                            Array.Resize(ref dp, ie + 1);
+                            dp[ie] = SlideColorizer.Presentation.Slides[4].Shapes[k];
+                        }
+                        else
+                        {
+                            // A shape that is not typed as a picture still counts as one if
+                            // reading PictureFormat.ColorType succeeds. Shapes that do not support
+                            // picture formatting throw here and are skipped.
+                            try
+                            {
+                                var d9 = SlideColorizer.Presentation.Slides[4].Shapes[k].PictureFormat.ColorType;
+                                ie = ie + 1;
+                                Array.Resize(ref dp, ie + 1);
+                                dp[ie] = SlideColorizer.Presentation.Slides[4].Shapes[k];
+                            }
+                            catch
+                            {
+                            }
+                        }
+                    }
+
+
+                    var ec = new Microsoft.Office.Interop.PowerPoint.Shape[3];
+                    if (MaintenanceRunner.UBound(dp) > 0)
+                    {
+                        // At least one picture was found on slide 4. The exact count is checked
+                        // next.
+                        MaintenanceRunner.MarkPassed(2864, true);
+                        SortShapes(ref dp, StringTable.Decode(26632), false);
+                        // UBound of 4 means exactly four pictures, since slot 0 is never filled.
+                        // For example, four pictures give an array of length 5 and an upper bound
+                        // of 4.
+                        if (MaintenanceRunner.UBound(dp) == 4)
+                        {
+                            MaintenanceRunner.MarkPassed(2863, true);
+                            e++;
+                            ec[1] = dp[3];
+                            ec[2] = dp[4];
+                            SortShapes(ref ec, StringTable.Decode(26715), false);
+                        }
+                        else
+                        {
+                            v = v + MaintenanceRunner.FailText(2863, false);
+                        }
+                    }
+                    else
+                    {
+                        v = v + MaintenanceRunner.FailText(2864, false);
+                    }
+                }
+                // ENDE Seite 4
+                // seite 5
+                if (SlideColorizer.Presentation.Slides.Count >= 5)
+                {
+                    dp = new Microsoft.Office.Interop.PowerPoint.Shape[1];
+                    ie = 0;
+                    for (k = 1; k <= SlideColorizer.Presentation.Slides[5].Shapes.Count; k++)
+                    {
+                        if (SlideColorizer.Presentation.Slides[5].Shapes[k].HasTextFrame == MsoTriState.msoTrue)
+                        {
+                            ie += 1;
+                            Array.Resize(ref dp, ie + 1);
+                            dp[ie] = SlideColorizer.Presentation.Slides[5].Shapes[k];
+                        }
+                    }
+                    if (MaintenanceRunner.UBound(dp) > 0)
+                    {
+                        SortShapes(ref dp, StringTable.Decode(26715), false);
+                        if (dp[1].HasTextFrame == MsoTriState.msoTrue)
+                        {
+                            MaintenanceRunner.MarkPassed(2866, true);
+                            x = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
+                            if (x.ToLower() == StringTable.Decode(1185175).ToLower())
+                            {
+                                MaintenanceRunner.MarkPassed(2865, true);
+                                e++;
+                            }
+                            else
+                            {
+                                v = v + MaintenanceRunner.FailText(2865, false);
+                            }
+                        }
+                        else
+                        {
+                            v = v + MaintenanceRunner.FailText(2865, false);
+
+                        }
+                    }
+                    //			'Bild
+                    dp = new Microsoft.Office.Interop.PowerPoint.Shape[1];
+                    ie = 0;
+                    for (k = 1; k <= SlideColorizer.Presentation.Slides[5].Shapes.Count; k++)
+                    {
+                        if (SlideColorizer.Presentation.Slides[5].Shapes[k].Type == MsoShapeType.msoPicture)
+                        {
+                            ie += 1;
+                            Array.Resize(ref dp, ie + 1);
+                            dp[ie] = SlideColorizer.Presentation.Slides[5].Shapes[k];
+                        }
+                        else
+                        {
+                            try
+                            {
+                                var qn = SlideColorizer.Presentation.Slides[5].Shapes[k].PictureFormat.ColorType;
+                                ie = ie + 1;
+                                Array.Resize(ref dp, ie + 1);
+                                dp[ie] = SlideColorizer.Presentation.Slides[5].Shapes[k];
+                            }
+                            catch
+                            {
+                            }
+                        }
+                    }
+                    if (MaintenanceRunner.UBound(dp) > 0)
+                    {
+                        MaintenanceRunner.MarkPassed(2871, true);
+                        SortShapes(ref dp, StringTable.Decode(26715), false);
+                        var ed = new Microsoft.Office.Interop.PowerPoint.Shape[3];
+                        // Slide 5 also needs exactly four pictures.
+                        if (MaintenanceRunner.UBound(dp) == 4)
+                        {
+                            MaintenanceRunner.MarkPassed(2870, true);
+                            e++;
+                            ed[1] = dp[1];
+                            ed[2] = dp[2];
+                            SortShapes(ref ed, StringTable.Decode(26632), false);
+                        }
+                        else
+                        {
+                            v = v + MaintenanceRunner.FailText(2870, false);
+                        }
+                    }
+                    else
+                    {
+                        v = v + MaintenanceRunner.FailText(2871, false);
+                    }
+                }
+
+                // ENDE Seite 5
+                // seite 6
+                if (SlideColorizer.Presentation.Slides.Count >= 6)
+                {
+                    dp = new Microsoft.Office.Interop.PowerPoint.Shape[1];
+                    ie = 0;
+                    for (k = 1; k <= SlideColorizer.Presentation.Slides[6].Shapes.Count; k++)
+                    {
+                        if (SlideColorizer.Presentation.Slides[6].Shapes[k].HasTextFrame == MsoTriState.msoTrue)
+                        {
+                            ie += 1;
+                            Array.Resize(ref dp, ie + 1);
+                            dp[ie] = SlideColorizer.Presentation.Slides[6].Shapes[k];
+                        }
+                    }
+                    if (MaintenanceRunner.UBound(dp) > 0)
+                    {
+                        SortShapes(ref dp, StringTable.Decode(26715), false);
+                        if (dp[1].HasTextFrame == MsoTriState.msoTrue)
+                        {
+                            MaintenanceRunner.MarkPassed(2873, true);
+                            x = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
+                            if ((x.ToLower() == StringTable.Decode(1185212).ToLower()))
+                            {
+                                MaintenanceRunner.MarkPassed(2872, true);
+                                e++;
+                            }
+                            else
+                            {
+                                v = v + MaintenanceRunner.FailText(2872, false);
+                            }
+                        }
+                        else
+                        {
+                            v = v + MaintenanceRunner.FailText(2873, false);
+                        }
+                    }
+                    //		Video
+                    ba = null;
+                    for (k = 1; k <= SlideColorizer.Presentation.Slides[6].Shapes.Count; k++)
+                    {
+                        // Only the first media shape on slide 6 is examined.
+                        if (SlideColorizer.Presentation.Slides[6].Shapes[k].Type == Microsoft.Office.Core.MsoShapeType.msoMedia)
+                        {
+                            ba = SlideColorizer.Presentation.Slides[6].Shapes[k];
+                            break;
+                        }
+                    }
+                    if (!(ba == null))
+                    {
+                        MaintenanceRunner.MarkPassed(2876, true);
+                        // Reading MediaType or LinkFormat can throw, for example on a media shape
+                        // that is not linked. That case is reported as a failure of check 2875.
+                        try
+                        {
+                            if (ba.MediaType == Microsoft.Office.Interop.PowerPoint.PpMediaType.ppMediaTypeMovie)
+                            {
+                                MaintenanceRunner.MarkPassed(2875, true);
+                                e++;
+                                // The linked source must be the expected file under DatabasePath,
+                                // compared case-insensitively. This is scored only after the
+                                // movie-type check has passed.
+                                if (ba.LinkFormat.SourceFullName.ToString().ToLower() == (StateHolder.DatabasePath + StringTable.Decode(1185223)).ToLower())
+                                {
+                                    MaintenanceRunner.MarkPassed(2874, true);
+                                    e++;
+                                }
+                                else
+                                {
+                                    v = v + MaintenanceRunner.FailText(2874, false);
+                                }
+                            }
+                            else
+                            {
+                                v = v + MaintenanceRunner.FailText(2875, false);
+                            }
+                        }
+                        catch
+                        {
+                            v = v + MaintenanceRunner.FailText(2875, false);
+                        }
+                    }
+                    else
+                    {
+                        v = v + MaintenanceRunner.FailText(2876, false);
+                    }
+                }
+                //Ende┌Seite 6
+                // seite 7
+                if (SlideColorizer.Presentation.Slides.Count >= 7)
+                {
+                    dp = new Microsoft.Office.Interop.PowerPoint.Shape[1];
+                    ie = 0;
+                    for (k = 1; k <= SlideColorizer.Presentation.Slides[7].Shapes.Count; k++)
+                    {
+                        if (SlideColorizer.Presentation.Slides[7].Shapes[k].HasTextFrame == MsoTriState.msoTrue)
+                        {
+                            ie += 1;
+                            Array.Resize(ref dp, ie + 1);
+                            dp[ie] = SlideColorizer.Presentation.Slides[7].Shapes[k];
+                        }
+                    }
+                    if (MaintenanceRunner.UBound(dp) > 0)
+                    {
+                        SortShapes(ref dp, StringTable.Decode(26715), false);
+                        if (dp[1].HasTextFrame == MsoTriState.msoTrue)
+                        {
+                            MaintenanceRunner.MarkPassed(2883, true);
+                            x = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
+                            if (x.ToLower() == StringTable.Decode(1185288).ToLower())
+                            {
+                                MaintenanceRunner.MarkPassed(2882, true);
+                                e++;
+                            }
+                            else
+                            {
+                                v = v + MaintenanceRunner.FailText(2882, false);
+                            }
+                        }
+                        else
+                        {
+                            v = v + MaintenanceRunner.FailText(2883, false);
+                        }
+                    }
+                    //		Diagramm
+
+                    ba = null;
+                    // Takes the first shape on slide 7 that is an embedded OLE object, or has a
+                    // chart. It also takes a shape whose OLE object exposes the named property as
+                    // an integer. Shapes without an OLE object throw in the try block and are
+                    // skipped.
+                    for (k = 1; k <= SlideColorizer.Presentation.Slides[7].Shapes.Count; k++)
+                    {
+                        if (SlideColorizer.Presentation.Slides[7].Shapes[k].Type == MsoShapeType.msoEmbeddedOLEObject)
+                        {
+                            ba = SlideColorizer.Presentation.Slides[7].Shapes[k];
+                            break;
+                        }
+                        else
+                        {
+                            if (SlideColorizer.Presentation.Slides[7].Shapes[k].HasChart == MsoTriState.msoTrue)
+                            {
+                                ba = SlideColorizer.Presentation.Slides[7].Shapes[k];
+                                break;
+
+                            }
+                        }
+                        try
+                        {
+                            q = int.Parse(MaintenanceRunner.GetProperty(SlideColorizer.Presentation.Slides[7].Shapes[k].OLEFormat.Object, StringTable.Decode(323386)).ToString());
+                            ba = SlideColorizer.Presentation.Slides[7].Shapes[k];
+                            break;
+
+                        }
+                        catch
+                        {
+                        }
+                    }
+                    if (!(ba == null))
+                    {
+                        MaintenanceRunner.MarkPassed(2137, true);
+
+
+                        PowerPoint.Chart cc = null;
+                        // When any of the four check flags is set, the slide and shape are
+                        // selected and memory is refreshed before the Chart is read. Otherwise the
+                        // chart comes from the OLE object, read differently in Classic state.
+                        if (ShadowCheckEnabled || SlideCheckEnabled || ShapeCheckEnabled || ExportCheckEnabled)
+                        {
+                            SlideColorizer.Presentation.Slides[7].Select();
+                            ba.Select(MsoTriState.msoTrue);
+                            MemoryCleaner.Refresh();
+                            cc = ba.Chart;
+                        }
+                        else
+                        {
+                            if (StateHolder.CurrentState == Difficulty.PrinterStates.Classic)
+                            {
+                                cc = (PowerPoint.Chart)MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185341));
+
+                            }
+                            else
+                            {
+                                cc = (PowerPoint.Chart)ba.OLEFormat.Object;
+
+                            }
+                        }
+                        if (cc.ChartType == XlChartType.xlColumnClustered)
+                        {
+                            MaintenanceRunner.MarkPassed(2884, true);
+                            e++;
+                        }
+                        else
+                        {
+                            v = v + MaintenanceRunner.FailText(2884, false);
+                        }
+                        if (ShadowCheckEnabled || SlideCheckEnabled || ShapeCheckEnabled || ExportCheckEnabled)
+                        {
+                            // Saves first so the file on disk reflects the open presentation
+                            // before it is copied and unpacked.
+                            SlideColorizer.Presentation.Save();
+                            try
+                            {
+                                // A failed copy is ignored, for example when the target already
+                                // exists. Extraction then works on whatever file is at that path.
+                                File.Copy(SlideColorizer.Presentation.FullName, StateHolder.DatabasePath + StringTable.Decode(1185360));
+                            }
+                            catch
+                            {
+
+                            }
+
+
+
+                            // The chart XML is read only after the saved copy has been unpacked
+                            // into the working folder. The chart file is read only when slide 7
+                            // holds exactly one chart, so ambiguous slides skip the XML
+                            // comparison.
+                            if (ExtractPackage(StateHolder.DatabasePath + StringTable.Decode(1185360), d) == true)
+                            {
+                                if (DynamicCallSites.Batch.Slides[7].ChartCount == 1)
+                                {
+                                    MSXML.DOMDocument jb = LoadXml(d + StringTable.Decode(1156725) + DynamicCallSites.Batch.Slides[7].Charts[1].FileName);
+                                    q = 0;
+                                    // q counts how many of the seven chart attributes match their
+                                    // expected values. The data check passes only when q reaches
+                                    // exactly 7 and the ordered marker search also succeeded.
+                                    var kd = DynamicCallSites.SelectNode(jb, StringTable.Decode(371208), StringTable.Decode(371293), StringTable.Decode(1156977), StringTable.Decode(360770), StringTable.Decode(16172));
+                                    if (GetAttribute(DynamicCallSites.SelectChild(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16172)), StringTable.Decode(1157490)) == StringTable.Decode(118619)) q++;
+                                    if (GetAttribute(DynamicCallSites.SelectChild(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16461)), StringTable.Decode(1157490)) == StringTable.Decode(37246)) q++;
+                                    if (GetAttribute(DynamicCallSites.SelectChild(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(38012)), StringTable.Decode(1157490)) == StringTable.Decode(37275)) q++;
+                                    if (GetAttribute(DynamicCallSites.SelectChild(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(37978)), StringTable.Decode(1157490)) == StringTable.Decode(37158)) q++;
+                                    if (GetAttribute(DynamicCallSites.SelectChild(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(38577)), StringTable.Decode(1157490)) == StringTable.Decode(37586)) q++;
+                                    if (GetAttribute(DynamicCallSites.SelectChild(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(70787)), StringTable.Decode(1157490)) == StringTable.Decode(357144)) q++;
+                                    if (GetAttribute(DynamicCallSites.SelectChild(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(192754)), StringTable.Decode(1157490)) == StringTable.Decode(37453)) q++;
+                                    by = false;
+                                    ProcessTextReader.Content = MaintenanceRunner.ReadAllText(d + StringTable.Decode(1156725) + DynamicCallSites.Batch.Slides[7].Charts[1].FileName);
+                                    // Looks for seven markers in the raw chart file, in order.
+                                    // Each search starts at the previous hit, and the next marker
+                                    // counts only if it lies strictly after it (ef > s). by
+                                    // becomes true only when all seven are found in sequence, so a
+                                    // missing or misplaced marker stops the chain.
+                                    int ef = MaintenanceRunner.InStr(1, ProcessTextReader.Content, StringTable.Decode(1185415), 1);
+                                    if (ef > 0)
+                                    {
+                                        s = ef;
+                                        ef = MaintenanceRunner.InStr(s, ProcessTextReader.Content, StringTable.Decode(1185446), 1);
+                                        if (ef > s)
+                                        {
+                                            s = ef;
+                                            ef = MaintenanceRunner.InStr(s, ProcessTextReader.Content, StringTable.Decode(1185477), 1);
+                                            if (ef > s)
+                                            {
+                                                s = ef;
+                                                ef = MaintenanceRunner.InStr(s, ProcessTextReader.Content, StringTable.Decode(1185508), 1);
+                                                if (ef > s)
+                                                {
+                                                    s = ef;
+                                                    ef = MaintenanceRunner.InStr(s, ProcessTextReader.Content, StringTable.Decode(1185539), 1);
+                                                    if (ef > s)
+                                                    {
+                                                        s = ef;
+                                                        ef = MaintenanceRunner.InStr(s, ProcessTextReader.Content, StringTable.Decode(1185570), 1);
+                                                        if (ef > s)
+                                                        {
+                                                            s = ef;
+                                                            ef = MaintenanceRunner.InStr(s, ProcessTextReader.Content, StringTable.Decode(1185601), 1);
+                                                            if (ef > s) by = true;
+                                                        }
+                                                    }
+                                                }
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+                            // Both conditions are needed: all seven attribute matches in the XML,
+                            // and the ordered markers in the raw text.
+                            if (q == 7 && by != false)
+                            {
+                                MaintenanceRunner.MarkPassed(2885, true);
+                                e++;
+                            }
+                            else
+                            {
+                                v = v + MaintenanceRunner.FailText(2885, false);
+                            }
+                        }
+                        else
+                        {
+                            // Builds one string from the chart's data cells: seven columns over
+                            // three rows, 21 values joined with no separator. The whole string is
+                            // compared to the expected text at once, so one wrong cell fails the
+                            // check.
+                            x = "";
+                            if (StateHolder.CurrentState == Difficulty.PrinterStates.Classic)
+                            {
+                                for (k = 1; k <= 3; k++)
+                                {
+                                    x = x + MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185632) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                    x = x + MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185675) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                    x = x + MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185718) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                    x = x + MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185761) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                    x = x + MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185804) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                    x = x + MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185847) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                    x = x + MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185890) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                }
+                            }
+                            else
+                            {
+                                // Outside Classic state the cells are read through the chart's
+                                // application with row indexes 0 to 2. The null-conditional
+                                // ToString lets a missing value add nothing instead of throwing.
+                                for (k = 0; k <= 2; k++)
+                                {
+                                    x = x + MaintenanceRunner.GetProperty(cc.Application, StringTable.Decode(1185933) + k.ToString() + StringTable.Decode(16030))?.ToString();
+                                    x = x + MaintenanceRunner.GetProperty(cc.Application, StringTable.Decode(1185968) + k.ToString() + StringTable.Decode(16030))?.ToString();
+                                    x = x + MaintenanceRunner.GetProperty(cc.Application, StringTable.Decode(1186003) + k.ToString() + StringTable.Decode(16030))?.ToString();
+                                    x = x + MaintenanceRunner.GetProperty(cc.Application, StringTable.Decode(1186038) + k.ToString() + StringTable.Decode(16030))?.ToString();
+                                    x = x + MaintenanceRunner.GetProperty(cc.Application, StringTable.Decode(1186073) + k.ToString() + StringTable.Decode(16030))?.ToString();
+                                    x = x + MaintenanceRunner.GetProperty(cc.Application, StringTable.Decode(1186108) + k.ToString() + StringTable.Decode(16030))?.ToString();
+                                    x = x + MaintenanceRunner.GetProperty(cc.Application, StringTable.Decode(1186143) + k.ToString() + StringTable.Decode(16030))?.ToString();
+                                }
+                                // An empty result means the application route gave no data, so the
+                                // OLE object is read instead, using rows 1 to 3 as in Classic
+                                // state.
+                                if (x == "")
+                                {
+                                    for (k = 1; k <= 3; k++)
+                                    {
+                                        x = x + MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185632) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                        x = x + MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185675) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                        x = x + MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185718) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                        x = x + MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185761) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                        x = x + MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185804) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                        x = x + MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185847) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                        x = x + MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185890) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                    }
+                                }
+                            }
+                            if (StateHolder.CurrentState == Difficulty.PrinterStates.Classic)
+                            {
+                                if (x.ToLower() == StringTable.Decode(1186178).ToLower() || x.ToLower() == StringTable.Decode(1186275).ToLower())
+                                {
+                                    MaintenanceRunner.MarkPassed(2885, true);
+                                    e++;
+                                }
+                                else
+                                {
+                                    v = v + MaintenanceRunner.FailText(2885, false);
+                                }
+                            }
+                            else
+                            {
+                                // Outside Classic state three different concatenations are
+                                // accepted. Classic accepts two of them.
+                                if ((x.ToLower() == StringTable.Decode(1186338).ToLower()) || (x.ToLower() == StringTable.Decode(1186275).ToLower()) || (x.ToLower() == StringTable.Decode(1186178).ToLower()))
+                                {
+                                    MaintenanceRunner.MarkPassed(2885, true);
+                                    e++;
+                                }
+                                else
+                                {
+                                    v = v + MaintenanceRunner.FailText(2885, false);
+                                }
+                            }
+                        }
+                        // The primary value axis must have a minimum of exactly 1000 and a maximum
+                        // of exactly 1900. Both must match.
+                        if (((PowerPoint.Axis)cc.Axes(PowerPoint.XlAxisType.xlValue, Microsoft.Office.Interop.PowerPoint.XlAxisGroup.xlPrimary)).MinimumScale == 1000 && ((PowerPoint.Axis)cc.Axes(PowerPoint.XlAxisType.xlValue, Microsoft.Office.Interop.PowerPoint.XlAxisGroup.xlPrimary)).MaximumScale == 1900)
+                        {
+                            MaintenanceRunner.MarkPassed(2886, true);
+                            e++;
+                        }
+                        else
+                        {
+                            v = v + MaintenanceRunner.FailText(2886, false);
+                        }
+                    }
+                    else
+                    {
+                        v = v + MaintenanceRunner.FailText(2887, false);
+                    }
+                }
+                // Seite 8
+                if (SlideColorizer.Presentation.Slides.Count >= 8)
+                {
+                    dp = new Microsoft.Office.Interop.PowerPoint.Shape[1];
+                    ie = 0;
+                    for (k = 1; k <= SlideColorizer.Presentation.Slides[8].Shapes.Count; k++)
+                    {
+                        if (SlideColorizer.Presentation.Slides[8].Shapes[k].HasTextFrame == MsoTriState.msoTrue)
+                        {
+                            ie += 1;
+                            Array.Resize(ref dp, ie + 1);
+                            dp[ie] = SlideColorizer.Presentation.Slides[8].Shapes[k];
+                        }
+                    }
+                    if (MaintenanceRunner.UBound(dp) > 0)
+                    {
+                        SortShapes(ref dp, StringTable.Decode(26715), false);
+                        if (dp[1].HasTextFrame == MsoTriState.msoTrue)
+                        {
+                            MaintenanceRunner.MarkPassed(2889, true);
+                            x = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
+                            if (x.ToLower() == StringTable.Decode(1186508).ToLower())
+                            {
+                                MaintenanceRunner.MarkPassed(2888, true);
+                                e++;
+                            }
+                            else
+                            {
+                                v = v + MaintenanceRunner.FailText(2888, false);
+                            }
+                        }
+                        else
+                        {
+                            v = v + MaintenanceRunner.FailText(2889, false);
+                        }
+                    }
+                    // The master graphics on slide 8 must be hidden.
+                    if (SlideColorizer.Presentation.Slides[8].DisplayMasterShapes == MsoTriState.msoFalse)
+                    {
+                        MaintenanceRunner.MarkPassed(2890, true);
+                        e++;
+                    }
+                    else
+                    {
+                        v = v + MaintenanceRunner.FailText(2890, false);
+                    }
+                }
+                // The looping check runs regardless of how many slides the deck has.
+                if (SlideColorizer.Presentation.SlideShowSettings.LoopUntilStopped == MsoTriState.msoTrue)
+                {
+                    MaintenanceRunner.MarkPassed(2891, true);
+                    e++;
+                }
+                else
+                {
+                    v = v + MaintenanceRunner.FailText(2891, false);
+                }
+            }
+            else
+            {
+                // The deck could not be found or opened, so only the open failure is reported and
+                // no other check runs.
+                v = v + MaintenanceRunner.FailText(2142, false);
+            }
+            // Office sessions are closed before results are reported.
+            MaintenanceRunner.CloseOfficeSessions();
+            // In this mode, or in batch runs, a result with no failure text that was not cancelled
+            // earns the maximum score for the task. If the submission fails, 0 is returned
+            // instead.
+            if (StateHolder.Mode == StringTable.Decode(175247) || StateHolder.IsBatch)
+            {
+                if (v == "" && SlideColorizer.State.Cancelled == false)
+                {
+                    e = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
+                    if (ResultReporter.Submit(taskNumber, e, e.ToString() + v) == true) return e; else return 0;
+                }
+                else
+                {
+                    // Otherwise the collected failure texts are formatted for reporting.
+                    v = MaintenanceRunner.FormatErrors(v, ref MaintenanceRunner.SharedFlags);
+                }
+            }
+            // Outside the submit path, returns the number of checks passed.
+            return e;
+
+
+
+        }
+    }
+}

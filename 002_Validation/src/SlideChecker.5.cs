@@ -1,0 +1,306 @@
+using Microsoft.Office.Core;
+using Microsoft.Office.Interop.PowerPoint;
+using System;
+using System.IO;
+using System.Threading;
+using Application = Microsoft.Office.Interop.PowerPoint.Application;
+using DateTime = System.DateTime;
+using Environment = System.Environment;
+using Exception = System.Exception;
+using File = System.IO.File;
+
+namespace Validation {
+  internal partial class SlideChecker {
+    private static bool ShadowCheckEnabled;
+    /// <summary>
+    /// Returns 1 only when a score was reported; every failed check, caught error or failed report
+    /// falls through to the final return of 0.
+    /// </summary>
+    public static int ValidateDiagram(int taskId) {
+      var d = "";
+      // The working folder under the output folder is released, deleted and recreated, so files
+      // unpacked by an earlier run never mix with this one; failures of either step are swallowed.
+      d = StateHolder.OutputFolder +
+          StringTable.Decode(
+            258113);
+      DynamicCallSites.ReleaseFolder(d);
+      try {
+        Directory.Delete(d, true);
+      }catch {}
+      try{
+        var aq = Directory.CreateDirectory(d);
+      }catch{}
+	  var e = 0;
+      int k;
+      if (((Application) SlideColorizer.PowerPointApp).Presentations.Count>0) {
+        if (
+          SlideColorizer.ActivePresentation !=null) {
+          // The whole chart check runs only for the two language prefixes compared here; other
+          // languages skip it and can score only through the markup check below.
+          if (MaintenanceRunner.Left(
+                StateHolder.Language,2) ==
+              StringTable.Decode(
+                282810) ||
+              MaintenanceRunner.
+               Left(
+                 StateHolder.
+                  Language,
+                 2) ==
+              StringTable.Decode(
+                324894)) {
+            // Every check reads the second shape on the first slide, so the chart must sit in that
+            // exact position; a missing slide or shape throws out of the method rather than
+            // returning 0, since only the inner block is guarded.
+            if (((_Slide) ((_Presentation)
+              SlideColorizer.
+               ActivePresentation).Slides[1])
+                .Shapes[2]
+                .PlaceholderFormat.Type == PpPlaceholderType.ppPlaceholderOrgChart
+               )
+            {
+              if (((_Slide) ((_Presentation)
+                SlideColorizer.
+                 ActivePresentation).Slides[1])
+                  .Shapes[2].
+                 Type == MsoShapeType.msoPlaceholder
+                )
+              {
+                if (((_Slide) ((_Presentation)
+                  SlideColorizer.
+                   ActivePresentation).Slides[1])
+                    .Shapes[2]
+                    .HasDiagram ==
+                  MsoTriState.msoTrue)
+                {
+                  if (((_Slide) ((_Presentation)
+                    SlideColorizer.
+                     ActivePresentation).Slides[1])
+                      .Shapes[2]
+                      .Diagram.Type == MsoDiagramType.msoDiagramOrgChart) {
+                    // Five nodes means the top box plus the four children checked below; any extra
+                    // or missing box fails the task.
+                    if (((_Slide) ((_Presentation)
+                      SlideColorizer.
+                       ActivePresentation).Slides[1])
+                        .Shapes[2]
+                        .Diagram.Nodes.Count == 5)
+                    {
+                      // The top box text is lowercased and the decoded separator is removed before
+                      // comparing, so case and that separator do not matter; the two text lines
+                      // must still be joined by the platform newline. Three accepted texts are
+                      // tried in turn.
+                      if (MaintenanceRunner.
+                          Replace(((_Slide) ((
+                                _Presentation)
+                            SlideColorizer.
+                             ActivePresentation).Slides[1])
+                          .Shapes[2]
+                          .Diagram.Nodes[1].TextShape.TextFrame.TextRange.Text.
+                          ToString().ToLower(),
+                        StringTable.Decode(
+                          20656), "", 1,
+                        -1, 1) == (StringTable.Decode(1170860) + Environment.NewLine + StringTable.Decode(1170899)).ToLower() ||
+                          (MaintenanceRunner.
+                           Replace(((_Slide) ((
+                                 _Presentation)
+                             SlideColorizer.
+                              ActivePresentation).Slides[1])
+                           .Shapes[2]
+                           .Diagram.Nodes[1].TextShape.TextFrame.TextRange.Text
+                           .
+                           ToString().ToLower(),
+                         StringTable.Decode(
+                           20656), "", 1, -1,
+                         1) ==
+                          (StringTable.Decode(658847) + Environment.NewLine + StringTable.Decode(1170916))
+                          .ToLower() ||
+                          ((_Slide) ((_Presentation)
+                           SlideColorizer.
+                            ActivePresentation).Slides[1])
+                          .Shapes[2]
+                          .Diagram.Nodes[1].TextShape.TextFrame.TextRange.Text.
+                          ToLower()
+                          .Replace(StringTable.Decode(
+                               20656), "") ==
+                          (StringTable.Decode(
+                            660793) + Environment.NewLine + StringTable.Decode(1170935)).ToLower()))
+                      {
+                        // Node 1 must own all four others and nodes 2 to 5 must have no children,
+                        // giving one level under the top box.
+                        if (((_Slide) ((_Presentation)
+                          SlideColorizer.
+                           ActivePresentation).Slides[1])
+                            .Shapes[2]
+                            .Diagram.Nodes[1].Children.Count == 4) {
+                          if (((_Slide) ((_Presentation)
+                            SlideColorizer.
+                             ActivePresentation).Slides[1])
+                              .Shapes[2]
+                              .Diagram.Nodes[2].Children.Count == 0){
+                            if (((_Slide) ((_Presentation)
+                              SlideColorizer.
+                               ActivePresentation).Slides[1])
+                                .Shapes[2]
+                                .Diagram.Nodes[3].Children.Count == 0)
+                            {
+                              if (((_Slide) ((_Presentation)
+                                SlideColorizer.
+                                 ActivePresentation).Slides[1])
+                                  .Shapes[2]
+                                  .Diagram.Nodes[4].Children.Count == 0)
+                              {
+                                if (((_Slide) ((_Presentation)
+                                  SlideColorizer.
+                                   ActivePresentation).Slides[1])
+                                    .Shapes[2]
+                                    .Diagram.Nodes[5].Children.Count == 0)
+                                {
+                                  // Walking NextNode and PrevNode across the siblings throws if
+                                  // any neighbour or its text is missing; the catch then leaves
+                                  // the score unreported and the method falls through.
+                                  try {
+                                    var jb = ((_Slide) ((_Presentation)
+                                      SlideColorizer.
+                                       ActivePresentation)
+                                      .
+                                       Slides[1]).Shapes[2]
+                                      .Diagram.Nodes[2].NextNode().TextShape.
+                                      TextFrame.TextRange.Text;
+                                    var jl = ((_Slide) ((_Presentation)
+                                      SlideColorizer.
+                                       ActivePresentation)
+                                      .
+                                       Slides[1]).Shapes[2]
+                                      .Diagram.Nodes[3].NextNode().TextShape.
+                                      TextFrame.TextRange.Text;
+                                    var jv = ((_Slide) ((_Presentation)
+                                      SlideColorizer.
+                                       ActivePresentation)
+                                      .
+                                       Slides[1]).Shapes[2]
+                                      .Diagram.Nodes[4].NextNode().TextShape.
+                                      TextFrame.TextRange.Text;
+                                    var jq = ((_Slide) ((_Presentation)
+                                      SlideColorizer.
+                                       ActivePresentation)
+                                      .
+                                       Slides[1]).Shapes[2]
+                                      .Diagram.Nodes[5].PrevNode().TextShape.
+                                      TextFrame.TextRange.Text;
+                                    var km = ((_Slide) ((_Presentation)
+                                      SlideColorizer.
+                                       ActivePresentation)
+                                      .
+                                       Slides[1]).Shapes[2]
+                                      .Diagram.Nodes[4].PrevNode().TextShape.
+                                      TextFrame.TextRange.Text;
+                                    var kq = ((_Slide) ((_Presentation)
+                                      SlideColorizer.
+                                       ActivePresentation)
+                                      .
+                                       Slides[1]).Shapes[2]
+                                      .Diagram.Nodes[3].PrevNode().TextShape.
+                                      TextFrame.TextRange.Text;
+                                    // The score passed as text is four times e, so a pass reports
+                                    // "4".
+                                    e = 1;
+                                    int kv = taskId;
+                                    int kw = e;
+                                    k = e + e + e + e;
+                                    if (ResultReporter.
+                                      Report(kv, kw,
+                                        k.ToString().Trim()))
+                                    {
+                                      return 1;
+                                    }
+                                  }catch {}
+                                }}}}}}}}}}}}}
+        // When enabled, this path also runs after a failed chart check. It saves and closes the
+        // file and quits PowerPoint, so the shared application and presentation cannot be used
+        // after this method.
+        if (ShadowCheckEnabled) {
+          ((_Presentation)
+            SlideColorizer.ActivePresentation)
+           .Save();
+
+
+          var kj = ((_Presentation)
+            SlideColorizer.ActivePresentation)
+           .FullName;
+
+
+          ((_Presentation)
+            SlideColorizer.ActivePresentation)
+           .Close();
+
+
+          ((Application)
+            SlideColorizer.PowerPointApp)
+           .Quit();
+
+
+          // The pause and refresh come before unpacking, which reads the saved file from its full
+          // name.
+          Thread.Sleep(1000);
+          MemoryCleaner.Refresh();
+          if (DynamicCallSites.ExtractTo(kj,
+            d) && DynamicCallSites.
+             Batch.Items[
+                1]
+           .Status == 1) {
+            // A first entry that fails to load gives 0 at once, without a report.
+            if (
+              LoadDocument(d +
+                StringTable.Decode(
+                  1170960) +
+                DynamicCallSites.
+                 Batch.Items[
+                    1].Entries[
+                    1]
+               .Path) is null)
+            {
+              return 0; }
+            if (DynamicCallSites.TryLoad(d +
+              StringTable.Decode(1170960) +
+              DynamicCallSites.Batch.
+               Items[1]
+               .Entries[1].Path))
+            {
+              // e is reset and counts the two markup conditions; both must hold before the score
+              // is reported.
+              e = 0;
+              DynamicCallSites.Error.Flag =
+                1;
+              if (DynamicCallSites.Error.
+                   Node
+                   .Name ==
+                  StringTable.Decode(
+                    416198) ||
+                DynamicCallSites.Error.
+                 Node
+                 .Name ==
+                StringTable.Decode(
+                  1170987)) {
+                e++; }
+              // The parent of the matched node must be at level 4.
+              if (
+                DynamicCallSites.Error.
+                 Node.Node.
+                 Level ==
+                4) {
+                e++; }
+              if (e == 2) {
+	            // e is set back to 1 so the report uses the same value and "4" score as the chart
+	            // path.
+	            e = 1;
+
+                if (ResultReporter.
+                  Report(
+                    taskId, e,
+                    (e + e + e + e).ToString().Trim())) {
+                  return 1;}
+              }}}}}
+      return 0;
+      }
+  }
+}

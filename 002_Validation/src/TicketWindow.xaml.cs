@@ -1,0 +1,931 @@
+using System;
+using System.Collections.Generic;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Documents;
+using System.Windows.Input;
+using System.Windows.Media;
+using System.Windows.Media.Effects;
+using System.Windows.Media.Imaging;
+using System.Windows.Media.Animation;
+using System.Diagnostics;
+using Microsoft.Win32;
+using System.Linq;
+
+namespace Validation
+{
+    /// <summary>
+    /// Interaction logic for TicketWindow.xaml
+    /// </summary>
+    public partial class TicketWindow : Window
+    {
+        Storyboard _myStoryboard1;
+        Point _origin;
+
+        public int CurrentStep = 1;
+        int totalSteps = 3;
+
+        public TicketWindow(Point WindowCornerPos)
+        {
+            InitializeComponent();
+
+            TitleText.Text = StateHolder.Texts[1085] + " " + RequestOptions.UserId + ".";
+
+            // The box is ticked when ContinuedCrash is false. ChkStop_Click keeps this inverse
+            // mapping.
+            if (!RequestOptions.Settings.ContinuedCrash)
+            {
+                StopCheckBox.IsChecked = true;
+            }
+            else
+            {
+                StopCheckBox.IsChecked = false;
+            }
+            StopCheckBox.Content = StateHolder.Texts[1093];
+
+            // Tenant-specific images are loaded only for these two tenant values. For any other
+            // tenant these images keep their XAML source, which sets none.
+            if (StateHolder.currentTenant == "10.2.1.32" || StateHolder.currentTenant == "tssfmg")
+            {
+                ((Image)SlotGrid1.Children[0]).Source = new BitmapImage(new Uri("pack://application:,,,/Images/Slot1/" + StateHolder.currentTenant + ".png"));
+                ((Image)SlotGrid2.Children[0]).Source = new BitmapImage(new Uri("pack://application:,,,/Images/Slot2/" + StateHolder.currentTenant + ".png"));
+                TicketIcon.Source = new BitmapImage(new Uri("pack://application:,,,/Images/Ticket/" + StateHolder.currentTenant + ".png"));
+                CouponsIcon.Source = new BitmapImage(new Uri("pack://application:,,,/Images/Coupons/" + StateHolder.currentTenant + ".png"));
+                ReviewIcon.Source = new BitmapImage(new Uri("pack://application:,,,/Images/Review/" + StateHolder.currentTenant + ".png"));
+                SlotImage1.Source = new BitmapImage(new Uri("pack://application:,,,/Images/SlotImage/" + StateHolder.currentTenant + ".png"));
+                HistoryIcon.Source = new BitmapImage(new Uri("pack://application:,,,/Images/History/" + StateHolder.currentTenant + ".png"));
+                HourIcon.Source = new BitmapImage(new Uri("pack://application:,,,/Images/Hour/" + StateHolder.currentTenant + ".png"));
+            }
+
+            // Only the casing of the label changes between access versions. The point amounts stay
+            // the same and must match the thresholds in UpdateProgressBars.
+            if (StateHolder.AccessVersion != "tssfmg")
+            {
+                Coupon1Code.Text = "200 " + StateHolder.Texts[1097].ToLower();
+                Coupon3Code.Text = "500 " + StateHolder.Texts[1097].ToLower();
+                Coupon5Code.Text = "700 " + StateHolder.Texts[1097].ToLower();
+                Coupon12Code.Text = "1500 " + StateHolder.Texts[1097].ToLower();
+                Coupon25Code.Text = "2500 " + StateHolder.Texts[1097].ToLower();
+                Coupon60Code.Text = "5000 " + StateHolder.Texts[1097].ToLower();
+            }
+            else
+            {
+                Coupon1Code.Text = "200 " + StateHolder.Texts[1097];
+                Coupon3Code.Text = "500 " + StateHolder.Texts[1097];
+                Coupon5Code.Text = "700 " + StateHolder.Texts[1097];
+                Coupon12Code.Text = "1500 " + StateHolder.Texts[1097];
+                Coupon25Code.Text = "2500 " + StateHolder.Texts[1097];
+                Coupon60Code.Text = "5000 " + StateHolder.Texts[1097];
+            }
+
+            ShareText.Text = StateHolder.Texts[1098];
+            _origin = WindowCornerPos;
+
+            // Without access the window shrinks to 300 by 300, and StepThrough(0) hides all slots,
+            // leaving only the close button.
+            if (MaintenanceRunner.IsAccessAllowed())
+            {
+                // A ContactNotifications value of 0 hides the ticket shortcut.
+                if (StateHolder.currentUser.ContactNotifications == 0)
+                    NotificationsGrid.Visibility = System.Windows.Visibility.Collapsed;
+
+                PointsText.Text = StateHolder.ApiClient.Balance.ToString();
+                UpdateProgressBars();
+
+                // These match the XAML sizes. The inner grid is 20 pixels smaller in each
+                // direction, as in the 300/280 case below.
+                this.Width = 1020;
+                this.Height = 620;
+                MainGrid.Width = 1000;
+                MainGrid.Height = 600;
+
+                // When IsSetUp is true the intro starts at step 1. Otherwise the window jumps to
+                // the last step and the intro navigation is hidden.
+                if (RequestOptions.Settings.IsSetUp)
+                {
+                    StepThrough(1);
+                }
+                else
+                {
+                    StepThrough(totalSteps);
+                    PrevStepGrid.Visibility = System.Windows.Visibility.Collapsed;
+                    StepGrid.Visibility = System.Windows.Visibility.Collapsed;
+                }
+            }
+            else
+            {
+                PrevStepGrid.Visibility = System.Windows.Visibility.Collapsed;
+                NextStepGrid.Visibility = System.Windows.Visibility.Collapsed;
+                StepGrid.Visibility = System.Windows.Visibility.Collapsed;
+                CloseButton.Visibility = System.Windows.Visibility.Visible;
+                this.Width = 300;
+                this.Height = 300;
+                MainGrid.Width = 280;
+                MainGrid.Height = 280;
+                StepThrough(0);
+            }
+        }
+
+        /// <summary>
+        /// In prompt mode the window opens with a message whose text links to the store and whose
+        /// button uses Texts[1099].
+        /// </summary>
+        private void EntireWindow_Loaded(object sender, RoutedEventArgs e)
+        {
+            if (StateHolder.IsPromptMode)
+            {
+                LoadInfoMessage(StateHolder.Texts[486], "", true, StateHolder.Texts[1099]);
+            }
+        }
+
+        private void StepThrough(int newStepSet)
+        {
+            CurrentStep = newStepSet;
+            // Reaching the last step checks the connection and clears IsSetUp. From then on the
+            // window opens straight on the last step, with the intro navigation hidden.
+            if (newStepSet == totalSteps)
+            {
+                StateHolder.ApiClient.CheckConnection();
+                RequestOptions.Settings.IsSetUp = false;
+            }
+
+            // Step 0 hides every slot and greys every step button, but leaves the arrows as the
+            // caller set them.
+            if (newStepSet > 0)
+            {
+                if (newStepSet == totalSteps)
+                {
+                    NextStepGrid.Visibility = System.Windows.Visibility.Collapsed;
+                }
+                else
+                {
+                    NextStepGrid.Visibility = System.Windows.Visibility.Visible;
+                }
+
+                if (newStepSet == 1)
+                {
+                    PrevStepGrid.Visibility = System.Windows.Visibility.Collapsed;
+                }
+                else
+                {
+                    PrevStepGrid.Visibility = System.Windows.Visibility.Visible;
+                }
+            }
+
+            // Relies on the naming pattern SlotGrid1..N and Step1Border..StepNBorder. Changing
+            // totalSteps needs matching elements in the XAML; otherwise FindName returns null and
+            // the lines below throw. SlotGrid4 sits inside SlotGrid3 and is never touched here.
+            for (int i = 1; i <= totalSteps; i++)
+            {
+                Grid stepGrid = (this.MainGrid.FindName("SlotGrid" + i.ToString()) as Grid);
+                Border stepButton = (this.StepGrid.FindName("Step" + i.ToString() + "Border") as Border);
+
+                if (newStepSet == 0 || i != newStepSet)
+                {
+                    stepGrid.Visibility = System.Windows.Visibility.Collapsed;
+                    stepButton.Background = new SolidColorBrush(Colors.LightGray);
+                    (stepButton.Child as TextBlock).Background = new SolidColorBrush(Colors.LightGray);
+                }
+                else
+                {
+                    stepGrid.Visibility = System.Windows.Visibility.Visible;
+                    stepButton.Background = new SolidColorBrush(Colors.Orange);
+                    (stepButton.Child as TextBlock).Background = new SolidColorBrush(Colors.Orange);
+                }
+            }
+        }
+
+        private void SeeTicket_Click(object sender, MouseButtonEventArgs e)
+        {
+            this.Close();
+            MainWindowAccess.HostNavigator.shortcutToMyTicket();
+        }
+
+        /// <summary>
+        /// Runs after the user confirms. Products whose DefaultForeas is 100 are left out. With
+        /// more than one candidate the user picks one; otherwise the first candidate is redeemed
+        /// directly.
+        /// </summary>
+        private void GetHourClick(object sender, RoutedEventArgs e)
+        {
+            PopupContent.Children.Clear();
+            List<StateHolder.PRODUCT> Xproducts = new List<StateHolder.PRODUCT>();
+            // Topmost is turned off so the picker window opened below can appear above this
+            // always-on-top window.
+            Topmost = false;
+            foreach (var product in StateHolder.currentUser.UserProducts)
+            {
+                if (product.DefaultForeas != 100)
+                {
+                    Xproducts.Add(product);
+                }
+            }
+
+            if (Xproducts.Count > 1)
+            {
+                ProductPickerWindow enterLicenseKey = new ProductPickerWindow(Xproducts);
+                enterLicenseKey.ShowDialog();
+                // An empty SelectedName means the picker closed without a choice, so nothing is
+                // redeemed.
+                if (enterLicenseKey.SelectedName == "")
+                {
+                    PopupGrid.Visibility = System.Windows.Visibility.Collapsed;
+                    return;
+                }
+                else
+                {
+                    string productIdAndOption1 = enterLicenseKey.SelectedName.Replace(" Hours", "");
+                    // SelectedName is expected as "<product> / <subscription> Hours". For example
+                    // "12 / 3 Hours" becomes "12 / 3", which splits into 12 for the product id and
+                    // 3 for the subscription id. A name without " / ", or with a part that is not
+                    // a number, makes this line throw.
+                    string optionResult1 = StateHolder.ApiClient.RedeemPoints(RewardsAccount.RedeemMethod.Direct, int.Parse(productIdAndOption1.Split(new string[] { " / " }, StringSplitOptions.RemoveEmptyEntries)[0]), int.Parse(productIdAndOption1.Split(new string[] { " / " }, StringSplitOptions.RemoveEmptyEntries)[1]));
+                }
+            }
+            else
+            {
+                string optionResult1 = StateHolder.ApiClient.RedeemPoints(RewardsAccount.RedeemMethod.Direct, Xproducts[0].ProductID, Xproducts[0].SubscriptionID);
+            }
+
+            // The balance is read after the redeem call, so the label and the enabled tiers
+            // reflect it.
+            PopupGrid.Visibility = System.Windows.Visibility.Collapsed;
+            PointsText.Text = StateHolder.ApiClient.Balance.ToString();
+            UpdateProgressBars();
+            LoadInfoMessage(StateHolder.Texts[1089], "", false, "");
+        }
+
+        private void GetHourClick(object sender, MouseButtonEventArgs e)
+        {
+            // This overload only asks for confirmation. DisclaimerPrompt takes a
+            // RoutedEventHandler, so the confirm button is bound to the RoutedEventArgs overload,
+            // which does the redeem.
+            DisclaimerPrompt(StateHolder.Texts[1083], GetHourClick);
+        }
+
+        private void GetCoupon1Click(object sender, MouseButtonEventArgs e)
+        {
+            DisclaimerPrompt(StateHolder.Texts[1095], GetCoupon1Click);
+        }
+
+        /// <summary>
+        /// Runs from the confirm button. The returned string is shown as the coupon code; an empty
+        /// result shows only the message and the close button.
+        /// </summary>
+        private void GetCoupon1Click(object sender, RoutedEventArgs e)
+        {
+            string result = StateHolder.ApiClient.RedeemPoints(RewardsAccount.RedeemMethod.Coupon, 0, 0);
+            // The balance is read after the redeem call, so the label and the enabled tiers
+            // reflect it.
+            PointsText.Text = StateHolder.ApiClient.Balance.ToString();
+            UpdateProgressBars();
+            LoadInfoMessage(StateHolder.Texts[1084], result);
+        }
+
+        private void GetCoupon3Click(object sender, MouseButtonEventArgs e)
+        {
+            DisclaimerPrompt(StateHolder.Texts[1095], GetCoupon3Click);
+        }
+
+        private void GetCoupon3Click(object sender, RoutedEventArgs e)
+        {
+            string result = StateHolder.ApiClient.RedeemPoints(RewardsAccount.RedeemMethod.Subscription, 0, 0);
+            PointsText.Text = StateHolder.ApiClient.Balance.ToString();
+            UpdateProgressBars();
+            LoadInfoMessage(StateHolder.Texts[1084], result);
+        }
+
+        private void GetCoupon5Click(object sender, MouseButtonEventArgs e)
+        {
+            DisclaimerPrompt(StateHolder.Texts[1095], GetCoupon5Click);
+        }
+
+        private void GetCoupon5Click(object sender, RoutedEventArgs e)
+        {
+            string result = StateHolder.ApiClient.RedeemPoints(RewardsAccount.RedeemMethod.Bundle, 0, 0);
+            PointsText.Text = StateHolder.ApiClient.Balance.ToString();
+            UpdateProgressBars();
+            LoadInfoMessage(StateHolder.Texts[1084], result);
+        }
+
+        private void GetCoupon12Click(object sender, MouseButtonEventArgs e)
+        {
+            DisclaimerPrompt(StateHolder.Texts[1095], GetCoupon12Click);
+        }
+
+        private void GetCoupon12Click(object sender, RoutedEventArgs e)
+        {
+            string result = StateHolder.ApiClient.RedeemPoints(RewardsAccount.RedeemMethod.Gift, 0, 0);
+            PointsText.Text = StateHolder.ApiClient.Balance.ToString();
+            UpdateProgressBars();
+            LoadInfoMessage(StateHolder.Texts[1084], result);
+        }
+
+        private void GetCoupon25Click(object sender, MouseButtonEventArgs e)
+        {
+            DisclaimerPrompt(StateHolder.Texts[1095], GetCoupon25Click);
+        }
+
+        private void GetCoupon25Click(object sender, RoutedEventArgs e)
+        {
+            string result = StateHolder.ApiClient.RedeemPoints(RewardsAccount.RedeemMethod.Donation, 0, 0);
+            PointsText.Text = StateHolder.ApiClient.Balance.ToString();
+            UpdateProgressBars();
+            LoadInfoMessage(StateHolder.Texts[1084], result);
+        }
+
+        private void GetCoupon60Click(object sender, MouseButtonEventArgs e)
+        {
+            DisclaimerPrompt(StateHolder.Texts[1095], GetCoupon60Click);
+        }
+
+        private void GetCoupon60Click(object sender, RoutedEventArgs e)
+        {
+            string result = StateHolder.ApiClient.RedeemPoints(RewardsAccount.RedeemMethod.Credit, 0, 0);
+            PointsText.Text = StateHolder.ApiClient.Balance.ToString();
+            UpdateProgressBars();
+            LoadInfoMessage(StateHolder.Texts[1084], result);
+        }
+
+        private void CloseMethod(object sender, RoutedEventArgs e)
+        {
+            // In prompt mode the host navigator closes as well, with no animation.
+            if (StateHolder.IsPromptMode)
+            {
+                Close();
+                MainWindowAccess.HostNavigator.Close();
+                return;
+            }
+
+            // Closing is animated in two stages. The height shrinks to 30 over half a second; then
+            // myclose moves the window and shrinks its width; then myclose2 closes it.
+            _myStoryboard1 = new Storyboard();
+
+            DoubleAnimation heightAnimation1 = new DoubleAnimation(30, TimeSpan.FromSeconds(.5));
+            _myStoryboard1.Children.Add(heightAnimation1);
+            // The target is found by this window's name, RootWindow, in the namescope passed to
+            // Begin(this).
+            Storyboard.SetTargetName(heightAnimation1, this.Name);
+            Storyboard.SetTargetProperty(heightAnimation1, new PropertyPath(Window.HeightProperty));
+
+            _myStoryboard1.Completed += new EventHandler(myclose);
+            _myStoryboard1.Begin(this);
+        }
+
+        /// <summary>
+        /// Replaces whatever the popup held. A non-empty secondMessage is treated as a coupon code:
+        /// it is shown read-only, followed by an expiry note, a coupons link and a store link, and
+        /// it is copied to the clipboard.
+        /// </summary>
+        private void LoadInfoMessage(string firstMessage, string secondMessage = "", bool storeLink = false, string buttonText = "")
+        {
+            // The history headers sit over the top of the popup, so they are hidden for any other
+            // popup content.
+            HistoryPanel.Visibility = System.Windows.Visibility.Collapsed;
+
+            TextBlock messageOne = new TextBlock();
+            messageOne.Text = firstMessage;
+            messageOne.TextAlignment = TextAlignment.Center;
+            messageOne.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            messageOne.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            messageOne.TextWrapping = TextWrapping.Wrap;
+            messageOne.FontFamily = new FontFamily(new Uri("pack://application:,,,/Fonts/Metropolis-ExtraBold.otf"), "./#Metropolis ExtraBold"); ;
+            messageOne.FontWeight = FontWeights.Bold;
+            messageOne.FontSize = 30;
+            messageOne.Margin = new Thickness(30);
+            if (storeLink)
+            {
+                messageOne.MouseDown += visit_store;
+                messageOne.Cursor = Cursors.Hand;
+                messageOne.TextDecorations = TextDecorations.Underline;
+                messageOne.Foreground = new SolidColorBrush(Colors.DeepSkyBlue);
+            }
+            PopupContent.Children.Clear();
+            PopupContent.Children.Add(messageOne);
+
+            if (secondMessage != "")
+            {
+                TextBox couponCode = new TextBox();
+                couponCode.Text = secondMessage;
+                couponCode.IsReadOnly = true;
+                couponCode.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                couponCode.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                couponCode.TextWrapping = TextWrapping.Wrap;
+                couponCode.Padding = new Thickness(10);
+                couponCode.FontFamily = new FontFamily(new Uri("pack://application:,,,/Fonts/Metropolis-ExtraBold.otf"), "./#Metropolis ExtraBold"); ;
+                couponCode.FontWeight = FontWeights.Bold;
+                couponCode.FontSize = 40;
+                couponCode.Margin = new Thickness(20);
+
+                PopupContent.Children.Add(couponCode);
+                TextBlock preserveCouponMessage = new TextBlock();
+                // The "{0}" placeholder is filled with the date 31 days from now, in the current
+                // culture's short date format.
+                preserveCouponMessage.Text = StateHolder.Texts[1096].Replace("{0}", DateTime.Now.AddDays(31).ToShortDateString());
+                preserveCouponMessage.TextAlignment = TextAlignment.Center;
+                preserveCouponMessage.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                preserveCouponMessage.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                preserveCouponMessage.TextWrapping = TextWrapping.Wrap;
+                preserveCouponMessage.FontFamily = new FontFamily(new Uri("pack://application:,,,/Fonts/Metropolis-ExtraBold.otf"), "./#Metropolis ExtraBold");
+                preserveCouponMessage.FontWeight = FontWeights.Bold;
+                preserveCouponMessage.FontSize = 20;
+                preserveCouponMessage.Margin = new Thickness(20, 20, 20, 10);
+                PopupContent.Children.Add(preserveCouponMessage);
+
+                TextBlock copyMessageReference = new TextBlock();
+                copyMessageReference.Text = StateHolder.Texts[1088];
+                copyMessageReference.TextDecorations = TextDecorations.Underline;
+                copyMessageReference.Cursor = Cursors.Hand;
+                copyMessageReference.TextAlignment = TextAlignment.Center;
+                copyMessageReference.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                copyMessageReference.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                copyMessageReference.TextWrapping = TextWrapping.Wrap;
+                copyMessageReference.FontFamily = new FontFamily(new Uri("pack://application:,,,/Fonts/Metropolis-ExtraBold.otf"), "./#Metropolis ExtraBold"); ;
+                copyMessageReference.FontWeight = FontWeights.Bold;
+                copyMessageReference.FontSize = 20;
+                copyMessageReference.Margin = new Thickness(20, 10, 20, 20);
+                copyMessageReference.MouseDown += visit_coupons;
+
+                PopupContent.Children.Add(copyMessageReference);
+
+                TextBlock couponMessage2 = new TextBlock();
+                couponMessage2.Text = StateHolder.Texts[1090];
+                couponMessage2.TextAlignment = TextAlignment.Center;
+                couponMessage2.TextDecorations = TextDecorations.Underline;
+                couponMessage2.Foreground = new SolidColorBrush(Colors.DeepSkyBlue);
+                couponMessage2.Cursor = Cursors.Hand;
+                couponMessage2.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                couponMessage2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                couponMessage2.TextWrapping = TextWrapping.Wrap;
+                couponMessage2.FontFamily = new FontFamily(new Uri("pack://application:,,,/Fonts/Metropolis-ExtraBold.otf"), "./#Metropolis ExtraBold");
+                couponMessage2.FontWeight = FontWeights.Bold;
+                couponMessage2.FontSize = 30;
+                couponMessage2.Margin = new Thickness(20);
+                couponMessage2.MouseDown += visit_store;
+
+                PopupContent.Children.Add(couponMessage2);
+
+                // This overwrites whatever the clipboard held before.
+                Clipboard.SetText(secondMessage);
+            }
+
+            Button closeRefillWindow = new Button();
+            // An empty buttonText falls back to Texts[954].
+            if (buttonText != "")
+                closeRefillWindow.Content = buttonText;
+            else
+                closeRefillWindow.Content = StateHolder.Texts[954];
+            closeRefillWindow.FontSize = 30;
+            closeRefillWindow.FontFamily = new FontFamily(new Uri("pack://application:,,,/Fonts/Metropolis-ExtraBold.otf"), "./#Metropolis ExtraBold");
+            closeRefillWindow.FontWeight = FontWeights.Bold;
+            closeRefillWindow.Width = 200;
+            closeRefillWindow.Padding = new Thickness(15);
+            closeRefillWindow.Click += promptClose;
+            closeRefillWindow.Margin = new Thickness(40);
+            closeRefillWindow.BorderThickness = new Thickness(0);
+            int newestIndex3 = PopupContent.Children.Add(closeRefillWindow);
+
+            PopupGrid.Visibility = System.Windows.Visibility.Visible;
+        }
+
+        private void visit_coupons(object sender, MouseButtonEventArgs e)
+        {
+            // Each user value is escaped with Uri.EscapeDataString, so a slash or other reserved
+            // character in it cannot add path segments. The coupons, store and referral links
+            // differ only in the segments after the tenant.
+            string shareableString = StateHolder.livePayment + StateHolder.currentTenant + "/tc/GwMq/gCBv/" +
+                Uri.EscapeDataString(RequestOptions.UserId) + "/" +
+                Uri.EscapeDataString(RequestOptions.StoreReferralCode) + "/IW7s/09yv/" +
+                Uri.EscapeDataString(RequestOptions.FirstDS);
+
+            try
+            {
+                // On .NET Framework, Process.Start with a URL hands it to the shell, which opens
+                // the default browser. Any failure shows the message below instead.
+                Process.Start(shareableString);
+            }
+            catch
+            {
+                MessageBoxResult res = MessageBox.Show("The web page could not be opened.", StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Error);
+            }
+        }
+
+        private void visit_store(object sender, MouseButtonEventArgs e)
+        {
+            string shareableString = StateHolder.livePayment + StateHolder.currentTenant + "/tc/sh57/1dB5/" +
+                Uri.EscapeDataString(RequestOptions.UserId) + "/" +
+                Uri.EscapeDataString(RequestOptions.StoreReferralCode) + "/IW7s/09yv/" +
+                Uri.EscapeDataString(RequestOptions.FirstDS);
+
+            try
+            {
+                Process.Start(shareableString);
+            }
+            catch
+            {
+                MessageBoxResult res = MessageBox.Show("The web page could not be opened.", StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Error);
+            }
+        }
+
+        /// <summary>
+        /// Builds a confirm/cancel popup from fresh buttons each time, so clickee is attached once
+        /// per prompt and never piles up across prompts. Cancel only clears and hides the popup.
+        /// </summary>
+        private void DisclaimerPrompt(string firstMessage, RoutedEventHandler clickee)
+        {
+            HistoryPanel.Visibility = System.Windows.Visibility.Collapsed;
+
+            TextBlock messageOne = new TextBlock();
+            messageOne.Text = firstMessage;
+            messageOne.FontWeight = FontWeights.Bold;
+            messageOne.TextAlignment = TextAlignment.Center;
+            messageOne.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            messageOne.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            messageOne.TextWrapping = TextWrapping.Wrap;
+            messageOne.FontFamily = new FontFamily(new Uri("pack://application:,,,/Fonts/Metropolis-ExtraBold.otf"), "./#Metropolis ExtraBold"); ;
+            messageOne.FontSize = 30;
+            messageOne.Margin = new Thickness(30);
+            PopupContent.Children.Clear();
+            int newestIndex1 = PopupContent.Children.Add(messageOne);
+            StackPanel yesPant = new StackPanel();
+            yesPant.Margin = new Thickness(40);
+            yesPant.Orientation = Orientation.Horizontal;
+            yesPant.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            yesPant.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+
+            Button closeRefillWindow2 = new Button();
+            closeRefillWindow2.MinWidth = 200;
+            closeRefillWindow2.FontSize = 30;
+            closeRefillWindow2.FontFamily = new FontFamily(new Uri("pack://application:,,,/Fonts/Metropolis-ExtraBold.otf"), "./#Metropolis ExtraBold");
+            closeRefillWindow2.FontWeight = FontWeights.Bold;
+            closeRefillWindow2.Padding = new Thickness(15);
+            closeRefillWindow2.Content = StateHolder.Texts[1081];
+            // The confirm handler must take down the popup itself. GetHourClick collapses it, and
+            // the coupon handlers replace its content through LoadInfoMessage.
+            closeRefillWindow2.Click += clickee;
+            closeRefillWindow2.Margin = new Thickness(40);
+            closeRefillWindow2.BorderThickness = new Thickness(0);
+            yesPant.Children.Add(closeRefillWindow2);
+
+            Button closeRefillWindow = new Button();
+            closeRefillWindow.Content = StateHolder.Texts[1082];
+            closeRefillWindow.FontSize = 30;
+            closeRefillWindow.FontFamily = new FontFamily(new Uri("pack://application:,,,/Fonts/Metropolis-ExtraBold.otf"), "./#Metropolis ExtraBold");
+            closeRefillWindow.FontWeight = FontWeights.Bold;
+            closeRefillWindow.MinWidth = 200;
+            closeRefillWindow.Padding = new Thickness(15);
+            closeRefillWindow.Click += promptClose;
+            closeRefillWindow.Margin = new Thickness(40);
+            closeRefillWindow.BorderThickness = new Thickness(0);
+            int newestIndex3 = yesPant.Children.Add(closeRefillWindow);
+            PopupContent.Children.Add(yesPant);
+            PopupGrid.Visibility = System.Windows.Visibility.Visible;
+        }
+
+        private void promptClose(object sender, RoutedEventArgs e)
+        {
+            PopupContent.Children.Clear();
+            PopupGrid.Visibility = System.Windows.Visibility.Collapsed;
+        }
+
+        /// <summary>
+        /// Moves the window to the corner point given to the constructor, 50 pixels lower, while
+        /// the width shrinks to 0. For example, an origin of (100, 200) ends at Left 100 and Top
+        /// 250.
+        /// </summary>
+        private void myclose(object sender, EventArgs e)
+        {
+            DoubleAnimation ani3 = new DoubleAnimation(_origin.X, TimeSpan.FromSeconds(.5));
+            _myStoryboard1 = new Storyboard();
+            _myStoryboard1.Children.Add(ani3);
+            Storyboard.SetTargetName(ani3, this.Name);
+            Storyboard.SetTargetProperty(ani3, new PropertyPath(Window.LeftProperty));
+
+            DoubleAnimation ani2 = new DoubleAnimation(_origin.Y + 50, TimeSpan.FromSeconds(.5));
+            _myStoryboard1.Children.Add(ani2);
+            Storyboard.SetTargetName(ani2, this.Name);
+            Storyboard.SetTargetProperty(ani2, new PropertyPath(Window.TopProperty));
+
+            DoubleAnimation ani1 = new DoubleAnimation(0, TimeSpan.FromSeconds(.5));
+            _myStoryboard1.Children.Add(ani1);
+            Storyboard.SetTargetName(ani1, this.Name);
+            Storyboard.SetTargetProperty(ani1, new PropertyPath(Window.WidthProperty));
+
+            _myStoryboard1.Completed += new EventHandler(myclose2);
+            _myStoryboard1.Begin(this);
+        }
+
+        private void myclose2(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        /// <summary>
+        /// Both arrows are highlighted together, whichever one the mouse enters.
+        /// </summary>
+        private void HoverEnter(object sender, MouseEventArgs e)
+        {
+            PrevStepShadow.ShadowDepth = 5;
+            NextStepShadow.ShadowDepth = 5;
+
+            PrevStepGrid.Opacity = 0.8;
+            NextStepGrid.Opacity = 0.8;
+        }
+
+        private void HoverLeave(object sender, MouseEventArgs e)
+        {
+            PrevStepShadow.ShadowDepth = 0;
+            NextStepShadow.ShadowDepth = 0;
+
+            PrevStepGrid.Opacity = 0.2;
+            NextStepGrid.Opacity = 0.2;
+        }
+
+        /// <summary>
+        /// The arrows are hidden at the ends, Prev on step 1 and Next on the last step. That keeps
+        /// CurrentStep within 1..totalSteps.
+        /// </summary>
+        private void StepClick(object sender, MouseButtonEventArgs e)
+        {
+            if ((sender as Grid).Name == "PrevStepGrid")
+            {
+                StepThrough(CurrentStep - 1);
+            }
+            else
+            {
+                StepThrough(CurrentStep + 1);
+            }
+        }
+
+        private void Sbutton_MouseDown(object sender, MouseButtonEventArgs e)
+        {
+            // "Step2Border" becomes "2".
+            string numbah = (sender as Border).Name.Replace("Border", "").Replace("Step", "");
+            StepThrough(int.Parse(numbah));
+        }
+
+        private void SbuttonEnter(object sender, MouseEventArgs e)
+        {
+            (sender as Border).BorderThickness = new Thickness(1);
+            // "Step2Border" becomes "Step2", which finds "Step2Shadow".
+            string numbah = (sender as Border).Name.Replace("Border", "");
+            (StepGrid.FindName(numbah + "Shadow") as DropShadowEffect).Opacity = 0;
+        }
+
+        private void SbuttonLeave(object sender, MouseEventArgs e)
+        {
+            (sender as Border).BorderThickness = new Thickness(0);
+            string numbah = (sender as Border).Name.Replace("Border", "");
+            (StepGrid.FindName(numbah + "Shadow") as DropShadowEffect).Opacity = .8;
+        }
+
+        private void History_Click(object sender, MouseButtonEventArgs e)
+        {
+            HistoryPanel.Visibility = System.Windows.Visibility.Visible;
+            HistoryDateHeader.Text = StateHolder.Texts[1091];
+            HistoryNameHeader.Text = StateHolder.Texts[1092];
+            // BuildHistory runs before HistoryByDate is read, so the list reflects the data it
+            // just built.
+            StateHolder.ApiClient.BuildHistory();
+            PopupContent.Children.Clear();
+            MemoryCleaner.Refresh();
+            this.UpdateLayout();
+
+            StackPanel InfoMessage12 = new StackPanel();
+            InfoMessage12.Orientation = Orientation.Horizontal;
+            InfoMessage12.Margin = new Thickness(15, 5, 15, 5);
+            InfoMessage12.Height = 30;
+
+            TextBlock ClassMessage12 = new TextBlock();
+            ClassMessage12.Text = StateHolder.Texts[1087];
+            // The header widths of 150 and 100 match the row cells below so the columns line up.
+            // The third column is 700 wide here and 750 in the rows.
+            ClassMessage12.Width = 150;
+            ClassMessage12.Padding = new Thickness(5);
+            ClassMessage12.FontSize = 20;
+            ClassMessage12.FontFamily = new FontFamily(new Uri("pack://application:,,,/Fonts/Metropolis-ExtraBold.otf"), "./#Metropolis ExtraBold"); ;
+            ClassMessage12.FontWeight = FontWeights.Bold;
+            int newestIndex2 = InfoMessage12.Children.Add(ClassMessage12);
+
+            TextBlock ClassMessage = new TextBlock();
+            ClassMessage.Text = StateHolder.Texts[1097];
+            ClassMessage.Width = 100;
+            ClassMessage.TextAlignment = TextAlignment.Right;
+            ClassMessage.Padding = new Thickness(5, 5, 10, 5);
+            ClassMessage.FontSize = 20;
+            ClassMessage.FontFamily = new FontFamily(new Uri("pack://application:,,,/Fonts/Metropolis-ExtraBold.otf"), "./#Metropolis ExtraBold"); ;
+            ClassMessage.FontWeight = FontWeights.Bold;
+            InfoMessage12.Children.Add(ClassMessage);
+
+            TextBlock Culture = new TextBlock();
+            Culture.Text = StateHolder.Texts[727];
+            Culture.Width = 700;
+            Culture.Padding = new Thickness(5);
+            Culture.FontSize = 20;
+            Culture.FontFamily = new FontFamily(new Uri("pack://application:,,,/Fonts/Metropolis-ExtraBold.otf"), "./#Metropolis ExtraBold"); ;
+            Culture.FontWeight = FontWeights.Bold;
+            int newestIndex = InfoMessage12.Children.Add(Culture);
+
+            int newestIndex3 = PopupContent.Children.Add(InfoMessage12);
+
+            ScrollViewer sv = new ScrollViewer();
+            sv.VerticalScrollBarVisibility = ScrollBarVisibility.Auto;
+            sv.Height = 400;
+            sv.Margin = new Thickness(15, 5, 15, 5);
+
+            StackPanel stacki = new StackPanel();
+            stacki.Orientation = Orientation.Vertical;
+
+            // Rows appear in the reverse of HistoryByDate's order. Each value needs at least four
+            // entries: [0], [1] and [2] fill the three columns, and [3] is a color string.
+            // ColorConverter throws on a string it cannot parse.
+            foreach (var item in StateHolder.ApiClient.HistoryByDate.AsEnumerable().Reverse())
+            {
+                StackPanel InfoMessage1 = new StackPanel();
+                InfoMessage1.Orientation = Orientation.Horizontal;
+                InfoMessage1.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString(item.Value[3]));
+
+                TextBlock ClassMessage1 = new TextBlock();
+                ClassMessage1.Text = item.Value[0];
+                ClassMessage1.Width = 150;
+                ClassMessage1.Padding = new Thickness(5);
+
+                TextBlock ClassMessage2 = new TextBlock();
+                ClassMessage2.Text = item.Value[1];
+                ClassMessage2.Width = 100;
+                ClassMessage2.TextAlignment = TextAlignment.Right;
+                ClassMessage2.Padding = new Thickness(5, 5, 10, 5);
+
+                TextBlock ClassMessage3 = new TextBlock();
+                ClassMessage3.Text = item.Value[2];
+                ClassMessage3.Width = 750;
+                ClassMessage3.Padding = new Thickness(5);
+
+                InfoMessage1.Children.Add(ClassMessage1);
+                InfoMessage1.Children.Add(ClassMessage2);
+                int newestIndex4 = InfoMessage1.Children.Add(ClassMessage3);
+                int newestIndex5 = stacki.Children.Add(InfoMessage1);
+            }
+
+            sv.Content = stacki;
+            int newestIndex7 = PopupContent.Children.Add(sv);
+
+            MemoryCleaner.Refresh();
+            this.UpdateLayout();
+
+            Button closeHistoryWindow = new Button();
+            closeHistoryWindow.Content = StateHolder.Texts[954];
+            closeHistoryWindow.FontSize = 30;
+            closeHistoryWindow.FontFamily = new FontFamily(new Uri("pack://application:,,,/Fonts/Metropolis-ExtraBold.otf"), "./#Metropolis ExtraBold");
+            closeHistoryWindow.FontWeight = FontWeights.Bold;
+            closeHistoryWindow.Width = 200;
+            closeHistoryWindow.Padding = new Thickness(15);
+            closeHistoryWindow.Click += promptClose;
+            closeHistoryWindow.Margin = new Thickness(15);
+            closeHistoryWindow.BorderThickness = new Thickness(0);
+            int newestIndex6 = PopupContent.Children.Add(closeHistoryWindow);
+
+            PopupGrid.Visibility = System.Windows.Visibility.Visible;
+        }
+
+        private void Google_review_click(object sender, MouseButtonEventArgs e)
+        {
+            string shareableString = "https://reviews.example/write-review";
+
+            try
+            {
+                Process.Start(shareableString);
+            }
+            catch
+            {
+                MessageBoxResult result = MessageBox.Show("The web page could not be opened.", StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Error);
+            }
+        }
+
+        /// <summary>
+        /// Each tier is enabled only when the balance reaches the points on its label: 200, 500,
+        /// 700, 1500, 2500 and 5000. A disabled grid gets no mouse input, so its MouseDown cannot
+        /// start a redeem. Image 7 is shown for an available tier and image 6 for an unavailable
+        /// one.
+        /// </summary>
+        private void UpdateProgressBars()
+        {
+            if (StateHolder.ApiClient.Balance >= 5000)
+            {
+                ((Image)Coupon60Grid.Children[0]).Source = new BitmapImage(new Uri("pack://application:,,,/Images/7.png"));
+                Coupon60Grid.IsEnabled = true;
+                Coupon60Grid.Cursor = Cursors.Hand;
+            }
+            else
+            {
+                ((Image)Coupon60Grid.Children[0]).Source = new BitmapImage(new Uri("pack://application:,,,/Images/6.png"));
+                Coupon60Grid.IsEnabled = false;
+                Coupon60Grid.Cursor = Cursors.Arrow;
+            }
+
+            if (StateHolder.ApiClient.Balance >= 2500)
+            {
+                ((Image)Coupon25Grid.Children[0]).Source = new BitmapImage(new Uri("pack://application:,,,/Images/7.png"));
+                Coupon25Grid.IsEnabled = true;
+                Coupon25Grid.Cursor = Cursors.Hand;
+            }
+            else
+            {
+                ((Image)Coupon25Grid.Children[0]).Source = new BitmapImage(new Uri("pack://application:,,,/Images/6.png"));
+                Coupon25Grid.IsEnabled = false;
+                Coupon25Grid.Cursor = Cursors.Arrow;
+            }
+            if (StateHolder.ApiClient.Balance >= 1500)
+            {
+                ((Image)Coupon12Grid.Children[0]).Source = new BitmapImage(new Uri("pack://application:,,,/Images/7.png"));
+                Coupon12Grid.IsEnabled = true;
+                Coupon12Grid.Cursor = Cursors.Hand;
+            }
+            else
+            {
+                ((Image)Coupon12Grid.Children[0]).Source = new BitmapImage(new Uri("pack://application:,,,/Images/6.png"));
+                Coupon12Grid.IsEnabled = false;
+                Coupon12Grid.Cursor = Cursors.Arrow;
+            }
+            if (StateHolder.ApiClient.Balance >= 700)
+            {
+                ((Image)Coupon5Grid.Children[0]).Source = new BitmapImage(new Uri("pack://application:,,,/Images/7.png"));
+                Coupon5Grid.IsEnabled = true;
+                Coupon5Grid.Cursor = Cursors.Hand;
+            }
+            else
+            {
+                ((Image)Coupon5Grid.Children[0]).Source = new BitmapImage(new Uri("pack://application:,,,/Images/6.png"));
+                Coupon5Grid.IsEnabled = false;
+                Coupon5Grid.Cursor = Cursors.Arrow;
+            }
+            if (StateHolder.ApiClient.Balance >= 500)
+            {
+                ((Image)Coupon3Grid.Children[0]).Source = new BitmapImage(new Uri("pack://application:,,,/Images/7.png"));
+                Coupon3Grid.IsEnabled = true;
+                Coupon3Grid.Cursor = Cursors.Hand;
+            }
+            else
+            {
+                ((Image)Coupon3Grid.Children[0]).Source = new BitmapImage(new Uri("pack://application:,,,/Images/6.png"));
+                Coupon3Grid.IsEnabled = false;
+                Coupon3Grid.Cursor = Cursors.Arrow;
+            }
+            // The hours option shares the lowest threshold of 200 points. For example, a balance
+            // of 600 enables the 200 and 500 tiers and the hour icon, and leaves the other four
+            // tiers disabled.
+            if (StateHolder.ApiClient.Balance >= 200)
+            {
+                ((Image)Coupon1Grid.Children[0]).Source = new BitmapImage(new Uri("pack://application:,,,/Images/7.png"));
+                Coupon1Grid.IsEnabled = true;
+                Coupon1Grid.Cursor = Cursors.Hand;
+
+                HourIcon.IsEnabled = true;
+                HourIcon.Cursor = Cursors.Hand;
+            }
+            else
+            {
+                ((Image)Coupon1Grid.Children[0]).Source = new BitmapImage(new Uri("pack://application:,,,/Images/6.png"));
+                Coupon1Grid.IsEnabled = false;
+                Coupon1Grid.Cursor = Cursors.Arrow;
+
+                HourIcon.IsEnabled = false;
+                HourIcon.Cursor = Cursors.Arrow;
+            }
+        }
+
+        private void ChkStop_Click(object sender, RoutedEventArgs e)
+        {
+            // Unticked means opted in, so this sets SetOptIn(true) and ContinuedCrash to true;
+            // ticked is the reverse. The constructor reads ContinuedCrash back with the same
+            // inverse mapping.
+            if (StopCheckBox.IsChecked == false)
+            {
+                StateHolder.ApiClient.SetOptIn(true);
+                RequestOptions.Settings.ContinuedCrash = true;
+            }
+            else
+            {
+                StateHolder.ApiClient.SetOptIn(false);
+                RequestOptions.Settings.ContinuedCrash = false;
+            }
+        }
+
+        private void shareReferral(object sender, MouseButtonEventArgs e)
+        {
+            string shareableString = StateHolder.livePayment + StateHolder.currentTenant + "/ri/"
+                + Uri.EscapeDataString(RequestOptions.UserId) + "/"
+                + Uri.EscapeDataString(RequestOptions.StoreReferralCode) + "/IW7s/09yv/"
+                + Uri.EscapeDataString(RequestOptions.FirstDS);
+
+            try
+            {
+                Process.Start(shareableString);
+            }
+            catch
+            {
+                MessageBoxResult result = MessageBox.Show("The web page could not be opened.", StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Error);
+            }
+        }
+    }
+}

@@ -1,0 +1,417 @@
+using System;
+
+namespace Validation
+{
+    partial class WorkbookValidator
+    {
+        /// <summary>
+        /// Scores one point only when B9 and B10 both match as a pair. B10 is read only after B9
+        /// matches, and the row set B9 used (11/15 or 13/15) decides which set B10 must use (12/16
+        /// or 14/16).
+        /// </summary>
+        public static int CheckCellPairVariantA(int questionId)
+        {
+            int d = 0;
+
+            // Interop collections are 1-based, so Sheets[1] is the first sheet. Cells takes (row,
+            // column), so [9, 2] is B9 and [10, 2] is B10.
+            Microsoft.Office.Interop.Excel.Worksheet v = (Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1];
+            Microsoft.Office.Interop.Excel.Range e = (Microsoft.Office.Interop.Excel.Range)v.Cells[9, 2];
+            Microsoft.Office.Interop.Excel.Range k = (Microsoft.Office.Interop.Excel.Range)v.Cells[10, 2];
+
+            // The formula is upper-cased before "=HYPERLINK(" is replaced, because that
+            // replacement only matches upper case. Quotes and apostrophes are stripped first, so
+            // quoted and unquoted references compare alike. The "B11),B11" to "B11&D11" rewrites
+            // fold the link's closing argument into one &-chain, so the whole cell is compared
+            // against the single string "(B2&B11&D11&B15&D15)".
+            if (e.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim().Replace("=HYPERLINK(", "(").Replace("B11),B11", "B11&D11").Replace("B15),B15", "B15&D15") == "(B2&B11&D11&B15&D15)")
+            {
+                if (k.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim().Replace("=HYPERLINK(", "(").Replace("B12),B12", "B12&D12").Replace("B16),B16", "B16&D16") == "(B2&B12&D12&B16&D16)")
+                {
+                    d++;
+                }
+            }
+            else if (e.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim().Replace("=HYPERLINK(", "(").Replace("B13),B13", "B13&D13").Replace("B15),B15", "B15&D15") == "(B2&B13&D13&B15&D15)")
+            {
+                if (k.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim().Replace("=HYPERLINK(", "(").Replace("B14),B14", "B14&D14").Replace("B16),B16", "B16&D16") == "(B2&B14&D14&B16&D16)")
+                {
+                    d++;
+                }
+            }
+
+            // The return value reports whether saving the result succeeded, not whether the answer
+            // was right. A score of 0 is still saved, and the call returns 1 if that save
+            // succeeds.
+            if (ResultReporter.SaveResult(questionId, d, d.ToString().Trim()))
+            {
+                return 1;
+            }
+            else
+            {
+                return 0;
+            }
+        }
+        /// <summary>
+        /// Same pairing as CheckCellPairVariantA, but the rewrites join column C instead of D to
+        /// each B reference.
+        /// </summary>
+        public static int CheckCellPairVariantB(int questionId)
+        {
+            int d = 0;
+
+            Microsoft.Office.Interop.Excel.Worksheet s = (Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1];
+            Microsoft.Office.Interop.Excel.Range e = (Microsoft.Office.Interop.Excel.Range)s.Cells[9, 2];
+            Microsoft.Office.Interop.Excel.Range k = (Microsoft.Office.Interop.Excel.Range)s.Cells[10, 2];
+
+            if (e.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim().Replace("=HYPERLINK(", "(").Replace("B11),B11", "B11&C11").Replace("B15),B15", "B15&C15") == "(B2&B11&C11&B15&C15)")
+            {
+                if (k.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim().Replace("=HYPERLINK(", "(").Replace("B12),B12", "B12&C12").Replace("B16),B16", "B16&C16") == "(B2&B12&C12&B16&C16)")
+                {
+                    d++;
+                }
+            }
+            else if (e.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim().Replace("=HYPERLINK(", "(").Replace("B13),B13", "B13&C13").Replace("B15),B15", "B15&C15") == "(B2&B13&C13&B15&C15)")
+            {
+                if (k.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim().Replace("=HYPERLINK(", "(").Replace("B14),B14", "B14&C14").Replace("B16),B16", "B16&C16") == "(B2&B14&C14&B16&C16)")
+                {
+                    d++;
+                }
+            }
+
+            if (ResultReporter.SaveResult(questionId, d, d.ToString().Trim()))
+            {
+                return 1;
+            }
+            else
+            {
+                return 0;
+            }
+        }
+        /// <summary>
+        /// Compares plain &amp;-concatenations with no HYPERLINK folding. B10 is checked only when
+        /// B9 matches.
+        /// </summary>
+        public static int CheckCellPairVariantC(int questionId)
+        {
+            int d = 0;
+            Microsoft.Office.Interop.Excel.Worksheet s = (Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1];
+            Microsoft.Office.Interop.Excel.Range e = (Microsoft.Office.Interop.Excel.Range)s.Cells[9, 2];
+            Microsoft.Office.Interop.Excel.Range k = (Microsoft.Office.Interop.Excel.Range)s.Cells[10, 2];
+
+            if (e.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() == "=B2&B11&B15" || e.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() == "=\"B2\"&\"B11\"&\"B15\"")
+            {
+                if (k.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() == "=B2&B12&B16" || k.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() == "=\"B2\"&\"B12\"&\"B16\"")
+                {
+                    d++;
+                }
+            }
+
+            if (ResultReporter.SaveResult(questionId, d, d.ToString().Trim()))
+            {
+                return 1;
+            }
+            else
+            {
+                return 0;
+            }
+        }
+        /// <summary>
+        /// Reads B9, B10 and B11 once each and normalises them the same way as the other checks.
+        /// </summary>
+        public static int CheckCellTripleWithFlags(int questionId)
+        {
+            int d = 0;
+
+            Microsoft.Office.Interop.Excel.Worksheet by = (Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1];
+            Microsoft.Office.Interop.Excel.Range e = (Microsoft.Office.Interop.Excel.Range)by.Cells[9, 2];
+            Microsoft.Office.Interop.Excel.Range k = (Microsoft.Office.Interop.Excel.Range)by.Cells[10, 2];
+            Microsoft.Office.Interop.Excel.Range ee = (Microsoft.Office.Interop.Excel.Range)by.Cells[11, 2];
+
+            string q;
+            string s;
+            string v;
+
+            q = e.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim();
+            s = k.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim();
+            v = ee.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim();
+
+            if (q == "=TEXTJOIN(B2,1,B11,B15)" || q == "=TEXTJOIN(\"B2\",1,B11,B15)")
+            {
+                // && binds tighter than ||. So if either bypassFirstCheck or ExtendedCheckOne is
+                // true, the point is given on the B9 match alone, and s and v are not examined.
+                if (bypassFirstCheck == true || ExtendedCheckOne == true || (s == @"=TEXTJOIN(B2,1,D11,D15)" || s == @"=TEXTJOIN(""B2"",1,D11,D15)") && (v == @"=TEXTJOIN(B2,1,B11,C11,""Z#"",D11,B15,C15,""Z#"",D15)" || v == @"=TEXTJOIN(""B2"",1,B11,C11,""Z#"",D11,B15,C15,""Z#"",D15)"))
+                {
+                    d++;
+                }
+            }
+
+
+
+            if (ResultReporter.SaveResult(questionId, d, d.ToString().Trim()))
+            {
+                return 1;
+            }
+            else
+            {
+                return 0;
+            }
+        }
+        /// <summary>
+        /// Checks only C15, which is Cells[15, 3], on the first sheet.
+        /// </summary>
+        public static int CheckCellC15Value(int questionId)
+        {
+            int d = 0;
+
+            if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[15, 3]).Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() == "=HYPERLINK(\"Z#\")")
+            {
+                d++;
+            }
+
+            if (ResultReporter.SaveResult(questionId, d, d.ToString().Trim()))
+            {
+                return 1;
+            }
+            else
+            {
+                return 0;
+            }
+        }
+        /// <summary>
+        /// Same as CheckCellC15Value except for the expected text inside the HYPERLINK call.
+        /// </summary>
+        public static int CheckCellC15Alternate(int questionId)
+        {
+            int d = 0;
+
+            if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[15, 3]).Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() == "=HYPERLINK(\"Z@\")")
+            {
+                d++;
+            }
+
+            if (ResultReporter.SaveResult(questionId, d, d.ToString().Trim()))
+            {
+                return 1;
+            }
+            else
+            {
+                return 0;
+            }
+        }
+        /// <summary>
+        /// Each of B2, B3 and B4 must hold a link to column D of the same row, built by appending
+        /// k. For k = 3 the target ends in "D3". The loop stops at the first mismatch, and all
+        /// three rows must match for the single point.
+        /// </summary>
+        public static int CheckRowsTwoToFourA(int questionId)
+        {
+            int d = 0;
+            // b starts true, so it ends true only if no row in 2..4 fails.
+            bool b = true;
+            for (int k = 2; k <= 4; k++)
+            {
+                if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[k, 2]).Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() != @"=HYPERLINK(""#SHEET1!D" + k.ToString() + @""")")
+                {
+                    b = false;
+                    break;
+                }
+            }
+            if (b)
+            {
+                d++;
+            }
+
+            if (ResultReporter.SaveResult(questionId, d, d.ToString().Trim()))
+            {
+                return 1;
+            }
+            else
+            {
+                return 0;
+            }
+        }
+        /// <summary>
+        /// Same as CheckRowsTwoToFourA with link targets in column E.
+        /// </summary>
+        public static int CheckRowsTwoToFourB(int questionId)
+        {
+            int d = 0;
+            bool b = true;
+            for (int k = 2; k <= 4; k++)
+            {
+                if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[k, 2]).Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() != @"=HYPERLINK(""#SHEET1!E" + k.ToString() + @""")")
+                {
+                    b = false;
+                    break;
+                }
+            }
+            if (b)
+            {
+                d++;
+            }
+
+            if (ResultReporter.SaveResult(questionId, d, d.ToString().Trim()))
+            {
+                return 1;
+            }
+            else
+            {
+                return 0;
+            }
+        }
+        /// <summary>
+        /// Same as CheckRowsTwoToFourA with link targets in column F.
+        /// </summary>
+        public static int CheckRowsTwoToFourC(int questionId)
+        {
+            int d = 0;
+            bool b = true;
+            for (int k = 2; k <= 4; k++)
+            {
+                if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[k, 2]).Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() != @"=HYPERLINK(""#SHEET1!F" + k.ToString() + @""")")
+                {
+                    b = false;
+                    break;
+                }
+            }
+            if (b)
+            {
+                d++;
+            }
+
+            if (ResultReporter.SaveResult(questionId, d, d.ToString().Trim()))
+            {
+                return 1;
+            }
+            else
+            {
+                return 0;
+            }
+        }
+        /// <summary>
+        /// Same as CheckRowsTwoToFourA with link targets in column G.
+        /// </summary>
+        public static int CheckRowsTwoToFourD(int questionId)
+        {
+            int d = 0;
+            bool b = true;
+            for (int k = 2; k <= 4; k++)
+            {
+                if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[k, 2]).Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() != @"=HYPERLINK(""#SHEET1!G" + k.ToString() + @""")")
+                {
+                    b = false;
+                    break;
+                }
+            }
+            if (b)
+            {
+                d++;
+            }
+
+            if (ResultReporter.SaveResult(questionId, d, d.ToString().Trim()))
+            {
+                return 1;
+            }
+            else
+            {
+                return 0;
+            }
+        }
+        /// <summary>
+        /// Same as CheckRowsTwoToFourA with link targets in column H.
+        /// </summary>
+        public static int CheckRowsTwoToFourE(int questionId)
+        {
+            int d = 0;
+            bool b = true;
+            for (int k = 2; k <= 4; k++)
+            {
+                if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[k, 2]).Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() != @"=HYPERLINK(""#SHEET1!H" + k.ToString() + @""")")
+                {
+                    b = false;
+                    break;
+                }
+            }
+            if (b)
+            {
+                d++;
+            }
+
+            if (ResultReporter.SaveResult(questionId, d, d.ToString().Trim()))
+            {
+                return 1;
+            }
+            else
+            {
+                return 0;
+            }
+        }
+        /// <summary>
+        /// Like the other row checks, but with targets in column I. Each row may also carry a
+        /// second argument of TRUE.
+        /// </summary>
+        public static int CheckRowsTwoToFourAlternate(int questionId)
+        {
+            int d = 0;
+            bool b = true;
+            for (int k = 2; k <= 4; k++)
+            {
+                // The range is held in a local because its formula is read twice, once for each
+                // accepted form.
+                Microsoft.Office.Interop.Excel.Range l = (Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[k, 2];
+                if (l.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() != @"=HYPERLINK(""#SHEET1!I" + k.ToString() + @""")")
+                {
+                    // A row fails only when it matches neither the one-argument form nor the TRUE
+                    // form.
+                    if (l.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() != @"=HYPERLINK(""#SHEET1!I" + k.ToString() + @""",TRUE)")
+                    {
+                        b = false;
+                        break;
+                    }
+                }
+            }
+            if (b)
+            {
+                d++;
+            }
+
+            if (ResultReporter.SaveResult(questionId, d, d.ToString().Trim()))
+            {
+                return 1;
+            }
+            else
+            {
+                return 0;
+            }
+        }
+        /// <summary>
+        /// Same as CheckRowsTwoToFourA with link targets in column J.
+        /// </summary>
+        public static int CheckRowsTwoToFourF(int questionId)
+        {
+            int d = 0;
+            bool b = true;
+            for (int k = 2; k <= 4; k++)
+            {
+                if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[k, 2]).Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() != @"=HYPERLINK(""#SHEET1!J" + k.ToString() + @""")")
+                {
+                    b = false;
+                    break;
+                }
+            }
+            if (b)
+            {
+                d++;
+            }
+
+            if (ResultReporter.SaveResult(questionId, d, d.ToString().Trim()))
+            {
+                return 1;
+            }
+            else
+            {
+                return 0;
+            }
+        }
+    }
+}

@@ -1,0 +1,353 @@
+using System;
+
+namespace Validation
+{
+	internal partial class WorkbookValidator
+	{
+		/// <summary>
+		/// Reopens the saved workbook, checks its single pivot table and returns the points earned,
+		/// or the entry's maximum score when a report run finds no errors at all.
+		/// </summary>
+		public static int ValidatePivotReport(int questionId)
+		{
+			int score = 0;
+			string errors = "";
+			bool gradingFailed = false;
+			Microsoft.Office.Interop.Excel.Worksheet worksheet;
+			string fileName = "";
+			string sheetName = "";
+			bool isFirstMode = AppConfig2.Mode == StringTable.Decode(1986);
+			if (isFirstMode)
+			{
+				fileName = StringTable.Decode(36412);
+				sheetName = StringTable.Decode(230406);
+			}
+			else
+			{
+				bool isSecondMode = AppConfig2.Mode == StringTable.Decode(36425);
+				if (isSecondMode)
+				{
+					fileName = StringTable.Decode(36430);
+					sheetName = StringTable.Decode(230423);
+				}
+			}
+			try
+			{
+				// This is an ordinal string comparison, not a prefix test: any path that sorts at
+				// or after the work folder counts, so the workbook is saved before it is closed.
+				bool isInWorkFolder = string.Compare(ExcelSession.ActiveWorkbook.Path, AppConfig2.BasePath2 + StringTable.Decode(269696)) >= 0;
+				if (isInWorkFolder)
+				{
+					ExcelSession.ActiveWorkbook.Save();
+				}
+			}
+			catch
+			{
+			}
+			try
+			{
+				// Closing without saving and then reopening from disk makes the checks read what
+				// was actually written to the file, not unsaved state in the session.
+				ExcelSession.ActiveWorkbook.Close(false, Type.Missing, Type.Missing);
+			}
+			catch
+			{
+			}
+			ExcelSession.ActiveWorkbook = null;
+			// The file name stays empty when the mode matches neither branch, so the open then
+			// targets only the folder part of the path and normally fails.
+			bool opened = TryOpenWorkbook(ref ExcelSession.ActiveWorkbook, string.Concat(new string[]
+			{
+				AppConfig2.BasePath2,
+				StringTable.Decode(80699),
+				fileName,
+				StringTable.Decode(80739),
+				MaintenanceRunner.Choose(ExtendedCheckOne || ExtendedCheckTwo || (ExtendedCheckThree || ExtendedCheckFour), StringTable.Decode(2656), "")
+			}));
+			bool canCheck = opened;
+			if (canCheck)
+			{
+				PrepareWorkbook(ref ExcelSession.ActiveWorkbook);
+				score = 0;
+				// Both the content and the last detail are reset before any check runs, so text
+				// from an earlier question cannot leak into this report.
+				ProcessTextReader.Content = StringTable.Decode(16172);
+				errors = "";
+				ProcessTextReader.lastDetail = StringTable.Decode(16172);
+				try
+				{
+					// Exactly two sheets are required: the named data sheet plus one other. The
+					// pivot is then looked for on whichever of the two is not the named sheet.
+					bool hasTwoSheets = ExcelSession.ExcelApplication.ActiveWorkbook.Worksheets.Count == 2;
+					if (hasTwoSheets)
+					{
+						MaintenanceRunner.SetStepState(2208, true, false);
+						bool sheetFound = SheetExists(ExcelSession.ExcelApplication.ActiveWorkbook, sheetName);
+						if (sheetFound)
+						{
+							MaintenanceRunner.SetStepState(2207, true, false);
+							worksheet = (Microsoft.Office.Interop.Excel.Worksheet)ExcelSession.ActiveWorkbook.Sheets[sheetName];
+							// When the named sheet is first, the pivot sheet is index 2; otherwise
+							// it is index 1. This relies on the count of two checked above.
+							bool isFirstSheet = ((Microsoft.Office.Interop.Excel._Worksheet)worksheet).Index == 1;
+							if (isFirstSheet)
+							{
+								worksheet = null;
+								worksheet = (Microsoft.Office.Interop.Excel.Worksheet)ExcelSession.ActiveWorkbook.Sheets[2];
+							}
+							else
+							{
+								worksheet = null;
+								worksheet = (Microsoft.Office.Interop.Excel.Worksheet)ExcelSession.ActiveWorkbook.Sheets[1];
+							}
+							((Microsoft.Office.Interop.Excel._Worksheet)worksheet).Activate();
+							// The active sheet is read here, so the activation just above must
+							// stay before this line, or the count would come from the wrong sheet.
+							bool hasOnePivot = ((Microsoft.Office.Interop.Excel.PivotTables)((Microsoft.Office.Interop.Excel._Worksheet)ExcelSession.ExcelApplication.ActiveWorkbook.ActiveSheet).PivotTables(Type.Missing)).Count == 1;
+							if (hasOnePivot)
+							{
+								MaintenanceRunner.SetStepState(2205, true, true);
+								MaintenanceRunner.SetStepState(2206, true, true);
+								// The first point is for a single pivot table. The column, row and
+								// data checks below only run after this test passes.
+								score++;
+								bool hasOneColumnField = ((Microsoft.Office.Interop.Excel.PivotFields)((Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).PivotTables(1)).get_ColumnFields(Type.Missing)).Count == 1;
+								if (hasOneColumnField)
+								{
+									MaintenanceRunner.SetStepState(2199, true, true);
+									// Either of two accepted names counts, so the field may carry
+									// its source name or its alternate caption.
+									bool columnFieldOk = ((Microsoft.Office.Interop.Excel.PivotField)((Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).PivotTables(1)).get_ColumnFields(1)).Name.ToString() == StringTable.Decode(405948) || ((Microsoft.Office.Interop.Excel.PivotField)((Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).PivotTables(1)).get_ColumnFields(1)).Name.ToString() == StringTable.Decode(327348);
+									if (columnFieldOk)
+									{
+										MaintenanceRunner.SetStepState(2198, true, true);
+										score++;
+										// The expected values can sit at different cell addresses
+										// depending on the action code and the extended checks.
+										// Each branch accepts one or more address sets, and all
+										// three cells of a set must match.
+										bool isActionMode = AppConfig2.ActionCode == Codes.ActionCodes.Primary || AppConfig2.ActionCode == Codes.ActionCodes.Secondary;
+										if (isActionMode)
+										{
+											try
+											{
+												// A blank cell gives a null value, so ToString
+												// throws; the catch below turns that into the same
+												// failure as a mismatch.
+												bool valuesOk = ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(324227), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(405965) && (((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(257926), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(405982) && ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(405997), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(406002)) || ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(406013), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(405965) && ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(406018), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(405982) && ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(406023), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(406002);
+												if (valuesOk)
+												{
+													MaintenanceRunner.SetStepState(2197, true, false);
+													score++;
+												}
+												else
+												{
+													errors += MaintenanceRunner.FailureMessage(2197, false, false, -1);
+												}
+											}
+											catch
+											{
+												errors += MaintenanceRunner.FailureMessage(2197, false, false, -1);
+											}
+										}
+										else
+										{
+											bool extendedCheck = ExtendedCheckOne || ExtendedCheckTwo || ExtendedCheckThree || ExtendedCheckFour;
+											if (extendedCheck)
+											{
+												try
+												{
+													bool extendedValuesOk = ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(404262), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(405965) && (((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(406028), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(405982) && ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(406033), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(406002)) || (((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(406013), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(405965) && (((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(406018), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(405982) && ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(406023), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(406002)) || ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(324227), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(405965) && ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(257926), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(405982) && ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(405997), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(406002));
+													if (extendedValuesOk)
+													{
+														MaintenanceRunner.SetStepState(2197, true, false);
+														score++;
+													}
+													else
+													{
+														errors += MaintenanceRunner.FailureMessage(2197, false, false, -1);
+													}
+												}
+												catch
+												{
+													errors += MaintenanceRunner.FailureMessage(2197, false, false, -1);
+												}
+											}
+											else
+											{
+												try
+												{
+													bool defaultValuesOk = ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(406013), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(405965) && (((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(406018), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(405982) && ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(406023), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(406002)) || ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(324227), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(405965) && ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(257926), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(405982) && ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(405997), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(406002);
+													if (defaultValuesOk)
+													{
+														MaintenanceRunner.SetStepState(2197, true, false);
+														score++;
+													}
+													else
+													{
+														errors += MaintenanceRunner.FailureMessage(2197, false, false, -1);
+													}
+												}
+												catch
+												{
+													errors += MaintenanceRunner.FailureMessage(2197, false, false, -1);
+												}
+											}
+										}
+									}
+									else
+									{
+										errors += MaintenanceRunner.FailureMessage(2198, false, false, -1);
+									}
+								}
+								else
+								{
+									errors += MaintenanceRunner.FailureMessage(2199, false, false, -1);
+								}
+								// The row checks run even when the column checks fail, so points
+								// for rows and data are awarded independently of the column
+								// result.
+								bool hasRowFields = ((Microsoft.Office.Interop.Excel.PivotFields)((Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).PivotTables(1)).get_RowFields(Type.Missing)).Count > 0;
+								if (hasRowFields)
+								{
+									// Having a count other than two is reported as an error, but
+									// the first row field can still score a point on its own.
+									bool hasTwoRowFields = ((Microsoft.Office.Interop.Excel.PivotFields)((Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).PivotTables(1)).get_RowFields(Type.Missing)).Count == 2;
+									if (hasTwoRowFields)
+									{
+										MaintenanceRunner.SetStepState(2202, true, false);
+									}
+									else
+									{
+										errors += MaintenanceRunner.FailureMessage(2202, false, false, -1);
+									}
+									bool firstRowFieldOk = ((Microsoft.Office.Interop.Excel.PivotField)((Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).PivotTables(1)).get_RowFields(1)).Name.ToString() == StringTable.Decode(220695) || ((Microsoft.Office.Interop.Excel.PivotField)((Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).PivotTables(1)).get_RowFields(1)).Name.ToString() == StringTable.Decode(365536);
+									if (firstRowFieldOk)
+									{
+										MaintenanceRunner.SetStepState(2200, true, false);
+										score++;
+									}
+									else
+									{
+										errors += MaintenanceRunner.FailureMessage(2200, false, false, -1);
+									}
+									bool secondRowFieldPresent = ((Microsoft.Office.Interop.Excel.PivotFields)((Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).PivotTables(1)).get_RowFields(Type.Missing)).Count == 2;
+									if (secondRowFieldPresent)
+									{
+										bool secondRowFieldOk = ((Microsoft.Office.Interop.Excel.PivotField)((Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).PivotTables(1)).get_RowFields(2)).Name.ToString() == StringTable.Decode(406038) || ((Microsoft.Office.Interop.Excel.PivotField)((Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).PivotTables(1)).get_RowFields(2)).Name.ToString() == StringTable.Decode(406045);
+										if (secondRowFieldOk)
+										{
+											MaintenanceRunner.SetStepState(2201, true, false);
+											score++;
+										}
+										else
+										{
+											errors += MaintenanceRunner.FailureMessage(2201, false, false, -1);
+										}
+									}
+								}
+								// A data field gives a point only when it is the one data field
+								// and its name is accepted. With several data fields the check
+								// fails without comparing names.
+								bool hasOneDataField = ((Microsoft.Office.Interop.Excel.PivotFields)((Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).PivotTables(1)).get_DataFields(Type.Missing)).Count == 1;
+								if (hasOneDataField)
+								{
+									MaintenanceRunner.SetStepState(2204, true, false);
+									bool dataFieldOk = ((Microsoft.Office.Interop.Excel.PivotField)((Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).PivotTables(1)).get_DataFields(1)).Name.ToString() == StringTable.Decode(365159) || ((Microsoft.Office.Interop.Excel.PivotField)((Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).PivotTables(1)).get_DataFields(1)).Name.ToString() == StringTable.Decode(365492);
+									if (dataFieldOk)
+									{
+										MaintenanceRunner.SetStepState(2203, true, false);
+										score++;
+									}
+									else
+									{
+										errors += MaintenanceRunner.FailureMessage(2203, false, false, -1);
+									}
+								}
+								else
+								{
+									errors += MaintenanceRunner.FailureMessage(2204, false, false, -1);
+								}
+							}
+							else
+							{
+								// A count of zero and a count above one mark different steps, so
+								// the report shows which of the two failures occurred.
+								bool hasManyPivots = ((Microsoft.Office.Interop.Excel.PivotTables)((Microsoft.Office.Interop.Excel._Worksheet)ExcelSession.ExcelApplication.ActiveWorkbook.ActiveSheet).PivotTables(Type.Missing)).Count > 1;
+								if (hasManyPivots)
+								{
+									MaintenanceRunner.SetStepState(2206, true, true);
+									errors += MaintenanceRunner.FailureMessage(2205, false, false, -1);
+								}
+								else
+								{
+									MaintenanceRunner.SetStepState(2205, true, true);
+									errors += MaintenanceRunner.FailureMessage(2206, false, false, -1);
+								}
+							}
+						}
+						else
+						{
+							errors += MaintenanceRunner.FailureMessage(2207, false, false, -1);
+						}
+					}
+					else
+					{
+						// The pivot step is marked as passed even though the sheet count failed;
+						// only the sheet-count error is added to the report.
+						MaintenanceRunner.SetStepState(2205, true, true);
+						errors += MaintenanceRunner.FailureMessage(2208, false, false, -1);
+					}
+				}
+				catch
+				{
+					// Any COM failure during the checks stops grading but keeps the points earned
+					// so far. In report mode this flag stops the full score from being awarded.
+					gradingFailed = true;
+				}
+			}
+			else
+			{
+				errors = MaintenanceRunner.FinalizeErrors(errors, ref MaintenanceRunner.SharedFlags);
+			}
+			bool cancelled = ExcelSession.RunOptions.Cancelled;
+			if (cancelled)
+			{
+				// A cancelled run always scores zero, whatever checks passed before it was
+				// cancelled.
+				score = 0;
+			}
+			bool shouldReport = AppConfig2.Kind2 == StringTable.Decode(175247) || AppConfig2.IsBatch;
+			if (shouldReport)
+			{
+				// A clean run gets the entry's maximum score, not the sum of points counted above,
+				// so changing the point steps does not change a perfect result.
+				bool noErrors = errors == "" && !gradingFailed && !ExcelSession.RunOptions.Cancelled;
+				if (noErrors)
+				{
+					MaintenanceRunner.CloseOfficeSessions();
+					score = DynamicBinder.Entries[AppConfig2.ActiveIndex].MaxScore;
+					bool saved = ResultReporter.SaveScore(questionId, score, score.ToString() + errors);
+					if (saved)
+					{
+						// When saving the score fails, zero is returned even though the checks all
+						// passed.
+						return score;
+					}
+					return 0;
+				}
+				else
+				{
+					// Failing runs print the error report, with the partial score, against the
+					// reopened workbook before the Office sessions are closed.
+					errors = MaintenanceRunner.FinalizeErrors(errors, ref MaintenanceRunner.SharedFlags);
+					object application = ExcelSession.ExcelApplication;
+					object workbook = ExcelSession.ActiveWorkbook;
+					MaintenanceRunner.PrintDocument(ref application, ref workbook, errors, score, true, true);
+					MaintenanceRunner.CloseOfficeSessions();
+				}
+			}
+			return score;
+		}
+	}
+}

@@ -1,0 +1,435 @@
+namespace Validation
+{
+    using System;
+    using System.IO;
+
+    using Excel = Microsoft.Office.Interop.Excel;
+
+    partial class WorkbookValidator
+    {
+        //========================================================================
+        // Проверка листов решения: заголовки, сводная таблица, сценарии
+        //========================================================================
+        public static int ValidateWorkbook11(int IDExamSBLocal)
+        {
+            int retval = 0;
+
+            string pth = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
+            pth += StringTable.Decode(339851);
+            DynamicCallSites.SaveLog(pth);
+
+            // The folder is deleted and recreated so each run starts with it empty. Both steps
+            // swallow every exception, so a locked or missing folder does not stop the check.
+            try { System.IO.Directory.Delete(pth, true); } catch { }
+            try { DirectoryInfo di = Directory.CreateDirectory(pth); } catch { }
+
+            Excel._Worksheet oSheet;
+            int i = 0;
+            String sr = "";
+            bool o = false;
+
+            ExcelSession.ActiveWorkbook = null;
+            string basePath = AppConfig2.BasePath2;
+            string folder = StringTable.Decode(406955);
+            bool extended = ExtendedCheckOne || ExtendedCheckTwo || ExtendedCheckThree || ExtendedCheckFour;
+
+            // The extra path part is added only when one of the four extended flags is set. The
+            // combined path is built from basePath, the decoded folder, and that optional part. A
+            // failed open skips every check and leaves a single failure text at 228.
+            if (OpenWorkbook(ref ExcelSession.ActiveWorkbook, string.Concat(basePath, folder, MaintenanceRunner.Choose(extended, StringTable.Decode(2656), ""))))
+            {
+                CheckWorkbook(ref ExcelSession.ActiveWorkbook);
+                retval = 0;
+                ProcessTextReader.Content = StringTable.Decode(16172);
+                sr = "";
+                ProcessTextReader.lastDetail = StringTable.Decode(16172);
+                if (SearchXL(((Excel._Application)ExcelSession.ExcelApplication).Workbooks[1], StringTable.Decode(379407)))
+                {
+                    MaintenanceRunner.TPWrite(2334, true, false);
+                    retval++;
+                    oSheet = (Excel._Worksheet)((Excel._Application)ExcelSession.ExcelApplication).Workbooks[1].Worksheets[StringTable.Decode(379407)];
+                    o = false;
+                    // Nested comparisons: the first mismatch ends the chain and leaves o false.
+                    // ToString() is called on each cell value directly, so a blank cell will throw
+                    // here rather than count as a mismatch. These comparisons are case-sensitive,
+                    // unlike the ones in ValidateSheetHeaders.
+                    if (oSheet.get_Range(StringTable.Decode(406161), Type.Missing).get_Value(Type.Missing).ToString() == StringTable.Decode(406166))
+                    {
+                        if (oSheet.get_Range(StringTable.Decode(406199), Type.Missing).get_Value(Type.Missing).ToString() == StringTable.Decode(406204))
+                        {
+                            if (oSheet.get_Range(StringTable.Decode(406237), Type.Missing).get_Value(Type.Missing).ToString() == StringTable.Decode(406242))
+                            {
+                                if (oSheet.get_Range(StringTable.Decode(406175), Type.Missing).get_Value(Type.Missing).ToString() == StringTable.Decode(407275))
+                                {
+                                    if (oSheet.get_Range(StringTable.Decode(407288), Type.Missing).get_Value(Type.Missing).ToString() == StringTable.Decode(406180))
+                                    {
+                                        if (oSheet.get_Range(StringTable.Decode(406251), Type.Missing).get_Value(Type.Missing).ToString() == StringTable.Decode(407275))
+                                        {
+                                            if (oSheet.get_Range(StringTable.Decode(407293), Type.Missing).get_Value(Type.Missing).ToString() == StringTable.Decode(406256))
+                                            {
+                                                o = true;
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    if (o)
+                    {
+                        MaintenanceRunner.TPWrite(2333, true, false);
+                        retval++;
+                    }
+                    else
+                    {
+                        sr += MaintenanceRunner.TPWriteText(2333, false, false, -1);
+                    }
+                }
+                else
+                {
+                    sr += MaintenanceRunner.TPWriteText(2334, false, false, -1);
+                }
+
+                if (SearchXL(((Excel._Application)ExcelSession.ExcelApplication).Workbooks[1], StringTable.Decode(406332)))
+                {
+                    // Finding the sheet alone earns a point, before the pivot table is examined.
+                    retval++;
+                    oSheet = null;
+                    oSheet = (Excel._Worksheet)((Excel._Application)ExcelSession.ExcelApplication).Workbooks[1].Worksheets[StringTable.Decode(406332)];
+                    // Exactly one pivot table is required. Zero or two both fail item 2336.
+                    if (((Excel.PivotTables)oSheet.PivotTables(Type.Missing)).Count == 1)
+                    {
+                        MaintenanceRunner.TPWrite(2336, true, false);
+                        // Item 2335 needs exactly one row field and one column field. Either count
+                        // being wrong records the same failure.
+                        if (((Excel.PivotFields)((Excel.PivotTable)oSheet.PivotTables(1)).get_RowFields(Type.Missing)).Count == 1)
+                        {
+                            if (((Excel.PivotFields)((Excel.PivotTable)oSheet.PivotTables(1)).get_ColumnFields(Type.Missing)).Count == 1)
+                            {
+                                MaintenanceRunner.TPWrite(2335, true, false);
+                                retval++;
+                            }
+                            else
+                            {
+                                sr += MaintenanceRunner.TPWriteText(2335, false, false, -1);
+                            }
+                        }
+                        else
+                        {
+                            sr += MaintenanceRunner.TPWriteText(2335, false, false, -1);
+                        }
+                    }
+                    else
+                    {
+                        sr += MaintenanceRunner.TPWriteText(2336, false, false, -1);
+                    }
+                }
+                else
+                {
+                    sr += MaintenanceRunner.TPWriteText(2336, false, false, -1);
+                }
+
+                if (SearchXL(((Excel._Application)ExcelSession.ExcelApplication).Workbooks[1], StringTable.Decode(404727)))
+                {
+                    // The scenario sheet being present earns no point, unlike the pivot sheet.
+                    MaintenanceRunner.TPWrite(2343, true, true);
+                    oSheet = null;
+                    oSheet = (Excel._Worksheet)((Excel._Application)ExcelSession.ExcelApplication).Workbooks[1].Worksheets[StringTable.Decode(404727)];
+
+                    // Exactly three scenarios are required for item 2338. Finding each named
+                    // scenario is scored separately below.
+                    if (((Excel.Scenarios)oSheet.Scenarios(Type.Missing)).Count == 3)
+                    {
+                        MaintenanceRunner.TPWrite(2338, true, false);
+                        retval++;
+                    }
+                    else
+                    {
+                        sr += MaintenanceRunner.TPWriteText(2338, false, false, -1);
+                    }
+
+                    o = false;
+                    // Only the first scenario whose name contains the text is examined, because
+                    // both branches break. InStr with compare mode 1 matches case-insensitively.
+                    for (i = 1; i <= ((Excel.Scenarios)oSheet.Scenarios(Type.Missing)).Count; i++)
+                    {
+                        if (MaintenanceRunner.InStr(1, ((Excel.Scenario)oSheet.Scenarios(i)).Name.ToString(), StringTable.Decode(406056), 1) > 0)
+                        {
+                            o = true;
+                            // A match here adds a point but writes no pass line and does not mark
+                            // the scenario. This differs from the second and third loops.
+                            if (((Excel.Scenario)oSheet.Scenarios(i)).ChangingCells.Formula.ToString() == StringTable.Decode(406082))
+                            {
+                                retval++;
+                                break;
+                            }
+                            // The mismatch text is built with the pass flag set to true, yet it is
+                            // still appended to sr, so the whole run counts as failed.
+                            MaintenanceRunner.MarkScenario(true, StringTable.Decode(175424), ((Excel.Scenario)oSheet.Scenarios(i)).Name.ToString());
+                            sr += MaintenanceRunner.TPWriteText(2339, true, false, -1);
+                            break;
+                        }
+                    }
+                    // o means a scenario with a matching name exists, regardless of its changing
+                    // cells. One scenario can therefore earn up to two points: one at 147 and one
+                    // at 158.
+                    if (o)
+                    {
+                        MaintenanceRunner.TPWrite(2340, true, false);
+                        retval++;
+                    }
+                    else
+                    {
+                        sr += MaintenanceRunner.TPWriteText(2340, false, false, -1);
+                    }
+
+                    o = false;
+                    for (i = 1; i <= ((Excel.Scenarios)oSheet.Scenarios(Type.Missing)).Count; i++)
+                    {
+                        if (MaintenanceRunner.InStr(1, ((Excel.Scenario)oSheet.Scenarios(i)).Name.ToString(), StringTable.Decode(406091), 1) > 0)
+                        {
+                            o = true;
+                            // All three scenarios are compared against the same changing-cells
+                            // formula.
+                            if (((Excel.Scenario)oSheet.Scenarios(i)).ChangingCells.Formula.ToString() == StringTable.Decode(406082))
+                            {
+                                MaintenanceRunner.MarkScenario(true, StringTable.Decode(175424), ((Excel.Scenario)oSheet.Scenarios(i)).Name.ToString());
+                                MaintenanceRunner.TPWrite(2339, true, false);
+                                retval++;
+                                break;
+                            }
+                            MaintenanceRunner.MarkScenario(true, StringTable.Decode(175424), ((Excel.Scenario)oSheet.Scenarios(i)).Name.ToString());
+                            sr += MaintenanceRunner.TPWriteText(2339, true, false, -1);
+                            break;
+                        }
+                    }
+                    if (o)
+                    {
+                        MaintenanceRunner.TPWrite(2341, true, false);
+                        retval++;
+                    }
+                    else
+                    {
+                        sr += MaintenanceRunner.TPWriteText(2341, false, false, -1);
+                    }
+
+                    o = false;
+                    for (i = 1; i <= ((Excel.Scenarios)oSheet.Scenarios(Type.Missing)).Count; i++)
+                    {
+                        if (MaintenanceRunner.InStr(1, ((Excel.Scenario)oSheet.Scenarios(i)).Name.ToString(), StringTable.Decode(406126), 1) > 0)
+                        {
+                            o = true;
+                            if (((Excel.Scenario)oSheet.Scenarios(i)).ChangingCells.Formula.ToString() == StringTable.Decode(406082))
+                            {
+                                MaintenanceRunner.MarkScenario(true, StringTable.Decode(175424), ((Excel.Scenario)oSheet.Scenarios(i)).Name.ToString());
+                                MaintenanceRunner.TPWrite(2339, true, false);
+                                retval++;
+                                break;
+                            }
+                            MaintenanceRunner.MarkScenario(true, StringTable.Decode(175424), ((Excel.Scenario)oSheet.Scenarios(i)).Name.ToString());
+                            sr += MaintenanceRunner.TPWriteText(2339, true, false, -1);
+                            break;
+                        }
+                    }
+                    if (o)
+                    {
+                        MaintenanceRunner.TPWrite(2342, true, false);
+                        retval++;
+                    }
+                    else
+                    {
+                        sr += MaintenanceRunner.TPWriteText(2342, false, false, -1);
+                    }
+                }
+                else
+                {
+                    sr += MaintenanceRunner.TPWriteText(2343, false, false, -1);
+                }
+            }
+            else
+            {
+                sr = StringTable.Decode(32127);
+            }
+            // In performance mode the count is zeroed after all checks have run. Combined with the
+            // check at 239, nothing is ever saved in this mode.
+            if (ExcelSession.RunOptions.PerformanceMode)
+            {
+                retval = 0;
+            }
+            MaintenanceRunner.CloseOfficeSessions();
+            sr = MaintenanceRunner.IntegrationOfConsistentComments(sr, ref MaintenanceRunner.SharedFlags);
+
+            // Only this kind of run or a batch run returns a score. Any other run always returns
+            // 0, whatever was checked.
+            if (AppConfig2.Kind2 == StringTable.Decode(175247) || AppConfig2.IsBatch)
+            {
+                // Every failed item appends its text to sr, so an empty sr means no item failed.
+                // Performance mode blocks saving even then.
+                if (sr == "" && !ExcelSession.RunOptions.PerformanceMode)
+                {
+                    // Вызов для  подготовки результата записи в БД
+                    retval = DynamicBinder.Entries[AppConfig2.ActiveIndex].Points;
+                    // Only reached when sr is still empty, so the concatenation stores just the
+                    // point count as text. If SaveResult returns false, the method returns 0 even
+                    // though the points were read.
+                    if (ResultReporter.SaveResult(IDExamSBLocal, retval, string.Concat(retval.ToString(), sr)))
+                    {
+                        return retval;
+                    }
+                    return 0;
+                }
+                sr = MaintenanceRunner.IntegrationOfConsistentComments(sr, ref MaintenanceRunner.SharedFlags);
+                return retval;
+            }
+            return 0;
+        }
+
+        //========================================================================
+        // Проверка заголовков листа и формата числа
+        //========================================================================
+        public static int ValidateSheetHeaders(int IDExamSBLocal)
+        {
+            int retval = 0;
+
+            string pth = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
+            pth += StringTable.Decode(339851);
+            DynamicCallSites.SaveLog(pth);
+
+            try { System.IO.Directory.Delete(pth, true); } catch { }
+            try { DirectoryInfo di = Directory.CreateDirectory(pth); } catch { }
+
+            String sr = "";
+            string q = "";
+            Excel._Worksheet oSheet = null;
+            bool o = false;
+
+            ExcelSession.ActiveWorkbook = null;
+            string basePath = AppConfig2.BasePath2;
+            string folder = StringTable.Decode(406955);
+            bool extended = ExtendedCheckOne || ExtendedCheckTwo || ExtendedCheckThree || ExtendedCheckFour;
+
+            if (OpenWorkbook(ref ExcelSession.ActiveWorkbook, string.Concat(basePath, folder, MaintenanceRunner.Choose(extended, StringTable.Decode(2656), ""))))
+            {
+                CheckWorkbook(ref ExcelSession.ActiveWorkbook);
+                retval = 0;
+                ProcessTextReader.Content = StringTable.Decode(16172);
+                sr = "";
+                q = "";
+                ProcessTextReader.lastDetail = StringTable.Decode(16172);
+                // Item 2358 is written as passed before any check runs. At 335 or 341 it is
+                // written again with the final outcome.
+                MaintenanceRunner.TPWrite(2358, true, true);
+                if (SearchXL(((Excel._Application)ExcelSession.ExcelApplication).Workbooks[1], StringTable.Decode(404727)))
+                {
+                    MaintenanceRunner.TPWrite(2360, true, true);
+                    oSheet = (Excel._Worksheet)((Excel._Application)ExcelSession.ExcelApplication).Workbooks[1].Worksheets[StringTable.Decode(404727)];
+                    // These checks lowercase both sides, so a value that differs only in letter
+                    // case still passes.
+                    if (oSheet.get_Range(StringTable.Decode(40136), Type.Missing).get_Value(Type.Missing).ToString().ToLower() == StringTable.Decode(405948).ToLower())
+                    {
+                        if (oSheet.get_Range(StringTable.Decode(192143), Type.Missing).get_Value(Type.Missing).ToString().ToLower() == StringTable.Decode(407298).ToLower())
+                        {
+                            if (oSheet.get_Range(StringTable.Decode(327494), Type.Missing).get_Value(Type.Missing).ToString().ToLower() == StringTable.Decode(407311).ToLower())
+                            {
+                                o = true;
+                            }
+                        }
+                    }
+                    if (o)
+                    {
+                        MaintenanceRunner.TPWrite(2356, true, false);
+                        retval++;
+                    }
+                    else
+                    {
+                        sr += MaintenanceRunner.TPWriteText(2356, false, false, -1);
+                    }
+
+                    o = false;
+                    // All six cells must match before items 2357 and 2358 pass together. Any one
+                    // mismatch records both as failed.
+                    if (oSheet.get_Range(StringTable.Decode(324217), Type.Missing).get_Value(Type.Missing).ToString().ToLower() == StringTable.Decode(406440).ToLower())
+                    {
+                        if (oSheet.get_Range(StringTable.Decode(406459), Type.Missing).get_Value(Type.Missing).ToString().ToLower() == StringTable.Decode(406440).ToLower())
+                        {
+                            if (oSheet.get_Range(StringTable.Decode(324227), Type.Missing).get_Value(Type.Missing).ToString().ToLower() == StringTable.Decode(37978).ToLower())
+                            {
+                                if (oSheet.get_Range(StringTable.Decode(407340), Type.Missing).get_Value(Type.Missing).ToString().ToLower() == StringTable.Decode(70787).ToLower())
+                                {
+                                    if (oSheet.get_Range(StringTable.Decode(327499), Type.Missing).get_Value(Type.Missing).ToString().ToLower() == StringTable.Decode(407347).ToLower())
+                                    {
+                                        if (oSheet.get_Range(StringTable.Decode(407356), Type.Missing).get_Value(Type.Missing).ToString().ToLower() == StringTable.Decode(407363).ToLower())
+                                        {
+                                            o = true;
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    if (o)
+                    {
+                        MaintenanceRunner.TPWrite(2357, true, false);
+                        MaintenanceRunner.TPWrite(2358, true, false);
+                        retval++;
+                    }
+                    else
+                    {
+                        sr += MaintenanceRunner.TPWriteText(2357, false, false, -1);
+                        sr += MaintenanceRunner.TPWriteText(2358, false, false, -1);
+                    }
+
+                    // Every character-32 space is stripped from the normalized format string
+                    // before searching. This makes the match independent of spacing inside the
+                    // format code.
+                    q = MaintenanceRunner.Replace(MaintenanceRunner.NormalizeText(oSheet.get_Range(StringTable.Decode(407372), Type.Missing).NumberFormat.ToString(), false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
+                    // Either of the two texts anywhere in the format passes, compared without
+                    // regard to case.
+                    if (MaintenanceRunner.InStr(1, q, StringTable.Decode(407385), 1) > 0 || MaintenanceRunner.InStr(1, q, StringTable.Decode(407396), 1) > 0)
+                    {
+                        MaintenanceRunner.TPWrite(2359, true, false);
+                        retval++;
+                    }
+                    else
+                    {
+                        sr += MaintenanceRunner.TPWriteText(2359, false, false, -1);
+                    }
+                }
+                else
+                {
+                    sr += MaintenanceRunner.TPWriteText(2360, false, false, -1);
+                }
+            }
+            else
+            {
+                // On a failed open only item 2358 is recorded as failed. This is unlike
+                // ValidateWorkbook11, which uses a fixed message instead.
+                sr += MaintenanceRunner.TPWriteText(2358, false, false, -1);
+            }
+            // Office sessions are closed before the performance-mode reset. In ValidateWorkbook11
+            // the order is the reverse; the result is the same either way.
+            MaintenanceRunner.CloseOfficeSessions();
+            if (ExcelSession.RunOptions.PerformanceMode)
+            {
+                retval = 0;
+            }
+
+            if (AppConfig2.Kind2 == StringTable.Decode(175247) || AppConfig2.IsBatch)
+            {
+                if (sr == "" && !ExcelSession.RunOptions.PerformanceMode)
+                {
+                    // Вызов для  подготовки результата записи в БД
+                    retval = DynamicBinder.Entries[AppConfig2.ActiveIndex].Points;
+                    if (ResultReporter.SaveResult(IDExamSBLocal, retval, string.Concat(retval.ToString(), sr)))
+                    {
+                        return retval;
+                    }
+                    return 0;
+                }
+                sr = MaintenanceRunner.IntegrationOfConsistentComments(sr, ref MaintenanceRunner.SharedFlags);
+                return retval;
+            }
+            return 0;
+        }
+    }
+}

@@ -1,0 +1,56 @@
+using Microsoft.Office.Interop.Excel;
+using System;
+using System.Web;
+
+namespace Validation
+{
+    internal partial class WorkbookValidator
+    {
+        /// <summary>
+        /// Scores one task on the first sheet: cell C2 must carry the same formula as the array
+        /// formula in C14, start with an expected prefix, and both cells must show expected values.
+        /// Returns 1 only when the reporter accepts the result.
+        /// </summary>
+        public static int CheckFormulaMatch(int taskIndex)
+        {
+            int score = 0;
+            Microsoft.Office.Interop.Excel.Worksheet wS4288 = (Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Worksheets[1];
+            Microsoft.Office.Interop.Excel.Range c4288r1c3 = (Microsoft.Office.Interop.Excel.Range)wS4288.Cells[2, 3];
+            Microsoft.Office.Interop.Excel.Range c4288r1c3Restore = (Microsoft.Office.Interop.Excel.Range)wS4288.Cells[14, 3];
+
+            if ((c4288r1c3.Formula.ToString() == c4288r1c3Restore.FormulaArray.ToString()) && ((c4288r1c3.Formula.ToString().StartsWith(StringTable.Decode(449550)))) && (c4288r1c3.Value.ToString() == StringTable.Decode(449613)) && (c4288r1c3Restore.Value.ToString() == StringTable.Decode(449642)))
+            {
+                score++;
+            }
+            // The reported detail is the score offset by 86, so a fail sends "86" and a pass sends
+            // "87".
+            if (ResultReporter.ReportResult(taskIndex, score, (score + 86).ToString())) {
+              return 1;
+            }
+            else {
+              return 0;
+            }
+        }
+
+        public static int CountStartingFormulas(int taskIndex)
+        {
+            int score = 0;
+            Microsoft.Office.Interop.Excel.Range c4288r2c15 = (Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Worksheets[1]).Cells[2, 15];
+
+            // Either of two normalized formula prefixes is accepted for O2; the value is checked
+            // only after one of them matches.
+            if (((FormulaParser.Normalize(c4288r2c15.Formula.ToString()).StartsWith(StringTable.Decode(449663))) || (FormulaParser.Normalize(c4288r2c15.Formula.ToString()).StartsWith(StringTable.Decode(449748))))) {
+              if (c4288r2c15.Value.ToString().StartsWith(StringTable.Decode(449833))) {
+                score++;
+              }
+            }
+            // Offset by 4, so the detail is "4" on fail and "5" on pass.
+            if (ResultReporter.ReportResult(taskIndex, score, (score + 4).ToString())) {
+              return 1;
+            }
+            else {
+              return 0;
+            }
+        }
+    }
+}
