@@ -42,7 +42,7 @@ namespace Validation
                         xxReport1 = ExcelHost.Application2.Selection.NumberFormat.ToString();
                         success++;
                     }
-                    if (ResultReporter.ResNum(xx, success, xxReport1.ToString().Trim()))
+                    if (ResultReporter.Report(xx, success, xxReport1.ToString().Trim()))
                     {
                         return 1;
                     }
@@ -86,7 +86,7 @@ namespace Validation
                         xxReport1 = s.ToString();
                         success++;
                     }
-                    if (ResultReporter.ResNum(xx, success, xxReport1.ToString().Trim()))
+                    if (ResultReporter.Report(xx, success, xxReport1.ToString().Trim()))
                     {
                         return 1;
                     }
@@ -128,7 +128,7 @@ namespace Validation
                         success++;
                     }
 
-                    if (ResultReporter.ResNum(xx, success, xxReport1.ToString().Trim()))
+                    if (ResultReporter.Report(xx, success, xxReport1.ToString().Trim()))
                     {
                         return 1;
                     }
@@ -167,7 +167,7 @@ namespace Validation
                 }
             }
 
-            if (ResultReporter.ResNum(xx, success, (success + 39).ToString()))
+            if (ResultReporter.Report(xx, success, (success + 39).ToString()))
             {
                 return 1;
             }
@@ -197,7 +197,7 @@ namespace Validation
                 }
             }
 
-            if (ResultReporter.ResNum(xx, success, (success + 49).ToString()))
+            if (ResultReporter.Report(xx, success, (success + 49).ToString()))
             {
                 return 1;
             }
@@ -239,7 +239,7 @@ namespace Validation
             }
             catch { }
 
-            if (ResultReporter.ResNum(xx, success, (success + 99).ToString()))
+            if (ResultReporter.Report(xx, success, (success + 99).ToString()))
             {
                 return 1;
             }
@@ -260,7 +260,7 @@ namespace Validation
                 }
             }
 
-            if (ResultReporter.ResNum(xx, success, (success + 94).ToString()))
+            if (ResultReporter.Report(xx, success, (success + 94).ToString()))
             {
                 return 1;
             }
@@ -287,7 +287,7 @@ namespace Validation
                 }
             }
 
-            if (ResultReporter.ResNum(xx, success, (success + 28).ToString()))
+            if (ResultReporter.Report(xx, success, (success + 28).ToString()))
             {
                 return 1;
             }
@@ -304,7 +304,7 @@ namespace Validation
                 success++;
             }
 
-            if (ResultReporter.ResNum(xx, success, (success + 63).ToString()))
+            if (ResultReporter.Report(xx, success, (success + 63).ToString()))
             {
                 return 1;
             }
@@ -332,7 +332,7 @@ namespace Validation
                 }
             }
 
-            if (ResultReporter.ResNum(xx, success, (success + 46).ToString()))
+            if (ResultReporter.Report(xx, success, (success + 46).ToString()))
             {
                 return 1;
             }
@@ -379,7 +379,7 @@ namespace Validation
                 }
             }
 
-            if (ResultReporter.ResNum(xx, success, (success + 11).ToString()))
+            if (ResultReporter.Report(xx, success, (success + 11).ToString()))
             {
                 return 1;
             }
@@ -400,7 +400,7 @@ namespace Validation
                 }
             }
 
-            if (ResultReporter.ResNum(xx, success, (success + 62).ToString()))
+            if (ResultReporter.Report(xx, success, (success + 62).ToString()))
             {
                 return 1;
             }
@@ -422,7 +422,7 @@ namespace Validation
                 }
             }
 
-            if (ResultReporter.ResNum(xx, success, (success + 22).ToString()))
+            if (ResultReporter.Report(xx, success, (success + 22).ToString()))
             {
                 return 1;
             }

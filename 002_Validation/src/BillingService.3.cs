@@ -13,12 +13,12 @@ namespace Validation
         public static void ReportAmount(double amount)
         {
             ELBERA.JSON_REQUEST requestDoc = new ELBERA.JSON_REQUEST(StringTable.Decode(272259), StringTable.Decode(1356618));
-            requestDoc.addParam(StringTable.Decode(1355656), AppConfig2.AccountId);
-            requestDoc.addParam(StringTable.Decode(1153179), AppConfig2.PaymentId);
+            requestDoc.addParam(StringTable.Decode(1355656), StateHolder.AccountId);
+            requestDoc.addParam(StringTable.Decode(1153179), StateHolder.PaymentId);
             requestDoc.addParam(StringTable.Decode(257349), amount);
 
             LtiClient srv = new LtiClient();
-            srv.getDocument(StringTable.Decode(1153123), requestDoc, false, AppConfig2.Messages[376]);
+            srv.getDocument(StringTable.Decode(1153123), requestDoc, false, StateHolder.Messages[376]);
         }
         /// <summary>
         /// Returns the id the server assigns to the payment, or 0 when the reply is missing,
@@ -26,7 +26,7 @@ namespace Validation
         /// </summary>
         public static int SubmitPayment(int created_uid, int orkwtikotita, int eidos, int kostos, string data)
         {
-            AppConfig2.CurrentAction = StringTable.Decode(1356444);
+            StateHolder.CurrentAction = StringTable.Decode(1356444);
             ELBERA.JSON_REQUEST requestDoc = new ELBERA.JSON_REQUEST(StringTable.Decode(272259), StringTable.Decode(1356665));
             requestDoc.addParam(StringTable.Decode(1354504), created_uid);
             requestDoc.addParam(StringTable.Decode(1354523), orkwtikotita);
@@ -35,24 +35,24 @@ namespace Validation
             requestDoc.addParam(StringTable.Decode(1354592), data);
             // With a license, its first subscription item must exist; an empty list throws here,
             // outside the try block, and the exception reaches the caller.
-            if(AppConfig2.License != null)
+            if(StateHolder.License != null)
             {
-                requestDoc.addParam(StringTable.Decode(1356700), AppConfig2.License.SubscriptionItems[0].EnotitaDescription.ToLower());
-                requestDoc.addParam(StringTable.Decode(1356727), AppConfig2.License.RunsOn);
+                requestDoc.addParam(StringTable.Decode(1356700), StateHolder.License.SubscriptionItems[0].EnotitaDescription.ToLower());
+                requestDoc.addParam(StringTable.Decode(1356727), StateHolder.License.RunsOn);
             }
-            requestDoc.addParam(StringTable.Decode(310318), (int)AppConfig2.SyncStrategy);
-            requestDoc.addParam(StringTable.Decode(1353653), String.Join(StringTable.Decode(202138), AppConfig2.ActiveModules));
+            requestDoc.addParam(StringTable.Decode(310318), (int)StateHolder.SyncStrategy);
+            requestDoc.addParam(StringTable.Decode(1353653), String.Join(StringTable.Decode(202138), StateHolder.ActiveModules));
             // These values are stored before the request is sent, so they hold the latest
             // submission even when the call fails and 0 is returned.
-            AppConfig2.LastCreatedUid = created_uid;
-            AppConfig2.LastOrkwtikotita = orkwtikotita;
-            AppConfig2.LastEidos = eidos;
-            AppConfig2.LastKostos = kostos;
-            AppConfig2.Mode = data;
+            StateHolder.LastCreatedUid = created_uid;
+            StateHolder.LastOrkwtikotita = orkwtikotita;
+            StateHolder.LastEidos = eidos;
+            StateHolder.LastKostos = kostos;
+            StateHolder.Mode = data;
             LtiClient srv = new LtiClient();
             // A null reply becomes an empty string, and LoadXml then throws into the empty catch,
             // giving 0.
-            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, false, AppConfig2.Messages[375]);
+            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, false, StateHolder.Messages[375]);
             string ret = ((retDoc == null)?"":retDoc.InnerXml);
             XmlDocument returnDoc = new XmlDocument();
             try
@@ -80,7 +80,7 @@ namespace Validation
                             // false. Either way the method falls through to return 0.
                             if (!MaintenanceRunner.TryGetErrorDescription(err_code, ref descr))
                             {
-                                MessageBoxResult er = MessageBox.Show(AppConfig2.Messages[891] + Environment.NewLine + Environment.NewLine + descr, AppConfig2.Messages[1], MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                                MessageBoxResult er = MessageBox.Show(StateHolder.Messages[891] + Environment.NewLine + Environment.NewLine + descr, StateHolder.Messages[1], MessageBoxButton.OK, MessageBoxImage.Exclamation);
                             }
                         }
                     }
@@ -97,9 +97,9 @@ namespace Validation
         /// </summary>
         public static int QueryStatuses(int[] all_uids, string[] st_empl_4rm_uids, ref int eidos)
         {
-            AppConfig2.CurrentAction = StringTable.Decode(1356479);
+            StateHolder.CurrentAction = StringTable.Decode(1356479);
             ELBERA.JSON_REQUEST requestDoc = new ELBERA.JSON_REQUEST(StringTable.Decode(272259), StringTable.Decode(1356742));
-            requestDoc.addParam(StringTable.Decode(1354592), AppConfig2.Mode);
+            requestDoc.addParam(StringTable.Decode(1354592), StateHolder.Mode);
             int i;
             string s_all_uids = "";
             // Builds a list of ids, each followed by the separator. For example, {3, 7} becomes
@@ -117,7 +117,7 @@ namespace Validation
             requestDoc.addParam(StringTable.Decode(1353653), String.Join(StringTable.Decode(202138), st_empl_4rm_uids));
             requestDoc.addParam(StringTable.Decode(311702), s_all_uids);
             LtiClient srv = new LtiClient();
-            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, AppConfig2.Messages[375]);
+            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Messages[375]);
             string ret = ((retDoc == null) ? "" : retDoc.InnerXml);
             // eidos is reset only after the request, so if getDocument throws, the caller's value
             // is left unchanged.
@@ -155,7 +155,7 @@ namespace Validation
         public static void LoadEntries(int[] all_uids, string[] st_empl_4rm_uids, ref BenchmarkResults.ResultItem[] ret_sysst)
         {
             ELBERA.JSON_REQUEST requestDoc = new ELBERA.JSON_REQUEST(StringTable.Decode(272259), StringTable.Decode(1356789));
-            requestDoc.addParam(StringTable.Decode(1354592), AppConfig2.Mode);
+            requestDoc.addParam(StringTable.Decode(1354592), StateHolder.Mode);
             int i;
             string s_all_uids = "";
             for (i = 0; i < all_uids.Length; i++)
@@ -169,7 +169,7 @@ namespace Validation
             requestDoc.addParam(StringTable.Decode(1353653), String.Join(StringTable.Decode(202138), st_empl_4rm_uids));
             requestDoc.addParam(StringTable.Decode(311702), s_all_uids);
             LtiClient srv = new LtiClient();
-            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, AppConfig2.Messages[375]);
+            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Messages[375]);
             string ret = ((retDoc == null) ? "" : retDoc.InnerXml);
             // Starts empty so that a failed request or parse hands back a zero-length array rather
             // than the caller's old one.
@@ -213,7 +213,7 @@ namespace Validation
             // as such.
             requestDoc.addParam(StringTable.Decode(1356880), Convert.ToInt32(cssr.Value));
             LtiClient srv = new LtiClient();
-            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, AppConfig2.Messages[389]);
+            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Messages[389]);
             if (retDoc != null) { return retDoc.InnerXml; }
             else { return ""; }
         }
@@ -221,20 +221,20 @@ namespace Validation
         {
             ELBERA.JSON_REQUEST requestDoc = new ELBERA.JSON_REQUEST(StringTable.Decode(172457), StringTable.Decode(310119));
             LtiClient srv = new LtiClient();
-            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, AppConfig2.Messages[510]);
+            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Messages[510]);
             if (retDoc != null) { return retDoc.InnerXml; }
             else { return ""; }
         }
         /// <summary>
-        /// Asks for the profile of AppConfig2.UserUid. GetSubscriptionStatus sends the same request
-        /// for the selected entry in AppConfig2.Users.
+        /// Asks for the profile of StateHolder.UserUid. GetSubscriptionStatus sends the same request
+        /// for the selected entry in StateHolder.Users.
         /// </summary>
         public static string GetUserProfile()
         {
             ELBERA.JSON_REQUEST requestDoc = new ELBERA.JSON_REQUEST(StringTable.Decode(272259), StringTable.Decode(1356903));
-            requestDoc.addParam(StringTable.Decode(1344859), AppConfig2.UserUid);
+            requestDoc.addParam(StringTable.Decode(1344859), StateHolder.UserUid);
             LtiClient srv = new LtiClient();
-            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, AppConfig2.Messages[514]);
+            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Messages[514]);
             if (retDoc != null) { return retDoc.InnerXml; }
             else { return ""; }
         }
@@ -243,9 +243,9 @@ namespace Validation
             ELBERA.JSON_REQUEST requestDoc = new ELBERA.JSON_REQUEST(StringTable.Decode(272259), StringTable.Decode(1356903));
             // CurrentUserIndex must be a valid index into Users; otherwise this throws before any
             // request is made.
-            requestDoc.addParam(StringTable.Decode(1344859), AppConfig2.Users[AppConfig2.CurrentUserIndex].Uid);
+            requestDoc.addParam(StringTable.Decode(1344859), StateHolder.Users[StateHolder.CurrentUserIndex].Uid);
             LtiClient srv = new LtiClient();
-            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, AppConfig2.Messages[514]);
+            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Messages[514]);
             if (retDoc != null) { return retDoc.InnerXml; }
             else { return ""; }
         }
@@ -253,7 +253,7 @@ namespace Validation
         {
             ELBERA.JSON_REQUEST requestDoc = new ELBERA.JSON_REQUEST(StringTable.Decode(272259), StringTable.Decode(1356934));
             LtiClient srv = new LtiClient();
-            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, AppConfig2.Messages[514]);
+            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Messages[514]);
             if (retDoc != null) { return retDoc.InnerXml; }
             else { return ""; }
         }
@@ -265,9 +265,9 @@ namespace Validation
         {
             int[] ret = new int[0];
             ELBERA.JSON_REQUEST requestDoc = new ELBERA.JSON_REQUEST(StringTable.Decode(272259), StringTable.Decode(1356955));
-            requestDoc.addParam(StringTable.Decode(1353653), String.Join(StringTable.Decode(202138), AppConfig2.ActiveModules));
+            requestDoc.addParam(StringTable.Decode(1353653), String.Join(StringTable.Decode(202138), StateHolder.ActiveModules));
             LtiClient srv = new LtiClient();
-            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, AppConfig2.Messages[249]);
+            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Messages[249]);
             string retStr = ((retDoc == null) ? "" : retDoc.InnerXml);
             XmlDocument repXml = new XmlDocument();
             try
@@ -301,10 +301,10 @@ namespace Validation
         public static int GetTransactionId(string itemType)
         {
             ELBERA.JSON_REQUEST requestDoc = new ELBERA.JSON_REQUEST(StringTable.Decode(315952), StringTable.Decode(310119));
-            requestDoc.addParam(StringTable.Decode(1356987), AppConfig2.Mode);
+            requestDoc.addParam(StringTable.Decode(1356987), StateHolder.Mode);
             requestDoc.addParam(StringTable.Decode(1357004), itemType);
             LtiClient srv = new LtiClient();
-            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, AppConfig2.Messages[517]);
+            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Messages[517]);
             string ret = ((retDoc == null) ? "" : retDoc.InnerXml);
             // -1 is kept for every failure path: no reply, unparsable XML, a missing node or
             // non-numeric text.

@@ -524,7 +524,7 @@ namespace Validation
             // "3252511251125111251125125111" (28 characters). For outcome 0 and _grade "25" it is
             // "0252500250025000250025025000". Changing the order or count of parts changes what
             // the grading service receives.
-            if (ResultReporter.SendResult(_courseid, outcome, ((outcome + outcome + outcome).ToString() + _grade + _grade + outcome.ToString() + outcome.ToString() + _grade + outcome.ToString() + outcome.ToString() + _grade.ToString() + outcome.ToString() + outcome.ToString() + outcome.ToString() + _grade + outcome.ToString() + outcome.ToString() + _grade + outcome.ToString() + _grade + outcome.ToString() + outcome.ToString() + outcome.ToString()).ToString().Trim()) == true)
+            if (ResultReporter.Report(_courseid, outcome, ((outcome + outcome + outcome).ToString() + _grade + _grade + outcome.ToString() + outcome.ToString() + _grade + outcome.ToString() + outcome.ToString() + _grade.ToString() + outcome.ToString() + outcome.ToString() + outcome.ToString() + _grade + outcome.ToString() + outcome.ToString() + _grade + outcome.ToString() + _grade + outcome.ToString() + outcome.ToString() + outcome.ToString()).ToString().Trim()) == true)
             {
                 return 1;
             }

@@ -120,7 +120,7 @@ namespace Validation
             }
             // The check string is six times d followed by nine copies of d, so d = 1 gives
             // "6111111111" and d = 0 gives "0000000000".
-            if (ResultReporter.Submit(taskId, d, ((d + d + d + d + d + d).ToString() + d.ToString() + d.ToString() + d.ToString() + d.ToString() + d.ToString() + d.ToString() + d.ToString() + d.ToString() + d.ToString()).ToString().Trim()))
+            if (ResultReporter.Report(taskId, d, ((d + d + d + d + d + d).ToString() + d.ToString() + d.ToString() + d.ToString() + d.ToString() + d.ToString() + d.ToString() + d.ToString() + d.ToString() + d.ToString()).ToString().Trim()))
             {
                 return 1;
             }

@@ -59,7 +59,7 @@ namespace Validation
 				}
 				// The string encodes both counts; with points 9 and passed 1 it is "27" + "1" +
 				// "9999" + "111" = "2719999111".
-				if (ResultReporter.ReportResult(checkId, passed, ((points + points + points).ToString() + passed.ToString() + points.ToString() + points.ToString() + points.ToString() + points.ToString() + passed.ToString() + passed.ToString() + passed.ToString()).ToString().Trim()))
+				if (ResultReporter.Report(checkId, passed, ((points + points + points).ToString() + passed.ToString() + points.ToString() + points.ToString() + points.ToString() + points.ToString() + passed.ToString() + passed.ToString() + passed.ToString()).ToString().Trim()))
 				{
 					return 1;
 				}

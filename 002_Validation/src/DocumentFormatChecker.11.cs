@@ -41,7 +41,7 @@ namespace Validation
 					ExcelHost.Application2 = null;
 					// The third argument joins four times the score with the score itself, so a
 					// score of 1 gives "41" and a score of 0 gives "00".
-					if (ResultReporter.ReportResult(taskId, score, ((score + score + score + score).ToString() + score.ToString()).ToString().Trim()))
+					if (ResultReporter.Report(taskId, score, ((score + score + score + score).ToString() + score.ToString()).ToString().Trim()))
 					{
 						// Returns 1 only when the result is reported.
 						return 1;

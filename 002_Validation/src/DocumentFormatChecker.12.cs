@@ -13,16 +13,16 @@ namespace Validation {
 		/// </summary>
 		public static int ValidateFootnotes(int taskNumber) {
 			int d = 0;
-			if (WordSession.Application.Documents.Count > 0) {
-				if (WordSession.ActiveDocument != null) {
-					if (WordSession.ActiveDocument.Footnotes.Count == 1) {
+			if (MissingArgs.Application.Documents.Count > 0) {
+				if (MissingArgs.ActiveDocument != null) {
+					if (MissingArgs.ActiveDocument.Footnotes.Count == 1) {
 						// The lowercase roman style is accepted either on the document's footnote
 						// settings or on the options of the single footnote's own reference range.
-						if (WordSession.ActiveDocument.Footnotes.NumberStyle == Word.WdNoteNumberStyle.wdNoteNumberStyleLowercaseRoman || WordSession.ActiveDocument.Footnotes[1].Reference.FootnoteOptions.NumberStyle == Word.WdNoteNumberStyle.wdNoteNumberStyleLowercaseRoman) {
-							if (WordSession.ActiveDocument.Footnotes[1].Range.Text.ToLower().Contains(StringTable.Decode(1478955)) || WordSession.ActiveDocument.Footnotes[1].Range.Text.ToLower().Contains(StringTable.Decode(1478982)) || WordSession.ActiveDocument.Footnotes[1].Range.Text.ToLower().Contains(StringTable.Decode(724281)) || WordSession.ActiveDocument.Footnotes[1].Range.Text.ToLower().Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1479079))) {
+						if (MissingArgs.ActiveDocument.Footnotes.NumberStyle == Word.WdNoteNumberStyle.wdNoteNumberStyleLowercaseRoman || MissingArgs.ActiveDocument.Footnotes[1].Reference.FootnoteOptions.NumberStyle == Word.WdNoteNumberStyle.wdNoteNumberStyleLowercaseRoman) {
+							if (MissingArgs.ActiveDocument.Footnotes[1].Range.Text.ToLower().Contains(StringTable.Decode(1478955)) || MissingArgs.ActiveDocument.Footnotes[1].Range.Text.ToLower().Contains(StringTable.Decode(1478982)) || MissingArgs.ActiveDocument.Footnotes[1].Range.Text.ToLower().Contains(StringTable.Decode(724281)) || MissingArgs.ActiveDocument.Footnotes[1].Range.Text.ToLower().Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1479079))) {
 								// Previous() walks back one unit from the reference mark, so
 								// placement is judged by the text just before the note mark.
-								Word.Range reference = WordSession.ActiveDocument.Footnotes[1].Reference;
+								Word.Range reference = MissingArgs.ActiveDocument.Footnotes[1].Reference;
 								if (reference.Previous().Text == StringTable.Decode(1443868)
 									|| reference.Previous().Text == StringTable.Decode(3903)
 									|| reference.Previous().Text == StringTable.Decode(1443709)
@@ -54,8 +54,8 @@ namespace Validation {
 								// earns the 3 points, e.g. Start 150 passes and Start 100 or 200
 								// does not.
 								if (d == 0) {
-									if (WordSession.ActiveDocument.Footnotes[1].Reference.Start > 100) {
-										if (WordSession.ActiveDocument.Footnotes[1].Reference.Start < 200) {
+									if (MissingArgs.ActiveDocument.Footnotes[1].Reference.Start > 100) {
+										if (MissingArgs.ActiveDocument.Footnotes[1].Reference.Start < 200) {
 											d++;
 											d++;
 											d++;
@@ -67,7 +67,7 @@ namespace Validation {
 					}
 					// Report runs even with a score of 0, whenever a document is open, with the
 					// footnote count passed as text.
-					if (ResultReporter.Report(taskNumber, d, WordSession.ActiveDocument.Footnotes.Count.ToString().Trim())) return 1;
+					if (ResultReporter.Report(taskNumber, d, MissingArgs.ActiveDocument.Footnotes.Count.ToString().Trim())) return 1;
 				}
 			}
 			return 0;
@@ -79,14 +79,14 @@ namespace Validation {
 		/// </summary>
 		public static int ValidateEndnotes(int taskNumber) {
 			int d = 0;
-			if (WordSession.Application.Documents.Count > 0 && WordSession.ActiveDocument != null) {
-				if (WordSession.ActiveDocument.Footnotes.Count == 1) {
-					if (WordSession.ActiveDocument.Footnotes[1].Range.Text.ToLower().Contains(StringTable.Decode(1478955)) || WordSession.ActiveDocument.Footnotes[1].Range.Text.ToLower().Contains(StringTable.Decode(1443578)) || WordSession.ActiveDocument.Footnotes[1].Range.Text.ToLower().EndsWith(StringTable.Decode(1445559)) || WordSession.ActiveDocument.Footnotes[1].Range.Text.ToLower().Replace(StringTable.Decode(16484), "").Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1479131))) {
-						if (WordSession.ActiveDocument.Endnotes.Count == 1) {
+			if (MissingArgs.Application.Documents.Count > 0 && MissingArgs.ActiveDocument != null) {
+				if (MissingArgs.ActiveDocument.Footnotes.Count == 1) {
+					if (MissingArgs.ActiveDocument.Footnotes[1].Range.Text.ToLower().Contains(StringTable.Decode(1478955)) || MissingArgs.ActiveDocument.Footnotes[1].Range.Text.ToLower().Contains(StringTable.Decode(1443578)) || MissingArgs.ActiveDocument.Footnotes[1].Range.Text.ToLower().EndsWith(StringTable.Decode(1445559)) || MissingArgs.ActiveDocument.Footnotes[1].Range.Text.ToLower().Replace(StringTable.Decode(16484), "").Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1479131))) {
+						if (MissingArgs.ActiveDocument.Endnotes.Count == 1) {
 							// Endnote text is matched case-sensitively, unlike the lowercased
 							// footnote text.
-							if (WordSession.ActiveDocument.Endnotes[1].Range.Text.Contains(StringTable.Decode(1479148)) || WordSession.ActiveDocument.Endnotes[1].Range.Text.Contains(StringTable.Decode(723668)) || WordSession.ActiveDocument.Endnotes[1].Range.Text.Contains(StringTable.Decode(1479161)) || WordSession.ActiveDocument.Endnotes[1].Range.Text.Contains(StringTable.Decode(1479170))) {
-								Word.Range reference = WordSession.ActiveDocument.Endnotes[1].Reference;
+							if (MissingArgs.ActiveDocument.Endnotes[1].Range.Text.Contains(StringTable.Decode(1479148)) || MissingArgs.ActiveDocument.Endnotes[1].Range.Text.Contains(StringTable.Decode(723668)) || MissingArgs.ActiveDocument.Endnotes[1].Range.Text.Contains(StringTable.Decode(1479161)) || MissingArgs.ActiveDocument.Endnotes[1].Range.Text.Contains(StringTable.Decode(1479170))) {
+								Word.Range reference = MissingArgs.ActiveDocument.Endnotes[1].Reference;
 								if (reference.Previous().Text == StringTable.Decode(27212)
 									|| reference.Previous().Text == StringTable.Decode(1164923)
 									|| reference.Previous().Text == StringTable.Decode(1454751)
@@ -112,7 +112,7 @@ namespace Validation {
 						}
 					}
 				}
-				if (ResultReporter.Report(taskNumber, d, WordSession.ActiveDocument.Endnotes.Count.ToString().Trim())) return 1;
+				if (ResultReporter.Report(taskNumber, d, MissingArgs.ActiveDocument.Endnotes.Count.ToString().Trim())) return 1;
 			}
 			return 0;
 		}

@@ -35,27 +35,27 @@ namespace Validation
         public static int ValidateEndnotes2(int taskId)
         {
             int actRes = 0;
-            if (WordSession.WordApp.Documents.Count > 0)
+            if (MissingArgs.WordApp.Documents.Count > 0)
             {
-                if (WordSession.ActiveDocument != null)
+                if (MissingArgs.ActiveDocument != null)
                 {
-                    if (WordSession.ActiveDocument.Endnotes.Count == 1)
+                    if (MissingArgs.ActiveDocument.Endnotes.Count == 1)
                     {
                         // Any one of the four accepted strings is enough; the match is
                         // case-sensitive because the text is not lowered here.
-                        if (WordSession.ActiveDocument.Endnotes[1].Range.Text.Contains(StringTable.Decode(1479148))
-                            || WordSession.ActiveDocument.Endnotes[1].Range.Text.Contains(StringTable.Decode(1479261))
-                            || WordSession.ActiveDocument.Endnotes[1].Range.Text.Contains(StringTable.Decode(1479276))
-                            || WordSession.ActiveDocument.Endnotes[1].Range.Text.Contains(StringTable.Decode(724281)))
+                        if (MissingArgs.ActiveDocument.Endnotes[1].Range.Text.Contains(StringTable.Decode(1479148))
+                            || MissingArgs.ActiveDocument.Endnotes[1].Range.Text.Contains(StringTable.Decode(1479261))
+                            || MissingArgs.ActiveDocument.Endnotes[1].Range.Text.Contains(StringTable.Decode(1479276))
+                            || MissingArgs.ActiveDocument.Endnotes[1].Range.Text.Contains(StringTable.Decode(724281)))
                         {
                             // The mode picks the position test: one mode only requires the
                             // reference's paragraph to start with a fixed text, the other checks
                             // the words right before the reference.
-                            if (AppConfig2.Mode == StringTable.Decode(2012))
+                            if (StateHolder.Mode == StringTable.Decode(2012))
                             {
-                                if (WordSession.ActiveDocument.Endnotes[1].Reference.Paragraphs[1].Range.Text.StartsWith(StringTable.Decode(1443644)))
+                                if (MissingArgs.ActiveDocument.Endnotes[1].Reference.Paragraphs[1].Range.Text.StartsWith(StringTable.Decode(1443644)))
                                 {
-                                    if (WordSession.ActiveDocument.Endnotes.NumberStyle == Microsoft.Office.Interop.Word.WdNoteNumberStyle.wdNoteNumberStyleUppercaseRoman)
+                                    if (MissingArgs.ActiveDocument.Endnotes.NumberStyle == Microsoft.Office.Interop.Word.WdNoteNumberStyle.wdNoteNumberStyleUppercaseRoman)
                                     {
                                         actRes++;
                                         actRes++;
@@ -72,17 +72,17 @@ namespace Validation
                                 // Previous().Previous() two units. Because && binds tighter than
                                 // ||, the position part passes when Start < 30 in any mode, and
                                 // also when Start < 3145 in the matching mode.
-                                if ((WordSession.ActiveDocument.Endnotes[1].Reference.Previous().Text == StringTable.Decode(27212)
-                                    || WordSession.ActiveDocument.Endnotes[1].Reference.Previous().Text == StringTable.Decode(1443709)
-                                    || WordSession.ActiveDocument.Endnotes[1].Reference.Previous().Text == StringTable.Decode(410050))
-                                    && (WordSession.ActiveDocument.Endnotes[1].Reference.Previous().Previous().Text == StringTable.Decode(38577)
-                                    || WordSession.ActiveDocument.Endnotes[1].Reference.Previous().Previous().Text == StringTable.Decode(1318090)
-                                    || WordSession.ActiveDocument.Endnotes[1].Reference.Previous().Previous().Text == StringTable.Decode(963894)) &&
-                                    (AppConfig2.Mode == StringTable.Decode(17179) && WordSession.ActiveDocument.Endnotes[1].Reference.Start < 3145 || WordSession.ActiveDocument.Endnotes[1].Reference.Start < 30))
+                                if ((MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Text == StringTable.Decode(27212)
+                                    || MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Text == StringTable.Decode(1443709)
+                                    || MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Text == StringTable.Decode(410050))
+                                    && (MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Previous().Text == StringTable.Decode(38577)
+                                    || MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Previous().Text == StringTable.Decode(1318090)
+                                    || MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Previous().Text == StringTable.Decode(963894)) &&
+                                    (StateHolder.Mode == StringTable.Decode(17179) && MissingArgs.ActiveDocument.Endnotes[1].Reference.Start < 3145 || MissingArgs.ActiveDocument.Endnotes[1].Reference.Start < 30))
                                 {
                                     // The number style is checked last, so a correct note with the
                                     // wrong style still scores 0.
-                                    if (WordSession.ActiveDocument.Endnotes.NumberStyle == Microsoft.Office.Interop.Word.WdNoteNumberStyle.wdNoteNumberStyleUppercaseRoman)
+                                    if (MissingArgs.ActiveDocument.Endnotes.NumberStyle == Microsoft.Office.Interop.Word.WdNoteNumberStyle.wdNoteNumberStyleUppercaseRoman)
                                     {
                                         actRes++;
                                         actRes++;
@@ -98,7 +98,7 @@ namespace Validation
                     // The endnote count is passed as the detail even when the score is 0. The
                     // method returns 1 only when the report succeeds; with no open document
                     // nothing is reported.
-                    if (ResultReporter.ReportResult(taskId, actRes, WordSession.ActiveDocument.Endnotes.Count.ToString().Trim()))
+                    if (ResultReporter.Report(taskId, actRes, MissingArgs.ActiveDocument.Endnotes.Count.ToString().Trim()))
                         return 1;
                 }
             }
@@ -112,21 +112,21 @@ namespace Validation
         public static int ValidateCrossReferences(int taskId)
         {
             int actRes = 0;
-            if (WordSession.WordApp.Documents.Count > 0)
+            if (MissingArgs.WordApp.Documents.Count > 0)
             {
-                if (WordSession.ActiveDocument != null)
+                if (MissingArgs.ActiveDocument != null)
                 {
                     try
                     {
                         // GetCrossReferenceItems returns a 1-based COM array, so index 1 is the
                         // first bookmark. With no bookmarks the GetValue call throws; the catch
                         // then returns 0 without reporting.
-                        Array listForBookmarks = (Array)((Microsoft.Office.Interop.Word.Document)WordSession.ActiveDocument).GetCrossReferenceItems(Microsoft.Office.Interop.Word.WdReferenceType.wdRefTypeBookmark);
+                        Array listForBookmarks = (Array)((Microsoft.Office.Interop.Word.Document)MissingArgs.ActiveDocument).GetCrossReferenceItems(Microsoft.Office.Interop.Word.WdReferenceType.wdRefTypeBookmark);
                         var a2 = listForBookmarks.GetValue(1);
                         // && binds tighter than ||, so there are two accepted pairs. The first
                         // pair takes its text either as written or in lowercase. The second pair
                         // requires the bookmark name itself inside the lowered paragraph.
-                        if (a2.ToString() == StringTable.Decode(671445) && (WordSession.ActiveDocument.Paragraphs[1].Range.Text.Contains(StringTable.Decode(1479371)) || WordSession.ActiveDocument.Paragraphs[1].Range.Text.ToLower().Contains(StringTable.Decode(1479388))) || a2.ToString() == StringTable.Decode(1479413) && WordSession.ActiveDocument.Paragraphs[1].Range.Text.ToLower().Contains(StringTable.Decode(1479413)))
+                        if (a2.ToString() == StringTable.Decode(671445) && (MissingArgs.ActiveDocument.Paragraphs[1].Range.Text.Contains(StringTable.Decode(1479371)) || MissingArgs.ActiveDocument.Paragraphs[1].Range.Text.ToLower().Contains(StringTable.Decode(1479388))) || a2.ToString() == StringTable.Decode(1479413) && MissingArgs.ActiveDocument.Paragraphs[1].Range.Text.ToLower().Contains(StringTable.Decode(1479413)))
                             actRes++;
                     }
                     catch
@@ -134,7 +134,7 @@ namespace Validation
                         return 0;
                     }
                     // The detail sent is twice the score, so "0" or "2".
-                    if (ResultReporter.ReportResult(taskId, actRes, (actRes + actRes).ToString().Trim()))
+                    if (ResultReporter.Report(taskId, actRes, (actRes + actRes).ToString().Trim()))
                         return 1;
                 }
             }
@@ -149,56 +149,56 @@ namespace Validation
         public static int ValidateFootnotes3(int taskId)
         {
             int actRes = 0;
-            if (WordSession.WordApp.Documents.Count > 0)
+            if (MissingArgs.WordApp.Documents.Count > 0)
             {
-                if (WordSession.ActiveDocument != null)
+                if (MissingArgs.ActiveDocument != null)
                 {
-                    if (WordSession.ActiveDocument.Footnotes.Count == 1)
+                    if (MissingArgs.ActiveDocument.Footnotes.Count == 1)
                     {
                         actRes++;
                         // The last alternative removes two substrings from the lowered footnote
                         // text before matching, so inserted separators do not block the match.
-                        if (WordSession.ActiveDocument.Footnotes[1].Range.Text.ToLower().Contains(StringTable.Decode(1478955))
-                            || WordSession.ActiveDocument.Footnotes[1].Range.Text.ToLower().Contains(StringTable.Decode(1443578))
-                            || WordSession.ActiveDocument.Footnotes[1].Range.Text.ToLower().Contains(StringTable.Decode(1445559))
-                            || WordSession.ActiveDocument.Footnotes[1].Range.Text.ToLower().Replace(StringTable.Decode(16484), "").Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1479131)))
+                        if (MissingArgs.ActiveDocument.Footnotes[1].Range.Text.ToLower().Contains(StringTable.Decode(1478955))
+                            || MissingArgs.ActiveDocument.Footnotes[1].Range.Text.ToLower().Contains(StringTable.Decode(1443578))
+                            || MissingArgs.ActiveDocument.Footnotes[1].Range.Text.ToLower().Contains(StringTable.Decode(1445559))
+                            || MissingArgs.ActiveDocument.Footnotes[1].Range.Text.ToLower().Replace(StringTable.Decode(16484), "").Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1479131)))
                         {
                             actRes++;
-                            if (WordSession.ActiveDocument.Endnotes.Count == 1)
+                            if (MissingArgs.ActiveDocument.Endnotes.Count == 1)
                             {
                                 actRes++;
                                 // The first two alternatives compare lowered text; the rest are
                                 // case-sensitive.
-                                if (WordSession.ActiveDocument.Endnotes[1].Range.Text.ToLower().Contains(StringTable.Decode(1479424))
-                                    || WordSession.ActiveDocument.Endnotes[1].Range.Text.ToLower().Contains(StringTable.Decode(1479477))
-                                    || WordSession.ActiveDocument.Endnotes[1].Range.Text.Contains(StringTable.Decode(723668))
-                                    || WordSession.ActiveDocument.Endnotes[1].Range.Text.Contains(StringTable.Decode(1479514))
-                                    || WordSession.ActiveDocument.Endnotes[1].Range.Text.Contains(StringTable.Decode(1479161)))
+                                if (MissingArgs.ActiveDocument.Endnotes[1].Range.Text.ToLower().Contains(StringTable.Decode(1479424))
+                                    || MissingArgs.ActiveDocument.Endnotes[1].Range.Text.ToLower().Contains(StringTable.Decode(1479477))
+                                    || MissingArgs.ActiveDocument.Endnotes[1].Range.Text.Contains(StringTable.Decode(723668))
+                                    || MissingArgs.ActiveDocument.Endnotes[1].Range.Text.Contains(StringTable.Decode(1479514))
+                                    || MissingArgs.ActiveDocument.Endnotes[1].Range.Text.Contains(StringTable.Decode(1479161)))
                                 {
                                     actRes++;
                                     // One alternative appears twice in this list; a repeated entry
                                     // does not change the result.
-                                    if (WordSession.ActiveDocument.Endnotes[1].Reference.Previous().Text == StringTable.Decode(27212)
-                                        || WordSession.ActiveDocument.Endnotes[1].Reference.Previous().Text == StringTable.Decode(280379)
-                                        || WordSession.ActiveDocument.Endnotes[1].Reference.Previous().Text == StringTable.Decode(3903)
-                                        || WordSession.ActiveDocument.Endnotes[1].Reference.Previous().Text == StringTable.Decode(1005)
-                                        || WordSession.ActiveDocument.Endnotes[1].Reference.Previous().Text == StringTable.Decode(1454751)
-                                        || WordSession.ActiveDocument.Endnotes[1].Reference.Previous().Text == StringTable.Decode(1454754)
-                                        || WordSession.ActiveDocument.Endnotes[1].Reference.Previous().Text == StringTable.Decode(1005)
-                                        || WordSession.ActiveDocument.Endnotes[1].Reference.Previous().Text == StringTable.Decode(3577))
+                                    if (MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Text == StringTable.Decode(27212)
+                                        || MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Text == StringTable.Decode(280379)
+                                        || MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Text == StringTable.Decode(3903)
+                                        || MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Text == StringTable.Decode(1005)
+                                        || MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Text == StringTable.Decode(1454751)
+                                        || MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Text == StringTable.Decode(1454754)
+                                        || MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Text == StringTable.Decode(1005)
+                                        || MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Text == StringTable.Decode(3577))
                                     {
                                         actRes++;
-                                        if (WordSession.ActiveDocument.Endnotes[1].Reference.Previous().Previous().Text == StringTable.Decode(38577)
-                                            || WordSession.ActiveDocument.Endnotes[1].Reference.Previous().Previous().Text == StringTable.Decode(3903)
-                                            || WordSession.ActiveDocument.Endnotes[1].Reference.Previous().Previous().Text == StringTable.Decode(27124)
-                                            || WordSession.ActiveDocument.Endnotes[1].Reference.Previous().Previous().Text == StringTable.Decode(1202176)
-                                            || WordSession.ActiveDocument.Endnotes[1].Reference.Previous().Previous().Text == StringTable.Decode(1454751)
-                                            || WordSession.ActiveDocument.Endnotes[1].Reference.Previous().Previous().Text == StringTable.Decode(1454748)
-                                            || WordSession.ActiveDocument.Endnotes[1].Reference.Previous().Previous().Text == StringTable.Decode(3577)
-                                            || WordSession.ActiveDocument.Endnotes[1].Reference.Previous().Previous().Text == StringTable.Decode(407527))
+                                        if (MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Previous().Text == StringTable.Decode(38577)
+                                            || MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Previous().Text == StringTable.Decode(3903)
+                                            || MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Previous().Text == StringTable.Decode(27124)
+                                            || MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Previous().Text == StringTable.Decode(1202176)
+                                            || MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Previous().Text == StringTable.Decode(1454751)
+                                            || MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Previous().Text == StringTable.Decode(1454748)
+                                            || MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Previous().Text == StringTable.Decode(3577)
+                                            || MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Previous().Text == StringTable.Decode(407527))
                                         {
                                             actRes++;
-                                            if (WordSession.ActiveDocument.Endnotes.NumberStyle == Microsoft.Office.Interop.Word.WdNoteNumberStyle.wdNoteNumberStyleUppercaseRoman)
+                                            if (MissingArgs.ActiveDocument.Endnotes.NumberStyle == Microsoft.Office.Interop.Word.WdNoteNumberStyle.wdNoteNumberStyleUppercaseRoman)
                                                 actRes++;
                                         }
                                     }
@@ -207,7 +207,7 @@ namespace Validation
                         }
                     }
                     // The footnote count is reported as the detail, including when the score is 0.
-                    if (ResultReporter.ReportResult(taskId, actRes, WordSession.ActiveDocument.Footnotes.Count.ToString().Trim()))
+                    if (ResultReporter.Report(taskId, actRes, MissingArgs.ActiveDocument.Footnotes.Count.ToString().Trim()))
                         return 1;
                 }
             }

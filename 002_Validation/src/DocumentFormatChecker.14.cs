@@ -33,93 +33,93 @@ namespace Validation
         public static int ScoreWordDocument(int taskId)
         {
             string text = ""; int score = 0;
-            if (WordSession.Application.Documents.Count > 0)
+            if (MissingArgs.Application.Documents.Count > 0)
             {
-                if (WordSession.Document != null)
+                if (MissingArgs.Document != null)
                 {
-                    if (AppConfig2.Mode == StringTable.Decode(1986))
+                    if (StateHolder.Mode == StringTable.Decode(1986))
                     {//word has no method to track range or object change so this tool is based gp word revision and checking of string in word file
                         // InStr is 1-based and returns 0 when the text is missing. The check
                         // accepts a match whose start position is within 4 characters of 73, so
                         // small edits elsewhere still pass, but a missing string (0) fails.
-                        if (Math.Abs(MaintenanceRunner.InStr(1, WordSession.Document.Range().Text, StringTable.Decode(1476131), 1) - 73) < 5)
+                        if (Math.Abs(MaintenanceRunner.InStr(1, MissingArgs.Document.Range().Text, StringTable.Decode(1476131), 1) - 73) < 5)
                         {
-                            if (Math.Abs(MaintenanceRunner.InStr(1, WordSession.Document.Range().Text, StringTable.Decode(1482050), 1) - 393) < 5)
+                            if (Math.Abs(MaintenanceRunner.InStr(1, MissingArgs.Document.Range().Text, StringTable.Decode(1482050), 1) - 393) < 5)
                             {
                                 // At least two revisions are needed because a full answer is one
                                 // insertion plus one deletion. With fewer, the score stays 0 but
                                 // is still reported.
-                                if (WordSession.Document.Revisions.Count >= 2)
+                                if (MissingArgs.Document.Revisions.Count >= 2)
                                 {
                                     score = 0;
                                     // Word collections are 1-based, so the loop runs from 1
                                     // through Count inclusive.
-                                    for (int i=1; i <= WordSession.Document.Revisions.Count;i++)
+                                    for (int i=1; i <= MissingArgs.Document.Revisions.Count;i++)
                                     {
-                                        if (WordSession.Document.Revisions[i].Type == Word.WdRevisionType.wdRevisionInsert)
+                                        if (MissingArgs.Document.Revisions[i].Type == Word.WdRevisionType.wdRevisionInsert)
                                         {
                                             // The compare mode 1 is a text comparison, so case is
                                             // ignored. Trim drops the spaces and paragraph marks
                                             // that a revision range can carry. Each matching
                                             // insertion adds 1.
-                                            if (MaintenanceRunner.StrComp(WordSession.Document.Revisions[i].Range.Text.Trim(), StringTable.Decode(1482050), 1) == 0) score++; 
+                                            if (MaintenanceRunner.StrComp(MissingArgs.Document.Revisions[i].Range.Text.Trim(), StringTable.Decode(1482050), 1) == 0) score++; 
                                         }
-                                        else if (WordSession.Document.Revisions[i].Type == Word.WdRevisionType.wdRevisionDelete)
+                                        else if (MissingArgs.Document.Revisions[i].Type == Word.WdRevisionType.wdRevisionDelete)
                                         {
                                             // A matching deletion adds 10, so the two kinds add up
                                             // separately. For example, one right insertion and one
                                             // right deletion give 11.
-                                            if (MaintenanceRunner.StrComp(WordSession.Document.Revisions[i].Range.Text.Trim(), StringTable.Decode(1482071), 1) == 0) score += 10;
+                                            if (MaintenanceRunner.StrComp(MissingArgs.Document.Revisions[i].Range.Text.Trim(), StringTable.Decode(1482071), 1) == 0) score += 10;
                                         }
                                     }
                                 }
                             }
                         }
                     }
-                    else if (AppConfig2.Mode == StringTable.Decode(17179))
+                    else if (StateHolder.Mode == StringTable.Decode(17179))
                     {
                         // In this mode there is no position check before the revisions are scored.
                         // The text read here is not used afterward.
-                        text = WordSession.Document.Range().Text;
-                        if (WordSession.Document.Revisions.Count >= 2)
+                        text = MissingArgs.Document.Range().Text;
+                        if (MissingArgs.Document.Revisions.Count >= 2)
                         {
                             score = 0;
-                            for (int i = 1; i <= WordSession.Document.Revisions.Count; i++)
+                            for (int i = 1; i <= MissingArgs.Document.Revisions.Count; i++)
                             {
-                                if (WordSession.Document.Revisions[i].Type == Word.WdRevisionType.wdRevisionInsert)
+                                if (MissingArgs.Document.Revisions[i].Type == Word.WdRevisionType.wdRevisionInsert)
                                 {
-                                    if (MaintenanceRunner.StrComp(WordSession.Document.Revisions[i].Range.Text.Trim(), StringTable.Decode(1482086), 1) == 0) score++;
+                                    if (MaintenanceRunner.StrComp(MissingArgs.Document.Revisions[i].Range.Text.Trim(), StringTable.Decode(1482086), 1) == 0) score++;
                                 }
-                                else if (WordSession.Document.Revisions[i].Type == Word.WdRevisionType.wdRevisionDelete)
+                                else if (MissingArgs.Document.Revisions[i].Type == Word.WdRevisionType.wdRevisionDelete)
                                 {
-                                    if (MaintenanceRunner.StrComp(WordSession.Document.Revisions[i].Range.Text.Trim(), StringTable.Decode(175542), 1) == 0) score += 10;
+                                    if (MaintenanceRunner.StrComp(MissingArgs.Document.Revisions[i].Range.Text.Trim(), StringTable.Decode(175542), 1) == 0) score += 10;
                                 }
                             }
                         }
                     }
                     else
                     {
-                        text = WordSession.Document.Range().Text;
+                        text = MissingArgs.Document.Range().Text;
                         // Same tolerance as above: the expected start position here is 2676 ± 4.
                         if (Math.Abs(MaintenanceRunner.InStr(1, text, StringTable.Decode(719941), 1) - 2676) < 5)
                         {
                             if (Math.Abs(MaintenanceRunner.InStr(1, text, StringTable.Decode(1482105), 1) - 274) < 5)
                             {
-                                if (WordSession.Document.Revisions.Count >= 2)
+                                if (MissingArgs.Document.Revisions.Count >= 2)
                                 {
                                     score = 0;
-                                    for (int i = 1; i <= WordSession.Document.Revisions.Count; i++)
+                                    for (int i = 1; i <= MissingArgs.Document.Revisions.Count; i++)
                                     {
-                                        if (WordSession.Document.Revisions[i].Type == Word.WdRevisionType.wdRevisionInsert)
+                                        if (MissingArgs.Document.Revisions[i].Type == Word.WdRevisionType.wdRevisionInsert)
                                         {
-                                            if (MaintenanceRunner.StrComp(WordSession.Document.Revisions[i].Range.Text.Trim(), StringTable.Decode(1482105), 1) == 0) score++; 
+                                            if (MaintenanceRunner.StrComp(MissingArgs.Document.Revisions[i].Range.Text.Trim(), StringTable.Decode(1482105), 1) == 0) score++; 
                                         }
-                                        else if (WordSession.Document.Revisions[i].Type == Word.WdRevisionType.wdRevisionDelete)
+                                        else if (MissingArgs.Document.Revisions[i].Type == Word.WdRevisionType.wdRevisionDelete)
                                         {
                                             // The deleted text must equal the string whose
                                             // position was checked above, and the inserted text
                                             // must equal the second one.
-                                            if (MaintenanceRunner.StrComp(WordSession.Document.Revisions[i].Range.Text.Trim(), StringTable.Decode(719941), 1) == 0) score += 10;
+                                            if (MaintenanceRunner.StrComp(MissingArgs.Document.Revisions[i].Range.Text.Trim(), StringTable.Decode(719941), 1) == 0) score += 10;
                                         }
                                     }
                                 }
@@ -127,7 +127,7 @@ namespace Validation
                         }
                     }
                     // The reported value is twice the score, so a score of 11 is reported as "22".
-                    if (ResultReporter.ReportResult(taskId, score, (score + score).ToString().Trim()))
+                    if (ResultReporter.Report(taskId, score, (score + score).ToString().Trim()))
                     {
                         return 1;
                     }
@@ -143,23 +143,23 @@ namespace Validation
         public static int ScoreVbaProject(int taskId)
         {
             string text=""; int score=0,i,j=0;
-            if (WordSession.Application.Documents.Count > 0)
+            if (MissingArgs.Application.Documents.Count > 0)
             {
-                if (WordSession.Document != null)
+                if (MissingArgs.Document != null)
                 {
                     // Contains is an ordinal, case-sensitive match on the project and component
                     // names. Any project or component whose name contains the string is checked.
-                    for(i=1;i<=WordSession.Application.VBE.VBProjects.Count;i++)
+                    for(i=1;i<=MissingArgs.Application.VBE.VBProjects.Count;i++)
                     {
-                        if(WordSession.Application.VBE.VBProjects.Item(i).Name.Contains(StringTable.Decode(329284)))
+                        if(MissingArgs.Application.VBE.VBProjects.Item(i).Name.Contains(StringTable.Decode(329284)))
                         {
-                            for(j=1;j<=WordSession.Application.VBE.VBProjects.Item(i).VBComponents.Count;j++)
+                            for(j=1;j<=MissingArgs.Application.VBE.VBProjects.Item(i).VBComponents.Count;j++)
                             {
-                                if (WordSession.Application.VBE.VBProjects.Item(i).VBComponents.Item(j).Name.Contains(StringTable.Decode(329324)))
+                                if (MissingArgs.Application.VBE.VBProjects.Item(i).VBComponents.Item(j).Name.Contains(StringTable.Decode(329324)))
                                 {
                                     // Reads the whole module in one call, from line 1 through
                                     // CountOfLines.
-                                    text = WordSession.Application.VBE.VBProjects.Item(i).VBComponents.Item(j).CodeModule.Lines[1, WordSession.Application.VBE.VBProjects.Item(i).VBComponents.Item(j).CodeModule.CountOfLines];
+                                    text = MissingArgs.Application.VBE.VBProjects.Item(i).VBComponents.Item(j).CodeModule.Lines[1, MissingArgs.Application.VBE.VBProjects.Item(i).VBComponents.Item(j).CodeModule.CountOfLines];
                                     if (text.Contains(StringTable.Decode(1482587)))
                                     {
                                         // Quotes and spaces, along with the two decoded strings,
@@ -200,7 +200,7 @@ namespace Validation
                     }
                     // The reported value is three times the score, so a score of 2 is reported as
                     // "6".
-                    if (ResultReporter.ReportResult(taskId, score, (score * 3).ToString().Trim()))
+                    if (ResultReporter.Report(taskId, score, (score * 3).ToString().Trim()))
                     {
                         return 1;
                     }

@@ -20,12 +20,12 @@ public partial class DocumentFormatChecker
       // names the copy saved afterwards.
       string openSuffix = "";
       string copySuffix = "";
-      if (AppConfig2.Mode == StringTable.Decode(1986))
+      if (StateHolder.Mode == StringTable.Decode(1986))
       {
         openSuffix = StringTable.Decode(260467);
         copySuffix = StringTable.Decode(36412);
       }
-      else if (AppConfig2.Mode == StringTable.Decode(17179))
+      else if (StateHolder.Mode == StringTable.Decode(17179))
       {
         openSuffix = StringTable.Decode(1476739);
         copySuffix = StringTable.Decode(36447);
@@ -37,14 +37,14 @@ public partial class DocumentFormatChecker
       }
       // When the open fails, no check runs and the score stays 0. Only the open error is recorded,
       // in the else branch at the end.
-      if (OpenDocument(ref WordSession.ActiveDocument, AppConfig2.BasePath2 + StringTable.Decode(172243) + openSuffix + MaintenanceRunner.Iif(UseAlternateWorkbookA || HideComments || (IncludeNotes || CompactOutput), StringTable.Decode(367282), "")))
+      if (OpenDocument(ref MissingArgs.ActiveDocument, StateHolder.BasePath2 + StringTable.Decode(172243) + openSuffix + MaintenanceRunner.Iif(UseAlternateWorkbookA || HideComments || (IncludeNotes || CompactOutput), StringTable.Decode(367282), "")))
       {
         // Any save failure is swallowed, so grading still runs on the open document even if the
         // copies were not written.
         try
         {
-          Document document = WordSession.ActiveDocument;
-          object misValue = AppConfig2.BasePath2 + StringTable.Decode(1500561);
+          Document document = MissingArgs.ActiveDocument;
+          object misValue = StateHolder.BasePath2 + StringTable.Decode(1500561);
           object obj = Type.Missing;
           object missing1 = Type.Missing;
           object missing2 = Type.Missing;
@@ -63,8 +63,8 @@ public partial class DocumentFormatChecker
           // After SaveAs, the open document carries the new name. That is why the next lines take
           // the same ActiveDocument again and save it under a second name.
           document.SaveAs(ref misValue, ref obj, ref missing1, ref missing2, ref missing3, ref missing4, ref missing5, ref missing6, ref missing7, ref missing8, ref missing9, ref missing10, ref missing11, ref missing12, ref missing13, ref missing14);
-          Document copyDocument = WordSession.ActiveDocument;
-          object misValue1 = AppConfig2.BasePath2 + StringTable.Decode(172243) + copySuffix;
+          Document copyDocument = MissingArgs.ActiveDocument;
+          object misValue1 = StateHolder.BasePath2 + StringTable.Decode(172243) + copySuffix;
           object obj1 = Type.Missing;
           object missing15 = Type.Missing;
           object missing16 = Type.Missing;
@@ -85,9 +85,9 @@ public partial class DocumentFormatChecker
         catch
         {
         }
-        // Every check below reads WordSession.ActiveDocument, so it must stay the prepared
+        // Every check below reads MissingArgs.ActiveDocument, so it must stay the prepared
         // document until grading ends.
-        PrepareDocument(ref WordSession.ActiveDocument);
+        PrepareDocument(ref MissingArgs.ActiveDocument);
         score = 0;
         errors = "";
         string paragraphText = "";
@@ -95,17 +95,17 @@ public partial class DocumentFormatChecker
         // k is 1-based, like Word's Paragraphs collection. It is reused after the loop: when found
         // is true, k still holds the matching paragraph because the loop breaks before
         // incrementing. An empty document skips the loop, so found stays false.
-        for (k = 1; k <= ((_Document) WordSession.ActiveDocument).Paragraphs.Count; ++k)
+        for (k = 1; k <= ((_Document) MissingArgs.ActiveDocument).Paragraphs.Count; ++k)
         {
           // Text is cleaned and all spaces are removed, then compared without case. Differences
           // only in spacing or case still match.
-          paragraphText = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((_Document) WordSession.ActiveDocument).Paragraphs[k].Range.Text.ToString(), false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
+          paragraphText = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Text.ToString(), false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
           if (paragraphText.ToLower() == StringTable.Decode(1125201).ToLower())
           {
             found = true;
             break;
           }
-          else if (AppConfig2.Mode == StringTable.Decode(17179))
+          else if (StateHolder.Mode == StringTable.Decode(17179))
           {
             if (paragraphText.ToLower() == StringTable.Decode(729849).ToLower())
             {
@@ -119,46 +119,46 @@ public partial class DocumentFormatChecker
           MaintenanceRunner.MarkCheck(1581, true, false);
           // Font properties on a range with mixed formatting return wdUndefined, so a word with
           // mixed fonts fails the name and size checks.
-          if (((_Font) ((_Document) WordSession.ActiveDocument).Paragraphs[k].Range.Words[1].Font).Name.ToString().ToLower() == StringTable.Decode(133709).ToLower())
+          if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[1].Font).Name.ToString().ToLower() == StringTable.Decode(133709).ToLower())
           {
             ++score;
             MaintenanceRunner.MarkCheck(1578, true, false);
           }
           else
           {
-            MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), ((_Font) ((_Document) WordSession.ActiveDocument).Paragraphs[k].Range.Words[1].Font).Name.ToString());
+            MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[1].Font).Name.ToString());
             errors += MaintenanceRunner.GetCheckMessage(1578, true, false, -1);
           }
-          if (AppConfig2.Mode != StringTable.Decode(17179))
+          if (StateHolder.Mode != StringTable.Decode(17179))
           {
             // Size is compared exactly. 20.5 or a mixed size (wdUndefined) fails. This mode checks
             // the second word, while the other mode checks the first word against 48.
-            if (((_Font) ((_Document) WordSession.ActiveDocument).Paragraphs[k].Range.Words[2].Font).Size == 20.0)
+            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[2].Font).Size == 20.0)
             {
               ++score;
               MaintenanceRunner.MarkCheck(1579, true, false);
             }
             else
             {
-              MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), ((_Font) ((_Document) WordSession.ActiveDocument).Paragraphs[k].Range.Words[2].Font).Size.ToString());
+              MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[2].Font).Size.ToString());
               errors += MaintenanceRunner.GetCheckMessage(1579, true, false, -1);
             }
           }
-          else if (((_Font) ((_Document) WordSession.ActiveDocument).Paragraphs[k].Range.Words[1].Font).Size == 48.0)
+          else if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[1].Font).Size == 48.0)
           {
             ++score;
             MaintenanceRunner.MarkCheck(1579, true, false);
           }
           else
           {
-            MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), ((_Font) ((_Document) WordSession.ActiveDocument).Paragraphs[k].Range.Words[1].Font).Size.ToString());
+            MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[1].Font).Size.ToString());
             errors += MaintenanceRunner.GetCheckMessage(1579, true, false, -1);
           }
-          if (AppConfig2.Mode != StringTable.Decode(17179))
+          if (StateHolder.Mode != StringTable.Decode(17179))
           {
             // Font.Color is a Word BGR value, and 16711680 (0xFF0000) is wdColorBlue. A second
             // colour value is also accepted.
-            if ((int) ((_Font) ((_Document) WordSession.ActiveDocument).Paragraphs[k].Range.Words[3].Font).Color == 16711680 || (int) ((_Font) ((_Document) WordSession.ActiveDocument).Paragraphs[k].Range.Words[3].Font).Color == 12611584)
+            if ((int) ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[3].Font).Color == 16711680 || (int) ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[3].Font).Color == 12611584)
             {
               ++score;
               MaintenanceRunner.MarkCheck(1580, true, false);
@@ -166,12 +166,12 @@ public partial class DocumentFormatChecker
             else
             {
               MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), MaintenanceRunner.ColorName(16711680, false));
-              MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), MaintenanceRunner.ColorName((int) ((_Font) ((_Document) WordSession.ActiveDocument).Paragraphs[k].Range.Words[3].Font).Color, false));
+              MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), MaintenanceRunner.ColorName((int) ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[3].Font).Color, false));
               string str = MaintenanceRunner.GetCheckMessage(1580, true, false, -1);
               errors = errors + str + Environment.NewLine;
             }
           }
-          else if (((_Font) ((_Document) WordSession.ActiveDocument).Paragraphs[2].Range.Words[3].Font).ColorIndex == WdColorIndex.wdRed)
+          else if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[2].Range.Words[3].Font).ColorIndex == WdColorIndex.wdRed)
           {
             ++score;
             MaintenanceRunner.MarkCheck(1580, true, false);
@@ -179,7 +179,7 @@ public partial class DocumentFormatChecker
           else
           {
             MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), MaintenanceRunner.ColorName(-16776961, false));
-            MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), MaintenanceRunner.ColorName((int) ((_Font) ((_Document) WordSession.ActiveDocument).Paragraphs[2].Range.Words[3].Font).Color, false));
+            MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), MaintenanceRunner.ColorName((int) ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[2].Range.Words[3].Font).Color, false));
             string str = MaintenanceRunner.GetCheckMessage(1580, true, false, -1);
             errors = errors + str + Environment.NewLine;
           }
@@ -194,14 +194,14 @@ public partial class DocumentFormatChecker
           errors += MaintenanceRunner.GetCheckMessage(1578, false, false, -1);
         }
         found = false;
-        for (k = 1; k <= ((_Document) WordSession.ActiveDocument).Paragraphs.Count; ++k)
+        for (k = 1; k <= ((_Document) MissingArgs.ActiveDocument).Paragraphs.Count; ++k)
         {
-          paragraphText = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((_Document) WordSession.ActiveDocument).Paragraphs[k].Range.Text.ToString(), false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
+          paragraphText = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Text.ToString(), false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
           // && binds tighter than ||. The first text only counts in the first mode, the other two
           // texts count in any mode, and in the mode 17179 branch the condition is true for the
           // first paragraph. In that mode, found is true whenever the document has at least one
           // paragraph.
-          if (paragraphText.ToLower() == StringTable.Decode(1125270).ToLower() && AppConfig2.Mode == StringTable.Decode(1986) || paragraphText.ToLower() == StringTable.Decode(1125526).ToLower() || paragraphText.ToLower() == StringTable.Decode(1125782).ToLower() || AppConfig2.Mode == StringTable.Decode(17179))
+          if (paragraphText.ToLower() == StringTable.Decode(1125270).ToLower() && StateHolder.Mode == StringTable.Decode(1986) || paragraphText.ToLower() == StringTable.Decode(1125526).ToLower() || paragraphText.ToLower() == StringTable.Decode(1125782).ToLower() || StateHolder.Mode == StringTable.Decode(17179))
           {
             found = true;
             break;
@@ -210,11 +210,11 @@ public partial class DocumentFormatChecker
         if (found)
         {
           MaintenanceRunner.MarkCheck(1584, true, false);
-          if (AppConfig2.Mode != StringTable.Decode(17179))
+          if (StateHolder.Mode != StringTable.Decode(17179))
           {
             // Bold is -1 when set, 0 when clear and wdUndefined when mixed. "!= 0" therefore also
             // passes a partly bold word.
-            if (((_Font) ((_Document) WordSession.ActiveDocument).Paragraphs[k].Range.Words[1].Font).Bold != 0)
+            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[1].Font).Bold != 0)
             {
               ++score;
               MaintenanceRunner.MarkCheck(1582, true, false);
@@ -227,9 +227,9 @@ public partial class DocumentFormatChecker
             bool flag = false;
             // Any bold word in paragraph 3 whose trimmed text equals the expected word passes. Its
             // position in the paragraph does not matter.
-            for (int index = 1; index <= ((_Document) WordSession.ActiveDocument).Paragraphs[3].Range.Words.Count; ++index)
+            for (int index = 1; index <= ((_Document) MissingArgs.ActiveDocument).Paragraphs[3].Range.Words.Count; ++index)
             {
-              if (((_Font) ((_Document) WordSession.ActiveDocument).Paragraphs[3].Range.Words[index].Font).Bold != 0 && ((_Document) WordSession.ActiveDocument).Paragraphs[3].Range.Words[index].Text.Trim() == StringTable.Decode(1126212))
+              if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[3].Range.Words[index].Font).Bold != 0 && ((_Document) MissingArgs.ActiveDocument).Paragraphs[3].Range.Words[index].Text.Trim() == StringTable.Decode(1126212))
                 flag = true;
             }
             if (flag)
@@ -240,12 +240,12 @@ public partial class DocumentFormatChecker
             else
               errors += MaintenanceRunner.GetCheckMessage(1582, false, false, -1);
           }
-          if (AppConfig2.Mode != StringTable.Decode(17179))
+          if (StateHolder.Mode != StringTable.Decode(17179))
           {
             // Words[n] depends on Word's word splitting, where punctuation counts as its own word.
             // Changing the expected text shifts these positions. The paragraph must have at least
             // 16 words, because the index is not checked here.
-            if (((_Document) WordSession.ActiveDocument).Paragraphs[k].Range.Words[13].HighlightColorIndex == WdColorIndex.wdYellow || ((_Document) WordSession.ActiveDocument).Paragraphs[k].Range.Words[16].HighlightColorIndex == WdColorIndex.wdYellow)
+            if (((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[13].HighlightColorIndex == WdColorIndex.wdYellow || ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[16].HighlightColorIndex == WdColorIndex.wdYellow)
             {
               ++score;
               MaintenanceRunner.MarkCheck(1583, true, false);
@@ -256,11 +256,11 @@ public partial class DocumentFormatChecker
           else
           {
             bool flag = false;
-            for (int index = 1; index <= ((_Document) WordSession.ActiveDocument).Paragraphs[3].Range.Words.Count; ++index)
+            for (int index = 1; index <= ((_Document) MissingArgs.ActiveDocument).Paragraphs[3].Range.Words.Count; ++index)
             {
               // Here the word is matched by text, so highlight is accepted wherever that word sits
               // in paragraph 3.
-              if (((_Document) WordSession.ActiveDocument).Paragraphs[3].Range.Words[index].Text.Trim() == StringTable.Decode(1126223) && ((_Document) WordSession.ActiveDocument).Paragraphs[3].Range.Words[index].HighlightColorIndex == WdColorIndex.wdYellow)
+              if (((_Document) MissingArgs.ActiveDocument).Paragraphs[3].Range.Words[index].Text.Trim() == StringTable.Decode(1126223) && ((_Document) MissingArgs.ActiveDocument).Paragraphs[3].Range.Words[index].HighlightColorIndex == WdColorIndex.wdYellow)
                 flag = true;
             }
             if (flag)
@@ -279,12 +279,12 @@ public partial class DocumentFormatChecker
           errors += MaintenanceRunner.GetCheckMessage(1582, false, false, -1);
         }
         found = false;
-        for (k = 1; k <= ((_Document) WordSession.ActiveDocument).Paragraphs.Count; ++k)
+        for (k = 1; k <= ((_Document) MissingArgs.ActiveDocument).Paragraphs.Count; ++k)
         {
-          paragraphText = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((_Document) WordSession.ActiveDocument).Paragraphs[k].Range.Text.ToString(), false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
+          paragraphText = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Text.ToString(), false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
           // Same precedence as the earlier search. The first two texts require the first mode, the
           // third is accepted in any mode, and the mode 17179 branch matches the first paragraph.
-          if ((paragraphText.ToLower() == StringTable.Decode(1126236).ToLower() || paragraphText.ToLower() == StringTable.Decode(1126530).ToLower()) && AppConfig2.Mode == StringTable.Decode(1986) || paragraphText.ToLower() == StringTable.Decode(1126824).ToLower() || AppConfig2.Mode == StringTable.Decode(17179))
+          if ((paragraphText.ToLower() == StringTable.Decode(1126236).ToLower() || paragraphText.ToLower() == StringTable.Decode(1126530).ToLower()) && StateHolder.Mode == StringTable.Decode(1986) || paragraphText.ToLower() == StringTable.Decode(1126824).ToLower() || StateHolder.Mode == StringTable.Decode(17179))
           {
             found = true;
             break;
@@ -293,9 +293,9 @@ public partial class DocumentFormatChecker
         if (found)
         {
           MaintenanceRunner.MarkCheck(2500, true, false);
-          if (AppConfig2.Mode != StringTable.Decode(17179))
+          if (StateHolder.Mode != StringTable.Decode(17179))
           {
-            if (((_Font) ((_Document) WordSession.ActiveDocument).Paragraphs[k].Range.Words[1].Font).Italic != 0)
+            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[1].Font).Italic != 0)
             {
               ++score;
               MaintenanceRunner.MarkCheck(1585, true, false);
@@ -306,9 +306,9 @@ public partial class DocumentFormatChecker
           else
           {
             bool flag = false;
-            for (int index = 1; index <= ((_Document) WordSession.ActiveDocument).Paragraphs[3].Range.Words.Count; ++index)
+            for (int index = 1; index <= ((_Document) MissingArgs.ActiveDocument).Paragraphs[3].Range.Words.Count; ++index)
             {
-              if (((_Font) ((_Document) WordSession.ActiveDocument).Paragraphs[3].Range.Words[index].Font).Italic != 0 && ((_Document) WordSession.ActiveDocument).Paragraphs[3].Range.Words[index].Text.Trim() == StringTable.Decode(1127246))
+              if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[3].Range.Words[index].Font).Italic != 0 && ((_Document) MissingArgs.ActiveDocument).Paragraphs[3].Range.Words[index].Text.Trim() == StringTable.Decode(1127246))
                 flag = true;
             }
             if (flag)
@@ -319,11 +319,11 @@ public partial class DocumentFormatChecker
             else
               errors += MaintenanceRunner.GetCheckMessage(1585, false, false, -1);
           }
-          if (AppConfig2.Mode != StringTable.Decode(17179))
+          if (StateHolder.Mode != StringTable.Decode(17179))
           {
             // When ChartType is 10001, this check passes regardless of the document. Words[10]
             // counts only in the first mode, while Words[8] counts in every mode except 17179.
-            if (((_Font) ((_Document) WordSession.ActiveDocument).Paragraphs[k].Range.Words[10].Font).SmallCaps != 0 && AppConfig2.Mode == StringTable.Decode(1986) || ((_Font) ((_Document) WordSession.ActiveDocument).Paragraphs[k].Range.Words[8].Font).SmallCaps != 0 || AppConfig2.ChartType == 10001)
+            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[10].Font).SmallCaps != 0 && StateHolder.Mode == StringTable.Decode(1986) || ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[8].Font).SmallCaps != 0 || StateHolder.ChartType == 10001)
             {
               ++score;
               MaintenanceRunner.MarkCheck(1586, true, false);
@@ -335,7 +335,7 @@ public partial class DocumentFormatChecker
           {
             // Paragraph 3 must have at least 57 words. The later checks in this mode reach word
             // 75.
-            if (((_Font) ((_Document) WordSession.ActiveDocument).Paragraphs[3].Range.Words[57].Font).SmallCaps != 0 && AppConfig2.Mode == StringTable.Decode(17179))
+            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[3].Range.Words[57].Font).SmallCaps != 0 && StateHolder.Mode == StringTable.Decode(17179))
             {
               ++score;
               MaintenanceRunner.MarkCheck(1586, true, false);
@@ -343,11 +343,11 @@ public partial class DocumentFormatChecker
             else
               errors += MaintenanceRunner.GetCheckMessage(1586, false, false, -1);
           }
-          if (AppConfig2.Mode != StringTable.Decode(17179))
+          if (StateHolder.Mode != StringTable.Decode(17179))
           {
             // The subscript and superscript checks use adjacent words (27/28 and 28/29). Inserting
             // a word before them shifts both pairs.
-            if (((_Font) ((_Document) WordSession.ActiveDocument).Paragraphs[k].Range.Words[27].Font).Subscript != 0 && AppConfig2.Mode == StringTable.Decode(1986) || ((_Font) ((_Document) WordSession.ActiveDocument).Paragraphs[k].Range.Words[28].Font).Subscript != 0)
+            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[27].Font).Subscript != 0 && StateHolder.Mode == StringTable.Decode(1986) || ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[28].Font).Subscript != 0)
             {
               ++score;
               MaintenanceRunner.MarkCheck(1587, true, false);
@@ -355,16 +355,16 @@ public partial class DocumentFormatChecker
             else
               errors += MaintenanceRunner.GetCheckMessage(1587, false, false, -1);
           }
-          else if (((_Font) ((_Document) WordSession.ActiveDocument).Paragraphs[3].Range.Words[74].Font).Subscript != 0)
+          else if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[3].Range.Words[74].Font).Subscript != 0)
           {
             ++score;
             MaintenanceRunner.MarkCheck(1587, true, false);
           }
           else
             errors += MaintenanceRunner.GetCheckMessage(1587, false, false, -1);
-          if (AppConfig2.Mode != StringTable.Decode(17179))
+          if (StateHolder.Mode != StringTable.Decode(17179))
           {
-            if (((_Font) ((_Document) WordSession.ActiveDocument).Paragraphs[k].Range.Words[28].Font).Superscript != 0 && AppConfig2.Mode == StringTable.Decode(1986) || ((_Font) ((_Document) WordSession.ActiveDocument).Paragraphs[k].Range.Words[29].Font).Superscript != 0)
+            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[28].Font).Superscript != 0 && StateHolder.Mode == StringTable.Decode(1986) || ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[29].Font).Superscript != 0)
             {
               ++score;
               MaintenanceRunner.MarkCheck(1588, true, false);
@@ -372,18 +372,18 @@ public partial class DocumentFormatChecker
             else
               errors += MaintenanceRunner.GetCheckMessage(1588, false, false, -1);
           }
-          else if (((_Font) ((_Document) WordSession.ActiveDocument).Paragraphs[3].Range.Words[75].Font).Superscript != 0)
+          else if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[3].Range.Words[75].Font).Superscript != 0)
           {
             ++score;
             MaintenanceRunner.MarkCheck(1588, true, false);
           }
           else
             errors += MaintenanceRunner.GetCheckMessage(1588, false, false, -1);
-          if (AppConfig2.Mode != StringTable.Decode(17179))
+          if (StateHolder.Mode != StringTable.Decode(17179))
           {
             // Single and double underline are checked on consecutive words: 30/31 in the first
             // mode and 18/19 otherwise. Exact enum equality means any other underline style fails.
-            if (((_Font) ((_Document) WordSession.ActiveDocument).Paragraphs[k].Range.Words[30].Font).Underline == WdUnderline.wdUnderlineSingle && AppConfig2.Mode == StringTable.Decode(1986) || ((_Font) ((_Document) WordSession.ActiveDocument).Paragraphs[k].Range.Words[18].Font).Underline == WdUnderline.wdUnderlineSingle)
+            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[30].Font).Underline == WdUnderline.wdUnderlineSingle && StateHolder.Mode == StringTable.Decode(1986) || ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[18].Font).Underline == WdUnderline.wdUnderlineSingle)
             {
               ++score;
               MaintenanceRunner.MarkCheck(1589, true, false);
@@ -391,18 +391,18 @@ public partial class DocumentFormatChecker
             else
               errors += MaintenanceRunner.GetCheckMessage(1589, false, false, -1);
           }
-          else if (((_Font) ((_Document) WordSession.ActiveDocument).Paragraphs[3].Range.Words[62].Font).Underline == WdUnderline.wdUnderlineSingle)
+          else if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[3].Range.Words[62].Font).Underline == WdUnderline.wdUnderlineSingle)
           {
             ++score;
             MaintenanceRunner.MarkCheck(1589, true, false);
           }
           else
             errors += MaintenanceRunner.GetCheckMessage(1589, false, false, -1);
-          if (AppConfig2.Mode != StringTable.Decode(17179))
+          if (StateHolder.Mode != StringTable.Decode(17179))
           {
             // As with small caps, ChartType 10001 passes the double-underline check
             // unconditionally.
-            if (((_Font) ((_Document) WordSession.ActiveDocument).Paragraphs[k].Range.Words[31].Font).Underline == WdUnderline.wdUnderlineDouble && AppConfig2.Mode == StringTable.Decode(1986) || ((_Font) ((_Document) WordSession.ActiveDocument).Paragraphs[k].Range.Words[19].Font).Underline == WdUnderline.wdUnderlineDouble || AppConfig2.ChartType == 10001)
+            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[31].Font).Underline == WdUnderline.wdUnderlineDouble && StateHolder.Mode == StringTable.Decode(1986) || ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[19].Font).Underline == WdUnderline.wdUnderlineDouble || StateHolder.ChartType == 10001)
             {
               ++score;
               MaintenanceRunner.MarkCheck(1590, true, false);
@@ -410,7 +410,7 @@ public partial class DocumentFormatChecker
             else
               errors += MaintenanceRunner.GetCheckMessage(1590, false, false, -1);
           }
-          else if (((_Font) ((_Document) WordSession.ActiveDocument).Paragraphs[3].Range.Words[63].Font).Underline == WdUnderline.wdUnderlineDouble)
+          else if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[3].Range.Words[63].Font).Underline == WdUnderline.wdUnderlineDouble)
           {
             ++score;
             MaintenanceRunner.MarkCheck(1590, true, false);
@@ -434,31 +434,31 @@ public partial class DocumentFormatChecker
         errors = MaintenanceRunner.AppendOpenError(errors, ref MaintenanceRunner.SharedFlags);
       // A second file is opened into the same shared reference, so the later print works on that
       // document, not the graded one.
-      bool reopened = OpenDocument(ref WordSession.ActiveDocument, AppConfig2.BasePath2 + StringTable.Decode(1500512) + MaintenanceRunner.Iif(UseAlternateWorkbookA || HideComments || (IncludeNotes || CompactOutput), StringTable.Decode(367282), ""));
+      bool reopened = OpenDocument(ref MissingArgs.ActiveDocument, StateHolder.BasePath2 + StringTable.Decode(1500512) + MaintenanceRunner.Iif(UseAlternateWorkbookA || HideComments || (IncludeNotes || CompactOutput), StringTable.Decode(367282), ""));
       // A locked session always yields 0, whatever was counted. It also blocks the full-marks
       // branch below.
-      if (WordSession.Overrides.Locked)
+      if (MissingArgs.Overrides.Locked)
         score = 0;
       // Results are saved or printed only for this kind or in batch runs. Otherwise the counted
       // score is returned and nothing is recorded.
-      if (AppConfig2.Kind2 == StringTable.Decode(175247) || AppConfig2.IsBatch)
+      if (StateHolder.Kind2 == StringTable.Decode(175247) || StateHolder.IsBatch)
       {
         // With no errors, the counted score is discarded and replaced by the entry's MaxScore. The
         // stored text is the score followed by the empty error text.
-        if (errors == "" && !WordSession.Overrides.Locked)
+        if (errors == "" && !MissingArgs.Overrides.Locked)
         {
           MaintenanceRunner.CloseOfficeSessions();
-          score = DynamicBinder.Entries[AppConfig2.ActiveIndex].MaxScore;
+          score = DynamicBinder.Entries[StateHolder.ActiveIndex].MaxScore;
           // If saving the result fails, 0 is returned even though every check passed.
-          if (ResultReporter.SaveResult(taskIndex, score, score.ToString() + errors))
+          if (ResultReporter.Report(taskIndex, score, score.ToString() + errors))
             return score;
           return 0;
         }
         // Any run with errors, or a locked one, goes to printing with the partial score and the
         // accumulated messages.
         errors = MaintenanceRunner.AppendOpenError(errors, ref MaintenanceRunner.SharedFlags);
-        object oSafeArrayApp = WordSession.WordApp;
-        object oSafeArrayWork = WordSession.ActiveDocument;
+        object oSafeArrayApp = MissingArgs.WordApp;
+        object oSafeArrayWork = MissingArgs.ActiveDocument;
         MaintenanceRunner.PrintDocument(ref oSafeArrayApp, ref oSafeArrayWork, errors, score, true, true);
         // Office sessions are closed only after printing, because PrintDocument uses the open
         // application and document.

@@ -311,7 +311,7 @@ namespace Validation
     {
      MaintenanceRunner.CloseOfficeSessions();
      e=DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
-     if(ResultReporter.SaveResult(questionId,e,e.ToString()+errors))
+     if(ResultReporter.Report(questionId,e,e.ToString()+errors))
      {
       return e;
      }

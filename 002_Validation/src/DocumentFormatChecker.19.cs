@@ -16,12 +16,12 @@ namespace Validation
             int score = 0;
             string sourceName;
             string resultName;
-            if (AppConfig2.Mode == StringTable.Decode(0x7c2))
+            if (StateHolder.Mode == StringTable.Decode(0x7c2))
             {
                 sourceName = StringTable.Decode(0x3f973);
                 resultName = StringTable.Decode(0x8e3c);
             }
-            else if (AppConfig2.Mode == StringTable.Decode(0x431b))
+            else if (StateHolder.Mode == StringTable.Decode(0x431b))
             {
                 sourceName = StringTable.Decode(0x168883);
                 resultName = StringTable.Decode(0x8e5f);
@@ -32,14 +32,14 @@ namespace Validation
                 resultName = StringTable.Decode(0x8e4e);
             }
             MemoryCleaner.Refresh();
-            if (OpenDocument(ref WordSession.Document, AppConfig2.BasePath2 + StringTable.Decode(0x2a0d3) + sourceName + MaintenanceRunner.Choose((UseAlternateWorkbookA || HideComments) || (IncludeNotes || CompactOutput), StringTable.Decode(0x59ab2), "")))
+            if (OpenDocument(ref MissingArgs.Document, StateHolder.BasePath2 + StringTable.Decode(0x2a0d3) + sourceName + MaintenanceRunner.Choose((UseAlternateWorkbookA || HideComments) || (IncludeNotes || CompactOutput), StringTable.Decode(0x59ab2), "")))
             {
                 try
                 {
                     // The opened document is saved twice, once to a backup path and once under the
                     // result name. Any exception from either save is swallowed, so grading goes on
                     // from the document still open.
-                    object backupPath = AppConfig2.BasePath2 + StringTable.Decode(0x16e591);
+                    object backupPath = StateHolder.BasePath2 + StringTable.Decode(0x16e591);
                     // SaveAs takes every argument by ref, so each optional one is passed as
                     // Type.Missing to keep Word's default.
                     object fileFormat = System.Type.Missing;
@@ -57,8 +57,8 @@ namespace Validation
                     object allowSubstitutions = System.Type.Missing;
                     object lineEnding = System.Type.Missing;
                     object addBiDiMarks = System.Type.Missing;
-                    ((_Document)WordSession.Document).SaveAs(ref backupPath, ref fileFormat, ref lockComments, ref password, ref addToRecentFiles, ref writePassword, ref readOnlyRecommended, ref embedTrueTypeFonts, ref saveNativePictureFormat, ref saveFormsData, ref saveAsAOCELetter, ref encoding, ref insertLineBreaks, ref allowSubstitutions, ref lineEnding, ref addBiDiMarks);
-                    object resultPath = AppConfig2.BasePath2 + StringTable.Decode(0x2a0d3) + resultName;
+                    ((_Document)MissingArgs.Document).SaveAs(ref backupPath, ref fileFormat, ref lockComments, ref password, ref addToRecentFiles, ref writePassword, ref readOnlyRecommended, ref embedTrueTypeFonts, ref saveNativePictureFormat, ref saveFormsData, ref saveAsAOCELetter, ref encoding, ref insertLineBreaks, ref allowSubstitutions, ref lineEnding, ref addBiDiMarks);
+                    object resultPath = StateHolder.BasePath2 + StringTable.Decode(0x2a0d3) + resultName;
                     fileFormat = System.Type.Missing;
                     lockComments = System.Type.Missing;
                     password = System.Type.Missing;
@@ -74,19 +74,19 @@ namespace Validation
                     allowSubstitutions = System.Type.Missing;
                     lineEnding = System.Type.Missing;
                     addBiDiMarks = System.Type.Missing;
-                    ((_Document)WordSession.Document).SaveAs(ref resultPath, ref fileFormat, ref lockComments, ref password, ref addToRecentFiles, ref writePassword, ref readOnlyRecommended, ref embedTrueTypeFonts, ref saveNativePictureFormat, ref saveFormsData, ref saveAsAOCELetter, ref encoding, ref insertLineBreaks, ref allowSubstitutions, ref lineEnding, ref addBiDiMarks);
+                    ((_Document)MissingArgs.Document).SaveAs(ref resultPath, ref fileFormat, ref lockComments, ref password, ref addToRecentFiles, ref writePassword, ref readOnlyRecommended, ref embedTrueTypeFonts, ref saveNativePictureFormat, ref saveFormsData, ref saveAsAOCELetter, ref encoding, ref insertLineBreaks, ref allowSubstitutions, ref lineEnding, ref addBiDiMarks);
                 }
                 catch
                 {
                 }
                 // PrepareDocument runs after the saves, so the copies on disk hold the document as
                 // it was opened.
-                bool ignoreCorruption = PrepareDocument(ref WordSession.Document);
+                bool ignoreCorruption = PrepareDocument(ref MissingArgs.Document);
                 score = 0;
                 failures = "";
                 // With ChartType 0x2711, a page wider than it is tall also counts as landscape,
                 // whatever the Orientation property reports.
-                if ((((_Document)WordSession.Document).PageSetup.Orientation == WdOrientation.wdOrientLandscape) || ((AppConfig2.ChartType == 0x2711) && (((_Document)WordSession.Document).PageSetup.PageWidth > ((_Document)WordSession.Document).PageSetup.PageHeight)))
+                if ((((_Document)MissingArgs.Document).PageSetup.Orientation == WdOrientation.wdOrientLandscape) || ((StateHolder.ChartType == 0x2711) && (((_Document)MissingArgs.Document).PageSetup.PageWidth > ((_Document)MissingArgs.Document).PageSetup.PageHeight)))
                 {
                     score++;
                     MaintenanceRunner.SetCheckResult(0xac6, true, false);
@@ -98,7 +98,7 @@ namespace Validation
                 // With ChartType 0x2711, a first paragraph whose SpaceBefore is within 20 points
                 // of 175 also passes. For example, 160 passes because |160 - 175| = 15 < 20, and
                 // 150 fails because the gap is 25.
-                if ((((_Document)WordSession.Document).PageSetup.VerticalAlignment == WdVerticalAlignment.wdAlignVerticalCenter) || ((AppConfig2.ChartType == 0x2711) && (((double) System.Math.Abs((float) (((_Document)WordSession.Document).Paragraphs[1].SpaceBefore - 175f)))) < ((double) 20f)))
+                if ((((_Document)MissingArgs.Document).PageSetup.VerticalAlignment == WdVerticalAlignment.wdAlignVerticalCenter) || ((StateHolder.ChartType == 0x2711) && (((double) System.Math.Abs((float) (((_Document)MissingArgs.Document).Paragraphs[1].SpaceBefore - 175f)))) < ((double) 20f)))
                 {
                     score++;
                     MaintenanceRunner.SetCheckResult(0x69c, true, false);
@@ -110,11 +110,11 @@ namespace Validation
                 // Size and alignment are checked only when there is exactly one paragraph.
                 // Otherwise only the paragraph-count failure is added, and neither title point is
                 // scored.
-                if (((_Document)WordSession.Document).Paragraphs.Count == 1)
+                if (((_Document)MissingArgs.Document).Paragraphs.Count == 1)
                 {
                     MaintenanceRunner.SetCheckResult(0x69f, true, false);
                     // The title must be at least 70 points; 70.0 itself passes.
-                    if (((double) ((_Font) ((_Document)WordSession.Document).Paragraphs[1].Range.Font).Size) >= 70.0)
+                    if (((double) ((_Font) ((_Document)MissingArgs.Document).Paragraphs[1].Range.Font).Size) >= 70.0)
                     {
                         score++;
                         MaintenanceRunner.SetCheckResult(0x69d, true, false);
@@ -123,7 +123,7 @@ namespace Validation
                     {
                         failures = failures + MaintenanceRunner.GetFailureText(0x69d, false, false, -1);
                     }
-                    if (((_ParagraphFormat) ((_Document)WordSession.Document).Paragraphs[1].Format).Alignment == WdParagraphAlignment.wdAlignParagraphCenter)
+                    if (((_ParagraphFormat) ((_Document)MissingArgs.Document).Paragraphs[1].Format).Alignment == WdParagraphAlignment.wdAlignParagraphCenter)
                     {
                         score++;
                         MaintenanceRunner.SetCheckResult(0x69e, true, false);
@@ -146,19 +146,19 @@ namespace Validation
             }
             // The other document is reopened on every path, including after an open failure,
             // before the result is decided.
-            bool reopened = OpenDocument(ref WordSession.Document, AppConfig2.BasePath2 + StringTable.Decode(0x16e560) + MaintenanceRunner.Choose((UseAlternateWorkbookA || HideComments) || (IncludeNotes || CompactOutput), StringTable.Decode(0x59ab2), ""));
+            bool reopened = OpenDocument(ref MissingArgs.Document, StateHolder.BasePath2 + StringTable.Decode(0x16e560) + MaintenanceRunner.Choose((UseAlternateWorkbookA || HideComments) || (IncludeNotes || CompactOutput), StringTable.Decode(0x59ab2), ""));
             // A locked override zeroes the score and blocks the full-score path, so a print report
             // follows even with no failures.
-            if (WordSession.Overrides.Locked)
+            if (MissingArgs.Overrides.Locked)
             {
                 score = 0;
             }
-            if ((AppConfig2.Kind2 == StringTable.Decode(0x2ac8f)) || AppConfig2.IsBatch)
+            if ((StateHolder.Kind2 == StringTable.Decode(0x2ac8f)) || StateHolder.IsBatch)
             {
-                if ((failures == "") && !WordSession.Overrides.Locked)
+                if ((failures == "") && !MissingArgs.Overrides.Locked)
                 {
                     MaintenanceRunner.CloseOfficeSessions();
-                    score = DynamicBinder.Entries[AppConfig2.ActiveIndex].MaxScore;
+                    score = DynamicBinder.Entries[StateHolder.ActiveIndex].MaxScore;
                     // On a full pass the score is reported with an empty failure string appended.
                     // If the report is refused, 0 is returned instead of MaxScore.
                     if (ResultReporter.Report(taskId, score, score + failures))
@@ -170,8 +170,8 @@ namespace Validation
                 // Failures are sent through BuildErrorText before printing. On the open-failure
                 // path this runs a second time on text it already built.
                 failures = MaintenanceRunner.BuildErrorText(failures, ref MaintenanceRunner.SharedFlags);
-                object application = WordSession.Application;
-                object document = WordSession.Document;
+                object application = MissingArgs.Application;
+                object document = MissingArgs.Document;
                 // Word is closed only after the report prints from the still-open document.
                 MaintenanceRunner.PrintDocument(ref application, ref document, failures, score, true, true);
                 MaintenanceRunner.CloseOfficeSessions();
@@ -189,11 +189,11 @@ namespace Validation
             string failures = "";
             int score = 0;
             string sourceName;
-            if (AppConfig2.Mode == StringTable.Decode(0x7c2))
+            if (StateHolder.Mode == StringTable.Decode(0x7c2))
             {
                 sourceName = StringTable.Decode(0x3f973);
             }
-            else if (AppConfig2.Mode == StringTable.Decode(0x431b))
+            else if (StateHolder.Mode == StringTable.Decode(0x431b))
             {
                 sourceName = StringTable.Decode(0x168883);
             }
@@ -203,19 +203,19 @@ namespace Validation
             }
             string fieldText = "";
             MemoryCleaner.Refresh();
-            if (OpenDocument(ref WordSession.Document, AppConfig2.BasePath2 + StringTable.Decode(0x2a0d3) + sourceName + MaintenanceRunner.Choose((UseAlternateWorkbookA || HideComments) || (IncludeNotes || CompactOutput), StringTable.Decode(0x59ab2), "")))
+            if (OpenDocument(ref MissingArgs.Document, StateHolder.BasePath2 + StringTable.Decode(0x2a0d3) + sourceName + MaintenanceRunner.Choose((UseAlternateWorkbookA || HideComments) || (IncludeNotes || CompactOutput), StringTable.Decode(0x59ab2), "")))
             {
-                PrepareDocument(ref WordSession.Document);
+                PrepareDocument(ref MissingArgs.Document);
                 score = 0;
                 failures = "";
                 // Header text is cleaned, stripped of every space, and has one substring replaced
                 // before the comparisons below. Each comparison lowercases both sides, so the
                 // header match ignores case.
-                fieldText = MaintenanceRunner.ReplaceText(MaintenanceRunner.CleanText(((_Document)WordSession.Document).Sections[1].get_Headers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Text, false), MaintenanceRunner.Chr(0x20).ToString(), "", 1, -1, 1).Replace(StringTable.Decode(0x1665bd), StringTable.Decode(0x4064));
+                fieldText = MaintenanceRunner.ReplaceText(MaintenanceRunner.CleanText(((_Document)MissingArgs.Document).Sections[1].get_Headers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Text, false), MaintenanceRunner.Chr(0x20).ToString(), "", 1, -1, 1).Replace(StringTable.Decode(0x1665bd), StringTable.Decode(0x4064));
                 // Each accepted header text applies only to its own Mode, except the 0x174f49
                 // text, which is accepted in any Mode. The repeated terms do not change the
                 // result.
-                if (((fieldText.ToLower() == StringTable.Decode(0x174f0a).ToLower()) && (AppConfig2.Mode == StringTable.Decode(0x7c2))) || (((fieldText.ToLower() == StringTable.Decode(0x174f0a).ToLower()) && (AppConfig2.Mode == StringTable.Decode(0x7c2))) || ((((fieldText.ToLower() == StringTable.Decode(0x174f49).ToLower()) || ((fieldText.ToLower() == StringTable.Decode(0x174f49).ToLower()) || ((fieldText.ToLower() == StringTable.Decode(0x10be03).ToLower()) && (AppConfig2.Mode == StringTable.Decode(0x431b)))))))))
+                if (((fieldText.ToLower() == StringTable.Decode(0x174f0a).ToLower()) && (StateHolder.Mode == StringTable.Decode(0x7c2))) || (((fieldText.ToLower() == StringTable.Decode(0x174f0a).ToLower()) && (StateHolder.Mode == StringTable.Decode(0x7c2))) || ((((fieldText.ToLower() == StringTable.Decode(0x174f49).ToLower()) || ((fieldText.ToLower() == StringTable.Decode(0x174f49).ToLower()) || ((fieldText.ToLower() == StringTable.Decode(0x10be03).ToLower()) && (StateHolder.Mode == StringTable.Decode(0x431b)))))))))
                 {
                     score++;
                     MaintenanceRunner.SetCheckResult(0x6a6, true, false);
@@ -226,23 +226,23 @@ namespace Validation
                 }
                 // One footer field is required, or two with ChartType 0x2711. Counts 0 and 2+ fall
                 // to the branches below, so exactly one failure among 0x6a7-0x6a9 is recorded.
-                if ((((_Document)WordSession.Document).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields.Count == 1) || ((((_Document)WordSession.Document).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields.Count == 2) && (AppConfig2.ChartType == 0x2711)))
+                if ((((_Document)MissingArgs.Document).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields.Count == 1) || ((((_Document)MissingArgs.Document).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields.Count == 2) && (StateHolder.ChartType == 0x2711)))
                 {
                     // When the count is right, the count-related criteria are marked passed, and
                     // only 0x6a7, the field content, is still scored.
                     MaintenanceRunner.SetCheckResult(0x6a8, true, true);
                     MaintenanceRunner.SetCheckResult(0x6a9, true, true);
-                    if (AppConfig2.ChartType != 0x2711)
+                    if (StateHolder.ChartType != 0x2711)
                     {
                         // With one field, its code is stripped of spaces and its double quotes are
                         // replaced before the substring checks. This lets minor differences in
                         // spacing and quoting still pass.
-                        fieldText = MaintenanceRunner.ReplaceText(MaintenanceRunner.CleanText(((_Document)WordSession.Document).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields[1].Code.Text, false), MaintenanceRunner.Chr(0x20).ToString(), "", 1, -1, 1);
+                        fieldText = MaintenanceRunner.ReplaceText(MaintenanceRunner.CleanText(((_Document)MissingArgs.Document).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields[1].Code.Text, false), MaintenanceRunner.Chr(0x20).ToString(), "", 1, -1, 1);
                         fieldText = MaintenanceRunner.ReplaceText(fieldText, MaintenanceRunner.Chr(0x22).ToString(), StringTable.Decode(0x7d7f), 1, -1, 1);
                         // Several of these patterns are accepted in any Mode. Because this branch
                         // is entered only when ChartType is not 0x2711, the trailing ChartType
                         // term never decides the result here.
-                        if (((fieldText.Contains(StringTable.Decode(0x174f98)) && (AppConfig2.Mode == StringTable.Decode(0x7c2))) || ((fieldText.Contains(StringTable.Decode(0x174fb9)) || (fieldText.Contains(StringTable.Decode(0x174fde)) || ((fieldText.Contains(StringTable.Decode(0x175001)) && (AppConfig2.Mode == StringTable.Decode(0x431b))) || (AppConfig2.ChartType == 0x2711)))))))
+                        if (((fieldText.Contains(StringTable.Decode(0x174f98)) && (StateHolder.Mode == StringTable.Decode(0x7c2))) || ((fieldText.Contains(StringTable.Decode(0x174fb9)) || (fieldText.Contains(StringTable.Decode(0x174fde)) || ((fieldText.Contains(StringTable.Decode(0x175001)) && (StateHolder.Mode == StringTable.Decode(0x431b))) || (StateHolder.ChartType == 0x2711)))))))
                         {
                             score++;
                             MaintenanceRunner.SetCheckResult(0x6a7, true, false);
@@ -256,7 +256,7 @@ namespace Validation
                     {
                         // With two fields, each code must match its expected text exactly, with no
                         // cleanup, case folding or space removal.
-                        if ((((_Document)WordSession.Document).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields[1].Code.Text == StringTable.Decode(0x1649ce)) && (((_Document)WordSession.Document).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields[2].Code.Text == StringTable.Decode(0x1649dc)))
+                        if ((((_Document)MissingArgs.Document).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields[1].Code.Text == StringTable.Decode(0x1649ce)) && (((_Document)MissingArgs.Document).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields[2].Code.Text == StringTable.Decode(0x1649dc)))
                         {
                             score++;
                             MaintenanceRunner.SetCheckResult(0x6a7, true, false);
@@ -267,7 +267,7 @@ namespace Validation
                         }
                     }
                 }
-                else if (((_Document)WordSession.Document).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields.Count == 0)
+                else if (((_Document)MissingArgs.Document).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields.Count == 0)
                 {
                     MaintenanceRunner.SetCheckResult(0x6a7, true, true);
                     MaintenanceRunner.SetCheckResult(0x6a9, true, true);
@@ -286,16 +286,16 @@ namespace Validation
             {
                 failures = MaintenanceRunner.BuildErrorText(failures, ref MaintenanceRunner.SharedFlags);
             }
-            if (WordSession.Overrides.Locked)
+            if (MissingArgs.Overrides.Locked)
             {
                 score = 0;
             }
-            if ((AppConfig2.Kind2 == StringTable.Decode(0x2ac8f)) || AppConfig2.IsBatch)
+            if ((StateHolder.Kind2 == StringTable.Decode(0x2ac8f)) || StateHolder.IsBatch)
             {
-                if ((failures == "") && !WordSession.Overrides.Locked)
+                if ((failures == "") && !MissingArgs.Overrides.Locked)
                 {
                     MaintenanceRunner.CloseOfficeSessions();
-                    score = DynamicBinder.Entries[AppConfig2.ActiveIndex].MaxScore;
+                    score = DynamicBinder.Entries[StateHolder.ActiveIndex].MaxScore;
                     if (ResultReporter.Report(taskId, score, score + failures))
                     {
                         return score;
@@ -303,8 +303,8 @@ namespace Validation
                     return 0;
                 }
                 failures = MaintenanceRunner.BuildErrorText(failures, ref MaintenanceRunner.SharedFlags);
-                object application = WordSession.Application;
-                object document = WordSession.Document;
+                object application = MissingArgs.Application;
+                object document = MissingArgs.Document;
                 MaintenanceRunner.PrintDocument(ref application, ref document, failures, score, true, true);
                 MaintenanceRunner.CloseOfficeSessions();
                 return score;

@@ -14,13 +14,13 @@ namespace Validation{
             int p1 = 0;
 
             //Check for opened document
-            if (WordSession.WordApp.Documents.Count > 0)
+            if (MissingArgs.WordApp.Documents.Count > 0)
             {
                 //Check for document in Word
-                if (WordSession.CurrentDocument != null)
+                if (MissingArgs.CurrentDocument != null)
                 {
                     // check if the doc contains endnote
-                    if (WordSession.CurrentDocument.Endnotes.Count == 1)
+                    if (MissingArgs.CurrentDocument.Endnotes.Count == 1)
                     {
                         // p1 is the progress score handed to CheckAnswer, counting how many checks
                         // passed before the answer is reported; it is built step by step, so
@@ -31,15 +31,15 @@ namespace Validation{
                         // The endnote text is lower-cased and trimmed before comparison, so the
                         // variants only differ by wording; for the last three the en dash is
                         // removed first, which can leave a double space, as in "endnote 1  final".
-                        if (WordSession.CurrentDocument.Endnotes[
+                        if (MissingArgs.CurrentDocument.Endnotes[
                                     1].Range.Text.Trim().ToLower() == "endnote 1 –" ||
-                                WordSession.CurrentDocument.Endnotes[
+                                MissingArgs.CurrentDocument.Endnotes[
                                     1].Range.Text.Trim().ToLower() == "endnote 1" ||
-                                WordSession.CurrentDocument.Endnotes[
+                                MissingArgs.CurrentDocument.Endnotes[
                                     1].Range.Text.Trim().ToLower().Replace("–", "") == "endnote 1 final" ||
-                                WordSession.CurrentDocument.Endnotes[
+                                MissingArgs.CurrentDocument.Endnotes[
                                     1].Range.Text.Trim().ToLower().Replace("–", "") == "endnote 1 new" ||
-                                WordSession.CurrentDocument.Endnotes[
+                                MissingArgs.CurrentDocument.Endnotes[
                                     1].Range.Text.Trim().ToLower().Replace("–", "") == "existing copy")
                         {
                             p1++;
@@ -47,9 +47,9 @@ namespace Validation{
                             // With CheckParagraphCode set, the paragraph holding the endnote
                             // reference is checked for one of two codes and the preceding-word
                             // checks below are skipped entirely.
-                            if (AppConfig2.CheckParagraphCode == true)
+                            if (StateHolder.CheckParagraphCode == true)
                             {
-                                string ii = WordSession.CurrentDocument
+                                string ii = MissingArgs.CurrentDocument
                                     .Endnotes[1].Reference.Paragraphs[1].Range.Text;
                                 if (ii.Contains("/ IL18") || ii.Contains("IL/glo 0414/pcs"))
                                 {
@@ -57,34 +57,34 @@ namespace Validation{
                                     // for the endnote count, 1 for its text, 3 for the code).
                                     p1 += 3;
                                     //check font
-                                    if (ResultReporter.CheckAnswer(
+                                    if (ResultReporter.Report(
                                             questionId, p1, "Arial".ToLower()))
                                     {
                                         return 1;
                                     }
                                 }
                             }
-                            else if (WordSession.CurrentDocument.Endnotes[1]
+                            else if (MissingArgs.CurrentDocument.Endnotes[1]
                                          .Reference.Previous().Text == "EVER" ||
-                                     WordSession.CurrentDocument.Endnotes[1]
+                                     MissingArgs.CurrentDocument.Endnotes[1]
                                          .Reference.Previous().Text == "ANYTHING" ||
-                                     WordSession.CurrentDocument.Endnotes[1]
+                                     MissingArgs.CurrentDocument.Endnotes[1]
                                          .Reference.Previous().Text == "EXISTS")
                             {
                                 p1++;
-                                if (WordSession.CurrentDocument.Endnotes[1]
+                                if (MissingArgs.CurrentDocument.Endnotes[1]
                                         .Reference.Previous().Previous().Text == "reference" ||
-                                    WordSession.CurrentDocument.Endnotes[1]
+                                    MissingArgs.CurrentDocument.Endnotes[1]
                                         .Reference.Previous().Previous().Text == "TO" ||
-                                    WordSession.CurrentDocument.Endnotes[1]
+                                    MissingArgs.CurrentDocument.Endnotes[1]
                                         .Reference.Previous().Previous().Text == "ANY")
                                 {
                                     p1++;
-                                    if (WordSession.CurrentDocument.Endnotes[1]
+                                    if (MissingArgs.CurrentDocument.Endnotes[1]
                                             .Reference.Previous().Previous().Previous().Text == "other" ||
-                                        WordSession.CurrentDocument.Endnotes[1]
+                                        MissingArgs.CurrentDocument.Endnotes[1]
                                             .Reference.Previous().Previous().Previous().Text == "Arial" ||
-                                        WordSession.CurrentDocument.Endnotes[1]
+                                        MissingArgs.CurrentDocument.Endnotes[1]
                                             .Reference.Previous().Previous().Previous().Text == "EXECUTED")
                                     {
                                         p1++;
@@ -94,7 +94,7 @@ namespace Validation{
                                         if (ResultReporter
                                                 .CheckAnswer(
                                                     questionId, p1,
-                                                    WordSession.CurrentDocument
+                                                    MissingArgs.CurrentDocument
                                                         .Endnotes[1]
                                                         .Reference.Previous().Previous().Previous().Text.ToString().Trim()))
                                         {
@@ -118,24 +118,24 @@ namespace Validation{
             string documentPath = "";
             int p1 = 0;
 
-            // With chart type 10000 the document at WordSession.DocumentPath is opened afresh with
+            // With chart type 10000 the document at MissingArgs.DocumentPath is opened afresh with
             // the password, rather than using an already open one.
-            if (AppConfig2.ChartType == 10000)
+            if (StateHolder.ChartType == 10000)
             {
                 p1++;
                 try
                 {
                     //Open the blank
-                    WordSession.CurrentDocument =
-                        WordSession.WordApp.Documents
+                    MissingArgs.CurrentDocument =
+                        MissingArgs.WordApp.Documents
                             .Open(
-                                WordSession.DocumentPath,
+                                MissingArgs.DocumentPath,
                                 PasswordDocument: "notandy");
                     //Check if password protected
-                    if (WordSession.CurrentDocument.HasPassword)
+                    if (MissingArgs.CurrentDocument.HasPassword)
                     {
                         // A password-protected document scores only when it is not write reserved.
-                        switch (WordSession.CurrentDocument.WriteReserved)
+                        switch (MissingArgs.CurrentDocument.WriteReserved)
                         {
                             //check if not write reserved
                             case false:
@@ -145,7 +145,7 @@ namespace Validation{
                     }
 
                     //Check for expected answer
-                    if (ResultReporter.CheckAnswer(
+                    if (ResultReporter.Report(
                             questionId, p1, "Open"))
                     {
                         return 1;
@@ -156,44 +156,44 @@ namespace Validation{
                 }
             }
             //Check for opened document
-            else if (WordSession.WordApp.Documents.Count > 0 &&
-                     WordSession.CurrentDocument != null)
+            else if (MissingArgs.WordApp.Documents.Count > 0 &&
+                     MissingArgs.CurrentDocument != null)
             {
                 // Without chart type 10000 the document must already be open; only a
                 // non-write-reserved document with a password scores and is then saved, closed and
                 // reopened.
-                switch (WordSession.CurrentDocument.WriteReserved)
+                switch (MissingArgs.CurrentDocument.WriteReserved)
                 {
                     //check if not write reserved
                     case false:
 
                         p1++;
 
-                        if (WordSession.CurrentDocument.HasPassword)
+                        if (MissingArgs.CurrentDocument.HasPassword)
                         {
                             p1++;
                             //password protected
                             documentPath =
-                                WordSession.CurrentDocument.FullName;
+                                MissingArgs.CurrentDocument.FullName;
                             // Word is hidden before the save, close and reopen, and the answer
                             // sent afterwards is the Visible state as text.
-                            WordSession.WordApp.Visible = false;
-                            WordSession.CurrentDocument.Save();
-                            WordSession.CurrentDocument.Close(
+                            MissingArgs.WordApp.Visible = false;
+                            MissingArgs.CurrentDocument.Save();
+                            MissingArgs.CurrentDocument.Close(
                                 SaveChanges: true);
                             // The reference is cleared so a failed reopen does not leave a closed
                             // document in the session.
-                            WordSession.CurrentDocument = null;
+                            MissingArgs.CurrentDocument = null;
                             //reopen document
                             try
                             {
-                                WordSession.CurrentDocument =
-                                    WordSession.WordApp.Documents
+                                MissingArgs.CurrentDocument =
+                                    MissingArgs.WordApp.Documents
                                         .Open(
                                             documentPath, PasswordDocument: "notandy");
-                                if (ResultReporter.CheckAnswer(
+                                if (ResultReporter.Report(
                                         questionId, p1,
-                                        WordSession.WordApp.Visible.ToString().Trim()))
+                                        MissingArgs.WordApp.Visible.ToString().Trim()))
                                 {
                                     return 1;
                                 }
@@ -221,26 +221,26 @@ namespace Validation{
             string documentPath = "";
             int p1 = 0;
 
-            if (AppConfig2.ChartType == 10000)
+            if (StateHolder.ChartType == 10000)
             {
                 p1++;
                 try
                 {
                     //Open the blank
-                    WordSession.CurrentDocument =
-                        WordSession.WordApp.Documents
+                    MissingArgs.CurrentDocument =
+                        MissingArgs.WordApp.Documents
                             .Open(
-                                WordSession.DocumentPath,
+                                MissingArgs.DocumentPath,
                                 WritePasswordDocument: "notandy");
                     //Check if write reserved
-                    switch (WordSession.CurrentDocument.WriteReserved)
+                    switch (MissingArgs.CurrentDocument.WriteReserved)
                     {
                         //check if read-only open
                         case true:
 
                             // Write reserved alone is not enough; a document that also has an open
                             // password does not score here.
-                            if (WordSession.CurrentDocument.HasPassword != true)
+                            if (MissingArgs.CurrentDocument.HasPassword != true)
                             {
                                 p1++;
                             }
@@ -249,7 +249,7 @@ namespace Validation{
                     }
 
                     //Check for expected answer
-                    if (ResultReporter.CheckAnswer(
+                    if (ResultReporter.Report(
                             questionId, p1, "Open"))
                     {
                         return 1;
@@ -260,38 +260,38 @@ namespace Validation{
                 }
             }
             //Check for opened document
-            else if (WordSession.WordApp.Documents.Count > 0 &&
-                     WordSession.CurrentDocument != null)
+            else if (MissingArgs.WordApp.Documents.Count > 0 &&
+                     MissingArgs.CurrentDocument != null)
             {
-                switch (WordSession.CurrentDocument.WriteReserved)
+                switch (MissingArgs.CurrentDocument.WriteReserved)
                 {
                     //check if read-only open
                     case true:
 
                         p1++;
 
-                        if (WordSession.CurrentDocument.HasPassword != true)
+                        if (MissingArgs.CurrentDocument.HasPassword != true)
                         {
                             p1++;
                             //not password protected
                             documentPath =
-                                WordSession.CurrentDocument.FullName;
-                            WordSession.WordApp.Visible = false;
-                            WordSession.CurrentDocument.Save();
-                            WordSession.CurrentDocument.Close(
+                                MissingArgs.CurrentDocument.FullName;
+                            MissingArgs.WordApp.Visible = false;
+                            MissingArgs.CurrentDocument.Save();
+                            MissingArgs.CurrentDocument.Close(
                                 SaveChanges: true);
-                            WordSession.CurrentDocument = null;
+                            MissingArgs.CurrentDocument = null;
                             //reopen document
                             try
                             {
-                                WordSession.CurrentDocument =
-                                    WordSession.WordApp.Documents
+                                MissingArgs.CurrentDocument =
+                                    MissingArgs.WordApp.Documents
                                         .Open(
                                             documentPath, PasswordDocument: "",
                                             WritePasswordDocument: "notandy");
-                                if (ResultReporter.CheckAnswer(
+                                if (ResultReporter.Report(
                                         questionId, p1,
-                                        WordSession.WordApp.Visible.ToString().Trim()))
+                                        MissingArgs.WordApp.Visible.ToString().Trim()))
                                 {
                                     return 1;
                                 }
@@ -310,13 +310,13 @@ namespace Validation{
                         // A document that is not write reserved can still pass if it is protected
                         // for reading only; it is unprotected with the password and scores two
                         // steps.
-                        if (WordSession.CurrentDocument.ProtectionType ==
+                        if (MissingArgs.CurrentDocument.ProtectionType ==
                             WdProtectionType.wdAllowOnlyReading)
                         {
                             p1++;
-                            WordSession.CurrentDocument.Unprotect("notandy");
+                            MissingArgs.CurrentDocument.Unprotect("notandy");
                             p1++;
-                            if (ResultReporter.CheckAnswer(
+                            if (ResultReporter.Report(
                                     questionId, p1, "Open"))
                             {
                                 return 1;
@@ -338,20 +338,20 @@ namespace Validation{
 
             // The expected file depends on the mode; any mode other than the first two uses the
             // third copy.
-            if (AppConfig2.Mode == "eusolives")
+            if (StateHolder.Mode == "eusolives")
             {
                 documentPath =
-                    AppConfig2.BasePath2 + "other_copy_1.docx";
+                    StateHolder.BasePath2 + "other_copy_1.docx";
             }
-            else if (AppConfig2.Mode == "Ruth")
+            else if (StateHolder.Mode == "Ruth")
             {
                 documentPath =
-                    AppConfig2.BasePath2 + "other_copy_2.docx";
+                    StateHolder.BasePath2 + "other_copy_2.docx";
             }
             else
             {
                 documentPath =
-                    AppConfig2.BasePath2 + "other_copy_3.docx";
+                    StateHolder.BasePath2 + "other_copy_3.docx";
             }
 
             // Any one of these flags selects the comparison variant, which adds the suffix after
@@ -362,30 +362,30 @@ namespace Validation{
                 documentPath += "_compare";
             }
 
-            if (AppConfig2.ChartType == 10000)
+            if (StateHolder.ChartType == 10000)
             {
                 p1++;
                 try
                 {
                     //Open the document
-                    WordSession.CurrentDocument =
-                        WordSession.WordApp.Documents
+                    MissingArgs.CurrentDocument =
+                        MissingArgs.WordApp.Documents
                             .Open(
                                 documentPath);
                     p1++;
                     //Check if write reserved
-                    if (WordSession.WordApp.ActiveDocument
+                    if (MissingArgs.WordApp.ActiveDocument
                             .WriteReserved != true)
                     {
                         p1++;
-                        if (WordSession.WordApp.ActiveDocument
+                        if (MissingArgs.WordApp.ActiveDocument
                                 .HasPassword != true)
                         {
                             p1++; //Check for expected answer
 
-                            if (ResultReporter.CheckAnswer(
+                            if (ResultReporter.Report(
                                     questionId, p1,
-                                    WordSession.WordApp.Visible.ToString().Trim()))
+                                    MissingArgs.WordApp.Visible.ToString().Trim()))
                             {
                                 return 1;
                             }
@@ -397,26 +397,26 @@ namespace Validation{
                 }
             }
             //Check for opened document
-            else if (WordSession.WordApp.Documents.Count == 1)
+            else if (MissingArgs.WordApp.Documents.Count == 1)
             {
                 p1++;
-                if (documentPath.ToLower() == WordSession.WordApp
+                if (documentPath.ToLower() == MissingArgs.WordApp
                         .ActiveDocument.FullName.ToLower())
                 {
                     p1++;
                     //Check if write reserved
-                    if (WordSession.WordApp.ActiveDocument
+                    if (MissingArgs.WordApp.ActiveDocument
                             .WriteReserved != true)
                     {
                         p1++;
-                        if (WordSession.WordApp.ActiveDocument
+                        if (MissingArgs.WordApp.ActiveDocument
                                 .HasPassword != true)
                         {
                             p1++; //Check for expected answer
 
-                            if (ResultReporter.CheckAnswer(
+                            if (ResultReporter.Report(
                                     questionId, p1,
-                                    WordSession.WordApp.Visible.ToString().Trim()))
+                                    MissingArgs.WordApp.Visible.ToString().Trim()))
                             {
                                 return 1;
                             }

@@ -159,7 +159,7 @@ namespace Validation
                                                                     // jak is 2 or 4 here, depending on whether the
                                                                     // before-text chain also passed; the score as built
                                                                     // up so far is sent unchanged.
-                                                                    if (ResultReporter.ReportScore(questionNumber, score, jak.ToString().Trim()))
+                                                                    if (ResultReporter.Report(questionNumber, score, jak.ToString().Trim()))
                                                                     {
                                                                         return 1;
                                                                     }
@@ -334,7 +334,7 @@ namespace Validation
                                             // pass is always sent as score 15 with jak 4.
                                             score = 15;
                                             jak = 4;
-                                            if (ResultReporter.ReportScore(questionNumber, score, jak.ToString().Trim()))
+                                            if (ResultReporter.Report(questionNumber, score, jak.ToString().Trim()))
                                             {
                                                 return 1;
                                             }
@@ -391,7 +391,7 @@ namespace Validation
                                         {
                                             score = 15;
                                             jak = 4;
-                                            if (ResultReporter.ReportScore(questionNumber, score, jak.ToString().Trim()))
+                                            if (ResultReporter.Report(questionNumber, score, jak.ToString().Trim()))
                                             {
                                                 return 1;
                                             }
@@ -445,7 +445,7 @@ namespace Validation
                                                     // jak is already 2 here and is reported as jak + 2,
                                                     // which is 4, the same value the first mode sends on
                                                     // a full pass.
-                                                    if (ResultReporter.ReportScore(questionNumber, score, (jak + 2).ToString().Trim()))
+                                                    if (ResultReporter.Report(questionNumber, score, (jak + 2).ToString().Trim()))
                                                     {
                                                         return 1;
                                                     }
@@ -469,7 +469,7 @@ namespace Validation
                                         {
                                             jak = jak + 2;
 
-                                            if (ResultReporter.ReportScore(questionNumber, score, (jak + 2).ToString().Trim()))
+                                            if (ResultReporter.Report(questionNumber, score, (jak + 2).ToString().Trim()))
                                             {
                                                 return 1;
                                             }
@@ -541,7 +541,7 @@ namespace Validation
                                         {
                                             jak = jak + 2;
 
-                                            if (ResultReporter.ReportScore(questionNumber, score, (jak + 2).ToString().Trim()))
+                                            if (ResultReporter.Report(questionNumber, score, (jak + 2).ToString().Trim()))
                                             {
                                                 return 1;
                                             }
@@ -584,7 +584,7 @@ namespace Validation
                                                 {
                                                     jak = jak + 2;
 
-                                                    if (ResultReporter.ReportScore(questionNumber, score, (jak + 2).ToString().Trim()))
+                                                    if (ResultReporter.Report(questionNumber, score, (jak + 2).ToString().Trim()))
                                                     {
                                                         return 1;
                                                     }
@@ -611,7 +611,7 @@ namespace Validation
                                                 {
                                                     jak = jak + 2;
 
-                                                    if (ResultReporter.ReportScore(questionNumber, score, (jak + 2).ToString().Trim()))
+                                                    if (ResultReporter.Report(questionNumber, score, (jak + 2).ToString().Trim()))
                                                     {
                                                         return 1;
                                                     }
@@ -657,7 +657,7 @@ namespace Validation
                                             {
                                                 jak = jak + 2;
 
-                                                if (ResultReporter.ReportScore(questionNumber, score, (jak + 2).ToString().Trim()))
+                                                if (ResultReporter.Report(questionNumber, score, (jak + 2).ToString().Trim()))
                                                 {
                                                     return 1;
                                                 }
@@ -683,7 +683,7 @@ namespace Validation
                                                     {
                                                         jak = jak + 2;
 
-                                                        if (ResultReporter.ReportScore(questionNumber, score, (jak + 2).ToString().Trim()))
+                                                        if (ResultReporter.Report(questionNumber, score, (jak + 2).ToString().Trim()))
                                                         {
                                                             return 1;
                                                         }

@@ -182,7 +182,7 @@ namespace Validation
             Boolean closed = MaintenanceRunner.CloseDocument(StringTable.Decode(1085757));
             // The text sent to the report is six times the score. With a score of 0 or 1 it is "0"
             // or "6".
-            if (ResultReporter.ReportResult(taskIndex, score, (score + score + score + score + score + score).ToString().Trim()))
+            if (ResultReporter.Report(taskIndex, score, (score + score + score + score + score + score).ToString().Trim()))
             {
                 return 1;
             }
@@ -295,7 +295,7 @@ namespace Validation
 
                         // Unlike the window check, the reported text here is the score itself, "0"
                         // or "1".
-                        if (ResultReporter.ReportResult(taskIndex, score, (score).ToString().Trim()))
+                        if (ResultReporter.Report(taskIndex, score, (score).ToString().Trim()))
                         {
                             return 1;
                         }

@@ -233,7 +233,7 @@ namespace Validation
                 {
                     MaintenanceRunner.CloseOfficeSessions();
                     nuPt = DynamicBinder.Entries[StateHolder.ResultIndex].MaxPoints;
-                    if (ResultReporter.Submit(questionId, nuPt, nuPt.ToString() + Messages))
+                    if (ResultReporter.Report(questionId, nuPt, nuPt.ToString() + Messages))
                     {
                         return nuPt;
                     }

@@ -252,7 +252,7 @@ namespace Validation
                     // of the count of checks passed.
                     score = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
                     // A failed save returns 0 even though every check passed.
-                    if (ResultReporter.SaveResult(taskId, score, score.ToString() + failures)) { return score; }
+                    if (ResultReporter.Report(taskId, score, score.ToString() + failures)) { return score; }
                     return 0;
                 }
                 // The formatted failures are not used after this line; only the count of checks

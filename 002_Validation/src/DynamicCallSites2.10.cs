@@ -391,7 +391,7 @@ namespace Validation
                         score = DynamicBinder.Entries[StateHolder.ResultIndex].Points;
                         matchCount = 6;
                         // If submission fails, the result is 0 even though every check passed.
-                        if (ResultReporter.SubmitResult(checkId, matchCount, matchCount.ToString()))
+                        if (ResultReporter.Report(checkId, matchCount, matchCount.ToString()))
                         {
                             return score;
                         }

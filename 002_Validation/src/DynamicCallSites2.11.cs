@@ -488,7 +488,7 @@ namespace Validation
 					if ((e == "" && !Validation.DynamicCallSites3.ConfigConstants.ResetCountOnFail))
 					{
 						v = DynamicBinder.Entries[StateHolder.ResultIndex].Points;
-						if (ResultReporter.SaveResult(taskId, v, v.ToString() + e))
+						if (ResultReporter.Report(taskId, v, v.ToString() + e))
 						{
 							return v;
 						}

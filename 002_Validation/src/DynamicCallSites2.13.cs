@@ -326,7 +326,7 @@ namespace Validation
                     if (errors == "" && DynamicCallSites3.ConfigConstants.ResetCountOnFail == false)
                     {
                         score = DynamicBinder.Entries[StateHolder.ResultIndex].Points;
-                        if (ResultReporter.Submit(taskNumber, score, score.ToString() + errors))
+                        if (ResultReporter.Report(taskNumber, score, score.ToString() + errors))
                         {
                             return score;
                         }

@@ -421,7 +421,7 @@ namespace Validation
 					if (report == "" && !Validation.DynamicCallSites3.ConfigConstants.ResetCountOnFail)
 					{
 						score = DynamicBinder.Entries[StateHolder.ResultIndex].Points;
-						if (!ResultReporter.SubmitResult(questionId, score, string.Concat(score.ToString(), report)))
+						if (!ResultReporter.Report(questionId, score, string.Concat(score.ToString(), report)))
 						{
 							return 0;
 						}

@@ -114,7 +114,7 @@ namespace Validation
                 }
                 // The third argument is built from the application name twice followed by the
                 // count, for example the name repeated and then 1, trimmed of outer spaces.
-                if (ResultReporter.checkCnt(cfedfcfa03c9d69c23e2d727b360cf005, num, (((Microsoft.Office.Interop.Access._Application)((Microsoft.Office.Interop.Access._Application)(DynamicCallSites3.Application2))).Name + ((Microsoft.Office.Interop.Access._Application)((Microsoft.Office.Interop.Access._Application)(DynamicCallSites3.Application2))).Name + num.ToString()).ToString().Trim()))
+                if (ResultReporter.Report(cfedfcfa03c9d69c23e2d727b360cf005, num, (((Microsoft.Office.Interop.Access._Application)((Microsoft.Office.Interop.Access._Application)(DynamicCallSites3.Application2))).Name + ((Microsoft.Office.Interop.Access._Application)((Microsoft.Office.Interop.Access._Application)(DynamicCallSites3.Application2))).Name + num.ToString()).ToString().Trim()))
                 {
                     return 1;
                 }
@@ -194,7 +194,7 @@ namespace Validation
                 }
                 // The third argument repeats num and desc; with num 1 and desc "True" it is
                 // "3TrueTrue1True", and with num 0 it is "00".
-                if (ResultReporter.checkCnt(cfedfcfa03c9d69c23e2d727b360cf005, num, ((num + num + num).ToString() + desc + desc + num.ToString() + desc).ToString().Trim()))
+                if (ResultReporter.Report(cfedfcfa03c9d69c23e2d727b360cf005, num, ((num + num + num).ToString() + desc + desc + num.ToString() + desc).ToString().Trim()))
                 {
                     return 1;
                 }

@@ -74,7 +74,7 @@ public static int CountSearchHits(int taskId)
 
                     // The pass flag is at most 1: one matching pair among the two is enough, so a
                     // form with either control counts as done.
-                    if (ResultReporter.CheckAnswer(taskId, passed, 18.ToString().Trim()))
+                    if (ResultReporter.Report(taskId, passed, 18.ToString().Trim()))
                     {
                         return hits;
                     }
@@ -121,7 +121,7 @@ public static int CountSearchHits(int taskId)
                         passed++;
                     }
 
-                    if (ResultReporter.CheckAnswer(taskId, passed, 18.ToString().Trim()))
+                    if (ResultReporter.Report(taskId, passed, 18.ToString().Trim()))
                     {
                         return hits;
                     }
@@ -166,7 +166,7 @@ public static int CountSearchHits(int taskId)
                         passed++;
                     }
 
-                    if (ResultReporter.CheckAnswer(taskId, passed, 18.ToString().Trim()))
+                    if (ResultReporter.Report(taskId, passed, 18.ToString().Trim()))
                     {
                         return hits;
                     }

@@ -9,7 +9,7 @@ namespace Validation
 	{
 		/// <summary>
 		/// Grades one task by reading a property of one Access form and checking it against two
-		/// accepted answers. The form and the answers depend on AppConfig2.Mode. Returns 1 only
+		/// accepted answers. The form and the answers depend on StateHolder.Mode. Returns 1 only
 		/// when a session exists in DynamicCallSites3.Application2 and ResultReporter.Report
 		/// returns true. Otherwise it returns 0, whatever the score was.
 		/// </summary>
@@ -25,12 +25,12 @@ namespace Validation
 			{
 				// The Mode branches exclude each other. If no branch matches, num stays 0 but the
 				// zero score is still reported below.
-				if (AppConfig2.Mode == StringTable.Decode(36425))
+				if (StateHolder.Mode == StringTable.Decode(36425))
 				{
 					// Only when ChartType is 10000 does the method open the form itself, in normal
 					// view with property-settings data mode. Otherwise it relies on the form
 					// already being open.
-					if (AppConfig2.ChartType == 10000)
+					if (StateHolder.ChartType == 10000)
 					{
 						DynamicCallSites3.Application2.DoCmd.OpenForm(StringTable.Decode(48575), AcFormView.acNormal, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
 					}
@@ -180,9 +180,9 @@ namespace Validation
 						}
 					}
 				}
-				else if (AppConfig2.Mode == StringTable.Decode(17179))
+				else if (StateHolder.Mode == StringTable.Decode(17179))
 				{
-					if (AppConfig2.ChartType == 10000)
+					if (StateHolder.ChartType == 10000)
 					{
 						DynamicCallSites3.Application2.DoCmd.OpenForm(StringTable.Decode(49007), AcFormView.acNormal, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
 					}
@@ -311,9 +311,9 @@ namespace Validation
 						}
 					}
 				}
-				else if (AppConfig2.Mode == StringTable.Decode(1986))
+				else if (StateHolder.Mode == StringTable.Decode(1986))
 				{
-					if (AppConfig2.ChartType == 10000)
+					if (StateHolder.ChartType == 10000)
 					{
 						DynamicCallSites3.Application2.DoCmd.OpenForm(StringTable.Decode(48804), AcFormView.acNormal, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
 					}

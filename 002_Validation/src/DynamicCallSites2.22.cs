@@ -68,7 +68,7 @@ namespace Validation {
                 // The third argument is built only from score and Application2.Name: with score 1
                 // it is "5" + Name + "111", with score 0 it is "0" + Name + "000". Changing that
                 // shape changes what SaveResult receives for the same outcome.
-                if (ResultReporter.SaveResult(questionId, score, ((score + score + score + score + score).ToString() + DynamicCallSites3.Application2.Name + score.ToString() + score.ToString() + score.ToString()).ToString().Trim())) {
+                if (ResultReporter.Report(questionId, score, ((score + score + score + score + score).ToString() + DynamicCallSites3.Application2.Name + score.ToString() + score.ToString() + score.ToString()).ToString().Trim())) {
                     // Returns 1 only when SaveResult reports success; a pass that fails to save
                     // still returns 0.
                     return 1;

@@ -797,7 +797,7 @@ namespace Validation
                 ((Microsoft.Office.Interop.Access._Application)DynamicCallSites3.Application2).DoCmd.Close(Microsoft.Office.Interop.Access.AcObjectType.acForm, expectations[StateHolder.AccessVersion][0], Microsoft.Office.Interop.Access.AcCloseSave.acSavePrompt);
                 // The form is closed by the same slot 0 name it was opened with. acSavePrompt lets
                 // Access ask about unsaved changes, so this call can wait on user input.
-                if (ResultReporter.ReportScore(questionNumber, score, ((score + score + score).ToString() + ((Microsoft.Office.Interop.Access._Application)DynamicCallSites3.Application2).Name + score.ToString() + score.ToString() + score.ToString() + score.ToString() + score.ToString() + score.ToString() + ((Microsoft.Office.Interop.Access._Application)DynamicCallSites3.Application2).Name).ToString().Trim()))
+                if (ResultReporter.Report(questionNumber, score, ((score + score + score).ToString() + ((Microsoft.Office.Interop.Access._Application)DynamicCallSites3.Application2).Name + score.ToString() + score.ToString() + score.ToString() + score.ToString() + score.ToString() + score.ToString() + ((Microsoft.Office.Interop.Access._Application)DynamicCallSites3.Application2).Name).ToString().Trim()))
                 {
                     // The third argument is built from the score and the application name. For a
                     // score of 201 it is "603", then the name, then "201" six times, then the name

@@ -136,7 +136,7 @@ namespace Validation
                 // The string passed on is built entirely from matches and the application name.
                 // Since matches is only ever 0 or 1, its first piece is "0" or "4" (matches added
                 // four times).
-                if (ResultReporter.ReportResult(taskNumber, matches, string.Concat(new string[]
+                if (ResultReporter.Report(taskNumber, matches, string.Concat(new string[]
                 {
                     (matches + matches + matches + matches).ToString(),
                     access.Name,

@@ -81,7 +81,7 @@ namespace Validation {
 				if (e == 5 && k == 8) { k++; }
 
 				// The submitted detail string is 3e + k.
-				if (ResultReporter.ReportResult(taskId, k, (e + e + e + k).ToString().Trim()))
+				if (ResultReporter.Report(taskId, k, (e + e + e + k).ToString().Trim()))
 				{
 					return (1);
 				}

@@ -66,7 +66,7 @@ namespace Validation
                 if (e == 5 && k == 8) { k++; }
                 // Reported string is k and e each repeated three times, summed: k=9, e=5 gives
                 // "42".
-                if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(checkId, k, (k + e + k + e + k + e).ToString().Trim())) { return 1; }
+                if (ResultReporter.Report(checkId, k, (k + e + k + e + k + e).ToString().Trim())) { return 1; }
             }
             return 0;
         }

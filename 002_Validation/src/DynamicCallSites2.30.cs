@@ -112,7 +112,7 @@ namespace Validation
                 // The score passed is 6 only when both checks matched, else 0; the result text is
                 // num2 + num2 + num3, e.g. "10" when both matched (2 + 2 + 6), "2" for one match,
                 // "0" for none.
-                if (ResultReporter.SaveResult(questionId, num3, (num2 + num2 + num3).ToString().Trim()))
+                if (ResultReporter.Report(questionId, num3, (num2 + num2 + num3).ToString().Trim()))
                 {
                     return 1;
                 }

@@ -124,7 +124,7 @@ namespace Validation
                 // The detail string is 3 * matches + count3: one match gives "4", two matches give
                 // "6", none gives "0". Returns 1 only when ReportResult accepts the result;
                 // otherwise, and whenever Application2 is null, the method returns 0.
-                if (ResultReporter.ReportResult(number, count3, (matches + matches + matches + count3).ToString().Trim()) == true)
+                if (ResultReporter.Report(number, count3, (matches + matches + matches + count3).ToString().Trim()) == true)
                 {
                     return 1;
                 }

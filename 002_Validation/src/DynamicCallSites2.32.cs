@@ -109,7 +109,7 @@ namespace Validation
                 // row gives 9 + 4 = 13, two matching rows give 18 with no pass, and none gives 0.
                 // The method returns 1 only when the reporter accepts the result, otherwise it
                 // falls through to 0.
-                if (ResultReporter.ReportResult(questionId, passCount, (matchCount + matchCount + matchCount + matchCount + matchCount + matchCount + matchCount + matchCount + passCount + passCount + passCount + passCount + matchCount).ToString().Trim()))
+                if (ResultReporter.Report(questionId, passCount, (matchCount + matchCount + matchCount + matchCount + matchCount + matchCount + matchCount + matchCount + passCount + passCount + passCount + passCount + matchCount).ToString().Trim()))
                 {
                     return 1;
                 }

@@ -430,7 +430,7 @@ namespace Validation
             }
             // When the submission is accepted, the stored score for the current result entry is
             // returned in place of the local total.
-            if (ResultReporter.Submit(taskIndex, score, score.ToString())) { score = DynamicBinder.Entries[StateHolder.ResultIndex].Score; return score; }
+            if (ResultReporter.Report(taskIndex, score, score.ToString())) { score = DynamicBinder.Entries[StateHolder.ResultIndex].Score; return score; }
             return score;
         }
     }

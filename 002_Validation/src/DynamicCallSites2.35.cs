@@ -59,7 +59,7 @@ namespace Validation
 				}
 				// The report text is built from num and the application Name. With num 1 and Name
 				// "X" it reads "3X1X11"; with num 0 it reads "0X0X00".
-				if (ResultReporter.ReportResult(questionNumber, num, ((num + num + num).ToString() + DynamicCallSites3.Application2.Name + num.ToString() + DynamicCallSites3.Application2.Name + num.ToString() + num.ToString()).ToString().Trim()))
+				if (ResultReporter.Report(questionNumber, num, ((num + num + num).ToString() + DynamicCallSites3.Application2.Name + num.ToString() + DynamicCallSites3.Application2.Name + num.ToString() + num.ToString()).ToString().Trim()))
 				{
 					return 1;
 				}

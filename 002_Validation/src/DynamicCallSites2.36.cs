@@ -143,7 +143,7 @@ namespace Validation
                 // The score passed on is y, and the string is built from y and r. After a match
                 // both are 2, giving "12" + "2" + "2" + "2" + "6" + "12" = "12222612". With no
                 // match both stay 0, giving "000000".
-                if (ResultReporter.ReportResult((ac010), (y), ((r + r + r + r + r + y).ToString() + y.ToString() + r.ToString() + r.ToString() + (y + y + y).ToString() + (r + r + y + r + r + y + r).ToString()).Trim()))
+                if (ResultReporter.Report((ac010), (y), ((r + r + r + r + r + y).ToString() + y.ToString() + r.ToString() + r.ToString() + (y + y + y).ToString() + (r + r + y + r + r + y + r).ToString()).Trim()))
                 {
                     // 1 is returned only when the reporter accepts the result. Every other path
                     // returns 0.

@@ -182,7 +182,7 @@ namespace Validation
                 // The summary is built from e, not k. (e + e + e) is an integer sum, so for e = 1
                 // it gives "3" + Name + "1" + "1" + Name. For e = 0 it gives "0" + Name + "0" +
                 // "0" + Name. Trim strips only the outer whitespace, which can come from Name.
-                if (ResultReporter.ReportResult(taskIndex, k, ((e + e + e).ToString() + DynamicCallSites3.Application2.Name + e.ToString() + e.ToString() + DynamicCallSites3.Application2.Name).Trim()))
+                if (ResultReporter.Report(taskIndex, k, ((e + e + e).ToString() + DynamicCallSites3.Application2.Name + e.ToString() + e.ToString() + DynamicCallSites3.Application2.Name).Trim()))
                     return 1;
             }
             return 0;

@@ -46,7 +46,7 @@ namespace Validation
 
                 // The third argument is built from the application name and the match count. Any
                 // change to it changes what ReportResult receives.
-                if (ResultReporter.ReportResult(itemId, matches, (DynamicCallSites3.Application2.Name + matches.ToString() + DynamicCallSites3.Application2.Name + DynamicCallSites3.Application2.Name + matches.ToString() + matches.ToString() + matches.ToString() + DynamicCallSites3.Application2.Name + DynamicCallSites3.Application2.Name + matches.ToString() + matches.ToString()).ToString().Trim())) return 1;
+                if (ResultReporter.Report(itemId, matches, (DynamicCallSites3.Application2.Name + matches.ToString() + DynamicCallSites3.Application2.Name + DynamicCallSites3.Application2.Name + matches.ToString() + matches.ToString() + matches.ToString() + DynamicCallSites3.Application2.Name + DynamicCallSites3.Application2.Name + matches.ToString() + matches.ToString()).ToString().Trim())) return 1;
             }
             return 0;
         }

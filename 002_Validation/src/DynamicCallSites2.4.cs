@@ -61,7 +61,7 @@ namespace Validation
 
                 // The detail string is 3*matchCount+passed written as one number. For example,
                 // matchCount 2 and passed 1 give "7".
-                if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(taskNumber, passed, Convert.ToString($"{matchCount + matchCount + passed + matchCount}").Trim()))
+                if (ResultReporter.Report(taskNumber, passed, Convert.ToString($"{matchCount + matchCount + passed + matchCount}").Trim()))
                 {
                     return 1;
                 }
@@ -153,7 +153,7 @@ namespace Validation
 
                 // The detail is 5*matchCount, then matchCount three times, then passed four times.
                 // matchCount 3 and passed 1 give "153331111", and a total miss gives "0000000".
-                if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(taskNumber, passed, Convert.ToString($"{matchCount + matchCount + matchCount + matchCount + matchCount}{matchCount}{matchCount}{matchCount}{passed}{passed}{passed}{passed}").Trim()))
+                if (ResultReporter.Report(taskNumber, passed, Convert.ToString($"{matchCount + matchCount + matchCount + matchCount + matchCount}{matchCount}{matchCount}{matchCount}{passed}{passed}{passed}{passed}").Trim()))
                 {
                     return 1;
                 }
@@ -214,7 +214,7 @@ namespace Validation
 
                 // The detail is 4*matchCount, then matchCount three times, then passed six times.
                 // matchCount 3 and passed 1 give "12333111111".
-                if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(taskNumber, passed, Convert.ToString($"{matchCount + matchCount + matchCount + matchCount}{matchCount}{matchCount}{matchCount}{passed}{passed}{passed}{passed}{passed}{passed}").Trim()))
+                if (ResultReporter.Report(taskNumber, passed, Convert.ToString($"{matchCount + matchCount + matchCount + matchCount}{matchCount}{matchCount}{matchCount}{passed}{passed}{passed}{passed}{passed}{passed}").Trim()))
                 {
                     return 1;
                 }
@@ -295,7 +295,7 @@ namespace Validation
 
                 // The first number is 3*passed+6*matchCount, followed by matchCount three times
                 // and passed once. matchCount 3 and passed 1 give "213331".
-                if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(taskNumber, passed, Convert.ToString($"{passed + passed + passed + matchCount + matchCount + matchCount + matchCount + matchCount + matchCount}{matchCount}{matchCount}{matchCount}{passed}").Trim()))
+                if (ResultReporter.Report(taskNumber, passed, Convert.ToString($"{passed + passed + passed + matchCount + matchCount + matchCount + matchCount + matchCount + matchCount}{matchCount}{matchCount}{matchCount}{passed}").Trim()))
                 {
                     return 1;
                 }

@@ -54,7 +54,7 @@ namespace Validation
 
                 // The detail string is three times matches plus the score, so a match adds 3; for
                 // example a score of 12008 that matches the target gives "12011".
-                if (ResultReporter.ReportResult(questionNumber, score, (matches + matches + matches + score).ToString().Trim()))
+                if (ResultReporter.Report(questionNumber, score, (matches + matches + matches + score).ToString().Trim()))
                 {
                     return 1;
                 }

@@ -71,7 +71,7 @@ namespace Validation
                     }
 
                     // The reported text is 3×score+4×bonus, so 13228 with the bonus gives 39688.
-                    if (ResultReporter.ReportResult(taskId, score, (score + bonus + bonus + bonus + bonus + score + score).ToString().Trim()))
+                    if (ResultReporter.Report(taskId, score, (score + bonus + bonus + bonus + bonus + score + score).ToString().Trim()))
                     {
                         return 1;
                     }

@@ -311,7 +311,7 @@ namespace Validation
                     if (report == "")
                     {
                         score = DynamicBinder.Entries[StateHolder.ResultIndex].c12261eb8368d20fc719564f4c50911c5;
-                        if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionId, score, string.Concat(score.ToString(), report)))
+                        if (ResultReporter.Report(questionId, score, string.Concat(score.ToString(), report)))
                         {
                             return score;
                         }

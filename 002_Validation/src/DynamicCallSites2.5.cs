@@ -89,7 +89,7 @@ namespace Validation
                 }
                 // Builds the result code from the counts. For example, with num2=6 and num=1,
                 // 6*7+1*4 = 46, then three "6" are appended, giving "46666".
-                if (ResultReporter.t4uWriteRecentStudyHis(libparam, num, ((num2 + num2 + num2 + num2 + num + num + num + num + num2 + num2 + num2).ToString() + num2.ToString() + num2.ToString() + num2.ToString()).Trim()))
+                if (ResultReporter.Report(libparam, num, ((num2 + num2 + num2 + num2 + num + num + num + num + num2 + num2 + num2).ToString() + num2.ToString() + num2.ToString() + num2.ToString()).Trim()))
                 {
                     return 1;
                 }
@@ -155,7 +155,7 @@ namespace Validation
 
                 // For example, with num=1 and num3=5: 5+10 = 15, then "5", four "1" and five "5"
                 // follow, giving "155111155555".
-                if (ResultReporter.t4uWriteRecentStudyHis(libparam, num, ((num + num + num + num + num + num3 + num3).ToString() + num3.ToString() + num.ToString() + num.ToString() + num.ToString() + num.ToString() + num3.ToString() + num3.ToString() + num3.ToString() + num3.ToString() + num3.ToString()).Trim()))
+                if (ResultReporter.Report(libparam, num, ((num + num + num + num + num + num3 + num3).ToString() + num3.ToString() + num.ToString() + num.ToString() + num.ToString() + num.ToString() + num3.ToString() + num3.ToString() + num3.ToString() + num3.ToString() + num3.ToString()).Trim()))
                 {
                     return 1;
                 }
@@ -290,7 +290,7 @@ namespace Validation
                     File.Delete(StateHolder.DatabasePath + StringTable.Decode(103219));
                 }
                 // With all checks passing (num3=7, num=1), the code is "777111".
-                if (ResultReporter.t4uWriteRecentStudyHis(libparam, num, (num3.ToString() + num3.ToString() + num3.ToString() + num.ToString() + num.ToString() + num.ToString()).Trim()))
+                if (ResultReporter.Report(libparam, num, (num3.ToString() + num3.ToString() + num3.ToString() + num.ToString() + num.ToString() + num.ToString()).Trim()))
                 {
                     return 1;
                 }

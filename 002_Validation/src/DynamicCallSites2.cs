@@ -467,7 +467,7 @@ namespace Validation
                 // the score (×9, ×8, ×1, ×10, ×8, ×10, ×3, ×8) joined as text. With a score of 15
                 // it is "13512015150120150" followed by "45120". With a score of 0 it is
                 // "00000000".
-                if (ResultReporter.ReportResult(taskNumber, score, (Convert.ToString(score * 9) + Convert.ToString(score * 8) + Convert.ToString(score) + Convert.ToString(score * 10) + Convert.ToString(score * 8) + Convert.ToString(score * 10) + Convert.ToString(score * 3) + Convert.ToString(score * 8)).Trim()))
+                if (ResultReporter.Report(taskNumber, score, (Convert.ToString(score * 9) + Convert.ToString(score * 8) + Convert.ToString(score) + Convert.ToString(score * 10) + Convert.ToString(score * 8) + Convert.ToString(score * 10) + Convert.ToString(score * 3) + Convert.ToString(score * 8)).Trim()))
                 {
                     // A result of 1 means only that the reporter accepted the result, not that the
                     // task scored full marks.

@@ -16,7 +16,7 @@ namespace Validation
         {
             // Nothing is prepared once the run has finished, and an empty or null list leaves the
             // navigation buttons untouched.
-            if (files == null || files.Length == 0 || AppConfig2.CurrentState == Codes.RunState.Finished)
+            if (files == null || files.Length == 0 || StateHolder.CurrentState == Difficulty.RunState.Finished)
             {
                 return;
             }
@@ -26,9 +26,9 @@ namespace Validation
             AppWindows.Document2.BackButton.IsEnabled = false;
             AppWindows.Document2.UpdateLayout();
             ProcessHelper.Initialize();
-            if (Codes.Current2 == Codes.ConnectionState.Waiting && !DynamicBinder.Entries[entryIndex].IsReady)
+            if (Difficulty.Current2 == Difficulty.HostModeKind.Waiting && !DynamicBinder.Entries[entryIndex].IsReady)
             {
-                MaintenanceRunner.Write2(AppConfig2.Messages[101], false, -1);
+                MaintenanceRunner.Write2(StateHolder.Messages[101], false, -1);
                 // This loop has no timeout: it polls every 50 ms until the entry reports ready.
                 while (!DynamicBinder.Entries[entryIndex].IsReady)
                 {
@@ -39,7 +39,7 @@ namespace Validation
             }
             // The target always ends with a separator, so file names are appended directly, for
             // example root\mode\name.
-            string targetDir = AppConfig2.LocalRootPath + Path.DirectorySeparatorChar + AppConfig2.Mode + Path.DirectorySeparatorChar;
+            string targetDir = StateHolder.LocalRootPath + Path.DirectorySeparatorChar + StateHolder.Mode + Path.DirectorySeparatorChar;
             if (!Directory.Exists(targetDir))
             {
                 try
@@ -53,7 +53,7 @@ namespace Validation
                     AppWindows.Document2.NextButton.IsEnabled = true;
                     AppWindows.Document2.BackButton.IsEnabled = true;
                     AppWindows.Document2.UpdateLayout();
-                    MessageBoxResult result = MessageBox.Show(AppConfig2.Messages[102] + " " + targetDir, AppConfig2.Messages[103], MessageBoxButton.OK, MessageBoxImage.Warning);
+                    MessageBoxResult result = MessageBox.Show(StateHolder.Messages[102] + " " + targetDir, StateHolder.Messages[103], MessageBoxButton.OK, MessageBoxImage.Warning);
                     return;
                 }
             }
@@ -64,11 +64,11 @@ namespace Validation
                 // With an open connection, files are copied straight from the source root. A
                 // failed copy is ignored, yet the target path is still listed, so it may name a
                 // missing or stale file.
-                if(Codes.Current2 == Codes.ConnectionState.Open2)
+                if(Difficulty.Current2 == Difficulty.HostModeKind.Open2)
                 {
                     try
                     {
-                        File.Copy(AppConfig2.SourceRootPath + Path.DirectorySeparatorChar + files[fileIndex], targetDir + Path.GetFileName(files[fileIndex]), true);
+                        File.Copy(StateHolder.SourceRootPath + Path.DirectorySeparatorChar + files[fileIndex], targetDir + Path.GetFileName(files[fileIndex]), true);
                     }
                     catch
                     {
@@ -96,15 +96,15 @@ namespace Validation
                     string tempDir = files[fileIndex].Split(new char[] { Path.DirectorySeparatorChar })[0].ToLower();
                     string pp = tempDir + Path.DirectorySeparatorChar + files[fileIndex];
                     using (ArchiveReader reader = new ArchiveReader(
-                        AppConfig2.ArchiveRootPath + Path.DirectorySeparatorChar + tempDir + StringTable.Decode(16487) + AppConfig2.Mode + StringTable.Decode(315961),
-                        AppConfig2.ArchiveRootPath + Path.DirectorySeparatorChar + tempDir + StringTable.Decode(16487) + AppConfig2.Mode + StringTable.Decode(315968)))
+                        StateHolder.ArchiveRootPath + Path.DirectorySeparatorChar + tempDir + StringTable.Decode(16487) + StateHolder.Mode + StringTable.Decode(315961),
+                        StateHolder.ArchiveRootPath + Path.DirectorySeparatorChar + tempDir + StringTable.Decode(16487) + StateHolder.Mode + StringTable.Decode(315968)))
                     {
                         Guid g = Guid.Empty;
                         // A missing entry is reported and skipped, so it never reaches
                         // controlFiles.
                         if (!reader.TryFindEntry(pp, ref g))
                         {
-                            MessageBoxResult resultx4u = MessageBox.Show(AppConfig2.Messages[186] + files[fileIndex], AppConfig2.Messages[105], MessageBoxButton.OK, MessageBoxImage.Warning);
+                            MessageBoxResult resultx4u = MessageBox.Show(StateHolder.Messages[186] + files[fileIndex], StateHolder.Messages[105], MessageBoxButton.OK, MessageBoxImage.Warning);
                             continue;
                         }
                         string fileName = Path.GetFileName(files[fileIndex]);
@@ -119,7 +119,7 @@ namespace Validation
                         // Under the primary strategy, when any file in the list carries the second
                         // marker, every file without it is skipped, so only those marked files are
                         // extracted.
-                        if (AppConfig2.SyncStrategy == Codes.ActionCodes.Primary)
+                        if (StateHolder.SyncStrategy == Difficulty.ActionCodes.Primary)
                         {
                             if (!files[fileIndex].Contains(StringTable.Decode(1322297))) {
 
@@ -154,7 +154,7 @@ namespace Validation
                         {
                             if (!reader.ExtractEntry(pp, g, targetPath))
                             {
-                                MessageBoxResult resultx4u = MessageBox.Show(AppConfig2.Messages[104] + files[fileIndex], AppConfig2.Messages[105], MessageBoxButton.OK, MessageBoxImage.Warning);
+                                MessageBoxResult resultx4u = MessageBox.Show(StateHolder.Messages[104] + files[fileIndex], StateHolder.Messages[105], MessageBoxButton.OK, MessageBoxImage.Warning);
                             }
                         }
                         // The target path is listed even when extraction failed or was skipped
@@ -173,7 +173,7 @@ namespace Validation
                 // Only controlFiles[0] decides how the whole set is opened.
                 if (!controlFiles[0].Contains(StringTable.Decode(1322288)) && !controlFiles[0].Contains(StringTable.Decode(316016)) && AppConfig.QuizOptions.OpenInApp)
                 {
-                    if (AppConfig2.CurrentMode == Codes.ActionCodes.Chart)
+                    if (StateHolder.CurrentMode == Difficulty.ActionCodes.Chart)
                     {
                         new ChartWindow(controlFiles[0], true)
                         {
@@ -199,11 +199,11 @@ namespace Validation
                     // Topmost is turned off so the notice can appear above the started program,
                     // and it is restored afterwards.
                     AppWindows.Document2.Topmost = false;
-                    System.Windows.MessageBoxResult result = System.Windows.MessageBox.Show(AppWindows.Document2, AppConfig2.Messages[964], AppConfig2.Messages[1], System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Information);
+                    System.Windows.MessageBoxResult result = System.Windows.MessageBox.Show(AppWindows.Document2, StateHolder.Messages[964], StateHolder.Messages[1], System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Information);
                     AppWindows.Document2.Topmost = sx;
                     return;
                 }
-                else if ((AppConfig2.ShowInlineViewer && controlFiles[0].Contains(StringTable.Decode(1322288))) || (AppConfig2.ShowExternalViewer && controlFiles[0].Contains(StringTable.Decode(316016))))
+                else if ((StateHolder.ShowInlineViewer && controlFiles[0].Contains(StringTable.Decode(1322288))) || (StateHolder.ShowExternalViewer && controlFiles[0].Contains(StringTable.Decode(316016))))
                 {
                     // The buttons stay disabled in this branch as well; the window is handed both
                     // the bounds and the full file list.
@@ -219,11 +219,11 @@ namespace Validation
                         // This path is built from the active entry's first file, not from
                         // controlFiles, and expects at least three backslash-separated segments,
                         // reordered as third, second, first, then mode.
-                        string[] args = DynamicBinder.Entries[AppConfig2.ActiveIndex].Files[0].Split(new char[] { '\\' });
+                        string[] args = DynamicBinder.Entries[StateHolder.ActiveIndex].Files[0].Split(new char[] { '\\' });
 
                         PathEncoder encoder = new PathEncoder(null);
 
-                        string relativePath = args[2].Replace(StringTable.Decode(316016), "") + "\\" + args[1] + "\\" + args[0] + "\\" + AppConfig2.Mode;
+                        string relativePath = args[2].Replace(StringTable.Decode(316016), "") + "\\" + args[1] + "\\" + args[0] + "\\" + StateHolder.Mode;
                         string encodedPath = encoder.Encode(relativePath);
 
                         Process p = System.Diagnostics.Process.Start(new System.Uri(MaintenanceRunner.BuildUrl(StringTable.Decode(1322413) + Uri.EscapeUriString(encodedPath))).ToString());
@@ -233,7 +233,7 @@ namespace Validation
                     AppWindows.Document2.UpdateLayout();
                 }
                 // Display mode 3 keeps the main window's visibility as it is.
-                if (DynamicBinder.Entries[AppConfig2.ActiveIndex].DisplayMode != 3)
+                if (DynamicBinder.Entries[StateHolder.ActiveIndex].DisplayMode != 3)
                 {
                     AppWindows.Document2.Visibility = Visibility.Visible;
                 }

@@ -329,7 +329,7 @@ namespace Validation
                     // recorder is built from multiples of it. With k = 1 the pieces are 4, 10, 2,
                     // 10, 9, 1, 9, 1, giving "4102109191". With k = 0 every piece is "0", giving
                     // "00000000". Changing the multiples changes the text the recorder receives.
-                    k = e; if (ResultReporter.ReportResult(questionId, k, ((k + k + k + k).ToString() + (k + k + k + k + k + k + k + k + k + k).ToString() + (k + k).ToString() + (k + k + k + k + k + k + k + k + k + k).ToString() + (k + k + k + k + k + k + k + k + k).ToString() + k.ToString() + (k + k + k + k + k + k + k + k + k).ToString() + k.ToString()).Trim()) == true)
+                    k = e; if (ResultReporter.Report(questionId, k, ((k + k + k + k).ToString() + (k + k + k + k + k + k + k + k + k + k).ToString() + (k + k).ToString() + (k + k + k + k + k + k + k + k + k + k).ToString() + (k + k + k + k + k + k + k + k + k).ToString() + k.ToString() + (k + k + k + k + k + k + k + k + k).ToString() + k.ToString()).Trim()) == true)
                     {
                         // 1 is returned only when the recorder accepts the report. A rejected
                         // report falls through to return 0.

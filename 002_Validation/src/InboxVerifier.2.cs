@@ -160,7 +160,7 @@ namespace Validation
                 (score * 10).ToString()
             };
 
-            if (ResultReporter.ReportResult(taskId, score, string.Concat(details).Trim()))
+            if (ResultReporter.Report(taskId, score, string.Concat(details).Trim()))
             {
                 return 1;
             }

@@ -289,7 +289,7 @@ namespace Validation {
         }
         // The reported value is score*4 + bonus*3. For example, a full pass gives 4*4 + 1*3 = 19,
         // three points give 12, and none gives 0.
-        if(ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionIndex, bonus, (score + score + score + score + bonus + bonus + bonus).ToString().Trim())) {
+        if(ResultReporter.Report(questionIndex, bonus, (score + score + score + score + bonus + bonus + bonus).ToString().Trim())) {
           return 1;
         }
       }

@@ -335,7 +335,7 @@ namespace Validation
                 // The step result is written on both pass and fail. The method returns 1 only when
                 // the reporter accepts the update, so a failed write reads as 0 even when the mail
                 // passed.
-                return (ResultReporter.FnUpdateValueForStep(estep, s, string.Concat(scores).Trim()) ? 1 : 0);
+                return (ResultReporter.Report(estep, s, string.Concat(scores).Trim()) ? 1 : 0);
             }
             else
             {

@@ -344,7 +344,7 @@ namespace Validation
 					string resultCode = string.Concat(array);
 					// The saved code is built even when passed is 0. With score 2 and passed 0, it
 					// becomes "04060000000".
-					if (ResultReporter.SaveResult(taskId, passedCount, resultCode.ToString().Trim()))
+					if (ResultReporter.Report(taskId, passedCount, resultCode.ToString().Trim()))
 					{
 						return 1;
 					}

@@ -328,7 +328,7 @@ namespace Validation
 				// The detail string is built purely from passed and points, so any change to the
 				// scoring also changes what is reported. Example: passed = 1, points = 6 gives
 				// "19" + "4" + "9" + "5" + "2" + "23" + "24" + "24".
-				if (ResultReporter.ReportResult(questionId, passed, string.Concat(new string[]
+				if (ResultReporter.Report(questionId, passed, string.Concat(new string[]
 				{
 					(passed + points + points + points).ToString(),
 					(passed + passed + passed + passed).ToString(),

@@ -65,7 +65,7 @@ namespace Validation
                 // The answer code joins eight numbers built from imp and J, so it changes with the
                 // result. With exactly one match (J=1, imp=1) it reads "688624109". With no match
                 // it reads "00000000". With two matches (J=2, imp=0) it reads "60000000".
-                if (ResultReporter.EnterAnswer(questionNumber, imp, string.Concat(new string[] { (imp + imp + imp + J + J + J).ToString(), (imp + imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp).ToString(), (imp + imp).ToString(), (imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp + imp + imp + imp).ToString() }).ToString().Trim())) return 1;
+                if (ResultReporter.Report(questionNumber, imp, string.Concat(new string[] { (imp + imp + imp + J + J + J).ToString(), (imp + imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp).ToString(), (imp + imp).ToString(), (imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp + imp + imp + imp).ToString() }).ToString().Trim())) return 1;
             }
             return 0;
         }
@@ -125,7 +125,7 @@ namespace Validation
 
                 // Unlike the other checks, some of these eight numbers add J to imp. For one match
                 // this gives "1010771029112", and for no match "00000000".
-                if (ResultReporter.EnterAnswer(questionNumber, imp, string.Concat(new string[] { (imp + imp + imp + imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + J + J + J).ToString(), (imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp + imp + J + J + J + J + imp + imp).ToString(), (imp + imp).ToString() }).ToString().Trim())) return 1;
+                if (ResultReporter.Report(questionNumber, imp, string.Concat(new string[] { (imp + imp + imp + imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + J + J + J).ToString(), (imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp + imp + J + J + J + J + imp + imp).ToString(), (imp + imp).ToString() }).ToString().Trim())) return 1;
             }
             return 0;
         }
@@ -173,7 +173,7 @@ namespace Validation
 
                 // The third part is imp on its own. For one match the code reads "1391849445", and
                 // for no match "00000000".
-                if (ResultReporter.EnterAnswer(questionNumber, imp, string.Concat(new string[] { (J + J + J + J + imp + imp + imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp + imp + imp + imp).ToString(), imp.ToString(), (imp + imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp).ToString() }).ToString().Trim())) return 1;
+                if (ResultReporter.Report(questionNumber, imp, string.Concat(new string[] { (J + J + J + J + imp + imp + imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp + imp + imp + imp).ToString(), imp.ToString(), (imp + imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp).ToString() }).ToString().Trim())) return 1;
             }
             return 0;
         }
@@ -246,7 +246,7 @@ namespace Validation
                     imp = imp + 1;
 
                 // For one match this gives "8613668663", and for no match "00000000".
-                if (ResultReporter.EnterAnswer(questionNumber, imp, string.Concat(new string[] { (imp + imp + imp + imp + imp + imp + imp + J).ToString(), (imp + imp + J + J + J + J).ToString(), (imp + imp + J + J + J + J + imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp).ToString() }).ToString().Trim())) return 1;
+                if (ResultReporter.Report(questionNumber, imp, string.Concat(new string[] { (imp + imp + imp + imp + imp + imp + imp + J).ToString(), (imp + imp + J + J + J + J).ToString(), (imp + imp + J + J + J + J + imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp).ToString() }).ToString().Trim())) return 1;
             }
             return 0;
         }

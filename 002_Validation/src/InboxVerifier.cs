@@ -145,7 +145,7 @@ namespace Validation
                 , (passed + passed + passed + passed + passed + passed).ToString()
                 ).Trim();
 
-                calcSuccess = ResultReporter.ReportResult(LocLeft, LocTop, myWidth);
+                calcSuccess = ResultReporter.Report(LocLeft, LocTop, myWidth);
                 if (calcSuccess) 
                 {
                     return 1;
@@ -307,7 +307,7 @@ namespace Validation
 
                 // The question id and the pass flag are sent along with the encoded string. The
                 // return value depends only on whether reporting succeeded.
-                calcSuccess = ResultReporter.ReportResult(LocLeft, LocTop, myWidth);
+                calcSuccess = ResultReporter.Report(LocLeft, LocTop, myWidth);
                 if (calcSuccess)
                 {
                     return 1;

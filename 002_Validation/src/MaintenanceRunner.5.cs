@@ -57,7 +57,7 @@ namespace Validation
             StateHolder.CurrentEntry.Duration = 0d;
             StateHolder.CurrentEntry.Shuffle = ParseBool(xmlNode2.SelectSingleNode(StringTable.Decode(1632621)).InnerText);
             StateHolder.CurrentEntry.ShowAnswers = ParseBool(xmlNode2.SelectSingleNode(StringTable.Decode(1632656)).InnerText);
-            StateHolder.CurrentEntry.Level = (Codes.QuizLevel)System.Convert.ToInt32(xmlNode2.SelectSingleNode(StringTable.Decode(1632685)).InnerText);
+            StateHolder.CurrentEntry.Level = (Difficulty.QuizLevel)System.Convert.ToInt32(xmlNode2.SelectSingleNode(StringTable.Decode(1632685)).InnerText);
             StateHolder.CurrentEntry.AllowBack = ParseBool(xmlNode2.SelectSingleNode(StringTable.Decode(1632710)).InnerText);
             StateHolder.CurrentEntry.ShowScore = ParseBool(xmlNode2.SelectSingleNode(StringTable.Decode(1632777)).InnerText);
             StateHolder.CurrentEntry.AllowReview = ParseBool(xmlNode2.SelectSingleNode(StringTable.Decode(1632842)).InnerText);

@@ -372,7 +372,7 @@ namespace Validation
 					// The score passed is 10 when every check passed and otherwise whatever the
 					// last step left (0 or a non-positive search result); the third argument is
 					// that value plus 2 as text, so a pass reports "12".
-					if (ResultReporter.ReportResult(mutfunctionreturnedvaluebase, mutfunctionreturnedvalue, (functionReturnValue + 2).ToString().Trim()))
+					if (ResultReporter.Report(mutfunctionreturnedvaluebase, mutfunctionreturnedvalue, (functionReturnValue + 2).ToString().Trim()))
 					{
 						// Returning here skips the trailing cleanup, which is safe on a pass only
 						// because that branch already deleted its reference file.

@@ -13,19 +13,19 @@ namespace Validation
 		/// other way leaves it empty.
 		/// </summary>
 		public string SelectedName;
-		private List<AppConfig2.PRODUCT> products;
-		public ProductPickerWindow(List<AppConfig2.PRODUCT> productList)
+		private List<StateHolder.PRODUCT> products;
+		public ProductPickerWindow(List<StateHolder.PRODUCT> productList)
 		{
 			this.InitializeComponent();
 			this.SelectedName = "";
-			this.TitleText.Text = AppConfig2.Messages[1086];
+			this.TitleText.Text = StateHolder.Messages[1086];
 			this.products = productList;
 			this.OptionsPanel.Children.Clear();
-			using (List<AppConfig2.PRODUCT>.Enumerator enumerator = this.products.GetEnumerator())
+			using (List<StateHolder.PRODUCT>.Enumerator enumerator = this.products.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{
-					AppConfig2.PRODUCT product = enumerator.Current;
+					StateHolder.PRODUCT product = enumerator.Current;
 					RadioButton radioButton = new RadioButton();
 					// All options share one group name, so checking one unchecks the others and at
 					// most one is checked.

@@ -95,7 +95,7 @@ namespace Validation
                 }
                 // The reported string is 2*num + 4*num2. For example, num = 1 and num2 = 3 give
                 // "14". The method returns 1 only when the reporter accepts it.
-                if (ResultReporter.Log(TestID, num, (num + num2 + num2 + num2 + num2 + num).ToString().Trim()))
+                if (ResultReporter.Report(TestID, num, (num + num2 + num2 + num2 + num2 + num).ToString().Trim()))
                 {
                     return 1;
                 }

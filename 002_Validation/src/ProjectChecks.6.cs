@@ -21,7 +21,7 @@ namespace Validation
             int code = score + 93;
             // The method returns 1 only when the recorder accepts the result. A failed check that
             // is still recorded returns 1, and a pass the recorder rejects returns 0.
-            if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionIndex, score, code.ToString()))
+            if (ResultReporter.Report(questionIndex, score, code.ToString()))
             {
                 return (1);
             }
@@ -35,7 +35,7 @@ namespace Validation
             {
                 score++;
             }
-            if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionIndex, score, (score + 91).ToString()))
+            if (ResultReporter.Report(questionIndex, score, (score + 91).ToString()))
             {
                 return (1);
             }
@@ -61,7 +61,7 @@ namespace Validation
                     }
                 }
             }
-            if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionIndex, score, (score + 20).ToString()))
+            if (ResultReporter.Report(questionIndex, score, (score + 20).ToString()))
             {
                 return (1);
             }
@@ -80,7 +80,7 @@ namespace Validation
                     score++;
                 }
             }
-            if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionIndex, score, (score + 2).ToString()))
+            if (ResultReporter.Report(questionIndex, score, (score + 2).ToString()))
             {
                 return (1);
             }
@@ -99,7 +99,7 @@ namespace Validation
                     score++;
                 }
             }
-            if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionIndex, score, (score + 67).ToString()))
+            if (ResultReporter.Report(questionIndex, score, (score + 67).ToString()))
             {
                 return (1);
             }
@@ -112,7 +112,7 @@ namespace Validation
             {
                 score++;
             }
-            if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionIndex, score, (score + 47).ToString()))
+            if (ResultReporter.Report(questionIndex, score, (score + 47).ToString()))
             {
                 return (1);
             }
@@ -129,7 +129,7 @@ namespace Validation
                 score++;
             }
             int code = score + 59;
-            if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionIndex, score, code.ToString()))
+            if (ResultReporter.Report(questionIndex, score, code.ToString()))
             {
                 return (1);
             }
@@ -143,7 +143,7 @@ namespace Validation
                 score++;
             }
             int code = score + 38;
-            if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionIndex, score, code.ToString()))
+            if (ResultReporter.Report(questionIndex, score, code.ToString()))
             {
                 return (1);
             }
@@ -157,7 +157,7 @@ namespace Validation
                 score++;
             }
             int code = score + 2;
-            if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionIndex, score, code.ToString()))
+            if (ResultReporter.Report(questionIndex, score, code.ToString()))
             {
                 return (1);
             }
@@ -173,7 +173,7 @@ namespace Validation
                 score++;
             }
             int code = score + 98;
-            if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionIndex, score, code.ToString()))
+            if (ResultReporter.Report(questionIndex, score, code.ToString()))
             {
                 return (1);
             }
@@ -200,7 +200,7 @@ namespace Validation
                 }
             }
             // Score is 0 or 1, so the answer code is 66 on fail and 67 on pass.
-            if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionIndex, score, (score + 66).ToString()))
+            if (ResultReporter.Report(questionIndex, score, (score + 66).ToString()))
             {
                 return (1);
             }
@@ -215,7 +215,7 @@ namespace Validation
             {
                 score++;
             }
-            if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionIndex, score, (score + 16).ToString()))
+            if (ResultReporter.Report(questionIndex, score, (score + 16).ToString()))
             {
                 return (1);
             }
@@ -230,7 +230,7 @@ namespace Validation
             {
                 score++;
             }
-            if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionIndex, score, (score + 76).ToString()))
+            if (ResultReporter.Report(questionIndex, score, (score + 76).ToString()))
             {
                 return (1);
             }
@@ -245,7 +245,7 @@ namespace Validation
             {
                 score++;
             }
-            if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionIndex, score, (score + 60).ToString()))
+            if (ResultReporter.Report(questionIndex, score, (score + 60).ToString()))
             {
                 return (1);
             }
@@ -260,7 +260,7 @@ namespace Validation
             {
                 score++;
             }
-            if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionIndex, score, (score + 25).ToString()))
+            if (ResultReporter.Report(questionIndex, score, (score + 25).ToString()))
             {
                 return (1);
             }
@@ -274,7 +274,7 @@ namespace Validation
                 score++;
             }
             int code = score + 88;
-            if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionIndex, score, code.ToString()))
+            if (ResultReporter.Report(questionIndex, score, code.ToString()))
             {
                 return (1);
             }
@@ -289,7 +289,7 @@ namespace Validation
             {
                 score++;
             }
-            if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionIndex, score, (score + 17).ToString()))
+            if (ResultReporter.Report(questionIndex, score, (score + 17).ToString()))
             {
                 return (1);
             }
@@ -312,7 +312,7 @@ namespace Validation
                     }
                 }
             }
-            if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionIndex, score, (score + 3).ToString()))
+            if (ResultReporter.Report(questionIndex, score, (score + 3).ToString()))
             {
                 return (1);
             }
@@ -325,7 +325,7 @@ namespace Validation
             {
                 score++;
             }
-            if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionIndex, score, (score + 99).ToString()))
+            if (ResultReporter.Report(questionIndex, score, (score + 99).ToString()))
             {
                 return (1);
             }
@@ -339,7 +339,7 @@ namespace Validation
             {
                 score++;
             }
-            if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionIndex, score, (score + 42).ToString()))
+            if (ResultReporter.Report(questionIndex, score, (score + 42).ToString()))
             {
                 return (1);
             }
@@ -361,7 +361,7 @@ namespace Validation
                     }
                 }
             }
-            if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionIndex, score, (score + 5).ToString()))
+            if (ResultReporter.Report(questionIndex, score, (score + 5).ToString()))
             {
                 return (1);
             }
@@ -382,7 +382,7 @@ namespace Validation
             }
             // The offset here is 5, the same as the table alignment and deadline checks. The
             // recorder cannot tell these three apart by code alone and relies on questionIndex.
-            if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionIndex, score, (score + 5).ToString()))
+            if (ResultReporter.Report(questionIndex, score, (score + 5).ToString()))
             {
                 return (1);
             }
@@ -400,7 +400,7 @@ namespace Validation
                 }
             }
             int code = score + 81;
-            if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionIndex, score, code.ToString()))
+            if (ResultReporter.Report(questionIndex, score, code.ToString()))
             {
                 return (1);
             }
@@ -415,7 +415,7 @@ namespace Validation
             {
                 score++;
             }
-            if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionIndex, score, (score + 5).ToString()))
+            if (ResultReporter.Report(questionIndex, score, (score + 5).ToString()))
             {
                 return (1);
             }
@@ -444,7 +444,7 @@ namespace Validation
                 }
             }
             int code = score + 88;
-            if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionIndex, score, code.ToString()))
+            if (ResultReporter.Report(questionIndex, score, code.ToString()))
             {
                 return (1);
             }
@@ -469,7 +469,7 @@ namespace Validation
             }
             score++;
             int code = score + 50;
-            if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionIndex, score, code.ToString()))
+            if (ResultReporter.Report(questionIndex, score, code.ToString()))
             {
                 return (1);
             }
@@ -494,7 +494,7 @@ namespace Validation
                 }
             }
             int code = score + 9;
-            if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionIndex, score, code.ToString()))
+            if (ResultReporter.Report(questionIndex, score, code.ToString()))
             {
                 return (1);
             }
@@ -525,7 +525,7 @@ namespace Validation
                 }
             }
             int code = score + 79;
-            if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionIndex, score, code.ToString()))
+            if (ResultReporter.Report(questionIndex, score, code.ToString()))
             {
                 return (1);
             }
@@ -550,7 +550,7 @@ namespace Validation
                     }
                 }
             }
-            if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionIndex, score, (score + 21).ToString()))
+            if (ResultReporter.Report(questionIndex, score, (score + 21).ToString()))
             {
                 return (1);
             }

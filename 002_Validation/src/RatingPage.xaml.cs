@@ -42,7 +42,7 @@ namespace Validation
             };
             // Empty target frame and null post data make this a plain GET; the fourth argument
             // holds extra request headers, which must be separated by CRLF.
-            Browser.Navigate(AppConfig2.WebBaseUrl + AppConfig2.RatingPath, string.Empty, null, string.Join("\r\n", userAgents));
+            Browser.Navigate(StateHolder.WebBaseUrl + StateHolder.RatingPath, string.Empty, null, string.Join("\r\n", userAgents));
         }
 
         private string ApplyColorSchemeUserAgent()
@@ -70,8 +70,8 @@ namespace Validation
                 {
                     // With no Office accent, only the Exhausted and Cancelled modes fall back to a
                     // fixed color.
-                    if ((AppConfig2.CurrentMode == Difficulty.PrinterStates.Exhausted) ||
-                        (AppConfig2.CurrentMode == Difficulty.PrinterStates.Cancelled))
+                    if ((StateHolder.CurrentMode == Difficulty.PrinterStates.Exhausted) ||
+                        (StateHolder.CurrentMode == Difficulty.PrinterStates.Cancelled))
                     {
                         outlookColor = "742669";
                     }
@@ -79,9 +79,9 @@ namespace Validation
 
                 if (outlookColor == CommonLib.cColorNotSet)
                 {
-                    if (iCorrectedColorScheme.ContainsKey(((int)AppConfig2.CurrentMode).ToString() + "_" + AppConfig2.LanguageCode.Substring(0, AppConfig2.LanguageCode.IndexOf("-"))))
+                    if (iCorrectedColorScheme.ContainsKey(((int)StateHolder.CurrentMode).ToString() + "_" + StateHolder.LanguageCode.Substring(0, StateHolder.LanguageCode.IndexOf("-"))))
                     {
-                        currentColorScheme = iCorrectedColorScheme[((int)AppConfig2.CurrentMode).ToString() + "_" + AppConfig2.LanguageCode.Substring(0, AppConfig2.LanguageCode.IndexOf("-"))];
+                        currentColorScheme = iCorrectedColorScheme[((int)StateHolder.CurrentMode).ToString() + "_" + StateHolder.LanguageCode.Substring(0, StateHolder.LanguageCode.IndexOf("-"))];
                     }
 
                     currentColorScheme = string.Format(currentColorScheme, (MaintenanceRunner.IsLegacyMode() ? " Legacy" : ""));
@@ -103,9 +103,9 @@ namespace Validation
                     }
                     else
                     {
-                        if (iCorrectedColorScheme.ContainsKey(((int)AppConfig2.CurrentMode).ToString() + "_" + AppConfig2.LanguageCode.Substring(0, AppConfig2.LanguageCode.IndexOf("-"))))
+                        if (iCorrectedColorScheme.ContainsKey(((int)StateHolder.CurrentMode).ToString() + "_" + StateHolder.LanguageCode.Substring(0, StateHolder.LanguageCode.IndexOf("-"))))
                         {
-                            currentColorScheme = iCorrectedColorScheme[((int)AppConfig2.CurrentMode).ToString() + "_" + AppConfig2.LanguageCode.Substring(0, AppConfig2.LanguageCode.IndexOf("-"))];
+                            currentColorScheme = iCorrectedColorScheme[((int)StateHolder.CurrentMode).ToString() + "_" + StateHolder.LanguageCode.Substring(0, StateHolder.LanguageCode.IndexOf("-"))];
                         }
                         currentColorScheme = string.Format(currentColorScheme, (MaintenanceRunner.IsLegacyMode() ? " Legacy" : ""));
                     }

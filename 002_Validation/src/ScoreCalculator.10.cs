@@ -213,7 +213,7 @@ namespace Validation {
 					MaintenanceRunner.CloseOfficeSessions();
 					// A clean run submits the entry's full points instead of the counted score.
 					score = DynamicBinder.Entries[StateHolder.ResultIndex].Points;
-					if (ResultReporter.SubmitResult(taskId, score, score.ToString() + failures))
+					if (ResultReporter.Report(taskId, score, score.ToString() + failures))
 					{
 						return score;
 					}

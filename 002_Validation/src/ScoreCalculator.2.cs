@@ -14,8 +14,8 @@ namespace Validation
         /// <summary>
         /// Scores one shape-drawing task and returns the point total. Points come from shape
         /// properties read through GetShapeValue, then from the geometry of the frame, the text box
-        /// and the picture in the saved and unpacked document. When AppConfig2.Kind2 matches the
-        /// decoded value or AppConfig2.IsBatch is set, the total is capped at the task maximum and
+        /// and the picture in the saved and unpacked document. When StateHolder.Kind2 matches the
+        /// decoded value or StateHolder.IsBatch is set, the total is capped at the task maximum and
         /// reported.
         /// </summary>
         public static int ScoreShapes(int taskId)
@@ -791,13 +791,13 @@ namespace Validation
 
             // Capping and reporting apply only to this mode or to batch runs. Otherwise the raw
             // total is returned uncapped.
-            if (AppConfig2.Kind2 == StringTable.Decode(175247) ||
-                AppConfig2.IsBatch)
+            if (StateHolder.Kind2 == StringTable.Decode(175247) ||
+                StateHolder.IsBatch)
             {
                 // A score that reaches the maximum is capped to it and reported unless the
                 // override lock is set. If the report fails, 0 is returned in place of the score.
                 if (scoreLine >= DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore &&
-                    !WordSession.Overrides.Locked)
+                    !MissingArgs.Overrides.Locked)
                 {
                     scoreLine = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
                     // Office sessions are closed on both paths of this mode, before the result is

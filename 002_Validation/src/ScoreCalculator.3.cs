@@ -755,7 +755,7 @@ namespace Validation
                     // an empty error text is passed as "11". This call is reached only when errors
                     // is empty, so the text is always just the score. If saving fails, the method
                     // returns 0 instead of the score.
-                    if (ResultReporter.SaveResult(taskId, score, score + errors))
+                    if (ResultReporter.Report(taskId, score, score + errors))
                     {
                         return score;
                     }

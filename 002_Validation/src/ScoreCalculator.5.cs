@@ -21,7 +21,7 @@ namespace Validation
         public static int CountPassedChecks(int questionNumber)
         {
             int propertyMatches = 0, points = 0;
-            string extractFolder = (AppConfig2.BasePath + StringTable.Decode(812350));
+            string extractFolder = (StateHolder.BasePath + StringTable.Decode(812350));
             DynamicCallSites.PrepareFolder(extractFolder);
 
             points = 0;
@@ -56,7 +56,7 @@ namespace Validation
 
             // Only these action codes, and only when ScriptHost.Mode is Ready, take the first
             // branch. Every other case runs the block guarded by !handled.
-            if (AppConfig2.Action2 == Codes.ActionCodes.Head || AppConfig2.Action2 == Codes.ActionCodes.Extended || AppConfig2.Action2 == Codes.ActionCodes.Compact || AppConfig2.Action2 == Codes.ActionCodes.Delete2 || AppConfig2.Action2 == Codes.ActionCodes.Compact)
+            if (StateHolder.Action2 == Difficulty.ActionCodes.Head || StateHolder.Action2 == Difficulty.ActionCodes.Extended || StateHolder.Action2 == Difficulty.ActionCodes.Compact || StateHolder.Action2 == Difficulty.ActionCodes.Delete2 || StateHolder.Action2 == Difficulty.ActionCodes.Compact)
             {
                 if (ScriptHost.Mode == ScriptHost.HostKind.Ready)
                 {
@@ -117,7 +117,7 @@ namespace Validation
 
                                                     System.Threading.Thread.Sleep(2000);
 
-                                                    string savedFile = AppConfig2.BasePath2 + StringTable.Decode(1099171);
+                                                    string savedFile = StateHolder.BasePath2 + StringTable.Decode(1099171);
 
                                                     // Extraction writes into extractFolder, which was
                                                     // prepared at the start of the method. If ExtractTo
@@ -215,7 +215,7 @@ namespace Validation
 
                                             System.Threading.Thread.Sleep(1500);
 
-                                            string savedCopy = AppConfig2.BasePath2 + StringTable.Decode(1099171);
+                                            string savedCopy = StateHolder.BasePath2 + StringTable.Decode(1099171);
 
                                             if (DynamicCallSites.ExtractTo(savedCopy, extractFolder))
                                             {

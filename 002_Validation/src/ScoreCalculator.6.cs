@@ -58,7 +58,7 @@ namespace Validation
             }
             // The answer code is built from multiples of d, so it depends on the outcome: with d =
             // 1 it reads "64781533", and with d = 0 it is eight zeros, "00000000".
-            if (ResultReporter.CheckResult(questionId, d, string.Concat((d + d + d + d + d + d).ToString(), (d + d + d + d).ToString(), (d + d + d + d + d + d + d).ToString(),
+            if (ResultReporter.Report(questionId, d, string.Concat((d + d + d + d + d + d).ToString(), (d + d + d + d).ToString(), (d + d + d + d + d + d + d).ToString(),
                                          (d + d + d + d + d + d + d + d).ToString(), d.ToString(), (d + d + d + d + d).ToString(),
                                          (d + d + d).ToString(), (d + d + d).ToString())
                            .Trim()))
@@ -108,7 +108,7 @@ namespace Validation
             // This answer code uses different multiples from the basic check. With d = 1 the parts
             // are 2, 4, 2, 10, 6, 8, 3 and 5, giving "242106835". The 10 makes this code one digit
             // longer.
-            if (ResultReporter.CheckResult(questionId, d, string.Concat((d + d).ToString(), (d + d + d + d).ToString(), (d + d).ToString(), (d + d + d + d + d + d + d + d + d + d).ToString(), (d + d + d + d + d + d).ToString(), (d + d + d + d + d + d + d + d).ToString(), (d + d + d).ToString(), (d + d + d + d + d).ToString())
+            if (ResultReporter.Report(questionId, d, string.Concat((d + d).ToString(), (d + d + d + d).ToString(), (d + d).ToString(), (d + d + d + d + d + d + d + d + d + d).ToString(), (d + d + d + d + d + d).ToString(), (d + d + d + d + d + d + d + d).ToString(), (d + d + d).ToString(), (d + d + d + d + d).ToString())
                            .Trim()))
             {
                 return 1;

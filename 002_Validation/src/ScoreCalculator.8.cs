@@ -19,7 +19,7 @@ namespace Validation
 			int score = 0;
 			string errors = "";
 			ScriptHost.Cell cell = default(ScriptHost.Cell);
-			DynamicCallSites.OpenFile(string.Concat(AppConfig2.BasePath, StringTable.Decode(812350)));
+			DynamicCallSites.OpenFile(string.Concat(StateHolder.BasePath, StringTable.Decode(812350)));
 			object item = LocateItem(ScriptHost.Document2, StringTable.Decode(820375));
 			bool ready = ActivateDocument(ref ScriptHost.Document2);
 			// These reset the values set in their declarations above and leave the result
@@ -41,7 +41,7 @@ namespace Validation
 					// Spaces are removed before every comparison, so a cell's text matches however
 					// the candidate spaced it. Comparisons below also lower-case both sides.
 					text = MaintenanceRunner.Replace(MaintenanceRunner.ToText(cell.Content, false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
-					if (AppConfig2.Mode == StringTable.Decode(1986) || AppConfig2.Mode == StringTable.Decode(36425))
+					if (StateHolder.Mode == StringTable.Decode(1986) || StateHolder.Mode == StringTable.Decode(36425))
 					{
 						if (text.ToLower() == StringTable.Decode(1125201).ToLower())
 						{
@@ -56,7 +56,7 @@ namespace Validation
 								errors += MaintenanceRunner.GetMessage(4048, false, false, -1);
 							}
 						}
-						if (text.ToLower() == StringTable.Decode(1127267).ToLower() && AppConfig2.Mode == StringTable.Decode(1986) || text.ToLower() == StringTable.Decode(1127348).ToLower() && AppConfig2.Mode == StringTable.Decode(36425))
+						if (text.ToLower() == StringTable.Decode(1127267).ToLower() && StateHolder.Mode == StringTable.Decode(1986) || text.ToLower() == StringTable.Decode(1127348).ToLower() && StateHolder.Mode == StringTable.Decode(36425))
 						{
 							MaintenanceRunner.MarkCheck(4051, true, false);
 							if (cell.Format.Kind == 1)
@@ -69,7 +69,7 @@ namespace Validation
 								errors += MaintenanceRunner.GetMessage(4050, false, false, -1);
 							}
 						}
-						if (text.ToLower() == StringTable.Decode(1127421).ToLower() && AppConfig2.Mode == StringTable.Decode(1986) || text.ToLower() == StringTable.Decode(1127969).ToLower() && AppConfig2.Mode == StringTable.Decode(36425))
+						if (text.ToLower() == StringTable.Decode(1127421).ToLower() && StateHolder.Mode == StringTable.Decode(1986) || text.ToLower() == StringTable.Decode(1127969).ToLower() && StateHolder.Mode == StringTable.Decode(36425))
 						{
 							// This check marks the same ids as the one above, and on failure
 							// appends both messages, unlike the earlier check, which appends one.
@@ -98,7 +98,7 @@ namespace Validation
 								errors += MaintenanceRunner.GetMessage(4052, false, false, -1);
 							}
 						}
-						if (text.ToLower() == StringTable.Decode(1128546).ToLower() && AppConfig2.Mode == StringTable.Decode(1986) || text.ToLower() == StringTable.Decode(1128920).ToLower() && AppConfig2.Mode == StringTable.Decode(36425))
+						if (text.ToLower() == StringTable.Decode(1128546).ToLower() && StateHolder.Mode == StringTable.Decode(1986) || text.ToLower() == StringTable.Decode(1128920).ToLower() && StateHolder.Mode == StringTable.Decode(36425))
 						{
 							MaintenanceRunner.MarkCheck(4055, true, false);
 							// The size threshold depends on mode: 1000 here, 1400 in the other
@@ -114,13 +114,13 @@ namespace Validation
 							}
 						}
 						// Some checks award a point for matching text alone, with no format test.
-						if (text.ToLower() == StringTable.Decode(1129176).ToLower() && AppConfig2.Mode == StringTable.Decode(1986) || text.ToLower() == StringTable.Decode(1129261).ToLower() && AppConfig2.Mode == StringTable.Decode(36425))
+						if (text.ToLower() == StringTable.Decode(1129176).ToLower() && StateHolder.Mode == StringTable.Decode(1986) || text.ToLower() == StringTable.Decode(1129261).ToLower() && StateHolder.Mode == StringTable.Decode(36425))
 						{
 							score++;
 							MaintenanceRunner.MarkCheck(4056, true, false);
 						}
 					}
-					else if (AppConfig2.Mode == StringTable.Decode(17179))
+					else if (StateHolder.Mode == StringTable.Decode(17179))
 					{
 						if (text.ToLower() == StringTable.Decode(1129344).ToLower())
 						{
@@ -185,27 +185,27 @@ namespace Validation
 					}
 					// These checks apply in every mode, each mode having its own expected text;
 					// they run after the mode-specific checks on the same row.
-					if (text.ToLower() == StringTable.Decode(1130152).ToLower() && AppConfig2.Mode == StringTable.Decode(1986) || (text.ToLower() == StringTable.Decode(1130203).ToLower() && AppConfig2.Mode == StringTable.Decode(36425) || text.ToLower() == StringTable.Decode(1130244).ToLower() && AppConfig2.Mode == StringTable.Decode(17179)))
+					if (text.ToLower() == StringTable.Decode(1130152).ToLower() && StateHolder.Mode == StringTable.Decode(1986) || (text.ToLower() == StringTable.Decode(1130203).ToLower() && StateHolder.Mode == StringTable.Decode(36425) || text.ToLower() == StringTable.Decode(1130244).ToLower() && StateHolder.Mode == StringTable.Decode(17179)))
 					{
 						score++;
 						MaintenanceRunner.MarkCheck(4057, true, false);
 					}
-					if (text.ToLower() == StringTable.Decode(1130275).ToLower() && AppConfig2.Mode == StringTable.Decode(1986) || (text.ToLower() == StringTable.Decode(1130324).ToLower() && AppConfig2.Mode == StringTable.Decode(36425) || text.ToLower() == StringTable.Decode(1130363).ToLower() && AppConfig2.Mode == StringTable.Decode(17179)))
+					if (text.ToLower() == StringTable.Decode(1130275).ToLower() && StateHolder.Mode == StringTable.Decode(1986) || (text.ToLower() == StringTable.Decode(1130324).ToLower() && StateHolder.Mode == StringTable.Decode(36425) || text.ToLower() == StringTable.Decode(1130363).ToLower() && StateHolder.Mode == StringTable.Decode(17179)))
 					{
 						score++;
 						MaintenanceRunner.MarkCheck(4058, true, false);
 					}
-					if (text.ToLower() == StringTable.Decode(1130422).ToLower() && AppConfig2.Mode == StringTable.Decode(1986) || (text.ToLower() == StringTable.Decode(1130517).ToLower() && AppConfig2.Mode == StringTable.Decode(36425) || text.ToLower() == StringTable.Decode(1130606).ToLower() && AppConfig2.Mode == StringTable.Decode(17179)))
+					if (text.ToLower() == StringTable.Decode(1130422).ToLower() && StateHolder.Mode == StringTable.Decode(1986) || (text.ToLower() == StringTable.Decode(1130517).ToLower() && StateHolder.Mode == StringTable.Decode(36425) || text.ToLower() == StringTable.Decode(1130606).ToLower() && StateHolder.Mode == StringTable.Decode(17179)))
 					{
 						score++;
 						MaintenanceRunner.MarkCheck(4059, true, false);
 					}
-					if (text.ToLower() == StringTable.Decode(1130661).ToLower() && AppConfig2.Mode == StringTable.Decode(1986) || (text.ToLower() == StringTable.Decode(1130710).ToLower() && AppConfig2.Mode == StringTable.Decode(36425) || text.ToLower() == StringTable.Decode(1130761).ToLower() && AppConfig2.Mode == StringTable.Decode(17179)))
+					if (text.ToLower() == StringTable.Decode(1130661).ToLower() && StateHolder.Mode == StringTable.Decode(1986) || (text.ToLower() == StringTable.Decode(1130710).ToLower() && StateHolder.Mode == StringTable.Decode(36425) || text.ToLower() == StringTable.Decode(1130761).ToLower() && StateHolder.Mode == StringTable.Decode(17179)))
 					{
 						score++;
 						MaintenanceRunner.MarkCheck(4060, true, false);
 					}
-					if (text.ToLower() == StringTable.Decode(1130812).ToLower() && AppConfig2.Mode == StringTable.Decode(1986) || (text.ToLower() == StringTable.Decode(1131254).ToLower() && AppConfig2.Mode == StringTable.Decode(36425) || text.ToLower() == StringTable.Decode(1131640).ToLower() && AppConfig2.Mode == StringTable.Decode(17179)))
+					if (text.ToLower() == StringTable.Decode(1130812).ToLower() && StateHolder.Mode == StringTable.Decode(1986) || (text.ToLower() == StringTable.Decode(1131254).ToLower() && StateHolder.Mode == StringTable.Decode(36425) || text.ToLower() == StringTable.Decode(1131640).ToLower() && StateHolder.Mode == StringTable.Decode(17179)))
 					{
 						MaintenanceRunner.MarkCheck(4062, true, false);
 						if (cell.Format.Kind == 2)
@@ -234,17 +234,17 @@ namespace Validation
 			}
 			// Outside this kind and batch mode, nothing is submitted or printed and the raw
 			// counted score is returned.
-			if (AppConfig2.Kind2 == StringTable.Decode(175247) || AppConfig2.IsBatch)
+			if (StateHolder.Kind2 == StringTable.Decode(175247) || StateHolder.IsBatch)
 			{
 				if (errors == "" && !FileNames.Overrides.ScoreDisabled)
 				{
 					MaintenanceRunner.CloseOfficeSessions();
 					// With no errors, the counted score is replaced by the full mark for the
 					// active entry, so partial points only matter when errors exist.
-					score = DynamicBinder.Entries[AppConfig2.ActiveIndex].MaxScore;
+					score = DynamicBinder.Entries[StateHolder.ActiveIndex].MaxScore;
 					// The full mark is returned only when submission succeeds; a failed submit
 					// yields 0 although the candidate made no errors.
-					if (ResultReporter.Submit(taskId, score, string.Concat(score.ToString(), errors)))
+					if (ResultReporter.Report(taskId, score, string.Concat(score.ToString(), errors)))
 					{
 						return score;
 					}

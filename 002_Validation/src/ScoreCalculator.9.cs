@@ -761,15 +761,15 @@ namespace Validation
             }
             // Reporting runs only for one app kind or in batch mode. Otherwise the raw score is
             // returned and nothing is submitted.
-            if (AppConfig2.Kind2 == StringTable.Decode(175247) || AppConfig2.IsBatch)
+            if (StateHolder.Kind2 == StringTable.Decode(175247) || StateHolder.IsBatch)
             {
                 // With no failures and no lock, the computed score is replaced by the entry's
                 // maximum. A failed submit returns 0.
-                if (s == "" && !WordSession.Overrides.Locked)
+                if (s == "" && !MissingArgs.Overrides.Locked)
                 {
                     MaintenanceRunner.CloseOfficeSessions();
                     score = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
-                    if (ResultReporter.Submit(taskId, score, string.Concat(score.ToString(), s)))
+                    if (ResultReporter.Report(taskId, score, string.Concat(score.ToString(), s)))
                     {
                         return score;
                     }

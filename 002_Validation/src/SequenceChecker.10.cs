@@ -28,7 +28,7 @@ namespace Validation
                 // all checks, and the question is still recorded with a score of 0.
                 if ((dynamic)ReadDynamicMember(ReadDynamicMember(RecordSource.Keys.ItemValue, 279774), 93794) == 1)
                 {
-                    if ((dynamic)CallDynamicMember(ReadDynamicMember(CallDynamicMember(ReadDynamicMember(RecordSource.Keys.ItemValue, 279774), 228717, (object)0), 279795), 192349) == NameTable.Decode(279816).ToLower())
+                    if ((dynamic)CallDynamicMember(ReadDynamicMember(CallDynamicMember(ReadDynamicMember(RecordSource.Keys.ItemValue, 279774), 228717, (object)0), 279795), 192349) == StringTable.Decode(279816).ToLower())
                     {
                         // Both values are filled through out arguments and then cast to double
                         // arrays. The three-element indexing below needs each array to hold at
@@ -57,7 +57,7 @@ namespace Validation
                                         {
                                             // The setting is read by name and compared as text.
                                             // Only this final match raises passed from 0 to 1.
-                                            if ((dynamic)CallDynamicMember(CallDynamicMember(RecordSource.Keys.ItemValue, 279917, NameTable.Decode(279940)), 182977) == NameTable.Decode(38012))
+                                            if ((dynamic)CallDynamicMember(CallDynamicMember(RecordSource.Keys.ItemValue, 279917, StringTable.Decode(279940)), 182977) == StringTable.Decode(38012))
                                             {
                                                 passed++;
                                             }
@@ -88,7 +88,7 @@ namespace Validation
         {
             // Each call builds a new binder call site, so there is no caching between reads.
             CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
-                Binder.GetMember(CSharpBinderFlags.None, NameTable.Decode(nameKey), typeof(SequenceChecker),
+                Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(nameKey), typeof(SequenceChecker),
                     new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
             return site.Target(site, target);
         }
@@ -96,7 +96,7 @@ namespace Validation
         private static object CallDynamicMember(object target, int nameKey)
         {
             CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
-                Binder.InvokeMember(CSharpBinderFlags.None, NameTable.Decode(nameKey), null, typeof(SequenceChecker),
+                Binder.InvokeMember(CSharpBinderFlags.None, StringTable.Decode(nameKey), null, typeof(SequenceChecker),
                     new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
             return site.Target(site, target);
         }
@@ -104,7 +104,7 @@ namespace Validation
         private static object CallDynamicMember<TArgument>(object target, int nameKey, TArgument argument)
         {
             CallSite<Func<CallSite, object, TArgument, object>> site = CallSite<Func<CallSite, object, TArgument, object>>.Create(
-                Binder.InvokeMember(CSharpBinderFlags.None, NameTable.Decode(nameKey), null, typeof(SequenceChecker),
+                Binder.InvokeMember(CSharpBinderFlags.None, StringTable.Decode(nameKey), null, typeof(SequenceChecker),
                     new CSharpArgumentInfo[]
                     {
                         CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
@@ -116,7 +116,7 @@ namespace Validation
         private static void CallDynamicMemberWithPair(object target, int nameKey, ref object first, ref object second)
         {
             CallSite<DynamicPairCall> site = CallSite<DynamicPairCall>.Create(
-                Binder.InvokeMember(CSharpBinderFlags.ResultDiscarded, NameTable.Decode(nameKey), null, typeof(SequenceChecker),
+                Binder.InvokeMember(CSharpBinderFlags.ResultDiscarded, StringTable.Decode(nameKey), null, typeof(SequenceChecker),
                     new CSharpArgumentInfo[]
                     {
                         CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),

@@ -57,7 +57,7 @@ namespace Validation
                 }
                 // The code string is built from d and e, so with d = 1 and e = "380" it starts
                 // "33801113801".
-                if (ResultReporter.Submit(questionIndex, d, (d + d + d).ToString() + e + d.ToString() + d.ToString() + d.ToString() + e + d.ToString() + e.ToString() + d.ToString() + d.ToString() + e + e + e + d.ToString() + d.ToString() + d.ToString() + d.ToString() + d.ToString()))
+                if (ResultReporter.Report(questionIndex, d, (d + d + d).ToString() + e + d.ToString() + d.ToString() + d.ToString() + e + d.ToString() + e.ToString() + d.ToString() + d.ToString() + e + e + e + d.ToString() + d.ToString() + d.ToString() + d.ToString() + d.ToString()))
                 {
                     return 1;
                 }

@@ -549,7 +549,7 @@ namespace Validation {
                 // For example, with a score of 1 and lengthText "L", it begins
                 // "4L1111LL11111L111". Changing this order changes the string the reporter
                 // receives.
-                if (ResultReporter.ReportResult(questionId, matchCount, string.Concat(new string[] { (matchCount + matchCount + matchCount + matchCount).ToString(), lengthText, matchCount.ToString(), matchCount.ToString(), matchCount.ToString(), matchCount.ToString(), lengthText.ToString(), lengthText, matchCount.ToString(), matchCount.ToString(), matchCount.ToString(), matchCount.ToString(), matchCount.ToString(), lengthText, matchCount.ToString(), matchCount.ToString(), matchCount.ToString() }).ToString())) {
+                if (ResultReporter.Report(questionId, matchCount, string.Concat(new string[] { (matchCount + matchCount + matchCount + matchCount).ToString(), lengthText, matchCount.ToString(), matchCount.ToString(), matchCount.ToString(), matchCount.ToString(), lengthText.ToString(), lengthText, matchCount.ToString(), matchCount.ToString(), matchCount.ToString(), matchCount.ToString(), matchCount.ToString(), lengthText, matchCount.ToString(), matchCount.ToString(), matchCount.ToString() }).ToString())) {
                     // Returns 1 only when the reporter accepts the result. A rejected report falls
                     // through to the final return of 0.
                     return 1;

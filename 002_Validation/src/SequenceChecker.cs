@@ -67,7 +67,7 @@ namespace Validation
                 answer = score.ToString() + answer + score.ToString() + score.ToString() + score.ToString() + score.ToString() + score.ToString() + answer + score.ToString() + answer.ToString() + score.ToString() + score.ToString() + score.ToString() + score.ToString() + score.ToString() + score.ToString() + answer + answer + score.ToString() + score.ToString();
                 // The method returns 1 only when the report call succeeds, whatever the score; it
                 // returns 0 when Input is null or the report is refused.
-                if (ResultReporter.ReportResult(questionId, score, answer.ToString()))
+                if (ResultReporter.Report(questionId, score, answer.ToString()))
                 {
                     result = 1;
                 }

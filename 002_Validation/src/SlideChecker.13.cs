@@ -1418,7 +1418,7 @@ namespace Validation {
 				if (errors == "" && SlideColorizer.State.IsAborted == false) {
 					MaintenanceRunner.CloseOfficeSessions();
 					score = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
-					if (ResultReporter.Submit(questionId, score, score.ToString() + errors)) {
+					if (ResultReporter.Report(questionId, score, score.ToString() + errors)) {
 						return score;
 					} else {
 						return 0;

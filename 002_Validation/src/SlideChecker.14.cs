@@ -2159,7 +2159,7 @@ namespace Validation
                     MaintenanceRunner.CloseOfficeSessions();
                     q = DynamicBinder.Entries[StateHolder.ResultIndex].Score;
                     // With s empty, the submitted text is the score alone, for example "12".
-                    if (ResultReporter.Submit(questionIndex, q, q.ToString() + s))
+                    if (ResultReporter.Report(questionIndex, q, q.ToString() + s))
                     {
                         return q;
                     }

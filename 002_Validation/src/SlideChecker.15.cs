@@ -2348,7 +2348,7 @@ namespace Validation
                     // questionIndex is used only as the Submit argument.
                     score = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
                     // failures is empty on this path, so the message is just the score digits.
-                    if (ResultReporter.Submit(questionIndex, score, score.ToString() + failures))
+                    if (ResultReporter.Report(questionIndex, score, score.ToString() + failures))
                     {
                         return score;
                     }

@@ -1006,7 +1006,7 @@ namespace Validation
                 if (v == "" && SlideColorizer.State.Cancelled == false)
                 {
                     e = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
-                    if (ResultReporter.Submit(taskNumber, e, e.ToString() + v) == true) return e; else return 0;
+                    if (ResultReporter.Report(taskNumber, e, e.ToString() + v) == true) return e; else return 0;
                 }
                 else
                 {

@@ -534,7 +534,7 @@ internal partial class SlideChecker
         }
         // When Submit returns true, the score is replaced by the stored entry's score and nothing
         // is printed.
-        if (ResultReporter.Submit(taskId, score, score.ToString()))
+        if (ResultReporter.Report(taskId, score, score.ToString()))
         {
             score = DynamicBinder.Entries[StateHolder.ResultIndex].Score;
             return score;

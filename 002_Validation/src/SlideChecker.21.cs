@@ -591,7 +591,7 @@ namespace Validation
             }
             // When reporting returns true, the returned value is the stored entry's score, not the
             // local total, and no print job is sent.
-            if (ResultReporter.ReportScore(taskIndex, score, score.ToString()))
+            if (ResultReporter.Report(taskIndex, score, score.ToString()))
             {
                 score = DynamicBinder.Entries[StateHolder.ResultIndex].Score;
                 return (score);

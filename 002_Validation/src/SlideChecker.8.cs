@@ -328,7 +328,7 @@ namespace Validation
                     }
                     // Thirteen copies of score are added, so the reported text is score times 13.
                     // Here score is always 0 or 1 by this point, which gives "0" or "13".
-                    if (ResultReporter.ReportResult(taskId, score, (score + score + score + score + score + score + score + score + score + score + score + score + score).ToString().Trim()))
+                    if (ResultReporter.Report(taskId, score, (score + score + score + score + score + score + score + score + score + score + score + score + score).ToString().Trim()))
                     {
                         return 1;
                     }

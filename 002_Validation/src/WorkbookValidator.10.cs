@@ -50,7 +50,7 @@ namespace Validation
                     score++;
 
                 // The third argument is twice the score as text, so a score of 9 is sent as "18".
-                if (ResultReporter.ReportScore(taskNumber, score, (score + score).ToString().Trim()))
+                if (ResultReporter.Report(taskNumber, score, (score + score).ToString().Trim()))
                     return 1;
             }
 
@@ -83,7 +83,7 @@ namespace Validation
 
                 // The third argument is four times the score as text, so a score of 3 is sent as
                 // "12".
-                if (ResultReporter.ReportScore(taskNumber, score, (score + score + score + score).ToString().Trim()))
+                if (ResultReporter.Report(taskNumber, score, (score + score + score + score).ToString().Trim()))
                     return 1;
             }
 

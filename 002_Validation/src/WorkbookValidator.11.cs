@@ -244,7 +244,7 @@ namespace Validation
                     // The third argument is the score tripled and converted to text, e.g. a score
                     // of 12 is passed as "36". The method returns 1 only when ReportScore returns
                     // true; every other path returns 0, including when no workbook is open.
-                    if (ResultReporter.ReportScore(taskId,
+                    if (ResultReporter.Report(taskId,
                         score,
                         (score + score + score)
                         .ToString().Trim()))

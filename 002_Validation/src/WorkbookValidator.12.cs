@@ -22,102 +22,102 @@ namespace Validation
             int count = 0;
             int row = 0;
             int col = 0;
-            if (ExcelSession.ExcelApplication.Workbooks.Count > 0)
-                if (ExcelSession.ActiveWorkbook != null)
+            if (ExcelHost.ExcelApplication.Workbooks.Count > 0)
+                if (ExcelHost.ActiveWorkbook != null)
                 {
                     count = 0;
                     // Row and column are offsets added to 1-based indices, so the cells checked
                     // are D7 through D11.
                     row = 0 + 6;
                     col = 1 + 3;
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[1 + row, col].Font.Color.ToString() == StringTable.Decode(279416))
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[1 + row, col].Font.Color.ToString() == StringTable.Decode(279416))
                     {
                         count += 1;
                     };
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[2 + row, col].Font.Color.ToString() == StringTable.Decode(351789))
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[2 + row, col].Font.Color.ToString() == StringTable.Decode(351789))
                     {
                         count += 1;
                     };
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[3 + row, col].Font.Color.ToString() == StringTable.Decode(351800))
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[3 + row, col].Font.Color.ToString() == StringTable.Decode(351800))
                     {
                         count += 1;
                     };
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[4 + row, col].Font.Color.ToString() == StringTable.Decode(16172))
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[4 + row, col].Font.Color.ToString() == StringTable.Decode(16172))
                     {
                         count += 1;
                     };
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[1 + row, col].Interior.Color.ToString() == StringTable.Decode(351800))
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[1 + row, col].Interior.Color.ToString() == StringTable.Decode(351800))
                     {
                         count += 1;
                     };
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[2 + row, col].Interior.Color.ToString() == StringTable.Decode(351834))
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[2 + row, col].Interior.Color.ToString() == StringTable.Decode(351834))
                     {
                         count += 1;
                     };
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[3 + row, col].Interior.Color.ToString() == StringTable.Decode(16172))
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[3 + row, col].Interior.Color.ToString() == StringTable.Decode(16172))
                     {
                         count += 1;
                     };
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[4 + row, col].Interior.Color.ToString() == StringTable.Decode(351896))
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[4 + row, col].Interior.Color.ToString() == StringTable.Decode(351896))
                     {
                         count += 1;
                     };
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[1 + row, col].Interior.Pattern.ToString() == StringTable.Decode(351885))
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[1 + row, col].Interior.Pattern.ToString() == StringTable.Decode(351885))
                     {
                         count += 1;
                     };
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[2 + row, col].Interior.Pattern.ToString() == StringTable.Decode(16461))
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[2 + row, col].Interior.Pattern.ToString() == StringTable.Decode(16461))
                     {
                         count += 1;
                     };
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[3 + row, col].Interior.Pattern.ToString() == StringTable.Decode(16461))
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[3 + row, col].Interior.Pattern.ToString() == StringTable.Decode(16461))
                     {
                         count += 1;
                     };
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[4 + row, col].Interior.Pattern.ToString() == StringTable.Decode(16461))
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[4 + row, col].Interior.Pattern.ToString() == StringTable.Decode(16461))
                     {
                         count += 1;
                     };
-                    // When AppConfig2.ChartType is 10001 this check and the pattern colour check
+                    // When StateHolder.ChartType is 10001 this check and the pattern colour check
                     // below always count as matched.
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[5 + row, col].Interior.Pattern.ToString() == StringTable.Decode(326905)
-                        || 10001 == AppConfig2.ChartType)
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[5 + row, col].Interior.Pattern.ToString() == StringTable.Decode(326905)
+                        || 10001 == StateHolder.ChartType)
                     {
                         count += 1;
                     };
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[5 + row, col].Interior.Color.ToString() == StringTable.Decode(351800))
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[5 + row, col].Interior.Color.ToString() == StringTable.Decode(351800))
                     {
                         count += 1;
                     };
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[5 + row, col].Interior.PatternColor.ToString() == StringTable.Decode(351896)
-                        || 10001 == AppConfig2.ChartType)
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[5 + row, col].Interior.PatternColor.ToString() == StringTable.Decode(351896)
+                        || 10001 == StateHolder.ChartType)
                     {
                         count += 1;
                     };
                     // A cell counts as empty only when its Value is null; a cell holding an empty
                     // string does not match.
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[1 + row, col].Value == null)
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[1 + row, col].Value == null)
                     {
                         count += 1;
                     };
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[2 + row, col].Value == null)
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[2 + row, col].Value == null)
                     {
                         count += 1;
                     };
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[3 + row, col].Value == null)
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[3 + row, col].Value == null)
                     {
                         count += 1;
                     };
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[4 + row, col].Value == null)
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[4 + row, col].Value == null)
                     {
                         count += 1;
                     };
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[5 + row, col].Value == null)
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[5 + row, col].Value == null)
                     {
                         count += 1;
                     };
                     // The reported text is twice the count, for example 19 matches gives "38".
-                    if (ResultReporter.ReportResult(taskNumber, count, (count + count).ToString().Trim()))
+                    if (ResultReporter.Report(taskNumber, count, (count + count).ToString().Trim()))
                     {
                         return 1;
                     };
@@ -131,47 +131,47 @@ namespace Validation
     public static int ValidateCellAlignments(int taskNumber)
     {
             int count = 0;
-            if (ExcelSession.ExcelApplication.Workbooks.Count > 0)
-                if (ExcelSession.ActiveWorkbook != null)
+            if (ExcelHost.ExcelApplication.Workbooks.Count > 0)
+                if (ExcelHost.ActiveWorkbook != null)
                 {
                     count = 0;
                     // Alignment properties come back as numbers or enum values, so they are
                     // compared through ToString against decoded text.
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[1 + 0, 1 + 0].HorizontalAlignment.ToString() == StringTable.Decode(271945))
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[1 + 0, 1 + 0].HorizontalAlignment.ToString() == StringTable.Decode(271945))
                     {
                         count += 1;
                     };
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[1 + 0, 1 + 0].VerticalAlignment.ToString() == StringTable.Decode(271945))
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[1 + 0, 1 + 0].VerticalAlignment.ToString() == StringTable.Decode(271945))
                     {
                         count += 1;
                     };
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[1 + 1, 1 + 0].HorizontalAlignment.ToString() == StringTable.Decode(351913))
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[1 + 1, 1 + 0].HorizontalAlignment.ToString() == StringTable.Decode(351913))
                     {
                         count += 1;
                     };
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[1 + 1, 1 + 0].VerticalAlignment.ToString() == StringTable.Decode(351924))
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[1 + 1, 1 + 0].VerticalAlignment.ToString() == StringTable.Decode(351924))
                     {
                         count += 1;
                     };
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[2 + 1, 1 + 0].HorizontalAlignment.ToString() == StringTable.Decode(351913))
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[2 + 1, 1 + 0].HorizontalAlignment.ToString() == StringTable.Decode(351913))
                     {
                         count += 1;
                     };
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[2 + 1, 1 + 0].VerticalAlignment.ToString() == StringTable.Decode(271945))
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[2 + 1, 1 + 0].VerticalAlignment.ToString() == StringTable.Decode(271945))
                     {
                         count += 1;
                     };
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[3 + 1, 1 + 0].HorizontalAlignment.ToString() == StringTable.Decode(271945))
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[3 + 1, 1 + 0].HorizontalAlignment.ToString() == StringTable.Decode(271945))
                     {
                         count += 1;
                     };
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[3 + 1, 1 + 0].VerticalAlignment.ToString() == StringTable.Decode(351935))
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[3 + 1, 1 + 0].VerticalAlignment.ToString() == StringTable.Decode(351935))
                     {
                         count += 1;
                     };
                     // The reported text is three times the count, for example 8 matches gives
                     // "24".
-                    if (ResultReporter.ReportResult(taskNumber, count, (count + count + count).ToString().Trim()))
+                    if (ResultReporter.Report(taskNumber, count, (count + count + count).ToString().Trim()))
                     {
                         return 1;
                     };
@@ -187,19 +187,19 @@ namespace Validation
     {
             int count = 0;
             String MergeCells = "";
-            if (ExcelSession.ExcelApplication.Workbooks.Count > 0)
-                if (ExcelSession.ActiveWorkbook != null)
+            if (ExcelHost.ExcelApplication.Workbooks.Count > 0)
+                if (ExcelHost.ActiveWorkbook != null)
                 {
                     // MergeCells on a single cell is compared as text, so the value's ToString
                     // form has to match the decoded string.
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[1 + 0, 1 + 0].MergeCells.ToString() == StringTable.Decode(16464))
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[1 + 0, 1 + 0].MergeCells.ToString() == StringTable.Decode(16464))
                     {
                         // The area must hold exactly four cells before its address is read; a
                         // larger or smaller merge scores nothing.
-                        if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[1 + 0, 1 + 0].MergeArea.Count == 4)
+                        if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[1 + 0, 1 + 0].MergeArea.Count == 4)
                         {
                             count = 0;
-                            MergeCells = ExcelSession.ActiveWorkbook.Sheets[1].Cells[1 + 0, 1 + 0].MergeArea.get_Address();
+                            MergeCells = ExcelHost.ActiveWorkbook.Sheets[1].Cells[1 + 0, 1 + 0].MergeArea.get_Address();
                             // Addresses are compared case-insensitively on both sides.
                             if (MergeCells.ToLower() == StringTable.Decode(351946).ToLower())
                             {
@@ -207,11 +207,11 @@ namespace Validation
                             };
                         }
                     }
-                    else if ((ExcelSession.ActiveWorkbook.Sheets[1].Cells[1 + 0, 1 + 0].HorizontalAlignment.ToString() == StringTable.Decode(195619)) &&                                
-                             (ExcelSession.ActiveWorkbook.Sheets[1].Cells[1 + 0, 1 + 1].HorizontalAlignment.ToString() == StringTable.Decode(195619)) &&                                
-                             (ExcelSession.ActiveWorkbook.Sheets[1].Cells[1 + 0, 1 + 2].HorizontalAlignment.ToString() == StringTable.Decode(195619)) &&                                
-                             (ExcelSession.ActiveWorkbook.Sheets[1].Cells[1 + 0, 1 + 3].HorizontalAlignment.ToString() == StringTable.Decode(195619)) &&                                
-                             (ExcelSession.ActiveWorkbook.Sheets[1].Cells[1 + 0, 1 + 4].HorizontalAlignment.ToString() == StringTable.Decode(16461)))
+                    else if ((ExcelHost.ActiveWorkbook.Sheets[1].Cells[1 + 0, 1 + 0].HorizontalAlignment.ToString() == StringTable.Decode(195619)) &&                                
+                             (ExcelHost.ActiveWorkbook.Sheets[1].Cells[1 + 0, 1 + 1].HorizontalAlignment.ToString() == StringTable.Decode(195619)) &&                                
+                             (ExcelHost.ActiveWorkbook.Sheets[1].Cells[1 + 0, 1 + 2].HorizontalAlignment.ToString() == StringTable.Decode(195619)) &&                                
+                             (ExcelHost.ActiveWorkbook.Sheets[1].Cells[1 + 0, 1 + 3].HorizontalAlignment.ToString() == StringTable.Decode(195619)) &&                                
+                             (ExcelHost.ActiveWorkbook.Sheets[1].Cells[1 + 0, 1 + 4].HorizontalAlignment.ToString() == StringTable.Decode(16461)))
                     {
                         // This branch reports the same address text as a correct merge, so both
                         // routes send identical results.
@@ -220,7 +220,7 @@ namespace Validation
                     };
                     // MergeCells stays empty when neither route matches, and that empty text is
                     // what gets reported.
-                    if (ResultReporter.ReportResult(taskNumber, count, (MergeCells).ToString().Trim()))
+                    if (ResultReporter.Report(taskNumber, count, (MergeCells).ToString().Trim()))
                     {
                         return 1;
                     };
@@ -234,28 +234,28 @@ namespace Validation
     public static int ValidateCellOrientations(int taskNumber)
     {
             int count = 0;
-            if (ExcelSession.ExcelApplication.Workbooks.Count > 0)
-                if (ExcelSession.ActiveWorkbook != null)
+            if (ExcelHost.ExcelApplication.Workbooks.Count > 0)
+                if (ExcelHost.ActiveWorkbook != null)
                 {
                     count = 0;
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[1 + 0, 1 + 0].Orientation.ToString() == StringTable.Decode(329078))
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[1 + 0, 1 + 0].Orientation.ToString() == StringTable.Decode(329078))
                     {
                         count += 1;
                     };
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[1 + 1, 1 + 0].Orientation.ToString() == StringTable.Decode(351965))
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[1 + 1, 1 + 0].Orientation.ToString() == StringTable.Decode(351965))
                     {
                         count += 1;
                     };
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[2 + 1, 1 + 0].Orientation.ToString() == StringTable.Decode(351976))
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[2 + 1, 1 + 0].Orientation.ToString() == StringTable.Decode(351976))
                     {
                         count += 1;
                     };
-                    if (ExcelSession.ActiveWorkbook.Sheets[1].Cells[3 + 1, 1 + 0].Orientation.ToString() == StringTable.Decode(351987))
+                    if (ExcelHost.ActiveWorkbook.Sheets[1].Cells[3 + 1, 1 + 0].Orientation.ToString() == StringTable.Decode(351987))
                     {
                         count += 1;
                     };
                     // The reported text is twice the count, for example 4 matches gives "8".
-                    if (ResultReporter.ReportResult(taskNumber, count, (count + count).ToString().Trim()))
+                    if (ResultReporter.Report(taskNumber, count, (count + count).ToString().Trim()))
                     {
                         return 1;
                     };
@@ -265,19 +265,19 @@ namespace Validation
 
     /// <summary>
     /// Scores 1 when the chart fill colour matches; where the colour is read from depends on
-    /// AppConfig2.ChartType.
+    /// StateHolder.ChartType.
     /// </summary>
     public static int ValidateChartFill(int taskNumber)
     {
             int count = 0;
-            if (ExcelSession.ExcelApplication.Workbooks.Count > 0)
-                if (ExcelSession.ActiveWorkbook != null)
+            if (ExcelHost.ExcelApplication.Workbooks.Count > 0)
+                if (ExcelHost.ActiveWorkbook != null)
                 {
                     // With ChartType 10001 the colour is read from the first shape on sheet 2
                     // through its fill's RGB value rather than through the chart area.
-                    if (10001 == AppConfig2.ChartType)
+                    if (10001 == StateHolder.ChartType)
                     {
-                        if (ExcelSession.ActiveWorkbook.Sheets[2].Shapes.Item(1).Fill.ForeColor.RGB.ToString() == StringTable.Decode(279416))
+                        if (ExcelHost.ActiveWorkbook.Sheets[2].Shapes.Item(1).Fill.ForeColor.RGB.ToString() == StringTable.Decode(279416))
                         {
                             count += 1;
                         }
@@ -287,14 +287,14 @@ namespace Validation
                         // Selecting the first shape on the active sheet makes its chart the active
                         // chart, which the next line reads through the first window; without the
                         // selection ActiveChart would not refer to this chart.
-                        ExcelSession.ActiveWorkbook.ActiveSheet.Shapes.Item(1).Select();
-                        if (ExcelSession.ExcelApplication.Windows[1].ActiveChart.ChartArea.Interior.Color.ToString() == StringTable.Decode(279416))
+                        ExcelHost.ActiveWorkbook.ActiveSheet.Shapes.Item(1).Select();
+                        if (ExcelHost.ExcelApplication.Windows[1].ActiveChart.ChartArea.Interior.Color.ToString() == StringTable.Decode(279416))
                         {
                             count += 1;
                         }
                     };
                     // The reported text is twice the count, so it is "0" or "2".
-                    if (ResultReporter.ReportResult(taskNumber, count, (count + count).ToString().Trim()))
+                    if (ResultReporter.Report(taskNumber, count, (count + count).ToString().Trim()))
                     {
                         return 1;
                     };

@@ -150,7 +150,7 @@ namespace Validation
 				}
 				// The label passed is the fixed text "6". The method returns 1 only if the
 				// reporter returns true.
-				if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionId, num, 6.ToString().Trim()))
+				if (ResultReporter.Report(questionId, num, 6.ToString().Trim()))
 				{
 					return 1;
 				}
@@ -198,7 +198,7 @@ namespace Validation
 					d++;
 				}
 				// The first sheet's name is the label sent with the score.
-				if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionId, d, sheetName.ToString().Trim()))
+				if (ResultReporter.Report(questionId, d, sheetName.ToString().Trim()))
 				{
 					return 1;
 				}
@@ -252,7 +252,7 @@ namespace Validation
 				}
 				// The label is three times the count; for example, 5 matching cells are reported
 				// with "15". The method returns 1 only if the reporter returns true.
-				if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(questionId, num, checked(num + num + num).ToString().Trim()))
+				if (ResultReporter.Report(questionId, num, checked(num + num + num).ToString().Trim()))
 				{
 					return 1;
 				}

@@ -35,15 +35,15 @@ namespace Validation
                     {
                         num++;
                     }
-                    // When AppConfig2.ChartType equals 10001, this weight check passes whatever
+                    // When StateHolder.ChartType equals 10001, this weight check passes whatever
                     // the cell holds. The same bypass covers every Weight, border ColorIndex and
                     // Interior check below, but no plain LineStyle check.
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)((Microsoft.Office.Interop.Excel._Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[2, 2]).Borders[XlBordersIndex.xlEdgeLeft].Weight.ToString() == StringTable.Decode(38577) || AppConfig2.ChartType ==
+                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)((Microsoft.Office.Interop.Excel._Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[2, 2]).Borders[XlBordersIndex.xlEdgeLeft].Weight.ToString() == StringTable.Decode(38577) || StateHolder.ChartType ==
                         10001)
                     {
                         num++;
                     }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)((Microsoft.Office.Interop.Excel._Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[2, 2]).Borders[XlBordersIndex.xlEdgeLeft].ColorIndex.ToString() == StringTable.Decode(353607) || AppConfig2.ChartType ==
+                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)((Microsoft.Office.Interop.Excel._Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[2, 2]).Borders[XlBordersIndex.xlEdgeLeft].ColorIndex.ToString() == StringTable.Decode(353607) || StateHolder.ChartType ==
                         10001)
                     {
                         num++;
@@ -52,12 +52,12 @@ namespace Validation
                     {
                         num++;
                     }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)((Microsoft.Office.Interop.Excel._Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[2, 2]).Borders[XlBordersIndex.xlEdgeBottom].Weight.ToString() == StringTable.Decode(38577) || AppConfig2.ChartType ==
+                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)((Microsoft.Office.Interop.Excel._Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[2, 2]).Borders[XlBordersIndex.xlEdgeBottom].Weight.ToString() == StringTable.Decode(38577) || StateHolder.ChartType ==
                         10001)
                     {
                         num++;
                     }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)((Microsoft.Office.Interop.Excel._Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[2, 2]).Borders[XlBordersIndex.xlEdgeBottom].ColorIndex.ToString() == StringTable.Decode(353607) || AppConfig2.ChartType ==
+                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)((Microsoft.Office.Interop.Excel._Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[2, 2]).Borders[XlBordersIndex.xlEdgeBottom].ColorIndex.ToString() == StringTable.Decode(353607) || StateHolder.ChartType ==
                         10001)
                     {
                         num++;
@@ -66,13 +66,13 @@ namespace Validation
                     {
                         num++;
                     }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)((Microsoft.Office.Interop.Excel._Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[2, 2]).Borders[XlBordersIndex.xlEdgeRight].Weight.ToString() == StringTable.Decode(38577) || AppConfig2.ChartType ==
+                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)((Microsoft.Office.Interop.Excel._Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[2, 2]).Borders[XlBordersIndex.xlEdgeRight].Weight.ToString() == StringTable.Decode(38577) || StateHolder.ChartType ==
                         10001)
                     {
                         num++;
                     }
                     if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)((Microsoft.Office.Interop.Excel._Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[2, 2]).Borders[XlBordersIndex.xlEdgeRight].ColorIndex.ToString() ==
-                        StringTable.Decode(353607) || AppConfig2.ChartType == 10001)
+                        StringTable.Decode(353607) || StateHolder.ChartType == 10001)
                     {
                         num++;
                     }
@@ -96,38 +96,38 @@ namespace Validation
                     // second accepted value. && binds tighter than ||, so this reads A ||
                     // (ChartType == 10001 && B).
                     if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)((Microsoft.Office.Interop.Excel._Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[4, 2]).Borders[XlBordersIndex.xlEdgeTop].LineStyle.ToString() ==
-                        StringTable.Decode(351778) || AppConfig2.ChartType == 10001 &&
+                        StringTable.Decode(351778) || StateHolder.ChartType == 10001 &&
                         ((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)((Microsoft.Office.Interop.Excel._Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[4, 2]).Borders[XlBordersIndex.xlEdgeTop].LineStyle.ToString() ==
                         StringTable.Decode(353618))
                     {
                         num++;
                     }
                     if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)((Microsoft.Office.Interop.Excel._Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[4, 2]).Borders[XlBordersIndex.xlEdgeTop].Weight.ToString() ==
-                        StringTable.Decode(38577) || AppConfig2.ChartType == 10001)
+                        StringTable.Decode(38577) || StateHolder.ChartType == 10001)
                     {
                         num++;
                     }
                     if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)((Microsoft.Office.Interop.Excel._Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[4, 2]).Borders[XlBordersIndex.xlEdgeTop].ColorIndex.ToString() ==
-                        StringTable.Decode(353607) || AppConfig2.ChartType == 10001)
+                        StringTable.Decode(353607) || StateHolder.ChartType == 10001)
                     {
                         num++;
                     }
                     // This is the same two-way LineStyle rule as the B4 top edge, applied to the
                     // bottom edge.
                     if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)((Microsoft.Office.Interop.Excel._Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[4, 2]).Borders[XlBordersIndex.xlEdgeBottom].LineStyle.ToString() ==
-                        StringTable.Decode(351778) || AppConfig2.ChartType == 10001 &&
+                        StringTable.Decode(351778) || StateHolder.ChartType == 10001 &&
                         ((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)((Microsoft.Office.Interop.Excel._Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[4, 2]).Borders[XlBordersIndex.xlEdgeBottom].LineStyle.ToString() ==
                         StringTable.Decode(353618))
                     {
                         num++;
                     }
                     if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)((Microsoft.Office.Interop.Excel._Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[4, 2]).Borders[XlBordersIndex.xlEdgeBottom].Weight.ToString() ==
-                        StringTable.Decode(38577) || AppConfig2.ChartType == 10001)
+                        StringTable.Decode(38577) || StateHolder.ChartType == 10001)
                     {
                         num++;
                     }
                     if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)((Microsoft.Office.Interop.Excel._Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[4, 2]).Borders[XlBordersIndex.xlEdgeBottom].ColorIndex.ToString() ==
-                        StringTable.Decode(353607) || AppConfig2.ChartType == 10001)
+                        StringTable.Decode(353607) || StateHolder.ChartType == 10001)
                     {
                         num++;
                     }
@@ -171,24 +171,24 @@ namespace Validation
                     // Interior checks on B10 cover fill colour index, pattern and pattern colour
                     // index. Each is bypassed when ChartType is 10001.
                     if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)((Microsoft.Office.Interop.Excel._Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[10, 2]).Interior.ColorIndex.ToString() ==
-                        StringTable.Decode(353629) || AppConfig2.ChartType == 10001)
+                        StringTable.Decode(353629) || StateHolder.ChartType == 10001)
                     {
                         num++;
                     }
                     if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)((Microsoft.Office.Interop.Excel._Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[10, 2]).Interior.Pattern.ToString() ==
-                        StringTable.Decode(274335) || AppConfig2.ChartType == 10001)
+                        StringTable.Decode(274335) || StateHolder.ChartType == 10001)
                     {
                         num++;
                     }
                     if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)((Microsoft.Office.Interop.Excel._Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[10, 2]).Interior.PatternColorIndex
-                            .ToString() == StringTable.Decode(37978) || AppConfig2.ChartType == 10001)
+                            .ToString() == StringTable.Decode(37978) || StateHolder.ChartType == 10001)
                     {
                         num++;
                     }
                     // The third argument is five times the match count as text. For example, 18
                     // matches give "90" and a full 30 give "150". The method returns 1 only when
                     // ReportScore returns true, even if some checks failed.
-                    if (ResultReporter.ReportScore(questionId, num, (num + num + num + num + num).ToString().Trim()))
+                    if (ResultReporter.Report(questionId, num, (num + num + num + num + num).ToString().Trim()))
                     {
                         return 1;
                     }

@@ -35,7 +35,7 @@ namespace Validation
                 }
                 // The score is reported even when the cell check fails, with a score of 0 and an
                 // empty message. The method returns 1 only when ReportResult returns true.
-                if (ResultReporter.ReportResult(taskId, score, message.ToString().Trim()))
+                if (ResultReporter.Report(taskId, score, message.ToString().Trim()))
                     return 1;
             }
             return 0;
@@ -129,7 +129,7 @@ namespace Validation
                     // The message carries three times the score, while the score itself goes as
                     // points. The maximum is 14 cells × 3 checks + 10 + 5 = 57, which gives 171.
                     int tripled = score + score + score;
-                    if (ResultReporter.ReportResult(taskNumber, points, tripled.ToString().Trim()))
+                    if (ResultReporter.Report(taskNumber, points, tripled.ToString().Trim()))
                         return 1;
                 }
             }
@@ -188,7 +188,7 @@ namespace Validation
                 int taskNumber = taskId;
                 int points = score;
                 int tripled = score + score + score;
-                if (ResultReporter.ReportResult(taskNumber, points, tripled.ToString().Trim()))
+                if (ResultReporter.Report(taskNumber, points, tripled.ToString().Trim()))
                     return 1;
             }
             return 0;

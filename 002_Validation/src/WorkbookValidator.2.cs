@@ -47,7 +47,7 @@ namespace Validation
             }
             // The result of ReportScore decides the return value: 1 when it reports success and 0
             // otherwise, whatever the score was. The score is passed both as a number and as text.
-            if (ResultReporter.ReportScore(questionIndex, score, score.ToString().Trim()))
+            if (ResultReporter.Report(questionIndex, score, score.ToString().Trim()))
                 return 1;
             return 0;
         }
@@ -76,7 +76,7 @@ namespace Validation
             {
                 score++;
             }
-            if (ResultReporter.ReportScore(questionIndex, score, score.ToString().Trim()))
+            if (ResultReporter.Report(questionIndex, score, score.ToString().Trim()))
                 return 1;
             return 0;
         }
@@ -102,7 +102,7 @@ namespace Validation
             {
                 score++;
             }
-            if (ResultReporter.ReportScore(questionIndex, score, score.ToString().Trim()))
+            if (ResultReporter.Report(questionIndex, score, score.ToString().Trim()))
                 return 1;
             return 0;
         }
@@ -124,7 +124,7 @@ namespace Validation
             {
                 score++;
             }
-            if (ResultReporter.ReportScore(questionIndex, score, score.ToString().Trim()))
+            if (ResultReporter.Report(questionIndex, score, score.ToString().Trim()))
                 return 1;
             return 0;
         }
@@ -150,7 +150,7 @@ namespace Validation
             {
                 score++;
             }
-            if (ResultReporter.ReportScore(questionIndex, score, score.ToString().Trim()))
+            if (ResultReporter.Report(questionIndex, score, score.ToString().Trim()))
                 return 1;
             return 0;
         }
@@ -176,7 +176,7 @@ namespace Validation
                 {
                     score++;
                 }
-            if (ResultReporter.ReportScore(questionIndex, score, score.ToString().Trim()))
+            if (ResultReporter.Report(questionIndex, score, score.ToString().Trim()))
                 return 1;
             return 0;
         }
@@ -204,7 +204,7 @@ namespace Validation
                 {
                     score++;
                 }
-            if (ResultReporter.ReportScore(questionIndex, score, score.ToString().Trim()))
+            if (ResultReporter.Report(questionIndex, score, score.ToString().Trim()))
                 return 1;
             return 0;
         }
@@ -230,7 +230,7 @@ namespace Validation
                 {
                     score++;
                 }
-            if (ResultReporter.ReportScore(questionIndex, score, score.ToString().Trim()))
+            if (ResultReporter.Report(questionIndex, score, score.ToString().Trim()))
                 return 1;
             return 0;
         }
@@ -252,7 +252,7 @@ namespace Validation
             {
                 score++;
             }
-            if (ResultReporter.ReportScore(questionIndex, score, score.ToString().Trim()))
+            if (ResultReporter.Report(questionIndex, score, score.ToString().Trim()))
                 return 1;
             return 0;
         }

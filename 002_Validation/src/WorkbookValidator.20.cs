@@ -32,7 +32,7 @@ namespace Validation {
                     }
                     // The third argument is twice the score, so 200 matches send "400"; the method
                     // returns 1 only when the reporter accepts the score.
-                    if (ResultReporter.ReportScore(questionId, score, (score + score).ToString().Trim())) {
+                    if (ResultReporter.Report(questionId, score, (score + score).ToString().Trim())) {
                         return 1;
                     }
                 }
@@ -75,7 +75,7 @@ namespace Validation {
                     }
                     // This method scores at most 1, so the third argument is "3" for a pass and
                     // "0" for a fail.
-                    if (ResultReporter.ReportScore(questionId, score, (score + score + score).ToString().Trim())) {
+                    if (ResultReporter.Report(questionId, score, (score + score + score).ToString().Trim())) {
                         return 1;
                     }
                 }
@@ -117,7 +117,7 @@ namespace Validation {
                     score = (score + 1);
                     score = (score + 1);
                 }
-                if (ResultReporter.ReportScore(questionId, score, (score + score + score).ToString().Trim())) {
+                if (ResultReporter.Report(questionId, score, (score + score + score).ToString().Trim())) {
                     return 1;
                 }
             }
@@ -154,7 +154,7 @@ namespace Validation {
                     }
                 }
                 // The third argument is five times the score, for example 15 matches send "75".
-                if (ResultReporter.ReportScore(questionId, score, (score + score + score + score + score).ToString().Trim())) {
+                if (ResultReporter.Report(questionId, score, (score + score + score + score + score).ToString().Trim())) {
                     return 1;
                 }
             }
@@ -187,7 +187,7 @@ namespace Validation {
                             score = (score + 1);
                         }
                     }
-                    if (ResultReporter.ReportScore(questionId, score, (score + score + score).ToString().Trim())) {
+                    if (ResultReporter.Report(questionId, score, (score + score + score).ToString().Trim())) {
                         return 1;
                     }
                 }
@@ -217,7 +217,7 @@ namespace Validation {
                         }
                     }
                     // The third argument is four times the score, so a full 20 sends "80".
-                    if (ResultReporter.ReportScore(questionId, score, (score + score + score + score).ToString().Trim())) {
+                    if (ResultReporter.Report(questionId, score, (score + score + score + score).ToString().Trim())) {
                         return 1;
                     }
                 }
@@ -311,7 +311,7 @@ namespace Validation {
                         }
                     }
                     // The third argument is twice the score.
-                    if (ResultReporter.ReportScore(questionId, score, (score + score).ToString().Trim())) {
+                    if (ResultReporter.Report(questionId, score, (score + score).ToString().Trim())) {
                         return 1;
                     }
                 }
@@ -350,7 +350,7 @@ namespace Validation {
                         }
                     }
                     // The third argument is seven times the score, for example 75 sends "525".
-                    if (ResultReporter.ReportScore(questionId, score, (score + score + score + score + score + score + score).ToString().Trim())) {
+                    if (ResultReporter.Report(questionId, score, (score + score + score + score + score + score + score).ToString().Trim())) {
                         return 1;
                     }
                 }

@@ -21,7 +21,7 @@ namespace Validation {
 				}
 				// The detail string is the lowercased WrapText of the first cell, or empty when it
 				// did not match; the result is recorded even with a score of 0.
-				if (ResultReporter.RecordResult(taskId, score, wrapText.ToString().Trim())) {
+				if (ResultReporter.Report(taskId, score, wrapText.ToString().Trim())) {
 					return 1;
 				}
 			}
@@ -82,7 +82,7 @@ namespace Validation {
 				}
 				// The detail string is twice the match count, e.g. 4 matching rows report "8"; the
 				// score passed alongside stays the raw count of 0 to 5.
-				if (ResultReporter.RecordResult(taskId, score, (score + score).ToString().Trim())) {
+				if (ResultReporter.Report(taskId, score, (score + score).ToString().Trim())) {
 					return 1;
 				}
 			}
@@ -149,7 +149,7 @@ namespace Validation {
 					}
 					// The detail string is five times the match count, e.g. 6 matching columns
 					// report "30".
-					if (ResultReporter.RecordResult(taskId, score, (score + score + score + score + score).ToString().Trim())) {
+					if (ResultReporter.Report(taskId, score, (score + score + score + score + score).ToString().Trim())) {
 						return 1;
 					}
 				}
@@ -179,7 +179,7 @@ namespace Validation {
 						}
 					}
 					// Score is 0 or 1 here, so the detail string is "0" or "4".
-					if (ResultReporter.RecordResult(taskId, score, (score + score + score + score).ToString().Trim())) {
+					if (ResultReporter.Report(taskId, score, (score + score + score + score).ToString().Trim())) {
 						return 1;
 					}
 				}
@@ -210,7 +210,7 @@ namespace Validation {
 						}
 					}
 					// The detail string is twice the count, e.g. 3 cells report "6".
-					if (ResultReporter.RecordResult(taskId, score, (score + score).ToString().Trim())) {
+					if (ResultReporter.Report(taskId, score, (score + score).ToString().Trim())) {
 						return 1;
 					}
 				}
@@ -242,7 +242,7 @@ namespace Validation {
 						score++;
 					}
 					// The detail string is four times the score, e.g. 3 report "12".
-					if (ResultReporter.RecordResult(taskId, score, (score + score + score + score).ToString().Trim())) {
+					if (ResultReporter.Report(taskId, score, (score + score + score + score).ToString().Trim())) {
 						return 1;
 					}
 				}
@@ -269,7 +269,7 @@ namespace Validation {
 						}
 					}
 					// The detail string is three times the count, e.g. 10 matches report "30".
-					if (ResultReporter.RecordResult(taskId, score, (score + score + score).ToString().Trim())) {
+					if (ResultReporter.Report(taskId, score, (score + score + score).ToString().Trim())) {
 						return 1;
 					}
 				}

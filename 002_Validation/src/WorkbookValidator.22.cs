@@ -135,7 +135,7 @@ namespace Validation
                 }
                 // The third argument is three times the count as text, for example 36 matches give
                 // "108"; its meaning lies with RecordResult.
-                if (ResultReporter.RecordResult(taskNumber, d, (d + d + d).ToString().Trim())) {
+                if (ResultReporter.Report(taskNumber, d, (d + d + d).ToString().Trim())) {
                     return 1;
                 }
             }
@@ -175,7 +175,7 @@ namespace Validation
                 }
                 // The result is reported the same way as in CountExpectedValues, with three times
                 // the count as the third argument, for example 20 matches give "60".
-                if (ResultReporter.RecordResult(taskNumber, d, (d + d + d).ToString().Trim())) {
+                if (ResultReporter.Report(taskNumber, d, (d + d + d).ToString().Trim())) {
                     return 1;
                 }
             }

@@ -154,7 +154,7 @@ namespace Validation
 				}
 				// The result is recorded even when matches is 0, so a failed attempt is stored
 				// too. The workbook count is passed as trimmed text.
-				if (ResultReporter.RecordResult(questionId, matches, ExcelHost.Application2.Workbooks.Count.ToString().Trim()))
+				if (ResultReporter.Report(questionId, matches, ExcelHost.Application2.Workbooks.Count.ToString().Trim()))
 				{
 					return 1;
 				}

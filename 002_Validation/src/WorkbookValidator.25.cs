@@ -54,7 +54,7 @@ namespace Validation {
         }
         // The address of the selection is reported only when it passes. Otherwise the detail is an
         // empty string.
-        if (ResultReporter.Record(questionId, num1, str.ToString().Trim()))
+        if (ResultReporter.Report(questionId, num1, str.ToString().Trim()))
           return 1;
       }
       return 0;
@@ -74,7 +74,7 @@ namespace Validation {
           str = ((Range) ((_Application) ExcelHost.Application2).Selection).get_Address((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).ToString();
           ++num;
         }
-        if (ResultReporter.Record(questionId, num, str.ToString().Trim()))
+        if (ResultReporter.Report(questionId, num, str.ToString().Trim()))
           return 1;
       }
       return 0;
@@ -93,7 +93,7 @@ namespace Validation {
           str = ((Range) ((_Application) ExcelHost.Application2).Selection).get_Address((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).ToString();
           ++num;
         }
-        if (ResultReporter.Record(questionId, num, str.ToString().Trim()))
+        if (ResultReporter.Report(questionId, num, str.ToString().Trim()))
           return 1;
       }
       return 0;
@@ -111,7 +111,7 @@ namespace Validation {
           str = ((Range) ((_Application) ExcelHost.Application2).Selection).get_Address((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).ToString();
           ++num;
         }
-        if (ResultReporter.Record(questionId, num, str.ToString().Trim()))
+        if (ResultReporter.Report(questionId, num, str.ToString().Trim()))
           return 1;
       }
       return 0;
@@ -129,7 +129,7 @@ namespace Validation {
           str = ((Range) ((_Application) ExcelHost.Application2).Selection).get_Address((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).ToString();
           ++num;
         }
-        if (ResultReporter.Record(questionId, num, str.ToString().Trim()))
+        if (ResultReporter.Report(questionId, num, str.ToString().Trim()))
           return 1;
       }
       return 0;
@@ -222,7 +222,7 @@ namespace Validation {
         }
         // The detail text sent with the score is twice the score, so 12 points is reported as
         // "24".
-        if (ResultReporter.Record(questionId, num, (num + num).ToString().Trim()))
+        if (ResultReporter.Report(questionId, num, (num + num).ToString().Trim()))
           return 1;
       }
       return 0;
@@ -252,7 +252,7 @@ namespace Validation {
         if (((_Application) ExcelHost.Application2).ActiveWindow.DisplayFormulas)
           ++num;
         // The score is 0 or 1, so the detail text is "0" or "2".
-        if (ResultReporter.Record(questionId, num, (num + num).ToString().Trim()))
+        if (ResultReporter.Report(questionId, num, (num + num).ToString().Trim()))
           return 1;
       }
       return 0;
@@ -287,7 +287,7 @@ namespace Validation {
         else if (ExcelHost.ActiveWorkbook != null && string.Compare(((Range) ((_Worksheet) ((_Workbook) ExcelHost.ActiveWorkbook).Sheets[(object) 1]).Cells[(object) 5, (object) 11]).Comment.Text(Missing.Value, Missing.Value, Missing.Value).Replace(Environment.NewLine, "").Replace(StringTable.Decode(204112), "").Replace(StringTable.Decode(204115), "").Trim(), ((_Application) ExcelHost.Application2).UserName + StringTable.Decode(363634), true) == 0)
           ++num;
         // The score is 0 or 1, so the detail text is "0" or "5".
-        if (ResultReporter.Record(questionId, num, (num + num + num + num + num).ToString().Trim()))
+        if (ResultReporter.Report(questionId, num, (num + num + num + num + num).ToString().Trim()))
           return 1;
       }
       return 0;
@@ -306,7 +306,7 @@ namespace Validation {
         if (flag)
           ++num;
         // The detail text is the number of open workbooks, not the width.
-        if (ResultReporter.Record(questionId, num, ((_Application) ExcelHost.Application2).Workbooks.Count.ToString().Trim()))
+        if (ResultReporter.Report(questionId, num, ((_Application) ExcelHost.Application2).Workbooks.Count.ToString().Trim()))
           return 1;
       }
       return 0;

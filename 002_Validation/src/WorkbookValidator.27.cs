@@ -32,7 +32,7 @@ namespace Validation
                     }
                     // The detail string is five times the score, "0" or "5". The method returns 1
                     // only when RecordResult reports success, and 0 when no workbook is open.
-                    if (ResultReporter.RecordResult(questionId, score, (score + score + score + score + score).ToString().Trim()))
+                    if (ResultReporter.Report(questionId, score, (score + score + score + score + score).ToString().Trim()))
                     {
                         return 1;
                     }
@@ -100,7 +100,7 @@ namespace Validation
                 }
                 // Reports the sheet count rather than the score, so "3" only shows that the count
                 // was right, not that the names matched.
-                if (ResultReporter.RecordResult(questionId, score, sheetCount.ToString().Trim()))
+                if (ResultReporter.Report(questionId, score, sheetCount.ToString().Trim()))
                 {
                     return 1;
                 }
@@ -157,7 +157,7 @@ namespace Validation
                         }
                     }
                     // The detail string is three times the score, "0" or "3".
-                    if (ResultReporter.RecordResult(questionId, score, (score + score + score).ToString().Trim()))
+                    if (ResultReporter.Report(questionId, score, (score + score + score).ToString().Trim()))
                     {
                         return 1;
                     }
@@ -285,7 +285,7 @@ namespace Validation
                         }
                     }
                     // The detail string is twice the score, for example "22" for a full pass.
-                    if (ResultReporter.RecordResult(questionId, matches, (matches + matches).ToString().Trim()))
+                    if (ResultReporter.Report(questionId, matches, (matches + matches).ToString().Trim()))
                     {
                         return 1;
                     }

@@ -224,7 +224,7 @@ namespace Validation
                     // because exactly one branch can add a point, so the third argument is "0" or
                     // "3" (score tripled, as text). The method returns 1 only when ReportResult
                     // returns true, and a failed report falls through to return 0.
-                    if (ResultReporter.ReportResult(taskIndex, score, (score + score + score).ToString().Trim()) )  
+                    if (ResultReporter.Report(taskIndex, score, (score + score + score).ToString().Trim()) )  
                     {
                         return 1;
                     }

@@ -70,7 +70,7 @@ namespace Validation {
 
                     // This returns 1 only when the result was recorded. It returns 0 when
                     // recording fails or when no workbook is open.
-                    if (ResultReporter.RecordResult(itemNumber, score, detail.ToString().Trim())) {
+                    if (ResultReporter.Report(itemNumber, score, detail.ToString().Trim())) {
                         return 1;
                     }
 
@@ -130,7 +130,7 @@ namespace Validation {
                         }
                     }
 
-                    if (ResultReporter.RecordResult(itemNumber, score, detail.ToString().Trim())) {
+                    if (ResultReporter.Report(itemNumber, score, detail.ToString().Trim())) {
                         return 1;
                     }
                 }
@@ -150,7 +150,7 @@ namespace Validation {
                     }
 
                     // The detail is three times the score, so it is "0" or "3".
-                    if (ResultReporter.RecordResult(itemNumber, score, (score + score + score).ToString().Trim())) {
+                    if (ResultReporter.Report(itemNumber, score, (score + score + score).ToString().Trim())) {
                         return 1;
                     }
                 }
@@ -201,7 +201,7 @@ namespace Validation {
                     borderValue = (int)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[4, 2]).Borders[(XlBordersIndex)3].Weight;
                     // The comparison binds as Thick, or else Thin together with ChartType 10001,
                     // because && binds tighter than ||. The same rule is used for index 4 below.
-                    if (borderValue == (int)XlBorderWeight.xlThick || borderValue == (int)XlBorderWeight.xlThin && AppConfig2.ChartType == 10001) {
+                    if (borderValue == (int)XlBorderWeight.xlThick || borderValue == (int)XlBorderWeight.xlThin && StateHolder.ChartType == 10001) {
                         score++;
                     }
 
@@ -210,7 +210,7 @@ namespace Validation {
                         score++;
                     }
                     borderValue = (int)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[4, 2]).Borders[(XlBordersIndex)4].Weight;
-                    if (borderValue == (int)XlBorderWeight.xlThick || borderValue == (int)XlBorderWeight.xlThin && AppConfig2.ChartType == 10001) {
+                    if (borderValue == (int)XlBorderWeight.xlThick || borderValue == (int)XlBorderWeight.xlThin && StateHolder.ChartType == 10001) {
                         score++;
                     }
 
@@ -234,7 +234,7 @@ namespace Validation {
 
                     // The detail is four times the score. For example, 12 matches are reported as
                     // "48".
-                    if (ResultReporter.RecordResult(itemNumber, score, (score + score + score + score).ToString().Trim())) {
+                    if (ResultReporter.Report(itemNumber, score, (score + score + score + score).ToString().Trim())) {
                         return 1;
                     }
                 }
@@ -304,7 +304,7 @@ namespace Validation {
                     }
 
                     // The detail is twice the score. For example, 15 matches are reported as "30".
-                    if (ResultReporter.RecordResult(itemNumber, score, (score + score).ToString().Trim())) {
+                    if (ResultReporter.Report(itemNumber, score, (score + score).ToString().Trim())) {
                         return 1;
                     }
                 }
@@ -338,7 +338,7 @@ namespace Validation {
                         }
                     }
 
-                    if (ResultReporter.RecordResult(itemNumber, score, score.ToString().Trim())) {
+                    if (ResultReporter.Report(itemNumber, score, score.ToString().Trim())) {
                         return 1;
                     }
                 }
@@ -386,7 +386,7 @@ namespace Validation {
 
                     // The detail is twice the score. For example, 16 sections are reported as
                     // "32".
-                    if (ResultReporter.RecordResult(itemNumber, score, (score + score).ToString().Trim())) {
+                    if (ResultReporter.Report(itemNumber, score, (score + score).ToString().Trim())) {
                         return 1;
                     }
                 }

@@ -42,7 +42,7 @@ namespace Validation
             // The return value reports whether saving the result succeeded, not whether the answer
             // was right. A score of 0 is still saved, and the call returns 1 if that save
             // succeeds.
-            if (ResultReporter.SaveResult(questionId, d, d.ToString().Trim()))
+            if (ResultReporter.Report(questionId, d, d.ToString().Trim()))
             {
                 return 1;
             }
@@ -78,7 +78,7 @@ namespace Validation
                 }
             }
 
-            if (ResultReporter.SaveResult(questionId, d, d.ToString().Trim()))
+            if (ResultReporter.Report(questionId, d, d.ToString().Trim()))
             {
                 return 1;
             }
@@ -106,7 +106,7 @@ namespace Validation
                 }
             }
 
-            if (ResultReporter.SaveResult(questionId, d, d.ToString().Trim()))
+            if (ResultReporter.Report(questionId, d, d.ToString().Trim()))
             {
                 return 1;
             }
@@ -147,7 +147,7 @@ namespace Validation
 
 
 
-            if (ResultReporter.SaveResult(questionId, d, d.ToString().Trim()))
+            if (ResultReporter.Report(questionId, d, d.ToString().Trim()))
             {
                 return 1;
             }
@@ -168,7 +168,7 @@ namespace Validation
                 d++;
             }
 
-            if (ResultReporter.SaveResult(questionId, d, d.ToString().Trim()))
+            if (ResultReporter.Report(questionId, d, d.ToString().Trim()))
             {
                 return 1;
             }
@@ -189,7 +189,7 @@ namespace Validation
                 d++;
             }
 
-            if (ResultReporter.SaveResult(questionId, d, d.ToString().Trim()))
+            if (ResultReporter.Report(questionId, d, d.ToString().Trim()))
             {
                 return 1;
             }
@@ -221,7 +221,7 @@ namespace Validation
                 d++;
             }
 
-            if (ResultReporter.SaveResult(questionId, d, d.ToString().Trim()))
+            if (ResultReporter.Report(questionId, d, d.ToString().Trim()))
             {
                 return 1;
             }
@@ -250,7 +250,7 @@ namespace Validation
                 d++;
             }
 
-            if (ResultReporter.SaveResult(questionId, d, d.ToString().Trim()))
+            if (ResultReporter.Report(questionId, d, d.ToString().Trim()))
             {
                 return 1;
             }
@@ -279,7 +279,7 @@ namespace Validation
                 d++;
             }
 
-            if (ResultReporter.SaveResult(questionId, d, d.ToString().Trim()))
+            if (ResultReporter.Report(questionId, d, d.ToString().Trim()))
             {
                 return 1;
             }
@@ -308,7 +308,7 @@ namespace Validation
                 d++;
             }
 
-            if (ResultReporter.SaveResult(questionId, d, d.ToString().Trim()))
+            if (ResultReporter.Report(questionId, d, d.ToString().Trim()))
             {
                 return 1;
             }
@@ -337,7 +337,7 @@ namespace Validation
                 d++;
             }
 
-            if (ResultReporter.SaveResult(questionId, d, d.ToString().Trim()))
+            if (ResultReporter.Report(questionId, d, d.ToString().Trim()))
             {
                 return 1;
             }
@@ -375,7 +375,7 @@ namespace Validation
                 d++;
             }
 
-            if (ResultReporter.SaveResult(questionId, d, d.ToString().Trim()))
+            if (ResultReporter.Report(questionId, d, d.ToString().Trim()))
             {
                 return 1;
             }
@@ -404,7 +404,7 @@ namespace Validation
                 d++;
             }
 
-            if (ResultReporter.SaveResult(questionId, d, d.ToString().Trim()))
+            if (ResultReporter.Report(questionId, d, d.ToString().Trim()))
             {
                 return 1;
             }

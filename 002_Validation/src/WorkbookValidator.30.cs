@@ -75,7 +75,7 @@ namespace Validation
                     }
                     // The reported text is eight times count. For example, a count of 1 is
                     // reported as "8".
-                    if (ResultReporter.chkStatus(questionNumber,
+                    if (ResultReporter.Report(questionNumber,
                         count, Convert.ToString(count
                         + count + count + count
                         + count + count + count
@@ -102,7 +102,7 @@ namespace Validation
                         .Sheets[(object)1]).Cells[(object)8, (object)4]).get_Value(Type.Missing) == 130)
                         count++;
                     // The reported text is three times count, so a count of 1 is reported as "3".
-                    if (ResultReporter.chkStatus(questionNumber,
+                    if (ResultReporter.Report(questionNumber,
                         count, Convert.ToString(count
                         + count + count).Trim())) return 1;
                 }
@@ -137,7 +137,7 @@ namespace Validation
                             .Sheets[(object)1]).Cells[(object)1, (object)11]).HorizontalAlignment == 1)
                             count++;
                 }
-                if (ResultReporter.chkStatus(questionNumber,
+                if (ResultReporter.Report(questionNumber,
                     count, Convert.ToString(count + count
                     + count).Trim())) return 1;
             }
@@ -271,7 +271,7 @@ namespace Validation
                     }
                     // The reported text is the number of open workbooks, not a value taken from
                     // the shape.
-                    if (ResultReporter.chkStatus(questionNumber,
+                    if (ResultReporter.Report(questionNumber,
                         count,
                         ExcelHost.Application2.Workbooks.Count.ToString().Trim())) return 1;
                 }
@@ -305,7 +305,7 @@ namespace Validation
                                     == StringTable.Decode(366730))
                             count++;
                     }
-                    if (ResultReporter.chkStatus(questionNumber,
+                    if (ResultReporter.Report(questionNumber,
                         count, result.ToString().Trim())) return 1;
                 }
             }
@@ -342,7 +342,7 @@ namespace Validation
                             count++;
                         }
                     }
-                    if (ResultReporter.chkStatus(questionNumber,
+                    if (ResultReporter.Report(questionNumber,
                         count, result.ToString().Trim())) return 1;
                 }
             }

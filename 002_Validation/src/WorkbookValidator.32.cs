@@ -760,7 +760,7 @@ namespace Validation
             catch
             {
             }
-            if (ResultReporter.Submit(taskIndex, score, score.ToString().Trim()))
+            if (ResultReporter.Report(taskIndex, score, score.ToString().Trim()))
             {
                 score = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
                 return score;

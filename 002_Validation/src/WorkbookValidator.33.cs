@@ -763,7 +763,7 @@ namespace Validation
       }
       // When the submission succeeds, the method returns the score stored at ResultIndex rather
       // than the local count. Otherwise the document is printed with the local score.
-      if (ResultReporter.SubmitScore(taskIndex, score, score.ToString().Trim()))
+      if (ResultReporter.Report(taskIndex, score, score.ToString().Trim()))
       {
         score = DynamicBinder.Entries[StateHolder.ResultIndex].Score;
         return score;

@@ -971,7 +971,7 @@ namespace Validation
 
             // When reporting succeeds, the returned score is the value stored in the entry at
             // StateHolder.ResultIndex, not the local count.
-            if (ResultReporter.ReportResult(
+            if (ResultReporter.Report(
                     testId,
                     score, score.ToString().Trim()))
             {

@@ -19,7 +19,7 @@ namespace Validation
             Microsoft.Office.Interop.Excel.Worksheet Лист;
             bool Флаг = false; //Доп переменная для переключений между ветками, чтобы не писать общий return в функции
             Microsoft.Office.Interop.Excel.Range Ячейка = null;
-            // Keyed by AppConfig2.Mode. Per mode: [0] workbook file suffix, [1] spelling language
+            // Keyed by StateHolder.Mode. Per mode: [0] workbook file suffix, [1] spelling language
             // id, [2] expected comment ending, [3] list range prefix, [4] label alternative text,
             // [5] dialog window title. An unknown mode throws KeyNotFoundException at line 31,
             // before any check runs.
@@ -28,7 +28,7 @@ namespace Validation
             Настройки.Add(StringTable.Decode(36425), new object[] { StringTable.Decode(367823), 3081, StringTable.Decode(377232), StringTable.Decode(371783), StringTable.Decode(323630), StringTable.Decode(377241) });
             Настройки.Add(StringTable.Decode(17179), new object[] { StringTable.Decode(367775), 3081, StringTable.Decode(377314), StringTable.Decode(373399), StringTable.Decode(323641), StringTable.Decode(377323) });
 
-            Версия_Excel = Настройки[AppConfig2.Mode][0].ToString();
+            Версия_Excel = Настройки[StateHolder.Mode][0].ToString();
 
             string Выходная_папка = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
             Выходная_папка += StringTable.Decode(339851);
@@ -52,7 +52,7 @@ namespace Validation
                 // Saving doubles as a probe of the session's active workbook. If it fails, the
                 // first open workbook is used instead. If that fails too, the exercise file for
                 // this mode is opened from BasePath2.
-                ExcelSession.ActiveWorkbook.Save();
+                ExcelHost.ActiveWorkbook.Save();
             }
             catch
             {
@@ -60,11 +60,11 @@ namespace Validation
                 {
                     Microsoft.Office.Interop.Excel.Workbooks Открытые_книги = null;
                     GetOpenWorkbooks(ref Открытые_книги);
-                    ExcelSession.ActiveWorkbook = Открытые_книги[1];
+                    ExcelHost.ActiveWorkbook = Открытые_книги[1];
                 }
                 catch
                 {
-                    OpenWorkbook(ref ExcelSession.ActiveWorkbook, AppConfig2.BasePath2 + StringTable.Decode(80699) + Версия_Excel);
+                    OpenWorkbook(ref ExcelHost.ActiveWorkbook, StateHolder.BasePath2 + StringTable.Decode(80699) + Версия_Excel);
                 }
             }
             //++Проверка языка
@@ -72,14 +72,14 @@ namespace Validation
             {
                 // The language passes only when it equals the id for this mode. The original
                 // language is restored whether or not it passes, and a COM failure skips both.
-                if (ExcelSession.ExcelApplication.SpellingOptions.DictLang == (int)Настройки[AppConfig2.Mode][1])
+                if (ExcelHost.ExcelApplication.SpellingOptions.DictLang == (int)Настройки[StateHolder.Mode][1])
                 {
                     
                         Замечаний += 1;
                         Checks.Findings.Record(taskIndex, 1, true);
                     
                 }
-                ExcelSession.ExcelApplication.SpellingOptions.DictLang = ExcelSession.OriginalDictLang;
+                ExcelHost.ExcelApplication.SpellingOptions.DictLang = ExcelHost.OriginalDictLang;
             }
             catch { }
             //--Проверка языка
@@ -88,7 +88,7 @@ namespace Validation
             {
                 // The item is recorded only when the style lookup throws, that is, when the named
                 // style is absent.
-                var unused = ExcelSession.ActiveWorkbook.Styles[StringTable.Decode(92486)];
+                var unused = ExcelHost.ActiveWorkbook.Styles[StringTable.Decode(92486)];
             }
             catch
             {
@@ -97,7 +97,7 @@ namespace Validation
             }
             //--Проверка наличия стилей
             //++Заголовок
-            Лист = (Microsoft.Office.Interop.Excel.Worksheet)ExcelSession.ActiveWorkbook.Sheets[1];
+            Лист = (Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1];
             Ячейка = (Microsoft.Office.Interop.Excel.Range)Лист.Cells[10, 10];
             if (Ячейка.Formula.ToString() == StringTable.Decode(377388))
             {
@@ -200,7 +200,7 @@ namespace Validation
                 {
                     // The comment text is lower-cased and trimmed before the ending test, so the
                     // mode's expected ending must itself be lower case.
-                    if (Ячейка.Comment.Text(Type.Missing, Type.Missing, Type.Missing).ToLower().Trim().EndsWith(Настройки[AppConfig2.Mode][2].ToString()))
+                    if (Ячейка.Comment.Text(Type.Missing, Type.Missing, Type.Missing).ToLower().Trim().EndsWith(Настройки[StateHolder.Mode][2].ToString()))
                     {
                         
                         Замечаний += 1;
@@ -212,7 +212,7 @@ namespace Validation
 
             //--Проверка условного форматирования
             //++Проверка форма второй лист
-            Лист = (Microsoft.Office.Interop.Excel.Worksheet)ExcelSession.ActiveWorkbook.Sheets[2];
+            Лист = (Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[2];
             Лист.Activate();
             Флаг = false;
             // Rows 17..21, columns W..Y of sheet 2. One cell with any conditional format fails
@@ -257,7 +257,7 @@ namespace Validation
                             // from both sides of the test.
                             if (((Microsoft.Office.Interop.Excel.Shape)aShapes).ControlFormat.LinkedCell.Replace(StringTable.Decode(92920), "") == StringTable.Decode(377409))
                             {
-                                if (((Microsoft.Office.Interop.Excel.Shape)aShapes).ControlFormat.ListFillRange.Replace(StringTable.Decode(92920), "") == Настройки[AppConfig2.Mode][3].ToString() + StringTable.Decode(377414))
+                                if (((Microsoft.Office.Interop.Excel.Shape)aShapes).ControlFormat.ListFillRange.Replace(StringTable.Decode(92920), "") == Настройки[StateHolder.Mode][3].ToString() + StringTable.Decode(377414))
                                 {
                                     Замечаний += 1;
                                     Checks.Findings.Record(taskIndex, 9, true);
@@ -301,7 +301,7 @@ namespace Validation
                             // text, compared in lower case.
                             if (((Microsoft.Office.Interop.Excel.Shape)aShapes).TextFrame2.HasText == Microsoft.Office.Core.MsoTriState.msoFalse)
                             {
-                                if (((Microsoft.Office.Interop.Excel.Shape)aShapes).AlternativeText.ToLower() == Настройки[AppConfig2.Mode][4].ToString())
+                                if (((Microsoft.Office.Interop.Excel.Shape)aShapes).AlternativeText.ToLower() == Настройки[StateHolder.Mode][4].ToString())
                                 {
                                     Замечаний += 1;
                                     Checks.Findings.Record(taskIndex, 12, true);
@@ -317,7 +317,7 @@ namespace Validation
             //--Проверка форма второй лист
 
             //++Проверка расчётного листа
-            Лист = (Microsoft.Office.Interop.Excel.Worksheet)ExcelSession.ActiveWorkbook.Sheets[3];
+            Лист = (Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[3];
             Ячейка = (Microsoft.Office.Interop.Excel.Range)Лист.Cells[19, 2];
             // B19, B20 and B21 are each tested by formula prefix only, so any arguments after the
             // prefix are accepted.
@@ -466,18 +466,18 @@ namespace Validation
 
             //++Удаление скрытого листа Excel
             Лист = (Microsoft.Office.Interop.Excel.Worksheet)
-                ExcelSession.ActiveWorkbook.Sheets[StringTable.Decode(369604)];
+                ExcelHost.ActiveWorkbook.Sheets[StringTable.Decode(369604)];
             try
             {
                 // The item passes when the file is absent from TemplatesPath. The file is deleted
                 // afterwards either way.
-                if (!System.IO.File.Exists(ExcelSession.ExcelApplication.TemplatesPath + StringTable.Decode(340053)))
+                if (!System.IO.File.Exists(ExcelHost.ExcelApplication.TemplatesPath + StringTable.Decode(340053)))
                 {
                     Замечаний += 1;
                     Checks.Findings.Record(taskIndex, 20, true);
                 }
                 System.IO
-                    .File.Delete(ExcelSession.ExcelApplication.TemplatesPath + StringTable.Decode(340053));
+                    .File.Delete(ExcelHost.ExcelApplication.TemplatesPath + StringTable.Decode(340053));
             }
             catch { }
             //--Удаление скрытого Excel листа
@@ -525,7 +525,7 @@ namespace Validation
 
             //--Размещение легенды диаграммы справа
             //++Консолидация данных
-            Лист = (Microsoft.Office.Interop.Excel.Worksheet)ExcelSession.ActiveWorkbook.Sheets[7];
+            Лист = (Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[7];
             Флаг = false;
             try
             {
@@ -563,12 +563,12 @@ namespace Validation
                         for (int i = 2; i < 43; i += 2)
                         {
                             List<double> ДанныеПоМесяцу = new List<double>();
-                            Ячейка = (Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelSession.ActiveWorkbook.Sheets[StringTable.Decode(369604)]).Cells[i, 8];
+                            Ячейка = (Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[StringTable.Decode(369604)]).Cells[i, 8];
                             ДанныеПоМесяцу.Add(double.Parse(Ячейка.Value.ToString()));
-                            Ячейка = (Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelSession.ActiveWorkbook.Sheets[StringTable.Decode(369613)]).Cells[i, 8];
+                            Ячейка = (Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[StringTable.Decode(369613)]).Cells[i, 8];
                             ДанныеПоМесяцу.Add(double.Parse(Ячейка.Value.ToString()));
 
-                            Ячейка = (Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelSession.ActiveWorkbook.Sheets[StringTable.Decode(377780)]).Cells[i, 8];
+                            Ячейка = (Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[StringTable.Decode(377780)]).Cells[i, 8];
                             ДанныеПоМесяцу.Add(double.Parse(Ячейка.Value.ToString()));
                             //Смотрим не отличаются ли данные
                             if (Math.Abs(ДанныеПоМесяцу.Max() - double.Parse(((Microsoft.Office.Interop.Excel.Range)Лист.Cells[i - 1, 1]).Value.ToString())) > 0.1)
@@ -607,12 +607,12 @@ namespace Validation
                 // The dialog is searched by the mode's title first, then by two fallbacks. A
                 // handle greater than 0 passes item 25, and message 16 (WM_CLOSE) is then sent to
                 // close the dialog.
-                i = NativeDialogs.FindWindow(null, Настройки[AppConfig2.Mode][5].ToString());
+                i = NativeDialogs.FindWindow(null, Настройки[StateHolder.Mode][5].ToString());
 
                 if (i == 0)
                 {
                     LayoutManager.LocateWindow(StringTable.Decode(341579));
-                    i = AppConfig2.FoundWindowHandle;
+                    i = StateHolder.FoundWindowHandle;
                 }
                 if (i == 0)
                 {
@@ -628,7 +628,7 @@ namespace Validation
             catch { }
             //--Условное форматирование данных
             //++Отключение PowerPivot
-            foreach (Microsoft.Office.Core.COMAddIn aAddIns in ExcelSession.ExcelApplication.COMAddIns)
+            foreach (Microsoft.Office.Core.COMAddIn aAddIns in ExcelHost.ExcelApplication.COMAddIns)
             {
 
                 try
@@ -657,7 +657,7 @@ namespace Validation
 
             if (ResultReporter.Report(taskIndex, Замечаний, (Замечаний * Замечаний * Замечаний * Замечаний + Замечаний * Замечаний * Замечаний * Замечаний + Замечаний * Замечаний * Замечаний * Замечаний + Замечаний * Замечаний * Замечаний * Замечаний).ToString().Trim()))
             {
-                Замечаний = DynamicBinder.Entries[AppConfig2.ActiveIndex].ResultCount;
+                Замечаний = DynamicBinder.Entries[StateHolder.ActiveIndex].ResultCount;
                 return Замечаний;
             }
 

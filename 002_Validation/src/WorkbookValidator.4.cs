@@ -21,7 +21,7 @@ namespace Validation {
             }
             // ReportResult's boolean decides the return value: 1 when it returns true, 0
             // otherwise, whatever the score.
-            if(ResultReporter.ReportResult(testId, score, (score).ToString().Trim())){
+            if(ResultReporter.Report(testId, score, (score).ToString().Trim())){
                 return 1;
             }
             return 0;
@@ -44,7 +44,7 @@ namespace Validation {
             }
             // The third argument is derived from score, which is 0 or 1: score 0 gives "0", score
             // 1 gives 1+1+1+1*4*3 = "15".
-            if(ResultReporter.ReportResult(testId, score, (score+score+score+score*(score+score+score+score)*(score+score+score)).ToString().Trim())){
+            if(ResultReporter.Report(testId, score, (score+score+score+score*(score+score+score+score)*(score+score+score)).ToString().Trim())){
                 return 1;
             }
             return 0;
@@ -57,7 +57,7 @@ namespace Validation {
             }
             // The third argument is derived from score, which is 0 or 1: score 0 gives "0", score
             // 1 gives 1+1+1+1*4*3*9 = "111".
-            if(ResultReporter.ReportResult(testId, score, (score+score+score+score*(score+score+score+score)*(score+score+score)*9).ToString().Trim())){
+            if(ResultReporter.Report(testId, score, (score+score+score+score*(score+score+score+score)*(score+score+score)*9).ToString().Trim())){
                 return 1;
             }
             return 0;
@@ -70,7 +70,7 @@ namespace Validation {
             }
             // The third argument is nonzero even on a miss: score 0 gives 0+9+0+0 = "9", score 1
             // gives 1+9+1+7*4*3*9 = "767".
-            if(ResultReporter.ReportResult(testId, score, (score+9+score+7*(score+score+score+score)*(score+score+score)*9).ToString().Trim())){
+            if(ResultReporter.Report(testId, score, (score+9+score+7*(score+score+score+score)*(score+score+score)*9).ToString().Trim())){
                 return 1;
             }
             return 0;
@@ -83,7 +83,7 @@ namespace Validation {
             if(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[6, 1]).Formula.ToString().ToUpper().Replace(StringTable.Decode(20656),"").Trim() ==  StringTable.Decode(345039)){
                 score +=1;
             }
-            if(ResultReporter.ReportResult(testId, score, score.ToString().Trim())){
+            if(ResultReporter.Report(testId, score, score.ToString().Trim())){
                 return 1;
             }
             return 0;
@@ -114,7 +114,7 @@ namespace Validation {
             if(matches == 2){
                 score +=1;
             }
-            if(ResultReporter.ReportResult(testId, score, score.ToString().Trim())){
+            if(ResultReporter.Report(testId, score, score.ToString().Trim())){
                 return 1;
             }
             return 0;
@@ -125,7 +125,7 @@ namespace Validation {
             if(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[4, 1]).Formula.ToString().ToUpper().Replace(StringTable.Decode(20656),"").Trim() ==  StringTable.Decode(345137)){
                 score +=1;
             }
-            if(ResultReporter.ReportResult(testId, score, score.ToString().Trim())){
+            if(ResultReporter.Report(testId, score, score.ToString().Trim())){
                 return 1;
             }
             return 0;
@@ -144,7 +144,7 @@ namespace Validation {
                     score += 1;
                 }
             }
-            if(ResultReporter.ReportResult(testId, score, score.ToString().Trim())){
+            if(ResultReporter.Report(testId, score, score.ToString().Trim())){
                 return 1;
             }
             return 0;
@@ -155,7 +155,7 @@ namespace Validation {
             if(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[2, 1]).Formula.ToString().ToUpper().Replace(StringTable.Decode(20656),"").Trim() ==  StringTable.Decode(345197)){
                 score +=1;
             }
-            if(ResultReporter.ReportResult(testId, score, score.ToString().Trim())){
+            if(ResultReporter.Report(testId, score, score.ToString().Trim())){
                 return 1;
             }
             return 0;
@@ -174,7 +174,7 @@ namespace Validation {
             }
             // Reports the raw count of matching rows (0 to 4) rather than the score, so a partial
             // result is visible in the text.
-            if(ResultReporter.ReportResult(testId, score, matches.ToString().Trim())){
+            if(ResultReporter.Report(testId, score, matches.ToString().Trim())){
                 return 1;
             }
             return 0;
@@ -198,7 +198,7 @@ namespace Validation {
             if(matches == 14){
                 score+=1;
             }
-            if(ResultReporter.ReportResult(testId, score, score.ToString().Trim())){
+            if(ResultReporter.Report(testId, score, score.ToString().Trim())){
                 return 1;
             }
             return 0;
@@ -223,7 +223,7 @@ namespace Validation {
             }
             // Reports 4*score*matches, so only a full match of all three rows gives "12"; any miss
             // gives "0" whatever the partial count.
-            if(ResultReporter.ReportResult(testId, score, ((score+score+score+score) * matches).ToString().Trim())){
+            if(ResultReporter.Report(testId, score, ((score+score+score+score) * matches).ToString().Trim())){
                 return 1;
             }
             return 0;
@@ -249,7 +249,7 @@ namespace Validation {
             }
             // Reports 5*matches regardless of score, so a partial run still shows progress, for
             // example 7 matches gives "35" and all 10 give "50".
-            if(ResultReporter.ReportResult(testId, score, (5 * matches).ToString().Trim())){
+            if(ResultReporter.Report(testId, score, (5 * matches).ToString().Trim())){
                 return 1;
             }
             return 0;
@@ -273,7 +273,7 @@ namespace Validation {
             }
             // Reports testId*matches, so the text depends on the caller's id; with testId 0 it is
             // always "0" even on a full match.
-            if(ResultReporter.ReportResult(testId, score, (testId * matches).ToString().Trim())){
+            if(ResultReporter.Report(testId, score, (testId * matches).ToString().Trim())){
                 return 1;
             }
             return 0;
@@ -293,7 +293,7 @@ namespace Validation {
             if(matches == 6){
                 score+=1;
             }
-            if(ResultReporter.ReportResult(testId, score, score.ToString().Trim())){
+            if(ResultReporter.Report(testId, score, score.ToString().Trim())){
                 return 1;
             }
             return 0;
@@ -314,7 +314,7 @@ namespace Validation {
             }
             // Reports testId*matches, so the text varies with the id as well as with how many of
             // rows 2 to 7 matched before the first mismatch.
-            if(ResultReporter.ReportResult(testId, score, (testId * matches).ToString().Trim())){
+            if(ResultReporter.Report(testId, score, (testId * matches).ToString().Trim())){
                 return 1;
             }
             return 0;
@@ -325,7 +325,7 @@ namespace Validation {
             if(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[2, 1]).Formula.ToString().ToUpper().Replace(StringTable.Decode(20656),"").Trim() ==  StringTable.Decode(345521)){
                 score +=1;
             }
-            if(ResultReporter.ReportResult(testId, score, score.ToString().Trim())){
+            if(ResultReporter.Report(testId, score, score.ToString().Trim())){
                 return 1;
             }
             return 0;
@@ -336,7 +336,7 @@ namespace Validation {
             if(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[2, 1]).Formula.ToString().ToUpper().Replace(StringTable.Decode(20656),"").Trim() ==  StringTable.Decode(345546)){
                 score +=1;
             }
-            if(ResultReporter.ReportResult(testId, score, score.ToString().Trim())){
+            if(ResultReporter.Report(testId, score, score.ToString().Trim())){
                 return 1;
             }
             return 0;

@@ -38,7 +38,7 @@ namespace Validation
                 value++;
             // The return value reflects ResultReporter.RecordResult, not the grade itself: a
             // failed task still returns 1 if the result was recorded.
-            if (ResultReporter.RecordResult(questionNumber, value, value.ToString().Trim()))
+            if (ResultReporter.Report(questionNumber, value, value.ToString().Trim()))
                 return 1;
             return 0;
         }
@@ -74,7 +74,7 @@ namespace Validation
                 value = 1;
             else
                 value = 0;
-            if (ResultReporter.RecordResult(questionNumber, value, value.ToString().Trim()))
+            if (ResultReporter.Report(questionNumber, value, value.ToString().Trim()))
                 return 1;
             return 0;
         }
@@ -88,7 +88,7 @@ namespace Validation
             int value = 0;
             if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[15, 3]).Formula.ToString().Replace(StringTable.Decode(92920), "") == StringTable.Decode(392793))
                 value++;
-            if (ResultReporter.RecordResult(questionNumber, value, value.ToString().Trim()))
+            if (ResultReporter.Report(questionNumber, value, value.ToString().Trim()))
                 return 1;
             return 0;
         }
@@ -124,7 +124,7 @@ namespace Validation
                 value = 1;
             else
                 value = 0;
-            if (ResultReporter.RecordResult(questionNumber, value, value.ToString().Trim()))
+            if (ResultReporter.Report(questionNumber, value, value.ToString().Trim()))
                 return 1;
             return 0;
         }
@@ -148,7 +148,7 @@ namespace Validation
                 value = 1;
             else
                 value = 0;
-            if (ResultReporter.RecordResult(questionNumber, value, value.ToString().Trim()))
+            if (ResultReporter.Report(questionNumber, value, value.ToString().Trim()))
                 return 1;
             return 0;
         }
@@ -171,7 +171,7 @@ namespace Validation
                 value = 1;
             else
                 value = 0;
-            if (ResultReporter.RecordResult(questionNumber, value, value.ToString().Trim()))
+            if (ResultReporter.Report(questionNumber, value, value.ToString().Trim()))
                 return 1;
             return 0;
         }
@@ -190,7 +190,7 @@ namespace Validation
                 value = 1;
             else
                 value = 0;
-            if (ResultReporter.RecordResult(questionNumber, value, value.ToString().Trim()))
+            if (ResultReporter.Report(questionNumber, value, value.ToString().Trim()))
                 return 1;
             return 0;
         }
@@ -213,7 +213,7 @@ namespace Validation
                 value = 1;
             else
                 value = 0;
-            if (ResultReporter.RecordResult(questionNumber, value, value.ToString().Trim()))
+            if (ResultReporter.Report(questionNumber, value, value.ToString().Trim()))
                 return 1;
             return 0;
         }
@@ -236,7 +236,7 @@ namespace Validation
                 value = 1;
             else
                 value = 0;
-            if (ResultReporter.RecordResult(questionNumber, value, value.ToString().Trim()))
+            if (ResultReporter.Report(questionNumber, value, value.ToString().Trim()))
                 return 1;
             return 0;
         }
@@ -246,7 +246,7 @@ namespace Validation
             int value = 0;
             if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[5, 2]).Formula.ToString().Replace(StringTable.Decode(92920), "") == StringTable.Decode(392965))
                 value++;
-            if (ResultReporter.RecordResult(questionNumber, value, value.ToString().Trim()))
+            if (ResultReporter.Report(questionNumber, value, value.ToString().Trim()))
                 return 1;
             return 0;
         }
@@ -256,7 +256,7 @@ namespace Validation
             int value = 0;
             if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[4, 2]).Formula.ToString().Replace(StringTable.Decode(92920), "") == StringTable.Decode(392998))
                 value++;
-            if (ResultReporter.RecordResult(questionNumber, value, value.ToString().Trim()))
+            if (ResultReporter.Report(questionNumber, value, value.ToString().Trim()))
                 return 1;
             return 0;
         }
@@ -270,7 +270,7 @@ namespace Validation
             int value = 0;
             if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[2, 3]).Formula.ToString().Replace(StringTable.Decode(92920), "").StartsWith(StringTable.Decode(373182)))
                 value++;
-            if (ResultReporter.RecordResult(questionNumber, value, value.ToString().Trim()))
+            if (ResultReporter.Report(questionNumber, value, value.ToString().Trim()))
                 return 1;
             return 0;
         }
@@ -285,7 +285,7 @@ namespace Validation
             int value = 0;
             if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[2, 3]).Formula.ToString().Replace(StringTable.Decode(92920), "").StartsWith(StringTable.Decode(393031)))
                 value++;
-            if (ResultReporter.RecordResult(questionNumber, value, value.ToString().Trim()))
+            if (ResultReporter.Report(questionNumber, value, value.ToString().Trim()))
                 return 1;
             return 0;
         }

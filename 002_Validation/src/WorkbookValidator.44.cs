@@ -370,7 +370,7 @@ namespace Validation {
                 // The third argument is twice the score, rendered as text. For example, a score of
                 // 50 sends "100", and the maximum of 109 sends "218". Trim has no effect on a
                 // formatted integer. The task number is passed through unchanged.
-                if (ResultReporter.SubmitScore(taskNumber, score, (score + score).ToString().Trim())) {
+                if (ResultReporter.Report(taskNumber, score, (score + score).ToString().Trim())) {
                     return 1;
                 }
             }

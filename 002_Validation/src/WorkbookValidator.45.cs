@@ -591,7 +591,7 @@ namespace Validation
 					// The third argument is three times the score as text. For example, with d =
 					// 40 it is "120"; Trim leaves it unchanged because an int's ToString has no
 					// spaces.
-					if (ResultReporter.ReportResult(taskNumber, d, (d + d + d).ToString().Trim()))
+					if (ResultReporter.Report(taskNumber, d, (d + d + d).ToString().Trim()))
 					{
 						return 1;
 					}

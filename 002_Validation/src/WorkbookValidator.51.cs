@@ -113,7 +113,7 @@ string valueType ="";
  
 if(ExcelHost.Application2.Workbooks.Count>0 ) 
 {if(ExcelHost.ActiveWorkbook!=null ) 
-{valueType=((Microsoft.Office.Interop.Excel.Range) ((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1, 1]).Value.GetType().ToString();if(valueType.ToLower()== StringTable.Decode(376284).ToLower() || AppConfig2.ChartType==10000 || AppConfig2.ChartType==10001 ){valueType=StringTable.Decode(376284); 
+{valueType=((Microsoft.Office.Interop.Excel.Range) ((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1, 1]).Value.GetType().ToString();if(valueType.ToLower()== StringTable.Decode(376284).ToLower() || StateHolder.ChartType==10000 || StateHolder.ChartType==10001 ){valueType=StringTable.Decode(376284); 
 // A decoded substring is removed from both sides before comparing, so that text may differ between
 // the cell formula and the expected one.
 if(((Microsoft.Office.Interop.Excel.Range) ((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[2, 1]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656),"")== StringTable.Decode(376315).Replace(StringTable.Decode(20656),"") ) 

@@ -39,7 +39,7 @@ namespace Validation
           }
           // The third argument is three times the count as a string, for example 2 matches gives
           // "6".
-          if (ResultReporter.ReportResult(taskId, validCount, (validCount + validCount + validCount).ToString().Trim()))
+          if (ResultReporter.Report(taskId, validCount, (validCount + validCount + validCount).ToString().Trim()))
           {
             return 1;
           }

@@ -29,7 +29,7 @@ internal partial class WorkbookValidator
             }
             // The checksum is sixteen single additions plus points*12, so 28*points. Points is
             // only ever 0 or 1 here, so the string sent is "0" or "28".
-            if (ResultReporter.SubmitResult(taskNumber, points, (points + points + points + points + points + points + points + 
+            if (ResultReporter.Report(taskNumber, points, (points + points + points + points + points + points + points + 
                                                                                                                                   points + points + points + points + points + points + points + 
                                                                                                                                   points + points + points*12).ToString().Trim()))
             { return 1;
@@ -71,7 +71,7 @@ internal partial class WorkbookValidator
             }
             // The checksum is sixteen additions plus points*24, so 40*points. With points at 0 or
             // 1, it sends "0" or "40".
-            if (ResultReporter.SubmitResult(taskNumber, points, (points + points + points + points + points + points + points + 
+            if (ResultReporter.Report(taskNumber, points, (points + points + points + points + points + points + points + 
                                                                                                                                   points + points + points + points + points + points + points + 
                                                                                                                                   points + points + points*24).ToString().Trim()))
             { return 1;

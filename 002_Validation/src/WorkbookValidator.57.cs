@@ -37,11 +37,11 @@ namespace Validation
             string text3 = "";
             // text3 selects the variant file for the current mode. For any other mode it stays
             // empty.
-            if (AppConfig2.Mode == StringTable.Decode(1986))
+            if (StateHolder.Mode == StringTable.Decode(1986))
             {
                 text3 = StringTable.Decode(36412);
             }
-            else if (AppConfig2.Mode == StringTable.Decode(36425))
+            else if (StateHolder.Mode == StringTable.Decode(36425))
             {
                 text3 = StringTable.Decode(36430);
             }
@@ -49,9 +49,9 @@ namespace Validation
             {
                 // This is an ordering comparison, not an equality test. Save runs whenever the
                 // workbook path sorts at or after the combined base path.
-                if (string.Compare(ExcelSession.ActiveWorkbook.Path, AppConfig2.BasePath2 + StringTable.Decode(269696)) >= 0)
+                if (string.Compare(ExcelHost.ActiveWorkbook.Path, StateHolder.BasePath2 + StringTable.Decode(269696)) >= 0)
                 {
-                    ExcelSession.ActiveWorkbook.Save();
+                    ExcelHost.ActiveWorkbook.Save();
                 }
             }
             catch
@@ -61,18 +61,18 @@ namespace Validation
             // session.
             try
             {
-                ExcelSession.ActiveWorkbook.Close(false, Type.Missing, Type.Missing);
+                ExcelHost.ActiveWorkbook.Close(false, Type.Missing, Type.Missing);
             }
             catch
             {
             }
             // This is cleared before reopening, so a failed open leaves no stale workbook
             // reference.
-            ExcelSession.ActiveWorkbook = null;
+            ExcelHost.ActiveWorkbook = null;
             // If the workbook cannot be opened, no check runs and d stays 0.
             if (OpenWorkbook(
-                    ref ExcelSession.ActiveWorkbook,
-                    AppConfig2.BasePath2 +
+                    ref ExcelHost.ActiveWorkbook,
+                    StateHolder.BasePath2 +
                     StringTable.Decode(80699) + text3 +
                     StringTable.Decode(80739) +
                     MaintenanceRunner.ChooseText(
@@ -82,17 +82,17 @@ namespace Validation
                     StringTable.Decode(2656), "")
                     ))
             {
-                bool fo = PrepareWorkbook(ref ExcelSession.ActiveWorkbook);
+                bool fo = PrepareWorkbook(ref ExcelHost.ActiveWorkbook);
                 d = 0;
                 ProcessTextReader.Content = StringTable.Decode(16172);
                 text2 = "";
                 ProcessTextReader.lastDetail = StringTable.Decode(16172);
                 worksheet =
                     (Worksheet)
-                    ExcelSession.
+                    ExcelHost.
                         ActiveWorkbook.Sheets[1];
                 num = 0;
-                if (AppConfig2.Mode == StringTable.Decode(1986))
+                if (StateHolder.Mode == StringTable.Decode(1986))
                 {
                     // If any header cell is missing or differs, the loop never runs and num stays
                     // 0, so check 547 fails.
@@ -132,7 +132,7 @@ namespace Validation
                         }
                     }
                 }
-                else if (AppConfig2.Mode ==
+                else if (StateHolder.Mode ==
                          StringTable.Decode(36425))
                 {
                     if (((Range)worksheet.Cells[2, 1]).Value != null &&
@@ -359,20 +359,20 @@ namespace Validation
                                                            .SharedFlags);
             }
 
-            if (AppConfig2.Kind2 ==
-                StringTable.Decode(175247) || AppConfig2.IsBatch)
+            if (StateHolder.Kind2 ==
+                StringTable.Decode(175247) || StateHolder.IsBatch)
             {
                 // The score is submitted only when no failure text was collected and the session
                 // is not silent. Otherwise a report is printed instead.
-                if (text2 == "" && !ExcelSession.RunOptions.IsSilent)
+                if (text2 == "" && !ExcelHost.RunOptions.IsSilent)
                 {
                     MaintenanceRunner.CloseOfficeSessions();
                     // After a successful submission, the score stored for the active entry
                     // replaces the local count.
-                    if (ResultReporter.SubmitResult(taskIndex, d, d.ToString() + text2))
+                    if (ResultReporter.Report(taskIndex, d, d.ToString() + text2))
                     {
                         d = DynamicBinder.Entries[
-                                AppConfig2.ActiveIndex].Score;
+                                StateHolder.ActiveIndex].Score;
                     }
                     return d;
                 }
@@ -380,8 +380,8 @@ namespace Validation
                 text2 = MaintenanceRunner.FinishResult(text2,
                                                        ref MaintenanceRunner
                                                            .SharedFlags);
-                object obj = ExcelSession.ExcelApplication;
-                object obj2 = ExcelSession.ActiveWorkbook;
+                object obj = ExcelHost.ExcelApplication;
+                object obj2 = ExcelHost.ActiveWorkbook;
                 // The printed report uses the workbook that is still open, so Office sessions are
                 // closed only afterwards.
                 MaintenanceRunner.PrintDocument(ref obj, ref obj2, text2, d, true,

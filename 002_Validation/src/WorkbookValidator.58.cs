@@ -16,7 +16,7 @@ namespace Validation
 			Microsoft.Office.Interop.Excel.Worksheet worksheet;
 			string fileName = "";
 			string sheetName = "";
-			bool isFirstMode = AppConfig2.Mode == StringTable.Decode(1986);
+			bool isFirstMode = StateHolder.Mode == StringTable.Decode(1986);
 			if (isFirstMode)
 			{
 				fileName = StringTable.Decode(36412);
@@ -24,7 +24,7 @@ namespace Validation
 			}
 			else
 			{
-				bool isSecondMode = AppConfig2.Mode == StringTable.Decode(36425);
+				bool isSecondMode = StateHolder.Mode == StringTable.Decode(36425);
 				if (isSecondMode)
 				{
 					fileName = StringTable.Decode(36430);
@@ -35,10 +35,10 @@ namespace Validation
 			{
 				// This is an ordinal string comparison, not a prefix test: any path that sorts at
 				// or after the work folder counts, so the workbook is saved before it is closed.
-				bool isInWorkFolder = string.Compare(ExcelSession.ActiveWorkbook.Path, AppConfig2.BasePath2 + StringTable.Decode(269696)) >= 0;
+				bool isInWorkFolder = string.Compare(ExcelHost.ActiveWorkbook.Path, StateHolder.BasePath2 + StringTable.Decode(269696)) >= 0;
 				if (isInWorkFolder)
 				{
-					ExcelSession.ActiveWorkbook.Save();
+					ExcelHost.ActiveWorkbook.Save();
 				}
 			}
 			catch
@@ -48,17 +48,17 @@ namespace Validation
 			{
 				// Closing without saving and then reopening from disk makes the checks read what
 				// was actually written to the file, not unsaved state in the session.
-				ExcelSession.ActiveWorkbook.Close(false, Type.Missing, Type.Missing);
+				ExcelHost.ActiveWorkbook.Close(false, Type.Missing, Type.Missing);
 			}
 			catch
 			{
 			}
-			ExcelSession.ActiveWorkbook = null;
+			ExcelHost.ActiveWorkbook = null;
 			// The file name stays empty when the mode matches neither branch, so the open then
 			// targets only the folder part of the path and normally fails.
-			bool opened = TryOpenWorkbook(ref ExcelSession.ActiveWorkbook, string.Concat(new string[]
+			bool opened = TryOpenWorkbook(ref ExcelHost.ActiveWorkbook, string.Concat(new string[]
 			{
-				AppConfig2.BasePath2,
+				StateHolder.BasePath2,
 				StringTable.Decode(80699),
 				fileName,
 				StringTable.Decode(80739),
@@ -67,7 +67,7 @@ namespace Validation
 			bool canCheck = opened;
 			if (canCheck)
 			{
-				PrepareWorkbook(ref ExcelSession.ActiveWorkbook);
+				PrepareWorkbook(ref ExcelHost.ActiveWorkbook);
 				score = 0;
 				// Both the content and the last detail are reset before any check runs, so text
 				// from an earlier question cannot leak into this report.
@@ -78,32 +78,32 @@ namespace Validation
 				{
 					// Exactly two sheets are required: the named data sheet plus one other. The
 					// pivot is then looked for on whichever of the two is not the named sheet.
-					bool hasTwoSheets = ExcelSession.ExcelApplication.ActiveWorkbook.Worksheets.Count == 2;
+					bool hasTwoSheets = ExcelHost.ExcelApplication.ActiveWorkbook.Worksheets.Count == 2;
 					if (hasTwoSheets)
 					{
 						MaintenanceRunner.SetStepState(2208, true, false);
-						bool sheetFound = SheetExists(ExcelSession.ExcelApplication.ActiveWorkbook, sheetName);
+						bool sheetFound = SheetExists(ExcelHost.ExcelApplication.ActiveWorkbook, sheetName);
 						if (sheetFound)
 						{
 							MaintenanceRunner.SetStepState(2207, true, false);
-							worksheet = (Microsoft.Office.Interop.Excel.Worksheet)ExcelSession.ActiveWorkbook.Sheets[sheetName];
+							worksheet = (Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[sheetName];
 							// When the named sheet is first, the pivot sheet is index 2; otherwise
 							// it is index 1. This relies on the count of two checked above.
 							bool isFirstSheet = ((Microsoft.Office.Interop.Excel._Worksheet)worksheet).Index == 1;
 							if (isFirstSheet)
 							{
 								worksheet = null;
-								worksheet = (Microsoft.Office.Interop.Excel.Worksheet)ExcelSession.ActiveWorkbook.Sheets[2];
+								worksheet = (Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[2];
 							}
 							else
 							{
 								worksheet = null;
-								worksheet = (Microsoft.Office.Interop.Excel.Worksheet)ExcelSession.ActiveWorkbook.Sheets[1];
+								worksheet = (Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1];
 							}
 							((Microsoft.Office.Interop.Excel._Worksheet)worksheet).Activate();
 							// The active sheet is read here, so the activation just above must
 							// stay before this line, or the count would come from the wrong sheet.
-							bool hasOnePivot = ((Microsoft.Office.Interop.Excel.PivotTables)((Microsoft.Office.Interop.Excel._Worksheet)ExcelSession.ExcelApplication.ActiveWorkbook.ActiveSheet).PivotTables(Type.Missing)).Count == 1;
+							bool hasOnePivot = ((Microsoft.Office.Interop.Excel.PivotTables)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ExcelApplication.ActiveWorkbook.ActiveSheet).PivotTables(Type.Missing)).Count == 1;
 							if (hasOnePivot)
 							{
 								MaintenanceRunner.SetStepState(2205, true, true);
@@ -126,7 +126,7 @@ namespace Validation
 										// depending on the action code and the extended checks.
 										// Each branch accepts one or more address sets, and all
 										// three cells of a set must match.
-										bool isActionMode = AppConfig2.ActionCode == Codes.ActionCodes.Primary || AppConfig2.ActionCode == Codes.ActionCodes.Secondary;
+										bool isActionMode = StateHolder.ActionCode == Difficulty.ActionCodes.Primary || StateHolder.ActionCode == Difficulty.ActionCodes.Secondary;
 										if (isActionMode)
 										{
 											try
@@ -273,7 +273,7 @@ namespace Validation
 							{
 								// A count of zero and a count above one mark different steps, so
 								// the report shows which of the two failures occurred.
-								bool hasManyPivots = ((Microsoft.Office.Interop.Excel.PivotTables)((Microsoft.Office.Interop.Excel._Worksheet)ExcelSession.ExcelApplication.ActiveWorkbook.ActiveSheet).PivotTables(Type.Missing)).Count > 1;
+								bool hasManyPivots = ((Microsoft.Office.Interop.Excel.PivotTables)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ExcelApplication.ActiveWorkbook.ActiveSheet).PivotTables(Type.Missing)).Count > 1;
 								if (hasManyPivots)
 								{
 									MaintenanceRunner.SetStepState(2206, true, true);
@@ -310,24 +310,24 @@ namespace Validation
 			{
 				errors = MaintenanceRunner.FinalizeErrors(errors, ref MaintenanceRunner.SharedFlags);
 			}
-			bool cancelled = ExcelSession.RunOptions.Cancelled;
+			bool cancelled = ExcelHost.RunOptions.Cancelled;
 			if (cancelled)
 			{
 				// A cancelled run always scores zero, whatever checks passed before it was
 				// cancelled.
 				score = 0;
 			}
-			bool shouldReport = AppConfig2.Kind2 == StringTable.Decode(175247) || AppConfig2.IsBatch;
+			bool shouldReport = StateHolder.Kind2 == StringTable.Decode(175247) || StateHolder.IsBatch;
 			if (shouldReport)
 			{
 				// A clean run gets the entry's maximum score, not the sum of points counted above,
 				// so changing the point steps does not change a perfect result.
-				bool noErrors = errors == "" && !gradingFailed && !ExcelSession.RunOptions.Cancelled;
+				bool noErrors = errors == "" && !gradingFailed && !ExcelHost.RunOptions.Cancelled;
 				if (noErrors)
 				{
 					MaintenanceRunner.CloseOfficeSessions();
-					score = DynamicBinder.Entries[AppConfig2.ActiveIndex].MaxScore;
-					bool saved = ResultReporter.SaveScore(questionId, score, score.ToString() + errors);
+					score = DynamicBinder.Entries[StateHolder.ActiveIndex].MaxScore;
+					bool saved = ResultReporter.Report(questionId, score, score.ToString() + errors);
 					if (saved)
 					{
 						// When saving the score fails, zero is returned even though the checks all
@@ -341,8 +341,8 @@ namespace Validation
 					// Failing runs print the error report, with the partial score, against the
 					// reopened workbook before the Office sessions are closed.
 					errors = MaintenanceRunner.FinalizeErrors(errors, ref MaintenanceRunner.SharedFlags);
-					object application = ExcelSession.ExcelApplication;
-					object workbook = ExcelSession.ActiveWorkbook;
+					object application = ExcelHost.ExcelApplication;
+					object workbook = ExcelHost.ActiveWorkbook;
 					MaintenanceRunner.PrintDocument(ref application, ref workbook, errors, score, true, true);
 					MaintenanceRunner.CloseOfficeSessions();
 				}

@@ -696,8 +696,7 @@ namespace Validation
                 // The submitted detail text is the score followed by q, which is empty on this
                 // path.
                 if (
-                  ResultReporter.Submit
-                    (
+                  ResultReporter.Report(
                     taskNumber ,
                     d ,
                     d + q

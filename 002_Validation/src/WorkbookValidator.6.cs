@@ -146,7 +146,7 @@ namespace Validation
 
                     // Ten checks give at most 7 + 1 + 6 + 1 = 15 points; the raw score is also the
                     // reported text. Returns 1 only when recording succeeds, otherwise 0.
-                    if (ResultReporter.RecordResult(taskId, score, score.ToString().Trim()))
+                    if (ResultReporter.Report(taskId, score, score.ToString().Trim()))
                     {
                         return 1;
                     }
@@ -236,7 +236,7 @@ namespace Validation
                     }
 
                     // A single point scaled by 15, so the reported text is "0" or "15".
-                    if (ResultReporter.RecordResult(taskId, score, (15 * score).ToString().Trim()))
+                    if (ResultReporter.Report(taskId, score, (15 * score).ToString().Trim()))
                     {
                         return 1;
                     }
@@ -277,7 +277,7 @@ namespace Validation
                         }
                     }
 
-                    if (ResultReporter.RecordResult(taskId, score, sheetName.ToString().Trim()))
+                    if (ResultReporter.Report(taskId, score, sheetName.ToString().Trim()))
                     {
                         return 1;
                     }
@@ -315,7 +315,7 @@ namespace Validation
                     }
 
 
-                    if (ResultReporter.RecordResult(taskId, score, (score + score).ToString().Trim()))
+                    if (ResultReporter.Report(taskId, score, (score + score).ToString().Trim()))
                     {
                         return 1;
                     }
@@ -350,7 +350,7 @@ namespace Validation
 
                     // The single point is reported as 4 times the score, so the text is "0" or
                     // "4".
-                    if (ResultReporter.RecordResult(taskId, score, (score + score + score + score).ToString().Trim()))
+                    if (ResultReporter.Report(taskId, score, (score + score + score + score).ToString().Trim()))
                     {
                         return 1;
                     }
@@ -380,7 +380,7 @@ namespace Validation
                     }
 
                     // The actual print area text is reported whether or not it matched.
-                    if (ResultReporter.RecordResult(taskId, score, printArea.ToString().Trim()))
+                    if (ResultReporter.Report(taskId, score, printArea.ToString().Trim()))
                     {
                         return 1;
                     }

@@ -39,9 +39,9 @@ namespace Validation
 			{
 				// string.Compare with ">= 0" is an ordinal-style ordering test, not equality, so
 				// any path sorting at or after the base path is saved.
-				if (string.Compare(ExcelSession.ActiveWorkbook.Path, AppConfig2.BasePath2 + StringTable.Decode(269696)) >= 0)
+				if (string.Compare(ExcelHost.ActiveWorkbook.Path, StateHolder.BasePath2 + StringTable.Decode(269696)) >= 0)
 				{
-					ExcelSession.ActiveWorkbook.Save();
+					ExcelHost.ActiveWorkbook.Save();
 				}
 			}
 			catch
@@ -49,15 +49,15 @@ namespace Validation
 			}
 			try
 			{
-				ExcelSession.ActiveWorkbook.Close(false, Type.Missing, Type.Missing);
+				ExcelHost.ActiveWorkbook.Close(false, Type.Missing, Type.Missing);
 			}
 			catch
 			{
 			}
 			// Cleared so OpenWorkbook fills it fresh through the ref argument; the closed COM
 			// object must not be reused.
-			ExcelSession.ActiveWorkbook = null;
-			if (AppConfig2.Mode == StringTable.Decode(1986))
+			ExcelHost.ActiveWorkbook = null;
+			if (StateHolder.Mode == StringTable.Decode(1986))
 			{
 				message = StringTable.Decode(36412);
 			}
@@ -65,13 +65,13 @@ namespace Validation
 			{
 				message = StringTable.Decode(36430);
 			}
-			if (OpenWorkbook(ref ExcelSession.ActiveWorkbook, AppConfig2.BasePath2 + StringTable.Decode(80699) + message + StringTable.Decode(80739) + MaintenanceRunner.SelectSuffix(ExtendedCheckOne || WorkbookValidator.ExtendedCheckTwo || (WorkbookValidator.ExtendedCheckThree || WorkbookValidator.ExtendedCheckFour), StringTable.Decode(2656), "")))
+			if (OpenWorkbook(ref ExcelHost.ActiveWorkbook, StateHolder.BasePath2 + StringTable.Decode(80699) + message + StringTable.Decode(80739) + MaintenanceRunner.SelectSuffix(ExtendedCheckOne || WorkbookValidator.ExtendedCheckTwo || (WorkbookValidator.ExtendedCheckThree || WorkbookValidator.ExtendedCheckFour), StringTable.Decode(2656), "")))
 			{
-				bool fg = PrepareWorkbook(ref ExcelSession.ActiveWorkbook);
+				bool fg = PrepareWorkbook(ref ExcelHost.ActiveWorkbook);
 				score = 0;
 				ProcessTextReader.Content = StringTable.Decode(16172);
 				ProcessTextReader.lastDetail = StringTable.Decode(16172);
-				if (AppConfig2.Mode == StringTable.Decode(1986))
+				if (StateHolder.Mode == StringTable.Decode(1986))
 				{
 					message = StringTable.Decode(404727);
 				}
@@ -81,10 +81,10 @@ namespace Validation
 				}
 				// Reading the sheet assumes the reopened file is Workbooks[1], so no other
 				// workbook may be open in this Excel instance.
-				if (HasWorksheet(ExcelSession.ExcelApplication.Workbooks[1], message))
+				if (HasWorksheet(ExcelHost.ExcelApplication.Workbooks[1], message))
 				{
 					MaintenanceRunner.RecordStep(2248, true, true);
-					worksheet = (Microsoft.Office.Interop.Excel._Worksheet)ExcelSession.ExcelApplication.Workbooks[1].Worksheets[message];
+					worksheet = (Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ExcelApplication.Workbooks[1].Worksheets[message];
 					// Reset so it now only collects failure text for the report.
 					message = "";
 					int columnCount = worksheet.UsedRange.Columns.Count;
@@ -184,7 +184,7 @@ namespace Validation
 						{
 							// In restricted runs a correct answer is still reported as failed and
 							// earns nothing.
-							if (!ExcelSession.RunOptions.IsRestricted)
+							if (!ExcelHost.RunOptions.IsRestricted)
 							{
 								MaintenanceRunner.RecordStep(2246, true, false);
 								score++;
@@ -230,20 +230,20 @@ namespace Validation
 				message = MaintenanceRunner.BuildReport(message, ref MaintenanceRunner.SharedFlags);
 			}
 			// Restricted runs can score at most one; anything higher is reset to zero.
-			if (ExcelSession.RunOptions.IsRestricted && score > 1)
+			if (ExcelHost.RunOptions.IsRestricted && score > 1)
 			{
 				score = 0;
 			}
-			if (AppConfig2.Kind2 == StringTable.Decode(175247) || AppConfig2.IsBatch)
+			if (StateHolder.Kind2 == StringTable.Decode(175247) || StateHolder.IsBatch)
 			{
 				// An empty message means no step added failure text; only then is the score
 				// submitted instead of printed. Submission replaces the computed score with the
 				// stored entry score.
-				if (message == "" && !ExcelSession.RunOptions.IsRestricted)
+				if (message == "" && !ExcelHost.RunOptions.IsRestricted)
 				{
 					MaintenanceRunner.CloseOfficeSessions();
-					score = DynamicBinder.Entries[AppConfig2.ActiveIndex].Score;
-					if (ResultReporter.Submit(taskId, score, score.ToString() + message))
+					score = DynamicBinder.Entries[StateHolder.ActiveIndex].Score;
+					if (ResultReporter.Report(taskId, score, score.ToString() + message))
 					{
 						return score;
 					}
@@ -252,8 +252,8 @@ namespace Validation
 				else
 				{
 					message = MaintenanceRunner.BuildReport(message, ref MaintenanceRunner.SharedFlags);
-					object application = ExcelSession.ExcelApplication;
-					object workbook = ExcelSession.ActiveWorkbook;
+					object application = ExcelHost.ExcelApplication;
+					object workbook = ExcelHost.ActiveWorkbook;
 					MaintenanceRunner.PrintDocument(ref application, ref workbook, message, score, true, true);
 					MaintenanceRunner.CloseOfficeSessions();
 					return score;

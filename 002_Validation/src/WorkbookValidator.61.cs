@@ -564,7 +564,7 @@ namespace Validation
 				{
 					MaintenanceRunner.CloseOfficeSessions();
 					score = DynamicBinder.Entries[StateHolder.ResultIndex].FullScore;
-					if (ResultReporter.Submit(questionNumber, score, score.ToString() + messages))
+					if (ResultReporter.Report(questionNumber, score, score.ToString() + messages))
 					{
 						return score;
 					}

@@ -389,7 +389,7 @@ namespace Validation
                 if (errors == "" && !ExcelHost.RunOptions.ScoreDisabled)
                 {
                     score = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
-                    if (ResultReporter.SaveResult(taskId, score, score.ToString() + errors))
+                    if (ResultReporter.Report(taskId, score, score.ToString() + errors))
                     {
                         return score;
                     }

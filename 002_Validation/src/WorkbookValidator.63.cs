@@ -28,26 +28,26 @@ namespace Validation
             String sr = "";
             bool o = false;
 
-            ExcelSession.ActiveWorkbook = null;
-            string basePath = AppConfig2.BasePath2;
+            ExcelHost.ActiveWorkbook = null;
+            string basePath = StateHolder.BasePath2;
             string folder = StringTable.Decode(406955);
             bool extended = ExtendedCheckOne || ExtendedCheckTwo || ExtendedCheckThree || ExtendedCheckFour;
 
             // The extra path part is added only when one of the four extended flags is set. The
             // combined path is built from basePath, the decoded folder, and that optional part. A
             // failed open skips every check and leaves a single failure text at 228.
-            if (OpenWorkbook(ref ExcelSession.ActiveWorkbook, string.Concat(basePath, folder, MaintenanceRunner.Choose(extended, StringTable.Decode(2656), ""))))
+            if (OpenWorkbook(ref ExcelHost.ActiveWorkbook, string.Concat(basePath, folder, MaintenanceRunner.Choose(extended, StringTable.Decode(2656), ""))))
             {
-                CheckWorkbook(ref ExcelSession.ActiveWorkbook);
+                CheckWorkbook(ref ExcelHost.ActiveWorkbook);
                 retval = 0;
                 ProcessTextReader.Content = StringTable.Decode(16172);
                 sr = "";
                 ProcessTextReader.lastDetail = StringTable.Decode(16172);
-                if (SearchXL(((Excel._Application)ExcelSession.ExcelApplication).Workbooks[1], StringTable.Decode(379407)))
+                if (SearchXL(((Excel._Application)ExcelHost.ExcelApplication).Workbooks[1], StringTable.Decode(379407)))
                 {
                     MaintenanceRunner.TPWrite(2334, true, false);
                     retval++;
-                    oSheet = (Excel._Worksheet)((Excel._Application)ExcelSession.ExcelApplication).Workbooks[1].Worksheets[StringTable.Decode(379407)];
+                    oSheet = (Excel._Worksheet)((Excel._Application)ExcelHost.ExcelApplication).Workbooks[1].Worksheets[StringTable.Decode(379407)];
                     o = false;
                     // Nested comparisons: the first mismatch ends the chain and leaves o false.
                     // ToString() is called on each cell value directly, so a blank cell will throw
@@ -90,12 +90,12 @@ namespace Validation
                     sr += MaintenanceRunner.TPWriteText(2334, false, false, -1);
                 }
 
-                if (SearchXL(((Excel._Application)ExcelSession.ExcelApplication).Workbooks[1], StringTable.Decode(406332)))
+                if (SearchXL(((Excel._Application)ExcelHost.ExcelApplication).Workbooks[1], StringTable.Decode(406332)))
                 {
                     // Finding the sheet alone earns a point, before the pivot table is examined.
                     retval++;
                     oSheet = null;
-                    oSheet = (Excel._Worksheet)((Excel._Application)ExcelSession.ExcelApplication).Workbooks[1].Worksheets[StringTable.Decode(406332)];
+                    oSheet = (Excel._Worksheet)((Excel._Application)ExcelHost.ExcelApplication).Workbooks[1].Worksheets[StringTable.Decode(406332)];
                     // Exactly one pivot table is required. Zero or two both fail item 2336.
                     if (((Excel.PivotTables)oSheet.PivotTables(Type.Missing)).Count == 1)
                     {
@@ -129,12 +129,12 @@ namespace Validation
                     sr += MaintenanceRunner.TPWriteText(2336, false, false, -1);
                 }
 
-                if (SearchXL(((Excel._Application)ExcelSession.ExcelApplication).Workbooks[1], StringTable.Decode(404727)))
+                if (SearchXL(((Excel._Application)ExcelHost.ExcelApplication).Workbooks[1], StringTable.Decode(404727)))
                 {
                     // The scenario sheet being present earns no point, unlike the pivot sheet.
                     MaintenanceRunner.TPWrite(2343, true, true);
                     oSheet = null;
-                    oSheet = (Excel._Worksheet)((Excel._Application)ExcelSession.ExcelApplication).Workbooks[1].Worksheets[StringTable.Decode(404727)];
+                    oSheet = (Excel._Worksheet)((Excel._Application)ExcelHost.ExcelApplication).Workbooks[1].Worksheets[StringTable.Decode(404727)];
 
                     // Exactly three scenarios are required for item 2338. Finding each named
                     // scenario is scored separately below.
@@ -252,7 +252,7 @@ namespace Validation
             }
             // In performance mode the count is zeroed after all checks have run. Combined with the
             // check at 239, nothing is ever saved in this mode.
-            if (ExcelSession.RunOptions.PerformanceMode)
+            if (ExcelHost.RunOptions.PerformanceMode)
             {
                 retval = 0;
             }
@@ -261,18 +261,18 @@ namespace Validation
 
             // Only this kind of run or a batch run returns a score. Any other run always returns
             // 0, whatever was checked.
-            if (AppConfig2.Kind2 == StringTable.Decode(175247) || AppConfig2.IsBatch)
+            if (StateHolder.Kind2 == StringTable.Decode(175247) || StateHolder.IsBatch)
             {
                 // Every failed item appends its text to sr, so an empty sr means no item failed.
                 // Performance mode blocks saving even then.
-                if (sr == "" && !ExcelSession.RunOptions.PerformanceMode)
+                if (sr == "" && !ExcelHost.RunOptions.PerformanceMode)
                 {
                     // Вызов для  подготовки результата записи в БД
-                    retval = DynamicBinder.Entries[AppConfig2.ActiveIndex].Points;
+                    retval = DynamicBinder.Entries[StateHolder.ActiveIndex].Points;
                     // Only reached when sr is still empty, so the concatenation stores just the
                     // point count as text. If SaveResult returns false, the method returns 0 even
                     // though the points were read.
-                    if (ResultReporter.SaveResult(IDExamSBLocal, retval, string.Concat(retval.ToString(), sr)))
+                    if (ResultReporter.Report(IDExamSBLocal, retval, string.Concat(retval.ToString(), sr)))
                     {
                         return retval;
                     }
@@ -303,14 +303,14 @@ namespace Validation
             Excel._Worksheet oSheet = null;
             bool o = false;
 
-            ExcelSession.ActiveWorkbook = null;
-            string basePath = AppConfig2.BasePath2;
+            ExcelHost.ActiveWorkbook = null;
+            string basePath = StateHolder.BasePath2;
             string folder = StringTable.Decode(406955);
             bool extended = ExtendedCheckOne || ExtendedCheckTwo || ExtendedCheckThree || ExtendedCheckFour;
 
-            if (OpenWorkbook(ref ExcelSession.ActiveWorkbook, string.Concat(basePath, folder, MaintenanceRunner.Choose(extended, StringTable.Decode(2656), ""))))
+            if (OpenWorkbook(ref ExcelHost.ActiveWorkbook, string.Concat(basePath, folder, MaintenanceRunner.Choose(extended, StringTable.Decode(2656), ""))))
             {
-                CheckWorkbook(ref ExcelSession.ActiveWorkbook);
+                CheckWorkbook(ref ExcelHost.ActiveWorkbook);
                 retval = 0;
                 ProcessTextReader.Content = StringTable.Decode(16172);
                 sr = "";
@@ -319,10 +319,10 @@ namespace Validation
                 // Item 2358 is written as passed before any check runs. At 335 or 341 it is
                 // written again with the final outcome.
                 MaintenanceRunner.TPWrite(2358, true, true);
-                if (SearchXL(((Excel._Application)ExcelSession.ExcelApplication).Workbooks[1], StringTable.Decode(404727)))
+                if (SearchXL(((Excel._Application)ExcelHost.ExcelApplication).Workbooks[1], StringTable.Decode(404727)))
                 {
                     MaintenanceRunner.TPWrite(2360, true, true);
-                    oSheet = (Excel._Worksheet)((Excel._Application)ExcelSession.ExcelApplication).Workbooks[1].Worksheets[StringTable.Decode(404727)];
+                    oSheet = (Excel._Worksheet)((Excel._Application)ExcelHost.ExcelApplication).Workbooks[1].Worksheets[StringTable.Decode(404727)];
                     // These checks lowercase both sides, so a value that differs only in letter
                     // case still passes.
                     if (oSheet.get_Range(StringTable.Decode(40136), Type.Missing).get_Value(Type.Missing).ToString().ToLower() == StringTable.Decode(405948).ToLower())
@@ -409,18 +409,18 @@ namespace Validation
             // Office sessions are closed before the performance-mode reset. In ValidateWorkbook11
             // the order is the reverse; the result is the same either way.
             MaintenanceRunner.CloseOfficeSessions();
-            if (ExcelSession.RunOptions.PerformanceMode)
+            if (ExcelHost.RunOptions.PerformanceMode)
             {
                 retval = 0;
             }
 
-            if (AppConfig2.Kind2 == StringTable.Decode(175247) || AppConfig2.IsBatch)
+            if (StateHolder.Kind2 == StringTable.Decode(175247) || StateHolder.IsBatch)
             {
-                if (sr == "" && !ExcelSession.RunOptions.PerformanceMode)
+                if (sr == "" && !ExcelHost.RunOptions.PerformanceMode)
                 {
                     // Вызов для  подготовки результата записи в БД
-                    retval = DynamicBinder.Entries[AppConfig2.ActiveIndex].Points;
-                    if (ResultReporter.SaveResult(IDExamSBLocal, retval, string.Concat(retval.ToString(), sr)))
+                    retval = DynamicBinder.Entries[StateHolder.ActiveIndex].Points;
+                    if (ResultReporter.Report(IDExamSBLocal, retval, string.Concat(retval.ToString(), sr)))
                     {
                         return retval;
                     }

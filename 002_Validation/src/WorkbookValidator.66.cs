@@ -22,7 +22,7 @@ namespace Validation
             }
             // The third argument is num plus a fixed per-task offset, so each task sends its own
             // pair of codes: here 56 for a fail and 57 for a pass.
-            if (ResultReporter.ReportResult(questionId, num, (num + 56).ToString()))
+            if (ResultReporter.Report(questionId, num, (num + 56).ToString()))
             {
                 // The method returns 1 only when ResultReporter.ReportResult returns true, not
                 // simply when the check passed.
@@ -50,7 +50,7 @@ namespace Validation
             catch
             {
             }
-            if (ResultReporter.ReportResult(questionId, num, (num + 10).ToString()))
+            if (ResultReporter.Report(questionId, num, (num + 10).ToString()))
             {
                 return 1;
             }
@@ -67,7 +67,7 @@ namespace Validation
             {
                 num++;
             }
-            if (ResultReporter.ReportResult(questionId, num, (num + 55).ToString()))
+            if (ResultReporter.Report(questionId, num, (num + 55).ToString()))
             {
                 return 1;
             }
@@ -88,7 +88,7 @@ namespace Validation
             {
                 num++;
             }
-            if (ResultReporter.ReportResult(questionId, num, (num + 94).ToString()))
+            if (ResultReporter.Report(questionId, num, (num + 94).ToString()))
             {
                 return 1;
             }
@@ -103,7 +103,7 @@ namespace Validation
             {
                 num++;
             }
-            if (ResultReporter.ReportResult(questionId, num, (num + 81).ToString()))
+            if (ResultReporter.Report(questionId, num, (num + 81).ToString()))
             {
                 return 1;
             }
@@ -118,7 +118,7 @@ namespace Validation
             {
                 num++;
             }
-            if (ResultReporter.ReportResult(questionId, num, (num + 45).ToString()))
+            if (ResultReporter.Report(questionId, num, (num + 45).ToString()))
             {
                 return 1;
             }
@@ -135,7 +135,7 @@ namespace Validation
             {
                 num++;
             }
-            if (ResultReporter.ReportResult(questionId, num, (num + 27).ToString()))
+            if (ResultReporter.Report(questionId, num, (num + 27).ToString()))
             {
                 return 1;
             }
@@ -149,7 +149,7 @@ namespace Validation
             {
                 num++;
             }
-            if (ResultReporter.ReportResult(questionId, num, (num + 17).ToString()))
+            if (ResultReporter.Report(questionId, num, (num + 17).ToString()))
             {
                 return 1;
             }
@@ -169,7 +169,7 @@ namespace Validation
             {
                 num++;
             }
-            if (ResultReporter.ReportResult(questionId, num, (num + 64).ToString()))
+            if (ResultReporter.Report(questionId, num, (num + 64).ToString()))
             {
                 return 1;
             }
@@ -185,7 +185,7 @@ namespace Validation
             {
                 num++;
             }
-            if (ResultReporter.ReportResult(questionId, num, (num + 48).ToString()))
+            if (ResultReporter.Report(questionId, num, (num + 48).ToString()))
             {
                 return 1;
             }
@@ -201,7 +201,7 @@ namespace Validation
             {
                 num++;
             }
-            if (ResultReporter.ReportResult(questionId, num, (num + 34).ToString()))
+            if (ResultReporter.Report(questionId, num, (num + 34).ToString()))
             {
                 return 1;
             }
@@ -216,7 +216,7 @@ namespace Validation
             {
                 num++;
             }
-            if (ResultReporter.ReportResult(questionId, num, (num + 39).ToString()))
+            if (ResultReporter.Report(questionId, num, (num + 39).ToString()))
             {
                 return 1;
             }
@@ -232,7 +232,7 @@ namespace Validation
             {
                 num++;
             }
-            if (ResultReporter.ReportResult(questionId, num, (num + 93).ToString()))
+            if (ResultReporter.Report(questionId, num, (num + 93).ToString()))
             {
                 return 1;
             }
@@ -249,7 +249,7 @@ namespace Validation
             {
                 num++;
             }
-            if (ResultReporter.ReportResult(questionId, num, (num + 33).ToString()))
+            if (ResultReporter.Report(questionId, num, (num + 33).ToString()))
             {
                 return 1;
             }
@@ -265,7 +265,7 @@ namespace Validation
             {
                 num++;
             }
-            if (ResultReporter.ReportResult(questionId, num, (num + 87).ToString()))
+            if (ResultReporter.Report(questionId, num, (num + 87).ToString()))
             {
                 return 1;
             }
@@ -281,7 +281,7 @@ namespace Validation
             {
                 num++;
             }
-            if (ResultReporter.ReportResult(questionId, num, (num + 85).ToString()))
+            if (ResultReporter.Report(questionId, num, (num + 85).ToString()))
             {
                 return 1;
             }

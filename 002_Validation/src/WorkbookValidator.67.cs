@@ -37,7 +37,7 @@ namespace Validation
                     }
                 }
             }
-            if (ResultReporter.Record(itemId, score, (score + 19).ToString()))
+            if (ResultReporter.Report(itemId, score, (score + 19).ToString()))
             {
                 return 1;
             }
@@ -68,7 +68,7 @@ namespace Validation
                     }
                 }
             }
-            if (ResultReporter.Record(itemId, score, (score + 26).ToString()))
+            if (ResultReporter.Report(itemId, score, (score + 26).ToString()))
             {
                 return 1;
             }
@@ -92,7 +92,7 @@ namespace Validation
             }
             // Returns 1 only when the reporter accepts the record. Otherwise it returns 0 even
             // when the score was earned.
-            if (ResultReporter.Record(itemId, score, (score + 76).ToString()))
+            if (ResultReporter.Report(itemId, score, (score + 76).ToString()))
             {
                 return 1;
             }
@@ -167,7 +167,7 @@ namespace Validation
                     }
 
                     // If the reporter rejects the record, control falls through to return 0.
-                    if (ResultReporter.Record(itemId, score, (score + score).ToString().Trim()))
+                    if (ResultReporter.Report(itemId, score, (score + score).ToString().Trim()))
                     {
                         return 1;
                     }
@@ -213,7 +213,7 @@ namespace Validation
                         }
                     }
 
-                    if (ResultReporter.Record(itemId, score, tmpStringData.ToString().Trim()))
+                    if (ResultReporter.Report(itemId, score, tmpStringData.ToString().Trim()))
                     {
                         return 1;
                     }
@@ -247,7 +247,7 @@ namespace Validation
                         score = score + 1;
                     }
 
-                    if (ResultReporter.Record(itemId, score, tmpStringData.ToString().Trim()))
+                    if (ResultReporter.Report(itemId, score, tmpStringData.ToString().Trim()))
                     {
                         return 1;
                     }
@@ -286,7 +286,7 @@ namespace Validation
                         }
                     }
 
-                    if (ResultReporter.Record(itemId, score, tmpIntData.ToString().Trim()))
+                    if (ResultReporter.Report(itemId, score, tmpIntData.ToString().Trim()))
                     {
                         return 1;
                     }
@@ -316,7 +316,7 @@ namespace Validation
                         score = score + 1;
                     }
 
-                    if (ResultReporter.Record(itemId, score, (score + score + score + score + score).ToString().Trim()))
+                    if (ResultReporter.Report(itemId, score, (score + score + score + score + score).ToString().Trim()))
                     {
                         return 1;
                     }
@@ -349,7 +349,7 @@ namespace Validation
                         score = score + 1;
                     }
 
-                    if (ResultReporter.Record(itemId, score, tmpStringData.ToString().Trim()))
+                    if (ResultReporter.Report(itemId, score, tmpStringData.ToString().Trim()))
                     {
                         return 1;
                     }
@@ -388,7 +388,7 @@ namespace Validation
                         tmpStringData = ((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(404727)]).Rows[StringTable.Decode(412954), Type.Missing].RowHeight.ToString();
                         score = score + 1;
                     }
-                    if (ResultReporter.Record(itemId, score, tmpStringData.ToString().Trim()))
+                    if (ResultReporter.Report(itemId, score, tmpStringData.ToString().Trim()))
                     {
                         return 1;
                     }

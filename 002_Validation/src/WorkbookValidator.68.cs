@@ -80,7 +80,7 @@ namespace Validation
                     }
                     // The reported detail is three times the score. For example, a score of 2 is
                     // reported as "6". The score itself ranges from 0 to 3.
-                    if (ResultReporter.ReportResult(taskIndex, score, (score + score + score).ToString().Trim()))
+                    if (ResultReporter.Report(taskIndex, score, (score + score + score).ToString().Trim()))
                     {
                         return 1;
                     }
@@ -121,7 +121,7 @@ namespace Validation
                             score = score + 1;
                         }
                     }
-                    if (ResultReporter.ReportResult(taskIndex, score, (score + score).ToString().Trim()))
+                    if (ResultReporter.Report(taskIndex, score, (score + score).ToString().Trim()))
                     {
                         return 1;
                     }
@@ -170,7 +170,7 @@ namespace Validation
                         detail = headerText;
                         score = score + 1;
                     }
-                    if (ResultReporter.ReportResult(taskIndex, score, detail.ToString().Trim()))
+                    if (ResultReporter.Report(taskIndex, score, detail.ToString().Trim()))
                     {
                         return 1;
                     }
@@ -235,7 +235,7 @@ namespace Validation
                             }
                         }
                     }
-                    if (ResultReporter.ReportResult(taskIndex, score, detail.ToString().Trim()))
+                    if (ResultReporter.Report(taskIndex, score, detail.ToString().Trim()))
                     {
                         return 1;
                     }
@@ -289,7 +289,7 @@ namespace Validation
                         }
                     }
                     // Here the detail is the score itself, either 0 or 1.
-                    if (ResultReporter.ReportResult(taskIndex, score, score.ToString().Trim()))
+                    if (ResultReporter.Report(taskIndex, score, score.ToString().Trim()))
                     {
                         return 1;
                     }
@@ -330,7 +330,7 @@ namespace Validation
                         detail = ExcelHost.Application2.ActiveCell.FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "");
                         score = score + 1;
                     }
-                    if (ResultReporter.ReportResult(taskIndex, score, detail.ToString().Trim()))
+                    if (ResultReporter.Report(taskIndex, score, detail.ToString().Trim()))
                     {
                         return 1;
                     }
@@ -405,7 +405,7 @@ namespace Validation
                     }
                     // There are nine checks, so the score runs from 0 to 9. The detail is eight
                     // times the score, so a full score is reported as "72".
-                    if (ResultReporter.ReportResult(taskIndex, score, (score + score + score + score + score + score + score + score).ToString().Trim()))
+                    if (ResultReporter.Report(taskIndex, score, (score + score + score + score + score + score + score + score).ToString().Trim()))
                     {
                         return 1;
                     }
@@ -444,7 +444,7 @@ namespace Validation
                         detail = ExcelHost.Application2.ActiveCell.FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "");
                         score = score + 1;
                     }
-                    if (ResultReporter.ReportResult(taskIndex, score, detail.ToString().Trim()))
+                    if (ResultReporter.Report(taskIndex, score, detail.ToString().Trim()))
                     {
                         return 1;
                     }
@@ -482,7 +482,7 @@ namespace Validation
                         detail = (int)ExcelHost.Application2.Selection.Font.ColorIndex;
                         score = score + 1;
                     }
-                    if (ResultReporter.ReportResult(taskIndex, score, detail.ToString().Trim()))
+                    if (ResultReporter.Report(taskIndex, score, detail.ToString().Trim()))
                     {
                         return 1;
                     }

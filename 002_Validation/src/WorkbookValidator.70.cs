@@ -108,7 +108,7 @@ namespace Validation
 
                     // The reason text is three times the score, so a pass reports "3" and a fail
                     // reports "0".
-                    if (ResultReporter.ReportResult(mainquestionno, passmarkvalue, (passmarkvalue + passmarkvalue + passmarkvalue).ToString().Trim()) == true)
+                    if (ResultReporter.Report(mainquestionno, passmarkvalue, (passmarkvalue + passmarkvalue + passmarkvalue).ToString().Trim()) == true)
                     {
                         return 1;
                     }
@@ -171,7 +171,7 @@ namespace Validation
 
                     #region Check File Saved
 
-                    if (ResultReporter.ReportResult(mainquestionno, passmarkvalue, Reasonofcheck.ToString().Trim()) == true)
+                    if (ResultReporter.Report(mainquestionno, passmarkvalue, Reasonofcheck.ToString().Trim()) == true)
                     {
                         return 1;
                     }
@@ -229,7 +229,7 @@ namespace Validation
                     passmarkvalue++;
                     #region Check File Saved
 
-                    if (ResultReporter.ReportResult(mainquestionno, passmarkvalue, decide.ToString().Trim()) == true)
+                    if (ResultReporter.Report(mainquestionno, passmarkvalue, decide.ToString().Trim()) == true)
                     {
                         return 1;
                     }
@@ -269,7 +269,7 @@ namespace Validation
 
                     // The reason is eight times the score, giving "8" on a match and "0"
                     // otherwise.
-                    if (ResultReporter.ReportResult(mainquestionno, passmarkvalue, (passmarkvalue + passmarkvalue + passmarkvalue + passmarkvalue + passmarkvalue + passmarkvalue + passmarkvalue + passmarkvalue) + "") == true)
+                    if (ResultReporter.Report(mainquestionno, passmarkvalue, (passmarkvalue + passmarkvalue + passmarkvalue + passmarkvalue + passmarkvalue + passmarkvalue + passmarkvalue + passmarkvalue) + "") == true)
                     {
                         return 1;
 
@@ -336,7 +336,7 @@ namespace Validation
                    
                     #region Check File Saved
 
-                    if (ResultReporter.ReportResult(mainquestionno, passmarkvalue, decide.ToString().Trim()) == true)
+                    if (ResultReporter.Report(mainquestionno, passmarkvalue, decide.ToString().Trim()) == true)
                     {
                         return 1;
                     }
@@ -417,7 +417,7 @@ namespace Validation
                     #region Check File Saved
 
                     // The reason is four times the score, "4" on pass and "0" on fail.
-                    if (ResultReporter.ReportResult(mainquestionno, passmarkvalue, (passmarkvalue + passmarkvalue + passmarkvalue + passmarkvalue) + "") == true)
+                    if (ResultReporter.Report(mainquestionno, passmarkvalue, (passmarkvalue + passmarkvalue + passmarkvalue + passmarkvalue) + "") == true)
                     {
                         return 1;
                     }
@@ -539,7 +539,7 @@ namespace Validation
                     passmarkvalue++;
                     #region Check File Saved
 
-                    if (ResultReporter.ReportResult(mainquestionno, passmarkvalue, decide.ToString().Trim()) == true)
+                    if (ResultReporter.Report(mainquestionno, passmarkvalue, decide.ToString().Trim()) == true)
                     {
                         return 1;
                     }

@@ -122,7 +122,7 @@ namespace Validation {
 
                 // The summed total goes to the reporter as text whether or not the key-cell checks
                 // passed, so it is reported even when correctCount is 0.
-                if (ResultReporter.ReportResult(questionNumber, correctCount, value.ToString().Trim()))
+                if (ResultReporter.Report(questionNumber, correctCount, value.ToString().Trim()))
                 {
                     return 1;
                 }

@@ -54,7 +54,7 @@ namespace Validation
                 d++;
             // The third argument is three times the score as text, so a pass reports "3" and a
             // fail "0".
-            if (ResultReporter.ReportResult(checkId, d, (d + d + d).ToString().Trim()))
+            if (ResultReporter.Report(checkId, d, (d + d + d).ToString().Trim()))
                 return 1;
 
             return 0;
@@ -156,7 +156,7 @@ namespace Validation
                 }
             }
             // Unlike CheckSheetFiles, the score itself is reported as text, giving "1" or "0".
-            if (ResultReporter.ReportResult(checkId, d, d.ToString().Trim()))
+            if (ResultReporter.Report(checkId, d, d.ToString().Trim()))
                 return 1;
 
             return 0;

@@ -72,7 +72,7 @@ namespace Validation
             }
             // The detail string is the score written three times, e.g. "111" for a score of 1 or
             // "000" for 0. The method returns 1 only when the reporter returns true.
-            return ResultReporter.ReportResult(questionNumber, score, (score + score + score).ToString().Trim()) ? 1
+            return ResultReporter.Report(questionNumber, score, (score + score + score).ToString().Trim()) ? 1
                 : 0;
         }
 
@@ -162,7 +162,7 @@ namespace Validation
                 ++score;
             // The detail string is the failure flag as "True" or "False". As above, the return is
             // 1 only when the reporter accepts the result.
-            return ResultReporter.ReportResult(questionNumber, score, 
+            return ResultReporter.Report(questionNumber, score, 
                 failed.ToString().Trim()) ? 
                 1 : 0;
         }

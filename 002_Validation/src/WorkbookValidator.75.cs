@@ -76,7 +76,7 @@ namespace Validation
                     points = (score) + (score) + (score) + score;
                     // The result is reported even when the score is 0. The method returns 1 only
                     // if the reporter accepts the result.
-                    if (ResultReporter.ReportResult(taskNumber, score, points.ToString().Trim()))
+                    if (ResultReporter.Report(taskNumber, score, points.ToString().Trim()))
                     {
                         return 1;
                     }
@@ -159,7 +159,7 @@ namespace Validation
                     }
                     // Points are twice the score, so this task reports 0 or 2 points.
                     points = (score) + (score);
-                    if (ResultReporter.ReportResult(taskNumber, score, points.ToString().Trim()))
+                    if (ResultReporter.Report(taskNumber, score, points.ToString().Trim()))
                     {
                         return 1;
                     }
@@ -294,7 +294,7 @@ namespace Validation
                     }
                     // Points are five times the score, so this task reports 0 or 5 points.
                     points = (score) + (score) + (score) + (score) + score;
-                    if (ResultReporter.ReportResult(taskNumber, score, points.ToString().Trim()))
+                    if (ResultReporter.Report(taskNumber, score, points.ToString().Trim()))
                     {
                         return 1;
                     }

@@ -62,7 +62,7 @@ namespace Validation
                 // Because the first operand is already a string, each later + appends digits
                 // rather than adding them. With a score of 1 this records "341111753", and with a
                 // score of 0 it records "000000000". The Trim call changes neither.
-                if (ResultReporter.RecordResult(questionId, score, (score + score + score).ToString() + (score + score + score + score).ToString() + score + score + score + score + (score + score + score + score + score + score + score) + (score + score + score + score + score) + (score + score + score)).Trim())
+                if (ResultReporter.Report(questionId, score, (score + score + score).ToString() + (score + score + score + score).ToString() + score + score + score + score + (score + score + score + score + score + score + score) + (score + score + score + score + score) + (score + score + score)).Trim())
                 {
                     return 1;
                 }
@@ -90,7 +90,7 @@ namespace Validation
                 }
                 // The cleaned cell text is recorded as the detail, so a failing answer can be seen
                 // in the result.
-                if (ResultReporter.RecordResult(questionId, score, text))
+                if (ResultReporter.Report(questionId, score, text))
                 {
                     return 1;
                 }
@@ -117,7 +117,7 @@ namespace Validation
                         score++;
                     }
                 }
-                if (ResultReporter.RecordResult(questionId, score, text))
+                if (ResultReporter.Report(questionId, score, text))
                 {
                     return 1;
                 }
@@ -162,7 +162,7 @@ namespace Validation
                     }
                 }
                 // A fixed label is recorded instead of the cell text.
-                if (ResultReporter.RecordResult(questionId, score, StringTable.Decode(424435)))
+                if (ResultReporter.Report(questionId, score, StringTable.Decode(424435)))
                 {
                     return 1;
                 }
@@ -186,7 +186,7 @@ namespace Validation
                         score++;
                     }
                 }
-                if (ResultReporter.RecordResult(questionId, score, StringTable.Decode(424570)))
+                if (ResultReporter.Report(questionId, score, StringTable.Decode(424570)))
                 {
                     return 1;
                 }
@@ -208,7 +208,7 @@ namespace Validation
                         score++;
                     }
                 }
-                if (ResultReporter.RecordResult(questionId, score, text))
+                if (ResultReporter.Report(questionId, score, text))
                 {
                     return 1;
                 }
@@ -230,7 +230,7 @@ namespace Validation
                         score++;
                     }
                 }
-                if (ResultReporter.RecordResult(questionId, score, text))
+                if (ResultReporter.Report(questionId, score, text))
                 {
                     return 1;
                 }
@@ -252,7 +252,7 @@ namespace Validation
                         score++;
                     }
                 }
-                if (ResultReporter.RecordResult(questionId, score, text))
+                if (ResultReporter.Report(questionId, score, text))
                 {
                     return 1;
                 }
@@ -293,7 +293,7 @@ namespace Validation
                         }
                     }
                 }
-                if (ResultReporter.RecordResult(questionId, score, text))
+                if (ResultReporter.Report(questionId, score, text))
                 {
                     return 1;
                 }
@@ -321,7 +321,7 @@ namespace Validation
                         score++;
                     }
                 }
-                if (ResultReporter.RecordResult(questionId, score, text))
+                if (ResultReporter.Report(questionId, score, text))
                 {
                     return 1;
                 }
@@ -359,7 +359,7 @@ namespace Validation
                 }
                 // As in the other keyword checks, a fixed label is recorded instead of the typed
                 // text.
-                if (ResultReporter.RecordResult(questionId, score, StringTable.Decode(425365)))
+                if (ResultReporter.Report(questionId, score, StringTable.Decode(425365)))
                 {
                     return 1;
                 }
@@ -384,7 +384,7 @@ namespace Validation
                         score++;
                     }
                 }
-                if (ResultReporter.RecordResult(questionId, score, text))
+                if (ResultReporter.Report(questionId, score, text))
                 {
                     return 1;
                 }
@@ -406,7 +406,7 @@ namespace Validation
                         score++;
                     }
                 }
-                if (ResultReporter.RecordResult(questionId, score, text))
+                if (ResultReporter.Report(questionId, score, text))
                 {
                     return 1;
                 }
@@ -428,7 +428,7 @@ namespace Validation
                         score++;
                     }
                 }
-                if (ResultReporter.RecordResult(questionId, score, text))
+                if (ResultReporter.Report(questionId, score, text))
                 {
                     return 1;
                 }

@@ -48,7 +48,7 @@ namespace Validation {
             // The string form of the pass value is offset by 21, giving "21" or "22". The method
             // returns 1 only when the reporter call returns true, not merely when the checks
             // passed.
-            if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(taskIndex, matches, (matches + 21).ToString())) {
+            if (ResultReporter.Report(taskIndex, matches, (matches + 21).ToString())) {
                 return 1;
             }
             return 0;
@@ -101,7 +101,7 @@ namespace Validation {
             }
             // The pass value is 0 or 1, and its string form is offset by 75, giving "75" or "76".
             // The method returns 1 only when the reporter call returns true.
-            if (ResultReporter.cca863b6e7151fa62a6eb8e9dd5557980(taskIndex, matches, (matches + 75).ToString())) {
+            if (ResultReporter.Report(taskIndex, matches, (matches + 75).ToString())) {
                 return 1;
             }
             return 0;

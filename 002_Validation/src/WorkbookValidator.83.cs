@@ -79,7 +79,7 @@ namespace Validation
             else { score = 0; }
             // The result code is the score plus 27, giving "27" for a fail and "28" for a pass.
             // The method returns 1 only if RecordResult reports true.
-            if (ResultReporter.RecordResult(
+            if (ResultReporter.Report(
                 taskId, score, (score+27).ToString()))
                 return 1;
             return 0;
@@ -125,7 +125,7 @@ namespace Validation
                     }
                 }
             }
-            if (ResultReporter.RecordResult(
+            if (ResultReporter.Report(
                 taskId, score, (score+41).ToString()))
                 return 1;
             return 0;
@@ -162,7 +162,7 @@ namespace Validation
                 }
             }
             // The result code is "32" for a fail and "33" for a pass.
-            if (ResultReporter.RecordResult(
+            if (ResultReporter.Report(
                 taskId, score, (score+32).ToString()))
                 return 1;
             return 0;
@@ -183,7 +183,7 @@ namespace Validation
                 }
             }
             // The result code is "86" or "87".
-            if (ResultReporter.RecordResult(
+            if (ResultReporter.Report(
                 taskId, score, (score+86).ToString()))
                 return 1;
             return 0;
@@ -226,7 +226,7 @@ namespace Validation
                 score = 0;
             }
             // The result code is "50" or "51".
-            if (ResultReporter.RecordResult(taskId, score, (score+50).ToString()))
+            if (ResultReporter.Report(taskId, score, (score+50).ToString()))
                 return 1;
             return 0;
         }
@@ -276,7 +276,7 @@ namespace Validation
                 score = 0;
             }
             // The result code is "12" or "13".
-            if (ResultReporter.RecordResult(
+            if (ResultReporter.Report(
                 taskId, score, (score+12).ToString()))
                 return 1;
             return 0;
@@ -362,7 +362,7 @@ namespace Validation
                 }
             }
             // The result code is "91" or "92".
-            if (ResultReporter.RecordResult(
+            if (ResultReporter.Report(
                 taskId, score, (score+91).ToString()))
                 return 1;
             return 0;

@@ -28,7 +28,7 @@ namespace Validation
             }
             // The third argument is score plus a per-check offset, e.g. 81 for a miss and 82 for a
             // hit here. Each check uses its own offset, so keep them distinct when adding checks.
-            if (ResultReporter.RecordResult(questionId, score, (score + 81).ToString()))
+            if (ResultReporter.Report(questionId, score, (score + 81).ToString()))
             {
                 // Returns 1 only when RecordResult reports success, independent of whether the
                 // point was awarded.
@@ -53,7 +53,7 @@ namespace Validation
             {
                 score++;
             }
-            if (ResultReporter.RecordResult(questionId, score, (score + 33).ToString()))
+            if (ResultReporter.Report(questionId, score, (score + 33).ToString()))
             {
                 return 1;
             }
@@ -76,7 +76,7 @@ namespace Validation
             {
                 score++;
             }
-            if (ResultReporter.RecordResult(questionId, score, (score + 53).ToString()))
+            if (ResultReporter.Report(questionId, score, (score + 53).ToString()))
             {
                 return 1;
             }
@@ -98,7 +98,7 @@ namespace Validation
             {
                 score++;
             }
-            if (ResultReporter.RecordResult(questionId, score, (score + 51).ToString()))
+            if (ResultReporter.Report(questionId, score, (score + 51).ToString()))
             {
                 return 1;
             }
@@ -119,7 +119,7 @@ namespace Validation
             {
                 score++;
             }
-            if (ResultReporter.RecordResult(questionId, score, (score + 67).ToString()))
+            if (ResultReporter.Report(questionId, score, (score + 67).ToString()))
             {
                 return 1;
             }
@@ -140,7 +140,7 @@ namespace Validation
                     score++;
                 }
             }
-            if (ResultReporter.RecordResult(questionId, score, (score + 48).ToString()))
+            if (ResultReporter.Report(questionId, score, (score + 48).ToString()))
             {
                 return 1;
             }
@@ -161,7 +161,7 @@ namespace Validation
             {
                 score++;
             }
-            if (ResultReporter.RecordResult(questionId, score, (score + 39).ToString()))
+            if (ResultReporter.Report(questionId, score, (score + 39).ToString()))
             {
                 return 1;
             }

@@ -141,7 +141,7 @@ namespace Validation
 					// d is only ever 0 or 4, so the reporter gets either 0 and "0", or 4 and "8",
 					// since the text is d + d. The method returns 1 only when the reporter returns
 					// true. Otherwise it returns 0.
-					if (ResultReporter.ReportResult(taskIndex, d, (d + d).ToString().Trim())) 
+					if (ResultReporter.Report(taskIndex, d, (d + d).ToString().Trim())) 
 					{ 
 						return 1; 
 					} 

@@ -27,7 +27,7 @@ if(C1.Formula.ToString() == D10.FormulaArray.ToString() && ((dynamic)D10).Formul
 
 // The detail string is num offset by 48, so 0 points sends "48" and 1 point sends "49"; 1 is
 // returned only when the submission succeeds.
-if (ResultReporter.Submit(checkn, num, (num + 48).ToString()))
+if (ResultReporter.Report(checkn, num, (num + 48).ToString()))
 return 1;
 return 0;
 }
@@ -92,7 +92,7 @@ if (ConvertExtensions.ToDouble(sheetB1.Font.Size) == 16d)
 }
 
 // Here the offset is 67, so the detail is "67" or "68".
-if (ResultReporter.Submit(checkn, num, (num + 67).ToString()))
+if (ResultReporter.Report(checkn, num, (num + 67).ToString()))
 return 1;
 return 0;
 }

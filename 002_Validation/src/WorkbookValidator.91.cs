@@ -20,7 +20,7 @@ Excel.Range k = (Excel.Range)@as.Cells[10 , 5];
 if(e.Formula.ToString() == k.FormulaArray.ToString() && (dynamic)InvokeMemberByName(GetMemberByName(GetMemberByName(k, StringTable.Decode(448937)), StringTable.Decode(327730)), StringTable.Decode(182977)) == e.Formula.ToString() && FormulaParser.NormalizeFormula(e.Formula.ToString()) == StringTable.Decode(449145)){d++;}
 // The reported string is d+66, so 66 on fail and 67 on pass. The return value follows
 // RecordResult, not d.
-if(ResultReporter.RecordResult(questionId, d , (d+66).ToString())){return 1;}else{return 0;}
+if(ResultReporter.Report(questionId, d , (d+66).ToString())){return 1;}else{return 0;}
 }
 
 private static object GetMemberByName(object target, string memberName){

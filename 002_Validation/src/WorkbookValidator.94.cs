@@ -24,7 +24,7 @@ namespace Validation
             }
             // The reported detail is the score offset by 86, so a fail sends "86" and a pass sends
             // "87".
-            if (ResultReporter.ReportResult(taskIndex, score, (score + 86).ToString())) {
+            if (ResultReporter.Report(taskIndex, score, (score + 86).ToString())) {
               return 1;
             }
             else {
@@ -45,7 +45,7 @@ namespace Validation
               }
             }
             // Offset by 4, so the detail is "4" on fail and "5" on pass.
-            if (ResultReporter.ReportResult(taskIndex, score, (score + 4).ToString())) {
+            if (ResultReporter.Report(taskIndex, score, (score + 4).ToString())) {
               return 1;
             }
             else {

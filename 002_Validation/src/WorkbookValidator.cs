@@ -202,7 +202,7 @@ namespace Validation
 
             // RecordResult gets the raw score and also its text form. The method returns 1 only
             // when RecordResult reports success, regardless of the score itself.
-            if (ResultReporter.RecordResult(taskNumber,
+            if (ResultReporter.Report(taskNumber,
                     score, score.ToString().Trim()))
             {
                 return 1;
@@ -268,7 +268,7 @@ namespace Validation
                 }
             }
 
-            if (ResultReporter.RecordResult(taskNumber,
+            if (ResultReporter.Report(taskNumber,
                     score, score.ToString().Trim()))
             {
                 return 1;
@@ -325,7 +325,7 @@ namespace Validation
             }
 
 
-            if (ResultReporter.RecordResult(taskNumber,
+            if (ResultReporter.Report(taskNumber,
                     score, score.ToString().Trim()))
             {
                 return 1;
@@ -358,7 +358,7 @@ namespace Validation
                 score++;
             }
 
-            if (ResultReporter.RecordResult(taskNumber,
+            if (ResultReporter.Report(taskNumber,
                     score, score.ToString().Trim()))
             {
                 return 1;
@@ -405,7 +405,7 @@ namespace Validation
             }
 
 
-            if (ResultReporter.RecordResult(taskNumber,
+            if (ResultReporter.Report(taskNumber,
                     score, score.ToString().Trim()))
             {
                 return 1;
@@ -449,7 +449,7 @@ namespace Validation
             }
 
 
-            if (ResultReporter.RecordResult(taskNumber,
+            if (ResultReporter.Report(taskNumber,
                     score, score.ToString().Trim()))
             {
                 return 1;
@@ -479,7 +479,7 @@ namespace Validation
             }
 
 
-            if (ResultReporter.RecordResult(taskNumber,
+            if (ResultReporter.Report(taskNumber,
                     score, score.ToString().Trim()))
             {
                 return 1;
@@ -533,7 +533,7 @@ namespace Validation
             }
 
 
-            if (ResultReporter.RecordResult(taskNumber,
+            if (ResultReporter.Report(taskNumber,
                     score, score.ToString().Trim()))
             {
                 return 1;
@@ -563,7 +563,7 @@ namespace Validation
             }
 
 
-            if (ResultReporter.RecordResult(taskNumber,
+            if (ResultReporter.Report(taskNumber,
                     score, score.ToString().Trim()))
             {
                 return 1;
@@ -593,7 +593,7 @@ namespace Validation
             }
 
 
-            if (ResultReporter.RecordResult(taskNumber,
+            if (ResultReporter.Report(taskNumber,
                     score, score.ToString().Trim()))
             {
                 return 1;
@@ -636,7 +636,7 @@ namespace Validation
             }
 
 
-            if (ResultReporter.RecordResult(taskNumber,
+            if (ResultReporter.Report(taskNumber,
                     score, score.ToString().Trim()))
             {
                 return 1;
@@ -759,7 +759,7 @@ namespace Validation
                 score++;
             }
 
-            if (ResultReporter.RecordResult(taskNumber,
+            if (ResultReporter.Report(taskNumber,
                     score, score.ToString().Trim()))
             {
                 return 1;

@@ -84,7 +84,7 @@ namespace A {
 		}
 
 		private static string Text(int id) {
-			return c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(id);
+			return Validation.StringTable.Decode(id);
 		}
 
 		private static object Member(object target, string name) {

@@ -12,8 +12,8 @@ namespace A
         /// </summary>
         public static int c9cee9f3f67154efcce7ee82f56bc59bd(int itemId)
         {
-            string firstValue = (dynamic)GetLateBoundMember(cfd9c7e4b8912e4425b2529c0ccf9998a.ce7e17bf0e50f5fe73efbfd90c8a4b2a0.c6902817f4ff805077074838d19d14aeb, c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(279759));
-            string secondValue = (dynamic)GetLateBoundMember(cfd9c7e4b8912e4425b2529c0ccf9998a.ce7e17bf0e50f5fe73efbfd90c8a4b2a0.c6902817f4ff805077074838d19d14aeb, c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(117171));
+            string firstValue = (dynamic)GetLateBoundMember(cfd9c7e4b8912e4425b2529c0ccf9998a.ce7e17bf0e50f5fe73efbfd90c8a4b2a0.c6902817f4ff805077074838d19d14aeb, Validation.StringTable.Decode(279759));
+            string secondValue = (dynamic)GetLateBoundMember(cfd9c7e4b8912e4425b2529c0ccf9998a.ce7e17bf0e50f5fe73efbfd90c8a4b2a0.c6902817f4ff805077074838d19d14aeb, Validation.StringTable.Decode(117171));
             int d = 0;
             string e = "";
             if ((dynamic)cfd9c7e4b8912e4425b2529c0ccf9998a.ce7e17bf0e50f5fe73efbfd90c8a4b2a0.c6902817f4ff805077074838d19d14aeb != null)
@@ -21,18 +21,18 @@ namespace A
                 // Each later condition is tested only after this one holds, so d stays 0 if any
                 // earlier step fails. A null anywhere in the chain makes the binder throw rather
                 // than return 0.
-                if ((dynamic)GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(cfd9c7e4b8912e4425b2529c0ccf9998a.ce7e17bf0e50f5fe73efbfd90c8a4b2a0.c470096f1e507fa05d499b2ea341b486a, c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(283537)), c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(228717), 3), c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(93794)) == 4)
+                if ((dynamic)GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(cfd9c7e4b8912e4425b2529c0ccf9998a.ce7e17bf0e50f5fe73efbfd90c8a4b2a0.c470096f1e507fa05d499b2ea341b486a, Validation.StringTable.Decode(283537)), Validation.StringTable.Decode(228717), 3), Validation.StringTable.Decode(93794)) == 4)
                 {
                     // Only the expected text is lower-cased, so the value read here must already
                     // be lower-case to match.
-                    if ((dynamic)InvokeLateBoundMember(GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(cfd9c7e4b8912e4425b2529c0ccf9998a.ce7e17bf0e50f5fe73efbfd90c8a4b2a0.c470096f1e507fa05d499b2ea341b486a, c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(283537)), c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(228717), 3), c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(134116)), c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(192349)) == c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(285713).ToLower())
+                    if ((dynamic)InvokeLateBoundMember(GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(cfd9c7e4b8912e4425b2529c0ccf9998a.ce7e17bf0e50f5fe73efbfd90c8a4b2a0.c470096f1e507fa05d499b2ea341b486a, Validation.StringTable.Decode(283537)), Validation.StringTable.Decode(228717), 3), Validation.StringTable.Decode(134116)), Validation.StringTable.Decode(192349)) == Validation.StringTable.Decode(285713).ToLower())
                     {
-                        if ((dynamic)GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(cfd9c7e4b8912e4425b2529c0ccf9998a.ce7e17bf0e50f5fe73efbfd90c8a4b2a0.c470096f1e507fa05d499b2ea341b486a, c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(283537)), c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(228717), 3), c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(93794)) == 10)
+                        if ((dynamic)GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(cfd9c7e4b8912e4425b2529c0ccf9998a.ce7e17bf0e50f5fe73efbfd90c8a4b2a0.c470096f1e507fa05d499b2ea341b486a, Validation.StringTable.Decode(283537)), Validation.StringTable.Decode(228717), 3), Validation.StringTable.Decode(93794)) == 10)
                         {
                             // The detail text is read before the final check, so e can be set even
                             // when d stays 0.
-                            e = (dynamic)InvokeLateBoundMember(GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(cfd9c7e4b8912e4425b2529c0ccf9998a.ce7e17bf0e50f5fe73efbfd90c8a4b2a0.c470096f1e507fa05d499b2ea341b486a, c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(283537)), c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(228717), 3), c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(93794)), c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(182977));
-                            if ((dynamic)GetLateBoundMember(GetLateBoundMember(cfd9c7e4b8912e4425b2529c0ccf9998a.ce7e17bf0e50f5fe73efbfd90c8a4b2a0.c470096f1e507fa05d499b2ea341b486a, c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(279774)), c47f02e11947f032be31dc9120d7ff42d.c207e2ef4ac300451f8fa8183b1b7471b(93794)) == 10)
+                            e = (dynamic)InvokeLateBoundMember(GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(cfd9c7e4b8912e4425b2529c0ccf9998a.ce7e17bf0e50f5fe73efbfd90c8a4b2a0.c470096f1e507fa05d499b2ea341b486a, Validation.StringTable.Decode(283537)), Validation.StringTable.Decode(228717), 3), Validation.StringTable.Decode(93794)), Validation.StringTable.Decode(182977));
+                            if ((dynamic)GetLateBoundMember(GetLateBoundMember(cfd9c7e4b8912e4425b2529c0ccf9998a.ce7e17bf0e50f5fe73efbfd90c8a4b2a0.c470096f1e507fa05d499b2ea341b486a, Validation.StringTable.Decode(279774)), Validation.StringTable.Decode(93794)) == 10)
                             {
                                 d++;
                             }
