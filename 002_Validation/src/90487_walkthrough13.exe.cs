@@ -7,7 +7,7 @@ using System.IO;
 using Excel = Microsoft.Office.Interop.Excel;
 namespace Validation
 {
-    internal class WorkbookValidator
+    internal partial class WorkbookValidator
     {
         /// <summary>
         /// Each check returns 1 only when ResultReporter.ResNum accepts the task number, pass count

@@ -1,6 +1,6 @@
 namespace Validation
 {
-    class WorkbookValidator
+    partial class WorkbookValidator
     {
         #region Methods
 

@@ -11,7 +11,7 @@ namespace Validation
     /// Each method grades one task against sheet 1 (or sheet 2 for a chart) of the active workbook
     /// and returns 1 only when ResultReporter.ReportResult accepts the result, otherwise 0.
     /// </summary>
-    class WorkbookValidator
+    partial class WorkbookValidator
     {
     /// <summary>
     /// Checks the block of five cells in column 4, rows 7 to 11, for font colour, fill colour, fill
@@ -22,7 +22,7 @@ namespace Validation
             int count = 0;
             int row = 0;
             int col = 0;
-            if (ExcelHost.ExcelApplication.Workbooks.Count > 0)
+            if (ExcelHost.Application2.Workbooks.Count > 0)
                 if (ExcelHost.ActiveWorkbook != null)
                 {
                     count = 0;
@@ -131,7 +131,7 @@ namespace Validation
     public static int ValidateCellAlignments(int taskNumber)
     {
             int count = 0;
-            if (ExcelHost.ExcelApplication.Workbooks.Count > 0)
+            if (ExcelHost.Application2.Workbooks.Count > 0)
                 if (ExcelHost.ActiveWorkbook != null)
                 {
                     count = 0;
@@ -187,7 +187,7 @@ namespace Validation
     {
             int count = 0;
             String MergeCells = "";
-            if (ExcelHost.ExcelApplication.Workbooks.Count > 0)
+            if (ExcelHost.Application2.Workbooks.Count > 0)
                 if (ExcelHost.ActiveWorkbook != null)
                 {
                     // MergeCells on a single cell is compared as text, so the value's ToString
@@ -234,7 +234,7 @@ namespace Validation
     public static int ValidateCellOrientations(int taskNumber)
     {
             int count = 0;
-            if (ExcelHost.ExcelApplication.Workbooks.Count > 0)
+            if (ExcelHost.Application2.Workbooks.Count > 0)
                 if (ExcelHost.ActiveWorkbook != null)
                 {
                     count = 0;
@@ -270,7 +270,7 @@ namespace Validation
     public static int ValidateChartFill(int taskNumber)
     {
             int count = 0;
-            if (ExcelHost.ExcelApplication.Workbooks.Count > 0)
+            if (ExcelHost.Application2.Workbooks.Count > 0)
                 if (ExcelHost.ActiveWorkbook != null)
                 {
                     // With ChartType 10001 the colour is read from the first shape on sheet 2
@@ -288,7 +288,7 @@ namespace Validation
                         // chart, which the next line reads through the first window; without the
                         // selection ActiveChart would not refer to this chart.
                         ExcelHost.ActiveWorkbook.ActiveSheet.Shapes.Item(1).Select();
-                        if (ExcelHost.ExcelApplication.Windows[1].ActiveChart.ChartArea.Interior.Color.ToString() == StringTable.Decode(279416))
+                        if (ExcelHost.Application2.Windows[1].ActiveChart.ChartArea.Interior.Color.ToString() == StringTable.Decode(279416))
                         {
                             count += 1;
                         }

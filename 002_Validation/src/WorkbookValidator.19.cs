@@ -21,7 +21,7 @@ namespace Validation
             q.Add(StringTable.Decode(2012), new string[] { StringTable.Decode(354717), StringTable.Decode(354646), StringTable.Decode(353057), StringTable.Decode(354722), StringTable.Decode(351800), StringTable.Decode(354727), StringTable.Decode(351896), StringTable.Decode(354750), StringTable.Decode(347042), StringTable.Decode(354771), StringTable.Decode(350585), StringTable.Decode(354786) });
             // With no workbook open, or no active workbook, nothing is scored and the method
             // returns 0.
-            if (ExcelHost.ExcelApplication.Workbooks.Count > 0)
+            if (ExcelHost.Application2.Workbooks.Count > 0)
             {
                 if (ExcelHost.ActiveWorkbook != null)
                 {
@@ -86,8 +86,8 @@ namespace Validation
                         // The target is whichever of the first two open workbooks is not the
                         // active one; this branch assumes at least two workbooks are open, since
                         // Workbooks[2] is indexed without a count check.
-                        if (ExcelHost.ExcelApplication.Workbooks[1].FullName == ExcelHost.ActiveWorkbook.FullName) ExcelHost.TargetWorkbook = ExcelHost.ExcelApplication.Workbooks[2];
-                        else ExcelHost.TargetWorkbook = ExcelHost.ExcelApplication.Workbooks[1];
+                        if (ExcelHost.Application2.Workbooks[1].FullName == ExcelHost.ActiveWorkbook.FullName) ExcelHost.TargetWorkbook = ExcelHost.Application2.Workbooks[2];
+                        else ExcelHost.TargetWorkbook = ExcelHost.Application2.Workbooks[1];
                         d = 0;
                         if (ExcelHost.TargetWorkbook.Sheets[1].Cells[1, 1].Value.ToString() == q[StateHolder.Mode][0]) d += 2;
                         if (ExcelHost.TargetWorkbook.Sheets[1].Cells[1, 1].Interior.Color.ToString() == q[StateHolder.Mode][1]) d += 1;

@@ -2,7 +2,7 @@ using System;
 
 namespace Validation
 {
-    internal class WorkbookValidator
+    internal partial class WorkbookValidator
     {
         public static int ValidateSheet(int taskId)
         {

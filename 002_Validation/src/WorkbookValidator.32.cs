@@ -491,7 +491,7 @@ namespace Validation
             // is scored only if the primary workbook opens; otherwise the fallback file is opened
             // without scoring. If neither opens, sheet is read from a null workbook and throws
             // outside any try block.
-            ExcelHost.Restart();
+            ExcelHost.StartApplication();
             if (OpenWorkbook(ref ExcelHost.ActiveWorkbook, StateHolder.DatabasePath +
                 StringTable.Decode(80699) + layout[StateHolder.AccessVersion][0].ToString()))
             {

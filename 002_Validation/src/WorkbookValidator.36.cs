@@ -67,7 +67,7 @@ namespace Validation
 
                 if (ExcelHost.Application2 == null)
                 {
-                    ExcelHost.CreateApplication();
+                    ExcelHost.StartApplication();
                 }
 
                 if (ExcelHost.ActiveWorkbook == null)

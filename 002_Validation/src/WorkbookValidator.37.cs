@@ -72,14 +72,14 @@ namespace Validation
             {
                 // The language passes only when it equals the id for this mode. The original
                 // language is restored whether or not it passes, and a COM failure skips both.
-                if (ExcelHost.ExcelApplication.SpellingOptions.DictLang == (int)Настройки[StateHolder.Mode][1])
+                if (ExcelHost.Application2.SpellingOptions.DictLang == (int)Настройки[StateHolder.Mode][1])
                 {
                     
                         Замечаний += 1;
                         Checks.Findings.Record(taskIndex, 1, true);
                     
                 }
-                ExcelHost.ExcelApplication.SpellingOptions.DictLang = ExcelHost.OriginalDictLang;
+                ExcelHost.Application2.SpellingOptions.DictLang = ExcelHost.OriginalDictLang;
             }
             catch { }
             //--Проверка языка
@@ -471,13 +471,13 @@ namespace Validation
             {
                 // The item passes when the file is absent from TemplatesPath. The file is deleted
                 // afterwards either way.
-                if (!System.IO.File.Exists(ExcelHost.ExcelApplication.TemplatesPath + StringTable.Decode(340053)))
+                if (!System.IO.File.Exists(ExcelHost.Application2.TemplatesPath + StringTable.Decode(340053)))
                 {
                     Замечаний += 1;
                     Checks.Findings.Record(taskIndex, 20, true);
                 }
                 System.IO
-                    .File.Delete(ExcelHost.ExcelApplication.TemplatesPath + StringTable.Decode(340053));
+                    .File.Delete(ExcelHost.Application2.TemplatesPath + StringTable.Decode(340053));
             }
             catch { }
             //--Удаление скрытого Excel листа
@@ -628,7 +628,7 @@ namespace Validation
             catch { }
             //--Условное форматирование данных
             //++Отключение PowerPivot
-            foreach (Microsoft.Office.Core.COMAddIn aAddIns in ExcelHost.ExcelApplication.COMAddIns)
+            foreach (Microsoft.Office.Core.COMAddIn aAddIns in ExcelHost.Application2.COMAddIns)
             {
 
                 try

@@ -2,7 +2,7 @@ using System;
 
 
 namespace Validation {
-    class WorkbookValidator {
+    partial class WorkbookValidator {
 
         /// <summary>
         /// Scores fourteen cell checks on the active sheet. It returns 1 only when

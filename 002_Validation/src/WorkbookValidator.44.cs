@@ -1,6 +1,6 @@
 namespace Validation {
     
-    internal class WorkbookValidator {
+    internal partial class WorkbookValidator {
         /// <summary>
         /// Reads one cell from whichever sheet is active in the active workbook at the moment of
         /// the call. The sheet is looked up again on every call, so switching sheets partway

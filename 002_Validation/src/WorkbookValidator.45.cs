@@ -6,7 +6,7 @@ namespace Validation
 	/// Scores one fixed exercise by reading cells of the active sheet through Excel interop; every
 	/// expected value and cell address is fixed in the code.
 	/// </summary>
-	class WorkbookValidator
+	partial class WorkbookValidator
 	{
 
 		/// <summary>

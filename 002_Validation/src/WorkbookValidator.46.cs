@@ -2,7 +2,7 @@ using System.Collections.Generic;
 
 namespace Validation
 {
-    class WorkbookValidator
+    partial class WorkbookValidator
     {
         #region
         /// <summary>

@@ -364,7 +364,7 @@ namespace Validation
             {
                 // The score is submitted only when no failure text was collected and the session
                 // is not silent. Otherwise a report is printed instead.
-                if (text2 == "" && !ExcelHost.RunOptions.IsSilent)
+                if (text2 == "" && !ExcelHost.RunOptions.PerformanceMode)
                 {
                     MaintenanceRunner.CloseOfficeSessions();
                     // After a successful submission, the score stored for the active entry
@@ -380,7 +380,7 @@ namespace Validation
                 text2 = MaintenanceRunner.FinishResult(text2,
                                                        ref MaintenanceRunner
                                                            .SharedFlags);
-                object obj = ExcelHost.ExcelApplication;
+                object obj = ExcelHost.Application2;
                 object obj2 = ExcelHost.ActiveWorkbook;
                 // The printed report uses the workbook that is still open, so Office sessions are
                 // closed only afterwards.

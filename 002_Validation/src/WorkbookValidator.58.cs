@@ -78,11 +78,11 @@ namespace Validation
 				{
 					// Exactly two sheets are required: the named data sheet plus one other. The
 					// pivot is then looked for on whichever of the two is not the named sheet.
-					bool hasTwoSheets = ExcelHost.ExcelApplication.ActiveWorkbook.Worksheets.Count == 2;
+					bool hasTwoSheets = ExcelHost.Application2.ActiveWorkbook.Worksheets.Count == 2;
 					if (hasTwoSheets)
 					{
 						MaintenanceRunner.SetStepState(2208, true, false);
-						bool sheetFound = SheetExists(ExcelHost.ExcelApplication.ActiveWorkbook, sheetName);
+						bool sheetFound = SheetExists(ExcelHost.Application2.ActiveWorkbook, sheetName);
 						if (sheetFound)
 						{
 							MaintenanceRunner.SetStepState(2207, true, false);
@@ -103,7 +103,7 @@ namespace Validation
 							((Microsoft.Office.Interop.Excel._Worksheet)worksheet).Activate();
 							// The active sheet is read here, so the activation just above must
 							// stay before this line, or the count would come from the wrong sheet.
-							bool hasOnePivot = ((Microsoft.Office.Interop.Excel.PivotTables)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ExcelApplication.ActiveWorkbook.ActiveSheet).PivotTables(Type.Missing)).Count == 1;
+							bool hasOnePivot = ((Microsoft.Office.Interop.Excel.PivotTables)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.Application2.ActiveWorkbook.ActiveSheet).PivotTables(Type.Missing)).Count == 1;
 							if (hasOnePivot)
 							{
 								MaintenanceRunner.SetStepState(2205, true, true);
@@ -273,7 +273,7 @@ namespace Validation
 							{
 								// A count of zero and a count above one mark different steps, so
 								// the report shows which of the two failures occurred.
-								bool hasManyPivots = ((Microsoft.Office.Interop.Excel.PivotTables)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ExcelApplication.ActiveWorkbook.ActiveSheet).PivotTables(Type.Missing)).Count > 1;
+								bool hasManyPivots = ((Microsoft.Office.Interop.Excel.PivotTables)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.Application2.ActiveWorkbook.ActiveSheet).PivotTables(Type.Missing)).Count > 1;
 								if (hasManyPivots)
 								{
 									MaintenanceRunner.SetStepState(2206, true, true);
@@ -310,7 +310,7 @@ namespace Validation
 			{
 				errors = MaintenanceRunner.FinalizeErrors(errors, ref MaintenanceRunner.SharedFlags);
 			}
-			bool cancelled = ExcelHost.RunOptions.Cancelled;
+			bool cancelled = ExcelHost.RunOptions.PerformanceMode;
 			if (cancelled)
 			{
 				// A cancelled run always scores zero, whatever checks passed before it was
@@ -322,7 +322,7 @@ namespace Validation
 			{
 				// A clean run gets the entry's maximum score, not the sum of points counted above,
 				// so changing the point steps does not change a perfect result.
-				bool noErrors = errors == "" && !gradingFailed && !ExcelHost.RunOptions.Cancelled;
+				bool noErrors = errors == "" && !gradingFailed && !ExcelHost.RunOptions.PerformanceMode;
 				if (noErrors)
 				{
 					MaintenanceRunner.CloseOfficeSessions();
@@ -341,7 +341,7 @@ namespace Validation
 					// Failing runs print the error report, with the partial score, against the
 					// reopened workbook before the Office sessions are closed.
 					errors = MaintenanceRunner.FinalizeErrors(errors, ref MaintenanceRunner.SharedFlags);
-					object application = ExcelHost.ExcelApplication;
+					object application = ExcelHost.Application2;
 					object workbook = ExcelHost.ActiveWorkbook;
 					MaintenanceRunner.PrintDocument(ref application, ref workbook, errors, score, true, true);
 					MaintenanceRunner.CloseOfficeSessions();

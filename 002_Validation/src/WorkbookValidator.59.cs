@@ -673,7 +673,7 @@ namespace Validation
               }
 
             if (
-              ExcelHost.RunOptions.IsDemo )
+              ExcelHost.RunOptions.PerformanceMode )
               {
               d = 0 ;
               }
@@ -684,7 +684,7 @@ namespace Validation
             if ( StateHolder.Kind2 == StringTable.Decode ( 175247 ) || StateHolder.IsBatch )
               {
               if ( q == "" &&
-                   ! ExcelHost.RunOptions.IsDemo )
+                   ! ExcelHost.RunOptions.PerformanceMode )
                 {
                 MaintenanceRunner.CloseOfficeSessions ( ) ;
 

@@ -81,10 +81,10 @@ namespace Validation
 				}
 				// Reading the sheet assumes the reopened file is Workbooks[1], so no other
 				// workbook may be open in this Excel instance.
-				if (HasWorksheet(ExcelHost.ExcelApplication.Workbooks[1], message))
+				if (HasWorksheet(ExcelHost.Application2.Workbooks[1], message))
 				{
 					MaintenanceRunner.RecordStep(2248, true, true);
-					worksheet = (Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ExcelApplication.Workbooks[1].Worksheets[message];
+					worksheet = (Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.Application2.Workbooks[1].Worksheets[message];
 					// Reset so it now only collects failure text for the report.
 					message = "";
 					int columnCount = worksheet.UsedRange.Columns.Count;
@@ -184,7 +184,7 @@ namespace Validation
 						{
 							// In restricted runs a correct answer is still reported as failed and
 							// earns nothing.
-							if (!ExcelHost.RunOptions.IsRestricted)
+							if (!ExcelHost.RunOptions.PerformanceMode)
 							{
 								MaintenanceRunner.RecordStep(2246, true, false);
 								score++;
@@ -230,7 +230,7 @@ namespace Validation
 				message = MaintenanceRunner.BuildReport(message, ref MaintenanceRunner.SharedFlags);
 			}
 			// Restricted runs can score at most one; anything higher is reset to zero.
-			if (ExcelHost.RunOptions.IsRestricted && score > 1)
+			if (ExcelHost.RunOptions.PerformanceMode && score > 1)
 			{
 				score = 0;
 			}
@@ -239,7 +239,7 @@ namespace Validation
 				// An empty message means no step added failure text; only then is the score
 				// submitted instead of printed. Submission replaces the computed score with the
 				// stored entry score.
-				if (message == "" && !ExcelHost.RunOptions.IsRestricted)
+				if (message == "" && !ExcelHost.RunOptions.PerformanceMode)
 				{
 					MaintenanceRunner.CloseOfficeSessions();
 					score = DynamicBinder.Entries[StateHolder.ActiveIndex].Score;
@@ -252,7 +252,7 @@ namespace Validation
 				else
 				{
 					message = MaintenanceRunner.BuildReport(message, ref MaintenanceRunner.SharedFlags);
-					object application = ExcelHost.ExcelApplication;
+					object application = ExcelHost.Application2;
 					object workbook = ExcelHost.ActiveWorkbook;
 					MaintenanceRunner.PrintDocument(ref application, ref workbook, message, score, true, true);
 					MaintenanceRunner.CloseOfficeSessions();

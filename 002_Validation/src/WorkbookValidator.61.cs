@@ -551,7 +551,7 @@ namespace Validation
 				messages = MaintenanceRunner.CompleteMessages(messages, ref MaintenanceRunner.SharedFlags);
 			}
 			// Preview runs always report zero points, whatever passed.
-			if (ExcelHost.RunOptions.IsPreview)
+			if (ExcelHost.RunOptions.PerformanceMode)
 			{
 				score = 0;
 			}
@@ -560,7 +560,7 @@ namespace Validation
 				// A clean result submits the entry's FullScore rather than the counted score, so
 				// the total counted here must equal FullScore for a full pass. The submitted text
 				// is the score alone because messages is empty. A failed submit returns 0.
-				if (messages == "" && !ExcelHost.RunOptions.IsPreview)
+				if (messages == "" && !ExcelHost.RunOptions.PerformanceMode)
 				{
 					MaintenanceRunner.CloseOfficeSessions();
 					score = DynamicBinder.Entries[StateHolder.ResultIndex].FullScore;

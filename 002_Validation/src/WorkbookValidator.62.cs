@@ -375,7 +375,7 @@ namespace Validation
             MaintenanceRunner.CloseOfficeSessions();
             // Scoring can be switched off globally. The score is cleared after the workbook is
             // closed, so the checks still run and still log their pass and failure marks.
-            if (ExcelHost.RunOptions.ScoreDisabled)
+            if (ExcelHost.RunOptions.PerformanceMode)
             {
                 score = 0;
             }
@@ -386,7 +386,7 @@ namespace Validation
             {
                 // With no errors and scoring enabled, the tallied score is replaced by the entry's
                 // maximum. If saving that result fails, 0 is returned instead.
-                if (errors == "" && !ExcelHost.RunOptions.ScoreDisabled)
+                if (errors == "" && !ExcelHost.RunOptions.PerformanceMode)
                 {
                     score = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
                     if (ResultReporter.Report(taskId, score, score.ToString() + errors))

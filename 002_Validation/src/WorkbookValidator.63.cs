@@ -43,11 +43,11 @@ namespace Validation
                 ProcessTextReader.Content = StringTable.Decode(16172);
                 sr = "";
                 ProcessTextReader.lastDetail = StringTable.Decode(16172);
-                if (SearchXL(((Excel._Application)ExcelHost.ExcelApplication).Workbooks[1], StringTable.Decode(379407)))
+                if (SearchXL(((Excel._Application)ExcelHost.Application2).Workbooks[1], StringTable.Decode(379407)))
                 {
                     MaintenanceRunner.TPWrite(2334, true, false);
                     retval++;
-                    oSheet = (Excel._Worksheet)((Excel._Application)ExcelHost.ExcelApplication).Workbooks[1].Worksheets[StringTable.Decode(379407)];
+                    oSheet = (Excel._Worksheet)((Excel._Application)ExcelHost.Application2).Workbooks[1].Worksheets[StringTable.Decode(379407)];
                     o = false;
                     // Nested comparisons: the first mismatch ends the chain and leaves o false.
                     // ToString() is called on each cell value directly, so a blank cell will throw
@@ -90,12 +90,12 @@ namespace Validation
                     sr += MaintenanceRunner.TPWriteText(2334, false, false, -1);
                 }
 
-                if (SearchXL(((Excel._Application)ExcelHost.ExcelApplication).Workbooks[1], StringTable.Decode(406332)))
+                if (SearchXL(((Excel._Application)ExcelHost.Application2).Workbooks[1], StringTable.Decode(406332)))
                 {
                     // Finding the sheet alone earns a point, before the pivot table is examined.
                     retval++;
                     oSheet = null;
-                    oSheet = (Excel._Worksheet)((Excel._Application)ExcelHost.ExcelApplication).Workbooks[1].Worksheets[StringTable.Decode(406332)];
+                    oSheet = (Excel._Worksheet)((Excel._Application)ExcelHost.Application2).Workbooks[1].Worksheets[StringTable.Decode(406332)];
                     // Exactly one pivot table is required. Zero or two both fail item 2336.
                     if (((Excel.PivotTables)oSheet.PivotTables(Type.Missing)).Count == 1)
                     {
@@ -129,12 +129,12 @@ namespace Validation
                     sr += MaintenanceRunner.TPWriteText(2336, false, false, -1);
                 }
 
-                if (SearchXL(((Excel._Application)ExcelHost.ExcelApplication).Workbooks[1], StringTable.Decode(404727)))
+                if (SearchXL(((Excel._Application)ExcelHost.Application2).Workbooks[1], StringTable.Decode(404727)))
                 {
                     // The scenario sheet being present earns no point, unlike the pivot sheet.
                     MaintenanceRunner.TPWrite(2343, true, true);
                     oSheet = null;
-                    oSheet = (Excel._Worksheet)((Excel._Application)ExcelHost.ExcelApplication).Workbooks[1].Worksheets[StringTable.Decode(404727)];
+                    oSheet = (Excel._Worksheet)((Excel._Application)ExcelHost.Application2).Workbooks[1].Worksheets[StringTable.Decode(404727)];
 
                     // Exactly three scenarios are required for item 2338. Finding each named
                     // scenario is scored separately below.
@@ -319,10 +319,10 @@ namespace Validation
                 // Item 2358 is written as passed before any check runs. At 335 or 341 it is
                 // written again with the final outcome.
                 MaintenanceRunner.TPWrite(2358, true, true);
-                if (SearchXL(((Excel._Application)ExcelHost.ExcelApplication).Workbooks[1], StringTable.Decode(404727)))
+                if (SearchXL(((Excel._Application)ExcelHost.Application2).Workbooks[1], StringTable.Decode(404727)))
                 {
                     MaintenanceRunner.TPWrite(2360, true, true);
-                    oSheet = (Excel._Worksheet)((Excel._Application)ExcelHost.ExcelApplication).Workbooks[1].Worksheets[StringTable.Decode(404727)];
+                    oSheet = (Excel._Worksheet)((Excel._Application)ExcelHost.Application2).Workbooks[1].Worksheets[StringTable.Decode(404727)];
                     // These checks lowercase both sides, so a value that differs only in letter
                     // case still passes.
                     if (oSheet.get_Range(StringTable.Decode(40136), Type.Missing).get_Value(Type.Missing).ToString().ToLower() == StringTable.Decode(405948).ToLower())

@@ -219,10 +219,10 @@ namespace Validation
 
             // SuppressScore zeroes the count of passed checks before the mode test. It also blocks
             // the full-score branch below.
-            if (ExcelHost.RunOptions.SuppressScore) d = 0;
+            if (ExcelHost.RunOptions.PerformanceMode) d = 0;
             if (StateHolder.Kind2 == StringTable.Decode(175247) || StateHolder.IsBatch)
             {
-                if (failures == "" && !ExcelHost.RunOptions.SuppressScore)
+                if (failures == "" && !ExcelHost.RunOptions.PerformanceMode)
                 {
                     // With no failures, the per-check count is replaced by the entry's MaxScore.
                     // The score is therefore all-or-nothing here, and the detail text becomes that

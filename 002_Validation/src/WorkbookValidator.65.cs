@@ -5,7 +5,7 @@ using System.IO;
 using Microsoft.Office.Interop.Excel;
 namespace Validation
 {
-    class WorkbookValidator
+    partial class WorkbookValidator
     {
         public static int CheckRowHeights(int index)
         {

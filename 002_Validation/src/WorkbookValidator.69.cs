@@ -3,7 +3,7 @@ using System.IO;
 using Microsoft.Office.Interop.Excel;
 
 namespace Validation {
-    internal class WorkbookValidator
+    internal partial class WorkbookValidator
     {
         //At least 1 odd cell formatting detected.
         public static int CheckSelectedCellFormat(int taskId)

@@ -1,7 +1,7 @@
 using System;
 using Excel = Microsoft.Office.Interop.Excel;
 namespace Validation {
-    class WorkbookValidator
+    partial class WorkbookValidator
     {
         /// <summary>
         /// Returns 1 only when a workbook is open and ResultReporter.ReportResult accepts the

@@ -3,7 +3,7 @@ using System.IO;
 using Excel = Microsoft.Office.Interop.Excel;
 
 namespace Validation {
-    internal class WorkbookValidator {
+    internal partial class WorkbookValidator {
         /// <summary>
         /// Each row holds a 1-based sheet row, a column and a string-table id for the expected
         /// text. There are 33 rows, so the score ranges from 0 to 33.

@@ -8,7 +8,7 @@ namespace Validation
     /// Grades the active workbook against a fixed layout of four sheets and passes the score to
     /// ResultReporter; the branch taken depends on StateHolder.AccessVersion.
     /// </summary>
-    class WorkbookValidator
+    partial class WorkbookValidator
     {
         /// <summary>
         /// Returns 1 only when a workbook is open and ResultReporter.Report accepts the score;

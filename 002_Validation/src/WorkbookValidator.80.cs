@@ -4,7 +4,7 @@ using System;
 
 namespace Validation
 {
-    internal class WorkbookValidator
+    internal partial class WorkbookValidator
     {
         /// <summary>
         /// This checks the formula in row 4, column 6 of the first sheet. Three fixed answers are

@@ -15,7 +15,7 @@ namespace Validation
     /// Grades one exam question against the first worksheet of the active Excel workbook. The
     /// single question is worth at most one point.
     /// </summary>
-    class WorkbookValidator
+    partial class WorkbookValidator
     {
         public static int CheckSheetFormulas(int questionNumber)
         {

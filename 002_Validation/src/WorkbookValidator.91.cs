@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 using Microsoft.CSharp.RuntimeBinder;
 using Excel=Microsoft.Office.Interop.Excel;
 namespace Validation{
-internal class WorkbookValidator{
+internal partial class WorkbookValidator{
 public static int ValidateFormulas (int questionId){
 int d = 0;
 // Excel collections are 1-based, so index 1 is the first sheet.

@@ -6,7 +6,7 @@ namespace Validation
     /// Grades questions by reading fixed cells of the first worksheet in the active workbook; each
     /// check method returns 1 when ResultReporter.Report accepts the result and 0 otherwise.
     /// </summary>
-    class WorkbookValidator
+    partial class WorkbookValidator
     {
         //Test Method
         public static int  CountMatchingFormulas2(int questionIndex)
@@ -55,13 +55,6 @@ namespace Validation
                 return 1;
             else
                 return 0;
-        }
-
-        private static object GetMember(object target, string name)
-        {
-            // Reads a property by name through late binding, so a wrong name fails only at run
-            // time.
-            return target.GetType().InvokeMember(name, BindingFlags.GetProperty, null, target, null);
         }
 
         private static object CallMember(object target, string name)

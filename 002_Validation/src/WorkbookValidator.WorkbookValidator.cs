@@ -3,7 +3,7 @@ using Excel = Microsoft.Office.Interop.Excel;
 
 namespace Validation
 {
-    class WorkbookValidator
+    partial class WorkbookValidator
     {
         /// <summary>
         /// Grades one task against the first worksheet of the active workbook. Nine cells in column
