@@ -10,7 +10,7 @@ namespace Validation
     /// Grades one document-formatting task against whichever Word document is active and reports
     /// the outcome under the caller's task number.
     /// </summary>
-    public class DocumentFormatChecker
+    public partial class DocumentFormatChecker
     {
         /// <summary>
         /// Returns 1 only when at least one document is open and ResultReporter.Report accepts the
@@ -22,7 +22,7 @@ namespace Validation
             // otherwise 0. It stays 0 if no branch matches.
             int d = 0;
            
-            if (MissingArgs.WordApp.Documents.Count > 0)
+            if (MissingArgs.WordApplication.Documents.Count > 0)
             {
                 // If there is no active document, the checks are skipped, but a score of 0 is
                 // still reported below.
@@ -240,7 +240,7 @@ namespace Validation
                 // 1 and one document it reads "34" + "1" + "1111111" + "4" = "34111111114". With d
                 // = 0 and one document it reads "00100000000". Only the middle digits change with
                 // the document count.
-                if (ResultReporter.Report(taskNumber, d, (d + d + d).ToString() + (((d + d + d + d).ToString() + ((MissingArgs.WordApp.Documents.Count).ToString() + (d).ToString() + (d).ToString() + (d).ToString() + (d).ToString() + (d).ToString() + (d).ToString() + (d).ToString() + (d + d + d + d).ToString()).ToString()).ToString()).ToString().Trim()))
+                if (ResultReporter.Report(taskNumber, d, (d + d + d).ToString() + (((d + d + d + d).ToString() + ((MissingArgs.WordApplication.Documents.Count).ToString() + (d).ToString() + (d).ToString() + (d).ToString() + (d).ToString() + (d).ToString() + (d).ToString() + (d).ToString() + (d + d + d + d).ToString()).ToString()).ToString()).ToString().Trim()))
                 {
                     return 1;
                 }

@@ -13,7 +13,7 @@ namespace Validation {
 		/// </summary>
 		public static int ValidateFootnotes(int taskNumber) {
 			int d = 0;
-			if (MissingArgs.Application.Documents.Count > 0) {
+			if (MissingArgs.WordApplication.Documents.Count > 0) {
 				if (MissingArgs.ActiveDocument != null) {
 					if (MissingArgs.ActiveDocument.Footnotes.Count == 1) {
 						// The lowercase roman style is accepted either on the document's footnote
@@ -79,7 +79,7 @@ namespace Validation {
 		/// </summary>
 		public static int ValidateEndnotes(int taskNumber) {
 			int d = 0;
-			if (MissingArgs.Application.Documents.Count > 0 && MissingArgs.ActiveDocument != null) {
+			if (MissingArgs.WordApplication.Documents.Count > 0 && MissingArgs.ActiveDocument != null) {
 				if (MissingArgs.ActiveDocument.Footnotes.Count == 1) {
 					if (MissingArgs.ActiveDocument.Footnotes[1].Range.Text.ToLower().Contains(StringTable.Decode(1478955)) || MissingArgs.ActiveDocument.Footnotes[1].Range.Text.ToLower().Contains(StringTable.Decode(1443578)) || MissingArgs.ActiveDocument.Footnotes[1].Range.Text.ToLower().EndsWith(StringTable.Decode(1445559)) || MissingArgs.ActiveDocument.Footnotes[1].Range.Text.ToLower().Replace(StringTable.Decode(16484), "").Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1479131))) {
 						if (MissingArgs.ActiveDocument.Endnotes.Count == 1) {

@@ -35,7 +35,7 @@ namespace Validation
         public static int ValidateEndnotes2(int taskId)
         {
             int actRes = 0;
-            if (MissingArgs.WordApp.Documents.Count > 0)
+            if (MissingArgs.WordApplication.Documents.Count > 0)
             {
                 if (MissingArgs.ActiveDocument != null)
                 {
@@ -112,7 +112,7 @@ namespace Validation
         public static int ValidateCrossReferences(int taskId)
         {
             int actRes = 0;
-            if (MissingArgs.WordApp.Documents.Count > 0)
+            if (MissingArgs.WordApplication.Documents.Count > 0)
             {
                 if (MissingArgs.ActiveDocument != null)
                 {
@@ -149,7 +149,7 @@ namespace Validation
         public static int ValidateFootnotes3(int taskId)
         {
             int actRes = 0;
-            if (MissingArgs.WordApp.Documents.Count > 0)
+            if (MissingArgs.WordApplication.Documents.Count > 0)
             {
                 if (MissingArgs.ActiveDocument != null)
                 {

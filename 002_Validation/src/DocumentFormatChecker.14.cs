@@ -33,43 +33,43 @@ namespace Validation
         public static int ScoreWordDocument(int taskId)
         {
             string text = ""; int score = 0;
-            if (MissingArgs.Application.Documents.Count > 0)
+            if (MissingArgs.WordApplication.Documents.Count > 0)
             {
-                if (MissingArgs.Document != null)
+                if (MissingArgs.ActiveDocument != null)
                 {
                     if (StateHolder.Mode == StringTable.Decode(1986))
                     {//word has no method to track range or object change so this tool is based gp word revision and checking of string in word file
                         // InStr is 1-based and returns 0 when the text is missing. The check
                         // accepts a match whose start position is within 4 characters of 73, so
                         // small edits elsewhere still pass, but a missing string (0) fails.
-                        if (Math.Abs(MaintenanceRunner.InStr(1, MissingArgs.Document.Range().Text, StringTable.Decode(1476131), 1) - 73) < 5)
+                        if (Math.Abs(MaintenanceRunner.InStr(1, MissingArgs.ActiveDocument.Range().Text, StringTable.Decode(1476131), 1) - 73) < 5)
                         {
-                            if (Math.Abs(MaintenanceRunner.InStr(1, MissingArgs.Document.Range().Text, StringTable.Decode(1482050), 1) - 393) < 5)
+                            if (Math.Abs(MaintenanceRunner.InStr(1, MissingArgs.ActiveDocument.Range().Text, StringTable.Decode(1482050), 1) - 393) < 5)
                             {
                                 // At least two revisions are needed because a full answer is one
                                 // insertion plus one deletion. With fewer, the score stays 0 but
                                 // is still reported.
-                                if (MissingArgs.Document.Revisions.Count >= 2)
+                                if (MissingArgs.ActiveDocument.Revisions.Count >= 2)
                                 {
                                     score = 0;
                                     // Word collections are 1-based, so the loop runs from 1
                                     // through Count inclusive.
-                                    for (int i=1; i <= MissingArgs.Document.Revisions.Count;i++)
+                                    for (int i=1; i <= MissingArgs.ActiveDocument.Revisions.Count;i++)
                                     {
-                                        if (MissingArgs.Document.Revisions[i].Type == Word.WdRevisionType.wdRevisionInsert)
+                                        if (MissingArgs.ActiveDocument.Revisions[i].Type == Word.WdRevisionType.wdRevisionInsert)
                                         {
                                             // The compare mode 1 is a text comparison, so case is
                                             // ignored. Trim drops the spaces and paragraph marks
                                             // that a revision range can carry. Each matching
                                             // insertion adds 1.
-                                            if (MaintenanceRunner.StrComp(MissingArgs.Document.Revisions[i].Range.Text.Trim(), StringTable.Decode(1482050), 1) == 0) score++; 
+                                            if (MaintenanceRunner.StrComp(MissingArgs.ActiveDocument.Revisions[i].Range.Text.Trim(), StringTable.Decode(1482050), 1) == 0) score++; 
                                         }
-                                        else if (MissingArgs.Document.Revisions[i].Type == Word.WdRevisionType.wdRevisionDelete)
+                                        else if (MissingArgs.ActiveDocument.Revisions[i].Type == Word.WdRevisionType.wdRevisionDelete)
                                         {
                                             // A matching deletion adds 10, so the two kinds add up
                                             // separately. For example, one right insertion and one
                                             // right deletion give 11.
-                                            if (MaintenanceRunner.StrComp(MissingArgs.Document.Revisions[i].Range.Text.Trim(), StringTable.Decode(1482071), 1) == 0) score += 10;
+                                            if (MaintenanceRunner.StrComp(MissingArgs.ActiveDocument.Revisions[i].Range.Text.Trim(), StringTable.Decode(1482071), 1) == 0) score += 10;
                                         }
                                     }
                                 }
@@ -80,46 +80,46 @@ namespace Validation
                     {
                         // In this mode there is no position check before the revisions are scored.
                         // The text read here is not used afterward.
-                        text = MissingArgs.Document.Range().Text;
-                        if (MissingArgs.Document.Revisions.Count >= 2)
+                        text = MissingArgs.ActiveDocument.Range().Text;
+                        if (MissingArgs.ActiveDocument.Revisions.Count >= 2)
                         {
                             score = 0;
-                            for (int i = 1; i <= MissingArgs.Document.Revisions.Count; i++)
+                            for (int i = 1; i <= MissingArgs.ActiveDocument.Revisions.Count; i++)
                             {
-                                if (MissingArgs.Document.Revisions[i].Type == Word.WdRevisionType.wdRevisionInsert)
+                                if (MissingArgs.ActiveDocument.Revisions[i].Type == Word.WdRevisionType.wdRevisionInsert)
                                 {
-                                    if (MaintenanceRunner.StrComp(MissingArgs.Document.Revisions[i].Range.Text.Trim(), StringTable.Decode(1482086), 1) == 0) score++;
+                                    if (MaintenanceRunner.StrComp(MissingArgs.ActiveDocument.Revisions[i].Range.Text.Trim(), StringTable.Decode(1482086), 1) == 0) score++;
                                 }
-                                else if (MissingArgs.Document.Revisions[i].Type == Word.WdRevisionType.wdRevisionDelete)
+                                else if (MissingArgs.ActiveDocument.Revisions[i].Type == Word.WdRevisionType.wdRevisionDelete)
                                 {
-                                    if (MaintenanceRunner.StrComp(MissingArgs.Document.Revisions[i].Range.Text.Trim(), StringTable.Decode(175542), 1) == 0) score += 10;
+                                    if (MaintenanceRunner.StrComp(MissingArgs.ActiveDocument.Revisions[i].Range.Text.Trim(), StringTable.Decode(175542), 1) == 0) score += 10;
                                 }
                             }
                         }
                     }
                     else
                     {
-                        text = MissingArgs.Document.Range().Text;
+                        text = MissingArgs.ActiveDocument.Range().Text;
                         // Same tolerance as above: the expected start position here is 2676 ± 4.
                         if (Math.Abs(MaintenanceRunner.InStr(1, text, StringTable.Decode(719941), 1) - 2676) < 5)
                         {
                             if (Math.Abs(MaintenanceRunner.InStr(1, text, StringTable.Decode(1482105), 1) - 274) < 5)
                             {
-                                if (MissingArgs.Document.Revisions.Count >= 2)
+                                if (MissingArgs.ActiveDocument.Revisions.Count >= 2)
                                 {
                                     score = 0;
-                                    for (int i = 1; i <= MissingArgs.Document.Revisions.Count; i++)
+                                    for (int i = 1; i <= MissingArgs.ActiveDocument.Revisions.Count; i++)
                                     {
-                                        if (MissingArgs.Document.Revisions[i].Type == Word.WdRevisionType.wdRevisionInsert)
+                                        if (MissingArgs.ActiveDocument.Revisions[i].Type == Word.WdRevisionType.wdRevisionInsert)
                                         {
-                                            if (MaintenanceRunner.StrComp(MissingArgs.Document.Revisions[i].Range.Text.Trim(), StringTable.Decode(1482105), 1) == 0) score++; 
+                                            if (MaintenanceRunner.StrComp(MissingArgs.ActiveDocument.Revisions[i].Range.Text.Trim(), StringTable.Decode(1482105), 1) == 0) score++; 
                                         }
-                                        else if (MissingArgs.Document.Revisions[i].Type == Word.WdRevisionType.wdRevisionDelete)
+                                        else if (MissingArgs.ActiveDocument.Revisions[i].Type == Word.WdRevisionType.wdRevisionDelete)
                                         {
                                             // The deleted text must equal the string whose
                                             // position was checked above, and the inserted text
                                             // must equal the second one.
-                                            if (MaintenanceRunner.StrComp(MissingArgs.Document.Revisions[i].Range.Text.Trim(), StringTable.Decode(719941), 1) == 0) score += 10;
+                                            if (MaintenanceRunner.StrComp(MissingArgs.ActiveDocument.Revisions[i].Range.Text.Trim(), StringTable.Decode(719941), 1) == 0) score += 10;
                                         }
                                     }
                                 }
@@ -143,23 +143,23 @@ namespace Validation
         public static int ScoreVbaProject(int taskId)
         {
             string text=""; int score=0,i,j=0;
-            if (MissingArgs.Application.Documents.Count > 0)
+            if (MissingArgs.WordApplication.Documents.Count > 0)
             {
-                if (MissingArgs.Document != null)
+                if (MissingArgs.ActiveDocument != null)
                 {
                     // Contains is an ordinal, case-sensitive match on the project and component
                     // names. Any project or component whose name contains the string is checked.
-                    for(i=1;i<=MissingArgs.Application.VBE.VBProjects.Count;i++)
+                    for(i=1;i<=MissingArgs.WordApplication.VBE.VBProjects.Count;i++)
                     {
-                        if(MissingArgs.Application.VBE.VBProjects.Item(i).Name.Contains(StringTable.Decode(329284)))
+                        if(MissingArgs.WordApplication.VBE.VBProjects.Item(i).Name.Contains(StringTable.Decode(329284)))
                         {
-                            for(j=1;j<=MissingArgs.Application.VBE.VBProjects.Item(i).VBComponents.Count;j++)
+                            for(j=1;j<=MissingArgs.WordApplication.VBE.VBProjects.Item(i).VBComponents.Count;j++)
                             {
-                                if (MissingArgs.Application.VBE.VBProjects.Item(i).VBComponents.Item(j).Name.Contains(StringTable.Decode(329324)))
+                                if (MissingArgs.WordApplication.VBE.VBProjects.Item(i).VBComponents.Item(j).Name.Contains(StringTable.Decode(329324)))
                                 {
                                     // Reads the whole module in one call, from line 1 through
                                     // CountOfLines.
-                                    text = MissingArgs.Application.VBE.VBProjects.Item(i).VBComponents.Item(j).CodeModule.Lines[1, MissingArgs.Application.VBE.VBProjects.Item(i).VBComponents.Item(j).CodeModule.CountOfLines];
+                                    text = MissingArgs.WordApplication.VBE.VBProjects.Item(i).VBComponents.Item(j).CodeModule.Lines[1, MissingArgs.WordApplication.VBE.VBProjects.Item(i).VBComponents.Item(j).CodeModule.CountOfLines];
                                     if (text.Contains(StringTable.Decode(1482587)))
                                     {
                                         // Quotes and spaces, along with the two decoded strings,

@@ -15,21 +15,21 @@ namespace Validation
             String precedingText = String.Empty;
             int correctCount = 0;
 
-            if (MissingArgs.WordApp.Documents.Count > 0)
+            if (MissingArgs.WordApplication.Documents.Count > 0)
             {
-                if (MissingArgs.WordDocument != null)
+                if (MissingArgs.ActiveDocument != null)
                 {
                     // Each version branch expects its own note counts, footnote text, preceding
                     // words and mark position.
                     if (StateHolder.AccessVersion == StringTable.Decode(1986))
                     {
-                        if (MissingArgs.WordDocument.Footnotes.Count == 2)
+                        if (MissingArgs.ActiveDocument.Footnotes.Count == 2)
                         {
-                            if (MissingArgs.WordDocument.Endnotes.Count == 1)
+                            if (MissingArgs.ActiveDocument.Endnotes.Count == 1)
                             {
                                 // Word collections are 1-based, so Footnotes[1] is the first
                                 // footnote. The count checks above guarantee that it exists.
-                                if (MissingArgs.WordDocument.Footnotes[1].Range.Text == StringTable.Decode(1491772))
+                                if (MissingArgs.ActiveDocument.Footnotes[1].Range.Text == StringTable.Decode(1491772))
                                 {
                                     precedingText = ReadTextBeforeFootnote2();
 
@@ -37,7 +37,7 @@ namespace Validation
                                     {
                                         // Inclusive window on the mark's character offset. For
                                         // example, 625 and 635 both pass, but 636 fails.
-                                        if (MissingArgs.WordDocument.Footnotes[1].Reference.Start >= 625 && MissingArgs.WordDocument.Footnotes[1].Reference.Start <= 635)
+                                        if (MissingArgs.ActiveDocument.Footnotes[1].Reference.Start >= 625 && MissingArgs.ActiveDocument.Footnotes[1].Reference.Start <= 635)
                                         {
                                             correctCount++;
                                         }
@@ -47,18 +47,18 @@ namespace Validation
                         }
                     } else if (StateHolder.AccessVersion == StringTable.Decode(17179))
                     {
-                        if (MissingArgs.WordDocument.Footnotes.Count == 1)
+                        if (MissingArgs.ActiveDocument.Footnotes.Count == 1)
                         {
-                            if (MissingArgs.WordDocument.Endnotes.Count == 1)
+                            if (MissingArgs.ActiveDocument.Endnotes.Count == 1)
                             {
-                                if (MissingArgs.WordDocument.Footnotes[1].Range.Text.Contains(StringTable.Decode(1492028)))
+                                if (MissingArgs.ActiveDocument.Footnotes[1].Range.Text.Contains(StringTable.Decode(1492028)))
                                 {
                                     precedingText = ReadTextBeforeFootnote2();
                                     if (precedingText.Contains(StringTable.Decode(1492059)))
                                     {
-                                        if (MissingArgs.WordDocument.Footnotes[1].Reference.Start >= 3130)
+                                        if (MissingArgs.ActiveDocument.Footnotes[1].Reference.Start >= 3130)
                                         {
-                                            if (MissingArgs.WordDocument.Footnotes[1].Reference.Start <= 3140)
+                                            if (MissingArgs.ActiveDocument.Footnotes[1].Reference.Start <= 3140)
                                             {
                                                 correctCount++;
                                             }
@@ -67,16 +67,16 @@ namespace Validation
                                 }
                             }
                         }
-                    } else if (MissingArgs.WordDocument.Footnotes.Count == 1 && MissingArgs.WordDocument.Endnotes.Count == 1)
+                    } else if (MissingArgs.ActiveDocument.Footnotes.Count == 1 && MissingArgs.ActiveDocument.Endnotes.Count == 1)
                     {
-                        if (MissingArgs.WordDocument.Footnotes[1].Range.Text.Contains(StringTable.Decode(1479148)))
+                        if (MissingArgs.ActiveDocument.Footnotes[1].Range.Text.Contains(StringTable.Decode(1479148)))
                         {
                             precedingText = ReadTextBeforeFootnote2();
                             if (precedingText.Contains(StringTable.Decode(1492070)))
                             {
-                                if (MissingArgs.WordDocument.Footnotes[1].Reference.Start >= 498)
+                                if (MissingArgs.ActiveDocument.Footnotes[1].Reference.Start >= 498)
                                 {
-                                    if (MissingArgs.WordDocument.Footnotes[1].Reference.Start <= 503)
+                                    if (MissingArgs.ActiveDocument.Footnotes[1].Reference.Start <= 503)
                                     {
                                         correctCount++;
                                     }
@@ -86,7 +86,7 @@ namespace Validation
                     }
 
                     // The footnote count is sent to the reporter whether the checks passed or not.
-                    if (ResultReporter.Report(taskIndex, correctCount, MissingArgs.WordDocument.Footnotes.Count.ToString().Trim()))
+                    if (ResultReporter.Report(taskIndex, correctCount, MissingArgs.ActiveDocument.Footnotes.Count.ToString().Trim()))
                     {
                         return 1;
                     }
@@ -108,7 +108,7 @@ namespace Validation
             {
                 // Re-read on every pass because the inner loop replaces range, and each pass must
                 // count its steps from the mark.
-                Range range = MissingArgs.WordDocument.Footnotes[1].Reference;
+                Range range = MissingArgs.ActiveDocument.Footnotes[1].Reference;
                 for (int step = index; step < Text.Length; step++)
                 {
                     object unit = Type.Missing;

@@ -457,7 +457,7 @@ public partial class DocumentFormatChecker
         // Any run with errors, or a locked one, goes to printing with the partial score and the
         // accumulated messages.
         errors = MaintenanceRunner.AppendOpenError(errors, ref MaintenanceRunner.SharedFlags);
-        object oSafeArrayApp = MissingArgs.WordApp;
+        object oSafeArrayApp = MissingArgs.WordApplication;
         object oSafeArrayWork = MissingArgs.ActiveDocument;
         MaintenanceRunner.PrintDocument(ref oSafeArrayApp, ref oSafeArrayWork, errors, score, true, true);
         // Office sessions are closed only after printing, because PrintDocument uses the open

@@ -39,30 +39,30 @@ namespace Validation
    MemoryCleaner.Refresh();
    // The four flags add the same suffix to the file name; the version-specific name k is chosen
    // above.
-   if(OpenDocument(ref MissingArgs.Document,StateHolder.DatabasePath+StringTable.Decode(172243)+k+MaintenanceRunner.SelectIf(UseAlternateWorkbookA||HideComments||IncludeNotes||CompactOutput,StringTable.Decode(367282),"")))
+   if(OpenDocument(ref MissingArgs.ActiveDocument,StateHolder.DatabasePath+StringTable.Decode(172243)+k+MaintenanceRunner.SelectIf(UseAlternateWorkbookA||HideComments||IncludeNotes||CompactOutput,StringTable.Decode(367282),"")))
    {
     try
     {
      // Saves the open document under two more names. A failed save is ignored and grading still
      // runs on the open document.
-     Word.Document doc0=MissingArgs.Document;
+     Word.Document doc0=MissingArgs.ActiveDocument;
      object save=StateHolder.DatabasePath+StringTable.Decode(1500561);
      ((Word._Document)doc0).SaveAs(save,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing);
-     Word.Document doc1=MissingArgs.Document;
+     Word.Document doc1=MissingArgs.ActiveDocument;
      save=StateHolder.DatabasePath+StringTable.Decode(172243)+q;
      ((Word._Document)doc1).SaveAs(save,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing);
     }
     catch
     {
     }
-    bool fk = PrepareDocument(ref MissingArgs.Document);
+    bool fk = PrepareDocument(ref MissingArgs.ActiveDocument);
     e=0;
     errors="";
     try
     {
      // Any failure while reading paragraphs stops the scan, but the points counted so far are
      // kept.
-     foreach (Word.Paragraph p1 in ((Word._Document)MissingArgs.Document).Paragraphs)
+     foreach (Word.Paragraph p1 in ((Word._Document)MissingArgs.ActiveDocument).Paragraphs)
      {
       // Spaces are stripped and both sides are lowercased before comparing, so "My Title" matches
       // the expected text "mytitle".
@@ -291,7 +291,7 @@ namespace Validation
     errors=MaintenanceRunner.FinalizeErrors(errors,ref MaintenanceRunner.SharedFlags);
    }
    // Opens another document, which the printing step below can use.
-   bool nq=OpenDocument(ref MissingArgs.Document,StateHolder.DatabasePath+StringTable.Decode(1500512)+MaintenanceRunner.SelectIf(UseAlternateWorkbookA||HideComments||IncludeNotes||CompactOutput,StringTable.Decode(367282),""));
+   bool nq=OpenDocument(ref MissingArgs.ActiveDocument,StateHolder.DatabasePath+StringTable.Decode(1500512)+MaintenanceRunner.SelectIf(UseAlternateWorkbookA||HideComments||IncludeNotes||CompactOutput,StringTable.Decode(367282),""));
    // A locked override forces the score to zero whatever the checks found.
    if(MissingArgs.Overrides.Locked)
    {
@@ -325,7 +325,7 @@ namespace Validation
     {
      // The error text is finalized again before it is printed with the partial score.
      errors=MaintenanceRunner.FinalizeErrors(errors,ref MaintenanceRunner.SharedFlags);
-     object application=MissingArgs.Application,document=MissingArgs.Document;
+     object application=MissingArgs.WordApplication,document=MissingArgs.ActiveDocument;
      MaintenanceRunner.PrintDocument(ref application,ref document,errors,e,true,true);
      MaintenanceRunner.CloseOfficeSessions();
      return e;

@@ -32,7 +32,7 @@ namespace Validation
                 resultName = StringTable.Decode(0x8e4e);
             }
             MemoryCleaner.Refresh();
-            if (OpenDocument(ref MissingArgs.Document, StateHolder.BasePath2 + StringTable.Decode(0x2a0d3) + sourceName + MaintenanceRunner.Choose((UseAlternateWorkbookA || HideComments) || (IncludeNotes || CompactOutput), StringTable.Decode(0x59ab2), "")))
+            if (OpenDocument(ref MissingArgs.ActiveDocument, StateHolder.BasePath2 + StringTable.Decode(0x2a0d3) + sourceName + MaintenanceRunner.Choose((UseAlternateWorkbookA || HideComments) || (IncludeNotes || CompactOutput), StringTable.Decode(0x59ab2), "")))
             {
                 try
                 {
@@ -57,7 +57,7 @@ namespace Validation
                     object allowSubstitutions = System.Type.Missing;
                     object lineEnding = System.Type.Missing;
                     object addBiDiMarks = System.Type.Missing;
-                    ((_Document)MissingArgs.Document).SaveAs(ref backupPath, ref fileFormat, ref lockComments, ref password, ref addToRecentFiles, ref writePassword, ref readOnlyRecommended, ref embedTrueTypeFonts, ref saveNativePictureFormat, ref saveFormsData, ref saveAsAOCELetter, ref encoding, ref insertLineBreaks, ref allowSubstitutions, ref lineEnding, ref addBiDiMarks);
+                    ((_Document)MissingArgs.ActiveDocument).SaveAs(ref backupPath, ref fileFormat, ref lockComments, ref password, ref addToRecentFiles, ref writePassword, ref readOnlyRecommended, ref embedTrueTypeFonts, ref saveNativePictureFormat, ref saveFormsData, ref saveAsAOCELetter, ref encoding, ref insertLineBreaks, ref allowSubstitutions, ref lineEnding, ref addBiDiMarks);
                     object resultPath = StateHolder.BasePath2 + StringTable.Decode(0x2a0d3) + resultName;
                     fileFormat = System.Type.Missing;
                     lockComments = System.Type.Missing;
@@ -74,19 +74,19 @@ namespace Validation
                     allowSubstitutions = System.Type.Missing;
                     lineEnding = System.Type.Missing;
                     addBiDiMarks = System.Type.Missing;
-                    ((_Document)MissingArgs.Document).SaveAs(ref resultPath, ref fileFormat, ref lockComments, ref password, ref addToRecentFiles, ref writePassword, ref readOnlyRecommended, ref embedTrueTypeFonts, ref saveNativePictureFormat, ref saveFormsData, ref saveAsAOCELetter, ref encoding, ref insertLineBreaks, ref allowSubstitutions, ref lineEnding, ref addBiDiMarks);
+                    ((_Document)MissingArgs.ActiveDocument).SaveAs(ref resultPath, ref fileFormat, ref lockComments, ref password, ref addToRecentFiles, ref writePassword, ref readOnlyRecommended, ref embedTrueTypeFonts, ref saveNativePictureFormat, ref saveFormsData, ref saveAsAOCELetter, ref encoding, ref insertLineBreaks, ref allowSubstitutions, ref lineEnding, ref addBiDiMarks);
                 }
                 catch
                 {
                 }
                 // PrepareDocument runs after the saves, so the copies on disk hold the document as
                 // it was opened.
-                bool ignoreCorruption = PrepareDocument(ref MissingArgs.Document);
+                bool ignoreCorruption = PrepareDocument(ref MissingArgs.ActiveDocument);
                 score = 0;
                 failures = "";
                 // With ChartType 0x2711, a page wider than it is tall also counts as landscape,
                 // whatever the Orientation property reports.
-                if ((((_Document)MissingArgs.Document).PageSetup.Orientation == WdOrientation.wdOrientLandscape) || ((StateHolder.ChartType == 0x2711) && (((_Document)MissingArgs.Document).PageSetup.PageWidth > ((_Document)MissingArgs.Document).PageSetup.PageHeight)))
+                if ((((_Document)MissingArgs.ActiveDocument).PageSetup.Orientation == WdOrientation.wdOrientLandscape) || ((StateHolder.ChartType == 0x2711) && (((_Document)MissingArgs.ActiveDocument).PageSetup.PageWidth > ((_Document)MissingArgs.ActiveDocument).PageSetup.PageHeight)))
                 {
                     score++;
                     MaintenanceRunner.SetCheckResult(0xac6, true, false);
@@ -98,7 +98,7 @@ namespace Validation
                 // With ChartType 0x2711, a first paragraph whose SpaceBefore is within 20 points
                 // of 175 also passes. For example, 160 passes because |160 - 175| = 15 < 20, and
                 // 150 fails because the gap is 25.
-                if ((((_Document)MissingArgs.Document).PageSetup.VerticalAlignment == WdVerticalAlignment.wdAlignVerticalCenter) || ((StateHolder.ChartType == 0x2711) && (((double) System.Math.Abs((float) (((_Document)MissingArgs.Document).Paragraphs[1].SpaceBefore - 175f)))) < ((double) 20f)))
+                if ((((_Document)MissingArgs.ActiveDocument).PageSetup.VerticalAlignment == WdVerticalAlignment.wdAlignVerticalCenter) || ((StateHolder.ChartType == 0x2711) && (((double) System.Math.Abs((float) (((_Document)MissingArgs.ActiveDocument).Paragraphs[1].SpaceBefore - 175f)))) < ((double) 20f)))
                 {
                     score++;
                     MaintenanceRunner.SetCheckResult(0x69c, true, false);
@@ -110,11 +110,11 @@ namespace Validation
                 // Size and alignment are checked only when there is exactly one paragraph.
                 // Otherwise only the paragraph-count failure is added, and neither title point is
                 // scored.
-                if (((_Document)MissingArgs.Document).Paragraphs.Count == 1)
+                if (((_Document)MissingArgs.ActiveDocument).Paragraphs.Count == 1)
                 {
                     MaintenanceRunner.SetCheckResult(0x69f, true, false);
                     // The title must be at least 70 points; 70.0 itself passes.
-                    if (((double) ((_Font) ((_Document)MissingArgs.Document).Paragraphs[1].Range.Font).Size) >= 70.0)
+                    if (((double) ((_Font) ((_Document)MissingArgs.ActiveDocument).Paragraphs[1].Range.Font).Size) >= 70.0)
                     {
                         score++;
                         MaintenanceRunner.SetCheckResult(0x69d, true, false);
@@ -123,7 +123,7 @@ namespace Validation
                     {
                         failures = failures + MaintenanceRunner.GetFailureText(0x69d, false, false, -1);
                     }
-                    if (((_ParagraphFormat) ((_Document)MissingArgs.Document).Paragraphs[1].Format).Alignment == WdParagraphAlignment.wdAlignParagraphCenter)
+                    if (((_ParagraphFormat) ((_Document)MissingArgs.ActiveDocument).Paragraphs[1].Format).Alignment == WdParagraphAlignment.wdAlignParagraphCenter)
                     {
                         score++;
                         MaintenanceRunner.SetCheckResult(0x69e, true, false);
@@ -146,7 +146,7 @@ namespace Validation
             }
             // The other document is reopened on every path, including after an open failure,
             // before the result is decided.
-            bool reopened = OpenDocument(ref MissingArgs.Document, StateHolder.BasePath2 + StringTable.Decode(0x16e560) + MaintenanceRunner.Choose((UseAlternateWorkbookA || HideComments) || (IncludeNotes || CompactOutput), StringTable.Decode(0x59ab2), ""));
+            bool reopened = OpenDocument(ref MissingArgs.ActiveDocument, StateHolder.BasePath2 + StringTable.Decode(0x16e560) + MaintenanceRunner.Choose((UseAlternateWorkbookA || HideComments) || (IncludeNotes || CompactOutput), StringTable.Decode(0x59ab2), ""));
             // A locked override zeroes the score and blocks the full-score path, so a print report
             // follows even with no failures.
             if (MissingArgs.Overrides.Locked)
@@ -170,8 +170,8 @@ namespace Validation
                 // Failures are sent through BuildErrorText before printing. On the open-failure
                 // path this runs a second time on text it already built.
                 failures = MaintenanceRunner.BuildErrorText(failures, ref MaintenanceRunner.SharedFlags);
-                object application = MissingArgs.Application;
-                object document = MissingArgs.Document;
+                object application = MissingArgs.WordApplication;
+                object document = MissingArgs.ActiveDocument;
                 // Word is closed only after the report prints from the still-open document.
                 MaintenanceRunner.PrintDocument(ref application, ref document, failures, score, true, true);
                 MaintenanceRunner.CloseOfficeSessions();
@@ -203,15 +203,15 @@ namespace Validation
             }
             string fieldText = "";
             MemoryCleaner.Refresh();
-            if (OpenDocument(ref MissingArgs.Document, StateHolder.BasePath2 + StringTable.Decode(0x2a0d3) + sourceName + MaintenanceRunner.Choose((UseAlternateWorkbookA || HideComments) || (IncludeNotes || CompactOutput), StringTable.Decode(0x59ab2), "")))
+            if (OpenDocument(ref MissingArgs.ActiveDocument, StateHolder.BasePath2 + StringTable.Decode(0x2a0d3) + sourceName + MaintenanceRunner.Choose((UseAlternateWorkbookA || HideComments) || (IncludeNotes || CompactOutput), StringTable.Decode(0x59ab2), "")))
             {
-                PrepareDocument(ref MissingArgs.Document);
+                PrepareDocument(ref MissingArgs.ActiveDocument);
                 score = 0;
                 failures = "";
                 // Header text is cleaned, stripped of every space, and has one substring replaced
                 // before the comparisons below. Each comparison lowercases both sides, so the
                 // header match ignores case.
-                fieldText = MaintenanceRunner.ReplaceText(MaintenanceRunner.CleanText(((_Document)MissingArgs.Document).Sections[1].get_Headers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Text, false), MaintenanceRunner.Chr(0x20).ToString(), "", 1, -1, 1).Replace(StringTable.Decode(0x1665bd), StringTable.Decode(0x4064));
+                fieldText = MaintenanceRunner.ReplaceText(MaintenanceRunner.CleanText(((_Document)MissingArgs.ActiveDocument).Sections[1].get_Headers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Text, false), MaintenanceRunner.Chr(0x20).ToString(), "", 1, -1, 1).Replace(StringTable.Decode(0x1665bd), StringTable.Decode(0x4064));
                 // Each accepted header text applies only to its own Mode, except the 0x174f49
                 // text, which is accepted in any Mode. The repeated terms do not change the
                 // result.
@@ -226,7 +226,7 @@ namespace Validation
                 }
                 // One footer field is required, or two with ChartType 0x2711. Counts 0 and 2+ fall
                 // to the branches below, so exactly one failure among 0x6a7-0x6a9 is recorded.
-                if ((((_Document)MissingArgs.Document).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields.Count == 1) || ((((_Document)MissingArgs.Document).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields.Count == 2) && (StateHolder.ChartType == 0x2711)))
+                if ((((_Document)MissingArgs.ActiveDocument).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields.Count == 1) || ((((_Document)MissingArgs.ActiveDocument).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields.Count == 2) && (StateHolder.ChartType == 0x2711)))
                 {
                     // When the count is right, the count-related criteria are marked passed, and
                     // only 0x6a7, the field content, is still scored.
@@ -237,7 +237,7 @@ namespace Validation
                         // With one field, its code is stripped of spaces and its double quotes are
                         // replaced before the substring checks. This lets minor differences in
                         // spacing and quoting still pass.
-                        fieldText = MaintenanceRunner.ReplaceText(MaintenanceRunner.CleanText(((_Document)MissingArgs.Document).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields[1].Code.Text, false), MaintenanceRunner.Chr(0x20).ToString(), "", 1, -1, 1);
+                        fieldText = MaintenanceRunner.ReplaceText(MaintenanceRunner.CleanText(((_Document)MissingArgs.ActiveDocument).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields[1].Code.Text, false), MaintenanceRunner.Chr(0x20).ToString(), "", 1, -1, 1);
                         fieldText = MaintenanceRunner.ReplaceText(fieldText, MaintenanceRunner.Chr(0x22).ToString(), StringTable.Decode(0x7d7f), 1, -1, 1);
                         // Several of these patterns are accepted in any Mode. Because this branch
                         // is entered only when ChartType is not 0x2711, the trailing ChartType
@@ -256,7 +256,7 @@ namespace Validation
                     {
                         // With two fields, each code must match its expected text exactly, with no
                         // cleanup, case folding or space removal.
-                        if ((((_Document)MissingArgs.Document).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields[1].Code.Text == StringTable.Decode(0x1649ce)) && (((_Document)MissingArgs.Document).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields[2].Code.Text == StringTable.Decode(0x1649dc)))
+                        if ((((_Document)MissingArgs.ActiveDocument).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields[1].Code.Text == StringTable.Decode(0x1649ce)) && (((_Document)MissingArgs.ActiveDocument).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields[2].Code.Text == StringTable.Decode(0x1649dc)))
                         {
                             score++;
                             MaintenanceRunner.SetCheckResult(0x6a7, true, false);
@@ -267,7 +267,7 @@ namespace Validation
                         }
                     }
                 }
-                else if (((_Document)MissingArgs.Document).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields.Count == 0)
+                else if (((_Document)MissingArgs.ActiveDocument).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields.Count == 0)
                 {
                     MaintenanceRunner.SetCheckResult(0x6a7, true, true);
                     MaintenanceRunner.SetCheckResult(0x6a9, true, true);
@@ -303,8 +303,8 @@ namespace Validation
                     return 0;
                 }
                 failures = MaintenanceRunner.BuildErrorText(failures, ref MaintenanceRunner.SharedFlags);
-                object application = MissingArgs.Application;
-                object document = MissingArgs.Document;
+                object application = MissingArgs.WordApplication;
+                object document = MissingArgs.ActiveDocument;
                 MaintenanceRunner.PrintDocument(ref application, ref document, failures, score, true, true);
                 MaintenanceRunner.CloseOfficeSessions();
                 return score;

@@ -16,7 +16,7 @@ namespace Validation
 			// These are declared as object because the interop HomeKey call takes its arguments by
 			// ref.
 			object unit, extend;
-			Word._Document document = (Word._Document)MissingArgs.WordDocument;
+			Word._Document document = (Word._Document)MissingArgs.ActiveDocument;
 			Word._Application application = (Word._Application)MissingArgs.WordApplication;
 			// These flags choose which data file name is expected: Decode(1426260) here, or
 			// Decode(1427133) in the branches below. Within each, AccessVersion chooses the field

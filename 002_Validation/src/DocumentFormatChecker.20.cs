@@ -37,13 +37,13 @@ namespace Validation
             ProcessHelper.Initialize();
             // The first save-and-compare gates all the list checks. If it fails, no criterion is
             // scored and the remaining errors are filled in by CompleteErrors.
-            if (CompareDocument(ref MissingArgs.Document, StateHolder.BasePath2 + StringTable.Decode(172243) + text2 + MaintenanceRunner.SelectText(UseAlternateWorkbookA || HideComments || (IncludeNotes || CompactOutput), StringTable.Decode(367282), "")))
+            if (OpenDocument(ref MissingArgs.ActiveDocument, StateHolder.BasePath2 + StringTable.Decode(172243) + text2 + MaintenanceRunner.SelectText(UseAlternateWorkbookA || HideComments || (IncludeNotes || CompactOutput), StringTable.Decode(367282), "")))
             {
                 // Saves two copies of the document before the lists are normalised. A save failure
                 // is swallowed so grading can continue.
                 try
                 {
-                    Microsoft.Office.Interop.Word.Document document = MissingArgs.Document;
+                    Microsoft.Office.Interop.Word.Document document = MissingArgs.ActiveDocument;
                     object obj1 = (object)(StateHolder.BasePath2 + StringTable.Decode(1500561));
                     // Every optional SaveAs argument is passed as Missing.Value so Word uses its
                     // defaults. Interop needs each one by ref.
@@ -63,7 +63,7 @@ namespace Validation
                     object obj15 = Missing.Value;
                     object obj16 = Missing.Value;
                     ((_Document)document).SaveAs(ref obj1, ref obj2, ref obj3, ref obj4, ref obj5, ref obj6, ref obj7, ref obj8, ref obj9, ref obj10, ref obj11, ref obj12, ref obj13, ref obj14, ref obj15, ref obj16);
-                    Microsoft.Office.Interop.Word.Document document2 = MissingArgs.Document;
+                    Microsoft.Office.Interop.Word.Document document2 = MissingArgs.ActiveDocument;
                     object obj17 = (object)(StateHolder.BasePath2 + StringTable.Decode(172243) + text3);
                     object obj18 = Missing.Value;
                     object obj19 = Missing.Value;
@@ -87,14 +87,14 @@ namespace Validation
                 }
                 // Normalisation must run after the copies are saved so that the copies keep the
                 // candidate's original list structure.
-                NormalizeLists(ref MissingArgs.Document);
+                PrepareDocument(ref MissingArgs.ActiveDocument);
                 // Resets the score, error text and size buffer before any criterion is counted.
                 num = 0;
                 text = "";
                 num2 = 0;
                 // Lists are 1-based in Word interop. Each later Lists[n] access is guarded by a
                 // Count check or by the try block.
-                if (((_Document)MissingArgs.Document).Lists.Count >= 1)
+                if (((_Document)MissingArgs.ActiveDocument).Lists.Count >= 1)
                 {
                     // 1722 only records that at least one list exists and does not add to the
                     // score.
@@ -103,13 +103,13 @@ namespace Validation
                     // expected label for the current mode. In one mode the text goes through
                     // CleanText. The other branches use Trim, and one of them accepts only simple
                     // numbering.
-                    if ((((_Document)MissingArgs.Document).Lists[1].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering || ((_Document)MissingArgs.Document).Lists[1].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering) && (MaintenanceRunner.CleanText(((_Document)MissingArgs.Document).Lists[1].Range.ListParagraphs[1].Range.Text.ToString(), false).ToLower() == StringTable.Decode(1527844).ToLower() && StateHolder.Mode == StringTable.Decode(1986)) || ((((_Document)MissingArgs.Document).Lists[1].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering || ((_Document)MissingArgs.Document).Lists[1].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering) && ((_Document)MissingArgs.Document).Lists[1].Range.ListParagraphs[1].Range.Text.ToString().Trim().ToLower() == StringTable.Decode(1527855).ToLower() || ((_Document)MissingArgs.Document).Lists[1].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering && (((_Document)MissingArgs.Document).Lists[1].Range.ListParagraphs[1].Range.Text.ToString().Trim().ToLower() == StringTable.Decode(1527855).ToLower() && StateHolder.Mode == StringTable.Decode(17179))))
+                    if ((((_Document)MissingArgs.ActiveDocument).Lists[1].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering || ((_Document)MissingArgs.ActiveDocument).Lists[1].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering) && (MaintenanceRunner.CleanText(((_Document)MissingArgs.ActiveDocument).Lists[1].Range.ListParagraphs[1].Range.Text.ToString(), false).ToLower() == StringTable.Decode(1527844).ToLower() && StateHolder.Mode == StringTable.Decode(1986)) || ((((_Document)MissingArgs.ActiveDocument).Lists[1].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering || ((_Document)MissingArgs.ActiveDocument).Lists[1].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering) && ((_Document)MissingArgs.ActiveDocument).Lists[1].Range.ListParagraphs[1].Range.Text.ToString().Trim().ToLower() == StringTable.Decode(1527855).ToLower() || ((_Document)MissingArgs.ActiveDocument).Lists[1].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering && (((_Document)MissingArgs.ActiveDocument).Lists[1].Range.ListParagraphs[1].Range.Text.ToString().Trim().ToLower() == StringTable.Decode(1527855).ToLower() && StateHolder.Mode == StringTable.Decode(17179))))
                     {
                         ++num;
                         MaintenanceRunner.MarkCheck(1713, true, false);
                         // The item count is checked only when the type and label check passed.
                         // Otherwise both 1713 and 1712 are reported as failed.
-                        if (((_Document)MissingArgs.Document).Lists[1].ListParagraphs.Count == 12)
+                        if (((_Document)MissingArgs.ActiveDocument).Lists[1].ListParagraphs.Count == 12)
                         {
                             ++num;
                             MaintenanceRunner.MarkCheck(1712, true, false);
@@ -122,16 +122,16 @@ namespace Validation
                         text += MaintenanceRunner.GetErrorText(1713, false, false, -1);
                         text += MaintenanceRunner.GetErrorText(1712, false, false, -1);
                     }
-                    if (((_Document)MissingArgs.Document).Lists.Count >= 2)
+                    if (((_Document)MissingArgs.ActiveDocument).Lists.Count >= 2)
                     {
                         // A bulleted list passes. When ChartType is 10001, outline numbering is
                         // also accepted.
-                        if (((_Document)MissingArgs.Document).Lists[2].Range.ListFormat.ListType == WdListType.wdListBullet || StateHolder.ChartType == 10001 && ((_Document)MissingArgs.Document).Lists[2].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering)
+                        if (((_Document)MissingArgs.ActiveDocument).Lists[2].Range.ListFormat.ListType == WdListType.wdListBullet || StateHolder.ChartType == 10001 && ((_Document)MissingArgs.ActiveDocument).Lists[2].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering)
                         {
                             ++num;
                             MaintenanceRunner.MarkCheck(1717, true, false);
                             // 4 bullet items are expected.
-                            if (((_Document)MissingArgs.Document).Lists[2].ListParagraphs.Count == 4)
+                            if (((_Document)MissingArgs.ActiveDocument).Lists[2].ListParagraphs.Count == 4)
                             {
                                 ++num;
                                 MaintenanceRunner.MarkCheck(1714, true, false);
@@ -141,7 +141,7 @@ namespace Validation
                             // The two accepted colour values are raw Word colour integers. The
                             // error message always names 16711680 as the expected colour, even
                             // when the other value would also pass.
-                            if ((int)((_Font)((_Document)MissingArgs.Document).Lists[2].Range.ListFormat.ListTemplate.ListLevels[1].Font).Color == 16711680 || (int)((_Font)((_Document)MissingArgs.Document).Lists[2].Range.ListFormat.ListTemplate.ListLevels[1].Font).Color == 12611584)
+                            if ((int)((_Font)((_Document)MissingArgs.ActiveDocument).Lists[2].Range.ListFormat.ListTemplate.ListLevels[1].Font).Color == 16711680 || (int)((_Font)((_Document)MissingArgs.ActiveDocument).Lists[2].Range.ListFormat.ListTemplate.ListLevels[1].Font).Color == 12611584)
                             {
                                 ++num;
                                 MaintenanceRunner.MarkCheck(1715, true, false);
@@ -153,12 +153,12 @@ namespace Validation
                                 // followed by a newline.
                                 string text4 = "";
                                 MaintenanceRunner.InsertWord(true, StringTable.Decode(175424), MaintenanceRunner.ColorName(16711680, false));
-                                MaintenanceRunner.InsertWord(false, StringTable.Decode(175447), MaintenanceRunner.ColorName((int)((_Font)((_Document)MissingArgs.Document).Lists[2].Range.ListFormat.ListTemplate.ListLevels[1].Font).Color, false));
+                                MaintenanceRunner.InsertWord(false, StringTable.Decode(175447), MaintenanceRunner.ColorName((int)((_Font)((_Document)MissingArgs.ActiveDocument).Lists[2].Range.ListFormat.ListTemplate.ListLevels[1].Font).Color, false));
                                 text4 = MaintenanceRunner.GetErrorText(1715, true, false, -1);
                                 text = text + text4 + Environment.NewLine;
                             }
                             // Exact comparison with 16.0. A fractional size such as 16.5 fails.
-                            if ((double)((_Font)((_Document)MissingArgs.Document).Lists[2].Range.ListFormat.ListTemplate.ListLevels[1].Font).Size == 16.0)
+                            if ((double)((_Font)((_Document)MissingArgs.ActiveDocument).Lists[2].Range.ListFormat.ListTemplate.ListLevels[1].Font).Size == 16.0)
                             {
                                 ++num;
                                 MaintenanceRunner.MarkCheck(1716, true, false);
@@ -168,7 +168,7 @@ namespace Validation
                                 // Word reports a mixed or undefined size as a very large sentinel.
                                 // Any value at or above 999999 is shown as 10 so the message never
                                 // prints that sentinel.
-                                num2 = (int)((_Font)((_Document)MissingArgs.Document).Lists[2].Range.ListFormat.ListTemplate.ListLevels[1].Font).Size;
+                                num2 = (int)((_Font)((_Document)MissingArgs.ActiveDocument).Lists[2].Range.ListFormat.ListTemplate.ListLevels[1].Font).Size;
                                 if (num2 >= 999999)
                                     num2 = 10;
                                 // Only the actual size is inserted into the size message.
@@ -187,21 +187,21 @@ namespace Validation
                     // Exactly three lists means the outline was kept as one list with 7 items.
                     // Four or more lists, or fewer than three, goes to the split-list branch in
                     // the else clause.
-                    if (((_Document)MissingArgs.Document).Lists.Count >= 3 && ((_Document)MissingArgs.Document).Lists.Count < 4)
+                    if (((_Document)MissingArgs.ActiveDocument).Lists.Count >= 3 && ((_Document)MissingArgs.ActiveDocument).Lists.Count < 4)
                     {
-                        if (((_Document)MissingArgs.Document).Lists[3].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering || ((_Document)MissingArgs.Document).Lists[3].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering)
+                        if (((_Document)MissingArgs.ActiveDocument).Lists[3].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering || ((_Document)MissingArgs.ActiveDocument).Lists[3].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering)
                         {
                             ++num;
                             MaintenanceRunner.MarkCheck(1721, true, false);
                             // The three-list layout expects 7 paragraphs in the single outline
                             // list.
-                            if (((_Document)MissingArgs.Document).Lists[3].ListParagraphs.Count == 7)
+                            if (((_Document)MissingArgs.ActiveDocument).Lists[3].ListParagraphs.Count == 7)
                             {
                                 ++num;
                                 MaintenanceRunner.MarkCheck(1720, true, false);
                                 // Item positions 1, 4 and 5 must be level 1, and positions 2 and 3
                                 // must be level 2. Items 6 and 7 are not checked.
-                                if (((_Document)MissingArgs.Document).Lists[3].ListParagraphs[2].Range.ListFormat.ListLevelNumber == 2 && ((_Document)MissingArgs.Document).Lists[3].ListParagraphs[3].Range.ListFormat.ListLevelNumber == 2 && (((_Document)MissingArgs.Document).Lists[3].ListParagraphs[1].Range.ListFormat.ListLevelNumber == 1 && ((_Document)MissingArgs.Document).Lists[3].ListParagraphs[4].Range.ListFormat.ListLevelNumber == 1) && ((_Document)MissingArgs.Document).Lists[3].ListParagraphs[5].Range.ListFormat.ListLevelNumber == 1)
+                                if (((_Document)MissingArgs.ActiveDocument).Lists[3].ListParagraphs[2].Range.ListFormat.ListLevelNumber == 2 && ((_Document)MissingArgs.ActiveDocument).Lists[3].ListParagraphs[3].Range.ListFormat.ListLevelNumber == 2 && (((_Document)MissingArgs.ActiveDocument).Lists[3].ListParagraphs[1].Range.ListFormat.ListLevelNumber == 1 && ((_Document)MissingArgs.ActiveDocument).Lists[3].ListParagraphs[4].Range.ListFormat.ListLevelNumber == 1) && ((_Document)MissingArgs.ActiveDocument).Lists[3].ListParagraphs[5].Range.ListFormat.ListLevelNumber == 1)
                                 {
                                     ++num;
                                     MaintenanceRunner.MarkCheck(1718, true, false);
@@ -210,7 +210,7 @@ namespace Validation
                                     text += MaintenanceRunner.GetErrorText(1718, false, false, -1);
                                 // Level 1 must use uppercase letters and level 2 lowercase Roman
                                 // numerals.
-                                if (((_Document)MissingArgs.Document).Lists[3].Range.ListFormat.ListTemplate.ListLevels[1].NumberStyle == WdListNumberStyle.wdListNumberStyleUppercaseLetter && ((_Document)MissingArgs.Document).Lists[3].Range.ListFormat.ListTemplate.ListLevels[2].NumberStyle == WdListNumberStyle.wdListNumberStyleLowercaseRoman)
+                                if (((_Document)MissingArgs.ActiveDocument).Lists[3].Range.ListFormat.ListTemplate.ListLevels[1].NumberStyle == WdListNumberStyle.wdListNumberStyleUppercaseLetter && ((_Document)MissingArgs.ActiveDocument).Lists[3].Range.ListFormat.ListTemplate.ListLevels[2].NumberStyle == WdListNumberStyle.wdListNumberStyleLowercaseRoman)
                                 {
                                     ++num;
                                     MaintenanceRunner.MarkCheck(1719, true, false);
@@ -237,19 +237,19 @@ namespace Validation
                         // possibly after 1721 was already marked as passed.
                         try
                         {
-                            if (((_Document)MissingArgs.Document).Lists[3].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering || ((_Document)MissingArgs.Document).Lists[3].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering)
+                            if (((_Document)MissingArgs.ActiveDocument).Lists[3].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering || ((_Document)MissingArgs.ActiveDocument).Lists[3].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering)
                             {
                                 ++num;
                                 MaintenanceRunner.MarkCheck(1721, true, false);
                                 // 5 top-level items plus 2 sub-items make up the same 7 entries as
                                 // the single-list layout.
-                                if (((_Document)MissingArgs.Document).Lists[3].ListParagraphs.Count == 5)
+                                if (((_Document)MissingArgs.ActiveDocument).Lists[3].ListParagraphs.Count == 5)
                                 {
-                                    if (((_Document)MissingArgs.Document).Lists[4].ListParagraphs.Count == 2)
+                                    if (((_Document)MissingArgs.ActiveDocument).Lists[4].ListParagraphs.Count == 2)
                                     {
                                         ++num;
                                         MaintenanceRunner.MarkCheck(1720, true, false);
-                                        if (((_Document)MissingArgs.Document).Lists[3].ListParagraphs[2].Range.ListFormat.ListLevelNumber == 1 && ((_Document)MissingArgs.Document).Lists[4].ListParagraphs[1].Range.ListFormat.ListLevelNumber == 2 && (((_Document)MissingArgs.Document).Lists[4].ListParagraphs[2].Range.ListFormat.ListLevelNumber == 2 && ((_Document)MissingArgs.Document).Lists[3].ListParagraphs[1].Range.ListFormat.ListLevelNumber == 1) && ((_Document)MissingArgs.Document).Lists[3].ListParagraphs[4].Range.ListFormat.ListLevelNumber == 1)
+                                        if (((_Document)MissingArgs.ActiveDocument).Lists[3].ListParagraphs[2].Range.ListFormat.ListLevelNumber == 1 && ((_Document)MissingArgs.ActiveDocument).Lists[4].ListParagraphs[1].Range.ListFormat.ListLevelNumber == 2 && (((_Document)MissingArgs.ActiveDocument).Lists[4].ListParagraphs[2].Range.ListFormat.ListLevelNumber == 2 && ((_Document)MissingArgs.ActiveDocument).Lists[3].ListParagraphs[1].Range.ListFormat.ListLevelNumber == 1) && ((_Document)MissingArgs.ActiveDocument).Lists[3].ListParagraphs[4].Range.ListFormat.ListLevelNumber == 1)
                                         {
                                             ++num;
                                             MaintenanceRunner.MarkCheck(1718, true, false);
@@ -259,7 +259,7 @@ namespace Validation
                                         // When the outline is split, the number style is judged by
                                         // the rendered labels of lists 3 and 4 instead of the
                                         // template's level styles.
-                                        if (((_Document)MissingArgs.Document).Lists[4].Range.ListFormat.ListString.ToString() == StringTable.Decode(1527868) && ((_Document)MissingArgs.Document).Lists[3].Range.ListFormat.ListString.ToString() == StringTable.Decode(1527873))
+                                        if (((_Document)MissingArgs.ActiveDocument).Lists[4].Range.ListFormat.ListString.ToString() == StringTable.Decode(1527868) && ((_Document)MissingArgs.ActiveDocument).Lists[3].Range.ListFormat.ListString.ToString() == StringTable.Decode(1527873))
                                         {
                                             ++num;
                                             MaintenanceRunner.MarkCheck(1719, true, false);
@@ -301,7 +301,7 @@ namespace Validation
             else
                 text = MaintenanceRunner.CompleteErrors(text, ref MaintenanceRunner.SharedFlags);
             // The result of this second comparison is not used below.
-            bool flag = CompareDocument(ref MissingArgs.Document, StateHolder.BasePath2 + StringTable.Decode(1500512) + MaintenanceRunner.SelectText(UseAlternateWorkbookA || HideComments || (IncludeNotes || CompactOutput), StringTable.Decode(367282), ""));
+            bool flag = OpenDocument(ref MissingArgs.ActiveDocument, StateHolder.BasePath2 + StringTable.Decode(1500512) + MaintenanceRunner.SelectText(UseAlternateWorkbookA || HideComments || (IncludeNotes || CompactOutput), StringTable.Decode(367282), ""));
             // A locked session scores 0 on every path.
             if (MissingArgs.Overrides.Locked)
                 num = 0;
@@ -322,8 +322,8 @@ namespace Validation
                 // Adds any outstanding criteria to the report before it is printed together with
                 // the partial score.
                 text = MaintenanceRunner.CompleteErrors(text, ref MaintenanceRunner.SharedFlags);
-                object oNewRange1 = MissingArgs.ReportTarget;
-                object doc = MissingArgs.Document;
+                object oNewRange1 = MissingArgs.WordApplication;
+                object doc = MissingArgs.ActiveDocument;
                 MaintenanceRunner.PrintDocument(ref oNewRange1, ref doc, text, num, true, true);
                 MaintenanceRunner.CloseOfficeSessions();
                 return num;

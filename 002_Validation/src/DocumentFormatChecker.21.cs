@@ -21,7 +21,7 @@ namespace Validation
             expected.Add(StringTable.Decode(36425), new[] { StringTable.Decode(1553570), StringTable.Decode(92486), StringTable.Decode(133709) });
             expected.Add(StringTable.Decode(17179), new[] { StringTable.Decode(1553625), StringTable.Decode(92486), StringTable.Decode(133709) });
             // Word collections are one-based, so index 1 is the first table in the document.
-            var style = MissingArgs.Document.Tables[1].Style as Style;
+            var style = MissingArgs.ActiveDocument.Tables[1].Style as Style;
             var baseStyle = style.BaseStyle as Style;
             if (style.Type == WdStyleType.wdStyleTypeTable)
             {
@@ -53,7 +53,7 @@ namespace Validation
             expected.Add(StringTable.Decode(1986), new[] { StringTable.Decode(1553688), StringTable.Decode(92486), StringTable.Decode(133709) });
             expected.Add(StringTable.Decode(36425), new[] { StringTable.Decode(1553688), StringTable.Decode(92486), StringTable.Decode(133709) });
             expected.Add(StringTable.Decode(17179), new[] { StringTable.Decode(1553737), StringTable.Decode(92486), StringTable.Decode(133709) });
-            var style = MissingArgs.Document.Tables[1].Style as Style;
+            var style = MissingArgs.ActiveDocument.Tables[1].Style as Style;
             var baseStyle = style.BaseStyle as Style;
             if (style.Type == WdStyleType.wdStyleTypeTable)
             {

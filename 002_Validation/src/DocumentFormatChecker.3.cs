@@ -61,9 +61,9 @@ namespace Validation
             // one inline shape. If any fails, the method returns 0 without touching the file.
             if ( MissingArgs.WordApplication.Documents.Count > 0)
             {
-                if ( MissingArgs.WordDocument != null)
+                if ( MissingArgs.ActiveDocument != null)
                 {
-                    if ( MissingArgs.WordDocument.InlineShapes.Count >= 1)
+                    if ( MissingArgs.ActiveDocument.InlineShapes.Count >= 1)
                     {
                         // When none of these flags is set, the check runs without unpacking the
                         // package (see the else branch).
@@ -71,17 +71,17 @@ namespace Validation
                         {
                             // The path is read now because it can no longer be read from the
                             // document object once the document is closed.
-                            string documentPath = MissingArgs.WordDocument.FullName;
+                            string documentPath = MissingArgs.ActiveDocument.FullName;
 
                             // The document is saved first so that the package on disk holds the
                             // candidate's latest edits before it is unpacked.
-                            MissingArgs.WordDocument.Save();
+                            MissingArgs.ActiveDocument.Save();
 
                             MemoryCleaner.Refresh();
 
                             // The document is closed without a save prompt, and then Word is quit,
                             // so that no process keeps the file open while it is extracted.
-                            MissingArgs.WordDocument.Close( false);
+                            MissingArgs.ActiveDocument.Close( false);
 
                             MemoryCleaner.Refresh();
 
@@ -91,7 +91,7 @@ namespace Validation
 
                             // The reference is cleared so that no later code uses a document that
                             // has already been closed.
-                            MissingArgs.WordDocument = null;
+                            MissingArgs.ActiveDocument = null;
 
                             // This pause gives Word time to exit and release its file lock before
                             // extraction starts.
@@ -496,7 +496,7 @@ namespace Validation
                         {
                             // Without the package, one passing check earns the single point, and
                             // it is reported in the same way as above.
-                            if ( DynamicCallSites.CheckWithoutPackage())
+                            if ( A.DocumentTaskCheck.IsTaskCompleted())
                             {
                                 score++;
 

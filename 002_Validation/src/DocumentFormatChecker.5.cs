@@ -7,22 +7,22 @@ namespace Validation{
     {
         /// <summary>
         /// Returns 1 only when the single endnote in the current document passes the text and
-        /// position checks and CheckAnswer accepts the result; every other case returns 0.
+        /// position checks and Report accepts the result; every other case returns 0.
         /// </summary>
         public static int ValidateEndnote(int questionId)
         {
             int p1 = 0;
 
             //Check for opened document
-            if (MissingArgs.WordApp.Documents.Count > 0)
+            if (MissingArgs.WordApplication.Documents.Count > 0)
             {
                 //Check for document in Word
-                if (MissingArgs.CurrentDocument != null)
+                if (MissingArgs.ActiveDocument != null)
                 {
                     // check if the doc contains endnote
-                    if (MissingArgs.CurrentDocument.Endnotes.Count == 1)
+                    if (MissingArgs.ActiveDocument.Endnotes.Count == 1)
                     {
-                        // p1 is the progress score handed to CheckAnswer, counting how many checks
+                        // p1 is the progress score handed to Report, counting how many checks
                         // passed before the answer is reported; it is built step by step, so
                         // moving an increment changes every score reported after it.
                         p1++;
@@ -31,15 +31,15 @@ namespace Validation{
                         // The endnote text is lower-cased and trimmed before comparison, so the
                         // variants only differ by wording; for the last three the en dash is
                         // removed first, which can leave a double space, as in "endnote 1  final".
-                        if (MissingArgs.CurrentDocument.Endnotes[
+                        if (MissingArgs.ActiveDocument.Endnotes[
                                     1].Range.Text.Trim().ToLower() == "endnote 1 –" ||
-                                MissingArgs.CurrentDocument.Endnotes[
+                                MissingArgs.ActiveDocument.Endnotes[
                                     1].Range.Text.Trim().ToLower() == "endnote 1" ||
-                                MissingArgs.CurrentDocument.Endnotes[
+                                MissingArgs.ActiveDocument.Endnotes[
                                     1].Range.Text.Trim().ToLower().Replace("–", "") == "endnote 1 final" ||
-                                MissingArgs.CurrentDocument.Endnotes[
+                                MissingArgs.ActiveDocument.Endnotes[
                                     1].Range.Text.Trim().ToLower().Replace("–", "") == "endnote 1 new" ||
-                                MissingArgs.CurrentDocument.Endnotes[
+                                MissingArgs.ActiveDocument.Endnotes[
                                     1].Range.Text.Trim().ToLower().Replace("–", "") == "existing copy")
                         {
                             p1++;
@@ -49,7 +49,7 @@ namespace Validation{
                             // checks below are skipped entirely.
                             if (StateHolder.CheckParagraphCode == true)
                             {
-                                string ii = MissingArgs.CurrentDocument
+                                string ii = MissingArgs.ActiveDocument
                                     .Endnotes[1].Reference.Paragraphs[1].Range.Text;
                                 if (ii.Contains("/ IL18") || ii.Contains("IL/glo 0414/pcs"))
                                 {
@@ -64,27 +64,27 @@ namespace Validation{
                                     }
                                 }
                             }
-                            else if (MissingArgs.CurrentDocument.Endnotes[1]
+                            else if (MissingArgs.ActiveDocument.Endnotes[1]
                                          .Reference.Previous().Text == "EVER" ||
-                                     MissingArgs.CurrentDocument.Endnotes[1]
+                                     MissingArgs.ActiveDocument.Endnotes[1]
                                          .Reference.Previous().Text == "ANYTHING" ||
-                                     MissingArgs.CurrentDocument.Endnotes[1]
+                                     MissingArgs.ActiveDocument.Endnotes[1]
                                          .Reference.Previous().Text == "EXISTS")
                             {
                                 p1++;
-                                if (MissingArgs.CurrentDocument.Endnotes[1]
+                                if (MissingArgs.ActiveDocument.Endnotes[1]
                                         .Reference.Previous().Previous().Text == "reference" ||
-                                    MissingArgs.CurrentDocument.Endnotes[1]
+                                    MissingArgs.ActiveDocument.Endnotes[1]
                                         .Reference.Previous().Previous().Text == "TO" ||
-                                    MissingArgs.CurrentDocument.Endnotes[1]
+                                    MissingArgs.ActiveDocument.Endnotes[1]
                                         .Reference.Previous().Previous().Text == "ANY")
                                 {
                                     p1++;
-                                    if (MissingArgs.CurrentDocument.Endnotes[1]
+                                    if (MissingArgs.ActiveDocument.Endnotes[1]
                                             .Reference.Previous().Previous().Previous().Text == "other" ||
-                                        MissingArgs.CurrentDocument.Endnotes[1]
+                                        MissingArgs.ActiveDocument.Endnotes[1]
                                             .Reference.Previous().Previous().Previous().Text == "Arial" ||
-                                        MissingArgs.CurrentDocument.Endnotes[1]
+                                        MissingArgs.ActiveDocument.Endnotes[1]
                                             .Reference.Previous().Previous().Previous().Text == "EXECUTED")
                                     {
                                         p1++;
@@ -92,9 +92,9 @@ namespace Validation{
                                         // so a trailing space in the document text does not change
                                         // the result; a full match reports a score of 5.
                                         if (ResultReporter
-                                                .CheckAnswer(
+                                                .Report(
                                                     questionId, p1,
-                                                    MissingArgs.CurrentDocument
+                                                    MissingArgs.ActiveDocument
                                                         .Endnotes[1]
                                                         .Reference.Previous().Previous().Previous().Text.ToString().Trim()))
                                         {
@@ -126,16 +126,16 @@ namespace Validation{
                 try
                 {
                     //Open the blank
-                    MissingArgs.CurrentDocument =
-                        MissingArgs.WordApp.Documents
+                    MissingArgs.ActiveDocument =
+                        MissingArgs.WordApplication.Documents
                             .Open(
                                 MissingArgs.DocumentPath,
                                 PasswordDocument: "notandy");
                     //Check if password protected
-                    if (MissingArgs.CurrentDocument.HasPassword)
+                    if (MissingArgs.ActiveDocument.HasPassword)
                     {
                         // A password-protected document scores only when it is not write reserved.
-                        switch (MissingArgs.CurrentDocument.WriteReserved)
+                        switch (MissingArgs.ActiveDocument.WriteReserved)
                         {
                             //check if not write reserved
                             case false:
@@ -156,44 +156,44 @@ namespace Validation{
                 }
             }
             //Check for opened document
-            else if (MissingArgs.WordApp.Documents.Count > 0 &&
-                     MissingArgs.CurrentDocument != null)
+            else if (MissingArgs.WordApplication.Documents.Count > 0 &&
+                     MissingArgs.ActiveDocument != null)
             {
                 // Without chart type 10000 the document must already be open; only a
                 // non-write-reserved document with a password scores and is then saved, closed and
                 // reopened.
-                switch (MissingArgs.CurrentDocument.WriteReserved)
+                switch (MissingArgs.ActiveDocument.WriteReserved)
                 {
                     //check if not write reserved
                     case false:
 
                         p1++;
 
-                        if (MissingArgs.CurrentDocument.HasPassword)
+                        if (MissingArgs.ActiveDocument.HasPassword)
                         {
                             p1++;
                             //password protected
                             documentPath =
-                                MissingArgs.CurrentDocument.FullName;
+                                MissingArgs.ActiveDocument.FullName;
                             // Word is hidden before the save, close and reopen, and the answer
                             // sent afterwards is the Visible state as text.
-                            MissingArgs.WordApp.Visible = false;
-                            MissingArgs.CurrentDocument.Save();
-                            MissingArgs.CurrentDocument.Close(
+                            MissingArgs.WordApplication.Visible = false;
+                            MissingArgs.ActiveDocument.Save();
+                            MissingArgs.ActiveDocument.Close(
                                 SaveChanges: true);
                             // The reference is cleared so a failed reopen does not leave a closed
                             // document in the session.
-                            MissingArgs.CurrentDocument = null;
+                            MissingArgs.ActiveDocument = null;
                             //reopen document
                             try
                             {
-                                MissingArgs.CurrentDocument =
-                                    MissingArgs.WordApp.Documents
+                                MissingArgs.ActiveDocument =
+                                    MissingArgs.WordApplication.Documents
                                         .Open(
                                             documentPath, PasswordDocument: "notandy");
                                 if (ResultReporter.Report(
                                         questionId, p1,
-                                        MissingArgs.WordApp.Visible.ToString().Trim()))
+                                        MissingArgs.WordApplication.Visible.ToString().Trim()))
                                 {
                                     return 1;
                                 }
@@ -227,20 +227,20 @@ namespace Validation{
                 try
                 {
                     //Open the blank
-                    MissingArgs.CurrentDocument =
-                        MissingArgs.WordApp.Documents
+                    MissingArgs.ActiveDocument =
+                        MissingArgs.WordApplication.Documents
                             .Open(
                                 MissingArgs.DocumentPath,
                                 WritePasswordDocument: "notandy");
                     //Check if write reserved
-                    switch (MissingArgs.CurrentDocument.WriteReserved)
+                    switch (MissingArgs.ActiveDocument.WriteReserved)
                     {
                         //check if read-only open
                         case true:
 
                             // Write reserved alone is not enough; a document that also has an open
                             // password does not score here.
-                            if (MissingArgs.CurrentDocument.HasPassword != true)
+                            if (MissingArgs.ActiveDocument.HasPassword != true)
                             {
                                 p1++;
                             }
@@ -260,38 +260,38 @@ namespace Validation{
                 }
             }
             //Check for opened document
-            else if (MissingArgs.WordApp.Documents.Count > 0 &&
-                     MissingArgs.CurrentDocument != null)
+            else if (MissingArgs.WordApplication.Documents.Count > 0 &&
+                     MissingArgs.ActiveDocument != null)
             {
-                switch (MissingArgs.CurrentDocument.WriteReserved)
+                switch (MissingArgs.ActiveDocument.WriteReserved)
                 {
                     //check if read-only open
                     case true:
 
                         p1++;
 
-                        if (MissingArgs.CurrentDocument.HasPassword != true)
+                        if (MissingArgs.ActiveDocument.HasPassword != true)
                         {
                             p1++;
                             //not password protected
                             documentPath =
-                                MissingArgs.CurrentDocument.FullName;
-                            MissingArgs.WordApp.Visible = false;
-                            MissingArgs.CurrentDocument.Save();
-                            MissingArgs.CurrentDocument.Close(
+                                MissingArgs.ActiveDocument.FullName;
+                            MissingArgs.WordApplication.Visible = false;
+                            MissingArgs.ActiveDocument.Save();
+                            MissingArgs.ActiveDocument.Close(
                                 SaveChanges: true);
-                            MissingArgs.CurrentDocument = null;
+                            MissingArgs.ActiveDocument = null;
                             //reopen document
                             try
                             {
-                                MissingArgs.CurrentDocument =
-                                    MissingArgs.WordApp.Documents
+                                MissingArgs.ActiveDocument =
+                                    MissingArgs.WordApplication.Documents
                                         .Open(
                                             documentPath, PasswordDocument: "",
                                             WritePasswordDocument: "notandy");
                                 if (ResultReporter.Report(
                                         questionId, p1,
-                                        MissingArgs.WordApp.Visible.ToString().Trim()))
+                                        MissingArgs.WordApplication.Visible.ToString().Trim()))
                                 {
                                     return 1;
                                 }
@@ -310,11 +310,11 @@ namespace Validation{
                         // A document that is not write reserved can still pass if it is protected
                         // for reading only; it is unprotected with the password and scores two
                         // steps.
-                        if (MissingArgs.CurrentDocument.ProtectionType ==
+                        if (MissingArgs.ActiveDocument.ProtectionType ==
                             WdProtectionType.wdAllowOnlyReading)
                         {
                             p1++;
-                            MissingArgs.CurrentDocument.Unprotect("notandy");
+                            MissingArgs.ActiveDocument.Unprotect("notandy");
                             p1++;
                             if (ResultReporter.Report(
                                     questionId, p1, "Open"))
@@ -368,24 +368,24 @@ namespace Validation{
                 try
                 {
                     //Open the document
-                    MissingArgs.CurrentDocument =
-                        MissingArgs.WordApp.Documents
+                    MissingArgs.ActiveDocument =
+                        MissingArgs.WordApplication.Documents
                             .Open(
                                 documentPath);
                     p1++;
                     //Check if write reserved
-                    if (MissingArgs.WordApp.ActiveDocument
+                    if (MissingArgs.WordApplication.ActiveDocument
                             .WriteReserved != true)
                     {
                         p1++;
-                        if (MissingArgs.WordApp.ActiveDocument
+                        if (MissingArgs.WordApplication.ActiveDocument
                                 .HasPassword != true)
                         {
                             p1++; //Check for expected answer
 
                             if (ResultReporter.Report(
                                     questionId, p1,
-                                    MissingArgs.WordApp.Visible.ToString().Trim()))
+                                    MissingArgs.WordApplication.Visible.ToString().Trim()))
                             {
                                 return 1;
                             }
@@ -397,26 +397,26 @@ namespace Validation{
                 }
             }
             //Check for opened document
-            else if (MissingArgs.WordApp.Documents.Count == 1)
+            else if (MissingArgs.WordApplication.Documents.Count == 1)
             {
                 p1++;
-                if (documentPath.ToLower() == MissingArgs.WordApp
+                if (documentPath.ToLower() == MissingArgs.WordApplication
                         .ActiveDocument.FullName.ToLower())
                 {
                     p1++;
                     //Check if write reserved
-                    if (MissingArgs.WordApp.ActiveDocument
+                    if (MissingArgs.WordApplication.ActiveDocument
                             .WriteReserved != true)
                     {
                         p1++;
-                        if (MissingArgs.WordApp.ActiveDocument
+                        if (MissingArgs.WordApplication.ActiveDocument
                                 .HasPassword != true)
                         {
                             p1++; //Check for expected answer
 
                             if (ResultReporter.Report(
                                     questionId, p1,
-                                    MissingArgs.WordApp.Visible.ToString().Trim()))
+                                    MissingArgs.WordApplication.Visible.ToString().Trim()))
                             {
                                 return 1;
                             }

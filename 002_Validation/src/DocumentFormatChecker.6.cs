@@ -30,11 +30,11 @@ namespace Validation
             score = 0;
 
             // With no document open, nothing below runs and the method returns 0.
-            if (MissingArgs.WordApp.Documents.Count > 0)
+            if (MissingArgs.WordApplication.Documents.Count > 0)
             {
                 // WordDocument is cast to Word._Document on every access below, so it has to hold
                 // a Word document object for any of the checks to run.
-                if (MissingArgs.WordDocument != ((object)null))
+                if (MissingArgs.ActiveDocument != ((object)null))
                 {
                     // The first AccessVersion branch scores one point per check passed and adds 2
                     // to jak at the end of each of its two text chains.
@@ -45,25 +45,25 @@ namespace Validation
                         {
                             // Tracking has to be on before anything else is scored; with it off
                             // this branch adds nothing.
-                            if (((Word._Document)MissingArgs.WordDocument).TrackRevisions)//검토 기록이 되어 있는지
+                            if (((Word._Document)MissingArgs.ActiveDocument).TrackRevisions)//검토 기록이 되어 있는지
                             {
                                 score = score + 1;
 
                                 // Revisions is 1-based in Word, so Revisions[1] is the first
                                 // change; a count of 3 or 4 is accepted, per the existing note,
                                 // because extra changes can slip in while the task is done.
-                                if (((Word._Document)MissingArgs.WordDocument).Revisions.Count == 3
-                                    || ((Word._Document)MissingArgs.WordDocument).Revisions.Count == 4)//작업중 불순물이 삽입 되는 경우 때문에 3 혹은 4 판단
+                                if (((Word._Document)MissingArgs.ActiveDocument).Revisions.Count == 3
+                                    || ((Word._Document)MissingArgs.ActiveDocument).Revisions.Count == 4)//작업중 불순물이 삽입 되는 경우 때문에 3 혹은 4 판단
                                 {
                                     score = score + 1;
 
-                                    if (((Word._Document)MissingArgs.WordDocument).Revisions[1].Type == Word.WdRevisionType.wdRevisionDelete)//검토 기록이 삭제 인지
+                                    if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Type == Word.WdRevisionType.wdRevisionDelete)//검토 기록이 삭제 인지
                                     {
                                         score = score + 1;
 
                                         // The deleted text is trimmed first, so leading or
                                         // trailing spaces and breaks do not cause a mismatch.
-                                        if (((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Text.Trim()
+                                        if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Text.Trim()
                                             == StringTable.Decode(1245037))//삭제한 기록 문자열이 성명이 맞는지 판단
                                         {
                                             score = score + 1;
@@ -73,26 +73,26 @@ namespace Validation
                                             // further; the first unit before the change has to be
                                             // empty or null, and null is what Word gives when
                                             // there is nothing there.
-                                            if (((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Previous(ref j, ref j).Text == ""
-                                                || ((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Previous(ref j, ref j).Text == null)
+                                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous(ref j, ref j).Text == ""
+                                                || ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous(ref j, ref j).Text == null)
                                             {
                                                 score = score + 1;
 
                                                 // Two units back the text may equal the expected
                                                 // string or be null; no trimming is done on this
                                                 // side, so the strings have to match exactly.
-                                                if (((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Previous(ref j, ref j).Previous(ref j, ref j).Text ==
+                                                if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous(ref j, ref j).Previous(ref j, ref j).Text ==
                                                     StringTable.Decode(20656)
-                                                    || ((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Previous(ref j, ref j).Previous(ref j, ref j).Text == null)
+                                                    || ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous(ref j, ref j).Previous(ref j, ref j).Text == null)
                                                 {
                                                     score = score + 1;
 
-                                                    if (((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Previous(ref j, ref j).Previous(ref j, ref j).Previous(ref j, ref j).Text
+                                                    if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous(ref j, ref j).Previous(ref j, ref j).Previous(ref j, ref j).Text
                                                         == StringTable.Decode(1443868))
                                                     {
                                                         score = score + 1;
 
-                                                        if (((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Previous(ref j, ref j).Previous(ref j, ref j).Previous(ref j, ref j).Previous(ref j, ref j).Text
+                                                        if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous(ref j, ref j).Previous(ref j, ref j).Previous(ref j, ref j).Previous(ref j, ref j).Text
                                                             == StringTable.Decode(1443871))
                                                         {
                                                             score = score + 1;
@@ -112,16 +112,16 @@ namespace Validation
                                         // chain passed, so score can come out anywhere from 4 to
                                         // 15 here; only a fully passed after-text chain reports
                                         // anything.
-                                        if (((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Next(ref j, ref j).Text == null)
+                                        if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j, ref j).Text == null)
                                         {
                                             score = score + 1;
 
-                                            if (((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Next(ref j, ref j).Next(ref j, ref j).Text ==
+                                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j, ref j).Next(ref j, ref j).Text ==
                                                 StringTable.Decode(195622))
                                             {
                                                 score = score + 1;
 
-                                                if (((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Text ==
+                                                if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Text ==
                                                     StringTable.Decode(195622))
                                                 {
                                                     score = score + 1;
@@ -129,18 +129,18 @@ namespace Validation
                                                     // At four units forward the text may match or be
                                                     // null; null covers the case where the document ends
                                                     // there.
-                                                    if (((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Text ==
+                                                    if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Text ==
                                                     StringTable.Decode(16461)
-                                                    || ((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Text == null)
+                                                    || ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Text == null)
                                                     {
                                                         score = score + 1;
 
-                                                        if (((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Text ==
+                                                        if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Text ==
                                                         StringTable.Decode(20656))
                                                         {
                                                             score = score + 1;
 
-                                                            if (((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Text ==
+                                                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Text ==
                                                             StringTable.Decode(1443874))
                                                             {
                                                                 score = score + 1;
@@ -149,7 +149,7 @@ namespace Validation
                                                                 // after-text chain plus the first four checks; score
                                                                 // then ranges from 11 to 15 depending on how far the
                                                                 // before-text chain got.
-                                                                if (((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Text ==
+                                                                if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Text ==
                                                                 StringTable.Decode(1443877))
                                                                 {
                                                                     score = score + 1;
@@ -183,26 +183,26 @@ namespace Validation
                         {
                             // The flag-based branch of the first mode skips a count of exactly 2,
                             // and only a count of 3, 4 or 5 goes on to the checks below.
-                            if (((Word._Document)MissingArgs.WordDocument).TrackRevisions &&
-                                ((Word._Document)MissingArgs.WordDocument).Revisions.Count != 2)
+                            if (((Word._Document)MissingArgs.ActiveDocument).TrackRevisions &&
+                                ((Word._Document)MissingArgs.ActiveDocument).Revisions.Count != 2)
                             {
 
-                                if (((Word._Document)MissingArgs.WordDocument).Revisions.Count == 5
-                                   || (((Word._Document)MissingArgs.WordDocument).Revisions.Count == 4
-                                   || ((Word._Document)MissingArgs.WordDocument).Revisions.Count == 3))
+                                if (((Word._Document)MissingArgs.ActiveDocument).Revisions.Count == 5
+                                   || (((Word._Document)MissingArgs.ActiveDocument).Revisions.Count == 4
+                                   || ((Word._Document)MissingArgs.ActiveDocument).Revisions.Count == 3))
                                 {//작업중 불순물이 삽입 되는 경우 때문에 5 혹은 4, 3 판단
-                                    if (((Word._Document)MissingArgs.WordDocument).Revisions[1].Type == Word.WdRevisionType.wdRevisionDelete)//검토 기록이 삭제 인지
+                                    if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Type == Word.WdRevisionType.wdRevisionDelete)//검토 기록이 삭제 인지
                                     {
-                                        if (((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Text.Trim()
+                                        if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Text.Trim()
                                             == StringTable.Decode(1245037))//삭제한 기록 문자열이 성명이 맞는지 판단
                                         {
                                             // Unlike the first branch, every neighbour text is
                                             // trimmed here, so whitespace-only neighbours count as
                                             // empty.
-                                            if (((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Previous(ref j).Text.Trim() == ""
-                                                && ((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Previous().Previous(ref j).Text.Trim() ==
+                                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous(ref j).Text.Trim() == ""
+                                                && ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous().Previous(ref j).Text.Trim() ==
                                                 StringTable.Decode(1443868)
-                                                 && ((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Previous(ref j).Previous(ref j).Previous(ref j).Text.Trim() ==
+                                                 && ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous(ref j).Previous(ref j).Previous(ref j).Text.Trim() ==
                                                  StringTable.Decode(1443871))
                                             {
                                                 // The scores in this branch are bit weights: 2 and 4
@@ -216,25 +216,25 @@ namespace Validation
                                             // the expected neighbour can sit one unit earlier or
                                             // later, which allows for an extra unit such as a
                                             // blank or a break next to the change.
-                                            if (((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Next(ref j).Text.Trim() ==
+                                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j).Text.Trim() ==
                                                StringTable.Decode(16461) &&
-                                               ((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Next(ref j).Next(ref j).Text.Trim() ==
+                                               ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j).Next(ref j).Text.Trim() ==
                                                StringTable.Decode(195622)
-                                                && ((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                && ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
                                                 StringTable.Decode(195622)
-                                                && ((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                && ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
                                              StringTable.Decode(16461)
-                                                  && (((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                  && (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
                                                    ""
-                                                  || ((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                  || ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
                                                   StringTable.Decode(1443874))
-                                                   && (((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                   && (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
                                                 StringTable.Decode(1443874)
-                                                  || ((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                  || ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
                                                 StringTable.Decode(1443877))
-                                                 && (((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                 && (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
                                                 StringTable.Decode(1443877)
-                                                  || ((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                  || ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
                                                 StringTable.Decode(1443880))
                                                 )
                                             {
@@ -242,18 +242,18 @@ namespace Validation
                                             }
                                         }
                                     }
-                                    else if (((Word._Document)MissingArgs.WordDocument).Revisions[1].Type == Word.WdRevisionType.wdRevisionInsert)
+                                    else if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Type == Word.WdRevisionType.wdRevisionInsert)
                                     {
                                         // When the first change is an insertion instead, the same
                                         // weights 2 and 4 are used with the inserted text's
                                         // neighbours.
-                                        if (((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Text.Trim()
+                                        if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Text.Trim()
                                            == StringTable.Decode(1443883))
                                         {
-                                            if (((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Previous(ref j).Text.Trim() == ""
-                                                && ((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Previous().Previous(ref j).Text.Trim() ==
+                                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous(ref j).Text.Trim() == ""
+                                                && ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous().Previous(ref j).Text.Trim() ==
                                                 StringTable.Decode(1443868)
-                                                 && ((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Previous(ref j).Previous(ref j).Previous(ref j).Text.Trim() ==
+                                                 && ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous(ref j).Previous(ref j).Previous(ref j).Text.Trim() ==
                                                  StringTable.Decode(1443871))
                                             {
                                                 score = score + 2;
@@ -261,17 +261,17 @@ namespace Validation
                                             // The alternatives in this condition read Revisions[2]
                                             // rather than Revisions[1], so they depend on the
                                             // second change's neighbours.
-                                            if ((((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Next(ref j).Text.Trim() ==
+                                            if ((((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j).Text.Trim() ==
                                                ""
-                                               || ((Word._Document)MissingArgs.WordDocument).Revisions[2].Range.Next(ref j).Text.Trim() ==
+                                               || ((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Next(ref j).Text.Trim() ==
                                                StringTable.Decode(1443874))
-                                                && (((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Next(ref j).Next(ref j).Text.Trim() ==
+                                                && (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j).Next(ref j).Text.Trim() ==
                                                 StringTable.Decode(1443874)
-                                                || ((Word._Document)MissingArgs.WordDocument).Revisions[2].Range.Next(ref j).Next(ref j).Text.Trim() ==
+                                                || ((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Next(ref j).Next(ref j).Text.Trim() ==
                                                 StringTable.Decode(1443877))
-                                                 && (((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                 && (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
                                                 StringTable.Decode(1443877)
-                                                || ((Word._Document)MissingArgs.WordDocument).Revisions[2].Range.Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                || ((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
                                                   StringTable.Decode(1443880)))
                                             {
                                                 score = score + 4;
@@ -282,20 +282,20 @@ namespace Validation
                                     // The second change is checked whatever happened with the
                                     // first; the check ending at 16 below only runs when the
                                     // second change is an insertion of the expected text.
-                                    if (((Word._Document)MissingArgs.WordDocument).Revisions[2].Type == Word.WdRevisionType.wdRevisionInsert)
+                                    if (((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Type == Word.WdRevisionType.wdRevisionInsert)
                                     {
-                                        if (((Word._Document)MissingArgs.WordDocument).Revisions[2].Range.Text.Trim()
+                                        if (((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Text.Trim()
                                             == StringTable.Decode(1443883))
                                         {
-                                            if ((((Word._Document)MissingArgs.WordDocument).Revisions[2].Range.Previous(ref j).Text.Trim()
+                                            if ((((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Previous(ref j).Text.Trim()
                                                     == ""
-                                                || ((Word._Document)MissingArgs.WordDocument).Revisions[2].Range.Previous(ref j).Text.Trim() ==
+                                                || ((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Previous(ref j).Text.Trim() ==
                                                     StringTable.Decode(16172))
-                                                 && (((Word._Document)MissingArgs.WordDocument).Revisions[2].Range.Previous().Previous(ref j).Text.Trim() ==
+                                                 && (((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Previous().Previous(ref j).Text.Trim() ==
                                                      StringTable.Decode(16172)
-                                                 || ((Word._Document)MissingArgs.WordDocument).Revisions[2].Range.Previous().Previous(ref j).Text.Trim() ==
+                                                 || ((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Previous().Previous(ref j).Text.Trim() ==
                                                      StringTable.Decode(195622))
-                                                 && ((Word._Document)MissingArgs.WordDocument).Revisions[2].Range.Previous().Previous(ref j).Previous(ref j).Text.Trim() ==
+                                                 && ((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Previous().Previous(ref j).Previous(ref j).Text.Trim() ==
                                                      StringTable.Decode(195622))
                                             {
                                                 // A weight of 8 marks the text before the second
@@ -304,17 +304,17 @@ namespace Validation
                                                 score = score + 8;
                                             }
 
-                                            if ((((Word._Document)MissingArgs.WordDocument).Revisions[2].Range.Next(ref j).Text.Trim() ==
+                                            if ((((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Next(ref j).Text.Trim() ==
                                                      ""
-                                                 || ((Word._Document)MissingArgs.WordDocument).Revisions[2].Range.Next(ref j).Text.Trim() ==
+                                                 || ((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Next(ref j).Text.Trim() ==
                                                      StringTable.Decode(1443874))
-                                                 && (((Word._Document)MissingArgs.WordDocument).Revisions[2].Range.Next(ref j).Next(ref j).Text.Trim() ==
+                                                 && (((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Next(ref j).Next(ref j).Text.Trim() ==
                                                      StringTable.Decode(1443874)
-                                                 || ((Word._Document)MissingArgs.WordDocument).Revisions[2].Range.Next(ref j).Next(ref j).Text.Trim() ==
+                                                 || ((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Next(ref j).Next(ref j).Text.Trim() ==
                                                      StringTable.Decode(1443877))
-                                                 && (((Word._Document)MissingArgs.WordDocument).Revisions[2].Range.Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                 && (((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
                                                      StringTable.Decode(1443877)
-                                                 || ((Word._Document)MissingArgs.WordDocument).Revisions[2].Range.Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                 || ((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
                                                      StringTable.Decode(1443880)))
                                             {
                                                 score = score + 16;
@@ -327,7 +327,7 @@ namespace Validation
                                         // a deletion or insertion; 16 means only the after-text
                                         // check for the second change passed. Any other total,
                                         // such as 28 or 14, reports nothing.
-                                        if (((Word._Document)MissingArgs.WordDocument).Revisions[3].Type == Word.WdRevisionType.wdRevisionProperty
+                                        if (((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Type == Word.WdRevisionType.wdRevisionProperty
                                             && (score == 30 || score == 16))
                                         {
                                             // The bit-weight total is not what gets reported: a
@@ -340,39 +340,39 @@ namespace Validation
                                             }
                                         }
                                     }
-                                    else if (((Word._Document)MissingArgs.WordDocument).Revisions[2].Type == Word.WdRevisionType.wdRevisionProperty)
+                                    else if (((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Type == Word.WdRevisionType.wdRevisionProperty)
                                     {
                                         // In this path the second change is the formatting change
                                         // and the third has to be the deletion, so the deleted
                                         // text and its neighbours are read from Revisions[3].
-                                        if (((Word._Document)MissingArgs.WordDocument).Revisions[3].Range.Text.Trim()
+                                        if (((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Text.Trim()
                                             == StringTable.Decode(1245037))
                                         {
-                                            if (((Word._Document)MissingArgs.WordDocument).Revisions[3].Range.Previous(ref j).Text.Trim()
+                                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Previous(ref j).Text.Trim()
                                                == ""
-                                               && ((Word._Document)MissingArgs.WordDocument).Revisions[3].Range.Previous().Previous(ref j).Text.Trim() ==
+                                               && ((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Previous().Previous(ref j).Text.Trim() ==
                                                StringTable.Decode(16461)
-                                                && ((Word._Document)MissingArgs.WordDocument).Revisions[3].Range.Previous().Previous().Previous(ref j).Text.Trim() ==
+                                                && ((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Previous().Previous().Previous(ref j).Text.Trim() ==
                                                 StringTable.Decode(195622)
-                                                 && ((Word._Document)MissingArgs.WordDocument).Revisions[3].Range.Previous().Previous().Previous().Previous(ref j).Text.Trim() ==
+                                                 && ((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Previous().Previous().Previous().Previous(ref j).Text.Trim() ==
                                                 StringTable.Decode(195622))
                                             {
                                                 score = score + 8;
                                             }
 
-                                            if (((Word._Document)MissingArgs.WordDocument).Revisions[3].Range.Next(ref j).Text.Trim()
+                                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Next(ref j).Text.Trim()
                                               == ""
-                                                && ((Word._Document)MissingArgs.WordDocument).Revisions[3].Range.Next(ref j).Next(ref j).Text.Trim() ==
+                                                && ((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Next(ref j).Next(ref j).Text.Trim() ==
                                                 StringTable.Decode(1443874)
-                                                 && ((Word._Document)MissingArgs.WordDocument).Revisions[3].Range.Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                 && ((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
                                                 StringTable.Decode(1443877)
-                                                  && ((Word._Document)MissingArgs.WordDocument).Revisions[3].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                  && ((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
                                                     StringTable.Decode(1443880)
-                                                  && ((Word._Document)MissingArgs.WordDocument).Revisions[3].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                  && ((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
                                                     StringTable.Decode(1443892)
-                                                  && ((Word._Document)MissingArgs.WordDocument).Revisions[3].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                  && ((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
                                                     StringTable.Decode(1443874)
-                                                  && ((Word._Document)MissingArgs.WordDocument).Revisions[3].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                  && ((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
                                                     StringTable.Decode(1443868))
                                             {
                                                 // If the first change also scored 2 and 4 earlier,
@@ -386,7 +386,7 @@ namespace Validation
                                         // change, while the one above asks for a property change;
                                         // the score rule of 30 or 16 and the reported 15 and 4 are
                                         // the same in both.
-                                        if (((Word._Document)MissingArgs.WordDocument).Revisions[3].Type == Word.WdRevisionType.wdRevisionDelete
+                                        if (((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Type == Word.WdRevisionType.wdRevisionDelete
                                            && (score == 30 || score == 16))
                                         {
                                             score = 15;
@@ -411,24 +411,24 @@ namespace Validation
                             // The second AccessVersion mode scores in steps of 5: tracking on,
                             // exactly two changes, then the right text for both changes, giving at
                             // most 15.
-                            if (((Word._Document)MissingArgs.WordDocument).TrackRevisions)//검토 기록이 되어 있는지
+                            if (((Word._Document)MissingArgs.ActiveDocument).TrackRevisions)//검토 기록이 되어 있는지
                             {
                                 score = score + 5;
 
-                                if (((Word._Document)MissingArgs.WordDocument).Revisions.Count == 2)
+                                if (((Word._Document)MissingArgs.ActiveDocument).Revisions.Count == 2)
                                 {
                                     score = score + 5;
 
                                     // Two orders are accepted: insert first and delete second
                                     // here, or delete first and insert second in the block below.
                                     // Each order reports on its own.
-                                    if (((Word._Document)MissingArgs.WordDocument).Revisions[2].Type == Word.WdRevisionType.wdRevisionDelete)//두 번째 2페이지 하위 기록이 삭제 인지
+                                    if (((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Type == Word.WdRevisionType.wdRevisionDelete)//두 번째 2페이지 하위 기록이 삭제 인지
                                     {
-                                        if (((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Text.Trim()
+                                        if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Text.Trim()
                                             == StringTable.Decode(1244963)
-                                            && ((Word._Document)MissingArgs.WordDocument).Revisions[1].Type == Word.WdRevisionType.wdRevisionInsert)//첫 페이지 검토 기록이 추가 되었는지
+                                            && ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Type == Word.WdRevisionType.wdRevisionInsert)//첫 페이지 검토 기록이 추가 되었는지
                                         {
-                                            if (((Word._Document)MissingArgs.WordDocument).Revisions[2].Range.Text.Trim()
+                                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Text.Trim()
                                             == StringTable.Decode(1100546)
                                             )
                                             {
@@ -438,7 +438,7 @@ namespace Validation
                                                 // document; the text has one string removed before
                                                 // the search, so that string cannot split the
                                                 // expected phrase apart.
-                                                if (((Word._Document)MissingArgs.WordDocument).Range(ref j, ref j).Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1443895)))
+                                                if (((Word._Document)MissingArgs.ActiveDocument).Range(ref j, ref j).Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1443895)))
                                                 {
                                                     jak = jak + 2;
 
@@ -456,16 +456,16 @@ namespace Validation
                                     // This block runs even when the block above ended without a
                                     // report, so a document with the changes in the other order
                                     // still gets a chance to pass.
-                                    if (((Word._Document)MissingArgs.WordDocument).Revisions[2].Type == Word.WdRevisionType.wdRevisionInsert
-                                        && ((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Text.Trim()
+                                    if (((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Type == Word.WdRevisionType.wdRevisionInsert
+                                        && ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Text.Trim()
                                         == StringTable.Decode(1100546)
-                                        && ((Word._Document)MissingArgs.WordDocument).Revisions[1].Type == Word.WdRevisionType.wdRevisionDelete
-                                        && ((Word._Document)MissingArgs.WordDocument).Revisions[2].Range.Text.Trim()
+                                        && ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Type == Word.WdRevisionType.wdRevisionDelete
+                                        && ((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Text.Trim()
                                         == StringTable.Decode(1244963)
                                         )
                                     {
                                         score = score + 5;
-                                        if (((Word._Document)MissingArgs.WordDocument).Range(ref j, ref j).Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1443895)))
+                                        if (((Word._Document)MissingArgs.ActiveDocument).Range(ref j, ref j).Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1443895)))
                                         {
                                             jak = jak + 2;
 
@@ -485,14 +485,14 @@ namespace Validation
                             CompactOutput
                             )
                         {
-                            if (((Word._Document)MissingArgs.WordDocument).TrackRevisions)//검토 기록이 되어 있는지
+                            if (((Word._Document)MissingArgs.ActiveDocument).TrackRevisions)//검토 기록이 되어 있는지
                             {
                                 score = score + 5;
 
                                 // The flag-based branch of this mode accepts two or more changes
                                 // and looks for the two expected changes anywhere in the list, so
                                 // extra changes do not stop a pass.
-                                if (((Word._Document)MissingArgs.WordDocument).Revisions.Count >= 2)
+                                if (((Word._Document)MissingArgs.ActiveDocument).Revisions.Count >= 2)
                                 {
                                     score = score + 5;
 
@@ -500,24 +500,24 @@ namespace Validation
                                     bool Insert_Check = false;
                                     // The loop is 1-based to match Word's Revisions collection and
                                     // includes Count itself.
-                                    for (int miT = 1; miT <= ((Word._Document)MissingArgs.WordDocument).Revisions.Count; miT++)
+                                    for (int miT = 1; miT <= ((Word._Document)MissingArgs.ActiveDocument).Revisions.Count; miT++)
                                     {
 
                                         // Changes whose trimmed text is empty are skipped, so
                                         // blank insertions or deletions cannot set either flag.
-                                        if (((Word._Document)MissingArgs.WordDocument).Revisions[miT].Range.Text.Trim() != "")
+                                        if (((Word._Document)MissingArgs.ActiveDocument).Revisions[miT].Range.Text.Trim() != "")
                                         {
-                                            if (((Word._Document)MissingArgs.WordDocument).Revisions[miT].Type == Word.WdRevisionType.wdRevisionDelete)
+                                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions[miT].Type == Word.WdRevisionType.wdRevisionDelete)
                                             {
-                                                if (((Word._Document)MissingArgs.WordDocument).Revisions[miT].Range.Text.Trim()
+                                                if (((Word._Document)MissingArgs.ActiveDocument).Revisions[miT].Range.Text.Trim()
                                                     == StringTable.Decode(1100546))
                                                 {
                                                     Delete_Check = true;
                                                 }
                                             }
-                                            else if (((Word._Document)MissingArgs.WordDocument).Revisions[miT].Type == Word.WdRevisionType.wdRevisionInsert)
+                                            else if (((Word._Document)MissingArgs.ActiveDocument).Revisions[miT].Type == Word.WdRevisionType.wdRevisionInsert)
                                             {
-                                                if (((Word._Document)MissingArgs.WordDocument).Revisions[miT].Range.Text.Trim()
+                                                if (((Word._Document)MissingArgs.ActiveDocument).Revisions[miT].Range.Text.Trim()
                                                     == StringTable.Decode(1244963))
                                                 {
                                                     Insert_Check = true;
@@ -536,8 +536,8 @@ namespace Validation
                                         // of two phrases is accepted. A document with fewer than
                                         // two paragraphs would not reach a result through this
                                         // check.
-                                        if (((Word._Document)MissingArgs.WordDocument).Paragraphs[2].Range.Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1443895)) ||
-                                            ((Word._Document)MissingArgs.WordDocument).Paragraphs[2].Range.Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1443930)))
+                                        if (((Word._Document)MissingArgs.ActiveDocument).Paragraphs[2].Range.Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1443895)) ||
+                                            ((Word._Document)MissingArgs.ActiveDocument).Paragraphs[2].Range.Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1443930)))
                                         {
                                             jak = jak + 2;
 
@@ -558,29 +558,29 @@ namespace Validation
 
                     else if (StateHolder.UserId.StartsWith(StringTable.Decode(282810)) || StateHolder.UserId.StartsWith(StringTable.Decode(324894)))
                     {
-                        if (((Word._Document)MissingArgs.WordDocument).TrackRevisions)//검토 기록이 되어 있는지
+                        if (((Word._Document)MissingArgs.ActiveDocument).TrackRevisions)//검토 기록이 되어 있는지
                         {
                             score = score + 5;
 
-                            if (((Word._Document)MissingArgs.WordDocument).Revisions.Count == 2)
+                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions.Count == 2)
                             {
                                 score = score + 5;
 
-                                if (((Word._Document)MissingArgs.WordDocument).Revisions[1].Type == Word.WdRevisionType.wdRevisionDelete)//검토 기록이 삭제 인지
+                                if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Type == Word.WdRevisionType.wdRevisionDelete)//검토 기록이 삭제 인지
                                 {
-                                    if (((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Text.Trim()
+                                    if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Text.Trim()
                                         == StringTable.Decode(1245037))//삭제한 기록 문자열이 성명이 맞는지 판단
                                     {
-                                        if (((Word._Document)MissingArgs.WordDocument).Revisions[2].Type == Word.WdRevisionType.wdRevisionInsert)
+                                        if (((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Type == Word.WdRevisionType.wdRevisionInsert)
                                         {
-                                            if (((Word._Document)MissingArgs.WordDocument).Revisions[2].Range.Text.Trim()
+                                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Text.Trim()
                                                 == StringTable.Decode(1443883))
                                             {
                                                 score = score + 5;
                                                 // Unlike the flag-based default branch below, this
                                                 // one searches the whole document text, not just
                                                 // paragraph 2.
-                                                if (((Word._Document)MissingArgs.WordDocument).Range(ref j, ref j).Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1443981)))
+                                                if (((Word._Document)MissingArgs.ActiveDocument).Range(ref j, ref j).Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1443981)))
                                                 {
                                                     jak = jak + 2;
 
@@ -596,18 +596,18 @@ namespace Validation
 
                                 // This is the reverse order of the block above, insert first and
                                 // delete second, checked even if the block above did not report.
-                                if (((Word._Document)MissingArgs.WordDocument).Revisions[1].Type == Word.WdRevisionType.wdRevisionInsert)
+                                if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Type == Word.WdRevisionType.wdRevisionInsert)
                                 {
-                                    if (((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Text.Trim()
+                                    if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Text.Trim()
                                         == StringTable.Decode(1443883))
                                     {
-                                        if (((Word._Document)MissingArgs.WordDocument).Revisions[2].Type == Word.WdRevisionType.wdRevisionDelete)
+                                        if (((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Type == Word.WdRevisionType.wdRevisionDelete)
                                         {
-                                            if (((Word._Document)MissingArgs.WordDocument).Revisions[2].Range.Text.Trim()
+                                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Text.Trim()
                                                 == StringTable.Decode(1245037))
                                             {
                                                 score = score + 5;
-                                                if (((Word._Document)MissingArgs.WordDocument).Range(ref j, ref j).Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1443981)))
+                                                if (((Word._Document)MissingArgs.ActiveDocument).Range(ref j, ref j).Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1443981)))
                                                 {
                                                     jak = jak + 2;
 
@@ -631,11 +631,11 @@ namespace Validation
                         CompactOutput
                         )
                     {
-                        if (((Word._Document)MissingArgs.WordDocument).TrackRevisions)//검토 기록이 되어 있는지
+                        if (((Word._Document)MissingArgs.ActiveDocument).TrackRevisions)//검토 기록이 되어 있는지
                         {
                             score = score + 5;
 
-                            if (((Word._Document)MissingArgs.WordDocument).Revisions.Count == 2)
+                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions.Count == 2)
                             {
                                 score = score + 5;
 
@@ -643,17 +643,17 @@ namespace Validation
                                 // has to be the deletion's expected string and the second change's
                                 // text the insertion's. The second change's type is not checked on
                                 // this path.
-                                if (((Word._Document)MissingArgs.WordDocument).Revisions[1].Type == Word.WdRevisionType.wdRevisionDelete
-                                    || ((Word._Document)MissingArgs.WordDocument).Revisions[1].Type == Word.WdRevisionType.wdRevisionInsert)// 삭제 or 추가
+                                if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Type == Word.WdRevisionType.wdRevisionDelete
+                                    || ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Type == Word.WdRevisionType.wdRevisionInsert)// 삭제 or 추가
                                 {
-                                    if (((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Text.Trim()
+                                    if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Text.Trim()
                                         == StringTable.Decode(1245037))//삭제 OR 추가
                                     {
-                                        if (((Word._Document)MissingArgs.WordDocument).Revisions[2].Range.Text.Trim()
+                                        if (((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Text.Trim()
                                             == StringTable.Decode(1443883))//추가 OR 삭제
                                         {
                                             score = score + 5;
-                                            if (((Word._Document)MissingArgs.WordDocument).Paragraphs[2].Range.Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1444030)))
+                                            if (((Word._Document)MissingArgs.ActiveDocument).Paragraphs[2].Range.Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1444030)))
                                             {
                                                 jak = jak + 2;
 
@@ -667,19 +667,19 @@ namespace Validation
 
                                     // The swapped order is checked separately, and this path also
                                     // accepts a second phrase in paragraph 2.
-                                    if (((Word._Document)MissingArgs.WordDocument).Revisions[1].Type == Word.WdRevisionType.wdRevisionInsert)
+                                    if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Type == Word.WdRevisionType.wdRevisionInsert)
                                     {
-                                        if (((Word._Document)MissingArgs.WordDocument).Revisions[1].Range.Text.Trim()
+                                        if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Text.Trim()
                                            == StringTable.Decode(1443883))
                                         {
-                                            if (((Word._Document)MissingArgs.WordDocument).Revisions[2].Type == Word.WdRevisionType.wdRevisionDelete)
+                                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Type == Word.WdRevisionType.wdRevisionDelete)
                                             {
-                                                if (((Word._Document)MissingArgs.WordDocument).Revisions[2].Range.Text.Trim()
+                                                if (((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Text.Trim()
                                                      == StringTable.Decode(1245037))//삭제 OR 추가
                                                 {
                                                     score = score + 5;
-                                                    if (((Word._Document)MissingArgs.WordDocument).Paragraphs[2].Range.Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1444030))
-                                                     || ((Word._Document)MissingArgs.WordDocument).Paragraphs[2].Range.Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1444087)))
+                                                    if (((Word._Document)MissingArgs.ActiveDocument).Paragraphs[2].Range.Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1444030))
+                                                     || ((Word._Document)MissingArgs.ActiveDocument).Paragraphs[2].Range.Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1444087)))
                                                     {
                                                         jak = jak + 2;
 

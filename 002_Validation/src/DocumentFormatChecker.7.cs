@@ -1,6 +1,6 @@
 namespace Validation
 {
-    public class DocumentFormatChecker
+    public partial class DocumentFormatChecker
     {
         /// <summary>
         /// Returns 1 only when the result is reported and the reporter accepts it, and 0 otherwise,

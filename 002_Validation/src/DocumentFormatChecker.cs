@@ -18,7 +18,7 @@ namespace Validation
             // d counts passed checks: 1 once the required file exists, 2 once the expected
             // document is open, and only a count of 2 is ever reported.
             var d = 0;
-            if (MissingArgs.Word.Documents.Count > 0)
+            if (MissingArgs.WordApplication.Documents.Count > 0)
             {
                 if (MissingArgs.ActiveDocument != null)
                 {
@@ -33,7 +33,7 @@ namespace Validation
                                 // Falling out of any branch without returning continues to the
                                 // database check, so a failed document check is not final.
                                 d++;
-                                if (DynamicCallSites.CheckOpen(StringTable.Decode(282810)))
+                                if (DynamicCallSites.IsMatch(StringTable.Decode(282810)))
                                 {
                                     d++;
                                     if (ResultReporter.Report(questionNumber, d,
@@ -49,7 +49,7 @@ namespace Validation
                                  IncludeNotes == true || CompactOutput == true)
                         {
                             d++;
-                            if (DynamicCallSites.CheckOpen(StringTable.Decode(326905)))
+                            if (DynamicCallSites.IsMatch(StringTable.Decode(326905)))
                             {
                                 d++;
                                 if (ResultReporter.Report(questionNumber, d,
@@ -71,7 +71,7 @@ namespace Validation
                             if (File.Exists(StateHolder.DatabasePath + StringTable.Decode(324987)))
                             {
                                 d++;
-                                if (DynamicCallSites.CheckOpen(StringTable.Decode(282810)))
+                                if (DynamicCallSites.IsMatch(StringTable.Decode(282810)))
                                 {
                                     d++;
                                     if (ResultReporter.Report(questionNumber, d,
@@ -87,7 +87,7 @@ namespace Validation
                                  IncludeNotes == true || CompactOutput == true)
                         {
                             d++;
-                            if (DynamicCallSites.CheckOpen(StringTable.Decode(326905)))
+                            if (DynamicCallSites.IsMatch(StringTable.Decode(326905)))
                             {
                                 d++;
                                 if (ResultReporter.Report(questionNumber, d,
@@ -104,7 +104,7 @@ namespace Validation
                         if (File.Exists(StateHolder.DatabasePath + StringTable.Decode(325038)))
                         {
                             d++;
-                            if (DynamicCallSites.CheckOpen(StringTable.Decode(282810)))
+                            if (DynamicCallSites.IsMatch(StringTable.Decode(282810)))
                             {
                                 d++;
                                 if (ResultReporter.Report(questionNumber, d,
@@ -120,7 +120,7 @@ namespace Validation
                              IncludeNotes == true || CompactOutput == true)
                     {
                         d++;
-                        if (DynamicCallSites.CheckOpen(StringTable.Decode(326905)))
+                        if (DynamicCallSites.IsMatch(StringTable.Decode(326905)))
                         {
                             d++;
                             if (ResultReporter.Report(questionNumber, d,

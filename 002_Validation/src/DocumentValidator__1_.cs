@@ -76,13 +76,13 @@ namespace Validation
             Object oType = null;
             // Clearing the shared document and workbook handles here means that a handle left over
             // from an earlier run is never checked by mistake.
-            MissingArgs.Document = null;
+            MissingArgs.ActiveDocument = null;
             ActiveWorkbook = null;
 
             score = 0;
             errors = "";
             // If the document is already open it is taken as found without being reopened. This
-            // relies on MissingArgs.Document being set elsewhere, because it was cleared just
+            // relies on MissingArgs.ActiveDocument being set elsewhere, because it was cleared just
             // above.
             if (!IsWordOpen())
             {
@@ -96,7 +96,7 @@ namespace Validation
                             // Passing Type.Missing for every optional argument leaves Word's own
                             // defaults for the open call. If the open fails, found stays false and
                             // the whole document section is reported under check 1321.
-                            MissingArgs.Document = ((Word._Application)MissingArgs.WordApplication).Documents.Open(
+                            MissingArgs.ActiveDocument = ((Word._Application)MissingArgs.WordApplication).Documents.Open(
                                      StateHolder.DatabasePath + StringTable.Decode(258154), System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing);
                             found = true;
                             ((Word._Application)MissingArgs.WordApplication).Visible = true;
@@ -114,7 +114,7 @@ namespace Validation
                         MaintenanceRunner.TrackFile(Difficulty.FileKinds.Word, ref oType, StateHolder.DatabasePath + StringTable.Decode(258207));
                         try
                         {
-                            MissingArgs.Document = ((Word._Application)MissingArgs.WordApplication).Documents.Open(
+                            MissingArgs.ActiveDocument = ((Word._Application)MissingArgs.WordApplication).Documents.Open(
                                      StateHolder.DatabasePath + StringTable.Decode(258207), System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing, System.Type.Missing);
                             found = true;
                             ((Word._Application)MissingArgs.WordApplication).Visible = true;
@@ -143,9 +143,9 @@ namespace Validation
                     // Three colour values are accepted for the first paragraph's shading. The
                     // failure detail still names only the first value, 16711680, as the expected
                     // colour.
-                    if ((int)((Word._Document)MissingArgs.Document).Paragraphs[1].Format.Shading.BackgroundPatternColor == 16711680 ||
-                       (int)((Word._Document)MissingArgs.Document).Paragraphs[1].Format.Shading.BackgroundPatternColor == 12611584
-                       || (int)((Word._Document)MissingArgs.Document).Paragraphs[1].Format.Shading.BackgroundPatternColor == -738131969)
+                    if ((int)((Word._Document)MissingArgs.ActiveDocument).Paragraphs[1].Format.Shading.BackgroundPatternColor == 16711680 ||
+                       (int)((Word._Document)MissingArgs.ActiveDocument).Paragraphs[1].Format.Shading.BackgroundPatternColor == 12611584
+                       || (int)((Word._Document)MissingArgs.ActiveDocument).Paragraphs[1].Format.Shading.BackgroundPatternColor == -738131969)
                     {
                         MaintenanceRunner.MarkCheck(1306, true, false);
                         score++;
@@ -154,7 +154,7 @@ namespace Validation
                     {
                         message = "";
                         MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), MaintenanceRunner.ColorName(16711680, false));
-                        MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), MaintenanceRunner.ColorName((int)((Word._Document)MissingArgs.Document).Paragraphs[1].Format.Shading.BackgroundPatternColor, false));
+                        MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), MaintenanceRunner.ColorName((int)((Word._Document)MissingArgs.ActiveDocument).Paragraphs[1].Format.Shading.BackgroundPatternColor, false));
                         message = MaintenanceRunner.CheckMessage(1306, true, false, -1);
                         errors = errors + message + System.Environment.NewLine;
                     }
@@ -163,7 +163,7 @@ namespace Validation
 
                     // FirstLineIndent is measured in points. 28.35 pt is 1 cm (72 / 2.54 ≈ 28.35),
                     // and any indent within 0.5 pt of that passes, for example 28.0 or 28.8.
-                    if (Math.Abs(((Word._Document)MissingArgs.Document).Paragraphs[1].FirstLineIndent - 28.35) < 0.5)
+                    if (Math.Abs(((Word._Document)MissingArgs.ActiveDocument).Paragraphs[1].FirstLineIndent - 28.35) < 0.5)
                     {
                         MaintenanceRunner.MarkCheck(1307, true, false);
                         score++;
@@ -176,7 +176,7 @@ namespace Validation
 
                     // Only single underline counts here. Double, dotted and other underline styles
                     // fail this check.
-                    if (((Word.Font)((Word._Document)MissingArgs.Document).Paragraphs[1].Range.Font).Underline == WdUnderline.wdUnderlineSingle)
+                    if (((Word.Font)((Word._Document)MissingArgs.ActiveDocument).Paragraphs[1].Range.Font).Underline == WdUnderline.wdUnderlineSingle)
                     {
                         MaintenanceRunner.MarkCheck(1308, true, false);
                         score++;
@@ -194,13 +194,13 @@ namespace Validation
 
                     // All four borders of paragraph 3 must be visible. If any one of them is
                     // missing, check 1309 fails.
-                    if (((Word._Document)MissingArgs.Document).Paragraphs[3].Format.Borders[Word.WdBorderType.wdBorderTop].Visible == true)
+                    if (((Word._Document)MissingArgs.ActiveDocument).Paragraphs[3].Format.Borders[Word.WdBorderType.wdBorderTop].Visible == true)
                     {
-                        if (((Word._Document)MissingArgs.Document).Paragraphs[3].Format.Borders[Word.WdBorderType.wdBorderBottom].Visible == true)
+                        if (((Word._Document)MissingArgs.ActiveDocument).Paragraphs[3].Format.Borders[Word.WdBorderType.wdBorderBottom].Visible == true)
                         {
-                            if (((Word._Document)MissingArgs.Document).Paragraphs[3].Format.Borders[Word.WdBorderType.wdBorderLeft].Visible == true)
+                            if (((Word._Document)MissingArgs.ActiveDocument).Paragraphs[3].Format.Borders[Word.WdBorderType.wdBorderLeft].Visible == true)
                             {
-                                if (((Word._Document)MissingArgs.Document).Paragraphs[3].Format.Borders[Word.WdBorderType.wdBorderRight].Visible == true)
+                                if (((Word._Document)MissingArgs.ActiveDocument).Paragraphs[3].Format.Borders[Word.WdBorderType.wdBorderRight].Visible == true)
                                 {
                                     found = true;
                                 }
@@ -221,7 +221,7 @@ namespace Validation
 
 
 
-                    if (((Word._Document)MissingArgs.Document).Paragraphs[3].Alignment == Word.WdParagraphAlignment.wdAlignParagraphLeft)
+                    if (((Word._Document)MissingArgs.ActiveDocument).Paragraphs[3].Alignment == Word.WdParagraphAlignment.wdAlignParagraphLeft)
                     {
                         MaintenanceRunner.MarkCheck(1310, true, false);
                         score++;
@@ -237,7 +237,7 @@ namespace Validation
                     // with none, those sub-checks are marked skipped and a single structural
                     // message is added instead.
                     int listCount = 0;
-                    listCount = ((Word._Document)MissingArgs.Document).Lists.Count;
+                    listCount = ((Word._Document)MissingArgs.ActiveDocument).Lists.Count;
                     if (listCount == 1)
                     {
                         // With exactly one list, checks 1314 and 1315 (too many lists and no list)
@@ -248,7 +248,7 @@ namespace Validation
 
                         // The list passes check 1311 only if it has exactly 4 paragraphs. Three or
                         // five paragraphs both fail.
-                        if (((Word._Document)MissingArgs.Document).Lists[1].ListParagraphs.Count == 4)
+                        if (((Word._Document)MissingArgs.ActiveDocument).Lists[1].ListParagraphs.Count == 4)
                         {
                             MaintenanceRunner.MarkCheck(1311, true, false);
                             score++;
@@ -260,8 +260,8 @@ namespace Validation
 
                         // Both simple numbering and outline numbering are accepted. Bulleted and
                         // mixed lists fail.
-                        if (((Word._Document)MissingArgs.Document).Lists[1].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering
-                           || ((Word._Document)MissingArgs.Document).Lists[1].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering)
+                        if (((Word._Document)MissingArgs.ActiveDocument).Lists[1].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering
+                           || ((Word._Document)MissingArgs.ActiveDocument).Lists[1].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering)
                         {
                             MaintenanceRunner.MarkCheck(1312, true, false);
                             score++;
@@ -275,7 +275,7 @@ namespace Validation
                         // Before comparing, the list text is cleaned, every space (char 32) is
                         // removed and the case is lowered. So spacing and case differences are
                         // ignored, but punctuation and line-break handling depend on CleanText.
-                        if (MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((Word._Document)MissingArgs.Document).Lists[1].Range.Text, false), ((Char)(32)).ToString(), "", 1, -1, 1).ToLower() == StringTable.Decode(258258).ToLower())
+                        if (MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((Word._Document)MissingArgs.ActiveDocument).Lists[1].Range.Text, false), ((Char)(32)).ToString(), "", 1, -1, 1).ToLower() == StringTable.Decode(258258).ToLower())
                         {
                             MaintenanceRunner.MarkCheck(1313, true, false);
                             score++;
@@ -307,13 +307,13 @@ namespace Validation
 
                     // Only the first table in the document is inspected. A document that contains
                     // any table passes check 1319 even if that table is the wrong one.
-                    if (((Word._Document)MissingArgs.Document).Tables.Count >= 1)
+                    if (((Word._Document)MissingArgs.ActiveDocument).Tables.Count >= 1)
                     {
                         MaintenanceRunner.MarkCheck(1319, true, false);
                         // The table must have exactly 5 rows and 2 columns. The text check below
                         // uses the same space-stripping, case-insensitive comparison as the list
                         // text.
-                        if (((Word._Document)MissingArgs.Document).Tables[1].Rows.Count == 5)
+                        if (((Word._Document)MissingArgs.ActiveDocument).Tables[1].Rows.Count == 5)
                         {
                             MaintenanceRunner.MarkCheck(1316, true, false);
                             score++;
@@ -324,7 +324,7 @@ namespace Validation
                         }
 
 
-                        if (((Word._Document)MissingArgs.Document).Tables[1].Columns.Count == 2)
+                        if (((Word._Document)MissingArgs.ActiveDocument).Tables[1].Columns.Count == 2)
                         {
                             MaintenanceRunner.MarkCheck(1317, true, false);
                             score++;
@@ -335,7 +335,7 @@ namespace Validation
                         }
 
 
-                        if (MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((Word._Document)MissingArgs.Document).Tables[1].Range.Text.ToString(), false), ((Char)(32)).ToString(), "", 1, -1, 1).ToLower() == StringTable.Decode(259044).ToLower())
+                        if (MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((Word._Document)MissingArgs.ActiveDocument).Tables[1].Range.Text.ToString(), false), ((Char)(32)).ToString(), "", 1, -1, 1).ToLower() == StringTable.Decode(259044).ToLower())
 
 
                         {
@@ -357,11 +357,11 @@ namespace Validation
 
                     // Both floating shapes and inline shapes count, so a picture passes check 1320
                     // whichever wrapping style it has.
-                    if (((Word._Document)MissingArgs.Document).Shapes.Count > 0)
+                    if (((Word._Document)MissingArgs.ActiveDocument).Shapes.Count > 0)
                     {
                         found = true;
                     }
-                    if (((Word._Document)MissingArgs.Document).InlineShapes.Count > 0)
+                    if (((Word._Document)MissingArgs.ActiveDocument).InlineShapes.Count > 0)
                     {
                         found = true;
                     }

@@ -53,7 +53,7 @@ namespace Validation
         /// </summary>
         public static bool IsMatch(string value)
         {
-            object document = MissingArgs.Document;
+            object document = MissingArgs.ActiveDocument;
             object missing = null;
             int last = 0;
             int count = 0;

@@ -14,7 +14,7 @@ namespace Validation
         /// </summary>
         public static bool HasQualifyingImage()
         {
-            object d = MissingArgs.Document;
+            object d = MissingArgs.ActiveDocument;
             try
             {
                 if (StateHolder.AccessVersion == StringTable.Decode(1986))
@@ -39,7 +39,7 @@ namespace Validation
                 {
                     // The Word branch binds statically through the interop type; the index is
                     // 1-based, so [1] is the sole shape once Count equals 1.
-                    if (((Word._Document)MissingArgs.Document).InlineShapes.Count == 1 && ((Word._Document)MissingArgs.Document).InlineShapes[1].Width >= 150f)
+                    if (((Word._Document)MissingArgs.ActiveDocument).InlineShapes.Count == 1 && ((Word._Document)MissingArgs.ActiveDocument).InlineShapes[1].Width >= 150f)
                     {
                         // The Word branch reads position (1, 2) and compares against a string that
                         // is not lower-cased, unlike the other two branches.

@@ -386,14 +386,14 @@ namespace Validation
                         int v2 = NativeMethods.ShowWindow((int)matlabprocs[0].MainWindowHandle, 3);
                     }
                 }
-                else if (MissingArgs.WordApp != null)
+                else if (MissingArgs.WordApplication != null)
                 {
                     try
                     {
                         // Minimise followed by maximise forces Word to the foreground. COM errors
                         // are swallowed because the application may already have been closed by
                         // the user.
-                        MissingArgs.WordApp.WindowState = Microsoft.Office.Interop.Word.WdWindowState.wdWindowStateMinimize; MissingArgs.WordApp.WindowState = Microsoft.Office.Interop.Word.WdWindowState.wdWindowStateMaximize;
+                        MissingArgs.WordApplication.WindowState = Microsoft.Office.Interop.Word.WdWindowState.wdWindowStateMinimize; MissingArgs.WordApplication.WindowState = Microsoft.Office.Interop.Word.WdWindowState.wdWindowStateMaximize;
                     }
                     catch { }
                 }

@@ -20,7 +20,7 @@ namespace Validation
 			
 			// Nothing is checked unless Word has a document open and a mail merge document is set;
 			// otherwise only cleanup runs.
-			if (((Word._Application)MissingArgs.WordApplication).Documents.Count > 0 && !ReferenceEquals(MissingArgs.MailMergeDocument, null))
+			if (((Word._Application)MissingArgs.WordApplication).Documents.Count > 0 && !ReferenceEquals(MissingArgs.ActiveDocument, null))
 			{
 				try
 				{
@@ -39,7 +39,7 @@ namespace Validation
 								// The data source path is compared case-insensitively so a
 								// difference only in letter case still matches the expected
 								// database.
-								if (((Word._Document)MissingArgs.MailMergeDocument).MailMerge.DataSource.Name.ToLower() == (StateHolder.DatabasePath + StringTable.Decode(1459481)).ToLower())
+								if (((Word._Document)MissingArgs.ActiveDocument).MailMerge.DataSource.Name.ToLower() == (StateHolder.DatabasePath + StringTable.Decode(1459481)).ToLower())
 								{
 									mutfunctionreturnedvalue = DynamicCallSites.CountRecords(StringTable.Decode(1459540), StringTable.Decode(118748) + StateHolder.DatabasePath + StringTable.Decode(1459708));
 									// A count of 0 is treated as a failed or empty query and
@@ -107,7 +107,7 @@ namespace Validation
 																functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(1459195), 1);
 																if (functionReturnValue > 0)
 																{
-																	((Word._Document)MissingArgs.MailMergeDocument).Close(true, Missing.Value, Missing.Value);
+																	((Word._Document)MissingArgs.ActiveDocument).Close(true, Missing.Value, Missing.Value);
 																	((Word._Document)MissingArgs.ReferenceDocument).Close(true, Missing.Value, Missing.Value);
 																	// The reference copy is deleted only after both
 																	// documents are closed, since the open document
@@ -131,7 +131,7 @@ namespace Validation
 							// In this branch there is no Access fallback: a count other than 1
 							// from the first query fails at once.
 							MissingArgs.ReferenceDocument = ((Word._Application)MissingArgs.WordApplication).Documents.Open(StateHolder.DatabasePath + StringTable.Decode(1459884));
-							if (((Word._Document)MissingArgs.MailMergeDocument).MailMerge.DataSource.Name.ToLower() == (StateHolder.DatabasePath + StringTable.Decode(324932)).ToLower())
+							if (((Word._Document)MissingArgs.ActiveDocument).MailMerge.DataSource.Name.ToLower() == (StateHolder.DatabasePath + StringTable.Decode(324932)).ToLower())
 							{
 								mutfunctionreturnedvalue = DynamicCallSites.CountRecords(StringTable.Decode(1459540), StringTable.Decode(175842) + StateHolder.DatabasePath + StringTable.Decode(324932));
 								if (mutfunctionreturnedvalue == 1)
@@ -158,7 +158,7 @@ namespace Validation
 															functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(1459195), 1);
 															if (functionReturnValue > 0)
 															{
-																((Word._Document)MissingArgs.MailMergeDocument).Close(true, Missing.Value, Missing.Value);
+																((Word._Document)MissingArgs.ActiveDocument).Close(true, Missing.Value, Missing.Value);
 																((Word._Document)MissingArgs.ReferenceDocument).Close(true, Missing.Value, Missing.Value);
 																File.Delete(StateHolder.DatabasePath + StringTable.Decode(1459884));
 																functionReturnValue = 10;
@@ -183,7 +183,7 @@ namespace Validation
 							if (userProfilefileExists)
 							{
 								MissingArgs.ReferenceDocument = ((Word._Application)MissingArgs.WordApplication).Documents.Open(StateHolder.DatabasePath + StringTable.Decode(1459909));
-								if (((Word._Document)MissingArgs.MailMergeDocument).MailMerge.DataSource.Name.ToLower() == (StateHolder.DatabasePath + StringTable.Decode(1459930)).ToLower())
+								if (((Word._Document)MissingArgs.ActiveDocument).MailMerge.DataSource.Name.ToLower() == (StateHolder.DatabasePath + StringTable.Decode(1459930)).ToLower())
 								{
 									mutfunctionreturnedvalue = DynamicCallSites.CountRecords(StringTable.Decode(1459985), StringTable.Decode(118748) + StateHolder.DatabasePath + StringTable.Decode(1460159));
 									if (mutfunctionreturnedvalue == 0)
@@ -232,7 +232,7 @@ namespace Validation
 																functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(1459335), 1);
 																if (functionReturnValue > 0)
 																{
-																	((Word._Document)MissingArgs.MailMergeDocument).Close(true, Missing.Value, Missing.Value);
+																	((Word._Document)MissingArgs.ActiveDocument).Close(true, Missing.Value, Missing.Value);
 																	((Word._Document)MissingArgs.ReferenceDocument).Close(true, Missing.Value, Missing.Value);
 																	File.Delete(StateHolder.DatabasePath + StringTable.Decode(1459909));
 																	functionReturnValue = 10;
@@ -253,7 +253,7 @@ namespace Validation
 						if (File.Exists(StateHolder.DatabasePath + StringTable.Decode(1460272)))
 						{
 							MissingArgs.ReferenceDocument = ((Word._Application)MissingArgs.WordApplication).Documents.Open(StateHolder.DatabasePath + StringTable.Decode(1460272));
-							if (((Word._Document)MissingArgs.MailMergeDocument).MailMerge.DataSource.Name.ToLower() == (StateHolder.DatabasePath + StringTable.Decode(1459825)).ToLower())
+							if (((Word._Document)MissingArgs.ActiveDocument).MailMerge.DataSource.Name.ToLower() == (StateHolder.DatabasePath + StringTable.Decode(1459825)).ToLower())
 							{
 								mutfunctionreturnedvalue = DynamicCallSites.CountRecords(StringTable.Decode(1460295), StringTable.Decode(118748) + StateHolder.DatabasePath + StringTable.Decode(1460461));
 								// Same fallback as above: a first count of 0 reopens this database
@@ -302,7 +302,7 @@ namespace Validation
 															functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(1459335), 1);
 															if (functionReturnValue > 0)
 															{
-																((Word._Document)MissingArgs.MailMergeDocument).Close(true, Missing.Value, Missing.Value);
+																((Word._Document)MissingArgs.ActiveDocument).Close(true, Missing.Value, Missing.Value);
 																((Word._Document)MissingArgs.ReferenceDocument).Close(true, Missing.Value, Missing.Value);
 																// Here the score is set before the delete, so an
 																// exception during the delete leaves 10 but skips
@@ -325,7 +325,7 @@ namespace Validation
 						MissingArgs.ReferenceDocument = ((Word._Application)MissingArgs.WordApplication).Documents.Open(StateHolder.DatabasePath + StringTable.Decode(1460578));
 						// The expected data source differs from the one in the option branch, so
 						// the two layouts cannot be mixed.
-						if (((Word._Document)MissingArgs.MailMergeDocument).MailMerge.DataSource.Name.ToLower() == (StateHolder.DatabasePath + StringTable.Decode(325038)).ToLower())
+						if (((Word._Document)MissingArgs.ActiveDocument).MailMerge.DataSource.Name.ToLower() == (StateHolder.DatabasePath + StringTable.Decode(325038)).ToLower())
 						{
 							mutfunctionreturnedvalue = DynamicCallSites.CountRecords(StringTable.Decode(1460295), StringTable.Decode(175842) + StateHolder.DatabasePath + StringTable.Decode(325038));
 							if (mutfunctionreturnedvalue == 1)
@@ -352,7 +352,7 @@ namespace Validation
 														functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(1459335), 1);
 														if (functionReturnValue > 0)
 														{
-															((Word._Document)MissingArgs.MailMergeDocument).Close(true, Missing.Value, Missing.Value);
+															((Word._Document)MissingArgs.ActiveDocument).Close(true, Missing.Value, Missing.Value);
 															((Word._Document)MissingArgs.ReferenceDocument).Close(true, Missing.Value, Missing.Value);
 															File.Delete(StateHolder.DatabasePath + StringTable.Decode(1460578));
 															functionReturnValue = 10;

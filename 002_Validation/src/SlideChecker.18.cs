@@ -905,8 +905,8 @@ namespace Validation
 			// printout.
 			if (!printed)
 			{
-				object printTarget = MissingArgs.PrintTarget;
-				object printOptions = MissingArgs.PrintOptions;
+				object printTarget = MissingArgs.First;
+				object printOptions = MissingArgs.Second;
 				MaintenanceRunner.PrintDocument(ref printTarget, ref printOptions, "", 0, false, false);
 			}
 

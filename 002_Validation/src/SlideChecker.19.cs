@@ -911,8 +911,8 @@ public static int ScorePresentation(int questionId)
             // Runs only when the print check found no job and Report returned false.
             if (!printed)
             {
-                object first = MissingArgs.Missing1;
-                object second = MissingArgs.Missing2;
+                object first = MissingArgs.First;
+                object second = MissingArgs.Second;
                 MaintenanceRunner.PrintDocument(ref first, ref second, "", 0, false, false);
             }
 

@@ -599,8 +599,8 @@ namespace Validation
             // A print job is sent only when no matching job was found in the queue earlier.
             if (printed == false)
             {
-                object printArg1 = MissingArgs.Value1;
-                object printArg2 = MissingArgs.Value2;
+                object printArg1 = MissingArgs.First;
+                object printArg2 = MissingArgs.Second;
                 MaintenanceRunner.PrintDocument(ref printArg1, ref printArg2, "", 0, false, false);
             }
             return (score);

@@ -198,7 +198,7 @@ namespace Validation
                     // inspection; the delete result is not used.
                     RegistryHelper.SetValue(StringTable.Decode(93165) + StateHolder.RegistryKeyName + StringTable.Decode(93254), StringTable.Decode(93281), 1, StateHolder.UseSecureMode);
                     MissingArgs.Start(true);
-                    MissingArgs.Document = null;
+                    MissingArgs.ActiveDocument = null;
                     try
                     {
                         Microsoft.Office.Interop.Word.Documents documents = MissingArgs.WordApplication.Documents;
@@ -221,7 +221,7 @@ namespace Validation
                         object documentDirection = Type.Missing;
                         object noEncodingDialog = true;
                         object xmlTransform = Type.Missing;
-                        MissingArgs.Document = documents.Open(ref fileName, ref confirmConversions, ref readOnly, ref addToRecentFiles, ref passwordDocument, ref passwordTemplate, ref revert, ref writePasswordDocument, ref writePasswordTemplate, ref format, ref encoding, ref visible, ref openAndRepair, ref documentDirection, ref noEncodingDialog, ref xmlTransform);
+                        MissingArgs.ActiveDocument = documents.Open(ref fileName, ref confirmConversions, ref readOnly, ref addToRecentFiles, ref passwordDocument, ref passwordTemplate, ref revert, ref writePasswordDocument, ref writePasswordTemplate, ref format, ref encoding, ref visible, ref openAndRepair, ref documentDirection, ref noEncodingDialog, ref xmlTransform);
                     }
                     catch { }
                     // The content tests run only when exactly one document is open, so a failed

@@ -12,7 +12,7 @@ using Microsoft.CSharp.RuntimeBinder;
 namespace A {
 	class DocumentTaskCheck {
 		public static bool IsTaskCompleted() {
-			object document = c3aa9f00fd1280e3b66b24a4c4b80ff62.c37827b3b347a5de3be444179d95fc41b;
+			object document = Validation.MissingArgs.ActiveDocument;
 			int score = 0;
 			InvokeDiscarded(Member(Item(IndexedMember(document, Text(327280)), 1), Text(323518)), Text(327271));
 			// Gives the selection two seconds to settle before properties are read; the wait is
