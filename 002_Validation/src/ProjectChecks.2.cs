@@ -29,7 +29,7 @@ namespace Validation
 
             int eventResult = 0;
 
-            Microsoft.Office.Interop.MSProject.Project project = ((_MSProject)ProjectApplicationHost.MS_Project).ActiveProject;
+            Microsoft.Office.Interop.MSProject.Project project = ((_MSProject)ProjectApplicationHost.Application).ActiveProject;
             Tasks tasks = project.Tasks;
             // Resources indexed by name must find that resource in the active project, or the
             // lookup fails.
@@ -54,7 +54,7 @@ namespace Validation
 
             int eventResult = 0;
 
-            Microsoft.Office.Interop.MSProject.Project project = ((_MSProject)ProjectApplicationHost.MS_Project).ActiveProject;
+            Microsoft.Office.Interop.MSProject.Project project = ((_MSProject)ProjectApplicationHost.Application).ActiveProject;
 
             // ResourceNames is compared as an exact string. A task with a second resource, or with
             // units shown next to the name, does not match. Tasks are indexed by ID, so this is
@@ -82,7 +82,7 @@ namespace Validation
 
             int eventResult = 0;
 
-            Microsoft.Office.Interop.MSProject.Project project = ((_MSProject)ProjectApplicationHost.MS_Project).ActiveProject;
+            Microsoft.Office.Interop.MSProject.Project project = ((_MSProject)ProjectApplicationHost.Application).ActiveProject;
 
             // The assignment must equal the resource name exactly, and that resource must also be
             // of material type.
@@ -101,7 +101,7 @@ namespace Validation
         {
             int eventResult = 0;
 
-            Microsoft.Office.Interop.MSProject.Project project = ((_MSProject)ProjectApplicationHost.MS_Project).ActiveProject;
+            Microsoft.Office.Interop.MSProject.Project project = ((_MSProject)ProjectApplicationHost.Application).ActiveProject;
 
             // Only the day and month of task 10's start are checked. The year and time can be
             // anything.
@@ -128,7 +128,7 @@ namespace Validation
         {
             int eventResult = 0;
 
-            Microsoft.Office.Interop.MSProject.Project project = ((_MSProject)ProjectApplicationHost.MS_Project).ActiveProject;
+            Microsoft.Office.Interop.MSProject.Project project = ((_MSProject)ProjectApplicationHost.Application).ActiveProject;
             Tasks tasks = project.Tasks;
 
             // Tasks are enumerated in ID order. The loop stops at the first ID above 5, so only
@@ -181,7 +181,7 @@ namespace Validation
 
             int eventResult = 0;
 
-            Microsoft.Office.Interop.MSProject.Project project = ((_MSProject)ProjectApplicationHost.MS_Project).ActiveProject;
+            Microsoft.Office.Interop.MSProject.Project project = ((_MSProject)ProjectApplicationHost.Application).ActiveProject;
             // Every task, including ID 1, must name exactly this one resource. An empty
             // ResourceNames on any task returns 0 without reporting.
             foreach (Microsoft.Office.Interop.MSProject.Task task in project.Tasks)
@@ -202,7 +202,7 @@ namespace Validation
         {
             int eventResult = 0;
 
-            Microsoft.Office.Interop.MSProject.Project project = ((_MSProject)ProjectApplicationHost.MS_Project).ActiveProject;
+            Microsoft.Office.Interop.MSProject.Project project = ((_MSProject)ProjectApplicationHost.Application).ActiveProject;
             Tasks tasks = project.Tasks;
 
             // The reference file is read from under StateHolder.DatabasePath. It is trimmed and
@@ -245,7 +245,7 @@ namespace Validation
             int eventResult = 0;
 
             // The project's own calendar is compared by name, exactly and case-sensitively.
-            if (((_MSProject)ProjectApplicationHost.MS_Project).ActiveProject.Calendar.Name == func[StateHolder.AccessVersion])
+            if (((_MSProject)ProjectApplicationHost.Application).ActiveProject.Calendar.Name == func[StateHolder.AccessVersion])
                 eventResult++;
 
             if (ResultReporter.Report(task361, eventResult, (eventResult + 66).ToString()))
@@ -258,7 +258,7 @@ namespace Validation
         {
             int eventResult = 0;
 
-            Microsoft.Office.Interop.MSProject.Project project = ((_MSProject)ProjectApplicationHost.MS_Project).ActiveProject;
+            Microsoft.Office.Interop.MSProject.Project project = ((_MSProject)ProjectApplicationHost.Application).ActiveProject;
             // Only a project scheduled from its finish date can score. A project scheduled from
             // its start date always reports 0.
             if (!project.ScheduleFromStart)
@@ -292,7 +292,7 @@ namespace Validation
 
             // CurrentView is the name of the view showing in the active project window, compared
             // exactly.
-            if (((_MSProject)ProjectApplicationHost.MS_Project).ActiveProject.CurrentView == func[StateHolder.AccessVersion])
+            if (((_MSProject)ProjectApplicationHost.Application).ActiveProject.CurrentView == func[StateHolder.AccessVersion])
                 eventResult++;
 
             if (ResultReporter.Report(task361, eventResult, (eventResult + 80).ToString()))
@@ -321,13 +321,13 @@ namespace Validation
             {
                 // DefaultView is read from the application, not the project, so it reflects the
                 // application setting.
-                if (((Microsoft.Office.Interop.MSProject._MSProject)ProjectApplicationHost.MS_Project).DefaultView == func[StateHolder.AccessVersion])
+                if (((Microsoft.Office.Interop.MSProject._MSProject)ProjectApplicationHost.Application).DefaultView == func[StateHolder.AccessVersion])
                     eventResult += 1;
 
-                ((Microsoft.Office.Interop.MSProject._MSProject)ProjectApplicationHost.MS_Project).DefaultView = ProcessTextReader.Content;
+                ((Microsoft.Office.Interop.MSProject._MSProject)ProjectApplicationHost.Application).DefaultView = ProcessTextReader.Content;
             } catch
             {
-                ((Microsoft.Office.Interop.MSProject._MSProject)ProjectApplicationHost.MS_Project).DefaultView = ProcessTextReader.Content;
+                ((Microsoft.Office.Interop.MSProject._MSProject)ProjectApplicationHost.Application).DefaultView = ProcessTextReader.Content;
             }
 
             if (ResultReporter.Report(task361, eventResult, (eventResult + 17).ToString()))
@@ -351,7 +351,7 @@ namespace Validation
             // The check follows the resource's calendar to its base calendar and compares that
             // name. A resource calendar with no base calendar fails the check by exception, not by
             // scoring 0.
-            if (((_MSProject)ProjectApplicationHost.MS_Project).ActiveProject.Resources[func[StateHolder.AccessVersion][0]].Calendar.BaseCalendar.Name == func[StateHolder.AccessVersion][1].ToString())
+            if (((_MSProject)ProjectApplicationHost.Application).ActiveProject.Resources[func[StateHolder.AccessVersion][0]].Calendar.BaseCalendar.Name == func[StateHolder.AccessVersion][1].ToString())
                 eventResult++;
 
             if (ResultReporter.Report(task361, eventResult, (eventResult + 39).ToString()))
@@ -376,7 +376,7 @@ namespace Validation
 
             // This check and CheckProjectCalendarName read the same property. They differ only in
             // the name they expect and in their report offset.
-            if (((_MSProject)ProjectApplicationHost.MS_Project).ActiveProject.Calendar.Name == func[StateHolder.AccessVersion])
+            if (((_MSProject)ProjectApplicationHost.Application).ActiveProject.Calendar.Name == func[StateHolder.AccessVersion])
                 eventResult++;
 
             if (ResultReporter.Report(task361, eventResult, (eventResult + 12).ToString()))

@@ -366,10 +366,7 @@ namespace Validation
                             {
                                 if (taskCollection[46].OutlineLevel == 3)
                                 {
-                                    // The lower-cased name is compared with "Task 1", which holds
-                                    // an upper-case letter, so this equality does not hold for any
-                                    // name.
-                                    if (taskCollection[42].Name.ToLower() == taskTestNames[StateHolder.AccessVersion])
+                                    if (taskCollection[42].Name.ToLower() == taskTestNames[StateHolder.AccessVersion].ToLower())
                                     {
                                         exceptionExistID++;
                                     }

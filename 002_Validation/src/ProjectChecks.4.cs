@@ -8,7 +8,7 @@ namespace Validation
     /// Each check returns 1 only when ResultReporter.Report returns true for the item and score.
     /// Any path that returns early gives 0 without reporting.
     /// </summary>
-    internal class ProjectChecks
+    internal partial class ProjectChecks
     {
         ///<summary> Please check rubric to use this function with proper argument. </summary>
         public static int CheckLastTaskManual(int itemNumber)
@@ -30,7 +30,7 @@ namespace Validation
 
             // Project task collections are 1-based, so tasks[tasks.Count] is the last task. An
             // empty project has Count 0, and that index would not name a task.
-            Tasks tasks = ((_MSProject)ProjectApplicationHost.ProjectApp).ActiveProject.Tasks;
+            Tasks tasks = ((_MSProject)ProjectApplicationHost.Application).ActiveProject.Tasks;
             int taskCount = tasks.Count;
             // Manual comes back as an object and is cast to bool. The name is only compared once
             // the task is manually scheduled.
@@ -50,7 +50,7 @@ namespace Validation
         public static int CheckTableFieldIds(int itemNumber)
         {
             int score = 0;
-            Project project = ((_MSProject)ProjectApplicationHost.ProjectApp).ActiveProject;
+            Project project = ((_MSProject)ProjectApplicationHost.Application).ActiveProject;
             // TaskTables and TableFields are 1-based. Both columns 5 and 6 must hold the expected
             // field IDs for the point.
             if ((int)project.TaskTables[1].TableFields[5].Field == 188744967
@@ -74,7 +74,7 @@ namespace Validation
                 { StringTable.Decode(2416), StringTable.Decode(757674) },
                 { StringTable.Decode(720324), StringTable.Decode(757674) },
             };
-            Project project = ((_MSProject)ProjectApplicationHost.ProjectApp).ActiveProject;
+            Project project = ((_MSProject)ProjectApplicationHost.Application).ActiveProject;
             // The title is only checked if column 5 holds the expected field, so a right title on
             // the wrong column still fails.
             if ((int)project.TaskTables[1].TableFields[5].Field == 188744967)
@@ -91,7 +91,7 @@ namespace Validation
         public static int CheckFirstTableFieldType(int itemNumber)
         {
             int score = 0;
-            if ((int)((_MSProject)ProjectApplicationHost.ProjectApp).ActiveProject.TaskTables[1].TableFields[5].Field == 188743680)
+            if ((int)((_MSProject)ProjectApplicationHost.Application).ActiveProject.TaskTables[1].TableFields[5].Field == 188743680)
             { score++; }
             if (ResultReporter.Report(itemNumber, score, (score + 86).ToString()))
             { return 1; }
@@ -103,7 +103,7 @@ namespace Validation
         {
             int score = 0;
             // This is an exact, case-sensitive match on the current table name.
-            if (((_MSProject)ProjectApplicationHost.ProjectApp).ActiveProject.CurrentTable == StringTable.Decode(317087))
+            if (((_MSProject)ProjectApplicationHost.Application).ActiveProject.CurrentTable == StringTable.Decode(317087))
             { score++; }
             if (ResultReporter.Report(itemNumber, score, (score + 25).ToString()))
             { return 1; }
@@ -114,7 +114,7 @@ namespace Validation
         public static int CheckTaskSuccessorsAndStartDate(int itemNumber)
         {
             int score = 0;
-            Project project = ((_MSProject)ProjectApplicationHost.ProjectApp).ActiveProject;
+            Project project = ((_MSProject)ProjectApplicationHost.Application).ActiveProject;
             Tasks tasks = project.Tasks;
             // The start date is checked only after the successor text matches. Date.ToString()
             // uses the current culture's format, so the Contains test depends on the machine's
@@ -130,7 +130,7 @@ namespace Validation
         public static int CheckTask8Successors(int itemNumber)
         {
             int score = 0;
-            if (((_MSProject)ProjectApplicationHost.ProjectApp).ActiveProject.Tasks[8].Successors == StringTable.Decode(757723))
+            if (((_MSProject)ProjectApplicationHost.Application).ActiveProject.Tasks[8].Successors == StringTable.Decode(757723))
             { score++; }
             if (ResultReporter.Report(itemNumber, score, (score + 10).ToString()))
             { return 1; }
@@ -141,7 +141,7 @@ namespace Validation
         public static int CheckTask10Successors(int itemNumber)
         {
             int score = 0;
-            if (((_MSProject)ProjectApplicationHost.ProjectApp).ActiveProject.Tasks[10].Successors == StringTable.Decode(757730))
+            if (((_MSProject)ProjectApplicationHost.Application).ActiveProject.Tasks[10].Successors == StringTable.Decode(757730))
             { score++; }
             if (ResultReporter.Report(itemNumber, score, (score + 41).ToString()))
             { return 1; }
@@ -154,9 +154,9 @@ namespace Validation
             int score = 0;
             // BottomPane is null when the window is not split. The null check keeps View() from
             // being called on nothing.
-            if (((_MSProject)ProjectApplicationHost.ProjectApp).ActiveWindow.BottomPane != null)
+            if (((_MSProject)ProjectApplicationHost.Application).ActiveWindow.BottomPane != null)
             {
-                if (((_MSProject)ProjectApplicationHost.ProjectApp).ActiveWindow.BottomPane.View().Name == StringTable.Decode(757739)) { score = (score + 1); }
+                if (((_MSProject)ProjectApplicationHost.Application).ActiveWindow.BottomPane.View().Name == StringTable.Decode(757739)) { score = (score + 1); }
             }
             if (ResultReporter.Report(itemNumber, score, (score + 70).ToString()))
             { return 1; }
@@ -169,7 +169,7 @@ namespace Validation
             int score = 0;
             // This passes only when no bottom pane is shown, which is the reverse of the check
             // above.
-            if (((_MSProject)ProjectApplicationHost.ProjectApp).ActiveWindow.BottomPane == null)
+            if (((_MSProject)ProjectApplicationHost.Application).ActiveWindow.BottomPane == null)
             { score = (score + 1); }
             if (ResultReporter.Report(itemNumber, score, (score + 24).ToString()))
             { return 1; }
@@ -180,7 +180,7 @@ namespace Validation
         public static int CheckTask11ResourcesNotOverallocated(int itemNumber)
         {
             int score = 0;
-            Project project = ((_MSProject)ProjectApplicationHost.ProjectApp).ActiveProject;
+            Project project = ((_MSProject)ProjectApplicationHost.Application).ActiveProject;
             Tasks tasks = project.Tasks;
             // All three conditions must hold in order: the predecessor text, then the start date,
             // then no resource overallocated.
@@ -253,10 +253,10 @@ namespace Validation
                 { StringTable.Decode(17179), new List<string>() { StringTable.Decode(757826), StringTable.Decode(757845), StringTable.Decode(757866), StringTable.Decode(757903) } },
                 { StringTable.Decode(2012), new List<string>() { StringTable.Decode(757826), StringTable.Decode(757845), StringTable.Decode(757866), StringTable.Decode(757903) } },
             };
-            Project project = ((_MSProject)ProjectApplicationHost.ProjectApp).ActiveProject;
+            Project project = ((_MSProject)ProjectApplicationHost.Application).ActiveProject;
             Tasks tasks = project.Tasks;
             // The column search only runs when there are exactly 14 resources and 86 tasks.
-            if (project.ResourceCount() == 14)
+            if (project.ResourceCount == 14)
             {
                 if (tasks.Count == 86)
                 {
@@ -290,7 +290,7 @@ namespace Validation
             int score = 0;
             // Any overallocated resource returns 0 without reporting. A project with no resources
             // passes.
-            foreach (Resource resource in ((_MSProject)ProjectApplicationHost.ProjectApp).ActiveProject.Resources)
+            foreach (Resource resource in ((_MSProject)ProjectApplicationHost.Application).ActiveProject.Resources)
             {
                 if ((bool)resource.Overallocated) { return 0; }
                 else { continue; }
@@ -317,7 +317,7 @@ namespace Validation
                 { StringTable.Decode(720324), StringTable.Decode(757942) },
             };
             // Title is lowercased, so the expected text must be lowercase.
-            if (((_MSProject)ProjectApplicationHost.ProjectApp).ActiveProject.Title.ToString().ToLower() == expectedByVersion[StateHolder.AccessVersion])
+            if (((_MSProject)ProjectApplicationHost.Application).ActiveProject.Title.ToString().ToLower() == expectedByVersion[StateHolder.AccessVersion])
             { score = score + 1; }
             if (ResultReporter.Report(itemNumber, score, (score + 94).ToString()))
             { return 1; }
@@ -331,7 +331,7 @@ namespace Validation
             // This is an exact string match, so the predecessor list must be in the same order and
             // format, lag text included.
             string expectedPredecessors = StringTable.Decode(195619);
-            var tasks = ((_MSProject)ProjectApplicationHost.ProjectApp).ActiveProject.Tasks;
+            var tasks = ((_MSProject)ProjectApplicationHost.Application).ActiveProject.Tasks;
             if (tasks[79].Predecessors == expectedPredecessors)
             { score++; }
             if (ResultReporter.Report(itemNumber, score, (score + 5).ToString()))
@@ -352,7 +352,7 @@ namespace Validation
                 { StringTable.Decode(2416), StringTable.Decode(758029) },
                 { StringTable.Decode(720324), StringTable.Decode(758029) },
             };
-            Tasks tasks = ((_MSProject)ProjectApplicationHost.ProjectApp).ActiveProject.Tasks;
+            Tasks tasks = ((_MSProject)ProjectApplicationHost.Application).ActiveProject.Tasks;
             // Task 87 must be the recurring summary with the expected name and duration. The
             // project must then have exactly 165 tasks, with task 150 being an outline-level-3
             // milestone.

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 namespace Validation {
-    class ProjectChecks {
+    partial class ProjectChecks {
         // check the duration of task 4 is 32 and the priority is the default value = 500
         public static int VerifyTaskPriority(int question) {
             int flag = 0;

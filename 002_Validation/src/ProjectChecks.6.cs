@@ -3,7 +3,7 @@ using Microsoft.Office.Interop.MSProject;
 
 namespace Validation
 {
-    internal class ProjectChecks
+    internal partial class ProjectChecks
     {
         public static int CheckProjectStartDate(int questionIndex)
         {
@@ -11,7 +11,7 @@ namespace Validation
             // Start is turned into text with the current culture's date format before it is
             // compared. The same plan can therefore pass or fail depending on the machine's
             // regional settings.
-            if (ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.ActiveProject.Start5.ToString() == StringTable.Decode(757239))
+            if (ProjectApplicationHost.Application.ActiveProject.Start5.ToString() == StringTable.Decode(757239))
             {
                 score++;
             }
@@ -31,7 +31,7 @@ namespace Validation
         {
             int score = 0;
             // EndsWith here is the culture-sensitive, case-sensitive overload.
-            if (ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.ActiveProject.Name.EndsWith(StringTable.Decode(2927)))
+            if (ProjectApplicationHost.Application.ActiveProject.Name.EndsWith(StringTable.Decode(2927)))
             {
                 score++;
             }
@@ -46,7 +46,7 @@ namespace Validation
             int score = 0;
             // The name suffix is checked first, and the baseline and cost are read only when it
             // matches. Any failed step leaves the score at 0 (code 20).
-            Project activeProject = ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.ActiveProject;
+            Project activeProject = ProjectApplicationHost.Application.ActiveProject;
             if (activeProject.Name.EndsWith(StringTable.Decode(2927)))
             {
                 // The check passes only when the baseline start text differs from the expected
@@ -70,7 +70,7 @@ namespace Validation
         public static int CheckTemplateSummaryName(int questionIndex)
         {
             int score = 0;
-            Project activeProject = ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.ActiveProject;
+            Project activeProject = ProjectApplicationHost.Application.ActiveProject;
             // The StartsWith branch is case-sensitive, but the equality branch lower-cases the
             // template first. The summary task name is then compared in lower case as well.
             if (activeProject.Template.StartsWith(StringTable.Decode(711532)) || (activeProject.Template.ToLower() == StringTable.Decode(758304)))
@@ -89,7 +89,7 @@ namespace Validation
         public static int CheckTemplateSummaryContains(int questionIndex)
         {
             int score = 0;
-            Project activeProject = ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.ActiveProject;
+            Project activeProject = ProjectApplicationHost.Application.ActiveProject;
             // The template must match exactly, including case. Only the summary name comparison is
             // case-insensitive.
             if (activeProject.Template == StringTable.Decode(36430))
@@ -108,7 +108,7 @@ namespace Validation
         public static int CheckStatusDateIsToday(int questionIndex)
         {
             int score = 0;
-            if (((DateTime)ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.ActiveProject.StatusDate).Date == DateTime.Now.Date)
+            if (((DateTime)ProjectApplicationHost.Application.ActiveProject.StatusDate).Date == DateTime.Now.Date)
             {
                 score++;
             }
@@ -124,7 +124,7 @@ namespace Validation
             // Predecessors is the text shown in the Predecessors column for task 4. The exact
             // string, including separators and lag text, must match. The three predecessor checks
             // differ only in the expected text and offset.
-            if (ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.ActiveProject.Tasks[4].Predecessors == StringTable.Decode(758352))
+            if (ProjectApplicationHost.Application.ActiveProject.Tasks[4].Predecessors == StringTable.Decode(758352))
             {
                 score++;
             }
@@ -138,7 +138,7 @@ namespace Validation
         public static int CheckTask4PredecessorsSecond(int questionIndex)
         {
             int score = 0;
-            if (ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.ActiveProject.Tasks[4].Predecessors == StringTable.Decode(758371))
+            if (ProjectApplicationHost.Application.ActiveProject.Tasks[4].Predecessors == StringTable.Decode(758371))
             {
                 score++;
             }
@@ -152,7 +152,7 @@ namespace Validation
         public static int CheckTask4PredecessorsThird(int questionIndex)
         {
             int score = 0;
-            if (ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.ActiveProject.Tasks[4].Predecessors == StringTable.Decode(758390))
+            if (ProjectApplicationHost.Application.ActiveProject.Tasks[4].Predecessors == StringTable.Decode(758390))
             {
                 score++;
             }
@@ -168,7 +168,7 @@ namespace Validation
             int score = 0;
             // Notes is lower-cased, so case is ignored, but whitespace and line breaks must match
             // exactly.
-            if (ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.ActiveProject.Tasks[1].Notes.ToLower() == StringTable.Decode(758405))
+            if (ProjectApplicationHost.Application.ActiveProject.Tasks[1].Notes.ToLower() == StringTable.Decode(758405))
             {
                 score++;
             }
@@ -186,14 +186,14 @@ namespace Validation
             // of column 6 are read in that order, and only the middle one may be yellow. The
             // nested ifs stop at the first cell that breaks the rule, so later cells are then
             // never selected.
-            ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.SelectCell(24, 6, 0);
-            if (ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.ActiveCell.CellColor != PjColor.pjYellow)
+            ProjectApplicationHost.Application.SelectCell(24, 6, 0);
+            if (ProjectApplicationHost.Application.ActiveCell.CellColor != PjColor.pjYellow)
             {
-                ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.SelectCell(25, 6, 0);
-                if (ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.ActiveCell.CellColor == PjColor.pjYellow)
+                ProjectApplicationHost.Application.SelectCell(25, 6, 0);
+                if (ProjectApplicationHost.Application.ActiveCell.CellColor == PjColor.pjYellow)
                 {
-                    ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.SelectCell(26, 6, 0);
-                    if (ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.ActiveCell.CellColor != PjColor.pjYellow)
+                    ProjectApplicationHost.Application.SelectCell(26, 6, 0);
+                    if (ProjectApplicationHost.Application.ActiveCell.CellColor != PjColor.pjYellow)
                     {
                         score++;
                     }
@@ -211,7 +211,7 @@ namespace Validation
             int score = 0;
             // The score reflects the project-wide default for new tasks, not the setting on any
             // single task.
-            if (ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.ActiveProject.DefaultEffortDriven == true)
+            if (ProjectApplicationHost.Application.ActiveProject.DefaultEffortDriven == true)
             {
                 score++;
             }
@@ -226,7 +226,7 @@ namespace Validation
             int score = 0;
             // The cast assumes task 17 exists. Task collections are 1-based, so this is the
             // seventeenth task row.
-            if ((bool)ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.ActiveProject.Tasks[17].EffortDriven == false)
+            if ((bool)ProjectApplicationHost.Application.ActiveProject.Tasks[17].EffortDriven == false)
             {
                 score++;
             }
@@ -241,7 +241,7 @@ namespace Validation
             int score = 0;
             // The bottom pane must exist. Reading it in a single-pane window fails instead of
             // scoring 0.
-            if (ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.ActiveProject.Windows.ActiveWindow.BottomPane.View().Screen == PjViewScreen.pjTaskDetailsForm)
+            if (ProjectApplicationHost.Application.ActiveProject.Windows.ActiveWindow.BottomPane.View().Screen == PjViewScreen.pjTaskDetailsForm)
             {
                 score++;
             }
@@ -256,7 +256,7 @@ namespace Validation
             int score = 0;
             // PercentComplete is compared as formatted text, so the expected value must match its
             // string form exactly.
-            if (ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.ActiveProject.Tasks[2].PercentComplete.ToString() == StringTable.Decode(26118))
+            if (ProjectApplicationHost.Application.ActiveProject.Tasks[2].PercentComplete.ToString() == StringTable.Decode(26118))
             {
                 score++;
             }
@@ -269,7 +269,7 @@ namespace Validation
         public static int CheckTask3PercentComplete(int questionIndex)
         {
             int score = 0;
-            if (ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.ActiveProject.Tasks[3].PercentComplete.ToString() == StringTable.Decode(122642))
+            if (ProjectApplicationHost.Application.ActiveProject.Tasks[3].PercentComplete.ToString() == StringTable.Decode(122642))
             {
                 score++;
             }
@@ -285,7 +285,7 @@ namespace Validation
             int score = 0;
             // This uses the same task as the check above but a different expected text and code
             // offset, so the two checks pass for different learner answers.
-            if (ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.ActiveProject.Tasks[3].PercentComplete.ToString() == StringTable.Decode(291204))
+            if (ProjectApplicationHost.Application.ActiveProject.Tasks[3].PercentComplete.ToString() == StringTable.Decode(291204))
             {
                 score++;
             }
@@ -298,7 +298,7 @@ namespace Validation
         public static int CheckTasks3And10Progress(int questionIndex)
         {
             int score = 0;
-            Project activeProject = ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.ActiveProject;
+            Project activeProject = ProjectApplicationHost.Application.ActiveProject;
             Tasks tasks = activeProject.Tasks;
             // The score depends on three conditions in order: task 3 progress, task 10 progress,
             // and a status date of today. The first failure stops the chain with code 3.
@@ -321,7 +321,7 @@ namespace Validation
         public static int CheckAutoAddResourcesDisabled(int questionIndex)
         {
             int score = 0;
-            if (!ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.ActiveProject.AutoAddResources)
+            if (!ProjectApplicationHost.Application.ActiveProject.AutoAddResources)
             {
                 score++;
             }
@@ -335,7 +335,7 @@ namespace Validation
         {
             int score = 0;
             // The match is on the view's display name, so a renamed copy of the right view fails.
-            if (ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.ActiveProject.Windows.ActiveWindow.TopPane.View().Name == StringTable.Decode(758430))
+            if (ProjectApplicationHost.Application.ActiveProject.Windows.ActiveWindow.TopPane.View().Name == StringTable.Decode(758430))
             {
                 score++;
             }
@@ -348,7 +348,7 @@ namespace Validation
         public static int CheckTableFieldAlignment(int questionIndex)
         {
             int score = 0;
-            Project activeProject = ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.ActiveProject;
+            Project activeProject = ProjectApplicationHost.Application.ActiveProject;
             // TaskTables and TableFields are 1-based, so this reads the ninth column of the first
             // task table. The title must match before the alignments are checked.
             if (activeProject.TaskTables[1].TableFields[9].Title == StringTable.Decode(758463))
@@ -370,7 +370,7 @@ namespace Validation
         public static int CheckTask86ConstraintDate(int questionIndex)
         {
             int score = 0;
-            Tasks tasks = ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.ActiveProject.Tasks;
+            Tasks tasks = ProjectApplicationHost.Application.ActiveProject.Tasks;
             // The constraint type is compared through its enum name text, not its numeric value.
             if (tasks[86].ConstraintType.ToString() == StringTable.Decode(38012))
             {
@@ -391,7 +391,7 @@ namespace Validation
         public static int CheckTask4ConstraintDate(int questionIndex)
         {
             int score = 0;
-            Tasks tasks = ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.ActiveProject.Tasks;
+            Tasks tasks = ProjectApplicationHost.Application.ActiveProject.Tasks;
             if (tasks[4].ConstraintType.ToString() == StringTable.Decode(192754))
             {
                 if (((DateTime)tasks[4].ConstraintDate).Date == new DateTime(2021, 05, 05).Date) // 5/5/2021
@@ -411,7 +411,7 @@ namespace Validation
             int score = 0;
             // Deadline is cast straight to DateTime. A task without a deadline makes the cast
             // throw rather than score 0.
-            if (((DateTime)ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.ActiveProject.Tasks[18].Deadline).Date == new DateTime(2021, 05, 25).Date) // 25/5/2021
+            if (((DateTime)ProjectApplicationHost.Application.ActiveProject.Tasks[18].Deadline).Date == new DateTime(2021, 05, 25).Date) // 25/5/2021
             {
                 score++;
             }
@@ -427,7 +427,7 @@ namespace Validation
             // The first resource matching name, type and rate ends the loop. Duplicates with the
             // same name are tried until one satisfies all conditions, so the score never exceeds
             // 1.
-            foreach (Resource resource in ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.ActiveProject.Resources)
+            foreach (Resource resource in ProjectApplicationHost.Application.ActiveProject.Resources)
             {
                 if (resource.Name.ToLower() == StringTable.Decode(758482))
                 {
@@ -457,7 +457,7 @@ namespace Validation
         public static int CheckMaterialResourcesLabel(int questionIndex)
         {
             int score = 0;
-            foreach (Resource resource in ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.ActiveProject.Resources)
+            foreach (Resource resource in ProjectApplicationHost.Application.ActiveProject.Resources)
             {
                 if (resource.Type == PjResourceTypes.pjResourceTypeMaterial)
                 {
@@ -478,7 +478,7 @@ namespace Validation
         public static int CheckNamedCostResourceAccrual(int questionIndex)
         {
             int score = 0;
-            foreach (Resource resource in ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.ActiveProject.Resources)
+            foreach (Resource resource in ProjectApplicationHost.Application.ActiveProject.Resources)
             {
                 if (resource.Name.ToLower() == StringTable.Decode(758554))
                 {
@@ -503,7 +503,7 @@ namespace Validation
         public static int CheckNamedResourceRates(int questionIndex)
         {
             int score = 0;
-            foreach (Resource resource in ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.ActiveProject.Resources)
+            foreach (Resource resource in ProjectApplicationHost.Application.ActiveProject.Resources)
             {
                 if (resource.Name.ToLower() == StringTable.Decode(758565))
                 {
@@ -534,7 +534,7 @@ namespace Validation
         public static int CheckResourceGroup(int questionIndex)
         {
             int score = 0;
-            foreach (Resource resource in ProjectApplicationHost.cb67f6cfc919268b5937e2d837411e4c5.ActiveProject.Resources)
+            foreach (Resource resource in ProjectApplicationHost.Application.ActiveProject.Resources)
             {
                 if (resource.Name.ToLower() == StringTable.Decode(758588))
                 {

@@ -6,7 +6,7 @@ namespace Validation
     /// Each check grades one exercise question against the active Microsoft Project document and
     /// returns 1 when ResultReporter.Report accepts the mark, otherwise 0.
     /// </summary>
-    class ProjectChecks
+    partial class ProjectChecks
     {
 
         public static int CheckWorkResourceStandardRate(int questionNumber)

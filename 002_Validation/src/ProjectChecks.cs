@@ -386,7 +386,7 @@ namespace Validation
         public static int CheckStartDate(int checkId)
         {
             int score = 0;
-            if (((DateTime)((_IProjectDoc)((_MSProject)ProjectApplicationHost.ProjectApp).ActiveProject).Start).Date == new DateTime(2021, 4, 22))
+            if (((DateTime)((_IProjectDoc)((_MSProject)ProjectApplicationHost.Application).ActiveProject).Start).Date == new DateTime(2021, 4, 22))
             {
                 score = checked(score + 1);
             }
@@ -403,7 +403,7 @@ namespace Validation
         {
             int score = 0;
             // The check passes when new tasks are not created as manual.
-            if (!((_IProjectDoc)((_MSProject)ProjectApplicationHost.ProjectApp).ActiveProject).NewTasksCreatedAsManual)
+            if (!((_IProjectDoc)((_MSProject)ProjectApplicationHost.Application).ActiveProject).NewTasksCreatedAsManual)
             {
                 score = checked(score + 1);
             }
@@ -424,7 +424,7 @@ namespace Validation
             checked
             {
                 int score = 0;
-                Tasks tasks = ((_IProjectDoc)((_MSProject)ProjectApplicationHost.ProjectApp).ActiveProject).Tasks;
+                Tasks tasks = ((_IProjectDoc)((_MSProject)ProjectApplicationHost.Application).ActiveProject).Tasks;
                 int autoCount = 0;
                 int taskCount = 0;
                 IEnumerator enumerator = tasks.GetEnumerator();
@@ -482,7 +482,7 @@ namespace Validation
                 dictionary.Add(StringTable.Decode(720324), StringTable.Decode(735889));
                 // Starts at 1 and drops to 0 at the first mismatch.
                 int score = 1;
-                Tasks tasks = ((_IProjectDoc)((_MSProject)ProjectApplicationHost.ProjectApp).ActiveProject).Tasks;
+                Tasks tasks = ((_IProjectDoc)((_MSProject)ProjectApplicationHost.Application).ActiveProject).Tasks;
                 int maxId = 0;
                 using (List<Task>.Enumerator enumerator = ProjectChecks.GetSuccessorChain(tasks, tasks[1], null).GetEnumerator())
                 {
@@ -527,7 +527,7 @@ namespace Validation
                 dictionary.Add(StringTable.Decode(2416), StringTable.Decode(757239));
                 dictionary.Add(StringTable.Decode(720324), StringTable.Decode(757239));
                 int score = 0;
-                Tasks tasks = ((_IProjectDoc)((_MSProject)ProjectApplicationHost.ProjectApp).ActiveProject).Tasks;
+                Tasks tasks = ((_IProjectDoc)((_MSProject)ProjectApplicationHost.Application).ActiveProject).Tasks;
                 int matchCount = 0;
                 int taskCount = 0;
                 IEnumerator enumerator = tasks.GetEnumerator();
@@ -616,7 +616,7 @@ namespace Validation
             int score = 0;
             checked
             {
-                Task task = ((_IProjectDoc)((_MSProject)ProjectApplicationHost.ProjectApp).ActiveProject).Tasks[3];
+                Task task = ((_IProjectDoc)((_MSProject)ProjectApplicationHost.Application).ActiveProject).Tasks[3];
                 // Duration is unboxed straight to int, so a boxed value of another numeric type
                 // throws InvalidCastException. Work variance is compared by its string form.
                 if (task.ResourceNames == dictionary[StateHolder.AccessVersion][0].ToString() && (int)task.Duration == (int)dictionary[StateHolder.AccessVersion][1] && task.WorkVariance.ToString() == dictionary[StateHolder.AccessVersion][2].ToString())
@@ -637,7 +637,7 @@ namespace Validation
             checked
             {
                 int score = 0;
-                DateTime startDate = Convert.ToDateTime(((_IProjectDoc)((_MSProject)ProjectApplicationHost.ProjectApp).ActiveProject).Tasks[11].Start);
+                DateTime startDate = Convert.ToDateTime(((_IProjectDoc)((_MSProject)ProjectApplicationHost.Application).ActiveProject).Tasks[11].Start);
                 // Only the month and day of task 11's start are tested, so any year passes with
                 // April 13.
                 if (startDate.Date.Month == 4)
@@ -673,7 +673,7 @@ namespace Validation
                 dictionary.Add(StringTable.Decode(2416), StringTable.Decode(178411));
                 dictionary.Add(StringTable.Decode(720324), StringTable.Decode(178411));
                 int score = 0;
-                Project project = ((_MSProject)ProjectApplicationHost.ProjectApp).ActiveProject;
+                Project project = ((_MSProject)ProjectApplicationHost.Application).ActiveProject;
                 Tasks tasks = ((_IProjectDoc)project).Tasks;
                 if (((_IProjectDoc)project).Resources[dictionary[StateHolder.AccessVersion]].Type == PjResourceTypes.pjResourceTypeMaterial)
                 {
