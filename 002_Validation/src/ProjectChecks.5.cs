@@ -520,6 +520,7 @@ namespace Validation {
 
             // Exactly seven set tasks are required; six or eight both reset the flag to 0.
             if (flag == 7) {
+                flag = 0;
                 // the milestone cell still appears empty
                 if (project.Tasks[8].Baseline2Start.ToString() == "NA") {
                     // Turns the count into a pass value of 1 before reporting.
