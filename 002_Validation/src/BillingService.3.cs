@@ -18,7 +18,7 @@ namespace Validation
             requestDoc.addParam(StringTable.Decode(257349), amount);
 
             LtiClient srv = new LtiClient();
-            srv.getDocument(StringTable.Decode(1153123), requestDoc, false, StateHolder.Messages[376]);
+            srv.getDocument(StringTable.Decode(1153123), requestDoc, false, StateHolder.Texts[376]);
         }
         /// <summary>
         /// Returns the id the server assigns to the payment, or 0 when the reply is missing,
@@ -48,11 +48,11 @@ namespace Validation
             StateHolder.LastOrkwtikotita = orkwtikotita;
             StateHolder.LastEidos = eidos;
             StateHolder.LastKostos = kostos;
-            StateHolder.Mode = data;
+            StateHolder.AccessVersion = data;
             LtiClient srv = new LtiClient();
             // A null reply becomes an empty string, and LoadXml then throws into the empty catch,
             // giving 0.
-            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, false, StateHolder.Messages[375]);
+            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, false, StateHolder.Texts[375]);
             string ret = ((retDoc == null)?"":retDoc.InnerXml);
             XmlDocument returnDoc = new XmlDocument();
             try
@@ -80,7 +80,7 @@ namespace Validation
                             // false. Either way the method falls through to return 0.
                             if (!MaintenanceRunner.TryGetErrorDescription(err_code, ref descr))
                             {
-                                MessageBoxResult er = MessageBox.Show(StateHolder.Messages[891] + Environment.NewLine + Environment.NewLine + descr, StateHolder.Messages[1], MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                                MessageBoxResult er = MessageBox.Show(StateHolder.Texts[891] + Environment.NewLine + Environment.NewLine + descr, StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Exclamation);
                             }
                         }
                     }
@@ -99,7 +99,7 @@ namespace Validation
         {
             StateHolder.CurrentAction = StringTable.Decode(1356479);
             ELBERA.JSON_REQUEST requestDoc = new ELBERA.JSON_REQUEST(StringTable.Decode(272259), StringTable.Decode(1356742));
-            requestDoc.addParam(StringTable.Decode(1354592), StateHolder.Mode);
+            requestDoc.addParam(StringTable.Decode(1354592), StateHolder.AccessVersion);
             int i;
             string s_all_uids = "";
             // Builds a list of ids, each followed by the separator. For example, {3, 7} becomes
@@ -117,7 +117,7 @@ namespace Validation
             requestDoc.addParam(StringTable.Decode(1353653), String.Join(StringTable.Decode(202138), st_empl_4rm_uids));
             requestDoc.addParam(StringTable.Decode(311702), s_all_uids);
             LtiClient srv = new LtiClient();
-            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Messages[375]);
+            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Texts[375]);
             string ret = ((retDoc == null) ? "" : retDoc.InnerXml);
             // eidos is reset only after the request, so if getDocument throws, the caller's value
             // is left unchanged.
@@ -155,7 +155,7 @@ namespace Validation
         public static void LoadEntries(int[] all_uids, string[] st_empl_4rm_uids, ref BenchmarkResults.ResultItem[] ret_sysst)
         {
             ELBERA.JSON_REQUEST requestDoc = new ELBERA.JSON_REQUEST(StringTable.Decode(272259), StringTable.Decode(1356789));
-            requestDoc.addParam(StringTable.Decode(1354592), StateHolder.Mode);
+            requestDoc.addParam(StringTable.Decode(1354592), StateHolder.AccessVersion);
             int i;
             string s_all_uids = "";
             for (i = 0; i < all_uids.Length; i++)
@@ -169,7 +169,7 @@ namespace Validation
             requestDoc.addParam(StringTable.Decode(1353653), String.Join(StringTable.Decode(202138), st_empl_4rm_uids));
             requestDoc.addParam(StringTable.Decode(311702), s_all_uids);
             LtiClient srv = new LtiClient();
-            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Messages[375]);
+            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Texts[375]);
             string ret = ((retDoc == null) ? "" : retDoc.InnerXml);
             // Starts empty so that a failed request or parse hands back a zero-length array rather
             // than the caller's old one.
@@ -213,7 +213,7 @@ namespace Validation
             // as such.
             requestDoc.addParam(StringTable.Decode(1356880), Convert.ToInt32(cssr.Value));
             LtiClient srv = new LtiClient();
-            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Messages[389]);
+            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Texts[389]);
             if (retDoc != null) { return retDoc.InnerXml; }
             else { return ""; }
         }
@@ -221,7 +221,7 @@ namespace Validation
         {
             ELBERA.JSON_REQUEST requestDoc = new ELBERA.JSON_REQUEST(StringTable.Decode(172457), StringTable.Decode(310119));
             LtiClient srv = new LtiClient();
-            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Messages[510]);
+            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Texts[510]);
             if (retDoc != null) { return retDoc.InnerXml; }
             else { return ""; }
         }
@@ -234,7 +234,7 @@ namespace Validation
             ELBERA.JSON_REQUEST requestDoc = new ELBERA.JSON_REQUEST(StringTable.Decode(272259), StringTable.Decode(1356903));
             requestDoc.addParam(StringTable.Decode(1344859), StateHolder.UserUid);
             LtiClient srv = new LtiClient();
-            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Messages[514]);
+            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Texts[514]);
             if (retDoc != null) { return retDoc.InnerXml; }
             else { return ""; }
         }
@@ -245,7 +245,7 @@ namespace Validation
             // request is made.
             requestDoc.addParam(StringTable.Decode(1344859), StateHolder.Users[StateHolder.CurrentUserIndex].Uid);
             LtiClient srv = new LtiClient();
-            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Messages[514]);
+            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Texts[514]);
             if (retDoc != null) { return retDoc.InnerXml; }
             else { return ""; }
         }
@@ -253,7 +253,7 @@ namespace Validation
         {
             ELBERA.JSON_REQUEST requestDoc = new ELBERA.JSON_REQUEST(StringTable.Decode(272259), StringTable.Decode(1356934));
             LtiClient srv = new LtiClient();
-            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Messages[514]);
+            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Texts[514]);
             if (retDoc != null) { return retDoc.InnerXml; }
             else { return ""; }
         }
@@ -267,7 +267,7 @@ namespace Validation
             ELBERA.JSON_REQUEST requestDoc = new ELBERA.JSON_REQUEST(StringTable.Decode(272259), StringTable.Decode(1356955));
             requestDoc.addParam(StringTable.Decode(1353653), String.Join(StringTable.Decode(202138), StateHolder.ActiveModules));
             LtiClient srv = new LtiClient();
-            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Messages[249]);
+            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Texts[249]);
             string retStr = ((retDoc == null) ? "" : retDoc.InnerXml);
             XmlDocument repXml = new XmlDocument();
             try
@@ -301,10 +301,10 @@ namespace Validation
         public static int GetTransactionId(string itemType)
         {
             ELBERA.JSON_REQUEST requestDoc = new ELBERA.JSON_REQUEST(StringTable.Decode(315952), StringTable.Decode(310119));
-            requestDoc.addParam(StringTable.Decode(1356987), StateHolder.Mode);
+            requestDoc.addParam(StringTable.Decode(1356987), StateHolder.AccessVersion);
             requestDoc.addParam(StringTable.Decode(1357004), itemType);
             LtiClient srv = new LtiClient();
-            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Messages[517]);
+            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Texts[517]);
             string ret = ((retDoc == null) ? "" : retDoc.InnerXml);
             // -1 is kept for every failure path: no reply, unparsable XML, a missing node or
             // non-numeric text.

@@ -51,7 +51,7 @@ namespace Validation
                             // The mode picks the position test: one mode only requires the
                             // reference's paragraph to start with a fixed text, the other checks
                             // the words right before the reference.
-                            if (StateHolder.Mode == StringTable.Decode(2012))
+                            if (StateHolder.AccessVersion == StringTable.Decode(2012))
                             {
                                 if (MissingArgs.ActiveDocument.Endnotes[1].Reference.Paragraphs[1].Range.Text.StartsWith(StringTable.Decode(1443644)))
                                 {
@@ -78,7 +78,7 @@ namespace Validation
                                     && (MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Previous().Text == StringTable.Decode(38577)
                                     || MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Previous().Text == StringTable.Decode(1318090)
                                     || MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Previous().Text == StringTable.Decode(963894)) &&
-                                    (StateHolder.Mode == StringTable.Decode(17179) && MissingArgs.ActiveDocument.Endnotes[1].Reference.Start < 3145 || MissingArgs.ActiveDocument.Endnotes[1].Reference.Start < 30))
+                                    (StateHolder.AccessVersion == StringTable.Decode(17179) && MissingArgs.ActiveDocument.Endnotes[1].Reference.Start < 3145 || MissingArgs.ActiveDocument.Endnotes[1].Reference.Start < 30))
                                 {
                                     // The number style is checked last, so a correct note with the
                                     // wrong style still scores 0.

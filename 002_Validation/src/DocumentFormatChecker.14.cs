@@ -37,7 +37,7 @@ namespace Validation
             {
                 if (MissingArgs.Document != null)
                 {
-                    if (StateHolder.Mode == StringTable.Decode(1986))
+                    if (StateHolder.AccessVersion == StringTable.Decode(1986))
                     {//word has no method to track range or object change so this tool is based gp word revision and checking of string in word file
                         // InStr is 1-based and returns 0 when the text is missing. The check
                         // accepts a match whose start position is within 4 characters of 73, so
@@ -76,7 +76,7 @@ namespace Validation
                             }
                         }
                     }
-                    else if (StateHolder.Mode == StringTable.Decode(17179))
+                    else if (StateHolder.AccessVersion == StringTable.Decode(17179))
                     {
                         // In this mode there is no position check before the revisions are scored.
                         // The text read here is not used afterward.

@@ -20,12 +20,12 @@ public partial class DocumentFormatChecker
       // names the copy saved afterwards.
       string openSuffix = "";
       string copySuffix = "";
-      if (StateHolder.Mode == StringTable.Decode(1986))
+      if (StateHolder.AccessVersion == StringTable.Decode(1986))
       {
         openSuffix = StringTable.Decode(260467);
         copySuffix = StringTable.Decode(36412);
       }
-      else if (StateHolder.Mode == StringTable.Decode(17179))
+      else if (StateHolder.AccessVersion == StringTable.Decode(17179))
       {
         openSuffix = StringTable.Decode(1476739);
         copySuffix = StringTable.Decode(36447);
@@ -105,7 +105,7 @@ public partial class DocumentFormatChecker
             found = true;
             break;
           }
-          else if (StateHolder.Mode == StringTable.Decode(17179))
+          else if (StateHolder.AccessVersion == StringTable.Decode(17179))
           {
             if (paragraphText.ToLower() == StringTable.Decode(729849).ToLower())
             {
@@ -129,7 +129,7 @@ public partial class DocumentFormatChecker
             MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[1].Font).Name.ToString());
             errors += MaintenanceRunner.GetCheckMessage(1578, true, false, -1);
           }
-          if (StateHolder.Mode != StringTable.Decode(17179))
+          if (StateHolder.AccessVersion != StringTable.Decode(17179))
           {
             // Size is compared exactly. 20.5 or a mixed size (wdUndefined) fails. This mode checks
             // the second word, while the other mode checks the first word against 48.
@@ -154,7 +154,7 @@ public partial class DocumentFormatChecker
             MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[1].Font).Size.ToString());
             errors += MaintenanceRunner.GetCheckMessage(1579, true, false, -1);
           }
-          if (StateHolder.Mode != StringTable.Decode(17179))
+          if (StateHolder.AccessVersion != StringTable.Decode(17179))
           {
             // Font.Color is a Word BGR value, and 16711680 (0xFF0000) is wdColorBlue. A second
             // colour value is also accepted.
@@ -201,7 +201,7 @@ public partial class DocumentFormatChecker
           // texts count in any mode, and in the mode 17179 branch the condition is true for the
           // first paragraph. In that mode, found is true whenever the document has at least one
           // paragraph.
-          if (paragraphText.ToLower() == StringTable.Decode(1125270).ToLower() && StateHolder.Mode == StringTable.Decode(1986) || paragraphText.ToLower() == StringTable.Decode(1125526).ToLower() || paragraphText.ToLower() == StringTable.Decode(1125782).ToLower() || StateHolder.Mode == StringTable.Decode(17179))
+          if (paragraphText.ToLower() == StringTable.Decode(1125270).ToLower() && StateHolder.AccessVersion == StringTable.Decode(1986) || paragraphText.ToLower() == StringTable.Decode(1125526).ToLower() || paragraphText.ToLower() == StringTable.Decode(1125782).ToLower() || StateHolder.AccessVersion == StringTable.Decode(17179))
           {
             found = true;
             break;
@@ -210,7 +210,7 @@ public partial class DocumentFormatChecker
         if (found)
         {
           MaintenanceRunner.MarkCheck(1584, true, false);
-          if (StateHolder.Mode != StringTable.Decode(17179))
+          if (StateHolder.AccessVersion != StringTable.Decode(17179))
           {
             // Bold is -1 when set, 0 when clear and wdUndefined when mixed. "!= 0" therefore also
             // passes a partly bold word.
@@ -240,7 +240,7 @@ public partial class DocumentFormatChecker
             else
               errors += MaintenanceRunner.GetCheckMessage(1582, false, false, -1);
           }
-          if (StateHolder.Mode != StringTable.Decode(17179))
+          if (StateHolder.AccessVersion != StringTable.Decode(17179))
           {
             // Words[n] depends on Word's word splitting, where punctuation counts as its own word.
             // Changing the expected text shifts these positions. The paragraph must have at least
@@ -284,7 +284,7 @@ public partial class DocumentFormatChecker
           paragraphText = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Text.ToString(), false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
           // Same precedence as the earlier search. The first two texts require the first mode, the
           // third is accepted in any mode, and the mode 17179 branch matches the first paragraph.
-          if ((paragraphText.ToLower() == StringTable.Decode(1126236).ToLower() || paragraphText.ToLower() == StringTable.Decode(1126530).ToLower()) && StateHolder.Mode == StringTable.Decode(1986) || paragraphText.ToLower() == StringTable.Decode(1126824).ToLower() || StateHolder.Mode == StringTable.Decode(17179))
+          if ((paragraphText.ToLower() == StringTable.Decode(1126236).ToLower() || paragraphText.ToLower() == StringTable.Decode(1126530).ToLower()) && StateHolder.AccessVersion == StringTable.Decode(1986) || paragraphText.ToLower() == StringTable.Decode(1126824).ToLower() || StateHolder.AccessVersion == StringTable.Decode(17179))
           {
             found = true;
             break;
@@ -293,7 +293,7 @@ public partial class DocumentFormatChecker
         if (found)
         {
           MaintenanceRunner.MarkCheck(2500, true, false);
-          if (StateHolder.Mode != StringTable.Decode(17179))
+          if (StateHolder.AccessVersion != StringTable.Decode(17179))
           {
             if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[1].Font).Italic != 0)
             {
@@ -319,11 +319,11 @@ public partial class DocumentFormatChecker
             else
               errors += MaintenanceRunner.GetCheckMessage(1585, false, false, -1);
           }
-          if (StateHolder.Mode != StringTable.Decode(17179))
+          if (StateHolder.AccessVersion != StringTable.Decode(17179))
           {
             // When ChartType is 10001, this check passes regardless of the document. Words[10]
             // counts only in the first mode, while Words[8] counts in every mode except 17179.
-            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[10].Font).SmallCaps != 0 && StateHolder.Mode == StringTable.Decode(1986) || ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[8].Font).SmallCaps != 0 || StateHolder.ChartType == 10001)
+            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[10].Font).SmallCaps != 0 && StateHolder.AccessVersion == StringTable.Decode(1986) || ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[8].Font).SmallCaps != 0 || StateHolder.ChartType == 10001)
             {
               ++score;
               MaintenanceRunner.MarkCheck(1586, true, false);
@@ -335,7 +335,7 @@ public partial class DocumentFormatChecker
           {
             // Paragraph 3 must have at least 57 words. The later checks in this mode reach word
             // 75.
-            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[3].Range.Words[57].Font).SmallCaps != 0 && StateHolder.Mode == StringTable.Decode(17179))
+            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[3].Range.Words[57].Font).SmallCaps != 0 && StateHolder.AccessVersion == StringTable.Decode(17179))
             {
               ++score;
               MaintenanceRunner.MarkCheck(1586, true, false);
@@ -343,11 +343,11 @@ public partial class DocumentFormatChecker
             else
               errors += MaintenanceRunner.GetCheckMessage(1586, false, false, -1);
           }
-          if (StateHolder.Mode != StringTable.Decode(17179))
+          if (StateHolder.AccessVersion != StringTable.Decode(17179))
           {
             // The subscript and superscript checks use adjacent words (27/28 and 28/29). Inserting
             // a word before them shifts both pairs.
-            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[27].Font).Subscript != 0 && StateHolder.Mode == StringTable.Decode(1986) || ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[28].Font).Subscript != 0)
+            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[27].Font).Subscript != 0 && StateHolder.AccessVersion == StringTable.Decode(1986) || ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[28].Font).Subscript != 0)
             {
               ++score;
               MaintenanceRunner.MarkCheck(1587, true, false);
@@ -362,9 +362,9 @@ public partial class DocumentFormatChecker
           }
           else
             errors += MaintenanceRunner.GetCheckMessage(1587, false, false, -1);
-          if (StateHolder.Mode != StringTable.Decode(17179))
+          if (StateHolder.AccessVersion != StringTable.Decode(17179))
           {
-            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[28].Font).Superscript != 0 && StateHolder.Mode == StringTable.Decode(1986) || ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[29].Font).Superscript != 0)
+            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[28].Font).Superscript != 0 && StateHolder.AccessVersion == StringTable.Decode(1986) || ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[29].Font).Superscript != 0)
             {
               ++score;
               MaintenanceRunner.MarkCheck(1588, true, false);
@@ -379,11 +379,11 @@ public partial class DocumentFormatChecker
           }
           else
             errors += MaintenanceRunner.GetCheckMessage(1588, false, false, -1);
-          if (StateHolder.Mode != StringTable.Decode(17179))
+          if (StateHolder.AccessVersion != StringTable.Decode(17179))
           {
             // Single and double underline are checked on consecutive words: 30/31 in the first
             // mode and 18/19 otherwise. Exact enum equality means any other underline style fails.
-            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[30].Font).Underline == WdUnderline.wdUnderlineSingle && StateHolder.Mode == StringTable.Decode(1986) || ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[18].Font).Underline == WdUnderline.wdUnderlineSingle)
+            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[30].Font).Underline == WdUnderline.wdUnderlineSingle && StateHolder.AccessVersion == StringTable.Decode(1986) || ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[18].Font).Underline == WdUnderline.wdUnderlineSingle)
             {
               ++score;
               MaintenanceRunner.MarkCheck(1589, true, false);
@@ -398,11 +398,11 @@ public partial class DocumentFormatChecker
           }
           else
             errors += MaintenanceRunner.GetCheckMessage(1589, false, false, -1);
-          if (StateHolder.Mode != StringTable.Decode(17179))
+          if (StateHolder.AccessVersion != StringTable.Decode(17179))
           {
             // As with small caps, ChartType 10001 passes the double-underline check
             // unconditionally.
-            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[31].Font).Underline == WdUnderline.wdUnderlineDouble && StateHolder.Mode == StringTable.Decode(1986) || ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[19].Font).Underline == WdUnderline.wdUnderlineDouble || StateHolder.ChartType == 10001)
+            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[31].Font).Underline == WdUnderline.wdUnderlineDouble && StateHolder.AccessVersion == StringTable.Decode(1986) || ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[19].Font).Underline == WdUnderline.wdUnderlineDouble || StateHolder.ChartType == 10001)
             {
               ++score;
               MaintenanceRunner.MarkCheck(1590, true, false);

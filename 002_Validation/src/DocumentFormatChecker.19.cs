@@ -16,12 +16,12 @@ namespace Validation
             int score = 0;
             string sourceName;
             string resultName;
-            if (StateHolder.Mode == StringTable.Decode(0x7c2))
+            if (StateHolder.AccessVersion == StringTable.Decode(0x7c2))
             {
                 sourceName = StringTable.Decode(0x3f973);
                 resultName = StringTable.Decode(0x8e3c);
             }
-            else if (StateHolder.Mode == StringTable.Decode(0x431b))
+            else if (StateHolder.AccessVersion == StringTable.Decode(0x431b))
             {
                 sourceName = StringTable.Decode(0x168883);
                 resultName = StringTable.Decode(0x8e5f);
@@ -189,11 +189,11 @@ namespace Validation
             string failures = "";
             int score = 0;
             string sourceName;
-            if (StateHolder.Mode == StringTable.Decode(0x7c2))
+            if (StateHolder.AccessVersion == StringTable.Decode(0x7c2))
             {
                 sourceName = StringTable.Decode(0x3f973);
             }
-            else if (StateHolder.Mode == StringTable.Decode(0x431b))
+            else if (StateHolder.AccessVersion == StringTable.Decode(0x431b))
             {
                 sourceName = StringTable.Decode(0x168883);
             }
@@ -215,7 +215,7 @@ namespace Validation
                 // Each accepted header text applies only to its own Mode, except the 0x174f49
                 // text, which is accepted in any Mode. The repeated terms do not change the
                 // result.
-                if (((fieldText.ToLower() == StringTable.Decode(0x174f0a).ToLower()) && (StateHolder.Mode == StringTable.Decode(0x7c2))) || (((fieldText.ToLower() == StringTable.Decode(0x174f0a).ToLower()) && (StateHolder.Mode == StringTable.Decode(0x7c2))) || ((((fieldText.ToLower() == StringTable.Decode(0x174f49).ToLower()) || ((fieldText.ToLower() == StringTable.Decode(0x174f49).ToLower()) || ((fieldText.ToLower() == StringTable.Decode(0x10be03).ToLower()) && (StateHolder.Mode == StringTable.Decode(0x431b)))))))))
+                if (((fieldText.ToLower() == StringTable.Decode(0x174f0a).ToLower()) && (StateHolder.AccessVersion == StringTable.Decode(0x7c2))) || (((fieldText.ToLower() == StringTable.Decode(0x174f0a).ToLower()) && (StateHolder.AccessVersion == StringTable.Decode(0x7c2))) || ((((fieldText.ToLower() == StringTable.Decode(0x174f49).ToLower()) || ((fieldText.ToLower() == StringTable.Decode(0x174f49).ToLower()) || ((fieldText.ToLower() == StringTable.Decode(0x10be03).ToLower()) && (StateHolder.AccessVersion == StringTable.Decode(0x431b)))))))))
                 {
                     score++;
                     MaintenanceRunner.SetCheckResult(0x6a6, true, false);
@@ -242,7 +242,7 @@ namespace Validation
                         // Several of these patterns are accepted in any Mode. Because this branch
                         // is entered only when ChartType is not 0x2711, the trailing ChartType
                         // term never decides the result here.
-                        if (((fieldText.Contains(StringTable.Decode(0x174f98)) && (StateHolder.Mode == StringTable.Decode(0x7c2))) || ((fieldText.Contains(StringTable.Decode(0x174fb9)) || (fieldText.Contains(StringTable.Decode(0x174fde)) || ((fieldText.Contains(StringTable.Decode(0x175001)) && (StateHolder.Mode == StringTable.Decode(0x431b))) || (StateHolder.ChartType == 0x2711)))))))
+                        if (((fieldText.Contains(StringTable.Decode(0x174f98)) && (StateHolder.AccessVersion == StringTable.Decode(0x7c2))) || ((fieldText.Contains(StringTable.Decode(0x174fb9)) || (fieldText.Contains(StringTable.Decode(0x174fde)) || ((fieldText.Contains(StringTable.Decode(0x175001)) && (StateHolder.AccessVersion == StringTable.Decode(0x431b))) || (StateHolder.ChartType == 0x2711)))))))
                         {
                             score++;
                             MaintenanceRunner.SetCheckResult(0x6a7, true, false);

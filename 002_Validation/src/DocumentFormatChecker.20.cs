@@ -19,12 +19,12 @@ namespace Validation
             num = 0;
             string text2 = "";
             string text3 = "";
-            if (StateHolder.Mode == StringTable.Decode(1986))
+            if (StateHolder.AccessVersion == StringTable.Decode(1986))
             {
                 text2 = StringTable.Decode(260467);
                 text3 = StringTable.Decode(36412);
             }
-            else if (StateHolder.Mode == StringTable.Decode(17179))
+            else if (StateHolder.AccessVersion == StringTable.Decode(17179))
             {
                 text2 = StringTable.Decode(1476739);
                 text3 = StringTable.Decode(36447);
@@ -103,7 +103,7 @@ namespace Validation
                     // expected label for the current mode. In one mode the text goes through
                     // CleanText. The other branches use Trim, and one of them accepts only simple
                     // numbering.
-                    if ((((_Document)MissingArgs.Document).Lists[1].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering || ((_Document)MissingArgs.Document).Lists[1].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering) && (MaintenanceRunner.CleanText(((_Document)MissingArgs.Document).Lists[1].Range.ListParagraphs[1].Range.Text.ToString(), false).ToLower() == StringTable.Decode(1527844).ToLower() && StateHolder.Mode == StringTable.Decode(1986)) || ((((_Document)MissingArgs.Document).Lists[1].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering || ((_Document)MissingArgs.Document).Lists[1].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering) && ((_Document)MissingArgs.Document).Lists[1].Range.ListParagraphs[1].Range.Text.ToString().Trim().ToLower() == StringTable.Decode(1527855).ToLower() || ((_Document)MissingArgs.Document).Lists[1].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering && (((_Document)MissingArgs.Document).Lists[1].Range.ListParagraphs[1].Range.Text.ToString().Trim().ToLower() == StringTable.Decode(1527855).ToLower() && StateHolder.Mode == StringTable.Decode(17179))))
+                    if ((((_Document)MissingArgs.Document).Lists[1].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering || ((_Document)MissingArgs.Document).Lists[1].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering) && (MaintenanceRunner.CleanText(((_Document)MissingArgs.Document).Lists[1].Range.ListParagraphs[1].Range.Text.ToString(), false).ToLower() == StringTable.Decode(1527844).ToLower() && StateHolder.AccessVersion == StringTable.Decode(1986)) || ((((_Document)MissingArgs.Document).Lists[1].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering || ((_Document)MissingArgs.Document).Lists[1].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering) && ((_Document)MissingArgs.Document).Lists[1].Range.ListParagraphs[1].Range.Text.ToString().Trim().ToLower() == StringTable.Decode(1527855).ToLower() || ((_Document)MissingArgs.Document).Lists[1].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering && (((_Document)MissingArgs.Document).Lists[1].Range.ListParagraphs[1].Range.Text.ToString().Trim().ToLower() == StringTable.Decode(1527855).ToLower() && StateHolder.AccessVersion == StringTable.Decode(17179))))
                     {
                         ++num;
                         MaintenanceRunner.MarkCheck(1713, true, false);

@@ -338,12 +338,12 @@ namespace Validation{
 
             // The expected file depends on the mode; any mode other than the first two uses the
             // third copy.
-            if (StateHolder.Mode == "eusolives")
+            if (StateHolder.AccessVersion == "eusolives")
             {
                 documentPath =
                     StateHolder.BasePath2 + "other_copy_1.docx";
             }
-            else if (StateHolder.Mode == "Ruth")
+            else if (StateHolder.AccessVersion == "Ruth")
             {
                 documentPath =
                     StateHolder.BasePath2 + "other_copy_2.docx";

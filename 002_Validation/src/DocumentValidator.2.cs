@@ -227,7 +227,7 @@ namespace Validation
             // When no check added a message in this mode, the Office sessions are closed and the
             // full maximum for the entry is submitted in place of the counted points. The return
             // is 0 if the submission fails.
-            if (StateHolder.Kind == (StringTable.Decode(175247)) || StateHolder.IsBatch)
+            if (StateHolder.Kind2 == (StringTable.Decode(175247)) || StateHolder.IsBatch)
             {
                 if (Messages == "")
                 {

@@ -9,7 +9,7 @@ namespace Validation
 	{
 		/// <summary>
 		/// Grades one task by reading a property of one Access form and checking it against two
-		/// accepted answers. The form and the answers depend on StateHolder.Mode. Returns 1 only
+		/// accepted answers. The form and the answers depend on StateHolder.AccessVersion. Returns 1 only
 		/// when a session exists in DynamicCallSites3.Application2 and ResultReporter.Report
 		/// returns true. Otherwise it returns 0, whatever the score was.
 		/// </summary>
@@ -25,7 +25,7 @@ namespace Validation
 			{
 				// The Mode branches exclude each other. If no branch matches, num stays 0 but the
 				// zero score is still reported below.
-				if (StateHolder.Mode == StringTable.Decode(36425))
+				if (StateHolder.AccessVersion == StringTable.Decode(36425))
 				{
 					// Only when ChartType is 10000 does the method open the form itself, in normal
 					// view with property-settings data mode. Otherwise it relies on the form
@@ -180,7 +180,7 @@ namespace Validation
 						}
 					}
 				}
-				else if (StateHolder.Mode == StringTable.Decode(17179))
+				else if (StateHolder.AccessVersion == StringTable.Decode(17179))
 				{
 					if (StateHolder.ChartType == 10000)
 					{
@@ -311,7 +311,7 @@ namespace Validation
 						}
 					}
 				}
-				else if (StateHolder.Mode == StringTable.Decode(1986))
+				else if (StateHolder.AccessVersion == StringTable.Decode(1986))
 				{
 					if (StateHolder.ChartType == 10000)
 					{

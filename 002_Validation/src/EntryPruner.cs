@@ -204,7 +204,7 @@ namespace Validation
 
 			// This kind forces a fresh editor: the process is ended and the COM reference is
 			// dropped before PrepareHost runs.
-			if (StateHolder.Kind == StringTable.Decode(1143788))
+			if (StateHolder.Kind2 == StringTable.Decode(1143788))
 			{
 				MaintenanceRunner.KillProcess(StringTable.Decode(1143658));
 				PhotoshopApp = null;

@@ -28,7 +28,7 @@ namespace Validation
             ProcessHelper.Initialize();
             if (Difficulty.Current2 == Difficulty.HostModeKind.Waiting && !DynamicBinder.Entries[entryIndex].IsReady)
             {
-                MaintenanceRunner.Write2(StateHolder.Messages[101], false, -1);
+                MaintenanceRunner.Write2(StateHolder.Texts[101], false, -1);
                 // This loop has no timeout: it polls every 50 ms until the entry reports ready.
                 while (!DynamicBinder.Entries[entryIndex].IsReady)
                 {
@@ -39,7 +39,7 @@ namespace Validation
             }
             // The target always ends with a separator, so file names are appended directly, for
             // example root\mode\name.
-            string targetDir = StateHolder.LocalRootPath + Path.DirectorySeparatorChar + StateHolder.Mode + Path.DirectorySeparatorChar;
+            string targetDir = StateHolder.LocalRootPath + Path.DirectorySeparatorChar + StateHolder.AccessVersion + Path.DirectorySeparatorChar;
             if (!Directory.Exists(targetDir))
             {
                 try
@@ -53,7 +53,7 @@ namespace Validation
                     AppWindows.Document2.NextButton.IsEnabled = true;
                     AppWindows.Document2.BackButton.IsEnabled = true;
                     AppWindows.Document2.UpdateLayout();
-                    MessageBoxResult result = MessageBox.Show(StateHolder.Messages[102] + " " + targetDir, StateHolder.Messages[103], MessageBoxButton.OK, MessageBoxImage.Warning);
+                    MessageBoxResult result = MessageBox.Show(StateHolder.Texts[102] + " " + targetDir, StateHolder.Texts[103], MessageBoxButton.OK, MessageBoxImage.Warning);
                     return;
                 }
             }
@@ -96,15 +96,15 @@ namespace Validation
                     string tempDir = files[fileIndex].Split(new char[] { Path.DirectorySeparatorChar })[0].ToLower();
                     string pp = tempDir + Path.DirectorySeparatorChar + files[fileIndex];
                     using (ArchiveReader reader = new ArchiveReader(
-                        StateHolder.ArchiveRootPath + Path.DirectorySeparatorChar + tempDir + StringTable.Decode(16487) + StateHolder.Mode + StringTable.Decode(315961),
-                        StateHolder.ArchiveRootPath + Path.DirectorySeparatorChar + tempDir + StringTable.Decode(16487) + StateHolder.Mode + StringTable.Decode(315968)))
+                        StateHolder.ArchiveRootPath + Path.DirectorySeparatorChar + tempDir + StringTable.Decode(16487) + StateHolder.AccessVersion + StringTable.Decode(315961),
+                        StateHolder.ArchiveRootPath + Path.DirectorySeparatorChar + tempDir + StringTable.Decode(16487) + StateHolder.AccessVersion + StringTable.Decode(315968)))
                     {
                         Guid g = Guid.Empty;
                         // A missing entry is reported and skipped, so it never reaches
                         // controlFiles.
                         if (!reader.TryFindEntry(pp, ref g))
                         {
-                            MessageBoxResult resultx4u = MessageBox.Show(StateHolder.Messages[186] + files[fileIndex], StateHolder.Messages[105], MessageBoxButton.OK, MessageBoxImage.Warning);
+                            MessageBoxResult resultx4u = MessageBox.Show(StateHolder.Texts[186] + files[fileIndex], StateHolder.Texts[105], MessageBoxButton.OK, MessageBoxImage.Warning);
                             continue;
                         }
                         string fileName = Path.GetFileName(files[fileIndex]);
@@ -154,7 +154,7 @@ namespace Validation
                         {
                             if (!reader.ExtractEntry(pp, g, targetPath))
                             {
-                                MessageBoxResult resultx4u = MessageBox.Show(StateHolder.Messages[104] + files[fileIndex], StateHolder.Messages[105], MessageBoxButton.OK, MessageBoxImage.Warning);
+                                MessageBoxResult resultx4u = MessageBox.Show(StateHolder.Texts[104] + files[fileIndex], StateHolder.Texts[105], MessageBoxButton.OK, MessageBoxImage.Warning);
                             }
                         }
                         // The target path is listed even when extraction failed or was skipped
@@ -199,7 +199,7 @@ namespace Validation
                     // Topmost is turned off so the notice can appear above the started program,
                     // and it is restored afterwards.
                     AppWindows.Document2.Topmost = false;
-                    System.Windows.MessageBoxResult result = System.Windows.MessageBox.Show(AppWindows.Document2, StateHolder.Messages[964], StateHolder.Messages[1], System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Information);
+                    System.Windows.MessageBoxResult result = System.Windows.MessageBox.Show(AppWindows.Document2, StateHolder.Texts[964], StateHolder.Texts[1], System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Information);
                     AppWindows.Document2.Topmost = sx;
                     return;
                 }
@@ -223,7 +223,7 @@ namespace Validation
 
                         PathEncoder encoder = new PathEncoder(null);
 
-                        string relativePath = args[2].Replace(StringTable.Decode(316016), "") + "\\" + args[1] + "\\" + args[0] + "\\" + StateHolder.Mode;
+                        string relativePath = args[2].Replace(StringTable.Decode(316016), "") + "\\" + args[1] + "\\" + args[0] + "\\" + StateHolder.AccessVersion;
                         string encodedPath = encoder.Encode(relativePath);
 
                         Process p = System.Diagnostics.Process.Start(new System.Uri(MaintenanceRunner.BuildUrl(StringTable.Decode(1322413) + Uri.EscapeUriString(encodedPath))).ToString());

@@ -18,7 +18,7 @@ namespace Validation
 		{
 			this.InitializeComponent();
 			this.SelectedName = "";
-			this.TitleText.Text = StateHolder.Messages[1086];
+			this.TitleText.Text = StateHolder.Texts[1086];
 			this.products = productList;
 			this.OptionsPanel.Children.Clear();
 			using (List<StateHolder.PRODUCT>.Enumerator enumerator = this.products.GetEnumerator())

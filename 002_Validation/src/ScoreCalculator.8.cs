@@ -41,7 +41,7 @@ namespace Validation
 					// Spaces are removed before every comparison, so a cell's text matches however
 					// the candidate spaced it. Comparisons below also lower-case both sides.
 					text = MaintenanceRunner.Replace(MaintenanceRunner.ToText(cell.Content, false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
-					if (StateHolder.Mode == StringTable.Decode(1986) || StateHolder.Mode == StringTable.Decode(36425))
+					if (StateHolder.AccessVersion == StringTable.Decode(1986) || StateHolder.AccessVersion == StringTable.Decode(36425))
 					{
 						if (text.ToLower() == StringTable.Decode(1125201).ToLower())
 						{
@@ -56,7 +56,7 @@ namespace Validation
 								errors += MaintenanceRunner.GetMessage(4048, false, false, -1);
 							}
 						}
-						if (text.ToLower() == StringTable.Decode(1127267).ToLower() && StateHolder.Mode == StringTable.Decode(1986) || text.ToLower() == StringTable.Decode(1127348).ToLower() && StateHolder.Mode == StringTable.Decode(36425))
+						if (text.ToLower() == StringTable.Decode(1127267).ToLower() && StateHolder.AccessVersion == StringTable.Decode(1986) || text.ToLower() == StringTable.Decode(1127348).ToLower() && StateHolder.AccessVersion == StringTable.Decode(36425))
 						{
 							MaintenanceRunner.MarkCheck(4051, true, false);
 							if (cell.Format.Kind == 1)
@@ -69,7 +69,7 @@ namespace Validation
 								errors += MaintenanceRunner.GetMessage(4050, false, false, -1);
 							}
 						}
-						if (text.ToLower() == StringTable.Decode(1127421).ToLower() && StateHolder.Mode == StringTable.Decode(1986) || text.ToLower() == StringTable.Decode(1127969).ToLower() && StateHolder.Mode == StringTable.Decode(36425))
+						if (text.ToLower() == StringTable.Decode(1127421).ToLower() && StateHolder.AccessVersion == StringTable.Decode(1986) || text.ToLower() == StringTable.Decode(1127969).ToLower() && StateHolder.AccessVersion == StringTable.Decode(36425))
 						{
 							// This check marks the same ids as the one above, and on failure
 							// appends both messages, unlike the earlier check, which appends one.
@@ -98,7 +98,7 @@ namespace Validation
 								errors += MaintenanceRunner.GetMessage(4052, false, false, -1);
 							}
 						}
-						if (text.ToLower() == StringTable.Decode(1128546).ToLower() && StateHolder.Mode == StringTable.Decode(1986) || text.ToLower() == StringTable.Decode(1128920).ToLower() && StateHolder.Mode == StringTable.Decode(36425))
+						if (text.ToLower() == StringTable.Decode(1128546).ToLower() && StateHolder.AccessVersion == StringTable.Decode(1986) || text.ToLower() == StringTable.Decode(1128920).ToLower() && StateHolder.AccessVersion == StringTable.Decode(36425))
 						{
 							MaintenanceRunner.MarkCheck(4055, true, false);
 							// The size threshold depends on mode: 1000 here, 1400 in the other
@@ -114,13 +114,13 @@ namespace Validation
 							}
 						}
 						// Some checks award a point for matching text alone, with no format test.
-						if (text.ToLower() == StringTable.Decode(1129176).ToLower() && StateHolder.Mode == StringTable.Decode(1986) || text.ToLower() == StringTable.Decode(1129261).ToLower() && StateHolder.Mode == StringTable.Decode(36425))
+						if (text.ToLower() == StringTable.Decode(1129176).ToLower() && StateHolder.AccessVersion == StringTable.Decode(1986) || text.ToLower() == StringTable.Decode(1129261).ToLower() && StateHolder.AccessVersion == StringTable.Decode(36425))
 						{
 							score++;
 							MaintenanceRunner.MarkCheck(4056, true, false);
 						}
 					}
-					else if (StateHolder.Mode == StringTable.Decode(17179))
+					else if (StateHolder.AccessVersion == StringTable.Decode(17179))
 					{
 						if (text.ToLower() == StringTable.Decode(1129344).ToLower())
 						{
@@ -185,27 +185,27 @@ namespace Validation
 					}
 					// These checks apply in every mode, each mode having its own expected text;
 					// they run after the mode-specific checks on the same row.
-					if (text.ToLower() == StringTable.Decode(1130152).ToLower() && StateHolder.Mode == StringTable.Decode(1986) || (text.ToLower() == StringTable.Decode(1130203).ToLower() && StateHolder.Mode == StringTable.Decode(36425) || text.ToLower() == StringTable.Decode(1130244).ToLower() && StateHolder.Mode == StringTable.Decode(17179)))
+					if (text.ToLower() == StringTable.Decode(1130152).ToLower() && StateHolder.AccessVersion == StringTable.Decode(1986) || (text.ToLower() == StringTable.Decode(1130203).ToLower() && StateHolder.AccessVersion == StringTable.Decode(36425) || text.ToLower() == StringTable.Decode(1130244).ToLower() && StateHolder.AccessVersion == StringTable.Decode(17179)))
 					{
 						score++;
 						MaintenanceRunner.MarkCheck(4057, true, false);
 					}
-					if (text.ToLower() == StringTable.Decode(1130275).ToLower() && StateHolder.Mode == StringTable.Decode(1986) || (text.ToLower() == StringTable.Decode(1130324).ToLower() && StateHolder.Mode == StringTable.Decode(36425) || text.ToLower() == StringTable.Decode(1130363).ToLower() && StateHolder.Mode == StringTable.Decode(17179)))
+					if (text.ToLower() == StringTable.Decode(1130275).ToLower() && StateHolder.AccessVersion == StringTable.Decode(1986) || (text.ToLower() == StringTable.Decode(1130324).ToLower() && StateHolder.AccessVersion == StringTable.Decode(36425) || text.ToLower() == StringTable.Decode(1130363).ToLower() && StateHolder.AccessVersion == StringTable.Decode(17179)))
 					{
 						score++;
 						MaintenanceRunner.MarkCheck(4058, true, false);
 					}
-					if (text.ToLower() == StringTable.Decode(1130422).ToLower() && StateHolder.Mode == StringTable.Decode(1986) || (text.ToLower() == StringTable.Decode(1130517).ToLower() && StateHolder.Mode == StringTable.Decode(36425) || text.ToLower() == StringTable.Decode(1130606).ToLower() && StateHolder.Mode == StringTable.Decode(17179)))
+					if (text.ToLower() == StringTable.Decode(1130422).ToLower() && StateHolder.AccessVersion == StringTable.Decode(1986) || (text.ToLower() == StringTable.Decode(1130517).ToLower() && StateHolder.AccessVersion == StringTable.Decode(36425) || text.ToLower() == StringTable.Decode(1130606).ToLower() && StateHolder.AccessVersion == StringTable.Decode(17179)))
 					{
 						score++;
 						MaintenanceRunner.MarkCheck(4059, true, false);
 					}
-					if (text.ToLower() == StringTable.Decode(1130661).ToLower() && StateHolder.Mode == StringTable.Decode(1986) || (text.ToLower() == StringTable.Decode(1130710).ToLower() && StateHolder.Mode == StringTable.Decode(36425) || text.ToLower() == StringTable.Decode(1130761).ToLower() && StateHolder.Mode == StringTable.Decode(17179)))
+					if (text.ToLower() == StringTable.Decode(1130661).ToLower() && StateHolder.AccessVersion == StringTable.Decode(1986) || (text.ToLower() == StringTable.Decode(1130710).ToLower() && StateHolder.AccessVersion == StringTable.Decode(36425) || text.ToLower() == StringTable.Decode(1130761).ToLower() && StateHolder.AccessVersion == StringTable.Decode(17179)))
 					{
 						score++;
 						MaintenanceRunner.MarkCheck(4060, true, false);
 					}
-					if (text.ToLower() == StringTable.Decode(1130812).ToLower() && StateHolder.Mode == StringTable.Decode(1986) || (text.ToLower() == StringTable.Decode(1131254).ToLower() && StateHolder.Mode == StringTable.Decode(36425) || text.ToLower() == StringTable.Decode(1131640).ToLower() && StateHolder.Mode == StringTable.Decode(17179)))
+					if (text.ToLower() == StringTable.Decode(1130812).ToLower() && StateHolder.AccessVersion == StringTable.Decode(1986) || (text.ToLower() == StringTable.Decode(1131254).ToLower() && StateHolder.AccessVersion == StringTable.Decode(36425) || text.ToLower() == StringTable.Decode(1131640).ToLower() && StateHolder.AccessVersion == StringTable.Decode(17179)))
 					{
 						MaintenanceRunner.MarkCheck(4062, true, false);
 						if (cell.Format.Kind == 2)

@@ -1001,7 +1001,7 @@ namespace Validation
             // In this mode, or in batch runs, a result with no failure text that was not cancelled
             // earns the maximum score for the task. If the submission fails, 0 is returned
             // instead.
-            if (StateHolder.Mode == StringTable.Decode(175247) || StateHolder.IsBatch)
+            if (StateHolder.AccessVersion == StringTable.Decode(175247) || StateHolder.IsBatch)
             {
                 if (v == "" && SlideColorizer.State.Cancelled == false)
                 {

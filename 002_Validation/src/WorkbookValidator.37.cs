@@ -19,7 +19,7 @@ namespace Validation
             Microsoft.Office.Interop.Excel.Worksheet Лист;
             bool Флаг = false; //Доп переменная для переключений между ветками, чтобы не писать общий return в функции
             Microsoft.Office.Interop.Excel.Range Ячейка = null;
-            // Keyed by StateHolder.Mode. Per mode: [0] workbook file suffix, [1] spelling language
+            // Keyed by StateHolder.AccessVersion. Per mode: [0] workbook file suffix, [1] spelling language
             // id, [2] expected comment ending, [3] list range prefix, [4] label alternative text,
             // [5] dialog window title. An unknown mode throws KeyNotFoundException at line 31,
             // before any check runs.
@@ -28,7 +28,7 @@ namespace Validation
             Настройки.Add(StringTable.Decode(36425), new object[] { StringTable.Decode(367823), 3081, StringTable.Decode(377232), StringTable.Decode(371783), StringTable.Decode(323630), StringTable.Decode(377241) });
             Настройки.Add(StringTable.Decode(17179), new object[] { StringTable.Decode(367775), 3081, StringTable.Decode(377314), StringTable.Decode(373399), StringTable.Decode(323641), StringTable.Decode(377323) });
 
-            Версия_Excel = Настройки[StateHolder.Mode][0].ToString();
+            Версия_Excel = Настройки[StateHolder.AccessVersion][0].ToString();
 
             string Выходная_папка = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
             Выходная_папка += StringTable.Decode(339851);
@@ -72,7 +72,7 @@ namespace Validation
             {
                 // The language passes only when it equals the id for this mode. The original
                 // language is restored whether or not it passes, and a COM failure skips both.
-                if (ExcelHost.ExcelApplication.SpellingOptions.DictLang == (int)Настройки[StateHolder.Mode][1])
+                if (ExcelHost.ExcelApplication.SpellingOptions.DictLang == (int)Настройки[StateHolder.AccessVersion][1])
                 {
                     
                         Замечаний += 1;
@@ -200,7 +200,7 @@ namespace Validation
                 {
                     // The comment text is lower-cased and trimmed before the ending test, so the
                     // mode's expected ending must itself be lower case.
-                    if (Ячейка.Comment.Text(Type.Missing, Type.Missing, Type.Missing).ToLower().Trim().EndsWith(Настройки[StateHolder.Mode][2].ToString()))
+                    if (Ячейка.Comment.Text(Type.Missing, Type.Missing, Type.Missing).ToLower().Trim().EndsWith(Настройки[StateHolder.AccessVersion][2].ToString()))
                     {
                         
                         Замечаний += 1;
@@ -257,7 +257,7 @@ namespace Validation
                             // from both sides of the test.
                             if (((Microsoft.Office.Interop.Excel.Shape)aShapes).ControlFormat.LinkedCell.Replace(StringTable.Decode(92920), "") == StringTable.Decode(377409))
                             {
-                                if (((Microsoft.Office.Interop.Excel.Shape)aShapes).ControlFormat.ListFillRange.Replace(StringTable.Decode(92920), "") == Настройки[StateHolder.Mode][3].ToString() + StringTable.Decode(377414))
+                                if (((Microsoft.Office.Interop.Excel.Shape)aShapes).ControlFormat.ListFillRange.Replace(StringTable.Decode(92920), "") == Настройки[StateHolder.AccessVersion][3].ToString() + StringTable.Decode(377414))
                                 {
                                     Замечаний += 1;
                                     Checks.Findings.Record(taskIndex, 9, true);
@@ -301,7 +301,7 @@ namespace Validation
                             // text, compared in lower case.
                             if (((Microsoft.Office.Interop.Excel.Shape)aShapes).TextFrame2.HasText == Microsoft.Office.Core.MsoTriState.msoFalse)
                             {
-                                if (((Microsoft.Office.Interop.Excel.Shape)aShapes).AlternativeText.ToLower() == Настройки[StateHolder.Mode][4].ToString())
+                                if (((Microsoft.Office.Interop.Excel.Shape)aShapes).AlternativeText.ToLower() == Настройки[StateHolder.AccessVersion][4].ToString())
                                 {
                                     Замечаний += 1;
                                     Checks.Findings.Record(taskIndex, 12, true);
@@ -607,7 +607,7 @@ namespace Validation
                 // The dialog is searched by the mode's title first, then by two fallbacks. A
                 // handle greater than 0 passes item 25, and message 16 (WM_CLOSE) is then sent to
                 // close the dialog.
-                i = NativeDialogs.FindWindow(null, Настройки[StateHolder.Mode][5].ToString());
+                i = NativeDialogs.FindWindow(null, Настройки[StateHolder.AccessVersion][5].ToString());
 
                 if (i == 0)
                 {

@@ -37,11 +37,11 @@ namespace Validation
             string text3 = "";
             // text3 selects the variant file for the current mode. For any other mode it stays
             // empty.
-            if (StateHolder.Mode == StringTable.Decode(1986))
+            if (StateHolder.AccessVersion == StringTable.Decode(1986))
             {
                 text3 = StringTable.Decode(36412);
             }
-            else if (StateHolder.Mode == StringTable.Decode(36425))
+            else if (StateHolder.AccessVersion == StringTable.Decode(36425))
             {
                 text3 = StringTable.Decode(36430);
             }
@@ -92,7 +92,7 @@ namespace Validation
                     ExcelHost.
                         ActiveWorkbook.Sheets[1];
                 num = 0;
-                if (StateHolder.Mode == StringTable.Decode(1986))
+                if (StateHolder.AccessVersion == StringTable.Decode(1986))
                 {
                     // If any header cell is missing or differs, the loop never runs and num stays
                     // 0, so check 547 fails.
@@ -132,7 +132,7 @@ namespace Validation
                         }
                     }
                 }
-                else if (StateHolder.Mode ==
+                else if (StateHolder.AccessVersion ==
                          StringTable.Decode(36425))
                 {
                     if (((Range)worksheet.Cells[2, 1]).Value != null &&

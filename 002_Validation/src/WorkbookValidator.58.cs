@@ -16,7 +16,7 @@ namespace Validation
 			Microsoft.Office.Interop.Excel.Worksheet worksheet;
 			string fileName = "";
 			string sheetName = "";
-			bool isFirstMode = StateHolder.Mode == StringTable.Decode(1986);
+			bool isFirstMode = StateHolder.AccessVersion == StringTable.Decode(1986);
 			if (isFirstMode)
 			{
 				fileName = StringTable.Decode(36412);
@@ -24,7 +24,7 @@ namespace Validation
 			}
 			else
 			{
-				bool isSecondMode = StateHolder.Mode == StringTable.Decode(36425);
+				bool isSecondMode = StateHolder.AccessVersion == StringTable.Decode(36425);
 				if (isSecondMode)
 				{
 					fileName = StringTable.Decode(36430);

@@ -57,7 +57,7 @@ namespace Validation
 			// Cleared so OpenWorkbook fills it fresh through the ref argument; the closed COM
 			// object must not be reused.
 			ExcelHost.ActiveWorkbook = null;
-			if (StateHolder.Mode == StringTable.Decode(1986))
+			if (StateHolder.AccessVersion == StringTable.Decode(1986))
 			{
 				message = StringTable.Decode(36412);
 			}
@@ -71,7 +71,7 @@ namespace Validation
 				score = 0;
 				ProcessTextReader.Content = StringTable.Decode(16172);
 				ProcessTextReader.lastDetail = StringTable.Decode(16172);
-				if (StateHolder.Mode == StringTable.Decode(1986))
+				if (StateHolder.AccessVersion == StringTable.Decode(1986))
 				{
 					message = StringTable.Decode(404727);
 				}
