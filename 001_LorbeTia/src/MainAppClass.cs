@@ -15,7 +15,7 @@ namespace LorbeTia
     [ComImport]
     [TypeLibType(2)]
     [Guid("23FCAF00-47C6-40BD-AA98-E80F9518D9D5")]
-    public class MainAppClass : _MainApp, MainApp, __MainApp_Event, IObjectSafety
+    public partial class MainAppClass : _MainApp, MainApp, __MainApp_Event, IObjectSafety
     {
         [DispId(0x6003001A)]
         [MethodImpl(MethodImplOptions.InternalCall)]
