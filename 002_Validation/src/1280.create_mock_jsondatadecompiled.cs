@@ -41,7 +41,7 @@ namespace Validation {
                 // writes the same value again.
                 if (StateHolder.Suite == Difficulty.PrinterStates.Fallback)
                 {
-                    RegistryHelper.WriteDword(StringTable.Decode(763428), StringTable.Decode(789052), 0, false);
+                    RegistryHelper.WriteValue(StringTable.Decode(763428), StringTable.Decode(789052), 0, false);
                 }
             }
             // Scratch integer reused by several cases for registry reads and time parts. It
@@ -73,9 +73,9 @@ namespace Validation {
                                 // The old value is read and kept in Content as text before it is
                                 // overwritten with 1. Swapping these two lines would lose the
                                 // original value.
-                                d = RegistryHelper.ReadDword(StringTable.Decode(760418), StringTable.Decode(760527), false);
+                                d = RegistryHelper.ReadValue(StringTable.Decode(760418), StringTable.Decode(760527), false);
                                 ProcessTextReader.Content = d.ToString();
-                                RegistryHelper.WriteDword(StringTable.Decode(760418), StringTable.Decode(760527), 1, false);
+                                RegistryHelper.WriteValue(StringTable.Decode(760418), StringTable.Decode(760527), 1, false);
                             }
                             else
                             {
@@ -89,7 +89,7 @@ namespace Validation {
                 // every phase and for every suite.
                 case 7502:
                     RunFallbackStep(0);
-                    RegistryHelper.WriteDword(StringTable.Decode(763428), StringTable.Decode(789052), 0, false);
+                    RegistryHelper.WriteValue(StringTable.Decode(763428), StringTable.Decode(789052), 0, false);
                     FinishStep();
                     break;
                 // Most cases below follow one shape. Prepare opens the task, Evaluate runs the
@@ -192,12 +192,12 @@ namespace Validation {
                                 // The resource is extracted before the command that uses it.
                                 // Reordering these lines would run the command against a missing
                                 // file.
-                                DynamicBinder.ExtractResource(StringTable.Decode(789145), StateHolder.LocalRootPath + StringTable.Decode(789198), false, false, false, false);
+                                DynamicBinder.PrepareFile(StringTable.Decode(789145), StateHolder.LocalRootPath + StringTable.Decode(789198), false, false, false, false);
                                 MaintenanceRunner.RunCommand(StringTable.Decode(761964), StringTable.Decode(761979) + StateHolder.LocalRootPath + StringTable.Decode(789227), true);
                                 // Refresh follows the external command, and the registry entry is
                                 // written only after it.
                                 MemoryCleaner.Refresh();
-                                RegistryHelper.WriteString(StringTable.Decode(761577), StringTable.Decode(315952), StateHolder.DatabasePath + StringTable.Decode(685347), false);
+                                RegistryHelper.WriteValue(StringTable.Decode(761577), StringTable.Decode(315952), StateHolder.DatabasePath + StringTable.Decode(685347), false);
                             }
                             else
                             {
@@ -219,10 +219,10 @@ namespace Validation {
                                     });
                                     MaintenanceRunner.RunCommand(StringTable.Decode(761964), ProcessTextReader.Content, false);
                                     RunPatchStep(0);
-                                    DynamicBinder.ExtractResource(StringTable.Decode(789258), StateHolder.LocalRootPath + StringTable.Decode(789301), false, false, false, false);
+                                    DynamicBinder.PrepareFile(StringTable.Decode(789258), StateHolder.LocalRootPath + StringTable.Decode(789301), false, false, false, false);
                                     MaintenanceRunner.RunCommand(StringTable.Decode(761964), StringTable.Decode(761979) + StateHolder.LocalRootPath + StringTable.Decode(789332), false);
                                     MemoryCleaner.Refresh();
-                                    RegistryHelper.WriteString(StringTable.Decode(762023), StringTable.Decode(315952), StateHolder.DatabasePath + StringTable.Decode(685347), false);
+                                    RegistryHelper.WriteValue(StringTable.Decode(762023), StringTable.Decode(315952), StateHolder.DatabasePath + StringTable.Decode(685347), false);
                                 }
                                 else
                                 {
@@ -230,10 +230,10 @@ namespace Validation {
                                     // command and go straight to the fallback step and their own
                                     // resource.
                                     RunFallbackStep(0);
-                                    DynamicBinder.ExtractResource(StringTable.Decode(789365), StateHolder.LocalRootPath + StringTable.Decode(789398), false, false, false, false);
+                                    DynamicBinder.PrepareFile(StringTable.Decode(789365), StateHolder.LocalRootPath + StringTable.Decode(789398), false, false, false, false);
                                     MaintenanceRunner.RunCommand(StringTable.Decode(761964), StringTable.Decode(761979) + StateHolder.LocalRootPath + StringTable.Decode(789419), false);
                                     MemoryCleaner.Refresh();
-                                    RegistryHelper.WriteString(StringTable.Decode(762266), StringTable.Decode(315952), StateHolder.DatabasePath + StringTable.Decode(685347), false);
+                                    RegistryHelper.WriteValue(StringTable.Decode(762266), StringTable.Decode(315952), StateHolder.DatabasePath + StringTable.Decode(685347), false);
                                 }
                             }
                             FinishStep();
@@ -439,7 +439,7 @@ namespace Validation {
                     MaintenanceRunner.PrepareFolder(StateHolder.DatabasePath + StringTable.Decode(450329));
                     // The resource is extracted in both phases, so Prepare opens the task with the
                     // file already present.
-                    DynamicBinder.ExtractResource(StringTable.Decode(789442), StateHolder.DatabasePath + StringTable.Decode(685783), false, false, false, false);
+                    DynamicBinder.PrepareFile(StringTable.Decode(789442), StateHolder.DatabasePath + StringTable.Decode(685783), false, false, false, false);
                     if (StateHolder.Phase == Difficulty.ExcelKind.Prepare)
                     {
                         SearchLog.OpenTask(0, true, true);
@@ -850,7 +850,7 @@ namespace Validation {
                             // extracted. The file then processed below is always the packaged one,
                             // not a leftover.
                             MaintenanceRunner.RemovePath(StateHolder.DatabasePath + StringTable.Decode(789775), false);
-                            DynamicBinder.ExtractResource(StringTable.Decode(789788), StateHolder.DatabasePath + StringTable.Decode(789817), false, false, false, false);
+                            DynamicBinder.PrepareFile(StringTable.Decode(789788), StateHolder.DatabasePath + StringTable.Decode(789817), false, false, false, false);
                             if (StateHolder.Suite == Difficulty.PrinterStates.Secondary)
                             {
                                 // The process is looked up by the ProcessId set during the step
@@ -1032,8 +1032,8 @@ namespace Validation {
                             FinishStep();
                             // Both resources are extracted before either is processed, in the
                             // fixed order of the 7817 file first and then the 7955 file.
-                            DynamicBinder.ExtractResource(StringTable.Decode(789926), StateHolder.DatabasePath + StringTable.Decode(789955), false, false, false, false);
-                            DynamicBinder.ExtractResource(StringTable.Decode(789788), StateHolder.DatabasePath + StringTable.Decode(789817), false, false, false, false);
+                            DynamicBinder.PrepareFile(StringTable.Decode(789926), StateHolder.DatabasePath + StringTable.Decode(789955), false, false, false, false);
+                            DynamicBinder.PrepareFile(StringTable.Decode(789788), StateHolder.DatabasePath + StringTable.Decode(789817), false, false, false, false);
                             // In these three modes each file waits 500 ms before processing. In
                             // every other mode each waits 5500 ms, so the two files add about 11
                             // seconds in total.
@@ -1113,19 +1113,19 @@ namespace Validation {
                             if (StateHolder.Suite == Difficulty.PrinterStates.Secondary)
                             {
                                 RunPatchStep(0);
-                                RegistryHelper.WriteDword(StringTable.Decode(761855), StringTable.Decode(786752), 0, false);
+                                RegistryHelper.WriteValue(StringTable.Decode(761855), StringTable.Decode(786752), 0, false);
                             }
                             else
                             {
                                 if (StateHolder.Suite == Difficulty.PrinterStates.Primary)
                                 {
                                     RunPatchStep(0);
-                                    RegistryHelper.WriteDword(StringTable.Decode(760319), StringTable.Decode(786752), 0, false);
+                                    RegistryHelper.WriteValue(StringTable.Decode(760319), StringTable.Decode(786752), 0, false);
                                 }
                                 else
                                 {
                                     RunFallbackStep(0);
-                                    RegistryHelper.WriteDword(StringTable.Decode(763428), StringTable.Decode(786752), 0, false);
+                                    RegistryHelper.WriteValue(StringTable.Decode(763428), StringTable.Decode(786752), 0, false);
                                 }
                             }
                             FinishStep();
@@ -1168,19 +1168,19 @@ namespace Validation {
                             if (StateHolder.Suite == Difficulty.PrinterStates.Secondary)
                             {
                                 RunPatchStep(0);
-                                RegistryHelper.WriteDword(StringTable.Decode(787396), StringTable.Decode(787258), 1, false);
+                                RegistryHelper.WriteValue(StringTable.Decode(787396), StringTable.Decode(787258), 1, false);
                             }
                             else
                             {
                                 if (StateHolder.Suite == Difficulty.PrinterStates.Primary)
                                 {
                                     RunPatchStep(0);
-                                    RegistryHelper.WriteDword(StringTable.Decode(787287), StringTable.Decode(787258), 1, false);
+                                    RegistryHelper.WriteValue(StringTable.Decode(787287), StringTable.Decode(787258), 1, false);
                                 }
                                 else
                                 {
                                     RunFallbackStep(0);
-                                    RegistryHelper.WriteDword(StringTable.Decode(787034), StringTable.Decode(787258), 1, false);
+                                    RegistryHelper.WriteValue(StringTable.Decode(787034), StringTable.Decode(787258), 1, false);
                                 }
                             }
                             FinishStep();

@@ -232,7 +232,7 @@ namespace Validation
                 if (Messages == "")
                 {
                     MaintenanceRunner.CloseOfficeSessions();
-                    nuPt = DynamicBinder.Entries[StateHolder.ResultIndex].MaxPoints;
+                    nuPt = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
                     if (ResultReporter.Report(questionId, nuPt, nuPt.ToString() + Messages))
                     {
                         return nuPt;

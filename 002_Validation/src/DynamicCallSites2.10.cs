@@ -388,7 +388,7 @@ namespace Validation
                     // both the count and its text.
                     if (messages == "" && !DynamicCallSites3.ConfigConstants.ResetCountOnFail)
                     {
-                        score = DynamicBinder.Entries[StateHolder.ResultIndex].Points;
+                        score = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
                         matchCount = 6;
                         // If submission fails, the result is 0 even though every check passed.
                         if (ResultReporter.Report(checkId, matchCount, matchCount.ToString()))

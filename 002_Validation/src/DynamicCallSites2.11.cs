@@ -487,7 +487,7 @@ namespace Validation
 				{
 					if ((e == "" && !Validation.DynamicCallSites3.ConfigConstants.ResetCountOnFail))
 					{
-						v = DynamicBinder.Entries[StateHolder.ResultIndex].Points;
+						v = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
 						if (ResultReporter.Report(taskId, v, v.ToString() + e))
 						{
 							return v;

@@ -157,7 +157,7 @@ namespace Validation
                 // returns 0 instead.
                 if (d == "" && !DynamicCallSites3.ConfigConstants.ResetCountOnFail)
                 {
-                    k = DynamicBinder.Entries[StateHolder.ResultIndex].Points;
+                    k = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
                     if (ResultReporter.Report(questionId, k, k.ToString() + d))
                         return k;
                     return 0;

@@ -325,7 +325,7 @@ namespace Validation
                     // this result entry, and 0 is returned if the submit fails.
                     if (errors == "" && DynamicCallSites3.ConfigConstants.ResetCountOnFail == false)
                     {
-                        score = DynamicBinder.Entries[StateHolder.ResultIndex].Points;
+                        score = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
                         if (ResultReporter.Report(taskNumber, score, score.ToString() + errors))
                         {
                             return score;

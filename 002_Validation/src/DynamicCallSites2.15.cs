@@ -420,7 +420,7 @@ namespace Validation
 					// computed score; if submitting them fails, 0 is returned instead.
 					if (report == "" && !Validation.DynamicCallSites3.ConfigConstants.ResetCountOnFail)
 					{
-						score = DynamicBinder.Entries[StateHolder.ResultIndex].Points;
+						score = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
 						if (!ResultReporter.Report(questionId, score, string.Concat(score.ToString(), report)))
 						{
 							return 0;

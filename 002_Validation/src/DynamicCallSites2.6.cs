@@ -112,7 +112,7 @@ namespace Validation
                    )
                 {
                     score = score + 1;
-                    Diagnostics2.FindingRecorder.SetResult(taskIndex, 26, true);
+                    Diagnostics2.FindingRecorder.Record(taskIndex, 26, true);
                 }
             }
             catch
@@ -193,7 +193,7 @@ namespace Validation
                                                                     if (part.Contains(StringTable.Decode(120167)))
                                                                     {
                                                                         score = score + 1;
-                                                                        Diagnostics2.FindingRecorder.SetResult(
+                                                                        Diagnostics2.FindingRecorder.Record(
                                                                             taskIndex, 1, true);
                                                                     }
                                                                 }
@@ -227,7 +227,7 @@ namespace Validation
                                     if (part == StringTable.Decode(120215))
                                     {
                                         score = score + 1;
-                                        Diagnostics2.FindingRecorder.SetResult(taskIndex, 2, true);
+                                        Diagnostics2.FindingRecorder.Record(taskIndex, 2, true);
                                     }
                                 }
                                 catch
@@ -257,7 +257,7 @@ namespace Validation
                                              .Contains(StringTable.Decode(120589)))
                                         {
                                             score = score + 1;
-                                            Diagnostics2.FindingRecorder.SetResult(taskIndex, 3, true);
+                                            Diagnostics2.FindingRecorder.Record(taskIndex, 3, true);
                                         }
                                     }
                                 }
@@ -283,7 +283,7 @@ namespace Validation
                                     if (part.Contains(StringTable.Decode(119852)))
                                     {
                                         score = score + 1;
-                                        Diagnostics2.FindingRecorder.SetResult(taskIndex, 4, true);
+                                        Diagnostics2.FindingRecorder.Record(taskIndex, 4, true);
                                     }
                                 }
 
@@ -304,7 +304,7 @@ namespace Validation
                                     if (part == StringTable.Decode(120717))
                                     {
                                         score = score + 1;
-                                        Diagnostics2.FindingRecorder.SetResult(taskIndex, 5, true);
+                                        Diagnostics2.FindingRecorder.Record(taskIndex, 5, true);
                                     }
                                 }
                                 catch
@@ -339,7 +339,7 @@ namespace Validation
                                                          .Contains(StringTable.Decode(119852)))
                                                     {
                                                         score = score + 1;
-                                                        Diagnostics2.FindingRecorder.SetResult(taskIndex, 6, true);
+                                                        Diagnostics2.FindingRecorder.Record(taskIndex, 6, true);
                                                     }
                                                 }
                                             }
@@ -365,22 +365,22 @@ namespace Validation
                                 if (SqlMatches(StringTable.Decode(121194), query.SQL))
                                 {
                                     score = score + 1;
-                                    Diagnostics2.FindingRecorder.SetResult(taskIndex, 7, true);
+                                    Diagnostics2.FindingRecorder.Record(taskIndex, 7, true);
                                 }
                                 else if (SqlMatches(StringTable.Decode(121194), query.SQL))
                                 {
                                     score = score + 1;
-                                    Diagnostics2.FindingRecorder.SetResult(taskIndex, 7, true);
+                                    Diagnostics2.FindingRecorder.Record(taskIndex, 7, true);
                                 }
                                 else if (SqlMatches(StringTable.Decode(121366), query.SQL))
                                 {
                                     score = score + 1;
-                                    Diagnostics2.FindingRecorder.SetResult(taskIndex, 7, true);
+                                    Diagnostics2.FindingRecorder.Record(taskIndex, 7, true);
                                 }
                                 else if (SqlMatches(StringTable.Decode(121564), query.SQL))
                                 {
                                     score = score + 1;
-                                    Diagnostics2.FindingRecorder.SetResult(taskIndex, 7, true);
+                                    Diagnostics2.FindingRecorder.Record(taskIndex, 7, true);
                                 }
                             }
                             catch
@@ -400,7 +400,7 @@ namespace Validation
                                         System.Type.Missing, System.Type.Missing, System.Type.Missing).RecordCount == 0)
                                 {
                                     score = score + 1;
-                                    Diagnostics2.FindingRecorder.SetResult(taskIndex, 8, true);
+                                    Diagnostics2.FindingRecorder.Record(taskIndex, 8, true);
                                 }
                             }
                             catch
@@ -415,12 +415,12 @@ namespace Validation
                                 if (SqlMatches(StringTable.Decode(121927), query.SQL))
                                 {
                                     score = score + 1;
-                                    Diagnostics2.FindingRecorder.SetResult(taskIndex, 9, true);
+                                    Diagnostics2.FindingRecorder.Record(taskIndex, 9, true);
                                 }
                                 else if (SqlMatches(StringTable.Decode(122229), query.SQL))
                                 {
                                     score = score + 1;
-                                    Diagnostics2.FindingRecorder.SetResult(taskIndex, 9, true);
+                                    Diagnostics2.FindingRecorder.Record(taskIndex, 9, true);
                                 }
                             }
                             catch
@@ -440,7 +440,7 @@ namespace Validation
                                     StringTable.Decode(122642))
                                 {
                                     score = score + 1;
-                                    Diagnostics2.FindingRecorder.SetResult(taskIndex, 10, true);
+                                    Diagnostics2.FindingRecorder.Record(taskIndex, 10, true);
                                 }
                             }
                             catch
@@ -458,7 +458,7 @@ namespace Validation
                                 if (sql.StartsWith(StringTable.Decode(122670)))
                                 {
                                     score = score + 1;
-                                    Diagnostics2.FindingRecorder.SetResult(taskIndex, 11, true);
+                                    Diagnostics2.FindingRecorder.Record(taskIndex, 11, true);
                                 }
 
                                 // A decoded string is removed before the two alternative fragments
@@ -472,7 +472,7 @@ namespace Validation
                                         if (sql.Contains(StringTable.Decode(122946)))
                                         {
                                             score = score + 1;
-                                            Diagnostics2.FindingRecorder.SetResult(taskIndex, 12, true);
+                                            Diagnostics2.FindingRecorder.Record(taskIndex, 12, true);
                                         }
                                     }
                                 }
@@ -487,7 +487,7 @@ namespace Validation
                                         StringTable.Decode(123193))
                                     {
                                         score = score + 1;
-                                        Diagnostics2.FindingRecorder.SetResult(taskIndex, 13, true);
+                                        Diagnostics2.FindingRecorder.Record(taskIndex, 13, true);
                                     }
                                 }
                                 catch
@@ -523,7 +523,7 @@ namespace Validation
                                     if (part.Contains(StringTable.Decode(123488)))
                                     {
                                         score = score + 1;
-                                        Diagnostics2.FindingRecorder.SetResult(taskIndex, 14, true);
+                                        Diagnostics2.FindingRecorder.Record(taskIndex, 14, true);
                                     }
                                 }
 
@@ -546,7 +546,7 @@ namespace Validation
                                              .Contains(StringTable.Decode(123625)))
                                         {
                                             score = score + 1;
-                                            Diagnostics2.FindingRecorder.SetResult(taskIndex, 15, true);
+                                            Diagnostics2.FindingRecorder.Record(taskIndex, 15, true);
                                         }
                                     }
                                 }
@@ -561,7 +561,7 @@ namespace Validation
                                     if (sql.StartsWith(StringTable.Decode(123682)))
                                     {
                                         score = score + 1;
-                                        Diagnostics2.FindingRecorder.SetResult(taskIndex, 16, true);
+                                        Diagnostics2.FindingRecorder.Record(taskIndex, 16, true);
                                     }
                                 }
                                 catch
@@ -579,7 +579,7 @@ namespace Validation
                                          .TableDefs[StringTable.Decode(123709)]).Fields.Count == 9)
                                     {
                                         score = score + 1;
-                                        Diagnostics2.FindingRecorder.SetResult(taskIndex, 17, true);
+                                        Diagnostics2.FindingRecorder.Record(taskIndex, 17, true);
                                     }
                                 }
                                 catch
@@ -602,7 +602,7 @@ namespace Validation
                                      SqlMatches(query.SQL, StringTable.Decode(124851))))
                                 {
                                     score = score + 1;
-                                    Diagnostics2.FindingRecorder.SetResult(taskIndex, 18, true);
+                                    Diagnostics2.FindingRecorder.Record(taskIndex, 18, true);
                                 }
                             }
                             catch
@@ -619,7 +619,7 @@ namespace Validation
                                 if (query.SQL == StringTable.Decode(125452))
                                 {
                                     score = score + 1;
-                                    Diagnostics2.FindingRecorder.SetResult(taskIndex, 19, true);
+                                    Diagnostics2.FindingRecorder.Record(taskIndex, 19, true);
                                 }
                             }
                             catch
@@ -634,7 +634,7 @@ namespace Validation
                                 if (query.SQL == StringTable.Decode(126161))
                                 {
                                     score = score + 1;
-                                    Diagnostics2.FindingRecorder.SetResult(taskIndex, 22, true);
+                                    Diagnostics2.FindingRecorder.Record(taskIndex, 22, true);
                                 }
                             }
                             catch
@@ -687,7 +687,7 @@ namespace Validation
                                                                     if (part.Contains(StringTable.Decode(126970)))
                                                                     {
                                                                         score = score + 1;
-                                                                        Diagnostics2.FindingRecorder.SetResult(
+                                                                        Diagnostics2.FindingRecorder.Record(
                                                                             taskIndex, 1, true);
                                                                     }
                                                                 }
@@ -713,7 +713,7 @@ namespace Validation
                                     if (part == StringTable.Decode(126999))
                                     {
                                         score = score + 1;
-                                        Diagnostics2.FindingRecorder.SetResult(taskIndex, 2, true);
+                                        Diagnostics2.FindingRecorder.Record(taskIndex, 2, true);
                                     }
                                 }
                                 catch
@@ -736,7 +736,7 @@ namespace Validation
                                              .Contains(StringTable.Decode(127292)))
                                         {
                                             score = score + 1;
-                                            Diagnostics2.FindingRecorder.SetResult(taskIndex, 3, true);
+                                            Diagnostics2.FindingRecorder.Record(taskIndex, 3, true);
                                         }
                                     }
                                 }
@@ -760,7 +760,7 @@ namespace Validation
                                     if (part.Contains(StringTable.Decode(126712)))
                                     {
                                         score = score + 1;
-                                        Diagnostics2.FindingRecorder.SetResult(taskIndex, 4, true);
+                                        Diagnostics2.FindingRecorder.Record(taskIndex, 4, true);
                                     }
                                 }
 
@@ -777,7 +777,7 @@ namespace Validation
                                     if (part == StringTable.Decode(127366))
                                     {
                                         score = score + 1;
-                                        Diagnostics2.FindingRecorder.SetResult(taskIndex, 5, true);
+                                        Diagnostics2.FindingRecorder.Record(taskIndex, 5, true);
                                     }
                                 }
                                 catch
@@ -810,7 +810,7 @@ namespace Validation
                                                         .Contains(StringTable.Decode(127765)))
                                                     {
                                                         score = score + 1;
-                                                        Diagnostics2.FindingRecorder.SetResult(taskIndex, 6, true);
+                                                        Diagnostics2.FindingRecorder.Record(taskIndex, 6, true);
                                                     }
                                                 }
                                             }
@@ -833,17 +833,17 @@ namespace Validation
                                 if (SqlMatches(StringTable.Decode(127825), query.SQL))
                                 {
                                     score = score + 1;
-                                    Diagnostics2.FindingRecorder.SetResult(taskIndex, 7, true);
+                                    Diagnostics2.FindingRecorder.Record(taskIndex, 7, true);
                                 }
                                 else if (SqlMatches(StringTable.Decode(127961), query.SQL))
                                 {
                                     score = score + 1;
-                                    Diagnostics2.FindingRecorder.SetResult(taskIndex, 7, true);
+                                    Diagnostics2.FindingRecorder.Record(taskIndex, 7, true);
                                 }
                                 else if (SqlMatches(StringTable.Decode(128115), query.SQL))
                                 {
                                     score = score + 1;
-                                    Diagnostics2.FindingRecorder.SetResult(taskIndex, 7, true);
+                                    Diagnostics2.FindingRecorder.Record(taskIndex, 7, true);
                                 }
                             }
                             catch
@@ -859,7 +859,7 @@ namespace Validation
                                         System.Type.Missing, System.Type.Missing, System.Type.Missing).RecordCount == 0)
                                 {
                                     score = score + 1;
-                                    Diagnostics2.FindingRecorder.SetResult(taskIndex, 8, true);
+                                    Diagnostics2.FindingRecorder.Record(taskIndex, 8, true);
                                 }
                             }
                             catch
@@ -874,12 +874,12 @@ namespace Validation
                                 if (SqlMatches(StringTable.Decode(128438), query.SQL))
                                 {
                                     score = score + 1;
-                                    Diagnostics2.FindingRecorder.SetResult(taskIndex, 9, true);
+                                    Diagnostics2.FindingRecorder.Record(taskIndex, 9, true);
                                 }
                                 else if (SqlMatches(StringTable.Decode(128682), query.SQL))
                                 {
                                     score = score + 1;
-                                    Diagnostics2.FindingRecorder.SetResult(taskIndex, 9, true);
+                                    Diagnostics2.FindingRecorder.Record(taskIndex, 9, true);
                                 }
                             }
                             catch
@@ -896,7 +896,7 @@ namespace Validation
                                     StringTable.Decode(122642))
                                 {
                                     score = score + 1;
-                                    Diagnostics2.FindingRecorder.SetResult(taskIndex, 10, true);
+                                    Diagnostics2.FindingRecorder.Record(taskIndex, 10, true);
                                 }
                             }
                             catch
@@ -912,7 +912,7 @@ namespace Validation
                                 if (sql.StartsWith(StringTable.Decode(129036)))
                                 {
                                     score = score + 1;
-                                    Diagnostics2.FindingRecorder.SetResult(taskIndex, 11, true);
+                                    Diagnostics2.FindingRecorder.Record(taskIndex, 11, true);
                                 }
 
                                 if (sql.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(129079)) ||
@@ -927,7 +927,7 @@ namespace Validation
                                             if (!sql.Contains(StringTable.Decode(129277)))
                                             {
                                                 score = score + 1;
-                                                Diagnostics2.FindingRecorder.SetResult(taskIndex, 12, true);
+                                                Diagnostics2.FindingRecorder.Record(taskIndex, 12, true);
                                             }
                                         }
                                     }
@@ -943,7 +943,7 @@ namespace Validation
                                         StringTable.Decode(129426))
                                     {
                                         score = score + 1;
-                                        Diagnostics2.FindingRecorder.SetResult(taskIndex, 13, true);
+                                        Diagnostics2.FindingRecorder.Record(taskIndex, 13, true);
                                     }
                                 }
                                 catch
@@ -980,7 +980,7 @@ namespace Validation
                                     if (part.Contains(StringTable.Decode(123488)))
                                     {
                                         score = score + 1;
-                                        Diagnostics2.FindingRecorder.SetResult(taskIndex, 14, true);
+                                        Diagnostics2.FindingRecorder.Record(taskIndex, 14, true);
                                     }
                                 }
 
@@ -1001,7 +1001,7 @@ namespace Validation
                                              .Contains(StringTable.Decode(129787)))
                                         {
                                             score = score + 1;
-                                            Diagnostics2.FindingRecorder.SetResult(taskIndex, 15, true);
+                                            Diagnostics2.FindingRecorder.Record(taskIndex, 15, true);
                                         }
                                     }
                                 }
@@ -1014,7 +1014,7 @@ namespace Validation
                                     if (sql.StartsWith(StringTable.Decode(123682)))
                                     {
                                         score = score + 1;
-                                        Diagnostics2.FindingRecorder.SetResult(taskIndex, 16, true);
+                                        Diagnostics2.FindingRecorder.Record(taskIndex, 16, true);
                                     }
                                 }
                                 catch
@@ -1029,7 +1029,7 @@ namespace Validation
                                          .TableDefs[StringTable.Decode(123709)]).Fields.Count == 9)
                                     {
                                         score = score + 1;
-                                        Diagnostics2.FindingRecorder.SetResult(taskIndex, 17, true);
+                                        Diagnostics2.FindingRecorder.Record(taskIndex, 17, true);
                                     }
                                 }
                                 catch
@@ -1052,7 +1052,7 @@ namespace Validation
                                      SqlMatches(query.SQL, StringTable.Decode(130341))))
                                 {
                                     score = score + 1;
-                                    Diagnostics2.FindingRecorder.SetResult(taskIndex, 18, true);
+                                    Diagnostics2.FindingRecorder.Record(taskIndex, 18, true);
                                 }
                             }
                             catch
@@ -1069,12 +1069,12 @@ namespace Validation
                                 if (query.SQL == StringTable.Decode(130820))
                                 {
                                     score = score + 1;
-                                    Diagnostics2.FindingRecorder.SetResult(taskIndex, 19, true);
+                                    Diagnostics2.FindingRecorder.Record(taskIndex, 19, true);
                                 }
                                 else if (SqlMatches(query.SQL, StringTable.Decode(131428)))
                                 {
                                     score = score + 1;
-                                    Diagnostics2.FindingRecorder.SetResult(taskIndex, 19, true);
+                                    Diagnostics2.FindingRecorder.Record(taskIndex, 19, true);
                                 }
                             }
                             catch
@@ -1089,7 +1089,7 @@ namespace Validation
                                 if (query.SQL == StringTable.Decode(132027))
                                 {
                                     score = score + 1;
-                                    Diagnostics2.FindingRecorder.SetResult(taskIndex, 22, true);
+                                    Diagnostics2.FindingRecorder.Record(taskIndex, 22, true);
                                 }
                             }
                             catch
@@ -1115,7 +1115,7 @@ namespace Validation
                 if (counter == 0)
                 {
                     score = score + 1;
-                    Diagnostics2.FindingRecorder.SetResult(taskIndex, 23, true);
+                    Diagnostics2.FindingRecorder.Record(taskIndex, 23, true);
                 }
             }
             catch
@@ -1131,7 +1131,7 @@ namespace Validation
                     PrintJob.HasItem(StringTable.Decode(123722), "", "", "", "", ""))
                 {
                     score = score + 1;
-                    Diagnostics2.FindingRecorder.SetResult(taskIndex, 20, true);
+                    Diagnostics2.FindingRecorder.Record(taskIndex, 20, true);
                     // windowFound records that the learner's print job was found. It stops the
                     // method from sending its own document at the end.
                     windowFound = true;
@@ -1154,7 +1154,7 @@ namespace Validation
                         content.Contains(StringTable.Decode(132556)))
                     {
                         score = score + 1;
-                        Diagnostics2.FindingRecorder.SetResult(taskIndex, 21, true);
+                        Diagnostics2.FindingRecorder.Record(taskIndex, 21, true);
                     }
                 }
             }
@@ -1175,7 +1175,7 @@ namespace Validation
                       StringTable.Decode(132635))))
                 {
                     score = score + 1;
-                    Diagnostics2.FindingRecorder.SetResult(taskIndex, 25, true);
+                    Diagnostics2.FindingRecorder.Record(taskIndex, 25, true);
                 }
             }
             catch
@@ -1226,7 +1226,7 @@ namespace Validation
                                     if (parts[1] == StringTable.Decode(129013))
                                     {
                                         score = score + 1;
-                                        Diagnostics2.FindingRecorder.SetResult(taskIndex, 24, true);
+                                        Diagnostics2.FindingRecorder.Record(taskIndex, 24, true);
                                     }
                                 }
                             }
@@ -1278,7 +1278,7 @@ namespace Validation
                                     (parts[1] == StringTable.Decode(122647)))
                                 {
                                     score = score + 1;
-                                    Diagnostics2.FindingRecorder.SetResult(taskIndex, 24, true);
+                                    Diagnostics2.FindingRecorder.Record(taskIndex, 24, true);
                                 }
                             }
 
@@ -1315,7 +1315,7 @@ namespace Validation
                             .Connect.ToLower().Contains(StringTable.Decode(132813)))
                         {
                             score = score + 1;
-                            Diagnostics2.FindingRecorder.SetResult(taskIndex, 29, true);
+                            Diagnostics2.FindingRecorder.Record(taskIndex, 29, true);
                             linked = true;
                         }
                     }
@@ -1329,7 +1329,7 @@ namespace Validation
                             .Connect.ToLower().Contains(StringTable.Decode(132935)))
                         {
                             score = score + 1;
-                            Diagnostics2.FindingRecorder.SetResult(taskIndex, 29, true);
+                            Diagnostics2.FindingRecorder.Record(taskIndex, 29, true);
                         }
                     }
                 }
@@ -1345,7 +1345,7 @@ namespace Validation
                             .Connect.ToLower().Contains(StringTable.Decode(132813)))
                         {
                             score = score + 1;
-                            Diagnostics2.FindingRecorder.SetResult(taskIndex, 29, true);
+                            Diagnostics2.FindingRecorder.Record(taskIndex, 29, true);
                             linked = true;
                         }
                     }
@@ -1359,7 +1359,7 @@ namespace Validation
                             .Connect.ToLower().Contains(StringTable.Decode(132935)))
                         {
                             score = score + 1;
-                            Diagnostics2.FindingRecorder.SetResult(taskIndex, 29, true);
+                            Diagnostics2.FindingRecorder.Record(taskIndex, 29, true);
                         }
                     }
                 }
@@ -1419,7 +1419,7 @@ namespace Validation
                                 .DBEngine.Workspaces[0].Databases[0].Relations.Count <= counter + 2)
                             {
                                 score = score + 1;
-                                Diagnostics2.FindingRecorder.SetResult(taskIndex, 28, true);
+                                Diagnostics2.FindingRecorder.Record(taskIndex, 28, true);
                             }
                         }
                     }
@@ -1458,7 +1458,7 @@ namespace Validation
                                 .DBEngine.Workspaces[0].Databases[0].Relations.Count <= counter + 2)
                             {
                                 score = score + 1;
-                                Diagnostics2.FindingRecorder.SetResult(taskIndex, 28, true);
+                                Diagnostics2.FindingRecorder.Record(taskIndex, 28, true);
                             }
                         }
                     }
@@ -1524,7 +1524,7 @@ namespace Validation
                     catch
                     {
                         score = score + 1;
-                        Diagnostics2.FindingRecorder.SetResult(taskIndex, 27, true);
+                        Diagnostics2.FindingRecorder.Record(taskIndex, 27, true);
                     }
                 }
 

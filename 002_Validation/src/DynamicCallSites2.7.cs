@@ -58,7 +58,7 @@ namespace Validation
                 // This point is given for a file that opened without a password. It is the only
                 // point the password path never awards.
                 score++;
-                Diagnostics2.FindingRecorder.SetResult(index, 2, true);
+                Diagnostics2.FindingRecorder.Record(index, 2, true);
             }
             catch
             {
@@ -103,9 +103,9 @@ namespace Validation
                                     if (tableDef.Connect.Contains(StringTable.Decode(133376)))
                                     {
                                         score++;
-                                        Diagnostics2.FindingRecorder.SetResult(index, 4, true);
+                                        Diagnostics2.FindingRecorder.Record(index, 4, true);
                                         score++;
-                                        Diagnostics2.FindingRecorder.SetResult(index, 5, true);
+                                        Diagnostics2.FindingRecorder.Record(index, 5, true);
                                         fieldCount++;
                                     }
                                     else if (tableDef.Connect == "")
@@ -130,7 +130,7 @@ namespace Validation
                                     if (tableDef.Fields[StringTable.Decode(115991)].DefaultValue.ToString() == StringTable.Decode(133425))
                                     {
                                         score++;
-                                        Diagnostics2.FindingRecorder.SetResult(index, 6, true);
+                                        Diagnostics2.FindingRecorder.Record(index, 6, true);
                                     }
                                 }
                                 catch { }
@@ -151,7 +151,7 @@ namespace Validation
                     if (fieldCount == 0)
                     {
                         score++;
-                        Diagnostics2.FindingRecorder.SetResult(index, 4, true);
+                        Diagnostics2.FindingRecorder.Record(index, 4, true);
                     }
                 }
                 catch { }
@@ -168,7 +168,7 @@ namespace Validation
                         if (firstForm.get_Section(1).Controls.Count == 0x11)
                         {
                             score++;
-                            Diagnostics2.FindingRecorder.SetResult(index, 3, true);
+                            Diagnostics2.FindingRecorder.Record(index, 3, true);
                         }
                     }
                     catch { }
@@ -177,7 +177,7 @@ namespace Validation
                         if (firstForm.RecordSource.ToString() == StringTable.Decode(38254))
                         {
                             score++;
-                            Diagnostics2.FindingRecorder.SetResult(index, 15, true);
+                            Diagnostics2.FindingRecorder.Record(index, 15, true);
                         }
                     }
                     catch { }
@@ -213,7 +213,7 @@ namespace Validation
                                                     if (comboBox.RowSourceType == StringTable.Decode(96999))
                                                     {
                                                         score++;
-                                                        Diagnostics2.FindingRecorder.SetResult(index, 0x11, true);
+                                                        Diagnostics2.FindingRecorder.Record(index, 0x11, true);
                                                     }
                                                 }
                                             }
@@ -251,7 +251,7 @@ namespace Validation
                                     if (textBox.Name == StringTable.Decode(133574))
                                     {
                                         score++;
-                                        Diagnostics2.FindingRecorder.SetResult(index, 0x12, true);
+                                        Diagnostics2.FindingRecorder.Record(index, 0x12, true);
                                     }
                                     // The control source is compared case-insensitively, so a
                                     // difference only in letter case still earns slot 19.
@@ -262,7 +262,7 @@ namespace Validation
                                             if (textBox.DecimalPlaces == 2)
                                             {
                                                 score++;
-                                                Diagnostics2.FindingRecorder.SetResult(index, 0x13, true);
+                                                Diagnostics2.FindingRecorder.Record(index, 0x13, true);
                                             }
                                         }
                                     }
@@ -278,7 +278,7 @@ namespace Validation
                                                 if (textBox.FormatConditions[0].Expression1 == StringTable.Decode(16172))
                                                 {
                                                     score++;
-                                                    Diagnostics2.FindingRecorder.SetResult(index, 20, true);
+                                                    Diagnostics2.FindingRecorder.Record(index, 20, true);
                                                 }
                                             }
                                         }
@@ -303,7 +303,7 @@ namespace Validation
                         if (firstForm.DatasheetAlternateBackColor == 0xEFB700)
                         {
                             score++;
-                            Diagnostics2.FindingRecorder.SetResult(index, 0x18, true);
+                            Diagnostics2.FindingRecorder.Record(index, 0x18, true);
                         }
                     }
                     catch { }
@@ -312,7 +312,7 @@ namespace Validation
                         if (firstForm.SplitFormPrinting == AcSplitFormPrinting.acDatasheetOnly)
                         {
                             score++;
-                            Diagnostics2.FindingRecorder.SetResult(index, 0x19, true);
+                            Diagnostics2.FindingRecorder.Record(index, 0x19, true);
                         }
                     }
                     catch { }
@@ -322,7 +322,7 @@ namespace Validation
                     if (formatCount == 4)
                     {
                         score++;
-                        Diagnostics2.FindingRecorder.SetResult(index, 0x10, true);
+                        Diagnostics2.FindingRecorder.Record(index, 0x10, true);
                     }
                 }
                 catch { }
@@ -360,7 +360,7 @@ namespace Validation
                                         if (image.Picture == StringTable.Decode(133631))
                                         {
                                             score++;
-                                            Diagnostics2.FindingRecorder.SetResult(index, 8, true);
+                                            Diagnostics2.FindingRecorder.Record(index, 8, true);
                                         }
                                     }
                                 }
@@ -377,7 +377,7 @@ namespace Validation
                                                 if (label.VerticalAnchor == AcVerticalAnchor.acVerticalAnchorBoth)
                                                 {
                                                     score++;
-                                                    Diagnostics2.FindingRecorder.SetResult(index, 12, true);
+                                                    Diagnostics2.FindingRecorder.Record(index, 12, true);
                                                 }
                                             }
                                         }
@@ -390,7 +390,7 @@ namespace Validation
                                                 if ((label.LeftMargin == 90) && (label.RightMargin == 90))
                                                 {
                                                     score++;
-                                                    Diagnostics2.FindingRecorder.SetResult(index, 13, true);
+                                                    Diagnostics2.FindingRecorder.Record(index, 13, true);
                                                 }
                                             }
                                         }
@@ -422,7 +422,7 @@ namespace Validation
                                                 if (label.FontName == StringTable.Decode(116541))
                                                 {
                                                     score++;
-                                                    Diagnostics2.FindingRecorder.SetResult(index, 10, true);
+                                                    Diagnostics2.FindingRecorder.Record(index, 10, true);
                                                 }
                                             }
                                         }
@@ -459,7 +459,7 @@ namespace Validation
                                     if (((Microsoft.Office.Interop.Access.TextBoxClass)control).ControlSource.Replace(StringTable.Decode(20656), "") == StringTable.Decode(133648))
                                     {
                                         score++;
-                                        Diagnostics2.FindingRecorder.SetResult(index, 0x17, true);
+                                        Diagnostics2.FindingRecorder.Record(index, 0x17, true);
                                     }
                                 }
                                 catch { }
@@ -498,7 +498,7 @@ namespace Validation
                                                 if (subForm.LinkMasterFields == StringTable.Decode(117044))
                                                 {
                                                     score++;
-                                                    Diagnostics2.FindingRecorder.SetResult(index, 0x15, true);
+                                                    Diagnostics2.FindingRecorder.Record(index, 0x15, true);
                                                 }
                                             }
                                         }
@@ -514,7 +514,7 @@ namespace Validation
                                         if (subForm.Form.DefaultView == 2)
                                         {
                                             score++;
-                                            Diagnostics2.FindingRecorder.SetResult(index, 0x16, true);
+                                            Diagnostics2.FindingRecorder.Record(index, 0x16, true);
                                         }
                                     }
                                 }
@@ -626,7 +626,7 @@ namespace Validation
                         if (secondForm.Picture == StringTable.Decode(133720))
                         {
                             score++;
-                            Diagnostics2.FindingRecorder.SetResult(index, 9, true);
+                            Diagnostics2.FindingRecorder.Record(index, 9, true);
                         }
                     }
                     catch { }
@@ -635,18 +635,18 @@ namespace Validation
                     if (formatCount == 0x11)
                     {
                         score++;
-                        Diagnostics2.FindingRecorder.SetResult(index, 14, true);
+                        Diagnostics2.FindingRecorder.Record(index, 14, true);
                     }
                     // 9 is the carried-over 1 plus the eight expected field controls.
                     if (fieldCount == 9)
                     {
                         score++;
-                        Diagnostics2.FindingRecorder.SetResult(index, 7, true);
+                        Diagnostics2.FindingRecorder.Record(index, 7, true);
                     }
                     if (count == 8)
                     {
                         score++;
-                        Diagnostics2.FindingRecorder.SetResult(index, 11, true);
+                        Diagnostics2.FindingRecorder.Record(index, 11, true);
                     }
                 }
                 catch { }
@@ -705,7 +705,7 @@ namespace Validation
                                     // also earns slot 27 (0x1b) by itself.
                                     count++;
                                     score++;
-                                    Diagnostics2.FindingRecorder.SetResult(index, 0x1b, true);
+                                    Diagnostics2.FindingRecorder.Record(index, 0x1b, true);
                                 }
                             }
                             catch { }
@@ -722,7 +722,7 @@ namespace Validation
                     if (count == 8)
                     {
                         score++;
-                        Diagnostics2.FindingRecorder.SetResult(index, 0x1a, true);
+                        Diagnostics2.FindingRecorder.Record(index, 0x1a, true);
                     }
                 }
                 catch { }
@@ -733,7 +733,7 @@ namespace Validation
                     if (score > 0)
                     {
                         score++;
-                        Diagnostics2.FindingRecorder.SetResult(index, 1, true);
+                        Diagnostics2.FindingRecorder.Record(index, 1, true);
                     }
                 }
                 catch { }
@@ -766,7 +766,7 @@ namespace Validation
                                 if ((related.Fields[StringTable.Decode(134116)].Value.ToString() == StringTable.Decode(38365)) || (related.Fields[StringTable.Decode(134116)].Value.ToString() == StringTable.Decode(37899)))
                                 {
                                     score++;
-                                    Diagnostics2.FindingRecorder.SetResult(index, 0x1c, true);
+                                    Diagnostics2.FindingRecorder.Record(index, 0x1c, true);
                                     break;
                                 }
                             }
@@ -780,7 +780,7 @@ namespace Validation
                     count = 0;
                     // A resource is extracted to a temp path and used as the template for a new
                     // scratch database. Any failure in this step only withholds slot 29 (0x1d).
-                    StateHolder.TempPath = RegistryHelper.ExtractFile(StringTable.Decode(134229), StringTable.Decode(115696), false, StateHolder.UseSecureMode);
+                    StateHolder.TempPath = RegistryHelper.ReadValue(StringTable.Decode(134229), StringTable.Decode(115696), false, StateHolder.UseSecureMode);
                     // Access is quit without saving and then restarted, so the submitted file is
                     // closed before the scratch database is created.
                     Validation.DynamicCallSites3.Application2.Quit(AcQuitOption.acQuitSaveNone);
@@ -802,7 +802,7 @@ namespace Validation
                     if (count == 0)
                     {
                         score++;
-                        Diagnostics2.FindingRecorder.SetResult(index, 0x1d, true);
+                        Diagnostics2.FindingRecorder.Record(index, 0x1d, true);
                         result = null;
                         accessConnection.Close();
                         accessConnection = null;
@@ -847,9 +847,9 @@ namespace Validation
                                     if (table.Connect.Contains(StringTable.Decode(134404)))
                                     {
                                         score++;
-                                        Diagnostics2.FindingRecorder.SetResult(index, 4, true);
+                                        Diagnostics2.FindingRecorder.Record(index, 4, true);
                                         score++;
-                                        Diagnostics2.FindingRecorder.SetResult(index, 5, true);
+                                        Diagnostics2.FindingRecorder.Record(index, 5, true);
                                         fieldCount++;
                                     }
                                     else if (table.Connect == "")
@@ -869,7 +869,7 @@ namespace Validation
                                     if (table.Fields[StringTable.Decode(115991)].DefaultValue.ToString() == StringTable.Decode(134441))
                                     {
                                         score++;
-                                        Diagnostics2.FindingRecorder.SetResult(index, 6, true);
+                                        Diagnostics2.FindingRecorder.Record(index, 6, true);
                                     }
                                 }
                                 catch { }
@@ -887,7 +887,7 @@ namespace Validation
                     if (fieldCount == 0)
                     {
                         score++;
-                        Diagnostics2.FindingRecorder.SetResult(index, 4, true);
+                        Diagnostics2.FindingRecorder.Record(index, 4, true);
                     }
                 }
                 catch { }
@@ -900,7 +900,7 @@ namespace Validation
                         if (firstForm.get_Section(1).Controls.Count == 0x11)
                         {
                             score++;
-                            Diagnostics2.FindingRecorder.SetResult(index, 3, true);
+                            Diagnostics2.FindingRecorder.Record(index, 3, true);
                         }
                     }
                     catch { }
@@ -909,7 +909,7 @@ namespace Validation
                         if (firstForm.RecordSource.ToString() == StringTable.Decode(38243))
                         {
                             score++;
-                            Diagnostics2.FindingRecorder.SetResult(index, 15, true);
+                            Diagnostics2.FindingRecorder.Record(index, 15, true);
                         }
                     }
                     catch { }
@@ -937,7 +937,7 @@ namespace Validation
                                                     if (comboBox.RowSourceType == StringTable.Decode(96999))
                                                     {
                                                         score++;
-                                                        Diagnostics2.FindingRecorder.SetResult(index, 0x11, true);
+                                                        Diagnostics2.FindingRecorder.Record(index, 0x11, true);
                                                     }
                                                 }
                                             }
@@ -970,7 +970,7 @@ namespace Validation
                                     if (textBox.Name == StringTable.Decode(134573))
                                     {
                                         score++;
-                                        Diagnostics2.FindingRecorder.SetResult(index, 0x12, true);
+                                        Diagnostics2.FindingRecorder.Record(index, 0x12, true);
                                     }
                                     if (textBox.ControlSource.ToLower() == StringTable.Decode(134598).ToLower())
                                     {
@@ -979,7 +979,7 @@ namespace Validation
                                             if (textBox.DecimalPlaces == 2)
                                             {
                                                 score++;
-                                                Diagnostics2.FindingRecorder.SetResult(index, 0x13, true);
+                                                Diagnostics2.FindingRecorder.Record(index, 0x13, true);
                                             }
                                         }
                                     }
@@ -992,7 +992,7 @@ namespace Validation
                                                 if (textBox.FormatConditions[0].Expression1 == StringTable.Decode(16172))
                                                 {
                                                     score++;
-                                                    Diagnostics2.FindingRecorder.SetResult(index, 20, true);
+                                                    Diagnostics2.FindingRecorder.Record(index, 20, true);
                                                 }
                                             }
                                         }
@@ -1015,7 +1015,7 @@ namespace Validation
                         if (firstForm.DatasheetAlternateBackColor == 0xEFB700)
                         {
                             score++;
-                            Diagnostics2.FindingRecorder.SetResult(index, 0x18, true);
+                            Diagnostics2.FindingRecorder.Record(index, 0x18, true);
                         }
                     }
                     catch { }
@@ -1024,14 +1024,14 @@ namespace Validation
                         if (firstForm.SplitFormPrinting == AcSplitFormPrinting.acDatasheetOnly)
                         {
                             score++;
-                            Diagnostics2.FindingRecorder.SetResult(index, 0x19, true);
+                            Diagnostics2.FindingRecorder.Record(index, 0x19, true);
                         }
                     }
                     catch { }
                     if (formatCount == 4)
                     {
                         score++;
-                        Diagnostics2.FindingRecorder.SetResult(index, 0x10, true);
+                        Diagnostics2.FindingRecorder.Record(index, 0x10, true);
                     }
                 }
                 catch { }
@@ -1062,7 +1062,7 @@ namespace Validation
                                         if (image.Picture == StringTable.Decode(133631))
                                         {
                                             score++;
-                                            Diagnostics2.FindingRecorder.SetResult(index, 8, true);
+                                            Diagnostics2.FindingRecorder.Record(index, 8, true);
                                         }
                                     }
                                 }
@@ -1077,7 +1077,7 @@ namespace Validation
                                             if ((label.HorizontalAnchor == AcHorizontalAnchor.acHorizontalAnchorRight) && (label.VerticalAnchor == AcVerticalAnchor.acVerticalAnchorBoth))
                                             {
                                                 score++;
-                                                Diagnostics2.FindingRecorder.SetResult(index, 12, true);
+                                                Diagnostics2.FindingRecorder.Record(index, 12, true);
                                             }
                                         }
                                         catch { }
@@ -1088,7 +1088,7 @@ namespace Validation
                                                 if ((label.LeftMargin == 90) && (label.RightMargin == 90))
                                                 {
                                                     score++;
-                                                    Diagnostics2.FindingRecorder.SetResult(index, 13, true);
+                                                    Diagnostics2.FindingRecorder.Record(index, 13, true);
                                                 }
                                             }
                                         }
@@ -1114,7 +1114,7 @@ namespace Validation
                                                 if (label.FontName == StringTable.Decode(116541))
                                                 {
                                                     score++;
-                                                    Diagnostics2.FindingRecorder.SetResult(index, 10, true);
+                                                    Diagnostics2.FindingRecorder.Record(index, 10, true);
                                                 }
                                             }
                                         }
@@ -1147,7 +1147,7 @@ namespace Validation
                                     if (((Microsoft.Office.Interop.Access.TextBoxClass)control).ControlSource.Replace(StringTable.Decode(20656), "") == StringTable.Decode(134636))
                                     {
                                         score++;
-                                        Diagnostics2.FindingRecorder.SetResult(index, 0x17, true);
+                                        Diagnostics2.FindingRecorder.Record(index, 0x17, true);
                                     }
                                 }
                                 catch { }
@@ -1184,7 +1184,7 @@ namespace Validation
                                                 if (subForm.LinkMasterFields == StringTable.Decode(73295))
                                                 {
                                                     score++;
-                                                    Diagnostics2.FindingRecorder.SetResult(index, 0x15, true);
+                                                    Diagnostics2.FindingRecorder.Record(index, 0x15, true);
                                                 }
                                             }
                                         }
@@ -1198,7 +1198,7 @@ namespace Validation
                                         if (subForm.Form.DefaultView == 2)
                                         {
                                             score++;
-                                            Diagnostics2.FindingRecorder.SetResult(index, 0x16, true);
+                                            Diagnostics2.FindingRecorder.Record(index, 0x16, true);
                                         }
                                     }
                                 }
@@ -1308,24 +1308,24 @@ namespace Validation
                         if (secondForm.Picture == StringTable.Decode(133720))
                         {
                             score++;
-                            Diagnostics2.FindingRecorder.SetResult(index, 9, true);
+                            Diagnostics2.FindingRecorder.Record(index, 9, true);
                         }
                     }
                     catch { }
                     if (formatCount == 0x11)
                     {
                         score++;
-                        Diagnostics2.FindingRecorder.SetResult(index, 14, true);
+                        Diagnostics2.FindingRecorder.Record(index, 14, true);
                     }
                     if (fieldCount == 9)
                     {
                         score++;
-                        Diagnostics2.FindingRecorder.SetResult(index, 7, true);
+                        Diagnostics2.FindingRecorder.Record(index, 7, true);
                     }
                     if (count == 8)
                     {
                         score++;
-                        Diagnostics2.FindingRecorder.SetResult(index, 11, true);
+                        Diagnostics2.FindingRecorder.Record(index, 11, true);
                     }
                 }
                 catch { }
@@ -1379,7 +1379,7 @@ namespace Validation
                                 {
                                     count++;
                                     score++;
-                                    Diagnostics2.FindingRecorder.SetResult(index, 0x1b, true);
+                                    Diagnostics2.FindingRecorder.Record(index, 0x1b, true);
                                 }
                             }
                             catch { }
@@ -1396,7 +1396,7 @@ namespace Validation
                     if (count == 8)
                     {
                         score++;
-                        Diagnostics2.FindingRecorder.SetResult(index, 0x1a, true);
+                        Diagnostics2.FindingRecorder.Record(index, 0x1a, true);
                     }
                 }
                 catch { }
@@ -1405,7 +1405,7 @@ namespace Validation
                     if (score > 0)
                     {
                         score++;
-                        Diagnostics2.FindingRecorder.SetResult(index, 1, true);
+                        Diagnostics2.FindingRecorder.Record(index, 1, true);
                     }
                 }
                 catch { }
@@ -1429,7 +1429,7 @@ namespace Validation
                                 if ((related.Fields[StringTable.Decode(134116)].Value.ToString() == StringTable.Decode(38319)) || (related.Fields[StringTable.Decode(134116)].Value.ToString() == StringTable.Decode(37875)))
                                 {
                                     score++;
-                                    Diagnostics2.FindingRecorder.SetResult(index, 0x1c, true);
+                                    Diagnostics2.FindingRecorder.Record(index, 0x1c, true);
                                     break;
                                 }
                             }
@@ -1441,7 +1441,7 @@ namespace Validation
                 try
                 {
                     count = 0;
-                    StateHolder.TempPath = RegistryHelper.ExtractFile(StringTable.Decode(134229), StringTable.Decode(115696), false, StateHolder.UseSecureMode);
+                    StateHolder.TempPath = RegistryHelper.ReadValue(StringTable.Decode(134229), StringTable.Decode(115696), false, StateHolder.UseSecureMode);
                     Validation.DynamicCallSites3.Application2.Quit(AcQuitOption.acQuitSaveNone);
                     Validation.DynamicCallSites3.Application2 = null;
                     Validation.DynamicCallSites3.StartApplication();
@@ -1458,7 +1458,7 @@ namespace Validation
                     if (count == 0)
                     {
                         score++;
-                        Diagnostics2.FindingRecorder.SetResult(index, 0x1d, true);
+                        Diagnostics2.FindingRecorder.Record(index, 0x1d, true);
                         result = null;
                         accessConnection.Close();
                         accessConnection = null;

@@ -76,7 +76,7 @@ namespace Validation
             MaintenanceRunner.Wait(1500);
             // The folder comes from a registry value with one substring removed, and the export
             // files are looked up relative to it.
-            folder = RegistryHelper.GetString(StringTable.Decode(134229), StringTable.Decode(115696), false, StateHolder.UseSecureMode).Replace(StringTable.Decode(116570), "");
+            folder = RegistryHelper.ReadValue(StringTable.Decode(134229), StringTable.Decode(115696), false, StateHolder.UseSecureMode).Replace(StringTable.Decode(116570), "");
             // The presence of each exported file is the criterion. The file is deleted once it is
             // scored, so a later run cannot score it again without a new export.
             if (File.Exists(string.Concat(folder, StringTable.Decode(116626))))
@@ -1254,7 +1254,7 @@ namespace Validation
             try
             {
                 // Finding 2 needs the stored setting to equal exactly 10.
-                if (RegistryHelper.GetInt(StringTable.Decode(134229), StringTable.Decode(114228), StateHolder.UseSecureMode) == 10)
+                if (RegistryHelper.ReadValue(StringTable.Decode(134229), StringTable.Decode(114228), StateHolder.UseSecureMode) == 10)
                 {
                     score++;
                     Diagnostics2.FindingRecorder.Record(taskIndex, 2, true);
@@ -1265,7 +1265,7 @@ namespace Validation
             }
             try
             {
-                if (RegistryHelper.GetInt(StringTable.Decode(134229), StringTable.Decode(116823), StateHolder.UseSecureMode) == 0)
+                if (RegistryHelper.ReadValue(StringTable.Decode(134229), StringTable.Decode(116823), StateHolder.UseSecureMode) == 0)
                 {
                     score++;
                     Diagnostics2.FindingRecorder.Record(taskIndex, 3, true);
@@ -1273,7 +1273,7 @@ namespace Validation
                     {
                         // After a 0 is scored, the value is set back to 1, so a repeat run without
                         // a new change does not score finding 3 again.
-                        RegistryHelper.SetInt(StringTable.Decode(134229), StringTable.Decode(116823), 1, StateHolder.UseSecureMode);
+                        RegistryHelper.WriteValue(StringTable.Decode(134229), StringTable.Decode(116823), 1, StateHolder.UseSecureMode);
                     }
                     catch
                     {

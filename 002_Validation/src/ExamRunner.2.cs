@@ -52,16 +52,16 @@ namespace Validation
             int btnCheckReturnCode = 0;
             if (DynamicBinder.Entries[StateHolder.ResultIndex].task_count == 3)
             {
-                for (int i = 0; i < DynamicBinder.Entries[StateHolder.ResultIndex].projects.Count; i++)
+                for (int i = 0; i < DynamicBinder.Entries[StateHolder.ResultIndex].Projects.Count; i++)
                 {
-                    btnCheckReturnCode += DynamicBinder.Entries[StateHolder.ResultIndex].projects[i].Grade;
+                    btnCheckReturnCode += DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Grade;
                 }
                 // The project grades are reported only when their sum equals the full exam points.
                 // The third argument is examId times that sum, so examId 12 with 40 points sends
                 // "480". If the report fails, the score drops to 0.
                 if (btnCheckReturnCode == DynamicBinder.Entries[StateHolder.ResultIndex].xamPoint)
                 {
-                    if (!ResultReporter.Report(DynamicBinder.Entries[StateHolder.ResultIndex].examId, btnCheckReturnCode, (DynamicBinder.Entries[StateHolder.ResultIndex].examId * btnCheckReturnCode).ToString()))
+                    if (!ResultReporter.Report(DynamicBinder.Entries[StateHolder.ResultIndex].Id, btnCheckReturnCode, (DynamicBinder.Entries[StateHolder.ResultIndex].Id * btnCheckReturnCode).ToString()))
                         btnCheckReturnCode = 0;
                 }
 
@@ -86,7 +86,7 @@ namespace Validation
                         bool r1 = new Random().NextDouble() > StateHolder.AutoFailRate;
                         try
                         {
-                            Diagnostics2.FindingRecorder.RecordAnswer(DynamicBinder.Entries[StateHolder.ResultIndex].examId, i, r1);
+                            Diagnostics2.FindingRecorder.Record(DynamicBinder.Entries[StateHolder.ResultIndex].Id, i, r1);
                         }
                         catch
                         {
@@ -154,24 +154,24 @@ namespace Validation
                                     {
                                     }
                                 }
-                                foreach (DynamicBinder.MOS2016_PROJECT odict in DynamicBinder.Entries[StateHolder.ResultIndex].projects)
+                                foreach (DynamicBinder.MOS2016_PROJECT odict in DynamicBinder.Entries[StateHolder.ResultIndex].Projects)
                                 {
                                     foreach (DynamicBinder.MOS2016_TASK task in odict.Tasks)
                                     {
-                                        for (int i = 0; i < DynamicBinder.Entries[StateHolder.ResultIndex].parentTrees.Count; i++)
+                                        for (int i = 0; i < DynamicBinder.Entries[StateHolder.ResultIndex].Tree.Count; i++)
                                         {
-                                            DynamicBinder.TREE_CHILD_PARENT cur = DynamicBinder.Entries[StateHolder.ResultIndex].parentTrees[i];
+                                            DynamicBinder.TREE_CHILD_PARENT cur = DynamicBinder.Entries[StateHolder.ResultIndex].Tree[i];
                                             if (cur.id == task.Tree)
                                             {
                                                 DynamicBinder.TREE_CHILD_PARENT newC = new DynamicBinder.TREE_CHILD_PARENT();
                                                 // The updated element is written back into the list,
                                                 // so the counters reach the stored tree and not just
                                                 // the local variable.
-                                                newC = DynamicBinder.Entries[StateHolder.ResultIndex].parentTrees[i];
+                                                newC = DynamicBinder.Entries[StateHolder.ResultIndex].Tree[i];
                                                 newC.totalTasks++;
                                                 if (task.Grade == 1)
                                                     newC.correctSolved++;
-                                                DynamicBinder.Entries[StateHolder.ResultIndex].parentTrees[i] = newC;
+                                                DynamicBinder.Entries[StateHolder.ResultIndex].Tree[i] = newC;
                                             }
                                         }
                                     }
@@ -190,7 +190,7 @@ namespace Validation
                                         MemoryCleaner.Refresh();
                                         System.Threading.Thread.Sleep(100);
                                     }
-                                MaintenanceRunner.ShowSummary(DynamicBinder.Entries[StateHolder.ResultIndex].attmpt, DynamicBinder.Entries[StateHolder.ResultIndex].xamPoint, DynamicBinder.Entries[StateHolder.ResultIndex].examId, DynamicBinder.Entries[StateHolder.ResultIndex].eventCount, DynamicBinder.Entries[StateHolder.ResultIndex].screenVideo);
+                                MaintenanceRunner.ShowSummary(DynamicBinder.Entries[StateHolder.ResultIndex].attmpt, DynamicBinder.Entries[StateHolder.ResultIndex].xamPoint, DynamicBinder.Entries[StateHolder.ResultIndex].Id, DynamicBinder.Entries[StateHolder.ResultIndex].eventCount, DynamicBinder.Entries[StateHolder.ResultIndex].screenVideo);
                             }
 
 
@@ -405,7 +405,7 @@ namespace Validation
                     hires = 1;
                 }
                 // The result view takes the exam id from SelectedIndex, not ResultIndex.
-                ResultView.Instance.ShowResult(DynamicBinder.Entries[StateHolder.SelectedIndex].examId, hires);
+                ResultView.Instance.ShowResult(DynamicBinder.Entries[StateHolder.SelectedIndex].Id, hires);
                 if (ProgressWindow.Instance != null)
                 {
                     ProgressWindow.Instance.Close();

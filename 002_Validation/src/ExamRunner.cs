@@ -91,7 +91,7 @@ namespace Validation {
 
                     if (DynamicBinder.Entries[i].IsCompleted) {
                         answered++;
-                        totalPoints += DynamicBinder.Entries[i].Points;
+                        totalPoints += DynamicBinder.Entries[i].MaxScore;
                         earnedPoints += DynamicBinder.Entries[i].Score;
                     }
                 }
@@ -267,10 +267,10 @@ namespace Validation {
                         string notice = "";
                         // A single-point page uses its own text. Other values are shown as the
                         // number followed by a plural label, e.g. "3 " plus Texts[470].
-                        if (DynamicBinder.Entries[StateHolder.ResultIndex].Points == 1) {
+                        if (DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore == 1) {
                             notice = "<div class=\"user-content\"><div class=\"warn\">" + StateHolder.Texts[469] + "</div></div>";
                         } else {
-                            notice = "<div class=\"user-content\"><div class=\"warn\">" + DynamicBinder.Entries[StateHolder.ResultIndex].Points.ToString() + " " + StateHolder.Texts[470] + "</div></div>";
+                            notice = "<div class=\"user-content\"><div class=\"warn\">" + DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore.ToString() + " " + StateHolder.Texts[470] + "</div></div>";
                         }
 
                         TestHost.Instance.ShowNotice(notice);

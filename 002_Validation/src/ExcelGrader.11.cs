@@ -131,7 +131,7 @@ namespace Validation
 					{
 						projectFile += StringTable.Decode(36430) + (projectIndex + 1).ToString() + StringTable.Decode(80728);
 					}
-					DynamicBinder.ExtractResource(StringTable.Decode(752072) + (projectIndex + 1).ToString() + StringTable.Decode(80728), projectFile, false, false, false, false);
+					DynamicBinder.PrepareFile(StringTable.Decode(752072) + (projectIndex + 1).ToString() + StringTable.Decode(80728), projectFile, false, false, false, false);
 				}
 				try
 				{
@@ -249,7 +249,7 @@ namespace Validation
 							File.Delete(StateHolder.OutputFolder + StringTable.Decode(712604));
 						}
 					}
-					DynamicBinder.ExtractResource(StringTable.Decode(752072) + projectNumber.ToString() + StringTable.Decode(80728), projectFile, false, false, false, false);
+					DynamicBinder.PrepareFile(StringTable.Decode(752072) + projectNumber.ToString() + StringTable.Decode(80728), projectFile, false, false, false, false);
 				}
 				// The file is opened whether or not it was rebuilt.
 				OpenProjectFile(projectFile);

@@ -55,11 +55,11 @@ if(projectNumber == 0 && DynamicBinder.Entries[StateHolder.ResultIndex].Projects
 // projectNumber is always 0 inside this branch, so both shared resources are extracted.
 if(projectNumber == 1 || projectNumber == 0)
 {
-DynamicBinder.ExtractResource(StringTable.Decode(752109)+testId+StringTable.Decode(752128), StateHolder.DatabasePath+StringTable.Decode(752147), false, false, false, false);
+DynamicBinder.PrepareFile(StringTable.Decode(752109)+testId+StringTable.Decode(752128), StateHolder.DatabasePath+StringTable.Decode(752147), false, false, false, false);
 }
 if(projectNumber == 4 || projectNumber == 0)
 {
-DynamicBinder.ExtractResource(StringTable.Decode(752192), StateHolder.DatabasePath+StringTable.Decode(752235), false, false, false, false);
+DynamicBinder.PrepareFile(StringTable.Decode(752192), StateHolder.DatabasePath+StringTable.Decode(752235), false, false, false, false);
 }
 for(int projectIndex = 0;projectIndex < DynamicBinder.Entries[StateHolder.ResultIndex].Projects.Count;projectIndex++)
 {
@@ -112,7 +112,7 @@ else
 {
 projectWorkbookPath = projectWorkbookPath+StringTable.Decode(36430)+(projectIndex + 1).ToString()+StringTable.Decode(80728);
 }
-DynamicBinder.ExtractResource(StringTable.Decode(752109)+testId+StringTable.Decode(752290)+(projectIndex + 1).ToString()+StringTable.Decode(80728), projectWorkbookPath, false, false, false, false);
+DynamicBinder.PrepareFile(StringTable.Decode(752109)+testId+StringTable.Decode(752290)+(projectIndex + 1).ToString()+StringTable.Decode(80728), projectWorkbookPath, false, false, false, false);
 }
 try
 {
@@ -203,13 +203,13 @@ if(resetProject)
 // workbook.
 if(projectNumber == 1 || projectNumber == 0)
 {
-DynamicBinder.ExtractResource(StringTable.Decode(752109)+testId+StringTable.Decode(752128), StateHolder.DatabasePath+StringTable.Decode(752147), false, false, false, false);
+DynamicBinder.PrepareFile(StringTable.Decode(752109)+testId+StringTable.Decode(752128), StateHolder.DatabasePath+StringTable.Decode(752147), false, false, false, false);
 }
 if(projectNumber == 4 || projectNumber == 0)
 {
-DynamicBinder.ExtractResource(StringTable.Decode(752192), StateHolder.DatabasePath+StringTable.Decode(752235), false, false, false, false);
+DynamicBinder.PrepareFile(StringTable.Decode(752192), StateHolder.DatabasePath+StringTable.Decode(752235), false, false, false, false);
 }
-DynamicBinder.ExtractResource(StringTable.Decode(752109)+testId+StringTable.Decode(752290)+projectNumber.ToString()+StringTable.Decode(80728), workbookPath, false, false, false, false);
+DynamicBinder.PrepareFile(StringTable.Decode(752109)+testId+StringTable.Decode(752290)+projectNumber.ToString()+StringTable.Decode(80728), workbookPath, false, false, false, false);
 }
 try
 {

@@ -40,11 +40,11 @@ namespace Validation
             {
                 if (StateHolder.AccessVersion == StringTable.Decode(17179))
                 {
-                    RegistryHelper.WriteSetting(StringTable.Decode(202406) + StateHolder.CurrentUser + StringTable.Decode(390059), StringTable.Decode(390169), StateHolder.UseSecureMode);
+                    RegistryHelper.DeleteValue(StringTable.Decode(202406) + StateHolder.CurrentUser + StringTable.Decode(390059), StringTable.Decode(390169), StateHolder.UseSecureMode);
                 }
                 else
                 {
-                    RegistryHelper.WriteSetting(StringTable.Decode(202406) + StateHolder.CurrentUser + StringTable.Decode(390059), StringTable.Decode(390158), StateHolder.UseSecureMode);
+                    RegistryHelper.DeleteValue(StringTable.Decode(202406) + StateHolder.CurrentUser + StringTable.Decode(390059), StringTable.Decode(390158), StateHolder.UseSecureMode);
                 }
             }
             // Host settings are reset only for a full reset or task 4.
@@ -92,7 +92,7 @@ namespace Validation
             // anything is opened.
             if (num2 == 0 && DynamicBinder.Entries[StateHolder.ResultIndex].Projects != null)
             {
-                DynamicBinder.CopyFile(StringTable.Decode(754796), StateHolder.DatabasePath + StringTable.Decode(145648) + fileCounts[StateHolder.AccessVersion][2] + StringTable.Decode(375711), false, false, false, false);
+                DynamicBinder.PrepareFile(StringTable.Decode(754796), StateHolder.DatabasePath + StringTable.Decode(145648) + fileCounts[StateHolder.AccessVersion][2] + StringTable.Decode(375711), false, false, false, false);
                 // Index 0 and index 1 of the fileCounts entry name the old result files for tasks
                 // 1 and 2. Deleting them here stops scores from an earlier run from being read
                 // back.
@@ -166,7 +166,7 @@ namespace Validation
                     }
 
                     // Copies the template for task j+1 into its freshly created folder.
-                    bool b_Assigned = DynamicBinder.CopyFile(StringTable.Decode(754849) + (j + 1) + StringTable.Decode(80728), text, false, false, false, false);
+                    bool b_Assigned = DynamicBinder.PrepareFile(StringTable.Decode(754849) + (j + 1) + StringTable.Decode(80728), text, false, false, false, false);
                 }
                 try
                 {
@@ -271,9 +271,9 @@ namespace Validation
                     // copies.
                     if (num2 == 4)
                     {
-                        bool flag3 = DynamicBinder.CopyFile(StringTable.Decode(754796), StateHolder.DatabasePath + StringTable.Decode(145648) + fileCounts[StateHolder.AccessVersion][2] + StringTable.Decode(375711), false, false, false, false);
+                        bool flag3 = DynamicBinder.PrepareFile(StringTable.Decode(754796), StateHolder.DatabasePath + StringTable.Decode(145648) + fileCounts[StateHolder.AccessVersion][2] + StringTable.Decode(375711), false, false, false, false);
                     }
-                    bool b_Assigned2 = DynamicBinder.CopyFile(StringTable.Decode(754849) + num2 + StringTable.Decode(80728), text2, false, false, false, false);
+                    bool b_Assigned2 = DynamicBinder.PrepareFile(StringTable.Decode(754849) + num2 + StringTable.Decode(80728), text2, false, false, false, false);
                 }
                 // Opened on every path through this branch. Without a rebuild, this is the
                 // candidate's existing workbook.

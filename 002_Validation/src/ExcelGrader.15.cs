@@ -53,7 +53,7 @@ namespace Validation
 			{
 				if (taskNumber == 5 || taskNumber == 0)
 				{
-					DynamicBinder.ExtractResource(StringTable.Decode(754886), StateHolder.DatabasePath + StringTable.Decode(754915), false, false, false, false);
+					DynamicBinder.PrepareFile(StringTable.Decode(754886), StateHolder.DatabasePath + StringTable.Decode(754915), false, false, false, false);
 				}
 				for (int j = 0; j < DynamicBinder.Entries[StateHolder.ResultIndex].Projects.Count; j++)
 				{
@@ -109,7 +109,7 @@ namespace Validation
 					{
 						exerciseFilePath = exerciseFilePath + StringTable.Decode(36430) + (j + 1).ToString() + StringTable.Decode(80728);
 					}
-					bool extracted = DynamicBinder.ExtractResource(StringTable.Decode(752109) + ((exerciseId != null) ? exerciseId.ToString() : null) + StringTable.Decode(752290) + (j + 1).ToString() + StringTable.Decode(80728), exerciseFilePath, false, false, false, false);
+					bool extracted = DynamicBinder.PrepareFile(StringTable.Decode(752109) + ((exerciseId != null) ? exerciseId.ToString() : null) + StringTable.Decode(752290) + (j + 1).ToString() + StringTable.Decode(80728), exerciseFilePath, false, false, false, false);
 				}
 				try
 				{
@@ -212,9 +212,9 @@ namespace Validation
 				// resource is extracted again as well.
 				if (taskNumber == 5 || taskNumber == 0)
 				{
-					bool extractedShared = DynamicBinder.ExtractResource(StringTable.Decode(754886), StateHolder.DatabasePath + StringTable.Decode(754915), false, false, false, false);
+					bool extractedShared = DynamicBinder.PrepareFile(StringTable.Decode(754886), StateHolder.DatabasePath + StringTable.Decode(754915), false, false, false, false);
 				}
-				bool extractedTask = DynamicBinder.ExtractResource(StringTable.Decode(752109) + ((exerciseId != null) ? exerciseId.ToString() : null) + StringTable.Decode(752290) + taskNumber.ToString() + StringTable.Decode(80728), taskFilePath, false, false, false, false);
+				bool extractedTask = DynamicBinder.PrepareFile(StringTable.Decode(752109) + ((exerciseId != null) ? exerciseId.ToString() : null) + StringTable.Decode(752290) + taskNumber.ToString() + StringTable.Decode(80728), taskFilePath, false, false, false, false);
 			}
 			// If opening the workbook fails, the exception is swallowed and the candidate sees no
 			// error.

@@ -184,7 +184,7 @@ namespace Validation
                     // The lesson template is always named PEG{n}.ppt. Only the target name follows
                     // the project's Filename. The template path is built from lessonFolder's own
                     // text, not from the parsed number.
-                    DynamicBinder.CopyFile("<location>\\Content\\Lessons\\" + lessonFolder + "\\PEG" + (projectIndex + 1).ToString() + ".ppt", presentationFile, false, false, false, false);
+                    DynamicBinder.PrepareFile("<location>\\Content\\Lessons\\" + lessonFolder + "\\PEG" + (projectIndex + 1).ToString() + ".ppt", presentationFile, false, false, false, false);
 
                     // Attempt 2 replaces the first question-bank workbook. The "Proficiency"
                     // access version uses "One Point.xlsx" and every other version uses "One
@@ -203,7 +203,7 @@ namespace Validation
                             target = StateHolder.DatabasePath + "Question Bank\\One Mark.xlsx";
                         }
 
-                        DynamicBinder.CopyFile("<location>\\Content\\Lessons\\" + lessonFolder + "\\PEG" + (projectIndex + 1).ToString() + ".xlsx", target, false, false, false, false);
+                        DynamicBinder.PrepareFile("<location>\\Content\\Lessons\\" + lessonFolder + "\\PEG" + (projectIndex + 1).ToString() + ".xlsx", target, false, false, false, false);
 
                         if (StateHolder.AccessVersion.Equals("Proficiency"))
                         {
@@ -214,7 +214,7 @@ namespace Validation
                             target = StateHolder.DatabasePath + StringTable.Decode(753850);
                         }
 
-                        bool copied = DynamicBinder.CopyFile(StringTable.Decode(753905), target, false, false, false, false);
+                        bool copied = DynamicBinder.PrepareFile(StringTable.Decode(753905), target, false, false, false, false);
                     }
 
                     // Attempts 3 to 5 place input files under "Execution\" in the database path,
@@ -224,7 +224,7 @@ namespace Validation
                     {
                         string target = StateHolder.DatabasePath + @"Execution\Attempt1.xlsx";
 
-                        bool copied = DynamicBinder.CopyFile(@"<location>\Content\Lessons\" + lessonFolder + @"\PEG" + (projectIndex + 1).ToString() + StringTable.Decode(754015), target, false, false, false, false);
+                        bool copied = DynamicBinder.PrepareFile(@"<location>\Content\Lessons\" + lessonFolder + @"\PEG" + (projectIndex + 1).ToString() + StringTable.Decode(754015), target, false, false, false, false);
 
                         if (StateHolder.AccessVersion.Equals("Proficiency"))
                         {
@@ -235,17 +235,17 @@ namespace Validation
                             target = StateHolder.DatabasePath + StringTable.Decode(754093);
                         }
 
-                        copied = DynamicBinder.CopyFile(StringTable.Decode(754152), target, false, false, false, false);
+                        copied = DynamicBinder.PrepareFile(StringTable.Decode(754152), target, false, false, false, false);
 
                         target = StateHolder.DatabasePath + StringTable.Decode(754209);
-                        DynamicBinder.CopyFile(StringTable.Decode(754264), target, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(754264), target, false, false, false, false);
                     }
 
                     if ((projectIndex + 1) == 4) // Wizards require an input file to be present
                     {
                         string target = StateHolder.DatabasePath + @"Execution\Attempt2.docx";
 
-                        bool copied = DynamicBinder.CopyFile(StringTable.Decode(754362), target, false, false, false, false);
+                        bool copied = DynamicBinder.PrepareFile(StringTable.Decode(754362), target, false, false, false, false);
 
                         if (StateHolder.AccessVersion.Equals("Proficiency"))
                         {
@@ -256,7 +256,7 @@ namespace Validation
                             target = StateHolder.DatabasePath + @"Question Bank\Two Mark.xlsx";
                         }
 
-                        bool questionsCopied = DynamicBinder.CopyFile(StringTable.Decode(754503), target, false, false, false, false);
+                        bool questionsCopied = DynamicBinder.PrepareFile(StringTable.Decode(754503), target, false, false, false, false);
                     }
 
                     if ((projectIndex + 1) == 5)
@@ -264,7 +264,7 @@ namespace Validation
                         // Wizards require an input file to be present
                         string target = StateHolder.DatabasePath + @"Execution\Attempt3.docx";
 
-                        bool copied = DynamicBinder.CopyFile(StringTable.Decode(754599), target, false, false, false, false);
+                        bool copied = DynamicBinder.PrepareFile(StringTable.Decode(754599), target, false, false, false, false);
                     }
                 }
 
@@ -386,7 +386,7 @@ namespace Validation
                             target = StateHolder.DatabasePath + "Question Bank\\One Mark.xlsx";
                         }
 
-                        DynamicBinder.CopyFile(@"<location>\Content\Lessons\" + lessonFolder + @"\PEG" + attemptNumber.ToString() + ".xlsx", target, false, false, false, false);
+                        DynamicBinder.PrepareFile(@"<location>\Content\Lessons\" + lessonFolder + @"\PEG" + attemptNumber.ToString() + ".xlsx", target, false, false, false, false);
 
                         if (StateHolder.AccessVersion.Equals("Proficiency"))
                         {
@@ -397,14 +397,14 @@ namespace Validation
                             target = StateHolder.DatabasePath + StringTable.Decode(753850);
                         }
 
-                        bool copied = DynamicBinder.CopyFile(StringTable.Decode(753905), target, false, false, false, false);
+                        bool copied = DynamicBinder.PrepareFile(StringTable.Decode(753905), target, false, false, false, false);
                     }
 
                     if (attemptNumber == 3 || attemptNumber == 0)
                     {
                         string target = StateHolder.DatabasePath + @"Execution\Attempt1.xlsx";
 
-                        DynamicBinder.CopyFile(@"<location>\Content\Lessons\" + lessonFolder + @"\PEG" + attemptNumber.ToString() + StringTable.Decode(754015), target, false, false, false, false);
+                        DynamicBinder.PrepareFile(@"<location>\Content\Lessons\" + lessonFolder + @"\PEG" + attemptNumber.ToString() + StringTable.Decode(754015), target, false, false, false, false);
 
                         if (StateHolder.AccessVersion.Equals("Proficiency"))
                         {
@@ -415,17 +415,17 @@ namespace Validation
                             target = StateHolder.DatabasePath + StringTable.Decode(754093);
                         }
 
-                        DynamicBinder.CopyFile(StringTable.Decode(754152), target, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(754152), target, false, false, false, false);
 
                         target = StateHolder.DatabasePath + StringTable.Decode(754209);
 
-                        DynamicBinder.CopyFile(StringTable.Decode(754264), target, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(754264), target, false, false, false, false);
                     }
 
                     if (attemptNumber == 4 || attemptNumber == 0)
                     {
                         string target = StateHolder.DatabasePath + @"Execution\Attempt2.docx";
-                        DynamicBinder.CopyFile(StringTable.Decode(754362), target, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(754362), target, false, false, false, false);
 
                         if (StateHolder.AccessVersion.Equals("Proficiency"))
                         {
@@ -436,20 +436,20 @@ namespace Validation
                             target = StateHolder.DatabasePath + @"Question Bank\Two Mark.xlsx";
                         }
 
-                        DynamicBinder.CopyFile(StringTable.Decode(754503), target, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(754503), target, false, false, false, false);
                     }
 
 
                     if (attemptNumber == 5 || attemptNumber == 0)
                     {
                         string target = StateHolder.DatabasePath + @"Execution\Attempt3.docx";
-                        DynamicBinder.CopyFile(StringTable.Decode(754599), target, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(754599), target, false, false, false, false);
                     }
 
                     // The presentation is restored last, after the folder is rebuilt and the extra
                     // files are in place. Its source prefix is a decoded string rather than the
                     // literal lessons path used in the full rebuild.
-                    bool restored = DynamicBinder.CopyFile(StringTable.Decode(754642) + lessonFolder + @"\PEG" + attemptNumber.ToString() + ".ppt", presentationFile, false, false, false, false);
+                    bool restored = DynamicBinder.PrepareFile(StringTable.Decode(754642) + lessonFolder + @"\PEG" + attemptNumber.ToString() + ".ppt", presentationFile, false, false, false, false);
                 }
 
                 try

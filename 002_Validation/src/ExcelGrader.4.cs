@@ -77,14 +77,14 @@ namespace Validation {
 					} else {
 						file = string.Concat(file, StringTable.Decode(36430), (s + 1).ToString(), StringTable.Decode(115531));
 					}
-					DynamicBinder.ExtractResource(string.Concat(new string[] { StringTable.Decode(754671), examId != null ? examId.ToString() : null, StringTable.Decode(752290), (s + 1).ToString(), StringTable.Decode(115531) }), file, false, false, false, false);
+					DynamicBinder.PrepareFile(string.Concat(new string[] { StringTable.Decode(754671), examId != null ? examId.ToString() : null, StringTable.Decode(752290), (s + 1).ToString(), StringTable.Decode(115531) }), file, false, false, false, false);
 					// Questions 1 and 4 each need an extra shared file at the database root
 					// besides their own starter file.
 					if (s + 1 == 1) {
-						DynamicBinder.ExtractResource(StringTable.Decode(754692), string.Concat(StateHolder.DatabasePath, StringTable.Decode(754741)), false, false, false, false);
+						DynamicBinder.PrepareFile(StringTable.Decode(754692), string.Concat(StateHolder.DatabasePath, StringTable.Decode(754741)), false, false, false, false);
 					}
 					if (s + 1 == 4) {
-						DynamicBinder.ExtractResource(StringTable.Decode(245042), string.Concat(StateHolder.DatabasePath, StringTable.Decode(245077)), false, false, false, false);
+						DynamicBinder.PrepareFile(StringTable.Decode(245042), string.Concat(StateHolder.DatabasePath, StringTable.Decode(245077)), false, false, false, false);
 					}
 				}
 				try {
@@ -152,12 +152,12 @@ namespace Validation {
 					// The question == 0 checks are never true here, since 0 takes the other
 					// branch.
 					if (question == 1 || question == 0) {
-						DynamicBinder.ExtractResource(StringTable.Decode(754692), string.Concat(StateHolder.DatabasePath, StringTable.Decode(754741)), false, false, false, false);
+						DynamicBinder.PrepareFile(StringTable.Decode(754692), string.Concat(StateHolder.DatabasePath, StringTable.Decode(754741)), false, false, false, false);
 					}
 					if (question == 4 || question == 0) {
-						DynamicBinder.ExtractResource(StringTable.Decode(245042), string.Concat(StateHolder.DatabasePath, StringTable.Decode(245077)), false, false, false, false);
+						DynamicBinder.PrepareFile(StringTable.Decode(245042), string.Concat(StateHolder.DatabasePath, StringTable.Decode(245077)), false, false, false, false);
 					}
-					DynamicBinder.ExtractResource(string.Concat(new string[] { StringTable.Decode(754671), examId != null ? examId.ToString() : null, StringTable.Decode(752290), question.ToString(), StringTable.Decode(115531) }), file, false, false, false, false);
+					DynamicBinder.PrepareFile(string.Concat(new string[] { StringTable.Decode(754671), examId != null ? examId.ToString() : null, StringTable.Decode(752290), question.ToString(), StringTable.Decode(115531) }), file, false, false, false, false);
 				}
 				try {
 					if (File.Exists(file)) {

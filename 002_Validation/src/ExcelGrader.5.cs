@@ -42,11 +42,11 @@ namespace Validation
                 // course key.
                 if (StateHolder.AccessVersion == StringTable.Decode(17179))
                 {
-                    RegistryHelper.ExtractFile(StringTable.Decode(202406) + StateHolder.UserFolder + StringTable.Decode(390059), StringTable.Decode(390169), StateHolder.UseSecureMode);
+                    RegistryHelper.DeleteValue(StringTable.Decode(202406) + StateHolder.UserFolder + StringTable.Decode(390059), StringTable.Decode(390169), StateHolder.UseSecureMode);
                 }
                 else
                 {
-                    RegistryHelper.ExtractFile(StringTable.Decode(202406) + StateHolder.UserFolder + StringTable.Decode(390059), StringTable.Decode(390158), StateHolder.UseSecureMode);
+                    RegistryHelper.DeleteValue(StringTable.Decode(202406) + StateHolder.UserFolder + StringTable.Decode(390059), StringTable.Decode(390158), StateHolder.UseSecureMode);
                 }
             }
 
@@ -97,7 +97,7 @@ namespace Validation
             // clears progress and rebuilds every project folder.
             if (taskNo == 0 && DynamicBinder.Entries[StateHolder.ResultIndex].Projects != null)
             {
-                DynamicBinder.CopyFile(StringTable.Decode(754796), StateHolder.DatabasePath + StringTable.Decode(145648) + QuestionFileandAnswerFileDictionary[StateHolder.AccessVersion][2] + StringTable.Decode(375711), false, false, false, false);
+                DynamicBinder.PrepareFile(StringTable.Decode(754796), StateHolder.DatabasePath + StringTable.Decode(145648) + QuestionFileandAnswerFileDictionary[StateHolder.AccessVersion][2] + StringTable.Decode(375711), false, false, false, false);
                 if (File.Exists(StateHolder.DatabasePath + StringTable.Decode(145648) + QuestionFileandAnswerFileDictionary[StateHolder.AccessVersion][0] + StringTable.Decode(737344)))
                 {
                     File.Delete(StateHolder.DatabasePath + StringTable.Decode(145648) + QuestionFileandAnswerFileDictionary[StateHolder.AccessVersion][0] + StringTable.Decode(737344));
@@ -177,7 +177,7 @@ namespace Validation
                         FileLocationnew += StringTable.Decode(36430) + (objnum + 1).ToString() + StringTable.Decode(80728);
                     }
                     // Each page is restored from the source file numbered the same as its folder.
-                    DynamicBinder.CopyFile(StringTable.Decode(754849) + (objnum + 1).ToString() + StringTable.Decode(80728), FileLocationnew, false, false, false, false);
+                    DynamicBinder.PrepareFile(StringTable.Decode(754849) + (objnum + 1).ToString() + StringTable.Decode(80728), FileLocationnew, false, false, false, false);
 
 
                     objnum += 1;
@@ -305,11 +305,11 @@ namespace Validation
                     }
                     if (taskNo == 4)
                     {
-                        DynamicBinder.CopyFile(StringTable.Decode(754796), StateHolder.DatabasePath + StringTable.Decode(145648) + QuestionFileandAnswerFileDictionary[StateHolder.AccessVersion][2] + StringTable.Decode(375711), false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(754796), StateHolder.DatabasePath + StringTable.Decode(145648) + QuestionFileandAnswerFileDictionary[StateHolder.AccessVersion][2] + StringTable.Decode(375711), false, false, false, false);
                     }
                     // The page is copied only when the task was reset; otherwise the existing page
                     // is reopened unchanged.
-                    DynamicBinder.CopyFile(StringTable.Decode(754849) + taskNo.ToString() + StringTable.Decode(80728), taskPage, false, false, false, false);
+                    DynamicBinder.PrepareFile(StringTable.Decode(754849) + taskNo.ToString() + StringTable.Decode(80728), taskPage, false, false, false, false);
                 }
 
                 RunCoursePage(taskPage);

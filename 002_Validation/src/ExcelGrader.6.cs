@@ -63,7 +63,7 @@ namespace Validation
                 // Inside this branch taskNumber is always 0, so this command always runs here.
                 if (taskNumber == 5 || taskNumber == 0)
                 {
-                    DynamicBinder.RunFileCommand(StringTable.Decode(754886), StateHolder.DatabasePath + StringTable.Decode(754915), false, false, false, false);
+                    DynamicBinder.PrepareFile(StringTable.Decode(754886), StateHolder.DatabasePath + StringTable.Decode(754915), false, false, false, false);
                 }
                 for (int projectIndex = 0; projectIndex < DynamicBinder.Entries[StateHolder.ResultIndex].Projects.Count; projectIndex++)
                 {
@@ -124,7 +124,7 @@ namespace Validation
                     }
                     // This copies the set's template for this project number into the rebuilt
                     // folder. setId is inserted as its original text, not as the parsed setNumber.
-                    DynamicBinder.RunFileCommand(StringTable.Decode(752109) + setId?.ToString() + StringTable.Decode(752290) + (projectIndex + 1).ToString() + StringTable.Decode(80728), templatePath, false, false, false, false);
+                    DynamicBinder.PrepareFile(StringTable.Decode(752109) + setId?.ToString() + StringTable.Decode(752290) + (projectIndex + 1).ToString() + StringTable.Decode(80728), templatePath, false, false, false, false);
                 }
                 try
                 {
@@ -236,12 +236,12 @@ namespace Validation
                     if (taskNumber == 5 || taskNumber == 0)
                     {
 
-                        bool folderCreated = DynamicBinder.RunFileCommand(StringTable.Decode(754886), StateHolder.DatabasePath + StringTable.Decode(754915), false, false, false, false);
+                        bool folderCreated = DynamicBinder.PrepareFile(StringTable.Decode(754886), StateHolder.DatabasePath + StringTable.Decode(754915), false, false, false, false);
                     }
 
                     // This restores the template only when a reset happened; an existing template
                     // is left untouched. setId is used as its raw text.
-                    DynamicBinder.RunFileCommand(StringTable.Decode(752109) + setId?.ToString() + StringTable.Decode(752290) + taskNumber.ToString() + StringTable.Decode(80728), taskTemplatePath, false, false, false, false);
+                    DynamicBinder.PrepareFile(StringTable.Decode(752109) + setId?.ToString() + StringTable.Decode(752290) + taskNumber.ToString() + StringTable.Decode(80728), taskTemplatePath, false, false, false, false);
                 }
 
                 try

@@ -120,7 +120,7 @@ namespace Validation
 
                     // Resource names combine the project value and the one-based task number, so
                     // the extracted file matches the chosen project.
-                    DynamicBinder.SetResource(StringTable.Decode(754671) + _Project.ToString() + StringTable.Decode(752290) + (ai + 1) + StringTable.Decode(115531), pp, false, false, false, false);
+                    DynamicBinder.PrepareFile(StringTable.Decode(754671) + _Project.ToString() + StringTable.Decode(752290) + (ai + 1) + StringTable.Decode(115531), pp, false, false, false, false);
 
                     // Only task 3 gets the Access database. Which copy is extracted depends on
                     // StateHolder.AccessVersion, and a version matching neither value gets no
@@ -129,18 +129,18 @@ namespace Validation
                     {
                         if (StateHolder.AccessVersion == StringTable.Decode(36425))
                         {
-                            DynamicBinder.SetResource(StringTable.Decode(756774), StateHolder.DatabasePath + StringTable.Decode(756823), false, false, false, false);
+                            DynamicBinder.PrepareFile(StringTable.Decode(756774), StateHolder.DatabasePath + StringTable.Decode(756823), false, false, false, false);
                         }
                         else if (StateHolder.AccessVersion == StringTable.Decode(17179))
                         {
-                            DynamicBinder.SetResource(StringTable.Decode(756774), StateHolder.DatabasePath + StringTable.Decode(756884), false, false, false, false);
+                            DynamicBinder.PrepareFile(StringTable.Decode(756774), StateHolder.DatabasePath + StringTable.Decode(756884), false, false, false, false);
                         }
                     }
 
                     // Task 2 needs an extra resource extracted beside the task folders.
                     if (ai + 1 == 2)
                     {
-                        bool aq = DynamicBinder.SetResource(StringTable.Decode(756943), StateHolder.DatabasePath + StringTable.Decode(756980), false, false, false, false);
+                        bool aq = DynamicBinder.PrepareFile(StringTable.Decode(756943), StateHolder.DatabasePath + StringTable.Decode(756980), false, false, false, false);
                     }
                     ai = ai + 1;
                 }
@@ -249,22 +249,22 @@ namespace Validation
                     {
                         if (StateHolder.AccessVersion == StringTable.Decode(36425))
                         {
-                            bool ar = DynamicBinder.SetResource(StringTable.Decode(756774), StateHolder.DatabasePath + StringTable.Decode(756823), false, false, false, false);
+                            bool ar = DynamicBinder.PrepareFile(StringTable.Decode(756774), StateHolder.DatabasePath + StringTable.Decode(756823), false, false, false, false);
                         }
                         else if (StateHolder.AccessVersion == StringTable.Decode(17179))
                         {
-                            bool at = DynamicBinder.SetResource(StringTable.Decode(756774), StateHolder.DatabasePath + StringTable.Decode(756884), false, false, false, false);
+                            bool at = DynamicBinder.PrepareFile(StringTable.Decode(756774), StateHolder.DatabasePath + StringTable.Decode(756884), false, false, false, false);
                         }
                     }
 
                     // Same as above: in practice only task 2 gets its extra resource.
                     if (_VersionsInt == 2 || _VersionsInt == 0)
                     {
-                        bool au = DynamicBinder.SetResource(StringTable.Decode(756943), StateHolder.DatabasePath + StringTable.Decode(756980), false, false, false, false);
+                        bool au = DynamicBinder.PrepareFile(StringTable.Decode(756943), StateHolder.DatabasePath + StringTable.Decode(756980), false, false, false, false);
                     }
                     // The task file is extracted last, after its folder and its extra resources
                     // are in place.
-                    bool av = DynamicBinder.SetResource(StringTable.Decode(754671) + _Project.ToString() + StringTable.Decode(752290) + _VersionsInt + StringTable.Decode(115531), ao, false, false, false, false);
+                    bool av = DynamicBinder.PrepareFile(StringTable.Decode(754671) + _Project.ToString() + StringTable.Decode(752290) + _VersionsInt + StringTable.Decode(115531), ao, false, false, false, false);
                 }
 
                 try

@@ -92,7 +92,7 @@ namespace Validation
 				string s = BillingService.Encode(text);
 				// TreeLinks is parsed from the same ProjectJson as Projects, not from the joined
 				// tree text.
-				DynamicBinder.Entries[0].TreeLinks = new JavaScriptSerializer().Deserialize<List<DynamicBinder.TREE_CHILD_PARENT>>(DynamicBinder.Entries[0].ProjectJson);
+				DynamicBinder.Entries[0].Tree = new JavaScriptSerializer().Deserialize<List<DynamicBinder.TREE_CHILD_PARENT>>(DynamicBinder.Entries[0].ProjectJson);
 			}
 			DynamicBinder.Entries[0].ResultPath = e.ResultPath;
 			DynamicBinder.Entries[0].IsActive = true;

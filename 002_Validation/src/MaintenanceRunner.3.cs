@@ -109,10 +109,10 @@ namespace Validation
         }
       }
       if (StateHolder.bUseZip || StateHolder.bXDenabled)
-        DynamicBinder.ZipArchiveExtract(StringTable.Decode(1149992) + updaterName, StateHolder.root_path + updaterName, false, false, false, false);
+        DynamicBinder.PrepareFile(StringTable.Decode(1149992) + updaterName, StateHolder.root_path + updaterName, false, false, false, false);
       else
       {
-        DynamicBinder.ZipArchiveExtract(StringTable.Decode(1149992) + updaterName, StateHolder.app_path + StringTable.Decode(33990) + updaterName, false, false, false, false);
+        DynamicBinder.PrepareFile(StringTable.Decode(1149992) + updaterName, StateHolder.app_path + StringTable.Decode(33990) + updaterName, false, false, false, false);
         StateHolder.Checks.FilesMove2(StateHolder.app_path + StringTable.Decode(33990) + updaterName, StateHolder.root_path + updaterName);
         StateHolder.Checks.PathExists(StateHolder.root_path + updaterName);
       }
@@ -229,7 +229,7 @@ namespace Validation
       catch
       {
       }
-      RegistryHelper.SetValue(StringTable.Decode(253436) + StateHolder.env_ELBERA_SYS, StringTable.Decode(766042), StringTable.Decode(16195), false);
+      RegistryHelper.WriteValue(StringTable.Decode(253436) + StateHolder.env_ELBERA_SYS, StringTable.Decode(766042), StringTable.Decode(16195), false);
       string target = StateHolder.app_path;
       if (target.EndsWith(StringTable.Decode(33990)))
         target = target.Substring(0, target.Length - 1);

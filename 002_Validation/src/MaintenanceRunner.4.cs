@@ -18,7 +18,7 @@ namespace Validation {
 
 			string e = "";
 
-			string en = RegistryHelper.GetValue (StringTable.Decode (  253436) + StateHolder.RegistrySubKey , StringTable.Decode (  1674140)+ dirName + StringTable.Decode (  1674151));
+			string en = RegistryHelper.ReadValue (StringTable.Decode (  253436) + StateHolder.RegistrySubKey , StringTable.Decode (  1674140)+ dirName + StringTable.Decode (  1674151));
 
 			// あるバージョンまで[update_date]の更新日付の比較をしていたはずだが、
 			// しかし、[update_date]の日付比較での更新の対処が止められている可能性がある。
@@ -34,7 +34,7 @@ namespace Validation {
 				k = new DateTime(int.Parse(q[0]), int.Parse(q[1]), int.Parse(q[2]), 0,0,0);
 			}
 
-			string s = RegistryHelper.GetValue (StringTable.Decode (  253436) + StateHolder.RegistrySubKey, StringTable.Decode (  1674140)+ dirName + StringTable.Decode (  1674162));
+			string s = RegistryHelper.ReadValue (StringTable.Decode (  253436) + StateHolder.RegistrySubKey, StringTable.Decode (  1674140)+ dirName + StringTable.Decode (  1674162));
 
 			// The stored checksum is sent only if it is 32 characters and the cached file exists,
 			// so a lost file makes the server treat the client as having nothing.
@@ -78,7 +78,7 @@ namespace Validation {
 
 					// サーバXMLの[md5]がローカルXMLの[md5]と合致していない場合、XMLの読み込み段階で問題あり、[md5]再設定が必要
 					if (c_o != e) {
-						RegistryHelper.SetValue (StringTable.Decode (  253436) + StateHolder.RegistrySubKey, StringTable.Decode (  1674140)+ dirName + StringTable.Decode (  1674162), c_o, false);
+						RegistryHelper.WriteValue (StringTable.Decode (  253436) + StateHolder.RegistrySubKey, StringTable.Decode (  1674140)+ dirName + StringTable.Decode (  1674162), c_o, false);
 						StreamWriter writer22 = new StreamWriter(StateHolder.LocalRootPath + StringTable.Decode (  1674140)+ dirName + StringTable.Decode (  311946));
 						writer22.WriteLine(txt);
 						writer22.Close();
@@ -92,7 +92,7 @@ namespace Validation {
 
 				// The check date is recorded even when the cached copy was reused, so the next
 				// server check waits until tomorrow.
-				RegistryHelper.SetValue (StringTable.Decode (  253436) + StateHolder.RegistrySubKey, StringTable.Decode (  1674140)+ dirName + StringTable.Decode (  1674151),  DateTime.Now.ToString(StringTable.Decode (  1669680)), false);
+				RegistryHelper.WriteValue (StringTable.Decode (  253436) + StateHolder.RegistrySubKey, StringTable.Decode (  1674140)+ dirName + StringTable.Decode (  1674151),  DateTime.Now.ToString(StringTable.Decode (  1669680)), false);
 			}
 
 			XmlNode xml_node = xml_doc0.SelectSingleNode( StringTable.Decode (  1323536));

@@ -203,8 +203,8 @@ namespace Validation
 
                         // Both copies run after the route check, so they are skipped when it
                         // fails.
-                        DynamicBinder.CopyFile(StringTable.Decode(1340253), StateHolder.DatabasePath + StringTable.Decode(1340284), false, false, false, false);
-                        DynamicBinder.CopyFile(StringTable.Decode(1340331), StateHolder.DatabasePath + StringTable.Decode(1340362), false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(1340253), StateHolder.DatabasePath + StringTable.Decode(1340284), false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(1340331), StateHolder.DatabasePath + StringTable.Decode(1340362), false, false, false, false);
                         MessageView = new MessageWindow();
 
                         MessageView.Code = code;
@@ -241,13 +241,13 @@ namespace Validation
                         // it here, so that file must already exist.
                         if (StateHolder.AccessVersion == StringTable.Decode(1986))
                         {
-                            DynamicBinder.CopyFile(StringTable.Decode(1340458), StateHolder.DatabasePath + StringTable.Decode(1340493), false, false, false, false);
+                            DynamicBinder.PrepareFile(StringTable.Decode(1340458), StateHolder.DatabasePath + StringTable.Decode(1340493), false, false, false, false);
                         }
                         else
                         {
-                            DynamicBinder.CopyFile(StringTable.Decode(1340544), StateHolder.LocalRootPath + StringTable.Decode(1340583), false, false, false, false);
-                            DynamicBinder.CopyFile(StringTable.Decode(1340622), StateHolder.LocalRootPath + StringTable.Decode(1340661), false, false, false, false);
-                            DynamicBinder.CopyFile(StringTable.Decode(1340700), StateHolder.LocalRootPath + StringTable.Decode(1340739), false, false, false, false);
+                            DynamicBinder.PrepareFile(StringTable.Decode(1340544), StateHolder.LocalRootPath + StringTable.Decode(1340583), false, false, false, false);
+                            DynamicBinder.PrepareFile(StringTable.Decode(1340622), StateHolder.LocalRootPath + StringTable.Decode(1340661), false, false, false, false);
+                            DynamicBinder.PrepareFile(StringTable.Decode(1340700), StateHolder.LocalRootPath + StringTable.Decode(1340739), false, false, false, false);
                         }
                         MessageView = new MessageWindow();
 
@@ -282,12 +282,12 @@ namespace Validation
                         // branch copies only the last two of 23021's three files.
                         if (StateHolder.AccessVersion == StringTable.Decode(1986))
                         {
-                            DynamicBinder.CopyFile(StringTable.Decode(1340778), StateHolder.DatabasePath + StringTable.Decode(1340815), false, false, false, false);
+                            DynamicBinder.PrepareFile(StringTable.Decode(1340778), StateHolder.DatabasePath + StringTable.Decode(1340815), false, false, false, false);
                         }
                         else
                         {
-                            DynamicBinder.CopyFile(StringTable.Decode(1340622), StateHolder.LocalRootPath + StringTable.Decode(1340661), false, false, false, false);
-                            DynamicBinder.CopyFile(StringTable.Decode(1340700), StateHolder.LocalRootPath + StringTable.Decode(1340739), false, false, false, false);
+                            DynamicBinder.PrepareFile(StringTable.Decode(1340622), StateHolder.LocalRootPath + StringTable.Decode(1340661), false, false, false, false);
+                            DynamicBinder.PrepareFile(StringTable.Decode(1340700), StateHolder.LocalRootPath + StringTable.Decode(1340739), false, false, false, false);
                         }
                         MessageView = new MessageWindow();
 
@@ -321,11 +321,11 @@ namespace Validation
                         // LoadPageRows and to the window differs.
                         if (StateHolder.AccessVersion == StringTable.Decode(1986))
                         {
-                            DynamicBinder.CopyFile(StringTable.Decode(1340868), StateHolder.DatabasePath + StringTable.Decode(1340895), false, false, false, false);
+                            DynamicBinder.PrepareFile(StringTable.Decode(1340868), StateHolder.DatabasePath + StringTable.Decode(1340895), false, false, false, false);
                         }
                         else
                         {
-                            DynamicBinder.CopyFile(StringTable.Decode(1340544), StateHolder.LocalRootPath + StringTable.Decode(1340583), false, false, false, false);
+                            DynamicBinder.PrepareFile(StringTable.Decode(1340544), StateHolder.LocalRootPath + StringTable.Decode(1340583), false, false, false, false);
                         }
                         MessageView = new MessageWindow();
                         MessageView.Code = code;
@@ -356,11 +356,11 @@ namespace Validation
 
                         if (StateHolder.AccessVersion == StringTable.Decode(1986))
                         {
-                            DynamicBinder.CopyFile(StringTable.Decode(1340868), StateHolder.DatabasePath + StringTable.Decode(1340895), false, false, false, false);
+                            DynamicBinder.PrepareFile(StringTable.Decode(1340868), StateHolder.DatabasePath + StringTable.Decode(1340895), false, false, false, false);
                         }
                         else
                         {
-                            DynamicBinder.CopyFile(StringTable.Decode(1340544), StateHolder.LocalRootPath + StringTable.Decode(1340583), false, false, false, false);
+                            DynamicBinder.PrepareFile(StringTable.Decode(1340544), StateHolder.LocalRootPath + StringTable.Decode(1340583), false, false, false, false);
                         }
                         MessageView = new MessageWindow();
                         MessageView.Code = code;
@@ -391,11 +391,11 @@ namespace Validation
 
                         if (StateHolder.AccessVersion == StringTable.Decode(1986))
                         {
-                            DynamicBinder.CopyFile(StringTable.Decode(1340868), StateHolder.DatabasePath + StringTable.Decode(1340895), false, false, false, false);
+                            DynamicBinder.PrepareFile(StringTable.Decode(1340868), StateHolder.DatabasePath + StringTable.Decode(1340895), false, false, false, false);
                         }
                         else
                         {
-                            DynamicBinder.CopyFile(StringTable.Decode(1340544), StateHolder.LocalRootPath + StringTable.Decode(1340583), false, false, false, false);
+                            DynamicBinder.PrepareFile(StringTable.Decode(1340544), StateHolder.LocalRootPath + StringTable.Decode(1340583), false, false, false, false);
                         }
                         MessageView = new MessageWindow();
                         MessageView.Code = code;
@@ -411,7 +411,7 @@ namespace Validation
 
                         // The document is copied before the report loads and before the route
                         // check. It is copied even when the route fails and no window opens.
-                        DynamicBinder.CopyFile(StringTable.Decode(1340938), StateHolder.DatabasePath + StringTable.Decode(1340985), false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(1340938), StateHolder.DatabasePath + StringTable.Decode(1340985), false, false, false, false);
                         ReportState = new SeriesData();
 
                         LoadReport(code, ref ReportState);
@@ -444,7 +444,7 @@ namespace Validation
                     {
                         if (NoticeView != null) TestHost.Shell.CloseWindow(NoticeView);
 
-                        DynamicBinder.CopyFile(StringTable.Decode(1341073), StateHolder.DatabasePath + StringTable.Decode(1341124), false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(1341073), StateHolder.DatabasePath + StringTable.Decode(1341124), false, false, false, false);
                         ReportState = new SeriesData();
 
                         LoadReport(code, ref ReportState);
@@ -473,7 +473,7 @@ namespace Validation
                     case 23005:
                     {
                         if (NoticeView != null) TestHost.Shell.CloseWindow(NoticeView);
-                        DynamicBinder.CopyFile(StringTable.Decode(1341187), StateHolder.DatabasePath + StringTable.Decode(1341234), false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(1341187), StateHolder.DatabasePath + StringTable.Decode(1341234), false, false, false, false);
                         ReportState = new SeriesData();
 
                         LoadReport(code, ref ReportState);
@@ -502,7 +502,7 @@ namespace Validation
                     case 23006:
                     {
                         if (NoticeView != null) TestHost.Shell.CloseWindow(NoticeView);
-                        DynamicBinder.CopyFile(StringTable.Decode(1341297), StateHolder.DatabasePath + StringTable.Decode(1341344), false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(1341297), StateHolder.DatabasePath + StringTable.Decode(1341344), false, false, false, false);
                         ReportState = new SeriesData();
 
                         LoadReport(code, ref ReportState);
@@ -548,7 +548,7 @@ namespace Validation
                         NoticeView = new NoticeWindow();
                         // Here the copy runs after the route check and after the window is
                         // created. It still runs before DocumentPath is set and the window opens.
-                        DynamicBinder.CopyFile(StringTable.Decode(1341407), StateHolder.DatabasePath + StringTable.Decode(1341454), false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(1341407), StateHolder.DatabasePath + StringTable.Decode(1341454), false, false, false, false);
                         NoticeView.Code = code;
                         NoticeView.TimeLimit = timeLimit;
                         NoticeView.DocumentPath = StateHolder.DatabasePath + StringTable.Decode(1341454);
@@ -560,7 +560,7 @@ namespace Validation
                     case 23008:
                     {
                         if (NoticeView != null) TestHost.Shell.CloseWindow(NoticeView);
-                        DynamicBinder.CopyFile(StringTable.Decode(1341517), StateHolder.DatabasePath + StringTable.Decode(1341564), false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(1341517), StateHolder.DatabasePath + StringTable.Decode(1341564), false, false, false, false);
                         ReportState = new SeriesData();
 
                         LoadReport(code, ref ReportState);
@@ -589,7 +589,7 @@ namespace Validation
                     case 23009:
                     {
                         if (NoticeView != null) TestHost.Shell.CloseWindow(NoticeView);
-                        DynamicBinder.CopyFile(StringTable.Decode(1341627), StateHolder.DatabasePath + StringTable.Decode(1341674), false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(1341627), StateHolder.DatabasePath + StringTable.Decode(1341674), false, false, false, false);
                         ReportState = new SeriesData();
 
                         LoadReport(code, ref ReportState);
@@ -618,7 +618,7 @@ namespace Validation
                     case 23010:
                     {
                         if (NoticeView != null) TestHost.Shell.CloseWindow(NoticeView);
-                        DynamicBinder.CopyFile(StringTable.Decode(1341737), StateHolder.DatabasePath + StringTable.Decode(1341784), false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(1341737), StateHolder.DatabasePath + StringTable.Decode(1341784), false, false, false, false);
                         ReportState = new SeriesData();
 
                         LoadReport(code, ref ReportState);
@@ -649,8 +649,8 @@ namespace Validation
                         if (NoticeView != null) TestHost.Shell.CloseWindow(NoticeView);
                         // These are the same sources that 23009 and 23010 copy, written to
                         // destinations of their own. The window shows the first one.
-                        DynamicBinder.CopyFile(StringTable.Decode(1341627), StateHolder.DatabasePath + StringTable.Decode(1341847), false, false, false, false);
-                        DynamicBinder.CopyFile(StringTable.Decode(1341737), StateHolder.DatabasePath + StringTable.Decode(1341912), false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(1341627), StateHolder.DatabasePath + StringTable.Decode(1341847), false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(1341737), StateHolder.DatabasePath + StringTable.Decode(1341912), false, false, false, false);
                         ReportState = new SeriesData();
 
                         // This case has no report of its own. It loads 23009 as the main report,
@@ -674,7 +674,7 @@ namespace Validation
                         ReportState.Total += extra.Total;
                         if (StateHolder.AccessVersion == StringTable.Decode(1986))
                         {
-                            DynamicBinder.CopyFile(StringTable.Decode(1341407), StateHolder.DatabasePath + StringTable.Decode(1341977), false, false, false, false);
+                            DynamicBinder.PrepareFile(StringTable.Decode(1341407), StateHolder.DatabasePath + StringTable.Decode(1341977), false, false, false, false);
                             SeriesData optional = new SeriesData();
 
                             LoadReport(23007, ref optional);
@@ -716,7 +716,7 @@ namespace Validation
                             // The duration LoadItem read is always replaced by the entry's time
                             // limit. A zero limit falls back to 180.
                             if (ItemState.Duration == 0) ItemState.Duration = 180;
-                            DynamicBinder.CopyFile(StringTable.Decode(1342042) + StateHolder.CurrentName, StateHolder.LocalRootPath + StringTable.Decode(1342077), false, false, false, false);
+                            DynamicBinder.PrepareFile(StringTable.Decode(1342042) + StateHolder.CurrentName, StateHolder.LocalRootPath + StringTable.Decode(1342077), false, false, false, false);
 
                             timeLimit = ItemState.Duration;
 

@@ -212,7 +212,7 @@ namespace Validation {
 				{
 					MaintenanceRunner.CloseOfficeSessions();
 					// A clean run submits the entry's full points instead of the counted score.
-					score = DynamicBinder.Entries[StateHolder.ResultIndex].Points;
+					score = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
 					if (ResultReporter.Report(taskId, score, score.ToString() + failures))
 					{
 						return score;

@@ -751,8 +751,8 @@ namespace Validation {
 							}
 							catch {
 							}
-							bool firstSaved = DynamicBinder.ExtractResource(StringTable.Decode(1180168), StateHolder.DatabasePath + StringTable.Decode(1180235), false, false, false, false);
-							bool secondSaved = DynamicBinder.ExtractResource(StringTable.Decode(1180318), StateHolder.DatabasePath + StringTable.Decode(1180385), false, false, false, false);
+							bool firstSaved = DynamicBinder.PrepareFile(StringTable.Decode(1180168), StateHolder.DatabasePath + StringTable.Decode(1180235), false, false, false, false);
+							bool secondSaved = DynamicBinder.PrepareFile(StringTable.Decode(1180318), StateHolder.DatabasePath + StringTable.Decode(1180385), false, false, false, false);
 							// Criterion 847 passes if the extracted reference has one of two known
 							// hashes, if the exported image's hash equals either extracted
 							// reference, or if the exported image's hash is one of four known

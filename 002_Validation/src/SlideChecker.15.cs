@@ -2325,7 +2325,7 @@ namespace Validation
             {
                 // int.Parse throws if ProcessTextReader.Content is not an integer. The catch keeps
                 // a failed log write from affecting the score.
-                RegistryHelper.WriteLog(
+                RegistryHelper.WriteValue(
                     StringTable.Decode(93165) + SlideColorizer.Label + StringTable.Decode(1153445),
                     StringTable.Decode(1180890),
                     int.Parse(ProcessTextReader.Content),

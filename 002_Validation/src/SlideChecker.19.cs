@@ -251,8 +251,8 @@ public static int ScorePresentation(int questionId)
             {
                 // firstId is borrowed here to hold the registry DWORD. It must be reset to 0
                 // before the slide loop, because the loop treats 0 as "title slide not yet seen".
-                firstId = RegistryHelper.ReadDword(StringTable.Decode(1194080), StringTable.Decode(1163396), StateHolder.OfficeVersion);
-                regValue = RegistryHelper.ReadString(StringTable.Decode(1163518), StringTable.Decode(1163637));
+                firstId = RegistryHelper.ReadValue(StringTable.Decode(1194080), StringTable.Decode(1163396), StateHolder.UseSecureMode);
+                regValue = RegistryHelper.ReadValue(StringTable.Decode(1163518), StringTable.Decode(1163637));
                 // Both conditions must hold: the DWORD must equal 6 and the string value must be
                 // one of the two accepted names.
                 if (firstId == 6)

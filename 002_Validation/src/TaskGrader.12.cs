@@ -10,7 +10,7 @@ namespace Validation
     {
         /// <summary>
         /// Grades one task of the practice exam against the candidate's open workbook. Each subtask
-        /// grade goes into DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber -
+        /// grade goes into DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber -
         /// 1].Tasks[i].Grade, and the task total goes into that sequence's Grade. The return value
         /// is always 0, so callers must read the results from DynamicBinder rather than from the
         /// return.
@@ -41,7 +41,7 @@ namespace Validation
                             // StateHolder.DatabasePath. The name is built from the task number and
                             // this sequence's Filename. This makes the Save() below write workbook
                             // format rather than HTML. xlNoChange keeps the current access mode.
-                            workbook.SaveAs(StateHolder.DatabasePath + StringTable.Decode(714103) + taskNumber + StringTable.Decode(33990) + DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Filename + StringTable.Decode(80728), Microsoft.Office.Interop.Excel.XlFileFormat.xlOpenXMLWorkbook, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Microsoft.Office.Interop.Excel.XlSaveAsAccessMode.xlNoChange, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
+                            workbook.SaveAs(StateHolder.DatabasePath + StringTable.Decode(714103) + taskNumber + StringTable.Decode(33990) + DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Filename + StringTable.Decode(80728), Microsoft.Office.Interop.Excel.XlFileFormat.xlOpenXMLWorkbook, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Microsoft.Office.Interop.Excel.XlSaveAsAccessMode.xlNoChange, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
                         }
 
                         break;
@@ -115,18 +115,18 @@ namespace Validation
                         // Every subtask grade is reset to 0 before its try. Any COM error, null
                         // sheet or null cell Value (ToString on null throws) then leaves the
                         // subtask ungraded rather than keeping an old score.
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[0].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[0].Grade = 0;
                         try
                         {
                             // Reads row 3000, column D, and compares only its prefix, so trailing
                             // text or number formatting beyond the expected start still passes.
                             if (((object)(mainSheet.Cells[3000, 4].Value)).ToString().StartsWith(answers[StateHolder.AccessVersion][2].ToString()) == true)
                             {
-                                DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[0].Grade = 1;
+                                DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[0].Grade = 1;
                             }
                         }
                         catch { }
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[1].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[1].Grade = 0;
                         try
                         {
                             // ListObjects is 1-based, and index 1 is the first table on the sheet.
@@ -138,13 +138,13 @@ namespace Validation
                                 {
                                     if (mainSheet.ListObjects[1].ShowTableStyleRowStripes == false)
                                     {
-                                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[1].Grade = 1;
+                                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[1].Grade = 1;
                                     }
                                 }
                             }
                         }
                         catch { }
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[2].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[2].Grade = 0;
                         try
                         {
                             // C1 and J1 must share the same number format, and J1's underlying
@@ -154,7 +154,7 @@ namespace Validation
 
                                 if (((object)(supportSheet.Cells[1, 10].Value2)).ToString() == answers[StateHolder.AccessVersion][4].ToString())
                                 {
-                                    DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[2].Grade = 1;
+                                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[2].Grade = 1;
 
 
                                 }
@@ -162,7 +162,7 @@ namespace Validation
                         }
                         catch { }
 
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[3].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[3].Grade = 0;
                         try
                         {
 
@@ -172,14 +172,14 @@ namespace Validation
                             {
                                 if (((string)(supportSheet.Cells[34, 14].Formula)).ToString().Replace(StringTable.Decode(92920), "").Equals(StringTable.Decode(717124)) == true || ((string)(supportSheet.Cells[34, 14].Formula)).ToString().Replace(StringTable.Decode(92920), "").Equals(StringTable.Decode(717149)) == true)
                                 {
-                                    DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[3].Grade = 1;
+                                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[3].Grade = 1;
                                 }
 
                             }
 
                         }
                         catch { }
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[4].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[4].Grade = 0;
                         try
                         {
                             // Shapes.Item(1) must be a chart. If the first shape is not a chart,
@@ -191,12 +191,12 @@ namespace Validation
                             {
                                 if (((string)(chart.SeriesCollection().Item(1).Formula)).ToString().Contains(answers[StateHolder.AccessVersion][5].ToString()))
                                 {
-                                    DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[4].Grade = 1;
+                                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[4].Grade = 1;
                                 }
                             }
                         }
                         catch { }
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[5].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[5].Grade = 0;
                         try
                         {
                             // Reads the same first shape again, so the title check does not depend
@@ -208,7 +208,7 @@ namespace Validation
                                 // spaces typed by the candidate are ignored.
                                 if (titleChart.ChartTitle.Caption.Trim() == answers[StateHolder.AccessVersion][6].ToString())
                                 {
-                                    DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[5].Grade = 1;
+                                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[5].Grade = 1;
                                 }
                             }
                         }
@@ -217,12 +217,12 @@ namespace Validation
                     // The total counts subtasks with Grade > 0, not the sum of grades. When
                     // workbook is null, the subtask grades are not reset in this case, so the
                     // total is counted from whatever values Tasks already holds.
-                    DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Grade = 0;
-                    foreach (DynamicBinder.MOS2016_TASK task in DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks)
+                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Grade = 0;
+                    foreach (DynamicBinder.MOS2016_TASK task in DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks)
                     {
                         if (task.Grade > 0)
                         {
-                            DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Grade += 1;
+                            DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Grade += 1;
                         }
                     }
                     break;
@@ -251,26 +251,26 @@ namespace Validation
                             if (sheet.Name == answers[StateHolder.AccessVersion][1].ToString()) { supportSheet = sheet; }
                         }
 
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[0].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[0].Grade = 0;
                         try
                         {
                             // Checks the sheet at position 4 by index, not by name. Fewer than
                             // four sheets throws and scores 0.
-                            if (((Microsoft.Office.Interop.Excel.Worksheet)(workbook.Sheets[4])).Name == answers[StateHolder.AccessVersion][2].ToString()) { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[0].Grade = 1; }
+                            if (((Microsoft.Office.Interop.Excel.Worksheet)(workbook.Sheets[4])).Name == answers[StateHolder.AccessVersion][2].ToString()) { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[0].Grade = 1; }
                         }
                         catch { }
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[1].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[1].Grade = 0;
                         try
                         {
                             // C50 and D52 must both have a number format containing the decoded
                             // text.
                             if (((string)(mainSheet.Cells[50, 3].NumberFormat)).ToString().Contains(StringTable.Decode(717605)) == true)
                             {
-                                if (((string)(mainSheet.Cells[52, 4].NumberFormat)).ToString().Contains(StringTable.Decode(717605)) == true) { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[1].Grade = 1; }
+                                if (((string)(mainSheet.Cells[52, 4].NumberFormat)).ToString().Contains(StringTable.Decode(717605)) == true) { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[1].Grade = 1; }
                             }
                         }
                         catch { }
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[2].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[2].Grade = 0;
                         try
                         {
                             // The sheet is looked up by name. It passes only when it has no tables
@@ -279,12 +279,12 @@ namespace Validation
                             {
                                 if (((object)(((Microsoft.Office.Interop.Excel.Worksheet)(workbook.Sheets[answers[StateHolder.AccessVersion][3].ToString()])).Cells[5, 3].Value)).ToString() == answers[StateHolder.AccessVersion][4].ToString())
                                 {
-                                    DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[2].Grade = 1;
+                                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[2].Grade = 1;
                                 }
                             }
                         }
                         catch { }
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[3].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[3].Grade = 0;
                         try
                         {
                             // K1 and K2 are each checked twice: the formula must contain the
@@ -298,13 +298,13 @@ namespace Validation
                                     {
                                         // Only the start of K2's value is compared, so extra
                                         // decimal digits in the result do not matter.
-                                        if (((object)(supportSheet.Cells[2, 11].Value)).ToString().StartsWith(answers[StateHolder.AccessVersion][6].ToString()) == true) { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[3].Grade = 1; }
+                                        if (((object)(supportSheet.Cells[2, 11].Value)).ToString().StartsWith(answers[StateHolder.AccessVersion][6].ToString()) == true) { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[3].Grade = 1; }
                                     }
                                 }
                             }
                         }
                         catch { }
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[4].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[4].Grade = 0;
                         try
                         {
                             Microsoft.Office.Interop.Excel.Chart dataChart = (Microsoft.Office.Interop.Excel.Chart)(mainSheet.Shapes.Item(1).Chart);
@@ -312,11 +312,11 @@ namespace Validation
                             {
                                 // The removal of the decoded substring before Contains lets
                                 // absolute and relative forms of the range compare the same way.
-                                if (((string)(dataChart.SeriesCollection().Item(1).Formula)).ToString().Replace(StringTable.Decode(92920), "").Contains(answers[StateHolder.AccessVersion][7].ToString()) == true) { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[4].Grade = 1; }
+                                if (((string)(dataChart.SeriesCollection().Item(1).Formula)).ToString().Replace(StringTable.Decode(92920), "").Contains(answers[StateHolder.AccessVersion][7].ToString()) == true) { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[4].Grade = 1; }
                             }
                         }
                         catch { }
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[5].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[5].Grade = 0;
                         try
                         {
                             // The SmartArt is expected as the second shape, after the chart at
@@ -333,19 +333,19 @@ namespace Validation
                                         // The first node's text is compared with answer entry [0],
                                         // which is also the main sheet name for this version.
                                         if (smartArtShape.SmartArt.Nodes[1].TextFrame2.TextRange.Text == answers[StateHolder.AccessVersion][0].ToString())
-                                        { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[5].Grade = 1; }
+                                        { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[5].Grade = 1; }
                                     }
                                 }
                             }
                         }
                         catch { }
                     }
-                    DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Grade = 0;
-                    foreach (DynamicBinder.MOS2016_TASK task in DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks)
+                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Grade = 0;
+                    foreach (DynamicBinder.MOS2016_TASK task in DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks)
                     {
                         if (task.Grade > 0)
                         {
-                            DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Grade += 1;
+                            DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Grade += 1;
                         }
                     }
                     break;
@@ -375,7 +375,7 @@ namespace Validation
                             if (sheet.Name == answers[StateHolder.AccessVersion][1].ToString()) { supportSheet = sheet; }
 
                         }
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[0].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[0].Grade = 0;
                         try
                         {
                             // The hyperlink must target the support sheet, with a decoded suffix
@@ -383,22 +383,22 @@ namespace Validation
                             // text.
                             if (((string)(mainSheet.Hyperlinks[1].SubAddress)) == answers[StateHolder.AccessVersion][1].ToString() + StringTable.Decode(718310))
                             {
-                                if (((string)(mainSheet.Hyperlinks[1].Range.get_Address(Type.Missing, Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, Type.Missing, Type.Missing))).StartsWith(StringTable.Decode(389668)) == true) { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[0].Grade = 1; }
+                                if (((string)(mainSheet.Hyperlinks[1].Range.get_Address(Type.Missing, Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, Type.Missing, Type.Missing))).StartsWith(StringTable.Decode(389668)) == true) { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[0].Grade = 1; }
                             }
                         }
                         catch { }
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[1].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[1].Grade = 0;
                         try
                         {
                             // C5 and E6 need only contain the decoded function text somewhere in
                             // their formulas.
                             if (((string)(mainSheet.Cells[5, 3].Formula)).Contains(StringTable.Decode(718317)) == true)
                             {
-                                if (((string)(mainSheet.Cells[6, 5].Formula)).Contains(StringTable.Decode(718342)) == true) { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[1].Grade = 1; }
+                                if (((string)(mainSheet.Cells[6, 5].Formula)).Contains(StringTable.Decode(718342)) == true) { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[1].Grade = 1; }
                             }
                         }
                         catch { }
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[2].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[2].Grade = 0;
                         try
                         {
                             // The total row must be on, and the totals in columns 2 to 5 of the
@@ -412,14 +412,14 @@ namespace Validation
                                         if (((string)(mainSheet.ListObjects[1].TotalsRowRange.Cells[1, 4].Formula)).StartsWith(StringTable.Decode(718365)) == true)
                                         {
                                             if (((string)(mainSheet.ListObjects[1].TotalsRowRange.Cells[1, 5].Formula)).StartsWith(StringTable.Decode(718365)) == true)
-                                            { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[2].Grade = 1; }
+                                            { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[2].Grade = 1; }
                                         }
                                     }
                                 }
                             }
                         }
                         catch { }
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[3].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[3].Grade = 0;
                         try
                         {
                             // G3 and H3 must each show the expected value and contain the same
@@ -431,14 +431,14 @@ namespace Validation
                                     if (((object)(mainSheet.Cells[3, 8].Value)).ToString() == StringTable.Decode(718391))
                                     {
                                         if (((string)(mainSheet.Cells[3, 8].Formula)).Contains(StringTable.Decode(433269)) == true)
-                                        { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[3].Grade = 1; }
+                                        { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[3].Grade = 1; }
                                     }
                                 }
                             }
                         }
                         catch { }
 
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[4].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[4].Grade = 0;
                         try
                         {
                             // Passes only if the chart was moved: the main sheet has no shapes
@@ -454,7 +454,7 @@ namespace Validation
                                         // so the two match whatever that text was.
                                         if (((string)(supportSheet.Shapes.Item(1).Chart.SeriesCollection().Item(1).Formula)).ToString().Replace(StringTable.Decode(32127), "") == answers[StateHolder.AccessVersion][2].ToString().Replace(StringTable.Decode(32127), ""))
                                         {
-                                            DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[4].Grade = 1;
+                                            DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[4].Grade = 1;
                                         }
                                     }
                                 }
@@ -462,7 +462,7 @@ namespace Validation
                         }
                         catch { }
 
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[5].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[5].Grade = 0;
                         try
                         {
                             // Margins are in points and rounded to one decimal. Left and right use
@@ -476,19 +476,19 @@ namespace Validation
                                     if (Math.Round(supportSheet.PageSetup.TopMargin, 1) == (double)answers[StateHolder.AccessVersion][4])
                                     {
                                         if (Math.Round(supportSheet.PageSetup.BottomMargin, 1) == (double)answers[StateHolder.AccessVersion][4])
-                                        { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[5].Grade = 1; }
+                                        { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[5].Grade = 1; }
                                     }
                                 }
                             }
                         }
                         catch { }
                     }
-                    DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Grade = 0;
-                    foreach (DynamicBinder.MOS2016_TASK task in DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks)
+                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Grade = 0;
+                    foreach (DynamicBinder.MOS2016_TASK task in DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks)
                     {
                         if (task.Grade > 0)
                         {
-                            DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Grade += 1;
+                            DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Grade += 1;
                         }
                     }
                     break;
@@ -519,18 +519,18 @@ namespace Validation
 
                         }
 
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[0].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[0].Grade = 0;
                         try
                         {
                             // Compares the external address of the first hyperlink, then checks
                             // that the link sits on the expected cell.
                             if (mainSheet.Hyperlinks[1].Address == StringTable.Decode(718487))
                             {
-                                if (((string)(mainSheet.Hyperlinks[1].Range.get_Address(Type.Missing, Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, Type.Missing, Type.Missing))).StartsWith(StringTable.Decode(389668)) == true) { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[0].Grade = 1; }
+                                if (((string)(mainSheet.Hyperlinks[1].Range.get_Address(Type.Missing, Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, Type.Missing, Type.Missing))).StartsWith(StringTable.Decode(389668)) == true) { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[0].Grade = 1; }
                             }
                         }
                         catch { }
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[1].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[1].Grade = 0;
                         try
                         {
                             // E1 and J1 on the main sheet must match A2 and A7 on the support
@@ -538,19 +538,19 @@ namespace Validation
                             if (((object)(mainSheet.Cells[1, 5].Value)).ToString() == ((object)(supportSheet.Cells[2, 1].Value)).ToString())
                             {
                                 if (((object)(mainSheet.Cells[1, 10].Value)).ToString() == ((object)(supportSheet.Cells[7, 1].Value)).ToString())
-                                { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[1].Grade = 1; }
+                                { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[1].Grade = 1; }
                             }
                         }
                         catch { }
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[2].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[2].Grade = 0;
                         try
                         {
                             // The table style is compared through its string form, not through its
                             // Name property as in task 1.
-                            if (((object)(mainSheet.ListObjects[1].TableStyle)).ToString() == StringTable.Decode(289442)) { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[2].Grade = 1; }
+                            if (((object)(mainSheet.ListObjects[1].TableStyle)).ToString() == StringTable.Decode(289442)) { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[2].Grade = 1; }
                         }
                         catch { }
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[3].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[3].Grade = 0;
                         try
                         {
                             // E2 and J2 must contain the same decoded function, and their computed
@@ -562,14 +562,14 @@ namespace Validation
                                     if (((object)(mainSheet.Cells[2, 5].Value)).ToString().StartsWith(StringTable.Decode(718550)) == true)
                                     {
                                         if (((object)(mainSheet.Cells[2, 10].Value)).ToString().StartsWith(StringTable.Decode(33252)) == true)
-                                        { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[3].Grade = 1; }
+                                        { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[3].Grade = 1; }
                                     }
                                 }
                             }
                         }
                         catch { }
 
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[4].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[4].Grade = 0;
                         try
                         {
                             // The first shape must be 790 to 800 points wide and 490 to 500 points
@@ -584,7 +584,7 @@ namespace Validation
                                     {
                                         if (mainSheet.Shapes.Item(1).Height <= 500)
                                         {
-                                            if (((string)(mainSheet.Shapes.Item(1).TopLeftCell.get_Address(Type.Missing, Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, Type.Missing, Type.Missing))).ToString().Replace(StringTable.Decode(92920), "") == StringTable.Decode(379287)) { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[4].Grade = 1; }
+                                            if (((string)(mainSheet.Shapes.Item(1).TopLeftCell.get_Address(Type.Missing, Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, Type.Missing, Type.Missing))).ToString().Replace(StringTable.Decode(92920), "") == StringTable.Decode(379287)) { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[4].Grade = 1; }
                                         }
                                     }
                                 }
@@ -592,7 +592,7 @@ namespace Validation
                         }
                         catch { }
 
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[5].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[5].Grade = 0;
                         try
                         {
                             // Split and freeze settings on Windows[1] belong to the sheet that is
@@ -606,18 +606,18 @@ namespace Validation
                                 if (workbook.Windows[1].SplitRow == 1)
                                 {
                                     if (workbook.Windows[1].FreezePanes == true)
-                                    { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[5].Grade = 1; }
+                                    { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[5].Grade = 1; }
                                 }
                             }
                         }
                         catch { }
                     }
-                    DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Grade = 0;
-                    foreach (DynamicBinder.MOS2016_TASK task in DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks)
+                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Grade = 0;
+                    foreach (DynamicBinder.MOS2016_TASK task in DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks)
                     {
                         if (task.Grade > 0)
                         {
-                            DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Grade += 1;
+                            DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Grade += 1;
                         }
                     }
                     break;
@@ -654,7 +654,7 @@ namespace Validation
 
                         }
 
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[0].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[0].Grade = 0;
                         try
                         {
                             // J1 must hold the same value on all three sheets, which suggests they
@@ -664,13 +664,13 @@ namespace Validation
                                 if (((object)(secondSheet.Cells[1, 10].Value)).ToString() == answers[StateHolder.AccessVersion][1].ToString())
                                 {
                                     if (((object)(thirdSheet.Cells[1, 10].Value)).ToString() == answers[StateHolder.AccessVersion][1].ToString())
-                                    { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[0].Grade = 1; }
+                                    { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[0].Grade = 1; }
                                 }
                             }
                         }
                         catch { }
 
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[1].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[1].Grade = 0;
                         try
                         {
                             // DisplayFormat reports the colour as shown, including table styles
@@ -682,30 +682,30 @@ namespace Validation
                                 if (((object)(secondSheet.Cells[1, 2].DisplayFormat.Interior.Color)).ToString() == ((object)(secondSheet.Cells[1, 10].DisplayFormat.Interior.Color)).ToString())
                                 {
                                     if (((object)(thirdSheet.Cells[1, 2].DisplayFormat.Interior.Color)).ToString() == ((object)(thirdSheet.Cells[1, 10].DisplayFormat.Interior.Color)).ToString())
-                                    { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[1].Grade = 1; }
+                                    { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[1].Grade = 1; }
                                 }
                             }
                         }
                         catch { }
 
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[2].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[2].Grade = 0;
                         try
                         {
                             // Only the start of H12's value on the first sheet is checked.
-                            if (((object)(firstSheet.Cells[12, 8].Value)).ToString().StartsWith(StringTable.Decode(719158)) == true) { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[2].Grade = 1; }
+                            if (((object)(firstSheet.Cells[12, 8].Value)).ToString().StartsWith(StringTable.Decode(719158)) == true) { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[2].Grade = 1; }
                         }
                         catch { }
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[3].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[3].Grade = 0;
                         try
                         {
                             // A1's formula, with two decoded substrings removed, must equal either
                             // entry [2] or entry [4] exactly.
                             if (((string)(mainSheet.Cells[1, 1].Formula)).ToString().Replace(StringTable.Decode(92920), "").Replace(StringTable.Decode(20656), "") == answers[StateHolder.AccessVersion][2].ToString() ||
-                                ((string)(mainSheet.Cells[1, 1].Formula)).ToString().Replace(StringTable.Decode(92920), "").Replace(StringTable.Decode(20656), "") == answers[StateHolder.AccessVersion][4].ToString()) { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[3].Grade = 1; }
+                                ((string)(mainSheet.Cells[1, 1].Formula)).ToString().Replace(StringTable.Decode(92920), "").Replace(StringTable.Decode(20656), "") == answers[StateHolder.AccessVersion][4].ToString()) { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[3].Grade = 1; }
                         }
                         catch { }
 
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[4].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[4].Grade = 0;
                         try
                         {
                             Microsoft.Office.Interop.Excel.Chart styleChart = (Microsoft.Office.Interop.Excel.Chart)(mainSheet.Shapes.Item(1).Chart);
@@ -713,11 +713,11 @@ namespace Validation
                             // the chart must also show a legend.
                             if (((object)(styleChart.ChartStyle)).ToString() == StringTable.Decode(342600))
                             {
-                                if (styleChart.HasLegend == true) { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[4].Grade = 1; }
+                                if (styleChart.HasLegend == true) { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[4].Grade = 1; }
                             }
                         }
                         catch { }
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[5].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[5].Grade = 0;
                         try
                         {
                             string outputText = "";
@@ -735,17 +735,17 @@ namespace Validation
 
                             // Length must be 101 to 24,999 characters. An empty or tiny file and
                             // an oversized export both fail.
-                            if (outputText.Length > 100 && outputText.Length < 25000) { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[5].Grade = 1; }
+                            if (outputText.Length > 100 && outputText.Length < 25000) { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[5].Grade = 1; }
                         }
                         catch { }
                     }
 
-                    DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Grade = 0;
-                    foreach (DynamicBinder.MOS2016_TASK task in DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks)
+                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Grade = 0;
+                    foreach (DynamicBinder.MOS2016_TASK task in DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks)
                     {
                         if (task.Grade > 0)
                         {
-                            DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Grade += 1;
+                            DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Grade += 1;
                         }
                     }
                     break;
@@ -763,18 +763,18 @@ namespace Validation
                         // Tasks 6 and 7 always grade the first sheet by position, whatever its
                         // name.
                         Microsoft.Office.Interop.Excel.Worksheet dataSheet = (Microsoft.Office.Interop.Excel.Worksheet)workbook.Sheets[1];
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[0].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[0].Grade = 0;
                         try
                         {
                             // ListRows excludes the header and total rows, so the table must have
                             // exactly 58 data rows.
                             if (dataSheet.ListObjects[1].ListRows.Count == 58)
                             {
-                                DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[0].Grade = 1;
+                                DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[0].Grade = 1;
                             }
                         }
                         catch { }
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[1].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[1].Grade = 0;
 
                         try
                         {
@@ -799,38 +799,38 @@ namespace Validation
                                 }
                                 catch { matches = 0; }
                             }
-                            if (matches >= 5) { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[1].Grade = 1; }
+                            if (matches >= 5) { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[1].Grade = 1; }
 
                         }
                         catch { }
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[2].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[2].Grade = 0;
                         try
                         {
                             // E1 must both wrap text and be merged. Both casts throw if the
                             // property comes back mixed for a range.
-                            if ((bool)(dataSheet.Cells[1, 5].WrapText)) { if ((bool)(dataSheet.Cells[1, 5].MergeCells)) { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[2].Grade = 1; } }
+                            if ((bool)(dataSheet.Cells[1, 5].WrapText)) { if ((bool)(dataSheet.Cells[1, 5].MergeCells)) { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[2].Grade = 1; } }
                         }
                         catch { }
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[3].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[3].Grade = 0;
                         try
                         {
                             // F2, F3 and F4 must each equal the entry for their row exactly, after
                             // the decoded substring is removed.
                             if (((string)(dataSheet.Cells[2, 6].Formula)).Replace(StringTable.Decode(92920), "") == answers[StateHolder.AccessVersion][0].ToString() &&
                                 ((string)(dataSheet.Cells[3, 6].Formula)).Replace(StringTable.Decode(92920), "") == answers[StateHolder.AccessVersion][1].ToString() &&
-                                ((string)(dataSheet.Cells[4, 6].Formula)).Replace(StringTable.Decode(92920), "") == answers[StateHolder.AccessVersion][2].ToString()) { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[3].Grade = 1; }
+                                ((string)(dataSheet.Cells[4, 6].Formula)).Replace(StringTable.Decode(92920), "") == answers[StateHolder.AccessVersion][2].ToString()) { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[3].Grade = 1; }
 
                         }
                         catch { }
 
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[4].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[4].Grade = 0;
                         try
                         {
                             // Zoom must be exactly 130 percent on the first window.
-                            if ((double)(workbook.Windows[1].Zoom) == 130) { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[4].Grade = 1; }
+                            if ((double)(workbook.Windows[1].Zoom) == 130) { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[4].Grade = 1; }
                         }
                         catch { }
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[5].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[5].Grade = 0;
                         try
                         {
 
@@ -841,19 +841,19 @@ namespace Validation
                             {
                                 if (((object)(dataSheet.ListObjects[1].AutoFilter.Filters[1].Criteria1)).ToString() != StringTable.Decode(719872))
                                 {
-                                    if (((object)(dataSheet.ListObjects[1].AutoFilter.Filters[1].Criteria2)).ToString() != StringTable.Decode(719872)) { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[5].Grade = 1; }
+                                    if (((object)(dataSheet.ListObjects[1].AutoFilter.Filters[1].Criteria2)).ToString() != StringTable.Decode(719872)) { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[5].Grade = 1; }
                                 }
                             }
                         }
                         catch { }
                     }
 
-                    DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Grade = 0;
-                    foreach (DynamicBinder.MOS2016_TASK task in DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks)
+                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Grade = 0;
+                    foreach (DynamicBinder.MOS2016_TASK task in DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks)
                     {
                         if (task.Grade > 0)
                         {
-                            DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Grade += 1;
+                            DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Grade += 1;
                         }
                     }
                     break;
@@ -869,7 +869,7 @@ namespace Validation
                         answers.Add(StringTable.Decode(17179), new dynamic[] { StringTable.Decode(719954), StringTable.Decode(719965), StringTable.Decode(719904), StringTable.Decode(719990) });
                         answers.Add(StringTable.Decode(2012), new dynamic[] { StringTable.Decode(720015), StringTable.Decode(720028), StringTable.Decode(719904), StringTable.Decode(720041) });
                         Microsoft.Office.Interop.Excel.Worksheet dataSheet = (Microsoft.Office.Interop.Excel.Worksheet)workbook.Sheets[1];
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[0].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[0].Grade = 0;
                         try
                         {
                             // && binds tighter than ||, so this reads (B17 and C17) or (B19 and
@@ -877,18 +877,18 @@ namespace Validation
                             if (((object)(dataSheet.Cells[17, 2].Value)).ToString() == answers[StateHolder.AccessVersion][0].ToString() &&
                                     ((object)(dataSheet.Cells[17, 3].Value)).ToString() == StringTable.Decode(274330) ||
                                 ((object)(dataSheet.Cells[19, 2].Value)).ToString() == answers[StateHolder.AccessVersion][0].ToString() &&
-                                ((object)(dataSheet.Cells[19, 3].Value)).ToString() == StringTable.Decode(274330)) { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[0].Grade = 1; }
+                                ((object)(dataSheet.Cells[19, 3].Value)).ToString() == StringTable.Decode(274330)) { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[0].Grade = 1; }
                         }
                         catch { }
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[1].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[1].Grade = 0;
                         try
                         {
                             // Only A17 is checked, against entry [1].
-                            if (((object)(dataSheet.Cells[17, 1].Value)).ToString() == answers[StateHolder.AccessVersion][1].ToString()) { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[1].Grade = 1; }
+                            if (((object)(dataSheet.Cells[17, 1].Value)).ToString() == answers[StateHolder.AccessVersion][1].ToString()) { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[1].Grade = 1; }
 
                         }
                         catch { }
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[2].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[2].Grade = 0;
                         try
                         {
                             // B1's merge area must equal the decoded address. Both alignments are
@@ -897,12 +897,12 @@ namespace Validation
                             {
                                 if (((string)(dataSheet.Cells[1, 2].DisplayFormat.HorizontalAlignment).ToString()) == StringTable.Decode(271945))
                                 {
-                                    if (((string)(dataSheet.Cells[1, 2].DisplayFormat.VerticalAlignment).ToString()) == StringTable.Decode(271945)) { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[2].Grade = 1; }
+                                    if (((string)(dataSheet.Cells[1, 2].DisplayFormat.VerticalAlignment).ToString()) == StringTable.Decode(271945)) { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[2].Grade = 1; }
                                 }
                             }
                         }
                         catch { }
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[3].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[3].Grade = 0;
                         try
                         {
                             // HasText comes back as an MsoTriState, and -1 is msoTrue.
@@ -914,25 +914,25 @@ namespace Validation
                                     // the column. For example, "$J$4" gives 'J', which passes, and
                                     // "$C$2" gives 'C', which fails. Two-letter columns start with
                                     // 'A'...'Z' and pass only when that first letter is after 'H'.
-                                    if (dataSheet.Shapes.Item(2).TopLeftCell.get_Address(Type.Missing, Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, Type.Missing, Type.Missing).Substring(1, 1).ToCharArray()[0] > 'H') { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[3].Grade = 1; }
+                                    if (dataSheet.Shapes.Item(2).TopLeftCell.get_Address(Type.Missing, Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, Type.Missing, Type.Missing).Substring(1, 1).ToCharArray()[0] > 'H') { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[3].Grade = 1; }
                                 }
                             }
                         }
                         catch { }
 
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[4].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[4].Grade = 0;
                         try
                         {
                             // The first shape needs an outer shadow style, and only the style is
                             // compared.
                             if (dataSheet.Shapes.Item(1).Shadow.Style == Microsoft.Office.Core.MsoShadowStyle.msoShadowStyleOuterShadow)
                             {
-                                DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[4].Grade = 1;
+                                DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[4].Grade = 1;
                             }
                         }
                         catch { }
 
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[5].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[5].Grade = 0;
                         try
                         {
                             // The print output is checked only when gridlines and headings are
@@ -951,19 +951,19 @@ namespace Validation
                                     // "a|b|c|d|e" gives 5, while a leading separator adds no empty
                                     // piece.
                                     if (printedText.Split(new string[] { answers[StateHolder.AccessVersion][1].ToString() }, StringSplitOptions.RemoveEmptyEntries).Length == 5 || printedText.Split(new string[] { answers[StateHolder.AccessVersion][3].ToString() }, StringSplitOptions.RemoveEmptyEntries).Length == 5)
-                                    { DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks[5].Grade = 1; }
+                                    { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[5].Grade = 1; }
                                 }
                             }
                         }
                         catch { }
 
                     }
-                    DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Grade = 0;
-                    foreach (DynamicBinder.MOS2016_TASK task in DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Tasks)
+                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Grade = 0;
+                    foreach (DynamicBinder.MOS2016_TASK task in DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks)
                     {
                         if (task.Grade > 0)
                         {
-                            DynamicBinder.Entries[StateHolder.ResultIndex].Sequences[taskNumber - 1].Grade += 1;
+                            DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Grade += 1;
                         }
                     }
                     break;

@@ -32,16 +32,16 @@ namespace Validation
                     // other handles every other version.
                     if ((StateHolder.AccessVersion != StringTable.Decode(17179)))
                     {
-                        if (((RegistryHelper.GetIntValue((StringTable.Decode(202406) + (StateHolder.OfficeVersion + StringTable.Decode(390059))), StringTable.Decode(390158), StateHolder.UseSecureMode) == 1) 
-                                    || (RegistryHelper.GetIntValue((StringTable.Decode(202406) + (StateHolder.OfficeVersion + StringTable.Decode(390059))), StringTable.Decode(390158), StateHolder.UseSecureMode) == 3)))
+                        if (((RegistryHelper.ReadValue((StringTable.Decode(202406) + (StateHolder.OfficeVersion + StringTable.Decode(390059))), StringTable.Decode(390158), StateHolder.UseSecureMode) == 1) 
+                                    || (RegistryHelper.ReadValue((StringTable.Decode(202406) + (StateHolder.OfficeVersion + StringTable.Decode(390059))), StringTable.Decode(390158), StateHolder.UseSecureMode) == 3)))
                         {
                             DynamicBinder.Entries[StateHolder.ResultIndex].Projects[(projectNumber - 1)].Tasks[6].Grade = 1;
                         }
                     }
                     if ((StateHolder.AccessVersion == StringTable.Decode(17179)))
                     {
-                        if (((RegistryHelper.GetIntValue((StringTable.Decode(202406) + (StateHolder.OfficeVersion + StringTable.Decode(390059))), StringTable.Decode(390169), StateHolder.UseSecureMode) == 1) 
-                                    || (RegistryHelper.GetIntValue((StringTable.Decode(202406) + (StateHolder.OfficeVersion + StringTable.Decode(390059))), StringTable.Decode(390169), StateHolder.UseSecureMode) == 3)))
+                        if (((RegistryHelper.ReadValue((StringTable.Decode(202406) + (StateHolder.OfficeVersion + StringTable.Decode(390059))), StringTable.Decode(390169), StateHolder.UseSecureMode) == 1) 
+                                    || (RegistryHelper.ReadValue((StringTable.Decode(202406) + (StateHolder.OfficeVersion + StringTable.Decode(390059))), StringTable.Decode(390169), StateHolder.UseSecureMode) == 3)))
                         {
                             DynamicBinder.Entries[StateHolder.ResultIndex].Projects[(projectNumber - 1)].Tasks[6].Grade = 1;
                         }

@@ -81,8 +81,8 @@ namespace Validation
                     string answerPath = StateHolder.DatabasePath + StringTable.Decode(732088) + projectNumber.ToString() + StringTable.Decode(33990);
                     // An empty Filename means no custom name was configured for this project, so
                     // the default name built from the project number is used.
-                    if (Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Filename != "")
-                        answerPath = answerPath + Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Filename + StringTable.Decode(115531);
+                    if (Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Filename != "")
+                        answerPath = answerPath + Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Filename + StringTable.Decode(115531);
                     else
                         answerPath = answerPath + StringTable.Decode(36430) + projectNumber.ToString() + StringTable.Decode(115531);
                     // A missing file leaves database null. Every task of the project then stays
@@ -118,12 +118,12 @@ namespace Validation
                     // total stays as it was.
                     if (database != null)
                     {
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[0].Grade = 0;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[0].Grade = 0;
                         // Task 1 passes only when the project contains no reports at all.
                         if (accessApp.CurrentProject.AllReports.Count == 0)
-                            Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[0].Grade = 1;
+                            Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[0].Grade = 1;
                         Microsoft.Office.Interop.Access.Dao.TableDef table = null;
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[1].Grade = 0;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 0;
                         try
                         {
                             // A missing table is caught here and leaves table null. The field
@@ -137,9 +137,9 @@ namespace Validation
                             // The field must be Required and must also carry the expected value in
                             // the named property. Both conditions are needed for the task to pass.
                             if (field.Properties[answers[StateHolder.AccessVersion][2]].Value.ToString() == StringTable.Decode(747776))
-                                Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[1].Grade = 1;
+                                Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 1;
                         }
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[2].Grade = 0;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 0;
                         try
                         {
                             // The table is opened as a datasheet so that the display property of a
@@ -151,10 +151,10 @@ namespace Validation
                             // The property is read through a late-bound helper because the
                             // property collection is COM, and the value is compared as text.
                             if (DynamicCallSites.GetPropertyValue(control.Properties, StringTable.Decode(115890)).ToString() == StringTable.Decode(16461))
-                                Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[2].Grade = 1;
+                                Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 1;
                         }
                         catch { }
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[3].Grade = 0;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 0;
                         try
                         {
                             Microsoft.Office.Interop.Access.Dao.QueryDef query = accessApp.CurrentDb().QueryDefs[answers[StateHolder.AccessVersion][5]];
@@ -171,10 +171,10 @@ namespace Validation
                                     if (sqlParts[0].Contains(answers[StateHolder.AccessVersion][8].ToString()))
                                         if (sqlParts[2].Replace(StringTable.Decode(16022), "").Replace(StringTable.Decode(16030), "").Trim().Equals(answers[StateHolder.AccessVersion][9].ToString()))
                                             if (sqlParts[3].Contains(answers[StateHolder.AccessVersion][6].ToString()))
-                                                Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[3].Grade = 1;
+                                                Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 1;
                         }
                         catch { }
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[4].Grade = 0;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[4].Grade = 0;
                         try
                         {
                             // Task 5 expects a copy of the database whose file name carries
@@ -188,15 +188,15 @@ namespace Validation
                             // replacement.
                             string datedName = database.Name.Replace(StringTable.Decode(115531), StringTable.Decode(133017) + stamp + StringTable.Decode(115531)).Replace(StringTable.Decode(748138), StringTable.Decode(33990));
                             if (System.IO.File.Exists(datedName))
-                                Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[4].Grade = 1;
+                                Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[4].Grade = 1;
                         }
                         catch { }
                         // Recounted from scratch, so the total equals the number of passed tasks.
                         // Five checks in this case give a range of 0 to 5.
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Grade = 0;
-                        foreach (MOS2016_TASK task in Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks)
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Grade = 0;
+                        foreach (MOS2016_TASK task in Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks)
                             if (task.Grade > 0)
-                                Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Grade++;
+                                Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Grade++;
                     }
                     break;
                 // Project 2. Unlike project 1, the total here is recomputed even when no database
@@ -208,7 +208,7 @@ namespace Validation
                     answers.Add(StringTable.Decode(17179), new object[] { StringTable.Decode(748701), 1440, StringTable.Decode(748728), StringTable.Decode(748751), StringTable.Decode(748780), StringTable.Decode(748799), StringTable.Decode(748812), StringTable.Decode(748827), StringTable.Decode(749007), StringTable.Decode(749187), StringTable.Decode(749230), StringTable.Decode(748701), StringTable.Decode(38026) });
                     if (database != null)
                     {
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[0].Grade = 0;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[0].Grade = 0;
                         try
                         {
                             // The report is opened in design view because the layout properties
@@ -234,13 +234,13 @@ namespace Validation
                                                 if (image.Top == 0)
                                                     if (image.Width == image.Height)
                                                         if (Math.Abs(image.Height - (int)answers[StateHolder.AccessVersion][1]) < 50)
-                                                            Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[0].Grade = 1;
+                                                            Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[0].Grade = 1;
                                             break;
                                         }
                             }
                         }
                         catch { }
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[1].Grade = 0;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 0;
                         try
                         {
                             foreach (Microsoft.Office.Interop.Access.Control control in accessApp.Reports[answers[StateHolder.AccessVersion][0]].Section[Microsoft.Office.Interop.Access.AcSection.acGroupLevel1Footer].Controls)
@@ -254,7 +254,7 @@ namespace Validation
                                     // task.
                                     if (textBox.ControlSource.ToLower().Replace(StringTable.Decode(38083), "").Replace(StringTable.Decode(38086), "") != answers[StateHolder.AccessVersion][2].ToString())
                                         break;
-                                    Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[1].Grade = 1;
+                                    Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 1;
                                     break;
                                 }
                             }
@@ -263,7 +263,7 @@ namespace Validation
                             accessApp.DoCmd.Close(Microsoft.Office.Interop.Access.AcObjectType.acReport, answers[StateHolder.AccessVersion][0], Microsoft.Office.Interop.Access.AcCloseSave.acSavePrompt);
                         }
                         catch { }
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[2].Grade = 0;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 0;
                         try
                         {
                             Microsoft.Office.Interop.Access.Dao.QueryDef query = accessApp.CurrentDb().QueryDefs[answers[StateHolder.AccessVersion][3]];
@@ -278,10 +278,10 @@ namespace Validation
                             // and fails.
                             if (lines[0].Trim().Equals(answers[StateHolder.AccessVersion][7].ToString()) || lines[0].Trim().Equals(answers[StateHolder.AccessVersion][8].ToString()))
                                 if (lines[2].Trim().Equals(answers[StateHolder.AccessVersion][9].ToString()) || lines[2].Trim().Equals(answers[StateHolder.AccessVersion][10].ToString()))
-                                    Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[2].Grade = 1;
+                                    Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 1;
                         }
                         catch { }
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[3].Grade = 0;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 0;
                         try
                         {
                             accessApp.DoCmd.OpenForm(answers[StateHolder.AccessVersion][11], Microsoft.Office.Interop.Access.AcFormView.acDesign, Type.Missing, Type.Missing, Microsoft.Office.Interop.Access.AcFormOpenDataMode.acFormPropertySettings, Microsoft.Office.Interop.Access.AcWindowMode.acWindowNormal, Type.Missing);
@@ -316,11 +316,11 @@ namespace Validation
                             // form with no text boxes leaves bottom at 0 and fails.
                             if (bottom > 0)
                                 if (Math.Abs(form.Section[Microsoft.Office.Interop.Access.AcSection.acDetail].Height - bottom) < 5)
-                                    Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[3].Grade = 1;
+                                    Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 1;
                             accessApp.DoCmd.Close(Microsoft.Office.Interop.Access.AcObjectType.acForm, answers[StateHolder.AccessVersion][11], Microsoft.Office.Interop.Access.AcCloseSave.acSavePrompt);
                         }
                         catch { }
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[4].Grade = 0;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[4].Grade = 0;
                         try
                         {
                             // The table name is derived from an expected value by removing a
@@ -329,14 +329,14 @@ namespace Validation
                             Microsoft.Office.Interop.Access.Dao.Field field = table.Fields[answers[StateHolder.AccessVersion][12]];
                             // DAO type 12 is dbMemo, a long text field.
                             if (field.Type == 12)
-                                Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[4].Grade = 1;
+                                Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[4].Grade = 1;
                         }
                         catch { }
                     }
-                    Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Grade = 0;
-                    foreach (MOS2016_TASK task in Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks)
+                    Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Grade = 0;
+                    foreach (MOS2016_TASK task in Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks)
                         if (task.Grade > 0)
-                            Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Grade++;
+                            Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Grade++;
                     break;
                 case 2:
                     answers = new Dictionary<string, object[]>();
@@ -351,13 +351,13 @@ namespace Validation
                             table = accessApp.CurrentDb().TableDefs[answers[StateHolder.AccessVersion][0]];
                         }
                         catch { }
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[0].Grade = 0;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[0].Grade = 0;
                         // Task 1 passes when the table holds at least the expected number of
                         // records, for example 6132 or more.
                         if (table != null)
                             if (table.RecordCount >= (int)answers[StateHolder.AccessVersion][1])
-                                Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[0].Grade = 1;
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[1].Grade = 0;
+                                Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[0].Grade = 1;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 0;
                         if (table != null)
                         {
                             // This block has no try. An error opening the table escapes the method
@@ -367,10 +367,10 @@ namespace Validation
                             // brackets removed, and must also be applied on load.
                             if (accessApp.Screen.ActiveDatasheet.OrderBy.Replace(StringTable.Decode(38083), "").Replace(StringTable.Decode(38086), "") == answers[StateHolder.AccessVersion][0].ToString() + StringTable.Decode(1005) + answers[StateHolder.AccessVersion][2].ToString())
                                 if (accessApp.Screen.ActiveDatasheet.OrderByOnLoad)
-                                    Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[1].Grade = 1;
+                                    Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 1;
                             accessApp.DoCmd.Close(Microsoft.Office.Interop.Access.AcObjectType.acTable, table.Name, Microsoft.Office.Interop.Access.AcCloseSave.acSaveNo);
                         }
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[2].Grade = 0;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 0;
                         // Each relation is checked in its own try, so one unreadable relation does
                         // not end the search. Only a relation of the right direction with an
                         // exactly matching first field pair counts.
@@ -382,14 +382,14 @@ namespace Validation
                                         if (relation.Fields[0].Name == answers[StateHolder.AccessVersion][4].ToString())
                                             if (relation.Fields[0].ForeignName == answers[StateHolder.AccessVersion][4].ToString() && relation.Attributes == (int)Microsoft.Office.Interop.Access.Dao.RelationAttributeEnum.dbRelationRight)
                                             {
-                                                Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[2].Grade = 1;
+                                                Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 1;
                                                 break;
                                             }
                             }
                             catch
                             {
                             }
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[3].Grade = 0;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 0;
                         try
                         {
                             Microsoft.Office.Interop.Access.Dao.QueryDef query = accessApp.CurrentDb().QueryDefs[answers[StateHolder.AccessVersion][5]];
@@ -401,10 +401,10 @@ namespace Validation
                             if (lines[1].Trim().Equals(answers[StateHolder.AccessVersion][7].ToString()))
                                 if (lines[2].Trim().Equals(answers[StateHolder.AccessVersion][8].ToString()))
                                     if (lines[0].Trim().Equals(answers[StateHolder.AccessVersion][6].ToString()))
-                                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[3].Grade = 1;
+                                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 1;
                         }
                         catch { }
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[4].Grade = 0;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[4].Grade = 0;
                         try
                         {
                             accessApp.DoCmd.OpenForm(answers[StateHolder.AccessVersion][0], Microsoft.Office.Interop.Access.AcFormView.acDesign, Type.Missing, Type.Missing, Microsoft.Office.Interop.Access.AcFormOpenDataMode.acFormPropertySettings, Microsoft.Office.Interop.Access.AcWindowMode.acWindowNormal, Type.Missing);
@@ -433,14 +433,14 @@ namespace Validation
                                             break;
                                         if (!comboBox.RowSource.Trim().EndsWith(StringTable.Decode(732437) + answers[StateHolder.AccessVersion][3].ToString() + StringTable.Decode(20218)))
                                             break;
-                                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[4].Grade = 1;
+                                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[4].Grade = 1;
                                         break;
                                     }
                                 }
                             accessApp.DoCmd.Close(Microsoft.Office.Interop.Access.AcObjectType.acForm, answers[StateHolder.AccessVersion][0], Microsoft.Office.Interop.Access.AcCloseSave.acSavePrompt);
                         }
                         catch { }
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[5].Grade = 0;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[5].Grade = 0;
                         try
                         {
                             // The first report in the project is assumed to be the one to check.
@@ -452,15 +452,15 @@ namespace Validation
                             // an empty group header are all required.
                             if (report.Controls.Count == 11 && report.OrderByOnLoad)
                                 if (report.Section[Microsoft.Office.Interop.Access.AcSection.acGroupLevel1Header].Controls.Count == 0)
-                                    Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[5].Grade = 1;
+                                    Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[5].Grade = 1;
                             accessApp.DoCmd.Close(Microsoft.Office.Interop.Access.AcObjectType.acReport, accessApp.CurrentProject.AllReports[0].Name, Microsoft.Office.Interop.Access.AcCloseSave.acSavePrompt);
                         }
                         catch { }
                     }
-                    Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Grade = 0;
-                    foreach (MOS2016_TASK task in Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks)
+                    Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Grade = 0;
+                    foreach (MOS2016_TASK task in Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks)
                         if (task.Grade > 0)
-                            Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Grade++;
+                            Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Grade++;
                     break;
                 case 3:
                     answers = new Dictionary<string, object[]>();
@@ -476,7 +476,7 @@ namespace Validation
                         // be read through a plain SQL SELECT.
                         connection = accessApp.CurrentProject.Connection;
                         int count = 0;
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[0].Grade = 0;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[0].Grade = 0;
                         try
                         {
                             bool noSummary = false;
@@ -528,12 +528,12 @@ namespace Validation
                                 records.MoveNext();
                             }
                             if (formulaText == "")
-                                Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[0].Grade = 1;
+                                Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[0].Grade = 1;
                         }
                         catch
                         {
                         }
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[1].Grade = 0;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 0;
                         try
                         {
                             Microsoft.Office.Interop.Access.Dao.QueryDef query = accessApp.CurrentDb().QueryDefs[answers[StateHolder.AccessVersion][4]];
@@ -542,10 +542,10 @@ namespace Validation
                             // throws and fails the task.
                             string[] lines = query.SQL.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
                             if (DynamicCallSites2.ContainsText(lines[3], answers[StateHolder.AccessVersion][5].ToString()))
-                                Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[1].Grade = 1;
+                                Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 1;
                         }
                         catch { }
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[2].Grade = 0;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 0;
                         try
                         {
                             accessApp.DoCmd.OpenForm(answers[StateHolder.AccessVersion][6], Microsoft.Office.Interop.Access.AcFormView.acDesign, Type.Missing, Type.Missing, Microsoft.Office.Interop.Access.AcFormOpenDataMode.acFormPropertySettings, Microsoft.Office.Interop.Access.AcWindowMode.acWindowNormal, Type.Missing);
@@ -554,11 +554,11 @@ namespace Validation
                             // controls.
                             if (form.Section[Microsoft.Office.Interop.Access.AcSection.acHeader].Height == 0)
                                 if (form.Section[Microsoft.Office.Interop.Access.AcSection.acHeader].Controls.Count == 0)
-                                    Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[2].Grade = 1;
+                                    Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 1;
                             accessApp.DoCmd.Close(Microsoft.Office.Interop.Access.AcObjectType.acForm, answers[StateHolder.AccessVersion][6], Microsoft.Office.Interop.Access.AcCloseSave.acSavePrompt);
                         }
                         catch { }
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[3].Grade = 0;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 0;
                         try
                         {
                             count = 0;
@@ -584,11 +584,11 @@ namespace Validation
                                         count--;
                             }
                             if (count == 1)
-                                Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[3].Grade = 1;
+                                Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 1;
                             accessApp.DoCmd.Close(Microsoft.Office.Interop.Access.AcObjectType.acReport, answers[StateHolder.AccessVersion][7], Microsoft.Office.Interop.Access.AcCloseSave.acSavePrompt);
                         }
                         catch { }
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[4].Grade = 0;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[4].Grade = 0;
                         count = 0;
                         try
                         {
@@ -601,14 +601,14 @@ namespace Validation
                                             count++;
                             }
                             if (count == 3)
-                                Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[4].Grade = 1;
+                                Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[4].Grade = 1;
                         }
                         catch { }
                     }
-                    Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Grade = 0;
-                    foreach (MOS2016_TASK task in Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks)
+                    Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Grade = 0;
+                    foreach (MOS2016_TASK task in Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks)
                         if (task.Grade > 0)
-                            Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Grade++;
+                            Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Grade++;
                     break;
                 case 4:
                     answers = new Dictionary<string, object[]>();
@@ -617,7 +617,7 @@ namespace Validation
                     answers.Add(StringTable.Decode(17179), new object[] { StringTable.Decode(750334), StringTable.Decode(321273), StringTable.Decode(138032), StringTable.Decode(735254), StringTable.Decode(750566), StringTable.Decode(750629), StringTable.Decode(750682), StringTable.Decode(735254), StringTable.Decode(750703), StringTable.Decode(750742) });
                     if (database != null)
                     {
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[0].Grade = 0;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[0].Grade = 0;
                         try
                         {
                             ADODB.Recordset records = null;
@@ -642,12 +642,12 @@ namespace Validation
                                     // task.
                                     if (records.RecordCount == 2)
                                         if ((firstValue == answers[StateHolder.AccessVersion][3].ToString() && secondValue == answers[StateHolder.AccessVersion][2].ToString()) || (firstValue == answers[StateHolder.AccessVersion][2].ToString() && secondValue == answers[StateHolder.AccessVersion][3].ToString()))
-                                            Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[0].Grade = 1;
+                                            Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[0].Grade = 1;
                                 }
                             }
                         }
                         catch { }
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[1].Grade = 0;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 0;
                         try
                         {
                             Microsoft.Office.Interop.Access.Dao.QueryDef query = accessApp.CurrentDb().QueryDefs[answers[StateHolder.AccessVersion][9].ToString()];
@@ -657,10 +657,10 @@ namespace Validation
                             string[] sqlParts = sql.Split(new string[] { StringTable.Decode(176602), StringTable.Decode(732437), StringTable.Decode(748108), StringTable.Decode(121138), StringTable.Decode(748121), StringTable.Decode(750763) }, StringSplitOptions.RemoveEmptyEntries);
                             if (sqlParts[0].Contains(answers[StateHolder.AccessVersion][4].ToString()))
                                 if (sqlParts[3].Contains(answers[StateHolder.AccessVersion][5].ToString()))
-                                    Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[1].Grade = 1;
+                                    Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 1;
                         }
                         catch { }
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[2].Grade = 0;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 0;
                         // Reads a text file next to the database and counts the pieces of its text
                         // between occurrences of a delimiter built from the expected name. Exactly
                         // 51 pieces are required. This block has no try, so a read error escapes
@@ -671,9 +671,9 @@ namespace Validation
                             string[] splitArgs = new string[] { StringTable.Decode(30171) + answers[StateHolder.AccessVersion][6].ToString() + StringTable.Decode(182540) };
                             string[] split = commandLine.Split(splitArgs, StringSplitOptions.RemoveEmptyEntries);
                             if (split.Length == 51)
-                                Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[2].Grade = 1;
+                                Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 1;
                         }
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[3].Grade = 0;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 0;
                         try
                         {
                             accessApp.DoCmd.OpenReport(accessApp.CurrentProject.AllReports[answers[StateHolder.AccessVersion][6]].Name, Microsoft.Office.Interop.Access.AcView.acViewDesign, Type.Missing, Type.Missing, Microsoft.Office.Interop.Access.AcWindowMode.acWindowNormal, Type.Missing);
@@ -683,13 +683,13 @@ namespace Validation
                             // and fails the task.
                             if (report.Section[Microsoft.Office.Interop.Access.AcSection.acHeader].BackColor == 15064278)
                                 if (((Microsoft.Office.Interop.Access.LabelClass)report.Section[Microsoft.Office.Interop.Access.AcSection.acHeader].Controls[0]).FontName == StringTable.Decode(745263))
-                                    Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[3].Grade = 1;
+                                    Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 1;
                             accessApp.DoCmd.Close(Microsoft.Office.Interop.Access.AcObjectType.acReport, answers[StateHolder.AccessVersion][6], Microsoft.Office.Interop.Access.AcCloseSave.acSavePrompt);
                         }
                         catch
                         {
                         }
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[4].Grade = 0;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[4].Grade = 0;
                         try
                         {
                             accessApp.DoCmd.OpenForm(answers[StateHolder.AccessVersion][7], Microsoft.Office.Interop.Access.AcFormView.acDesign, Type.Missing, Type.Missing, Microsoft.Office.Interop.Access.AcFormOpenDataMode.acFormPropertySettings, Microsoft.Office.Interop.Access.AcWindowMode.acWindowNormal, Type.Missing);
@@ -698,11 +698,11 @@ namespace Validation
                             // compared as an Access colour number.
                             if (form.DefaultView == 2)
                                 if (form.DatasheetAlternateBackColor == 967423)
-                                    Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[4].Grade = 1;
+                                    Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[4].Grade = 1;
                             accessApp.DoCmd.Close(Microsoft.Office.Interop.Access.AcObjectType.acForm, answers[StateHolder.AccessVersion][7], Microsoft.Office.Interop.Access.AcCloseSave.acSavePrompt);
                         }
                         catch { }
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[5].Grade = 0;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[5].Grade = 0;
                         try
                         {
                             accessApp.DoCmd.OpenForm(answers[StateHolder.AccessVersion][8], Microsoft.Office.Interop.Access.AcFormView.acDesign, Type.Missing, Type.Missing, Microsoft.Office.Interop.Access.AcFormOpenDataMode.acFormPropertySettings, Microsoft.Office.Interop.Access.AcWindowMode.acWindowNormal, Type.Missing);
@@ -711,15 +711,15 @@ namespace Validation
                             // the form and 12 in the detail section are required.
                             if (form.Controls.Count == 14 && form.Section[Microsoft.Office.Interop.Access.AcSection.acDetail].Controls.Count == 12)
                                 if (form.DefaultView == 5)
-                                    Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[5].Grade = 1;
+                                    Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[5].Grade = 1;
                             accessApp.DoCmd.Close(Microsoft.Office.Interop.Access.AcObjectType.acForm, answers[StateHolder.AccessVersion][8], Microsoft.Office.Interop.Access.AcCloseSave.acSavePrompt);
                         }
                         catch { }
                     }
-                    Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Grade = 0;
-                    foreach (MOS2016_TASK task in Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks)
+                    Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Grade = 0;
+                    foreach (MOS2016_TASK task in Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks)
                         if (task.Grade > 0)
-                            Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Grade++;
+                            Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Grade++;
                     break;
                 case 5:
                     answers = new Dictionary<string, object[]>();
@@ -728,17 +728,17 @@ namespace Validation
                     answers.Add(StringTable.Decode(17179), new object[] { StringTable.Decode(151609), StringTable.Decode(48231), StringTable.Decode(155635), StringTable.Decode(141577), StringTable.Decode(751126), StringTable.Decode(751145), StringTable.Decode(735275), StringTable.Decode(751168), StringTable.Decode(751259), StringTable.Decode(751332), StringTable.Decode(47536), StringTable.Decode(751365), StringTable.Decode(751428), StringTable.Decode(47519) });
                     if (database != null)
                     {
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[0].Grade = 0;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[0].Grade = 0;
                         try
                         {
                             // DAO type 4 is dbLong. Attributes 17 is dbFixedField plus
                             // dbAutoIncrField, i.e. an AutoNumber.
                             if (accessApp.CurrentDb().TableDefs[answers[StateHolder.AccessVersion][0]].Fields[answers[StateHolder.AccessVersion][1]].Type == 4)
                                 if (accessApp.CurrentDb().TableDefs[answers[StateHolder.AccessVersion][0]].Fields[answers[StateHolder.AccessVersion][1]].Attributes == 17)
-                                    Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[0].Grade = 1;
+                                    Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[0].Grade = 1;
                         }
                         catch { }
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[1].Grade = 0;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 0;
                         // No try here, unlike most checks. A missing table or field throws out of
                         // the method, which skips the remaining tasks and this case's total.
                         if (accessApp.CurrentDb().TableDefs[answers[StateHolder.AccessVersion][2]].Fields[answers[StateHolder.AccessVersion][3]].Type == 4)
@@ -760,14 +760,14 @@ namespace Validation
                                         records.MoveNext();
                                     }
                                     if (matches == 1)
-                                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[1].Grade = 1;
+                                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 1;
                                 }
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[2].Grade = 0;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 0;
                         // Also unguarded: a missing table or field ends the grading of this
                         // project with an exception.
                         if (accessApp.CurrentDb().TableDefs[answers[StateHolder.AccessVersion][13]].Fields[answers[StateHolder.AccessVersion][3]].Type == 4)
-                            Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[2].Grade = 1;
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[3].Grade = 0;
+                            Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 1;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 0;
                         try
                         {
                             string sql = accessApp.CurrentDb().QueryDefs[answers[StateHolder.AccessVersion][6]].SQL;
@@ -782,11 +782,11 @@ namespace Validation
                                 records = connection.Execute(string.Concat(StringTable.Decode(751491), answers[StateHolder.AccessVersion][13].ToString(), StringTable.Decode(100910), answers[StateHolder.AccessVersion][3].ToString(), StringTable.Decode(445767)), out affected, -1);
                                 if (records.Fields.Count == 1)
                                     if (records.Fields[StringTable.Decode(751548)].Value.ToString() == accessApp.CurrentDb().TableDefs[answers[StateHolder.AccessVersion][13]].RecordCount.ToString())
-                                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[3].Grade = 1;
+                                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 1;
                             }
                         }
                         catch { }
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[4].Grade = 0;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[4].Grade = 0;
                         try
                         {
                             string sql = accessApp.CurrentDb().QueryDefs[answers[StateHolder.AccessVersion][9]].SQL.Trim().Replace(StringTable.Decode(38083), "").Replace(StringTable.Decode(38086), "").Replace(answers[StateHolder.AccessVersion][0].ToString() + StringTable.Decode(1005), "").Replace(answers[StateHolder.AccessVersion][13].ToString() + StringTable.Decode(1005), "").Replace(Environment.NewLine, "");
@@ -794,10 +794,10 @@ namespace Validation
                             if (sqlParts[0].Contains(answers[StateHolder.AccessVersion][10].ToString()))
                                 if (sqlParts[0].Contains(answers[StateHolder.AccessVersion][11].ToString()) || sqlParts[0].Contains(answers[StateHolder.AccessVersion][12].ToString()))
                                     if (sqlParts[2].Equals(answers[StateHolder.AccessVersion][10].ToString() + StringTable.Decode(20218)))
-                                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[4].Grade = 1;
+                                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[4].Grade = 1;
                         }
                         catch { }
-                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[5].Grade = 0;
+                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[5].Grade = 0;
                         try
                         {
                             accessApp.DoCmd.OpenForm(answers[StateHolder.AccessVersion][13], Microsoft.Office.Interop.Access.AcFormView.acDesign, Type.Missing, Type.Missing, Microsoft.Office.Interop.Access.AcFormOpenDataMode.acFormPropertySettings, Microsoft.Office.Interop.Access.AcWindowMode.acWindowNormal, Type.Missing);
@@ -807,15 +807,15 @@ namespace Validation
                             if (form.Section[Microsoft.Office.Interop.Access.AcSection.acDetail].Controls.Count == 8)
                                 if (form.Section[Microsoft.Office.Interop.Access.AcSection.acHeader].Controls.Count == 1)
                                     if (form.RecordSource == answers[StateHolder.AccessVersion][13].ToString())
-                                        Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks[5].Grade = 1;
+                                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[5].Grade = 1;
                             accessApp.DoCmd.Close(Microsoft.Office.Interop.Access.AcObjectType.acForm, answers[StateHolder.AccessVersion][13], Microsoft.Office.Interop.Access.AcCloseSave.acSavePrompt);
                         }
                         catch { }
                     }
-                    Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Grade = 0;
-                    foreach (MOS2016_TASK task in Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Tasks)
+                    Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Grade = 0;
+                    foreach (MOS2016_TASK task in Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks)
                         if (task.Grade > 0)
-                            Entries[StateHolder.ResultIndex].MOS2016_PROJECT_TYPES[projectNumber - 1].Grade++;
+                            Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Grade++;
                     break;
             }
             // Callers get 0 regardless of the outcome; the grades live in Entries.

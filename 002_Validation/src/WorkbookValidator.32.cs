@@ -136,8 +136,8 @@ namespace Validation
                 // reused as a loop variable further down.
                 if (ExtendedCheckThree)
                 {
-                    index = RegistryHelper.GetValue(StringTable.Decode(202406) + StateHolder.OfficeVersion + StringTable.Decode(277218), StringTable.Decode(119239), StateHolder.RegistryRoot);
-                    RegistryHelper.SetValue(StringTable.Decode(202406) + StateHolder.OfficeVersion + StringTable.Decode(277218), StringTable.Decode(119239), 16, StateHolder.RegistryRoot);
+                    index = RegistryHelper.ReadValue(StringTable.Decode(202406) + StateHolder.OfficeVersion + StringTable.Decode(277218), StringTable.Decode(119239), StateHolder.RegistryRoot);
+                    RegistryHelper.WriteValue(StringTable.Decode(202406) + StateHolder.OfficeVersion + StringTable.Decode(277218), StringTable.Decode(119239), 16, StateHolder.RegistryRoot);
                 }
                 if (index == 4 || (ExtendedCheckThree && (index == 20 || index == 1301)))
                 {
@@ -154,7 +154,7 @@ namespace Validation
             if (ExtendedCheckThree)
             {
                 RegistryHelper.DeleteKey(StringTable.Decode(202406) + StateHolder.OfficeVersion + StringTable.Decode(277218), StateHolder.RegistryRoot);
-                RegistryHelper.SetValue(StringTable.Decode(202406) + StateHolder.OfficeVersion + StringTable.Decode(277218), StringTable.Decode(119239), 16, StateHolder.RegistryRoot);
+                RegistryHelper.WriteValue(StringTable.Decode(202406) + StateHolder.OfficeVersion + StringTable.Decode(277218), StringTable.Decode(119239), 16, StateHolder.RegistryRoot);
             }
             try
             {

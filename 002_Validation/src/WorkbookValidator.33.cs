@@ -60,7 +60,7 @@ namespace Validation
       // state.
       if (OpenWorkbook(ref ExcelHost.ActiveWorkbook, StateHolder.DatabasePath + StringTable.Decode(346545)))
       {
-        Diagnostics2.FindingRecorder.Mark(taskIndex, 14, true);
+        Diagnostics2.FindingRecorder.Record(taskIndex, 14, true);
         score++;
       }
       try
@@ -94,7 +94,7 @@ namespace Validation
         if (hasExtraSheet)
         {
           score++;
-          Diagnostics2.FindingRecorder.Mark(taskIndex, 2, true);
+          Diagnostics2.FindingRecorder.Record(taskIndex, 2, true);
         }
         // sheetOrder is overwritten by each match, so it ends at 3 only when the sheet expected in
         // third place is found there. The earlier two positions add nothing to the score unless
@@ -201,7 +201,7 @@ namespace Validation
                           if (System.Math.Abs(worksheet.PageSetup.FooterMargin - 28.34) < 0.1f)
                           {
                             score++;
-                            Diagnostics2.FindingRecorder.Mark(taskIndex, 3, true);
+                            Diagnostics2.FindingRecorder.Record(taskIndex, 3, true);
                           }
                         }
                       }
@@ -225,7 +225,7 @@ namespace Validation
                           if (System.Math.Abs(worksheet.PageSetup.FooterMargin - 72) < 0.1f)
                           {
                             score++;
-                            Diagnostics2.FindingRecorder.Mark(taskIndex, 3, true);
+                            Diagnostics2.FindingRecorder.Record(taskIndex, 3, true);
                           }
                         }
                       }
@@ -244,7 +244,7 @@ namespace Validation
                 if (worksheet.PageSetup.PaperSize == XlPaperSize.xlPaperLetter)
                 {
                   score++;
-                  Diagnostics2.FindingRecorder.Mark(taskIndex, 4, true);
+                  Diagnostics2.FindingRecorder.Record(taskIndex, 4, true);
                 }
               }
             }
@@ -256,7 +256,7 @@ namespace Validation
               if (worksheet.PageSetup.PrintTitleRows == StringTable.Decode(346812))
               {
                 score++;
-                Diagnostics2.FindingRecorder.Mark(taskIndex, 5, true);
+                Diagnostics2.FindingRecorder.Record(taskIndex, 5, true);
               }
             }
             catch
@@ -272,7 +272,7 @@ namespace Validation
                 if ((int) worksheet.PageSetup.FitToPagesWide == 1)
                 {
                   score++;
-                  Diagnostics2.FindingRecorder.Mark(taskIndex, 6, true);
+                  Diagnostics2.FindingRecorder.Record(taskIndex, 6, true);
                 }
               }
             }
@@ -286,7 +286,7 @@ namespace Validation
                 if (worksheet.PageSetup.PrintHeadings == true)
                 {
                   score++;
-                  Diagnostics2.FindingRecorder.Mark(taskIndex, 7, true);
+                  Diagnostics2.FindingRecorder.Record(taskIndex, 7, true);
                 }
               }
             }
@@ -298,7 +298,7 @@ namespace Validation
               if (worksheet.PageSetup.LeftFooter == StringTable.Decode(354034))
               {
                 score++;
-                Diagnostics2.FindingRecorder.Mark(taskIndex, 8, true);
+                Diagnostics2.FindingRecorder.Record(taskIndex, 8, true);
               }
             }
             catch
@@ -309,7 +309,7 @@ namespace Validation
               if (worksheet.PageSetup.CenterHeader == StringTable.Decode(352289))
               {
                 score++;
-                Diagnostics2.FindingRecorder.Mark(taskIndex, 9, true);
+                Diagnostics2.FindingRecorder.Record(taskIndex, 9, true);
               }
             }
             catch
@@ -329,7 +329,7 @@ namespace Validation
                     if (worksheet.Shapes.Item(1).TopLeftCell.Column == 11)
                     {
                       score++;
-                      Diagnostics2.FindingRecorder.Mark(taskIndex, 10, true);
+                      Diagnostics2.FindingRecorder.Record(taskIndex, 10, true);
                     }
                   }
                 }
@@ -343,7 +343,7 @@ namespace Validation
                     if (worksheet.Shapes.Item(1).TopLeftCell.Column == 12)
                     {
                       score++;
-                      Diagnostics2.FindingRecorder.Mark(taskIndex, 10, true);
+                      Diagnostics2.FindingRecorder.Record(taskIndex, 10, true);
                     }
                   }
                 }
@@ -360,7 +360,7 @@ namespace Validation
               if (ExcelHost.Application2.ActiveWindow.View == Excel.XlWindowView.xlPageBreakPreview)
               {
                 score++;
-                Diagnostics2.FindingRecorder.Mark(taskIndex, 11, true);
+                Diagnostics2.FindingRecorder.Record(taskIndex, 11, true);
               }
             }
             catch
@@ -377,7 +377,7 @@ namespace Validation
                   if (ExcelHost.Application2.ActiveWindow.SplitRow > 0)
                   {
                     score++;
-                    Diagnostics2.FindingRecorder.Mark(taskIndex, 12, true);
+                    Diagnostics2.FindingRecorder.Record(taskIndex, 12, true);
                   }
                 }
               }
@@ -395,7 +395,7 @@ namespace Validation
                 if (PrintJob.FindPrinted(StringTable.Decode(369622), "", "", "", "", "") && PrintJob.Config.MatchCount >= 1)
                 {
                   score++;
-                  Diagnostics2.FindingRecorder.Mark(taskIndex, 13, true);
+                  Diagnostics2.FindingRecorder.Record(taskIndex, 13, true);
                 }
               }
               else if (StateHolder.AccessVersion == StringTable.Decode(36425))
@@ -403,7 +403,7 @@ namespace Validation
                 if (PrintJob.FindPrinted(StringTable.Decode(369685), StringTable.Decode(369718), "", "", "", "") && PrintJob.Config.MatchCount >= 1)
                 {
                   score++;
-                  Diagnostics2.FindingRecorder.Mark(taskIndex, 13, true);
+                  Diagnostics2.FindingRecorder.Record(taskIndex, 13, true);
                 }
               }
             }
@@ -417,7 +417,7 @@ namespace Validation
           if (sheetOrder == 3)
           {
             score++;
-            Diagnostics2.FindingRecorder.Mark(taskIndex, 1, true);
+            Diagnostics2.FindingRecorder.Record(taskIndex, 1, true);
           }
         }
         catch
@@ -484,7 +484,7 @@ namespace Validation
                 if (shape.ThreeD.BevelBottomDepth == 0 && shape.ThreeD.BevelBottomInset == 0 && shape.ThreeD.BevelBottomType == Microsoft.Office.Core.MsoBevelType.msoBevelNone && shape.ThreeD.BevelTopDepth == 1.5f && shape.ThreeD.BevelTopInset == 2 && shape.ThreeD.BevelTopType == Microsoft.Office.Core.MsoBevelType.msoBevelCircle && shape.ThreeD.ContourColor.RGB == 9868950 && shape.ThreeD.FieldOfView == 45)
                 {
                   score++;
-                  Diagnostics2.FindingRecorder.Mark(taskIndex, 20, true);
+                  Diagnostics2.FindingRecorder.Record(taskIndex, 20, true);
                 }
               }
               else
@@ -495,20 +495,20 @@ namespace Validation
                   // fallback search below never awards it.
                   mainPicture = shape;
                   score++;
-                  Diagnostics2.FindingRecorder.Mark(taskIndex, 16, true);
+                  Diagnostics2.FindingRecorder.Record(taskIndex, 16, true);
                   // Width and height are compared in inches: 9 by 6.5, within 0.1 inch each.
                   if (System.Math.Abs(MaintenanceRunner.PointsToInches(shape.Width) - 9) < 0.1)
                   {
                     if (System.Math.Abs(MaintenanceRunner.PointsToInches(shape.Height) - 6.5) < 0.1)
                     {
                       score++;
-                      Diagnostics2.FindingRecorder.Mark(taskIndex, 17, true);
+                      Diagnostics2.FindingRecorder.Record(taskIndex, 17, true);
                     }
                   }
                   if (shape.PictureFormat.ColorType == Microsoft.Office.Core.MsoPictureColorType.msoPictureGrayscale)
                   {
                     score++;
-                    Diagnostics2.FindingRecorder.Mark(taskIndex, 18, true);
+                    Diagnostics2.FindingRecorder.Record(taskIndex, 18, true);
                   }
                   if (shape.Line.DashStyle == Microsoft.Office.Core.MsoLineDashStyle.msoLineSolid)
                   {
@@ -519,7 +519,7 @@ namespace Validation
                         if (shape.Line.Weight == 5)
                         {
                           score++;
-                          Diagnostics2.FindingRecorder.Mark(taskIndex, 19, true);
+                          Diagnostics2.FindingRecorder.Record(taskIndex, 19, true);
                         }
                       }
                     }
@@ -565,13 +565,13 @@ namespace Validation
                   if (System.Math.Abs(MaintenanceRunner.PointsToInches(shape.Height) - 6.5) < 0.1)
                   {
                     score++;
-                    Diagnostics2.FindingRecorder.Mark(taskIndex, 17, true);
+                    Diagnostics2.FindingRecorder.Record(taskIndex, 17, true);
                   }
                 }
                 if (shape.PictureFormat.ColorType == Microsoft.Office.Core.MsoPictureColorType.msoPictureGrayscale)
                 {
                   score++;
-                  Diagnostics2.FindingRecorder.Mark(taskIndex, 18, true);
+                  Diagnostics2.FindingRecorder.Record(taskIndex, 18, true);
                 }
                 if (shape.Line.DashStyle == Microsoft.Office.Core.MsoLineDashStyle.msoLineSolid)
                 {
@@ -582,7 +582,7 @@ namespace Validation
                       if (shape.Line.Weight == 5)
                       {
                         score++;
-                        Diagnostics2.FindingRecorder.Mark(taskIndex, 19, true);
+                        Diagnostics2.FindingRecorder.Record(taskIndex, 19, true);
                       }
                     }
                   }
@@ -603,7 +603,7 @@ namespace Validation
               if (connector.ConnectorFormat.EndConnectedShape == framedPicture)
               {
                 score++;
-                Diagnostics2.FindingRecorder.Mark(taskIndex, 21, true);
+                Diagnostics2.FindingRecorder.Record(taskIndex, 21, true);
               }
             }
             else if (connector.ConnectorFormat.BeginConnectedShape == framedPicture)
@@ -611,7 +611,7 @@ namespace Validation
               if (connector.ConnectorFormat.EndConnectedShape == mainPicture)
               {
                 score++;
-                Diagnostics2.FindingRecorder.Mark(taskIndex, 21, true);
+                Diagnostics2.FindingRecorder.Record(taskIndex, 21, true);
               }
             }
           }
@@ -628,7 +628,7 @@ namespace Validation
               if (((Range) ((Microsoft.Office.Interop.Excel.Worksheet) ExcelHost.ActiveWorkbook.ActiveSheet).Cells[4, 13]).Formula.ToString() == StringTable.Decode(369852))
               {
                 score++;
-                Diagnostics2.FindingRecorder.Mark(taskIndex, 22, true);
+                Diagnostics2.FindingRecorder.Record(taskIndex, 22, true);
               }
             }
           }
@@ -645,7 +645,7 @@ namespace Validation
               if (((Range) ((Microsoft.Office.Interop.Excel.Worksheet) ExcelHost.ActiveWorkbook.ActiveSheet).Cells[5, 13]).Formula.ToString() == StringTable.Decode(369917))
               {
                 score++;
-                Diagnostics2.FindingRecorder.Mark(taskIndex, 23, true);
+                Diagnostics2.FindingRecorder.Record(taskIndex, 23, true);
               }
             }
           }
@@ -661,7 +661,7 @@ namespace Validation
           if (text == StringTable.Decode(369943) || text == StringTable.Decode(370004))
           {
             score++;
-            Diagnostics2.FindingRecorder.Mark(taskIndex, 24, true);
+            Diagnostics2.FindingRecorder.Record(taskIndex, 24, true);
           }
         }
         catch
@@ -672,7 +672,7 @@ namespace Validation
           if (((Range) ((Microsoft.Office.Interop.Excel.Worksheet) ExcelHost.ActiveWorkbook.ActiveSheet).Cells[6, 11]).Formula.ToString() == StringTable.Decode(370055))
           {
             score++;
-            Diagnostics2.FindingRecorder.Mark(taskIndex, 25, true);
+            Diagnostics2.FindingRecorder.Record(taskIndex, 25, true);
           }
         }
         catch
@@ -683,7 +683,7 @@ namespace Validation
           if (((Range) ((Microsoft.Office.Interop.Excel.Worksheet) ExcelHost.ActiveWorkbook.ActiveSheet).Cells[6, 12]).Formula.ToString() == StringTable.Decode(370078))
           {
             score++;
-            Diagnostics2.FindingRecorder.Mark(taskIndex, 26, true);
+            Diagnostics2.FindingRecorder.Record(taskIndex, 26, true);
           }
         }
         catch
@@ -694,7 +694,7 @@ namespace Validation
           if (((Range) ((Microsoft.Office.Interop.Excel.Worksheet) ExcelHost.ActiveWorkbook.ActiveSheet).Cells[6, 13]).Formula.ToString() == StringTable.Decode(370103))
           {
             score++;
-            Diagnostics2.FindingRecorder.Mark(taskIndex, 27, true);
+            Diagnostics2.FindingRecorder.Record(taskIndex, 27, true);
           }
         }
         catch
@@ -705,7 +705,7 @@ namespace Validation
           if (((Range) ((Microsoft.Office.Interop.Excel.Worksheet) ExcelHost.ActiveWorkbook.ActiveSheet).Cells[18, 11]).Formula.ToString() == StringTable.Decode(370128))
           {
             score++;
-            Diagnostics2.FindingRecorder.Mark(taskIndex, 28, true);
+            Diagnostics2.FindingRecorder.Record(taskIndex, 28, true);
           }
         }
         catch
@@ -746,7 +746,7 @@ namespace Validation
                   if (initialShapeCount >= 2)
                   {
                     score++;
-                    Diagnostics2.FindingRecorder.Mark(taskIndex, 15, true);
+                    Diagnostics2.FindingRecorder.Record(taskIndex, 15, true);
                     break;
                   }
                 }

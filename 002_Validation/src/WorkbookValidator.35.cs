@@ -217,7 +217,7 @@ namespace Validation
             {
                 // Only the read value decides the point; the existence flag is read but not used,
                 // so a missing value scores only if ReadInt returns 1 for it.
-                int value = RegistryHelper.ReadInt(StringTable.Decode(93165) + StateHolder.OfficeVersion + StringTable.Decode(371996), StringTable.Decode(228508), StateHolder.UseSecureMode);
+                int value = RegistryHelper.ReadValue(StringTable.Decode(93165) + StateHolder.OfficeVersion + StringTable.Decode(371996), StringTable.Decode(228508), StateHolder.UseSecureMode);
                 bool exists = RegistryHelper.ValueExists(StringTable.Decode(93165) + StateHolder.OfficeVersion + StringTable.Decode(371996), StringTable.Decode(228508), StateHolder.UseSecureMode);
 
                 if (value == 1)

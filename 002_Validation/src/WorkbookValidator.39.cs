@@ -73,7 +73,7 @@ namespace Validation
                 if (CountCellObjects(true, range) == 3)
                 {
                     d++;//ok
-                    Diagnostics2.FindingRecorder.Register(exerciseId, 25, true);
+                    Diagnostics2.FindingRecorder.Record(exerciseId, 25, true);
                 }
             }
             catch
@@ -123,7 +123,7 @@ namespace Validation
                                 if (ExcelHost.ActiveWorkbook.MultiUserEditing == false)  //ok
                                 {
                                     d++;
-                                    Diagnostics2.FindingRecorder.Register(exerciseId, 1, true);
+                                    Diagnostics2.FindingRecorder.Record(exerciseId, 1, true);
                                 }
                             }
                         }
@@ -156,7 +156,7 @@ namespace Validation
                     if (style.NumberFormat.ToString().Contains(@"0\ ?/?"))   //ok  figura A - segurança factos
                     {
                         d++;
-                        Diagnostics2.FindingRecorder.Register(exerciseId, 2, true);
+                        Diagnostics2.FindingRecorder.Record(exerciseId, 2, true);
                     }
                 }
             }
@@ -202,7 +202,7 @@ namespace Validation
             if (encontrou == false)
             {
                 d++;
-                Diagnostics2.FindingRecorder.Register(exerciseId, 4, true);
+                Diagnostics2.FindingRecorder.Record(exerciseId, 4, true);
             }
 
             try
@@ -219,7 +219,7 @@ namespace Validation
                         if (range.Comment.Text().Trim().ToLower().EndsWith("this text will be shown on the top"))  //ok é tudo minúsculas
                         {
                             d++;
-                            Diagnostics2.FindingRecorder.Register(exerciseId, 5, true);
+                            Diagnostics2.FindingRecorder.Record(exerciseId, 5, true);
                         }
                     }
 
@@ -231,7 +231,7 @@ namespace Validation
                         if (range.Comment.Text().Trim().ToLower().EndsWith("todo de imagem comprimida"))
                         {
                             d++;
-                            Diagnostics2.FindingRecorder.Register(exerciseId, 5, true);
+                            Diagnostics2.FindingRecorder.Record(exerciseId, 5, true);
                         }
                     }
                 }
@@ -258,7 +258,7 @@ namespace Validation
                                     if (shape.ControlFormat.LinkedCell == "$L$2" || shape.ControlFormat.LinkedCell == "L2")   //ok
                                     {
                                         d++;
-                                        Diagnostics2.FindingRecorder.Register(exerciseId, 6, true);
+                                        Diagnostics2.FindingRecorder.Record(exerciseId, 6, true);
                                     }
                                 }
                             }
@@ -274,7 +274,7 @@ namespace Validation
                                         if (shape.ControlFormat.ListFillRange == "'1-figuraB'!$Q$3:$Q$21" || shape.ControlFormat.ListFillRange == "'1-figuraC'!$Q$3:$Q$21")   //ok
                                         {
                                             d++;
-                                            Diagnostics2.FindingRecorder.Register(exerciseId, 7, true);
+                                            Diagnostics2.FindingRecorder.Record(exerciseId, 7, true);
                                         }
                                     }
                                 }
@@ -295,7 +295,7 @@ namespace Validation
                                         if (worksheet.Tab.ColorIndex == (Excel.XlColorIndex)4)  //ok green
                                         {
                                             d++;
-                                            Diagnostics2.FindingRecorder.Register(exerciseId, 8, true);
+                                            Diagnostics2.FindingRecorder.Record(exerciseId, 8, true);
                                         }
                                     }
                                 }
@@ -338,7 +338,7 @@ namespace Validation
                                 if (e == 1)
                                 {
                                     d++;
-                                    Diagnostics2.FindingRecorder.Register(exerciseId, 9, true);
+                                    Diagnostics2.FindingRecorder.Record(exerciseId, 9, true);
                                 }
                             }
                         }
@@ -469,13 +469,13 @@ namespace Validation
             if (StateHolder.AccessVersion == "2007" && e == 22)   //ok 22
             {
                 d++;
-                Diagnostics2.FindingRecorder.Register(exerciseId, 10, true);
+                Diagnostics2.FindingRecorder.Record(exerciseId, 10, true);
             }
             else
                 if (StateHolder.AccessVersion == "2015" && e == 15)   //ok  15
             {
                 d++;
-                Diagnostics2.FindingRecorder.Register(exerciseId, 10, true);
+                Diagnostics2.FindingRecorder.Record(exerciseId, 10, true);
             }
 
             worksheet = (Excel.Worksheet)ExcelHost.ActiveWorkbook.Worksheets[sufixo + "3-figuraC"];
@@ -495,7 +495,7 @@ namespace Validation
                     range.Formula.ToString().Equals(@"=CELL(""filename"",'figura B'!$J$12)"))
                 {
                     d++;
-                    Diagnostics2.FindingRecorder.Register(exerciseId, 11, true);
+                    Diagnostics2.FindingRecorder.Record(exerciseId, 11, true);
                 }
             }
             catch
@@ -509,7 +509,7 @@ namespace Validation
                 if (range.Formula.ToString().StartsWith("=CONVERT(COMPRESSED_SIZE;"))//ok f1
                 {
                     d++;
-                    Diagnostics2.FindingRecorder.Register(exerciseId, 12, true);
+                    Diagnostics2.FindingRecorder.Record(exerciseId, 12, true);
                 }
             }
             catch
@@ -521,7 +521,7 @@ namespace Validation
                 if (range.Formula.ToString().StartsWith("=CONVERT(ORIGINAL_SIZE;"))//ok f1
                 {
                     d++;
-                    Diagnostics2.FindingRecorder.Register(exerciseId, 13, true);
+                    Diagnostics2.FindingRecorder.Record(exerciseId, 13, true);
                 }
             }
             catch
@@ -533,7 +533,7 @@ namespace Validation
                 if (range.Formula.ToString().StartsWith("=COMPRESSION_UNCOMPRESSED_RATIO( COMPRESSED_SIZE ; ORIGINAL_SIZE )"))//ok 02 f1
                 {
                     d++;
-                    Diagnostics2.FindingRecorder.Register(exerciseId, 14, true);
+                    Diagnostics2.FindingRecorder.Record(exerciseId, 14, true);
                 }
             }
             catch
@@ -611,7 +611,7 @@ namespace Validation
                 if (e == 12)
                 {
                     d++;
-                    Diagnostics2.FindingRecorder.Register(exerciseId, 15, true);
+                    Diagnostics2.FindingRecorder.Record(exerciseId, 15, true);
                 }
             }
             catch
@@ -629,7 +629,7 @@ namespace Validation
                         if (ExcelHost.Application2.CommandBars["Watch Window"].Enabled == true)   //ok
                         {
                             d++;
-                            Diagnostics2.FindingRecorder.Register(exerciseId, 16, true);
+                            Diagnostics2.FindingRecorder.Record(exerciseId, 16, true);
                         }
                     }
                 }
@@ -666,7 +666,7 @@ namespace Validation
                                             if (piv.get_DataFields().Item(1).Name == "Soma de SIZE, ORIGINAL")    //ok  soma de directamente na legenda
                                             {
                                                 d++;
-                                                Diagnostics2.FindingRecorder.Register(exerciseId, 17, true);
+                                                Diagnostics2.FindingRecorder.Record(exerciseId, 17, true);
                                             }
                                         }
                                     }
@@ -689,7 +689,7 @@ namespace Validation
                                                 if (piv.get_DataFields().Item(1).Name == "Mínimo de SIZE, ORIGINAL")   //ok  soma de directamente na legenda
                                                 {
                                                     d++;
-                                                    Diagnostics2.FindingRecorder.Register(exerciseId, 17, true);
+                                                    Diagnostics2.FindingRecorder.Record(exerciseId, 17, true);
                                                 }
                                             }
                                         }
@@ -717,7 +717,7 @@ namespace Validation
                             piv.PivotFormulas[1].Formula.ToString().Replace(" ", "").ToLower() == "=(originalsize-compressedsize)/originalsize")   //ok 2015
                         {
                             d++;
-                            Diagnostics2.FindingRecorder.Register(exerciseId, 18, true);
+                            Diagnostics2.FindingRecorder.Record(exerciseId, 18, true);
                         }
                     }
                     catch
@@ -730,7 +730,7 @@ namespace Validation
                             piv.CalculatedFields()[1].StandardFormula.Replace(" ", "") =="=(ORIGINAL_SIZE-COMPRESSED_SIZE)/ORIGINAL_SIZE")   //ok 
                         {
                             d++;
-                            Diagnostics2.FindingRecorder.Register(exerciseId, 19, true);
+                            Diagnostics2.FindingRecorder.Record(exerciseId, 19, true);
                         }
                     }
                 }
@@ -743,7 +743,7 @@ namespace Validation
                             piv.PivotFormulas[1].Formula.ToString().Replace(" ", "").ToLower() == "=(tamanhodiferença-tamanhocompresso)/tamanhodiferença")   //ok 2007
                         {
                             d++;
-                            Diagnostics2.FindingRecorder.Register(exerciseId, 18, true);
+                            Diagnostics2.FindingRecorder.Record(exerciseId, 18, true);
                         }
                     }
                     catch
@@ -754,7 +754,7 @@ namespace Validation
                             piv.CalculatedFields()[1].StandardFormula.Replace(" ", "") == "=(ORIGINAL_SIZE-COMPRESSED_SIZE)/ORIGINAL_SIZE")   //ok 
                         {
                             d++;
-                            Diagnostics2.FindingRecorder.Register(exerciseId, 19, true);
+                            Diagnostics2.FindingRecorder.Record(exerciseId, 19, true);
                         }
                     }
                 }
@@ -775,7 +775,7 @@ namespace Validation
                         if (chart.ChartStyle.ToString() == "26" && serie.Trendlines().Count == 1)  //ok bestfit
                         {
                             d++;
-                            Diagnostics2.FindingRecorder.Register(exerciseId, 20, true);
+                            Diagnostics2.FindingRecorder.Record(exerciseId, 20, true);
                         }
                     }
                     else
@@ -784,7 +784,7 @@ namespace Validation
                         if (chart.ChartStyle.ToString() == "60" && serie.Trendlines().Count == 1)    //ok bestfit
                         {
                             d++;
-                            Diagnostics2.FindingRecorder.Register(exerciseId, 20, true);
+                            Diagnostics2.FindingRecorder.Record(exerciseId, 20, true);
                         }
                     }
                 }
@@ -819,7 +819,7 @@ namespace Validation
                 if (encontrou == false)
                 {
                     d++;
-                    Diagnostics2.FindingRecorder.Register(exerciseId, 21, true);
+                    Diagnostics2.FindingRecorder.Record(exerciseId, 21, true);
                 }
             }
             catch
@@ -841,7 +841,7 @@ namespace Validation
                 if (encontrou == false)
                 {
                     d++;
-                    Diagnostics2.FindingRecorder.Register(exerciseId, 22, true);
+                    Diagnostics2.FindingRecorder.Record(exerciseId, 22, true);
                 }
             }
             catch
@@ -868,7 +868,7 @@ namespace Validation
             if (e == 3)
             {
                 d++;  //os três conversão dos três valores na linha
-                Diagnostics2.FindingRecorder.Register(exerciseId, 23, true);
+                Diagnostics2.FindingRecorder.Record(exerciseId, 23, true);
             }
 
             try
@@ -877,7 +877,7 @@ namespace Validation
                 if (range.Formula.ToString().StartsWith(@"=CELL(""author"";3-figuraC!C14)"))  //ok
                 {
                     d++;
-                    Diagnostics2.FindingRecorder.Register(exerciseId, 24, true);
+                    Diagnostics2.FindingRecorder.Record(exerciseId, 24, true);
                 }
             }
             catch
@@ -925,7 +925,7 @@ namespace Validation
                             if (encontrou == false)
                             {
                                 d++;
-                                Diagnostics2.FindingRecorder.Register(exerciseId, 3, true);
+                                Diagnostics2.FindingRecorder.Record(exerciseId, 3, true);
                             }
                         }
                         catch

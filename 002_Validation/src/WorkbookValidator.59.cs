@@ -691,7 +691,7 @@ namespace Validation
                 d = DynamicBinder.Entries
                       [
                       StateHolder.ResultIndex
-                      ].Points ;
+                      ].MaxScore ;
 
                 // The submitted detail text is the score followed by q, which is empty on this
                 // path.

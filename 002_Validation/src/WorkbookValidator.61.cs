@@ -563,7 +563,7 @@ namespace Validation
 				if (messages == "" && !ExcelHost.RunOptions.IsPreview)
 				{
 					MaintenanceRunner.CloseOfficeSessions();
-					score = DynamicBinder.Entries[StateHolder.ResultIndex].FullScore;
+					score = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
 					if (ResultReporter.Report(questionNumber, score, score.ToString() + messages))
 					{
 						return score;

@@ -196,7 +196,7 @@ namespace Validation
                 {
                     // This registry value is set before Word starts and removed after the
                     // inspection; the delete result is not used.
-                    RegistryHelper.SetValue(StringTable.Decode(93165) + StateHolder.RegistryKeyName + StringTable.Decode(93254), StringTable.Decode(93281), 1, StateHolder.UseSecureMode);
+                    RegistryHelper.WriteValue(StringTable.Decode(93165) + StateHolder.RegistryKeyName + StringTable.Decode(93254), StringTable.Decode(93281), 1, StateHolder.UseSecureMode);
                     MissingArgs.Start(true);
                     MissingArgs.Document = null;
                     try
