@@ -435,13 +435,13 @@ namespace Validation
                     }
                     catch { }
                 }
-                else if (ProjectApplicationHost.ProjectApp != null)
+                else if (ProjectApplicationHost.Application != null)
                 {
                     try
                     {
                         // Project is restored to pjNormal rather than maximised, unlike the other
                         // applications.
-                        ProjectApplicationHost.ProjectApp.WindowState = Microsoft.Office.Interop.MSProject.PjWindowState.pjMinimized; ProjectApplicationHost.ProjectApp.WindowState = Microsoft.Office.Interop.MSProject.PjWindowState.pjNormal;
+                        ProjectApplicationHost.Application.WindowState = Microsoft.Office.Interop.MSProject.PjWindowState.pjMinimized; ProjectApplicationHost.Application.WindowState = Microsoft.Office.Interop.MSProject.PjWindowState.pjNormal;
                     }
                     catch { }
                 }

@@ -88,7 +88,7 @@ namespace Microsoft.Office.Interop.MSProject
 
     public class Windows
     {
-        public Window ActiveWindow { get; set; } = new Window();
+        public Window ActiveWindow { get; } = new Window();
     }
 
     public class Window

@@ -45,7 +45,6 @@ namespace Microsoft.Office.Interop.MSProject
     public class Shift
     {
         public object Start { get; set; }
-        public object Finish { get; set; }
     }
 
     public class Exceptions : ItemList<Exception>
@@ -104,11 +103,6 @@ namespace Microsoft.Office.Interop.MSProject
             {
                 items.Add(new WorkWeekDay());
             }
-        }
-
-        public WorkWeekDay this[object Index]
-        {
-            get { return At(Index); }
         }
     }
 }

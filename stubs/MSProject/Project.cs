@@ -104,11 +104,6 @@ namespace Microsoft.Office.Interop.MSProject
             items.Add(table);
             return table;
         }
-
-        protected override string NameOf(Table item)
-        {
-            return item.Name;
-        }
     }
 
     public class Table

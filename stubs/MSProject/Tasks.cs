@@ -20,11 +20,6 @@ namespace Microsoft.Office.Interop.MSProject
             get { return At(Index); }
         }
 
-        protected override string NameOf(Task item)
-        {
-            return item.Name;
-        }
-
         // Adds a row at the end of the project; a new task is manual and effort-driven as the project's
         // settings for new tasks say.
         public Task Add(string Name)
@@ -149,7 +144,7 @@ namespace Microsoft.Office.Interop.MSProject
         // A new resource is a work resource whose calendar is based on the project calendar.
         public Resource Add(string Name)
         {
-            Resource resource = new Resource(project, project.Resources.Count + 1) { Name = Name };
+            Resource resource = new Resource(project) { Name = Name };
             project.Resources.items.Add(resource);
             return resource;
         }
@@ -159,14 +154,12 @@ namespace Microsoft.Office.Interop.MSProject
     {
         private readonly _IProjectDoc project;
 
-        internal Resource(_IProjectDoc project, int id)
+        internal Resource(_IProjectDoc project)
         {
             this.project = project;
-            ID = id;
             Calendar = new Calendar { BaseCalendar = project.Calendar };
         }
 
-        public int ID { get; private set; }
         public string Name { get; set; }
         public PjResourceTypes Type { get; set; } = PjResourceTypes.pjResourceTypeWork;
         public string Group { get; set; }
