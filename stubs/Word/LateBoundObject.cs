@@ -1,6 +1,8 @@
 // Stand-in for the objects Word hands out through late binding (an embedded object, the VBA
 // project of a document), whose members the checks reach by name: it answers from what a test
-// put in. A member holding a delegate is called with the call's arguments.
+// put in. A member holding a delegate is called with the call's arguments; calling a member that
+// holds a LateBoundObject with one index gives its item there, as a COM collection's default
+// member does.
 using System;
 using System.Collections.Generic;
 using System.Dynamic;
@@ -41,7 +43,10 @@ namespace Microsoft.Office.Interop.Word
             object member;
             if (!members.TryGetValue(name, out member)) return false;
             Delegate call = member as Delegate;
-            result = call != null ? call.DynamicInvoke(args) : member;
+            LateBoundObject collection = member as LateBoundObject;
+            if (call != null) result = call.DynamicInvoke(args);
+            else if (collection != null && args.Length == 1 && args[0] is int) result = collection.Items[(int)args[0]];
+            else result = member;
             return true;
         }
     }

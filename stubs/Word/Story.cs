@@ -86,7 +86,9 @@ namespace Microsoft.Office.Interop.Word
             foreach (Anchor a in Anchors)
             {
                 if (a.Start >= end) a.Start += shift; else if (a.Start > start) a.Start = start;
-                if (a.End >= end) a.End += shift; else if (a.End > start) a.End = start;
+                // Text put in at the very end of a stretch stays outside it.
+                if (a.End > end || a.End == end && start < end) a.End += shift; else if (a.End > start) a.End = start;
+                if (a.End < a.Start) a.End = a.Start;
             }
         }
 

@@ -1,0 +1,269 @@
+using System;
+using System.IO;
+using Microsoft.Office.Interop.Word;
+using Xunit;
+using WordApp = Microsoft.Office.Interop.Word.Application;
+
+namespace Validation.Tests
+{
+    // Each test fills a Word stand-in, runs an entry through MissingArgs.Run and reads what was
+    // recorded on the entry being graded.
+    public class WordChecksTests
+    {
+        private static string S(int id) { return StringTable.Decode(id); }
+
+        private static Document NewDocument(string text, int accessVersion = 1986)
+        {
+            WordApp app = new WordApp();
+            MissingArgs.WordApplication = app;
+            MissingArgs.ActiveDocument = null;
+            MissingArgs.FirstDocument = null;
+            MissingArgs.SecondDocument = null;
+            StateHolder.ResultIndex = 0;
+            StateHolder.AccessVersion = S(accessVersion);
+            StateHolder.ChartType = 0;
+            DocumentFormatChecker.UseAlternateWorkbookA = false;
+            DocumentFormatChecker.HideComments = false;
+            DocumentFormatChecker.IncludeNotes = false;
+            DocumentFormatChecker.CompactOutput = false;
+            Document document = app.Documents.Add();
+            document.Range().Text = text;
+            return document;
+        }
+
+        // Runs the entry on a fresh entry (the active document attached anew) and returns it;
+        // returned is what Run gave back.
+        private static DynamicBinder.Answer Run(int entryId, int returned)
+        {
+            MissingArgs.ActiveDocument = null;
+            DynamicBinder.Entries = new[] { new DynamicBinder.Answer { Id = entryId } };
+            Assert.Equal(returned, MissingArgs.Run(entryId));
+            return DynamicBinder.Entries[0];
+        }
+
+        private static void AssertRecorded(DynamicBinder.Answer entry, int score, string result)
+        {
+            Assert.True(entry.IsCompleted);
+            Assert.Equal(score, entry.Score);
+            Assert.Equal(result, entry.Result);
+        }
+
+        [Fact]
+        public void LastWordKeepsAutomaticColourAndNoBold()
+        {
+            Document document = NewDocument("x " + S(723609) + "\r", 720324);
+            AssertRecorded(Run(1000, 1), 1, "34111111114");
+
+            document.Range().Words[2].Font.Bold = 1;
+            AssertRecorded(Run(1000, 1), 0, "00100000000");
+        }
+
+        [Fact]
+        public void FootnoteWordingNumberingAndPlace()
+        {
+            Document document = NewDocument("a " + S(1005) + "\r");
+            document.Footnotes.NumberStyle = WdNoteNumberStyle.wdNoteNumberStyleLowercaseRoman;
+            Footnote note = document.Footnotes.Add(document.Range(0, 2 + S(1005).Length), null, S(1478955));
+            AssertRecorded(Run(1002, 1), 3, "1");
+
+            note.Range.Text = S(1);
+            AssertRecorded(Run(1002, 1), 0, "1");
+        }
+
+        [Fact]
+        public void EndnoteInFirstParagraphNumberedInCapitalRoman()
+        {
+            Document document = NewDocument(S(1443644) + " x\r", 2012);
+            document.Endnotes.Add(document.Range(0, S(1443644).Length + 2), null, S(1479148));
+            AssertRecorded(Run(1004, 1), 0, "1");
+
+            document.Endnotes.NumberStyle = WdNoteNumberStyle.wdNoteNumberStyleUppercaseRoman;
+            AssertRecorded(Run(1004, 1), 6, "1");
+        }
+
+        [Fact]
+        public void CrossReferenceToBookmark()
+        {
+            Document document = NewDocument(S(1479371) + "\r");
+            document.Bookmarks.Add(S(671445), document.Range(0, 2));
+            AssertRecorded(Run(1005, 1), 1, "2");
+
+            Document other = NewDocument(S(1479371) + "\r");
+            other.Bookmarks.Add(S(1), other.Range(0, 2));
+            AssertRecorded(Run(1005, 1), 0, "0");
+        }
+
+        [Fact]
+        public void TrackedReplacementCountsInsertionAndDeletion()
+        {
+            Document document = NewDocument(S(175542) + " " + S(2) + "\r", 17179);
+            document.TrackRevisions = true;
+            document.Range(0, S(175542).Length).Text = S(1482086);
+            AssertRecorded(Run(1007, 1), 11, "22");
+
+            Document untracked = NewDocument(S(175542) + " " + S(2) + "\r", 17179);
+            untracked.Range(0, S(175542).Length).Text = S(1482086);
+            AssertRecorded(Run(1007, 1), 0, "0");
+        }
+
+        [Fact]
+        public void MacroCodeInNamedModule()
+        {
+            NewDocument("x\r");
+            Microsoft.Vbe.Interop.VBProject project = MissingArgs.WordApplication.VBE.VBProjects.Add();
+            project.Name = S(329284);
+            Microsoft.Vbe.Interop.VBComponent component = project.VBComponents.Add();
+            component.Name = S(329324);
+            component.CodeModule.AddFromString(S(1482587) + "\n" + S(1482612) + " " + S(1482669));
+            AssertRecorded(Run(1008, 1), 0, "0");
+
+            component.CodeModule.AddFromString(S(1482919));
+            AssertRecorded(Run(1008, 1), 1, "3");
+        }
+
+        [Fact]
+        public void MergeFieldWithDataSourceAndGreeting()
+        {
+            StateHolder.DatabasePath = Path.GetTempPath();
+            Document document = NewDocument(S(1426358) + "\r" + S(665835) + " " + S(3) + "\r", 17179);
+            int fieldStart = S(1426358).Length + 1 + S(665835).Length + 1;
+            document.Fields.Add(document.Range(fieldStart, fieldStart + S(3).Length), WdFieldType.wdFieldMergeField, " \"" + S(1426319) + "\" ");
+            document.MailMerge.OpenDataSource(Path.GetTempPath() + S(1427133));
+            AssertRecorded(Run(1015, 1), 1, "41");
+
+            document.MailMerge.OpenDataSource(Path.GetTempPath() + S(4));
+            AssertRecorded(Run(1015, 1), 0, "00");
+        }
+
+        [Fact]
+        public void TableStyleBasedOnExpectedStyle()
+        {
+            Document document = NewDocument("x\r");
+            Style baseStyle = document.Styles.Add(S(1553570), WdStyleType.wdStyleTypeTable);
+            Style style = document.Styles.Add(S(92486), WdStyleType.wdStyleTypeTable);
+            style.BaseStyle = baseStyle;
+            style.Font.Name = S(133709);
+            document.Tables.Add(document.Range(0, 0), 2, 2).Style = style;
+            AssertRecorded(Run(1017, 1), 1, "55");
+
+            style.Font.Name = S(5);
+            AssertRecorded(Run(1017, 1), 0, "54");
+        }
+
+        [Fact]
+        public void SecondSectionInTwoColumns()
+        {
+            Document document = NewDocument("a\f" + S(1443121) + "\fb\r");
+            document.Sections[2].PageSetup.TextColumns.SetCount(2);
+            AssertRecorded(Run(1020, 1), 3, "2");
+
+            document.Sections[2].PageSetup.TextColumns.SetCount(1);
+            DynamicBinder.Answer entry = Run(1020, 0);
+            Assert.False(entry.IsCompleted);
+        }
+
+        [Fact]
+        public void SingleFieldCodeWithSwitch()
+        {
+            Document document = NewDocument("x y\r");
+            Field field = document.Fields.Add(document.Range(2, 3), null, S(428151) + " " + S(1443372));
+            AssertRecorded(Run(1022, 1), 3, "3");
+
+            field.Code.Text = S(428151);
+            Assert.False(Run(1022, 0).IsCompleted);
+        }
+
+        [Fact]
+        public void ReadOnlyProtectionIsLifted()
+        {
+            Document document = NewDocument("x\r");
+            document.Protect(WdProtectionType.wdAllowOnlyReading, null, "notandy");
+            AssertRecorded(Run(1026, 1), 2, "Open");
+            Assert.Equal(WdProtectionType.wdNoProtection, document.ProtectionType);
+
+            Assert.False(Run(1026, 0).IsCompleted);
+        }
+
+        [Fact]
+        public void ComparedDocumentsDifferInMarker()
+        {
+            Document first = NewDocument(S(1084782) + "\r");
+            Document second = MissingArgs.WordApplication.Documents.Add();
+            second.Range().Text = S(6) + "\r";
+            AssertRecorded(Run(1029, 1), 3, "2");
+
+            MissingArgs.FirstDocument = null;
+            MissingArgs.SecondDocument = null;
+            second.Range().Text = S(1084782) + "\r";
+            AssertRecorded(Run(1029, 1), 1, "2");
+        }
+
+        [Fact]
+        public void BibliographySourceField()
+        {
+            NewDocument("x\r", 2012);
+            StateHolder.OutputFolder = Path.GetTempPath();
+            MissingArgs.WordApplication.Bibliography.Sources.Add("<Source><" + S(118677) + ">" + S(1452506) + "</" + S(118677) + "></Source>");
+            AssertRecorded(Run(1031, 1), 1, "1");
+
+            NewDocument("x\r", 2012);
+            MissingArgs.WordApplication.Bibliography.Sources.Add("<Source><" + S(118677) + ">" + S(7) + "</" + S(118677) + "></Source>");
+            AssertRecorded(Run(1031, 1), 0, "0");
+        }
+
+        // The embedded chart reached by late binding, with its data read back by name.
+        private static void EmbedChart(Document document, object firstCount)
+        {
+            document.InlineShapes.AddPicture(S(8));
+            LateBoundObject data = new LateBoundObject();
+            object[] values = { S(323769), "", S(323774), 2002, S(323792), 2003, S(40136), 0.8, S(324217), 0.9, S(192143), 0.2, S(324227), 0.1 };
+            data.Members[S(323716)] = new Func<object, object>(key =>
+            {
+                LateBoundObject cell = new LateBoundObject();
+                for (int i = 0; i < values.Length; i += 2) if (Equals(values[i], key)) cell.Members[S(33551)] = values[i + 1];
+                return cell;
+            });
+            data.Members[S(327305)] = new Func<object, object>(key =>
+            {
+                string text = Equals(key, S(324212)) ? S(4375) : Equals(key, S(324222)) ? S(324487) : "";
+                LateBoundObject lower = new LateBoundObject();
+                lower.Members[S(182977)] = new Func<object>(() => text);
+                LateBoundObject trimmed = new LateBoundObject();
+                trimmed.Members[S(192349)] = new Func<object>(() => lower);
+                LateBoundObject value = new LateBoundObject();
+                value.Members[S(323135)] = new Func<object>(() => trimmed);
+                LateBoundObject cell = new LateBoundObject();
+                cell.Members[S(33551)] = value;
+                return cell;
+            });
+            LateBoundObject sheet = new LateBoundObject();
+            sheet.Members[S(323727)] = data;
+            LateBoundObject series = new LateBoundObject();
+            series.Members[S(93794)] = firstCount;
+            LateBoundObject chart = new LateBoundObject();
+            chart.Members[S(323746)] = sheet;
+            chart.Members[S(321304)] = series;
+            LateBoundObject ole = new LateBoundObject();
+            ole.Members[S(323505)] = chart;
+            ole.Members[S(327271)] = new Action(() => { });
+            LateBoundObject shape = new LateBoundObject();
+            shape.Members[S(323518)] = ole;
+            LateBoundObject shapes = new LateBoundObject();
+            shapes.Items[1] = shape;
+            document.LateBound[S(327280)] = shapes;
+        }
+
+        [Fact]
+        public void EmbeddedChartDataWithoutPackage()
+        {
+            StateHolder.LocalRootPath = Path.Combine(Path.GetTempPath(), "wordchecks");
+            Document document = NewDocument("x\r");
+            EmbedChart(document, 2);
+            AssertRecorded(Run(1019, 1), 1, "12");
+
+            Document other = NewDocument("x\r");
+            EmbedChart(other, 3);
+            Assert.False(Run(1019, 0).IsCompleted);
+        }
+    }
+}
