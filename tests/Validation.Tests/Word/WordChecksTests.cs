@@ -265,5 +265,86 @@ namespace Validation.Tests
             EmbedChart(other, 3);
             Assert.False(Run(1019, 0).IsCompleted);
         }
+
+        [Fact]
+        public void PageLayoutGradedOnSavedFileWithChangesAccepted()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "wordlayout") + Path.DirectorySeparatorChar;
+            StateHolder.BasePath2 = folder;
+            StateHolder.Kind2 = "";
+            StateHolder.IsBatch = false;
+            MissingArgs.Overrides.Locked = false;
+            Document document = NewDocument(S(9) + "\r" + S(10) + "\r");
+            document.Range().Font.Size = 72;
+            document.Range().ParagraphFormat.Alignment = WdParagraphAlignment.wdAlignParagraphCenter;
+            document.PageSetup.Orientation = WdOrientation.wdOrientLandscape;
+            document.PageSetup.VerticalAlignment = WdVerticalAlignment.wdAlignVerticalCenter;
+            // The second paragraph is a tracked deletion, gone once the changes are accepted.
+            document.TrackRevisions = true;
+            document.Range(S(9).Length + 1, document.Range().End).Text = "";
+            document.SaveAs(folder + S(172243) + S(260467));
+            DynamicBinder.Answer entry = Run(1013, 4);
+            Assert.False(entry.IsCompleted);
+            Assert.Equal(0, document.Revisions.Count);
+
+            StateHolder.BasePath2 = folder + S(11);
+            Assert.False(Run(1013, 0).IsCompleted);
+        }
+
+        // A late-bound project whose one component holds a module with the given code lines.
+        private static void AddMacro(Document document, string[] lines)
+        {
+            LateBoundObject code = new LateBoundObject();
+            code.Members[S(329343)] = new Func<object, object, object>((name, kind) => 1);
+            code.Members[S(329412)] = new Func<object, object, object>((name, kind) => lines.Length);
+            code.Members[S(204063)] = new Func<int, int, object>((line, count) => lines[line - 1]);
+            LateBoundObject module = new LateBoundObject();
+            module.Members[S(134116)] = S(329324);
+            module.Members[S(329370)] = code;
+            LateBoundObject modules = new LateBoundObject();
+            modules.Members[S(93794)] = 1;
+            modules.Items[1] = module;
+            LateBoundObject component = new LateBoundObject();
+            component.Members[S(134116)] = S(329284);
+            component.Members[S(329299)] = modules;
+            LateBoundObject components = new LateBoundObject();
+            components.Members[S(93794)] = 1;
+            components.Items[1] = component;
+            LateBoundObject project = new LateBoundObject();
+            project.Members[S(329256)] = components;
+            document.LateBound[S(329277)] = project;
+        }
+
+        [Fact]
+        public void InstalledFileAndMacroLines()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "wordmacro") + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(folder + S(324932), "");
+            StateHolder.DatabasePath = folder;
+            StateHolder.DocumentName = S(282810) + S(12);
+            Document document = NewDocument("x\r");
+            string[] lines = { S(329441), S(329472), S(329969) + S(329986), S(329969) + S(329986), S(330013), S(329956) };
+            AddMacro(document, lines);
+            AssertRecorded(Run(1033, 1), 2, "True");
+
+            Document other = NewDocument("x\r");
+            lines[5] = S(13);
+            AddMacro(other, lines);
+            Assert.False(Run(1033, 0).IsCompleted);
+        }
+
+        [Fact]
+        public void PasswordDocumentReopensWithPassword()
+        {
+            Document document = NewDocument("x\r");
+            document.Password = "notandy";
+            document.SaveAs(Path.Combine(Path.GetTempPath(), S(14)));
+            AssertRecorded(Run(1025, 1), 2, "False");
+            Assert.Same(document, MissingArgs.ActiveDocument);
+
+            NewDocument("x\r");
+            Assert.False(Run(1025, 0).IsCompleted);
+        }
     }
 }
