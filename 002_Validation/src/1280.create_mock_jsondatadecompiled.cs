@@ -32,7 +32,7 @@ namespace Validation {
             // and reflect the learner's saved work.
             if (StateHolder.Phase == Difficulty.ExcelKind.Evaluate)
             {
-                MaintenanceRunner.CloseProcesses(new string[]
+                MaintenanceRunner.CloseProcess(new string[]
                 {
                     StringTable.Decode(789008),
                     StringTable.Decode(789031)
@@ -148,7 +148,7 @@ namespace Validation {
                 case 7509:
                     // The folder is removed and then created again, so each run of these tasks
                     // starts from an empty folder rather than from what a previous attempt left.
-                    MaintenanceRunner.RemovePath(StateHolder.DatabasePath + StringTable.Decode(450329), false);
+                    MaintenanceRunner.DeleteFile(StateHolder.DatabasePath + StringTable.Decode(450329), false);
                     MaintenanceRunner.PrepareFolder(StateHolder.DatabasePath + StringTable.Decode(450329));
                     // The file is rewritten on every call, overwriting any change the learner made
                     // to it earlier.
@@ -262,7 +262,7 @@ namespace Validation {
                     }
                     break;
                 case 7511:
-                    MaintenanceRunner.ResetSettings();
+                    MaintenanceRunner.Initialize();
                     if (StateHolder.Phase == Difficulty.ExcelKind.Prepare)
                     {
                         SearchLog.OpenTask(0, true, true);
@@ -849,7 +849,7 @@ namespace Validation {
                             // After grading finishes, the old path is removed and a fresh copy is
                             // extracted. The file then processed below is always the packaged one,
                             // not a leftover.
-                            MaintenanceRunner.RemovePath(StateHolder.DatabasePath + StringTable.Decode(789775), false);
+                            MaintenanceRunner.DeleteFile(StateHolder.DatabasePath + StringTable.Decode(789775), false);
                             DynamicBinder.PrepareFile(StringTable.Decode(789788), StateHolder.DatabasePath + StringTable.Decode(789817), false, false, false, false);
                             if (StateHolder.Suite == Difficulty.PrinterStates.Secondary)
                             {
@@ -1225,10 +1225,10 @@ namespace Validation {
                         string text2 = string.Concat(endParts);
                         // TakeLeft keeps only the first five characters of each time text, and
                         // both values are stored in that shortened form.
-                        text = MaintenanceRunner.TakeLeft(text, 5);
-                        text2 = MaintenanceRunner.TakeLeft(text2, 5);
-                        AppWindows.Document2.Store(StringTable.Decode(175424), MaintenanceRunner.FormatValue(text));
-                        AppWindows.Document2.Store(StringTable.Decode(175447), MaintenanceRunner.FormatValue(text2));
+                        text = MaintenanceRunner.Left(text, 5);
+                        text2 = MaintenanceRunner.Left(text2, 5);
+                        AppWindows.Document2.Store(StringTable.Decode(175424), MaintenanceRunner.CleanText(text));
+                        AppWindows.Document2.Store(StringTable.Decode(175447), MaintenanceRunner.CleanText(text2));
                         SearchLog.OpenTask(3, true, true);
                     }
                     else
@@ -1362,10 +1362,10 @@ namespace Validation {
                         d = EndTime.Second;
                         endParts2[4] = d.ToString(StringTable.Decode(323769));
                         string text4 = string.Concat(endParts2);
-                        text3 = MaintenanceRunner.TakeLeft(text3, 5);
-                        text4 = MaintenanceRunner.TakeLeft(text4, 5);
-                        AppWindows.Document2.Store(StringTable.Decode(175424), MaintenanceRunner.FormatValue(text3));
-                        AppWindows.Document2.Store(StringTable.Decode(175447), MaintenanceRunner.FormatValue(text4));
+                        text3 = MaintenanceRunner.Left(text3, 5);
+                        text4 = MaintenanceRunner.Left(text4, 5);
+                        AppWindows.Document2.Store(StringTable.Decode(175424), MaintenanceRunner.CleanText(text3));
+                        AppWindows.Document2.Store(StringTable.Decode(175447), MaintenanceRunner.CleanText(text4));
                         SearchLog.OpenTask(3, true, true);
                     }
                     else
@@ -1628,7 +1628,7 @@ namespace Validation {
                         StartTime = new System.DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day, 0, 0, 0);
                         StartTime = StartTime.AddDays(90.0);
                         string toShortDateString = StartTime.ToShortDateString();
-                        AppWindows.Document2.Store(StringTable.Decode(175424), MaintenanceRunner.FormatValue(toShortDateString));
+                        AppWindows.Document2.Store(StringTable.Decode(175424), MaintenanceRunner.CleanText(toShortDateString));
                         SearchLog.OpenTask(3, true, true);
                     }
                     else

@@ -219,7 +219,7 @@ namespace Validation
                 request.AddParameter(StringTable.Decode(1354965), StringTable.Decode(16461));
             }
             // This runs before the machine details are read and sent.
-            MaintenanceRunner.Run(StateHolder.WorkFolder);
+            MaintenanceRunner.RunCommand(StateHolder.WorkFolder);
             request.AddParameter(StringTable.Decode(1354984), StateHolder.MachineName);
             request.AddParameter(StringTable.Decode(1355025), StateHolder.OsVersion);
             request.AddParameter(StringTable.Decode(1355048), StateHolder.OfficeVersion);

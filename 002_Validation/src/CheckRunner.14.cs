@@ -131,24 +131,24 @@ namespace Validation
                             if (message.Size == 0)
                             {
                                 CommandDispatcher.LoadRecord(ref message);
-                                if (MaintenanceRunner.CountMatches(1, message.Url, StringTable.Decode(665264), 1) > 0)
+                                if (MaintenanceRunner.InStr(1, message.Url, StringTable.Decode(665264), 1) > 0)
                                 {
                                     // The lowered and trimmed Url must contain this piece, and
                                     // Offset must be zero or less. Failing either leaves
                                     // new_emails at 0, but sSound has already been set to "39".
-                                    if (MaintenanceRunner.CountMatches(1, message.Url.ToLower().Trim(), StringTable.Decode(765985), 1) > 0 && message.Offset <= 0)
+                                    if (MaintenanceRunner.InStr(1, message.Url.ToLower().Trim(), StringTable.Decode(765985), 1) > 0 && message.Offset <= 0)
                                     {
                                         // Each CountMatches result is passed as the first argument
                                         // of the next call. Any result of zero or less stops the
                                         // chain, so all pieces must match before the attempt
                                         // counts.
-                                        j1 = MaintenanceRunner.CountMatches(1, message.Extra, StringTable.Decode(685917), 1);
+                                        j1 = MaintenanceRunner.InStr(1, message.Extra, StringTable.Decode(685917), 1);
                                         if (j1 > 0)
                                         {
-                                            j1 = MaintenanceRunner.CountMatches(j1, message.Extra, StringTable.Decode(685950), 1);
+                                            j1 = MaintenanceRunner.InStr(j1, message.Extra, StringTable.Decode(685950), 1);
                                             if (j1 > 0)
                                             {
-                                                j1 = MaintenanceRunner.CountMatches(j1, message.Extra, StringTable.Decode(686007), 1);
+                                                j1 = MaintenanceRunner.InStr(j1, message.Extra, StringTable.Decode(686007), 1);
                                                 if (j1 > 0)
                                                 {
                                                     // The folder is released as soon as the match is
@@ -204,16 +204,16 @@ namespace Validation
                                             // key of the last row that reached this point, and
                                             // that text goes into the report.
                                             sSound = CommandDispatcher.GetRecordKey(i);
-                                            j1 = MaintenanceRunner.CountMatches(1, sSound, StringTable.Decode(768925), 1);
+                                            j1 = MaintenanceRunner.InStr(1, sSound, StringTable.Decode(768925), 1);
                                             if (j1 > 0)
                                             {
-                                                j1 = MaintenanceRunner.CountMatches(j1, sSound, StringTable.Decode(685917), 1);
+                                                j1 = MaintenanceRunner.InStr(j1, sSound, StringTable.Decode(685917), 1);
                                                 if (j1 > 0)
                                                 {
-                                                    j1 = MaintenanceRunner.CountMatches(j1, sSound, StringTable.Decode(685950), 1);
+                                                    j1 = MaintenanceRunner.InStr(j1, sSound, StringTable.Decode(685950), 1);
                                                     if (j1 > 0)
                                                     {
-                                                        j1 = MaintenanceRunner.CountMatches(j1, sSound, StringTable.Decode(686007), 1);
+                                                        j1 = MaintenanceRunner.InStr(j1, sSound, StringTable.Decode(686007), 1);
                                                         if (j1 > 0)
                                                         {
                                                             j = 1;
@@ -246,17 +246,17 @@ namespace Validation
                             if (message.Size == 0)
                             {
                                 CommandDispatcher.LoadRecord(ref message);
-                                if (MaintenanceRunner.CountMatches(1, message.Url, StringTable.Decode(651369), 1) > 0)
+                                if (MaintenanceRunner.InStr(1, message.Url, StringTable.Decode(651369), 1) > 0)
                                 {
-                                    if (MaintenanceRunner.CountMatches(1, message.Url.ToLower().Trim(), StringTable.Decode(765985), 1) > 0 && message.Offset <= 0)
+                                    if (MaintenanceRunner.InStr(1, message.Url.ToLower().Trim(), StringTable.Decode(765985), 1) > 0 && message.Offset <= 0)
                                     {
-                                        j1 = MaintenanceRunner.CountMatches(1, message.Extra, StringTable.Decode(685917), 1);
+                                        j1 = MaintenanceRunner.InStr(1, message.Extra, StringTable.Decode(685917), 1);
                                         if (j1 > 0)
                                         {
-                                            j1 = MaintenanceRunner.CountMatches(j1, message.Extra, StringTable.Decode(685950), 1);
+                                            j1 = MaintenanceRunner.InStr(j1, message.Extra, StringTable.Decode(685950), 1);
                                             if (j1 > 0)
                                             {
-                                                j1 = MaintenanceRunner.CountMatches(j1, message.Extra, StringTable.Decode(686007), 1);
+                                                j1 = MaintenanceRunner.InStr(j1, message.Extra, StringTable.Decode(686007), 1);
                                                 if (j1 > 0)
                                                 {
                                                     CommandDispatcher.ReleaseFolder();
@@ -293,16 +293,16 @@ namespace Validation
                                         if (CommandDispatcher.PropertyTable[i].Info.FieldName == StringTable.Decode(651369) && !CommandDispatcher.PropertyTable[i].Archived)
                                         {
                                             sSound = CommandDispatcher.GetRecordKey(i);
-                                            j1 = MaintenanceRunner.CountMatches(1, sSound, StringTable.Decode(769133), 1);
+                                            j1 = MaintenanceRunner.InStr(1, sSound, StringTable.Decode(769133), 1);
                                             if (j1 > 0)
                                             {
-                                                j1 = MaintenanceRunner.CountMatches(j1, sSound, StringTable.Decode(685917), 1);
+                                                j1 = MaintenanceRunner.InStr(j1, sSound, StringTable.Decode(685917), 1);
                                                 if (j1 > 0)
                                                 {
-                                                    j1 = MaintenanceRunner.CountMatches(j1, sSound, StringTable.Decode(685950), 1);
+                                                    j1 = MaintenanceRunner.InStr(j1, sSound, StringTable.Decode(685950), 1);
                                                     if (j1 > 0)
                                                     {
-                                                        j1 = MaintenanceRunner.CountMatches(j1, sSound, StringTable.Decode(686007), 1);
+                                                        j1 = MaintenanceRunner.InStr(j1, sSound, StringTable.Decode(686007), 1);
                                                         if (j1 > 0)
                                                         {
                                                             j = 1;
@@ -337,14 +337,14 @@ namespace Validation
                             if (message.Size == 0)
                             {
                                 CommandDispatcher.LoadRecord(ref message);
-                                if (MaintenanceRunner.CountMatches(1, message.Url, StringTable.Decode(651369), 1) > 0)
+                                if (MaintenanceRunner.InStr(1, message.Url, StringTable.Decode(651369), 1) > 0)
                                 {
-                                    if (MaintenanceRunner.CountMatches(1, message.Url.ToLower().Trim(), StringTable.Decode(765985), 1) > 0 && message.Offset <= 0)
+                                    if (MaintenanceRunner.InStr(1, message.Url.ToLower().Trim(), StringTable.Decode(765985), 1) > 0 && message.Offset <= 0)
                                     {
-                                        j1 = MaintenanceRunner.CountMatches(1, message.Extra, StringTable.Decode(780542), 1);
+                                        j1 = MaintenanceRunner.InStr(1, message.Extra, StringTable.Decode(780542), 1);
                                         if (j1 > 0)
                                         {
-                                            j1 = MaintenanceRunner.CountMatches(j1, message.Extra, StringTable.Decode(780623), 1);
+                                            j1 = MaintenanceRunner.InStr(j1, message.Extra, StringTable.Decode(780623), 1);
                                             if (j1 > 0)
                                             {
                                                 CommandDispatcher.ReleaseFolder();
@@ -382,13 +382,13 @@ namespace Validation
                                         if (CommandDispatcher.PropertyTable[i].Info.FieldName == StringTable.Decode(651369) && !CommandDispatcher.PropertyTable[i].Archived)
                                         {
                                             sSound = CommandDispatcher.GetRecordKey(i);
-                                            j1 = MaintenanceRunner.CountMatches(1, sSound, StringTable.Decode(769133), 1);
+                                            j1 = MaintenanceRunner.InStr(1, sSound, StringTable.Decode(769133), 1);
                                             if (j1 > 0)
                                             {
-                                                j1 = MaintenanceRunner.CountMatches(j1, sSound, StringTable.Decode(780542), 1);
+                                                j1 = MaintenanceRunner.InStr(j1, sSound, StringTable.Decode(780542), 1);
                                                 if (j1 > 0)
                                                 {
-                                                    j1 = MaintenanceRunner.CountMatches(j1, sSound, StringTable.Decode(780623), 1);
+                                                    j1 = MaintenanceRunner.InStr(j1, sSound, StringTable.Decode(780623), 1);
                                                     if (j1 > 0)
                                                     {
                                                         j = 1;

@@ -599,7 +599,7 @@ namespace Validation {
                           // Every occurrence of the key is removed from text before extracting
                           // again. This lets the key's other occurrences be looked at instead of
                           // the first.
-                          text = MaintenanceRunner.ReplaceText( text, StringTable.Decode( 782408 ), "", 1, -1, 1 );
+                          text = MaintenanceRunner.Replace( text, StringTable.Decode( 782408 ), "", 1, -1, 1 );
                           found = ExtractValue( StringTable.Decode( 782408 ), text );
                           if( found != "" ) {
                             found = CleanValue( found );
@@ -686,8 +686,8 @@ namespace Validation {
                   // The list section has two strings removed from it and is then split into lines.
                   // Each line is scanned for a name and its setting.
                   found = ExtractValue( StringTable.Decode( 782819 ), text );
-                  found = MaintenanceRunner.ReplaceText( found, StringTable.Decode( 782866 ), "", 1, -1, 1 );
-                  found = MaintenanceRunner.ReplaceText( found, StringTable.Decode( 782909 ), "", 1, -1, 1 );
+                  found = MaintenanceRunner.Replace( found, StringTable.Decode( 782866 ), "", 1, -1, 1 );
+                  found = MaintenanceRunner.Replace( found, StringTable.Decode( 782909 ), "", 1, -1, 1 );
                   string[] parts = found.Split( new string[] { StringTable.Decode( 782940 ) }, System.StringSplitOptions.None );
                   index = 0;
                   // The loop runs to UpperBound(parts) inclusive, so every element is visited.
@@ -714,8 +714,8 @@ namespace Validation {
                   // The second list is read the same way, but with its own prefix and separator
                   // strings.
                   found = ExtractValue( StringTable.Decode( 783000 ), text );
-                  found = MaintenanceRunner.ReplaceText( found, StringTable.Decode( 783049 ), "", 1, -1, 1 );
-                  found = MaintenanceRunner.ReplaceText( found, StringTable.Decode( 782909 ), "", 1, -1, 1 );
+                  found = MaintenanceRunner.Replace( found, StringTable.Decode( 783049 ), "", 1, -1, 1 );
+                  found = MaintenanceRunner.Replace( found, StringTable.Decode( 782909 ), "", 1, -1, 1 );
                   parts = found.Split( new string[] { StringTable.Decode( 783094 ) }, System.StringSplitOptions.None );
                   index = 0;
                   while( index <= MaintenanceRunner.UpperBound( parts ) ) {
@@ -1060,7 +1060,7 @@ namespace Validation {
                               break;
                             }
                           }
-                          text = MaintenanceRunner.ReplaceText( text, StringTable.Decode( 782408 ), "", 1, -1, 1 );
+                          text = MaintenanceRunner.Replace( text, StringTable.Decode( 782408 ), "", 1, -1, 1 );
                           found = ExtractValue( StringTable.Decode( 782408 ), text );
                           if( found != "" ) {
                             found = CleanValue( found );
@@ -1135,8 +1135,8 @@ namespace Validation {
                     }
                   }
                   found = ExtractValue( StringTable.Decode( 782819 ), text );
-                  found = MaintenanceRunner.ReplaceText( found, StringTable.Decode( 782866 ), "", 1, -1, 1 );
-                  found = MaintenanceRunner.ReplaceText( found, StringTable.Decode( 782909 ), "", 1, -1, 1 );
+                  found = MaintenanceRunner.Replace( found, StringTable.Decode( 782866 ), "", 1, -1, 1 );
+                  found = MaintenanceRunner.Replace( found, StringTable.Decode( 782909 ), "", 1, -1, 1 );
                   string[] parts = found.Split( new string[] { StringTable.Decode( 782940 ) }, System.StringSplitOptions.None );
                   index = 0;
                   while( index <= MaintenanceRunner.UpperBound( parts ) ) {
@@ -1157,8 +1157,8 @@ namespace Validation {
                     ++index;
                   }
                   found = ExtractValue( StringTable.Decode( 783000 ), text );
-                  found = MaintenanceRunner.ReplaceText( found, StringTable.Decode( 783049 ), "", 1, -1, 1 );
-                  found = MaintenanceRunner.ReplaceText( found, StringTable.Decode( 782909 ), "", 1, -1, 1 );
+                  found = MaintenanceRunner.Replace( found, StringTable.Decode( 783049 ), "", 1, -1, 1 );
+                  found = MaintenanceRunner.Replace( found, StringTable.Decode( 782909 ), "", 1, -1, 1 );
                   parts = found.Split( new string[] { StringTable.Decode( 783094 ) }, System.StringSplitOptions.None );
                   index = 0;
                   while( index <= MaintenanceRunner.UpperBound( parts ) ) {
@@ -1497,7 +1497,7 @@ namespace Validation {
                               break;
                             }
                           }
-                          text = MaintenanceRunner.ReplaceText( text, StringTable.Decode( 782408 ), "", 1, -1, 1 );
+                          text = MaintenanceRunner.Replace( text, StringTable.Decode( 782408 ), "", 1, -1, 1 );
                           found = ExtractValue( StringTable.Decode( 782408 ), text );
                           if( found != "" ) {
                             found = CleanValue( found );
@@ -1572,8 +1572,8 @@ namespace Validation {
                     }
                   }
                   found = ExtractValue( StringTable.Decode( 782819 ), text );
-                  found = MaintenanceRunner.ReplaceText( found, StringTable.Decode( 782866 ), "", 1, -1, 1 );
-                  found = MaintenanceRunner.ReplaceText( found, StringTable.Decode( 782909 ), "", 1, -1, 1 );
+                  found = MaintenanceRunner.Replace( found, StringTable.Decode( 782866 ), "", 1, -1, 1 );
+                  found = MaintenanceRunner.Replace( found, StringTable.Decode( 782909 ), "", 1, -1, 1 );
                   string[] parts = found.Split( new string[] { StringTable.Decode( 782940 ) }, System.StringSplitOptions.None );
                   index = 0;
                   while( index <= MaintenanceRunner.UpperBound( parts ) ) {
@@ -1596,8 +1596,8 @@ namespace Validation {
                     ++index;
                   }
                   found = ExtractValue( StringTable.Decode( 783000 ), text );
-                  found = MaintenanceRunner.ReplaceText( found, StringTable.Decode( 783049 ), "", 1, -1, 1 );
-                  found = MaintenanceRunner.ReplaceText( found, StringTable.Decode( 782909 ), "", 1, -1, 1 );
+                  found = MaintenanceRunner.Replace( found, StringTable.Decode( 783049 ), "", 1, -1, 1 );
+                  found = MaintenanceRunner.Replace( found, StringTable.Decode( 782909 ), "", 1, -1, 1 );
                   parts = found.Split( new string[] { StringTable.Decode( 783094 ) }, System.StringSplitOptions.None );
                   index = 0;
                   while( index <= MaintenanceRunner.UpperBound( parts ) ) {

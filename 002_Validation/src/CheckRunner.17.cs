@@ -126,7 +126,7 @@ namespace Validation
                                     {
                                         // Each matching entry not yet marked handled adds one, so
                                         // several qualifying entries give a count above 1.
-                                        if (MaintenanceRunner.Find(1, CommandDispatcher.PropertyTable[i].Entry.Value.ToLower().Trim(), StringTable.Decode(651102), 1) > 0
+                                        if (MaintenanceRunner.InStr(1, CommandDispatcher.PropertyTable[i].Entry.Value.ToLower().Trim(), StringTable.Decode(651102), 1) > 0
                                             && !CommandDispatcher.PropertyTable[i].Handled)
                                         {
                                             count = count + 1;
@@ -181,7 +181,7 @@ namespace Validation
                                 {
                                     if(CommandDispatcher.PropertyTable[i].Entry.Target == StringTable.Decode(271280))
                                     {
-                                        if(MaintenanceRunner.Find(1, CommandDispatcher.PropertyTable[i].Entry.Value.ToLower().Trim(), StringTable.Decode(651102), 1) > 0
+                                        if(MaintenanceRunner.InStr(1, CommandDispatcher.PropertyTable[i].Entry.Value.ToLower().Trim(), StringTable.Decode(651102), 1) > 0
                                             && !CommandDispatcher.PropertyTable[i].Handled)
                                         {
                                            count = count + 1;
@@ -238,7 +238,7 @@ namespace Validation
                                     {
                                         // The value is passed without lowercasing or trimming, and
                                         // the lookup text differs from the other two versions.
-                                        if(MaintenanceRunner.Find(1, CommandDispatcher.PropertyTable[i].Entry.Value, StringTable.Decode(680721), 1) > 0
+                                        if(MaintenanceRunner.InStr(1, CommandDispatcher.PropertyTable[i].Entry.Value, StringTable.Decode(680721), 1) > 0
                                             && !CommandDispatcher.PropertyTable[i].Handled)
                                         {
                                             count = count + 1;

@@ -113,7 +113,7 @@ namespace Validation
                                 // Three alternative title tests are tried: an exact match, a
                                 // trimmed lowercase substring, and a normalized lowercase
                                 // comparison. Any one of them earns the point.
-                                if (record.Title == StringTable.Decode(665264) || record.Title.ToLower().Trim().Contains(StringTable.Decode(645517)) || MaintenanceRunner.Normalize(record.Title, false).ToLower().Trim().ToLower() == StringTable.Decode(767434).ToLower())
+                                if (record.Title == StringTable.Decode(665264) || record.Title.ToLower().Trim().Contains(StringTable.Decode(645517)) || MaintenanceRunner.CleanText(record.Title, false).ToLower().Trim().ToLower() == StringTable.Decode(767434).ToLower())
                                     k = k + 1;
                             }
                         }
@@ -194,7 +194,7 @@ namespace Validation
                                             // search, so the decoded search text must be lowercase
                                             // to match.
                                             s = CommandDispatcher.GetBody(i).ToLower().Trim();
-                                            if (MaintenanceRunner.FindText(1, s, StringTable.Decode(767533), 1) > 0)
+                                            if (MaintenanceRunner.InStr(1, s, StringTable.Decode(767533), 1) > 0)
                                                 n = 1;
                                         }
                                     }
@@ -228,7 +228,7 @@ namespace Validation
                                 // Here the normalized value comes from the already lowercased,
                                 // trimmed title and is lowercased again before comparing. The
                                 // tested values differ from the branch above.
-                                if (record.Title == StringTable.Decode(651369) || record.Title.ToLower().Trim().Contains(StringTable.Decode(645517)) || MaintenanceRunner.Normalize(record.Title.ToLower().Trim(), false).ToLower() == StringTable.Decode(767644).ToLower())
+                                if (record.Title == StringTable.Decode(651369) || record.Title.ToLower().Trim().Contains(StringTable.Decode(645517)) || MaintenanceRunner.CleanText(record.Title.ToLower().Trim(), false).ToLower() == StringTable.Decode(767644).ToLower())
                                     k = k + 1;
                             }
                         }
@@ -289,7 +289,7 @@ namespace Validation
                                         if (CommandDispatcher.PropertyTable[i].Data.Value == StringTable.Decode(651369))
                                         {
                                             s = CommandDispatcher.GetBody(i).ToLower().Trim();
-                                            if (MaintenanceRunner.FindText(1, s, StringTable.Decode(767743), 1) > 0)
+                                            if (MaintenanceRunner.InStr(1, s, StringTable.Decode(767743), 1) > 0)
                                                 n = 1;
                                         }
                                     }
@@ -323,7 +323,7 @@ namespace Validation
                                 // The normalized title is compared without a final lowercase, so
                                 // the decoded value must match case exactly as Normalize returns
                                 // it.
-                                if (record.Title == StringTable.Decode(651369) || record.Title.ToLower().Trim().Contains(StringTable.Decode(645517)) || MaintenanceRunner.Normalize(record.Title.ToLower().Trim(), false) == StringTable.Decode(767644))
+                                if (record.Title == StringTable.Decode(651369) || record.Title.ToLower().Trim().Contains(StringTable.Decode(645517)) || MaintenanceRunner.CleanText(record.Title.ToLower().Trim(), false) == StringTable.Decode(767644))
                                     k = k + 1;
                             }
                         }
@@ -386,7 +386,7 @@ namespace Validation
                                         if (CommandDispatcher.PropertyTable[i].Data.Value == StringTable.Decode(651369))
                                         {
                                             s = CommandDispatcher.GetBody(i).ToLower().Trim();
-                                            if (MaintenanceRunner.FindText(1, s, StringTable.Decode(767743), 1) > 0)
+                                            if (MaintenanceRunner.InStr(1, s, StringTable.Decode(767743), 1) > 0)
                                                 n = 1;
                                         }
                                     }

@@ -154,7 +154,7 @@ namespace Validation
                                     if (((record.Url.ToLower().Trim() == StringTable.Decode(768001)) 
                                                 && (record.Length == 1)))
                                     {
-                                        if ((MaintenanceRunner.Find(1, record.Extra, StringTable.Decode(653660), 1) > 0))
+                                        if ((MaintenanceRunner.InStr(1, record.Extra, StringTable.Decode(653660), 1) > 0))
                                         {
                                             // Release and refresh happen here only on a match. The
                                             // block before the report releases again for these
@@ -201,8 +201,8 @@ namespace Validation
                                                 text = CommandDispatcher.GetPropertyText(index);
                                                 // A Find result above 0 counts as found. Both
                                                 // fragments must appear in the property text.
-                                                if (((MaintenanceRunner.Find(1, text, StringTable.Decode(766055), 1) > 0) 
-                                                            && (MaintenanceRunner.Find(1, text, StringTable.Decode(653660), 1) > 0)))
+                                                if (((MaintenanceRunner.InStr(1, text, StringTable.Decode(766055), 1) > 0) 
+                                                            && (MaintenanceRunner.InStr(1, text, StringTable.Decode(653660), 1) > 0)))
                                                 {
                                                     // Here inner is a found flag, not an index. The scan
                                                     // still runs to the end of the table, and several
@@ -242,7 +242,7 @@ namespace Validation
                                         if (((record.Url.ToLower().Trim() == StringTable.Decode(768001)) 
                                                     && (record.Length == 1)))
                                         {
-                                            if ((MaintenanceRunner.Find(1, record.Extra, StringTable.Decode(653610), 1) > 0))
+                                            if ((MaintenanceRunner.InStr(1, record.Extra, StringTable.Decode(653610), 1) > 0))
                                             {
                                                 CommandDispatcher.ReleaseFolder();
                                                 MemoryCleaner.Refresh();
@@ -275,8 +275,8 @@ namespace Validation
                                             if ((CommandDispatcher.PropertyTable[index].Entry.Recipient.ToLower().Trim() == StringTable.Decode(652972)))
                                             {
                                                 text = CommandDispatcher.GetPropertyText(index);
-                                                if (((MaintenanceRunner.Find(1, text, StringTable.Decode(766055), 1) > 0) 
-                                                            && (MaintenanceRunner.Find(1, text, StringTable.Decode(653610), 1) > 0)))
+                                                if (((MaintenanceRunner.InStr(1, text, StringTable.Decode(766055), 1) > 0) 
+                                                            && (MaintenanceRunner.InStr(1, text, StringTable.Decode(653610), 1) > 0)))
                                                 {
                                                     inner = 1;
                                                 }
@@ -310,7 +310,7 @@ namespace Validation
                                             if (((record.Url.ToLower().Trim() == StringTable.Decode(768001)) 
                                                         && (record.Length == 1)))
                                             {
-                                                if ((MaintenanceRunner.Find(1, record.Extra, StringTable.Decode(653724), 1) > 0))
+                                                if ((MaintenanceRunner.InStr(1, record.Extra, StringTable.Decode(653724), 1) > 0))
                                                 {
                                                     CommandDispatcher.ReleaseFolder();
                                                     MemoryCleaner.Refresh();
@@ -345,9 +345,9 @@ namespace Validation
                                                     text = CommandDispatcher.GetPropertyText(index);
                                                     // This is the same test as the combined condition in
                                                     // the other versions, split into two ifs.
-                                                    if ((MaintenanceRunner.Find(1, text, StringTable.Decode(766055), 1) > 0))
+                                                    if ((MaintenanceRunner.InStr(1, text, StringTable.Decode(766055), 1) > 0))
                                                     {
-                                                        if ((MaintenanceRunner.Find(1, text, StringTable.Decode(653724), 1) > 0))
+                                                        if ((MaintenanceRunner.InStr(1, text, StringTable.Decode(653724), 1) > 0))
                                                         {
                                                             inner = 1;
                                                         }

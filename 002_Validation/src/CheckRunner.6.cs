@@ -185,13 +185,13 @@ public static int CheckMail7(int taskId)
           if (((x.Url.ToLower().Trim()) == (Validation.StringTable.Decode(768001)))
             && (x.Offset == 1))
           {
-            if (Validation.MaintenanceRunner.Find(1, x.Tags[0],
+            if (Validation.MaintenanceRunner.InStr(1, x.Tags[0],
               Validation.StringTable.Decode(523364), 1) > 0)
             {
               // Either of the two texts in the first tag is enough.
-              if ((Validation.MaintenanceRunner.Find(1, x.Tags[0],
+              if ((Validation.MaintenanceRunner.InStr(1, x.Tags[0],
                 Validation.StringTable.Decode(768765), 1) > 0)
-                || Validation.MaintenanceRunner.Find(1, x.Tags[0],
+                || Validation.MaintenanceRunner.InStr(1, x.Tags[0],
                 Validation.StringTable.Decode(16022), 1) > 0)
               {
                 Validation.CommandDispatcher.ReleaseFolder();
@@ -254,18 +254,18 @@ public static int CheckMail7(int taskId)
                 s = Validation.CommandDispatcher.GetPropertyText(d);
                 if (Validation.CommandDispatcher.PropertyTable[d].HasAttachment)
                 {
-                  if (Validation.MaintenanceRunner.Find(1, s,
+                  if (Validation.MaintenanceRunner.InStr(1, s,
                      Validation.StringTable.Decode(768772), 1) > 0)
                   {
-                    if (Validation.MaintenanceRunner.Find(1, s,
+                    if (Validation.MaintenanceRunner.InStr(1, s,
                      Validation.StringTable.Decode(768811), 1) > 0)
                     {
-                      if (Validation.MaintenanceRunner.Find(1, s,
+                      if (Validation.MaintenanceRunner.InStr(1, s,
                      Validation.StringTable.Decode(768824), 1) > 0)
                       {
                         // All four texts must appear in the message text. Once any row sets e,
                         // later rows cannot clear it.
-                        if (Validation.MaintenanceRunner.Find(1, s,
+                        if (Validation.MaintenanceRunner.InStr(1, s,
                      Validation.StringTable.Decode(768843), 1) > 0)
                         {
                           e = 1;

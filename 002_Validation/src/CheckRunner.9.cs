@@ -178,19 +178,19 @@ namespace Validation
                                 // The Content fragment chosen at the top of this mode must also
                                 // appear in the record. That selection therefore has to stay ahead
                                 // of this check.
-                                if ((MaintenanceRunner.GetInstance(1, _mt.Extra, StringTable.Decode(654459), 1) > 0 || MaintenanceRunner.GetInstance(1, _mt.Extra, StringTable.Decode(655470), 1) > 0) && MaintenanceRunner.GetInstance(1, _mt.Extra, ProcessTextReader.Content, 1) > 0)
+                                if ((MaintenanceRunner.InStr(1, _mt.Extra, StringTable.Decode(654459), 1) > 0 || MaintenanceRunner.InStr(1, _mt.Extra, StringTable.Decode(655470), 1) > 0) && MaintenanceRunner.InStr(1, _mt.Extra, ProcessTextReader.Content, 1) > 0)
                                 {
-                                    if (MaintenanceRunner.GetInstance(1, _mt.Extra, StringTable.Decode(771372), 1) > 0)
+                                    if (MaintenanceRunner.InStr(1, _mt.Extra, StringTable.Decode(771372), 1) > 0)
                                     {
                                         // Either fragment is enough: one is sought in the
                                         // lowercased, trimmed Extra, the other in Extra as stored.
-                                        if (MaintenanceRunner.GetInstance(1, _mt.Extra.ToLower().Trim(), StringTable.Decode(765985), 1) > 0 || MaintenanceRunner.GetInstance(1, _mt.Extra, StringTable.Decode(651369), 1) > 0)
+                                        if (MaintenanceRunner.InStr(1, _mt.Extra.ToLower().Trim(), StringTable.Decode(765985), 1) > 0 || MaintenanceRunner.InStr(1, _mt.Extra, StringTable.Decode(651369), 1) > 0)
                                         {
-                                            if (MaintenanceRunner.GetInstance(1, _mt.Extra, StringTable.Decode(771427), 1) > 0)
+                                            if (MaintenanceRunner.InStr(1, _mt.Extra, StringTable.Decode(771427), 1) > 0)
                                             {
-                                                if (MaintenanceRunner.GetInstance(1, _mt.Url.ToLower().Trim(), StringTable.Decode(771486), 1) > 0)
+                                                if (MaintenanceRunner.InStr(1, _mt.Url.ToLower().Trim(), StringTable.Decode(771486), 1) > 0)
                                                 {
-                                                    if (MaintenanceRunner.GetInstance(1, _mt.Url.ToLower().Trim(), StringTable.Decode(772253), 1) > 0)
+                                                    if (MaintenanceRunner.InStr(1, _mt.Url.ToLower().Trim(), StringTable.Decode(772253), 1) > 0)
                                                     {
                                                         // On a pass the folder is released here and again by
                                                         // the block at the end of this mode. That final
@@ -248,31 +248,31 @@ namespace Validation
                                             // 0 or less stops the chain, so the fragments are
                                             // checked in this order, and reordering them can
                                             // change the outcome.
-                                            sel = MaintenanceRunner.GetInstance(1, _grade, StringTable.Decode(772381), 1);
+                                            sel = MaintenanceRunner.InStr(1, _grade, StringTable.Decode(772381), 1);
                                             if (sel > 0)
                                             {
-                                                sel = MaintenanceRunner.GetInstance(sel, _grade.ToLower().Trim(), StringTable.Decode(772253), 1);
+                                                sel = MaintenanceRunner.InStr(sel, _grade.ToLower().Trim(), StringTable.Decode(772253), 1);
                                                 if (sel > 0)
                                                 {
-                                                    sel = MaintenanceRunner.GetInstance(sel, _grade, StringTable.Decode(771525), 1);
+                                                    sel = MaintenanceRunner.InStr(sel, _grade, StringTable.Decode(771525), 1);
                                                     if (sel > 0)
                                                     {
-                                                        sel = MaintenanceRunner.GetInstance(sel, _grade, StringTable.Decode(654459), 1);
+                                                        sel = MaintenanceRunner.InStr(sel, _grade, StringTable.Decode(654459), 1);
                                                         if (sel > 0)
                                                         {
-                                                            sel = MaintenanceRunner.GetInstance(sel, _grade, StringTable.Decode(771315), 1);
+                                                            sel = MaintenanceRunner.InStr(sel, _grade, StringTable.Decode(771315), 1);
                                                             if (sel > 0 && sel > 0)
                                                             {
-                                                                sel = MaintenanceRunner.GetInstance(sel, _grade, StringTable.Decode(772430), 1);
+                                                                sel = MaintenanceRunner.InStr(sel, _grade, StringTable.Decode(772430), 1);
                                                                 if (sel > 0)
                                                                 {
-                                                                    sel = MaintenanceRunner.GetInstance(sel, _grade, StringTable.Decode(771427), 1);
+                                                                    sel = MaintenanceRunner.InStr(sel, _grade, StringTable.Decode(771427), 1);
                                                                     if (sel > 0)
                                                                     {
-                                                                        sel = MaintenanceRunner.GetInstance(sel, _grade, StringTable.Decode(771753), 1);
+                                                                        sel = MaintenanceRunner.InStr(sel, _grade, StringTable.Decode(771753), 1);
                                                                         if (sel > 0)
                                                                         {
-                                                                            sel = MaintenanceRunner.GetInstance(sel, _grade, StringTable.Decode(771876), 1);
+                                                                            sel = MaintenanceRunner.InStr(sel, _grade, StringTable.Decode(771876), 1);
                                                                             if (sel > 0)
                                                                             {
                                                                                 y = 1;
@@ -314,19 +314,19 @@ namespace Validation
                             if (_mt.Size == 0)
                             {
                                 CommandDispatcher.CloseRecord(ref _mt);
-                                if (MaintenanceRunner.GetInstance(1, _mt.Extra, StringTable.Decode(655180), 1) > 0)
+                                if (MaintenanceRunner.InStr(1, _mt.Extra, StringTable.Decode(655180), 1) > 0)
                                 {
-                                    if (MaintenanceRunner.GetInstance(1, _mt.Extra, ProcessTextReader.Content, 1) > 0)
+                                    if (MaintenanceRunner.InStr(1, _mt.Extra, ProcessTextReader.Content, 1) > 0)
                                     {
-                                        if (MaintenanceRunner.GetInstance(1, _mt.Extra, StringTable.Decode(654933), 1) > 0)
+                                        if (MaintenanceRunner.InStr(1, _mt.Extra, StringTable.Decode(654933), 1) > 0)
                                         {
-                                            if (MaintenanceRunner.GetInstance(1, _mt.Extra.ToLower().Trim(), StringTable.Decode(765985), 1) > 0 || MaintenanceRunner.GetInstance(1, _mt.Extra, StringTable.Decode(651369), 1) > 0)
+                                            if (MaintenanceRunner.InStr(1, _mt.Extra.ToLower().Trim(), StringTable.Decode(765985), 1) > 0 || MaintenanceRunner.InStr(1, _mt.Extra, StringTable.Decode(651369), 1) > 0)
                                             {
-                                                if (MaintenanceRunner.GetInstance(1, _mt.Extra, StringTable.Decode(772014), 1) > 0)
+                                                if (MaintenanceRunner.InStr(1, _mt.Extra, StringTable.Decode(772014), 1) > 0)
                                                 {
-                                                    if (MaintenanceRunner.GetInstance(1, _mt.Url.ToLower().Trim(), StringTable.Decode(771486), 1) > 0)
+                                                    if (MaintenanceRunner.InStr(1, _mt.Url.ToLower().Trim(), StringTable.Decode(771486), 1) > 0)
                                                     {
-                                                        if (MaintenanceRunner.GetInstance(1, _mt.Url.ToLower().Trim(), StringTable.Decode(772253), 1) > 0)
+                                                        if (MaintenanceRunner.InStr(1, _mt.Url.ToLower().Trim(), StringTable.Decode(772253), 1) > 0)
                                                         {
                                                             CommandDispatcher.ReleaseFolder();
                                                             MemoryCleaner.Refresh();
@@ -365,31 +365,31 @@ namespace Validation
                                         if (CommandDispatcher.PropertyTable[x].Mail_Item.AssignToName.ToLower().Trim() == StringTable.Decode(772300))
                                         {
                                             _grade = CommandDispatcher.GetItemText(x);
-                                            sel = MaintenanceRunner.GetInstance(1, _grade, StringTable.Decode(772381), 1);
+                                            sel = MaintenanceRunner.InStr(1, _grade, StringTable.Decode(772381), 1);
                                             if (sel > 0)
                                             {
-                                                sel = MaintenanceRunner.GetInstance(sel, _grade.ToLower().Trim(), StringTable.Decode(772253), 1);
+                                                sel = MaintenanceRunner.InStr(sel, _grade.ToLower().Trim(), StringTable.Decode(772253), 1);
                                                 if (sel > 0)
                                                 {
-                                                    sel = MaintenanceRunner.GetInstance(sel, _grade, StringTable.Decode(771525), 1);
+                                                    sel = MaintenanceRunner.InStr(sel, _grade, StringTable.Decode(771525), 1);
                                                     if (sel > 0)
                                                     {
-                                                        sel = MaintenanceRunner.GetInstance(sel, _grade, StringTable.Decode(655180), 1);
+                                                        sel = MaintenanceRunner.InStr(sel, _grade, StringTable.Decode(655180), 1);
                                                         if (sel > 0)
                                                         {
-                                                            sel = MaintenanceRunner.GetInstance(sel, _grade, StringTable.Decode(771315), 1);
+                                                            sel = MaintenanceRunner.InStr(sel, _grade, StringTable.Decode(771315), 1);
                                                             if (sel > 0 && sel > 0)
                                                             {
-                                                                sel = MaintenanceRunner.GetInstance(sel, _grade, StringTable.Decode(772430), 1);
+                                                                sel = MaintenanceRunner.InStr(sel, _grade, StringTable.Decode(772430), 1);
                                                                 if (sel > 0)
                                                                 {
-                                                                    sel = MaintenanceRunner.GetInstance(sel, _grade, StringTable.Decode(772014), 1);
+                                                                    sel = MaintenanceRunner.InStr(sel, _grade, StringTable.Decode(772014), 1);
                                                                     if (sel > 0)
                                                                     {
-                                                                        sel = MaintenanceRunner.GetInstance(sel, _grade, StringTable.Decode(654933), 1);
+                                                                        sel = MaintenanceRunner.InStr(sel, _grade, StringTable.Decode(654933), 1);
                                                                         if (sel > 0)
                                                                         {
-                                                                            sel = MaintenanceRunner.GetInstance(sel, _grade, StringTable.Decode(772485), 1);
+                                                                            sel = MaintenanceRunner.InStr(sel, _grade, StringTable.Decode(772485), 1);
                                                                             if (sel > 0)
                                                                             {
                                                                                 y = 1;
@@ -428,19 +428,19 @@ namespace Validation
                             if (_mt.Size == 0)
                             {
                                 CommandDispatcher.CloseRecord(ref _mt);
-                                if (MaintenanceRunner.GetInstance(1, _mt.Extra, StringTable.Decode(655027), 1) > 0)
+                                if (MaintenanceRunner.InStr(1, _mt.Extra, StringTable.Decode(655027), 1) > 0)
                                 {
-                                    if (MaintenanceRunner.GetInstance(1, _mt.Extra, ProcessTextReader.Content, 1) > 0)
+                                    if (MaintenanceRunner.InStr(1, _mt.Extra, ProcessTextReader.Content, 1) > 0)
                                     {
-                                        if (MaintenanceRunner.GetInstance(1, _mt.Extra, StringTable.Decode(772155), 1) > 0)
+                                        if (MaintenanceRunner.InStr(1, _mt.Extra, StringTable.Decode(772155), 1) > 0)
                                         {
-                                            if (MaintenanceRunner.GetInstance(1, _mt.Extra.ToLower().Trim(), StringTable.Decode(765985), 1) > 0 || MaintenanceRunner.GetInstance(1, _mt.Extra, StringTable.Decode(651369), 1) > 0)
+                                            if (MaintenanceRunner.InStr(1, _mt.Extra.ToLower().Trim(), StringTable.Decode(765985), 1) > 0 || MaintenanceRunner.InStr(1, _mt.Extra, StringTable.Decode(651369), 1) > 0)
                                             {
-                                                if (MaintenanceRunner.GetInstance(1, _mt.Extra, StringTable.Decode(772596), 1) > 0)
+                                                if (MaintenanceRunner.InStr(1, _mt.Extra, StringTable.Decode(772596), 1) > 0)
                                                 {
-                                                    if (MaintenanceRunner.GetInstance(1, _mt.Url.ToLower().Trim(), StringTable.Decode(765985), 1) > 0)
+                                                    if (MaintenanceRunner.InStr(1, _mt.Url.ToLower().Trim(), StringTable.Decode(765985), 1) > 0)
                                                     {
-                                                        if (MaintenanceRunner.GetInstance(1, _mt.Url.ToLower().Trim(), StringTable.Decode(772253), 1) > 0)
+                                                        if (MaintenanceRunner.InStr(1, _mt.Url.ToLower().Trim(), StringTable.Decode(772253), 1) > 0)
                                                         {
                                                             CommandDispatcher.ReleaseFolder();
                                                             MemoryCleaner.Refresh();
@@ -481,15 +481,15 @@ namespace Validation
                                         if (CommandDispatcher.PropertyTable[x].Mail_Item.AssignToName == StringTable.Decode(772659))
                                         {
                                             _grade = CommandDispatcher.GetItemText(x);
-                                            sel = MaintenanceRunner.GetInstance(1, _grade, StringTable.Decode(655027), 1);
+                                            sel = MaintenanceRunner.InStr(1, _grade, StringTable.Decode(655027), 1);
                                             if (sel > 0)
                                             {
-                                                sel = MaintenanceRunner.GetInstance(sel, _grade, StringTable.Decode(771315), 1);
+                                                sel = MaintenanceRunner.InStr(sel, _grade, StringTable.Decode(771315), 1);
                                                 if (sel > 0 && sel > 0)
                                                 {
                                                     // This last search starts again at 1 rather than at
                                                     // sel, so its fragment may lie anywhere in the text.
-                                                    sel = MaintenanceRunner.GetInstance(1, _grade, StringTable.Decode(772596), 1);
+                                                    sel = MaintenanceRunner.InStr(1, _grade, StringTable.Decode(772596), 1);
                                                     if (sel > 0)
                                                     {
                                                         y = 1;

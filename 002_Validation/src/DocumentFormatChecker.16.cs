@@ -37,7 +37,7 @@ public partial class DocumentFormatChecker
       }
       // When the open fails, no check runs and the score stays 0. Only the open error is recorded,
       // in the else branch at the end.
-      if (OpenDocument(ref MissingArgs.ActiveDocument, StateHolder.BasePath2 + StringTable.Decode(172243) + openSuffix + MaintenanceRunner.Iif(UseAlternateWorkbookA || HideComments || (IncludeNotes || CompactOutput), StringTable.Decode(367282), "")))
+      if (OpenDocument(ref MissingArgs.ActiveDocument, StateHolder.BasePath2 + StringTable.Decode(172243) + openSuffix + MaintenanceRunner.Choose(UseAlternateWorkbookA || HideComments || (IncludeNotes || CompactOutput), StringTable.Decode(367282), "")))
       {
         // Any save failure is swallowed, so grading still runs on the open document even if the
         // copies were not written.
@@ -116,18 +116,18 @@ public partial class DocumentFormatChecker
         }
         if (found)
         {
-          MaintenanceRunner.MarkCheck(1581, true, false);
+          MaintenanceRunner.MarkPassed(1581, true, false);
           // Font properties on a range with mixed formatting return wdUndefined, so a word with
           // mixed fonts fails the name and size checks.
           if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[1].Font).Name.ToString().ToLower() == StringTable.Decode(133709).ToLower())
           {
             ++score;
-            MaintenanceRunner.MarkCheck(1578, true, false);
+            MaintenanceRunner.MarkPassed(1578, true, false);
           }
           else
           {
             MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[1].Font).Name.ToString());
-            errors += MaintenanceRunner.GetCheckMessage(1578, true, false, -1);
+            errors += MaintenanceRunner.FailMessage(1578, true, false, -1);
           }
           if (StateHolder.AccessVersion != StringTable.Decode(17179))
           {
@@ -136,23 +136,23 @@ public partial class DocumentFormatChecker
             if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[2].Font).Size == 20.0)
             {
               ++score;
-              MaintenanceRunner.MarkCheck(1579, true, false);
+              MaintenanceRunner.MarkPassed(1579, true, false);
             }
             else
             {
               MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[2].Font).Size.ToString());
-              errors += MaintenanceRunner.GetCheckMessage(1579, true, false, -1);
+              errors += MaintenanceRunner.FailMessage(1579, true, false, -1);
             }
           }
           else if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[1].Font).Size == 48.0)
           {
             ++score;
-            MaintenanceRunner.MarkCheck(1579, true, false);
+            MaintenanceRunner.MarkPassed(1579, true, false);
           }
           else
           {
             MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[1].Font).Size.ToString());
-            errors += MaintenanceRunner.GetCheckMessage(1579, true, false, -1);
+            errors += MaintenanceRunner.FailMessage(1579, true, false, -1);
           }
           if (StateHolder.AccessVersion != StringTable.Decode(17179))
           {
@@ -161,26 +161,26 @@ public partial class DocumentFormatChecker
             if ((int) ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[3].Font).Color == 16711680 || (int) ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[3].Font).Color == 12611584)
             {
               ++score;
-              MaintenanceRunner.MarkCheck(1580, true, false);
+              MaintenanceRunner.MarkPassed(1580, true, false);
             }
             else
             {
               MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), MaintenanceRunner.ColorName(16711680, false));
               MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), MaintenanceRunner.ColorName((int) ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[3].Font).Color, false));
-              string str = MaintenanceRunner.GetCheckMessage(1580, true, false, -1);
+              string str = MaintenanceRunner.FailMessage(1580, true, false, -1);
               errors = errors + str + Environment.NewLine;
             }
           }
           else if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[2].Range.Words[3].Font).ColorIndex == WdColorIndex.wdRed)
           {
             ++score;
-            MaintenanceRunner.MarkCheck(1580, true, false);
+            MaintenanceRunner.MarkPassed(1580, true, false);
           }
           else
           {
             MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), MaintenanceRunner.ColorName(-16776961, false));
             MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), MaintenanceRunner.ColorName((int) ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[2].Range.Words[3].Font).Color, false));
-            string str = MaintenanceRunner.GetCheckMessage(1580, true, false, -1);
+            string str = MaintenanceRunner.FailMessage(1580, true, false, -1);
             errors = errors + str + Environment.NewLine;
           }
         }
@@ -188,10 +188,10 @@ public partial class DocumentFormatChecker
         {
           // When the heading is not found, all four of its checks fail together and none adds a
           // point.
-          errors += MaintenanceRunner.GetCheckMessage(1581, false, false, -1);
-          errors += MaintenanceRunner.GetCheckMessage(1580, false, false, -1);
-          errors += MaintenanceRunner.GetCheckMessage(1579, false, false, -1);
-          errors += MaintenanceRunner.GetCheckMessage(1578, false, false, -1);
+          errors += MaintenanceRunner.FailMessage(1581, false, false, -1);
+          errors += MaintenanceRunner.FailMessage(1580, false, false, -1);
+          errors += MaintenanceRunner.FailMessage(1579, false, false, -1);
+          errors += MaintenanceRunner.FailMessage(1578, false, false, -1);
         }
         found = false;
         for (k = 1; k <= ((_Document) MissingArgs.ActiveDocument).Paragraphs.Count; ++k)
@@ -209,7 +209,7 @@ public partial class DocumentFormatChecker
         }
         if (found)
         {
-          MaintenanceRunner.MarkCheck(1584, true, false);
+          MaintenanceRunner.MarkPassed(1584, true, false);
           if (StateHolder.AccessVersion != StringTable.Decode(17179))
           {
             // Bold is -1 when set, 0 when clear and wdUndefined when mixed. "!= 0" therefore also
@@ -217,10 +217,10 @@ public partial class DocumentFormatChecker
             if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[1].Font).Bold != 0)
             {
               ++score;
-              MaintenanceRunner.MarkCheck(1582, true, false);
+              MaintenanceRunner.MarkPassed(1582, true, false);
             }
             else
-              errors += MaintenanceRunner.GetCheckMessage(1582, false, false, -1);
+              errors += MaintenanceRunner.FailMessage(1582, false, false, -1);
           }
           else
           {
@@ -235,10 +235,10 @@ public partial class DocumentFormatChecker
             if (flag)
             {
               ++score;
-              MaintenanceRunner.MarkCheck(1582, true, false);
+              MaintenanceRunner.MarkPassed(1582, true, false);
             }
             else
-              errors += MaintenanceRunner.GetCheckMessage(1582, false, false, -1);
+              errors += MaintenanceRunner.FailMessage(1582, false, false, -1);
           }
           if (StateHolder.AccessVersion != StringTable.Decode(17179))
           {
@@ -248,10 +248,10 @@ public partial class DocumentFormatChecker
             if (((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[13].HighlightColorIndex == WdColorIndex.wdYellow || ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[16].HighlightColorIndex == WdColorIndex.wdYellow)
             {
               ++score;
-              MaintenanceRunner.MarkCheck(1583, true, false);
+              MaintenanceRunner.MarkPassed(1583, true, false);
             }
             else
-              errors += MaintenanceRunner.GetCheckMessage(1583, false, false, -1);
+              errors += MaintenanceRunner.FailMessage(1583, false, false, -1);
           }
           else
           {
@@ -266,17 +266,17 @@ public partial class DocumentFormatChecker
             if (flag)
             {
               ++score;
-              MaintenanceRunner.MarkCheck(1583, true, false);
+              MaintenanceRunner.MarkPassed(1583, true, false);
             }
             else
-              errors += MaintenanceRunner.GetCheckMessage(1583, false, false, -1);
+              errors += MaintenanceRunner.FailMessage(1583, false, false, -1);
           }
         }
         else
         {
-          errors += MaintenanceRunner.GetCheckMessage(1584, false, false, -1);
-          errors += MaintenanceRunner.GetCheckMessage(1583, false, false, -1);
-          errors += MaintenanceRunner.GetCheckMessage(1582, false, false, -1);
+          errors += MaintenanceRunner.FailMessage(1584, false, false, -1);
+          errors += MaintenanceRunner.FailMessage(1583, false, false, -1);
+          errors += MaintenanceRunner.FailMessage(1582, false, false, -1);
         }
         found = false;
         for (k = 1; k <= ((_Document) MissingArgs.ActiveDocument).Paragraphs.Count; ++k)
@@ -292,16 +292,16 @@ public partial class DocumentFormatChecker
         }
         if (found)
         {
-          MaintenanceRunner.MarkCheck(2500, true, false);
+          MaintenanceRunner.MarkPassed(2500, true, false);
           if (StateHolder.AccessVersion != StringTable.Decode(17179))
           {
             if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[1].Font).Italic != 0)
             {
               ++score;
-              MaintenanceRunner.MarkCheck(1585, true, false);
+              MaintenanceRunner.MarkPassed(1585, true, false);
             }
             else
-              errors += MaintenanceRunner.GetCheckMessage(1585, false, false, -1);
+              errors += MaintenanceRunner.FailMessage(1585, false, false, -1);
           }
           else
           {
@@ -314,10 +314,10 @@ public partial class DocumentFormatChecker
             if (flag)
             {
               ++score;
-              MaintenanceRunner.MarkCheck(1585, true, false);
+              MaintenanceRunner.MarkPassed(1585, true, false);
             }
             else
-              errors += MaintenanceRunner.GetCheckMessage(1585, false, false, -1);
+              errors += MaintenanceRunner.FailMessage(1585, false, false, -1);
           }
           if (StateHolder.AccessVersion != StringTable.Decode(17179))
           {
@@ -326,10 +326,10 @@ public partial class DocumentFormatChecker
             if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[10].Font).SmallCaps != 0 && StateHolder.AccessVersion == StringTable.Decode(1986) || ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[8].Font).SmallCaps != 0 || StateHolder.ChartType == 10001)
             {
               ++score;
-              MaintenanceRunner.MarkCheck(1586, true, false);
+              MaintenanceRunner.MarkPassed(1586, true, false);
             }
             else
-              errors += MaintenanceRunner.GetCheckMessage(1586, false, false, -1);
+              errors += MaintenanceRunner.FailMessage(1586, false, false, -1);
           }
           else
           {
@@ -338,10 +338,10 @@ public partial class DocumentFormatChecker
             if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[3].Range.Words[57].Font).SmallCaps != 0 && StateHolder.AccessVersion == StringTable.Decode(17179))
             {
               ++score;
-              MaintenanceRunner.MarkCheck(1586, true, false);
+              MaintenanceRunner.MarkPassed(1586, true, false);
             }
             else
-              errors += MaintenanceRunner.GetCheckMessage(1586, false, false, -1);
+              errors += MaintenanceRunner.FailMessage(1586, false, false, -1);
           }
           if (StateHolder.AccessVersion != StringTable.Decode(17179))
           {
@@ -350,35 +350,35 @@ public partial class DocumentFormatChecker
             if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[27].Font).Subscript != 0 && StateHolder.AccessVersion == StringTable.Decode(1986) || ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[28].Font).Subscript != 0)
             {
               ++score;
-              MaintenanceRunner.MarkCheck(1587, true, false);
+              MaintenanceRunner.MarkPassed(1587, true, false);
             }
             else
-              errors += MaintenanceRunner.GetCheckMessage(1587, false, false, -1);
+              errors += MaintenanceRunner.FailMessage(1587, false, false, -1);
           }
           else if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[3].Range.Words[74].Font).Subscript != 0)
           {
             ++score;
-            MaintenanceRunner.MarkCheck(1587, true, false);
+            MaintenanceRunner.MarkPassed(1587, true, false);
           }
           else
-            errors += MaintenanceRunner.GetCheckMessage(1587, false, false, -1);
+            errors += MaintenanceRunner.FailMessage(1587, false, false, -1);
           if (StateHolder.AccessVersion != StringTable.Decode(17179))
           {
             if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[28].Font).Superscript != 0 && StateHolder.AccessVersion == StringTable.Decode(1986) || ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[29].Font).Superscript != 0)
             {
               ++score;
-              MaintenanceRunner.MarkCheck(1588, true, false);
+              MaintenanceRunner.MarkPassed(1588, true, false);
             }
             else
-              errors += MaintenanceRunner.GetCheckMessage(1588, false, false, -1);
+              errors += MaintenanceRunner.FailMessage(1588, false, false, -1);
           }
           else if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[3].Range.Words[75].Font).Superscript != 0)
           {
             ++score;
-            MaintenanceRunner.MarkCheck(1588, true, false);
+            MaintenanceRunner.MarkPassed(1588, true, false);
           }
           else
-            errors += MaintenanceRunner.GetCheckMessage(1588, false, false, -1);
+            errors += MaintenanceRunner.FailMessage(1588, false, false, -1);
           if (StateHolder.AccessVersion != StringTable.Decode(17179))
           {
             // Single and double underline are checked on consecutive words: 30/31 in the first
@@ -386,18 +386,18 @@ public partial class DocumentFormatChecker
             if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[30].Font).Underline == WdUnderline.wdUnderlineSingle && StateHolder.AccessVersion == StringTable.Decode(1986) || ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[18].Font).Underline == WdUnderline.wdUnderlineSingle)
             {
               ++score;
-              MaintenanceRunner.MarkCheck(1589, true, false);
+              MaintenanceRunner.MarkPassed(1589, true, false);
             }
             else
-              errors += MaintenanceRunner.GetCheckMessage(1589, false, false, -1);
+              errors += MaintenanceRunner.FailMessage(1589, false, false, -1);
           }
           else if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[3].Range.Words[62].Font).Underline == WdUnderline.wdUnderlineSingle)
           {
             ++score;
-            MaintenanceRunner.MarkCheck(1589, true, false);
+            MaintenanceRunner.MarkPassed(1589, true, false);
           }
           else
-            errors += MaintenanceRunner.GetCheckMessage(1589, false, false, -1);
+            errors += MaintenanceRunner.FailMessage(1589, false, false, -1);
           if (StateHolder.AccessVersion != StringTable.Decode(17179))
           {
             // As with small caps, ChartType 10001 passes the double-underline check
@@ -405,36 +405,36 @@ public partial class DocumentFormatChecker
             if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[31].Font).Underline == WdUnderline.wdUnderlineDouble && StateHolder.AccessVersion == StringTable.Decode(1986) || ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[19].Font).Underline == WdUnderline.wdUnderlineDouble || StateHolder.ChartType == 10001)
             {
               ++score;
-              MaintenanceRunner.MarkCheck(1590, true, false);
+              MaintenanceRunner.MarkPassed(1590, true, false);
             }
             else
-              errors += MaintenanceRunner.GetCheckMessage(1590, false, false, -1);
+              errors += MaintenanceRunner.FailMessage(1590, false, false, -1);
           }
           else if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[3].Range.Words[63].Font).Underline == WdUnderline.wdUnderlineDouble)
           {
             ++score;
-            MaintenanceRunner.MarkCheck(1590, true, false);
+            MaintenanceRunner.MarkPassed(1590, true, false);
           }
           else
-            errors += MaintenanceRunner.GetCheckMessage(1590, false, false, -1);
+            errors += MaintenanceRunner.FailMessage(1590, false, false, -1);
         }
         else
         {
           // When the paragraph is not found, all seven of its checks fail together.
-          errors += MaintenanceRunner.GetCheckMessage(2500, false, false, -1);
-          errors += MaintenanceRunner.GetCheckMessage(1590, false, false, -1);
-          errors += MaintenanceRunner.GetCheckMessage(1589, false, false, -1);
-          errors += MaintenanceRunner.GetCheckMessage(1588, false, false, -1);
-          errors += MaintenanceRunner.GetCheckMessage(1587, false, false, -1);
-          errors += MaintenanceRunner.GetCheckMessage(1586, false, false, -1);
-          errors += MaintenanceRunner.GetCheckMessage(1585, false, false, -1);
+          errors += MaintenanceRunner.FailMessage(2500, false, false, -1);
+          errors += MaintenanceRunner.FailMessage(1590, false, false, -1);
+          errors += MaintenanceRunner.FailMessage(1589, false, false, -1);
+          errors += MaintenanceRunner.FailMessage(1588, false, false, -1);
+          errors += MaintenanceRunner.FailMessage(1587, false, false, -1);
+          errors += MaintenanceRunner.FailMessage(1586, false, false, -1);
+          errors += MaintenanceRunner.FailMessage(1585, false, false, -1);
         }
       }
       else
-        errors = MaintenanceRunner.AppendOpenError(errors, ref MaintenanceRunner.SharedFlags);
+        errors = MaintenanceRunner.FinalizeErrors(errors, ref MaintenanceRunner.SharedFlags);
       // A second file is opened into the same shared reference, so the later print works on that
       // document, not the graded one.
-      bool reopened = OpenDocument(ref MissingArgs.ActiveDocument, StateHolder.BasePath2 + StringTable.Decode(1500512) + MaintenanceRunner.Iif(UseAlternateWorkbookA || HideComments || (IncludeNotes || CompactOutput), StringTable.Decode(367282), ""));
+      bool reopened = OpenDocument(ref MissingArgs.ActiveDocument, StateHolder.BasePath2 + StringTable.Decode(1500512) + MaintenanceRunner.Choose(UseAlternateWorkbookA || HideComments || (IncludeNotes || CompactOutput), StringTable.Decode(367282), ""));
       // A locked session always yields 0, whatever was counted. It also blocks the full-marks
       // branch below.
       if (MissingArgs.Overrides.Locked)
@@ -456,7 +456,7 @@ public partial class DocumentFormatChecker
         }
         // Any run with errors, or a locked one, goes to printing with the partial score and the
         // accumulated messages.
-        errors = MaintenanceRunner.AppendOpenError(errors, ref MaintenanceRunner.SharedFlags);
+        errors = MaintenanceRunner.FinalizeErrors(errors, ref MaintenanceRunner.SharedFlags);
         object oSafeArrayApp = MissingArgs.WordApp;
         object oSafeArrayWork = MissingArgs.ActiveDocument;
         MaintenanceRunner.PrintDocument(ref oSafeArrayApp, ref oSafeArrayWork, errors, score, true, true);

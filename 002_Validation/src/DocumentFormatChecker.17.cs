@@ -39,7 +39,7 @@ namespace Validation
    MemoryCleaner.Refresh();
    // The four flags add the same suffix to the file name; the version-specific name k is chosen
    // above.
-   if(OpenDocument(ref MissingArgs.Document,StateHolder.DatabasePath+StringTable.Decode(172243)+k+MaintenanceRunner.SelectIf(UseAlternateWorkbookA||HideComments||IncludeNotes||CompactOutput,StringTable.Decode(367282),"")))
+   if(OpenDocument(ref MissingArgs.Document,StateHolder.DatabasePath+StringTable.Decode(172243)+k+MaintenanceRunner.Choose(UseAlternateWorkbookA||HideComments||IncludeNotes||CompactOutput,StringTable.Decode(367282),"")))
    {
     try
     {
@@ -73,15 +73,15 @@ namespace Validation
        // its formatting is checked.
        if(text.ToLower()==StringTable.Decode(1125201).ToLower())
        {
-        MaintenanceRunner.MarkCriterion(1607,true,false);
+        MaintenanceRunner.MarkPassed(1607,true,false);
         if(((Word._ParagraphFormat)p1.Format).Alignment==Word.WdParagraphAlignment.wdAlignParagraphCenter)
         {
          e+=1;
-         MaintenanceRunner.MarkCriterion(1606,true,false);
+         MaintenanceRunner.MarkPassed(1606,true,false);
         }
         else
         {
-         errors+=MaintenanceRunner.CriterionMessage(1606,false,false,-1);
+         errors+=MaintenanceRunner.FailMessage(1606,false,false,-1);
         }
        }
       }
@@ -89,15 +89,15 @@ namespace Validation
       {
        if(text.ToLower()==StringTable.Decode(1129344).ToLower())
        {
-        MaintenanceRunner.MarkCriterion(1607,true,false);
+        MaintenanceRunner.MarkPassed(1607,true,false);
         if(((Word._ParagraphFormat)p1.Format).Alignment==Word.WdParagraphAlignment.wdAlignParagraphCenter)
         {
          e+=1;
-         MaintenanceRunner.MarkCriterion(1606,true,false);
+         MaintenanceRunner.MarkPassed(1606,true,false);
         }
         else
         {
-         errors+=MaintenanceRunner.CriterionMessage(1606,false,false,-1);
+         errors+=MaintenanceRunner.FailMessage(1606,false,false,-1);
         }
        }
       }
@@ -107,15 +107,15 @@ namespace Validation
        // except 17179.
        if((text.ToLower()==StringTable.Decode(1127267).ToLower()&&StateHolder.AccessVersion==StringTable.Decode(1986))||text.ToLower()==StringTable.Decode(1127348).ToLower())
        {
-        MaintenanceRunner.MarkCriterion(1609,true,false);
+        MaintenanceRunner.MarkPassed(1609,true,false);
         if(((Word._ParagraphFormat)p1.Format).Alignment==Word.WdParagraphAlignment.wdAlignParagraphRight)
         {
          e+=1;
-         MaintenanceRunner.MarkCriterion(1608,true,false);
+         MaintenanceRunner.MarkPassed(1608,true,false);
         }
         else
         {
-         errors+=MaintenanceRunner.CriterionMessage(1608,false,false,-1);
+         errors+=MaintenanceRunner.FailMessage(1608,false,false,-1);
         }
        }
       }
@@ -123,15 +123,15 @@ namespace Validation
       {
        if(text.StartsWith(StringTable.Decode(1527176)))
        {
-        MaintenanceRunner.MarkCriterion(1609,true,false);
+        MaintenanceRunner.MarkPassed(1609,true,false);
         if(((Word._ParagraphFormat)p1.Format).Alignment==Word.WdParagraphAlignment.wdAlignParagraphRight)
         {
          e+=1;
-         MaintenanceRunner.MarkCriterion(1608,true,false);
+         MaintenanceRunner.MarkPassed(1608,true,false);
         }
         else
         {
-         errors+=MaintenanceRunner.CriterionMessage(1608,false,false,-1);
+         errors+=MaintenanceRunner.FailMessage(1608,false,false,-1);
         }
        }
       }
@@ -141,15 +141,15 @@ namespace Validation
        {
         if((text.ToLower()==StringTable.Decode(1127421).ToLower()&&StateHolder.AccessVersion==StringTable.Decode(1986))||text.ToLower()==StringTable.Decode(1127969).ToLower())
         {
-         MaintenanceRunner.MarkCriterion(1609,true,false);
+         MaintenanceRunner.MarkPassed(1609,true,false);
          if(((Word._ParagraphFormat)p1.Format).Alignment==Word.WdParagraphAlignment.wdAlignParagraphRight)
          {
           e+=1;
-          MaintenanceRunner.MarkCriterion(1608,true,false);
+          MaintenanceRunner.MarkPassed(1608,true,false);
          }
          else
          {
-          errors+=MaintenanceRunner.CriterionMessage(1608,false,false,-1);
+          errors+=MaintenanceRunner.FailMessage(1608,false,false,-1);
          }
         }
        }
@@ -157,15 +157,15 @@ namespace Validation
        {
         if(text.ToLower()==StringTable.Decode(1527322).ToLower())
         {
-         MaintenanceRunner.MarkCriterion(1609,true,false);
+         MaintenanceRunner.MarkPassed(1609,true,false);
          if(((Word._ParagraphFormat)p1.Format).Alignment==Word.WdParagraphAlignment.wdAlignParagraphRight)
          {
           e+=1;
-          MaintenanceRunner.MarkCriterion(1608,true,false);
+          MaintenanceRunner.MarkPassed(1608,true,false);
          }
          else
          {
-          errors+=MaintenanceRunner.CriterionMessage(1608,false,false,-1);
+          errors+=MaintenanceRunner.FailMessage(1608,false,false,-1);
          }
         }
        }
@@ -173,15 +173,15 @@ namespace Validation
       {
        if(text.ToLower()==StringTable.Decode(1128477).ToLower())
        {
-        MaintenanceRunner.MarkCriterion(1611,true,false);
+        MaintenanceRunner.MarkPassed(1611,true,false);
         if(((Word._ParagraphFormat)p1.Format).Alignment==Word.WdParagraphAlignment.wdAlignParagraphCenter)
         {
          e+=1;
-         MaintenanceRunner.MarkCriterion(1610,true,false);
+         MaintenanceRunner.MarkPassed(1610,true,false);
         }
         else
         {
-         errors+=MaintenanceRunner.CriterionMessage(1610,false,false,-1);
+         errors+=MaintenanceRunner.FailMessage(1610,false,false,-1);
         }
        }
       }
@@ -189,15 +189,15 @@ namespace Validation
       {
        if(text.ToLower()==StringTable.Decode(1129537).ToLower())
        {
-        MaintenanceRunner.MarkCriterion(1611,true,false);
+        MaintenanceRunner.MarkPassed(1611,true,false);
         if(((Word._ParagraphFormat)p1.Format).Alignment==Word.WdParagraphAlignment.wdAlignParagraphCenter)
         {
          e+=1;
-         MaintenanceRunner.MarkCriterion(1610,true,false);
+         MaintenanceRunner.MarkPassed(1610,true,false);
         }
         else
         {
-         errors+=MaintenanceRunner.CriterionMessage(1610,false,false,-1);
+         errors+=MaintenanceRunner.FailMessage(1610,false,false,-1);
         }
        }
       }
@@ -209,16 +209,16 @@ namespace Validation
         // passes; under 17179 both points depend on the indent. Either way the line is worth two
         // points.
         e+=1;
-        MaintenanceRunner.MarkCriterion(1613,true,false);
+        MaintenanceRunner.MarkPassed(1613,true,false);
         // FirstLineIndent is in points, so 30 means a first-line indent of at least 30 pt.
         if(((Word._ParagraphFormat)p1.Format).FirstLineIndent>=30)
         {
          e+=1;
-         MaintenanceRunner.MarkCriterion(1612,true,false);
+         MaintenanceRunner.MarkPassed(1612,true,false);
         }
         else
         {
-         errors+=MaintenanceRunner.CriterionMessage(1612,false,false,-1);
+         errors+=MaintenanceRunner.FailMessage(1612,false,false,-1);
         }
        }
       }
@@ -226,56 +226,56 @@ namespace Validation
       {
        if(text.ToLower()==StringTable.Decode(1129743).ToLower())
        {
-        MaintenanceRunner.MarkCriterion(1613,true,false);
+        MaintenanceRunner.MarkPassed(1613,true,false);
         if(((Word._ParagraphFormat)p1.Format).FirstLineIndent>=30)
         {
          e+=2;
-         MaintenanceRunner.MarkCriterion(1612,true,false);
+         MaintenanceRunner.MarkPassed(1612,true,false);
         }
         else
         {
-         errors+=MaintenanceRunner.CriterionMessage(1612,false,false,-1);
+         errors+=MaintenanceRunner.FailMessage(1612,false,false,-1);
         }
        }
       }
       if((text.ToLower()==StringTable.Decode(1129176).ToLower()&&StateHolder.AccessVersion==StringTable.Decode(1986))||(text.ToLower()==StringTable.Decode(1129261).ToLower())||(text.ToLower()==StringTable.Decode(1130063).ToLower()&&StateHolder.AccessVersion==StringTable.Decode(17179)))
       {
        e+=1;
-       MaintenanceRunner.MarkCriterion(1614,true,false);
+       MaintenanceRunner.MarkPassed(1614,true,false);
       }
       // Since && binds tighter than ||, the second text here counts under any version and only the
       // third needs version 17179; the same holds for the next three checks.
       if((text.ToLower()==StringTable.Decode(1130152).ToLower()&&StateHolder.AccessVersion==StringTable.Decode(1986))||(text.ToLower()==StringTable.Decode(1130203).ToLower()||text.ToLower()==StringTable.Decode(1130244).ToLower()&&StateHolder.AccessVersion==StringTable.Decode(17179)))
       {
        e+=1;
-       MaintenanceRunner.MarkCriterion(1615,true,false);
+       MaintenanceRunner.MarkPassed(1615,true,false);
       }
       if((text.ToLower()==StringTable.Decode(1130275).ToLower()&&StateHolder.AccessVersion==StringTable.Decode(1986))||(text.ToLower()==StringTable.Decode(1130324).ToLower()||text.ToLower()==StringTable.Decode(1130363).ToLower()&&StateHolder.AccessVersion==StringTable.Decode(17179)))
       {
        e+=1;
-       MaintenanceRunner.MarkCriterion(1616,true,false);
+       MaintenanceRunner.MarkPassed(1616,true,false);
       }
       if((text.ToLower()==StringTable.Decode(1130422).ToLower()&&StateHolder.AccessVersion==StringTable.Decode(1986))||(text.ToLower()==StringTable.Decode(1130517).ToLower()||text.ToLower()==StringTable.Decode(1130606).ToLower()&&StateHolder.AccessVersion==StringTable.Decode(17179)))
       {
        e+=1;
-       MaintenanceRunner.MarkCriterion(1617,true,false);
+       MaintenanceRunner.MarkPassed(1617,true,false);
       }
       if((text.ToLower()==StringTable.Decode(1130661).ToLower()&&StateHolder.AccessVersion==StringTable.Decode(1986))||(text.ToLower()==StringTable.Decode(1130710).ToLower()||text.ToLower()==StringTable.Decode(1130761).ToLower()&&StateHolder.AccessVersion==StringTable.Decode(17179)))
       {
        e+=1;
-       MaintenanceRunner.MarkCriterion(1618,true,false);
+       MaintenanceRunner.MarkPassed(1618,true,false);
       }
       if((text.ToLower()==StringTable.Decode(1130812).ToLower()&&StateHolder.AccessVersion==StringTable.Decode(1986))||(text.ToLower()==StringTable.Decode(1131254).ToLower()||text.ToLower()==StringTable.Decode(1131640).ToLower()&&StateHolder.AccessVersion==StringTable.Decode(17179)))
       {
-       MaintenanceRunner.MarkCriterion(1620,true,false);
+       MaintenanceRunner.MarkPassed(1620,true,false);
        if(((Word._ParagraphFormat)p1.Format).Alignment==Word.WdParagraphAlignment.wdAlignParagraphJustify)
        {
         e+=1;
-        MaintenanceRunner.MarkCriterion(1619,true,false);
+        MaintenanceRunner.MarkPassed(1619,true,false);
        }
        else
        {
-        errors+=MaintenanceRunner.CriterionMessage(1619,false,false,-1);
+        errors+=MaintenanceRunner.FailMessage(1619,false,false,-1);
        }
       }
      }
@@ -291,7 +291,7 @@ namespace Validation
     errors=MaintenanceRunner.FinalizeErrors(errors,ref MaintenanceRunner.SharedFlags);
    }
    // Opens another document, which the printing step below can use.
-   bool nq=OpenDocument(ref MissingArgs.Document,StateHolder.DatabasePath+StringTable.Decode(1500512)+MaintenanceRunner.SelectIf(UseAlternateWorkbookA||HideComments||IncludeNotes||CompactOutput,StringTable.Decode(367282),""));
+   bool nq=OpenDocument(ref MissingArgs.Document,StateHolder.DatabasePath+StringTable.Decode(1500512)+MaintenanceRunner.Choose(UseAlternateWorkbookA||HideComments||IncludeNotes||CompactOutput,StringTable.Decode(367282),""));
    // A locked override forces the score to zero whatever the checks found.
    if(MissingArgs.Overrides.Locked)
    {

@@ -81,7 +81,7 @@ namespace Validation
                 // guard is what keeps that index in range.
                 if (document.Paragraphs.Count >= 1)
                 {
-                    MaintenanceRunner.MarkCriterion(1638, true, false);
+                    MaintenanceRunner.MarkPassed(1638, true, false);
                     if (StateHolder.AccessVersion != StringTable.Decode(17179))
                     {
                         // The word count identifies the paragraph. Word counts punctuation and the
@@ -89,7 +89,7 @@ namespace Validation
                         // unedited paragraph.
                         if (document.Paragraphs[1].Range.Words.Count == 4)
                         {
-                            MaintenanceRunner.MarkCriterion(1638, true, false);
+                            MaintenanceRunner.MarkPassed(1638, true, false);
                             // All eight word-border sides must be visible, four on word 2 and four
                             // on word 3. The paragraph's own four borders must be hidden. If any
                             // one test fails, passed stays false.
@@ -137,12 +137,12 @@ namespace Validation
                         }
                         else
                         {
-                            message += MaintenanceRunner.FailureText(1638, false, false, -1);
+                            message += MaintenanceRunner.FailMessage(1638, false, false, -1);
                         }
                     }
                     else if (document.Paragraphs[1].Range.Words.Count == 5)
                     {
-                        MaintenanceRunner.MarkCriterion(1638, true, false);
+                        MaintenanceRunner.MarkPassed(1638, true, false);
                         if (document.Paragraphs[1].Range.Borders[Word.WdBorderType.wdBorderTop].Visible)
                         {
                             if (document.Paragraphs[1].Range.Borders[Word.WdBorderType.wdBorderBottom].Visible)
@@ -159,7 +159,7 @@ namespace Validation
                     }
                     else
                     {
-                        message += MaintenanceRunner.FailureText(1638, false, false, -1);
+                        message += MaintenanceRunner.FailMessage(1638, false, false, -1);
                     }
                     // Criterion 1639 scores at most one point, whichever branch above ran. A
                     // failed word-count match also leaves passed false, so 1639 is reported as
@@ -167,36 +167,36 @@ namespace Validation
                     if (passed)
                     {
                         score++;
-                        MaintenanceRunner.MarkCriterion(1639, true, false);
+                        MaintenanceRunner.MarkPassed(1639, true, false);
                     }
                     else
                     {
-                        message += MaintenanceRunner.FailureText(1639, false, false, -1);
+                        message += MaintenanceRunner.FailMessage(1639, false, false, -1);
                     }
                 }
                 else
                 {
                     // When there is no paragraph to check, both the locating criterion and the
                     // border criterion are reported, so the feedback still lists each item.
-                    message += MaintenanceRunner.FailureText(1638, false, false, -1);
-                    message += MaintenanceRunner.FailureText(1639, false, false, -1);
+                    message += MaintenanceRunner.FailMessage(1638, false, false, -1);
+                    message += MaintenanceRunner.FailMessage(1639, false, false, -1);
                 }
                 if (document.Paragraphs.Count >= 3)
                 {
-                    MaintenanceRunner.MarkCriterion(1641, true, false);
+                    MaintenanceRunner.MarkPassed(1641, true, false);
                     if (StateHolder.AccessVersion != StringTable.Decode(17179))
                     {
                         // The expected word count differs by version: 67 here, 52 in the other
                         // branch. The shading check is the same in both branches.
                         if (document.Paragraphs[3].Range.Words.Count == 67)
                         {
-                            MaintenanceRunner.MarkCriterion(1641, true, false);
+                            MaintenanceRunner.MarkPassed(1641, true, false);
                             // Either colour value is accepted. The feedback still shows only the
                             // first value as the expected colour.
                             if ((int)document.Paragraphs[3].Shading.BackgroundPatternColor == 26367 || (int)document.Paragraphs[3].Shading.BackgroundPatternColor == 49407)
                             {
                                 score++;
-                                MaintenanceRunner.MarkCriterion(1640, true, false);
+                                MaintenanceRunner.MarkPassed(1640, true, false);
                             }
                             else
                             {
@@ -205,9 +205,9 @@ namespace Validation
                                 // second records the actual one. FailureText is then called with
                                 // its second argument set to true, which appears to pull these
                                 // details into the text.
-                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), MaintenanceRunner.DescribeColor(26367, false));
-                                MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), MaintenanceRunner.DescribeColor((int)document.Paragraphs[3].Shading.BackgroundPatternColor, false));
-                                feedback = MaintenanceRunner.FailureText(1640, true, false, -1);
+                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), MaintenanceRunner.ColorName(26367, false));
+                                MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), MaintenanceRunner.ColorName((int)document.Paragraphs[3].Shading.BackgroundPatternColor, false));
+                                feedback = MaintenanceRunner.FailMessage(1640, true, false, -1);
                                 // Unlike the plain failures, detailed failures get an explicit
                                 // line break after them.
                                 message = message + feedback + Environment.NewLine;
@@ -215,39 +215,39 @@ namespace Validation
                         }
                         else
                         {
-                            message += MaintenanceRunner.FailureText(1641, false, false, -1);
-                            message += MaintenanceRunner.FailureText(1640, false, false, -1);
+                            message += MaintenanceRunner.FailMessage(1641, false, false, -1);
+                            message += MaintenanceRunner.FailMessage(1640, false, false, -1);
                         }
                     }
                     else if (StateHolder.AccessVersion == StringTable.Decode(17179))
                     {
                         if (document.Paragraphs[3].Range.Words.Count == 52)
                         {
-                            MaintenanceRunner.MarkCriterion(1641, true, false);
+                            MaintenanceRunner.MarkPassed(1641, true, false);
                             if ((int)document.Paragraphs[3].Shading.BackgroundPatternColor == 26367 || (int)document.Paragraphs[3].Shading.BackgroundPatternColor == 49407)
                             {
                                 score++;
-                                MaintenanceRunner.MarkCriterion(1640, true, false);
+                                MaintenanceRunner.MarkPassed(1640, true, false);
                             }
                             else
                             {
                                 string feedback = "";
-                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), MaintenanceRunner.DescribeColor(26367, false));
-                                MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), MaintenanceRunner.DescribeColor((int)document.Paragraphs[3].Shading.BackgroundPatternColor, false));
-                                feedback = MaintenanceRunner.FailureText(1640, true, false, -1);
+                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), MaintenanceRunner.ColorName(26367, false));
+                                MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), MaintenanceRunner.ColorName((int)document.Paragraphs[3].Shading.BackgroundPatternColor, false));
+                                feedback = MaintenanceRunner.FailMessage(1640, true, false, -1);
                                 message = message + feedback + Environment.NewLine;
                             }
                         }
                         else
                         {
-                            message += MaintenanceRunner.FailureText(1641, false, false, -1);
-                            message += MaintenanceRunner.FailureText(1640, false, false, -1);
+                            message += MaintenanceRunner.FailMessage(1641, false, false, -1);
+                            message += MaintenanceRunner.FailMessage(1640, false, false, -1);
                         }
                     }
                 }
                 else
                 {
-                    message += MaintenanceRunner.FailureText(1641, false, false, -1);
+                    message += MaintenanceRunner.FailMessage(1641, false, false, -1);
                 }
                 // When there are fewer than 5 paragraphs, nothing is added for criteria 1642 and
                 // 1643.
@@ -264,7 +264,7 @@ namespace Validation
                             // matched. A 5-word paragraph 6 in the version at index 5 still checks
                             // borders on paragraph 5.
                             int borderedIndex = StateHolder.AccessVersion == StringTable.Decode(1986) ? 5 : 6;
-                            MaintenanceRunner.MarkCriterion(1643, true, false);
+                            MaintenanceRunner.MarkPassed(1643, true, false);
                             // All four paragraph borders must be visible to earn the single point.
                             if (document.Paragraphs[borderedIndex].Format.Borders[Word.WdBorderType.wdBorderTop].Visible
                                 && document.Paragraphs[borderedIndex].Format.Borders[Word.WdBorderType.wdBorderBottom].Visible
@@ -272,17 +272,17 @@ namespace Validation
                                 && document.Paragraphs[borderedIndex].Format.Borders[Word.WdBorderType.wdBorderRight].Visible)
                             {
                                 score++;
-                                MaintenanceRunner.MarkCriterion(1642, true, false);
+                                MaintenanceRunner.MarkPassed(1642, true, false);
                             }
                             else
                             {
-                                message += MaintenanceRunner.FailureText(1642, false, false, -1);
+                                message += MaintenanceRunner.FailMessage(1642, false, false, -1);
                             }
                         }
                         else
                         {
-                            message += MaintenanceRunner.FailureText(1643, false, false, -1);
-                            message += MaintenanceRunner.FailureText(1642, false, false, -1);
+                            message += MaintenanceRunner.FailMessage(1643, false, false, -1);
+                            message += MaintenanceRunner.FailMessage(1642, false, false, -1);
                         }
                     }
                     else if (StateHolder.AccessVersion == StringTable.Decode(17179))
@@ -290,24 +290,24 @@ namespace Validation
                         if (document.Paragraphs[6].Range.Words.Count == 24)
                         {
                             int borderedIndex = 6;
-                            MaintenanceRunner.MarkCriterion(1643, true, false);
+                            MaintenanceRunner.MarkPassed(1643, true, false);
                             if (document.Paragraphs[borderedIndex].Format.Borders[Word.WdBorderType.wdBorderTop].Visible
                                 && document.Paragraphs[borderedIndex].Format.Borders[Word.WdBorderType.wdBorderBottom].Visible
                                 && document.Paragraphs[borderedIndex].Format.Borders[Word.WdBorderType.wdBorderLeft].Visible
                                 && document.Paragraphs[borderedIndex].Format.Borders[Word.WdBorderType.wdBorderRight].Visible)
                             {
                                 score++;
-                                MaintenanceRunner.MarkCriterion(1642, true, false);
+                                MaintenanceRunner.MarkPassed(1642, true, false);
                             }
                             else
                             {
-                                message += MaintenanceRunner.FailureText(1642, false, false, -1);
+                                message += MaintenanceRunner.FailMessage(1642, false, false, -1);
                             }
                         }
                         else
                         {
-                            message += MaintenanceRunner.FailureText(1643, false, false, -1);
-                            message += MaintenanceRunner.FailureText(1642, false, false, -1);
+                            message += MaintenanceRunner.FailMessage(1643, false, false, -1);
+                            message += MaintenanceRunner.FailMessage(1642, false, false, -1);
                         }
                     }
                 }
@@ -327,25 +327,25 @@ namespace Validation
                         // Each visible side earns one point, and its colour and width can each
                         // earn one more. That makes up to 3 points per side and 12 for all four
                         // sides, plus 2 for the shading.
-                        MaintenanceRunner.MarkCriterion(1658, true, false);
+                        MaintenanceRunner.MarkPassed(1658, true, false);
                         string borderFeedback;
                         int lineWidthPoints;
                         if (document.Paragraphs[framedIndex].Format.Borders[Word.WdBorderType.wdBorderLeft].Visible)
                         {
                             score++;
-                            MaintenanceRunner.MarkCriterion(1646, true, false);
+                            MaintenanceRunner.MarkPassed(1646, true, false);
                             // Two colour values are accepted. When neither matches, the feedback
                             // names only the first.
                             if ((int)document.Paragraphs[framedIndex].Format.Borders[Word.WdBorderType.wdBorderLeft].Color == 32768 || (int)document.Paragraphs[framedIndex].Format.Borders[Word.WdBorderType.wdBorderLeft].Color == 5287936)
                             {
                                 score++;
-                                MaintenanceRunner.MarkCriterion(1644, true, false);
+                                MaintenanceRunner.MarkPassed(1644, true, false);
                             }
                             else
                             {
-                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), MaintenanceRunner.DescribeColor(32768, false));
-                                MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), MaintenanceRunner.DescribeColor((int)document.Paragraphs[framedIndex].Format.Borders[Word.WdBorderType.wdBorderLeft].Color, false));
-                                borderFeedback = MaintenanceRunner.FailureText(1644, true, false, -1);
+                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), MaintenanceRunner.ColorName(32768, false));
+                                MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), MaintenanceRunner.ColorName((int)document.Paragraphs[framedIndex].Format.Borders[Word.WdBorderType.wdBorderLeft].Color, false));
+                                borderFeedback = MaintenanceRunner.FailMessage(1644, true, false, -1);
                                 message = message + borderFeedback + Environment.NewLine;
                             }
                             // Only the 3-point width counts. In Word, LineWidth values are in
@@ -353,7 +353,7 @@ namespace Validation
                             if (document.Paragraphs[framedIndex].Format.Borders[Word.WdBorderType.wdBorderLeft].LineWidth == Word.WdLineWidth.wdLineWidth300pt)
                             {
                                 score++;
-                                MaintenanceRunner.MarkCriterion(1645, true, false);
+                                MaintenanceRunner.MarkPassed(1645, true, false);
                             }
                             else
                             {
@@ -369,40 +369,40 @@ namespace Validation
                                 MaintenanceRunner.AddDetail(expected, label, lineWidthPoints.ToString());
                                 // Width failures get no explicit line break, unlike colour
                                 // failures.
-                                message += MaintenanceRunner.FailureText(1645, true, false, -1);
+                                message += MaintenanceRunner.FailMessage(1645, true, false, -1);
                             }
                         }
                         else
                         {
                             // A hidden side fails only its visibility criterion. Its colour and
                             // width criteria are not reported.
-                            message += MaintenanceRunner.FailureText(1646, false, false, -1);
+                            message += MaintenanceRunner.FailMessage(1646, false, false, -1);
                         }
                         if (document.Paragraphs[framedIndex].Format.Borders[Word.WdBorderType.wdBorderTop].Visible)
                         {
                             score++;
-                            MaintenanceRunner.MarkCriterion(1649, true, false);
+                            MaintenanceRunner.MarkPassed(1649, true, false);
                             // Black is accepted as the enum value or as either of two other raw
                             // values, so a black border passes whichever way Word reports it.
                             if (document.Paragraphs[framedIndex].Format.Borders[Word.WdBorderType.wdBorderTop].Color == Word.WdColor.wdColorBlack || ((int)document.Paragraphs[framedIndex].Format.Borders[Word.WdBorderType.wdBorderTop].Color == -587137025 || (int)document.Paragraphs[framedIndex].Format.Borders[Word.WdBorderType.wdBorderTop].Color == -16777216))
                             {
                                 score++;
-                                MaintenanceRunner.MarkCriterion(1647, true, false);
+                                MaintenanceRunner.MarkPassed(1647, true, false);
                             }
                             else
                             {
                                 string feedback = "";
                                 // A value of 0 is passed as the expected colour so that the
                                 // feedback shows black.
-                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), MaintenanceRunner.DescribeColor(0, false));
-                                MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), MaintenanceRunner.DescribeColor((int)document.Paragraphs[framedIndex].Format.Borders[Word.WdBorderType.wdBorderTop].Color, false));
-                                feedback = MaintenanceRunner.FailureText(1647, true, false, -1);
+                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), MaintenanceRunner.ColorName(0, false));
+                                MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), MaintenanceRunner.ColorName((int)document.Paragraphs[framedIndex].Format.Borders[Word.WdBorderType.wdBorderTop].Color, false));
+                                feedback = MaintenanceRunner.FailMessage(1647, true, false, -1);
                                 message = message + feedback + Environment.NewLine;
                             }
                             if (document.Paragraphs[framedIndex].Format.Borders[Word.WdBorderType.wdBorderTop].LineWidth == Word.WdLineWidth.wdLineWidth300pt)
                             {
                                 score++;
-                                MaintenanceRunner.MarkCriterion(1648, true, false);
+                                MaintenanceRunner.MarkPassed(1648, true, false);
                             }
                             else
                             {
@@ -411,36 +411,36 @@ namespace Validation
                                 Word.WdLineWidth lineWidth = document.Paragraphs[framedIndex].Format.Borders[Word.WdBorderType.wdBorderTop].LineWidth;
                                 lineWidthPoints = (int)lineWidth / 8;
                                 MaintenanceRunner.AddDetail(expected, label, lineWidthPoints.ToString());
-                                message += MaintenanceRunner.FailureText(1648, true, false, -1);
+                                message += MaintenanceRunner.FailMessage(1648, true, false, -1);
                             }
                         }
                         else
                         {
-                            message += MaintenanceRunner.FailureText(1649, false, false, -1);
+                            message += MaintenanceRunner.FailMessage(1649, false, false, -1);
                         }
                         if (document.Paragraphs[framedIndex].Format.Borders[Word.WdBorderType.wdBorderRight].Visible)
                         {
                             score++;
-                            MaintenanceRunner.MarkCriterion(1652, true, false);
+                            MaintenanceRunner.MarkPassed(1652, true, false);
                             // Only one value is accepted for this side, unlike the others, which
                             // accept two.
                             if ((int)document.Paragraphs[framedIndex].Format.Borders[Word.WdBorderType.wdBorderRight].Color == 255)
                             {
                                 score++;
-                                MaintenanceRunner.MarkCriterion(1650, true, false);
+                                MaintenanceRunner.MarkPassed(1650, true, false);
                             }
                             else
                             {
                                 string feedback = "";
-                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), MaintenanceRunner.DescribeColor(255, false));
-                                MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), MaintenanceRunner.DescribeColor((int)document.Paragraphs[framedIndex].Format.Borders[Word.WdBorderType.wdBorderRight].Color, false));
-                                feedback = MaintenanceRunner.FailureText(1650, true, false, -1);
+                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), MaintenanceRunner.ColorName(255, false));
+                                MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), MaintenanceRunner.ColorName((int)document.Paragraphs[framedIndex].Format.Borders[Word.WdBorderType.wdBorderRight].Color, false));
+                                feedback = MaintenanceRunner.FailMessage(1650, true, false, -1);
                                 message = message + feedback + Environment.NewLine;
                             }
                             if (document.Paragraphs[framedIndex].Format.Borders[Word.WdBorderType.wdBorderRight].LineWidth == Word.WdLineWidth.wdLineWidth300pt)
                             {
                                 score++;
-                                MaintenanceRunner.MarkCriterion(1651, true, false);
+                                MaintenanceRunner.MarkPassed(1651, true, false);
                             }
                             else
                             {
@@ -448,34 +448,34 @@ namespace Validation
                                 string label = StringTable.Decode(175424);
                                 lineWidthPoints = (int)document.Paragraphs[framedIndex].Format.Borders[Word.WdBorderType.wdBorderRight].LineWidth / 8;
                                 MaintenanceRunner.AddDetail(expected, label, lineWidthPoints.ToString());
-                                message += MaintenanceRunner.FailureText(1651, true, false, -1);
+                                message += MaintenanceRunner.FailMessage(1651, true, false, -1);
                             }
                         }
                         else
                         {
-                            message += MaintenanceRunner.FailureText(1652, false, false, -1);
+                            message += MaintenanceRunner.FailMessage(1652, false, false, -1);
                         }
                         if (document.Paragraphs[framedIndex].Format.Borders[Word.WdBorderType.wdBorderBottom].Visible)
                         {
                             score++;
-                            MaintenanceRunner.MarkCriterion(1655, true, false);
+                            MaintenanceRunner.MarkPassed(1655, true, false);
                             if ((int)document.Paragraphs[framedIndex].Format.Borders[Word.WdBorderType.wdBorderBottom].Color == 16711680 || (int)document.Paragraphs[framedIndex].Format.Borders[Word.WdBorderType.wdBorderBottom].Color == 12611584)
                             {
                                 score++;
-                                MaintenanceRunner.MarkCriterion(1653, true, false);
+                                MaintenanceRunner.MarkPassed(1653, true, false);
                             }
                             else
                             {
                                 string feedback = "";
-                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), MaintenanceRunner.DescribeColor(16711680, false));
-                                MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), MaintenanceRunner.DescribeColor((int)document.Paragraphs[framedIndex].Format.Borders[Word.WdBorderType.wdBorderBottom].Color, false));
-                                feedback = MaintenanceRunner.FailureText(1653, true, false, -1);
+                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), MaintenanceRunner.ColorName(16711680, false));
+                                MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), MaintenanceRunner.ColorName((int)document.Paragraphs[framedIndex].Format.Borders[Word.WdBorderType.wdBorderBottom].Color, false));
+                                feedback = MaintenanceRunner.FailMessage(1653, true, false, -1);
                                 message = message + feedback + Environment.NewLine;
                             }
                             if (document.Paragraphs[framedIndex].Format.Borders[Word.WdBorderType.wdBorderBottom].LineWidth == Word.WdLineWidth.wdLineWidth300pt)
                             {
                                 score++;
-                                MaintenanceRunner.MarkCriterion(1654, true, false);
+                                MaintenanceRunner.MarkPassed(1654, true, false);
                             }
                             else
                             {
@@ -483,19 +483,19 @@ namespace Validation
                                 string label = StringTable.Decode(175424);
                                 lineWidthPoints = (int)document.Paragraphs[framedIndex].Format.Borders[Word.WdBorderType.wdBorderBottom].LineWidth / 8;
                                 MaintenanceRunner.AddDetail(expected, label, lineWidthPoints.ToString());
-                                message += MaintenanceRunner.FailureText(1654, true, false, -1);
+                                message += MaintenanceRunner.FailMessage(1654, true, false, -1);
                             }
                         }
                         else
                         {
-                            message += MaintenanceRunner.FailureText(1655, false, false, -1);
+                            message += MaintenanceRunner.FailMessage(1655, false, false, -1);
                         }
                         // Two texture values are accepted. The texture must match before the
                         // colour is checked at all.
                         if ((int)document.Paragraphs[framedIndex].Format.Shading.Texture == -10 || (int)document.Paragraphs[framedIndex].Format.Shading.Texture == -4)
                         {
                             score++;
-                            MaintenanceRunner.MarkCriterion(1657, true, false);
+                            MaintenanceRunner.MarkPassed(1657, true, false);
                             // Three foreground values pass on their own. A fourth foreground value
                             // passes only when the background is 49407 and the texture is one of
                             // the two accepted values. The last two branches differ only in which
@@ -503,41 +503,41 @@ namespace Validation
                             if ((int)document.Paragraphs[framedIndex].Format.Shading.ForegroundPatternColor == 39423 || ((int)document.Paragraphs[framedIndex].Format.Shading.ForegroundPatternColor == 26367 || ((int)document.Paragraphs[framedIndex].Format.Shading.ForegroundPatternColor == 49407 || ((int)document.Paragraphs[framedIndex].Format.Shading.ForegroundPatternColor == -603914241 && ((int)document.Paragraphs[framedIndex].Format.Shading.BackgroundPatternColor == 49407 && (int)document.Paragraphs[framedIndex].Format.Shading.Texture == -10) || (int)document.Paragraphs[framedIndex].Format.Shading.ForegroundPatternColor == -603914241 && (int)document.Paragraphs[framedIndex].Format.Shading.BackgroundPatternColor == 49407 && (int)document.Paragraphs[framedIndex].Format.Shading.Texture == -4))))
                             {
                                 score++;
-                                MaintenanceRunner.MarkCriterion(1656, true, false);
+                                MaintenanceRunner.MarkPassed(1656, true, false);
                             }
                             else
                             {
                                 string feedback = "";
                                 // Whichever value made the match, the feedback names 26367 as the
                                 // expected colour.
-                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), MaintenanceRunner.DescribeColor(26367, false));
-                                MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), MaintenanceRunner.DescribeColor((int)document.Paragraphs[framedIndex].Format.Shading.ForegroundPatternColor, false));
-                                feedback = MaintenanceRunner.FailureText(1656, true, false, -1);
+                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), MaintenanceRunner.ColorName(26367, false));
+                                MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), MaintenanceRunner.ColorName((int)document.Paragraphs[framedIndex].Format.Shading.ForegroundPatternColor, false));
+                                feedback = MaintenanceRunner.FailMessage(1656, true, false, -1);
                                 message = message + feedback + Environment.NewLine;
                             }
                         }
                         else
                         {
-                            message += MaintenanceRunner.FailureText(1657, false, false, -1);
+                            message += MaintenanceRunner.FailMessage(1657, false, false, -1);
                         }
                     }
                     else
                     {
                         // When the framed paragraph is not found, every dependent criterion is
                         // reported as failed, from 1646 to 1658 in descending order.
-                        message += MaintenanceRunner.FailureText(1658, false, false, -1);
-                        message += MaintenanceRunner.FailureText(1657, false, false, -1);
-                        message += MaintenanceRunner.FailureText(1656, false, false, -1);
-                        message += MaintenanceRunner.FailureText(1655, false, false, -1);
-                        message += MaintenanceRunner.FailureText(1654, false, false, -1);
-                        message += MaintenanceRunner.FailureText(1653, false, false, -1);
-                        message += MaintenanceRunner.FailureText(1652, false, false, -1);
-                        message += MaintenanceRunner.FailureText(1651, false, false, -1);
-                        message += MaintenanceRunner.FailureText(1650, false, false, -1);
-                        message += MaintenanceRunner.FailureText(1649, false, false, -1);
-                        message += MaintenanceRunner.FailureText(1648, false, false, -1);
-                        message += MaintenanceRunner.FailureText(1647, false, false, -1);
-                        message += MaintenanceRunner.FailureText(1646, false, false, -1);
+                        message += MaintenanceRunner.FailMessage(1658, false, false, -1);
+                        message += MaintenanceRunner.FailMessage(1657, false, false, -1);
+                        message += MaintenanceRunner.FailMessage(1656, false, false, -1);
+                        message += MaintenanceRunner.FailMessage(1655, false, false, -1);
+                        message += MaintenanceRunner.FailMessage(1654, false, false, -1);
+                        message += MaintenanceRunner.FailMessage(1653, false, false, -1);
+                        message += MaintenanceRunner.FailMessage(1652, false, false, -1);
+                        message += MaintenanceRunner.FailMessage(1651, false, false, -1);
+                        message += MaintenanceRunner.FailMessage(1650, false, false, -1);
+                        message += MaintenanceRunner.FailMessage(1649, false, false, -1);
+                        message += MaintenanceRunner.FailMessage(1648, false, false, -1);
+                        message += MaintenanceRunner.FailMessage(1647, false, false, -1);
+                        message += MaintenanceRunner.FailMessage(1646, false, false, -1);
                     }
                 }
                 if (document.Paragraphs.Count >= 10)
@@ -549,14 +549,14 @@ namespace Validation
                     {
                         topBottomIndex = 11;
                     }
-                    MaintenanceRunner.MarkCriterion(1660, true, false);
+                    MaintenanceRunner.MarkPassed(1660, true, false);
                     // && binds tighter than ||. A count of 31 passes in any version, and 36 passes
                     // only in the version named.
                     if (document.Paragraphs[topBottomIndex].Range.Words.Count == 31 || document.Paragraphs[topBottomIndex].Range.Words.Count == 36 && StateHolder.AccessVersion == StringTable.Decode(17179))
                     {
                         // passed is reset because it may still hold a value from an earlier check.
                         passed = false;
-                        MaintenanceRunner.MarkCriterion(1660, true, false);
+                        MaintenanceRunner.MarkPassed(1660, true, false);
                         if (document.Paragraphs[topBottomIndex].Format.Borders[Word.WdBorderType.wdBorderTop].Visible)
                         {
                             if (document.Paragraphs[topBottomIndex].Format.Borders[Word.WdBorderType.wdBorderBottom].Visible)
@@ -575,23 +575,23 @@ namespace Validation
                         if (passed)
                         {
                             score++;
-                            MaintenanceRunner.MarkCriterion(1659, true, false);
+                            MaintenanceRunner.MarkPassed(1659, true, false);
                         }
                         else
                         {
-                            message += MaintenanceRunner.FailureText(1659, false, false, -1);
+                            message += MaintenanceRunner.FailMessage(1659, false, false, -1);
                         }
                     }
                     else
                     {
-                        message += MaintenanceRunner.FailureText(1660, false, false, -1);
-                        message += MaintenanceRunner.FailureText(1659, false, false, -1);
+                        message += MaintenanceRunner.FailMessage(1660, false, false, -1);
+                        message += MaintenanceRunner.FailMessage(1659, false, false, -1);
                     }
                 }
                 else
                 {
-                    message += MaintenanceRunner.FailureText(1660, false, false, -1);
-                    message += MaintenanceRunner.FailureText(1659, false, false, -1);
+                    message += MaintenanceRunner.FailMessage(1660, false, false, -1);
+                    message += MaintenanceRunner.FailMessage(1659, false, false, -1);
                 }
                 if (document.Paragraphs.Count >= 12)
                 {
@@ -600,12 +600,12 @@ namespace Validation
                     {
                         sideIndex = 13;
                     }
-                    MaintenanceRunner.MarkCriterion(1663, true, false);
+                    MaintenanceRunner.MarkPassed(1663, true, false);
                     // Grouped as (43 words AND this version) OR 38 words in any version OR (46
                     // words AND that other version).
                     if (document.Paragraphs[sideIndex].Range.Words.Count == 43 && StateHolder.AccessVersion == StringTable.Decode(1986) || (document.Paragraphs[sideIndex].Range.Words.Count == 38 || document.Paragraphs[sideIndex].Range.Words.Count == 46 && StateHolder.AccessVersion == StringTable.Decode(17179)))
                     {
-                        MaintenanceRunner.MarkCriterion(1663, true, false);
+                        MaintenanceRunner.MarkPassed(1663, true, false);
                         passed = false;
                         // The reverse of the previous pattern applies here: left and right borders
                         // must be shown, and top and bottom hidden.
@@ -625,11 +625,11 @@ namespace Validation
                         if (passed)
                         {
                             score++;
-                            MaintenanceRunner.MarkCriterion(1661, true, false);
+                            MaintenanceRunner.MarkPassed(1661, true, false);
                         }
                         else
                         {
-                            message += MaintenanceRunner.FailureText(1661, false, false, -1);
+                            message += MaintenanceRunner.FailMessage(1661, false, false, -1);
                         }
                         // This is reset before the word-level check. Criterion 1662 is scored
                         // apart from 1661, so one can pass while the other fails.
@@ -689,34 +689,34 @@ namespace Validation
                         if (passed)
                         {
                             score++;
-                            MaintenanceRunner.MarkCriterion(1662, true, false);
+                            MaintenanceRunner.MarkPassed(1662, true, false);
                         }
                         else
                         {
-                            message += MaintenanceRunner.FailureText(1662, false, false, -1);
+                            message += MaintenanceRunner.FailMessage(1662, false, false, -1);
                         }
                     }
                     else
                     {
                         // When the paragraph cannot be located, all three criteria for it are
                         // reported as failed.
-                        message += MaintenanceRunner.FailureText(1663, false, false, -1);
-                        message += MaintenanceRunner.FailureText(1661, false, false, -1);
-                        message += MaintenanceRunner.FailureText(1662, false, false, -1);
+                        message += MaintenanceRunner.FailMessage(1663, false, false, -1);
+                        message += MaintenanceRunner.FailMessage(1661, false, false, -1);
+                        message += MaintenanceRunner.FailMessage(1662, false, false, -1);
                     }
                 }
                 else
                 {
-                    message += MaintenanceRunner.FailureText(1663, false, false, -1);
-                    message += MaintenanceRunner.FailureText(1661, false, false, -1);
-                    message += MaintenanceRunner.FailureText(1662, false, false, -1);
+                    message += MaintenanceRunner.FailMessage(1663, false, false, -1);
+                    message += MaintenanceRunner.FailMessage(1661, false, false, -1);
+                    message += MaintenanceRunner.FailMessage(1662, false, false, -1);
                 }
             }
             else
             {
                 // The document could not be opened, so the empty message is finalized and the
                 // score stays 0.
-                message = MaintenanceRunner.FinalizeMessage(message, ref MaintenanceRunner.SharedFlags);
+                message = MaintenanceRunner.FinalizeErrors(message, ref MaintenanceRunner.SharedFlags);
             }
             // The opened path is built from a different string than the submission file, with the
             // same optional trailing part as line 23. The result is not used.
@@ -743,7 +743,7 @@ namespace Validation
                     }
                     return 0;
                 }
-                message = MaintenanceRunner.FinalizeMessage(message, ref MaintenanceRunner.SharedFlags);
+                message = MaintenanceRunner.FinalizeErrors(message, ref MaintenanceRunner.SharedFlags);
                 object application = MissingArgs.WordApplication;
                 object activeDocument = MissingArgs.ActiveDocument;
                 // When there is feedback, a marked report is printed with the counted score, and

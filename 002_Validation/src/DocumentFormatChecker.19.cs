@@ -89,11 +89,11 @@ namespace Validation
                 if ((((_Document)MissingArgs.Document).PageSetup.Orientation == WdOrientation.wdOrientLandscape) || ((StateHolder.ChartType == 0x2711) && (((_Document)MissingArgs.Document).PageSetup.PageWidth > ((_Document)MissingArgs.Document).PageSetup.PageHeight)))
                 {
                     score++;
-                    MaintenanceRunner.SetCheckResult(0xac6, true, false);
+                    MaintenanceRunner.MarkPassed(0xac6, true, false);
                 }
                 else
                 {
-                    failures = failures + MaintenanceRunner.GetFailureText(0xac6, false, false, -1);
+                    failures = failures + MaintenanceRunner.FailMessage(0xac6, false, false, -1);
                 }
                 // With ChartType 0x2711, a first paragraph whose SpaceBefore is within 20 points
                 // of 175 also passes. For example, 160 passes because |160 - 175| = 15 < 20, and
@@ -101,48 +101,48 @@ namespace Validation
                 if ((((_Document)MissingArgs.Document).PageSetup.VerticalAlignment == WdVerticalAlignment.wdAlignVerticalCenter) || ((StateHolder.ChartType == 0x2711) && (((double) System.Math.Abs((float) (((_Document)MissingArgs.Document).Paragraphs[1].SpaceBefore - 175f)))) < ((double) 20f)))
                 {
                     score++;
-                    MaintenanceRunner.SetCheckResult(0x69c, true, false);
+                    MaintenanceRunner.MarkPassed(0x69c, true, false);
                 }
                 else
                 {
-                    failures = failures + MaintenanceRunner.GetFailureText(0x69c, false, false, -1);
+                    failures = failures + MaintenanceRunner.FailMessage(0x69c, false, false, -1);
                 }
                 // Size and alignment are checked only when there is exactly one paragraph.
                 // Otherwise only the paragraph-count failure is added, and neither title point is
                 // scored.
                 if (((_Document)MissingArgs.Document).Paragraphs.Count == 1)
                 {
-                    MaintenanceRunner.SetCheckResult(0x69f, true, false);
+                    MaintenanceRunner.MarkPassed(0x69f, true, false);
                     // The title must be at least 70 points; 70.0 itself passes.
                     if (((double) ((_Font) ((_Document)MissingArgs.Document).Paragraphs[1].Range.Font).Size) >= 70.0)
                     {
                         score++;
-                        MaintenanceRunner.SetCheckResult(0x69d, true, false);
+                        MaintenanceRunner.MarkPassed(0x69d, true, false);
                     }
                     else
                     {
-                        failures = failures + MaintenanceRunner.GetFailureText(0x69d, false, false, -1);
+                        failures = failures + MaintenanceRunner.FailMessage(0x69d, false, false, -1);
                     }
                     if (((_ParagraphFormat) ((_Document)MissingArgs.Document).Paragraphs[1].Format).Alignment == WdParagraphAlignment.wdAlignParagraphCenter)
                     {
                         score++;
-                        MaintenanceRunner.SetCheckResult(0x69e, true, false);
+                        MaintenanceRunner.MarkPassed(0x69e, true, false);
                     }
                     else
                     {
-                        failures = failures + MaintenanceRunner.GetFailureText(0x69e, false, false, -1);
+                        failures = failures + MaintenanceRunner.FailMessage(0x69e, false, false, -1);
                     }
                 }
                 else
                 {
-                    failures = failures + MaintenanceRunner.GetFailureText(0x69f, false, false, -1);
+                    failures = failures + MaintenanceRunner.FailMessage(0x69f, false, false, -1);
                 }
             }
             else
             {
                 // When the document cannot be opened, no checks run, the score stays 0 and the
                 // failure text comes from BuildErrorText.
-                failures = MaintenanceRunner.BuildErrorText(failures, ref MaintenanceRunner.SharedFlags);
+                failures = MaintenanceRunner.FinalizeErrors(failures, ref MaintenanceRunner.SharedFlags);
             }
             // The other document is reopened on every path, including after an open failure,
             // before the result is decided.
@@ -169,7 +169,7 @@ namespace Validation
                 }
                 // Failures are sent through BuildErrorText before printing. On the open-failure
                 // path this runs a second time on text it already built.
-                failures = MaintenanceRunner.BuildErrorText(failures, ref MaintenanceRunner.SharedFlags);
+                failures = MaintenanceRunner.FinalizeErrors(failures, ref MaintenanceRunner.SharedFlags);
                 object application = MissingArgs.Application;
                 object document = MissingArgs.Document;
                 // Word is closed only after the report prints from the still-open document.
@@ -211,18 +211,18 @@ namespace Validation
                 // Header text is cleaned, stripped of every space, and has one substring replaced
                 // before the comparisons below. Each comparison lowercases both sides, so the
                 // header match ignores case.
-                fieldText = MaintenanceRunner.ReplaceText(MaintenanceRunner.CleanText(((_Document)MissingArgs.Document).Sections[1].get_Headers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Text, false), MaintenanceRunner.Chr(0x20).ToString(), "", 1, -1, 1).Replace(StringTable.Decode(0x1665bd), StringTable.Decode(0x4064));
+                fieldText = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((_Document)MissingArgs.Document).Sections[1].get_Headers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Text, false), MaintenanceRunner.Chr(0x20).ToString(), "", 1, -1, 1).Replace(StringTable.Decode(0x1665bd), StringTable.Decode(0x4064));
                 // Each accepted header text applies only to its own Mode, except the 0x174f49
                 // text, which is accepted in any Mode. The repeated terms do not change the
                 // result.
                 if (((fieldText.ToLower() == StringTable.Decode(0x174f0a).ToLower()) && (StateHolder.AccessVersion == StringTable.Decode(0x7c2))) || (((fieldText.ToLower() == StringTable.Decode(0x174f0a).ToLower()) && (StateHolder.AccessVersion == StringTable.Decode(0x7c2))) || ((((fieldText.ToLower() == StringTable.Decode(0x174f49).ToLower()) || ((fieldText.ToLower() == StringTable.Decode(0x174f49).ToLower()) || ((fieldText.ToLower() == StringTable.Decode(0x10be03).ToLower()) && (StateHolder.AccessVersion == StringTable.Decode(0x431b)))))))))
                 {
                     score++;
-                    MaintenanceRunner.SetCheckResult(0x6a6, true, false);
+                    MaintenanceRunner.MarkPassed(0x6a6, true, false);
                 }
                 else
                 {
-                    failures = failures + MaintenanceRunner.GetFailureText(0x6a6, false, false, -1);
+                    failures = failures + MaintenanceRunner.FailMessage(0x6a6, false, false, -1);
                 }
                 // One footer field is required, or two with ChartType 0x2711. Counts 0 and 2+ fall
                 // to the branches below, so exactly one failure among 0x6a7-0x6a9 is recorded.
@@ -230,26 +230,26 @@ namespace Validation
                 {
                     // When the count is right, the count-related criteria are marked passed, and
                     // only 0x6a7, the field content, is still scored.
-                    MaintenanceRunner.SetCheckResult(0x6a8, true, true);
-                    MaintenanceRunner.SetCheckResult(0x6a9, true, true);
+                    MaintenanceRunner.MarkPassed(0x6a8, true, true);
+                    MaintenanceRunner.MarkPassed(0x6a9, true, true);
                     if (StateHolder.ChartType != 0x2711)
                     {
                         // With one field, its code is stripped of spaces and its double quotes are
                         // replaced before the substring checks. This lets minor differences in
                         // spacing and quoting still pass.
-                        fieldText = MaintenanceRunner.ReplaceText(MaintenanceRunner.CleanText(((_Document)MissingArgs.Document).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields[1].Code.Text, false), MaintenanceRunner.Chr(0x20).ToString(), "", 1, -1, 1);
-                        fieldText = MaintenanceRunner.ReplaceText(fieldText, MaintenanceRunner.Chr(0x22).ToString(), StringTable.Decode(0x7d7f), 1, -1, 1);
+                        fieldText = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((_Document)MissingArgs.Document).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields[1].Code.Text, false), MaintenanceRunner.Chr(0x20).ToString(), "", 1, -1, 1);
+                        fieldText = MaintenanceRunner.Replace(fieldText, MaintenanceRunner.Chr(0x22).ToString(), StringTable.Decode(0x7d7f), 1, -1, 1);
                         // Several of these patterns are accepted in any Mode. Because this branch
                         // is entered only when ChartType is not 0x2711, the trailing ChartType
                         // term never decides the result here.
                         if (((fieldText.Contains(StringTable.Decode(0x174f98)) && (StateHolder.AccessVersion == StringTable.Decode(0x7c2))) || ((fieldText.Contains(StringTable.Decode(0x174fb9)) || (fieldText.Contains(StringTable.Decode(0x174fde)) || ((fieldText.Contains(StringTable.Decode(0x175001)) && (StateHolder.AccessVersion == StringTable.Decode(0x431b))) || (StateHolder.ChartType == 0x2711)))))))
                         {
                             score++;
-                            MaintenanceRunner.SetCheckResult(0x6a7, true, false);
+                            MaintenanceRunner.MarkPassed(0x6a7, true, false);
                         }
                         else
                         {
-                            failures = failures + MaintenanceRunner.GetFailureText(0x6a7, false, false, -1);
+                            failures = failures + MaintenanceRunner.FailMessage(0x6a7, false, false, -1);
                         }
                     }
                     else
@@ -259,32 +259,32 @@ namespace Validation
                         if ((((_Document)MissingArgs.Document).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields[1].Code.Text == StringTable.Decode(0x1649ce)) && (((_Document)MissingArgs.Document).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields[2].Code.Text == StringTable.Decode(0x1649dc)))
                         {
                             score++;
-                            MaintenanceRunner.SetCheckResult(0x6a7, true, false);
+                            MaintenanceRunner.MarkPassed(0x6a7, true, false);
                         }
                         else
                         {
-                            failures = failures + MaintenanceRunner.GetFailureText(0x6a7, false, false, -1);
+                            failures = failures + MaintenanceRunner.FailMessage(0x6a7, false, false, -1);
                         }
                     }
                 }
                 else if (((_Document)MissingArgs.Document).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields.Count == 0)
                 {
-                    MaintenanceRunner.SetCheckResult(0x6a7, true, true);
-                    MaintenanceRunner.SetCheckResult(0x6a9, true, true);
-                    failures = failures + MaintenanceRunner.GetFailureText(0x6a8, false, false, -1);
+                    MaintenanceRunner.MarkPassed(0x6a7, true, true);
+                    MaintenanceRunner.MarkPassed(0x6a9, true, true);
+                    failures = failures + MaintenanceRunner.FailMessage(0x6a8, false, false, -1);
                 }
                 else
                 {
                     // Two or more fields without ChartType 0x2711 report 0x6a9, with the other two
                     // criteria marked passed.
-                    MaintenanceRunner.SetCheckResult(0x6a7, true, true);
-                    MaintenanceRunner.SetCheckResult(0x6a8, true, true);
-                    failures = failures + MaintenanceRunner.GetFailureText(0x6a9, false, false, -1);
+                    MaintenanceRunner.MarkPassed(0x6a7, true, true);
+                    MaintenanceRunner.MarkPassed(0x6a8, true, true);
+                    failures = failures + MaintenanceRunner.FailMessage(0x6a9, false, false, -1);
                 }
             }
             else
             {
-                failures = MaintenanceRunner.BuildErrorText(failures, ref MaintenanceRunner.SharedFlags);
+                failures = MaintenanceRunner.FinalizeErrors(failures, ref MaintenanceRunner.SharedFlags);
             }
             if (MissingArgs.Overrides.Locked)
             {
@@ -302,7 +302,7 @@ namespace Validation
                     }
                     return 0;
                 }
-                failures = MaintenanceRunner.BuildErrorText(failures, ref MaintenanceRunner.SharedFlags);
+                failures = MaintenanceRunner.FinalizeErrors(failures, ref MaintenanceRunner.SharedFlags);
                 object application = MissingArgs.Application;
                 object document = MissingArgs.Document;
                 MaintenanceRunner.PrintDocument(ref application, ref document, failures, score, true, true);

@@ -37,7 +37,7 @@ namespace Validation
             ProcessHelper.Initialize();
             // The first save-and-compare gates all the list checks. If it fails, no criterion is
             // scored and the remaining errors are filled in by CompleteErrors.
-            if (CompareDocument(ref MissingArgs.Document, StateHolder.BasePath2 + StringTable.Decode(172243) + text2 + MaintenanceRunner.SelectText(UseAlternateWorkbookA || HideComments || (IncludeNotes || CompactOutput), StringTable.Decode(367282), "")))
+            if (CompareDocument(ref MissingArgs.Document, StateHolder.BasePath2 + StringTable.Decode(172243) + text2 + MaintenanceRunner.Choose(UseAlternateWorkbookA || HideComments || (IncludeNotes || CompactOutput), StringTable.Decode(367282), "")))
             {
                 // Saves two copies of the document before the lists are normalised. A save failure
                 // is swallowed so grading can continue.
@@ -98,7 +98,7 @@ namespace Validation
                 {
                     // 1722 only records that at least one list exists and does not add to the
                     // score.
-                    MaintenanceRunner.MarkCheck(1722, true, true);
+                    MaintenanceRunner.MarkPassed(1722, true, true);
                     // Passes if the first list is numbered and its first item's text matches the
                     // expected label for the current mode. In one mode the text goes through
                     // CleanText. The other branches use Trim, and one of them accepts only simple
@@ -106,21 +106,21 @@ namespace Validation
                     if ((((_Document)MissingArgs.Document).Lists[1].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering || ((_Document)MissingArgs.Document).Lists[1].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering) && (MaintenanceRunner.CleanText(((_Document)MissingArgs.Document).Lists[1].Range.ListParagraphs[1].Range.Text.ToString(), false).ToLower() == StringTable.Decode(1527844).ToLower() && StateHolder.AccessVersion == StringTable.Decode(1986)) || ((((_Document)MissingArgs.Document).Lists[1].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering || ((_Document)MissingArgs.Document).Lists[1].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering) && ((_Document)MissingArgs.Document).Lists[1].Range.ListParagraphs[1].Range.Text.ToString().Trim().ToLower() == StringTable.Decode(1527855).ToLower() || ((_Document)MissingArgs.Document).Lists[1].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering && (((_Document)MissingArgs.Document).Lists[1].Range.ListParagraphs[1].Range.Text.ToString().Trim().ToLower() == StringTable.Decode(1527855).ToLower() && StateHolder.AccessVersion == StringTable.Decode(17179))))
                     {
                         ++num;
-                        MaintenanceRunner.MarkCheck(1713, true, false);
+                        MaintenanceRunner.MarkPassed(1713, true, false);
                         // The item count is checked only when the type and label check passed.
                         // Otherwise both 1713 and 1712 are reported as failed.
                         if (((_Document)MissingArgs.Document).Lists[1].ListParagraphs.Count == 12)
                         {
                             ++num;
-                            MaintenanceRunner.MarkCheck(1712, true, false);
+                            MaintenanceRunner.MarkPassed(1712, true, false);
                         }
                         else
-                            text += MaintenanceRunner.GetErrorText(1712, false, false, -1);
+                            text += MaintenanceRunner.FailMessage(1712, false, false, -1);
                     }
                     else
                     {
-                        text += MaintenanceRunner.GetErrorText(1713, false, false, -1);
-                        text += MaintenanceRunner.GetErrorText(1712, false, false, -1);
+                        text += MaintenanceRunner.FailMessage(1713, false, false, -1);
+                        text += MaintenanceRunner.FailMessage(1712, false, false, -1);
                     }
                     if (((_Document)MissingArgs.Document).Lists.Count >= 2)
                     {
@@ -129,22 +129,22 @@ namespace Validation
                         if (((_Document)MissingArgs.Document).Lists[2].Range.ListFormat.ListType == WdListType.wdListBullet || StateHolder.ChartType == 10001 && ((_Document)MissingArgs.Document).Lists[2].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering)
                         {
                             ++num;
-                            MaintenanceRunner.MarkCheck(1717, true, false);
+                            MaintenanceRunner.MarkPassed(1717, true, false);
                             // 4 bullet items are expected.
                             if (((_Document)MissingArgs.Document).Lists[2].ListParagraphs.Count == 4)
                             {
                                 ++num;
-                                MaintenanceRunner.MarkCheck(1714, true, false);
+                                MaintenanceRunner.MarkPassed(1714, true, false);
                             }
                             else
-                                text += MaintenanceRunner.GetErrorText(1714, false, false, -1);
+                                text += MaintenanceRunner.FailMessage(1714, false, false, -1);
                             // The two accepted colour values are raw Word colour integers. The
                             // error message always names 16711680 as the expected colour, even
                             // when the other value would also pass.
                             if ((int)((_Font)((_Document)MissingArgs.Document).Lists[2].Range.ListFormat.ListTemplate.ListLevels[1].Font).Color == 16711680 || (int)((_Font)((_Document)MissingArgs.Document).Lists[2].Range.ListFormat.ListTemplate.ListLevels[1].Font).Color == 12611584)
                             {
                                 ++num;
-                                MaintenanceRunner.MarkCheck(1715, true, false);
+                                MaintenanceRunner.MarkPassed(1715, true, false);
                             }
                             else
                             {
@@ -152,16 +152,16 @@ namespace Validation
                                 // message before GetErrorText reads it. Each colour error is
                                 // followed by a newline.
                                 string text4 = "";
-                                MaintenanceRunner.InsertWord(true, StringTable.Decode(175424), MaintenanceRunner.ColorName(16711680, false));
-                                MaintenanceRunner.InsertWord(false, StringTable.Decode(175447), MaintenanceRunner.ColorName((int)((_Font)((_Document)MissingArgs.Document).Lists[2].Range.ListFormat.ListTemplate.ListLevels[1].Font).Color, false));
-                                text4 = MaintenanceRunner.GetErrorText(1715, true, false, -1);
+                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), MaintenanceRunner.ColorName(16711680, false));
+                                MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), MaintenanceRunner.ColorName((int)((_Font)((_Document)MissingArgs.Document).Lists[2].Range.ListFormat.ListTemplate.ListLevels[1].Font).Color, false));
+                                text4 = MaintenanceRunner.FailMessage(1715, true, false, -1);
                                 text = text + text4 + Environment.NewLine;
                             }
                             // Exact comparison with 16.0. A fractional size such as 16.5 fails.
                             if ((double)((_Font)((_Document)MissingArgs.Document).Lists[2].Range.ListFormat.ListTemplate.ListLevels[1].Font).Size == 16.0)
                             {
                                 ++num;
-                                MaintenanceRunner.MarkCheck(1716, true, false);
+                                MaintenanceRunner.MarkPassed(1716, true, false);
                             }
                             else
                             {
@@ -172,16 +172,16 @@ namespace Validation
                                 if (num2 >= 999999)
                                     num2 = 10;
                                 // Only the actual size is inserted into the size message.
-                                MaintenanceRunner.InsertWord(true, StringTable.Decode(175424), num2.ToString());
-                                text += MaintenanceRunner.GetErrorText(1716, true, false, -1);
+                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), num2.ToString());
+                                text += MaintenanceRunner.FailMessage(1716, true, false, -1);
                             }
                         }
                         else
                         {
-                            text += MaintenanceRunner.GetErrorText(1717, false, false, -1);
-                            text += MaintenanceRunner.GetErrorText(1716, false, false, -1);
-                            text += MaintenanceRunner.GetErrorText(1715, false, false, -1);
-                            text += MaintenanceRunner.GetErrorText(1714, false, false, -1);
+                            text += MaintenanceRunner.FailMessage(1717, false, false, -1);
+                            text += MaintenanceRunner.FailMessage(1716, false, false, -1);
+                            text += MaintenanceRunner.FailMessage(1715, false, false, -1);
+                            text += MaintenanceRunner.FailMessage(1714, false, false, -1);
                         }
                     }
                     // Exactly three lists means the outline was kept as one list with 7 items.
@@ -192,41 +192,41 @@ namespace Validation
                         if (((_Document)MissingArgs.Document).Lists[3].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering || ((_Document)MissingArgs.Document).Lists[3].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering)
                         {
                             ++num;
-                            MaintenanceRunner.MarkCheck(1721, true, false);
+                            MaintenanceRunner.MarkPassed(1721, true, false);
                             // The three-list layout expects 7 paragraphs in the single outline
                             // list.
                             if (((_Document)MissingArgs.Document).Lists[3].ListParagraphs.Count == 7)
                             {
                                 ++num;
-                                MaintenanceRunner.MarkCheck(1720, true, false);
+                                MaintenanceRunner.MarkPassed(1720, true, false);
                                 // Item positions 1, 4 and 5 must be level 1, and positions 2 and 3
                                 // must be level 2. Items 6 and 7 are not checked.
                                 if (((_Document)MissingArgs.Document).Lists[3].ListParagraphs[2].Range.ListFormat.ListLevelNumber == 2 && ((_Document)MissingArgs.Document).Lists[3].ListParagraphs[3].Range.ListFormat.ListLevelNumber == 2 && (((_Document)MissingArgs.Document).Lists[3].ListParagraphs[1].Range.ListFormat.ListLevelNumber == 1 && ((_Document)MissingArgs.Document).Lists[3].ListParagraphs[4].Range.ListFormat.ListLevelNumber == 1) && ((_Document)MissingArgs.Document).Lists[3].ListParagraphs[5].Range.ListFormat.ListLevelNumber == 1)
                                 {
                                     ++num;
-                                    MaintenanceRunner.MarkCheck(1718, true, false);
+                                    MaintenanceRunner.MarkPassed(1718, true, false);
                                 }
                                 else
-                                    text += MaintenanceRunner.GetErrorText(1718, false, false, -1);
+                                    text += MaintenanceRunner.FailMessage(1718, false, false, -1);
                                 // Level 1 must use uppercase letters and level 2 lowercase Roman
                                 // numerals.
                                 if (((_Document)MissingArgs.Document).Lists[3].Range.ListFormat.ListTemplate.ListLevels[1].NumberStyle == WdListNumberStyle.wdListNumberStyleUppercaseLetter && ((_Document)MissingArgs.Document).Lists[3].Range.ListFormat.ListTemplate.ListLevels[2].NumberStyle == WdListNumberStyle.wdListNumberStyleLowercaseRoman)
                                 {
                                     ++num;
-                                    MaintenanceRunner.MarkCheck(1719, true, false);
+                                    MaintenanceRunner.MarkPassed(1719, true, false);
                                 }
                                 else
-                                    text += MaintenanceRunner.GetErrorText(1719, false, false, -1);
+                                    text += MaintenanceRunner.FailMessage(1719, false, false, -1);
                             }
                             else
-                                text += MaintenanceRunner.GetErrorText(1720, false, false, -1);
+                                text += MaintenanceRunner.FailMessage(1720, false, false, -1);
                         }
                         else
                         {
-                            text += MaintenanceRunner.GetErrorText(1721, false, false, -1);
-                            text += MaintenanceRunner.GetErrorText(1720, false, false, -1);
-                            text += MaintenanceRunner.GetErrorText(1719, false, false, -1);
-                            text += MaintenanceRunner.GetErrorText(1718, false, false, -1);
+                            text += MaintenanceRunner.FailMessage(1721, false, false, -1);
+                            text += MaintenanceRunner.FailMessage(1720, false, false, -1);
+                            text += MaintenanceRunner.FailMessage(1719, false, false, -1);
+                            text += MaintenanceRunner.FailMessage(1718, false, false, -1);
                         }
                     }
                     else
@@ -240,7 +240,7 @@ namespace Validation
                             if (((_Document)MissingArgs.Document).Lists[3].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering || ((_Document)MissingArgs.Document).Lists[3].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering)
                             {
                                 ++num;
-                                MaintenanceRunner.MarkCheck(1721, true, false);
+                                MaintenanceRunner.MarkPassed(1721, true, false);
                                 // 5 top-level items plus 2 sub-items make up the same 7 entries as
                                 // the single-list layout.
                                 if (((_Document)MissingArgs.Document).Lists[3].ListParagraphs.Count == 5)
@@ -248,60 +248,60 @@ namespace Validation
                                     if (((_Document)MissingArgs.Document).Lists[4].ListParagraphs.Count == 2)
                                     {
                                         ++num;
-                                        MaintenanceRunner.MarkCheck(1720, true, false);
+                                        MaintenanceRunner.MarkPassed(1720, true, false);
                                         if (((_Document)MissingArgs.Document).Lists[3].ListParagraphs[2].Range.ListFormat.ListLevelNumber == 1 && ((_Document)MissingArgs.Document).Lists[4].ListParagraphs[1].Range.ListFormat.ListLevelNumber == 2 && (((_Document)MissingArgs.Document).Lists[4].ListParagraphs[2].Range.ListFormat.ListLevelNumber == 2 && ((_Document)MissingArgs.Document).Lists[3].ListParagraphs[1].Range.ListFormat.ListLevelNumber == 1) && ((_Document)MissingArgs.Document).Lists[3].ListParagraphs[4].Range.ListFormat.ListLevelNumber == 1)
                                         {
                                             ++num;
-                                            MaintenanceRunner.MarkCheck(1718, true, false);
+                                            MaintenanceRunner.MarkPassed(1718, true, false);
                                         }
                                         else
-                                            text += MaintenanceRunner.GetErrorText(1718, false, false, -1);
+                                            text += MaintenanceRunner.FailMessage(1718, false, false, -1);
                                         // When the outline is split, the number style is judged by
                                         // the rendered labels of lists 3 and 4 instead of the
                                         // template's level styles.
                                         if (((_Document)MissingArgs.Document).Lists[4].Range.ListFormat.ListString.ToString() == StringTable.Decode(1527868) && ((_Document)MissingArgs.Document).Lists[3].Range.ListFormat.ListString.ToString() == StringTable.Decode(1527873))
                                         {
                                             ++num;
-                                            MaintenanceRunner.MarkCheck(1719, true, false);
+                                            MaintenanceRunner.MarkPassed(1719, true, false);
                                         }
                                         else
-                                            text += MaintenanceRunner.GetErrorText(1719, false, false, -1);
+                                            text += MaintenanceRunner.FailMessage(1719, false, false, -1);
                                     }
                                     else
-                                        text += MaintenanceRunner.GetErrorText(1720, false, false, -1);
+                                        text += MaintenanceRunner.FailMessage(1720, false, false, -1);
                                 }
                                 else
-                                    text += MaintenanceRunner.GetErrorText(1720, false, false, -1);
+                                    text += MaintenanceRunner.FailMessage(1720, false, false, -1);
                             }
                         }
                         catch
                         {
-                            text += MaintenanceRunner.GetErrorText(1721, false, false, -1);
-                            text += MaintenanceRunner.GetErrorText(1720, false, false, -1);
-                            text += MaintenanceRunner.GetErrorText(1719, false, false, -1);
-                            text += MaintenanceRunner.GetErrorText(1718, false, false, -1);
+                            text += MaintenanceRunner.FailMessage(1721, false, false, -1);
+                            text += MaintenanceRunner.FailMessage(1720, false, false, -1);
+                            text += MaintenanceRunner.FailMessage(1719, false, false, -1);
+                            text += MaintenanceRunner.FailMessage(1718, false, false, -1);
                         }
                     }
                 }
                 else
                 {
-                    text += MaintenanceRunner.GetErrorText(1722, false, false, -1);
-                    text += MaintenanceRunner.GetErrorText(1721, false, false, -1);
-                    text += MaintenanceRunner.GetErrorText(1720, false, false, -1);
-                    text += MaintenanceRunner.GetErrorText(1719, false, false, -1);
-                    text += MaintenanceRunner.GetErrorText(1718, false, false, -1);
-                    text += MaintenanceRunner.GetErrorText(1717, false, false, -1);
-                    text += MaintenanceRunner.GetErrorText(1716, false, false, -1);
-                    text += MaintenanceRunner.GetErrorText(1715, false, false, -1);
-                    text += MaintenanceRunner.GetErrorText(1714, false, false, -1);
-                    text += MaintenanceRunner.GetErrorText(1713, false, false, -1);
-                    text += MaintenanceRunner.GetErrorText(1712, false, false, -1);
+                    text += MaintenanceRunner.FailMessage(1722, false, false, -1);
+                    text += MaintenanceRunner.FailMessage(1721, false, false, -1);
+                    text += MaintenanceRunner.FailMessage(1720, false, false, -1);
+                    text += MaintenanceRunner.FailMessage(1719, false, false, -1);
+                    text += MaintenanceRunner.FailMessage(1718, false, false, -1);
+                    text += MaintenanceRunner.FailMessage(1717, false, false, -1);
+                    text += MaintenanceRunner.FailMessage(1716, false, false, -1);
+                    text += MaintenanceRunner.FailMessage(1715, false, false, -1);
+                    text += MaintenanceRunner.FailMessage(1714, false, false, -1);
+                    text += MaintenanceRunner.FailMessage(1713, false, false, -1);
+                    text += MaintenanceRunner.FailMessage(1712, false, false, -1);
                 }
             }
             else
-                text = MaintenanceRunner.CompleteErrors(text, ref MaintenanceRunner.SharedFlags);
+                text = MaintenanceRunner.FinalizeErrors(text, ref MaintenanceRunner.SharedFlags);
             // The result of this second comparison is not used below.
-            bool flag = CompareDocument(ref MissingArgs.Document, StateHolder.BasePath2 + StringTable.Decode(1500512) + MaintenanceRunner.SelectText(UseAlternateWorkbookA || HideComments || (IncludeNotes || CompactOutput), StringTable.Decode(367282), ""));
+            bool flag = CompareDocument(ref MissingArgs.Document, StateHolder.BasePath2 + StringTable.Decode(1500512) + MaintenanceRunner.Choose(UseAlternateWorkbookA || HideComments || (IncludeNotes || CompactOutput), StringTable.Decode(367282), ""));
             // A locked session scores 0 on every path.
             if (MissingArgs.Overrides.Locked)
                 num = 0;
@@ -321,7 +321,7 @@ namespace Validation
                 }
                 // Adds any outstanding criteria to the report before it is printed together with
                 // the partial score.
-                text = MaintenanceRunner.CompleteErrors(text, ref MaintenanceRunner.SharedFlags);
+                text = MaintenanceRunner.FinalizeErrors(text, ref MaintenanceRunner.SharedFlags);
                 object oNewRange1 = MissingArgs.ReportTarget;
                 object doc = MissingArgs.Document;
                 MaintenanceRunner.PrintDocument(ref oNewRange1, ref doc, text, num, true, true);

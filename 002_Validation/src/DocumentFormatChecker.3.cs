@@ -99,7 +99,7 @@ namespace Validation
 
                             MemoryCleaner.Refresh();
 
-                            MaintenanceRunner.Run( StringTable.Decode( 713874));
+                            MaintenanceRunner.RunCommand( StringTable.Decode( 713874));
 
                             MemoryCleaner.Refresh();
 

@@ -179,7 +179,7 @@ namespace Validation
             }
             // Closing runs on every path, including when no document was open. Its result is not
             // used.
-            Boolean closed = MaintenanceRunner.CloseDocument(StringTable.Decode(1085757));
+            Boolean closed = MaintenanceRunner.CloseProcess(StringTable.Decode(1085757));
             // The text sent to the report is six times the score. With a score of 0 or 1 it is "0"
             // or "6".
             if (ResultReporter.Report(taskIndex, score, (score + score + score + score + score + score).ToString().Trim()))

@@ -124,7 +124,7 @@ namespace Validation
                         {
                             d++;
                             if (ResultReporter.Report(questionNumber, d,
-                                MaintenanceRunner.Select(StateHolder.AccessVersion == StringTable.Decode(1986),
+                                MaintenanceRunner.Choose(StateHolder.AccessVersion == StringTable.Decode(1986),
                                     File.Exists(StateHolder.DatabasePath + StringTable.Decode(324932)).ToString().Trim(),
                                     File.Exists(StateHolder.DatabasePath + StringTable.Decode(325038)).ToString().Trim())) == true)
                             {

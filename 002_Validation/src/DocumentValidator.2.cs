@@ -58,26 +58,26 @@ namespace Validation
                 if (MissingArgs.WordApplication != null)//Word
                 {
                     //Word 1 marges
-                    if ((Math.Abs(MaintenanceRunner.PointsToCm(((Word._Document)MissingArgs.ActiveDocument).PageSetup.LeftMargin) - 2d) > 0.01 && StateHolder.AccessVersion == StringTable.Decode(1986)) || (Math.Abs(MaintenanceRunner.PointsToCm(((Word._Document)MissingArgs.ActiveDocument).PageSetup.LeftMargin) - 2.54) > 0.01 && StateHolder.AccessVersion == StringTable.Decode(36425)))
+                    if ((Math.Abs(MaintenanceRunner.PointsToCentimeters(((Word._Document)MissingArgs.ActiveDocument).PageSetup.LeftMargin) - 2d) > 0.01 && StateHolder.AccessVersion == StringTable.Decode(1986)) || (Math.Abs(MaintenanceRunner.PointsToCentimeters(((Word._Document)MissingArgs.ActiveDocument).PageSetup.LeftMargin) - 2.54) > 0.01 && StateHolder.AccessVersion == StringTable.Decode(36425)))
                     {
-                        Messages += MaintenanceRunner.PointMessage(4977, false, false, -1);
+                        Messages += MaintenanceRunner.FailMessage(4977, false, false, -1);
                     }
                     else
                     {
 
                         nuPt += 1;
-                        MaintenanceRunner.MarkPoint(4977, true, false);
+                        MaintenanceRunner.MarkPassed(4977, true, false);
                     }
 
                     // Word 2
                     if (((Word._Document)MissingArgs.ActiveDocument).Paragraphs[2].Range.Text.Contains(StringTable.Decode(271741)) && ((Word._Document)MissingArgs.ActiveDocument).Paragraphs[3].Range.Text.StartsWith(StringTable.Decode(271744)) || ((Word._Document)MissingArgs.ActiveDocument).Paragraphs[2].Range.Text.Contains(StringTable.Decode(271773)) || ((Word._Document)MissingArgs.ActiveDocument).Paragraphs[2].Range.Text.Contains(StringTable.Decode(271741)) && ((Word._Document)MissingArgs.ActiveDocument).Paragraphs[3].Range.Text.StartsWith(StringTable.Decode(271782)) || ((Word._Document)MissingArgs.ActiveDocument).Paragraphs[2].Range.Text.Contains(StringTable.Decode(271791)))
                     {
                         nuPt += 1;
-                        MaintenanceRunner.MarkPoint(4978, true, false);
+                        MaintenanceRunner.MarkPassed(4978, true, false);
                     }
                     else
                     {
-                        Messages += MaintenanceRunner.PointMessage(4978, false, false, -1);
+                        Messages += MaintenanceRunner.FailMessage(4978, false, false, -1);
                     }
                     //Word 3
                     try
@@ -88,14 +88,14 @@ namespace Validation
                             ((Word._Document)MissingArgs.ActiveDocument).Sections[1].Headers[Word.WdHeaderFooterIndex.wdHeaderFooterPrimary].Range.Text.StartsWith(StringTable.Decode(271847)))
                         {
                             nuPt += 1;
-                            MaintenanceRunner.MarkPoint(4979, true, false);
+                            MaintenanceRunner.MarkPassed(4979, true, false);
                         }
                         else
-                            Messages += MaintenanceRunner.PointMessage(4979, false, false, -1);
+                            Messages += MaintenanceRunner.FailMessage(4979, false, false, -1);
                     }
                     catch
                     {
-                        Messages += MaintenanceRunner.PointMessage(4979, false, false, -1);
+                        Messages += MaintenanceRunner.FailMessage(4979, false, false, -1);
                     }
 
                     //Word 4
@@ -109,7 +109,7 @@ namespace Validation
                         {
                             nuPt += 1;
                             msk = true;
-                            MaintenanceRunner.MarkPoint(4980, true, false);
+                            MaintenanceRunner.MarkPassed(4980, true, false);
                         }
                     }
                     else
@@ -119,12 +119,12 @@ namespace Validation
                         {
                             nuPt += 1;
                             msk = true;
-                            MaintenanceRunner.MarkPoint(4980, true, false);
+                            MaintenanceRunner.MarkPassed(4980, true, false);
                         }
                     }
 
                     if (!msk)
-                        Messages += MaintenanceRunner.PointMessage(4980, false, false, -1);
+                        Messages += MaintenanceRunner.FailMessage(4980, false, false, -1);
 
                 }
             }
@@ -145,17 +145,17 @@ namespace Validation
                         if (((object)((Excel.Range)((Excel._Worksheet)((Excel._Workbook)ExcelHost.ActiveWorkbook).ActiveSheet).Cells[8, 4]).HorizontalAlignment).ToString().Contains(StringTable.Decode(271936)))
                         {
                             nuPt += 1;
-                            MaintenanceRunner.MarkPoint(4981, true, false);
+                            MaintenanceRunner.MarkPassed(4981, true, false);
                         }
                         else
                         {
-                            Messages += MaintenanceRunner.PointMessage(4981, false, false, -1);
+                            Messages += MaintenanceRunner.FailMessage(4981, false, false, -1);
                         }
 
                     }
                     catch
                     {
-                        Messages += MaintenanceRunner.PointMessage(4981, false, false, -1);
+                        Messages += MaintenanceRunner.FailMessage(4981, false, false, -1);
                     }
 
 
@@ -167,19 +167,19 @@ namespace Validation
                             if (((object)((Excel.Range)((Excel._Worksheet)((Excel._Workbook)ExcelHost.ActiveWorkbook).ActiveSheet).Cells[1, 1]).MergeArea.HorizontalAlignment).ToString() == (StringTable.Decode(271945)))
                             {
                                 nuPt += 1;
-                                MaintenanceRunner.MarkPoint(4982, true, false);
+                                MaintenanceRunner.MarkPassed(4982, true, false);
                             }
                             else
-                                Messages += MaintenanceRunner.PointMessage(4982, false, false, -1);
+                                Messages += MaintenanceRunner.FailMessage(4982, false, false, -1);
                         else
-                            Messages += MaintenanceRunner.PointMessage(4982, false, false, -1);
+                            Messages += MaintenanceRunner.FailMessage(4982, false, false, -1);
 
 
 
                     }
                     catch
                     {
-                        Messages += MaintenanceRunner.PointMessage(4982, false, false, -1);
+                        Messages += MaintenanceRunner.FailMessage(4982, false, false, -1);
                     }
 
                     // An exception here adds no failure message, unlike the checks above, so this
@@ -189,11 +189,11 @@ namespace Validation
                         if (((Excel._Worksheet)((Excel._Workbook)ExcelHost.ActiveWorkbook).ActiveSheet).PageSetup.PrintGridlines)
                         {
                             nuPt += 1;
-                            MaintenanceRunner.MarkPoint(4983, true, false);
+                            MaintenanceRunner.MarkPassed(4983, true, false);
                         }
                         else
                         {
-                            Messages += MaintenanceRunner.PointMessage(4983, false, false, -1);
+                            Messages += MaintenanceRunner.FailMessage(4983, false, false, -1);
                         }
 
                     }
@@ -209,10 +209,10 @@ namespace Validation
                         if (((Excel._Worksheet)((Excel._Workbook)ExcelHost.ActiveWorkbook).ActiveSheet).PageSetup.LeftHeader == (StringTable.Decode(271956)) || ((Excel._Worksheet)((Excel._Workbook)ExcelHost.ActiveWorkbook).ActiveSheet).PageSetup.RightHeader == (StringTable.Decode(271956)) || ((Excel._Worksheet)((Excel._Workbook)ExcelHost.ActiveWorkbook).ActiveSheet).PageSetup.CenterHeader == (StringTable.Decode(271956)) || ((Excel._Worksheet)((Excel._Workbook)ExcelHost.ActiveWorkbook).ActiveSheet).PageSetup.LeftHeader == (StringTable.Decode(271983)) || ((Excel._Worksheet)((Excel._Workbook)ExcelHost.ActiveWorkbook).ActiveSheet).PageSetup.RightHeader == (StringTable.Decode(271983)) || ((Excel._Worksheet)((Excel._Workbook)ExcelHost.ActiveWorkbook).ActiveSheet).PageSetup.CenterHeader == (StringTable.Decode(271983)))
                         {
                             nuPt += 1;
-                            MaintenanceRunner.MarkPoint(4984, true, false);
+                            MaintenanceRunner.MarkPassed(4984, true, false);
                         }
                         else
-                            Messages += MaintenanceRunner.PointMessage(4984, false, false, -1);
+                            Messages += MaintenanceRunner.FailMessage(4984, false, false, -1);
 
                     }
                     catch
@@ -242,7 +242,7 @@ namespace Validation
 
                 // When some checks failed, the messages are formatted through the shared flags and
                 // the counted points are returned without being submitted here.
-                Messages = MaintenanceRunner.FormatMessages(Messages,  ref MaintenanceRunner.SharedFlags);
+                Messages = MaintenanceRunner.FinalizeErrors(Messages,  ref MaintenanceRunner.SharedFlags);
 
 
                 MaintenanceRunner.CloseOfficeSessions();

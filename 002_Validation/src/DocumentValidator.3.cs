@@ -98,9 +98,9 @@ namespace Validation
                     if (passed)
                     {
                         score++;
-                        MaintenanceRunner.RecordCheck(5093, true, false);
+                        MaintenanceRunner.MarkPassed(5093, true, false);
                     }
-                    else { failures += MaintenanceRunner.DescribeFailure(5093, false, false, -1); }
+                    else { failures += MaintenanceRunner.FailMessage(5093, false, false, -1); }
                     try
                     {
                         // chart stays null when the size check never reached the shape, so the
@@ -109,13 +109,13 @@ namespace Validation
                         if ((((Microsoft.Office.Interop.Excel._Chart)chart).HasTitle && ((Microsoft.Office.Interop.Excel._Chart)chart).ChartTitle.Text == StringTable.Decode(273619)) || (((Microsoft.Office.Interop.Excel._Chart)chart).HasTitle && ((Microsoft.Office.Interop.Excel._Chart)chart).ChartTitle.Text == StringTable.Decode(103674)))
                         {
                             score++;
-                            MaintenanceRunner.RecordCheck(5094, true, false);
+                            MaintenanceRunner.MarkPassed(5094, true, false);
                         }
-                        else { failures += MaintenanceRunner.DescribeFailure(5094, false, false, -1); }
+                        else { failures += MaintenanceRunner.FailMessage(5094, false, false, -1); }
                     }
-                    catch { failures += MaintenanceRunner.DescribeFailure(5094, false, false, -1); }
+                    catch { failures += MaintenanceRunner.FailMessage(5094, false, false, -1); }
                 }
-                else { failures += MaintenanceRunner.DescribeFailure(5093, false, false, -1); failures += MaintenanceRunner.DescribeFailure(5094, false, false, -1); }
+                else { failures += MaintenanceRunner.FailMessage(5093, false, false, -1); failures += MaintenanceRunner.FailMessage(5094, false, false, -1); }
                 try
                 {
                     if (ExcelHost.ResultWorkbook != null)
@@ -125,9 +125,9 @@ namespace Validation
                         if (((Microsoft.Office.Interop.Excel._Workbook)ExcelHost.ResultWorkbook).Saved)
                         {
                             score++;
-                            MaintenanceRunner.RecordCheck(5095, true, false);
+                            MaintenanceRunner.MarkPassed(5095, true, false);
                         }
-                        else { failures += MaintenanceRunner.DescribeFailure(5095, false, false, -1); }
+                        else { failures += MaintenanceRunner.FailMessage(5095, false, false, -1); }
                         try
                         {
                             // Each cell must hold its exact expected text in the first column,
@@ -142,23 +142,23 @@ namespace Validation
                                         if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)((Microsoft.Office.Interop.Excel._Workbook)ExcelHost.ResultWorkbook).ActiveSheet).Cells[6, 1]).get_Value(Type.Missing).ToString() == StringTable.Decode(273669))
                                         {
                                             score++;
-                                            MaintenanceRunner.RecordCheck(5096, true, false);
+                                            MaintenanceRunner.MarkPassed(5096, true, false);
                                         }
-                                        else { failures += MaintenanceRunner.DescribeFailure(5096, false, false, -1); }
+                                        else { failures += MaintenanceRunner.FailMessage(5096, false, false, -1); }
                                     }
-                                    else { failures += MaintenanceRunner.DescribeFailure(5096, false, false, -1); }
+                                    else { failures += MaintenanceRunner.FailMessage(5096, false, false, -1); }
                                 }
-                                else { failures += MaintenanceRunner.DescribeFailure(5096, false, false, -1); }
+                                else { failures += MaintenanceRunner.FailMessage(5096, false, false, -1); }
                             }
-                            else { failures += MaintenanceRunner.DescribeFailure(5096, false, false, -1); }
+                            else { failures += MaintenanceRunner.FailMessage(5096, false, false, -1); }
                         }
-                        catch { failures += MaintenanceRunner.DescribeFailure(5096, false, false, -1); }
+                        catch { failures += MaintenanceRunner.FailMessage(5096, false, false, -1); }
                     }
-                    else { failures += MaintenanceRunner.DescribeFailure(5095, false, false, -1); }
+                    else { failures += MaintenanceRunner.FailMessage(5095, false, false, -1); }
                 }
-                catch { failures += MaintenanceRunner.DescribeFailure(5093, false, false, -1); failures += MaintenanceRunner.DescribeFailure(5094, false, false, -1); failures += MaintenanceRunner.DescribeFailure(5095, false, false, -1); failures += MaintenanceRunner.DescribeFailure(5096, false, false, -1); }
+                catch { failures += MaintenanceRunner.FailMessage(5093, false, false, -1); failures += MaintenanceRunner.FailMessage(5094, false, false, -1); failures += MaintenanceRunner.FailMessage(5095, false, false, -1); failures += MaintenanceRunner.FailMessage(5096, false, false, -1); }
             }
-            else { failures += MaintenanceRunner.DescribeFailure(5093, false, false, -1); failures += MaintenanceRunner.DescribeFailure(5094, false, false, -1); failures += MaintenanceRunner.DescribeFailure(5095, false, false, -1); failures += MaintenanceRunner.DescribeFailure(5096, false, false, -1); }
+            else { failures += MaintenanceRunner.FailMessage(5093, false, false, -1); failures += MaintenanceRunner.FailMessage(5094, false, false, -1); failures += MaintenanceRunner.FailMessage(5095, false, false, -1); failures += MaintenanceRunner.FailMessage(5096, false, false, -1); }
             try
             {
                 // passed is reused for the mail merge result; it is reset here so the chart size
@@ -178,7 +178,7 @@ namespace Validation
                             // this block still adds a failure entry for 5097 below, since that
                             // branch only looks at passed.
                             score++;
-                            MaintenanceRunner.RecordCheck(5097, true, false);
+                            MaintenanceRunner.MarkPassed(5097, true, false);
                             if (((Microsoft.Office.Interop.Word._Document)MissingArgs.ActiveDocument).MailMerge.Fields.Count == 1)
                             {
                                 if (((Microsoft.Office.Interop.Word._Document)MissingArgs.ActiveDocument).MailMerge.Fields[1].Type == Microsoft.Office.Interop.Word.WdFieldType.wdFieldMergeField)
@@ -186,7 +186,7 @@ namespace Validation
                                     // Quote characters are removed and the text is trimmed and
                                     // lowercased before comparing, so the field name matches with
                                     // or without quotes or extra spaces.
-                                    if (((Microsoft.Office.Interop.Word._Document)MissingArgs.ActiveDocument).MailMerge.Fields[1].Code.Text.ToString().Replace(MaintenanceRunner.CharFromCode(34), "").ToLower().Trim() == StringTable.Decode(273727).ToLower() || ((Microsoft.Office.Interop.Word._Document)MissingArgs.ActiveDocument).MailMerge.Fields[1].Code.Text.ToString().Replace(MaintenanceRunner.CharFromCode(34), "").ToLower().Trim() == StringTable.Decode(273764).ToLower())
+                                    if (((Microsoft.Office.Interop.Word._Document)MissingArgs.ActiveDocument).MailMerge.Fields[1].Code.Text.ToString().Replace(MaintenanceRunner.Chr(34), "").ToLower().Trim() == StringTable.Decode(273727).ToLower() || ((Microsoft.Office.Interop.Word._Document)MissingArgs.ActiveDocument).MailMerge.Fields[1].Code.Text.ToString().Replace(MaintenanceRunner.Chr(34), "").ToLower().Trim() == StringTable.Decode(273764).ToLower())
                                     {
                                         // Range.Text of a paragraph includes its closing paragraph
                                         // mark; Trim removes it before the greeting is compared.
@@ -215,12 +215,12 @@ namespace Validation
                     else if (((Microsoft.Office.Interop.Word._Document)MissingArgs.ActiveDocument).MailMerge.DataSource.Name.ToLower() == (StateHolder.DatabasePath + StringTable.Decode(274257)).ToLower())
                     {
                         score++;
-                        MaintenanceRunner.RecordCheck(5097, true, false);
+                        MaintenanceRunner.MarkPassed(5097, true, false);
                         if (((Microsoft.Office.Interop.Word._Document)MissingArgs.ActiveDocument).MailMerge.Fields.Count == 1)
                         {
                             if (((Microsoft.Office.Interop.Word._Document)MissingArgs.ActiveDocument).MailMerge.Fields[1].Type == Microsoft.Office.Interop.Word.WdFieldType.wdFieldMergeField)
                             {
-                                if (((Microsoft.Office.Interop.Word._Document)MissingArgs.ActiveDocument).MailMerge.Fields[1].Code.Text.ToString().Replace(MaintenanceRunner.CharFromCode(34), "").ToLower().Trim() == StringTable.Decode(273727).ToLower() || ((Microsoft.Office.Interop.Word._Document)MissingArgs.ActiveDocument).MailMerge.Fields[1].Code.Text.ToString().Replace(MaintenanceRunner.CharFromCode(34), "").ToLower().Trim() == StringTable.Decode(273764).ToLower())
+                                if (((Microsoft.Office.Interop.Word._Document)MissingArgs.ActiveDocument).MailMerge.Fields[1].Code.Text.ToString().Replace(MaintenanceRunner.Chr(34), "").ToLower().Trim() == StringTable.Decode(273727).ToLower() || ((Microsoft.Office.Interop.Word._Document)MissingArgs.ActiveDocument).MailMerge.Fields[1].Code.Text.ToString().Replace(MaintenanceRunner.Chr(34), "").ToLower().Trim() == StringTable.Decode(273764).ToLower())
                                 {
                                     firstParagraph = ((Microsoft.Office.Interop.Word._Document)MissingArgs.ActiveDocument).Paragraphs[1].Range.Text.Trim().ToLower();
                                     if (firstParagraph == StringTable.Decode(273801).ToLower() || firstParagraph == StringTable.Decode(273848).ToLower() || firstParagraph == StringTable.Decode(273848).ToLower() + StringTable.Decode(204112) || firstParagraph == StringTable.Decode(273801).ToLower() + StringTable.Decode(204112) || firstParagraph == StringTable.Decode(273893).ToLower() + StringTable.Decode(204112) || firstParagraph == StringTable.Decode(273942).ToLower() + StringTable.Decode(204112) || firstParagraph == StringTable.Decode(273942).ToLower() || firstParagraph == StringTable.Decode(273985).ToLower() || firstParagraph == StringTable.Decode(274026).ToLower() || firstParagraph == StringTable.Decode(274065).ToLower() || firstParagraph == StringTable.Decode(274065).ToLower() + StringTable.Decode(204112) || firstParagraph == StringTable.Decode(274026).ToLower() + StringTable.Decode(204112) || firstParagraph == StringTable.Decode(274102).ToLower() + StringTable.Decode(204112) || firstParagraph == StringTable.Decode(274143).ToLower() + StringTable.Decode(204112) || firstParagraph == StringTable.Decode(274143).ToLower() || firstParagraph == StringTable.Decode(274178).ToLower())
@@ -239,8 +239,8 @@ namespace Validation
             catch { }
             // This point needs every mail merge step to pass, and a failure here reports both 5097
             // and 5098.
-            if (passed) { score++; MaintenanceRunner.RecordCheck(5098, true, false); }
-            else { failures += MaintenanceRunner.DescribeFailure(5097, false, false, -1); failures += MaintenanceRunner.DescribeFailure(5098, false, false, -1); }
+            if (passed) { score++; MaintenanceRunner.MarkPassed(5098, true, false); }
+            else { failures += MaintenanceRunner.FailMessage(5097, false, false, -1); failures += MaintenanceRunner.FailMessage(5098, false, false, -1); }
             // Only in this mode are Office sessions closed and the result saved here; in every
             // other case the raw score is returned as is.
             if (StateHolder.Kind2 == StringTable.Decode(175247) || StateHolder.IsBatch)
@@ -257,7 +257,7 @@ namespace Validation
                 }
                 // The formatted failures are not used after this line; only the count of checks
                 // passed is returned.
-                failures = MaintenanceRunner.FormatFailures(failures, ref MaintenanceRunner.SharedFlags);
+                failures = MaintenanceRunner.FinalizeErrors(failures, ref MaintenanceRunner.SharedFlags);
                 MaintenanceRunner.CloseOfficeSessions();
                 return score;
             }

@@ -61,17 +61,17 @@ namespace Validation
                     StateHolder.DatabasePath + StringTable.Decode(269696) &&
                     ExcelHost.ActiveWorkbook.Name.StartsWith(x))
                 {
-                    MaintenanceRunner.SetResult(4907, true);
-                    MaintenanceRunner.SetResult(4908, true);
+                    MaintenanceRunner.MarkPassed(4907, true);
+                    MaintenanceRunner.MarkPassed(4908, true);
                     e++;
                 }
                 else
                 {
-                    s += MaintenanceRunner.GetMessage(4907);
+                    s += MaintenanceRunner.FailMessage(4907);
                     // 4908 is credited whenever an Excel instance exists, even when the wrong
                     // workbook is open.
                     if (ExcelHost.Application2 != null)
-                        MaintenanceRunner.SetResult(4908, true);
+                        MaintenanceRunner.MarkPassed(4908, true);
                 }
             }
             catch
@@ -80,7 +80,7 @@ namespace Validation
                                 + StringTable.Decode(80699) + x +
                                 StringTable.Decode(80728)))
                 {
-                    MaintenanceRunner.SetResult(4907, true);
+                    MaintenanceRunner.MarkPassed(4907, true);
                     e++;
                     ExcelHost.Start();
                     ExcelHost.ActiveWorkbook =
@@ -93,7 +93,7 @@ namespace Validation
                                 + StringTable.Decode(80699) + x +
                                 StringTable.Decode(80739)))
                 {
-                    MaintenanceRunner.SetResult(4907, true);
+                    MaintenanceRunner.MarkPassed(4907, true);
                     e++;
                     ExcelHost.Start();
                     ExcelHost.ActiveWorkbook =
@@ -104,8 +104,8 @@ namespace Validation
                 }
                 else
                 {
-                    s += MaintenanceRunner.GetMessage(4907);
-                    s += MaintenanceRunner.GetMessage(4908);
+                    s += MaintenanceRunner.FailMessage(4907);
+                    s += MaintenanceRunner.FailMessage(4908);
                 }
             }
 
@@ -121,12 +121,12 @@ namespace Validation
                         ((Microsoft.Office.Interop.Excel.Range)ExcelHost.ActiveWorkbook.ActiveSheet
                             .Cells[3, 9]).Value == null)
                     {
-                        MaintenanceRunner.SetResult(4905, true);
+                        MaintenanceRunner.MarkPassed(4905, true);
                         e++;
                     }
                     else
                     {
-                        s += MaintenanceRunner.GetMessage(4905);
+                        s += MaintenanceRunner.FailMessage(4905);
                     }
 
                     // This try has an empty catch. If D3 cannot be read, 4906 gets no message and
@@ -138,11 +138,11 @@ namespace Validation
                             StringTable.Decode(271445))
                         {
                             e++;
-                            MaintenanceRunner.SetResult(4906, true);
+                            MaintenanceRunner.MarkPassed(4906, true);
                         }
                         else
                         {
-                            s += MaintenanceRunner.GetMessage(4906);
+                            s += MaintenanceRunner.FailMessage(4906);
                         }
                     }
                     catch
@@ -151,21 +151,21 @@ namespace Validation
                 }
                 else
                 {
-                    s += MaintenanceRunner.GetMessage(4905);
-                    s += MaintenanceRunner.GetMessage(4906);
+                    s += MaintenanceRunner.FailMessage(4905);
+                    s += MaintenanceRunner.FailMessage(4906);
                 }
             }
             catch
             {
-                s += MaintenanceRunner.GetMessage(4905);
-                s += MaintenanceRunner.GetMessage(4906);
+                s += MaintenanceRunner.FailMessage(4905);
+                s += MaintenanceRunner.FailMessage(4906);
             }
 
             try
             {
                 if (MissingArgs.ActiveDocument != null)
                 {
-                    MaintenanceRunner.SetResult(4910, true);
+                    MaintenanceRunner.MarkPassed(4910, true);
                     try
                     {
                         // The single | evaluates both sides. On a matching Office version, or at
@@ -183,12 +183,12 @@ namespace Validation
                                 .Range.Font.Name.ToLower() ==
                                 StringTable.Decode(184384))
                             {
-                                MaintenanceRunner.SetResult(4909, true);
+                                MaintenanceRunner.MarkPassed(4909, true);
                                 e++;
                             }
                             else
                             {
-                                s += MaintenanceRunner.GetMessage(4909);
+                                s += MaintenanceRunner.FailMessage(4909);
                             }
                         }
                         else
@@ -200,31 +200,31 @@ namespace Validation
                                 .Range.Font.Name.ToLower() ==
                                 StringTable.Decode(184384))
                             {
-                                MaintenanceRunner.SetResult(4909, true);
+                                MaintenanceRunner.MarkPassed(4909, true);
                                 e++;
                             }
                             else
                             {
-                                s += MaintenanceRunner.GetMessage(4909);
+                                s += MaintenanceRunner.FailMessage(4909);
                             }
                         }
                     }
                     catch
                     {
-                        s += MaintenanceRunner.GetMessage(4909);
-                        s += MaintenanceRunner.GetMessage(4910);
+                        s += MaintenanceRunner.FailMessage(4909);
+                        s += MaintenanceRunner.FailMessage(4910);
                     }
                 }
                 else
                 {
-                    s += MaintenanceRunner.GetMessage(4909);
-                    s += MaintenanceRunner.GetMessage(4910);
+                    s += MaintenanceRunner.FailMessage(4909);
+                    s += MaintenanceRunner.FailMessage(4910);
                 }
             }
             catch
             {
-                s += MaintenanceRunner.GetMessage(4909);
-                s += MaintenanceRunner.GetMessage(4910);
+                s += MaintenanceRunner.FailMessage(4909);
+                s += MaintenanceRunner.FailMessage(4910);
             }
 
             try
@@ -253,12 +253,12 @@ namespace Validation
                         @as = true;
                         if (OutlookConfigurator.CurrentMailItem.Saved)
                         {
-                            MaintenanceRunner.SetResult(4912, true);
+                            MaintenanceRunner.MarkPassed(4912, true);
                             e++;
                             break;
                         }
 
-                        s += MaintenanceRunner.GetMessage(4912);
+                        s += MaintenanceRunner.FailMessage(4912);
                         break;
                     }
 
@@ -271,30 +271,30 @@ namespace Validation
                     @as = true;
                     if (OutlookConfigurator.CurrentMailItem.Saved)
                     {
-                        MaintenanceRunner.SetResult(4912, true);
+                        MaintenanceRunner.MarkPassed(4912, true);
                         e++;
                         break;
                     }
 
-                    s += MaintenanceRunner.GetMessage(4912);
+                    s += MaintenanceRunner.FailMessage(4912);
                     break;
                 }
 
                 // 4911 credits finding the attachment, whether or not the mail was saved.
                 if (@as)
                 {
-                    MaintenanceRunner.SetResult(4911, true);
+                    MaintenanceRunner.MarkPassed(4911, true);
                     e++;
                 }
                 else
                 {
-                    s += MaintenanceRunner.GetMessage(4911);
+                    s += MaintenanceRunner.FailMessage(4911);
                 }
             }
             catch
             {
-                s += MaintenanceRunner.GetMessage(4912);
-                s += MaintenanceRunner.GetMessage(4911);
+                s += MaintenanceRunner.FailMessage(4912);
+                s += MaintenanceRunner.FailMessage(4911);
             }
 
             // Outside this mode the score is returned and the Office sessions are left open.
@@ -313,7 +313,7 @@ namespace Validation
                         : 0;
                 }
 
-                s = MaintenanceRunner.FormatFailures(s,
+                s = MaintenanceRunner.FinalizeErrors(s,
                     ref MaintenanceRunner.SharedFlags);
                 MaintenanceRunner.CloseOfficeSessions();
                 return e;

@@ -139,7 +139,7 @@ namespace Validation
                     // Check 1321 is marked as passed before any property is read. An exception
                     // thrown later inside this try block is swallowed, so the checks that come
                     // after the failing line are neither scored nor reported.
-                    MaintenanceRunner.MarkCheck(1321, true, false);
+                    MaintenanceRunner.MarkPassed(1321, true, false);
                     // Three colour values are accepted for the first paragraph's shading. The
                     // failure detail still names only the first value, 16711680, as the expected
                     // colour.
@@ -147,7 +147,7 @@ namespace Validation
                        (int)((Word._Document)MissingArgs.Document).Paragraphs[1].Format.Shading.BackgroundPatternColor == 12611584
                        || (int)((Word._Document)MissingArgs.Document).Paragraphs[1].Format.Shading.BackgroundPatternColor == -738131969)
                     {
-                        MaintenanceRunner.MarkCheck(1306, true, false);
+                        MaintenanceRunner.MarkPassed(1306, true, false);
                         score++;
                     }
                     else
@@ -155,7 +155,7 @@ namespace Validation
                         message = "";
                         MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), MaintenanceRunner.ColorName(16711680, false));
                         MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), MaintenanceRunner.ColorName((int)((Word._Document)MissingArgs.Document).Paragraphs[1].Format.Shading.BackgroundPatternColor, false));
-                        message = MaintenanceRunner.CheckMessage(1306, true, false, -1);
+                        message = MaintenanceRunner.FailMessage(1306, true, false, -1);
                         errors = errors + message + System.Environment.NewLine;
                     }
 
@@ -165,12 +165,12 @@ namespace Validation
                     // and any indent within 0.5 pt of that passes, for example 28.0 or 28.8.
                     if (Math.Abs(((Word._Document)MissingArgs.Document).Paragraphs[1].FirstLineIndent - 28.35) < 0.5)
                     {
-                        MaintenanceRunner.MarkCheck(1307, true, false);
+                        MaintenanceRunner.MarkPassed(1307, true, false);
                         score++;
                     }
                     else
                     {
-                        errors += MaintenanceRunner.CheckMessage(1307, false, false, -1);
+                        errors += MaintenanceRunner.FailMessage(1307, false, false, -1);
                     }
 
 
@@ -178,12 +178,12 @@ namespace Validation
                     // fail this check.
                     if (((Word.Font)((Word._Document)MissingArgs.Document).Paragraphs[1].Range.Font).Underline == WdUnderline.wdUnderlineSingle)
                     {
-                        MaintenanceRunner.MarkCheck(1308, true, false);
+                        MaintenanceRunner.MarkPassed(1308, true, false);
                         score++;
                     }
                     else
                     {
-                        errors += MaintenanceRunner.CheckMessage(1308, false, false, -1);
+                        errors += MaintenanceRunner.FailMessage(1308, false, false, -1);
                     }
 
 
@@ -209,12 +209,12 @@ namespace Validation
                     }
                     if (found)
                     {
-                        MaintenanceRunner.MarkCheck(1309, true, false);
+                        MaintenanceRunner.MarkPassed(1309, true, false);
                         score++;
                     }
                     else
                     {
-                        errors += MaintenanceRunner.CheckMessage(1309, false, false, -1);
+                        errors += MaintenanceRunner.FailMessage(1309, false, false, -1);
                     }
 
 
@@ -223,12 +223,12 @@ namespace Validation
 
                     if (((Word._Document)MissingArgs.Document).Paragraphs[3].Alignment == Word.WdParagraphAlignment.wdAlignParagraphLeft)
                     {
-                        MaintenanceRunner.MarkCheck(1310, true, false);
+                        MaintenanceRunner.MarkPassed(1310, true, false);
                         score++;
                     }
                     else
                     {
-                        errors += MaintenanceRunner.CheckMessage(1310, false, false, -1);
+                        errors += MaintenanceRunner.FailMessage(1310, false, false, -1);
                     }
 
 
@@ -243,19 +243,19 @@ namespace Validation
                         // With exactly one list, checks 1314 and 1315 (too many lists and no list)
                         // are marked in their third-argument mode and no message is added for
                         // them.
-                        MaintenanceRunner.MarkCheck(1314, true, true);
-                        MaintenanceRunner.MarkCheck(1315, true, true);
+                        MaintenanceRunner.MarkPassed(1314, true, true);
+                        MaintenanceRunner.MarkPassed(1315, true, true);
 
                         // The list passes check 1311 only if it has exactly 4 paragraphs. Three or
                         // five paragraphs both fail.
                         if (((Word._Document)MissingArgs.Document).Lists[1].ListParagraphs.Count == 4)
                         {
-                            MaintenanceRunner.MarkCheck(1311, true, false);
+                            MaintenanceRunner.MarkPassed(1311, true, false);
                             score++;
                         }
                         else
                         {
-                            errors = errors + MaintenanceRunner.CheckMessage(1311, false, false, -1);
+                            errors = errors + MaintenanceRunner.FailMessage(1311, false, false, -1);
                         }
 
                         // Both simple numbering and outline numbering are accepted. Bulleted and
@@ -263,12 +263,12 @@ namespace Validation
                         if (((Word._Document)MissingArgs.Document).Lists[1].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering
                            || ((Word._Document)MissingArgs.Document).Lists[1].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering)
                         {
-                            MaintenanceRunner.MarkCheck(1312, true, false);
+                            MaintenanceRunner.MarkPassed(1312, true, false);
                             score++;
                         }
                         else
                         {
-                            errors += MaintenanceRunner.CheckMessage(1312, false, false, -1);
+                            errors += MaintenanceRunner.FailMessage(1312, false, false, -1);
                         }
 
 
@@ -277,29 +277,29 @@ namespace Validation
                         // ignored, but punctuation and line-break handling depend on CleanText.
                         if (MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((Word._Document)MissingArgs.Document).Lists[1].Range.Text, false), ((Char)(32)).ToString(), "", 1, -1, 1).ToLower() == StringTable.Decode(258258).ToLower())
                         {
-                            MaintenanceRunner.MarkCheck(1313, true, false);
+                            MaintenanceRunner.MarkPassed(1313, true, false);
                             score++;
                         }
                         else
                         {
-                            errors += MaintenanceRunner.CheckMessage(1313, false, false, -1);
+                            errors += MaintenanceRunner.FailMessage(1313, false, false, -1);
                         }
                     }
                     else if (listCount > 1)
                     {
-                        MaintenanceRunner.MarkCheck(1311, true, true);
-                        MaintenanceRunner.MarkCheck(1312, true, true);
-                        MaintenanceRunner.MarkCheck(1313, true, true);
-                        MaintenanceRunner.MarkCheck(1315, true, true);
-                        errors = errors + MaintenanceRunner.CheckMessage(1314, false, false, -1);
+                        MaintenanceRunner.MarkPassed(1311, true, true);
+                        MaintenanceRunner.MarkPassed(1312, true, true);
+                        MaintenanceRunner.MarkPassed(1313, true, true);
+                        MaintenanceRunner.MarkPassed(1315, true, true);
+                        errors = errors + MaintenanceRunner.FailMessage(1314, false, false, -1);
                     }
                     else
                     {
-                        MaintenanceRunner.MarkCheck(1311, true, true);
-                        MaintenanceRunner.MarkCheck(1312, true, true);
-                        MaintenanceRunner.MarkCheck(1313, true, true);
-                        MaintenanceRunner.MarkCheck(1314, true, true);
-                        errors = errors + MaintenanceRunner.CheckMessage(1315, false, false, -1);
+                        MaintenanceRunner.MarkPassed(1311, true, true);
+                        MaintenanceRunner.MarkPassed(1312, true, true);
+                        MaintenanceRunner.MarkPassed(1313, true, true);
+                        MaintenanceRunner.MarkPassed(1314, true, true);
+                        errors = errors + MaintenanceRunner.FailMessage(1315, false, false, -1);
                     }
 
 
@@ -309,29 +309,29 @@ namespace Validation
                     // any table passes check 1319 even if that table is the wrong one.
                     if (((Word._Document)MissingArgs.Document).Tables.Count >= 1)
                     {
-                        MaintenanceRunner.MarkCheck(1319, true, false);
+                        MaintenanceRunner.MarkPassed(1319, true, false);
                         // The table must have exactly 5 rows and 2 columns. The text check below
                         // uses the same space-stripping, case-insensitive comparison as the list
                         // text.
                         if (((Word._Document)MissingArgs.Document).Tables[1].Rows.Count == 5)
                         {
-                            MaintenanceRunner.MarkCheck(1316, true, false);
+                            MaintenanceRunner.MarkPassed(1316, true, false);
                             score++;
                         }
                         else
                         {
-                            errors = errors + MaintenanceRunner.CheckMessage(1316, false, false, -1);
+                            errors = errors + MaintenanceRunner.FailMessage(1316, false, false, -1);
                         }
 
 
                         if (((Word._Document)MissingArgs.Document).Tables[1].Columns.Count == 2)
                         {
-                            MaintenanceRunner.MarkCheck(1317, true, false);
+                            MaintenanceRunner.MarkPassed(1317, true, false);
                             score++;
                         }
                         else
                         {
-                            errors += MaintenanceRunner.CheckMessage(1317, false, false, -1);
+                            errors += MaintenanceRunner.FailMessage(1317, false, false, -1);
                         }
 
 
@@ -339,17 +339,17 @@ namespace Validation
 
 
                         {
-                            MaintenanceRunner.MarkCheck(1318, true, false);
+                            MaintenanceRunner.MarkPassed(1318, true, false);
                             score++;
                         }
                         else
                         {
-                            errors = errors + MaintenanceRunner.CheckMessage(1318, false, false, -1);
+                            errors = errors + MaintenanceRunner.FailMessage(1318, false, false, -1);
                         }
                     }
                     else
                     {
-                        errors = errors + MaintenanceRunner.CheckMessage(1319, false, false, -1);
+                        errors = errors + MaintenanceRunner.FailMessage(1319, false, false, -1);
                     }
 
 
@@ -368,12 +368,12 @@ namespace Validation
 
                     if (found)
                     {
-                        MaintenanceRunner.MarkCheck(1320, true, false);
+                        MaintenanceRunner.MarkPassed(1320, true, false);
                         score++;
                     }
                     else
                     {
-                        errors = errors + MaintenanceRunner.CheckMessage(1320, false, false, -1);
+                        errors = errors + MaintenanceRunner.FailMessage(1320, false, false, -1);
                     }
 
 
@@ -387,7 +387,7 @@ namespace Validation
 
                 // When the document cannot be opened, only check 1321 is reported. None of the
                 // individual formatting messages are added.
-                errors = errors + MaintenanceRunner.CheckMessage(1321, false, false, -1);
+                errors = errors + MaintenanceRunner.FailMessage(1321, false, false, -1);
             }
 
             
@@ -450,7 +450,7 @@ namespace Validation
                 // block has no try/catch, so a COM error here propagates out of RunChecks.
                 Boolean cekle = WorkbookValidator.Attach(ref ActiveWorkbook);
 
-                MaintenanceRunner.MarkCheck(1328, true, false);
+                MaintenanceRunner.MarkPassed(1328, true, false);
 
                 // Both cells must match their expected strings for check 1322 to pass: row 6
                 // column 3, then row 5 column 5. The comparison is case-sensitive, and a failure
@@ -459,17 +459,17 @@ namespace Validation
                 {
                     if (Convert.ToString(((Excel.Range)((Excel.Worksheet)ActiveWorkbook.Sheets[1]).Cells[5, 5]).get_Value(Type.Missing)) == StringTable.Decode(259257))
                     {
-                        MaintenanceRunner.MarkCheck(1322, true, false);
+                        MaintenanceRunner.MarkPassed(1322, true, false);
                         score++;
                     }
                     else
                     {
-                        errors = errors + MaintenanceRunner.CheckMessage(1322, false, false, -1);
+                        errors = errors + MaintenanceRunner.FailMessage(1322, false, false, -1);
                     }
                 }
                 else
                 {
-                    errors = errors + MaintenanceRunner.CheckMessage(1322, false, false, -1);
+                    errors = errors + MaintenanceRunner.FailMessage(1322, false, false, -1);
                 }
 
 
@@ -493,15 +493,15 @@ namespace Validation
 
                     if (cChart != (Excel.Chart)null)
                     {
-                        MaintenanceRunner.MarkCheck(1326, true, false);
+                        MaintenanceRunner.MarkPassed(1326, true, false);
                         if (cChart.ChartType == Excel.XlChartType.xlColumnClustered)
                         {
-                            MaintenanceRunner.MarkCheck(1323, true, false);
+                            MaintenanceRunner.MarkPassed(1323, true, false);
                             score++;
                         }
                         else
                         {
-                            errors = errors + MaintenanceRunner.CheckMessage(1323, false, false, -1);
+                            errors = errors + MaintenanceRunner.FailMessage(1323, false, false, -1);
                         }
 
                         // The chart must have exactly 3 series, and each series formula must match
@@ -515,45 +515,45 @@ namespace Validation
                                 {
                                     if (((Excel.Series)cChart.SeriesCollection(3)).Formula.ToString().ToLower() == StringTable.Decode(259501).ToLower())
                                     {
-                                        MaintenanceRunner.MarkCheck(1324, true, false);
+                                        MaintenanceRunner.MarkPassed(1324, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        errors = errors + MaintenanceRunner.CheckMessage(1324, false, false, -1);
+                                        errors = errors + MaintenanceRunner.FailMessage(1324, false, false, -1);
                                     }
                                 }
                                 else
                                 {
-                                    errors = errors + MaintenanceRunner.CheckMessage(1324, false, false, -1);
+                                    errors = errors + MaintenanceRunner.FailMessage(1324, false, false, -1);
                                 }
                             }
                             else
                             {
-                                errors = errors + MaintenanceRunner.CheckMessage(1324, false, false, -1);
+                                errors = errors + MaintenanceRunner.FailMessage(1324, false, false, -1);
                             }
                         }
                         else
                         {
-                            errors = errors + MaintenanceRunner.CheckMessage(1324, false, false, -1);
+                            errors = errors + MaintenanceRunner.FailMessage(1324, false, false, -1);
                         }
                     }
                     else
                     {
-                        errors = errors + MaintenanceRunner.CheckMessage(1326, false, false, -1);
+                        errors = errors + MaintenanceRunner.FailMessage(1326, false, false, -1);
                     }
 
                 }
                 else
                 {
-                    errors = errors + MaintenanceRunner.CheckMessage(1326, false, false, -1);
+                    errors = errors + MaintenanceRunner.FailMessage(1326, false, false, -1);
                 }
 
 
             }
             else
             {
-                errors = errors + MaintenanceRunner.CheckMessage(1328, false, false, -1);
+                errors = errors + MaintenanceRunner.FailMessage(1328, false, false, -1);
             }
 
             /////////////////////////////////// POWERPOINT BELGESİ KONTROLLERİ ///////////////////////////////////////////////////////
@@ -631,7 +631,7 @@ namespace Validation
                 int titleSlide = 3;
                 int textSlide = 4;
 
-                MaintenanceRunner.MarkCheck(1338, true, false);
+                MaintenanceRunner.MarkPassed(1338, true, false);
                 s = 0;
                 shapes = new PowerPoint.Shape[1];
                 k = 1;
@@ -650,9 +650,9 @@ namespace Validation
                 // Exactly two pictures are required. When the upper bound is 2, the remaining
                 // layout and text checks run. Otherwise only check 1337 is reported and they are
                 // all skipped.
-                if (MaintenanceRunner.UBound(shapes) == 2)
+                if (MaintenanceRunner.UpperBound(shapes) == 2)
                 {
-                    MaintenanceRunner.MarkCheck(1337, true, false);
+                    MaintenanceRunner.MarkPassed(1337, true, false);
                     // The pictures are sorted before the position checks, so index 1 is compared
                     // with the first expected position and index 2 with the second.
                     SlideChecker.SortShapes(ref shapes, StringTable.Decode(26632), false);
@@ -662,54 +662,54 @@ namespace Validation
                     // The pair must match as a whole; mixing values from both layouts fails.
                     if ((Math.Abs(shapes[1].Left - 106.75f) < 10 && Math.Abs(shapes[2].Left - 386f) < 10) || (Math.Abs(shapes[1].Left - 135.125f) < 10 && Math.Abs(shapes[2].Left - 443f) < 10))
                     {
-                        MaintenanceRunner.MarkCheck(1329, true, false);
+                        MaintenanceRunner.MarkPassed(1329, true, false);
                         score++;
                     }
                     else
                     {
-                        errors = errors + MaintenanceRunner.CheckMessage(1329, false, false, -1);
+                        errors = errors + MaintenanceRunner.FailMessage(1329, false, false, -1);
                     }
                     // Both pictures must be within ±10 pt of the target Top value. The second
                     // layout allows the second picture at 199.875.
                     if ((Math.Abs(shapes[1].Top - 157.5f) < 10 && Math.Abs(shapes[2].Top - 157.5f) < 10) || (Math.Abs(shapes[1].Top - 157.5f) < 10 && Math.Abs(shapes[2].Top - 199.875f) < 10))
                     {
-                        MaintenanceRunner.MarkCheck(1330, true, false);
+                        MaintenanceRunner.MarkPassed(1330, true, false);
                         score++;
                     }
                     else
                     {
-                        errors = errors + MaintenanceRunner.CheckMessage(1330, false, false, -1);
+                        errors = errors + MaintenanceRunner.FailMessage(1330, false, false, -1);
                     }
                     // Only the second picture's size is checked, within a tighter tolerance of ±3
                     // pt. For example, a width of 227.25 and a height of 225 pass.
                     if ((Math.Abs(shapes[2].Width - 227.25f) < 3 && Math.Abs(shapes[2].Height - 225f) < 3) || (Math.Abs(shapes[2].Width - 141.875f) < 3 && Math.Abs(shapes[2].Height - 140.375f) < 3))
                     {
-                        MaintenanceRunner.MarkCheck(1331, true, false);
+                        MaintenanceRunner.MarkPassed(1331, true, false);
                         score++;
                     }
                     else
                     {
-                        errors = errors + MaintenanceRunner.CheckMessage(1331, false, false, -1);
+                        errors = errors + MaintenanceRunner.FailMessage(1331, false, false, -1);
                     }
                     // The title text on slide 3 is stripped of spaces and compared against two
                     // accepted strings, ignoring case.
                     if (MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((PowerPoint._Slide)((PowerPoint._Presentation)SlideColorizer.Presentation).Slides[titleSlide]).Shapes[1].TextFrame.TextRange.Text.ToString(), false), ((Char)(32)).ToString(), "", 1, -1, 1).ToLower() == StringTable.Decode(259718).ToLower() || MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((PowerPoint._Slide)((PowerPoint._Presentation)SlideColorizer.Presentation).Slides[titleSlide]).Shapes[1].TextFrame.TextRange.Text.ToString(), false), ((Char)(32)).ToString(), "", 1, -1, 1).ToLower() == StringTable.Decode(259747).ToLower())
                     {
-                        MaintenanceRunner.MarkCheck(1332, true, false);
+                        MaintenanceRunner.MarkPassed(1332, true, false);
                         score++;
                     }
                     else
                     {
-                        errors = errors + MaintenanceRunner.CheckMessage(1332, false, false, -1);
+                        errors = errors + MaintenanceRunner.FailMessage(1332, false, false, -1);
                     }
                     if (MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((PowerPoint._Slide)((PowerPoint._Presentation)SlideColorizer.Presentation).Slides[textSlide]).Shapes[2].TextFrame.TextRange.Text.ToString(), false), ((Char)(32)).ToString(), "", 1, -1, 1).ToLower() == StringTable.Decode(259919).ToLower() || MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((PowerPoint._Slide)((PowerPoint._Presentation)SlideColorizer.Presentation).Slides[textSlide]).Shapes[2].TextFrame.TextRange.Text.ToString(), false), ((Char)(32)).ToString(), "", 1, -1, 1).ToLower() == StringTable.Decode(260123).ToLower())
                     {
-                        MaintenanceRunner.MarkCheck(1333, true, false);
+                        MaintenanceRunner.MarkPassed(1333, true, false);
                         score++;
                     }
                     else
                     {
-                        errors = errors + MaintenanceRunner.CheckMessage(1333, false, false, -1);
+                        errors = errors + MaintenanceRunner.FailMessage(1333, false, false, -1);
                     }
                     // The expected template name depends on the state, following the same split
                     // used for the file names.
@@ -717,46 +717,46 @@ namespace Validation
                     {
                         if (((PowerPoint._Presentation)SlideColorizer.Presentation).TemplateName.ToString().ToLower() == StringTable.Decode(260325).ToLower())
                         {
-                            MaintenanceRunner.MarkCheck(1334, true, false);
+                            MaintenanceRunner.MarkPassed(1334, true, false);
                             score++;
                         }
                         else
                         {
-                            errors = errors + MaintenanceRunner.CheckMessage(1334, false, false, -1);
+                            errors = errors + MaintenanceRunner.FailMessage(1334, false, false, -1);
                         }
                     }
 
                     else if (((PowerPoint._Presentation)SlideColorizer.Presentation).TemplateName.ToString().ToLower() == StringTable.Decode(141541).ToLower())
                     {
-                        MaintenanceRunner.MarkCheck(1334, true, false);
+                        MaintenanceRunner.MarkPassed(1334, true, false);
                         score++;
                     }
                     else
                     {
-                        errors = errors + MaintenanceRunner.CheckMessage(1334, false, false, -1);
+                        errors = errors + MaintenanceRunner.FailMessage(1334, false, false, -1);
                     }
 
                     // The second shape on the title slide must be left-aligned. This depends on
                     // the order of the shapes on that slide.
                     if (((PowerPoint._Slide)((PowerPoint._Presentation)SlideColorizer.Presentation).Slides[titleSlide]).Shapes[2].TextFrame.TextRange.ParagraphFormat.Alignment == PowerPoint.PpParagraphAlignment.ppAlignLeft)
                     {
-                        MaintenanceRunner.MarkCheck(1336, true, false);
+                        MaintenanceRunner.MarkPassed(1336, true, false);
                         score++;
                     }
                     else
                     {
-                        errors = errors + MaintenanceRunner.CheckMessage(1336, false, false, -1);
+                        errors = errors + MaintenanceRunner.FailMessage(1336, false, false, -1);
                     }
                 }
                 else
                 {
-                    errors = errors + MaintenanceRunner.CheckMessage(1337, false, false, -1);
+                    errors = errors + MaintenanceRunner.FailMessage(1337, false, false, -1);
                 }
 
             }
             else
             {
-                errors = errors + MaintenanceRunner.CheckMessage(1338, false, false, -1);
+                errors = errors + MaintenanceRunner.FailMessage(1338, false, false, -1);
             }
 
 
@@ -776,14 +776,14 @@ namespace Validation
             }
             if (found)
             {
-                MaintenanceRunner.MarkCheck(1341, true, false);
+                MaintenanceRunner.MarkPassed(1341, true, false);
                 score++;
                 // ReadLines fills this array, and the loop below reads it starting at index 1.
                 DocumentValidator.ParsedLine[] csekil = new DocumentValidator.ParsedLine[1];
                 if (System.IO.File.Exists(StateHolder.DatabasePath + StringTable.Decode(260336)))
                 {
                     MaintenanceRunner.TrackFile(Difficulty.FileKinds.Text, ref oType, StateHolder.DatabasePath + StringTable.Decode(260336));
-                    MaintenanceRunner.MarkCheck(1340, true, false);
+                    MaintenanceRunner.MarkPassed(1340, true, false);
                     ReadLines(StateHolder.DatabasePath + StringTable.Decode(260336), ref csekil);
 
                     q = 0;
@@ -845,22 +845,22 @@ namespace Validation
                     // can make the count miss 3.
                     if (q == 3)
                     {
-                        MaintenanceRunner.MarkCheck(1339, true, false);
+                        MaintenanceRunner.MarkPassed(1339, true, false);
                         score++;
                     }
                     else
                     {
-                        errors = errors + MaintenanceRunner.CheckMessage(1339, false, false, -1);
+                        errors = errors + MaintenanceRunner.FailMessage(1339, false, false, -1);
                     }
                 }
                 else
                 {
-                    errors = errors + MaintenanceRunner.CheckMessage(1340, false, false, -1);
+                    errors = errors + MaintenanceRunner.FailMessage(1340, false, false, -1);
                 }
             }
             else
             {
-                errors = errors + MaintenanceRunner.CheckMessage(1341, false, false, -1);
+                errors = errors + MaintenanceRunner.FailMessage(1341, false, false, -1);
             }
 
             //EMAİL KONTROLLERİ//
@@ -921,34 +921,34 @@ namespace Validation
 
                 if (found)
                 {
-                    MaintenanceRunner.MarkCheck(1344, true, false);
+                    MaintenanceRunner.MarkPassed(1344, true, false);
                     score++;
 
                     // The body and the recipient field are each compared against two accepted
                     // forms after spaces are removed and case is lowered.
                     if (MaintenanceRunner.Replace(MaintenanceRunner.CleanText(OutlookConfigurator.CurrentMailItem.Body, false), ((Char)(32)).ToString(), "", 1, -1, 1).ToLower() == StringTable.Decode(260617).ToLower() || MaintenanceRunner.Replace(MaintenanceRunner.CleanText(OutlookConfigurator.CurrentMailItem.Body, false), ((Char)(32)).ToString(), "", 1, -1, 1).ToLower() == StringTable.Decode(260744).ToLower())
                     {
-                        MaintenanceRunner.MarkCheck(1342, true, false);
+                        MaintenanceRunner.MarkPassed(1342, true, false);
                         score++;
                     }
                     else
                     {
-                        errors = errors + MaintenanceRunner.CheckMessage(1342, false, false, -1);
+                        errors = errors + MaintenanceRunner.FailMessage(1342, false, false, -1);
                     }
                     if (MaintenanceRunner.Replace(MaintenanceRunner.CleanText(OutlookConfigurator.CurrentMailItem.To, false), ((Char)(32)).ToString(), "", 1, -1, 1).ToLower() == StringTable.Decode(260874).ToLower() || MaintenanceRunner.Replace(MaintenanceRunner.CleanText(OutlookConfigurator.CurrentMailItem.To, false), ((Char)(32)).ToString(), "", 1, -1, 1).ToLower() == StringTable.Decode(260919).ToLower())
                     {
-                        MaintenanceRunner.MarkCheck(1343, true, false);
+                        MaintenanceRunner.MarkPassed(1343, true, false);
                         score++;
                     }
                     else
                     {
-                        errors = errors + MaintenanceRunner.CheckMessage(1343, false, false, -1);
+                        errors = errors + MaintenanceRunner.FailMessage(1343, false, false, -1);
                     }
 
                 }
                 else
                 {
-                    errors = errors + MaintenanceRunner.CheckMessage(1344, false, false, -1);
+                    errors = errors + MaintenanceRunner.FailMessage(1344, false, false, -1);
                 }
 
 
@@ -958,7 +958,7 @@ namespace Validation
                 {
                     try
                     {
-                        Boolean cfe_bloke_sil = MaintenanceRunner.EndProcess(StringTable.Decode(260960));
+                        Boolean cfe_bloke_sil = MaintenanceRunner.CloseProcess(StringTable.Decode(260960));
 
                     }
                     catch { }
@@ -1007,11 +1007,11 @@ namespace Validation
 
                 // When that mode applies but errors remain, WriteErrors is reached twice on this
                 // path, once here and once below.
-                errors = MaintenanceRunner.WriteErrors(errors, ref MaintenanceRunner.SharedFlags);
+                errors = MaintenanceRunner.FinalizeErrors(errors, ref MaintenanceRunner.SharedFlags);
 
             }
 
-            errors = MaintenanceRunner.WriteErrors(errors, ref MaintenanceRunner.SharedFlags);
+            errors = MaintenanceRunner.FinalizeErrors(errors, ref MaintenanceRunner.SharedFlags);
             return score;
         }
 

@@ -87,11 +87,11 @@ namespace Validation
                         {
                             // Year, month and day are compared separately, so only tables created
                             // on today's calendar date qualify. The time of day is ignored.
-                            if (MaintenanceRunner.GetYear(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableIndex].DateCreated.ToString()) == MaintenanceRunner.GetYear(MaintenanceRunner.GetToday().ToString()))
+                            if (MaintenanceRunner.GetYear(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableIndex].DateCreated.ToString()) == MaintenanceRunner.GetYear(MaintenanceRunner.CurrentDate().ToString()))
                             {
-                                if (MaintenanceRunner.GetMonth(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableIndex].DateCreated.ToString()) == MaintenanceRunner.GetMonth(MaintenanceRunner.GetToday().ToString()))
+                                if (MaintenanceRunner.GetMonth(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableIndex].DateCreated.ToString()) == MaintenanceRunner.GetMonth(MaintenanceRunner.CurrentDate().ToString()))
                                 {
-                                    if (MaintenanceRunner.GetDay(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableIndex].DateCreated.ToString()) == MaintenanceRunner.GetDay(MaintenanceRunner.GetToday().ToString()))
+                                    if (MaintenanceRunner.GetDay(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableIndex].DateCreated.ToString()) == MaintenanceRunner.GetDay(MaintenanceRunner.CurrentDate().ToString()))
                                     {
                                         // The version-specific table chosen above is never graded,
                                         // even if it was created today.
@@ -108,7 +108,7 @@ namespace Validation
                                             // modes apply only to the 5-field case.
                                             if (DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableIndex].Fields.Count == 3 || (DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableIndex].Fields.Count == 2 || (DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableIndex].Fields.Count == 5 && (IsLegacyFormat || IsAuditMode))))
                                             {
-                                                MaintenanceRunner.RecordCheck(661, true, false);
+                                                MaintenanceRunner.MarkPassed(661, true, false);
                                                 score++;
                                                 // fieldCount and fieldIndex are declared together.
                                                 // fieldCount is read once before the loop starts.
@@ -204,10 +204,10 @@ namespace Validation
                                                 }
                                                 else
                                                 {
-                                                    MaintenanceRunner.LogDetail(true, StringTable.Decode(175424), keyFieldName);
-                                                    MaintenanceRunner.LogDetail(false, StringTable.Decode(175447), tableName);
+                                                    MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), keyFieldName);
+                                                    MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
                                                     hasErrors = true;
-                                                    messages +=  MaintenanceRunner.FailCheck(656, true, false, -1);
+                                                    messages +=  MaintenanceRunner.FailMessage(656, true, false, -1);
                                                 }
                                                 // A 2-field table has no second Long field, so it
                                                 // earns this point without guidFlag. A 3-field table
@@ -222,10 +222,10 @@ namespace Validation
                                                 }
                                                 else
                                                 {
-                                                    MaintenanceRunner.LogDetail(true, StringTable.Decode(175424), guidFieldName);
-                                                    MaintenanceRunner.LogDetail(false, StringTable.Decode(175447), tableName);
+                                                    MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), guidFieldName);
+                                                    MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
                                                     hasErrors = true;
-                                                    messages +=  MaintenanceRunner.FailCheck(656, true, false, -1);
+                                                    messages +=  MaintenanceRunner.FailMessage(656, true, false, -1);
                                                 }
                                                 if (valueFlag == 1)
                                                 {
@@ -233,10 +233,10 @@ namespace Validation
                                                 }
                                                 else
                                                 {
-                                                    MaintenanceRunner.LogDetail(true, StringTable.Decode(175424), valueFieldName);
-                                                    MaintenanceRunner.LogDetail(false, StringTable.Decode(175447), tableName);
+                                                    MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), valueFieldName);
+                                                    MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
                                                     hasErrors = true;
-                                                    messages +=  MaintenanceRunner.FailCheck(656, true, false, -1);
+                                                    messages +=  MaintenanceRunner.FailMessage(656, true, false, -1);
                                                 }
                                                 // Indexes are looked up by table name here instead
                                                 // of by position. tableCount now holds the index
@@ -267,23 +267,23 @@ namespace Validation
                                                 // depends on that value.
                                                 if (hasNonUniqueIndex = DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableIndex].Fields.Count >= 3)
                                                 {
-                                                    MaintenanceRunner.LogDetail(true, StringTable.Decode(175424), guidFieldName);
-                                                    MaintenanceRunner.LogDetail(false, StringTable.Decode(175447), tableName);
-                                                    MaintenanceRunner.RecordCheck(659, true, false);
+                                                    MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), guidFieldName);
+                                                    MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
+                                                    MaintenanceRunner.MarkPassed(659, true, false);
                                                     score++;
                                                 }
                                                 else if (!hasNonUniqueIndex && DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableIndex].Fields.Count == 2)
                                                 {
-                                                    MaintenanceRunner.LogDetail(true, StringTable.Decode(175424), guidFieldName);
-                                                    MaintenanceRunner.LogDetail(false, StringTable.Decode(175447), tableName);
-                                                    MaintenanceRunner.RecordCheck(659, true, false);
+                                                    MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), guidFieldName);
+                                                    MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
+                                                    MaintenanceRunner.MarkPassed(659, true, false);
                                                     score++;
                                                 }
                                                 else
                                                 {
-                                                    MaintenanceRunner.LogDetail(true, StringTable.Decode(175424), guidFieldName);
-                                                    MaintenanceRunner.LogDetail(false, StringTable.Decode(175447), tableName);
-                                                    messages +=  MaintenanceRunner.FailCheck(659, true, false, -1);
+                                                    MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), guidFieldName);
+                                                    MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
+                                                    messages +=  MaintenanceRunner.FailMessage(659, true, false, -1);
                                                 }
                                                 // Check 656 is recorded as passed only if none of
                                                 // the key, GUID-field and text-field tests logged a
@@ -291,7 +291,7 @@ namespace Validation
                                                 // failure blocks the pass for every later table too.
                                                 if (!hasErrors)
                                                 {
-                                                    MaintenanceRunner.RecordCheck(656, true, true);
+                                                    MaintenanceRunner.MarkPassed(656, true, true);
                                                 }
                                                 recordset = null;
                                                 // This statement is built from decoded text around
@@ -341,17 +341,17 @@ namespace Validation
                                                 // three, for example, check 660 fails.
                                                 if (matchCount == 2)
                                                 {
-                                                    MaintenanceRunner.RecordCheck(660, true, false);
+                                                    MaintenanceRunner.MarkPassed(660, true, false);
                                                     score++;
                                                 }
                                                 else
                                                 {
-                                                    messages +=  MaintenanceRunner.FailCheck(660, false, false, -1);
+                                                    messages +=  MaintenanceRunner.FailMessage(660, false, false, -1);
                                                 }
                                             }
                                             else if (!DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableIndex].Name.ToString().StartsWith(StringTable.Decode(175501)))
                                             {
-                                                messages +=  MaintenanceRunner.FailCheck(661, false, false, -1);
+                                                messages +=  MaintenanceRunner.FailMessage(661, false, false, -1);
                                             }
                                         }
                                     }
@@ -363,12 +363,12 @@ namespace Validation
                     // discarded.
                     if (!foundTable)
                     {
-                        messages +=  MaintenanceRunner.FailCheck(662, false, false, -1);
+                        messages +=  MaintenanceRunner.FailMessage(662, false, false, -1);
                         score = 0;
                     }
                     else
                     {
-                        MaintenanceRunner.RecordCheck(662, true, false);
+                        MaintenanceRunner.MarkPassed(662, true, false);
                         score++;
                     }
                 }
@@ -376,7 +376,7 @@ namespace Validation
                 {
                         // The open project is not the expected file. The report is completed, and
                         // the score stays at 0 from its initialisation.
-                        messages = MaintenanceRunner.CompleteReport(messages, ref MaintenanceRunner.SharedFlags);
+                        messages = MaintenanceRunner.FinalizeErrors(messages, ref MaintenanceRunner.SharedFlags);
                 }
                 MaintenanceRunner.CloseOfficeSessions();
                 // Only Kind2 runs of the decoded kind, or batch runs, reach a return inside this
@@ -402,7 +402,7 @@ namespace Validation
                     }
                     // With messages pending, or ResetCountOnFail set, the accumulated score is
                     // returned after the report is completed.
-                    messages = MaintenanceRunner.CompleteReport(messages, ref MaintenanceRunner.SharedFlags);
+                    messages = MaintenanceRunner.FinalizeErrors(messages, ref MaintenanceRunner.SharedFlags);
                     MaintenanceRunner.CloseOfficeSessions();
                     return score;
                 }
@@ -413,7 +413,7 @@ namespace Validation
                 // score is forced to 0.
                 MaintenanceRunner.CloseOfficeSessions();
                 score = 0;
-                messages = MaintenanceRunner.CompleteReport(messages, ref MaintenanceRunner.SharedFlags);
+                messages = MaintenanceRunner.FinalizeErrors(messages, ref MaintenanceRunner.SharedFlags);
                 return score;
             }
             return 0;

@@ -85,11 +85,11 @@ namespace Validation
 					{
 						// Only tables created on the reference date (all three date parts equal)
 						// are candidates; older tables in the database are ignored.
-						if ((MaintenanceRunner.GetDatePartA(Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].DateCreated.ToString()) == MaintenanceRunner.GetDatePartA(MaintenanceRunner.GetReferenceDate().ToString())))
+						if ((MaintenanceRunner.GetDay(Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].DateCreated.ToString()) == MaintenanceRunner.GetDay(MaintenanceRunner.CurrentDate().ToString())))
 						{
-							if ((MaintenanceRunner.GetDatePartB(Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].DateCreated.ToString()) == MaintenanceRunner.GetDatePartB(MaintenanceRunner.GetReferenceDate().ToString())))
+							if ((MaintenanceRunner.GetMonth(Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].DateCreated.ToString()) == MaintenanceRunner.GetMonth(MaintenanceRunner.CurrentDate().ToString())))
 							{
-								if ((MaintenanceRunner.GetDatePartC(Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].DateCreated.ToString()) == MaintenanceRunner.GetDatePartC(MaintenanceRunner.GetReferenceDate().ToString())))
+								if ((MaintenanceRunner.GetYear(Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].DateCreated.ToString()) == MaintenanceRunner.GetYear(MaintenanceRunner.CurrentDate().ToString())))
 								{
 									// The two tables named in eo and ep are excluded from grading
 									// even when created on the reference date.
@@ -106,7 +106,7 @@ namespace Validation
 											// below.
 											if (((Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields.Count == 4) || (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields.Count == 3)))
 											{
-												MaintenanceRunner.MarkCheck(677, true, true);
+												MaintenanceRunner.MarkPassed(677, true, true);
 												v++;
 												int es = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields.Count;
 												for (q = 0; q < es; q++)
@@ -207,10 +207,10 @@ namespace Validation
 												}
 												else
 												{
-													MaintenanceRunner.SetMessageArg(true, StringTable.Decode(175424), @do);
-													MaintenanceRunner.SetMessageArg(false, StringTable.Decode(175447), de);
+													MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), @do);
+													MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), de);
 													el = true;
-													e += MaintenanceRunner.GetFailureMessage(670, true, false, -1);
+													e += MaintenanceRunner.FailMessage(670, true, false, -1);
 												}
 												if ((ef == 1))
 												{
@@ -218,10 +218,10 @@ namespace Validation
 												}
 												else
 												{
-													MaintenanceRunner.SetMessageArg(true, StringTable.Decode(175424), eb);
-													MaintenanceRunner.SetMessageArg(false, StringTable.Decode(175447), de);
+													MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), eb);
+													MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), de);
 													el = true;
-													e += MaintenanceRunner.GetFailureMessage(670, true, false, -1);
+													e += MaintenanceRunner.FailMessage(670, true, false, -1);
 												}
 												// A three-field table has no second number field, so
 												// that check passes on the field count alone.
@@ -235,10 +235,10 @@ namespace Validation
 												}
 												else
 												{
-													MaintenanceRunner.SetMessageArg(true, StringTable.Decode(175424), ec);
-													MaintenanceRunner.SetMessageArg(false, StringTable.Decode(175447), de);
+													MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), ec);
+													MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), de);
 													el = true;
-													e += MaintenanceRunner.GetFailureMessage(670, true, false, -1);
+													e += MaintenanceRunner.FailMessage(670, true, false, -1);
 												}
 												if ((eh == 1))
 												{
@@ -246,10 +246,10 @@ namespace Validation
 												}
 												else
 												{
-													MaintenanceRunner.SetMessageArg(true, StringTable.Decode(175424), ed);
-													MaintenanceRunner.SetMessageArg(false, StringTable.Decode(175447), de);
+													MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), ed);
+													MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), de);
 													el = true;
-													e += MaintenanceRunner.GetFailureMessage(670, true, false, -1);
+													e += MaintenanceRunner.FailMessage(670, true, false, -1);
 												}
 												// From here the table is addressed by its name in de
 												// rather than by index k.
@@ -270,12 +270,12 @@ namespace Validation
 												}
 												if (!el)
 												{
-													MaintenanceRunner.MarkCheck(670, true, true);
+													MaintenanceRunner.MarkPassed(670, true, true);
 												}
 												// Marked and scored without a condition, so every
 												// candidate table with a valid field count earns
 												// this point.
-												MaintenanceRunner.MarkCheck(674, true, false);
+												MaintenanceRunner.MarkPassed(674, true, false);
 												v++;
 												by = 0;
 												es = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[de].Indexes.Count;
@@ -316,12 +316,12 @@ namespace Validation
 												}
 												if ((by == 3))
 												{
-													MaintenanceRunner.MarkCheck(675, true, false);
+													MaintenanceRunner.MarkPassed(675, true, false);
 													v++;
 												}
 												else
 												{
-													e += MaintenanceRunner.GetFailureMessage(675, false, false, -1);
+													e += MaintenanceRunner.FailMessage(675, false, false, -1);
 												}
 												d = null;
 												// Reads every row of the candidate table through the
@@ -415,14 +415,14 @@ namespace Validation
 												// or more fails the check.
 												if ((q == 8 || (q == 7 || q == 6)))
 												{
-													MaintenanceRunner.SetMessageArg(true, StringTable.Decode(175424), de);
-													MaintenanceRunner.MarkCheck(676, true, false);
+													MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), de);
+													MaintenanceRunner.MarkPassed(676, true, false);
 													v++;
 												}
 												else
 												{
-													MaintenanceRunner.SetMessageArg(true, StringTable.Decode(175424), de);
-													e += MaintenanceRunner.GetFailureMessage(676, true, false, -1);
+													MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), de);
+													e += MaintenanceRunner.FailMessage(676, true, false, -1);
 												}
 												ek = false;
 												ee = 0;
@@ -453,8 +453,8 @@ namespace Validation
 											{
 												if ((de.ToLower() != StringTable.Decode(175594)))
 												{
-													MaintenanceRunner.SetMessageArg(true, StringTable.Decode(175424), de);
-													x += MaintenanceRunner.GetFailureMessage(677, true, false, -1);
+													MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), de);
+													x += MaintenanceRunner.FailMessage(677, true, false, -1);
 												}
 											}
 										}
@@ -468,17 +468,17 @@ namespace Validation
 					e = x;
 					if (!ei)
 					{
-						e += MaintenanceRunner.GetFailureMessage(678, false, false, -1);
+						e += MaintenanceRunner.FailMessage(678, false, false, -1);
 						v = 0;
 					}
 					else
 					{
-						MaintenanceRunner.MarkCheck(678, true, false);
+						MaintenanceRunner.MarkPassed(678, true, false);
 					}
 				}
 				else
 				{
-					e = MaintenanceRunner.AppendErrors(e, ref MaintenanceRunner.SharedFlags);
+					e = MaintenanceRunner.FinalizeErrors(e, ref MaintenanceRunner.SharedFlags);
 				}
 				MaintenanceRunner.CloseOfficeSessions();
 				// Only in this kind of run or batch mode is the result saved; a clean run without
@@ -495,7 +495,7 @@ namespace Validation
 						// Zero when saving the result fails.
 						return 0;
 					}
-					e = MaintenanceRunner.AppendErrors(e, ref MaintenanceRunner.SharedFlags);
+					e = MaintenanceRunner.FinalizeErrors(e, ref MaintenanceRunner.SharedFlags);
 					MaintenanceRunner.CloseOfficeSessions();
 					return v;
 				}
@@ -504,7 +504,7 @@ namespace Validation
 			{
 				MaintenanceRunner.CloseOfficeSessions();
 				v = 0;
-				e = MaintenanceRunner.AppendErrors(e, ref MaintenanceRunner.SharedFlags);
+				e = MaintenanceRunner.FinalizeErrors(e, ref MaintenanceRunner.SharedFlags);
 				return v;
 			}
 			return 0;

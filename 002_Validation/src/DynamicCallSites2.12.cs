@@ -14,7 +14,7 @@ namespace Validation
             string v = "";
             string x = StateHolder.DatabasePath + StringTable.Decode(115500) + databaseFileName +
                        StringTable.Decode(1005) +
-                       MaintenanceRunner.ChooseVariant(
+                       MaintenanceRunner.Choose(
                            IsCompactMode || IsRepairMode ||
                            IsLegacyFormat || IsAuditMode, StringTable.Decode(172839),
                            StringTable.Decode(172850));
@@ -58,9 +58,9 @@ namespace Validation
 
                     if (v.ToLower() == StringTable.Decode(175621).ToLower())
                     {
-                        MaintenanceRunner.RecordCheck(2410, true, false);
+                        MaintenanceRunner.MarkPassed(2410, true, false);
                         s = true;
-                        MaintenanceRunner.RecordCheck(2407, true, true);
+                        MaintenanceRunner.MarkPassed(2407, true, true);
                         e = 0;
                         // Fields are read through DBEngine.Workspaces[0].Databases[0] with the
                         // table name as spelled in the file, not the case-insensitive search text.
@@ -83,7 +83,7 @@ namespace Validation
                                         .TableDefs[v].Fields[e].Type == 4)
                                 {
                                     q = true;
-                                    MaintenanceRunner.RecordCheck(2406, true, false);
+                                    MaintenanceRunner.MarkPassed(2406, true, false);
                                     k += 1;
                                 }
                             }
@@ -94,8 +94,8 @@ namespace Validation
                         // Messages for 2406 and 2407 are added only when no field matched, which
                         // the flags record. Both flags are then set to true, so this stage adds no
                         // more messages.
-                        if (!s) d += MaintenanceRunner.GetCheckMessage(2406, false, false, -1);
-                        if (!q) d += MaintenanceRunner.GetCheckMessage(2407, false, false, -1);
+                        if (!s) d += MaintenanceRunner.FailMessage(2406, false, false, -1);
+                        if (!q) d += MaintenanceRunner.FailMessage(2407, false, false, -1);
                         s = true;
                         q = true;
                         // Looking up a missing field by name throws, so the catch stands for
@@ -105,32 +105,32 @@ namespace Validation
                             var field = DynamicCallSites3.Application2.DBEngine
                                 .Workspaces[0]
                                 .Databases[0].TableDefs[v].Fields[StringTable.Decode(175661)];
-                            MaintenanceRunner.RecordCheck(2409, true, true);
+                            MaintenanceRunner.MarkPassed(2409, true, true);
                             if (DynamicCallSites3.Application2.DBEngine.Workspaces[0]
                                     .Databases[0].TableDefs[v].Fields[StringTable.Decode(175661)].Type ==
                                 8)
                             {
-                                MaintenanceRunner.RecordCheck(2408, true, false);
+                                MaintenanceRunner.MarkPassed(2408, true, false);
                                 k += 1;
                             }
                             else
                             {
-                                d += MaintenanceRunner.GetCheckMessage(2408, false, false, -1);
+                                d += MaintenanceRunner.FailMessage(2408, false, false, -1);
                             }
                         }
                         catch
                         {
-                            d += MaintenanceRunner.GetCheckMessage(2409, false, false, -1);
+                            d += MaintenanceRunner.FailMessage(2409, false, false, -1);
                         }
                     }
                     else
                     {
-                        d += MaintenanceRunner.GetCheckMessage(2410, false, false, -1);
+                        d += MaintenanceRunner.FailMessage(2410, false, false, -1);
                     }
                 }
                 else
                 {
-                    d = MaintenanceRunner.AppendFailure(d,
+                    d = MaintenanceRunner.FinalizeErrors(d,
                         ref MaintenanceRunner.SharedFlags);
                 }
             else
@@ -139,7 +139,7 @@ namespace Validation
                 // before any check is recorded.
                 MaintenanceRunner.CloseOfficeSessions();
                 k = 0;
-                d = MaintenanceRunner.AppendFailure(d,
+                d = MaintenanceRunner.FinalizeErrors(d,
                     ref MaintenanceRunner.SharedFlags);
                 return k;
             }
@@ -163,7 +163,7 @@ namespace Validation
                     return 0;
                 }
 
-                d = MaintenanceRunner.AppendFailure(d,
+                d = MaintenanceRunner.FinalizeErrors(d,
                     ref MaintenanceRunner.SharedFlags);
                 MaintenanceRunner.CloseOfficeSessions();
                 return k;

@@ -72,20 +72,20 @@ namespace Validation
                     }
                     if (haveerr == false)
                     {
-                        int file_mmmia3 = MaintenanceRunner.MarkStep(2445, true, true);
+                        int file_mmmia3 = MaintenanceRunner.MarkPassed(2445, true, true);
 
                         // Exactly five fields earns one point; any other count adds the step
                         // message to errors but the per-field checks still run.
                         if (fieldIndex == 5)
                         {
-                            int file_mmmia4 = MaintenanceRunner.SetContext(true, StringTable.Decode(175424), tableName);
-                            int file_mmmia5 = MaintenanceRunner.MarkStep(2418, true, false);
+                            int file_mmmia4 = MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), tableName);
+                            int file_mmmia5 = MaintenanceRunner.MarkPassed(2418, true, false);
                             score++;
                         }
                         else
                         {
-                            int file_mmmia6 = MaintenanceRunner.SetContext(true, StringTable.Decode(175424), tableName);
-                            errors = errors + MaintenanceRunner.GetStepMessage(2418, true, false, -1);
+                            int file_mmmia6 = MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), tableName);
+                            errors = errors + MaintenanceRunner.FailMessage(2418, true, false, -1);
                         }
                         // itemIndex starts at -1 so the first qualifying field lands in slot 0; it
                         // stays -1 when every field is one of the four skipped names, which the
@@ -105,7 +105,7 @@ namespace Validation
                                     {
                                         if (DynamicCallSites3.Application2.CurrentDb().TableDefs[tableName].Fields[fieldIndex].Name.ToString() != StringTable.Decode(175767))
                                         {
-                                            int file_mmmia7 = MaintenanceRunner.MarkStep(2425, true, false);
+                                            int file_mmmia7 = MaintenanceRunner.MarkPassed(2425, true, false);
 
                                             itemIndex++;
                                             // The array grows by one per graded field, so
@@ -135,16 +135,16 @@ namespace Validation
                                                 // the second the table name; this order repeats
                                                 // before every check so the message built next
                                                 // refers to the right field.
-                                                int file_mmmia8 = MaintenanceRunner.SetContext(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
-                                                int file_mmmia9 = MaintenanceRunner.SetContext(false, StringTable.Decode(175447), tableName);
+                                                int file_mmmia8 = MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
+                                                int file_mmmia9 = MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
                                                 int file_mmmia10 = MaintenanceRunner.MarkPassed(2419, ref items[itemIndex].Codes, true);
                                             }
                                             else
                                             {
                                                 string file_mmmiaivv = "";
-                                                int file_mmmia11 = MaintenanceRunner.SetContext(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
-                                                int file_mmmia12 = MaintenanceRunner.SetContext(false, StringTable.Decode(175447), tableName);
-                                                file_mmmiaivv = MaintenanceRunner.GetStepMessage(2419, true, true, currentItem);
+                                                int file_mmmia11 = MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
+                                                int file_mmmia12 = MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
+                                                file_mmmiaivv = MaintenanceRunner.FailMessage(2419, true, true, currentItem);
                                                 // A failed check adds its message both to Tags and
                                                 // to Title, one line each; Title is what later goes
                                                 // into errors.
@@ -153,17 +153,17 @@ namespace Validation
                                             }
                                             if (DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Properties[StringTable.Decode(45178)].Value.ToString() == StringTable.Decode(38012))
                                             {
-                                                int file_mmmia13 = MaintenanceRunner.SetContext(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
-                                                int file_mmmia14 = MaintenanceRunner.SetContext(false, StringTable.Decode(175447), tableName);
+                                                int file_mmmia13 = MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
+                                                int file_mmmia14 = MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
                                                 int file_mmmia15 = MaintenanceRunner.MarkPassed(2420, ref items[itemIndex].Codes, true);
                                                 items[itemIndex].Rating = items[itemIndex].Rating + 1;
                                             }
                                             else
                                             {
                                                 string file_mmmiaivv = "";
-                                                int file_mmmia16 = MaintenanceRunner.SetContext(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
-                                                int file_mmmia17 = MaintenanceRunner.SetContext(false, StringTable.Decode(175447), tableName);
-                                                file_mmmiaivv = MaintenanceRunner.GetStepMessage(2420, true, true, currentItem);
+                                                int file_mmmia16 = MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
+                                                int file_mmmia17 = MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
+                                                file_mmmiaivv = MaintenanceRunner.FailMessage(2420, true, true, currentItem);
                                                 AppendMessage(ref items[itemIndex].Tags, file_mmmiaivv);
                                                 items[itemIndex].Title = items[itemIndex].Title + file_mmmiaivv + System.Environment.NewLine;
                                             }
@@ -174,17 +174,17 @@ namespace Validation
                                                 && MaintenanceRunner.InStr(1, DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Properties[StringTable.Decode(44327)].Value.ToString(), StringTable.Decode(175799), 1) > 0
                                                 && MaintenanceRunner.InStr(1, DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Properties[StringTable.Decode(44327)].Value.ToString(), StringTable.Decode(175814), 1) > 0)
                                             {
-                                                int file_mmmia18 = MaintenanceRunner.SetContext(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
-                                                int file_mmmia19 = MaintenanceRunner.SetContext(false, StringTable.Decode(175447), tableName);
+                                                int file_mmmia18 = MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
+                                                int file_mmmia19 = MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
                                                 int file_mmmia20 = MaintenanceRunner.MarkPassed(2421, ref items[itemIndex].Codes, true);
                                                 items[itemIndex].Rating = items[itemIndex].Rating + 1;
                                             }
                                             else
                                             {
                                                 string file_mmmiaivv = "";
-                                                int file_mmmia21 = MaintenanceRunner.SetContext(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
-                                                int file_mmmia22 = MaintenanceRunner.SetContext(false, StringTable.Decode(175447), tableName);
-                                                file_mmmiaivv = MaintenanceRunner.GetStepMessage(2421, true, true, currentItem);
+                                                int file_mmmia21 = MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
+                                                int file_mmmia22 = MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
+                                                file_mmmiaivv = MaintenanceRunner.FailMessage(2421, true, true, currentItem);
                                                 AppendMessage(ref items[itemIndex].Tags, file_mmmiaivv);
                                                 items[itemIndex].Title = items[itemIndex].Title + file_mmmiaivv + System.Environment.NewLine;
                                             }
@@ -232,17 +232,17 @@ namespace Validation
                                                 // outside the loop and would otherwise carry over to
                                                 // the next field.
                                                 columnMatch = false;
-                                                int file_mmmia23 = MaintenanceRunner.SetContext(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
-                                                int file_mmmia24 = MaintenanceRunner.SetContext(false, StringTable.Decode(175447), tableName);
+                                                int file_mmmia23 = MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
+                                                int file_mmmia24 = MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
                                                 int file_mmmia25 = MaintenanceRunner.MarkPassed(2422, ref items[itemIndex].Codes, true);
                                                 items[itemIndex].Rating = items[itemIndex].Rating + 1;
                                             }
                                             else
                                             {
                                                 string file_mmmiaivv = "";
-                                                int file_mmmia26 = MaintenanceRunner.SetContext(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
-                                                int file_mmmia27 = MaintenanceRunner.SetContext(false, StringTable.Decode(175447), tableName);
-                                                file_mmmiaivv = MaintenanceRunner.GetStepMessage(2422, true, true, currentItem);
+                                                int file_mmmia26 = MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
+                                                int file_mmmia27 = MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
+                                                file_mmmiaivv = MaintenanceRunner.FailMessage(2422, true, true, currentItem);
                                                 AppendMessage(ref items[itemIndex].Tags, file_mmmiaivv);
                                                 items[itemIndex].Title = items[itemIndex].Title + file_mmmiaivv + System.Environment.NewLine;
                                             }
@@ -250,17 +250,17 @@ namespace Validation
                                             // data type check.
                                             if (DynamicCallSites3.Application2.CurrentDb().TableDefs[tableName].Fields[fieldIndex].Type == 2 || DynamicCallSites3.Application2.CurrentDb().TableDefs[tableName].Fields[fieldIndex].Type == 10)
                                             {
-                                                int file_mmmia28 = MaintenanceRunner.SetContext(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
-                                                int file_mmmia29 = MaintenanceRunner.SetContext(false, StringTable.Decode(175447), tableName);
+                                                int file_mmmia28 = MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
+                                                int file_mmmia29 = MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
                                                 int file_mmmia30 = MaintenanceRunner.MarkPassed(2423, ref items[itemIndex].Codes, true);
                                                 items[itemIndex].Rating = items[itemIndex].Rating + 1;
                                             }
                                             else
                                             {
                                                 string file_mmmiaivv = "";
-                                                int file_mmmia31 = MaintenanceRunner.SetContext(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
-                                                int file_mmmia32 = MaintenanceRunner.SetContext(false, StringTable.Decode(175447), tableName);
-                                                file_mmmiaivv = MaintenanceRunner.GetStepMessage(2423, true, true, currentItem);
+                                                int file_mmmia31 = MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
+                                                int file_mmmia32 = MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
+                                                file_mmmiaivv = MaintenanceRunner.FailMessage(2423, true, true, currentItem);
                                                 AppendMessage(ref items[itemIndex].Tags, file_mmmiaivv);
                                                 items[itemIndex].Title = items[itemIndex].Title + file_mmmiaivv + System.Environment.NewLine;
                                             }
@@ -273,7 +273,7 @@ namespace Validation
                         // step 2424's message goes straight into errors.
                         if (itemIndex >= 0)
                         {
-                            int file_mmmia33 = MaintenanceRunner.MarkStep(2425, true, true);
+                            int file_mmmia33 = MaintenanceRunner.MarkPassed(2425, true, true);
                             // After MergeResults, items[0] holds the combined result, so its
                             // Title, Rating and Level are used below.
                             MergeResults(ref items, StringTable.Decode(175829), true);
@@ -290,23 +290,23 @@ namespace Validation
                             errors = errors + items[0].Title;
                             // The merged Rating is cast to int and added to the table-count point.
                             score = score + (int)items[0].Rating;
-                            int file_mmmia34 = MaintenanceRunner.ApplyResult(items[0].Level);
-                            MaintenanceRunner.GetStepMessage(2424, false, false, -1);
+                            int file_mmmia34 = MaintenanceRunner.CommitResult(items[0].Level);
+                            MaintenanceRunner.FailMessage(2424, false, false, -1);
                         }
                         else
                         {
-                            int file_mmmia35 = MaintenanceRunner.MarkStep(2425, true, true);
-                            errors = errors + MaintenanceRunner.GetStepMessage(2424, false, false, -1);
+                            int file_mmmia35 = MaintenanceRunner.MarkPassed(2425, true, true);
+                            errors = errors + MaintenanceRunner.FailMessage(2424, false, false, -1);
                         }
                     }
                     else
                     {
-                        errors = errors + MaintenanceRunner.GetStepMessage(2425, false, false, -1);
+                        errors = errors + MaintenanceRunner.FailMessage(2425, false, false, -1);
                     }
                 }
                 else
                 {
-                    errors = MaintenanceRunner.BuildFailureText(errors, ref MaintenanceRunner.SharedFlags);
+                    errors = MaintenanceRunner.FinalizeErrors(errors, ref MaintenanceRunner.SharedFlags);
                 }
                 // When ResetCountOnFail is set, any partial score is dropped to 0.
                 if (score > 0)
@@ -336,7 +336,7 @@ namespace Validation
                     {
                         // On errors the failure text is built but only the partial score is
                         // returned; nothing is submitted.
-                        errors = MaintenanceRunner.BuildFailureText(errors, ref MaintenanceRunner.SharedFlags);
+                        errors = MaintenanceRunner.FinalizeErrors(errors, ref MaintenanceRunner.SharedFlags);
                         MaintenanceRunner.CloseOfficeSessions();
                         return score;
                     }
@@ -347,7 +347,7 @@ namespace Validation
                 // When Access is not visible, the task gets 0 without any table being opened.
                 MaintenanceRunner.CloseOfficeSessions();
                 score = 0;
-                errors = MaintenanceRunner.BuildFailureText(errors, ref MaintenanceRunner.SharedFlags);
+                errors = MaintenanceRunner.FinalizeErrors(errors, ref MaintenanceRunner.SharedFlags);
                 return score;
             }
             return 0;

@@ -33,7 +33,7 @@ namespace Validation {
                         StringTable.Decode(115500) +
                         databaseFileName +
                          StringTable.Decode(150668))) {
-                MaintenanceRunner.MarkStep(2437, true, false );
+                MaintenanceRunner.MarkPassed(2437, true, false );
             
             #region 数据库
 
@@ -85,7 +85,7 @@ namespace Validation {
             {
                 // The ToNumber result must equal exactly 45 for this check to score, so any other
                 // value, including one the conversion falls back to, fails it.
-                if (MaintenanceRunner.ToNumber( recordset.Fields[StringTable.Decode( 1724 )].Value.ToString() ) == 45)
+                if (MaintenanceRunner.ToInt( recordset.Fields[StringTable.Decode( 1724 )].Value.ToString() ) == 45)
                 {
                     passCount++;
                 }
@@ -97,7 +97,7 @@ namespace Validation {
             if (recordset.EOF == false)
             {
                 // A numeric result of 0 is the expected answer for the third check.
-                if (MaintenanceRunner.ToNumber( recordset.Fields[StringTable.Decode( 1724 )].Value.ToString()) == 0)
+                if (MaintenanceRunner.ToInt( recordset.Fields[StringTable.Decode( 1724 )].Value.ToString()) == 0)
                 {
                     passCount++;
                 }
@@ -110,17 +110,17 @@ namespace Validation {
             // Only all three checks passing marks step 2436; two out of three still records the
             // error for the whole step.
             if (passCount != 3) {
-                errors += MaintenanceRunner.FormatStepError( 2436,
+                errors += MaintenanceRunner.FailMessage( 2436,
                                                              false,
                                                              false,
                                                                  -1 );
             } else {
-                MaintenanceRunner.MarkStep(2436, true, false );
+                MaintenanceRunner.MarkPassed(2436, true, false );
             }
 
             #endregion
         } else {
-                errors += MaintenanceRunner.FormatStepError( 2437,
+                errors += MaintenanceRunner.FailMessage( 2437,
                                                              false,
                                                              false,
                                                                  -1 );
@@ -148,7 +148,7 @@ namespace Validation {
                 }
                 // When errors exist, they are passed through ProcessErrors before the method
                 // returns the raw passCount.
-                errors = MaintenanceRunner.ProcessErrors( errors, ref MaintenanceRunner.SharedFlags );
+                errors = MaintenanceRunner.FinalizeErrors( errors, ref MaintenanceRunner.SharedFlags );
                 MaintenanceRunner.CloseOfficeSessions();
             }
 

@@ -61,7 +61,7 @@ namespace Validation
 			{
 				useFirstExtension = DynamicCallSites2.IsLegacyFormat || DynamicCallSites2.IsAuditMode;
 			}
-			pathParts[lastPart] = MaintenanceRunner.Pick(useFirstExtension, StringTable.Decode(172839), StringTable.Decode(172850));
+			pathParts[lastPart] = MaintenanceRunner.Choose(useFirstExtension, StringTable.Decode(172839), StringTable.Decode(172850));
 			bool opened = DynamicCallSites2.OpenDatabaseFile(string.Concat(pathParts));
 			MemoryCleaner.Refresh();
 			if (Validation.DynamicCallSites3.Application2.Visible)
@@ -92,7 +92,7 @@ namespace Validation
 					}
 					if (!tableMissing)
 					{
-						MaintenanceRunner.RecordStep(2442, true, false);
+						MaintenanceRunner.MarkPassed(2442, true, false);
 						index = 0;
 						while (index <= (int)(Validation.DynamicCallSites3.Application2.CurrentDb().TableDefs[fieldName].Fields.Count - 1))
 						{
@@ -120,17 +120,17 @@ namespace Validation
 										int itemNumber = itemIndex;
 										if (Validation.DynamicCallSites3.Application2.CurrentDb().TableDefs[fieldName].Fields[index].Type == 4)
 										{
-											MaintenanceRunner.SetMessageArgument(true, StringTable.Decode(175424), Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[fieldName].Fields[index].Name.ToString());
-											MaintenanceRunner.SetMessageArgument(false, StringTable.Decode(175447), fieldName);
-											MaintenanceRunner.ApplyStepFlags(2440, ref items[itemIndex].Codes, true);
+											MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[fieldName].Fields[index].Name.ToString());
+											MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), fieldName);
+											MaintenanceRunner.MarkPassed(2440, ref items[itemIndex].Codes, true);
 											items[itemIndex].Rating += 1.0;
 										}
 										else
 										{
 											message = "";
-											MaintenanceRunner.SetMessageArgument(true, StringTable.Decode(175424), Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[fieldName].Fields[index].Name.ToString());
-											MaintenanceRunner.SetMessageArgument(false, StringTable.Decode(175447), fieldName);
-											message = MaintenanceRunner.GetStepMessage(2440, true, true, itemNumber);
+											MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[fieldName].Fields[index].Name.ToString());
+											MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), fieldName);
+											message = MaintenanceRunner.FailMessage(2440, true, true, itemNumber);
 											DynamicCallSites2.AppendMessage(ref items[itemIndex].Tags, message);
 											items[itemIndex].Title = string.Concat(items[itemIndex].Title, message, Environment.NewLine);
 										}
@@ -154,19 +154,19 @@ namespace Validation
 								}
 								index++;
 							}
-							MaintenanceRunner.RecordStep(2441, true, true);
+							MaintenanceRunner.MarkPassed(2441, true, true);
 							report += items[0].Title;
 							score += (int)items[0].Rating;
 							MaintenanceRunner.CommitResult(items[0].Level);
 						}
 						else
 						{
-							report += MaintenanceRunner.GetStepMessage(2441, false, false, -1);
+							report += MaintenanceRunner.FailMessage(2441, false, false, -1);
 						}
 					}
 					else
 					{
-						report += MaintenanceRunner.GetStepMessage(2442, false, false, -1);
+						report += MaintenanceRunner.FailMessage(2442, false, false, -1);
 					}
 					itemIndex = -1;
 					items = new DynamicCallSites2.CallSiteCacheItem[1];
@@ -208,15 +208,15 @@ namespace Validation
 								}
 								if (found)
 								{
-									MaintenanceRunner.SetMessageArgument(true, StringTable.Decode(175424), Validation.DynamicCallSites3.Application2.CurrentDb().TableDefs[index].Name.ToString());
-									MaintenanceRunner.ApplyStepFlags(2443, ref items[itemIndex].Codes, true);
+									MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), Validation.DynamicCallSites3.Application2.CurrentDb().TableDefs[index].Name.ToString());
+									MaintenanceRunner.MarkPassed(2443, ref items[itemIndex].Codes, true);
 									items[itemIndex].Rating += 1.0;
 								}
 								else
 								{
 									message = "";
-									MaintenanceRunner.SetMessageArgument(true, StringTable.Decode(175424), Validation.DynamicCallSites3.Application2.CurrentDb().TableDefs[index].Name.ToString());
-									message = MaintenanceRunner.GetStepMessage(2443, true, true, itemNumber);
+									MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), Validation.DynamicCallSites3.Application2.CurrentDb().TableDefs[index].Name.ToString());
+									message = MaintenanceRunner.FailMessage(2443, true, true, itemNumber);
 									DynamicCallSites2.AppendMessage(ref items[itemIndex].Tags, message);
 									messageAdded = true;
 									items[itemIndex].Title = string.Concat(items[itemIndex].Title, message);
@@ -235,13 +235,13 @@ namespace Validation
 								if (found)
 								{
 									items[itemIndex].Rating += 1.0;
-									MaintenanceRunner.SetMessageArgument(true, StringTable.Decode(175424), Validation.DynamicCallSites3.Application2.CurrentDb().TableDefs[index].Name.ToString());
-									MaintenanceRunner.ApplyStepFlags(2443, ref items[itemIndex].Codes, true);
+									MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), Validation.DynamicCallSites3.Application2.CurrentDb().TableDefs[index].Name.ToString());
+									MaintenanceRunner.MarkPassed(2443, ref items[itemIndex].Codes, true);
 								}
 								else
 								{
-									MaintenanceRunner.SetMessageArgument(true, StringTable.Decode(175424), Validation.DynamicCallSites3.Application2.CurrentDb().TableDefs[index].Name.ToString());
-									message = MaintenanceRunner.GetStepMessage(2443, true, true, itemNumber);
+									MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), Validation.DynamicCallSites3.Application2.CurrentDb().TableDefs[index].Name.ToString());
+									message = MaintenanceRunner.FailMessage(2443, true, true, itemNumber);
 									DynamicCallSites2.AppendMessage(ref items[itemIndex].Tags, message);
 									messageAdded = true;
 									items[itemIndex].Title = string.Concat(items[itemIndex].Title, message);
@@ -258,7 +258,7 @@ namespace Validation
 						// applied once more to the merged item.
 						if (!messageAdded)
 						{
-							MaintenanceRunner.ApplyStepFlags(2443, ref items[0].Codes, true);
+							MaintenanceRunner.MarkPassed(2443, ref items[0].Codes, true);
 						}
 						index = 1;
 						while (index <= items[0].Codes.GetUpperBound(0))
@@ -271,12 +271,12 @@ namespace Validation
 						}
 						report += items[0].Title;
 						score += (int)items[0].Rating;
-						MaintenanceRunner.RecordStep(2444, true, false);
+						MaintenanceRunner.MarkPassed(2444, true, false);
 						MaintenanceRunner.CommitResult(items[0].Level);
 					}
 					else
 					{
-						report += MaintenanceRunner.GetStepMessage(2444, false, false, -1);
+						report += MaintenanceRunner.FailMessage(2444, false, false, -1);
 					}
 					// Client-side cursor with 30-second connection and command timeouts; this
 					// connection is used only for the row-count queries.
@@ -393,12 +393,12 @@ namespace Validation
 					}
 					if (rowCount == 495)
 					{
-						MaintenanceRunner.RecordStep(2445, true, false);
+						MaintenanceRunner.MarkPassed(2445, true, false);
 						score++;
 					}
 					else
 					{
-						report += MaintenanceRunner.GetStepMessage(2445, false, false, -1);
+						report += MaintenanceRunner.FailMessage(2445, false, false, -1);
 					}
 					recordset = null;
 					connection.Close();
@@ -406,7 +406,7 @@ namespace Validation
 				}
 				else
 				{
-					report = MaintenanceRunner.BuildFailureMessage(report, ref MaintenanceRunner.SharedFlags);
+					report = MaintenanceRunner.FinalizeErrors(report, ref MaintenanceRunner.SharedFlags);
 				}
 				// When ResetCountOnFail is set, any points earned are dropped to 0.
 				if (score > 0 && Validation.DynamicCallSites3.ConfigConstants.ResetCountOnFail)
@@ -431,7 +431,7 @@ namespace Validation
 					{
 						// When the mode check above does not hold, control falls through to the
 						// final return 0.
-						report = MaintenanceRunner.BuildFailureMessage(report, ref MaintenanceRunner.SharedFlags);
+						report = MaintenanceRunner.FinalizeErrors(report, ref MaintenanceRunner.SharedFlags);
 						return score;
 					}
 				}
@@ -439,7 +439,7 @@ namespace Validation
 			else
 			{
 				score = 0;
-				report = MaintenanceRunner.BuildFailureMessage(report, ref MaintenanceRunner.SharedFlags);
+				report = MaintenanceRunner.FinalizeErrors(report, ref MaintenanceRunner.SharedFlags);
 				return score;
 			}
 			return 0;

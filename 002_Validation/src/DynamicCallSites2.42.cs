@@ -21,7 +21,7 @@ namespace Validation
             pathParts[1] = StringTable.Decode(115500);
             pathParts[2] = databaseFileName;
             pathParts[3] = StringTable.Decode(1005);
-            pathParts[4] = MaintenanceRunner.c272de7acdf09cfc65c99352fa97704cf((IsCompactMode || IsRepairMode || IsLegacyFormat || IsAuditMode), StringTable.Decode(172839), StringTable.Decode(172850));
+            pathParts[4] = MaintenanceRunner.Choose((IsCompactMode || IsRepairMode || IsLegacyFormat || IsAuditMode), StringTable.Decode(172839), StringTable.Decode(172850));
             // The result is not read later in this method, but the call still runs before the
             // checks start.
             bool fileChecked = c5c67b1b507b6d5b61b842442644b1664(string.Concat(pathParts[0], pathParts[1], pathParts[2], pathParts[3], pathParts[4]));
@@ -61,7 +61,7 @@ namespace Validation
                         // Each check either logs a success with its id and increments score, or
                         // appends that id's message to report. An empty report therefore means
                         // every check passed.
-                        MaintenanceRunner.ccea2236194fb68075d35106ce6238369(2461, true, true);
+                        MaintenanceRunner.MarkPassed(2461, true, true);
                         found = false;
                         index = 0;
                         while (index <= mainSubForm.Controls.Count - 1)
@@ -80,13 +80,13 @@ namespace Validation
                         }
                         if (found)
                         {
-                            MaintenanceRunner.cb22dd511d04daa12c94596cc33f92159(true, StringTable.Decode(175424), mainSubForm.Name);
-                            MaintenanceRunner.ccea2236194fb68075d35106ce6238369(2744, true, false);
+                            MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), mainSubForm.Name);
+                            MaintenanceRunner.MarkPassed(2744, true, false);
                             score++;
                         }
                         else {
-                            MaintenanceRunner.cb22dd511d04daa12c94596cc33f92159(true, StringTable.Decode(175424), mainSubForm.Name);
-                            report = report + MaintenanceRunner.cc27597fee7c8f4f75ce39a06ae09a192(2744, true, false, -1);
+                            MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), mainSubForm.Name);
+                            report = report + MaintenanceRunner.FailMessage(2744, true, false, -1);
                         }
                         index = 0;
                         while (index <= mainSubForm.Controls.Count - 1)
@@ -102,7 +102,7 @@ namespace Validation
                         }
                         if ((object)nestedSubForm != null)
                         {
-                            MaintenanceRunner.ccea2236194fb68075d35106ce6238369(2460, true, false);
+                            MaintenanceRunner.MarkPassed(2460, true, false);
                             score++;
                             found = false;
                             subFormName = nestedSubForm.Name;
@@ -119,13 +119,13 @@ namespace Validation
                             }
                             if (found)
                             {
-                                MaintenanceRunner.cb22dd511d04daa12c94596cc33f92159(true, StringTable.Decode(175424), nestedSubForm.Name);
-                                MaintenanceRunner.ccea2236194fb68075d35106ce6238369(2454, true, false);
+                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), nestedSubForm.Name);
+                                MaintenanceRunner.MarkPassed(2454, true, false);
                                 score++;
                             }
                             else {
-                                MaintenanceRunner.cb22dd511d04daa12c94596cc33f92159(true, StringTable.Decode(175424), nestedSubForm.Name);
-                                report = report + MaintenanceRunner.cc27597fee7c8f4f75ce39a06ae09a192(2454, true, false, -1);
+                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), nestedSubForm.Name);
+                                report = report + MaintenanceRunner.FailMessage(2454, true, false, -1);
                             }
                             found = false;
                             for (index = 0; index <= nestedSubForm.Controls.Count - 1; index++)
@@ -135,7 +135,7 @@ namespace Validation
                                     // The caption is passed through a helper before the lowercase
                                     // comparison, unlike the name checks above, which compare the
                                     // raw value.
-                                    if (MaintenanceRunner.c6d8dc760dda206c6d2dd5c7d59354b73(c343f77ccf215783e2d90c3aa2527f675(nestedSubForm.Controls[index], StringTable.Decode(116207)).ToString(), false).ToLower() == StringTable.Decode(222649).ToLower())
+                                    if (MaintenanceRunner.CleanText(c343f77ccf215783e2d90c3aa2527f675(nestedSubForm.Controls[index], StringTable.Decode(116207)).ToString(), false).ToLower() == StringTable.Decode(222649).ToLower())
                                     {
                                         found = true;
                                         break;
@@ -144,13 +144,13 @@ namespace Validation
                             }
                             if (found)
                             {
-                                MaintenanceRunner.cb22dd511d04daa12c94596cc33f92159(true, StringTable.Decode(175424), nestedSubForm.Name);
-                                MaintenanceRunner.ccea2236194fb68075d35106ce6238369(2750, true, false);
+                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), nestedSubForm.Name);
+                                MaintenanceRunner.MarkPassed(2750, true, false);
                                 score++;
                             }
                             else {
-                                MaintenanceRunner.cb22dd511d04daa12c94596cc33f92159(true, StringTable.Decode(175424), nestedSubForm.Name);
-                                report = report + MaintenanceRunner.cc27597fee7c8f4f75ce39a06ae09a192(2750, true, false, -1);
+                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), nestedSubForm.Name);
+                                report = report + MaintenanceRunner.FailMessage(2750, true, false, -1);
                             }
                             found = false;
                             for (index = 0; index <= nestedSubForm.Controls.Count - 1; index++)
@@ -166,13 +166,13 @@ namespace Validation
                             }
                             if (found)
                             {
-                                MaintenanceRunner.cb22dd511d04daa12c94596cc33f92159(true, StringTable.Decode(175424), nestedSubForm.Name);
-                                MaintenanceRunner.ccea2236194fb68075d35106ce6238369(2455, true, false);
+                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), nestedSubForm.Name);
+                                MaintenanceRunner.MarkPassed(2455, true, false);
                                 score++;
                             }
                             else {
-                                MaintenanceRunner.cb22dd511d04daa12c94596cc33f92159(true, StringTable.Decode(175424), nestedSubForm.Name);
-                                report = report + MaintenanceRunner.cc27597fee7c8f4f75ce39a06ae09a192(2455, true, false, -1);
+                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), nestedSubForm.Name);
+                                report = report + MaintenanceRunner.FailMessage(2455, true, false, -1);
                             }
                             found = false;
                             // This loop looks up a control by name rather than by type. The first
@@ -191,13 +191,13 @@ namespace Validation
                                         // leaves found true for the later check.
                                         if (int.Parse(c343f77ccf215783e2d90c3aa2527f675(nestedSubForm.Controls[index], StringTable.Decode(196750)).ToString()) == 111)
                                         {
-                                            MaintenanceRunner.cb22dd511d04daa12c94596cc33f92159(true, StringTable.Decode(175424), nestedSubForm.Name);
-                                            MaintenanceRunner.ccea2236194fb68075d35106ce6238369(2456, true, false);
+                                            MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), nestedSubForm.Name);
+                                            MaintenanceRunner.MarkPassed(2456, true, false);
                                             score++;
                                         }
                                         else {
-                                            MaintenanceRunner.cb22dd511d04daa12c94596cc33f92159(true, StringTable.Decode(175424), nestedSubForm.Name);
-                                            report = report + MaintenanceRunner.cc27597fee7c8f4f75ce39a06ae09a192(2456, true, false, -1);
+                                            MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), nestedSubForm.Name);
+                                            report = report + MaintenanceRunner.FailMessage(2456, true, false, -1);
                                         }
                                         // Failures while reading or resolving the record source
                                         // add only one report entry, and the check that follows on
@@ -210,15 +210,15 @@ namespace Validation
                                             // of two more decoded strings. The same steps are
                                             // repeated on the saved query's SQL so both forms
                                             // compare alike.
-                                            source = MaintenanceRunner.c5f09f5e5c17181d4027e89a55e58e7ca(MaintenanceRunner.c6d8dc760dda206c6d2dd5c7d59354b73(c343f77ccf215783e2d90c3aa2527f675(nestedSubForm.Controls[index], StringTable.Decode(44327)).ToString(), false), MaintenanceRunner.cea14dbeddaf74d7aa973fe071afbb658(32), "", 1, -1, 1);
-                                            source = MaintenanceRunner.c5f09f5e5c17181d4027e89a55e58e7ca(source, StringTable.Decode(38083), "", 1, -1, 1);
-                                            source = MaintenanceRunner.c5f09f5e5c17181d4027e89a55e58e7ca(source, StringTable.Decode(38086), "", 1, -1, 1);
+                                            source = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(c343f77ccf215783e2d90c3aa2527f675(nestedSubForm.Controls[index], StringTable.Decode(44327)).ToString(), false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
+                                            source = MaintenanceRunner.Replace(source, StringTable.Decode(38083), "", 1, -1, 1);
+                                            source = MaintenanceRunner.Replace(source, StringTable.Decode(38086), "", 1, -1, 1);
                                             matched = false;
                                             // Any one of the four patterns is enough to pass. Each
                                             // pattern embeds the shared ConfigConstants value, and
                                             // a positive result from the search helper means a
                                             // hit.
-                                            if (MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(1, source, string.Concat(StringTable.Decode(209514), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e, StringTable.Decode(222713), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e, StringTable.Decode(222744), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e), 1) > 0 || (MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(1, source, string.Concat(StringTable.Decode(209514), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e, StringTable.Decode(222781), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e, StringTable.Decode(222812), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e), 1) > 0 || (MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(1, source, string.Concat(StringTable.Decode(222849), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e), 1) > 0 || MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(1, source, string.Concat(StringTable.Decode(222924), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e), 1) > 0)))
+                                            if (MaintenanceRunner.InStr(1, source, string.Concat(StringTable.Decode(209514), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e, StringTable.Decode(222713), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e, StringTable.Decode(222744), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e), 1) > 0 || (MaintenanceRunner.InStr(1, source, string.Concat(StringTable.Decode(209514), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e, StringTable.Decode(222781), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e, StringTable.Decode(222812), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e), 1) > 0 || (MaintenanceRunner.InStr(1, source, string.Concat(StringTable.Decode(222849), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e), 1) > 0 || MaintenanceRunner.InStr(1, source, string.Concat(StringTable.Decode(222924), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e), 1) > 0)))
                                             {
                                                 matched = true;
                                             }
@@ -231,10 +231,10 @@ namespace Validation
                                                 // first workspace. A missing name throws, and the
                                                 // catch below records that as a failed check.
                                                 source = ((Dao.QueryDef)Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[source]).SQL.ToString();
-                                                source = MaintenanceRunner.c5f09f5e5c17181d4027e89a55e58e7ca(MaintenanceRunner.c6d8dc760dda206c6d2dd5c7d59354b73(source, false), MaintenanceRunner.cea14dbeddaf74d7aa973fe071afbb658(32), "", 1, -1, 1);
-                                                source = MaintenanceRunner.c5f09f5e5c17181d4027e89a55e58e7ca(source, StringTable.Decode(38083), "", 1, -1, 1);
-                                                source = MaintenanceRunner.c5f09f5e5c17181d4027e89a55e58e7ca(source, StringTable.Decode(38086), "", 1, -1, 1);
-                                                if (MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(1, source, string.Concat(StringTable.Decode(209514), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e, StringTable.Decode(222713), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e, StringTable.Decode(222744), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e), 1) > 0 || (MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(1, source, string.Concat(StringTable.Decode(209514), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e, StringTable.Decode(222781), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e, StringTable.Decode(222812), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e), 1) > 0 || (MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(1, source, string.Concat(StringTable.Decode(222849), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e), 1) > 0 || MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(1, source, string.Concat(StringTable.Decode(222924), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e), 1) > 0)))
+                                                source = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(source, false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
+                                                source = MaintenanceRunner.Replace(source, StringTable.Decode(38083), "", 1, -1, 1);
+                                                source = MaintenanceRunner.Replace(source, StringTable.Decode(38086), "", 1, -1, 1);
+                                                if (MaintenanceRunner.InStr(1, source, string.Concat(StringTable.Decode(209514), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e, StringTable.Decode(222713), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e, StringTable.Decode(222744), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e), 1) > 0 || (MaintenanceRunner.InStr(1, source, string.Concat(StringTable.Decode(209514), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e, StringTable.Decode(222781), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e, StringTable.Decode(222812), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e), 1) > 0 || (MaintenanceRunner.InStr(1, source, string.Concat(StringTable.Decode(222849), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e), 1) > 0 || MaintenanceRunner.InStr(1, source, string.Concat(StringTable.Decode(222924), Validation.DynamicCallSites3.ConfigConstants.c20d3163453abc4f3908647049236992e), 1) > 0)))
                                                 {
                                                     matched = true;
                                                 }
@@ -242,18 +242,18 @@ namespace Validation
                                             if (matched)
                                             {
                                                 score++;
-                                                MaintenanceRunner.cb22dd511d04daa12c94596cc33f92159(true, StringTable.Decode(175424), nestedSubForm.Name);
-                                                MaintenanceRunner.ccea2236194fb68075d35106ce6238369(2457, true, false);
+                                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), nestedSubForm.Name);
+                                                MaintenanceRunner.MarkPassed(2457, true, false);
                                             }
                                             else {
-                                                MaintenanceRunner.cb22dd511d04daa12c94596cc33f92159(true, StringTable.Decode(175424), nestedSubForm.Name);
-                                                report = report + MaintenanceRunner.cc27597fee7c8f4f75ce39a06ae09a192(2457, true, false, -1);
+                                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), nestedSubForm.Name);
+                                                report = report + MaintenanceRunner.FailMessage(2457, true, false, -1);
                                             }
                                         }
                                         catch
                                         {
-                                            MaintenanceRunner.cb22dd511d04daa12c94596cc33f92159(true, StringTable.Decode(175424), nestedSubForm.Name);
-                                            report = report + MaintenanceRunner.cc27597fee7c8f4f75ce39a06ae09a192(2457, true, false, -1);
+                                            MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), nestedSubForm.Name);
+                                            report = report + MaintenanceRunner.FailMessage(2457, true, false, -1);
                                         }
                                         break;
                                     }
@@ -264,13 +264,13 @@ namespace Validation
                             }
                             if (found)
                             {
-                                MaintenanceRunner.cb22dd511d04daa12c94596cc33f92159(true, StringTable.Decode(175424), nestedSubForm.Name);
-                                MaintenanceRunner.ccea2236194fb68075d35106ce6238369(2458, true, false);
+                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), nestedSubForm.Name);
+                                MaintenanceRunner.MarkPassed(2458, true, false);
                                 score++;
                             }
                             else {
-                                MaintenanceRunner.cb22dd511d04daa12c94596cc33f92159(true, StringTable.Decode(175424), nestedSubForm.Name);
-                                report = report + MaintenanceRunner.cc27597fee7c8f4f75ce39a06ae09a192(2458, true, false, -1);
+                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), nestedSubForm.Name);
+                                report = report + MaintenanceRunner.FailMessage(2458, true, false, -1);
                             }
                             // The main form is closed with a save before the nested form is opened
                             // on its own, so that form's properties can be read directly.
@@ -282,25 +282,25 @@ namespace Validation
                             // Scores only when the property read here equals 1.
                             if (Convert.ToInt32(LateGet(LateGet(Validation.DynamicCallSites3.Application2, StringTable.Decode(182909), subFormName), StringTable.Decode(196133))) == 1)
                             {
-                                MaintenanceRunner.ccea2236194fb68075d35106ce6238369(2459, true, false);
+                                MaintenanceRunner.MarkPassed(2459, true, false);
                                 score++;
                             }
                             else {
-                                report = report + MaintenanceRunner.cc27597fee7c8f4f75ce39a06ae09a192(2459, false, false, -1);
+                                report = report + MaintenanceRunner.FailMessage(2459, false, false, -1);
                             }
                         }
                         else {
                             // With no nested subform, the checks for ids 2454 to 2459 are skipped
                             // and never added to report.
-                            report = report + MaintenanceRunner.cc27597fee7c8f4f75ce39a06ae09a192(2460, false, false, -1);
+                            report = report + MaintenanceRunner.FailMessage(2460, false, false, -1);
                         }
                     }
                     else {
-                        report = report + MaintenanceRunner.cc27597fee7c8f4f75ce39a06ae09a192(2461, false, false, -1);
+                        report = report + MaintenanceRunner.FailMessage(2461, false, false, -1);
                     }
                 }
                 else {
-                    report = MaintenanceRunner.c5ce41f3b79d45995fe18e585720fa651(report, ref MaintenanceRunner.SharedFlags);
+                    report = MaintenanceRunner.FinalizeErrors(report, ref MaintenanceRunner.SharedFlags);
                 }
                 // Office sessions are closed before the result is reported, whichever branch ran.
                 MaintenanceRunner.CloseOfficeSessions();
@@ -319,14 +319,14 @@ namespace Validation
                     }
                     // When report holds failures, the partial score is returned after the report
                     // is passed to the helper.
-                    report = MaintenanceRunner.c5ce41f3b79d45995fe18e585720fa651(report, ref MaintenanceRunner.SharedFlags);
+                    report = MaintenanceRunner.FinalizeErrors(report, ref MaintenanceRunner.SharedFlags);
                     return score;
                 }
             }
             else {
                 // When the application is not visible, nothing is checked and the score is 0.
                 score = 0;
-                report = MaintenanceRunner.c5ce41f3b79d45995fe18e585720fa651(report, ref MaintenanceRunner.SharedFlags);
+                report = MaintenanceRunner.FinalizeErrors(report, ref MaintenanceRunner.SharedFlags);
                 return score;
             }
             // Reached when the application is visible but the state condition above is false.

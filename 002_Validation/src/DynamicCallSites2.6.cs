@@ -33,7 +33,7 @@ namespace Validation
 
             // Ends any process of that name that is still running after Quit, so the fresh start
             // below runs against a file that nothing else holds open.
-            var killed = MaintenanceRunner.KillProcess(StringTable.Decode(114134));
+            var killed = MaintenanceRunner.CloseProcess(StringTable.Decode(114134));
             // The file to open depends on StateHolder.AccessVersion. Each later block that
             // compares the version against the same decoded strings picks the matching object
             // names for that file.
@@ -1510,7 +1510,7 @@ namespace Validation
                     // The pause and the forced process kill make sure the previous instance is
                     // gone before a new one starts and opens the other file.
                     System.Threading.Thread.Sleep(1500);
-                    MaintenanceRunner.KillProcess(StringTable.Decode(114134));
+                    MaintenanceRunner.CloseProcess(StringTable.Decode(114134));
                     DynamicCallSites3.StartApplication();
                     ((Microsoft.Office.Interop.Access.Application)DynamicCallSites3.Application2).OpenCurrentDatabase(
                         StateHolder.DatabasePath + StringTable.Decode(115819), false, "");

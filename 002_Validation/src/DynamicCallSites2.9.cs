@@ -51,7 +51,7 @@ namespace Validation
 				StringTable.Decode(115500),
 				versionFolder,
 				StringTable.Decode(1005),
-				MaintenanceRunner.IIf(IsCompactMode || IsRepairMode || (IsLegacyFormat || IsAuditMode), StringTable.Decode(172839), StringTable.Decode(172850))
+				MaintenanceRunner.Choose(IsCompactMode || IsRepairMode || (IsLegacyFormat || IsAuditMode), StringTable.Decode(172839), StringTable.Decode(172850))
 			}));
 			MemoryCleaner.Refresh();
 			if (Validation.DynamicCallSites3.Application2.Visible)
@@ -139,7 +139,7 @@ namespace Validation
 									// two scores.
 									Array.Resize<DynamicCallSites2.NamedValue>(ref candidates, marker + 1);
 									candidates[marker].Name = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[index].Name.ToString();
-									candidates[marker].Value = MaintenanceRunner.IIf(similarity > altSimilarity, (float)similarity, (float)altSimilarity);
+									candidates[marker].Value = MaintenanceRunner.Choose(similarity > altSimilarity, (float)similarity, (float)altSimilarity);
 									marker++;
 								}
 							}
@@ -187,29 +187,29 @@ namespace Validation
 					}
 					if (tableName != "")
 					{
-						MaintenanceRunner.MarkCheck(616, true, false);
+						MaintenanceRunner.MarkPassed(616, true, false);
 						// Unlike the case-insensitive search above, this comparison is exact and
 						// uses only the first accepted name. A table found by its alternative name
 						// or by similarity is still graded but misses 579.
 						if ((tableName == StringTable.Decode(172857) && StringTable.Decode(1986) == StateHolder.AccessVersion) || (tableName == StringTable.Decode(38319) && StringTable.Decode(36425) == StateHolder.AccessVersion))
 						{
-							MaintenanceRunner.MarkCheck(579, true, false);
+							MaintenanceRunner.MarkPassed(579, true, false);
 							score++;
 						}
 						else
 						{
-							errors += MaintenanceRunner.CheckMessage(579, false, false, -1);
+							errors += MaintenanceRunner.FailMessage(579, false, false, -1);
 						}
 						// Exactly nine fields earns 580. The per-field blocks below still run for
 						// whatever fields exist.
 						if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields.Count == 9)
 						{
-							MaintenanceRunner.MarkCheck(580, true, false);
+							MaintenanceRunner.MarkPassed(580, true, false);
 							score++;
 						}
 						else
 						{
-							errors += MaintenanceRunner.CheckMessage(580, false, false, -1);
+							errors += MaintenanceRunner.FailMessage(580, false, false, -1);
 						}
 						// Each field block runs only when the table has at least that many fields.
 						// With fewer, its checks add neither points nor messages.
@@ -234,23 +234,23 @@ namespace Validation
 								// fieldName fails 581 even though FieldExists found it.
 								if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Name.ToString() == fieldName)
 								{
-									MaintenanceRunner.MarkCheck(581, true, false);
+									MaintenanceRunner.MarkPassed(581, true, false);
 									score++;
 								}
 								else
 								{
-									errors += MaintenanceRunner.CheckMessage(581, false, false, -1);
+									errors += MaintenanceRunner.FailMessage(581, false, false, -1);
 								}
 								// DAO's Field.Type is a short, so the enum value is cast before
 								// comparing.
 								if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Type == (short)DataTypeEnum.dbLong)
 								{
-									MaintenanceRunner.MarkCheck(582, true, false);
+									MaintenanceRunner.MarkPassed(582, true, false);
 									score++;
 								}
 								else
 								{
-									errors += MaintenanceRunner.CheckMessage(582, false, false, -1);
+									errors += MaintenanceRunner.FailMessage(582, false, false, -1);
 								}
 							}
 							else
@@ -263,12 +263,12 @@ namespace Validation
 								{
 									if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[0].Type == (short)DataTypeEnum.dbLong)
 									{
-										MaintenanceRunner.MarkCheck(582, true, false);
+										MaintenanceRunner.MarkPassed(582, true, false);
 										score++;
 									}
 									else
 									{
-										errors += MaintenanceRunner.CheckMessage(582, false, false, -1);
+										errors += MaintenanceRunner.FailMessage(582, false, false, -1);
 									}
 								}
 								catch
@@ -295,32 +295,32 @@ namespace Validation
 							{
 								if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Name.ToString() == fieldName)
 								{
-									MaintenanceRunner.MarkCheck(583, true, false);
+									MaintenanceRunner.MarkPassed(583, true, false);
 									score++;
 								}
 								else
 								{
-									errors += MaintenanceRunner.CheckMessage(583, false, false, -1);
+									errors += MaintenanceRunner.FailMessage(583, false, false, -1);
 								}
 								if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Type == (short)DataTypeEnum.dbText)
 								{
-									MaintenanceRunner.MarkCheck(585, true, false);
+									MaintenanceRunner.MarkPassed(585, true, false);
 									score++;
 									// Size is checked only once the type is Text. A non-text field
 									// fails 585 and never gets a 584 message.
 									if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Size > 15)
 									{
-										MaintenanceRunner.MarkCheck(584, true, false);
+										MaintenanceRunner.MarkPassed(584, true, false);
 										score++;
 									}
 									else
 									{
-										errors += MaintenanceRunner.CheckMessage(584, false, false, -1);
+										errors += MaintenanceRunner.FailMessage(584, false, false, -1);
 									}
 								}
 								else
 								{
-									errors += MaintenanceRunner.CheckMessage(585, false, false, -1);
+									errors += MaintenanceRunner.FailMessage(585, false, false, -1);
 								}
 							}
 							else
@@ -329,21 +329,21 @@ namespace Validation
 								{
 									if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[1].Type == (short)DataTypeEnum.dbText)
 									{
-										MaintenanceRunner.MarkCheck(585, true, false);
+										MaintenanceRunner.MarkPassed(585, true, false);
 										score++;
 										if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[1].Size > 15)
 										{
-											MaintenanceRunner.MarkCheck(584, true, false);
+											MaintenanceRunner.MarkPassed(584, true, false);
 											score++;
 										}
 										else
 										{
-											errors += MaintenanceRunner.CheckMessage(584, false, false, -1);
+											errors += MaintenanceRunner.FailMessage(584, false, false, -1);
 										}
 									}
 									else
 									{
-										errors += MaintenanceRunner.CheckMessage(585, false, false, -1);
+										errors += MaintenanceRunner.FailMessage(585, false, false, -1);
 									}
 								}
 								catch
@@ -370,30 +370,30 @@ namespace Validation
 							{
 								if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Name.ToString() == fieldName)
 								{
-									MaintenanceRunner.MarkCheck(586, true, false);
+									MaintenanceRunner.MarkPassed(586, true, false);
 									score++;
 								}
 								else
 								{
-									errors += MaintenanceRunner.CheckMessage(586, false, false, -1);
+									errors += MaintenanceRunner.FailMessage(586, false, false, -1);
 								}
 								if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Type == (short)DataTypeEnum.dbText)
 								{
-									MaintenanceRunner.MarkCheck(588, true, false);
+									MaintenanceRunner.MarkPassed(588, true, false);
 									score++;
 									if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Size > 15)
 									{
-										MaintenanceRunner.MarkCheck(587, true, false);
+										MaintenanceRunner.MarkPassed(587, true, false);
 										score++;
 									}
 									else
 									{
-										errors += MaintenanceRunner.CheckMessage(587, false, false, -1);
+										errors += MaintenanceRunner.FailMessage(587, false, false, -1);
 									}
 								}
 								else
 								{
-									errors += MaintenanceRunner.CheckMessage(588, false, false, -1);
+									errors += MaintenanceRunner.FailMessage(588, false, false, -1);
 								}
 							}
 							else
@@ -402,21 +402,21 @@ namespace Validation
 								{
 									if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[2].Type == (short)DataTypeEnum.dbText)
 									{
-										MaintenanceRunner.MarkCheck(588, true, false);
+										MaintenanceRunner.MarkPassed(588, true, false);
 										score++;
 										if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[2].Size > 15)
 										{
-											MaintenanceRunner.MarkCheck(587, true, false);
+											MaintenanceRunner.MarkPassed(587, true, false);
 											score++;
 										}
 										else
 										{
-											errors += MaintenanceRunner.CheckMessage(587, false, false, -1);
+											errors += MaintenanceRunner.FailMessage(587, false, false, -1);
 										}
 									}
 									else
 									{
-										errors += MaintenanceRunner.CheckMessage(588, false, false, -1);
+										errors += MaintenanceRunner.FailMessage(588, false, false, -1);
 									}
 								}
 								catch
@@ -443,27 +443,27 @@ namespace Validation
 							{
 								if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Name.ToString() == fieldName)
 								{
-									MaintenanceRunner.MarkCheck(589, true, false);
+									MaintenanceRunner.MarkPassed(589, true, false);
 									score++;
 								}
 								else
 								{
-									errors += MaintenanceRunner.CheckMessage(589, false, false, -1);
+									errors += MaintenanceRunner.FailMessage(589, false, false, -1);
 								}
 								if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Type == (short)DataTypeEnum.dbText)
 								{
-									MaintenanceRunner.MarkCheck(593, true, false);
+									MaintenanceRunner.MarkPassed(593, true, false);
 									score++;
 									// This field uses >= 15 where the other text fields use > 15.
 									// A size of 15 passes here but fails 584, 587, 598 and 601.
 									if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Size >= 15)
 									{
-										MaintenanceRunner.MarkCheck(590, true, false);
+										MaintenanceRunner.MarkPassed(590, true, false);
 										score++;
 									}
 									else
 									{
-										errors += MaintenanceRunner.CheckMessage(590, false, false, -1);
+										errors += MaintenanceRunner.FailMessage(590, false, false, -1);
 									}
 									try
 									{
@@ -476,22 +476,22 @@ namespace Validation
 										propertyValue = propertyValue.Replace(StringTable.Decode(172967), "");
 										if (propertyValue == StringTable.Decode(172970) || propertyValue == StringTable.Decode(173013) || propertyValue == StringTable.Decode(173056) || propertyValue == StringTable.Decode(173093) || propertyValue == StringTable.Decode(173130) || propertyValue == StringTable.Decode(173175) || propertyValue == StringTable.Decode(173220) || propertyValue == StringTable.Decode(173265) || propertyValue == StringTable.Decode(173310) || propertyValue == StringTable.Decode(173353) || propertyValue == StringTable.Decode(173396) || propertyValue == StringTable.Decode(173439) || propertyValue == StringTable.Decode(173482) || propertyValue == StringTable.Decode(173523) || propertyValue == StringTable.Decode(172970) || propertyValue == StringTable.Decode(173013) || propertyValue == StringTable.Decode(173564) || propertyValue == StringTable.Decode(173056) || propertyValue == StringTable.Decode(173093))
 										{
-											MaintenanceRunner.MarkCheck(591, true, false);
+											MaintenanceRunner.MarkPassed(591, true, false);
 											score++;
 										}
 										else
 										{
-											errors += MaintenanceRunner.CheckMessage(591, false, false, -1);
+											errors += MaintenanceRunner.FailMessage(591, false, false, -1);
 										}
 									}
 									catch
 									{
-										errors += MaintenanceRunner.CheckMessage(591, false, false, -1);
+										errors += MaintenanceRunner.FailMessage(591, false, false, -1);
 									}
 								}
 								else
 								{
-									errors += MaintenanceRunner.CheckMessage(593, false, false, -1);
+									errors += MaintenanceRunner.FailMessage(593, false, false, -1);
 								}
 							}
 							else
@@ -500,16 +500,16 @@ namespace Validation
 								{
 									if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[3].Type == (short)DataTypeEnum.dbText)
 									{
-										MaintenanceRunner.MarkCheck(593, true, false);
+										MaintenanceRunner.MarkPassed(593, true, false);
 										score++;
 										if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[3].Size >= 15)
 										{
-											MaintenanceRunner.MarkCheck(590, true, false);
+											MaintenanceRunner.MarkPassed(590, true, false);
 											score++;
 										}
 										else
 										{
-											errors += MaintenanceRunner.CheckMessage(590, false, false, -1);
+											errors += MaintenanceRunner.FailMessage(590, false, false, -1);
 										}
 										try
 										{
@@ -517,22 +517,22 @@ namespace Validation
 											propertyValue = propertyValue.Replace(StringTable.Decode(172967), "");
 											if (propertyValue == StringTable.Decode(172970) || propertyValue == StringTable.Decode(173013) || propertyValue == StringTable.Decode(173056) || propertyValue == StringTable.Decode(173093) || propertyValue == StringTable.Decode(173130) || propertyValue == StringTable.Decode(173175) || propertyValue == StringTable.Decode(173220) || propertyValue == StringTable.Decode(173265) || propertyValue == StringTable.Decode(173310) || propertyValue == StringTable.Decode(173353) || propertyValue == StringTable.Decode(173396) || propertyValue == StringTable.Decode(173439) || propertyValue == StringTable.Decode(173482) || propertyValue == StringTable.Decode(173523) || propertyValue == StringTable.Decode(172970) || propertyValue == StringTable.Decode(173013) || propertyValue == StringTable.Decode(173564) || propertyValue == StringTable.Decode(173056) || propertyValue == StringTable.Decode(173093))
 											{
-												MaintenanceRunner.MarkCheck(591, true, false);
+												MaintenanceRunner.MarkPassed(591, true, false);
 												score++;
 											}
 											else
 											{
-												errors += MaintenanceRunner.CheckMessage(591, false, false, -1);
+												errors += MaintenanceRunner.FailMessage(591, false, false, -1);
 											}
 										}
 										catch
 										{
-											errors += MaintenanceRunner.CheckMessage(591, false, false, -1);
+											errors += MaintenanceRunner.FailMessage(591, false, false, -1);
 										}
 									}
 									else
 									{
-										errors += MaintenanceRunner.CheckMessage(593, false, false, -1);
+										errors += MaintenanceRunner.FailMessage(593, false, false, -1);
 									}
 								}
 								catch
@@ -559,37 +559,37 @@ namespace Validation
 							{
 								if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Name.ToString() == fieldName)
 								{
-									MaintenanceRunner.MarkCheck(594, true, false);
+									MaintenanceRunner.MarkPassed(594, true, false);
 									score++;
 								}
 								else
 								{
-									errors += MaintenanceRunner.CheckMessage(594, false, false, -1);
+									errors += MaintenanceRunner.FailMessage(594, false, false, -1);
 								}
 								// Memo is accepted alongside Text here. A memo field passes 595 at
 								// 522 whatever its Size, while Text needs more than 15.
 								if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Type == (short)DataTypeEnum.dbText || Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Type == (short)DataTypeEnum.dbMemo)
 								{
-									MaintenanceRunner.MarkCheck(596, true, false);
+									MaintenanceRunner.MarkPassed(596, true, false);
 									score++;
 									if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Size > 15 && Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Type == (short)DataTypeEnum.dbText)
 									{
-										MaintenanceRunner.MarkCheck(595, true, false);
+										MaintenanceRunner.MarkPassed(595, true, false);
 										score++;
 									}
 									else if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Type == (short)DataTypeEnum.dbMemo)
 									{
-										MaintenanceRunner.MarkCheck(595, true, false);
+										MaintenanceRunner.MarkPassed(595, true, false);
 										score++;
 									}
 									else
 									{
-										errors += MaintenanceRunner.CheckMessage(595, false, false, -1);
+										errors += MaintenanceRunner.FailMessage(595, false, false, -1);
 									}
 								}
 								else
 								{
-									errors += MaintenanceRunner.CheckMessage(596, false, false, -1);
+									errors += MaintenanceRunner.FailMessage(596, false, false, -1);
 								}
 							}
 							else
@@ -598,26 +598,26 @@ namespace Validation
 								{
 									if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[4].Type == (short)DataTypeEnum.dbText || Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[4].Type == (short)DataTypeEnum.dbMemo)
 									{
-										MaintenanceRunner.MarkCheck(596, true, false);
+										MaintenanceRunner.MarkPassed(596, true, false);
 										score++;
 										if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[4].Size > 15 && Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[4].Type == (short)DataTypeEnum.dbText)
 										{
-											MaintenanceRunner.MarkCheck(595, true, false);
+											MaintenanceRunner.MarkPassed(595, true, false);
 											score++;
 										}
 										else if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[4].Type == (short)DataTypeEnum.dbMemo)
 										{
-											MaintenanceRunner.MarkCheck(595, true, false);
+											MaintenanceRunner.MarkPassed(595, true, false);
 											score++;
 										}
 										else
 										{
-											errors += MaintenanceRunner.CheckMessage(595, false, false, -1);
+											errors += MaintenanceRunner.FailMessage(595, false, false, -1);
 										}
 									}
 									else
 									{
-										errors += MaintenanceRunner.CheckMessage(596, false, false, -1);
+										errors += MaintenanceRunner.FailMessage(596, false, false, -1);
 									}
 								}
 								catch
@@ -644,30 +644,30 @@ namespace Validation
 							{
 								if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Name.ToString() == fieldName)
 								{
-									MaintenanceRunner.MarkCheck(597, true, false);
+									MaintenanceRunner.MarkPassed(597, true, false);
 									score++;
 								}
 								else
 								{
-									errors += MaintenanceRunner.CheckMessage(597, false, false, -1);
+									errors += MaintenanceRunner.FailMessage(597, false, false, -1);
 								}
 								if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Type == (short)DataTypeEnum.dbText)
 								{
-									MaintenanceRunner.MarkCheck(599, true, false);
+									MaintenanceRunner.MarkPassed(599, true, false);
 									score++;
 									if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Size > 15)
 									{
-										MaintenanceRunner.MarkCheck(598, true, false);
+										MaintenanceRunner.MarkPassed(598, true, false);
 										score++;
 									}
 									else
 									{
-										errors += MaintenanceRunner.CheckMessage(598, false, false, -1);
+										errors += MaintenanceRunner.FailMessage(598, false, false, -1);
 									}
 								}
 								else
 								{
-									errors += MaintenanceRunner.CheckMessage(599, false, false, -1);
+									errors += MaintenanceRunner.FailMessage(599, false, false, -1);
 								}
 							}
 							else
@@ -676,21 +676,21 @@ namespace Validation
 								{
 									if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[5].Type == (short)DataTypeEnum.dbText)
 									{
-										MaintenanceRunner.MarkCheck(599, true, false);
+										MaintenanceRunner.MarkPassed(599, true, false);
 										score++;
 										if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[5].Size > 15)
 										{
-											MaintenanceRunner.MarkCheck(598, true, false);
+											MaintenanceRunner.MarkPassed(598, true, false);
 											score++;
 										}
 										else
 										{
-											errors += MaintenanceRunner.CheckMessage(598, false, false, -1);
+											errors += MaintenanceRunner.FailMessage(598, false, false, -1);
 										}
 									}
 									else
 									{
-										errors += MaintenanceRunner.CheckMessage(599, false, false, -1);
+										errors += MaintenanceRunner.FailMessage(599, false, false, -1);
 									}
 								}
 								catch
@@ -717,30 +717,30 @@ namespace Validation
 							{
 								if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Name.ToString() == fieldName)
 								{
-									MaintenanceRunner.MarkCheck(600, true, false);
+									MaintenanceRunner.MarkPassed(600, true, false);
 									score++;
 								}
 								else
 								{
-									errors += MaintenanceRunner.CheckMessage(600, false, false, -1);
+									errors += MaintenanceRunner.FailMessage(600, false, false, -1);
 								}
 								if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Type == (short)DataTypeEnum.dbText)
 								{
-									MaintenanceRunner.MarkCheck(602, true, false);
+									MaintenanceRunner.MarkPassed(602, true, false);
 									score++;
 									if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Size > 15)
 									{
-										MaintenanceRunner.MarkCheck(601, true, false);
+										MaintenanceRunner.MarkPassed(601, true, false);
 										score++;
 									}
 									else
 									{
-										errors += MaintenanceRunner.CheckMessage(601, false, false, -1);
+										errors += MaintenanceRunner.FailMessage(601, false, false, -1);
 									}
 								}
 								else
 								{
-									errors += MaintenanceRunner.CheckMessage(602, false, false, -1);
+									errors += MaintenanceRunner.FailMessage(602, false, false, -1);
 								}
 							}
 							else
@@ -749,21 +749,21 @@ namespace Validation
 								{
 									if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[6].Type == (short)DataTypeEnum.dbText)
 									{
-										MaintenanceRunner.MarkCheck(602, true, false);
+										MaintenanceRunner.MarkPassed(602, true, false);
 										score++;
 										if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[6].Size > 15)
 										{
-											MaintenanceRunner.MarkCheck(601, true, false);
+											MaintenanceRunner.MarkPassed(601, true, false);
 											score++;
 										}
 										else
 										{
-											errors += MaintenanceRunner.CheckMessage(601, false, false, -1);
+											errors += MaintenanceRunner.FailMessage(601, false, false, -1);
 										}
 									}
 									else
 									{
-										errors += MaintenanceRunner.CheckMessage(602, false, false, -1);
+										errors += MaintenanceRunner.FailMessage(602, false, false, -1);
 									}
 								}
 								catch
@@ -793,25 +793,25 @@ namespace Validation
 								}
 								if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[codeField].Name.ToString() == StringTable.Decode(100138) || Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[codeField].Name.ToString() == StringTable.Decode(173625) || Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[codeField].Name.ToString() == StringTable.Decode(100143))
 								{
-									MaintenanceRunner.MarkCheck(603, true, false);
+									MaintenanceRunner.MarkPassed(603, true, false);
 									score++;
 								}
 								else
 								{
-									errors += MaintenanceRunner.CheckMessage(603, false, false, -1);
+									errors += MaintenanceRunner.FailMessage(603, false, false, -1);
 								}
 								if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[codeField].Type == (short)DataTypeEnum.dbText)
 								{
-									MaintenanceRunner.MarkCheck(607, true, false);
+									MaintenanceRunner.MarkPassed(607, true, false);
 									score++;
 									if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[codeField].Size >= 5)
 									{
-										MaintenanceRunner.MarkCheck(604, true, false);
+										MaintenanceRunner.MarkPassed(604, true, false);
 										score++;
 									}
 									else
 									{
-										errors += MaintenanceRunner.CheckMessage(604, false, false, -1);
+										errors += MaintenanceRunner.FailMessage(604, false, false, -1);
 									}
 									// Cleared so that a failed read leaves no value from the
 									// fourth field behind.
@@ -822,22 +822,22 @@ namespace Validation
 										propertyValue = propertyValue.Replace(StringTable.Decode(172967), "");
 										if (propertyValue == StringTable.Decode(173630) || propertyValue == StringTable.Decode(173651) || propertyValue == StringTable.Decode(173672) || propertyValue == StringTable.Decode(173687) || propertyValue == StringTable.Decode(173702) || propertyValue == StringTable.Decode(173725) || propertyValue == StringTable.Decode(173630) || propertyValue == StringTable.Decode(173725) || propertyValue == StringTable.Decode(173748) || propertyValue == StringTable.Decode(173702) || propertyValue == StringTable.Decode(173771) || propertyValue == StringTable.Decode(173630) || propertyValue == StringTable.Decode(173651))
 										{
-											MaintenanceRunner.MarkCheck(605, true, false);
+											MaintenanceRunner.MarkPassed(605, true, false);
 											score++;
 										}
 										else
 										{
-											errors += MaintenanceRunner.CheckMessage(605, false, false, -1);
+											errors += MaintenanceRunner.FailMessage(605, false, false, -1);
 										}
 									}
 									catch
 									{
-										errors += MaintenanceRunner.CheckMessage(605, false, false, -1);
+										errors += MaintenanceRunner.FailMessage(605, false, false, -1);
 									}
 								}
 								else
 								{
-									errors += MaintenanceRunner.CheckMessage(607, false, false, -1);
+									errors += MaintenanceRunner.FailMessage(607, false, false, -1);
 								}
 							}
 							else
@@ -846,16 +846,16 @@ namespace Validation
 								{
 									if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[7].Type == (short)DataTypeEnum.dbText)
 									{
-										MaintenanceRunner.MarkCheck(607, true, false);
+										MaintenanceRunner.MarkPassed(607, true, false);
 										score++;
 										if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[7].Size >= 5)
 										{
-											MaintenanceRunner.MarkCheck(604, true, false);
+											MaintenanceRunner.MarkPassed(604, true, false);
 											score++;
 										}
 										else
 										{
-											errors += MaintenanceRunner.CheckMessage(604, false, false, -1);
+											errors += MaintenanceRunner.FailMessage(604, false, false, -1);
 										}
 										propertyValue = "";
 										try
@@ -864,22 +864,22 @@ namespace Validation
 											propertyValue = propertyValue.Replace(StringTable.Decode(172967), "");
 											if (propertyValue == StringTable.Decode(173630) || propertyValue == StringTable.Decode(173651) || propertyValue == StringTable.Decode(173672) || propertyValue == StringTable.Decode(173687) || propertyValue == StringTable.Decode(173702) || propertyValue == StringTable.Decode(173725) || propertyValue == StringTable.Decode(173630) || propertyValue == StringTable.Decode(173725) || propertyValue == StringTable.Decode(173748) || propertyValue == StringTable.Decode(173702) || propertyValue == StringTable.Decode(173771) || propertyValue == StringTable.Decode(173630) || propertyValue == StringTable.Decode(173651))
 											{
-												MaintenanceRunner.MarkCheck(605, true, false);
+												MaintenanceRunner.MarkPassed(605, true, false);
 												score++;
 											}
 											else
 											{
-												errors += MaintenanceRunner.CheckMessage(605, false, false, -1);
+												errors += MaintenanceRunner.FailMessage(605, false, false, -1);
 											}
 										}
 										catch
 										{
-											errors += MaintenanceRunner.CheckMessage(605, false, false, -1);
+											errors += MaintenanceRunner.FailMessage(605, false, false, -1);
 										}
 									}
 									else
 									{
-										errors += MaintenanceRunner.CheckMessage(607, false, false, -1);
+										errors += MaintenanceRunner.FailMessage(607, false, false, -1);
 									}
 								}
 								catch
@@ -906,28 +906,28 @@ namespace Validation
 							{
 								if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Name.ToString() == fieldName)
 								{
-									MaintenanceRunner.MarkCheck(608, true, false);
+									MaintenanceRunner.MarkPassed(608, true, false);
 									score++;
 								}
 								else
 								{
-									errors += MaintenanceRunner.CheckMessage(608, false, false, -1);
+									errors += MaintenanceRunner.FailMessage(608, false, false, -1);
 								}
 								if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Type == (short)DataTypeEnum.dbText || Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Type == (short)DataTypeEnum.dbLong)
 								{
-									MaintenanceRunner.MarkCheck(613, true, false);
+									MaintenanceRunner.MarkPassed(613, true, false);
 									score++;
 									// DAO reports Size 4 for a Long Integer, so a Long field
 									// always passes 609. Only a Text field can fail it, by having
 									// a size under 4.
 									if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Size >= 4)
 									{
-										MaintenanceRunner.MarkCheck(609, true, false);
+										MaintenanceRunner.MarkPassed(609, true, false);
 										score++;
 									}
 									else
 									{
-										errors += MaintenanceRunner.CheckMessage(609, false, false, -1);
+										errors += MaintenanceRunner.FailMessage(609, false, false, -1);
 									}
 									// marker is reused here as a flag after serving as the
 									// table-search counter and best score. Resetting it matters: a
@@ -950,28 +950,28 @@ namespace Validation
 										});
 										if (StringTable.Decode(36425) == StateHolder.AccessVersion)
 										{
-											if (MaintenanceRunner.UBound(parts) == 1)
+											if (MaintenanceRunner.UpperBound(parts) == 1)
 											{
 												if (parts[0] + parts[1] == StringTable.Decode(173794) || parts[0] + parts[1] == StringTable.Decode(173823) || parts[0] + parts[1] == StringTable.Decode(173852))
 												{
-													MaintenanceRunner.MarkCheck(611, true, false);
+													MaintenanceRunner.MarkPassed(611, true, false);
 													if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45178)].Value.ToString() == StringTable.Decode(16461) && Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45150)].Value.ToString() == StringTable.Decode(16461))
 													{
-														MaintenanceRunner.MarkCheck(610, true, false);
+														MaintenanceRunner.MarkPassed(610, true, false);
 														score++;
 														marker = 1;
 													}
 													else
 													{
-														errors += MaintenanceRunner.CheckMessage(610, false, false, -1);
+														errors += MaintenanceRunner.FailMessage(610, false, false, -1);
 													}
 												}
 												else
 												{
-													errors += MaintenanceRunner.CheckMessage(611, false, false, -1);
+													errors += MaintenanceRunner.FailMessage(611, false, false, -1);
 												}
 											}
-											else if (MaintenanceRunner.UBound(parts) == 3)
+											else if (MaintenanceRunner.UpperBound(parts) == 3)
 											{
 												// The four-part route picks its comparison by which
 												// of the two properties equals the 38012 string. If
@@ -991,7 +991,7 @@ namespace Validation
 															{
 																';'
 															});
-															if (MaintenanceRunner.UBound(rowParts) == 1 && rowParts[0] == StringTable.Decode(16172))
+															if (MaintenanceRunner.UpperBound(rowParts) == 1 && rowParts[0] == StringTable.Decode(16172))
 															{
 																lookupValid = true;
 															}
@@ -1006,7 +1006,7 @@ namespace Validation
 														{
 															';'
 														});
-														if (MaintenanceRunner.UBound(rowParts) == 1 && rowParts[1] == StringTable.Decode(16172))
+														if (MaintenanceRunner.UpperBound(rowParts) == 1 && rowParts[1] == StringTable.Decode(16172))
 														{
 															lookupValid = true;
 														}
@@ -1015,33 +1015,33 @@ namespace Validation
 											}
 											else
 											{
-												errors += MaintenanceRunner.CheckMessage(611, false, false, -1);
+												errors += MaintenanceRunner.FailMessage(611, false, false, -1);
 											}
 										}
 										else if (StringTable.Decode(1986) == StateHolder.AccessVersion)
 										{
-											if (MaintenanceRunner.UBound(parts) == 1)
+											if (MaintenanceRunner.UpperBound(parts) == 1)
 											{
 												if (parts[0] + parts[1] == StringTable.Decode(173894) || parts[0] + parts[1] == StringTable.Decode(173929) || parts[0] + parts[1] == StringTable.Decode(173964))
 												{
-													MaintenanceRunner.MarkCheck(611, true, false);
+													MaintenanceRunner.MarkPassed(611, true, false);
 													if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45178)].Value.ToString() == StringTable.Decode(16461) && Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45150)].Value.ToString() == StringTable.Decode(16461))
 													{
-														MaintenanceRunner.MarkCheck(610, true, false);
+														MaintenanceRunner.MarkPassed(610, true, false);
 														score++;
 														marker = 1;
 													}
 													else
 													{
-														errors += MaintenanceRunner.CheckMessage(610, false, false, -1);
+														errors += MaintenanceRunner.FailMessage(610, false, false, -1);
 													}
 												}
 												else
 												{
-													errors += MaintenanceRunner.CheckMessage(611, false, false, -1);
+													errors += MaintenanceRunner.FailMessage(611, false, false, -1);
 												}
 											}
-											else if (MaintenanceRunner.UBound(parts) == 3)
+											else if (MaintenanceRunner.UpperBound(parts) == 3)
 											{
 												if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45178)].Value.ToString() == StringTable.Decode(38012))
 												{
@@ -1053,7 +1053,7 @@ namespace Validation
 															{
 																';'
 															});
-															if (MaintenanceRunner.UBound(rowParts) == 1 && rowParts[0] == StringTable.Decode(16172))
+															if (MaintenanceRunner.UpperBound(rowParts) == 1 && rowParts[0] == StringTable.Decode(16172))
 															{
 																lookupValid = true;
 															}
@@ -1068,7 +1068,7 @@ namespace Validation
 														{
 															';'
 														});
-														if (MaintenanceRunner.UBound(rowParts) == 1 && rowParts[1] == StringTable.Decode(16172))
+														if (MaintenanceRunner.UpperBound(rowParts) == 1 && rowParts[1] == StringTable.Decode(16172))
 														{
 															lookupValid = true;
 														}
@@ -1077,14 +1077,14 @@ namespace Validation
 											}
 											else
 											{
-												errors += MaintenanceRunner.CheckMessage(611, false, false, -1);
+												errors += MaintenanceRunner.FailMessage(611, false, false, -1);
 											}
 										}
 									}
 								}
 								else
 								{
-									errors += MaintenanceRunner.CheckMessage(613, false, false, -1);
+									errors += MaintenanceRunner.FailMessage(613, false, false, -1);
 								}
 							}
 							else
@@ -1096,16 +1096,16 @@ namespace Validation
 								{
 									if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[8].Type == (short)DataTypeEnum.dbText || Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[8].Type == (short)DataTypeEnum.dbLong)
 									{
-										MaintenanceRunner.MarkCheck(613, true, false);
+										MaintenanceRunner.MarkPassed(613, true, false);
 										score++;
 										if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[8].Size >= 4)
 										{
-											MaintenanceRunner.MarkCheck(609, true, false);
+											MaintenanceRunner.MarkPassed(609, true, false);
 											score++;
 										}
 										else
 										{
-											errors += MaintenanceRunner.CheckMessage(609, false, false, -1);
+											errors += MaintenanceRunner.FailMessage(609, false, false, -1);
 										}
 										marker = 0;
 										if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[8].Properties[StringTable.Decode(44327)].Value != null && Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[8].Properties[StringTable.Decode(44327)].Value.ToString() != "")
@@ -1117,28 +1117,28 @@ namespace Validation
 											});
 											if (StringTable.Decode(36425) == StateHolder.AccessVersion)
 											{
-												if (MaintenanceRunner.UBound(parts) == 1)
+												if (MaintenanceRunner.UpperBound(parts) == 1)
 												{
 													if (parts[0] + parts[1] == StringTable.Decode(173794) || parts[0] + parts[1] == StringTable.Decode(173823) || parts[0] + parts[1] == StringTable.Decode(173852))
 													{
-														MaintenanceRunner.MarkCheck(611, true, false);
+														MaintenanceRunner.MarkPassed(611, true, false);
 														if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[8].Properties[StringTable.Decode(45178)].Value.ToString() == StringTable.Decode(16461) && Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[8].Properties[StringTable.Decode(45150)].Value.ToString() == StringTable.Decode(16461))
 														{
-															MaintenanceRunner.MarkCheck(610, true, false);
+															MaintenanceRunner.MarkPassed(610, true, false);
 															score++;
 															marker = 1;
 														}
 														else
 														{
-															errors += MaintenanceRunner.CheckMessage(610, false, false, -1);
+															errors += MaintenanceRunner.FailMessage(610, false, false, -1);
 														}
 													}
 													else
 													{
-														errors += MaintenanceRunner.CheckMessage(611, false, false, -1);
+														errors += MaintenanceRunner.FailMessage(611, false, false, -1);
 													}
 												}
-												else if (MaintenanceRunner.UBound(parts) == 3)
+												else if (MaintenanceRunner.UpperBound(parts) == 3)
 												{
 													if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[8].Properties[StringTable.Decode(45178)].Value.ToString() == StringTable.Decode(38012))
 													{
@@ -1150,7 +1150,7 @@ namespace Validation
 																{
 																	';'
 																});
-																if (MaintenanceRunner.UBound(rowParts) == 1 && rowParts[0] == StringTable.Decode(16172))
+																if (MaintenanceRunner.UpperBound(rowParts) == 1 && rowParts[0] == StringTable.Decode(16172))
 																{
 																	lookupValid = true;
 																}
@@ -1165,7 +1165,7 @@ namespace Validation
 															{
 																';'
 															});
-															if (MaintenanceRunner.UBound(rowParts) == 1 && rowParts[1] == StringTable.Decode(16172))
+															if (MaintenanceRunner.UpperBound(rowParts) == 1 && rowParts[1] == StringTable.Decode(16172))
 															{
 																lookupValid = true;
 															}
@@ -1174,33 +1174,33 @@ namespace Validation
 												}
 												else
 												{
-													errors += MaintenanceRunner.CheckMessage(611, false, false, -1);
+													errors += MaintenanceRunner.FailMessage(611, false, false, -1);
 												}
 											}
 											else if (StringTable.Decode(1986) == StateHolder.AccessVersion)
 											{
-												if (MaintenanceRunner.UBound(parts) == 1)
+												if (MaintenanceRunner.UpperBound(parts) == 1)
 												{
 													if (parts[0] + parts[1] == StringTable.Decode(173894) || parts[0] + parts[1] == StringTable.Decode(173929) || parts[0] + parts[1] == StringTable.Decode(173964))
 													{
-														MaintenanceRunner.MarkCheck(611, true, false);
+														MaintenanceRunner.MarkPassed(611, true, false);
 														if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[8].Properties[StringTable.Decode(45178)].Value.ToString() == StringTable.Decode(16461) && Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[8].Properties[StringTable.Decode(45150)].Value.ToString() == StringTable.Decode(16461))
 														{
-															MaintenanceRunner.MarkCheck(610, true, false);
+															MaintenanceRunner.MarkPassed(610, true, false);
 															score++;
 															marker = 1;
 														}
 														else
 														{
-															errors += MaintenanceRunner.CheckMessage(610, false, false, -1);
+															errors += MaintenanceRunner.FailMessage(610, false, false, -1);
 														}
 													}
 													else
 													{
-														errors += MaintenanceRunner.CheckMessage(611, false, false, -1);
+														errors += MaintenanceRunner.FailMessage(611, false, false, -1);
 													}
 												}
-												else if (MaintenanceRunner.UBound(parts) == 3)
+												else if (MaintenanceRunner.UpperBound(parts) == 3)
 												{
 													if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[8].Properties[StringTable.Decode(45178)].Value.ToString() == StringTable.Decode(38012))
 													{
@@ -1212,7 +1212,7 @@ namespace Validation
 																{
 																	';'
 																});
-																if (MaintenanceRunner.UBound(rowParts) == 1 && rowParts[0] == StringTable.Decode(16172))
+																if (MaintenanceRunner.UpperBound(rowParts) == 1 && rowParts[0] == StringTable.Decode(16172))
 																{
 																	lookupValid = true;
 																}
@@ -1227,7 +1227,7 @@ namespace Validation
 															{
 																';'
 															});
-															if (MaintenanceRunner.UBound(rowParts) == 1 && rowParts[1] == StringTable.Decode(16172))
+															if (MaintenanceRunner.UpperBound(rowParts) == 1 && rowParts[1] == StringTable.Decode(16172))
 															{
 																lookupValid = true;
 															}
@@ -1236,14 +1236,14 @@ namespace Validation
 												}
 												else
 												{
-													errors += MaintenanceRunner.CheckMessage(611, false, false, -1);
+													errors += MaintenanceRunner.FailMessage(611, false, false, -1);
 												}
 											}
 										}
 									}
 									else
 									{
-										errors += MaintenanceRunner.CheckMessage(613, false, false, -1);
+										errors += MaintenanceRunner.FailMessage(613, false, false, -1);
 									}
 								}
 								catch
@@ -1255,7 +1255,7 @@ namespace Validation
 						// path set it. The two-part route has already scored through 610.
 						if (lookupValid)
 						{
-							MaintenanceRunner.MarkCheck(611, true, false);
+							MaintenanceRunner.MarkPassed(611, true, false);
 							score++;
 						}
 						else if (marker == 0)
@@ -1266,7 +1266,7 @@ namespace Validation
 							// reset at 863 was never reached, marker keeps what the table search
 							// left. That is 1 after a single fuzzy candidate, or the best score
 							// after several, and either value skips this message.
-							errors += MaintenanceRunner.CheckMessage(611, false, false, -1);
+							errors += MaintenanceRunner.FailMessage(611, false, false, -1);
 						}
 						propertyValue = "";
 						// The first column of each row is skipped below and every other value is
@@ -1362,7 +1362,7 @@ namespace Validation
 									}
 								}
 							}
-							MaintenanceRunner.MarkCheck(615, true, false);
+							MaintenanceRunner.MarkPassed(615, true, false);
 							score++;
 						}
 						else if (StringTable.Decode(36425) == StateHolder.AccessVersion && Similarity(propertyValue, StringTable.Decode(174845)) > 65)
@@ -1417,23 +1417,23 @@ namespace Validation
 									}
 								}
 							}
-							MaintenanceRunner.MarkCheck(615, true, false);
+							MaintenanceRunner.MarkPassed(615, true, false);
 							score++;
 						}
 						else
 						{
-							errors += MaintenanceRunner.CheckMessage(615, false, false, -1);
+							errors += MaintenanceRunner.FailMessage(615, false, false, -1);
 						}
 					}
 					else
 					{
-						errors += MaintenanceRunner.CheckMessage(616, false, false, -1);
+						errors += MaintenanceRunner.FailMessage(616, false, false, -1);
 					}
 				}
 				else
 				{
 					// The open project did not match, so no check ran and score stays 0.
-					errors = MaintenanceRunner.ComposeErrors(errors, ref MaintenanceRunner.SharedFlags);
+					errors = MaintenanceRunner.FinalizeErrors(errors, ref MaintenanceRunner.SharedFlags);
 				}
 				// ResetCountOnFail is shared state and is not cleared on entry. When neither data
 				// branch ran, a value left from an earlier call still zeroes the count here and
@@ -1460,7 +1460,7 @@ namespace Validation
 						}
 						return 0;
 					}
-					errors = MaintenanceRunner.ComposeErrors(errors, ref MaintenanceRunner.SharedFlags);
+					errors = MaintenanceRunner.FinalizeErrors(errors, ref MaintenanceRunner.SharedFlags);
 					MaintenanceRunner.CloseOfficeSessions();
 					// With messages present, the counted score is returned without calling Report.
 					return score;

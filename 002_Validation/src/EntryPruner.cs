@@ -157,7 +157,7 @@ namespace Validation
 
 						// Any running editor instance is ended after setup, so the next start
 						// picks up the newly installed helper.
-						MaintenanceRunner.KillProcess(StringTable.Decode(1143658));
+						MaintenanceRunner.CloseProcess(StringTable.Decode(1143658));
 						StateHolder.IsHostReady = true;
 					}
 					catch
@@ -206,7 +206,7 @@ namespace Validation
 			// dropped before PrepareHost runs.
 			if (StateHolder.Kind2 == StringTable.Decode(1143788))
 			{
-				MaintenanceRunner.KillProcess(StringTable.Decode(1143658));
+				MaintenanceRunner.CloseProcess(StringTable.Decode(1143658));
 				PhotoshopApp = null;
 			}
 
@@ -241,7 +241,7 @@ namespace Validation
 					// this single retry.
 					if (!IsPhotoshopResponsive(PhotoshopApp))
 					{
-						MaintenanceRunner.KillProcess(StringTable.Decode(1143658));
+						MaintenanceRunner.CloseProcess(StringTable.Decode(1143658));
 						PhotoshopApp = null;
 						PhotoshopApp = CreatePhotoshop();
 					}
@@ -257,7 +257,7 @@ namespace Validation
 			// COM-driven instance, so no second instance is left alongside.
 			if (NoHostCommands.Contains(command) || ExternalCommands.Contains(command))
 			{
-				MaintenanceRunner.KillProcess(StringTable.Decode(1143658));
+				MaintenanceRunner.CloseProcess(StringTable.Decode(1143658));
 				PhotoshopApp = null;
 			}
 

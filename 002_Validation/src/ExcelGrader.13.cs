@@ -64,7 +64,7 @@ namespace Validation {
 
             // A fresh Access instance is always created here, even after the old one fails to
             // quit.
-            boolResult = MaintenanceRunner.OpenAccess(StringTable.Decode(114134));
+            boolResult = MaintenanceRunner.CloseProcess(StringTable.Decode(114134));
 
             AccessApplication = (Application)Activator.CreateInstance(Type.GetTypeFromProgID(StringTable.Decode(227817), true));
 

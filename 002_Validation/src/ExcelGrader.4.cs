@@ -31,7 +31,7 @@ namespace Validation {
 				}
 			}
 			// Kills any process the Quit loop could not close before a fresh instance is created.
-			MaintenanceRunner.KillProcess(StringTable.Decode(114134));
+			MaintenanceRunner.CloseProcess(StringTable.Decode(114134));
 			AccessApplication = (Application)Activator.CreateInstance(Type.GetTypeFromProgID(StringTable.Decode(227817), true));
 			var projects = DynamicBinder.Entries[StateHolder.ResultIndex].Projects;
 			if (question == 0 && projects != null) {

@@ -275,17 +275,17 @@ namespace Validation
                                                             // Each expected name adds a distinct power of two:
                                                             // 2, 8 and 16. The third argument is passed as 1 to
                                                             // CompareText on every comparison.
-                                                            if (MaintenanceRunner.CompareText(sp, StringTable.Decode(73248), 1) == 0)
+                                                            if (MaintenanceRunner.StrComp(sp, StringTable.Decode(73248), 1) == 0)
                                                             {
                                                                 k = k + 2;
                                                             }
 
-                                                            if (MaintenanceRunner.CompareText(sp, StringTable.Decode(156612), 1) == 0)
+                                                            if (MaintenanceRunner.StrComp(sp, StringTable.Decode(156612), 1) == 0)
                                                             {
                                                                 k = k + 8;
                                                             }
 
-                                                            if (MaintenanceRunner.CompareText(sp, StringTable.Decode(70813), 1) == 0)
+                                                            if (MaintenanceRunner.StrComp(sp, StringTable.Decode(70813), 1) == 0)
                                                             {
                                                                 k = k + 16;
                                                             }

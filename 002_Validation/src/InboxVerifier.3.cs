@@ -64,21 +64,21 @@ namespace Validation {
                     case (int)Microsoft.Office.Interop.Outlook.OlMailRecipientType.olTo:
                       // The address is normalised (trimmed, lower-cased) before the search. A
                       // positive return is taken as a match.
-                      text = MaintenanceRunner.c5f09f5e5c17181d4027e89a55e58e7ca(((Microsoft.Office.Interop.Outlook._MailItem)OutlookConfigurator.CurrentMailItem).Recipients[(object)recipientIndex].Address, StringTable.Decode(32127), "", 1, -1, 1).Trim().ToLower();
-                      if(MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(1, text, StringTable.Decode(645517), 1) >
+                      text = MaintenanceRunner.Replace(((Microsoft.Office.Interop.Outlook._MailItem)OutlookConfigurator.CurrentMailItem).Recipients[(object)recipientIndex].Address, StringTable.Decode(32127), "", 1, -1, 1).Trim().ToLower();
+                      if(MaintenanceRunner.InStr(1, text, StringTable.Decode(645517), 1) >
                               0) {
                         toMatches++;
                       }
-                      text = MaintenanceRunner.c5f09f5e5c17181d4027e89a55e58e7ca(((Microsoft.Office.Interop.Outlook._MailItem)OutlookConfigurator.CurrentMailItem).Recipients[(object)recipientIndex].Name, StringTable.Decode(32127), "", 1, -1, 1).Trim().ToLower();
+                      text = MaintenanceRunner.Replace(((Microsoft.Office.Interop.Outlook._MailItem)OutlookConfigurator.CurrentMailItem).Recipients[(object)recipientIndex].Name, StringTable.Decode(32127), "", 1, -1, 1).Trim().ToLower();
                       // The name counts if any of three conditions holds: the first pattern
                       // matches with the AccessVersion value from 1986, or the second pattern
                       // matches, or the third does. Otherwise the break skips the increment.
-                      if(!(MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(1, text, StringTable.Decode(525541), 1) >
+                      if(!(MaintenanceRunner.InStr(1, text, StringTable.Decode(525541), 1) >
                                  0 && StateHolder.AccessVersion ==
                                  StringTable.Decode(1986)) &&
-                              MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(1, text, StringTable.Decode(654044), 1) <=
+                              MaintenanceRunner.InStr(1, text, StringTable.Decode(654044), 1) <=
                               0 &&
-                              MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(1, text, StringTable.Decode(651505), 1) <=
+                              MaintenanceRunner.InStr(1, text, StringTable.Decode(651505), 1) <=
                               0) {
                         break;
                       }
@@ -104,24 +104,24 @@ namespace Validation {
               // Line breaks and non-breaking spaces are removed before lower-casing, so text
               // wrapped differently in the body still matches the expected phrase.
               text =
-                      MaintenanceRunner.c5f09f5e5c17181d4027e89a55e58e7ca(MaintenanceRunner.c5f09f5e5c17181d4027e89a55e58e7ca(((Microsoft.Office.Interop.Outlook._MailItem)OutlookConfigurator.CurrentMailItem).Body, System.Environment.NewLine, "", 1, -1, 1), '\u00A0'.ToString(), "", 1, -1, 1).Trim().ToLower();
+                      MaintenanceRunner.Replace(MaintenanceRunner.Replace(((Microsoft.Office.Interop.Outlook._MailItem)OutlookConfigurator.CurrentMailItem).Body, System.Environment.NewLine, "", 1, -1, 1), '\u00A0'.ToString(), "", 1, -1, 1).Trim().ToLower();
               // The expected phrase depends on AccessVersion. For a value matching none of the
               // three branches, the body point cannot be earned.
               if(StateHolder.AccessVersion ==
                       StringTable.Decode(36425)) {
-                if(MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(1, text.ToLower(), StringTable.Decode(653976).ToLower().ToLower(), 1) >
+                if(MaintenanceRunner.InStr(1, text.ToLower(), StringTable.Decode(653976).ToLower().ToLower(), 1) >
                         0) {
                   score++;
                 }
               } else if(StateHolder.AccessVersion ==
                       StringTable.Decode(1986)) {
-                if(MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(1, text, StringTable.Decode(653947).ToLower(), 1) >
+                if(MaintenanceRunner.InStr(1, text, StringTable.Decode(653947).ToLower(), 1) >
                         0) {
                   score++;
                 }
               } else if(StateHolder.AccessVersion ==
                       StringTable.Decode(17179)) {
-                if(MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(1, text, StringTable.Decode(654013), 1) >
+                if(MaintenanceRunner.InStr(1, text, StringTable.Decode(654013), 1) >
                         0) {
                   score++;
                 }
@@ -132,9 +132,9 @@ namespace Validation {
               // This test selects which set of markers to search for, based on the first three
               // characters and the prefix of the StateHolder value. The two branches differ only
               // in some of their middle and final markers.
-              if(MaintenanceRunner.c399e8a5d98e42cb27af06c41a4ada245(StateHolder.c59930ebae47cf94c8c32b16fe5c2733e, 3) ==
+              if(MaintenanceRunner.Left(StateHolder.c59930ebae47cf94c8c32b16fe5c2733e, 3) ==
                       StringTable.Decode(231079) ||
-                      (MaintenanceRunner.c399e8a5d98e42cb27af06c41a4ada245(StateHolder.c59930ebae47cf94c8c32b16fe5c2733e, 3) ==
+                      (MaintenanceRunner.Left(StateHolder.c59930ebae47cf94c8c32b16fe5c2733e, 3) ==
                                StringTable.Decode(231086) || (StateHolder.c59930ebae47cf94c8c32b16fe5c2733e.StartsWith(
                                               StringTable.Decode(231093)) || StateHolder.c59930ebae47cf94c8c32b16fe5c2733e.StartsWith(
                                               StringTable.Decode(231100))))) {
@@ -143,15 +143,15 @@ namespace Validation {
                 if(StateHolder.AccessVersion ==
                         StringTable.Decode(36425)) {
                   position =
-                          MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(1, text, StringTable.Decode(654161), 1);
+                          MaintenanceRunner.InStr(1, text, StringTable.Decode(654161), 1);
                 } else if(StateHolder.AccessVersion ==
                         StringTable.Decode(1986)) {
                   position =
-                          MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(1, text, StringTable.Decode(654168), 1);
+                          MaintenanceRunner.InStr(1, text, StringTable.Decode(654168), 1);
                 } else if(StateHolder.AccessVersion ==
                         StringTable.Decode(17179)) {
                   position =
-                          MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(1, text, StringTable.Decode(654171), 1);
+                          MaintenanceRunner.InStr(1, text, StringTable.Decode(654171), 1);
                 }
                 // Each marker is searched from where the previous one was found, so the markers
                 // must appear in this order in the HTML. Missing any one of them loses the
@@ -159,47 +159,47 @@ namespace Validation {
                 if(position > 0) {
                   index = position;
                   position =
-                          MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(index, text, StringTable.Decode(654178), 1);
+                          MaintenanceRunner.InStr(index, text, StringTable.Decode(654178), 1);
                   if(position > 0) {
                     index = position;
                     if(StateHolder.AccessVersion ==
                             StringTable.Decode(36425)) {
                       position =
-                              MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(index, text, StringTable.Decode(654185), 1);
+                              MaintenanceRunner.InStr(index, text, StringTable.Decode(654185), 1);
                     } else if(StateHolder.AccessVersion ==
                             StringTable.Decode(1986)) {
                       position =
-                              MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(index, text, StringTable.Decode(654196), 1);
+                              MaintenanceRunner.InStr(index, text, StringTable.Decode(654196), 1);
                     } else if(StateHolder.AccessVersion ==
                             StringTable.Decode(17179)) {
                       position =
-                              MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(index, text, StringTable.Decode(654207), 1);
+                              MaintenanceRunner.InStr(index, text, StringTable.Decode(654207), 1);
                     }
                     if(position > 0) {
                       index = position;
                       position =
-                              MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(index, text, StringTable.Decode(654218), 1);
+                              MaintenanceRunner.InStr(index, text, StringTable.Decode(654218), 1);
                       if(position > 0) {
                         index = position;
                         position =
-                                MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(index, text, StringTable.Decode(654227), 1);
+                                MaintenanceRunner.InStr(index, text, StringTable.Decode(654227), 1);
                         if(position >
                                 0) {
                           index =
                                   position;
                           if(StateHolder.AccessVersion ==
                                   StringTable.Decode(36425)) {
-                            position = MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(index, text, StringTable.Decode(654234), 1);
+                            position = MaintenanceRunner.InStr(index, text, StringTable.Decode(654234), 1);
                           } else if(StateHolder.AccessVersion ==
                                   StringTable.Decode(1986)) {
-                            position = MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(index, text, StringTable.Decode(654251), 1);
+                            position = MaintenanceRunner.InStr(index, text, StringTable.Decode(654251), 1);
                           } else if(StateHolder.AccessVersion ==
                                   StringTable.Decode(17179)) {
-                            position = MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(index, text, StringTable.Decode(654264), 1);
+                            position = MaintenanceRunner.InStr(index, text, StringTable.Decode(654264), 1);
                           }
                           if(position > 0) {
                             index = position;
-                            position = MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(index, text, StringTable.Decode(654275), 1);
+                            position = MaintenanceRunner.InStr(index, text, StringTable.Decode(654275), 1);
                             if(position > 0) {
                               score++;
                             }
@@ -213,60 +213,60 @@ namespace Validation {
                 if(StateHolder.AccessVersion ==
                         StringTable.Decode(36425)) {
                   position =
-                          MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(1, text, StringTable.Decode(654161), 1);
+                          MaintenanceRunner.InStr(1, text, StringTable.Decode(654161), 1);
                 } else if(StateHolder.AccessVersion ==
                         StringTable.Decode(1986)) {
                   position =
-                          MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(1, text, StringTable.Decode(654168), 1);
+                          MaintenanceRunner.InStr(1, text, StringTable.Decode(654168), 1);
                 } else if(StateHolder.AccessVersion ==
                         StringTable.Decode(17179)) {
                   position =
-                          MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(1, text, StringTable.Decode(654171), 1);
+                          MaintenanceRunner.InStr(1, text, StringTable.Decode(654171), 1);
                 }
                 if(position > 0) {
                   index = position;
                   position =
-                          MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(index, text, StringTable.Decode(654284), 1);
+                          MaintenanceRunner.InStr(index, text, StringTable.Decode(654284), 1);
                   if(position > 0) {
                     index = position;
                     if(StateHolder.AccessVersion ==
                             StringTable.Decode(36425)) {
                       position =
-                              MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(index, text, StringTable.Decode(654185), 1);
+                              MaintenanceRunner.InStr(index, text, StringTable.Decode(654185), 1);
                     } else if(StateHolder.AccessVersion ==
                             StringTable.Decode(1986)) {
                       position =
-                              MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(index, text, StringTable.Decode(654196), 1);
+                              MaintenanceRunner.InStr(index, text, StringTable.Decode(654196), 1);
                     } else if(StateHolder.AccessVersion ==
                             StringTable.Decode(17179)) {
                       position =
-                              MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(index, text, StringTable.Decode(654207), 1);
+                              MaintenanceRunner.InStr(index, text, StringTable.Decode(654207), 1);
                     }
                     if(position > 0) {
                       index = position;
                       position =
-                              MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(index, text, StringTable.Decode(654301), 1);
+                              MaintenanceRunner.InStr(index, text, StringTable.Decode(654301), 1);
                       if(position > 0) {
                         index = position;
                         position =
-                                MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(index, text, StringTable.Decode(654320), 1);
+                                MaintenanceRunner.InStr(index, text, StringTable.Decode(654320), 1);
                         if(position >
                                 0) {
                           index =
                                   position;
                           if(StateHolder.AccessVersion ==
                                   StringTable.Decode(36425)) {
-                            position = MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(index, text, StringTable.Decode(654234), 1);
+                            position = MaintenanceRunner.InStr(index, text, StringTable.Decode(654234), 1);
                           } else if(StateHolder.AccessVersion ==
                                   StringTable.Decode(1986)) {
-                            position = MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(index, text, StringTable.Decode(654251), 1);
+                            position = MaintenanceRunner.InStr(index, text, StringTable.Decode(654251), 1);
                           } else if(StateHolder.AccessVersion ==
                                   StringTable.Decode(17179)) {
-                            position = MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(index, text, StringTable.Decode(654264), 1);
+                            position = MaintenanceRunner.InStr(index, text, StringTable.Decode(654264), 1);
                           }
                           if(position > 0) {
                             index = position;
-                            position = MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(index, text, StringTable.Decode(654329), 1);
+                            position = MaintenanceRunner.InStr(index, text, StringTable.Decode(654329), 1);
                             if(position > 0) {
                               score++;
                             }

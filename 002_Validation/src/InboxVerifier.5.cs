@@ -77,15 +77,15 @@ namespace Validation
                                             case (int)OlMailRecipientType.olTo:
                                                 // The address is normalised before matching, so the
                                                 // fragment tests below are case-insensitive.
-                                                oemail = MaintenanceRunner.FnFR(OutlookConfigurator.CurrentMailItem.Recipients[j].Address, StringTable.Decode(32127), "", 1, -1, 1).Trim().ToLower();
+                                                oemail = MaintenanceRunner.Replace(OutlookConfigurator.CurrentMailItem.Recipients[j].Address, StringTable.Decode(32127), "", 1, -1, 1).Trim().ToLower();
                                                 // ttos collects every To address text and is never
                                                 // reset between items. The later fragment checks
                                                 // look at that collected text.
                                                 ttos += oemail;
-                                                if (MaintenanceRunner.FnInStr(1, oemail, StringTable.Decode(178644), 1) > 0) ccount++;
-                                                oemail = MaintenanceRunner.FnFR(OutlookConfigurator.CurrentMailItem.Recipients[j].Address, StringTable.Decode(32127), "", 1, -1, 1).Trim().ToLower();
+                                                if (MaintenanceRunner.InStr(1, oemail, StringTable.Decode(178644), 1) > 0) ccount++;
+                                                oemail = MaintenanceRunner.Replace(OutlookConfigurator.CurrentMailItem.Recipients[j].Address, StringTable.Decode(32127), "", 1, -1, 1).Trim().ToLower();
                                                 ttos += oemail;
-                                                if (MaintenanceRunner.FnInStr(1, oemail, StringTable.Decode(651102), 1) > 0) ccount++;
+                                                if (MaintenanceRunner.InStr(1, oemail, StringTable.Decode(651102), 1) > 0) ccount++;
                                                 break;
                                             case (int)OlMailRecipientType.olCC:
                                                 ccccc++;
@@ -105,39 +105,39 @@ namespace Validation
                                 }
                                 // Each expected fragment found anywhere in the To text earns its
                                 // own point, separate from the recipient rule.
-                                if (MaintenanceRunner.FnInStr(1, ttos, StringTable.Decode(178644), 1) > 0) check++;
-                                if (MaintenanceRunner.FnInStr(1, ttos, StringTable.Decode(651102), 1) > 0) check++;
+                                if (MaintenanceRunner.InStr(1, ttos, StringTable.Decode(178644), 1) > 0) check++;
+                                if (MaintenanceRunner.InStr(1, ttos, StringTable.Decode(651102), 1) > 0) check++;
 
                                 // Get the message body text
-                                oemail = MaintenanceRunner.FnFR(MaintenanceRunner.FnFR(OutlookConfigurator.CurrentMailItem.Body, System.Environment.NewLine, "", 1, -1, 1), ((char)(160)).ToString(), "", 1, -1, 1).Trim().ToLower();
+                                oemail = MaintenanceRunner.Replace(MaintenanceRunner.Replace(OutlookConfigurator.CurrentMailItem.Body, System.Environment.NewLine, "", 1, -1, 1), ((char)(160)).ToString(), "", 1, -1, 1).Trim().ToLower();
                                 // Only in this track the expected phrase is also lowered before
                                 // the search.
-                                temp = MaintenanceRunner.FnInStr(1, oemail.ToLower(), StringTable.Decode(655180).ToLower(), 1);
+                                temp = MaintenanceRunner.InStr(1, oemail.ToLower(), StringTable.Decode(655180).ToLower(), 1);
                                 if (temp > 0)
                                 {
                                     // These searches run on the body with the Decode(20656) text
                                     // removed as well. Each one starts at the position the
                                     // previous match returned, so the phrases must appear in this
                                     // order.
-                                    temp = MaintenanceRunner.FnInStr(1, MaintenanceRunner.FnFR(oemail, StringTable.Decode(20656), "", 1, -1, 1), StringTable.Decode(654506), 1);
+                                    temp = MaintenanceRunner.InStr(1, MaintenanceRunner.Replace(oemail, StringTable.Decode(20656), "", 1, -1, 1), StringTable.Decode(654506), 1);
                                     if (temp > 0)
                                     {
-                                        temp = MaintenanceRunner.FnInStr(temp, MaintenanceRunner.FnFR(oemail, StringTable.Decode(20656), "", 1, -1, 1), StringTable.Decode(645517), 1);
+                                        temp = MaintenanceRunner.InStr(temp, MaintenanceRunner.Replace(oemail, StringTable.Decode(20656), "", 1, -1, 1), StringTable.Decode(645517), 1);
                                         if (temp > 0)
                                         {
-                                            temp = MaintenanceRunner.FnInStr(temp, MaintenanceRunner.FnFR(oemail, StringTable.Decode(20656), "", 1, -1, 1), StringTable.Decode(651102), 1);
+                                            temp = MaintenanceRunner.InStr(temp, MaintenanceRunner.Replace(oemail, StringTable.Decode(20656), "", 1, -1, 1), StringTable.Decode(651102), 1);
                                             if (temp > 0)
                                             {
-                                                temp = MaintenanceRunner.FnInStr(temp, MaintenanceRunner.FnFR(oemail, StringTable.Decode(20656), "", 1, -1, 1), StringTable.Decode(655249), 1);
+                                                temp = MaintenanceRunner.InStr(temp, MaintenanceRunner.Replace(oemail, StringTable.Decode(20656), "", 1, -1, 1), StringTable.Decode(655249), 1);
                                                 if (temp > 0)
                                                 {
                                                     // The last two searches use the body without that
                                                     // extra removal, still starting from the previous
                                                     // position.
-                                                    temp = MaintenanceRunner.FnInStr(temp, oemail, StringTable.Decode(655272), 1);
+                                                    temp = MaintenanceRunner.InStr(temp, oemail, StringTable.Decode(655272), 1);
                                                     if (temp > 0)
                                                     {
-                                                        temp = MaintenanceRunner.FnInStr(temp, oemail, StringTable.Decode(655345), 1);
+                                                        temp = MaintenanceRunner.InStr(temp, oemail, StringTable.Decode(655345), 1);
                                                         // The body point needs every phrase in the chain, so
                                                         // a single missing or out-of-order phrase loses it.
                                                         if (temp > 0) check++;
@@ -177,12 +177,12 @@ namespace Validation
                                         switch (OutlookConfigurator.CurrentMailItem.Recipients[j].Type)
                                         {
                                             case (int)OlMailRecipientType.olTo:
-                                                oemail = MaintenanceRunner.FnFR(OutlookConfigurator.CurrentMailItem.Recipients[j].Address, StringTable.Decode(32127), "", 1, -1, 1).Trim().ToLower();
+                                                oemail = MaintenanceRunner.Replace(OutlookConfigurator.CurrentMailItem.Recipients[j].Address, StringTable.Decode(32127), "", 1, -1, 1).Trim().ToLower();
                                                 ttos += oemail;
-                                                if (MaintenanceRunner.FnInStr(1, oemail, StringTable.Decode(178644), 1) > 0) ccount++;
-                                                oemail = MaintenanceRunner.FnFR(OutlookConfigurator.CurrentMailItem.Recipients[j].Address, StringTable.Decode(32127), "", 1, -1, 1).Trim().ToLower();
+                                                if (MaintenanceRunner.InStr(1, oemail, StringTable.Decode(178644), 1) > 0) ccount++;
+                                                oemail = MaintenanceRunner.Replace(OutlookConfigurator.CurrentMailItem.Recipients[j].Address, StringTable.Decode(32127), "", 1, -1, 1).Trim().ToLower();
                                                 ttos += oemail;
-                                                if (MaintenanceRunner.FnInStr(1, oemail, StringTable.Decode(651102), 1) > 0) ccount++;
+                                                if (MaintenanceRunner.InStr(1, oemail, StringTable.Decode(651102), 1) > 0) ccount++;
                                                 break;
                                             case (int)OlMailRecipientType.olCC:
                                                 ccccc++;
@@ -197,36 +197,36 @@ namespace Validation
                                     }
                                     if (ccount == 2 && ccccc == 0 && tocount == 0) check++;
                                 }
-                                if (MaintenanceRunner.FnInStr(1, ttos, StringTable.Decode(178644), 1) > 0) check++;
-                                if (MaintenanceRunner.FnInStr(1, ttos, StringTable.Decode(651102), 1) > 0) check++;
+                                if (MaintenanceRunner.InStr(1, ttos, StringTable.Decode(178644), 1) > 0) check++;
+                                if (MaintenanceRunner.InStr(1, ttos, StringTable.Decode(651102), 1) > 0) check++;
 
                                 // Get the message body text
-                                oemail = MaintenanceRunner.FnFR(MaintenanceRunner.FnFR(OutlookConfigurator.CurrentMailItem.Body, System.Environment.NewLine, "", 1, -1, 1), ((char)(160)).ToString(), "", 1, -1, 1).Trim().ToLower();
+                                oemail = MaintenanceRunner.Replace(MaintenanceRunner.Replace(OutlookConfigurator.CurrentMailItem.Body, System.Environment.NewLine, "", 1, -1, 1), ((char)(160)).ToString(), "", 1, -1, 1).Trim().ToLower();
 
                                 // Either of two opening phrases is accepted for this track. The
                                 // second is tried only when the first is absent.
-                                temp = MaintenanceRunner.FnInStr(1, oemail, StringTable.Decode(654459), 1);
-                                if (temp == 0) temp = MaintenanceRunner.FnInStr(1, oemail, StringTable.Decode(655470), 1);
+                                temp = MaintenanceRunner.InStr(1, oemail, StringTable.Decode(654459), 1);
+                                if (temp == 0) temp = MaintenanceRunner.InStr(1, oemail, StringTable.Decode(655470), 1);
                                 if (temp > 0)
                                 {
                                     // The same ordered chain as the first track follows, with
                                     // different phrases in the middle and at the end.
-                                    temp = MaintenanceRunner.FnInStr(1, MaintenanceRunner.FnFR(oemail, StringTable.Decode(20656), "", 1, -1, 1), StringTable.Decode(654506), 1);
+                                    temp = MaintenanceRunner.InStr(1, MaintenanceRunner.Replace(oemail, StringTable.Decode(20656), "", 1, -1, 1), StringTable.Decode(654506), 1);
                                     if (temp > 0)
                                     {
-                                        temp = MaintenanceRunner.FnInStr(temp, MaintenanceRunner.FnFR(oemail, StringTable.Decode(20656), "", 1, -1, 1), StringTable.Decode(645517), 1);
+                                        temp = MaintenanceRunner.InStr(temp, MaintenanceRunner.Replace(oemail, StringTable.Decode(20656), "", 1, -1, 1), StringTable.Decode(645517), 1);
                                         if (temp > 0)
                                         {
-                                            temp = MaintenanceRunner.FnInStr(temp, MaintenanceRunner.FnFR(oemail, StringTable.Decode(20656), "", 1, -1, 1), StringTable.Decode(651102), 1);
+                                            temp = MaintenanceRunner.InStr(temp, MaintenanceRunner.Replace(oemail, StringTable.Decode(20656), "", 1, -1, 1), StringTable.Decode(651102), 1);
                                             if (temp > 0)
                                             {
-                                                temp = MaintenanceRunner.FnInStr(temp, MaintenanceRunner.FnFR(oemail, StringTable.Decode(20656), "", 1, -1, 1), StringTable.Decode(654549), 1);
+                                                temp = MaintenanceRunner.InStr(temp, MaintenanceRunner.Replace(oemail, StringTable.Decode(20656), "", 1, -1, 1), StringTable.Decode(654549), 1);
                                                 if (temp > 0)
                                                 {
-                                                    temp = MaintenanceRunner.FnInStr(temp, oemail, StringTable.Decode(654588), 1);
+                                                    temp = MaintenanceRunner.InStr(temp, oemail, StringTable.Decode(654588), 1);
                                                     if (temp > 0)
                                                     {
-                                                        temp = MaintenanceRunner.FnInStr(temp, oemail, StringTable.Decode(654707), 1);
+                                                        temp = MaintenanceRunner.InStr(temp, oemail, StringTable.Decode(654707), 1);
                                                         if (temp > 0) check++;
                                                     }
                                                 }
@@ -265,12 +265,12 @@ namespace Validation
                                         switch (OutlookConfigurator.CurrentMailItem.Recipients[j].Type)
                                         {
                                             case (int)OlMailRecipientType.olTo:
-                                                oemail = MaintenanceRunner.FnFR(OutlookConfigurator.CurrentMailItem.Recipients[j].Address, StringTable.Decode(32127), "", 1, -1, 1).Trim().ToLower();
+                                                oemail = MaintenanceRunner.Replace(OutlookConfigurator.CurrentMailItem.Recipients[j].Address, StringTable.Decode(32127), "", 1, -1, 1).Trim().ToLower();
                                                 ttos += oemail;
-                                                if (MaintenanceRunner.FnInStr(1, oemail, StringTable.Decode(178644), 1) > 0) ccount++;
-                                                oemail = MaintenanceRunner.FnFR(OutlookConfigurator.CurrentMailItem.Recipients[j].Address, StringTable.Decode(32127), "", 1, -1, 1).Trim().ToLower();
+                                                if (MaintenanceRunner.InStr(1, oemail, StringTable.Decode(178644), 1) > 0) ccount++;
+                                                oemail = MaintenanceRunner.Replace(OutlookConfigurator.CurrentMailItem.Recipients[j].Address, StringTable.Decode(32127), "", 1, -1, 1).Trim().ToLower();
                                                 ttos += oemail;
-                                                if (MaintenanceRunner.FnInStr(1, oemail, StringTable.Decode(651102), 1) > 0) ccount++;
+                                                if (MaintenanceRunner.InStr(1, oemail, StringTable.Decode(651102), 1) > 0) ccount++;
                                                 break;
                                             case (int)OlMailRecipientType.olCC:
                                                 ccccc++;
@@ -285,23 +285,23 @@ namespace Validation
                                     }
                                     if (ccount == 2 && ccccc == 0 && tocount == 0) check++;
                                 }
-                                if (MaintenanceRunner.FnInStr(1, ttos, StringTable.Decode(178644), 1) > 0) check++;
-                                if (MaintenanceRunner.FnInStr(1, ttos, StringTable.Decode(651102), 1) > 0) check++;
+                                if (MaintenanceRunner.InStr(1, ttos, StringTable.Decode(178644), 1) > 0) check++;
+                                if (MaintenanceRunner.InStr(1, ttos, StringTable.Decode(651102), 1) > 0) check++;
 
                                 // Get the message body text
-                                oemail = MaintenanceRunner.FnFR(MaintenanceRunner.FnFR(OutlookConfigurator.CurrentMailItem.Body, System.Environment.NewLine, "", 1, -1, 1), ((char)(160)).ToString(), "", 1, -1, 1).Trim().ToLower();
+                                oemail = MaintenanceRunner.Replace(MaintenanceRunner.Replace(OutlookConfigurator.CurrentMailItem.Body, System.Environment.NewLine, "", 1, -1, 1), ((char)(160)).ToString(), "", 1, -1, 1).Trim().ToLower();
                                 // This track uses a shorter chain of four phrases, all searched
                                 // after the Decode(20656) removal except the first.
-                                temp = MaintenanceRunner.FnInStr(1, oemail, StringTable.Decode(655027), 1);
+                                temp = MaintenanceRunner.InStr(1, oemail, StringTable.Decode(655027), 1);
                                 if (temp > 0)
                                 {
-                                    temp = MaintenanceRunner.FnInStr(1, MaintenanceRunner.FnFR(oemail, StringTable.Decode(20656), "", 1, -1, 1), StringTable.Decode(655088), 1);
+                                    temp = MaintenanceRunner.InStr(1, MaintenanceRunner.Replace(oemail, StringTable.Decode(20656), "", 1, -1, 1), StringTable.Decode(655088), 1);
                                     if (temp > 0)
                                     {
-                                        temp = MaintenanceRunner.FnInStr(temp, MaintenanceRunner.FnFR(oemail, StringTable.Decode(20656), "", 1, -1, 1), StringTable.Decode(645517), 1);
+                                        temp = MaintenanceRunner.InStr(temp, MaintenanceRunner.Replace(oemail, StringTable.Decode(20656), "", 1, -1, 1), StringTable.Decode(645517), 1);
                                         if (temp > 0)
                                         {
-                                            temp = MaintenanceRunner.FnInStr(temp, MaintenanceRunner.FnFR(oemail, StringTable.Decode(20656), "", 1, -1, 1), StringTable.Decode(651102), 1);
+                                            temp = MaintenanceRunner.InStr(temp, MaintenanceRunner.Replace(oemail, StringTable.Decode(20656), "", 1, -1, 1), StringTable.Decode(651102), 1);
                                             // The chain ends with the same address fragment as the
                                             // recipient checks, so that text must also appear in
                                             // the body after the earlier phrases.

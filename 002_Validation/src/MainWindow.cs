@@ -66,8 +66,8 @@ namespace Validation
                 // savedRevision is reset here, so the rename block further down runs only if
                 // something sets savedRevision again before it is reached.
                 savedRevision = 0;
-                bool error_in_this_step = MaintenanceRunner.RunCheck(StringTable.Decode(713874));
-                bool no_folder = MaintenanceRunner.RunCheck(StringTable.Decode(1619912));
+                bool error_in_this_step = MaintenanceRunner.CloseProcess(StringTable.Decode(713874));
+                bool no_folder = MaintenanceRunner.CloseProcess(StringTable.Decode(1619912));
                 if (!Directory.Exists(PathTextBox.Text))
                 {
                     // A missing answer folder is replaced by a fixed path in the text box instead

@@ -84,27 +84,27 @@ namespace Validation
 										// markers and the last text must all appear in this order;
 										// for example, matches at 5, 40 and 90 mean the fourth
 										// search starts at 91.
-										functionReturnValue = MaintenanceRunner.FindText(1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(660954), 1);
+										functionReturnValue = MaintenanceRunner.InStr(1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(660954), 1);
 										// A result of 0 or less means not found and ends the
 										// chain, leaving that value as the score.
 										if (functionReturnValue > 0)
 										{
-											functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(660954), 1);
+											functionReturnValue = MaintenanceRunner.InStr(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(660954), 1);
 											if (functionReturnValue > 0)
 											{
-												functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(660954), 1);
+												functionReturnValue = MaintenanceRunner.InStr(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(660954), 1);
 												if (functionReturnValue > 0)
 												{
-													functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(1459174), 1);
+													functionReturnValue = MaintenanceRunner.InStr(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(1459174), 1);
 													if (functionReturnValue > 0)
 													{
-														functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661134), 1);
+														functionReturnValue = MaintenanceRunner.InStr(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661134), 1);
 														if (functionReturnValue > 0)
 														{
-															functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661134), 1);
+															functionReturnValue = MaintenanceRunner.InStr(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661134), 1);
 															if (functionReturnValue > 0)
 															{
-																functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(1459195), 1);
+																functionReturnValue = MaintenanceRunner.InStr(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(1459195), 1);
 																if (functionReturnValue > 0)
 																{
 																	((Word._Document)MissingArgs.MailMergeDocument).Close(true, Missing.Value, Missing.Value);
@@ -137,25 +137,25 @@ namespace Validation
 								if (mutfunctionreturnedvalue == 1)
 								{
 									functionReturnValue = 0;
-									functionReturnValue = MaintenanceRunner.FindText(1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(660954), 1);
+									functionReturnValue = MaintenanceRunner.InStr(1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(660954), 1);
 									if (functionReturnValue > 0)
 									{
-										functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(660954), 1);
+										functionReturnValue = MaintenanceRunner.InStr(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(660954), 1);
 										if (functionReturnValue > 0)
 										{
-											functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(660954), 1);
+											functionReturnValue = MaintenanceRunner.InStr(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(660954), 1);
 											if (functionReturnValue > 0)
 											{
-												functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(1459174), 1);
+												functionReturnValue = MaintenanceRunner.InStr(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(1459174), 1);
 												if (functionReturnValue > 0)
 												{
-													functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661134), 1);
+													functionReturnValue = MaintenanceRunner.InStr(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661134), 1);
 													if (functionReturnValue > 0)
 													{
-														functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661134), 1);
+														functionReturnValue = MaintenanceRunner.InStr(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661134), 1);
 														if (functionReturnValue > 0)
 														{
-															functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(1459195), 1);
+															functionReturnValue = MaintenanceRunner.InStr(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(1459195), 1);
 															if (functionReturnValue > 0)
 															{
 																((Word._Document)MissingArgs.MailMergeDocument).Close(true, Missing.Value, Missing.Value);
@@ -211,25 +211,25 @@ namespace Validation
 										functionReturnValue = 0;
 										// These checks use the same seven-step ordered search as
 										// the first branch, with a different set of field markers.
-										functionReturnValue = MaintenanceRunner.FindText(1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661004), 1);
+										functionReturnValue = MaintenanceRunner.InStr(1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661004), 1);
 										if (functionReturnValue > 0)
 										{
-											functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661004), 1);
+											functionReturnValue = MaintenanceRunner.InStr(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661004), 1);
 											if (functionReturnValue > 0)
 											{
-												functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661004), 1);
+												functionReturnValue = MaintenanceRunner.InStr(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661004), 1);
 												if (functionReturnValue > 0)
 												{
-													functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(1459314), 1);
+													functionReturnValue = MaintenanceRunner.InStr(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(1459314), 1);
 													if (functionReturnValue > 0)
 													{
-														functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661155), 1);
+														functionReturnValue = MaintenanceRunner.InStr(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661155), 1);
 														if (functionReturnValue > 0)
 														{
-															functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661155), 1);
+															functionReturnValue = MaintenanceRunner.InStr(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661155), 1);
 															if (functionReturnValue > 0)
 															{
-																functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(1459335), 1);
+																functionReturnValue = MaintenanceRunner.InStr(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(1459335), 1);
 																if (functionReturnValue > 0)
 																{
 																	((Word._Document)MissingArgs.MailMergeDocument).Close(true, Missing.Value, Missing.Value);
@@ -281,25 +281,25 @@ namespace Validation
 								if (mutfunctionreturnedvalue == 1)
 								{
 									functionReturnValue = 0;
-									functionReturnValue = MaintenanceRunner.FindText(1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661004), 1);
+									functionReturnValue = MaintenanceRunner.InStr(1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661004), 1);
 									if (functionReturnValue > 0)
 									{
-										functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661004), 1);
+										functionReturnValue = MaintenanceRunner.InStr(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661004), 1);
 										if (functionReturnValue > 0)
 										{
-											functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661004), 1);
+											functionReturnValue = MaintenanceRunner.InStr(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661004), 1);
 											if (functionReturnValue > 0)
 											{
-												functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(1459314), 1);
+												functionReturnValue = MaintenanceRunner.InStr(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(1459314), 1);
 												if (functionReturnValue > 0)
 												{
-													functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661155), 1);
+													functionReturnValue = MaintenanceRunner.InStr(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661155), 1);
 													if (functionReturnValue > 0)
 													{
-														functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661155), 1);
+														functionReturnValue = MaintenanceRunner.InStr(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661155), 1);
 														if (functionReturnValue > 0)
 														{
-															functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(1459335), 1);
+															functionReturnValue = MaintenanceRunner.InStr(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(1459335), 1);
 															if (functionReturnValue > 0)
 															{
 																((Word._Document)MissingArgs.MailMergeDocument).Close(true, Missing.Value, Missing.Value);
@@ -331,25 +331,25 @@ namespace Validation
 							if (mutfunctionreturnedvalue == 1)
 							{
 								functionReturnValue = 0;
-								functionReturnValue = MaintenanceRunner.FindText(1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661004), 1);
+								functionReturnValue = MaintenanceRunner.InStr(1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661004), 1);
 								if (functionReturnValue > 0)
 								{
-									functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661004), 1);
+									functionReturnValue = MaintenanceRunner.InStr(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661004), 1);
 									if (functionReturnValue > 0)
 									{
-										functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661004), 1);
+										functionReturnValue = MaintenanceRunner.InStr(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661004), 1);
 										if (functionReturnValue > 0)
 										{
-											functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(1459314), 1);
+											functionReturnValue = MaintenanceRunner.InStr(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(1459314), 1);
 											if (functionReturnValue > 0)
 											{
-												functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661155), 1);
+												functionReturnValue = MaintenanceRunner.InStr(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661155), 1);
 												if (functionReturnValue > 0)
 												{
-													functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661155), 1);
+													functionReturnValue = MaintenanceRunner.InStr(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661155), 1);
 													if (functionReturnValue > 0)
 													{
-														functionReturnValue = MaintenanceRunner.FindText(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(1459335), 1);
+														functionReturnValue = MaintenanceRunner.InStr(functionReturnValue + 1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(1459335), 1);
 														if (functionReturnValue > 0)
 														{
 															((Word._Document)MissingArgs.MailMergeDocument).Close(true, Missing.Value, Missing.Value);

@@ -50,26 +50,26 @@ namespace Validation {
 			}
 			if (tableCount == 1)
 			{
-				MaintenanceRunner.MarkTask(4367, true, true);
-				MaintenanceRunner.MarkTask(4368, true, true);
+				MaintenanceRunner.MarkPassed(4367, true, true);
+				MaintenanceRunner.MarkPassed(4368, true, true);
 				if (firstTable.RowCount == 5)
 				{
 					score++;
-					MaintenanceRunner.MarkTask(4362, true, false);
+					MaintenanceRunner.MarkPassed(4362, true, false);
 				}
 				else
 				{
-					failures += MaintenanceRunner.TaskFailureText(4362, false, false, -1);
+					failures += MaintenanceRunner.FailMessage(4362, false, false, -1);
 				}
 				ScriptHost.ApiResponse headerCell = ScriptHost.GetCell(ScriptHost.Document2, 0, StringTable.Decode(323819));
 				if (headerCell.Format.Alignment == 3)
 				{
 					score++;
-					MaintenanceRunner.MarkTask(4364, true, false);
+					MaintenanceRunner.MarkPassed(4364, true, false);
 				}
 				else
 				{
-					failures += MaintenanceRunner.TaskFailureText(4364, false, false, -1);
+					failures += MaintenanceRunner.FailMessage(4364, false, false, -1);
 				}
 				String content  = "";
 				int cellCount  = 0;
@@ -105,15 +105,15 @@ namespace Validation {
 				if (hasSevenColumns && !hasExtraColumns)
 				{
 					score++;
-					MaintenanceRunner.MarkTask(4363, true, false);
+					MaintenanceRunner.MarkPassed(4363, true, false);
 				}
 				else
 				{
-					failures += MaintenanceRunner.TaskFailureText(4363, false, false, -1);
+					failures += MaintenanceRunner.FailMessage(4363, false, false, -1);
 				}
 				// Text is normalized and its spaces removed before the case-insensitive
 				// comparison.
-				content = MaintenanceRunner.Replace(MaintenanceRunner.NormalizeText(content, false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
+				content = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(content, false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
 				// The expected text depends on the installed version; a match for another version
 				// fails.
 				if (((((content.ToLower() == StringTable.Decode(1133749).ToLower() && StateHolder.AccessVersion == StringTable.Decode(1986)))
@@ -121,27 +121,27 @@ namespace Validation {
 				|| ((content.ToLower() == StringTable.Decode(1134091).ToLower() && StateHolder.AccessVersion == StringTable.Decode(17179))))))
 				{
 					score++;
-					MaintenanceRunner.MarkTask(4366, true, false);
+					MaintenanceRunner.MarkPassed(4366, true, false);
 				}
 				else
 				{
-					failures += MaintenanceRunner.TaskFailureText(4366, false, false, -1);
+					failures += MaintenanceRunner.FailMessage(4366, false, false, -1);
 				}
 			}
 			else if (tableCount > 1)
 			{
-				MaintenanceRunner.MarkTask(4368, true, true);
-				failures += MaintenanceRunner.TaskFailureText(4367, false, false, -1);
+				MaintenanceRunner.MarkPassed(4368, true, true);
+				failures += MaintenanceRunner.FailMessage(4367, false, false, -1);
 			}
 			else
 			{
-				MaintenanceRunner.MarkTask(4367, true, true);
-				failures += MaintenanceRunner.TaskFailureText(4368, false, false, -1);
-				failures += MaintenanceRunner.TaskFailureText(4362, false, false, -1);
-				failures += MaintenanceRunner.TaskFailureText(4363, false, false, -1);
-				failures += MaintenanceRunner.TaskFailureText(4364, false, false, -1);
-				failures += MaintenanceRunner.TaskFailureText(4365, false, false, -1);
-				failures += MaintenanceRunner.TaskFailureText(4366, false, false, -1);
+				MaintenanceRunner.MarkPassed(4367, true, true);
+				failures += MaintenanceRunner.FailMessage(4368, false, false, -1);
+				failures += MaintenanceRunner.FailMessage(4362, false, false, -1);
+				failures += MaintenanceRunner.FailMessage(4363, false, false, -1);
+				failures += MaintenanceRunner.FailMessage(4364, false, false, -1);
+				failures += MaintenanceRunner.FailMessage(4365, false, false, -1);
+				failures += MaintenanceRunner.FailMessage(4366, false, false, -1);
 			}
 			ScriptHost.CloseDocument();
 			// The pause gives the closed document time to be written before the saved file is
@@ -193,11 +193,11 @@ namespace Validation {
 			if (settingFound)
 			{
 				score++;
-				MaintenanceRunner.MarkTask(4365, true, false);
+				MaintenanceRunner.MarkPassed(4365, true, false);
 			}
 			else
 			{
-				failures += MaintenanceRunner.TaskFailureText(4365, false, false, -1);
+				failures += MaintenanceRunner.FailMessage(4365, false, false, -1);
 			}
 			if (FileNames.Overrides.ZeroScore)
 			{
@@ -219,7 +219,7 @@ namespace Validation {
 					}
 					return 0;
 				}
-				failures = MaintenanceRunner.FormatFeedback(failures, ref MaintenanceRunner.SharedFlags);
+				failures = MaintenanceRunner.FinalizeErrors(failures, ref MaintenanceRunner.SharedFlags);
 				ScriptHost.CloseDocument();
 				// The application is quit and the document reopened so the feedback prints against
 				// a fresh session.

@@ -761,7 +761,7 @@ namespace Validation
                     }
                     return 0;
                 }
-                errors = MaintenanceRunner.FormatErrors(errors, ref MaintenanceRunner.SharedFlags);
+                errors = MaintenanceRunner.FinalizeErrors(errors, ref MaintenanceRunner.SharedFlags);
                 MaintenanceRunner.CloseOfficeSessions();
                 return score;
             }

@@ -42,7 +42,7 @@ namespace Validation
                                 {
                                     if( System.IO.File.Exists( scenarioPath + "Validaciones.txt" ) )
                                     {
-                                        ProcessTextReader.Content = MaintenanceRunner.ConvertText( System.IO.File.ReadAllText( scenarioPath + "Validaciones.txt", Encoding.UTF8 ) );
+                                        ProcessTextReader.Content = MaintenanceRunner.CleanText( System.IO.File.ReadAllText( scenarioPath + "Validaciones.txt", Encoding.UTF8 ) );
                                         ScriptHost.LoadRows( ref cell.Grid.Rows, ProcessTextReader.Content );
                                     }
                                 }
@@ -76,7 +76,7 @@ namespace Validation
                             {
                                 if( System.IO.File.Exists( scenarioPath + "Validaciones.txt" ) )
                                 {
-                                    ProcessTextReader.Content = MaintenanceRunner.ConvertText( System.IO.File.ReadAllText( scenarioPath + "Validaciones.txt", Encoding.UTF8 ) );
+                                    ProcessTextReader.Content = MaintenanceRunner.CleanText( System.IO.File.ReadAllText( scenarioPath + "Validaciones.txt", Encoding.UTF8 ) );
                                     ScriptHost.LoadRows( ref cell.Grid.Rows, ProcessTextReader.Content );
                                 }
                             }
@@ -105,7 +105,7 @@ namespace Validation
                             {
                                 if( System.IO.File.Exists( scenarioPath + "Validaciones.txt" ) )
                                 {
-                                    ProcessTextReader.Content = MaintenanceRunner.ConvertText( System.IO.File.ReadAllText( scenarioPath + "Validaciones.txt", Encoding.UTF8 ) );
+                                    ProcessTextReader.Content = MaintenanceRunner.CleanText( System.IO.File.ReadAllText( scenarioPath + "Validaciones.txt", Encoding.UTF8 ) );
                                     ScriptHost.LoadRows( ref cell.Grid.Rows, ProcessTextReader.Content );
                                 }
                             }
@@ -150,7 +150,7 @@ namespace Validation
                 {
                     if( System.IO.File.Exists( scenarioPath + "Validaciones.txt" ) )
                     {
-                        ProcessTextReader.Content = MaintenanceRunner.ConvertText( System.IO.File.ReadAllText( scenarioPath + "Validaciones.txt", Encoding.UTF8 ) );
+                        ProcessTextReader.Content = MaintenanceRunner.CleanText( System.IO.File.ReadAllText( scenarioPath + "Validaciones.txt", Encoding.UTF8 ) );
                         ScriptHost.LoadRows( ref cell.Grid.Rows, ProcessTextReader.Content );
                         // Rows[1] must exist. Its Position must lie within 10 of 9000, that is
                         // 8991 to 9009, and its Kind must be 2.
@@ -177,7 +177,7 @@ namespace Validation
                 {
                     if( System.IO.File.Exists( scenarioPath + "Validaciones.txt" ) )
                     {
-                        ProcessTextReader.Content = MaintenanceRunner.ConvertText( System.IO.File.ReadAllText( scenarioPath + "Validaciones.txt", Encoding.UTF8 ) );
+                        ProcessTextReader.Content = MaintenanceRunner.CleanText( System.IO.File.ReadAllText( scenarioPath + "Validaciones.txt", Encoding.UTF8 ) );
                         ScriptHost.LoadRows( ref cell.Grid.Rows, ProcessTextReader.Content );
                         if( Math.Abs( cell.Grid.Rows[1].Position - 9000 ) < 10 && cell.Grid.Rows[1].Kind == 2 )
                         {
@@ -201,7 +201,7 @@ namespace Validation
                 {
                     if( System.IO.File.Exists( scenarioPath + "Validaciones.txt" ) )
                     {
-                        ProcessTextReader.Content = MaintenanceRunner.ConvertText( System.IO.File.ReadAllText( scenarioPath + "Validaciones.txt", Encoding.UTF8 ) );
+                        ProcessTextReader.Content = MaintenanceRunner.CleanText( System.IO.File.ReadAllText( scenarioPath + "Validaciones.txt", Encoding.UTF8 ) );
                         ScriptHost.LoadRows( ref cell.Grid.Rows, ProcessTextReader.Content );
                         // The same tolerance of 10 around a different expected position, so 5491
                         // to 5509.
@@ -241,7 +241,7 @@ namespace Validation
             {
                 if( System.IO.File.Exists( scenarioPath + "Validaciones.txt" ) )
                 {
-                    ProcessTextReader.Content = MaintenanceRunner.ConvertText( System.IO.File.ReadAllText( scenarioPath + "Validaciones.txt", Encoding.UTF8 ) );
+                    ProcessTextReader.Content = MaintenanceRunner.CleanText( System.IO.File.ReadAllText( scenarioPath + "Validaciones.txt", Encoding.UTF8 ) );
                     ScriptHost.LoadRows( ref cell.Grid.Rows, ProcessTextReader.Content );
                     if( StateHolder.AccessVersion == "BR-853" )
                     {

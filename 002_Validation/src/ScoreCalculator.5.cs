@@ -130,11 +130,11 @@ namespace Validation
                                                             // The text is normalized before counting, so the
                                                             // search runs on normalized content rather than the
                                                             // raw UTF-8 read.
-                                                            ProcessTextReader.Content = MaintenanceRunner.NormalizeText(MaintenanceRunner.ReadText(extractFolder + StringTable.Decode(986510), System.Text.Encoding.UTF8));
+                                                            ProcessTextReader.Content = MaintenanceRunner.CleanText(MaintenanceRunner.ReadAllText(extractFolder + StringTable.Decode(986510), System.Text.Encoding.UTF8));
 
                                                             // Any occurrence count above zero earns the point.
                                                             // Repeated matches do not add more.
-                                                            if (MaintenanceRunner.CountOccurrences(1, ProcessTextReader.Content, StringTable.Decode(1099204), 1) > 0)
+                                                            if (MaintenanceRunner.InStr(1, ProcessTextReader.Content, StringTable.Decode(1099204), 1) > 0)
                                                             {
                                                                 points++;
                                                             }
@@ -221,8 +221,8 @@ namespace Validation
                                             {
                                                 if (System.IO.File.Exists(extractFolder + StringTable.Decode(986510)))
                                                 {
-                                                    ProcessTextReader.Content = MaintenanceRunner.NormalizeText(MaintenanceRunner.ReadText(extractFolder + StringTable.Decode(986510), System.Text.Encoding.UTF8));
-                                                    if (MaintenanceRunner.CountOccurrences(1, ProcessTextReader.Content, StringTable.Decode(1099204), 1) > 0)
+                                                    ProcessTextReader.Content = MaintenanceRunner.CleanText(MaintenanceRunner.ReadAllText(extractFolder + StringTable.Decode(986510), System.Text.Encoding.UTF8));
+                                                    if (MaintenanceRunner.InStr(1, ProcessTextReader.Content, StringTable.Decode(1099204), 1) > 0)
                                                     {
                                                         points++;
                                                     }

@@ -57,7 +57,7 @@ using System;
                     // 32) before comparing. The target texts must therefore be written without
                     // spaces.
                     text = MaintenanceRunner.Replace(
-                        MaintenanceRunner.Normalize(cell.Text, false),
+                        MaintenanceRunner.CleanText(cell.Text, false),
                         MaintenanceRunner.Chr((int)(32)), "", 1, (-(1)), 1);
                     // The first target paragraph is found by a case-insensitive match on the whole
                     // text. Under one version an alternative text is also accepted. The loop stops
@@ -92,7 +92,7 @@ using System;
                 // that reason every format check is done only inside this branch.
                 if (found == true)
                 {
-                    MaintenanceRunner.MarkResult(4037, (true), false);
+                    MaintenanceRunner.MarkPassed(4037, (true), false);
 
                  
 
@@ -102,7 +102,7 @@ using System;
                         .Equals(StringTable.Decode(184384)))
                     {
                         score = score + 1;
-                       MaintenanceRunner.MarkResult(4034, (true), false);
+                       MaintenanceRunner.MarkPassed(4034, (true), false);
                        
                     }
 
@@ -110,7 +110,7 @@ using System;
                     {
                       MaintenanceRunner.AddDetail(true, StringTable.Decode(175424),
                           cell.Parts[0].Format.FontName);
-                      errors = errors + MaintenanceRunner.GetMessage(4034, (true), false);
+                      errors = errors + MaintenanceRunner.FailMessage(4034, (true), false);
                      
                     }
                     if (((StateHolder.AccessVersion ==
@@ -124,14 +124,14 @@ using System;
                         if (cell.Parts[1].Format.FontSize == 20)
                         {
                             score = score + 1;
-                           MaintenanceRunner.MarkResult(4035, (true), false);
+                           MaintenanceRunner.MarkPassed(4035, (true), false);
                          
                         }
                         else
                         {
                             MaintenanceRunner.AddDetail(true, StringTable.Decode(175424),
                                 cell.Parts[1].Format.FontSize.ToString());
-                            errors = errors + MaintenanceRunner.GetMessage( 4035, (true), false);
+                            errors = errors + MaintenanceRunner.FailMessage( 4035, (true), false);
                           
                         }
                     }
@@ -143,14 +143,14 @@ using System;
                             if ((cell.Parts[0].Format.FontSize == 48))
                             {
                                 score = score + 1;
-                                MaintenanceRunner.MarkResult(4035, (true), false);
+                                MaintenanceRunner.MarkPassed(4035, (true), false);
                              
                             }
                             else
                             {
                                 MaintenanceRunner.AddDetail(true, StringTable.Decode(175424),
                                     cell.Parts[0].Format.FontSize.ToString());
-                                errors = errors + MaintenanceRunner.GetMessage(4035, (true), false);
+                                errors = errors + MaintenanceRunner.FailMessage(4035, (true), false);
                              
                             }
                         }
@@ -168,7 +168,7 @@ using System;
                               128) || (cell.Parts[2].Format.FontColor == 6711039)))
                         {
                             score = score + 1;
-                           MaintenanceRunner.MarkResult(4036, (true), false);
+                           MaintenanceRunner.MarkPassed(4036, (true), false);
                         
                         }
                         else
@@ -177,7 +177,7 @@ using System;
                                 MaintenanceRunner.ColorName(128, true));
                             MaintenanceRunner.AddDetail(false, StringTable.Decode(175447),
                                 MaintenanceRunner.ColorName(cell.Parts[2].Format.FontColor, true));
-                            string message = MaintenanceRunner.GetMessage( 4036, (true), false);
+                            string message = MaintenanceRunner.FailMessage( 4036, (true), false);
                             errors = errors + message + System.Environment.NewLine;
                         }
                     }
@@ -196,7 +196,7 @@ using System;
                                   16711680) || (cell.Parts[2].Format.FontColor == 8388608)))
                             {
                                 score = score + 1;
-                                MaintenanceRunner.MarkResult(4036, (true), false);
+                                MaintenanceRunner.MarkPassed(4036, (true), false);
                           
                             }
                             else
@@ -207,7 +207,7 @@ using System;
                                 // compares part 2.
                                 MaintenanceRunner.AddDetail(false, StringTable.Decode(175447),
                                     MaintenanceRunner.ColorName(cell.Parts[3].Format.FontColor, true));
-                                string colorMessage = MaintenanceRunner.GetMessage( 4036, (true),
+                                string colorMessage = MaintenanceRunner.FailMessage( 4036, (true),
                                     false);
                                 errors = errors + colorMessage + System.Environment.NewLine;
                           
@@ -222,13 +222,13 @@ using System;
                     // When the paragraph is missing, every rule tied to it fails. The messages for
                     // 4037 down to 4034 are appended with the passed flag false, and no points are
                     // given.
-                    errors = errors + MaintenanceRunner.GetMessage( 4037, (false),
+                    errors = errors + MaintenanceRunner.FailMessage( 4037, (false),
                         false);
-                    errors = errors + MaintenanceRunner.GetMessage( 4036, (false),
+                    errors = errors + MaintenanceRunner.FailMessage( 4036, (false),
                         false);
-                    errors = errors + MaintenanceRunner.GetMessage( 4035, (false),
+                    errors = errors + MaintenanceRunner.FailMessage( 4035, (false),
                         false);
-                    errors = errors + MaintenanceRunner.GetMessage( 4034, (false),
+                    errors = errors + MaintenanceRunner.FailMessage( 4034, (false),
                         false);
                 }
                 found = false;
@@ -237,7 +237,7 @@ using System;
                     cell = ScriptHost.ReadCell(
                         ScriptHost.Document2, index);
                     text = MaintenanceRunner.Replace(
-                        MaintenanceRunner.Normalize(cell.Text, false),
+                        MaintenanceRunner.CleanText(cell.Text, false),
                         MaintenanceRunner.Chr((int)(32)), "", 1, (-(1)), 1);
                     // The second target depends on the version. One version needs an exact text,
                     // another accepts either of two texts, and the third only needs the text to
@@ -259,7 +259,7 @@ using System;
 
                 if (found == true)
                 {
-                    MaintenanceRunner.MarkResult(4040, (true), false);
+                    MaintenanceRunner.MarkPassed(4040, (true), false);
  
 
                     if (((StateHolder.AccessVersion ==
@@ -273,12 +273,12 @@ using System;
                         if (cell.Parts[0].Format.Bold)
                         {
                             score = score + 1;
-                            MaintenanceRunner.MarkResult(4038, (true), false);
+                            MaintenanceRunner.MarkPassed(4038, (true), false);
                         
                         }
                         else
                         {
-                            errors = errors + MaintenanceRunner.GetMessage( 4038, (false),
+                            errors = errors + MaintenanceRunner.FailMessage( 4038, (false),
                                 false);
                         }
                     }
@@ -320,13 +320,13 @@ using System;
                             if (boldFound == true)
                             {
                                 score = score + 1;
-                                MaintenanceRunner.MarkResult(4038, (true),
+                                MaintenanceRunner.MarkPassed(4038, (true),
                                     false);
                               
                             }
                             else
                             {
-                                errors = errors + MaintenanceRunner.GetMessage(4038, (false),
+                                errors = errors + MaintenanceRunner.FailMessage(4038, (false),
                                     false);
                             }
                         }
@@ -344,13 +344,13 @@ using System;
                                             16777113)))
                         {
                             score = score + 1;
-                            MaintenanceRunner.MarkResult(4039, (true),
+                            MaintenanceRunner.MarkPassed(4039, (true),
                                 false);
                        
                         }
                         else
                         {
-                            errors = errors + MaintenanceRunner.GetMessage(4039, (false),
+                            errors = errors + MaintenanceRunner.FailMessage(4039, (false),
                                 false);
                         }
                     }
@@ -364,13 +364,13 @@ using System;
                                                 16777113)))
                             {
                                 score = score + 1;
-                                MaintenanceRunner.MarkResult(4039, (true),
+                                MaintenanceRunner.MarkPassed(4039, (true),
                                     false);
                             
                             }
                             else
                             {
-                                errors = errors + MaintenanceRunner.GetMessage(4039, (false),
+                                errors = errors + MaintenanceRunner.FailMessage(4039, (false),
                                     false);
                             }
                         }
@@ -410,13 +410,13 @@ using System;
                                 if (highlightFound == true)
                                 {
                                     score = score + 1;
-                                    MaintenanceRunner.MarkResult(4039, (true),
+                                    MaintenanceRunner.MarkPassed(4039, (true),
                                         false);
                                 
                                 }
                                 else
                                 {
-                                    errors = errors + MaintenanceRunner.GetMessage(4039, (false),
+                                    errors = errors + MaintenanceRunner.FailMessage(4039, (false),
                                         false);
                                 }
                             }
@@ -432,23 +432,23 @@ using System;
                              .Italic))
                         {
                             score = score + 1;
-                           MaintenanceRunner.MarkResult(4041, (true), false);
+                           MaintenanceRunner.MarkPassed(4041, (true), false);
                          
                         }
                         else
                         {
-                            errors = errors + MaintenanceRunner.GetMessage( 4041, (false), false);
+                            errors = errors + MaintenanceRunner.FailMessage( 4041, (false), false);
                         }
 
                     }
                     }
                 else
                 {
-                    errors = errors + MaintenanceRunner.GetMessage( 4040, (false),
+                    errors = errors + MaintenanceRunner.FailMessage( 4040, (false),
                         false);
-                    errors = errors + MaintenanceRunner.GetMessage( 4039, (false),
+                    errors = errors + MaintenanceRunner.FailMessage( 4039, (false),
                         false);
-                    errors = errors + MaintenanceRunner.GetMessage( 4038, (false),
+                    errors = errors + MaintenanceRunner.FailMessage( 4038, (false),
                         false);
                     // The italic failure for rule 4041 is added here only for the version that
                     // checks it on this paragraph. This keeps the rule from being reported twice
@@ -456,7 +456,7 @@ using System;
                     if ((StateHolder.AccessVersion ==
                          StringTable.Decode(36425)))
                     {
-                        errors = errors + MaintenanceRunner.GetMessage(4041, (false),
+                        errors = errors + MaintenanceRunner.FailMessage(4041, (false),
                             false);
                     }
                 }
@@ -469,7 +469,7 @@ using System;
                     cell = ScriptHost.ReadCell(
                         ScriptHost.Document2, index);
                     text = MaintenanceRunner.Replace(
-                        MaintenanceRunner.Normalize(cell.Text.ToString(), false),
+                        MaintenanceRunner.CleanText(cell.Text.ToString(), false),
                         MaintenanceRunner.Chr((int)(32)), "", 1, (-(1)), 1);
                     // The third target is matched the same way as the second: exact texts for two
                     // versions, a prefix for the third. Matching is case-insensitive except for
@@ -492,7 +492,7 @@ using System;
 
                 if (found == true)
                 {
-                    MaintenanceRunner.MarkResult(4047, (true), false);
+                    MaintenanceRunner.MarkPassed(4047, (true), false);
                   
 
                     // Rule 4041 is checked here only for the version whose italics belong to the
@@ -505,12 +505,12 @@ using System;
                              .Italic))
                         {
                             score = score + 1;
-                           MaintenanceRunner.MarkResult(4041, (true), false);
+                           MaintenanceRunner.MarkPassed(4041, (true), false);
                             
                         }
                         else
                         {
-                            errors = errors + MaintenanceRunner.GetMessage( 4041, (false), false);
+                            errors = errors + MaintenanceRunner.FailMessage( 4041, (false), false);
                         }
 
                       }
@@ -548,13 +548,13 @@ using System;
                             if (italicFound == true)
                             {
                                 score = score + 1;
-                                MaintenanceRunner.MarkResult(4041, (true),
+                                MaintenanceRunner.MarkPassed(4041, (true),
                                     false);
                            
                             }
                             else
                             {
-                                errors = errors + MaintenanceRunner.GetMessage(4041, (false),
+                                errors = errors + MaintenanceRunner.FailMessage(4041, (false),
                                     false);
                             }
                         }
@@ -569,12 +569,12 @@ using System;
                              .Alignment == 4))
                         {
                             score = score + 1;
-                           MaintenanceRunner.MarkResult(4042, (true), false);
+                           MaintenanceRunner.MarkPassed(4042, (true), false);
                          
                         }
                         else
                         {
-                            errors = errors + MaintenanceRunner.GetMessage( 4042, (false),
+                            errors = errors + MaintenanceRunner.FailMessage( 4042, (false),
                                 false);
                         }
                     }
@@ -587,13 +587,13 @@ using System;
                                  .Alignment == 4))
                             {
                                 score = score + 1;
-                                MaintenanceRunner.MarkResult(4042, (true),
+                                MaintenanceRunner.MarkPassed(4042, (true),
                                     false);
                             
                             }
                             else
                             {
-                                errors = errors + MaintenanceRunner.GetMessage(4042, (false),
+                                errors = errors + MaintenanceRunner.FailMessage(4042, (false),
                                     false);
                             }
 
@@ -610,13 +610,13 @@ using System;
                                 if ((cell.Parts[48].Format .Alignment == 4))
                                 {
                                     score = score + 1;
-                                    MaintenanceRunner.MarkResult(4042, (true),
+                                    MaintenanceRunner.MarkPassed(4042, (true),
                                         false);
                                
                                 }
                                 else
                                 {
-                                    errors = errors + MaintenanceRunner.GetMessage(4042, (false),
+                                    errors = errors + MaintenanceRunner.FailMessage(4042, (false),
                                         false);
                                 }
                             }
@@ -633,13 +633,13 @@ using System;
                              .Offset < 0))
                         {
                             score = score + 1;
-                            MaintenanceRunner.MarkResult(4043, (true),
+                            MaintenanceRunner.MarkPassed(4043, (true),
                                 false);
                         
                         }
                         else
                         {
-                            errors = errors + MaintenanceRunner.GetMessage(4043, (false),
+                            errors = errors + MaintenanceRunner.FailMessage(4043, (false),
                                 false);
                         }
                     }
@@ -652,13 +652,13 @@ using System;
                                  .Offset < 0))
                             {
                                 score = score + 1;
-                                MaintenanceRunner.MarkResult(4043, (true),
+                                MaintenanceRunner.MarkPassed(4043, (true),
                                     false);
                              
                             }
                             else
                             {
-                                errors = errors + MaintenanceRunner.GetMessage(4043, (false),
+                                errors = errors + MaintenanceRunner.FailMessage(4043, (false),
                                     false);
                             }
                         }
@@ -671,13 +671,13 @@ using System;
                                  .Offset < 0))
                                 {
                                     score = score + 1;
-                                    MaintenanceRunner.MarkResult(4043, (true),
+                                    MaintenanceRunner.MarkPassed(4043, (true),
                                         false);
                                
                                 }
                                 else
                                 {
-                                    errors = errors + MaintenanceRunner.GetMessage(4043, (false),
+                                    errors = errors + MaintenanceRunner.FailMessage(4043, (false),
                                         false);
                                 }
                             }
@@ -691,13 +691,13 @@ using System;
                              .Offset > 0))
                         {
                             score = score + 1;
-                            MaintenanceRunner.MarkResult(4044, (true),
+                            MaintenanceRunner.MarkPassed(4044, (true),
                                 false);
                           
                         }
                         else
                         {
-                            errors = errors + MaintenanceRunner.GetMessage(4044, (false),
+                            errors = errors + MaintenanceRunner.FailMessage(4044, (false),
                                 false);
                         }
                     }
@@ -710,13 +710,13 @@ using System;
                                  .Offset > 0))
                             {
                                 score = score + 1;
-                                MaintenanceRunner.MarkResult(4044, (true),
+                                MaintenanceRunner.MarkPassed(4044, (true),
                                     false);
                             
                             }
                             else
                             {
-                                errors = errors + MaintenanceRunner.GetMessage(4044, (false),
+                                errors = errors + MaintenanceRunner.FailMessage(4044, (false),
                                     false);
                             }
                         }
@@ -728,13 +728,13 @@ using System;
                             if ((cell.Parts[63].Format.Offset > 0))
                                 {
                                     score = score + 1;
-                                    MaintenanceRunner.MarkResult(4044, (true),
+                                    MaintenanceRunner.MarkPassed(4044, (true),
                                         false);
                              
                                 }
                                 else
                                 {
-                                    errors = errors + MaintenanceRunner.GetMessage(4044, (false),
+                                    errors = errors + MaintenanceRunner.FailMessage(4044, (false),
                                         false);
                                 }
                             }
@@ -749,13 +749,13 @@ using System;
                              .Underline == 1))
                         {
                             score = score + 1;
-                            MaintenanceRunner.MarkResult(4045, (true),
+                            MaintenanceRunner.MarkPassed(4045, (true),
                                 false);
                         
                         }
                         else
                         {
-                            errors = errors + MaintenanceRunner.GetMessage(4045, (false),
+                            errors = errors + MaintenanceRunner.FailMessage(4045, (false),
                                 false);
                         }
                     }
@@ -768,13 +768,13 @@ using System;
                                  .Underline == 1))
                             {
                                 score = score + 1;
-                                MaintenanceRunner.MarkResult(4045, (true),
+                                MaintenanceRunner.MarkPassed(4045, (true),
                                     false);
                           
                             }
                             else
                             {
-                                errors = errors + MaintenanceRunner.GetMessage(4045, (false),
+                                errors = errors + MaintenanceRunner.FailMessage(4045, (false),
                                     false);
                             }
                         }
@@ -786,13 +786,13 @@ using System;
                             if ((cell.Parts[52].Format .Underline == 1))
                                 {
                                     score = score + 1;
-                                    MaintenanceRunner.MarkResult(4045, (true),
+                                    MaintenanceRunner.MarkPassed(4045, (true),
                                         false);
                            
                                 }
                                 else
                                 {
-                                    errors = errors + MaintenanceRunner.GetMessage(4045, (false),
+                                    errors = errors + MaintenanceRunner.FailMessage(4045, (false),
                                         false);
                                 }
                             }
@@ -803,22 +803,22 @@ using System;
                 }
                 else
                 {
-                    errors = errors + MaintenanceRunner.GetMessage( 4047, (false),
+                    errors = errors + MaintenanceRunner.FailMessage( 4047, (false),
                         false);
-                    errors = errors + MaintenanceRunner.GetMessage( 4045, (false),
+                    errors = errors + MaintenanceRunner.FailMessage( 4045, (false),
                         false);
-                    errors = errors + MaintenanceRunner.GetMessage( 4044, (false),
+                    errors = errors + MaintenanceRunner.FailMessage( 4044, (false),
                         false);
-                    errors = errors + MaintenanceRunner.GetMessage( 4043, (false),
+                    errors = errors + MaintenanceRunner.FailMessage( 4043, (false),
                         false);
-                    errors = errors + MaintenanceRunner.GetMessage( 4042, (false),
+                    errors = errors + MaintenanceRunner.FailMessage( 4042, (false),
                         false);
                     // The missing-paragraph branch mirrors the italic split: rule 4041 is reported
                     // here for every version except the one graded on the second paragraph.
                     if ((StateHolder.AccessVersion !=
                          StringTable.Decode(36425)))
                     {
-                        errors = errors + MaintenanceRunner.GetMessage(4041, (false),
+                        errors = errors + MaintenanceRunner.FailMessage(4041, (false),
                             false);
                     }
                 }
@@ -865,7 +865,7 @@ using System;
 
                     // Messages are formatted only on the printing path. The shared flags are
                     // passed by reference, so the formatter can change them for later calls.
-                    errors = MaintenanceRunner.FormatMessages(errors,
+                    errors = MaintenanceRunner.FinalizeErrors(errors,
                         ref MaintenanceRunner.SharedFlags);
 
 

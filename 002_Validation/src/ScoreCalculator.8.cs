@@ -40,147 +40,147 @@ namespace Validation
 					cell = ScriptHost.GetCell(ScriptHost.Document2, row);
 					// Spaces are removed before every comparison, so a cell's text matches however
 					// the candidate spaced it. Comparisons below also lower-case both sides.
-					text = MaintenanceRunner.Replace(MaintenanceRunner.ToText(cell.Content, false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
+					text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(cell.Content, false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
 					if (StateHolder.AccessVersion == StringTable.Decode(1986) || StateHolder.AccessVersion == StringTable.Decode(36425))
 					{
 						if (text.ToLower() == StringTable.Decode(1125201).ToLower())
 						{
-							MaintenanceRunner.MarkCheck(4049, true, false);
+							MaintenanceRunner.MarkPassed(4049, true, false);
 							if (cell.Format.Kind == 3)
 							{
 								score++;
-								MaintenanceRunner.MarkCheck(4048, true, false);
+								MaintenanceRunner.MarkPassed(4048, true, false);
 							}
 							else
 							{
-								errors += MaintenanceRunner.GetMessage(4048, false, false, -1);
+								errors += MaintenanceRunner.FailMessage(4048, false, false, -1);
 							}
 						}
 						if (text.ToLower() == StringTable.Decode(1127267).ToLower() && StateHolder.AccessVersion == StringTable.Decode(1986) || text.ToLower() == StringTable.Decode(1127348).ToLower() && StateHolder.AccessVersion == StringTable.Decode(36425))
 						{
-							MaintenanceRunner.MarkCheck(4051, true, false);
+							MaintenanceRunner.MarkPassed(4051, true, false);
 							if (cell.Format.Kind == 1)
 							{
 								score++;
-								MaintenanceRunner.MarkCheck(4050, true, false);
+								MaintenanceRunner.MarkPassed(4050, true, false);
 							}
 							else
 							{
-								errors += MaintenanceRunner.GetMessage(4050, false, false, -1);
+								errors += MaintenanceRunner.FailMessage(4050, false, false, -1);
 							}
 						}
 						if (text.ToLower() == StringTable.Decode(1127421).ToLower() && StateHolder.AccessVersion == StringTable.Decode(1986) || text.ToLower() == StringTable.Decode(1127969).ToLower() && StateHolder.AccessVersion == StringTable.Decode(36425))
 						{
 							// This check marks the same ids as the one above, and on failure
 							// appends both messages, unlike the earlier check, which appends one.
-							MaintenanceRunner.MarkCheck(4051, true, false);
+							MaintenanceRunner.MarkPassed(4051, true, false);
 							if (cell.Format.Kind == 1)
 							{
 								score++;
-								MaintenanceRunner.MarkCheck(4050, true, false);
+								MaintenanceRunner.MarkPassed(4050, true, false);
 							}
 							else
 							{
-								errors += MaintenanceRunner.GetMessage(4050, false, false, -1);
-								errors += MaintenanceRunner.GetMessage(4051, false, false, -1);
+								errors += MaintenanceRunner.FailMessage(4050, false, false, -1);
+								errors += MaintenanceRunner.FailMessage(4051, false, false, -1);
 							}
 						}
 						if (text.ToLower() == StringTable.Decode(1128477).ToLower())
 						{
-							MaintenanceRunner.MarkCheck(4053, true, false);
+							MaintenanceRunner.MarkPassed(4053, true, false);
 							if (cell.Format.Kind == 3)
 							{
 								score++;
-								MaintenanceRunner.MarkCheck(4052, true, false);
+								MaintenanceRunner.MarkPassed(4052, true, false);
 							}
 							else
 							{
-								errors += MaintenanceRunner.GetMessage(4052, false, false, -1);
+								errors += MaintenanceRunner.FailMessage(4052, false, false, -1);
 							}
 						}
 						if (text.ToLower() == StringTable.Decode(1128546).ToLower() && StateHolder.AccessVersion == StringTable.Decode(1986) || text.ToLower() == StringTable.Decode(1128920).ToLower() && StateHolder.AccessVersion == StringTable.Decode(36425))
 						{
-							MaintenanceRunner.MarkCheck(4055, true, false);
+							MaintenanceRunner.MarkPassed(4055, true, false);
 							// The size threshold depends on mode: 1000 here, 1400 in the other
 							// mode branch.
 							if (cell.Format.Size >= 1000)
 							{
 								score++;
-								MaintenanceRunner.MarkCheck(4054, true, false);
+								MaintenanceRunner.MarkPassed(4054, true, false);
 							}
 							else
 							{
-								errors += MaintenanceRunner.GetMessage(4054, false, false, -1);
+								errors += MaintenanceRunner.FailMessage(4054, false, false, -1);
 							}
 						}
 						// Some checks award a point for matching text alone, with no format test.
 						if (text.ToLower() == StringTable.Decode(1129176).ToLower() && StateHolder.AccessVersion == StringTable.Decode(1986) || text.ToLower() == StringTable.Decode(1129261).ToLower() && StateHolder.AccessVersion == StringTable.Decode(36425))
 						{
 							score++;
-							MaintenanceRunner.MarkCheck(4056, true, false);
+							MaintenanceRunner.MarkPassed(4056, true, false);
 						}
 					}
 					else if (StateHolder.AccessVersion == StringTable.Decode(17179))
 					{
 						if (text.ToLower() == StringTable.Decode(1129344).ToLower())
 						{
-							MaintenanceRunner.MarkCheck(4049, true, false);
+							MaintenanceRunner.MarkPassed(4049, true, false);
 							if (cell.Format.Kind == 3)
 							{
 								score++;
-								MaintenanceRunner.MarkCheck(4048, true, false);
+								MaintenanceRunner.MarkPassed(4048, true, false);
 							}
 							else
 							{
-								errors += MaintenanceRunner.GetMessage(4048, false, false, -1);
+								errors += MaintenanceRunner.FailMessage(4048, false, false, -1);
 							}
 						}
 						// In this mode the match is by prefix, not a whole-text comparison, and a
 						// correct format here adds two points instead of one.
 						if (text.StartsWith(StringTable.Decode(1129385)))
 						{
-							MaintenanceRunner.MarkCheck(4051, true, false);
+							MaintenanceRunner.MarkPassed(4051, true, false);
 							if (cell.Format.Kind == 1)
 							{
 								score++;
 								score++;
-								MaintenanceRunner.MarkCheck(4050, true, false);
+								MaintenanceRunner.MarkPassed(4050, true, false);
 							}
 							else
 							{
-								errors += MaintenanceRunner.GetMessage(4050, false, false, -1);
+								errors += MaintenanceRunner.FailMessage(4050, false, false, -1);
 							}
 						}
 						if (text.ToLower() == StringTable.Decode(1129537).ToLower())
 						{
-							MaintenanceRunner.MarkCheck(4053, true, false);
+							MaintenanceRunner.MarkPassed(4053, true, false);
 							if (cell.Format.Kind == 3)
 							{
 								score++;
-								MaintenanceRunner.MarkCheck(4052, true, false);
+								MaintenanceRunner.MarkPassed(4052, true, false);
 							}
 							else
 							{
-								errors += MaintenanceRunner.GetMessage(4052, false, false, -1);
+								errors += MaintenanceRunner.FailMessage(4052, false, false, -1);
 							}
 						}
 						if (text.ToLower() == StringTable.Decode(1129743).ToLower())
 						{
-							MaintenanceRunner.MarkCheck(4055, true, false);
+							MaintenanceRunner.MarkPassed(4055, true, false);
 							if (cell.Format.Size >= 1400)
 							{
 								score++;
-								MaintenanceRunner.MarkCheck(4054, true, false);
+								MaintenanceRunner.MarkPassed(4054, true, false);
 							}
 							else
 							{
-								errors += MaintenanceRunner.GetMessage(4054, false, false, -1);
+								errors += MaintenanceRunner.FailMessage(4054, false, false, -1);
 							}
 						}
 						if (text.ToLower() == StringTable.Decode(1130063).ToLower())
 						{
 							score++;
-							MaintenanceRunner.MarkCheck(4056, true, false);
+							MaintenanceRunner.MarkPassed(4056, true, false);
 						}
 					}
 					// These checks apply in every mode, each mode having its own expected text;
@@ -188,34 +188,34 @@ namespace Validation
 					if (text.ToLower() == StringTable.Decode(1130152).ToLower() && StateHolder.AccessVersion == StringTable.Decode(1986) || (text.ToLower() == StringTable.Decode(1130203).ToLower() && StateHolder.AccessVersion == StringTable.Decode(36425) || text.ToLower() == StringTable.Decode(1130244).ToLower() && StateHolder.AccessVersion == StringTable.Decode(17179)))
 					{
 						score++;
-						MaintenanceRunner.MarkCheck(4057, true, false);
+						MaintenanceRunner.MarkPassed(4057, true, false);
 					}
 					if (text.ToLower() == StringTable.Decode(1130275).ToLower() && StateHolder.AccessVersion == StringTable.Decode(1986) || (text.ToLower() == StringTable.Decode(1130324).ToLower() && StateHolder.AccessVersion == StringTable.Decode(36425) || text.ToLower() == StringTable.Decode(1130363).ToLower() && StateHolder.AccessVersion == StringTable.Decode(17179)))
 					{
 						score++;
-						MaintenanceRunner.MarkCheck(4058, true, false);
+						MaintenanceRunner.MarkPassed(4058, true, false);
 					}
 					if (text.ToLower() == StringTable.Decode(1130422).ToLower() && StateHolder.AccessVersion == StringTable.Decode(1986) || (text.ToLower() == StringTable.Decode(1130517).ToLower() && StateHolder.AccessVersion == StringTable.Decode(36425) || text.ToLower() == StringTable.Decode(1130606).ToLower() && StateHolder.AccessVersion == StringTable.Decode(17179)))
 					{
 						score++;
-						MaintenanceRunner.MarkCheck(4059, true, false);
+						MaintenanceRunner.MarkPassed(4059, true, false);
 					}
 					if (text.ToLower() == StringTable.Decode(1130661).ToLower() && StateHolder.AccessVersion == StringTable.Decode(1986) || (text.ToLower() == StringTable.Decode(1130710).ToLower() && StateHolder.AccessVersion == StringTable.Decode(36425) || text.ToLower() == StringTable.Decode(1130761).ToLower() && StateHolder.AccessVersion == StringTable.Decode(17179)))
 					{
 						score++;
-						MaintenanceRunner.MarkCheck(4060, true, false);
+						MaintenanceRunner.MarkPassed(4060, true, false);
 					}
 					if (text.ToLower() == StringTable.Decode(1130812).ToLower() && StateHolder.AccessVersion == StringTable.Decode(1986) || (text.ToLower() == StringTable.Decode(1131254).ToLower() && StateHolder.AccessVersion == StringTable.Decode(36425) || text.ToLower() == StringTable.Decode(1131640).ToLower() && StateHolder.AccessVersion == StringTable.Decode(17179)))
 					{
-						MaintenanceRunner.MarkCheck(4062, true, false);
+						MaintenanceRunner.MarkPassed(4062, true, false);
 						if (cell.Format.Kind == 2)
 						{
 							score++;
-							MaintenanceRunner.MarkCheck(4061, true, false);
+							MaintenanceRunner.MarkPassed(4061, true, false);
 						}
 						else
 						{
-							errors += MaintenanceRunner.GetMessage(4061, false, false, -1);
+							errors += MaintenanceRunner.FailMessage(4061, false, false, -1);
 						}
 					}
 				}
@@ -225,7 +225,7 @@ namespace Validation
 			}
 			// Error text is normalised before the full-mark test below, so the emptiness check
 			// sees the formatted result.
-			errors = MaintenanceRunner.FormatErrors(errors, ref MaintenanceRunner.SharedFlags);
+			errors = MaintenanceRunner.FinalizeErrors(errors, ref MaintenanceRunner.SharedFlags);
 			// When scoring is disabled the score is forced to 0, and the full-mark path below is
 			// also skipped, so errors are printed instead.
 			if (FileNames.Overrides.ScoreDisabled)
@@ -250,7 +250,7 @@ namespace Validation
 					}
 					return 0;
 				}
-				errors = MaintenanceRunner.FormatErrors(errors, ref MaintenanceRunner.SharedFlags);
+				errors = MaintenanceRunner.FinalizeErrors(errors, ref MaintenanceRunner.SharedFlags);
 				object document = ScriptHost.Document2;
 				object documentCopy = ScriptHost.Document2;
 				// The same document is passed as both arguments; separate locals are needed

@@ -37,12 +37,12 @@ namespace Validation
             // the count.
             if (itemCount == 4)
             {
-                MaintenanceRunner.MarkStep(1747, true, false);
+                MaintenanceRunner.MarkPassed(1747, true, false);
                 score++;
             }
             else
             {
-                s += MaintenanceRunner.GetStepMessage(1747, false, false, -1);
+                s += MaintenanceRunner.FailMessage(1747, false, false, -1);
             }
             for (index = 0; index < itemCount; index++)
             {
@@ -59,16 +59,16 @@ namespace Validation
                     if (firstText == "" && secondText == "")
                     {
                         score++;
-                        MaintenanceRunner.MarkStep(4351, true, false);
+                        MaintenanceRunner.MarkPassed(4351, true, false);
                         emptyItemFound = true;
                         if (Math.Abs(size - 101) < 2 || Math.Abs(size - 76) < 2)
                         {
                             score++;
-                            MaintenanceRunner.MarkStep(4350, true, false);
+                            MaintenanceRunner.MarkPassed(4350, true, false);
                         }
                         else
                         {
-                            s += MaintenanceRunner.GetStepMessage(4350, false, false, -1);
+                            s += MaintenanceRunner.FailMessage(4350, false, false, -1);
                         }
                     }
                     // An empty first text with a keyword in the second text scores 4355 and then
@@ -78,16 +78,16 @@ namespace Validation
                         if (secondText.ToLower().Contains(StringTable.Decode(1062270)) || secondText.ToLower().Contains(StringTable.Decode(1062281)) || secondText.ToLower().Contains(StringTable.Decode(1062292)) || secondText.ToLower().Contains(StringTable.Decode(1062303)) || secondText.ToLower().Contains(StringTable.Decode(1062324)))
                         {
                             score++;
-                            MaintenanceRunner.MarkStep(4355, true, false);
+                            MaintenanceRunner.MarkPassed(4355, true, false);
                             keywordItemFound = true;
                             if (Math.Abs(size - 101) < 2 || Math.Abs(size - 76) < 2)
                             {
                                 score++;
-                                MaintenanceRunner.MarkStep(4354, true, false);
+                                MaintenanceRunner.MarkPassed(4354, true, false);
                             }
                             else
                             {
-                                s += MaintenanceRunner.GetStepMessage(4354, false, false, -1);
+                                s += MaintenanceRunner.FailMessage(4354, false, false, -1);
                             }
                         }
                     }
@@ -100,7 +100,7 @@ namespace Validation
                     if (secondText == "")
                     {
                         score++;
-                        MaintenanceRunner.MarkStep(4355, true, false);
+                        MaintenanceRunner.MarkPassed(4355, true, false);
                         keywordItemFound = true;
                         // Records that the keyword sat in the first text. This chooses the
                         // placement and distance formulas used later.
@@ -108,11 +108,11 @@ namespace Validation
                         if (Math.Abs(size - 101) < 2 || Math.Abs(size - 76) < 2)
                         {
                             score++;
-                            MaintenanceRunner.MarkStep(4354, true, false);
+                            MaintenanceRunner.MarkPassed(4354, true, false);
                         }
                         else
                         {
-                            s += MaintenanceRunner.GetStepMessage(4354, false, false, -1);
+                            s += MaintenanceRunner.FailMessage(4354, false, false, -1);
                         }
                     }
                 }
@@ -120,31 +120,31 @@ namespace Validation
                 {
                     otherKindFound = true;
                     score++;
-                    MaintenanceRunner.MarkStep(4357, true, false);
+                    MaintenanceRunner.MarkPassed(4357, true, false);
                     // The property is read twice and must equal one of two accepted values.
                     // Otherwise a version-specific setting is applied before the failure message.
                     if (GetPropertyValue(ScriptHost.Document2, string.Concat(StringTable.Decode(1062087), index.ToString(), StringTable.Decode(1062351))).ToString() == StringTable.Decode(354697) || GetPropertyValue(ScriptHost.Document2, string.Concat(StringTable.Decode(1062087), index.ToString(), StringTable.Decode(1062351))).ToString() == StringTable.Decode(1003910))
                     {
                         score++;
-                        MaintenanceRunner.MarkStep(4356, true, false);
+                        MaintenanceRunner.MarkPassed(4356, true, false);
                     }
                     else
                     {
                         if (StateHolder.AccessVersion == StringTable.Decode(1986))
                         {
-                            MaintenanceRunner.ApplySetting(true, StringTable.Decode(175424), StringTable.Decode(394981));
+                            MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), StringTable.Decode(394981));
                         }
                         else if (StateHolder.AccessVersion == StringTable.Decode(36425))
                         {
-                            MaintenanceRunner.ApplySetting(true, StringTable.Decode(175424), StringTable.Decode(284016));
+                            MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), StringTable.Decode(284016));
                         }
                         else if (StateHolder.AccessVersion == StringTable.Decode(17179))
                         {
-                            MaintenanceRunner.ApplySetting(true, StringTable.Decode(175424), StringTable.Decode(395022));
+                            MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), StringTable.Decode(395022));
                         }
                         // This failure message is requested with true as the second argument,
                         // unlike the other failures.
-                        s += MaintenanceRunner.GetStepMessage(4356, true, false, -1);
+                        s += MaintenanceRunner.FailMessage(4356, true, false, -1);
                     }
                 }
                 else if (kind.ToLower() == StringTable.Decode(1026348).ToLower())
@@ -154,7 +154,7 @@ namespace Validation
                     if (GetPropertyValue(ScriptHost.Document2, string.Concat(StringTable.Decode(1062087), index.ToString(), StringTable.Decode(1062374))).ToString().ToLower() == StringTable.Decode(1062387))
                     {
                         score++;
-                        MaintenanceRunner.MarkStep(4353, true, false);
+                        MaintenanceRunner.MarkPassed(4353, true, false);
                     }
                     int color = int.Parse(GetPropertyValue(ScriptHost.Document2, string.Concat(StringTable.Decode(1062087), index.ToString(), StringTable.Decode(1062351))).ToString());
                     // Colour is an integer value and must be one of three exact numbers. There is
@@ -166,34 +166,34 @@ namespace Validation
                         // the fail path.
                         if (StateHolder.AccessVersion == StringTable.Decode(1986))
                         {
-                            MaintenanceRunner.ApplySetting(true, StringTable.Decode(175424), StringTable.Decode(394981));
+                            MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), StringTable.Decode(394981));
                         }
                         else if (StateHolder.AccessVersion == StringTable.Decode(36425))
                         {
-                            MaintenanceRunner.ApplySetting(true, StringTable.Decode(175424), StringTable.Decode(284016));
+                            MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), StringTable.Decode(284016));
                         }
                         else if (StateHolder.AccessVersion == StringTable.Decode(17179))
                         {
-                            MaintenanceRunner.ApplySetting(true, StringTable.Decode(175424), StringTable.Decode(395022));
+                            MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), StringTable.Decode(395022));
                         }
-                        MaintenanceRunner.MarkStep(4352, true, false);
+                        MaintenanceRunner.MarkPassed(4352, true, false);
                     }
                     else
                     {
                         string message = "";
                         if (StateHolder.AccessVersion == StringTable.Decode(1986))
                         {
-                            MaintenanceRunner.ApplySetting(true, StringTable.Decode(175424), StringTable.Decode(394981));
+                            MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), StringTable.Decode(394981));
                         }
                         else if (StateHolder.AccessVersion == StringTable.Decode(36425))
                         {
-                            MaintenanceRunner.ApplySetting(true, StringTable.Decode(175424), StringTable.Decode(284016));
+                            MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), StringTable.Decode(284016));
                         }
                         else if (StateHolder.AccessVersion == StringTable.Decode(17179))
                         {
-                            MaintenanceRunner.ApplySetting(true, StringTable.Decode(175424), StringTable.Decode(395022));
+                            MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), StringTable.Decode(395022));
                         }
-                        message = MaintenanceRunner.GetStepMessage(4352, true, false, -1);
+                        message = MaintenanceRunner.FailMessage(4352, true, false, -1);
                         // Only this message is followed by a newline. The other messages are
                         // appended as returned.
                         s = string.Concat(s, message, Environment.NewLine);
@@ -204,11 +204,11 @@ namespace Validation
             // would repeat them for each item.
             if (!emptyItemFound)
             {
-                s += MaintenanceRunner.GetStepMessage(4351, false, false, -1);
+                s += MaintenanceRunner.FailMessage(4351, false, false, -1);
             }
             if (!keywordItemFound)
             {
-                s += MaintenanceRunner.GetStepMessage(4355, false, false, -1);
+                s += MaintenanceRunner.FailMessage(4355, false, false, -1);
             }
             float firstX1 = 0f;
             float firstY1 = 0f;
@@ -491,7 +491,7 @@ namespace Validation
                                             }
                                         }
                                         score++;
-                                        MaintenanceRunner.MarkStep(4353, true, false);
+                                        MaintenanceRunner.MarkPassed(4353, true, false);
                                         // Each break only leaves the attribute loop. Later marker
                                         // nodes can still match and score again, and a later match
                                         // overwrites the frame values.
@@ -504,10 +504,10 @@ namespace Validation
                                         // Its position values are parsed but kept nowhere, so this
                                         // branch only checks that they are well formed. A parse
                                         // failure falls to the catch.
-                                        MaintenanceRunner.MarkStep(4352, true, false);
+                                        MaintenanceRunner.MarkPassed(4352, true, false);
                                         otherMarkerFound = true;
                                         score++;
-                                        MaintenanceRunner.MarkStep(4357, true, false);
+                                        MaintenanceRunner.MarkPassed(4357, true, false);
                                         for (index = 0; index < shapes[shapeIndex].Attributes.Count; index++)
                                         {
                                             if (StateHolder.AccessVersion == StringTable.Decode(1986) || StateHolder.AccessVersion == StringTable.Decode(17179))
@@ -553,14 +553,14 @@ namespace Validation
                         }
                         if (!markerFound)
                         {
-                            s += MaintenanceRunner.GetStepMessage(4353, false, false, -1);
+                            s += MaintenanceRunner.FailMessage(4353, false, false, -1);
                         }
                         // Layering rule: a flagged shape must not sit above the frame. The test
                         // pairs each flag with the other shape's order. A failure adds the 4351
                         // message without taking a point back.
                         if ((secondFlagged && firstOrder > frameOrder) || (firstFlagged && secondOrder > frameOrder))
                         {
-                            s += MaintenanceRunner.GetStepMessage(4351, false, false, -1);
+                            s += MaintenanceRunner.FailMessage(4351, false, false, -1);
                         }
                         // Only validates that the first other-kind element's position attributes
                         // parse. If none exists, shapes[0] throws into the catch.
@@ -608,7 +608,7 @@ namespace Validation
                         }
                         else if (!otherMarkerFound)
                         {
-                            s += MaintenanceRunner.GetStepMessage(4357, false, false, -1);
+                            s += MaintenanceRunner.FailMessage(4357, false, false, -1);
                         }
                     }
                     catch
@@ -645,20 +645,20 @@ namespace Validation
                             // left and top edges.
                             if (firstX1 > 0f && firstY1 > 0f && firstX2 > frameLeft && firstY2 > frameTop)
                             {
-                                firstAngle = MaintenanceRunner.ComputeAngle(firstX2, firstY2, firstX1, firstY1, secondX2, secondY2);
+                                firstAngle = MaintenanceRunner.AngleBetween(firstX2, firstY2, firstX1, firstY1, secondX2, secondY2);
                             }
                             else
                             {
-                                s += MaintenanceRunner.GetStepMessage(4351, false, false, -1);
+                                s += MaintenanceRunner.FailMessage(4351, false, false, -1);
                             }
                         }
                         else if (firstX2 > 0f && firstX2 < frameLeft && firstY2 > 0f && firstY2 < frameTop && firstX1 > frameLeft && firstY1 > frameTop)
                         {
-                            firstAngle = MaintenanceRunner.ComputeAngle(firstX1, firstY2, firstX2, firstY2, firstX2, firstY2);
+                            firstAngle = MaintenanceRunner.AngleBetween(firstX1, firstY2, firstX2, firstY2, firstX2, firstY2);
                         }
                         else
                         {
-                            s += MaintenanceRunner.GetStepMessage(4351, false, false, -1);
+                            s += MaintenanceRunner.FailMessage(4351, false, false, -1);
                         }
                     }
                     else if (keywordInFirst)
@@ -667,20 +667,20 @@ namespace Validation
                         {
                             if (firstX1 > 0f && firstX1 < frameLeft && firstY1 > 0f && firstY1 < frameTop && firstX2 > frameLeft && firstY2 > frameTop)
                             {
-                                firstAngle = MaintenanceRunner.ComputeAngle(firstX2, firstY2, firstX1, firstY1, secondX1, secondY1);
+                                firstAngle = MaintenanceRunner.AngleBetween(firstX2, firstY2, firstX1, firstY1, secondX1, secondY1);
                             }
                             else
                             {
-                                s += MaintenanceRunner.GetStepMessage(4351, false, false, -1);
+                                s += MaintenanceRunner.FailMessage(4351, false, false, -1);
                             }
                         }
                         else if (firstX2 > 0f && firstX2 < frameLeft && firstY2 > 0f && firstY2 < frameTop && firstX1 > frameLeft && firstY1 > frameTop)
                         {
-                            firstAngle = MaintenanceRunner.ComputeAngle(firstX1, firstY2, firstX2, firstY2, firstX1, firstY1);
+                            firstAngle = MaintenanceRunner.AngleBetween(firstX1, firstY2, firstX2, firstY2, firstX1, firstY1);
                         }
                         else
                         {
-                            s += MaintenanceRunner.GetStepMessage(4351, false, false, -1);
+                            s += MaintenanceRunner.FailMessage(4351, false, false, -1);
                         }
                     }
                     // The second shape's start must lie before two thirds of the frame's width and
@@ -693,11 +693,11 @@ namespace Validation
                         if (secondX1 < frameLeft + frameWidth * 2f / 3f && secondY1 < frameTop + frameHeight * 2f / 3f && secondX2 > frameLeft + frameWidth / 2f && secondY2 > frameTop + frameHeight / 2f)
                         {
                             secondInside = true;
-                            secondAngle = MaintenanceRunner.ComputeAngle(secondX1, secondY1, firstX1, firstY1, secondX2, secondY2);
+                            secondAngle = MaintenanceRunner.AngleBetween(secondX1, secondY1, firstX1, firstY1, secondX2, secondY2);
                         }
                         else
                         {
-                            s += MaintenanceRunner.GetStepMessage(4355, false, false, -1);
+                            s += MaintenanceRunner.FailMessage(4355, false, false, -1);
                         }
                     }
                     else if (keywordInFirst)
@@ -705,11 +705,11 @@ namespace Validation
                         if (secondX2 < frameLeft + frameWidth * 2f / 3f && secondY2 < frameTop + frameHeight * 2f / 3f && secondX1 > frameLeft + frameWidth / 2f && secondY1 > frameTop + frameHeight / 2f)
                         {
                             secondInside = true;
-                            secondAngle = MaintenanceRunner.ComputeAngle(secondX2, secondY2, firstX1, firstY1, secondX1, secondY1);
+                            secondAngle = MaintenanceRunner.AngleBetween(secondX2, secondY2, firstX1, firstY1, secondX1, secondY1);
                         }
                         else
                         {
-                            s += MaintenanceRunner.GetStepMessage(4358, false, false, -1);
+                            s += MaintenanceRunner.FailMessage(4358, false, false, -1);
                         }
                     }
                     // The point for 4358 is given only here. The reversed-direction failure above
@@ -717,7 +717,7 @@ namespace Validation
                     if (secondInside)
                     {
                         score++;
-                        MaintenanceRunner.MarkStep(4358, true, false);
+                        MaintenanceRunner.MarkPassed(4358, true, false);
                     }
                     // The two angles from ComputeAngle must agree within 20 degrees, and their sum
                     // must be non-zero. Two zero angles, meaning neither was computed, therefore
@@ -725,11 +725,11 @@ namespace Validation
                     if (Math.Abs(firstAngle - secondAngle) <= 20d && (Math.Abs(firstAngle + secondAngle) > 0d || Math.Abs(firstAngle + secondAngle) > 360d))
                     {
                         score++;
-                        MaintenanceRunner.MarkStep(4359, true, false);
+                        MaintenanceRunner.MarkPassed(4359, true, false);
                     }
                     else
                     {
-                        s += MaintenanceRunner.GetStepMessage(4359, false, false, -1);
+                        s += MaintenanceRunner.FailMessage(4359, false, false, -1);
                     }
                     // Builds a line from the first shape's coordinates. The slope divides by
                     // firstX1 plus the x span, so this is a division by zero in double when both
@@ -751,11 +751,11 @@ namespace Validation
                     if (Math.Abs(distance) <= 32d)
                     {
                         score++;
-                        MaintenanceRunner.MarkStep(4359, true, false);
+                        MaintenanceRunner.MarkPassed(4359, true, false);
                     }
                     else
                     {
-                        s += MaintenanceRunner.GetStepMessage(4359, false, false, -1);
+                        s += MaintenanceRunner.FailMessage(4359, false, false, -1);
                     }
                 }
             }
@@ -777,7 +777,7 @@ namespace Validation
                 }
                 // On failure, the host is closed and quit, the saved file is reopened, and the
                 // feedback is printed against it with the partial score.
-                s = MaintenanceRunner.FormatErrors(s, ref MaintenanceRunner.SharedFlags);
+                s = MaintenanceRunner.FinalizeErrors(s, ref MaintenanceRunner.SharedFlags);
                 ScriptHost.CloseDocument();
                 ScriptHost.QuitApplication();
                 // Gives the quitting host time to exit before the same file is opened again.

@@ -147,8 +147,8 @@ namespace Validation
 							{
 								// Two substrings are stripped before searching, so the pattern is
 								// matched against text without them.
-								ProcessTextReader.lastDetail = MaintenanceRunner.ReadText(detailPath, Encoding.UTF8).Replace(StringTable.Decode(32127), "").Replace(StringTable.Decode(22459), "");
-								if (MaintenanceRunner.FindText(1, ProcessTextReader.lastDetail, StringTable.Decode(patternKey), 1) > 0)
+								ProcessTextReader.lastDetail = MaintenanceRunner.ReadAllText(detailPath, Encoding.UTF8).Replace(StringTable.Decode(32127), "").Replace(StringTable.Decode(22459), "");
+								if (MaintenanceRunner.InStr(1, ProcessTextReader.lastDetail, StringTable.Decode(patternKey), 1) > 0)
 								{
 									matches = 1;
 								}

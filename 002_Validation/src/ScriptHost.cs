@@ -38,7 +38,7 @@ if(MessageBox.Show(StateHolder.Texts[892].Replace(StringTable.Decode(818905),Str
 // of starting a process.
 if(File.Exists(GetPrimarySetupFolder()+StringTable.Decode(800586)))
 {
-MaintenanceRunner.Run(GetPrimarySetupFolder()+StringTable.Decode(800586),"",false);
+MaintenanceRunner.RunCommand(GetPrimarySetupFolder()+StringTable.Decode(800586),"",false);
 }
 else
 {
@@ -60,7 +60,7 @@ if(MessageBox.Show(StateHolder.Texts[892].Replace(StringTable.Decode(818905),Str
 {
 if(File.Exists(GetPrimarySetupFolder()+StringTable.Decode(800586)))
 {
-MaintenanceRunner.Run(GetPrimarySetupFolder()+StringTable.Decode(800586),"",false);
+MaintenanceRunner.RunCommand(GetPrimarySetupFolder()+StringTable.Decode(800586),"",false);
 }
 else
 {
@@ -90,7 +90,7 @@ if(MessageBox.Show(StateHolder.Texts[892].Replace(StringTable.Decode(818905),Str
 // the primary one.
 if(File.Exists(GetSecondarySetupFolder()+StringTable.Decode(800586)))
 {
-MaintenanceRunner.Run(GetSecondarySetupFolder()+StringTable.Decode(800586),"",false);
+MaintenanceRunner.RunCommand(GetSecondarySetupFolder()+StringTable.Decode(800586),"",false);
 }
 else
 {
@@ -112,7 +112,7 @@ if(MessageBox.Show(StateHolder.Texts[892].Replace(StringTable.Decode(818905),Str
 {
 if(File.Exists(GetSecondarySetupFolder()+StringTable.Decode(800586)))
 {
-MaintenanceRunner.Run(GetSecondarySetupFolder()+StringTable.Decode(800586),"",false);
+MaintenanceRunner.RunCommand(GetSecondarySetupFolder()+StringTable.Decode(800586),"",false);
 }
 else
 {

@@ -37,7 +37,7 @@ namespace Validation
                             marker = ((int)x[1]).ToString();
                             if (Math.Abs(y[0] - (double)3209.81438602785) < 2e-02 && Math.Abs(y[1] - (double)4048.10843009265) < 2e-02 && Math.Abs(y[2] - (double)225.603114188301) < 2e-02)
                             {
-                                if (MaintenanceRunner.FindEntry(1, GetLabel(1), StringTable.Decode(280951), 1) > 0)
+                                if (MaintenanceRunner.InStr(1, GetLabel(1), StringTable.Decode(280951), 1) > 0)
                                 {
                                     score++;
                                 }

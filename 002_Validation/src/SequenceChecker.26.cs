@@ -134,7 +134,7 @@ namespace Validation
 			}
 			// Even when every measurement matches, the pair counts only if the step check returns
 			// a positive value.
-			return MaintenanceRunner.CheckStep(1, GetLabel(1), StringTable.Decode(280976), 1) > 0;
+			return MaintenanceRunner.InStr(1, GetLabel(1), StringTable.Decode(280976), 1) > 0;
 		}
 
 		private static bool IsNearPoint(double[] point, double x, double y)

@@ -35,7 +35,7 @@ namespace Validation {
                         // comes from StateHolder.DatabasePath plus a fixed suffix.
                         InvokeDynamicAction(StateHolder.Keys.ItemValue, StringTable.Decode(281134), StringTable.Decode(281147), string.Concat(StateHolder.DatabasePath, StringTable.Decode(281193)), StringTable.Decode(281172), 25);
                         // The text is read with the system's default ANSI code page, not UTF-8.
-                        ProcessTextReader.Content = MaintenanceRunner.Normalize(System.IO.File.ReadAllText(string.Concat(StateHolder.DatabasePath, StringTable.Decode(281222)), System.Text.Encoding.Default));
+                        ProcessTextReader.Content = MaintenanceRunner.CleanText(System.IO.File.ReadAllText(string.Concat(StateHolder.DatabasePath, StringTable.Decode(281222)), System.Text.Encoding.Default));
                         // The first two phrase checks lowercase both sides, so they ignore case.
                         if (ProcessTextReader.Content.ToLower().Contains(StringTable.Decode(283148).ToLower())) {
                             if (ProcessTextReader.Content.ToLower().Contains(StringTable.Decode(282174).ToLower())) {

@@ -35,7 +35,7 @@ namespace Validation {
                                 k = ((int)q[69]).ToString();
                                 // The else branch pairs with this outer test, so the second rule
                                 // applies only when neither prefix matches.
-                                if (MaintenanceRunner.Slice(d.ToLower(), 1, 4) == StringTable.Decode(284200) || MaintenanceRunner.Slice(d.ToLower(), 1, 4) == StringTable.Decode(281292))
+                                if (MaintenanceRunner.Mid(d.ToLower(), 1, 4) == StringTable.Decode(284200) || MaintenanceRunner.Mid(d.ToLower(), 1, 4) == StringTable.Decode(281292))
                                     if (DynamicCallSites.ToInt(firstEntry()) == 40)
                                         e++;
                                     else

@@ -55,7 +55,7 @@ namespace Validation
                                                 {
                                                     // The task scores only if every earlier check passed
                                                     // and Evaluate returns a positive value.
-                                                    if (MaintenanceRunner.Evaluate(1, GetLabel(1), StringTable.Decode(279963), 1) > 0)
+                                                    if (MaintenanceRunner.InStr(1, GetLabel(1), StringTable.Decode(279963), 1) > 0)
                                                     {
                                                         // t is either 0 or 1, because all checks sit in a
                                                         // single nested chain.

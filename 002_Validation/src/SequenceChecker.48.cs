@@ -34,7 +34,7 @@ namespace Validation
                                         // The cast truncates, so 230.15 becomes "230". e stays
                                         // empty unless all three values pass.
                                         e = ((int)k[0]).ToString();
-                                        if (MaintenanceRunner.CountMatches(1, GetLabel(1), StringTable.Decode(283276), 1) > 0)
+                                        if (MaintenanceRunner.InStr(1, GetLabel(1), StringTable.Decode(283276), 1) > 0)
                                         {
                                             // The result of ComputeValue must lie within 0.2 of
                                             // this constant.

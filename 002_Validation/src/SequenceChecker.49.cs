@@ -74,7 +74,7 @@ namespace Validation
 
 									// The label lookup must find at least one match, otherwise no
 									// point is scored even when the geometry is correct.
-									if (MaintenanceRunner.CountMatches(
+									if (MaintenanceRunner.InStr(
 										1, GetLabel(1), StringTable.Decode(280033), 1) > 0)
 									{
 										// This is the last gate, and the numeric value of the

@@ -159,7 +159,7 @@ namespace Validation
 				{
 					return false;
 				}
-				return MaintenanceRunner.CountMatches(1, GetLabel(1), StringTable.Decode(279963), 1) > 0;
+				return MaintenanceRunner.InStr(1, GetLabel(1), StringTable.Decode(279963), 1) > 0;
 			}
 
 			public static object ReadFirstHeader(object target)

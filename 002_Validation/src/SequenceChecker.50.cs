@@ -69,7 +69,7 @@ namespace Validation
                                 {
                                     // The cast truncates toward zero, so -21.28 gives "-21".
                                     e = ((int)k[0]).ToString();
-                                    if (MaintenanceRunner.CountMatches(1, GetLabel(1), StringTable.Decode(284435), 1) > 0)
+                                    if (MaintenanceRunner.InStr(1, GetLabel(1), StringTable.Decode(284435), 1) > 0)
                                     {
                                         // The first item converted to a number must be within 0.2
                                         // of 1270477105.26755.

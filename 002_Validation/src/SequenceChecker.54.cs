@@ -46,7 +46,7 @@ namespace Validation
                             // stored value.
                             if (Math.Abs(DynamicCallSites.ToNumber(thirdItem) - 6.53333333333334e+08) < 0.2)
                             {
-                                if (MaintenanceRunner.CountMatches(1, GetLabel(1), StringTable.Decode(279963), 1) > 0)
+                                if (MaintenanceRunner.InStr(1, GetLabel(1), StringTable.Decode(279963), 1) > 0)
                                 {
                                     object fourthItem = CallLateBoundMember(ReadLateBoundMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0);
                                     // This requires an exact match with 241, with no tolerance.

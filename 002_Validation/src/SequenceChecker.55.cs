@@ -185,7 +185,7 @@ namespace Validation {
                             // This is an extra gate outside the recorded input. The coordinate and
                             // checksum checks run only when FindText returns a positive result for
                             // label 1. Otherwise reading stays empty and matches stays 0.
-                            if ((MaintenanceRunner.FindText(1, GetLabel(1), StringTable.Decode(284440), 1) > 0)) {
+                            if ((MaintenanceRunner.InStr(1, GetLabel(1), StringTable.Decode(284440), 1) > 0)) {
                                 if ((SequenceChecker.CallSiteCache76.ValuesArraySite == null)) {
                                     // ConvertExplicit makes this behave as an explicit (double[])
                                     // cast. Without it, an implicit conversion would fail for

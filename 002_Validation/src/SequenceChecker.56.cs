@@ -29,7 +29,7 @@ public static int Validate6(int taskIndex)
                 {
                     // Only a positive result from the confirmation lets the position and setting
                     // checks run.
-                    if (MaintenanceRunner.Evaluate(1, GetLabel(1), StringTable.Decode(283287), 1) > 0)
+                    if (MaintenanceRunner.InStr(1, GetLabel(1), StringTable.Decode(283287), 1) > 0)
                     {
                         values = (double[])(dynamic)GetNamedMember(InvokeNamedMember(GetNamedMember(item, 279774), 228717, 0), 284032);
                         if (Math.Abs(values[0] - -370d) < 0.2)

@@ -51,7 +51,7 @@ namespace Validation
                                                     // The text check must return a positive count for
                                                     // the point to be awarded; zero or a negative result
                                                     // leaves the score unchanged.
-                                                    if (MaintenanceRunner.CheckText(1, GetLabel(1), StringTable.Decode(279963), 1) > 0) {
+                                                    if (MaintenanceRunner.InStr(1, GetLabel(1), StringTable.Decode(279963), 1) > 0) {
                                                         score++;
                                                     }
                                                 }
@@ -81,7 +81,7 @@ namespace Validation
                                                 marker = ((int)end[0]).ToString();
                                                 if (Math.Abs(DynamicCallSites.ToDouble(InvokeDynamicMember(ReadDynamicMember((object)StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), (object)0)) - 0.00656662912099203) < 0.002) {
                                                     if ((dynamic)InvokeDynamicMember(InvokeDynamicMember((object)StateHolder.Keys.ItemValue, StringTable.Decode(279917), StringTable.Decode(279940)), StringTable.Decode(182977)) == StringTable.Decode(38012)) {
-                                                        if (MaintenanceRunner.CheckText(1, GetLabel(1), StringTable.Decode(279963), 1) > 0) {
+                                                        if (MaintenanceRunner.InStr(1, GetLabel(1), StringTable.Decode(279963), 1) > 0) {
                                                             score++;
                                                         }
                                                     }

@@ -382,7 +382,7 @@ namespace Validation {
 							}
 							// Spaces are removed after normalising, so the search strings are
 							// compared without spaces.
-							text = MaintenanceRunner.Replace(MaintenanceRunner.NormalizeText(SlideColorizer.ActivePresentation.Slides[1].Shapes[i].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
+							text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(SlideColorizer.ActivePresentation.Slides[1].Shapes[i].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
 							if (MaintenanceRunner.InStr(1, text, StringTable.Decode(1179528), 1) > 0 || text.Contains(StringTable.Decode(1179599))) {
 								matches = matches + 1;
 								// The loop stops at the first text match. Shapes after that one
@@ -559,7 +559,7 @@ namespace Validation {
 							}
 							if (SlideColorizer.ActivePresentation.Slides[2].Shapes[2].HasTextFrame == Microsoft.Office.Core.MsoTriState.msoTrue) {
 								MaintenanceRunner.MarkPassed(840, true, true);
-								text = MaintenanceRunner.NormalizeText(SlideColorizer.ActivePresentation.Slides[2].Shapes[2].TextFrame.TextRange.Text.ToString(), false);
+								text = MaintenanceRunner.CleanText(SlideColorizer.ActivePresentation.Slides[2].Shapes[2].TextFrame.TextRange.Text.ToString(), false);
 								text = MaintenanceRunner.Replace(text, MaintenanceRunner.Chr(32), "", 1, -1, 1);
 								if (MaintenanceRunner.InStr(1, text, StringTable.Decode(1179775), 1) > 0 || MaintenanceRunner.InStr(1, text, StringTable.Decode(1179876), 1) > 0) {
 									MaintenanceRunner.MarkPassed(839, true, false);
@@ -1327,7 +1327,7 @@ namespace Validation {
 
 						text = "";
 						text = MaintenanceRunner.Replace(SlideColorizer.ActivePresentation.Slides[5].Shapes[i].TextFrame.TextRange.Text.ToString(), System.Environment.NewLine, "", 1, -1, 1);
-						text = MaintenanceRunner.Replace(MaintenanceRunner.NormalizeText(text, false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
+						text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(text, false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
 
 						if (text.ToLower() == StringTable.Decode(1180614).ToLower() || text == StringTable.Decode(1180671)) {
 							MaintenanceRunner.MarkPassed(888, true, false);
@@ -1426,7 +1426,7 @@ namespace Validation {
 				} else {
 					// When errors exist or the run was aborted, the failures are formatted and
 					// printed with the counted score, and that score is returned.
-					errors = MaintenanceRunner.FormatErrors(errors, ref MaintenanceRunner.SharedFlags);
+					errors = MaintenanceRunner.FinalizeErrors(errors, ref MaintenanceRunner.SharedFlags);
 					object application = SlideColorizer.PowerPointApp;
 					object presentation = SlideColorizer.ActivePresentation;
 					MaintenanceRunner.PrintDocument(ref application, ref presentation, errors, score, true, true);

@@ -85,7 +85,7 @@ namespace Validation
                                             // Compare is used with a third argument of 1 here,
                                             // while the legacy method uses exact Equals. The two
                                             // methods can grade the same title differently.
-                                            if (MaintenanceRunner.Compare(text, StringTable.Decode(421622), 1) == 0)
+                                            if (MaintenanceRunner.StrComp(text, StringTable.Decode(421622), 1) == 0)
                                                 ++matches;
                                         }
                                         else
@@ -139,8 +139,8 @@ namespace Validation
                                             // Only the first expected title also needs a second
                                             // AccessVersion check. The second title counts
                                             // whatever the AccessVersion.
-                                            if ((MaintenanceRunner.Compare(text, StringTable.Decode(327688), 1) == 0 && StateHolder.AccessVersion == StringTable.Decode(1986))
-                                                || MaintenanceRunner.Compare(text, StringTable.Decode(273277), 1) == 0
+                                            if ((MaintenanceRunner.StrComp(text, StringTable.Decode(327688), 1) == 0 && StateHolder.AccessVersion == StringTable.Decode(1986))
+                                                || MaintenanceRunner.StrComp(text, StringTable.Decode(273277), 1) == 0
                                                 )
                                                 ++matches;
 

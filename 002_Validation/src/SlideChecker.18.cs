@@ -180,7 +180,7 @@ namespace Validation
 					// 36000000000 ticks is 3600 seconds, since one tick is 100 ns. The exported
 					// file must have been created within one hour of the current time, before or
 					// after.
-					if (System.Math.Abs(System.IO.File.GetCreationTime(StateHolder.DatabasePath + StringTable.Decode(1192760)).Ticks - MaintenanceRunner.GetCurrentTime().Ticks) <= 36000000000L)
+					if (System.Math.Abs(System.IO.File.GetCreationTime(StateHolder.DatabasePath + StringTable.Decode(1192760)).Ticks - MaintenanceRunner.CurrentDate().Ticks) <= 36000000000L)
 					{
 						score++;
 						Diagnostics2.FindingRecorder.Record(testId, 29, true);

@@ -44,8 +44,8 @@ namespace Validation
             {
                 if ((SlideColorizer.PowerPointApp == null) || (((Microsoft.Office.Interop.PowerPoint._Application)SlideColorizer.PowerPointApp).Presentations.Count == 0))
                 {
-                    MaintenanceRunner.KillProcess(StringTable.Decode(714049));
-                    MaintenanceRunner.KillProcess(StringTable.Decode(338012));
+                    MaintenanceRunner.CloseProcess(StringTable.Decode(714049));
+                    MaintenanceRunner.CloseProcess(StringTable.Decode(338012));
                     SlideColorizer.StartPowerPoint();
                     // Only the last argument of Open is msoTrue. The first two are msoFalse, so
                     // the file is not opened read-only.
@@ -56,8 +56,8 @@ namespace Validation
             {
                 try
                 {
-                    MaintenanceRunner.KillProcess(StringTable.Decode(714049));
-                    MaintenanceRunner.KillProcess(StringTable.Decode(338012));
+                    MaintenanceRunner.CloseProcess(StringTable.Decode(714049));
+                    MaintenanceRunner.CloseProcess(StringTable.Decode(338012));
                     SlideColorizer.StartPowerPoint();
                     SlideColorizer.OpenedPresentation = ((Microsoft.Office.Interop.PowerPoint._Application)SlideColorizer.PowerPointApp).Presentations.Open((StateHolder.DatabasePath + StringTable.Decode(1192638)), Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoTrue);
                 }

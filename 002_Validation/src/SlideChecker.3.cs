@@ -195,7 +195,7 @@ namespace Validation
                                                 for (int i = 0; i <= (parentNode.childNodes.length - 1); i++)
                                                 {
                                                     result = 0;
-                                                    if (MaintenanceRunner.CompareText(parentNode.childNodes.get_item(i).nodeName, StringTable.Decode(1162213), 1) == 0)
+                                                    if (MaintenanceRunner.StrComp(parentNode.childNodes.get_item(i).nodeName, StringTable.Decode(1162213), 1) == 0)
                                                     {
                                                         fontNode = null;
                                                         fontNode = parentNode.childNodes.get_item(i).selectSingleNode(StringTable.Decode(1162222));
@@ -203,7 +203,7 @@ namespace Validation
                                                         {
                                                             for (int j = 0; j <= (fontNode.attributes.length - 1); j++)
                                                             {
-                                                                if (MaintenanceRunner.CompareText(fontNode.attributes.get_item(j).nodeName, StringTable.Decode(369209), 1) == 0)
+                                                                if (MaintenanceRunner.StrComp(fontNode.attributes.get_item(j).nodeName, StringTable.Decode(369209), 1) == 0)
                                                                 {
                                                                     // A matching attribute value makes the candidate
                                                                     // pass, and the second lookup below must then
@@ -223,7 +223,7 @@ namespace Validation
                                                                 {
                                                                     for (int j = 0; j <= (fontNode.childNodes.length - 1); j++)
                                                                     {
-                                                                        if (MaintenanceRunner.CompareText(fontNode.childNodes.get_item(j).nodeName, StringTable.Decode(321653), 1) == 0)
+                                                                        if (MaintenanceRunner.StrComp(fontNode.childNodes.get_item(j).nodeName, StringTable.Decode(321653), 1) == 0)
                                                                         {
                                                                             // One matching child without the expected node fails
                                                                             // the whole check at once with a return of 0, and

@@ -68,7 +68,7 @@ namespace Validation
             // attached above is no longer used.
             if (database == null)
             {
-                MaintenanceRunner.CloseProcesses(StringTable.Decode(114134));
+                MaintenanceRunner.CloseProcess(StringTable.Decode(114134));
                 this.accessApp = (Access.Application)Activator.CreateInstance(Type.GetTypeFromProgID(StringTable.Decode(227817), true));
                 try
                 {

@@ -69,7 +69,7 @@ namespace Validation
             if (database == null)
             {
                 // Runs the named process check before a new Access instance is created.
-                MaintenanceRunner.CheckProcess(StringTable.Decode(114134));
+                MaintenanceRunner.CloseProcess(StringTable.Decode(114134));
                 // The true argument makes GetTypeFromProgID throw if the ProgID is not registered;
                 // that exception is not caught here.
                 accessApp = (Microsoft.Office.Interop.Access.Application)Activator.CreateInstance(Type.GetTypeFromProgID(StringTable.Decode(227817), true));

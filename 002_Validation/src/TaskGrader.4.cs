@@ -61,7 +61,7 @@ namespace Validation
 			// from disk. If the file is missing, or opening it throws, database stays null and no
 			// task in this call is graded.
 			if (database == null) {
-				MaintenanceRunner.KillProcess(StringTable.Decode(114134));
+				MaintenanceRunner.CloseProcess(StringTable.Decode(114134));
 				accessApplication = (Access.Application) Activator.CreateInstance(Type.GetTypeFromProgID(StringTable.Decode(227817), true));
 				try {
 					string databasePath = StateHolder.DatabasePath + StringTable.Decode(732088) + projectNumber + StringTable.Decode(33990);

@@ -82,7 +82,7 @@ namespace Validation
             // exception.
             if (database == null)
             {
-                MaintenanceRunner.Run(StringTable.Decode(114134));
+                MaintenanceRunner.RunCommand(StringTable.Decode(114134));
                 var applicationType = Type.GetTypeFromProgID(StringTable.Decode(227817), true);
                 var applicationInstance = Activator.CreateInstance(applicationType);
                 accessApplication = (Microsoft.Office.Interop.Access.Application)applicationInstance;

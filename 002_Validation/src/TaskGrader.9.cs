@@ -811,7 +811,7 @@ namespace Validation{
                                                 {
                                                     if (string.Compare(xmlNode.childNodes.get_item(nodeIndex).attributes.get_item(attrIndex).nodeName.ToString(), StringTable.Decode(321478), true) == 0)
                                                     {
-                                                        if (string.Compare(MaintenanceRunner.RightPart(xmlNode.childNodes.get_item(nodeIndex).attributes.get_item(attrIndex).nodeValue.ToString(), 6), StringTable.Decode(360381), true) == 0)
+                                                        if (string.Compare(MaintenanceRunner.Right(xmlNode.childNodes.get_item(nodeIndex).attributes.get_item(attrIndex).nodeValue.ToString(), 6), StringTable.Decode(360381), true) == 0)
                                                         {
                                                             relId = id;
                                                             imageFile = target;

@@ -40,13 +40,13 @@ namespace Validation
 
                 // A size passes when it is within 0.4 points of the target, so 22.3 scores for a
                 // 22-point target but 21.5 does not.
-                if (System.Math.Abs(MaintenanceRunner.ParseNumber(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[1, 1]).Font.Size.ToString()) - 22) < 0.4)
+                if (System.Math.Abs(MaintenanceRunner.ToInt(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[1, 1]).Font.Size.ToString()) - 22) < 0.4)
                     score++;
-                if (System.Math.Abs(MaintenanceRunner.ParseNumber(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[2, 1]).Font.Size.ToString()) - 20) < 0.4)
+                if (System.Math.Abs(MaintenanceRunner.ToInt(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[2, 1]).Font.Size.ToString()) - 20) < 0.4)
                     score++;
-                if (System.Math.Abs(MaintenanceRunner.ParseNumber(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[3, 1]).Font.Size.ToString()) - 10) < 0.4)
+                if (System.Math.Abs(MaintenanceRunner.ToInt(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[3, 1]).Font.Size.ToString()) - 10) < 0.4)
                     score++;
-                if (System.Math.Abs(MaintenanceRunner.ParseNumber(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[4, 1]).Font.Size.ToString()) - 14) < 0.4)
+                if (System.Math.Abs(MaintenanceRunner.ToInt(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[4, 1]).Font.Size.ToString()) - 14) < 0.4)
                     score++;
 
                 // The third argument is twice the score as text, so a score of 9 is sent as "18".

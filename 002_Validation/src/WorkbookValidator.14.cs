@@ -41,19 +41,19 @@ namespace Validation
 				// Both the formula and the expected fragment have the same token stripped, so that
 				// token cannot affect the match. Only row 7 is searched, because the equal-formula
 				// checks above carry the result to rows 8 and 9.
-				if (MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(1, ((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[7, 6]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), ""), StringTable.Decode(353095).Replace(StringTable.Decode(20656), ""), 1) > 0)
+				if (MaintenanceRunner.InStr(1, ((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[7, 6]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), ""), StringTable.Decode(353095).Replace(StringTable.Decode(20656), ""), 1) > 0)
 				{
 					d++;
 				}
-				if (MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(1, ((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[7, 6]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), ""), StringTable.Decode(353108).Replace(StringTable.Decode(20656), ""), 1) > 0)
+				if (MaintenanceRunner.InStr(1, ((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[7, 6]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), ""), StringTable.Decode(353108).Replace(StringTable.Decode(20656), ""), 1) > 0)
 				{
 					d++;
 				}
-				if (MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(1, ((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[7, 6]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), ""), StringTable.Decode(353121).Replace(StringTable.Decode(20656), ""), 1) > 0)
+				if (MaintenanceRunner.InStr(1, ((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[7, 6]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), ""), StringTable.Decode(353121).Replace(StringTable.Decode(20656), ""), 1) > 0)
 				{
 					d++;
 				}
-				if (MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(1, ((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[7, 6]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), ""), StringTable.Decode(353134).Replace(StringTable.Decode(20656), ""), 1) > 0)
+				if (MaintenanceRunner.InStr(1, ((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[7, 6]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), ""), StringTable.Decode(353134).Replace(StringTable.Decode(20656), ""), 1) > 0)
 				{
 					d++;
 				}
@@ -94,15 +94,15 @@ namespace Validation
 				}
 				// The fragment 353134 is also required in column F. Here a third fragment is left
 				// unstripped, unlike the others.
-				if (MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(1, ((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[7, 8]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), ""), StringTable.Decode(353134).Replace(StringTable.Decode(20656), ""), 1) > 0)
+				if (MaintenanceRunner.InStr(1, ((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[7, 8]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), ""), StringTable.Decode(353134).Replace(StringTable.Decode(20656), ""), 1) > 0)
 				{
 					d++;
 				}
-				if (MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(1, ((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[7, 8]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), ""), StringTable.Decode(353108).Replace(StringTable.Decode(20656), ""), 1) > 0)
+				if (MaintenanceRunner.InStr(1, ((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[7, 8]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), ""), StringTable.Decode(353108).Replace(StringTable.Decode(20656), ""), 1) > 0)
 				{
 					d++;
 				}
-				if (MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(1, ((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[7, 8]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), ""), StringTable.Decode(74254), 1) > 0)
+				if (MaintenanceRunner.InStr(1, ((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[7, 8]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), ""), StringTable.Decode(74254), 1) > 0)
 				{
 					d++;
 				}
@@ -128,11 +128,11 @@ namespace Validation
 					d++;
 				}
 				// Either of two fragments is accepted for this one check.
-				if (MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(1, ((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[7, 9]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), ""), StringTable.Decode(353176), 1) > 0 || MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(1, ((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[7, 9]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), ""), StringTable.Decode(353185), 1) > 0)
+				if (MaintenanceRunner.InStr(1, ((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[7, 9]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), ""), StringTable.Decode(353176), 1) > 0 || MaintenanceRunner.InStr(1, ((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[7, 9]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), ""), StringTable.Decode(353185), 1) > 0)
 				{
 					d++;
 				}
-				if (MaintenanceRunner.ccaafac63449e2a1419bb19567ff660e1(1, ((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[7, 9]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), ""), StringTable.Decode(35090), 1) > 0)
+				if (MaintenanceRunner.InStr(1, ((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[7, 9]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), ""), StringTable.Decode(35090), 1) > 0)
 				{
 					d++;
 				}

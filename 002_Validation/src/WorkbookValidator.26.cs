@@ -21,7 +21,7 @@ namespace Validation
         /// </summary>
         public static int ValidateSheetTitle(int ruleNumber)
         {
-            MaintenanceRunner.Prepare();
+            MaintenanceRunner.Initialize();
             int matches = 0;
             string value = "";
             if (ExcelHost.Application2.Workbooks.Count > 0)
@@ -62,9 +62,9 @@ namespace Validation
                                 }
                             }
                         }
-                        else if (MaintenanceRunner.CompareText(((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Name, StringTable.Decode(364383), 1) == 0)
+                        else if (MaintenanceRunner.StrComp(((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Name, StringTable.Decode(364383), 1) == 0)
                         {
-                            if (MaintenanceRunner.CompareText(((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[6, 12]).Value.ToString().Trim(), StringTable.Decode(364383), 1) == 0 || MaintenanceRunner.CompareText(((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[2, 2]).Value.ToString().Trim(), StringTable.Decode(364383), 1) == 0)
+                            if (MaintenanceRunner.StrComp(((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[6, 12]).Value.ToString().Trim(), StringTable.Decode(364383), 1) == 0 || MaintenanceRunner.StrComp(((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[2, 2]).Value.ToString().Trim(), StringTable.Decode(364383), 1) == 0)
                             {
                                 matches = matches + 1;
                             }
@@ -118,9 +118,9 @@ namespace Validation
                             }
                         }
                     }
-                    else if (MaintenanceRunner.CompareText(((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Name, StringTable.Decode(364491), 1) == 0)
+                    else if (MaintenanceRunner.StrComp(((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Name, StringTable.Decode(364491), 1) == 0)
                     {
-                        if (MaintenanceRunner.CompareText(((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[6, 12]).Value.ToString().Trim(), StringTable.Decode(364491), 1) == 0 || MaintenanceRunner.CompareText(((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[2, 2]).Value.ToString().Trim(), StringTable.Decode(364491), 1) == 0)
+                        if (MaintenanceRunner.StrComp(((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[6, 12]).Value.ToString().Trim(), StringTable.Decode(364491), 1) == 0 || MaintenanceRunner.StrComp(((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[2, 2]).Value.ToString().Trim(), StringTable.Decode(364491), 1) == 0)
                         {
                             matches = matches + 1;
                         }
@@ -134,9 +134,9 @@ namespace Validation
                 {
                     try
                     {
-                        if (MaintenanceRunner.CompareText(((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Name, StringTable.Decode(364491), 1) == 0)
+                        if (MaintenanceRunner.StrComp(((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Name, StringTable.Decode(364491), 1) == 0)
                         {
-                            if (MaintenanceRunner.CompareText(((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[6, 12]).Value.ToString().Trim(), StringTable.Decode(364491), 1) == 0 || MaintenanceRunner.CompareText(((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[2, 2]).Value.ToString().Trim(), StringTable.Decode(364491), 1) == 0)
+                            if (MaintenanceRunner.StrComp(((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[6, 12]).Value.ToString().Trim(), StringTable.Decode(364491), 1) == 0 || MaintenanceRunner.StrComp(((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[2, 2]).Value.ToString().Trim(), StringTable.Decode(364491), 1) == 0)
                             {
                                 matches = matches + 1;
                             }

@@ -884,7 +884,7 @@ namespace Validation
                 MaintenanceRunner.Wait(500);
                 MemoryCleaner.Refresh();
 
-                Boolean processClosed = MaintenanceRunner.KillProcess(
+                Boolean processClosed = MaintenanceRunner.CloseProcess(
                         StringTable.Decode(338012));
                 XmlDocument document = new XmlDocument();
                 // With no resolver, the XML parser does not load external entities or DTDs named
@@ -954,7 +954,7 @@ namespace Validation
             {
                 // Excel is killed again in case the earlier kill found nothing or a new instance
                 // started, and then files in that local data folder are deleted one by one.
-                MaintenanceRunner.KillProcess(
+                MaintenanceRunner.CloseProcess(
                         StringTable.Decode(338012));
 
                 foreach (String file in System.IO.Directory.GetFiles(

@@ -94,7 +94,7 @@ namespace Validation
                                 j = 0;
                                 while (j <= node.childNodes.item[i].attributes.length - 1)
                                 {
-                                    if (MaintenanceRunner.CompareText(node.childNodes.item[i].attributes.item[j].nodeName,
+                                    if (MaintenanceRunner.StrComp(node.childNodes.item[i].attributes.item[j].nodeName,
                                         StringTable.Decode(
                                         26957), 1) == 0)
                                     {
@@ -107,7 +107,7 @@ namespace Validation
                                 j = 0;
                                 while (j <= node.childNodes.item[i].attributes.length - 1)
                                 {
-                                    if (MaintenanceRunner.CompareText(node.childNodes.item[i].attributes.item[j].nodeName,
+                                    if (MaintenanceRunner.StrComp(node.childNodes.item[i].attributes.item[j].nodeName,
                                             StringTable.Decode(
                                             321415), 1) == 0)
                                     {
@@ -123,7 +123,7 @@ namespace Validation
                                 j = 0;
                                 while (j <= node.childNodes.item[i].attributes.length - 1)
                                 {
-                                    if (MaintenanceRunner.CompareText(node.childNodes.item[i].attributes.item[j].nodeName,
+                                    if (MaintenanceRunner.StrComp(node.childNodes.item[i].attributes.item[j].nodeName,
                                             StringTable.Decode(
                                             321478), 1) == 0)
                                     {

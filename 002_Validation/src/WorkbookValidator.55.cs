@@ -161,7 +161,7 @@ namespace Validation
 			int num = 0;
 			// The normalized formula is stored in the shared ProcessTextReader.Content, so the
 			// most recent check overwrites what an earlier one left there.
-			ProcessTextReader.Content = MaintenanceRunner.NormalizeFormula(((object)((Worksheet)((_Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).get_Range(StringTable.Decode(327494), Type.Missing).Formula).ToString()).ToLower();
+			ProcessTextReader.Content = MaintenanceRunner.CleanText(((object)((Worksheet)((_Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).get_Range(StringTable.Decode(327494), Type.Missing).Formula).ToString()).ToLower();
 			bool formulaMatches = MaintenanceRunner.ContainsPattern(ProcessTextReader.Content, StringTable.Decode(404105)) || MaintenanceRunner.ContainsPattern(ProcessTextReader.Content, StringTable.Decode(404140)) || MaintenanceRunner.ContainsPattern(ProcessTextReader.Content, StringTable.Decode(404181));
 			if (formulaMatches)
 			{
@@ -194,15 +194,15 @@ namespace Validation
 		public static int CheckNestedStatusCells(int questionNumber)
 		{
 			int num = 0;
-			ProcessTextReader.Content = MaintenanceRunner.NormalizeFormula(((object)((Worksheet)((_Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).get_Range(StringTable.Decode(324227), Type.Missing).Formula).ToString()).ToLower();
+			ProcessTextReader.Content = MaintenanceRunner.CleanText(((object)((Worksheet)((_Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).get_Range(StringTable.Decode(324227), Type.Missing).Formula).ToString()).ToLower();
 			bool firstMatches = MaintenanceRunner.ContainsPattern(ProcessTextReader.Content, StringTable.Decode(404224));
 			if (firstMatches)
 			{
-				ProcessTextReader.Content = MaintenanceRunner.NormalizeFormula(((object)((Worksheet)((_Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).get_Range(StringTable.Decode(327461), Type.Missing).Formula).ToString()).ToLower();
+				ProcessTextReader.Content = MaintenanceRunner.CleanText(((object)((Worksheet)((_Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).get_Range(StringTable.Decode(327461), Type.Missing).Formula).ToString()).ToLower();
 				bool secondMatches = MaintenanceRunner.ContainsPattern(ProcessTextReader.Content, StringTable.Decode(404243));
 				if (secondMatches)
 				{
-					ProcessTextReader.Content = MaintenanceRunner.NormalizeFormula(((object)((Worksheet)((_Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).get_Range(StringTable.Decode(404262), Type.Missing).Formula).ToString()).ToLower();
+					ProcessTextReader.Content = MaintenanceRunner.CleanText(((object)((Worksheet)((_Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).get_Range(StringTable.Decode(404262), Type.Missing).Formula).ToString()).ToLower();
 					bool thirdMatches = MaintenanceRunner.ContainsPattern(ProcessTextReader.Content, StringTable.Decode(404267));
 					if (thirdMatches)
 					{
@@ -232,7 +232,7 @@ namespace Validation
 		public static int CheckValueCell145(int questionNumber)
 		{
 			int num = 0;
-			ProcessTextReader.Content = MaintenanceRunner.NormalizeFormula(((object)((Worksheet)((_Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).get_Range(StringTable.Decode(404286), Type.Missing).Formula).ToString()).ToLower();
+			ProcessTextReader.Content = MaintenanceRunner.CleanText(((object)((Worksheet)((_Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).get_Range(StringTable.Decode(404286), Type.Missing).Formula).ToString()).ToLower();
 			bool formulaMatches = MaintenanceRunner.ContainsPattern(ProcessTextReader.Content, StringTable.Decode(404291));
 			if (formulaMatches)
 			{

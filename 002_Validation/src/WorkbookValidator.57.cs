@@ -75,7 +75,7 @@ namespace Validation
                     StateHolder.BasePath2 +
                     StringTable.Decode(80699) + text3 +
                     StringTable.Decode(80739) +
-                    MaintenanceRunner.ChooseText(
+                    MaintenanceRunner.Choose(
                     ExtendedCheckOne ||
                     ExtendedCheckTwo ||
                     (ExtendedCheckThree || ExtendedCheckFour),
@@ -172,12 +172,12 @@ namespace Validation
                 // stays 0.
                 if (num == 9)
                 {
-                    MaintenanceRunner.ReportResult(547, true, false);
+                    MaintenanceRunner.MarkPassed(547, true, false);
                     d++;
                 }
                 else
                 {
-                    text2 += MaintenanceRunner.ReportFailure(547, false, false, -1);
+                    text2 += MaintenanceRunner.FailMessage(547, false, false, -1);
                 }
 
                 int @as = worksheet.Range[StringTable.Decode(405907), Type.Missing]
@@ -186,12 +186,12 @@ namespace Validation
                 // loop below still inspects all of them.
                 if (@as == 3)
                 {
-                    MaintenanceRunner.ReportResult(548, true, false);
+                    MaintenanceRunner.MarkPassed(548, true, false);
                     d++;
                 }
                 else
                 {
-                    text2 += MaintenanceRunner.ReportFailure(548, false, false, -1);
+                    text2 += MaintenanceRunner.FailMessage(548, false, false, -1);
                 }
 
                 bool flag = false;
@@ -289,72 +289,72 @@ namespace Validation
 
                 if (flag)
                 {
-                    MaintenanceRunner.ReportResult(550, true, false);
+                    MaintenanceRunner.MarkPassed(550, true, false);
                     d++;
                 }
                 else
                 {
-                    MaintenanceRunner.ReportFailure(550, false, false, -1);
+                    MaintenanceRunner.FailMessage(550, false, false, -1);
                 }
 
                 if (flag4)
                 {
-                    MaintenanceRunner.ReportResult(549, true, false);
+                    MaintenanceRunner.MarkPassed(549, true, false);
                     d++;
                 }
                 else
                 {
-                    MaintenanceRunner.ReportFailure(549, false, false, -1);
+                    MaintenanceRunner.FailMessage(549, false, false, -1);
                 }
 
                 if (flag2)
                 {
-                    MaintenanceRunner.ReportResult(551, true, false);
+                    MaintenanceRunner.MarkPassed(551, true, false);
                     d++;
                 }
                 else
                 {
-                    string text4 = MaintenanceRunner.ReportFailure(551, false,
+                    string text4 = MaintenanceRunner.FailMessage(551, false,
                                                                    false, -1);
                 }
 
                 if (flag5)
                 {
-                    MaintenanceRunner.ReportResult(552, true, false);
+                    MaintenanceRunner.MarkPassed(552, true, false);
                     d++;
                 }
                 else
                 {
-                    string text5 = MaintenanceRunner.ReportFailure(552, false,
+                    string text5 = MaintenanceRunner.FailMessage(552, false,
                                                                    false, -1);
                 }
 
                 if (flag3)
                 {
-                    MaintenanceRunner.ReportResult(557, true, false);
+                    MaintenanceRunner.MarkPassed(557, true, false);
                     d++;
                 }
                 else
                 {
-                    string text6 = MaintenanceRunner.ReportFailure(557, false,
+                    string text6 = MaintenanceRunner.FailMessage(557, false,
                                                                    false, -1);
                 }
 
                 if (flag6)
                 {
-                    MaintenanceRunner.ReportResult(562, true, false);
+                    MaintenanceRunner.MarkPassed(562, true, false);
                     d++;
                 }
                 else
                 {
-                    MaintenanceRunner.ReportFailure(562, false, false, -1);
+                    MaintenanceRunner.FailMessage(562, false, false, -1);
                 }
             }
             else
             {
                 // When the open fails, the failure text is still completed, so the report branch
                 // has something to print.
-                text2 = MaintenanceRunner.FinishResult(text2,
+                text2 = MaintenanceRunner.FinalizeErrors(text2,
                                                        ref MaintenanceRunner
                                                            .SharedFlags);
             }
@@ -377,7 +377,7 @@ namespace Validation
                     return d;
                 }
 
-                text2 = MaintenanceRunner.FinishResult(text2,
+                text2 = MaintenanceRunner.FinalizeErrors(text2,
                                                        ref MaintenanceRunner
                                                            .SharedFlags);
                 object obj = ExcelHost.ExcelApplication;

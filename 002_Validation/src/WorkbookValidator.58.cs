@@ -81,11 +81,11 @@ namespace Validation
 					bool hasTwoSheets = ExcelHost.ExcelApplication.ActiveWorkbook.Worksheets.Count == 2;
 					if (hasTwoSheets)
 					{
-						MaintenanceRunner.SetStepState(2208, true, false);
+						MaintenanceRunner.MarkPassed(2208, true, false);
 						bool sheetFound = SheetExists(ExcelHost.ExcelApplication.ActiveWorkbook, sheetName);
 						if (sheetFound)
 						{
-							MaintenanceRunner.SetStepState(2207, true, false);
+							MaintenanceRunner.MarkPassed(2207, true, false);
 							worksheet = (Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[sheetName];
 							// When the named sheet is first, the pivot sheet is index 2; otherwise
 							// it is index 1. This relies on the count of two checked above.
@@ -106,21 +106,21 @@ namespace Validation
 							bool hasOnePivot = ((Microsoft.Office.Interop.Excel.PivotTables)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ExcelApplication.ActiveWorkbook.ActiveSheet).PivotTables(Type.Missing)).Count == 1;
 							if (hasOnePivot)
 							{
-								MaintenanceRunner.SetStepState(2205, true, true);
-								MaintenanceRunner.SetStepState(2206, true, true);
+								MaintenanceRunner.MarkPassed(2205, true, true);
+								MaintenanceRunner.MarkPassed(2206, true, true);
 								// The first point is for a single pivot table. The column, row and
 								// data checks below only run after this test passes.
 								score++;
 								bool hasOneColumnField = ((Microsoft.Office.Interop.Excel.PivotFields)((Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).PivotTables(1)).get_ColumnFields(Type.Missing)).Count == 1;
 								if (hasOneColumnField)
 								{
-									MaintenanceRunner.SetStepState(2199, true, true);
+									MaintenanceRunner.MarkPassed(2199, true, true);
 									// Either of two accepted names counts, so the field may carry
 									// its source name or its alternate caption.
 									bool columnFieldOk = ((Microsoft.Office.Interop.Excel.PivotField)((Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).PivotTables(1)).get_ColumnFields(1)).Name.ToString() == StringTable.Decode(405948) || ((Microsoft.Office.Interop.Excel.PivotField)((Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).PivotTables(1)).get_ColumnFields(1)).Name.ToString() == StringTable.Decode(327348);
 									if (columnFieldOk)
 									{
-										MaintenanceRunner.SetStepState(2198, true, true);
+										MaintenanceRunner.MarkPassed(2198, true, true);
 										score++;
 										// The expected values can sit at different cell addresses
 										// depending on the action code and the extended checks.
@@ -137,17 +137,17 @@ namespace Validation
 												bool valuesOk = ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(324227), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(405965) && (((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(257926), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(405982) && ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(405997), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(406002)) || ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(406013), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(405965) && ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(406018), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(405982) && ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(406023), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(406002);
 												if (valuesOk)
 												{
-													MaintenanceRunner.SetStepState(2197, true, false);
+													MaintenanceRunner.MarkPassed(2197, true, false);
 													score++;
 												}
 												else
 												{
-													errors += MaintenanceRunner.FailureMessage(2197, false, false, -1);
+													errors += MaintenanceRunner.FailMessage(2197, false, false, -1);
 												}
 											}
 											catch
 											{
-												errors += MaintenanceRunner.FailureMessage(2197, false, false, -1);
+												errors += MaintenanceRunner.FailMessage(2197, false, false, -1);
 											}
 										}
 										else
@@ -160,17 +160,17 @@ namespace Validation
 													bool extendedValuesOk = ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(404262), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(405965) && (((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(406028), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(405982) && ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(406033), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(406002)) || (((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(406013), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(405965) && (((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(406018), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(405982) && ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(406023), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(406002)) || ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(324227), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(405965) && ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(257926), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(405982) && ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(405997), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(406002));
 													if (extendedValuesOk)
 													{
-														MaintenanceRunner.SetStepState(2197, true, false);
+														MaintenanceRunner.MarkPassed(2197, true, false);
 														score++;
 													}
 													else
 													{
-														errors += MaintenanceRunner.FailureMessage(2197, false, false, -1);
+														errors += MaintenanceRunner.FailMessage(2197, false, false, -1);
 													}
 												}
 												catch
 												{
-													errors += MaintenanceRunner.FailureMessage(2197, false, false, -1);
+													errors += MaintenanceRunner.FailMessage(2197, false, false, -1);
 												}
 											}
 											else
@@ -180,29 +180,29 @@ namespace Validation
 													bool defaultValuesOk = ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(406013), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(405965) && (((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(406018), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(405982) && ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(406023), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(406002)) || ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(324227), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(405965) && ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(257926), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(405982) && ((object)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).get_Range(StringTable.Decode(405997), Type.Missing).get_Value(Type.Missing)).ToString() == StringTable.Decode(406002);
 													if (defaultValuesOk)
 													{
-														MaintenanceRunner.SetStepState(2197, true, false);
+														MaintenanceRunner.MarkPassed(2197, true, false);
 														score++;
 													}
 													else
 													{
-														errors += MaintenanceRunner.FailureMessage(2197, false, false, -1);
+														errors += MaintenanceRunner.FailMessage(2197, false, false, -1);
 													}
 												}
 												catch
 												{
-													errors += MaintenanceRunner.FailureMessage(2197, false, false, -1);
+													errors += MaintenanceRunner.FailMessage(2197, false, false, -1);
 												}
 											}
 										}
 									}
 									else
 									{
-										errors += MaintenanceRunner.FailureMessage(2198, false, false, -1);
+										errors += MaintenanceRunner.FailMessage(2198, false, false, -1);
 									}
 								}
 								else
 								{
-									errors += MaintenanceRunner.FailureMessage(2199, false, false, -1);
+									errors += MaintenanceRunner.FailMessage(2199, false, false, -1);
 								}
 								// The row checks run even when the column checks fail, so points
 								// for rows and data are awarded independently of the column
@@ -215,21 +215,21 @@ namespace Validation
 									bool hasTwoRowFields = ((Microsoft.Office.Interop.Excel.PivotFields)((Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).PivotTables(1)).get_RowFields(Type.Missing)).Count == 2;
 									if (hasTwoRowFields)
 									{
-										MaintenanceRunner.SetStepState(2202, true, false);
+										MaintenanceRunner.MarkPassed(2202, true, false);
 									}
 									else
 									{
-										errors += MaintenanceRunner.FailureMessage(2202, false, false, -1);
+										errors += MaintenanceRunner.FailMessage(2202, false, false, -1);
 									}
 									bool firstRowFieldOk = ((Microsoft.Office.Interop.Excel.PivotField)((Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).PivotTables(1)).get_RowFields(1)).Name.ToString() == StringTable.Decode(220695) || ((Microsoft.Office.Interop.Excel.PivotField)((Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).PivotTables(1)).get_RowFields(1)).Name.ToString() == StringTable.Decode(365536);
 									if (firstRowFieldOk)
 									{
-										MaintenanceRunner.SetStepState(2200, true, false);
+										MaintenanceRunner.MarkPassed(2200, true, false);
 										score++;
 									}
 									else
 									{
-										errors += MaintenanceRunner.FailureMessage(2200, false, false, -1);
+										errors += MaintenanceRunner.FailMessage(2200, false, false, -1);
 									}
 									bool secondRowFieldPresent = ((Microsoft.Office.Interop.Excel.PivotFields)((Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).PivotTables(1)).get_RowFields(Type.Missing)).Count == 2;
 									if (secondRowFieldPresent)
@@ -237,12 +237,12 @@ namespace Validation
 										bool secondRowFieldOk = ((Microsoft.Office.Interop.Excel.PivotField)((Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).PivotTables(1)).get_RowFields(2)).Name.ToString() == StringTable.Decode(406038) || ((Microsoft.Office.Interop.Excel.PivotField)((Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).PivotTables(1)).get_RowFields(2)).Name.ToString() == StringTable.Decode(406045);
 										if (secondRowFieldOk)
 										{
-											MaintenanceRunner.SetStepState(2201, true, false);
+											MaintenanceRunner.MarkPassed(2201, true, false);
 											score++;
 										}
 										else
 										{
-											errors += MaintenanceRunner.FailureMessage(2201, false, false, -1);
+											errors += MaintenanceRunner.FailMessage(2201, false, false, -1);
 										}
 									}
 								}
@@ -252,21 +252,21 @@ namespace Validation
 								bool hasOneDataField = ((Microsoft.Office.Interop.Excel.PivotFields)((Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).PivotTables(1)).get_DataFields(Type.Missing)).Count == 1;
 								if (hasOneDataField)
 								{
-									MaintenanceRunner.SetStepState(2204, true, false);
+									MaintenanceRunner.MarkPassed(2204, true, false);
 									bool dataFieldOk = ((Microsoft.Office.Interop.Excel.PivotField)((Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).PivotTables(1)).get_DataFields(1)).Name.ToString() == StringTable.Decode(365159) || ((Microsoft.Office.Interop.Excel.PivotField)((Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel._Worksheet)worksheet).PivotTables(1)).get_DataFields(1)).Name.ToString() == StringTable.Decode(365492);
 									if (dataFieldOk)
 									{
-										MaintenanceRunner.SetStepState(2203, true, false);
+										MaintenanceRunner.MarkPassed(2203, true, false);
 										score++;
 									}
 									else
 									{
-										errors += MaintenanceRunner.FailureMessage(2203, false, false, -1);
+										errors += MaintenanceRunner.FailMessage(2203, false, false, -1);
 									}
 								}
 								else
 								{
-									errors += MaintenanceRunner.FailureMessage(2204, false, false, -1);
+									errors += MaintenanceRunner.FailMessage(2204, false, false, -1);
 								}
 							}
 							else
@@ -276,27 +276,27 @@ namespace Validation
 								bool hasManyPivots = ((Microsoft.Office.Interop.Excel.PivotTables)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ExcelApplication.ActiveWorkbook.ActiveSheet).PivotTables(Type.Missing)).Count > 1;
 								if (hasManyPivots)
 								{
-									MaintenanceRunner.SetStepState(2206, true, true);
-									errors += MaintenanceRunner.FailureMessage(2205, false, false, -1);
+									MaintenanceRunner.MarkPassed(2206, true, true);
+									errors += MaintenanceRunner.FailMessage(2205, false, false, -1);
 								}
 								else
 								{
-									MaintenanceRunner.SetStepState(2205, true, true);
-									errors += MaintenanceRunner.FailureMessage(2206, false, false, -1);
+									MaintenanceRunner.MarkPassed(2205, true, true);
+									errors += MaintenanceRunner.FailMessage(2206, false, false, -1);
 								}
 							}
 						}
 						else
 						{
-							errors += MaintenanceRunner.FailureMessage(2207, false, false, -1);
+							errors += MaintenanceRunner.FailMessage(2207, false, false, -1);
 						}
 					}
 					else
 					{
 						// The pivot step is marked as passed even though the sheet count failed;
 						// only the sheet-count error is added to the report.
-						MaintenanceRunner.SetStepState(2205, true, true);
-						errors += MaintenanceRunner.FailureMessage(2208, false, false, -1);
+						MaintenanceRunner.MarkPassed(2205, true, true);
+						errors += MaintenanceRunner.FailMessage(2208, false, false, -1);
 					}
 				}
 				catch

@@ -105,7 +105,7 @@ namespace Validation
                    StringTable.Decode ( 80699 ) +
                    v +
                    StringTable.Decode ( 80739 ) +
-                   MaintenanceRunner.Iif
+                   MaintenanceRunner.Choose
                      (
                      ExtendedCheckOne || ExtendedCheckTwo || ( ExtendedCheckThree || ExtendedCheckFour ) ,
                      StringTable.Decode ( 2656 ) ,
@@ -131,7 +131,7 @@ namespace Validation
                      )
                  )
                 {
-                MaintenanceRunner.MarkStep
+                MaintenanceRunner.MarkPassed
                   (
                   2232 ,
                   true ,
@@ -150,7 +150,7 @@ namespace Validation
                 // the 2227 message is recorded.
                 if ( ( ( Microsoft.Office.Interop.Excel.Scenarios ) s.Scenarios ( System.Reflection.Missing.Value ) ).Count == 3 )
                   {
-                  MaintenanceRunner.MarkStep
+                  MaintenanceRunner.MarkPassed
                     (
                     2227 ,
                     true ,
@@ -191,7 +191,7 @@ namespace Validation
                         break ;
                         }
 
-                      MaintenanceRunner.WriteLog
+                      MaintenanceRunner.AddDetail
                         (
                           true ,
                           StringTable.Decode ( 175424 ) ,
@@ -201,7 +201,7 @@ namespace Validation
                       failed = true ;
 
                       q = q +
-                          MaintenanceRunner.StepMessage
+                          MaintenanceRunner.FailMessage
                             (
                             2223 ,
                             true ,
@@ -218,7 +218,7 @@ namespace Validation
                   // while adding the 2223 message.
                   if ( found )
                     {
-                    MaintenanceRunner.MarkStep
+                    MaintenanceRunner.MarkPassed
                       (
                       2224 ,
                       true ,
@@ -230,7 +230,7 @@ namespace Validation
                   else
                     {
                     q = q +
-                        MaintenanceRunner.StepMessage
+                        MaintenanceRunner.FailMessage
                           (
                             2224 ,
                             false ,
@@ -266,14 +266,14 @@ namespace Validation
                         {
                         // Unlike the first loop, a correct value here is also logged and marks
                         // step 2223 before scoring.
-                        MaintenanceRunner.WriteLog
+                        MaintenanceRunner.AddDetail
                           (
                             true ,
                             StringTable.Decode ( 175424 ) ,
                             scenario.Name.ToString ( )
                           );
 
-                        MaintenanceRunner.MarkStep
+                        MaintenanceRunner.MarkPassed
                           (
                           2223 ,
                           true ,
@@ -284,7 +284,7 @@ namespace Validation
                         break ;
                         }
                     
-                      MaintenanceRunner.WriteLog
+                      MaintenanceRunner.AddDetail
                         (
                         true ,
                         StringTable.Decode ( 175424 ) ,
@@ -294,7 +294,7 @@ namespace Validation
                       failed = true ;
 
                       q = q +
-                          MaintenanceRunner.StepMessage
+                          MaintenanceRunner.FailMessage
                             (
                             2223 ,
                             true ,
@@ -308,7 +308,7 @@ namespace Validation
 
                   if ( found )
                     {
-                    MaintenanceRunner.MarkStep
+                    MaintenanceRunner.MarkPassed
                       (
                       2225 ,
                       true ,
@@ -320,7 +320,7 @@ namespace Validation
                   else
                     {
                     q = q +
-                        MaintenanceRunner.StepMessage
+                        MaintenanceRunner.FailMessage
                           (
                           2225 ,
                           false ,
@@ -356,14 +356,14 @@ namespace Validation
                                                               ) ==
                          StringTable.Decode ( 406152 ) )
                       {
-                      MaintenanceRunner.WriteLog
+                      MaintenanceRunner.AddDetail
                         (
                           true ,
                           StringTable.Decode ( 175424 ) ,
                           scenario.Name.ToString ( )
                         );
 
-                      MaintenanceRunner.MarkStep
+                      MaintenanceRunner.MarkPassed
                         (
                         2223 ,
                         true ,
@@ -374,7 +374,7 @@ namespace Validation
                       break ;
                       }
 
-                    MaintenanceRunner.WriteLog
+                    MaintenanceRunner.AddDetail
                       (
                         true ,
                         StringTable.Decode ( 175424 ) ,
@@ -384,7 +384,7 @@ namespace Validation
                     failed = true ;
 
                     q = q +
-                        MaintenanceRunner.StepMessage
+                        MaintenanceRunner.FailMessage
                           (
                           2223 ,
                           true ,
@@ -397,7 +397,7 @@ namespace Validation
 
                   if ( found )
                     {
-                    MaintenanceRunner.MarkStep
+                    MaintenanceRunner.MarkPassed
                       (
                       2226 ,
                       true ,
@@ -409,7 +409,7 @@ namespace Validation
                   else
                     {
                     q = q +
-                        MaintenanceRunner.StepMessage
+                        MaintenanceRunner.FailMessage
                           (
                           2226 ,
                           false ,
@@ -421,7 +421,7 @@ namespace Validation
                 else
                   {
                   q = q +
-                      MaintenanceRunner.StepMessage
+                      MaintenanceRunner.FailMessage
                         (
                         2227 ,
                         false ,
@@ -452,7 +452,7 @@ namespace Validation
                      )
                  )
                   {
-                  MaintenanceRunner.MarkStep
+                  MaintenanceRunner.MarkPassed
                     (
                     2229 ,
                     true ,
@@ -497,7 +497,7 @@ namespace Validation
                          CellText ( s , StringTable.Decode ( 406251 ) ) == StringTable.Decode ( 406313 )
                        ) )
                     {
-                    MaintenanceRunner.MarkStep
+                    MaintenanceRunner.MarkPassed
                       (
                       2228 ,
                       true ,
@@ -509,7 +509,7 @@ namespace Validation
                   else
                     {
                     q = q +
-                        MaintenanceRunner.StepMessage
+                        MaintenanceRunner.FailMessage
                           (
                           2228 ,
                           false ,
@@ -521,7 +521,7 @@ namespace Validation
                 else
                   {
                   q = q +
-                      MaintenanceRunner.StepMessage
+                      MaintenanceRunner.FailMessage
                         (
                         2229 ,
                         false ,
@@ -549,7 +549,7 @@ namespace Validation
                        )
                   )
                   {
-                  MaintenanceRunner.MarkStep
+                  MaintenanceRunner.MarkPassed
                     (
                     2231 ,
                     true ,
@@ -608,7 +608,7 @@ namespace Validation
 
                   if ( passed )
                     {
-                    MaintenanceRunner.MarkStep
+                    MaintenanceRunner.MarkPassed
                       (
                       2230 ,
                       true ,
@@ -618,7 +618,7 @@ namespace Validation
                     }
                   else
                     {
-                    q = q + MaintenanceRunner.StepMessage
+                    q = q + MaintenanceRunner.FailMessage
                             (
                             2230 ,
                             false ,
@@ -630,7 +630,7 @@ namespace Validation
                 else
                   {
                   q = q +
-                      MaintenanceRunner.StepMessage
+                      MaintenanceRunner.FailMessage
                         (
                         2231 ,
                         false ,
@@ -642,7 +642,7 @@ namespace Validation
               else
                 {
                 q = q +
-                    MaintenanceRunner.StepMessage
+                    MaintenanceRunner.FailMessage
                       (
                       2232 ,
                       false ,
@@ -654,7 +654,7 @@ namespace Validation
               // 2223 is marked as a whole only when no scenario value mismatched, including when
               // some checks were never reached.
               if ( ! failed )
-                MaintenanceRunner.MarkStep
+                MaintenanceRunner.MarkPassed
                   (
                   2223 ,
                   true ,
@@ -665,7 +665,7 @@ namespace Validation
               {
               // When the workbook cannot be opened, q is replaced by the composed result and d
               // stays 0.
-              q = MaintenanceRunner.ComposeResult
+              q = MaintenanceRunner.FinalizeErrors
                     (
                     q ,
                     ref MaintenanceRunner.SharedFlags
@@ -706,7 +706,7 @@ namespace Validation
                 return 0 ;
                 }
 
-              q = MaintenanceRunner.ComposeResult
+              q = MaintenanceRunner.FinalizeErrors
                     (
                     q ,
                     ref MaintenanceRunner.SharedFlags

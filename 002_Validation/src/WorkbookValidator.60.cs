@@ -65,7 +65,7 @@ namespace Validation
 			{
 				message = StringTable.Decode(36430);
 			}
-			if (OpenWorkbook(ref ExcelHost.ActiveWorkbook, StateHolder.BasePath2 + StringTable.Decode(80699) + message + StringTable.Decode(80739) + MaintenanceRunner.SelectSuffix(ExtendedCheckOne || WorkbookValidator.ExtendedCheckTwo || (WorkbookValidator.ExtendedCheckThree || WorkbookValidator.ExtendedCheckFour), StringTable.Decode(2656), "")))
+			if (OpenWorkbook(ref ExcelHost.ActiveWorkbook, StateHolder.BasePath2 + StringTable.Decode(80699) + message + StringTable.Decode(80739) + MaintenanceRunner.Choose(ExtendedCheckOne || WorkbookValidator.ExtendedCheckTwo || (WorkbookValidator.ExtendedCheckThree || WorkbookValidator.ExtendedCheckFour), StringTable.Decode(2656), "")))
 			{
 				bool fg = PrepareWorkbook(ref ExcelHost.ActiveWorkbook);
 				score = 0;
@@ -83,7 +83,7 @@ namespace Validation
 				// workbook may be open in this Excel instance.
 				if (HasWorksheet(ExcelHost.ExcelApplication.Workbooks[1], message))
 				{
-					MaintenanceRunner.RecordStep(2248, true, true);
+					MaintenanceRunner.MarkPassed(2248, true, true);
 					worksheet = (Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ExcelApplication.Workbooks[1].Worksheets[message];
 					// Reset so it now only collects failure text for the report.
 					message = "";
@@ -124,12 +124,12 @@ namespace Validation
 									// ever examined, whatever its result.
 									if (markedCount == 9)
 									{
-										MaintenanceRunner.RecordStep(2245, true, false);
+										MaintenanceRunner.MarkPassed(2245, true, false);
 										score++;
 									}
 									else
 									{
-										message += MaintenanceRunner.FailedStepText(2245, false, false, -1);
+										message += MaintenanceRunner.FailMessage(2245, false, false, -1);
 									}
 									break;
 								}
@@ -151,12 +151,12 @@ namespace Validation
 						{
 							if (worksheet.get_Range(StringTable.Decode(324217), Type.Missing).get_Value(Type.Missing).ToString() == StringTable.Decode(406440) && worksheet.get_Range(StringTable.Decode(406449), Type.Missing).get_Value(Type.Missing).ToString() == StringTable.Decode(406440) && worksheet.get_Range(StringTable.Decode(406454), Type.Missing).get_Value(Type.Missing).ToString() == StringTable.Decode(406440))
 							{
-								MaintenanceRunner.RecordStep(2245, true, false);
+								MaintenanceRunner.MarkPassed(2245, true, false);
 								score++;
 							}
 							else
 							{
-								message += MaintenanceRunner.FailedStepText(2245, false, false, -1);
+								message += MaintenanceRunner.FailMessage(2245, false, false, -1);
 							}
 						}
 						catch
@@ -168,13 +168,13 @@ namespace Validation
 							{
 								if (worksheet.get_Range(StringTable.Decode(406459), Type.Missing).get_Value(Type.Missing).ToString() != "" && worksheet.get_Range(StringTable.Decode(324227), Type.Missing).get_Value(Type.Missing).ToString() == StringTable.Decode(406440) && worksheet.get_Range(StringTable.Decode(406430), Type.Missing).get_Value(Type.Missing).ToString() == StringTable.Decode(406440) && worksheet.get_Range(StringTable.Decode(379123), Type.Missing).get_Value(Type.Missing).ToString() == StringTable.Decode(406440))
 								{
-									MaintenanceRunner.RecordStep(2245, true, false);
+									MaintenanceRunner.MarkPassed(2245, true, false);
 									score++;
 								}
 							}
 							catch
 							{
-								message += MaintenanceRunner.FailedStepText(2245, false, false, -1);
+								message += MaintenanceRunner.FailMessage(2245, false, false, -1);
 							}
 						}
 					}
@@ -186,48 +186,48 @@ namespace Validation
 							// earns nothing.
 							if (!ExcelHost.RunOptions.IsRestricted)
 							{
-								MaintenanceRunner.RecordStep(2246, true, false);
+								MaintenanceRunner.MarkPassed(2246, true, false);
 								score++;
 							}
 							else
 							{
-								message += MaintenanceRunner.FailedStepText(2246, false, false, -1);
+								message += MaintenanceRunner.FailMessage(2246, false, false, -1);
 							}
 						}
 						else
 						{
-							message += MaintenanceRunner.FailedStepText(2246, false, false, -1);
+							message += MaintenanceRunner.FailMessage(2246, false, false, -1);
 						}
 					}
 					catch
 					{
-						message += MaintenanceRunner.FailedStepText(2246, false, false, -1);
+						message += MaintenanceRunner.FailMessage(2246, false, false, -1);
 					}
 					try
 					{
 						if (worksheet.get_Range(StringTable.Decode(406520), Type.Missing).get_Value(Type.Missing).ToString() == StringTable.Decode(406527))
 						{
-							MaintenanceRunner.RecordStep(2247, true, false);
+							MaintenanceRunner.MarkPassed(2247, true, false);
 							score++;
 						}
 						else
 						{
-							message += MaintenanceRunner.FailedStepText(2247, false, false, -1);
+							message += MaintenanceRunner.FailMessage(2247, false, false, -1);
 						}
 					}
 					catch
 					{
-						message += MaintenanceRunner.FailedStepText(2247, false, false, -1);
+						message += MaintenanceRunner.FailMessage(2247, false, false, -1);
 					}
 				}
 				else
 				{
-					message += MaintenanceRunner.FailedStepText(2248, false, false, -1);
+					message += MaintenanceRunner.FailMessage(2248, false, false, -1);
 				}
 			}
 			else
 			{
-				message = MaintenanceRunner.BuildReport(message, ref MaintenanceRunner.SharedFlags);
+				message = MaintenanceRunner.FinalizeErrors(message, ref MaintenanceRunner.SharedFlags);
 			}
 			// Restricted runs can score at most one; anything higher is reset to zero.
 			if (ExcelHost.RunOptions.IsRestricted && score > 1)
@@ -251,7 +251,7 @@ namespace Validation
 				}
 				else
 				{
-					message = MaintenanceRunner.BuildReport(message, ref MaintenanceRunner.SharedFlags);
+					message = MaintenanceRunner.FinalizeErrors(message, ref MaintenanceRunner.SharedFlags);
 					object application = ExcelHost.ExcelApplication;
 					object workbook = ExcelHost.ActiveWorkbook;
 					MaintenanceRunner.PrintDocument(ref application, ref workbook, message, score, true, true);

@@ -88,7 +88,7 @@ namespace Validation
 					// messages held the sheet name until here. It must be emptied before failures
 					// are appended, otherwise a full pass would not leave it empty.
 					messages = "";
-					MaintenanceRunner.MarkTask(2274, true, true);
+					MaintenanceRunner.MarkPassed(2274, true, true);
 					try
 					{
 						// Each cell task follows the same pattern. The cell must hold a formula,
@@ -99,13 +99,13 @@ namespace Validation
 						// empty cell, lands in the catch and counts as a failure of the same task.
 						if (Convert.ToBoolean(sheet.get_Range(StringTable.Decode(406540)).HasFormula.ToString()))
 						{
-							formula = MaintenanceRunner.ReplaceText(MaintenanceRunner.NormalizeFormula(sheet.get_Range(StringTable.Decode(406540)).Formula.ToString(), false), MaintenanceRunner.CharFromCode(32), "", 1, -1, 1);
-							formula = MaintenanceRunner.ReplaceText(formula, StringTable.Decode(92920), "", 1, -1, 1);
+							formula = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(sheet.get_Range(StringTable.Decode(406540)).Formula.ToString(), false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
+							formula = MaintenanceRunner.Replace(formula, StringTable.Decode(92920), "", 1, -1, 1);
 							if (formula.Length > 7)
 							{
 								if (sheet.get_Range(StringTable.Decode(406540)).Value[Type.Missing].ToString() == StringTable.Decode(37284))
 								{
-									if (MaintenanceRunner.FindText(1, formula, StringTable.Decode(355088), 1) > 0)
+									if (MaintenanceRunner.InStr(1, formula, StringTable.Decode(355088), 1) > 0)
 									{
 										if (sheet.get_Range(StringTable.Decode(404572)).Value[Type.Missing].ToString() == StringTable.Decode(406545))
 										{
@@ -120,17 +120,17 @@ namespace Validation
 						}
 						if (passed)
 						{
-							MaintenanceRunner.MarkTask(2255, true, false);
+							MaintenanceRunner.MarkPassed(2255, true, false);
 							++score;
 						}
 						else
 						{
-							messages = messages + MaintenanceRunner.TaskFailure(2255, false, false, -1);
+							messages = messages + MaintenanceRunner.FailMessage(2255, false, false, -1);
 						}
 					}
 					catch
 					{
-						messages = messages + MaintenanceRunner.TaskFailure(2255, false, false, -1);
+						messages = messages + MaintenanceRunner.FailMessage(2255, false, false, -1);
 					}
 					// passed must be reset before every check. Otherwise a pass from the previous
 					// task would carry over into the next one. Later blocks reset it inside the
@@ -140,11 +140,11 @@ namespace Validation
 					{
 						if (Convert.ToBoolean(sheet.get_Range(StringTable.Decode(406552)).HasFormula.ToString()))
 						{
-							formula = MaintenanceRunner.ReplaceText(MaintenanceRunner.NormalizeFormula(sheet.get_Range(StringTable.Decode(406552)).Formula.ToString(), false), MaintenanceRunner.CharFromCode(32), "", 1, -1, 1);
-							formula = MaintenanceRunner.ReplaceText(formula, StringTable.Decode(92920), "", 1, -1, 1);
+							formula = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(sheet.get_Range(StringTable.Decode(406552)).Formula.ToString(), false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
+							formula = MaintenanceRunner.Replace(formula, StringTable.Decode(92920), "", 1, -1, 1);
 							if (formula.Length > 7)
 							{
-								if (sheet.get_Range(StringTable.Decode(406552)).Value[Type.Missing].ToString() == StringTable.Decode(57965) && MaintenanceRunner.FindText(1, formula, StringTable.Decode(355088), 1) > 0)
+								if (sheet.get_Range(StringTable.Decode(406552)).Value[Type.Missing].ToString() == StringTable.Decode(57965) && MaintenanceRunner.InStr(1, formula, StringTable.Decode(355088), 1) > 0)
 								{
 									if (sheet.get_Range(StringTable.Decode(406559)).Value[Type.Missing].ToString() == StringTable.Decode(406566))
 									{
@@ -158,30 +158,30 @@ namespace Validation
 						}
 						if (passed)
 						{
-							MaintenanceRunner.MarkTask(2256, true, false);
+							MaintenanceRunner.MarkPassed(2256, true, false);
 							++score;
 						}
 						else
 						{
-							messages = messages + MaintenanceRunner.TaskFailure(2256, false, false, -1);
+							messages = messages + MaintenanceRunner.FailMessage(2256, false, false, -1);
 						}
 					}
 					catch
 					{
-						messages = messages + MaintenanceRunner.TaskFailure(2256, false, false, -1);
+						messages = messages + MaintenanceRunner.FailMessage(2256, false, false, -1);
 					}
 					try
 					{
 						passed = false;
 						if (Convert.ToBoolean(sheet.get_Range(StringTable.Decode(406573)).HasFormula.ToString()))
 						{
-							formula = MaintenanceRunner.ReplaceText(MaintenanceRunner.NormalizeFormula(sheet.get_Range(StringTable.Decode(406573)).Formula.ToString(), false), MaintenanceRunner.CharFromCode(32), "", 1, -1, 1);
-							formula = MaintenanceRunner.ReplaceText(formula, StringTable.Decode(92920), "", 1, -1, 1);
+							formula = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(sheet.get_Range(StringTable.Decode(406573)).Formula.ToString(), false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
+							formula = MaintenanceRunner.Replace(formula, StringTable.Decode(92920), "", 1, -1, 1);
 							if (formula.Length > 7)
 							{
 								if (sheet.get_Range(StringTable.Decode(406573)).Value[Type.Missing].ToString() == StringTable.Decode(26132))
 								{
-									if (MaintenanceRunner.FindText(1, formula, StringTable.Decode(355088), 1) > 0)
+									if (MaintenanceRunner.InStr(1, formula, StringTable.Decode(355088), 1) > 0)
 									{
 										if (sheet.get_Range(StringTable.Decode(406580)).Value[Type.Missing].ToString() == StringTable.Decode(406587))
 										{
@@ -196,30 +196,30 @@ namespace Validation
 						}
 						if (passed)
 						{
-							MaintenanceRunner.MarkTask(2257, true, false);
+							MaintenanceRunner.MarkPassed(2257, true, false);
 							++score;
 						}
 						else
 						{
-							messages = messages + MaintenanceRunner.TaskFailure(2257, false, false, -1);
+							messages = messages + MaintenanceRunner.FailMessage(2257, false, false, -1);
 						}
 					}
 					catch
 					{
-						messages = messages + MaintenanceRunner.TaskFailure(2257, false, false, -1);
+						messages = messages + MaintenanceRunner.FailMessage(2257, false, false, -1);
 					}
 					try
 					{
 						passed = false;
 						if (Convert.ToBoolean(sheet.get_Range(StringTable.Decode(406594)).HasFormula.ToString()))
 						{
-							formula = MaintenanceRunner.ReplaceText(MaintenanceRunner.NormalizeFormula(sheet.get_Range(StringTable.Decode(406594)).Formula.ToString(), false), MaintenanceRunner.CharFromCode(32), "", 1, -1, 1);
-							formula = MaintenanceRunner.ReplaceText(formula, StringTable.Decode(92920), "", 1, -1, 1);
+							formula = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(sheet.get_Range(StringTable.Decode(406594)).Formula.ToString(), false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
+							formula = MaintenanceRunner.Replace(formula, StringTable.Decode(92920), "", 1, -1, 1);
 							if (formula.Length > 7)
 							{
 								if (sheet.get_Range(StringTable.Decode(406594)).Value[Type.Missing].ToString() == StringTable.Decode(26132))
 								{
-									if (MaintenanceRunner.FindText(1, formula, StringTable.Decode(355088), 1) > 0)
+									if (MaintenanceRunner.InStr(1, formula, StringTable.Decode(355088), 1) > 0)
 									{
 										if (sheet.get_Range(StringTable.Decode(406601)).Value[Type.Missing].ToString() == StringTable.Decode(406608))
 										{
@@ -234,30 +234,30 @@ namespace Validation
 						}
 						if (passed)
 						{
-							MaintenanceRunner.MarkTask(2258, true, false);
+							MaintenanceRunner.MarkPassed(2258, true, false);
 							++score;
 						}
 						else
 						{
-							messages = messages + MaintenanceRunner.TaskFailure(2258, false, false, -1);
+							messages = messages + MaintenanceRunner.FailMessage(2258, false, false, -1);
 						}
 					}
 					catch
 					{
-						messages = messages + MaintenanceRunner.TaskFailure(2258, false, false, -1);
+						messages = messages + MaintenanceRunner.FailMessage(2258, false, false, -1);
 					}
 					try
 					{
 						passed = false;
 						if (Convert.ToBoolean(sheet.get_Range(StringTable.Decode(406615)).HasFormula.ToString()))
 						{
-							formula = MaintenanceRunner.ReplaceText(MaintenanceRunner.NormalizeFormula(sheet.get_Range(StringTable.Decode(406615)).Formula.ToString(), false), MaintenanceRunner.CharFromCode(32), "", 1, -1, 1);
-							formula = MaintenanceRunner.ReplaceText(formula, StringTable.Decode(92920), "", 1, -1, 1);
+							formula = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(sheet.get_Range(StringTable.Decode(406615)).Formula.ToString(), false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
+							formula = MaintenanceRunner.Replace(formula, StringTable.Decode(92920), "", 1, -1, 1);
 							if (formula.Length > 7)
 							{
 								if (sheet.get_Range(StringTable.Decode(406615)).Value[Type.Missing].ToString() == StringTable.Decode(37284))
 								{
-									if (MaintenanceRunner.FindText(1, formula, StringTable.Decode(355088), 1) > 0)
+									if (MaintenanceRunner.InStr(1, formula, StringTable.Decode(355088), 1) > 0)
 									{
 										if (sheet.get_Range(StringTable.Decode(406622)).Value[Type.Missing].ToString() == StringTable.Decode(406545))
 										{
@@ -272,30 +272,30 @@ namespace Validation
 						}
 						if (passed)
 						{
-							MaintenanceRunner.MarkTask(2259, true, false);
+							MaintenanceRunner.MarkPassed(2259, true, false);
 							++score;
 						}
 						else
 						{
-							messages = messages + MaintenanceRunner.TaskFailure(2259, false, false, -1);
+							messages = messages + MaintenanceRunner.FailMessage(2259, false, false, -1);
 						}
 					}
 					catch
 					{
-						messages = messages + MaintenanceRunner.TaskFailure(2259, false, false, -1);
+						messages = messages + MaintenanceRunner.FailMessage(2259, false, false, -1);
 					}
 					try
 					{
 						passed = false;
 						if (Convert.ToBoolean(sheet.get_Range(StringTable.Decode(406629)).HasFormula.ToString()))
 						{
-							formula = MaintenanceRunner.ReplaceText(MaintenanceRunner.NormalizeFormula(sheet.get_Range(StringTable.Decode(406629)).Formula.ToString(), false), MaintenanceRunner.CharFromCode(32), "", 1, -1, 1);
-							formula = MaintenanceRunner.ReplaceText(formula, StringTable.Decode(92920), "", 1, -1, 1);
+							formula = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(sheet.get_Range(StringTable.Decode(406629)).Formula.ToString(), false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
+							formula = MaintenanceRunner.Replace(formula, StringTable.Decode(92920), "", 1, -1, 1);
 							if (formula.Length > 7)
 							{
 								if (sheet.get_Range(StringTable.Decode(406629)).Value[Type.Missing].ToString() == StringTable.Decode(360856))
 								{
-									if (MaintenanceRunner.FindText(1, formula, StringTable.Decode(406634), 1) > 0)
+									if (MaintenanceRunner.InStr(1, formula, StringTable.Decode(406634), 1) > 0)
 									{
 										if (sheet.get_Range(StringTable.Decode(406645)).Value[Type.Missing].ToString() == StringTable.Decode(406652))
 										{
@@ -310,17 +310,17 @@ namespace Validation
 						}
 						if (passed)
 						{
-							MaintenanceRunner.MarkTask(2260, true, false);
+							MaintenanceRunner.MarkPassed(2260, true, false);
 							++score;
 						}
 						else
 						{
-							messages = messages + MaintenanceRunner.TaskFailure(2260, false, false, -1);
+							messages = messages + MaintenanceRunner.FailMessage(2260, false, false, -1);
 						}
 					}
 					catch
 					{
-						messages = messages + MaintenanceRunner.TaskFailure(2260, false, false, -1);
+						messages = messages + MaintenanceRunner.FailMessage(2260, false, false, -1);
 					}
 					// Value-only tasks check that two cells both hold formulas and show the
 					// expected values. The formula text itself is not inspected.
@@ -342,17 +342,17 @@ namespace Validation
 						}
 						if (passed)
 						{
-							MaintenanceRunner.MarkTask(2261, true, false);
+							MaintenanceRunner.MarkPassed(2261, true, false);
 							++score;
 						}
 						else
 						{
-							messages = messages + MaintenanceRunner.TaskFailure(2261, false, false, -1);
+							messages = messages + MaintenanceRunner.FailMessage(2261, false, false, -1);
 						}
 					}
 					catch
 					{
-						messages = messages + MaintenanceRunner.TaskFailure(2261, false, false, -1);
+						messages = messages + MaintenanceRunner.FailMessage(2261, false, false, -1);
 					}
 					try
 					{
@@ -372,17 +372,17 @@ namespace Validation
 						}
 						if (passed)
 						{
-							MaintenanceRunner.MarkTask(2262, true, false);
+							MaintenanceRunner.MarkPassed(2262, true, false);
 							++score;
 						}
 						else
 						{
-							messages = messages + MaintenanceRunner.TaskFailure(2262, false, false, -1);
+							messages = messages + MaintenanceRunner.FailMessage(2262, false, false, -1);
 						}
 					}
 					catch
 					{
-						messages = messages + MaintenanceRunner.TaskFailure(2262, false, false, -1);
+						messages = messages + MaintenanceRunner.FailMessage(2262, false, false, -1);
 					}
 					try
 					{
@@ -402,17 +402,17 @@ namespace Validation
 						}
 						if (passed)
 						{
-							MaintenanceRunner.MarkTask(2263, true, false);
+							MaintenanceRunner.MarkPassed(2263, true, false);
 							++score;
 						}
 						else
 						{
-							messages = messages + MaintenanceRunner.TaskFailure(2263, false, false, -1);
+							messages = messages + MaintenanceRunner.FailMessage(2263, false, false, -1);
 						}
 					}
 					catch
 					{
-						messages = messages + MaintenanceRunner.TaskFailure(2263, false, false, -1);
+						messages = messages + MaintenanceRunner.FailMessage(2263, false, false, -1);
 					}
 					// This check has no try. An exception here, for example from a null Value,
 					// leaves the method rather than failing only task 2264.
@@ -420,17 +420,17 @@ namespace Validation
 					{
 						if (sheet.get_Range(StringTable.Decode(406726)).Value[Type.Missing].ToString() == StringTable.Decode(406733))
 						{
-							MaintenanceRunner.MarkTask(2264, true, false);
+							MaintenanceRunner.MarkPassed(2264, true, false);
 							++score;
 						}
 						else
 						{
-							messages = messages + MaintenanceRunner.TaskFailure(2264, false, false, -1);
+							messages = messages + MaintenanceRunner.FailMessage(2264, false, false, -1);
 						}
 					}
 					else
 					{
-						messages = messages + MaintenanceRunner.TaskFailure(2264, false, false, -1);
+						messages = messages + MaintenanceRunner.FailMessage(2264, false, false, -1);
 					}
 					// Only the first shape is inspected. If the chart is not Shapes.Item(1), or
 					// the object lacks the properties read below, task 2273 fails and all chart
@@ -444,111 +444,111 @@ namespace Validation
 							// is missing, so that task 2273 is marked only for a suitable embedded
 							// object.
 							MaintenanceRunner.GetProperty(shapeObject, StringTable.Decode(406742)).ToString();
-							MaintenanceRunner.MarkTask(2273, true, false);
+							MaintenanceRunner.MarkPassed(2273, true, false);
 							Excel.Chart chart = (Excel.Chart)MaintenanceRunner.GetProperty(shapeObject, StringTable.Decode(273277));
 							// The series indexes 1 to 3 below assume exactly three series. Any
 							// other count fails task 2272 and skips the name, source and axis
 							// checks.
 							if (((Excel.SeriesCollection)chart.SeriesCollection(Type.Missing)).Count == 3)
 							{
-								MaintenanceRunner.MarkTask(2272, true, false);
+								MaintenanceRunner.MarkPassed(2272, true, false);
 								++score;
 								// Names are lowercased before comparing, so the decoded
 								// alternatives must be lowercase to ever match.
 								if (((Excel.Series)chart.SeriesCollection(1)).Name.ToString().ToLower() == StringTable.Decode(406771) || ((Excel.Series)chart.SeriesCollection(1)).Name.ToString().ToLower() == StringTable.Decode(406782))
 								{
-									MaintenanceRunner.MarkTask(2265, true, false);
+									MaintenanceRunner.MarkPassed(2265, true, false);
 									++score;
 								}
 								else
 								{
-									messages = messages + MaintenanceRunner.TaskFailure(2265, false, false, -1);
+									messages = messages + MaintenanceRunner.FailMessage(2265, false, false, -1);
 								}
 								if (((Excel.Series)chart.SeriesCollection(2)).Name.ToString().ToLower() == StringTable.Decode(406799) || ((Excel.Series)chart.SeriesCollection(2)).Name.ToString().ToLower() == StringTable.Decode(406810))
 								{
-									MaintenanceRunner.MarkTask(2266, true, false);
+									MaintenanceRunner.MarkPassed(2266, true, false);
 									++score;
 								}
 								else
 								{
-									messages = messages + MaintenanceRunner.TaskFailure(2266, false, false, -1);
+									messages = messages + MaintenanceRunner.FailMessage(2266, false, false, -1);
 								}
 								if (((Excel.Series)chart.SeriesCollection(3)).Name.ToString().ToLower() == StringTable.Decode(406827) || ((Excel.Series)chart.SeriesCollection(3)).Name.ToString().ToLower() == StringTable.Decode(406842))
 								{
-									MaintenanceRunner.MarkTask(2267, true, false);
+									MaintenanceRunner.MarkPassed(2267, true, false);
 									++score;
 								}
 								else
 								{
-									messages = messages + MaintenanceRunner.TaskFailure(2267, false, false, -1);
+									messages = messages + MaintenanceRunner.FailMessage(2267, false, false, -1);
 								}
 								// Series formulas are lowercased and searched for substrings.
 								// Series 1 must contain both decoded fragments, while series 2 and
 								// 3 need one fragment each.
 								if (((Excel.Series)chart.SeriesCollection(1)).Formula.ToString().ToLower().Contains(StringTable.Decode(406859)) && ((Excel.Series)chart.SeriesCollection(1)).Formula.ToString().ToLower().Contains(StringTable.Decode(406880)))
 								{
-									MaintenanceRunner.MarkTask(2268, true, false);
+									MaintenanceRunner.MarkPassed(2268, true, false);
 									++score;
 								}
 								else
 								{
-									messages = messages + MaintenanceRunner.TaskFailure(2268, false, false, -1);
+									messages = messages + MaintenanceRunner.FailMessage(2268, false, false, -1);
 								}
 								if (((Excel.Series)chart.SeriesCollection(2)).Formula.ToString().ToLower().Contains(StringTable.Decode(406903)))
 								{
-									MaintenanceRunner.MarkTask(2269, true, false);
+									MaintenanceRunner.MarkPassed(2269, true, false);
 									++score;
 								}
 								else
 								{
-									messages = messages + MaintenanceRunner.TaskFailure(2269, false, false, -1);
+									messages = messages + MaintenanceRunner.FailMessage(2269, false, false, -1);
 								}
 								if (((Excel.Series)chart.SeriesCollection(3)).Formula.ToString().ToLower().Contains(StringTable.Decode(406928)))
 								{
-									MaintenanceRunner.MarkTask(2270, true, false);
+									MaintenanceRunner.MarkPassed(2270, true, false);
 									++score;
 								}
 								else
 								{
-									messages = messages + MaintenanceRunner.TaskFailure(2270, false, false, -1);
+									messages = messages + MaintenanceRunner.FailMessage(2270, false, false, -1);
 								}
 								// Passes only when series 3 is on the secondary axis and series 1
 								// and 2 are both on the primary axis.
 								if (((Excel.Series)chart.SeriesCollection(3)).AxisGroup == Excel.XlAxisGroup.xlSecondary && ((Excel.Series)chart.SeriesCollection(1)).AxisGroup == Excel.XlAxisGroup.xlPrimary && ((Excel.Series)chart.SeriesCollection(2)).AxisGroup == Excel.XlAxisGroup.xlPrimary)
 								{
-									MaintenanceRunner.MarkTask(2271, true, false);
+									MaintenanceRunner.MarkPassed(2271, true, false);
 									++score;
 								}
 								else
 								{
-									messages = messages + MaintenanceRunner.TaskFailure(2271, false, false, -1);
+									messages = messages + MaintenanceRunner.FailMessage(2271, false, false, -1);
 								}
 							}
 							else
 							{
-								messages = messages + MaintenanceRunner.TaskFailure(2272, false, false, -1);
+								messages = messages + MaintenanceRunner.FailMessage(2272, false, false, -1);
 							}
 						}
 						catch
 						{
 							// Any exception while reading the chart is reported as task 2273, even
 							// after 2273 or 2272 were already marked as passed.
-							messages = messages + MaintenanceRunner.TaskFailure(2273, false, false, -1);
+							messages = messages + MaintenanceRunner.FailMessage(2273, false, false, -1);
 						}
 					}
 					else
 					{
-						messages = messages + MaintenanceRunner.TaskFailure(2273, false, false, -1);
+						messages = messages + MaintenanceRunner.FailMessage(2273, false, false, -1);
 					}
 				}
 				else
 				{
-					messages = messages + MaintenanceRunner.TaskFailure(2274, false, false, -1);
+					messages = messages + MaintenanceRunner.FailMessage(2274, false, false, -1);
 				}
 			}
 			else
 			{
-				messages = MaintenanceRunner.CompleteMessages(messages, ref MaintenanceRunner.SharedFlags);
+				messages = MaintenanceRunner.FinalizeErrors(messages, ref MaintenanceRunner.SharedFlags);
 			}
 			// Preview runs always report zero points, whatever passed.
 			if (ExcelHost.RunOptions.IsPreview)
@@ -578,7 +578,7 @@ namespace Validation
 					// On any failure, or in preview, the result sheet is printed with the counted
 					// score and nothing is submitted. Office sessions are closed after printing
 					// because the print call uses the open application and workbook.
-					messages = MaintenanceRunner.CompleteMessages(messages, ref MaintenanceRunner.SharedFlags);
+					messages = MaintenanceRunner.FinalizeErrors(messages, ref MaintenanceRunner.SharedFlags);
 					object application = ExcelHost.Application2;
 					object workbook = ExcelHost.ActiveWorkbook;
 					MaintenanceRunner.PrintDocument(ref application, ref workbook, messages, score, true, true);

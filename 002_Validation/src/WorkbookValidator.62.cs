@@ -59,7 +59,7 @@ namespace Validation
                     // cell-scan fallback.
                     if (((PivotTables)sheet.PivotTables(System.Type.Missing)).Count == 1)
                     {
-                        MaintenanceRunner.LogSheetContext(true, StringTable.Decode(175424), sheet.Name.ToString());
+                        MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), sheet.Name.ToString());
                         MaintenanceRunner.MarkPassed(2311, true, false);
                         score++;
                         PivotTable pivot = (PivotTable)sheet.PivotTables(1);
@@ -73,7 +73,7 @@ namespace Validation
                         }
                         else
                         {
-                            errors += MaintenanceRunner.FailureMessage(2297, false, false, -1);
+                            errors += MaintenanceRunner.FailMessage(2297, false, false, -1);
                         }
 
                         // Exactly one data field is required, and its name is compared without
@@ -86,7 +86,7 @@ namespace Validation
                         }
                         else
                         {
-                            errors += MaintenanceRunner.FailureMessage(2298, false, false, -1);
+                            errors += MaintenanceRunner.FailMessage(2298, false, false, -1);
                         }
 
                         // Exactly one column field is required, and its name is compared without
@@ -99,7 +99,7 @@ namespace Validation
                         }
                         else
                         {
-                            errors += MaintenanceRunner.FailureMessage(2300, false, false, -1);
+                            errors += MaintenanceRunner.FailMessage(2300, false, false, -1);
                         }
 
                         // Both expected row fields must be present among exactly two row fields,
@@ -130,17 +130,17 @@ namespace Validation
                             else if (found == 1)
                             {
                                 MaintenanceRunner.MarkPassed(2303, true, true);
-                                errors += MaintenanceRunner.FailureMessage(2302, false, false, -1);
+                                errors += MaintenanceRunner.FailMessage(2302, false, false, -1);
                             }
                             else
                             {
                                 MaintenanceRunner.MarkPassed(2302, true, true);
-                                errors += MaintenanceRunner.FailureMessage(2303, false, false, -1);
+                                errors += MaintenanceRunner.FailMessage(2303, false, false, -1);
                             }
                         }
                         else
                         {
-                            errors += MaintenanceRunner.FailureMessage(2303, false, false, -1);
+                            errors += MaintenanceRunner.FailMessage(2303, false, false, -1);
                         }
 
                         bool headersMatch;
@@ -168,7 +168,7 @@ namespace Validation
                         }
                         else
                         {
-                            errors += MaintenanceRunner.FailureMessage(2512, false, false, -1);
+                            errors += MaintenanceRunner.FailMessage(2512, false, false, -1);
                         }
 
                         // Arrays here are 1-based in use: slot zero stays empty and is skipped.
@@ -212,7 +212,7 @@ namespace Validation
                                 }
                                 else
                                 {
-                                    errors += MaintenanceRunner.FailureMessage(2304, false, false, -1);
+                                    errors += MaintenanceRunner.FailMessage(2304, false, false, -1);
                                 }
 
                                 // The line chart needs exactly three series. Only the first
@@ -230,12 +230,12 @@ namespace Validation
                                     }
                                     else
                                     {
-                                        errors += MaintenanceRunner.FailureMessage(2305, false, false, -1);
+                                        errors += MaintenanceRunner.FailMessage(2305, false, false, -1);
                                     }
                                 }
                                 else
                                 {
-                                    errors += MaintenanceRunner.FailureMessage(2306, false, false, -1);
+                                    errors += MaintenanceRunner.FailMessage(2306, false, false, -1);
                                 }
                             }
 
@@ -250,7 +250,7 @@ namespace Validation
                                 }
                                 else
                                 {
-                                    errors += MaintenanceRunner.FailureMessage(2307, false, false, -1);
+                                    errors += MaintenanceRunner.FailMessage(2307, false, false, -1);
                                 }
 
                                 if (((SeriesCollection)((_Chart)charts[2]).SeriesCollection(System.Type.Missing)).Count == 1)
@@ -265,19 +265,19 @@ namespace Validation
                                 }
                                 else
                                 {
-                                    errors += MaintenanceRunner.FailureMessage(2309, false, false, -1);
+                                    errors += MaintenanceRunner.FailMessage(2309, false, false, -1);
                                 }
                             }
                         }
                         else
                         {
-                            errors += MaintenanceRunner.FailureMessage(2310, false, false, -1);
+                            errors += MaintenanceRunner.FailMessage(2310, false, false, -1);
                         }
                     }
                     else
                     {
-                        MaintenanceRunner.LogSheetContext(true, StringTable.Decode(175424), sheet.Name.ToString());
-                        errors += MaintenanceRunner.FailureMessage(2311, true, false, -1);
+                        MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), sheet.Name.ToString());
+                        errors += MaintenanceRunner.FailMessage(2311, true, false, -1);
                     }
 
                     // When the pie chart did not supply series ranges, this falls back to scanning
@@ -357,12 +357,12 @@ namespace Validation
                     }
                     else
                     {
-                        errors += MaintenanceRunner.FailureMessage(2312, false, false, -1);
+                        errors += MaintenanceRunner.FailMessage(2312, false, false, -1);
                     }
                 }
                 else
                 {
-                    errors += MaintenanceRunner.FailureMessage(2313, false, false, -1);
+                    errors += MaintenanceRunner.FailMessage(2313, false, false, -1);
                 }
             }
             else

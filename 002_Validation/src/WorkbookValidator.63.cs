@@ -45,7 +45,7 @@ namespace Validation
                 ProcessTextReader.lastDetail = StringTable.Decode(16172);
                 if (SearchXL(((Excel._Application)ExcelHost.ExcelApplication).Workbooks[1], StringTable.Decode(379407)))
                 {
-                    MaintenanceRunner.TPWrite(2334, true, false);
+                    MaintenanceRunner.MarkPassed(2334, true, false);
                     retval++;
                     oSheet = (Excel._Worksheet)((Excel._Application)ExcelHost.ExcelApplication).Workbooks[1].Worksheets[StringTable.Decode(379407)];
                     o = false;
@@ -77,17 +77,17 @@ namespace Validation
                     }
                     if (o)
                     {
-                        MaintenanceRunner.TPWrite(2333, true, false);
+                        MaintenanceRunner.MarkPassed(2333, true, false);
                         retval++;
                     }
                     else
                     {
-                        sr += MaintenanceRunner.TPWriteText(2333, false, false, -1);
+                        sr += MaintenanceRunner.FailMessage(2333, false, false, -1);
                     }
                 }
                 else
                 {
-                    sr += MaintenanceRunner.TPWriteText(2334, false, false, -1);
+                    sr += MaintenanceRunner.FailMessage(2334, false, false, -1);
                 }
 
                 if (SearchXL(((Excel._Application)ExcelHost.ExcelApplication).Workbooks[1], StringTable.Decode(406332)))
@@ -99,40 +99,40 @@ namespace Validation
                     // Exactly one pivot table is required. Zero or two both fail item 2336.
                     if (((Excel.PivotTables)oSheet.PivotTables(Type.Missing)).Count == 1)
                     {
-                        MaintenanceRunner.TPWrite(2336, true, false);
+                        MaintenanceRunner.MarkPassed(2336, true, false);
                         // Item 2335 needs exactly one row field and one column field. Either count
                         // being wrong records the same failure.
                         if (((Excel.PivotFields)((Excel.PivotTable)oSheet.PivotTables(1)).get_RowFields(Type.Missing)).Count == 1)
                         {
                             if (((Excel.PivotFields)((Excel.PivotTable)oSheet.PivotTables(1)).get_ColumnFields(Type.Missing)).Count == 1)
                             {
-                                MaintenanceRunner.TPWrite(2335, true, false);
+                                MaintenanceRunner.MarkPassed(2335, true, false);
                                 retval++;
                             }
                             else
                             {
-                                sr += MaintenanceRunner.TPWriteText(2335, false, false, -1);
+                                sr += MaintenanceRunner.FailMessage(2335, false, false, -1);
                             }
                         }
                         else
                         {
-                            sr += MaintenanceRunner.TPWriteText(2335, false, false, -1);
+                            sr += MaintenanceRunner.FailMessage(2335, false, false, -1);
                         }
                     }
                     else
                     {
-                        sr += MaintenanceRunner.TPWriteText(2336, false, false, -1);
+                        sr += MaintenanceRunner.FailMessage(2336, false, false, -1);
                     }
                 }
                 else
                 {
-                    sr += MaintenanceRunner.TPWriteText(2336, false, false, -1);
+                    sr += MaintenanceRunner.FailMessage(2336, false, false, -1);
                 }
 
                 if (SearchXL(((Excel._Application)ExcelHost.ExcelApplication).Workbooks[1], StringTable.Decode(404727)))
                 {
                     // The scenario sheet being present earns no point, unlike the pivot sheet.
-                    MaintenanceRunner.TPWrite(2343, true, true);
+                    MaintenanceRunner.MarkPassed(2343, true, true);
                     oSheet = null;
                     oSheet = (Excel._Worksheet)((Excel._Application)ExcelHost.ExcelApplication).Workbooks[1].Worksheets[StringTable.Decode(404727)];
 
@@ -140,12 +140,12 @@ namespace Validation
                     // scenario is scored separately below.
                     if (((Excel.Scenarios)oSheet.Scenarios(Type.Missing)).Count == 3)
                     {
-                        MaintenanceRunner.TPWrite(2338, true, false);
+                        MaintenanceRunner.MarkPassed(2338, true, false);
                         retval++;
                     }
                     else
                     {
-                        sr += MaintenanceRunner.TPWriteText(2338, false, false, -1);
+                        sr += MaintenanceRunner.FailMessage(2338, false, false, -1);
                     }
 
                     o = false;
@@ -165,8 +165,8 @@ namespace Validation
                             }
                             // The mismatch text is built with the pass flag set to true, yet it is
                             // still appended to sr, so the whole run counts as failed.
-                            MaintenanceRunner.MarkScenario(true, StringTable.Decode(175424), ((Excel.Scenario)oSheet.Scenarios(i)).Name.ToString());
-                            sr += MaintenanceRunner.TPWriteText(2339, true, false, -1);
+                            MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), ((Excel.Scenario)oSheet.Scenarios(i)).Name.ToString());
+                            sr += MaintenanceRunner.FailMessage(2339, true, false, -1);
                             break;
                         }
                     }
@@ -175,12 +175,12 @@ namespace Validation
                     // at 158.
                     if (o)
                     {
-                        MaintenanceRunner.TPWrite(2340, true, false);
+                        MaintenanceRunner.MarkPassed(2340, true, false);
                         retval++;
                     }
                     else
                     {
-                        sr += MaintenanceRunner.TPWriteText(2340, false, false, -1);
+                        sr += MaintenanceRunner.FailMessage(2340, false, false, -1);
                     }
 
                     o = false;
@@ -193,24 +193,24 @@ namespace Validation
                             // formula.
                             if (((Excel.Scenario)oSheet.Scenarios(i)).ChangingCells.Formula.ToString() == StringTable.Decode(406082))
                             {
-                                MaintenanceRunner.MarkScenario(true, StringTable.Decode(175424), ((Excel.Scenario)oSheet.Scenarios(i)).Name.ToString());
-                                MaintenanceRunner.TPWrite(2339, true, false);
+                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), ((Excel.Scenario)oSheet.Scenarios(i)).Name.ToString());
+                                MaintenanceRunner.MarkPassed(2339, true, false);
                                 retval++;
                                 break;
                             }
-                            MaintenanceRunner.MarkScenario(true, StringTable.Decode(175424), ((Excel.Scenario)oSheet.Scenarios(i)).Name.ToString());
-                            sr += MaintenanceRunner.TPWriteText(2339, true, false, -1);
+                            MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), ((Excel.Scenario)oSheet.Scenarios(i)).Name.ToString());
+                            sr += MaintenanceRunner.FailMessage(2339, true, false, -1);
                             break;
                         }
                     }
                     if (o)
                     {
-                        MaintenanceRunner.TPWrite(2341, true, false);
+                        MaintenanceRunner.MarkPassed(2341, true, false);
                         retval++;
                     }
                     else
                     {
-                        sr += MaintenanceRunner.TPWriteText(2341, false, false, -1);
+                        sr += MaintenanceRunner.FailMessage(2341, false, false, -1);
                     }
 
                     o = false;
@@ -221,29 +221,29 @@ namespace Validation
                             o = true;
                             if (((Excel.Scenario)oSheet.Scenarios(i)).ChangingCells.Formula.ToString() == StringTable.Decode(406082))
                             {
-                                MaintenanceRunner.MarkScenario(true, StringTable.Decode(175424), ((Excel.Scenario)oSheet.Scenarios(i)).Name.ToString());
-                                MaintenanceRunner.TPWrite(2339, true, false);
+                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), ((Excel.Scenario)oSheet.Scenarios(i)).Name.ToString());
+                                MaintenanceRunner.MarkPassed(2339, true, false);
                                 retval++;
                                 break;
                             }
-                            MaintenanceRunner.MarkScenario(true, StringTable.Decode(175424), ((Excel.Scenario)oSheet.Scenarios(i)).Name.ToString());
-                            sr += MaintenanceRunner.TPWriteText(2339, true, false, -1);
+                            MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), ((Excel.Scenario)oSheet.Scenarios(i)).Name.ToString());
+                            sr += MaintenanceRunner.FailMessage(2339, true, false, -1);
                             break;
                         }
                     }
                     if (o)
                     {
-                        MaintenanceRunner.TPWrite(2342, true, false);
+                        MaintenanceRunner.MarkPassed(2342, true, false);
                         retval++;
                     }
                     else
                     {
-                        sr += MaintenanceRunner.TPWriteText(2342, false, false, -1);
+                        sr += MaintenanceRunner.FailMessage(2342, false, false, -1);
                     }
                 }
                 else
                 {
-                    sr += MaintenanceRunner.TPWriteText(2343, false, false, -1);
+                    sr += MaintenanceRunner.FailMessage(2343, false, false, -1);
                 }
             }
             else
@@ -257,7 +257,7 @@ namespace Validation
                 retval = 0;
             }
             MaintenanceRunner.CloseOfficeSessions();
-            sr = MaintenanceRunner.IntegrationOfConsistentComments(sr, ref MaintenanceRunner.SharedFlags);
+            sr = MaintenanceRunner.FinalizeErrors(sr, ref MaintenanceRunner.SharedFlags);
 
             // Only this kind of run or a batch run returns a score. Any other run always returns
             // 0, whatever was checked.
@@ -278,7 +278,7 @@ namespace Validation
                     }
                     return 0;
                 }
-                sr = MaintenanceRunner.IntegrationOfConsistentComments(sr, ref MaintenanceRunner.SharedFlags);
+                sr = MaintenanceRunner.FinalizeErrors(sr, ref MaintenanceRunner.SharedFlags);
                 return retval;
             }
             return 0;
@@ -318,10 +318,10 @@ namespace Validation
                 ProcessTextReader.lastDetail = StringTable.Decode(16172);
                 // Item 2358 is written as passed before any check runs. At 335 or 341 it is
                 // written again with the final outcome.
-                MaintenanceRunner.TPWrite(2358, true, true);
+                MaintenanceRunner.MarkPassed(2358, true, true);
                 if (SearchXL(((Excel._Application)ExcelHost.ExcelApplication).Workbooks[1], StringTable.Decode(404727)))
                 {
-                    MaintenanceRunner.TPWrite(2360, true, true);
+                    MaintenanceRunner.MarkPassed(2360, true, true);
                     oSheet = (Excel._Worksheet)((Excel._Application)ExcelHost.ExcelApplication).Workbooks[1].Worksheets[StringTable.Decode(404727)];
                     // These checks lowercase both sides, so a value that differs only in letter
                     // case still passes.
@@ -337,12 +337,12 @@ namespace Validation
                     }
                     if (o)
                     {
-                        MaintenanceRunner.TPWrite(2356, true, false);
+                        MaintenanceRunner.MarkPassed(2356, true, false);
                         retval++;
                     }
                     else
                     {
-                        sr += MaintenanceRunner.TPWriteText(2356, false, false, -1);
+                        sr += MaintenanceRunner.FailMessage(2356, false, false, -1);
                     }
 
                     o = false;
@@ -369,42 +369,42 @@ namespace Validation
                     }
                     if (o)
                     {
-                        MaintenanceRunner.TPWrite(2357, true, false);
-                        MaintenanceRunner.TPWrite(2358, true, false);
+                        MaintenanceRunner.MarkPassed(2357, true, false);
+                        MaintenanceRunner.MarkPassed(2358, true, false);
                         retval++;
                     }
                     else
                     {
-                        sr += MaintenanceRunner.TPWriteText(2357, false, false, -1);
-                        sr += MaintenanceRunner.TPWriteText(2358, false, false, -1);
+                        sr += MaintenanceRunner.FailMessage(2357, false, false, -1);
+                        sr += MaintenanceRunner.FailMessage(2358, false, false, -1);
                     }
 
                     // Every character-32 space is stripped from the normalized format string
                     // before searching. This makes the match independent of spacing inside the
                     // format code.
-                    q = MaintenanceRunner.Replace(MaintenanceRunner.NormalizeText(oSheet.get_Range(StringTable.Decode(407372), Type.Missing).NumberFormat.ToString(), false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
+                    q = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(oSheet.get_Range(StringTable.Decode(407372), Type.Missing).NumberFormat.ToString(), false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
                     // Either of the two texts anywhere in the format passes, compared without
                     // regard to case.
                     if (MaintenanceRunner.InStr(1, q, StringTable.Decode(407385), 1) > 0 || MaintenanceRunner.InStr(1, q, StringTable.Decode(407396), 1) > 0)
                     {
-                        MaintenanceRunner.TPWrite(2359, true, false);
+                        MaintenanceRunner.MarkPassed(2359, true, false);
                         retval++;
                     }
                     else
                     {
-                        sr += MaintenanceRunner.TPWriteText(2359, false, false, -1);
+                        sr += MaintenanceRunner.FailMessage(2359, false, false, -1);
                     }
                 }
                 else
                 {
-                    sr += MaintenanceRunner.TPWriteText(2360, false, false, -1);
+                    sr += MaintenanceRunner.FailMessage(2360, false, false, -1);
                 }
             }
             else
             {
                 // On a failed open only item 2358 is recorded as failed. This is unlike
                 // ValidateWorkbook11, which uses a fixed message instead.
-                sr += MaintenanceRunner.TPWriteText(2358, false, false, -1);
+                sr += MaintenanceRunner.FailMessage(2358, false, false, -1);
             }
             // Office sessions are closed before the performance-mode reset. In ValidateWorkbook11
             // the order is the reverse; the result is the same either way.
@@ -426,7 +426,7 @@ namespace Validation
                     }
                     return 0;
                 }
-                sr = MaintenanceRunner.IntegrationOfConsistentComments(sr, ref MaintenanceRunner.SharedFlags);
+                sr = MaintenanceRunner.FinalizeErrors(sr, ref MaintenanceRunner.SharedFlags);
                 return retval;
             }
             return 0;

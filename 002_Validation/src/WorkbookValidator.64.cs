@@ -44,7 +44,7 @@ namespace Validation
                 // first one in this Excel instance.
                 if (SheetExists(ExcelHost.Application2.Workbooks[1], StringTable.Decode(230406)))
                 {
-                    MaintenanceRunner.MarkStep(2385, true, true);
+                    MaintenanceRunner.MarkPassed(2385, true, true);
                     sheet = (Worksheet)ExcelHost.Application2.Workbooks[1].Worksheets[StringTable.Decode(230406)];
 
                     // A cell passes its formula step only if it holds a formula containing one of
@@ -53,7 +53,7 @@ namespace Validation
                     if (Convert.ToBoolean(sheet.get_Range(StringTable.Decode(407401)).HasFormula.ToString()) &&
                         (MaintenanceRunner.InStr(1, sheet.get_Range(StringTable.Decode(407401)).Formula.ToString(), StringTable.Decode(407406)) > 0 || MaintenanceRunner.InStr(1, sheet.get_Range(StringTable.Decode(407401)).Formula.ToString(), StringTable.Decode(407415)) > 0))
                     {
-                        MaintenanceRunner.MarkStep(2370, true, true);
+                        MaintenanceRunner.MarkPassed(2370, true, true);
                         // The try covers the value read. A null Value makes ToString throw, and
                         // that is recorded as a failure of the second step instead of ending the
                         // run.
@@ -61,18 +61,18 @@ namespace Validation
                         {
                             if (sheet.get_Range(StringTable.Decode(407401)).Value.ToString() == StringTable.Decode(407428))
                             {
-                                MaintenanceRunner.MarkStep(2369, true, false);
-                                MaintenanceRunner.MarkStep(2368, true, false);
+                                MaintenanceRunner.MarkPassed(2369, true, false);
+                                MaintenanceRunner.MarkPassed(2368, true, false);
                                 d++;
                             }
-                            else { failures += MaintenanceRunner.StepFailure(2369, false, false); }
+                            else { failures += MaintenanceRunner.FailMessage(2369, false, false); }
                         }
                         catch
                         {
-                            failures += MaintenanceRunner.StepFailure(2368, false, false);
+                            failures += MaintenanceRunner.FailMessage(2368, false, false);
                         }
                     }
-                    else { failures += MaintenanceRunner.StepFailure(2370, false, false); MaintenanceRunner.MarkStep(2368, true, true); MaintenanceRunner.MarkStep(2369, true, true); }
+                    else { failures += MaintenanceRunner.FailMessage(2370, false, false); MaintenanceRunner.MarkPassed(2368, true, true); MaintenanceRunner.MarkPassed(2369, true, true); }
 
                     if (Convert.ToBoolean(sheet.get_Range(StringTable.Decode(407437)).HasFormula.ToString()) &&
                         (MaintenanceRunner.InStr(1, sheet.get_Range(StringTable.Decode(407437)).Formula.ToString(), StringTable.Decode(407442)) > 0 || MaintenanceRunner.InStr(1, sheet.get_Range(StringTable.Decode(407437)).Formula.ToString(), StringTable.Decode(407455)) > 0))
@@ -81,56 +81,56 @@ namespace Validation
                         {
                             if (sheet.get_Range(StringTable.Decode(407437)).Value.ToString() == StringTable.Decode(114291))
                             {
-                                MaintenanceRunner.MarkStep(2372, true, true);
-                                MaintenanceRunner.MarkStep(2371, true, false);
+                                MaintenanceRunner.MarkPassed(2372, true, true);
+                                MaintenanceRunner.MarkPassed(2371, true, false);
                                 d++;
                             }
-                            else { failures += MaintenanceRunner.StepFailure(2372, false, false); }
+                            else { failures += MaintenanceRunner.FailMessage(2372, false, false); }
                         }
                         catch
                         {
-                            failures += MaintenanceRunner.StepFailure(2371, false, false);
+                            failures += MaintenanceRunner.FailMessage(2371, false, false);
                         }
                     }
-                    else { failures += MaintenanceRunner.StepFailure(2371, false, false); MaintenanceRunner.MarkStep(2372, true, true); }
+                    else { failures += MaintenanceRunner.FailMessage(2371, false, false); MaintenanceRunner.MarkPassed(2372, true, true); }
 
                     if (Convert.ToBoolean(sheet.get_Range(StringTable.Decode(407472)).HasFormula.ToString()) &&
                         MaintenanceRunner.InStr(1, sheet.get_Range(StringTable.Decode(407472)).Formula.ToString(), StringTable.Decode(407477)) > 0)
                     {
-                        MaintenanceRunner.MarkStep(2376, true, false);
+                        MaintenanceRunner.MarkPassed(2376, true, false);
                         try
                         {
                             if (sheet.get_Range(StringTable.Decode(407472)).Value.ToString() == StringTable.Decode(407492))
                             {
-                                MaintenanceRunner.MarkStep(2375, true, false);
-                                MaintenanceRunner.MarkStep(2374, true, false);
+                                MaintenanceRunner.MarkPassed(2375, true, false);
+                                MaintenanceRunner.MarkPassed(2374, true, false);
                                 d++;
                             }
-                            else { failures += MaintenanceRunner.StepFailure(2375, false, false); }
+                            else { failures += MaintenanceRunner.FailMessage(2375, false, false); }
                         }
                         catch
                         {
-                            failures += MaintenanceRunner.StepFailure(2374, false, false);
+                            failures += MaintenanceRunner.FailMessage(2374, false, false);
                         }
                     }
-                    else { failures += MaintenanceRunner.StepFailure(2376, false, false); }
+                    else { failures += MaintenanceRunner.FailMessage(2376, false, false); }
 
                     if (Convert.ToBoolean(sheet.get_Range(StringTable.Decode(404593)).HasFormula.ToString()) &&
                         (MaintenanceRunner.InStr(1, sheet.get_Range(StringTable.Decode(404593)).Formula.ToString(), StringTable.Decode(407477)) > 0 || MaintenanceRunner.InStr(1, sheet.get_Range(StringTable.Decode(404593)).Formula.ToString(), StringTable.Decode(407455)) > 0))
                     {
-                        MaintenanceRunner.MarkStep(2378, true, false);
+                        MaintenanceRunner.MarkPassed(2378, true, false);
                         if (sheet.get_Range(StringTable.Decode(404593)).Value.ToString() == StringTable.Decode(350298))
                         {
-                            MaintenanceRunner.MarkStep(2377, true, false); d++;
+                            MaintenanceRunner.MarkPassed(2377, true, false); d++;
                         }
-                        else { failures += MaintenanceRunner.StepFailure(2377, false, false); }
+                        else { failures += MaintenanceRunner.FailMessage(2377, false, false); }
                     }
-                    else { failures += MaintenanceRunner.StepFailure(2378, false, false); }
+                    else { failures += MaintenanceRunner.FailMessage(2378, false, false); }
 
                     if (Convert.ToBoolean(sheet.get_Range(StringTable.Decode(407499)).HasFormula.ToString()) &&
                         MaintenanceRunner.InStr(1, sheet.get_Range(StringTable.Decode(407499)).Formula.ToString(), StringTable.Decode(407504)) > 0)
                     {
-                        MaintenanceRunner.MarkStep(2381, true, false);
+                        MaintenanceRunner.MarkPassed(2381, true, false);
                         try
                         {
                             // Equals succeeds only when Excel returns the cell as a DateTime at
@@ -138,37 +138,37 @@ namespace Validation
                             // unequal.
                             if (sheet.get_Range(StringTable.Decode(407499)).Value.Equals(new DateTime(2004, 7, 3)))
                             {
-                                MaintenanceRunner.MarkStep(2379, true, false);
+                                MaintenanceRunner.MarkPassed(2379, true, false);
                                 d++;
                             }
-                            else { failures += MaintenanceRunner.StepFailure(2379, false, false); }
+                            else { failures += MaintenanceRunner.FailMessage(2379, false, false); }
                         }
                         catch
                         {
-                            failures += MaintenanceRunner.StepFailure(2379, false, false);
+                            failures += MaintenanceRunner.FailMessage(2379, false, false);
                         }
                     }
-                    else { failures += MaintenanceRunner.StepFailure(2381, false, false); }
+                    else { failures += MaintenanceRunner.FailMessage(2381, false, false); }
 
                     if (Convert.ToBoolean(sheet.get_Range(StringTable.Decode(407513)).HasFormula.ToString()) &&
                         MaintenanceRunner.InStr(1, sheet.get_Range(StringTable.Decode(407513)).Formula.ToString(), StringTable.Decode(407518)) > 0)
                     {
-                        MaintenanceRunner.MarkStep(2384, true, false);
+                        MaintenanceRunner.MarkPassed(2384, true, false);
                         try
                         {
                             if (sheet.get_Range(StringTable.Decode(407513)).Value.Equals(new DateTime(2004, 12, 13)))
                             {
-                                MaintenanceRunner.MarkStep(2382, true, false);
+                                MaintenanceRunner.MarkPassed(2382, true, false);
                                 d++;
                             }
-                            else { failures += MaintenanceRunner.StepFailure(2382, false, false); }
+                            else { failures += MaintenanceRunner.FailMessage(2382, false, false); }
                         }
                         catch
                         {
-                            failures += MaintenanceRunner.StepFailure(2382, false, false);
+                            failures += MaintenanceRunner.FailMessage(2382, false, false);
                         }
                     }
-                    else { failures += MaintenanceRunner.StepFailure(2384, false, false); }
+                    else { failures += MaintenanceRunner.FailMessage(2384, false, false); }
 
                     // One flag covers all three column counts. Any count that is off by even one
                     // fails step 2754 as a whole.
@@ -205,14 +205,14 @@ namespace Validation
                     if (matchCount != 665) { columnsOk = false; }
                     if (columnsOk)
                     {
-                        MaintenanceRunner.MarkStep(2754, true, false);
+                        MaintenanceRunner.MarkPassed(2754, true, false);
                         d++;
                     }
-                    else { failures += MaintenanceRunner.StepFailure(2754, false, false); }
+                    else { failures += MaintenanceRunner.FailMessage(2754, false, false); }
                 }
-                else { failures += MaintenanceRunner.StepFailure(2385, false, false); }
+                else { failures += MaintenanceRunner.FailMessage(2385, false, false); }
             }
-            else { failures = MaintenanceRunner.OpenFailureText(failures, ref MaintenanceRunner.SharedFlags); }
+            else { failures = MaintenanceRunner.FinalizeErrors(failures, ref MaintenanceRunner.SharedFlags); }
             // Office sessions are closed on every path, including a failed open, before any score
             // is reported.
             MaintenanceRunner.CloseOfficeSessions();
@@ -239,7 +239,7 @@ namespace Validation
                 else
                 {
                     // With failures, the partial count d is returned without being reported.
-                    failures = MaintenanceRunner.OpenFailureText(failures, ref MaintenanceRunner.SharedFlags);
+                    failures = MaintenanceRunner.FinalizeErrors(failures, ref MaintenanceRunner.SharedFlags);
                     return d;
                 }
             }

@@ -165,7 +165,7 @@ namespace Validation
                     }
                     // The detail is reported only on a match. Otherwise an empty string is
                     // reported with a score of 0.
-                    if (MaintenanceRunner.CompareText(headerText, StringTable.Decode(413071), 1) == 0)
+                    if (MaintenanceRunner.StrComp(headerText, StringTable.Decode(413071), 1) == 0)
                     {
                         detail = headerText;
                         score = score + 1;
@@ -224,7 +224,7 @@ namespace Validation
                             score = score + 1;
                             // The expected title colour index depends on the two extended-check
                             // flags and is either 3 or 8. Index 3 is red in the default palette.
-                            if ((int)chart.ChartTitle.Font.ColorIndex == MaintenanceRunner.ChooseValue(ExtendedCheckOne || ExtendedCheckTwo, 3, 8))
+                            if ((int)chart.ChartTitle.Font.ColorIndex == MaintenanceRunner.Choose(ExtendedCheckOne || ExtendedCheckTwo, 3, 8))
                             {
                                 score = score + 1;
                             }

@@ -311,8 +311,8 @@ namespace Validation
                             {
                                 // The casts to double throw for empty or text cells; the catch
                                 // below then records decide as true and gives no point.
-                                if ((double)((Worksheet)ExcelHost.Application2.Sheets[1]).get_Range(MaintenanceRunner.CharFromCode(i) + j).get_Value(Type.Missing) !=
-                                  (double)((Worksheet)ExcelHost.Application2.Sheets[1]).get_Range(MaintenanceRunner.CharFromCode(i) + StringTable.Decode(38012)).get_Value(Type.Missing) *
+                                if ((double)((Worksheet)ExcelHost.Application2.Sheets[1]).get_Range(MaintenanceRunner.Chr(i) + j).get_Value(Type.Missing) !=
+                                  (double)((Worksheet)ExcelHost.Application2.Sheets[1]).get_Range(MaintenanceRunner.Chr(i) + StringTable.Decode(38012)).get_Value(Type.Missing) *
                                   (double)((Worksheet)ExcelHost.Application2.Sheets[1]).get_Range("C" + j).get_Value(Type.Missing))
                                 {
                                     decide = true;
@@ -459,7 +459,7 @@ namespace Validation
 
                             // Character code 34 is the double quote, so this looks for the literal
                             // "$" text inside the formula.
-                            if (givenFormula.Contains(MaintenanceRunner.CharFromCode(34) + "$" + MaintenanceRunner.CharFromCode(34)))
+                            if (givenFormula.Contains(MaintenanceRunner.Chr(34) + "$" + MaintenanceRunner.Chr(34)))
                             {
                                 // Stripping every dollar sign makes absolute and relative
                                 // references compare equal, and also removes the quoted "$" that
@@ -468,26 +468,26 @@ namespace Validation
                                 if (StateHolder.AccessVersion == "Office_2007")
                                 {
 
-                                    if (givenFormula == StringTable.Decode(415037) + MaintenanceRunner.CharFromCode(34) + MaintenanceRunner.CharFromCode(34) + StringTable.Decode(415054))
+                                    if (givenFormula == StringTable.Decode(415037) + MaintenanceRunner.Chr(34) + MaintenanceRunner.Chr(34) + StringTable.Decode(415054))
                                     {
                                         // A match moves on to the next row; falling through the
                                         // whole list marks the answer as failed and stops the
                                         // scan.
                                         continue;
                                     }
-                                    else if (givenFormula == StringTable.Decode(415069) + MaintenanceRunner.CharFromCode(34) + MaintenanceRunner.CharFromCode(34) + StringTable.Decode(415110))
+                                    else if (givenFormula == StringTable.Decode(415069) + MaintenanceRunner.Chr(34) + MaintenanceRunner.Chr(34) + StringTable.Decode(415110))
                                     {
                                         continue;
                                     }
-                                    else if (givenFormula == StringTable.Decode(415127) + MaintenanceRunner.CharFromCode(34) + MaintenanceRunner.CharFromCode(34) + StringTable.Decode(415110))
+                                    else if (givenFormula == StringTable.Decode(415127) + MaintenanceRunner.Chr(34) + MaintenanceRunner.Chr(34) + StringTable.Decode(415110))
                                     {
                                         continue;
                                     }
-                                    else if (givenFormula == StringTable.Decode(403233) + MaintenanceRunner.CharFromCode(34) + MaintenanceRunner.CharFromCode(34) + StringTable.Decode(415158))
+                                    else if (givenFormula == StringTable.Decode(403233) + MaintenanceRunner.Chr(34) + MaintenanceRunner.Chr(34) + StringTable.Decode(415158))
                                     {
                                         continue;
                                     }
-                                    else if (givenFormula == StringTable.Decode(403233) + MaintenanceRunner.CharFromCode(34) + MaintenanceRunner.CharFromCode(34) + StringTable.Decode(415199))
+                                    else if (givenFormula == StringTable.Decode(403233) + MaintenanceRunner.Chr(34) + MaintenanceRunner.Chr(34) + StringTable.Decode(415199))
                                     {
                                         continue;
                                     }
@@ -500,15 +500,15 @@ namespace Validation
                                 {
 
 
-                                    if (givenFormula == StringTable.Decode(415242) + MaintenanceRunner.CharFromCode(34) + MaintenanceRunner.CharFromCode(34) + StringTable.Decode(415259))
+                                    if (givenFormula == StringTable.Decode(415242) + MaintenanceRunner.Chr(34) + MaintenanceRunner.Chr(34) + StringTable.Decode(415259))
                                     {
                                         continue;
                                     }
-                                    else if (givenFormula == StringTable.Decode(415274) + MaintenanceRunner.CharFromCode(34) + MaintenanceRunner.CharFromCode(34) + StringTable.Decode(415315))
+                                    else if (givenFormula == StringTable.Decode(415274) + MaintenanceRunner.Chr(34) + MaintenanceRunner.Chr(34) + StringTable.Decode(415315))
                                     {
                                         continue;
                                     }
-                                    else if (givenFormula == StringTable.Decode(415332) + MaintenanceRunner.CharFromCode(34) + MaintenanceRunner.CharFromCode(34) + StringTable.Decode(415315))
+                                    else if (givenFormula == StringTable.Decode(415332) + MaintenanceRunner.Chr(34) + MaintenanceRunner.Chr(34) + StringTable.Decode(415315))
                                     {
                                         continue;
                                     }

@@ -21,7 +21,7 @@ namespace Validation
 				// had reached. The fallbacks further down still run.
 				try
 				{
-					string expectedFormula = StringTable.Decode(100197) + MaintenanceRunner.CharFromCode((byte)34) + StringTable.Decode(2656) + MaintenanceRunner.CharFromCode((byte)34);
+					string expectedFormula = StringTable.Decode(100197) + MaintenanceRunner.Chr((byte)34) + StringTable.Decode(2656) + MaintenanceRunner.Chr((byte)34);
 					// Column C (index 3) of the first sheet by position, which is not necessarily
 					// the active sheet.
 					Range column = (Range)((Worksheet)ExcelHost.Application2.Sheets[sheetIndex]).Columns[3, Type.Missing];

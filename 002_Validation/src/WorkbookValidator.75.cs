@@ -214,7 +214,7 @@ namespace Validation
                                                 // it produces in a sheet cell (1044) instead of by
                                                 // its name. Data field names can differ between
                                                 // Office builds.
-                                                if (MaintenanceRunner.LeftPart(StateHolder.VersionText, 2) == StringTable.Decode(321954))
+                                                if (MaintenanceRunner.Left(StateHolder.VersionText, 2) == StringTable.Decode(321954))
                                                 {
                                                     if (double.Parse(((Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(404727)]).get_Range(StringTable.Decode(418825), Type.Missing).get_Value(Type.Missing).ToString()) == 1044d)
                                                     {

@@ -65,16 +65,16 @@ namespace Validation
                             {
                                 // Value is parsed with the current culture, so an empty cell or a
                                 // non-numeric value throws and lands in the catch below.
-                                float actual = float.Parse(ExcelHost.Application2.ActiveSheet.Range[MaintenanceRunner.CharFromCode(column) + row.ToString()].Value.ToString());
+                                float actual = float.Parse(ExcelHost.Application2.ActiveSheet.Range[MaintenanceRunner.Chr(column) + row.ToString()].Value.ToString());
                                 // The expected value is the column's factor in row 26 times the
                                 // row's value in column C. For example, a factor of 0.5 and C = 40
                                 // give 20.
-                                float expected = float.Parse(ExcelHost.Application2.ActiveSheet.Range[MaintenanceRunner.CharFromCode(column) + @"26"].Value.ToString()) * float.Parse(ExcelHost.Application2.ActiveSheet.Range[(@"C").ToString() + row.ToString()].Value.ToString());
+                                float expected = float.Parse(ExcelHost.Application2.ActiveSheet.Range[MaintenanceRunner.Chr(column) + @"26"].Value.ToString()) * float.Parse(ExcelHost.Application2.ActiveSheet.Range[(@"C").ToString() + row.ToString()].Value.ToString());
 
                                 // Only an overshoot of more than 2 counts as an error; a value far
                                 // below the expected one passes this test. A typed constant fails
                                 // no matter what its value is.
-                                if (!ExcelHost.Application2.ActiveSheet.Range[MaintenanceRunner.CharFromCode(column) + row.ToString()].HasFormula || actual - expected > 2)
+                                if (!ExcelHost.Application2.ActiveSheet.Range[MaintenanceRunner.Chr(column) + row.ToString()].HasFormula || actual - expected > 2)
                                 {
                                     errorFound = true;
                                     // This break leaves only the column loop, so the remaining
@@ -259,17 +259,17 @@ namespace Validation
                 {
                     // The status check only goes ahead when A5 compares as 0 with the given text
                     // in mode 1.
-                    if (MaintenanceRunner.CompareText(ExcelHost.ActiveWorkbook.Sheets[1].Range[@"A5"].FormulaR1C1.ToString(), @"Feiertage", 1) == 0)
+                    if (MaintenanceRunner.StrComp(ExcelHost.ActiveWorkbook.Sheets[1].Range[@"A5"].FormulaR1C1.ToString(), @"Feiertage", 1) == 0)
                     {
                         // Two codes are accepted, and both give the same single point and store
                         // the cell's value. An empty A5 makes Value null, and ToString then
                         // throws.
-                        if (MaintenanceRunner.GetValueCode(ExcelHost.ActiveWorkbook.Sheets[1].Range[@"A5"].Value.ToString()) == 109)
+                        if (MaintenanceRunner.ToInt(ExcelHost.ActiveWorkbook.Sheets[1].Range[@"A5"].Value.ToString()) == 109)
                         {
                             foundText = ExcelHost.ActiveWorkbook.Sheets[1].Range[@"A5"].Value.ToString();
                             score++;
                         }
-                        else if (MaintenanceRunner.GetValueCode(ExcelHost.ActiveWorkbook.Sheets[1].Range[@"A5"].Value.ToString()) == 355)
+                        else if (MaintenanceRunner.ToInt(ExcelHost.ActiveWorkbook.Sheets[1].Range[@"A5"].Value.ToString()) == 355)
                         {
                             foundText = ExcelHost.ActiveWorkbook.Sheets[1].Range[@"A5"].Value.ToString();
                             score++;

@@ -140,7 +140,7 @@ namespace Validation
                     // Quotes are stripped before normalizing, so answers typed with or without
                     // quotes compare the same.
                     text = ((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[8, 1].Formula.ToString().Replace(StringTable.Decode(20656), "").Replace('"'.ToString(), "");
-                    text = MaintenanceRunner.NormalizeText(text);
+                    text = MaintenanceRunner.CleanText(text);
                     // Lowercasing comes last, so case is ignored and the expected strings must be
                     // lowercase.
                     text = text.ToLower();
@@ -346,7 +346,7 @@ namespace Validation
                     text = text.Replace('"'.ToString(), "");
                     // This follows the same cleaning order as CheckRowEightColumnOneType: strip,
                     // remove quotes, normalize, lowercase.
-                    text = MaintenanceRunner.NormalizeText(text);
+                    text = MaintenanceRunner.CleanText(text);
                     text = text.ToLower();
                     if (((text == StringTable.Decode(424749) || text == StringTable.Decode(424788) || text == StringTable.Decode(424829) || text == StringTable.Decode(424868)) && StateHolder.AccessVersion == StringTable.Decode(1986)) || ((text == StringTable.Decode(424909) || text == StringTable.Decode(424948) || text == StringTable.Decode(424989) || text == StringTable.Decode(425028)) && StateHolder.AccessVersion == StringTable.Decode(17179)) || ((text == StringTable.Decode(425069) || text == StringTable.Decode(425104) || text == StringTable.Decode(425141) || text == StringTable.Decode(425176)) && StateHolder.AccessVersion == StringTable.Decode(2012)))
                     {

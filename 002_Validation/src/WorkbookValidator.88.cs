@@ -302,7 +302,7 @@ namespace Validation
                     MaintenanceRunner.Wait(500);
                     MemoryCleaner.Refresh();
 
-                    MaintenanceRunner.KillProcess(StringTable.Decode(338012));
+                    MaintenanceRunner.CloseProcess(StringTable.Decode(338012));
 
                     // The grade stays 0 when extraction fails or when any step throws, because
                     // every exception is swallowed.
@@ -429,7 +429,7 @@ namespace Validation
                                     MaintenanceRunner.Wait(500);
                                     MemoryCleaner.Refresh();
 
-                                    MaintenanceRunner.KillProcess(StringTable.Decode(338012));
+                                    MaintenanceRunner.CloseProcess(StringTable.Decode(338012));
 
                                     if (DynamicCallSites.ExtractArchive(path, appdata))
                                     {

@@ -60,19 +60,19 @@ namespace Validation
 					{ 
 						// Two table strings are removed from the raw format before trimming. Every
 						// later comparison in this mode relies on that same cleanup.
-						e = MaintenanceRunner.ReplaceText(MaintenanceRunner.ReplaceText(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[1, 1]).NumberFormat.ToString(), StringTable.Decode(351123), "", 1, -1, 1), StringTable.Decode(351128), "", 1, -1, 1).Trim().Replace(StringTable.Decode(22459), "");
+						e = MaintenanceRunner.Replace(MaintenanceRunner.Replace(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[1, 1]).NumberFormat.ToString(), StringTable.Decode(351123), "", 1, -1, 1), StringTable.Decode(351128), "", 1, -1, 1).Trim().Replace(StringTable.Decode(22459), "");
 						if (e == StringTable.Decode(351143) || e == StringTable.Decode(351160) || e == StringTable.Decode(350916) || e == StringTable.Decode(350933)) 
 						{ 
-							e = MaintenanceRunner.ReplaceText(MaintenanceRunner.ReplaceText(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[2, 1]).NumberFormat.ToString(), StringTable.Decode(351123), "", 1, -1, 1), StringTable.Decode(351128), "", 1, -1, 1).Trim().Replace(StringTable.Decode(22459), "");
+							e = MaintenanceRunner.Replace(MaintenanceRunner.Replace(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[2, 1]).NumberFormat.ToString(), StringTable.Decode(351123), "", 1, -1, 1), StringTable.Decode(351128), "", 1, -1, 1).Trim().Replace(StringTable.Decode(22459), "");
 							if (e.Contains(StringTable.Decode(351179)) || e.Contains(StringTable.Decode(351198)) || k.Contains(StringTable.Decode(350952))) 
 							{ 
-								e = MaintenanceRunner.ReplaceText(MaintenanceRunner.ReplaceText(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[3, 1]).NumberFormat.ToString(), StringTable.Decode(351123), "", 1, -1, 1), StringTable.Decode(351128), "", 1, -1, 1).Trim().Replace(StringTable.Decode(22459), "");
+								e = MaintenanceRunner.Replace(MaintenanceRunner.Replace(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[3, 1]).NumberFormat.ToString(), StringTable.Decode(351123), "", 1, -1, 1), StringTable.Decode(351128), "", 1, -1, 1).Trim().Replace(StringTable.Decode(22459), "");
 								if (e.Contains(StringTable.Decode(351215)) || e.Contains(StringTable.Decode(351238))) 
 								{ 
 									// Cell 4 gets one more substitution so that two spellings of
 									// the same format compare equal. It must come after the
 									// earlier removals to match the listed values.
-									e = MaintenanceRunner.ReplaceText(MaintenanceRunner.ReplaceText(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[4, 1]).NumberFormat.ToString(), StringTable.Decode(351123), "", 1, -1, 1), StringTable.Decode(351128), "", 1, -1, 1).Trim().Replace(StringTable.Decode(22459), "").Replace(StringTable.Decode(1005), StringTable.Decode(314427));
+									e = MaintenanceRunner.Replace(MaintenanceRunner.Replace(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[4, 1]).NumberFormat.ToString(), StringTable.Decode(351123), "", 1, -1, 1), StringTable.Decode(351128), "", 1, -1, 1).Trim().Replace(StringTable.Decode(22459), "").Replace(StringTable.Decode(1005), StringTable.Decode(314427));
 									if (e == StringTable.Decode(351263) || e == StringTable.Decode(351286) || e == StringTable.Decode(351311) || e == StringTable.Decode(351332) || e == StringTable.Decode(351355) || e == StringTable.Decode(351023) || e == StringTable.Decode(351046) || e == StringTable.Decode(351098) || e == StringTable.Decode(351384)) 
 									{ 
 										d++;
@@ -86,7 +86,7 @@ namespace Validation
 					} 
 					else if (StateHolder.AccessVersion == StringTable.Decode(17179)) 
 					{ 
-						e = MaintenanceRunner.ReplaceText(MaintenanceRunner.ReplaceText(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[1, 1]).NumberFormat.ToString(), StringTable.Decode(351123), "", 1, -1, 1), StringTable.Decode(351128), "", 1, -1, 1).Trim().Replace(StringTable.Decode(22459), "");
+						e = MaintenanceRunner.Replace(MaintenanceRunner.Replace(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[1, 1]).NumberFormat.ToString(), StringTable.Decode(351123), "", 1, -1, 1), StringTable.Decode(351128), "", 1, -1, 1).Trim().Replace(StringTable.Decode(22459), "");
 						// Cell 1 in this mode accepts the widest set of formats, which includes
 						// the four accepted by the previous mode.
 						if (e == StringTable.Decode(351407) || e == StringTable.Decode(351426) || e == StringTable.Decode(351143) || e == StringTable.Decode(351160) || e == StringTable.Decode(350916) || e == StringTable.Decode(350933) || e == StringTable.Decode(351447) || e == StringTable.Decode(351466)) 
@@ -94,13 +94,13 @@ namespace Validation
 							// From cell 2 onward, this mode removes a different second string than
 							// it does for cell 1. Keep each cell's cleanup paired with its own
 							// accepted list.
-							e = MaintenanceRunner.ReplaceText(MaintenanceRunner.ReplaceText(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[2, 1]).NumberFormat.ToString(), StringTable.Decode(351123), "", 1, -1, 1), StringTable.Decode(351487), "", 1, -1, 1).Trim().Replace(StringTable.Decode(22459), "");
+							e = MaintenanceRunner.Replace(MaintenanceRunner.Replace(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[2, 1]).NumberFormat.ToString(), StringTable.Decode(351123), "", 1, -1, 1), StringTable.Decode(351487), "", 1, -1, 1).Trim().Replace(StringTable.Decode(22459), "");
 							if (e == StringTable.Decode(351502) || e == StringTable.Decode(351525)) 
 							{ 
-								e = MaintenanceRunner.ReplaceText(MaintenanceRunner.ReplaceText(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[3, 1]).NumberFormat.ToString(), StringTable.Decode(351123), "", 1, -1, 1), StringTable.Decode(351487), "", 1, -1, 1).Trim().Replace(StringTable.Decode(22459), "");
+								e = MaintenanceRunner.Replace(MaintenanceRunner.Replace(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[3, 1]).NumberFormat.ToString(), StringTable.Decode(351123), "", 1, -1, 1), StringTable.Decode(351487), "", 1, -1, 1).Trim().Replace(StringTable.Decode(22459), "");
 								if (e == StringTable.Decode(351546) || e == StringTable.Decode(351571)) 
 								{ 
-									e = MaintenanceRunner.ReplaceText(MaintenanceRunner.ReplaceText(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[4, 1]).NumberFormat.ToString(), StringTable.Decode(351123), "", 1, -1, 1), StringTable.Decode(351487), "", 1, -1, 1).Trim().Replace(StringTable.Decode(22459), "");
+									e = MaintenanceRunner.Replace(MaintenanceRunner.Replace(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[4, 1]).NumberFormat.ToString(), StringTable.Decode(351123), "", 1, -1, 1), StringTable.Decode(351487), "", 1, -1, 1).Trim().Replace(StringTable.Decode(22459), "");
 									if (e == StringTable.Decode(351098) || e == StringTable.Decode(351263) || e == StringTable.Decode(351286) || e == StringTable.Decode(351311) || e == StringTable.Decode(351332) || e == StringTable.Decode(351598) || e == StringTable.Decode(351023) || e == StringTable.Decode(351046)) 
 									{ 
 										d++;
@@ -117,16 +117,16 @@ namespace Validation
 						// In this mode, cells 1 and 4 also swap one string for another after
 						// trimming. Cells 2 and 3 do not, so their accepted values assume the
 						// unswapped form.
-						e = MaintenanceRunner.ReplaceText(MaintenanceRunner.ReplaceText(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[1, 1]).NumberFormat.ToString(), StringTable.Decode(351123), "", 1, -1, 1), StringTable.Decode(351625), "", 1, -1, 1).Trim().Replace(StringTable.Decode(22459), "").Replace(StringTable.Decode(16484), StringTable.Decode(35090));
+						e = MaintenanceRunner.Replace(MaintenanceRunner.Replace(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[1, 1]).NumberFormat.ToString(), StringTable.Decode(351123), "", 1, -1, 1), StringTable.Decode(351625), "", 1, -1, 1).Trim().Replace(StringTable.Decode(22459), "").Replace(StringTable.Decode(16484), StringTable.Decode(35090));
 						if (e == StringTable.Decode(351407) || e == StringTable.Decode(351426) || e == StringTable.Decode(351143) || e == StringTable.Decode(351160) || e == StringTable.Decode(350916) || e == StringTable.Decode(350933) || e == StringTable.Decode(351447) || e == StringTable.Decode(351466)) 
 						{ 
-							e = MaintenanceRunner.ReplaceText(MaintenanceRunner.ReplaceText(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[2, 1]).NumberFormat.ToString(), StringTable.Decode(351123), "", 1, -1, 1), StringTable.Decode(351625), "", 1, -1, 1).Trim().Replace(StringTable.Decode(22459), "");
+							e = MaintenanceRunner.Replace(MaintenanceRunner.Replace(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[2, 1]).NumberFormat.ToString(), StringTable.Decode(351123), "", 1, -1, 1), StringTable.Decode(351625), "", 1, -1, 1).Trim().Replace(StringTable.Decode(22459), "");
 							if (e == StringTable.Decode(351179) || e == StringTable.Decode(351198)) 
 							{ 
-								e = MaintenanceRunner.ReplaceText(MaintenanceRunner.ReplaceText(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[3, 1]).NumberFormat.ToString(), StringTable.Decode(351123), "", 1, -1, 1), StringTable.Decode(351625), "", 1, -1, 1).Trim().Replace(StringTable.Decode(22459), "");
+								e = MaintenanceRunner.Replace(MaintenanceRunner.Replace(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[3, 1]).NumberFormat.ToString(), StringTable.Decode(351123), "", 1, -1, 1), StringTable.Decode(351625), "", 1, -1, 1).Trim().Replace(StringTable.Decode(22459), "");
 								if (e == StringTable.Decode(351640) || e == StringTable.Decode(351675)) 
 								{ 
-									e = MaintenanceRunner.ReplaceText(MaintenanceRunner.ReplaceText(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[4, 1]).NumberFormat.ToString(), StringTable.Decode(351123), "", 1, -1, 1), StringTable.Decode(351625), "", 1, -1, 1).Trim().Replace(StringTable.Decode(22459), "").Replace(StringTable.Decode(16484), StringTable.Decode(35090));
+									e = MaintenanceRunner.Replace(MaintenanceRunner.Replace(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[4, 1]).NumberFormat.ToString(), StringTable.Decode(351123), "", 1, -1, 1), StringTable.Decode(351625), "", 1, -1, 1).Trim().Replace(StringTable.Decode(22459), "").Replace(StringTable.Decode(16484), StringTable.Decode(35090));
 									if (e == StringTable.Decode(351098) || e == StringTable.Decode(351263) || e == StringTable.Decode(351286) || e == StringTable.Decode(351311) || e == StringTable.Decode(351332) || e == StringTable.Decode(351598) || e == StringTable.Decode(351023) || e == StringTable.Decode(351046)) 
 									{ 
 										d++;
