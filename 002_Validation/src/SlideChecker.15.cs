@@ -1874,7 +1874,7 @@ namespace Validation
                                             // A new Excel instance and workbook are created here,
                                             // then closed again below. Copy goes through the
                                             // clipboard, which replaces its content.
-                                            excelApp = (Excel._Application)ProcessTextReader.CreateInstance(StringTable.Decode(276145));
+                                            excelApp = (Excel._Application)ProcessTextReader.CreateObject(StringTable.Decode(276145));
                                             workbook = excelApp.Workbooks.Add(Type.Missing);
                                             // The paste goes to the first sheet of the new
                                             // workbook, and the pasted chart is taken as the
