@@ -350,7 +350,7 @@ namespace Validation
                 }
                 // The session is finished here only in standalone hosting or when there is no main
                 // window.
-                if (Difficulty.CurrentHostMode == Difficulty.HostModeKind.Standalone || MainWindow.Instance == null)
+                if (Difficulty.CurrentHostMode == Difficulty.HostModeKind.Standalone || MainWindowAccess.Instance == null)
                 {
                     FinishSession();
                 }

@@ -20,12 +20,12 @@ namespace Validation
             int i = 0;
             MainWindowAccess.Instance.ClockTimer.Start();
             SetNavigationState(true, false);
-            TestHost.Document2.StartOverlay.Visibility = Visibility.Collapsed;
+            TestHost.Instance.StartOverlay.Visibility = Visibility.Collapsed;
             // Invitation tests never show the report button. The button is only made visible here
             // and never collapsed, so any earlier state remains for those tests.
             if (StateHolder.TestType != Difficulty.TEST_TYPES.INVITATION)
             {
-                TestHost.Document2.ReportButton.Visibility = Visibility.Visible;
+                TestHost.Instance.ReportButton.Visibility = Visibility.Visible;
             }
             if (!StateHolder.ReviewMode)
             {
@@ -33,20 +33,20 @@ namespace Validation
                 // and never on invitation tests.
                 if (StateHolder.Questions[StateHolder.QuestionIndex].HasFeedback && StateHolder.TestType != Difficulty.TEST_TYPES.INVITATION)
                 {
-                    TestHost.Document2.FeedbackButton.Visibility = Visibility.Visible;
+                    TestHost.Instance.FeedbackButton.Visibility = Visibility.Visible;
                 }
             }
             // When TestMode is 3, the content area and Next button are hidden. Any other value
             // shows them.
             if (StateHolder.TestMode != 3)
             {
-                TestHost.Document2.Content.Visibility = Visibility.Visible;
-                TestHost.Document2.NextButton.Visibility = Visibility.Visible;
+                TestHost.Instance.Content.Visibility = Visibility.Visible;
+                TestHost.Instance.NextButton.Visibility = Visibility.Visible;
             }
             else
             {
-                TestHost.Document2.Content.Visibility = Visibility.Collapsed;
-                TestHost.Document2.NextButton.Visibility = Visibility.Collapsed;
+                TestHost.Instance.Content.Visibility = Visibility.Collapsed;
+                TestHost.Instance.NextButton.Visibility = Visibility.Collapsed;
             }
             // The demo button is shown only when all of these hold: the task is application type
             // 0, no answer is selected (-1), demos are enabled, a demo file is named, and the mode
@@ -56,11 +56,11 @@ namespace Validation
                DynamicBinder.Entries[StateHolder.ResultIndex].DemoFile.Length == 0
                 || Difficulty.CurrentMode == Difficulty.Modes.Exam)
             {
-                TestHost.Document2.DemoButton.Visibility = Visibility.Collapsed;
+                TestHost.Instance.DemoButton.Visibility = Visibility.Collapsed;
             }
             else
             {
-                TestHost.Document2.DemoButton.Visibility = Visibility.Visible;
+                TestHost.Instance.DemoButton.Visibility = Visibility.Visible;
             }
             // The hint window reopens only if it existed and was visible before, so a hint the
             // user had closed stays closed.
@@ -212,20 +212,20 @@ namespace Validation
                         i = NativeMethods.ShowWindow(StateHolder.SecondWindowHandle, 5);
                         i = NativeMethods.ShowWindow(StateHolder.SecondWindowHandle, 3);
                     }
-                    if (TestHost.Document2.Editors != null)
+                    if (TestHost.Instance.Editors != null)
                     {
                         // The Editors collection is indexed from 1, so the loop runs from 1 to
                         // Count inclusive. This reuses i, so earlier ShowWindow results stored in
                         // i are discarded.
                         i = 1;
-                        while (i <= TestHost.Document2.Editors.Count)
+                        while (i <= TestHost.Instance.Editors.Count)
                         {
                             // A failure on one editor is caught here, so the remaining editors are
                             // still shown.
                             try
                             {
-                                int g = NativeMethods.ShowWindow(TestHost.Document2.Editors.Item(i).Hwnd, 5);
-                                int h = NativeMethods.ShowWindow(TestHost.Document2.Editors.Item(i).Hwnd, 3);
+                                int g = NativeMethods.ShowWindow(TestHost.Instance.Editors.Item(i).Hwnd, 5);
+                                int h = NativeMethods.ShowWindow(TestHost.Instance.Editors.Item(i).Hwnd, 3);
                             }
                             catch
                             {

@@ -85,7 +85,7 @@ namespace Validation {
                 // MainWindow exists every entry is marked loaded, which also ends the wait loop
                 // further down.
                 for (int i = 0; i < DynamicBinder.Entries.Length; i++) {
-                    if (MainWindow.Instance != null) {
+                    if (MainWindowAccess.Instance != null) {
                         DynamicBinder.Entries[i].IsLoaded = true;
                     }
 

@@ -137,7 +137,7 @@ namespace Validation
             try
             {
                 if (ProgressCalculator.ComObject != null)
-                    TestHost.Document2.ReleaseObject(ProgressCalculator.ComObject);
+                    TestHost.Instance.ReleaseObject(ProgressCalculator.ComObject);
             }
             catch { }
             ProgressCalculator.ComObject = null;
@@ -153,7 +153,7 @@ namespace Validation
             try
             { 
                 if (ProgressCalculator.ComApplication != null)
-                    TestHost.Document2.ReleaseObject(ProgressCalculator.ComApplication);
+                    TestHost.Instance.ReleaseObject(ProgressCalculator.ComApplication);
             }
             catch { }
             ProgressCalculator.ComApplication = null;
@@ -298,19 +298,19 @@ namespace Validation
                 q.Restart();
             }
             
-            if (TestHost.Document2 == null)
+            if (TestHost.Instance == null)
             {
-                TestHost.Document2 = new TestHost();
+                TestHost.Instance = new TestHost();
                 // The host window is shown at creation only below Level 3. Its visibility is set
                 // again at the end from HideCheckBox.
                 if (DynamicBinder.Entries[0].Level < 3)
-                    TestHost.Document2.Show();
+                    TestHost.Instance.Show();
             }
 
-            if (TestHost.Document2 != null)
+            if (TestHost.Instance != null)
             {
-                TestHost.Document2.Sidebar.Visibility = Visibility.Collapsed;
-                TestHost.Document2.SidebarWidth = 0.0f;
+                TestHost.Instance.Sidebar.Visibility = Visibility.Collapsed;
+                TestHost.Instance.SidebarWidth = 0.0f;
             }
 
             if (ModeCheckBox.IsChecked == true && DynamicBinder.Entries[0].Variant == 0)
@@ -325,7 +325,7 @@ namespace Validation
             q.Restart();
 
             testStarted = true;
-            TestHost.Document2.Open_in_CSAP_Interaction(0);
+            TestHost.Instance.Open_in_CSAP_Interaction(0);
 
             Console.WriteLine(StringTable.Decode(1621569) + q.ElapsedMilliseconds.ToString());
             q.Restart();
@@ -340,11 +340,11 @@ namespace Validation
                 return;
             }
 
-            TestHost.Document2.TitleBox.Text = TitleTextBox.Text;
+            TestHost.Instance.TitleBox.Text = TitleTextBox.Text;
 
             {
-                if (TestHost.Document2.AltTitlePanel.Visibility == Visibility.Visible)
-                    TestHost.Document2.AltTitleBox.Text = TestHost.Document2.TitleBox.Text;
+                if (TestHost.Instance.AltTitlePanel.Visibility == Visibility.Visible)
+                    TestHost.Instance.AltTitleBox.Text = TestHost.Instance.TitleBox.Text;
             }
 
             if (ModeCheckBox.IsChecked == true && DynamicBinder.Entries[0].Variant == 0)
@@ -447,9 +447,9 @@ namespace Validation
                 }
             }
 
-            if (HintWindow.Document2 != null)
+            if (HintWindow.Instance != null)
             {
-                HintWindow.Document2.FitToWindow();
+                HintWindow.Instance.FitToWindow();
             }
 
             // The license is validated once per session, after the task has opened.
@@ -459,7 +459,7 @@ namespace Validation
                 licenseChecked = true;
             }
 
-            TestHost.Document2.Visibility = HideCheckBox.IsChecked == true ? Visibility.Collapsed : Visibility.Visible;
+            TestHost.Instance.Visibility = HideCheckBox.IsChecked == true ? Visibility.Collapsed : Visibility.Visible;
             ActionButton.IsEnabled = true;
         }
 	}

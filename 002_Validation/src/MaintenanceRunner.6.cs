@@ -321,7 +321,7 @@ namespace Validation
             {
                 // The release runs after the windows are closed, so the handle taken from the main
                 // window may already be destroyed. Any error here is ignored.
-                bool released = WindowNative.ReleaseWindow(new WindowInteropHelper((System.Windows.Window)MainWindowAccess.MainWindow).Handle);
+                bool released = WindowNative.ReleaseWindow(new WindowInteropHelper((System.Windows.Window)MainWindowAccess.Instance).Handle);
             }
             catch { }
             // The 500 ms pause gives the cleanup time to take effect before the process ends.

@@ -99,7 +99,7 @@ namespace Validation
             // The timer stays stopped for the whole switch. Every failure inside the switch leaves
             // through break, so unless something throws, the Start below always runs and the
             // method returns 0.
-            MainWindowAccess.HostNavigator.Timer.Stop();
+            MainWindowAccess.Instance.Timer.Stop();
 
             // This is set before the code is checked, so even a code that opens nothing is stored.
             StateHolder.CurrentCode = code;
@@ -734,7 +734,7 @@ namespace Validation
                         }
                         break;
                 }
-            MainWindowAccess.HostNavigator.Timer.Start();
+            MainWindowAccess.Instance.Timer.Start();
             return 0;
         }
 

@@ -22,7 +22,7 @@ namespace Validation {
             StateHolder.Variables = new System.Collections.Generic.Dictionary<string, string>();
             // The host window stays topmost while leftover files are deleted and applications
             // closed, and it is released before the task is dispatched.
-            TestHost.HostWindow.Topmost = true;
+            TestHost.Instance.Topmost = true;
             MemoryCleaner.Refresh();
             StatusText = "";
             ErrorText = "";
@@ -42,10 +42,10 @@ namespace Validation {
             // Result views from the previous entry are removed before new ones may be created
             // below.
             if (Primary != null) {
-                TestHost.HostWindow.RemoveResult(Primary);
+                TestHost.Instance.RemoveResult(Primary);
             }
             if (Secondary != null) {
-                TestHost.HostWindow.RemoveResult(Secondary);
+                TestHost.Instance.RemoveResult(Secondary);
             }
             // Records and SharedFlags restart as one-element arrays. LoadFlags receives
             // SharedFlags by ref, so it may replace the array.
@@ -108,7 +108,7 @@ namespace Validation {
             // catch reflects only errors raised during this run.
             StateHolder.ErrorCount = 0;
             StateHolder.LastState = Difficulty.PrinterStates.Ok;
-            TestHost.HostWindow.Topmost = false;
+            TestHost.Instance.Topmost = false;
             MemoryCleaner.Refresh();
             try {
                 // Category 0 runs a checker in this call. Categories 1, 2, 4, 5 and 7 only create
@@ -116,15 +116,15 @@ namespace Validation {
                 // nothing.
                 switch (DynamicBinder.Entries[index].Category) {
                 case 0:
-                    if (MainWindowAccess.HostNavigator != null && Difficulty.SelectedVisibility == Difficulty.HostModeKind.Public) {
+                    if (MainWindowAccess.Instance != null && Difficulty.SelectedVisibility == Difficulty.HostModeKind.Public) {
                         // The timer ticks every 2000 ms, or every 500 ms when Speed is 2. It is
                         // only started in Public mode with a navigator present, and it is stopped
                         // after dispatch in every case.
-                        MainWindowAccess.HostNavigator.ProgressTimer.Interval = new System.TimeSpan(0, 0, 0, 0, 2000);
+                        MainWindowAccess.Instance.ProgressTimer.Interval = new System.TimeSpan(0, 0, 0, 0, 2000);
                         if (DynamicBinder.Entries[index].Speed == 2) {
-                            MainWindowAccess.HostNavigator.ProgressTimer.Interval = new System.TimeSpan(0, 0, 0, 0, 500);
+                            MainWindowAccess.Instance.ProgressTimer.Interval = new System.TimeSpan(0, 0, 0, 0, 500);
                         }
-                        MainWindowAccess.HostNavigator.ProgressTimer.Start();
+                        MainWindowAccess.Instance.ProgressTimer.Start();
                     }
                     // Ids from 16500 to 17000 go to ExcelGrader. Only 16500 to 16505 close a
                     // process first, and only in Public mode when a reset was requested or forced.
@@ -315,20 +315,20 @@ namespace Validation {
             // cleared again, with a layout update and refresh after each step, and the second step
             // checks the window again first.
             StateHolder.PendingText = "";
-            if (TestHost.HostWindow != null) {
-                if (!TestHost.HostWindow.Topmost) {
-                    TestHost.HostWindow.Topmost = true;
-                    TestHost.HostWindow.UpdateLayout();
+            if (TestHost.Instance != null) {
+                if (!TestHost.Instance.Topmost) {
+                    TestHost.Instance.Topmost = true;
+                    TestHost.Instance.UpdateLayout();
                     MemoryCleaner.Refresh();
-                    if (TestHost.HostWindow != null) {
-                        TestHost.HostWindow.Topmost = false;
-                        TestHost.HostWindow.UpdateLayout();
+                    if (TestHost.Instance != null) {
+                        TestHost.Instance.Topmost = false;
+                        TestHost.Instance.UpdateLayout();
                         MemoryCleaner.Refresh();
                     }
                 }
             }
-            if (MainWindowAccess.HostNavigator != null) {
-                MainWindowAccess.HostNavigator.ProgressTimer.Stop();
+            if (MainWindowAccess.Instance != null) {
+                MainWindowAccess.Instance.ProgressTimer.Stop();
             }
             MaintenanceRunner.SetBusy(false);
             // The result is saved with the final LastState after success and failure alike.

@@ -195,7 +195,7 @@ namespace Validation
 
             try
             {
-                MainWindowAccess.HostNavigator.PageHistory.GoBack();
+                MainWindowAccess.Instance.ContentFrame.GoBack();
             }
             catch
             {

@@ -198,7 +198,7 @@ namespace Validation
         private void SeeTicket_Click(object sender, MouseButtonEventArgs e)
         {
             this.Close();
-            MainWindowAccess.HostNavigator.shortcutToMyTicket();
+            MainWindowAccess.Instance.shortcutToMyTicket();
         }
 
         /// <summary>
@@ -353,7 +353,7 @@ namespace Validation
             if (StateHolder.IsPromptMode)
             {
                 Close();
-                MainWindowAccess.HostNavigator.Close();
+                MainWindowAccess.Instance.Close();
                 return;
             }
 
