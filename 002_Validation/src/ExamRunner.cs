@@ -85,13 +85,13 @@ namespace Validation {
                 // MainWindow exists every entry is marked loaded, which also ends the wait loop
                 // further down.
                 for (int i = 0; i < DynamicBinder.Entries.Length; i++) {
-                    if (MainWindow.Instance != null) {
+                    if (MainWindowAccess.Instance != null) {
                         DynamicBinder.Entries[i].IsLoaded = true;
                     }
 
                     if (DynamicBinder.Entries[i].IsCompleted) {
                         answered++;
-                        totalPoints += DynamicBinder.Entries[i].Points;
+                        totalPoints += DynamicBinder.Entries[i].MaxScore;
                         earnedPoints += DynamicBinder.Entries[i].Score;
                     }
                 }
@@ -267,10 +267,10 @@ namespace Validation {
                         string notice = "";
                         // A single-point page uses its own text. Other values are shown as the
                         // number followed by a plural label, e.g. "3 " plus Texts[470].
-                        if (DynamicBinder.Entries[StateHolder.ResultIndex].Points == 1) {
+                        if (DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore == 1) {
                             notice = "<div class=\"user-content\"><div class=\"warn\">" + StateHolder.Texts[469] + "</div></div>";
                         } else {
-                            notice = "<div class=\"user-content\"><div class=\"warn\">" + DynamicBinder.Entries[StateHolder.ResultIndex].Points.ToString() + " " + StateHolder.Texts[470] + "</div></div>";
+                            notice = "<div class=\"user-content\"><div class=\"warn\">" + DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore.ToString() + " " + StateHolder.Texts[470] + "</div></div>";
                         }
 
                         TestHost.Instance.ShowNotice(notice);

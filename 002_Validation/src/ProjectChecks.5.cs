@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 
 namespace Validation {
-    class ProjectChecks {
+    partial class ProjectChecks {
         // check the duration of task 4 is 32 and the priority is the default value = 500
         public static int VerifyTaskPriority(int question) {
             int flag = 0;
@@ -520,6 +520,7 @@ namespace Validation {
 
             // Exactly seven set tasks are required; six or eight both reset the flag to 0.
             if (flag == 7) {
+                flag = 0;
                 // the milestone cell still appears empty
                 if (project.Tasks[8].Baseline2Start.ToString() == "NA") {
                     // Turns the count into a pass value of 1 before reporting.
