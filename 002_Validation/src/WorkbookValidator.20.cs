@@ -15,10 +15,10 @@ namespace Validation {
                     for (row = 1;
                     (row <= 184); row = (row + 1)) {
                         // The cell's date minus 1 January 2004 gives a day count that must equal
-                        // the expected value stored under key row * 2 - 2, so row 1 reads key "0"
-                        // and row 3 reads key "4"; the cast throws if the cell is empty or holds
+                        // row * 2 - 2 (read back from its text), so row 1 must hold 1 January 2004
+                        // and row 3 5 January 2004; the cast throws if the cell is empty or holds
                         // no date.
-                        if ((((System.DateTime)((ExcelHost.ActiveWorkbook.Sheets[1] as Microsoft.Office.Interop.Excel.Worksheet).Cells[row, 1] as Microsoft.Office.Interop.Excel.Range).get_Value(System.Type.Missing)) - baseDate).Days == MaintenanceRunner.GetExpectedValue((row * 2 - 2).ToString())) {
+                        if ((((System.DateTime)((ExcelHost.ActiveWorkbook.Sheets[1] as Microsoft.Office.Interop.Excel.Worksheet).Cells[row, 1] as Microsoft.Office.Interop.Excel.Range).get_Value(System.Type.Missing)) - baseDate).Days == MaintenanceRunner.ToInt((row * 2 - 2).ToString())) {
                             score = (score + 1);
                         }
                     }

@@ -21,7 +21,7 @@ namespace Validation
       // The extraction folder is emptied and recreated on every run, so media left from an earlier
       // run cannot match the reference hash. Failures to delete or create are ignored, and a later
       // extraction into a missing folder fails inside the last try block.
-      DynamicCallSites.UnlockFolder(tempFolder);
+      DynamicCallSites.PrepareFolder(tempFolder);
       try
       {
         System.IO.Directory.Delete(tempFolder, true);
@@ -721,7 +721,7 @@ namespace Validation
           ExcelHost.Application2.Quit();
           System.Threading.Thread.Sleep(1000);
           MemoryCleaner.Refresh();
-          if (DynamicCallSites.ExtractArchive(workbookPath, tempFolder))
+          if (DynamicCallSites.ExtractPackage(workbookPath, tempFolder))
           {
             // Media files extracted from the package are hashed and compared with the reference
             // file. The first match gives the point.

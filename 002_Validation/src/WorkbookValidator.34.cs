@@ -549,7 +549,7 @@ namespace Validation
 												// Takes the first element with the expected name and
 												// attribute value, then stops. Its title attribute
 												// decides whether the picture check runs at all.
-												if (xmlNode.childNodes.get_item(i).nodeName == StringTable.Decode(371293) && DynamicCallSites.GetAttributeOrDefault(xmlNode.childNodes.get_item(i), StringTable.Decode(371304), StringTable.Decode(360770)) == StringTable.Decode(360777))
+												if (xmlNode.childNodes.get_item(i).nodeName == StringTable.Decode(371293) && DynamicCallSites.GetNodeValue(xmlNode.childNodes.get_item(i), StringTable.Decode(371304), StringTable.Decode(360770)) == StringTable.Decode(360777))
 												{
 													foundTitle = DynamicCallSites.GetAttributeValue(xmlNode.childNodes.get_item(i), StringTable.Decode(371369));
 													break;
@@ -566,7 +566,7 @@ namespace Validation
 												// real reference.
 												if (File.Exists(StateHolder.DatabasePath + StringTable.Decode(371436)))
 												{
-													expectedHash = auditSession.ComputeFileHash(StateHolder.DatabasePath + StringTable.Decode(371436));
+													expectedHash = auditSession.ComputeHash(StateHolder.DatabasePath + StringTable.Decode(371436));
 												}
 												count = 0;
 												// Any kept target whose hash matches
@@ -574,7 +574,7 @@ namespace Validation
 												// once. The loop breaks on the first match.
 												while (count < targetFiles.Length)
 												{
-													if (File.Exists(extractFolder + StringTable.Decode(360788) + targetFiles[count]) && string.Compare(auditSession.ComputeFileHash(extractFolder + StringTable.Decode(360788) + targetFiles[count]), expectedHash, true) == 0)
+													if (File.Exists(extractFolder + StringTable.Decode(360788) + targetFiles[count]) && string.Compare(auditSession.ComputeHash(extractFolder + StringTable.Decode(360788) + targetFiles[count]), expectedHash, true) == 0)
 													{
 														score++;
 														Diagnostics2.FindingRecorder.Record(taskIndex, 15, true);

@@ -48,7 +48,7 @@ namespace Validation
             ExcelHost.Application2 = null;
             Excel.Workbooks workbooks = null;
 
-            LoadWorkbooks(ref workbooks);
+            GetOpenWorkbooks(ref workbooks);
 
             try
             {

@@ -35,7 +35,7 @@ namespace Validation
             // The folder is prepared, then deleted with its contents and created again. Either
             // step may fail silently, so later code can't assume the folder is empty or even
             // exists.
-            DynamicCallSites.PrepareOutputFolder(Выходная_папка);
+            DynamicCallSites.PrepareFolder(Выходная_папка);
             try
             {
                 System.IO.Directory.Delete(Выходная_папка, true);
@@ -76,7 +76,7 @@ namespace Validation
                 {
                     
                         Замечаний += 1;
-                        Checks.Findings.Record(taskIndex, 1, true);
+                        Diagnostics2.FindingRecorder.Record(taskIndex, 1, true);
                     
                 }
                 ExcelHost.Application2.SpellingOptions.DictLang = ExcelHost.OriginalDictLang;
@@ -93,7 +93,7 @@ namespace Validation
             catch
             {
                 Замечаний += 1;
-                Checks.Findings.Record(taskIndex, 2, true);
+                Diagnostics2.FindingRecorder.Record(taskIndex, 2, true);
             }
             //--Проверка наличия стилей
             //++Заголовок
@@ -103,7 +103,7 @@ namespace Validation
             {
                 
                 Замечаний += 1;
-                Checks.Findings.Record(taskIndex, 3, true);
+                Diagnostics2.FindingRecorder.Record(taskIndex, 3, true);
             }
             Ячейка = (Microsoft.Office.Interop.Excel.Range)Лист.Cells[2, 9];
             // The item passes only when none of the three cells has its expected colour: I2 must
@@ -116,7 +116,7 @@ namespace Validation
                     Ячейка = (Microsoft.Office.Interop.Excel.Range)Лист.Cells[11, 10];
                     if ((double)Ячейка.Interior.Color != 7566195)
                     {
-                        Checks.Findings.Record(taskIndex, 4, true);
+                        Diagnostics2.FindingRecorder.Record(taskIndex, 4, true);
                         Замечаний += 1;
                     } 
                 }
@@ -164,7 +164,7 @@ namespace Validation
             {
                 
                 Замечаний += 1;
-                Checks.Findings.Record(taskIndex, 5, true);
+                Diagnostics2.FindingRecorder.Record(taskIndex, 5, true);
             }
             Флаг = false;
             // Item 6 passes only when H2..H10 have no conditional formats at all. One format or
@@ -190,7 +190,7 @@ namespace Validation
             {
                 
                 Замечаний += 1;
-                Checks.Findings.Record(taskIndex, 6, true);
+                Diagnostics2.FindingRecorder.Record(taskIndex, 6, true);
             }
 
             try
@@ -204,7 +204,7 @@ namespace Validation
                     {
                         
                         Замечаний += 1;
-                        Checks.Findings.Record(taskIndex, 7, true);
+                        Diagnostics2.FindingRecorder.Record(taskIndex, 7, true);
                     }
                 }
             }
@@ -240,7 +240,7 @@ namespace Validation
             {
               
                 Замечаний += 1;
-                Checks.Findings.Record(taskIndex, 8, true);
+                Diagnostics2.FindingRecorder.Record(taskIndex, 8, true);
             }
             // Each shape is judged by its form control type. A shape that is not a form control
             // throws on FormControlType and is skipped by the catch. Several controls of one type
@@ -260,7 +260,7 @@ namespace Validation
                                 if (((Microsoft.Office.Interop.Excel.Shape)aShapes).ControlFormat.ListFillRange.Replace(StringTable.Decode(92920), "") == Настройки[StateHolder.AccessVersion][3].ToString() + StringTable.Decode(377414))
                                 {
                                     Замечаний += 1;
-                                    Checks.Findings.Record(taskIndex, 9, true);
+                                    Diagnostics2.FindingRecorder.Record(taskIndex, 9, true);
                                 }
                             }
 
@@ -276,7 +276,7 @@ namespace Validation
                                     if (((Microsoft.Office.Interop.Excel.Shape)aShapes).ControlFormat.Max == 30)
                                     {
                                         Замечаний += 1;
-                                        Checks.Findings.Record(taskIndex, 10, true);
+                                        Diagnostics2.FindingRecorder.Record(taskIndex, 10, true);
                                     }
                                 }
                             }
@@ -290,7 +290,7 @@ namespace Validation
                                     if (((Microsoft.Office.Interop.Excel.Shape)aShapes).ControlFormat.SmallChange == 3)
                                     {
                                         Замечаний += 1;
-                                        Checks.Findings.Record(taskIndex, 11, true);
+                                        Diagnostics2.FindingRecorder.Record(taskIndex, 11, true);
                                     }
                                 }
                             }
@@ -304,7 +304,7 @@ namespace Validation
                                 if (((Microsoft.Office.Interop.Excel.Shape)aShapes).AlternativeText.ToLower() == Настройки[StateHolder.AccessVersion][4].ToString())
                                 {
                                     Замечаний += 1;
-                                    Checks.Findings.Record(taskIndex, 12, true);
+                                    Diagnostics2.FindingRecorder.Record(taskIndex, 12, true);
                                 }
                             }
                             break;
@@ -324,19 +324,19 @@ namespace Validation
             if (Ячейка.Formula.ToString().Replace(StringTable.Decode(92920), "").StartsWith(StringTable.Decode(338243)))
             {
                 Замечаний += 1;
-                Checks.Findings.Record(taskIndex, 13, true);
+                Diagnostics2.FindingRecorder.Record(taskIndex, 13, true);
             }
             Ячейка = (Microsoft.Office.Interop.Excel.Range)Лист.Cells[20, 2];
             if (Ячейка.Formula.ToString().Replace(StringTable.Decode(92920), "").StartsWith(StringTable.Decode(338288)))
             {
                 Замечаний += 1;
-                Checks.Findings.Record(taskIndex, 14, true);
+                Diagnostics2.FindingRecorder.Record(taskIndex, 14, true);
             }
             Ячейка = (Microsoft.Office.Interop.Excel.Range)Лист.Cells[21, 2];
             if (Ячейка.Formula.ToString().Replace(StringTable.Decode(92920), "").StartsWith(StringTable.Decode(338780)))
             {
                 Замечаний += 1;
-                Checks.Findings.Record(taskIndex, 15, true);
+                Diagnostics2.FindingRecorder.Record(taskIndex, 15, true);
             }
 
             Флаг = false;
@@ -384,7 +384,7 @@ namespace Validation
             {
               
                 Замечаний += 1;
-                Checks.Findings.Record(taskIndex, 16, true);
+                Diagnostics2.FindingRecorder.Record(taskIndex, 16, true);
             }
 
             Флаг = false;
@@ -420,7 +420,7 @@ namespace Validation
             {
                
                 Замечаний += 1;
-                Checks.Findings.Record(taskIndex, 17, true);
+                Diagnostics2.FindingRecorder.Record(taskIndex, 17, true);
             }
             Флаг = false;
 
@@ -442,7 +442,7 @@ namespace Validation
                 {
                   
                     Замечаний += 1;
-                    Checks.Findings.Record(taskIndex, 18, true);
+                    Diagnostics2.FindingRecorder.Record(taskIndex, 18, true);
                 }
 
             }
@@ -457,7 +457,7 @@ namespace Validation
                 {
                  
                     Замечаний += 1;
-                    Checks.Findings.Record(taskIndex, 19, true);
+                    Diagnostics2.FindingRecorder.Record(taskIndex, 19, true);
                 }
             }
             catch { }
@@ -474,7 +474,7 @@ namespace Validation
                 if (!System.IO.File.Exists(ExcelHost.Application2.TemplatesPath + StringTable.Decode(340053)))
                 {
                     Замечаний += 1;
-                    Checks.Findings.Record(taskIndex, 20, true);
+                    Diagnostics2.FindingRecorder.Record(taskIndex, 20, true);
                 }
                 System.IO
                     .File.Delete(ExcelHost.Application2.TemplatesPath + StringTable.Decode(340053));
@@ -493,7 +493,7 @@ namespace Validation
                     if (SourceDiag.ActiveFilters.Count == 0)
                     {
                         Замечаний += 1;
-                        Checks.Findings.Record(taskIndex, 21, true);
+                        Diagnostics2.FindingRecorder.Record(taskIndex, 21, true);
                     }
                 }
             }
@@ -516,7 +516,7 @@ namespace Validation
                         if (((Microsoft.Office.Interop.Excel.LegendEntries)Диаграмма.Legend.LegendEntries(Type.Missing)).Count == 6)
                         {
                             Замечаний += 1;
-                            Checks.Findings.Record(taskIndex, 22, true);
+                            Diagnostics2.FindingRecorder.Record(taskIndex, 22, true);
                         }
                     }
                 }
@@ -597,7 +597,7 @@ namespace Validation
             {
                
                 Замечаний += 1;
-                Checks.Findings.Record(taskIndex, 23, true);
+                Diagnostics2.FindingRecorder.Record(taskIndex, 23, true);
             }
             //-Консолидация данных
             //++Условное форматирование данных
@@ -607,7 +607,7 @@ namespace Validation
                 // The dialog is searched by the mode's title first, then by two fallbacks. A
                 // handle greater than 0 passes item 25, and message 16 (WM_CLOSE) is then sent to
                 // close the dialog.
-                i = NativeDialogs.FindWindow(null, Настройки[StateHolder.AccessVersion][5].ToString());
+                i = NativeMethods.FindWindow(null, Настройки[StateHolder.AccessVersion][5].ToString());
 
                 if (i == 0)
                 {
@@ -621,8 +621,8 @@ namespace Validation
                 if (i > 0)
                 {
                     Замечаний += 1;
-                    Checks.Findings.Record(taskIndex, 25, true);
-                    int unused1 = NativeDialogs.SendMessage(i, 16, 0, 0);
+                    Diagnostics2.FindingRecorder.Record(taskIndex, 25, true);
+                    int unused1 = NativeMethods.SendMessage(i, 16, 0, 0);
                 }
             }
             catch { }
@@ -640,7 +640,7 @@ namespace Validation
                         if (((Microsoft.Office.Core.COMAddIn)aAddIns).Connect == true)
                         {
                             Замечаний += 1;
-                            Checks.Findings.Record(taskIndex, 24, true);
+                            Diagnostics2.FindingRecorder.Record(taskIndex, 24, true);
                             ((Microsoft.Office.Core.COMAddIn)aAddIns).Connect = false;
                             break;
                         }

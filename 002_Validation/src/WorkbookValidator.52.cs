@@ -60,7 +60,7 @@ namespace Validation
                         MemoryCleaner.Refresh();
                         if (DynamicCallSites.ExtractPackage(workbookPath, extractFolder))
                         {
-                            document = DynamicCallSites.LoadDocument(extractFolder + StringTable.Decode(
+                            document = DynamicCallSites.LoadXmlDocument(extractFolder + StringTable.Decode(
                                 360318));
                             // Every early return 0 in this branch skips ResultReporter.Report, so
                             // no score at all is recorded for the question.
@@ -158,7 +158,7 @@ namespace Validation
 
                             document = null;
                             node = null;
-                            document = DynamicCallSites.LoadDocument(extractFolder + StringTable.Decode(360394));
+                            document = DynamicCallSites.LoadXmlDocument(extractFolder + StringTable.Decode(360394));
                             if (document == null)
                                 return 0;
                             node = document.selectSingleNode(StringTable.Decode(
@@ -176,7 +176,7 @@ namespace Validation
                                 if (node.childNodes.item[i].nodeName == StringTable.Decode(
                                         371293))
                                 {
-                                    if (DynamicCallSites.GetAttribute(
+                                    if (DynamicCallSites.GetNodeValue(
                                             node.childNodes.item[i],
                                             StringTable.Decode(
                                             371304),
@@ -185,13 +185,13 @@ namespace Validation
                                         StringTable.Decode(
                                         360777))
                                     {
-                                        kind = DynamicCallSites.GetNodeValue(
+                                        kind = DynamicCallSites.GetAttributeValue(
                                             node.childNodes.item[i],
                                             StringTable.Decode(
                                             371369));
                                         imageId = "";
                                         fileName = "";
-                                        imageId = DynamicCallSites.GetAttribute(
+                                        imageId = DynamicCallSites.GetNodeValue(
                                             node.childNodes.item[i],
                                             StringTable.Decode(
                                             402515),

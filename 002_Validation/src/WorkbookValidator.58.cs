@@ -56,7 +56,7 @@ namespace Validation
 			ExcelHost.ActiveWorkbook = null;
 			// The file name stays empty when the mode matches neither branch, so the open then
 			// targets only the folder part of the path and normally fails.
-			bool opened = TryOpenWorkbook(ref ExcelHost.ActiveWorkbook, string.Concat(new string[]
+			bool opened = OpenWorkbook(ref ExcelHost.ActiveWorkbook, string.Concat(new string[]
 			{
 				StateHolder.BasePath2,
 				StringTable.Decode(80699),
@@ -82,7 +82,7 @@ namespace Validation
 					if (hasTwoSheets)
 					{
 						MaintenanceRunner.MarkPassed(2208, true, false);
-						bool sheetFound = SheetExists(ExcelHost.Application2.ActiveWorkbook, sheetName);
+						bool sheetFound = HasSheet(ExcelHost.Application2.ActiveWorkbook, sheetName);
 						if (sheetFound)
 						{
 							MaintenanceRunner.MarkPassed(2207, true, false);

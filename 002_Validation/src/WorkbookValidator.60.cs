@@ -16,7 +16,7 @@ namespace Validation
 			tempFolder += StringTable.Decode(339851);
 			// The folder is released before deleting; each delete and create swallows failures so
 			// a locked or missing folder does not stop grading.
-			DynamicCallSites.ReleaseFolder(tempFolder);
+			DynamicCallSites.PrepareFolder(tempFolder);
 			try
 			{
 				Directory.Delete(tempFolder, true);
@@ -81,7 +81,7 @@ namespace Validation
 				}
 				// Reading the sheet assumes the reopened file is Workbooks[1], so no other
 				// workbook may be open in this Excel instance.
-				if (HasWorksheet(ExcelHost.Application2.Workbooks[1], message))
+				if (HasSheet(ExcelHost.Application2.Workbooks[1], message))
 				{
 					MaintenanceRunner.MarkPassed(2248, true, true);
 					worksheet = (Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.Application2.Workbooks[1].Worksheets[message];

@@ -82,7 +82,7 @@ namespace Validation
 				}
 				// Missing sheet fails task 2274 alone. None of the cell or chart tasks are
 				// reported in that case.
-				if (SheetExists(ExcelHost.Application2.Workbooks[1], messages))
+				if (HasSheet(ExcelHost.Application2.Workbooks[1], messages))
 				{
 					sheet = (Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.Application2.Workbooks[1].Worksheets[messages];
 					// messages held the sheet name until here. It must be emptied before failures

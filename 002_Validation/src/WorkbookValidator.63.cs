@@ -16,7 +16,7 @@ namespace Validation
 
             string pth = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
             pth += StringTable.Decode(339851);
-            DynamicCallSites.SaveLog(pth);
+            DynamicCallSites.PrepareFolder(pth);
 
             // The folder is deleted and recreated so each run starts with it empty. Both steps
             // swallow every exception, so a locked or missing folder does not stop the check.
@@ -38,12 +38,12 @@ namespace Validation
             // failed open skips every check and leaves a single failure text at 228.
             if (OpenWorkbook(ref ExcelHost.ActiveWorkbook, string.Concat(basePath, folder, MaintenanceRunner.Choose(extended, StringTable.Decode(2656), ""))))
             {
-                CheckWorkbook(ref ExcelHost.ActiveWorkbook);
+                PrepareWorkbook(ref ExcelHost.ActiveWorkbook);
                 retval = 0;
                 ProcessTextReader.Content = StringTable.Decode(16172);
                 sr = "";
                 ProcessTextReader.lastDetail = StringTable.Decode(16172);
-                if (SearchXL(((Excel._Application)ExcelHost.Application2).Workbooks[1], StringTable.Decode(379407)))
+                if (HasSheet(((Excel._Application)ExcelHost.Application2).Workbooks[1], StringTable.Decode(379407)))
                 {
                     MaintenanceRunner.MarkPassed(2334, true, false);
                     retval++;
@@ -90,7 +90,7 @@ namespace Validation
                     sr += MaintenanceRunner.FailMessage(2334, false, false, -1);
                 }
 
-                if (SearchXL(((Excel._Application)ExcelHost.Application2).Workbooks[1], StringTable.Decode(406332)))
+                if (HasSheet(((Excel._Application)ExcelHost.Application2).Workbooks[1], StringTable.Decode(406332)))
                 {
                     // Finding the sheet alone earns a point, before the pivot table is examined.
                     retval++;
@@ -129,7 +129,7 @@ namespace Validation
                     sr += MaintenanceRunner.FailMessage(2336, false, false, -1);
                 }
 
-                if (SearchXL(((Excel._Application)ExcelHost.Application2).Workbooks[1], StringTable.Decode(404727)))
+                if (HasSheet(((Excel._Application)ExcelHost.Application2).Workbooks[1], StringTable.Decode(404727)))
                 {
                     // The scenario sheet being present earns no point, unlike the pivot sheet.
                     MaintenanceRunner.MarkPassed(2343, true, true);
@@ -293,7 +293,7 @@ namespace Validation
 
             string pth = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
             pth += StringTable.Decode(339851);
-            DynamicCallSites.SaveLog(pth);
+            DynamicCallSites.PrepareFolder(pth);
 
             try { System.IO.Directory.Delete(pth, true); } catch { }
             try { DirectoryInfo di = Directory.CreateDirectory(pth); } catch { }
@@ -310,7 +310,7 @@ namespace Validation
 
             if (OpenWorkbook(ref ExcelHost.ActiveWorkbook, string.Concat(basePath, folder, MaintenanceRunner.Choose(extended, StringTable.Decode(2656), ""))))
             {
-                CheckWorkbook(ref ExcelHost.ActiveWorkbook);
+                PrepareWorkbook(ref ExcelHost.ActiveWorkbook);
                 retval = 0;
                 ProcessTextReader.Content = StringTable.Decode(16172);
                 sr = "";
@@ -319,7 +319,7 @@ namespace Validation
                 // Item 2358 is written as passed before any check runs. At 335 or 341 it is
                 // written again with the final outcome.
                 MaintenanceRunner.MarkPassed(2358, true, true);
-                if (SearchXL(((Excel._Application)ExcelHost.Application2).Workbooks[1], StringTable.Decode(404727)))
+                if (HasSheet(((Excel._Application)ExcelHost.Application2).Workbooks[1], StringTable.Decode(404727)))
                 {
                     MaintenanceRunner.MarkPassed(2360, true, true);
                     oSheet = (Excel._Worksheet)((Excel._Application)ExcelHost.Application2).Workbooks[1].Worksheets[StringTable.Decode(404727)];

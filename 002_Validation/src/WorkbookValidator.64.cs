@@ -12,7 +12,7 @@ namespace Validation
             tempFolder += StringTable.Decode(339851);
             // Release the folder before deleting it. A delete or create that fails is ignored, so
             // grading goes on with whatever folder state is left.
-            DynamicCallSites.ReleaseFolder(tempFolder);
+            DynamicCallSites.PrepareFolder(tempFolder);
             try { Directory.Delete(tempFolder, true); }
             catch { }
             try { Directory.CreateDirectory(tempFolder); }
@@ -42,7 +42,7 @@ namespace Validation
                 ProcessTextReader.lastDetail = StringTable.Decode(16172);
                 // Every check reads Workbooks[1], which assumes the workbook just opened is the
                 // first one in this Excel instance.
-                if (SheetExists(ExcelHost.Application2.Workbooks[1], StringTable.Decode(230406)))
+                if (HasSheet(ExcelHost.Application2.Workbooks[1], StringTable.Decode(230406)))
                 {
                     MaintenanceRunner.MarkPassed(2385, true, true);
                     sheet = (Worksheet)ExcelHost.Application2.Workbooks[1].Worksheets[StringTable.Decode(230406)];

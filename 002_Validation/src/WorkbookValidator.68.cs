@@ -15,7 +15,6 @@ using DataTable = System.Data.DataTable;
 using Application = Microsoft.Office.Interop.Excel.Application;
 using Paragraph = Microsoft.Office.Interop.Word.Paragraph;
 using System.DirectoryServices;
-using Bookmark = Microsoft.Office.Interop.Word.Bookmark;
 
 namespace Validation
 {

@@ -62,7 +62,7 @@ namespace Validation
                 // Because the first operand is already a string, each later + appends digits
                 // rather than adding them. With a score of 1 this records "341111753", and with a
                 // score of 0 it records "000000000". The Trim call changes neither.
-                if (ResultReporter.Report(questionId, score, (score + score + score).ToString() + (score + score + score + score).ToString() + score + score + score + score + (score + score + score + score + score + score + score) + (score + score + score + score + score) + (score + score + score)).Trim())
+                if (ResultReporter.Report(questionId, score, ((score + score + score).ToString() + (score + score + score + score).ToString() + score + score + score + score + (score + score + score + score + score + score + score) + (score + score + score + score + score) + (score + score + score)).Trim()))
                 {
                     return 1;
                 }

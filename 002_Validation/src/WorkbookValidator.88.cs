@@ -273,7 +273,7 @@ namespace Validation
                     // from being read. Failures are ignored, so extraction can still run against a
                     // folder that was not cleared.
                     appdata += StringTable.Decode(339851);
-                    DynamicCallSites.ReleaseFolder(appdata);
+                    DynamicCallSites.PrepareFolder(appdata);
                     try
                     {
                         Directory.Delete(appdata, true);
@@ -306,7 +306,7 @@ namespace Validation
 
                     // The grade stays 0 when extraction fails or when any step throws, because
                     // every exception is swallowed.
-                    if (DynamicCallSites.ExtractArchive(path, appdata))
+                    if (DynamicCallSites.ExtractPackage(path, appdata))
                     {
                         try
                         {
@@ -404,7 +404,7 @@ namespace Validation
 
                                     string appdata = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
                                     appdata += StringTable.Decode(339851);
-                                    DynamicCallSites.ReleaseFolder(appdata);
+                                    DynamicCallSites.PrepareFolder(appdata);
                                     try
                                     {
                                         Directory.Delete(appdata, true);
@@ -431,7 +431,7 @@ namespace Validation
 
                                     MaintenanceRunner.CloseProcess(StringTable.Decode(338012));
 
-                                    if (DynamicCallSites.ExtractArchive(path, appdata))
+                                    if (DynamicCallSites.ExtractPackage(path, appdata))
                                     {
                                         try
                                         {

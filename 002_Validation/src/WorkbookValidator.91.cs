@@ -17,7 +17,7 @@ Excel.Range k = (Excel.Range)@as.Cells[10 , 5];
 // All three checks must hold for the single point. The first compares A1's formula with E10's
 // array formula. The second walks members of E10 that are named only at run time. The third
 // compares A1's normalized formula with the expected form.
-if(e.Formula.ToString() == k.FormulaArray.ToString() && (dynamic)InvokeMemberByName(GetMemberByName(GetMemberByName(k, StringTable.Decode(448937)), StringTable.Decode(327730)), StringTable.Decode(182977)) == e.Formula.ToString() && FormulaParser.NormalizeFormula(e.Formula.ToString()) == StringTable.Decode(449145)){d++;}
+if(e.Formula.ToString() == k.FormulaArray.ToString() && (dynamic)InvokeMemberByName(GetMemberByName(GetMemberByName(k, StringTable.Decode(448937)), StringTable.Decode(327730)), StringTable.Decode(182977)) == e.Formula.ToString() && FormulaParser.Normalize(e.Formula.ToString()) == StringTable.Decode(449145)){d++;}
 // The reported string is d+66, so 66 on fail and 67 on pass. The return value follows
 // RecordResult, not d.
 if(ResultReporter.Report(questionId, d , (d+66).ToString())){return 1;}else{return 0;}

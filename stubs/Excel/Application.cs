@@ -35,6 +35,8 @@ namespace Microsoft.Office.Interop.Excel
         public SpellingOptions SpellingOptions { get; } = new SpellingOptions();
         public ErrorCheckingOptions ErrorCheckingOptions { get; } = new ErrorCheckingOptions();
         public Watches Watches { get; } = new Watches();
+        public Microsoft.Office.Core.CommandBars CommandBars { get; } = new Microsoft.Office.Core.CommandBars();
+        public Microsoft.Office.Core.COMAddIns COMAddIns { get; } = new Microsoft.Office.Core.COMAddIns();
         internal bool Quitted;
 
         public Workbook ActiveWorkbook => ActiveWorkbookObject != null && Workbooks.Items.Contains(ActiveWorkbookObject) ? ActiveWorkbookObject : Workbooks.Items.LastOrDefault();
@@ -57,8 +59,8 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        /// <summary>The VBA editor; its projects are those of the open workbooks.</summary>
-        public Microsoft.Vbe.Interop.VBE VBE => vbe ?? (vbe = new Microsoft.Vbe.Interop.VBE(() => Workbooks.Items.Select(b => b.VBProject)));
+        /// <summary>The VBA editor; a workbook's project joins its list when the workbook first asks for it.</summary>
+        public Microsoft.Vbe.Interop.VBE VBE => vbe ?? (vbe = new Microsoft.Vbe.Interop.VBE());
 
         internal void ActivateWorkbook(Workbook book)
         {
@@ -250,6 +252,7 @@ namespace Microsoft.Office.Interop.Excel
         public bool BackgroundChecking { get; set; } = true;
         public bool NumberAsText { get; set; } = true;
         public bool InconsistentFormula { get; set; } = true;
+        public bool EmptyCellReferences { get; set; } = true;
     }
 
     public class Watches : ExcelList<Watch>

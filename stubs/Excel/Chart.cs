@@ -19,8 +19,8 @@ namespace Microsoft.Office.Interop.Excel
         internal _Chart()
         {
             SeriesList = new SeriesCollection(Self);
-            axes[((int)XlAxisType.xlCategory, (int)XlAxisGroup.xlPrimary)] = new Axis(XlAxisType.xlCategory, XlAxisGroup.xlPrimary);
-            axes[((int)XlAxisType.xlValue, (int)XlAxisGroup.xlPrimary)] = new Axis(XlAxisType.xlValue, XlAxisGroup.xlPrimary);
+            axes[((int)XlAxisType.xlCategory, (int)XlAxisGroup.xlPrimary)] = new Axis(Self, XlAxisType.xlCategory, XlAxisGroup.xlPrimary);
+            axes[((int)XlAxisType.xlValue, (int)XlAxisGroup.xlPrimary)] = new Axis(Self, XlAxisType.xlValue, XlAxisGroup.xlPrimary);
         }
 
         private Chart Self => (Chart)this;
@@ -94,7 +94,7 @@ namespace Microsoft.Office.Interop.Excel
             {
                 if (!axes.ContainsKey(key))
                 {
-                    axes[key] = new Axis((XlAxisType)key.Item1, (XlAxisGroup)key.Item2);
+                    axes[key] = new Axis(Self, (XlAxisType)key.Item1, (XlAxisGroup)key.Item2);
                 }
             }
             else
@@ -228,6 +228,7 @@ namespace Microsoft.Office.Interop.Excel
         public Interior Interior { get; } = new Interior();
         public Border Border { get; } = new Border();
         public ChartFormat Format { get; } = new ChartFormat();
+        public FillFormat Fill => Format.Fill;
         internal readonly Trendlines TrendlineList = new Trendlines();
 
         /// <summary>The series name: text, or the cell it is read from.</summary>
@@ -266,6 +267,12 @@ namespace Microsoft.Office.Interop.Excel
                     PlotOrder = order;
                 }
             }
+        }
+
+        public dynamic FormulaLocal
+        {
+            get => Formula;
+            set => Formula = value;
         }
 
         private object Reference(string formula)
@@ -356,6 +363,8 @@ namespace Microsoft.Office.Interop.Excel
 
     public class Point
     {
+        public FillFormat Fill { get; } = new FillFormat();
+        public XlChartPictureType PictureType { get; set; } = XlChartPictureType.xlStretch;
         public dynamic Explosion { get; set; } = 0;
         public bool HasDataLabel { get; set; }
         public DataLabel DataLabel { get; } = new DataLabel();
@@ -450,8 +459,11 @@ namespace Microsoft.Office.Interop.Excel
 
     public class Axis
     {
-        internal Axis(XlAxisType type, XlAxisGroup group)
+        private readonly Chart chart;
+
+        internal Axis(Chart chart, XlAxisType type, XlAxisGroup group)
         {
+            this.chart = chart;
             Type = type;
             AxisGroup = group;
         }
@@ -460,6 +472,16 @@ namespace Microsoft.Office.Interop.Excel
         public XlAxisGroup AxisGroup { get; }
         public bool HasTitle { get; set; }
         public AxisTitle AxisTitle { get; } = new AxisTitle();
+
+        /// <summary>The category names: the categories of the axis group's first series.</summary>
+        public dynamic CategoryNames
+        {
+            get
+            {
+                Series first = chart.SeriesList.Items.FirstOrDefault(s => s.AxisGroup == AxisGroup);
+                return first == null ? new object[0] : (object)first.XValues;
+            }
+        }
         public double MinimumScale { get; set; }
         public double MaximumScale { get; set; } = 100;
         public bool MinimumScaleIsAuto { get; set; } = true;
@@ -494,7 +516,7 @@ namespace Microsoft.Office.Interop.Excel
         public Font Font { get; } = new Font();
         public Interior Interior { get; } = new Interior();
         public Border Border { get; } = new Border();
-        public ChartFormat Format { get; } = new ChartFormat();
+        public ChartFormat Format { get; } = ChartFormat.Unfilled();
         public dynamic HorizontalAlignment { get; set; } = (int)Constants.xlCenter;
         public dynamic VerticalAlignment { get; set; } = (int)Constants.xlCenter;
         public dynamic Orientation { get; set; } = (int)XlOrientation.xlHorizontal;
@@ -630,6 +652,15 @@ namespace Microsoft.Office.Interop.Excel
 
     public class ChartFormat
     {
+        /// <summary>The format of an element that has no fill or outline until given one (titles).</summary>
+        internal static ChartFormat Unfilled()
+        {
+            ChartFormat format = new ChartFormat();
+            format.Fill.Visible = Microsoft.Office.Core.MsoTriState.msoFalse;
+            format.Line.Visible = Microsoft.Office.Core.MsoTriState.msoFalse;
+            return format;
+        }
+
         public FillFormat Fill { get; } = new FillFormat();
         public LineFormat Line { get; } = new LineFormat();
         public ThreeDFormat ThreeD { get; } = new ThreeDFormat();

@@ -136,7 +136,11 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         [System.Runtime.CompilerServices.IndexerName("_Default")]
-        public dynamic this[object RowIndex, object ColumnIndex = null] => get_Item(RowIndex, ColumnIndex);
+        public dynamic this[object RowIndex, object ColumnIndex = null]
+        {
+            get => get_Item(RowIndex, ColumnIndex);
+            set => ((Range)get_Item(RowIndex, ColumnIndex)).Value = value;
+        }
 
         public dynamic get_Item(object RowIndex, object ColumnIndex = null)
         {
@@ -406,6 +410,10 @@ namespace Microsoft.Office.Interop.Excel
         private void Write(object value, Action<Cell, object> set)
         {
             Area a = First;
+            if (Sheet.ProtectContents && !(Locked is bool locked && !locked))
+            {
+                throw new System.Runtime.InteropServices.COMException("The cell or chart you are trying to change is on a protected sheet.");
+            }
             if (value is Array grid && grid.Rank == 2)
             {
                 for (int r = 0; r < grid.GetLength(0); r++)
@@ -780,6 +788,28 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         public FormatConditions FormatConditions => new FormatConditions(this);
+
+        /// <summary>The pivot table field whose cells hold the range's first cell.</summary>
+        public PivotField PivotField
+        {
+            get
+            {
+                foreach (PivotTable table in Sheet.PivotTableList.Items)
+                {
+                    foreach (PivotField candidate in ((PivotFields)table.PivotFields()).Items)
+                    {
+                        foreach (Range cells in new[] { candidate.LabelRange, candidate.DataRange })
+                        {
+                            if (cells != null && cells.Sheet == Sheet && cells.AreaList.Any(x => x.Contains(First.Row1, First.Col1)))
+                            {
+                                return candidate;
+                            }
+                        }
+                    }
+                }
+                throw new System.Runtime.InteropServices.COMException("The range is not in a pivot table field.");
+            }
+        }
 
         public SparklineGroups SparklineGroups => new SparklineGroups(this);
 

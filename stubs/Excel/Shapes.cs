@@ -120,6 +120,7 @@ namespace Microsoft.Office.Interop.Excel
         public TextEffectFormat TextEffect { get; } = new TextEffectFormat();
         public TextFrame2 TextFrame2 { get; } = new TextFrame2();
         public SmartArt SmartArt { get; set; }
+        public OLEFormat OLEFormat { get; set; }
         public dynamic Parent => sheet;
 
         /// <summary>The cell under the shape's top left corner.</summary>
@@ -222,6 +223,13 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
+    /// <summary>An embedded object and its program.</summary>
+    public class OLEFormat
+    {
+        public dynamic Object { get; set; }
+        public string ProgID { get; set; } = "";
+    }
+
     public class ControlFormat
     {
         public string LinkedCell { get; set; } = "";
@@ -257,7 +265,6 @@ namespace Microsoft.Office.Interop.Excel
     {
         public int RGB { get; set; }
         public int SchemeColor { get; set; }
-        public MsoThemeColorIndex ObjectThemeColor { get; set; }
         public float TintAndShade { get; set; }
         public float Brightness { get; set; }
     }

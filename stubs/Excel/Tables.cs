@@ -31,7 +31,7 @@ namespace Microsoft.Office.Interop.Excel
             ListObject table = new ListObject(range) { Name = "Table" + (Items.Count + 1) };
             if (!IsMissing(TableStyleName))
             {
-                table.TableStyle = Convert.ToString(TableStyleName);
+                table.TableStyle = TableStyleName;
             }
             Items.Add(table);
             return table;
@@ -52,7 +52,14 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>The whole table, totals row included.</summary>
         public Range Range { get; private set; }
 
-        public dynamic TableStyle { get; set; } = "TableStyleMedium2";
+        private TableStyle style = new TableStyle { Name = "TableStyleMedium2" };
+
+        /// <summary>The table's style; set by name or by style.</summary>
+        public dynamic TableStyle
+        {
+            get => style;
+            set => style = value as TableStyle ?? new TableStyle { Name = Convert.ToString(value) };
+        }
         public bool ShowAutoFilter { get; set; } = true;
         public bool ShowHeaders { get; set; } = true;
         public bool ShowTableStyleRowStripes { get; set; } = true;
@@ -121,6 +128,12 @@ namespace Microsoft.Office.Interop.Excel
         {
             ((Worksheet)Range.Sheet).ListObjects.Items.Remove(this);
         }
+    }
+
+    public class TableStyle
+    {
+        public string Name { get; set; } = "";
+        public string NameLocal => Name;
     }
 
     public class ListColumns : ExcelList<ListColumn>

@@ -61,7 +61,7 @@ namespace Microsoft.Office.Interop.Excel
 
         public bool HasVBProject => project != null && project.VBComponents.Count > 0;
 
-        public Microsoft.Vbe.Interop.VBProject VBProject => project ?? (project = new Microsoft.Vbe.Interop.VBProject());
+        public Microsoft.Vbe.Interop.VBProject VBProject => project ?? (project = Application?.VBE.VBProjects.Add() ?? new Microsoft.Vbe.Interop.VBProject());
 
         internal void Rename(string fullName)
         {
@@ -142,9 +142,10 @@ namespace Microsoft.Office.Interop.Excel
         {
         }
 
-        public void ExclusiveAccess()
+        public bool ExclusiveAccess()
         {
             MultiUserEditing = false;
+            return true;
         }
 
         /// <summary>Adds a worksheet named name at the end (a test's way to build a workbook).</summary>
@@ -377,6 +378,25 @@ namespace Microsoft.Office.Interop.Excel
         public string Description { get; set; } = "";
         public XlConnectionType Type { get; set; } = XlConnectionType.xlConnectionTypeOLEDB;
         public OLEDBConnection OLEDBConnection { get; } = new OLEDBConnection();
+        public Ranges Ranges { get; } = new Ranges();
+        public DateTime RefreshDate { get; private set; }
+
+        public void Refresh()
+        {
+            RefreshDate = DateTime.Now;
+        }
+    }
+
+    /// <summary>The cells a connection's data lands in.</summary>
+    public class Ranges : ExcelList<Range>
+    {
+        [System.Runtime.CompilerServices.IndexerName("_Default")]
+        public Range this[object Index] => Find(Index);
+
+        public void Add(Range Range)
+        {
+            Items.Add(Range);
+        }
     }
 
     public class OLEDBConnection

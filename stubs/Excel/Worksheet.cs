@@ -55,6 +55,8 @@ namespace Microsoft.Office.Interop.Excel
         public ListObjects ListObjects { get; } = new ListObjects();
         internal readonly Microsoft.Office.Interop.Excel.PivotTables PivotTableList = new Microsoft.Office.Interop.Excel.PivotTables();
         internal readonly Microsoft.Office.Interop.Excel.Scenarios ScenarioList = new Microsoft.Office.Interop.Excel.Scenarios();
+        public Protection Protection { get; } = new Protection();
+        public HPageBreaks HPageBreaks { get; } = new HPageBreaks();
         public bool ProtectContents { get; set; }
         public bool ProtectDrawingObjects { get; set; }
         public bool ProtectScenarios { get; set; }
@@ -161,6 +163,17 @@ namespace Microsoft.Office.Interop.Excel
         public dynamic Scenarios(object Index = null)
         {
             return ExcelList<Cell>.IsMissing(Index) ? ScenarioList : (object)ScenarioList.Find(Index);
+        }
+
+        /// <summary>The notes of the sheet's cells, row by row.</summary>
+        public Comments Comments
+        {
+            get
+            {
+                Comments list = new Comments();
+                list.Items.AddRange(CellMap.OrderBy(kv => kv.Key.Item1).ThenBy(kv => kv.Key.Item2).Where(kv => kv.Value.Comment != null).Select(kv => kv.Value.Comment));
+                return list;
+            }
         }
 
         public void Activate()
@@ -270,9 +283,69 @@ namespace Microsoft.Office.Interop.Excel
 
     public class Graphic
     {
+        public Microsoft.Office.Core.MsoPictureColorType ColorType { get; set; } = Microsoft.Office.Core.MsoPictureColorType.msoPictureAutomatic;
         public string Filename { get; set; } = "";
         public double Height { get; set; }
         public double Width { get; set; }
+    }
+
+    public class Comments : ExcelList<Comment>
+    {
+        [System.Runtime.CompilerServices.IndexerName("_Default")]
+        public Comment this[int Index] => Find(Index);
+        public Comment Item(int Index) => Find(Index);
+    }
+
+    public class Protection
+    {
+        public AllowEditRanges AllowEditRanges { get; } = new AllowEditRanges();
+        public bool AllowFormattingCells { get; set; }
+        public bool AllowInsertingRows { get; set; }
+        public bool AllowSorting { get; set; }
+    }
+
+    public class AllowEditRanges : ExcelList<AllowEditRange>
+    {
+        internal AllowEditRanges()
+            : base(r => r.Title)
+        {
+        }
+
+        [System.Runtime.CompilerServices.IndexerName("_Default")]
+        public AllowEditRange this[object Index] => Find(Index);
+
+        public AllowEditRange Add(string Title, Range Range, object Password = null)
+        {
+            AllowEditRange allowed = new AllowEditRange { Title = Title, Range = Range };
+            Items.Add(allowed);
+            return allowed;
+        }
+    }
+
+    public class AllowEditRange
+    {
+        public string Title { get; set; } = "";
+        public Range Range { get; set; }
+    }
+
+    public class HPageBreaks : ExcelList<HPageBreak>
+    {
+        [System.Runtime.CompilerServices.IndexerName("_Default")]
+        public HPageBreak this[object Index] => Find(Index);
+
+        /// <summary>A break above the row of Before, kept in row order.</summary>
+        public HPageBreak Add(object Before)
+        {
+            HPageBreak pageBreak = new HPageBreak { Location = (Range)Before };
+            Items.Add(pageBreak);
+            Items.Sort((x, y) => x.Location.Row.CompareTo(y.Location.Row));
+            return pageBreak;
+        }
+    }
+
+    public class HPageBreak
+    {
+        public Range Location { get; set; }
     }
 
     public class Hyperlinks : ExcelList<Hyperlink>
