@@ -7,7 +7,7 @@ namespace Validation
     /// Holds the Excel application and the workbooks the Excel checks read, and dispatches Excel
     /// entries (AppType 4) to those checks.
     /// </summary>
-    internal static partial class ExcelHost
+    public static partial class ExcelHost
     {
         public static Excel.Application Application2;
         // The workbook being graded; OpenWorkbook and the checks replace it through ref.

@@ -616,10 +616,38 @@ namespace Microsoft.Office.Interop.Excel
 
         public Font Font => chart.LegendFont;
 
+        /// <summary>The key beside the entry, showing the fill of its series (of its point in a pie chart).</summary>
+        public LegendKey LegendKey
+        {
+            get
+            {
+                bool pie = chart.ChartType == XlChartType.xlPie || chart.ChartType == XlChartType.xlPieExploded || chart.ChartType == XlChartType.xl3DPie;
+                if (pie)
+                {
+                    Point point = chart.SeriesList.Items[0].Points(index);
+                    return new LegendKey(point.Interior, point.Format);
+                }
+                Series series = chart.SeriesList.Items[index - 1];
+                return new LegendKey(series.Interior, series.Format);
+            }
+        }
+
         public void Delete()
         {
             chart.DeletedLegendEntries.Add(index);
         }
+    }
+
+    public class LegendKey
+    {
+        internal LegendKey(Interior interior, ChartFormat format)
+        {
+            Interior = interior;
+            Format = format;
+        }
+
+        public Interior Interior { get; }
+        public ChartFormat Format { get; }
     }
 
     public class ChartArea

@@ -88,6 +88,28 @@ namespace Microsoft.Office.Interop.Excel
         public dynamic ColorIndex { get => Get("ColorIndex", 1); set => Palette.SetIndex(this, value, 0.0); }
         public dynamic ThemeColor { get => Get("ThemeColor", null); set => Set("ThemeColor", value); }
         public dynamic TintAndShade { get => Get("TintAndShade", 0.0); set => Set("TintAndShade", Convert.ToDouble(value)); }
+        public dynamic OutlineFont { get => Get("OutlineFont", false); set => Set("OutlineFont", Convert.ToBoolean(value)); }
+        public dynamic Shadow { get => Get("Shadow", false); set => Set("Shadow", Convert.ToBoolean(value)); }
+
+        /// <summary>The style name Excel shows for the bold and italic settings.</summary>
+        public dynamic FontStyle
+        {
+            get
+            {
+                object bold = Bold, italic = Italic;
+                if (bold == null || italic == null)
+                {
+                    return null;
+                }
+                return (bool)bold ? ((bool)italic ? "Bold Italic" : "Bold") : ((bool)italic ? "Italic" : "Regular");
+            }
+            set
+            {
+                string style = Convert.ToString(value);
+                Bold = style.IndexOf("Bold", StringComparison.OrdinalIgnoreCase) >= 0;
+                Italic = style.IndexOf("Italic", StringComparison.OrdinalIgnoreCase) >= 0;
+            }
+        }
     }
 
     public class Interior : BagObject

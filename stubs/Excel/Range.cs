@@ -85,6 +85,10 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>The cells of the range: all of them (created) for a write, the existing ones plus an empty one for a read.</summary>
         internal IEnumerable<Cell> CellsFor(bool write)
         {
+            if (write)
+            {
+                Touch();
+            }
             if (write && CellCount <= FillLimit)
             {
                 return Positions().Select(p => Sheet.CellAt(p.Row, p.Col, true)).ToList();
@@ -268,6 +272,7 @@ namespace Microsoft.Office.Interop.Excel
             }
             set
             {
+                Touch();
                 foreach ((int r, int c) in Positions())
                 {
                     object v = value is object[,] grid ? grid[r - First.Row1 + grid.GetLowerBound(0), c - First.Col1 + grid.GetLowerBound(1)] : value;
@@ -292,12 +297,27 @@ namespace Microsoft.Office.Interop.Excel
             set
             {
                 Area a = First;
+                Touch();
                 foreach ((int r, int c) in Positions())
                 {
                     Cell cell = Sheet.CellAt(r, c, true);
                     cell.Formula = Convert.ToString(value, CultureInfo.InvariantCulture);
                     cell.ArrayArea = a;
                 }
+            }
+        }
+
+        /// <summary>The whole array formula range the first cell belongs to.</summary>
+        public Range CurrentArray
+        {
+            get
+            {
+                Area? array = TopLeft(false)?.ArrayArea;
+                if (array == null)
+                {
+                    throw new System.Runtime.InteropServices.COMException("The cell is not part of an array formula.");
+                }
+                return new Range(Sheet, new[] { array.Value });
             }
         }
 
@@ -407,9 +427,19 @@ namespace Microsoft.Office.Interop.Excel
             return values;
         }
 
+        /// <summary>A change marks the workbook as having unsaved changes.</summary>
+        private void Touch()
+        {
+            if (Sheet.Workbook != null)
+            {
+                Sheet.Workbook.Saved = false;
+            }
+        }
+
         private void Write(object value, Action<Cell, object> set)
         {
             Area a = First;
+            Touch();
             if (Sheet.ProtectContents && !(Locked is bool locked && !locked))
             {
                 throw new System.Runtime.InteropServices.COMException("The cell or chart you are trying to change is on a protected sheet.");
@@ -817,6 +847,15 @@ namespace Microsoft.Office.Interop.Excel
         public dynamic AutoFilter(object Field = null, object Criteria1 = null, XlAutoFilterOperator Operator = XlAutoFilterOperator.xlAnd,
             object Criteria2 = null, object VisibleDropDown = null)
         {
+            ListObject table = Sheet.ListObjects.Items.FirstOrDefault(t => AreaList.All(a => t.Range.AreaList.Any(b => b.Contains(a.Row1, a.Col1) && b.Contains(a.Row2, a.Col2))));
+            if (table != null)
+            {
+                if (!ExcelList<Cell>.IsMissing(Field))
+                {
+                    table.AutoFilter.Apply(Convert.ToInt32(Field), Criteria1, Operator, Criteria2);
+                }
+                return true;
+            }
             if (Sheet.AutoFilter == null)
             {
                 Sheet.AutoFilter = new Microsoft.Office.Interop.Excel.AutoFilter(this);

@@ -51,7 +51,6 @@ namespace Microsoft.Office.Interop.Excel
         public Connections Connections { get; }
         public Windows Windows { get; }
         public Names Names => NameList;
-        internal readonly List<string> Links = new List<string>();
 
         public Sheets Sheets => new Sheets(Self, s => true);
         public Sheets Worksheets => new Sheets(Self, s => s is Worksheet);
@@ -69,9 +68,37 @@ namespace Microsoft.Office.Interop.Excel
             Path = System.IO.Path.GetDirectoryName(fullName) ?? "";
         }
 
+        /// <summary>
+        /// The other workbooks the cell formulas refer to ('folder\[file]sheet'!A1), each full name
+        /// once, in a 1-based array; null when there are none.
+        /// </summary>
         public dynamic LinkSources(object Type = null)
         {
-            return Links.Count == 0 ? null : (object)Links.Cast<object>().ToArray();
+            List<string> Links = new List<string>();
+            foreach (Worksheet sheet in SheetList.OfType<Worksheet>())
+            {
+                foreach (Cell cell in sheet.CellMap.Values.Where(c => c.Formula != null))
+                {
+                    foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(cell.Formula, @"'?([^'\[\]=(),!]*)\[([^\]]+)\]"))
+                    {
+                        string link = m.Groups[1].Value + m.Groups[2].Value;
+                        if (!Links.Contains(link, StringComparer.OrdinalIgnoreCase))
+                        {
+                            Links.Add(link);
+                        }
+                    }
+                }
+            }
+            if (Links.Count == 0)
+            {
+                return null;
+            }
+            Array sources = Array.CreateInstance(typeof(object), new[] { Links.Count }, new[] { 1 });
+            for (int i = 0; i < Links.Count; i++)
+            {
+                sources.SetValue(Links[i], i + 1);
+            }
+            return sources;
         }
 
         public void Activate()

@@ -1,0 +1,166 @@
+using System;
+using System.IO;
+using Microsoft.Office.Interop.Excel;
+using Xunit;
+using ExcelApp = Microsoft.Office.Interop.Excel.ApplicationClass;
+
+namespace Validation.Tests
+{
+    // Each test fills a workbook in the Excel stand-in, runs an entry through ExcelHost.Run and reads
+    // what was recorded on the entry being graded.
+    public class ExcelChecksTests
+    {
+        private static string S(int id) { return StringTable.Decode(id); }
+
+        private static Workbook NewWorkbook(int accessVersion = 1986)
+        {
+            ExcelApp app = new ExcelApp();
+            ExcelHost.Application2 = app;
+            StateHolder.ResultIndex = 0;
+            StateHolder.AccessVersion = S(accessVersion);
+            StateHolder.ChartType = 0;
+            Workbook book = app.Workbooks.Add();
+            ExcelHost.ActiveWorkbook = book;
+            return book;
+        }
+
+        private static Worksheet Sheet(Workbook book, int index)
+        {
+            return (Worksheet)book.Worksheets[index];
+        }
+
+        // Runs the entry on a fresh entry and returns it; returned is what Run gave back.
+        private static DynamicBinder.Answer Run(int entryId, int returned, int maxScore = 0)
+        {
+            DynamicBinder.Entries = new[] { new DynamicBinder.Answer { Id = entryId, Points = new[] { maxScore } } };
+            Assert.Equal(returned, ExcelHost.Run(entryId));
+            return DynamicBinder.Entries[0];
+        }
+
+        private static void AssertRecorded(DynamicBinder.Answer entry, int score, string result)
+        {
+            Assert.True(entry.IsCompleted);
+            Assert.Equal(score, entry.Score);
+            Assert.Equal(result, entry.Result);
+        }
+
+        [Fact]
+        public void CellContentComparedWithoutTheRemovedText()
+        {
+            Workbook book = NewWorkbook();
+            Sheet(book, 1).Cells[2, 3] = S(338688) + S(92920);
+            AssertRecorded(Run(2431, 1), 1, "1");
+
+            Sheet(book, 1).Cells[2, 3] = S(338689);
+            AssertRecorded(Run(2431, 1), 0, "0");
+        }
+
+        [Fact]
+        public void NumberFormatOfTheNamedRange()
+        {
+            Workbook book = NewWorkbook();
+            Range cells = Sheet(book, 1).get_Range(S(323824));
+            cells.NumberFormat = "0" + S(407556).ToUpper();
+            AssertRecorded(Run(2225, 1), 1, "2");
+
+            cells.NumberFormat = "0.00";
+            AssertRecorded(Run(2225, 1), 0, "0");
+        }
+
+        [Fact]
+        public void ThreeSheetsAndTheSecondOneNamed()
+        {
+            Workbook book = NewWorkbook();
+            book.Worksheets.Add(After: Sheet(book, 1));
+            book.Worksheets.Add(After: Sheet(book, 2));
+            Sheet(book, 2).Name = S(348564);
+            AssertRecorded(Run(2215, 1), 2, S(348564));
+
+            Sheet(book, 3).Delete();
+            AssertRecorded(Run(2215, 1), 0, "");
+        }
+
+        [Fact]
+        public void FirstShapeIsASunburstChart()
+        {
+            Workbook book = NewWorkbook();
+            Shape shape = Sheet(book, 1).Shapes.AddChart(120);
+            AssertRecorded(Run(2395, 1), 1, "66");
+
+            shape.Chart.ChartType = XlChartType.xlColumnClustered;
+            AssertRecorded(Run(2395, 1), 0, "65");
+        }
+
+        [Fact]
+        public void PivotShowsColumnButNotRowGrandTotals()
+        {
+            Workbook book = NewWorkbook();
+            Worksheet data = Sheet(book, 1);
+            data.Cells[1, 1] = S(1);
+            data.Cells[1, 2] = S(2);
+            data.Cells[2, 1] = S(3);
+            data.Cells[2, 2] = 4;
+            Worksheet report = (Worksheet)book.Worksheets.Add(After: data);
+            PivotTable pivot = book.PivotCaches().Create(XlPivotTableSourceType.xlDatabase, data.Name + "!R1C1:R2C2")
+                .CreatePivotTable(report.get_Range("A3"));
+            AssertRecorded(Run(2366, 1), 0, "62");
+
+            pivot.RowGrand = false;
+            AssertRecorded(Run(2366, 1), 1, "63");
+        }
+
+        [Fact]
+        public void TableFiltersTwoColumnsOnly()
+        {
+            Workbook book = NewWorkbook();
+            Worksheet sheet = Sheet(book, 1);
+            for (int column = 1; column <= 7; column++)
+            {
+                sheet.Cells[1, column] = S(column);
+            }
+            sheet.Cells[2, 9] = "Yes";
+            sheet.Cells[3, 9] = "N/A";
+            ListObject table = sheet.ListObjects.Add(XlListObjectSourceType.xlSrcRange, sheet.get_Range("A1", "G4"));
+            table.Range.AutoFilter(6, "NoSub");
+            table.Range.AutoFilter(7, "NoSub");
+            AssertRecorded(Run(2383, 1), 1, "24");
+
+            table.Range.AutoFilter(5, S(5));
+            AssertRecorded(Run(2383, 1), 0, "23");
+        }
+
+        [Fact]
+        public void StatusCellCountsOnlyOnceTheWorkbookIsSaved()
+        {
+            Workbook book = NewWorkbook();
+            Sheet(book, 1).Cells[13, 7] = S(424672);
+            book.SaveAs(Path.Combine(Path.GetTempPath(), S(13) + ".xlsx"));
+            AssertRecorded(Run(2322, 1), 1, S(424672));
+
+            Sheet(book, 1).Cells[13, 7] = S(424672);
+            AssertRecorded(Run(2322, 1), 0, "");
+        }
+    
+        // VerifyWorkbook reopens the saved workbook (findings 1 and 16) and reads the named
+        // procedure of its first module (finding 12); four findings on cells that must stay empty
+        // pass on this otherwise empty workbook.
+        [Fact]
+        public void MacroTextCountsOnlyInsideTheNamedProcedure()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), S(368434)) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(folder);
+            StateHolder.DatabasePath = folder;
+            Workbook book = NewWorkbook();
+            Microsoft.Vbe.Interop.CodeModule code = book.VBProject.VBComponents.Add().CodeModule;
+            code.AddFromString("Sub " + S(363836) + "()\r\n    " + S(368835) + "\r\nEnd Sub");
+            book.SaveAs(folder + S(80699) + S(368434));
+            AssertRecorded(Run(2121, 40, 40), 7, "7");
+
+            book = NewWorkbook();
+            code = book.VBProject.VBComponents.Add().CodeModule;
+            code.AddFromString("Sub " + S(363836) + "()\r\nEnd Sub\r\nSub " + S(1) + "()\r\n    " + S(368835) + "\r\nEnd Sub");
+            book.SaveAs(folder + S(80699) + S(368434));
+            AssertRecorded(Run(2121, 40, 40), 6, "6");
+        }
+    }
+}
