@@ -4,7 +4,7 @@ using Microsoft.CSharp.RuntimeBinder;
 
 namespace Validation
 {
-    internal class DynamicCallSites
+    internal partial class DynamicCallSites
     {
         /// <summary>
         /// Runs six independent checks against target, each in its own try so one failing lookup

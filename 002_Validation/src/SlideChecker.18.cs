@@ -4,7 +4,7 @@ namespace Validation
 
 	using Office = Microsoft.Office.Core;
 
-	internal class SlideChecker
+	internal partial class SlideChecker
 	{
 		/// <summary>
 		/// Grades one deck against a fixed checklist. Each passed item adds one to the score and

@@ -3,7 +3,7 @@ using Microsoft.Office.Core;
 
 namespace Validation
 {
-    internal class SlideColorizer
+    internal partial class SlideColorizer
     {
         public static ColorState State;
 

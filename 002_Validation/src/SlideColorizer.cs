@@ -5,7 +5,6 @@ namespace Validation
 {
     internal partial class SlideColorizer
     {
-        public static SlideColorizer.ColorState State;
         public static Microsoft.Office.Interop.PowerPoint.Application PowerPointApp;
         public static Microsoft.Office.Interop.PowerPoint.Presentation FirstPresentation;
         public static Microsoft.Office.Interop.PowerPoint.Presentation SecondPresentation;
