@@ -6,21 +6,21 @@ namespace Validation
     internal partial class DynamicCallSites
     {
         /// <summary>
-        /// Copies of this struct share the same Items and Links2 arrays.
+        /// Copies of this struct share the same Steps and Links arrays.
         /// </summary>
         public struct RouteGroup
         {
             public string Name;
-            public string Path;
+            public string Path2;
             public string Author;
             public string Url;
-            public bool IsLocked;
-            public ChartRecord[] Items;
-            public bool IsPublished;
-            public ChartRecord[] Links2;
-            public int Version;
-            public int Priority;
-            public int Score;
+            public bool HasSteps;
+            public ChartRecord[] Steps;
+            public bool IsLinked;
+            public ChartRecord[] Links;
+            public int StepCount;
+            public int LinkCount;
+            public int Rank;
         }
 
         /// <summary>

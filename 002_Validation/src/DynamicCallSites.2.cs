@@ -457,8 +457,8 @@ namespace Validation
                     // onto the matching node.
                     if (FindNode(shapes[i].Title, Error) == true)
                     {
-                        if (shapes[i].Axis == StringTable.Decode(321825)) Status.IsLinked = true;
-                        Status.Label = shapes[i].Footer;
+                        if (shapes[i].Axis == StringTable.Decode(321825)) Status.IsAssistant = true;
+                        Status.Text = shapes[i].Footer;
                     }
 
                 }

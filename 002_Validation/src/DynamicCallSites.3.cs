@@ -27,12 +27,12 @@ namespace Validation
                     // swallowed rather than counted as a failure.
                     if ((int)(dynamic)GetMember(firstItem, StringTable.Decode(323241)) == 4)
                     {
-                        MaintenanceRunner.MarkCriterion(1187, true, false);
+                        MaintenanceRunner.MarkPassed(1187, true, false);
                         passedCount = passedCount + 1;
                     }
                     else
                     {
-                        messages = messages + MaintenanceRunner.DescribeCriterion(1187, false, false, -1);
+                        messages = messages + MaintenanceRunner.FailMessage(1187, false, false, -1);
                     }
                 }
                 catch
@@ -44,12 +44,12 @@ namespace Validation
                     object secondItem = InvokeWithIndex(target, StringTable.Decode(321304), 2);
                     if ((int)(dynamic)GetMember(secondItem, StringTable.Decode(323241)) == 5)
                     {
-                        MaintenanceRunner.MarkCriterion(1188, true, false);
+                        MaintenanceRunner.MarkPassed(1188, true, false);
                         passedCount = passedCount + 1;
                     }
                     else
                     {
-                        messages = messages + MaintenanceRunner.DescribeCriterion(1188, false, false, -1);
+                        messages = messages + MaintenanceRunner.FailMessage(1188, false, false, -1);
                     }
                 }
                 catch
@@ -62,12 +62,12 @@ namespace Validation
                     // passes nor adds a message.
                     if ((bool)(dynamic)GetMember(target, StringTable.Decode(323258)))
                     {
-                        MaintenanceRunner.MarkCriterion(1189, true, false);
+                        MaintenanceRunner.MarkPassed(1189, true, false);
                         passedCount = passedCount + 1;
                     }
                     else
                     {
-                        messages = messages + MaintenanceRunner.DescribeCriterion(1189, false, false, -1);
+                        messages = messages + MaintenanceRunner.FailMessage(1189, false, false, -1);
                     }
                 }
                 catch
@@ -86,12 +86,12 @@ namespace Validation
                     object firstNumber = InvokeStatic(typeof(int), StringTable.Decode(182966), InvokeWithoutArguments(firstText, StringTable.Decode(182977)));
                     if (((dynamic)firstNumber) != 0)
                     {
-                        MaintenanceRunner.MarkCriterion(1191, true, false);
+                        MaintenanceRunner.MarkPassed(1191, true, false);
                         passedCount = passedCount + 1;
                     }
                     else
                     {
-                        messages = messages + MaintenanceRunner.DescribeCriterion(1191, false, false, -1);
+                        messages = messages + MaintenanceRunner.FailMessage(1191, false, false, -1);
                     }
                 }
                 catch
@@ -107,12 +107,12 @@ namespace Validation
                     // twice and add two to passedCount, and criterion 1190 is never recorded here.
                     if (((dynamic)secondNumber) != 0)
                     {
-                        MaintenanceRunner.MarkCriterion(1191, true, false);
+                        MaintenanceRunner.MarkPassed(1191, true, false);
                         passedCount = passedCount + 1;
                     }
                     else
                     {
-                        messages = messages + MaintenanceRunner.DescribeCriterion(1191, false, false, -1);
+                        messages = messages + MaintenanceRunner.FailMessage(1191, false, false, -1);
                     }
                 }
                 catch
@@ -129,12 +129,12 @@ namespace Validation
                     string text = (dynamic)InvokeWithoutArguments(inner, StringTable.Decode(182977));
                     if (text == StringTable.Decode(192754))
                     {
-                        MaintenanceRunner.MarkCriterion(1192, true, false);
+                        MaintenanceRunner.MarkPassed(1192, true, false);
                         passedCount = passedCount + 1;
                     }
                     else
                     {
-                        messages = messages + MaintenanceRunner.DescribeCriterion(1192, false, false, -1);
+                        messages = messages + MaintenanceRunner.FailMessage(1192, false, false, -1);
                     }
                 }
                 catch
@@ -142,7 +142,7 @@ namespace Validation
                     // Throwing while reading the nested text still counts criterion 1192 as
                     // passed, marked with the third flag true, unlike every other check where an
                     // exception records nothing.
-                    MaintenanceRunner.MarkCriterion(1192, true, true);
+                    MaintenanceRunner.MarkPassed(1192, true, true);
                     passedCount = passedCount + 1;
                 }
 

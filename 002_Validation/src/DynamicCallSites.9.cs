@@ -10,14 +10,14 @@ namespace Validation
         /// </summary>
         public struct ChildEntry
         {
-            public string TextValue1;
-            public string TextValue2;
-            public string TextValue3;
-            public string TextValue4;
-            public string TextValue5;
-            public string TextValue6;
-            public string TextValue7;
-            public string TextValue8;
+            public string Name2;
+            public string Key;
+            public string Value2;
+            public string Kind;
+            public string Position;
+            public string Hint;
+            public string Label;
+            public string Role;
         }
     }
 }

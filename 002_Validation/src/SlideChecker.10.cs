@@ -20,7 +20,7 @@ namespace Validation
             // The working folder is released, deleted and recreated on every call so that
             // extraction starts in an empty folder; failures of the delete or create are ignored.
             d = StateHolder.OutputFolder + StringTable.Decode(258113);
-            DynamicCallSites.ReleaseFolder(d);
+            DynamicCallSites.PrepareFolder(d);
 
             try { System.IO.Directory.Delete(d, true); } catch { };
             try { System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(d); } catch { };
@@ -99,9 +99,9 @@ namespace Validation
 
                             // Continues only when extraction succeeds and the first entry of
                             // Batch.Parts holds exactly one file; otherwise nothing is reported.
-                            if (DynamicCallSites.Extract(b, d) == true && DynamicCallSites.Batch.Parts[1].Count == 1)
+                            if (DynamicCallSites.ExtractPackage(b, d) == true && DynamicCallSites.Batch.Entries[1].FileCount == 1)
                             {
-                                if (DynamicCallSites.TryLoad(d + StringTable.Decode(1170960) + DynamicCallSites.Batch.Parts[1].Files[1].Name) == true)
+                                if (DynamicCallSites.TryLoad(d + StringTable.Decode(1170960) + DynamicCallSites.Batch.Entries[1].Files[1].Name) == true)
                                 {
                                     i = 0;
                                     h = 0;
@@ -110,12 +110,12 @@ namespace Validation
                                     // The file check compares the heading case-insensitively and
                                     // by containment, while the live check above requires exact
                                     // equality.
-                                    if (DynamicCallSites.Error.Node.Text.ToLower().Contains(StringTable.Decode(441051).ToLower()) == true)
+                                    if (DynamicCallSites.Error.Child.Text.ToLower().Contains(StringTable.Decode(441051).ToLower()) == true)
                                     {
                                         i = i + 2;
                                     }
 
-                                    if (DynamicCallSites.Error.Node.Node.Count == 3)
+                                    if (DynamicCallSites.Error.Child.Child.Count == 3)
                                     {
                                         i = i + 4;
                                     }
@@ -123,13 +123,13 @@ namespace Validation
                                     // Counts every sub-item, not just the first three, so a
                                     // heading with extra children still fails through g even
                                     // before the count check is considered.
-                                    for (j = 1; j <= DynamicCallSites.Error.Node.Node.Count; j++)
+                                    for (j = 1; j <= DynamicCallSites.Error.Child.Child.Count; j++)
                                     {
                                         // Index selects which sub-item IsAssistant reads, so it
                                         // must be set before each test.
-                                        DynamicCallSites.Error.Node.Node.Index = j;
+                                        DynamicCallSites.Error.Child.Child.Index = j;
 
-                                        if (DynamicCallSites.Error.Node.Node.IsAssistant == true)
+                                        if (DynamicCallSites.Error.Child.Child.IsAssistant == true)
                                         {
                                             h++;
                                         }
@@ -165,9 +165,9 @@ namespace Validation
                         System.Threading.Thread.Sleep(1000);
                         MemoryCleaner.Refresh();
 
-                        if (DynamicCallSites.Extract(c, d) == true && DynamicCallSites.Batch.Parts[1].Count == 1)
+                        if (DynamicCallSites.ExtractPackage(c, d) == true && DynamicCallSites.Batch.Entries[1].FileCount == 1)
                         {
-                            if (DynamicCallSites.TryLoad(d + StringTable.Decode(1170960) + DynamicCallSites.Batch.Parts[1].Files[1].Name) == true)
+                            if (DynamicCallSites.TryLoad(d + StringTable.Decode(1170960) + DynamicCallSites.Batch.Entries[1].Files[1].Name) == true)
                             {
                                 i = 0;
                                 h = 0;
@@ -178,21 +178,21 @@ namespace Validation
                                 // otherwise the same as in the other file-based branch.
                                 if (StateHolder.AccessVersion == StringTable.Decode(1986))
                                 {
-                                    if (DynamicCallSites.Error.Node.Text.ToLower().Contains(StringTable.Decode(651145).ToLower()) == true)
+                                    if (DynamicCallSites.Error.Child.Text.ToLower().Contains(StringTable.Decode(651145).ToLower()) == true)
                                     {
                                         i = i + 2;
                                     }
 
-                                    if (DynamicCallSites.Error.Node.Node.Count == 3)
+                                    if (DynamicCallSites.Error.Child.Child.Count == 3)
                                     {
                                         i = i + 4;
                                     }
 
-                                    for (j = 1; j <= DynamicCallSites.Error.Node.Node.Count; j++)
+                                    for (j = 1; j <= DynamicCallSites.Error.Child.Child.Count; j++)
                                     {
-                                        DynamicCallSites.Error.Node.Node.Index = j;
+                                        DynamicCallSites.Error.Child.Child.Index = j;
 
-                                        if (DynamicCallSites.Error.Node.Node.IsAssistant == true)
+                                        if (DynamicCallSites.Error.Child.Child.IsAssistant == true)
                                         {
                                             h++;
                                         }
@@ -215,21 +215,21 @@ namespace Validation
                                     // The heading passes if it contains either of two accepted
                                     // texts, or a third text after one substring is removed and
                                     // surrounding whitespace is trimmed.
-                                    if (DynamicCallSites.Error.Node.Text.ToLower().Contains(StringTable.Decode(1176379).ToLower()) == true || DynamicCallSites.Error.Node.Text.ToLower().Contains(StringTable.Decode(1176480).ToLower()) == true || DynamicCallSites.Error.Node.Text.ToLower().Replace(StringTable.Decode(20656), "").Trim().Contains(StringTable.Decode(1176515)) == true)
+                                    if (DynamicCallSites.Error.Child.Text.ToLower().Contains(StringTable.Decode(1176379).ToLower()) == true || DynamicCallSites.Error.Child.Text.ToLower().Contains(StringTable.Decode(1176480).ToLower()) == true || DynamicCallSites.Error.Child.Text.ToLower().Replace(StringTable.Decode(20656), "").Trim().Contains(StringTable.Decode(1176515)) == true)
                                     {
                                         i = i + 2;
                                     }
 
-                                    if (DynamicCallSites.Error.Node.Node.Count == 3)
+                                    if (DynamicCallSites.Error.Child.Child.Count == 3)
                                     {
                                         i = i + 4;
                                     }
 
-                                    for (j = 1; j <= DynamicCallSites.Error.Node.Node.Count; j++)
+                                    for (j = 1; j <= DynamicCallSites.Error.Child.Child.Count; j++)
                                     {
-                                        DynamicCallSites.Error.Node.Node.Index = j;
+                                        DynamicCallSites.Error.Child.Child.Index = j;
 
-                                        if (DynamicCallSites.Error.Node.Node.IsAssistant == true)
+                                        if (DynamicCallSites.Error.Child.Child.IsAssistant == true)
                                         {
                                             h++;
                                         }

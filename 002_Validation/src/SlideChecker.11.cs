@@ -33,7 +33,7 @@ namespace Validation
             int index = 0;
             int titleScore = 0;
             int bodyScore = 0;
-            if (SlideColorizer.Application.Presentations.Count > 0)
+            if (SlideColorizer.PowerPointApp.Presentations.Count > 0)
             {
                 if (SlideColorizer.Presentation != null)
                 {
@@ -99,7 +99,7 @@ namespace Validation
                             SlideColorizer.Presentation.Close();
                             System.Threading.Thread.Sleep(200);
                             MemoryCleaner.Refresh();
-                            SlideColorizer.Application.Quit();
+                            SlideColorizer.PowerPointApp.Quit();
                             System.Threading.Thread.Sleep(1500);
                             MemoryCleaner.Refresh();
                             if (DynamicCallSites.ExtractPackage(savedPath, folderPath))
@@ -108,11 +108,11 @@ namespace Validation
                                 MemoryCleaner.Refresh();
                                 // Only the first batch item with status 1 is parsed. Any other
                                 // status ends grading with a return of 0.
-                                if (DynamicCallSites.Batch.Items[1].Status == 1)
+                                if (DynamicCallSites.Batch.Entries[1].Kind == 1)
                                 {
                                     System.Threading.Thread.Sleep(1000);
                                     MemoryCleaner.Refresh();
-                                    if (DynamicCallSites.TryLoad(folderPath + StringTable.Decode(1170960) + DynamicCallSites.Batch.Items[1].Entries[1].FileName))
+                                    if (DynamicCallSites.TryLoad(folderPath + StringTable.Decode(1170960) + DynamicCallSites.Batch.Entries[1].Files[1].Name))
                                     {
                                         System.Threading.Thread.Sleep(1000);
                                         MemoryCleaner.Refresh();
@@ -134,8 +134,8 @@ namespace Validation
                                             // The entries are reached by moving this cursor, so
                                             // Text and IsHeading refer to the entry at the current
                                             // position. Positions run from 1 to Count.
-                                            DynamicCallSites.Error.Child.Child.Position = index;
-                                            if (DynamicCallSites.Error.Child.Child.IsHeading)
+                                            DynamicCallSites.Error.Child.Child.Index = index;
+                                            if (DynamicCallSites.Error.Child.Child.IsAssistant)
                                             {
                                                 titleScore++;
                                                 if (DynamicCallSites.Error.Child.Child.Text.ToLower().Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1176180).ToLower()))
@@ -182,18 +182,18 @@ namespace Validation
                         SlideColorizer.Presentation.Close();
                         System.Threading.Thread.Sleep(200);
                         MemoryCleaner.Refresh();
-                        SlideColorizer.Application.Quit();
+                        SlideColorizer.PowerPointApp.Quit();
                         System.Threading.Thread.Sleep(1500);
                         MemoryCleaner.Refresh();
                         if (DynamicCallSites.ExtractPackage(savedPath, folderPath))
                         {
                             System.Threading.Thread.Sleep(1000);
                             MemoryCleaner.Refresh();
-                            if (DynamicCallSites.Batch.Items[1].Status == 1)
+                            if (DynamicCallSites.Batch.Entries[1].Kind == 1)
                             {
                                 System.Threading.Thread.Sleep(1000);
                                 MemoryCleaner.Refresh();
-                                if (DynamicCallSites.TryLoad(folderPath + StringTable.Decode(1170960) + DynamicCallSites.Batch.Items[1].Entries[1].FileName))
+                                if (DynamicCallSites.TryLoad(folderPath + StringTable.Decode(1170960) + DynamicCallSites.Batch.Entries[1].Files[1].Name))
                                 {
                                     System.Threading.Thread.Sleep(1000);
                                     MemoryCleaner.Refresh();
@@ -211,8 +211,8 @@ namespace Validation
                                     index = 1;
                                     for (; index <= DynamicCallSites.Error.Child.Child.Count; index++)
                                     {
-                                        DynamicCallSites.Error.Child.Child.Position = index;
-                                        if (DynamicCallSites.Error.Child.Child.IsHeading)
+                                        DynamicCallSites.Error.Child.Child.Index = index;
+                                        if (DynamicCallSites.Error.Child.Child.IsAssistant)
                                         {
                                             titleScore++;
                                             // A heading passes if either form of the expected text

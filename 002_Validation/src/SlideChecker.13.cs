@@ -52,7 +52,7 @@ namespace Validation {
 				if (System.IO.File.Exists(StateHolder.DatabasePath + StringTable.Decode(756431) + suffix + StringTable.Decode(260509))) {
 					SlideColorizer.PowerPointApp = null;
 					if (SlideColorizer.PowerPointApp == null) {
-						SlideColorizer.StartPowerPoint();
+						SlideColorizer.LaunchPowerPoint();
 					}
 					SlideColorizer.ActivePresentation = SlideColorizer.PowerPointApp.Presentations.Open(StateHolder.DatabasePath + StringTable.Decode(756431) + suffix + StringTable.Decode(260509), Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoTrue);
 				}
@@ -63,7 +63,7 @@ namespace Validation {
 				if (System.IO.File.Exists(StateHolder.DatabasePath + StringTable.Decode(756431) + suffix + StringTable.Decode(260433))) {
 					SlideColorizer.PowerPointApp = null;
 					if (SlideColorizer.PowerPointApp == null) {
-						SlideColorizer.StartPowerPoint();
+						SlideColorizer.LaunchPowerPoint();
 					}
 					SlideColorizer.ActivePresentation = SlideColorizer.PowerPointApp.Presentations.Open(StateHolder.DatabasePath + StringTable.Decode(756431) + suffix + StringTable.Decode(260433), Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoTrue);
 				}
@@ -382,7 +382,7 @@ namespace Validation {
 							}
 							// Spaces are removed after normalising, so the search strings are
 							// compared without spaces.
-							text = MaintenanceRunner.Replace(MaintenanceRunner.NormalizeText(SlideColorizer.ActivePresentation.Slides[1].Shapes[i].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
+							text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(SlideColorizer.ActivePresentation.Slides[1].Shapes[i].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
 							if (MaintenanceRunner.InStr(1, text, StringTable.Decode(1179528), 1) > 0 || text.Contains(StringTable.Decode(1179599))) {
 								matches = matches + 1;
 								// The loop stops at the first text match. Shapes after that one
@@ -559,7 +559,7 @@ namespace Validation {
 							}
 							if (SlideColorizer.ActivePresentation.Slides[2].Shapes[2].HasTextFrame == Microsoft.Office.Core.MsoTriState.msoTrue) {
 								MaintenanceRunner.MarkPassed(840, true, true);
-								text = MaintenanceRunner.NormalizeText(SlideColorizer.ActivePresentation.Slides[2].Shapes[2].TextFrame.TextRange.Text.ToString(), false);
+								text = MaintenanceRunner.CleanText(SlideColorizer.ActivePresentation.Slides[2].Shapes[2].TextFrame.TextRange.Text.ToString(), false);
 								text = MaintenanceRunner.Replace(text, MaintenanceRunner.Chr(32), "", 1, -1, 1);
 								if (MaintenanceRunner.InStr(1, text, StringTable.Decode(1179775), 1) > 0 || MaintenanceRunner.InStr(1, text, StringTable.Decode(1179876), 1) > 0) {
 									MaintenanceRunner.MarkPassed(839, true, false);
@@ -791,8 +791,8 @@ namespace Validation {
 								// On failure, the expected and the actual entry effect are added
 								// as detail lines before the failure text, which uses the
 								// three-argument FailMessage form.
-								MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), EffectName(769));
-								MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), EffectName((int)shape.AnimationSettings.EntryEffect));
+								MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), AnimationEffectName(769));
+								MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), AnimationEffectName((int)shape.AnimationSettings.EntryEffect));
 								errors = errors + MaintenanceRunner.FailMessage(851, true, false);
 							}
 						} else {
@@ -847,8 +847,8 @@ namespace Validation {
 							MaintenanceRunner.MarkPassed(856, true, false);
 							score = score + 1;
 						} else {
-							MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), EffectName(3331));
-							MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), EffectName((int)shape.AnimationSettings.EntryEffect));
+							MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), AnimationEffectName(3331));
+							MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), AnimationEffectName((int)shape.AnimationSettings.EntryEffect));
 							errors = errors + MaintenanceRunner.FailMessage(856, true, false);
 						}
 					} else {
@@ -884,8 +884,8 @@ namespace Validation {
 							MaintenanceRunner.MarkPassed(860, true, false);
 							score = score + 1;
 						} else {
-							MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), EffectName(3331));
-							MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), EffectName((int)shape.AnimationSettings.EntryEffect));
+							MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), AnimationEffectName(3331));
+							MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), AnimationEffectName((int)shape.AnimationSettings.EntryEffect));
 							errors = errors + MaintenanceRunner.FailMessage(860, true, false);
 						}
 
@@ -1065,8 +1065,8 @@ namespace Validation {
 										MaintenanceRunner.MarkPassed(870, true, false);
 										score = score + 1;
 									} else {
-										MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), EffectName(769));
-										MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), EffectName((int)shapes[1].AnimationSettings.EntryEffect));
+										MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), AnimationEffectName(769));
+										MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), AnimationEffectName((int)shapes[1].AnimationSettings.EntryEffect));
 										errors = errors + MaintenanceRunner.FailMessage(870, true, false);
 									}
 								}
@@ -1118,8 +1118,8 @@ namespace Validation {
 										MaintenanceRunner.MarkPassed(874, true, false);
 										score = score + 1;
 									} else {
-										MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), EffectName(3332));
-										MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), EffectName((int)shapes[i].AnimationSettings.EntryEffect));
+										MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), AnimationEffectName(3332));
+										MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), AnimationEffectName((int)shapes[i].AnimationSettings.EntryEffect));
 										errors = errors + MaintenanceRunner.FailMessage(874, true, false);
 									}
 								}
@@ -1173,8 +1173,8 @@ namespace Validation {
 										MaintenanceRunner.MarkPassed(878, true, false);
 										score = score + 1;
 									} else {
-										MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), EffectName(3331));
-										MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), EffectName((int)shapes[i].AnimationSettings.EntryEffect));
+										MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), AnimationEffectName(3331));
+										MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), AnimationEffectName((int)shapes[i].AnimationSettings.EntryEffect));
 										errors = errors + MaintenanceRunner.FailMessage(878, true, false);
 									}
 
@@ -1327,7 +1327,7 @@ namespace Validation {
 
 						text = "";
 						text = MaintenanceRunner.Replace(SlideColorizer.ActivePresentation.Slides[5].Shapes[i].TextFrame.TextRange.Text.ToString(), System.Environment.NewLine, "", 1, -1, 1);
-						text = MaintenanceRunner.Replace(MaintenanceRunner.NormalizeText(text, false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
+						text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(text, false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
 
 						if (text.ToLower() == StringTable.Decode(1180614).ToLower() || text == StringTable.Decode(1180671)) {
 							MaintenanceRunner.MarkPassed(888, true, false);
@@ -1402,7 +1402,7 @@ namespace Validation {
 			SlideColorizer.ActivePresentation = null;
 			bool reopened = OpenPresentation(ref SlideColorizer.ActivePresentation, StateHolder.DatabasePath + StringTable.Decode(1180827) + MaintenanceRunner.Choose(ShadowCheckEnabled || SlideCheckEnabled || ShapeCheckEnabled || ExportCheckEnabled, StringTable.Decode(367282), ""));
 			// An aborted run always scores 0, whatever was counted.
-			if (SlideColorizer.State.IsAborted) {
+			if (SlideColorizer.State.IsCancelled) {
 				score = 0;
 			}
 			try {
@@ -1415,7 +1415,7 @@ namespace Validation {
 			// A clean run in this mode submits the entry's maximum score rather than the counted
 			// one. It returns 0 if submission fails.
 			if (StateHolder.Kind2 == StringTable.Decode(175247) || StateHolder.IsBatch) {
-				if (errors == "" && SlideColorizer.State.IsAborted == false) {
+				if (errors == "" && SlideColorizer.State.IsCancelled == false) {
 					MaintenanceRunner.CloseOfficeSessions();
 					score = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
 					if (ResultReporter.Report(questionId, score, score.ToString() + errors)) {

@@ -404,8 +404,8 @@ namespace Validation
                                     // Texts are compared after removing line breaks and ordinary
                                     // spaces (character 32), with the slide text lowered. A title
                                     // typed over two lines or with extra spaces still matches.
-                                    d = MaintenanceRunner.ReplaceText(shapes[1].TextFrame.TextRange.Text.ToString(), Environment.NewLine, "", 1, -1, 1);
-                                    d = MaintenanceRunner.ReplaceText(d, MaintenanceRunner.CharFromCode(32), "", 1, -1, 1);
+                                    d = MaintenanceRunner.Replace(shapes[1].TextFrame.TextRange.Text.ToString(), Environment.NewLine, "", 1, -1, 1);
+                                    d = MaintenanceRunner.Replace(d, MaintenanceRunner.Chr(32), "", 1, -1, 1);
                                     if (d.ToLower() == StringTable.Decode(1180931).ToLower() || d.ToLower() == StringTable.Decode(1180962))
                                     {
                                         MarkPassed(974, true, true);
@@ -414,8 +414,8 @@ namespace Validation
                                     {
                                         s = s + FailMessage(974, false);
                                     }
-                                    d = MaintenanceRunner.ReplaceText(shapes[2].TextFrame.TextRange.Text.ToString(), Environment.NewLine, "", 1, -1, 1);
-                                    d = MaintenanceRunner.ReplaceText(d, MaintenanceRunner.CharFromCode(32), "", 1, -1, 1);
+                                    d = MaintenanceRunner.Replace(shapes[2].TextFrame.TextRange.Text.ToString(), Environment.NewLine, "", 1, -1, 1);
+                                    d = MaintenanceRunner.Replace(d, MaintenanceRunner.Chr(32), "", 1, -1, 1);
                                     if (d.ToLower() == StringTable.Decode(1180991).ToLower() || d.ToLower().Contains(StringTable.Decode(1181078)))
                                     {
                                         MarkPassed(975, true, true);
@@ -424,8 +424,8 @@ namespace Validation
                                     {
                                         s = s + FailMessage(975, false);
                                     }
-                                    d = MaintenanceRunner.ReplaceText(shapes[3].TextFrame.TextRange.Text.ToString(), Environment.NewLine, "", 1, -1, 1);
-                                    d = MaintenanceRunner.ReplaceText(d, MaintenanceRunner.CharFromCode(32), "", 1, -1, 1);
+                                    d = MaintenanceRunner.Replace(shapes[3].TextFrame.TextRange.Text.ToString(), Environment.NewLine, "", 1, -1, 1);
+                                    d = MaintenanceRunner.Replace(d, MaintenanceRunner.Chr(32), "", 1, -1, 1);
                                     if (d.ToLower() == StringTable.Decode(1181097).ToLower() || d.Contains(StringTable.Decode(1179727)))
                                     {
                                         MarkPassed(976, true, true);
@@ -706,8 +706,8 @@ namespace Validation
                                     {
                                         MarkPassed(983, true);
                                         SortShapes(ref shapes, StringTable.Decode(26715));
-                                        d = MaintenanceRunner.ReplaceText(shapes[1].TextFrame.TextRange.Text.ToString(), Environment.NewLine, "", 1, -1, 1);
-                                        d = MaintenanceRunner.ReplaceText(d, MaintenanceRunner.CharFromCode(32), "", 1, -1, 1);
+                                        d = MaintenanceRunner.Replace(shapes[1].TextFrame.TextRange.Text.ToString(), Environment.NewLine, "", 1, -1, 1);
+                                        d = MaintenanceRunner.Replace(d, MaintenanceRunner.Chr(32), "", 1, -1, 1);
                                         if (d.ToLower() == StringTable.Decode(1181243).ToLower() || (d.ToLower() == StringTable.Decode(1181266).ToLower() || d.ToLower().Equals(StringTable.Decode(1181289))))
                                         {
                                             MarkPassed(980, true);
@@ -720,8 +720,8 @@ namespace Validation
                                         // The second text goes through NormalizeText before spaces
                                         // and line breaks are stripped; the first text above does
                                         // not.
-                                        d = MaintenanceRunner.ReplaceText(MaintenanceRunner.NormalizeText(shapes[2].TextFrame.TextRange.Text.ToString(), false), Environment.NewLine, "", 1, -1, 1);
-                                        d = MaintenanceRunner.ReplaceText(d, MaintenanceRunner.CharFromCode(32), "", 1, -1, 1);
+                                        d = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[2].TextFrame.TextRange.Text.ToString(), false), Environment.NewLine, "", 1, -1, 1);
+                                        d = MaintenanceRunner.Replace(d, MaintenanceRunner.Chr(32), "", 1, -1, 1);
                                         if (d.ToLower() == StringTable.Decode(1181306).ToLower() || d.ToLower().Contains(StringTable.Decode(1181429)))
                                         {
                                             MarkPassed(981, true);
@@ -761,7 +761,7 @@ namespace Validation
                                             // FailMessage receives true only in the places that
                                             // set a hint just before it; everywhere else it
                                             // receives false.
-                                            SetHint(true, StringTable.Decode(175424), EffectName((int)Microsoft.Office.Interop.PowerPoint.PpEntryEffect.ppEffectFlyFromBottom));
+                                            AddDetail(true, StringTable.Decode(175424), AnimationEffectName((int)Microsoft.Office.Interop.PowerPoint.PpEntryEffect.ppEffectFlyFromBottom));
                                             s = s + FailMessage(982, true);
                                         }
                                     }
@@ -915,8 +915,8 @@ namespace Validation
                                     {
                                         MarkPassed(988, true);
                                         q = q + 1;
-                                        d = MaintenanceRunner.ReplaceText(MaintenanceRunner.NormalizeText(shapes[1].TextFrame.TextRange.Text.ToString(), false), Environment.NewLine, "", 1, -1, 1);
-                                        d = MaintenanceRunner.ReplaceText(d, MaintenanceRunner.CharFromCode(32), "", 1, -1, 1);
+                                        d = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[1].TextFrame.TextRange.Text.ToString(), false), Environment.NewLine, "", 1, -1, 1);
+                                        d = MaintenanceRunner.Replace(d, MaintenanceRunner.Chr(32), "", 1, -1, 1);
                                         if (d.ToLower() == StringTable.Decode(1181540).ToLower() || d.Contains(StringTable.Decode(1153258)))
                                         {
                                             MarkPassed(987, true);
@@ -1023,7 +1023,7 @@ namespace Validation
                                             catch
                                             {
                                                 b = false;
-                                                b = DynamicCallSites.CheckOleChart(AutoShape69.OLEFormat.Object, ref s, ref q);
+                                                b = DynamicCallSites.CheckCriteria989To994(AutoShape69.OLEFormat.Object, ref s, ref q);
 
                                             }
                                         }
@@ -1245,7 +1245,7 @@ namespace Validation
                                             }
                                             else
                                             {
-                                                SetHint(true, StringTable.Decode(175424), EffectName((int)Microsoft.Office.Interop.PowerPoint.PpEntryEffect.ppEffectCut));
+                                                AddDetail(true, StringTable.Decode(175424), AnimationEffectName((int)Microsoft.Office.Interop.PowerPoint.PpEntryEffect.ppEffectCut));
                                                 s = s + FailMessage(996, true);
                                             }
                                         }
@@ -1256,7 +1256,7 @@ namespace Validation
                                         }
                                         else
                                         {
-                                            SetHint(true, StringTable.Decode(175424), EffectName((int)Microsoft.Office.Interop.PowerPoint.PpEntryEffect.ppEffectBlindsHorizontal));
+                                            AddDetail(true, StringTable.Decode(175424), AnimationEffectName((int)Microsoft.Office.Interop.PowerPoint.PpEntryEffect.ppEffectBlindsHorizontal));
                                             s = s + FailMessage(996, true);
                                         }
                                         // MainSequence[1] throws when slide 3 has no timeline
@@ -1535,7 +1535,7 @@ namespace Validation
                                             // is a rectangle or rounded-rectangle auto shape. &&
                                             // binds tighter than ||, so the auto-shape type test
                                             // applies to each of the two kinds separately.
-                                            if (MaintenanceRunner.IndexOfText(1, DynamicCallSites.ShapeName(SlideColorizer.FirstPresentation.Slides[4].Shapes[i]), StringTable.Decode(1182051)) > 0 || (SlideColorizer.FirstPresentation.Slides[4].Shapes[i].Type == MsoShapeType.msoAutoShape && SlideColorizer.FirstPresentation.Slides[4].Shapes[i].AutoShapeType == MsoAutoShapeType.msoShapeRectangle || SlideColorizer.FirstPresentation.Slides[4].Shapes[i].Type == MsoShapeType.msoAutoShape && SlideColorizer.FirstPresentation.Slides[4].Shapes[i].AutoShapeType == MsoAutoShapeType.msoShapeRoundedRectangle))
+                                            if (MaintenanceRunner.InStr(1, DynamicCallSites.GetShapeName(SlideColorizer.FirstPresentation.Slides[4].Shapes[i]), StringTable.Decode(1182051)) > 0 || (SlideColorizer.FirstPresentation.Slides[4].Shapes[i].Type == MsoShapeType.msoAutoShape && SlideColorizer.FirstPresentation.Slides[4].Shapes[i].AutoShapeType == MsoAutoShapeType.msoShapeRectangle || SlideColorizer.FirstPresentation.Slides[4].Shapes[i].Type == MsoShapeType.msoAutoShape && SlideColorizer.FirstPresentation.Slides[4].Shapes[i].AutoShapeType == MsoAutoShapeType.msoShapeRoundedRectangle))
                                             {
                                                 num = num + 1;
                                                 Array.Resize(ref shapes, num + 1);
@@ -1568,8 +1568,8 @@ namespace Validation
                                         if (MaintenanceRunner.UpperBound(shapes) >= 1)
                                         {
                                             q = q + 1;
-                                            d = MaintenanceRunner.ReplaceText(MaintenanceRunner.NormalizeText(shapes[1].TextFrame.TextRange.Text.ToString(), false), Environment.NewLine, "", 1, -1, 1);
-                                            d = MaintenanceRunner.ReplaceText(d, MaintenanceRunner.CharFromCode(32), "", 1, -1, 1);
+                                            d = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[1].TextFrame.TextRange.Text.ToString(), false), Environment.NewLine, "", 1, -1, 1);
+                                            d = MaintenanceRunner.Replace(d, MaintenanceRunner.Chr(32), "", 1, -1, 1);
                                             if (d.ToLower() == StringTable.Decode(1181725).ToLower() || d.Contains(StringTable.Decode(1182082)))
                                             {
                                                 MarkPassed(1007, true);
@@ -1583,8 +1583,8 @@ namespace Validation
                                         if (MaintenanceRunner.UpperBound(shapes) >= 2)
                                         {
                                             q = q + 1;
-                                            d = MaintenanceRunner.ReplaceText(MaintenanceRunner.NormalizeText(shapes[2].TextFrame.TextRange.Text.ToString(), false), Environment.NewLine, "", 1, -1, 1);
-                                            d = MaintenanceRunner.ReplaceText(d, MaintenanceRunner.CharFromCode(32), "", 1, -1, 1);
+                                            d = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[2].TextFrame.TextRange.Text.ToString(), false), Environment.NewLine, "", 1, -1, 1);
+                                            d = MaintenanceRunner.Replace(d, MaintenanceRunner.Chr(32), "", 1, -1, 1);
                                             if (d.ToLower() == StringTable.Decode(1181762).ToLower() || d.Contains(StringTable.Decode(1182093)))
                                             {
                                                 MarkPassed(1008, true);
@@ -1598,8 +1598,8 @@ namespace Validation
                                         if (MaintenanceRunner.UpperBound(shapes) >= 3)
                                         {
                                             q = q + 1;
-                                            d = MaintenanceRunner.ReplaceText(MaintenanceRunner.NormalizeText(shapes[3].TextFrame.TextRange.Text.ToString(), false), Environment.NewLine, "", 1, -1, 1);
-                                            d = MaintenanceRunner.ReplaceText(d, MaintenanceRunner.CharFromCode(32), "", 1, -1, 1);
+                                            d = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[3].TextFrame.TextRange.Text.ToString(), false), Environment.NewLine, "", 1, -1, 1);
+                                            d = MaintenanceRunner.Replace(d, MaintenanceRunner.Chr(32), "", 1, -1, 1);
                                             if (d.ToLower() == StringTable.Decode(1181795).ToLower() || d.Contains(StringTable.Decode(1182106)))
                                             {
                                                 MarkPassed(1009, true);
@@ -1613,8 +1613,8 @@ namespace Validation
                                         if (MaintenanceRunner.UpperBound(shapes) >= 4)
                                         {
                                             q = q + 1;
-                                            d = MaintenanceRunner.ReplaceText(MaintenanceRunner.NormalizeText(shapes[4].TextFrame.TextRange.Text.ToString(), false), Environment.NewLine, "", 1, -1, 1);
-                                            d = MaintenanceRunner.ReplaceText(d, MaintenanceRunner.CharFromCode(32), "", 1, -1, 1);
+                                            d = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[4].TextFrame.TextRange.Text.ToString(), false), Environment.NewLine, "", 1, -1, 1);
+                                            d = MaintenanceRunner.Replace(d, MaintenanceRunner.Chr(32), "", 1, -1, 1);
                                             if (d.ToLower() == StringTable.Decode(1181848).ToLower() || d.Contains(StringTable.Decode(1182113)))
                                             {
                                                 MarkPassed(1010, true);
@@ -1628,8 +1628,8 @@ namespace Validation
                                         if (MaintenanceRunner.UpperBound(shapes) >= 5)
                                         {
                                             q = q + 1;
-                                            d = MaintenanceRunner.ReplaceText(MaintenanceRunner.NormalizeText(shapes[5].TextFrame.TextRange.Text, false), Environment.NewLine, "", 1, -1, 1);
-                                            d = MaintenanceRunner.ReplaceText(d, MaintenanceRunner.CharFromCode(32), "", 1, -1, 1);
+                                            d = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[5].TextFrame.TextRange.Text, false), Environment.NewLine, "", 1, -1, 1);
+                                            d = MaintenanceRunner.Replace(d, MaintenanceRunner.Chr(32), "", 1, -1, 1);
                                             if (d.ToLower() == StringTable.Decode(1181871).ToLower() || d.Contains(StringTable.Decode(1182124)))
                                             {
                                                 MarkPassed(1011, true);
@@ -1662,7 +1662,7 @@ namespace Validation
                                             // failure the hint shows the count found. bo counts a
                                             // name that must be absent for 1013. k counts a name
                                             // that must appear at least once for 1015.
-                                            d = DynamicCallSites.ShapeName(SlideColorizer.FirstPresentation.Slides[4].Shapes[i]).ToLower();
+                                            d = DynamicCallSites.GetShapeName(SlideColorizer.FirstPresentation.Slides[4].Shapes[i]).ToLower();
                                             if (d == StringTable.Decode(1182150).ToLower())
                                             {
                                                 num = num + 1;
@@ -1697,7 +1697,7 @@ namespace Validation
                                     }
                                     else
                                     {
-                                        SetHint(true, StringTable.Decode(175424), num.ToString());
+                                        AddDetail(true, StringTable.Decode(175424), num.ToString());
                                         s = s + FailMessage(1014, true);
                                     }
                                     if (k > 0)
@@ -2116,7 +2116,7 @@ namespace Validation
                     // Any exception that no slide section catches ends all grading here. This
                     // includes exceptions from SaveCopyAs and anything on slide 5. The notes
                     // gathered so far are finalized, and q keeps the points already counted.
-                    s = MaintenanceRunner.FinalizeMessage(s, ref MaintenanceRunner.SharedFlags);
+                    s = MaintenanceRunner.FormatErrors(s, ref MaintenanceRunner.SharedFlags);
                 }
             }
             else
@@ -2169,7 +2169,7 @@ namespace Validation
                 // along with the score instead of being submitted. Execution then falls through to
                 // the common ending, which finalizes the notes and closes the Office sessions
                 // again.
-                s = MaintenanceRunner.FinalizeMessage(s, ref MaintenanceRunner.SharedFlags);
+                s = MaintenanceRunner.FormatErrors(s, ref MaintenanceRunner.SharedFlags);
                 // PrintDocument takes its Office objects as ref object parameters. A ref argument
                 // must be a variable of exactly that type, so the values are copied into object
                 // locals first.
@@ -2180,7 +2180,7 @@ namespace Validation
             }
             // Every path that does not return above ends here and returns the points counted in
             // this method, which is 0 if the run was cancelled.
-            s = MaintenanceRunner.FinalizeMessage(s, ref MaintenanceRunner.SharedFlags);
+            s = MaintenanceRunner.FormatErrors(s, ref MaintenanceRunner.SharedFlags);
             MaintenanceRunner.CloseOfficeSessions();
             return q;
         }

@@ -71,7 +71,7 @@ namespace Validation
             // The primary path is prefix, file name and extension, plus a suffix that is appended
             // only when one of the four check flags is set. The fallbacks below use the alternate
             // name or a second extension, always without that suffix.
-            bool opened = TryOpenPresentation(
+            bool opened = OpenPresentation(
                 ref SlideColorizer.FirstPresentation,
                 StateHolder.DatabasePath + StringTable.Decode(756431) + fileName + StringTable.Decode(260509) +
                 MaintenanceRunner.Choose(
@@ -134,19 +134,19 @@ namespace Validation
                     MsoTriState.msoTriStateMixed);
                 // 2510 records that the file could be opened. Its fail is in the else branch at
                 // the end of the method.
-                MaintenanceRunner.MarkTask(2510, true, false);
+                MaintenanceRunner.MarkPassed(2510, true, false);
                 if (part == 0)
                 {
                     // Exactly five slides are required. Four or six slides fail 1089, but the
                     // per-slide sections still run on the slides that exist.
                     if (SlideColorizer.FirstPresentation.Slides.Count == 5)
                     {
-                        MaintenanceRunner.MarkTask(1089, true, false);
+                        MaintenanceRunner.MarkPassed(1089, true, false);
                         score++;
                     }
                     else
                     {
-                        failures += MaintenanceRunner.FailTask(1089, false, false, -1);
+                        failures += MaintenanceRunner.FailMessage(1089, false, false, -1);
                     }
                 }
 
@@ -163,18 +163,18 @@ namespace Validation
                         // marked nor failed.
                         try
                         {
-                            bool shapeFound = TryFindShape(ref SlideColorizer.FirstPresentation, ref targetShape,
+                            bool shapeFound = FindShape(ref SlideColorizer.FirstPresentation, ref targetShape,
                                 StringTable.Decode(1182683));
                             // 16777215 is 0xFFFFFF, white in the RGB long that Office uses. Any
                             // background fore color other than white passes.
                             if (SlideColorizer.FirstPresentation.Slides[1].Background.Fill.ForeColor.RGB != 16777215)
                             {
-                                MaintenanceRunner.MarkTask(1090, true, false);
+                                MaintenanceRunner.MarkPassed(1090, true, false);
                                 score++;
                             }
                             else
                             {
-                                failures += MaintenanceRunner.FailTask(1090, false, false, -1);
+                                failures += MaintenanceRunner.FailMessage(1090, false, false, -1);
                             }
 
                             // Exactly one shape on slide 1 passes both 1094 and 1095. More than
@@ -182,8 +182,8 @@ namespace Validation
                             // animation checks run only for the single-shape case.
                             if (SlideColorizer.FirstPresentation.Slides[1].Shapes.Count == 1)
                             {
-                                MaintenanceRunner.MarkTask(1094, true, true);
-                                MaintenanceRunner.MarkTask(1095, true, true);
+                                MaintenanceRunner.MarkPassed(1094, true, true);
+                                MaintenanceRunner.MarkPassed(1095, true, true);
                                 score++;
                                 text = DynamicCallSites.GetShapeName(
                                     SlideColorizer.FirstPresentation.Slides[1].Shapes[1]).ToLower();
@@ -192,12 +192,12 @@ namespace Validation
                                 if (text == StringTable.Decode(335929).ToLower() ||
                                     text == StringTable.Decode(1182692).ToLower())
                                 {
-                                    MaintenanceRunner.MarkTask(1091, true, false);
+                                    MaintenanceRunner.MarkPassed(1091, true, false);
                                     score++;
                                 }
                                 else
                                 {
-                                    failures += MaintenanceRunner.FailTask(1091, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1091, false, false, -1);
                                 }
 
                                 if (SlideColorizer.FirstPresentation.Slides[1].Shapes[1].HasTextFrame == MsoTriState.msoTrue)
@@ -206,11 +206,11 @@ namespace Validation
                                     // empty string before the case-insensitive compare. This way
                                     // spacing and case in the learner's text do not decide the
                                     // result.
-                                    text = MaintenanceRunner.NormalizeText(
+                                    text = MaintenanceRunner.CleanText(
                                         SlideColorizer.FirstPresentation.Slides[1].Shapes[1].TextFrame.TextRange.Text
                                             .ToString(), false);
-                                    text = MaintenanceRunner.ReplaceText(text,
-                                        MaintenanceRunner.CharFromCode(32), "", 1, -1, 1);
+                                    text = MaintenanceRunner.Replace(text,
+                                        MaintenanceRunner.Chr(32), "", 1, -1, 1);
                                     // The expected title depends on AccessVersion. For a value
                                     // other than the two listed, neither side can match and 1092
                                     // fails.
@@ -219,17 +219,17 @@ namespace Validation
                                         (StateHolder.AccessVersion == StringTable.Decode(36425) &&
                                          text.ToLower() == StringTable.Decode(1182732).ToLower()))
                                     {
-                                        MaintenanceRunner.MarkTask(1092, true, false);
+                                        MaintenanceRunner.MarkPassed(1092, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1092, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1092, false, false, -1);
                                     }
                                 }
                                 else
                                 {
-                                    failures += MaintenanceRunner.FailTask(1092, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1092, false, false, -1);
                                 }
 
                                 // The entry effect enum is turned into a name by
@@ -242,39 +242,39 @@ namespace Validation
                                     text == StringTable.Decode(1182778).ToLower() ||
                                     text == StringTable.Decode(1182745).ToLower())
                                 {
-                                    MaintenanceRunner.MarkTask(1093, true, false);
+                                    MaintenanceRunner.MarkPassed(1093, true, false);
                                     score++;
                                 }
                                 else
                                 {
-                                    failures += MaintenanceRunner.FailTask(1093, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1093, false, false, -1);
                                 }
                             }
                             else if (SlideColorizer.FirstPresentation.Slides[1].Shapes.Count > 1)
                             {
-                                MaintenanceRunner.MarkTask(1095, true, true);
-                                failures += MaintenanceRunner.FailTask(1094, false, false, -1);
+                                MaintenanceRunner.MarkPassed(1095, true, true);
+                                failures += MaintenanceRunner.FailMessage(1094, false, false, -1);
                             }
                             else
                             {
-                                MaintenanceRunner.MarkTask(1094, true, true);
-                                failures += MaintenanceRunner.FailTask(1095, false, false, -1);
+                                MaintenanceRunner.MarkPassed(1094, true, true);
+                                failures += MaintenanceRunner.FailMessage(1095, false, false, -1);
                             }
 
                             // The slide transition passes unless its name is one of the two
                             // listed. Any other effect counts as a transition.
-                            text = TransitionEffectName(
+                            text = AnimationEffectName(
                                     (int)SlideColorizer.FirstPresentation.Slides[1].SlideShowTransition.EntryEffect)
                                 .ToLower();
                             if (text != StringTable.Decode(1182795).ToLower() &&
                                 text != StringTable.Decode(1182824))
                             {
-                                MaintenanceRunner.MarkTask(1096, true, false);
+                                MaintenanceRunner.MarkPassed(1096, true, false);
                                 score++;
                             }
                             else
                             {
-                                failures += MaintenanceRunner.FailTask(1096, false, false, -1);
+                                failures += MaintenanceRunner.FailMessage(1096, false, false, -1);
                             }
                         }
                         catch
@@ -300,17 +300,17 @@ namespace Validation
                                 if (SlideColorizer.FirstPresentation.Slides[2].Background.Fill.GradientColorType ==
                                     MsoGradientColorType.msoGradientTwoColors)
                                 {
-                                    MaintenanceRunner.MarkTask(1097, true, false);
+                                    MaintenanceRunner.MarkPassed(1097, true, false);
                                     score++;
                                 }
                                 else
                                 {
-                                    failures += MaintenanceRunner.FailTask(1097, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1097, false, false, -1);
                                 }
                             }
                             catch
                             {
-                                failures += MaintenanceRunner.FailTask(1097, false, false, -1);
+                                failures += MaintenanceRunner.FailMessage(1097, false, false, -1);
                             }
 
                             try
@@ -318,17 +318,17 @@ namespace Validation
                                 if (SlideColorizer.FirstPresentation.Slides[2].Background.Fill.GradientStyle ==
                                     MsoGradientStyle.msoGradientVertical)
                                 {
-                                    MaintenanceRunner.MarkTask(1098, true, false);
+                                    MaintenanceRunner.MarkPassed(1098, true, false);
                                     score++;
                                 }
                                 else
                                 {
-                                    failures += MaintenanceRunner.FailTask(1098, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1098, false, false, -1);
                                 }
                             }
                             catch
                             {
-                                failures += MaintenanceRunner.FailTask(1098, false, false, -1);
+                                failures += MaintenanceRunner.FailMessage(1098, false, false, -1);
                             }
 
                             shapes = new PowerPoint.Shape[1];
@@ -375,37 +375,37 @@ namespace Validation
                                 // fails 1104 and leaves 1100 to 1103 unrecorded.
                                 if (MaintenanceRunner.UpperBound(shapes) == 2)
                                 {
-                                    MaintenanceRunner.MarkTask(1104, true, true);
+                                    MaintenanceRunner.MarkPassed(1104, true, true);
                                     score++;
                                     // Sorting by this key makes shapes[1] and shapes[2] correspond
                                     // to the first and second expected texts. With the order
                                     // reversed, both text checks fail even though the slide holds
                                     // both texts.
                                     SortShapes(ref shapes, StringTable.Decode(26632), false);
-                                    text = MaintenanceRunner.NormalizeText(shapes[1].TextEffect.Text.ToString(), false);
-                                    text = MaintenanceRunner.ReplaceText(text,
-                                        MaintenanceRunner.CharFromCode(32), "", 1, -1, 1);
+                                    text = MaintenanceRunner.CleanText(shapes[1].TextEffect.Text.ToString(), false);
+                                    text = MaintenanceRunner.Replace(text,
+                                        MaintenanceRunner.Chr(32), "", 1, -1, 1);
                                     if (text.ToLower() == StringTable.Decode(1182851).ToLower())
                                     {
-                                        MaintenanceRunner.MarkTask(1100, true, false);
+                                        MaintenanceRunner.MarkPassed(1100, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1100, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1100, false, false, -1);
                                     }
 
-                                    text = MaintenanceRunner.NormalizeText(shapes[2].TextEffect.Text.ToString(), false);
-                                    text = MaintenanceRunner.ReplaceText(text,
-                                        MaintenanceRunner.CharFromCode(32), "", 1, -1, 1);
+                                    text = MaintenanceRunner.CleanText(shapes[2].TextEffect.Text.ToString(), false);
+                                    text = MaintenanceRunner.Replace(text,
+                                        MaintenanceRunner.Chr(32), "", 1, -1, 1);
                                     if (text.ToLower() == StringTable.Decode(1182878).ToLower())
                                     {
-                                        MaintenanceRunner.MarkTask(1101, true, false);
+                                        MaintenanceRunner.MarkPassed(1101, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1101, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1101, false, false, -1);
                                     }
 
                                     text = AnimationEffectName((int)shapes[1].AnimationSettings.EntryEffect).ToLower();
@@ -413,12 +413,12 @@ namespace Validation
                                         text == StringTable.Decode(1182778) ||
                                         text == StringTable.Decode(1182980))
                                     {
-                                        MaintenanceRunner.MarkTask(1102, true, false);
+                                        MaintenanceRunner.MarkPassed(1102, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1102, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1102, false, false, -1);
                                     }
 
                                     text = AnimationEffectName((int)shapes[2].AnimationSettings.EntryEffect).ToLower();
@@ -426,17 +426,17 @@ namespace Validation
                                         text == StringTable.Decode(1182778) ||
                                         text == StringTable.Decode(1182980))
                                     {
-                                        MaintenanceRunner.MarkTask(1103, true, false);
+                                        MaintenanceRunner.MarkPassed(1103, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1103, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1103, false, false, -1);
                                     }
                                 }
                                 else
                                 {
-                                    failures += MaintenanceRunner.FailTask(1104, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1104, false, false, -1);
                                 }
                             }
                             else
@@ -457,35 +457,35 @@ namespace Validation
                                 // Exactly two are required, as in the other branch.
                                 if (MaintenanceRunner.UpperBound(shapes) == 2)
                                 {
-                                    MaintenanceRunner.MarkTask(1104, true, false);
+                                    MaintenanceRunner.MarkPassed(1104, true, false);
                                     score++;
                                     SortShapes(ref shapes, StringTable.Decode(26632), false);
                                     // In this branch the text is read from AlternativeText, not
                                     // TextEffect.
-                                    text = MaintenanceRunner.NormalizeText(shapes[1].AlternativeText.ToString(), false);
-                                    text = MaintenanceRunner.ReplaceText(text,
-                                        MaintenanceRunner.CharFromCode(32), "", 1, -1, 1);
+                                    text = MaintenanceRunner.CleanText(shapes[1].AlternativeText.ToString(), false);
+                                    text = MaintenanceRunner.Replace(text,
+                                        MaintenanceRunner.Chr(32), "", 1, -1, 1);
                                     if (text.ToLower() == StringTable.Decode(1182851).ToLower())
                                     {
-                                        MaintenanceRunner.MarkTask(1100, true, false);
+                                        MaintenanceRunner.MarkPassed(1100, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1100, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1100, false, false, -1);
                                     }
 
-                                    text = MaintenanceRunner.NormalizeText(shapes[2].AlternativeText.ToString(), false);
-                                    text = MaintenanceRunner.ReplaceText(text,
-                                        MaintenanceRunner.CharFromCode(32), "", 1, -1, 1);
+                                    text = MaintenanceRunner.CleanText(shapes[2].AlternativeText.ToString(), false);
+                                    text = MaintenanceRunner.Replace(text,
+                                        MaintenanceRunner.Chr(32), "", 1, -1, 1);
                                     if (text.ToLower() == StringTable.Decode(1182878).ToLower())
                                     {
-                                        MaintenanceRunner.MarkTask(1101, true, false);
+                                        MaintenanceRunner.MarkPassed(1101, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1101, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1101, false, false, -1);
                                     }
 
                                     text = AnimationEffectName((int)shapes[1].AnimationSettings.EntryEffect).ToLower();
@@ -494,29 +494,29 @@ namespace Validation
                                     if (text == StringTable.Decode(1182895).ToLower() ||
                                         text == StringTable.Decode(1183005).ToLower())
                                     {
-                                        MaintenanceRunner.MarkTask(1102, true, false);
+                                        MaintenanceRunner.MarkPassed(1102, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1102, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1102, false, false, -1);
                                     }
 
                                     text = AnimationEffectName((int)shapes[2].AnimationSettings.EntryEffect).ToLower();
                                     if (text == StringTable.Decode(1182895).ToLower() ||
                                         text == StringTable.Decode(1183005).ToLower())
                                     {
-                                        MaintenanceRunner.MarkTask(1103, true, false);
+                                        MaintenanceRunner.MarkPassed(1103, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1103, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1103, false, false, -1);
                                     }
                                 }
                                 else
                                 {
-                                    failures += MaintenanceRunner.FailTask(1104, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1104, false, false, -1);
                                 }
                             }
 
@@ -540,7 +540,7 @@ namespace Validation
                             // Any other count fails 1108 and leaves 1105 to 1107 unrecorded.
                             if (MaintenanceRunner.UpperBound(shapes) == 2)
                             {
-                                MaintenanceRunner.MarkTask(1108, true, false);
+                                MaintenanceRunner.MarkPassed(1108, true, false);
                                 score++;
                                 SortShapes(ref shapes, StringTable.Decode(26632), false);
                                 width = shapes[1].Width;
@@ -562,24 +562,24 @@ namespace Validation
                                     (Math.Abs(width - 124) < tolerance && Math.Abs(height - 125) < tolerance) ||
                                     (Math.Abs(width - 125) < tolerance && Math.Abs(height - 125) < tolerance))
                                 {
-                                    MaintenanceRunner.MarkTask(1105, true, false);
+                                    MaintenanceRunner.MarkPassed(1105, true, false);
                                     score++;
                                 }
                                 else
                                 {
-                                    failures += MaintenanceRunner.FailTask(1105, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1105, false, false, -1);
                                 }
 
                                 // The second picture allows only one size, with the same 0.2-point
                                 // tolerance, written in float.
                                 if (Math.Abs(shapes[2].Width - 124f) < 0.2f && Math.Abs(shapes[2].Height - 123f) < 0.2f)
                                 {
-                                    MaintenanceRunner.MarkTask(1106, true, false);
+                                    MaintenanceRunner.MarkPassed(1106, true, false);
                                     score++;
                                 }
                                 else
                                 {
-                                    failures += MaintenanceRunner.FailTask(1106, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1106, false, false, -1);
                                 }
 
                                 text = AnimationEffectName((int)shapes[2].AnimationSettings.EntryEffect).ToLower();
@@ -593,17 +593,17 @@ namespace Validation
                                     text == StringTable.Decode(1183233).ToLower() ||
                                     text.Contains(StringTable.Decode(1183246).ToLower()))
                                 {
-                                    MaintenanceRunner.MarkTask(1107, true, false);
+                                    MaintenanceRunner.MarkPassed(1107, true, false);
                                     score++;
                                 }
                                 else
                                 {
-                                    failures += MaintenanceRunner.FailTask(1107, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1107, false, false, -1);
                                 }
                             }
                             else
                             {
-                                failures += MaintenanceRunner.FailTask(1108, false, false, -1);
+                                failures += MaintenanceRunner.FailMessage(1108, false, false, -1);
                             }
                         }
                     }
@@ -620,26 +620,26 @@ namespace Validation
                         {
                             if (SlideColorizer.FirstPresentation.Slides[3].Background.Fill.ForeColor.RGB != 16777215)
                             {
-                                MaintenanceRunner.MarkTask(1109, true, false);
+                                MaintenanceRunner.MarkPassed(1109, true, false);
                                 score++;
                             }
                             else
                             {
-                                failures += MaintenanceRunner.FailTask(1109, true, false, -1);
+                                failures += MaintenanceRunner.FailMessage(1109, true, false, -1);
                             }
 
-                            text = TransitionEffectName(
+                            text = AnimationEffectName(
                                     (int)SlideColorizer.FirstPresentation.Slides[3].SlideShowTransition.EntryEffect)
                                 .ToLower();
                             if (text != StringTable.Decode(1182795).ToLower() ||
                                 text != StringTable.Decode(1182824))
                             {
-                                MaintenanceRunner.MarkTask(1110, true, false);
+                                MaintenanceRunner.MarkPassed(1110, true, false);
                                 score++;
                             }
                             else
                             {
-                                failures += MaintenanceRunner.FailTask(1110, false, false, -1);
+                                failures += MaintenanceRunner.FailMessage(1110, false, false, -1);
                             }
 
                             // The title shape is found by name, compared in lower case against two
@@ -664,43 +664,43 @@ namespace Validation
                             // when there is exactly one.
                             if (MaintenanceRunner.UpperBound(shapes) == 1)
                             {
-                                MaintenanceRunner.MarkTask(1113, true, true);
-                                MaintenanceRunner.MarkTask(1114, true, true);
+                                MaintenanceRunner.MarkPassed(1113, true, true);
+                                MaintenanceRunner.MarkPassed(1114, true, true);
                                 score++;
                                 // The title may sit up to 100 points from (312.375, 108) on each
                                 // axis. For example, Left 250 and Top 150 pass, at distances of
                                 // 62.375 and 42.
                                 if (Math.Abs(shapes[1].Left - 312.375f) < 100f && Math.Abs(shapes[1].Top - 108f) < 100f)
                                 {
-                                    MaintenanceRunner.MarkTask(1111, true, false);
+                                    MaintenanceRunner.MarkPassed(1111, true, false);
                                     score++;
                                 }
                                 else
                                 {
-                                    failures += MaintenanceRunner.FailTask(1111, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1111, false, false, -1);
                                 }
 
                                 text = AnimationEffectName((int)shapes[1].AnimationSettings.EntryEffect).ToLower();
                                 if (text == StringTable.Decode(1183295).ToLower() ||
                                     text == StringTable.Decode(1183167).ToLower())
                                 {
-                                    MaintenanceRunner.MarkTask(1112, true, false);
+                                    MaintenanceRunner.MarkPassed(1112, true, false);
                                     score++;
                                 }
                                 else
                                 {
-                                    failures += MaintenanceRunner.FailTask(1112, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1112, false, false, -1);
                                 }
                             }
                             else if (MaintenanceRunner.UpperBound(shapes) == 0)
                             {
-                                MaintenanceRunner.MarkTask(1114, true, true);
-                                failures += MaintenanceRunner.FailTask(1113, false, false, -1);
+                                MaintenanceRunner.MarkPassed(1114, true, true);
+                                failures += MaintenanceRunner.FailMessage(1113, false, false, -1);
                             }
                             else if (MaintenanceRunner.UpperBound(shapes) > 1)
                             {
-                                MaintenanceRunner.MarkTask(1113, true, true);
-                                failures += MaintenanceRunner.FailTask(1114, false, false, -1);
+                                MaintenanceRunner.MarkPassed(1113, true, true);
+                                failures += MaintenanceRunner.FailMessage(1114, false, false, -1);
                             }
 
                             shapes = new PowerPoint.Shape[1];
@@ -720,12 +720,12 @@ namespace Validation
                             // are marked with the third argument true and only 1128 is failed.
                             if (MaintenanceRunner.UpperBound(shapes) > 0)
                             {
-                                MaintenanceRunner.MarkTask(1128, true, true);
+                                MaintenanceRunner.MarkPassed(1128, true, true);
                                 // The per-picture tasks 1115 to 1126 need exactly three pictures.
                                 // Any other count fails 1127 and leaves those tasks unrecorded.
                                 if (MaintenanceRunner.UpperBound(shapes) == 3)
                                 {
-                                    MaintenanceRunner.MarkTask(1127, true, false);
+                                    MaintenanceRunner.MarkPassed(1127, true, false);
                                     score++;
                                     // This sort key differs from the one used on slide 2. After
                                     // sorting, shapes[1], [2] and [3] must correspond to the three
@@ -737,22 +737,22 @@ namespace Validation
                                     // passes, since 35.25 is below 45 and 52 is below 65.
                                     if (Math.Abs(shapes[1].Width - 54.75f) < 45f && Math.Abs(shapes[1].Height - 78f) < 65f)
                                     {
-                                        MaintenanceRunner.MarkTask(1115, true, false);
+                                        MaintenanceRunner.MarkPassed(1115, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1115, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1115, false, false, -1);
                                     }
 
                                     if (Math.Abs(shapes[1].Left - 228.375f) < 100f && Math.Abs(shapes[1].Top - 114f) < 100f)
                                     {
-                                        MaintenanceRunner.MarkTask(1116, true, false);
+                                        MaintenanceRunner.MarkPassed(1116, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1116, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1116, false, false, -1);
                                     }
 
                                     // A rescale that throws is ignored here. The original-size
@@ -785,24 +785,24 @@ namespace Validation
                                     // original size.
                                     if (Math.Abs(shapes[1].Width - 150f) < 2f && Math.Abs(shapes[1].Height - 213.875f) < 2f)
                                     {
-                                        MaintenanceRunner.MarkTask(1117, true, false);
+                                        MaintenanceRunner.MarkPassed(1117, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1117, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1117, false, false, -1);
                                     }
 
                                     text = AnimationEffectName((int)shapes[1].AnimationSettings.EntryEffect).ToLower();
                                     if (text == StringTable.Decode(1183295).ToLower() ||
                                         text == StringTable.Decode(1183167).ToLower())
                                     {
-                                        MaintenanceRunner.MarkTask(1118, true, false);
+                                        MaintenanceRunner.MarkPassed(1118, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1118, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1118, false, false, -1);
                                     }
 
                                     // Two displayed sizes are accepted for the second picture,
@@ -810,22 +810,22 @@ namespace Validation
                                     if ((Math.Abs(shapes[2].Width - 66.375f) < 31f && Math.Abs(shapes[2].Height - 96f) < 31f) ||
                                         (Math.Abs(shapes[2].Width - 99.1f) < 31f && Math.Abs(shapes[2].Height - 143.26f) < 31f))
                                     {
-                                        MaintenanceRunner.MarkTask(1119, true, false);
+                                        MaintenanceRunner.MarkPassed(1119, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1119, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1119, false, false, -1);
                                     }
 
                                     if (Math.Abs(shapes[2].Left - 228f) < 100f && Math.Abs(shapes[2].Top - 216f) < 100f)
                                     {
-                                        MaintenanceRunner.MarkTask(1120, true, false);
+                                        MaintenanceRunner.MarkPassed(1120, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1120, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1120, false, false, -1);
                                     }
 
                                     try
@@ -842,46 +842,46 @@ namespace Validation
                                     // 109.5 within 2 points.
                                     if (Math.Abs(shapes[2].Width - 75.75f) < 2f && Math.Abs(shapes[2].Height - 109.5f) < 2f)
                                     {
-                                        MaintenanceRunner.MarkTask(1121, true, false);
+                                        MaintenanceRunner.MarkPassed(1121, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1121, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1121, false, false, -1);
                                     }
 
                                     text = AnimationEffectName((int)shapes[2].AnimationSettings.EntryEffect).ToLower();
                                     if (text == StringTable.Decode(1183295).ToLower() ||
                                         text == StringTable.Decode(1183167).ToLower())
                                     {
-                                        MaintenanceRunner.MarkTask(1122, true, false);
+                                        MaintenanceRunner.MarkPassed(1122, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1122, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1122, false, false, -1);
                                     }
 
                                     // The third picture's displayed-size window is very wide, 85
                                     // by 75 points around 54 x 49.
                                     if (Math.Abs(shapes[3].Width - 54f) < 85f && Math.Abs(shapes[3].Height - 49f) < 75f)
                                     {
-                                        MaintenanceRunner.MarkTask(1123, true, false);
+                                        MaintenanceRunner.MarkPassed(1123, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1123, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1123, false, false, -1);
                                     }
 
                                     if (Math.Abs(shapes[3].Left - 234.375f) < 120f && Math.Abs(shapes[3].Top - 336f) < 100f)
                                     {
-                                        MaintenanceRunner.MarkTask(1124, true, false);
+                                        MaintenanceRunner.MarkPassed(1124, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1124, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1124, false, false, -1);
                                     }
 
                                     try
@@ -901,37 +901,37 @@ namespace Validation
                                         (Math.Abs(shapes[3].Width - 186.75f) < 2f && Math.Abs(shapes[3].Height - 169.5f) < 2f) ||
                                         (Math.Abs(shapes[3].Width - 72.98f) < 40f && Math.Abs(shapes[3].Height - 80.5f) < 40f))
                                     {
-                                        MaintenanceRunner.MarkTask(1125, true, false);
+                                        MaintenanceRunner.MarkPassed(1125, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1125, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1125, false, false, -1);
                                     }
 
                                     text = AnimationEffectName((int)shapes[3].AnimationSettings.EntryEffect).ToLower();
                                     if (text == StringTable.Decode(1183295).ToLower() ||
                                         text == StringTable.Decode(1183167).ToLower())
                                     {
-                                        MaintenanceRunner.MarkTask(1126, true, false);
+                                        MaintenanceRunner.MarkPassed(1126, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1126, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1126, false, false, -1);
                                     }
                                 }
                                 else
                                 {
-                                    failures += MaintenanceRunner.FailTask(1127, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1127, false, false, -1);
                                 }
                             }
                             else
                             {
-                                MaintenanceRunner.MarkTask(1125, true, true);
-                                MaintenanceRunner.MarkTask(1121, true, true);
-                                MaintenanceRunner.MarkTask(1117, true, true);
-                                failures += MaintenanceRunner.FailTask(1128, false, false, -1);
+                                MaintenanceRunner.MarkPassed(1125, true, true);
+                                MaintenanceRunner.MarkPassed(1121, true, true);
+                                MaintenanceRunner.MarkPassed(1117, true, true);
+                                failures += MaintenanceRunner.FailMessage(1128, false, false, -1);
                             }
 
                             // This collects shapes with a text frame for the three text-box tasks.
@@ -957,17 +957,17 @@ namespace Validation
                             // collected shape, not only the three expected boxes.
                             if (MaintenanceRunner.UpperBound(shapes) >= 3)
                             {
-                                MaintenanceRunner.MarkTask(1129, true, false);
+                                MaintenanceRunner.MarkPassed(1129, true, false);
                                 score++;
                             }
                             else
                             {
-                                failures += MaintenanceRunner.FailTask(1129, false, false, -1);
+                                failures += MaintenanceRunner.FailMessage(1129, false, false, -1);
                             }
 
                             if (MaintenanceRunner.UpperBound(shapes) > 0)
                             {
-                                MaintenanceRunner.MarkTask(1146, true, false);
+                                MaintenanceRunner.MarkPassed(1146, true, false);
                                 // After sorting, the loop matches the boxes by their text, so
                                 // their order does not decide which tasks they satisfy.
                                 SortShapes(ref shapes, StringTable.Decode(26715), false);
@@ -978,34 +978,34 @@ namespace Validation
                                 {
                                     // Box text is normalised and stripped of char code 32 before
                                     // each compare, the same way as the slide titles.
-                                    text = MaintenanceRunner.ReplaceText(
-                                        MaintenanceRunner.NormalizeText(shapes[i].TextFrame.TextRange.Text.ToString(), false),
-                                        MaintenanceRunner.CharFromCode(32), "", 1, -1, 1);
+                                    text = MaintenanceRunner.Replace(
+                                        MaintenanceRunner.CleanText(shapes[i].TextFrame.TextRange.Text.ToString(), false),
+                                        MaintenanceRunner.Chr(32), "", 1, -1, 1);
                                     if (text.ToLower() == StringTable.Decode(1183358).ToLower())
                                     {
-                                        MaintenanceRunner.MarkTask(1130, true, false);
+                                        MaintenanceRunner.MarkPassed(1130, true, false);
                                         score++;
                                         firstFound = true;
                                         if (shapes[i].Fill.ForeColor.RGB != 16777215)
                                         {
-                                            MaintenanceRunner.MarkTask(1131, true, false);
+                                            MaintenanceRunner.MarkPassed(1131, true, false);
                                             score++;
                                         }
                                         else
                                         {
-                                            failures += MaintenanceRunner.FailTask(1131, false, false, -1);
+                                            failures += MaintenanceRunner.FailMessage(1131, false, false, -1);
                                         }
 
                                         text = AnimationEffectName((int)shapes[i].AnimationSettings.EntryEffect).ToLower();
                                         if (text == StringTable.Decode(1183295).ToLower() ||
                                             text == StringTable.Decode(1183167).ToLower())
                                         {
-                                            MaintenanceRunner.MarkTask(1132, true, false);
+                                            MaintenanceRunner.MarkPassed(1132, true, false);
                                             score++;
                                         }
                                         else
                                         {
-                                            failures += MaintenanceRunner.FailTask(1132, false, false, -1);
+                                            failures += MaintenanceRunner.FailMessage(1132, false, false, -1);
                                         }
 
                                         // For the first box the shadow task also passes when
@@ -1014,69 +1014,69 @@ namespace Validation
                                         // checked.
                                         if (shapes[i].Shadow.Visible == MsoTriState.msoTrue || ShapeCheckEnabled || ExportCheckEnabled)
                                         {
-                                            MaintenanceRunner.MarkTask(1134, true, false);
+                                            MaintenanceRunner.MarkPassed(1134, true, false);
                                             score++;
                                             // A visible shadow must not be white, by the same
                                             // 16777215 test used for the fills.
                                             if (shapes[i].Shadow.ForeColor.RGB != 16777215)
                                             {
-                                                MaintenanceRunner.MarkTask(1133, true, false);
+                                                MaintenanceRunner.MarkPassed(1133, true, false);
                                                 score++;
                                             }
                                             else
                                             {
-                                                failures += MaintenanceRunner.FailTask(1133, false, false, -1);
+                                                failures += MaintenanceRunner.FailMessage(1133, false, false, -1);
                                             }
                                         }
                                         else
                                         {
-                                            failures += MaintenanceRunner.FailTask(1134, false, false, -1);
+                                            failures += MaintenanceRunner.FailMessage(1134, false, false, -1);
                                         }
                                     }
                                     else if (text.ToLower() == StringTable.Decode(1183371).ToLower())
                                     {
                                         secondFound = true;
-                                        MaintenanceRunner.MarkTask(1135, true, false);
+                                        MaintenanceRunner.MarkPassed(1135, true, false);
                                         score++;
                                         if (shapes[i].Fill.ForeColor.RGB != 16777215)
                                         {
-                                            MaintenanceRunner.MarkTask(1136, true, false);
+                                            MaintenanceRunner.MarkPassed(1136, true, false);
                                             score++;
                                         }
                                         else
                                         {
-                                            failures += MaintenanceRunner.FailTask(1136, false, false, -1);
+                                            failures += MaintenanceRunner.FailMessage(1136, false, false, -1);
                                         }
 
                                         text = AnimationEffectName((int)shapes[i].AnimationSettings.EntryEffect).ToLower();
                                         if (text == StringTable.Decode(1183295).ToLower() ||
                                             text == StringTable.Decode(1183167).ToLower())
                                         {
-                                            MaintenanceRunner.MarkTask(1137, true, false);
+                                            MaintenanceRunner.MarkPassed(1137, true, false);
                                             score++;
                                         }
                                         else
                                         {
-                                            failures += MaintenanceRunner.FailTask(1137, false, false, -1);
+                                            failures += MaintenanceRunner.FailMessage(1137, false, false, -1);
                                         }
 
                                         if (shapes[i].Shadow.Visible == MsoTriState.msoTrue)
                                         {
-                                            MaintenanceRunner.MarkTask(1139, true, false);
+                                            MaintenanceRunner.MarkPassed(1139, true, false);
                                             score++;
                                             if (shapes[i].Shadow.ForeColor.RGB != 16777215)
                                             {
-                                                MaintenanceRunner.MarkTask(1138, true, false);
+                                                MaintenanceRunner.MarkPassed(1138, true, false);
                                                 score++;
                                             }
                                             else
                                             {
-                                                failures += MaintenanceRunner.FailTask(1138, false, false, -1);
+                                                failures += MaintenanceRunner.FailMessage(1138, false, false, -1);
                                             }
                                         }
                                         else
                                         {
-                                            failures += MaintenanceRunner.FailTask(1139, false, false, -1);
+                                            failures += MaintenanceRunner.FailMessage(1139, false, false, -1);
                                         }
                                     }
                                     else if ((StateHolder.AccessVersion == StringTable.Decode(1986) &&
@@ -1085,47 +1085,47 @@ namespace Validation
                                               text.ToLower() == StringTable.Decode(1183405).ToLower()))
                                     {
                                         thirdFound = true;
-                                        MaintenanceRunner.MarkTask(1140, true, false);
+                                        MaintenanceRunner.MarkPassed(1140, true, false);
                                         score++;
                                         if (shapes[i].Fill.ForeColor.RGB != 16777215)
                                         {
-                                            MaintenanceRunner.MarkTask(1141, true, false);
+                                            MaintenanceRunner.MarkPassed(1141, true, false);
                                             score++;
                                         }
                                         else
                                         {
-                                            failures += MaintenanceRunner.FailTask(1141, true, false, -1);
+                                            failures += MaintenanceRunner.FailMessage(1141, true, false, -1);
                                         }
 
                                         text = AnimationEffectName((int)shapes[i].AnimationSettings.EntryEffect).ToLower();
                                         if (text == StringTable.Decode(1183295).ToLower() ||
                                             text == StringTable.Decode(1183167).ToLower())
                                         {
-                                            MaintenanceRunner.MarkTask(1142, true, false);
+                                            MaintenanceRunner.MarkPassed(1142, true, false);
                                             score++;
                                         }
                                         else
                                         {
-                                            failures += MaintenanceRunner.FailTask(1142, false, false, -1);
+                                            failures += MaintenanceRunner.FailMessage(1142, false, false, -1);
                                         }
 
                                         if (shapes[i].Shadow.Visible == MsoTriState.msoTrue)
                                         {
-                                            MaintenanceRunner.MarkTask(1143, true, false);
+                                            MaintenanceRunner.MarkPassed(1143, true, false);
                                             score++;
                                             if (shapes[i].Shadow.ForeColor.RGB != 16777215)
                                             {
-                                                MaintenanceRunner.MarkTask(1144, true, false);
+                                                MaintenanceRunner.MarkPassed(1144, true, false);
                                                 score++;
                                             }
                                             else
                                             {
-                                                failures += MaintenanceRunner.FailTask(1144, false, false, -1);
+                                                failures += MaintenanceRunner.FailMessage(1144, false, false, -1);
                                             }
                                         }
                                         else
                                         {
-                                            failures += MaintenanceRunner.FailTask(1143, false, false, -1);
+                                            failures += MaintenanceRunner.FailMessage(1143, false, false, -1);
                                         }
                                     }
                                 }
@@ -1134,34 +1134,34 @@ namespace Validation
                                 // here, because none of them were marked inside the loop.
                                 if (!firstFound)
                                 {
-                                    failures += MaintenanceRunner.FailTask(1130, false, false, -1);
-                                    failures += MaintenanceRunner.FailTask(1131, false, false, -1);
-                                    failures += MaintenanceRunner.FailTask(1132, false, false, -1);
-                                    failures += MaintenanceRunner.FailTask(1133, false, false, -1);
-                                    failures += MaintenanceRunner.FailTask(1134, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1130, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1131, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1132, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1133, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1134, false, false, -1);
                                 }
 
                                 if (!secondFound)
                                 {
-                                    failures += MaintenanceRunner.FailTask(1135, false, false, -1);
-                                    failures += MaintenanceRunner.FailTask(1136, false, false, -1);
-                                    failures += MaintenanceRunner.FailTask(1137, false, false, -1);
-                                    failures += MaintenanceRunner.FailTask(1138, false, false, -1);
-                                    failures += MaintenanceRunner.FailTask(1139, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1135, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1136, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1137, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1138, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1139, false, false, -1);
                                 }
 
                                 if (!thirdFound)
                                 {
-                                    failures += MaintenanceRunner.FailTask(1140, false, false, -1);
-                                    failures += MaintenanceRunner.FailTask(1141, false, false, -1);
-                                    failures += MaintenanceRunner.FailTask(1142, false, false, -1);
-                                    failures += MaintenanceRunner.FailTask(1143, false, false, -1);
-                                    failures += MaintenanceRunner.FailTask(1144, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1140, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1141, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1142, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1143, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1144, false, false, -1);
                                 }
                             }
                             else
                             {
-                                failures += MaintenanceRunner.FailTask(1146, false, false, -1);
+                                failures += MaintenanceRunner.FailMessage(1146, false, false, -1);
                             }
                         }
                     }
@@ -1180,30 +1180,30 @@ namespace Validation
                             // before the task is recorded.
                             if (SlideColorizer.FirstPresentation.Slides[4].Background.Fill.ForeColor.RGB != 16777215)
                             {
-                                MaintenanceRunner.SetStatusColor(true, StringTable.Decode(175424),
+                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424),
                                     MaintenanceRunner.ColorToHex(52479, false));
-                                MaintenanceRunner.MarkTask(1147, true, false);
+                                MaintenanceRunner.MarkPassed(1147, true, false);
                                 score++;
                             }
                             else
                             {
-                                MaintenanceRunner.SetStatusColor(true, StringTable.Decode(175424),
+                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424),
                                     MaintenanceRunner.ColorToHex(52479, false));
-                                failures += MaintenanceRunner.FailTask(1147, true, false, -1);
+                                failures += MaintenanceRunner.FailMessage(1147, true, false, -1);
                             }
 
-                            text = TransitionEffectName(
+                            text = AnimationEffectName(
                                     (int)SlideColorizer.FirstPresentation.Slides[4].SlideShowTransition.EntryEffect)
                                 .ToLower();
                             if (text != StringTable.Decode(1182795).ToLower() ||
                                 text != StringTable.Decode(1182824))
                             {
-                                MaintenanceRunner.MarkTask(1148, true, false);
+                                MaintenanceRunner.MarkPassed(1148, true, false);
                                 score++;
                             }
                             else
                             {
-                                failures += MaintenanceRunner.FailTask(1148, false, false, -1);
+                                failures += MaintenanceRunner.FailMessage(1148, false, false, -1);
                             }
 
                             shapes = new PowerPoint.Shape[1];
@@ -1225,42 +1225,42 @@ namespace Validation
                             // in place of 1113 and 1114.
                             if (MaintenanceRunner.UpperBound(shapes) == 1)
                             {
-                                MaintenanceRunner.MarkTask(1150, true, true);
-                                MaintenanceRunner.MarkTask(1151, true, true);
+                                MaintenanceRunner.MarkPassed(1150, true, true);
+                                MaintenanceRunner.MarkPassed(1151, true, true);
                                 score++;
                                 // The title position tolerance is 300 points on each axis, far
                                 // looser than on slide 3.
                                 if (Math.Abs(shapes[1].Left - 330f) < 300f && Math.Abs(shapes[1].Top - 84f) < 300f)
                                 {
-                                    MaintenanceRunner.MarkTask(1149, true, false);
+                                    MaintenanceRunner.MarkPassed(1149, true, false);
                                     score++;
                                 }
                                 else
                                 {
-                                    failures += MaintenanceRunner.FailTask(1149, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1149, false, false, -1);
                                 }
 
                                 text = AnimationEffectName((int)shapes[1].AnimationSettings.EntryEffect).ToLower();
                                 if (text == StringTable.Decode(1183295).ToLower() ||
                                     text == StringTable.Decode(1183167).ToLower())
                                 {
-                                    MaintenanceRunner.MarkTask(1152, true, false);
+                                    MaintenanceRunner.MarkPassed(1152, true, false);
                                     score++;
                                 }
                                 else
                                 {
-                                    failures += MaintenanceRunner.FailTask(1152, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1152, false, false, -1);
                                 }
                             }
                             else if (MaintenanceRunner.UpperBound(shapes) == 0)
                             {
-                                MaintenanceRunner.MarkTask(1151, true, true);
-                                failures += MaintenanceRunner.FailTask(1150, false, false, -1);
+                                MaintenanceRunner.MarkPassed(1151, true, true);
+                                failures += MaintenanceRunner.FailMessage(1150, false, false, -1);
                             }
                             else if (MaintenanceRunner.UpperBound(shapes) > 1)
                             {
-                                MaintenanceRunner.MarkTask(1150, true, true);
-                                failures += MaintenanceRunner.FailTask(1151, false, false, -1);
+                                MaintenanceRunner.MarkPassed(1150, true, true);
+                                failures += MaintenanceRunner.FailMessage(1151, false, false, -1);
                             }
 
                             shapes = new PowerPoint.Shape[1];
@@ -1281,7 +1281,7 @@ namespace Validation
                             // msoTriStateMixed or any other value counts as having a shadow.
                             if (MaintenanceRunner.UpperBound(shapes) > 0)
                             {
-                                MaintenanceRunner.MarkTask(1166, true, false);
+                                MaintenanceRunner.MarkPassed(1166, true, false);
                                 found = true;
                                 for (i = 1; i <= MaintenanceRunner.UpperBound(shapes); i++)
                                 {
@@ -1294,40 +1294,40 @@ namespace Validation
 
                                 if (found)
                                 {
-                                    MaintenanceRunner.MarkTask(2756, true, false);
+                                    MaintenanceRunner.MarkPassed(2756, true, false);
                                     score++;
                                 }
                                 else
                                 {
-                                    failures += MaintenanceRunner.FailTask(2756, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(2756, false, false, -1);
                                 }
 
                                 // As on slide 3, the per-picture tasks need exactly three
                                 // pictures. Any other count fails 1165 only.
                                 if (MaintenanceRunner.UpperBound(shapes) == 3)
                                 {
-                                    MaintenanceRunner.MarkTask(1165, true, false);
+                                    MaintenanceRunner.MarkPassed(1165, true, false);
                                     SortShapes(ref shapes, StringTable.Decode(26715), false);
                                     // The first picture's displayed size may differ by up to 55
                                     // points on both axes from 66.375 x 102.
                                     if (Math.Abs(shapes[1].Width - 66.375f) < 55f && Math.Abs(shapes[1].Height - 102f) < 55f)
                                     {
-                                        MaintenanceRunner.MarkTask(1153, true, false);
+                                        MaintenanceRunner.MarkPassed(1153, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1153, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1153, false, false, -1);
                                     }
 
                                     if (Math.Abs(shapes[1].Left - 240f) < 100f && Math.Abs(shapes[1].Top - 84f) < 100f)
                                     {
-                                        MaintenanceRunner.MarkTask(1154, true, false);
+                                        MaintenanceRunner.MarkPassed(1154, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1154, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1154, false, false, -1);
                                     }
 
                                     // Unlike the slide-3 pictures, this rescale has no try of its
@@ -1344,24 +1344,24 @@ namespace Validation
                                         (Math.Abs(shapes[1].Width - 189.75f) < 100f && Math.Abs(shapes[1].Height - 291.625f) < 100f) ||
                                         (Math.Abs(shapes[1].Width - 118.14f) < 100f && Math.Abs(shapes[1].Height - 76.9f) < 100f))
                                     {
-                                        MaintenanceRunner.MarkTask(1155, true, false);
+                                        MaintenanceRunner.MarkPassed(1155, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1155, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1155, false, false, -1);
                                     }
 
                                     text = AnimationEffectName((int)shapes[1].AnimationSettings.EntryEffect).ToLower();
                                     if (text == StringTable.Decode(1183295).ToLower() ||
                                         text == StringTable.Decode(1183167).ToLower())
                                     {
-                                        MaintenanceRunner.MarkTask(1156, true, false);
+                                        MaintenanceRunner.MarkPassed(1156, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1156, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1156, false, false, -1);
                                     }
 
                                     // The second and third pictures share the same displayed-size
@@ -1369,23 +1369,23 @@ namespace Validation
                                     // by Top, at 198 and 348.
                                     if (Math.Abs(shapes[2].Width - 69f) < 31f && Math.Abs(shapes[2].Height - 138f) < 31f)
                                     {
-                                        MaintenanceRunner.MarkTask(1157, true, false);
+                                        MaintenanceRunner.MarkPassed(1157, true, false);
                                         score++;
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1157, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1157, false, false, -1);
                                     }
 
                                     if (Math.Abs(shapes[2].Left - 240f) < 100f && Math.Abs(shapes[2].Top - 198f) < 100f)
                                     {
-                                        MaintenanceRunner.MarkTask(1158, true, false);
+                                        MaintenanceRunner.MarkPassed(1158, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1158, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1158, false, false, -1);
                                     }
 
                                     // As with the first picture, any throw here ends the slide-4
@@ -1398,45 +1398,45 @@ namespace Validation
                                     // points, which means the same picture file twice.
                                     if (Math.Abs(shapes[2].Width - 112.5f) < 2f && Math.Abs(shapes[2].Height - 224.875f) < 2f)
                                     {
-                                        MaintenanceRunner.MarkTask(1159, true, false);
+                                        MaintenanceRunner.MarkPassed(1159, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1159, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1159, false, false, -1);
                                     }
 
                                     text = AnimationEffectName((int)shapes[2].AnimationSettings.EntryEffect).ToLower();
                                     if (text == StringTable.Decode(1183295).ToLower() ||
                                         text == StringTable.Decode(1183167).ToLower())
                                     {
-                                        MaintenanceRunner.MarkTask(1160, true, false);
+                                        MaintenanceRunner.MarkPassed(1160, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1160, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1160, false, false, -1);
                                     }
 
                                     if (Math.Abs(shapes[3].Width - 69f) < 31f && Math.Abs(shapes[3].Height - 138f) < 31f)
                                     {
-                                        MaintenanceRunner.MarkTask(1161, true, false);
+                                        MaintenanceRunner.MarkPassed(1161, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1161, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1161, false, false, -1);
                                     }
 
                                     if (Math.Abs(shapes[3].Left - 240f) < 100f && Math.Abs(shapes[3].Top - 348f) < 100f)
                                     {
-                                        MaintenanceRunner.MarkTask(1162, true, false);
+                                        MaintenanceRunner.MarkPassed(1162, true, false);
                                         score++;
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1162, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1162, false, false, -1);
                                     }
 
                                     // This is the last rescale without its own try. A throw here
@@ -1446,34 +1446,34 @@ namespace Validation
                                     MemoryCleaner.Refresh();
                                     if (Math.Abs(shapes[3].Width - 112.5f) < 2f && Math.Abs(shapes[3].Height - 224.875f) < 2f)
                                     {
-                                        MaintenanceRunner.MarkTask(2760, true, false);
+                                        MaintenanceRunner.MarkPassed(2760, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(2760, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(2760, false, false, -1);
                                     }
 
                                     text = AnimationEffectName((int)shapes[3].AnimationSettings.EntryEffect).ToLower();
                                     if (text == StringTable.Decode(1183295).ToLower() ||
                                         text == StringTable.Decode(1183167).ToLower())
                                     {
-                                        MaintenanceRunner.MarkTask(1164, true, false);
+                                        MaintenanceRunner.MarkPassed(1164, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1164, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1164, false, false, -1);
                                     }
                                 }
                                 else
                                 {
-                                    failures += MaintenanceRunner.FailTask(1165, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1165, false, false, -1);
                                 }
                             }
                             else
                             {
-                                failures += MaintenanceRunner.FailTask(1166, false, false, -1);
+                                failures += MaintenanceRunner.FailMessage(1166, false, false, -1);
                             }
 
                             // This collects text-frame shapes the same way as on slide 3, for the
@@ -1496,55 +1496,55 @@ namespace Validation
 
                             if (MaintenanceRunner.UpperBound(shapes) >= 3)
                             {
-                                MaintenanceRunner.MarkTask(1167, true, false);
+                                MaintenanceRunner.MarkPassed(1167, true, false);
                                 score++;
                             }
                             else
                             {
-                                failures += MaintenanceRunner.FailTask(1167, false, false, -1);
+                                failures += MaintenanceRunner.FailMessage(1167, false, false, -1);
                             }
 
                             if (MaintenanceRunner.UpperBound(shapes) > 0)
                             {
-                                MaintenanceRunner.MarkTask(1181, true, false);
+                                MaintenanceRunner.MarkPassed(1181, true, false);
                                 SortShapes(ref shapes, StringTable.Decode(26715), false);
                                 bool firstFound = false;
                                 bool secondFound = false;
                                 bool thirdFound = false;
                                 for (i = 1; i <= MaintenanceRunner.UpperBound(shapes); i++)
                                 {
-                                    text = MaintenanceRunner.ReplaceText(
-                                        MaintenanceRunner.NormalizeText(shapes[i].TextFrame.TextRange.Text.ToString(), false),
-                                        MaintenanceRunner.CharFromCode(32), "", 1, -1, 1);
+                                    text = MaintenanceRunner.Replace(
+                                        MaintenanceRunner.CleanText(shapes[i].TextFrame.TextRange.Text.ToString(), false),
+                                        MaintenanceRunner.Chr(32), "", 1, -1, 1);
                                     // The first box's expected text depends on AccessVersion.
                                     if ((StateHolder.AccessVersion == StringTable.Decode(1986) &&
                                          text.ToLower() == StringTable.Decode(1183416).ToLower()) ||
                                         (StateHolder.AccessVersion == StringTable.Decode(36425) &&
                                          text.ToLower() == StringTable.Decode(1183427).ToLower()))
                                     {
-                                        MaintenanceRunner.MarkTask(1168, true, false);
+                                        MaintenanceRunner.MarkPassed(1168, true, false);
                                         score++;
                                         firstFound = true;
                                         if (shapes[i].Fill.ForeColor.RGB != 16777215)
                                         {
-                                            MaintenanceRunner.MarkTask(1169, true, false);
+                                            MaintenanceRunner.MarkPassed(1169, true, false);
                                             score++;
                                         }
                                         else
                                         {
-                                            failures += MaintenanceRunner.FailTask(1169, true, false, -1);
+                                            failures += MaintenanceRunner.FailMessage(1169, true, false, -1);
                                         }
 
                                         text = AnimationEffectName((int)shapes[i].AnimationSettings.EntryEffect).ToLower();
                                         if (text == StringTable.Decode(1183295).ToLower() ||
                                             text == StringTable.Decode(1183167).ToLower())
                                         {
-                                            MaintenanceRunner.MarkTask(1170, true, false);
+                                            MaintenanceRunner.MarkPassed(1170, true, false);
                                             score++;
                                         }
                                         else
                                         {
-                                            failures += MaintenanceRunner.FailTask(1170, false, false, -1);
+                                            failures += MaintenanceRunner.FailMessage(1170, false, false, -1);
                                         }
 
                                         // Reading ThreeD can throw for some shapes. In that case
@@ -1556,13 +1556,13 @@ namespace Validation
                                             // its fallback alike.
                                             if (shapes[i].ThreeD.Visible == MsoTriState.msoTrue)
                                             {
-                                                MaintenanceRunner.MarkTask(1171, true, false);
+                                                MaintenanceRunner.MarkPassed(1171, true, false);
                                                 score++;
                                                 score++;
                                             }
                                             else
                                             {
-                                                failures += MaintenanceRunner.FailTask(1171, false, false, -1);
+                                                failures += MaintenanceRunner.FailMessage(1171, false, false, -1);
                                             }
                                         }
                                         catch
@@ -1570,13 +1570,13 @@ namespace Validation
                                             if (DynamicCallSites.GetShapeName(shapes[i]).ToLower() == StringTable.Decode(332317).ToLower() ||
                                                 DynamicCallSites.GetShapeName(shapes[i]).ToLower() == StringTable.Decode(1183436).ToLower())
                                             {
-                                                MaintenanceRunner.MarkTask(1171, true, false);
+                                                MaintenanceRunner.MarkPassed(1171, true, false);
                                                 score++;
                                                 score++;
                                             }
                                             else
                                             {
-                                                failures += MaintenanceRunner.FailTask(1171, false, false, -1);
+                                                failures += MaintenanceRunner.FailMessage(1171, false, false, -1);
                                             }
                                         }
                                     }
@@ -1585,23 +1585,23 @@ namespace Validation
                                              (StateHolder.AccessVersion == StringTable.Decode(36425) &&
                                               text.ToLower() == StringTable.Decode(1183445).ToLower()))
                                     {
-                                        MaintenanceRunner.MarkTask(1172, true, false);
+                                        MaintenanceRunner.MarkPassed(1172, true, false);
                                         score++;
                                         if (shapes[i].Fill.ForeColor.RGB != 16777215)
                                         {
-                                            MaintenanceRunner.MarkTask(1173, true, false);
+                                            MaintenanceRunner.MarkPassed(1173, true, false);
                                             score++;
                                         }
                                         else
                                         {
-                                            failures += MaintenanceRunner.FailTask(1173, true, false, -1);
+                                            failures += MaintenanceRunner.FailMessage(1173, true, false, -1);
                                         }
 
                                         text = AnimationEffectName((int)shapes[i].AnimationSettings.EntryEffect).ToLower();
                                         if (text == StringTable.Decode(1183295).ToLower() ||
                                             text == StringTable.Decode(1183167).ToLower())
                                         {
-                                            MaintenanceRunner.MarkTask(1174, true, false);
+                                            MaintenanceRunner.MarkPassed(1174, true, false);
                                             score++;
                                             // secondFound and the 3-D check for this box depend on
                                             // its entry effect passing. Otherwise 1172 to 1175 are
@@ -1612,13 +1612,13 @@ namespace Validation
                                             {
                                                 if (shapes[i].ThreeD.Visible == MsoTriState.msoTrue)
                                                 {
-                                                    MaintenanceRunner.MarkTask(1175, true, false);
+                                                    MaintenanceRunner.MarkPassed(1175, true, false);
                                                     score++;
                                                     score++;
                                                 }
                                                 else
                                                 {
-                                                    failures += MaintenanceRunner.FailTask(1175, false, false, -1);
+                                                    failures += MaintenanceRunner.FailMessage(1175, false, false, -1);
                                                 }
                                             }
                                             catch
@@ -1626,13 +1626,13 @@ namespace Validation
                                                 if (DynamicCallSites.GetShapeName(shapes[i]).ToLower() == StringTable.Decode(332317).ToLower() ||
                                                     DynamicCallSites.GetShapeName(shapes[i]).ToLower() == StringTable.Decode(1183436).ToLower())
                                                 {
-                                                    MaintenanceRunner.MarkTask(1175, true, false);
+                                                    MaintenanceRunner.MarkPassed(1175, true, false);
                                                     score++;
                                                     score++;
                                                 }
                                                 else
                                                 {
-                                                    failures += MaintenanceRunner.FailTask(1175, false, false, -1);
+                                                    failures += MaintenanceRunner.FailMessage(1175, false, false, -1);
                                                 }
                                             }
                                         }
@@ -1642,42 +1642,42 @@ namespace Validation
                                               text.ToLower() == StringTable.Decode(1183487)) ||
                                              text.ToLower() == StringTable.Decode(1183514))
                                     {
-                                        MaintenanceRunner.MarkTask(1176, true, false);
+                                        MaintenanceRunner.MarkPassed(1176, true, false);
                                         score++;
                                         thirdFound = true;
                                         if (shapes[i].Fill.ForeColor.RGB != 16777215)
                                         {
-                                            MaintenanceRunner.MarkTask(1177, true, false);
+                                            MaintenanceRunner.MarkPassed(1177, true, false);
                                             score++;
                                         }
                                         else
                                         {
-                                            failures += MaintenanceRunner.FailTask(1177, true, false, -1);
+                                            failures += MaintenanceRunner.FailMessage(1177, true, false, -1);
                                         }
 
                                         text = AnimationEffectName((int)shapes[i].AnimationSettings.EntryEffect).ToLower();
                                         if (text == StringTable.Decode(1183295).ToLower() ||
                                             text == StringTable.Decode(1183167).ToLower())
                                         {
-                                            MaintenanceRunner.MarkTask(1178, true, false);
+                                            MaintenanceRunner.MarkPassed(1178, true, false);
                                             score++;
                                         }
                                         else
                                         {
-                                            failures += MaintenanceRunner.FailTask(1178, false, false, -1);
+                                            failures += MaintenanceRunner.FailMessage(1178, false, false, -1);
                                         }
 
                                         try
                                         {
                                             if (shapes[i].ThreeD.Visible == MsoTriState.msoTrue)
                                             {
-                                                MaintenanceRunner.MarkTask(1179, true, false);
+                                                MaintenanceRunner.MarkPassed(1179, true, false);
                                                 score++;
                                                 score++;
                                             }
                                             else
                                             {
-                                                failures += MaintenanceRunner.FailTask(1179, false, false, -1);
+                                                failures += MaintenanceRunner.FailMessage(1179, false, false, -1);
                                             }
                                         }
                                         catch
@@ -1685,13 +1685,13 @@ namespace Validation
                                             if (DynamicCallSites.GetShapeName(shapes[i]).ToLower() == StringTable.Decode(332317).ToLower() ||
                                                 DynamicCallSites.GetShapeName(shapes[i]).ToLower() == StringTable.Decode(1183436).ToLower())
                                             {
-                                                MaintenanceRunner.MarkTask(1179, true, false);
+                                                MaintenanceRunner.MarkPassed(1179, true, false);
                                                 score++;
                                                 score++;
                                             }
                                             else
                                             {
-                                                failures += MaintenanceRunner.FailTask(1179, false, false, -1);
+                                                failures += MaintenanceRunner.FailMessage(1179, false, false, -1);
                                             }
                                         }
                                     }
@@ -1701,31 +1701,31 @@ namespace Validation
                                 // because shadow tasks are replaced by a single 3-D task.
                                 if (!firstFound)
                                 {
-                                    failures += MaintenanceRunner.FailTask(1168, false, false, -1);
-                                    failures += MaintenanceRunner.FailTask(1169, false, false, -1);
-                                    failures += MaintenanceRunner.FailTask(1170, false, false, -1);
-                                    failures += MaintenanceRunner.FailTask(1171, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1168, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1169, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1170, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1171, false, false, -1);
                                 }
 
                                 if (!secondFound)
                                 {
-                                    failures += MaintenanceRunner.FailTask(1172, false, false, -1);
-                                    failures += MaintenanceRunner.FailTask(1173, false, false, -1);
-                                    failures += MaintenanceRunner.FailTask(1174, false, false, -1);
-                                    failures += MaintenanceRunner.FailTask(1175, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1172, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1173, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1174, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1175, false, false, -1);
                                 }
 
                                 if (!thirdFound)
                                 {
-                                    failures += MaintenanceRunner.FailTask(1176, false, false, -1);
-                                    failures += MaintenanceRunner.FailTask(1177, false, false, -1);
-                                    failures += MaintenanceRunner.FailTask(1178, false, false, -1);
-                                    failures += MaintenanceRunner.FailTask(1179, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1176, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1177, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1178, false, false, -1);
+                                    failures += MaintenanceRunner.FailMessage(1179, false, false, -1);
                                 }
                             }
                             else
                             {
-                                failures += MaintenanceRunner.FailTask(1181, false, false, -1);
+                                failures += MaintenanceRunner.FailMessage(1181, false, false, -1);
                             }
                         }
                     }
@@ -1756,55 +1756,55 @@ namespace Validation
 
                             if (MaintenanceRunner.UpperBound(shapes) >= 1)
                             {
-                                MaintenanceRunner.MarkTask(1182, true, false);
+                                MaintenanceRunner.MarkPassed(1182, true, false);
                                 score++;
                             }
                             else
                             {
-                                failures += MaintenanceRunner.FailTask(1182, false, false, -1);
+                                failures += MaintenanceRunner.FailMessage(1182, false, false, -1);
                             }
 
                             if (MaintenanceRunner.UpperBound(shapes) > 0)
                             {
-                                MaintenanceRunner.MarkTask(1185, true, false);
+                                MaintenanceRunner.MarkPassed(1185, true, false);
                                 // After sorting, only the first shape's text is compared to the
                                 // expected caption.
                                 SortShapes(ref shapes, StringTable.Decode(26715), false);
                                 if (MaintenanceRunner.UpperBound(shapes) >= 1)
                                 {
-                                    text = MaintenanceRunner.ReplaceText(
-                                        MaintenanceRunner.NormalizeText(shapes[1].TextFrame.TextRange.Text.ToString(), false),
-                                        MaintenanceRunner.CharFromCode(32), "", 1, -1, 1);
+                                    text = MaintenanceRunner.Replace(
+                                        MaintenanceRunner.CleanText(shapes[1].TextFrame.TextRange.Text.ToString(), false),
+                                        MaintenanceRunner.Chr(32), "", 1, -1, 1);
                                     if (text.ToLower() == StringTable.Decode(1183549).ToLower() ||
                                         (StateHolder.AccessVersion == StringTable.Decode(36425) &&
                                          text.ToLower() == StringTable.Decode(1183568)))
                                     {
-                                        MaintenanceRunner.MarkTask(1183, true, false);
+                                        MaintenanceRunner.MarkPassed(1183, true, false);
                                         score++;
                                     }
                                     else
                                     {
-                                        failures += MaintenanceRunner.FailTask(1183, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1183, false, false, -1);
                                     }
                                 }
                             }
                             else
                             {
-                                failures += MaintenanceRunner.FailTask(1185, false, false, -1);
+                                failures += MaintenanceRunner.FailMessage(1185, false, false, -1);
                             }
 
-                            text = TransitionEffectName(
+                            text = AnimationEffectName(
                                     (int)SlideColorizer.FirstPresentation.Slides[5].SlideShowTransition.EntryEffect)
                                 .ToLower();
                             if (text != StringTable.Decode(1182795).ToLower() ||
                                 text != StringTable.Decode(1182824))
                             {
-                                MaintenanceRunner.MarkTask(1186, true, false);
+                                MaintenanceRunner.MarkPassed(1186, true, false);
                                 score++;
                             }
                             else
                             {
-                                failures += MaintenanceRunner.FailTask(1186, false, false, -1);
+                                failures += MaintenanceRunner.FailMessage(1186, false, false, -1);
                             }
 
                             shapes = new PowerPoint.Shape[1];
@@ -1850,7 +1850,7 @@ namespace Validation
 
                             if (MaintenanceRunner.UpperBound(shapes) > 0)
                             {
-                                MaintenanceRunner.MarkTask(1195, true, false);
+                                MaintenanceRunner.MarkPassed(1195, true, false);
                                 Excel._Application excelApp = null;
                                 Excel.Workbook workbook = null;
                                 try
@@ -1916,60 +1916,60 @@ namespace Validation
                                         if (((PowerPoint.Series)slideChart.SeriesCollection(1)).BarShape ==
                                             PowerPoint.XlBarShape.xlConeToPoint)
                                         {
-                                            MaintenanceRunner.MarkTask(1187, true, false);
+                                            MaintenanceRunner.MarkPassed(1187, true, false);
                                             score++;
                                         }
                                         else
                                         {
-                                            failures += MaintenanceRunner.FailTask(1187, false, false, -1);
+                                            failures += MaintenanceRunner.FailMessage(1187, false, false, -1);
                                         }
 
                                         if (((PowerPoint.Series)slideChart.SeriesCollection(2)).BarShape ==
                                             PowerPoint.XlBarShape.xlConeToMax)
                                         {
-                                            MaintenanceRunner.MarkTask(1188, true, false);
+                                            MaintenanceRunner.MarkPassed(1188, true, false);
                                             score++;
                                         }
                                         else
                                         {
-                                            failures += MaintenanceRunner.FailTask(1188, false, false, -1);
+                                            failures += MaintenanceRunner.FailMessage(1188, false, false, -1);
                                         }
 
                                         if (slideChart.HasLegend)
                                         {
-                                            MaintenanceRunner.MarkTask(1189, true, false);
+                                            MaintenanceRunner.MarkPassed(1189, true, false);
                                             score++;
                                         }
                                         else
                                         {
-                                            failures += MaintenanceRunner.FailTask(1189, false, false, -1);
+                                            failures += MaintenanceRunner.FailMessage(1189, false, false, -1);
                                         }
 
                                         // The series property is read by name and parsed as an
                                         // integer. A non-numeric value throws, and any nonzero
                                         // number passes.
-                                        if (int.Parse(MaintenanceRunner.GetSeriesProperty(
+                                        if (int.Parse(MaintenanceRunner.GetProperty(
                                                 (PowerPoint.Series)slideChart.SeriesCollection(1),
                                                 StringTable.Decode(323296)).ToString()) != 0)
                                         {
-                                            MaintenanceRunner.MarkTask(1191, true, false);
+                                            MaintenanceRunner.MarkPassed(1191, true, false);
                                             score++;
                                         }
                                         else
                                         {
-                                            failures += MaintenanceRunner.FailTask(1191, false, false, -1);
+                                            failures += MaintenanceRunner.FailMessage(1191, false, false, -1);
                                         }
 
-                                        if (int.Parse(MaintenanceRunner.GetSeriesProperty(
+                                        if (int.Parse(MaintenanceRunner.GetProperty(
                                                 (PowerPoint.Series)slideChart.SeriesCollection(2),
                                                 StringTable.Decode(323296)).ToString()) != 0)
                                         {
-                                            MaintenanceRunner.MarkTask(1191, true, false);
+                                            MaintenanceRunner.MarkPassed(1191, true, false);
                                             score++;
                                         }
                                         else
                                         {
-                                            failures += MaintenanceRunner.FailTask(1191, false, false, -1);
+                                            failures += MaintenanceRunner.FailMessage(1191, false, false, -1);
                                         }
 
                                         // The chart area must use the desert preset gradient. A
@@ -1979,12 +1979,12 @@ namespace Validation
                                             ((ShapeCheckEnabled || ExportCheckEnabled) &&
                                              slideChart.ChartArea.Fill.PresetGradientType == MsoPresetGradientType.msoPresetGradientMixed))
                                         {
-                                            MaintenanceRunner.MarkTask(1192, true, false);
+                                            MaintenanceRunner.MarkPassed(1192, true, false);
                                             score++;
                                         }
                                         else
                                         {
-                                            failures += MaintenanceRunner.FailTask(1192, false, false, -1);
+                                            failures += MaintenanceRunner.FailMessage(1192, false, false, -1);
                                         }
                                     }
                                     else
@@ -1992,69 +1992,69 @@ namespace Validation
                                         if (((Excel.Series)excelChart.SeriesCollection(1)).BarShape ==
                                             Excel.XlBarShape.xlConeToPoint)
                                         {
-                                            MaintenanceRunner.MarkTask(1187, true, false);
+                                            MaintenanceRunner.MarkPassed(1187, true, false);
                                             score++;
                                         }
                                         else
                                         {
-                                            failures += MaintenanceRunner.FailTask(1187, false, false, -1);
+                                            failures += MaintenanceRunner.FailMessage(1187, false, false, -1);
                                         }
 
                                         if (((Excel.Series)excelChart.SeriesCollection(2)).BarShape ==
                                             Excel.XlBarShape.xlConeToMax)
                                         {
-                                            MaintenanceRunner.MarkTask(1188, true, false);
+                                            MaintenanceRunner.MarkPassed(1188, true, false);
                                             score++;
                                         }
                                         else
                                         {
-                                            failures += MaintenanceRunner.FailTask(1188, false, false, -1);
+                                            failures += MaintenanceRunner.FailMessage(1188, false, false, -1);
                                         }
 
                                         if (excelChart.HasLegend)
                                         {
-                                            MaintenanceRunner.MarkTask(1189, true, false);
+                                            MaintenanceRunner.MarkPassed(1189, true, false);
                                             score++;
                                         }
                                         else
                                         {
-                                            failures += MaintenanceRunner.FailTask(1189, false, false, -1);
+                                            failures += MaintenanceRunner.FailMessage(1189, false, false, -1);
                                         }
 
-                                        if (int.Parse(MaintenanceRunner.GetSeriesProperty(
+                                        if (int.Parse(MaintenanceRunner.GetProperty(
                                                 (Excel.Series)excelChart.SeriesCollection(1),
                                                 StringTable.Decode(323296)).ToString()) != 0)
                                         {
-                                            MaintenanceRunner.MarkTask(1191, true, false);
+                                            MaintenanceRunner.MarkPassed(1191, true, false);
                                             score++;
                                         }
                                         else
                                         {
-                                            failures += MaintenanceRunner.FailTask(1191, false, false, -1);
+                                            failures += MaintenanceRunner.FailMessage(1191, false, false, -1);
                                         }
 
-                                        if (int.Parse(MaintenanceRunner.GetSeriesProperty(
+                                        if (int.Parse(MaintenanceRunner.GetProperty(
                                                 (Excel.Series)excelChart.SeriesCollection(2),
                                                 StringTable.Decode(323296)).ToString()) != 0)
                                         {
-                                            MaintenanceRunner.MarkTask(1191, true, false);
+                                            MaintenanceRunner.MarkPassed(1191, true, false);
                                             score++;
                                         }
                                         else
                                         {
-                                            failures += MaintenanceRunner.FailTask(1191, false, false, -1);
+                                            failures += MaintenanceRunner.FailMessage(1191, false, false, -1);
                                         }
 
                                         if (excelChart.ChartArea.Fill.PresetGradientType == MsoPresetGradientType.msoGradientDesert ||
                                             ((ShapeCheckEnabled || ExportCheckEnabled) &&
                                              excelChart.ChartArea.Fill.PresetGradientType == MsoPresetGradientType.msoPresetGradientMixed))
                                         {
-                                            MaintenanceRunner.MarkTask(1192, true, false);
+                                            MaintenanceRunner.MarkPassed(1192, true, false);
                                             score++;
                                         }
                                         else
                                         {
-                                            failures += MaintenanceRunner.FailTask(1192, false, false, -1);
+                                            failures += MaintenanceRunner.FailMessage(1192, false, false, -1);
                                         }
                                     }
                                 }
@@ -2070,11 +2070,11 @@ namespace Validation
                                     // and failed.
                                     if (!DynamicCallSites.ValidateObject(shapes[1].OLEFormat.Object, ref failures, ref score))
                                     {
-                                        failures += MaintenanceRunner.FailTask(1187, false, false, -1);
-                                        failures += MaintenanceRunner.FailTask(1188, false, false, -1);
-                                        failures += MaintenanceRunner.FailTask(1189, false, false, -1);
-                                        failures += MaintenanceRunner.FailTask(1191, false, false, -1);
-                                        failures += MaintenanceRunner.FailTask(1192, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1187, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1188, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1189, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1191, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1192, false, false, -1);
                                     }
                                 }
 
@@ -2121,17 +2121,17 @@ namespace Validation
 
                                         if (found)
                                         {
-                                            MaintenanceRunner.MarkTask(1193, true, false);
+                                            MaintenanceRunner.MarkPassed(1193, true, false);
                                             score++;
                                         }
                                         else
                                         {
-                                            failures += MaintenanceRunner.FailTask(1193, false, false, -1);
+                                            failures += MaintenanceRunner.FailMessage(1193, false, false, -1);
                                         }
                                     }
                                     catch
                                     {
-                                        failures += MaintenanceRunner.FailTask(1193, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1193, false, false, -1);
                                     }
                                 }
                                 else
@@ -2144,23 +2144,23 @@ namespace Validation
                                         if (SlideColorizer.FirstPresentation.Slides[5].TimeLine.MainSequence[1].EffectInformation
                                                 .BuildByLevelEffect == PowerPoint.MsoAnimateByLevel.msoAnimateChartByCategory)
                                         {
-                                            MaintenanceRunner.MarkTask(1193, true, false);
+                                            MaintenanceRunner.MarkPassed(1193, true, false);
                                             score++;
                                         }
                                         else
                                         {
-                                            failures += MaintenanceRunner.FailTask(1193, false, false, -1);
+                                            failures += MaintenanceRunner.FailMessage(1193, false, false, -1);
                                         }
                                     }
                                     catch
                                     {
-                                        failures += MaintenanceRunner.FailTask(1193, false, false, -1);
+                                        failures += MaintenanceRunner.FailMessage(1193, false, false, -1);
                                     }
                                 }
                             }
                             else
                             {
-                                failures += MaintenanceRunner.FailTask(1195, false, false, -1);
+                                failures += MaintenanceRunner.FailMessage(1195, false, false, -1);
                             }
                         }
                     }
@@ -2198,12 +2198,12 @@ namespace Validation
 
                         if (found)
                         {
-                            MaintenanceRunner.MarkTask(1196, true, false);
+                            MaintenanceRunner.MarkPassed(1196, true, false);
                             score++;
                         }
                         else
                         {
-                            failures += MaintenanceRunner.FailTask(1196, false, false, -1);
+                            failures += MaintenanceRunner.FailMessage(1196, false, false, -1);
                         }
 
                         // 1197 passes in either of two ways: the master hides headers and footers
@@ -2211,17 +2211,17 @@ namespace Validation
                         if (SlideColorizer.FirstPresentation.SlideMaster.HeadersFooters.DisplayOnTitleSlide ==
                             MsoTriState.msoFalse)
                         {
-                            MaintenanceRunner.MarkTask(1197, true, false);
+                            MaintenanceRunner.MarkPassed(1197, true, false);
                             score++;
                         }
                         else if (SlideColorizer.FirstPresentation.Slides[1].DisplayMasterShapes == MsoTriState.msoFalse)
                         {
-                            MaintenanceRunner.MarkTask(1197, true, false);
+                            MaintenanceRunner.MarkPassed(1197, true, false);
                             score++;
                         }
                         else
                         {
-                            failures += MaintenanceRunner.FailTask(1197, false, false, -1);
+                            failures += MaintenanceRunner.FailMessage(1197, false, false, -1);
                         }
 
                         targetShape = null;
@@ -2279,12 +2279,12 @@ namespace Validation
 
                         if (found)
                         {
-                            MaintenanceRunner.MarkTask(2746, true, false);
+                            MaintenanceRunner.MarkPassed(2746, true, false);
                             score++;
                         }
                         else
                         {
-                            failures += MaintenanceRunner.FailTask(2746, false, false, -1);
+                            failures += MaintenanceRunner.FailMessage(2746, false, false, -1);
                         }
                     }
                 }
@@ -2294,7 +2294,7 @@ namespace Validation
             }
             else
             {
-                failures += MaintenanceRunner.FailTask(2510, false, false, -1);
+                failures += MaintenanceRunner.FailMessage(2510, false, false, -1);
             }
 
             // The graded presentation is closed. The rescaling done above is not saved to it by
@@ -2308,7 +2308,7 @@ namespace Validation
             // After grading, a different file under DatabasePath is opened, with the same
             // flag-dependent suffix as the graded file. The open shared presentation therefore
             // points to that file when the method returns.
-            bool reopened = TryOpenPresentation(
+            bool reopened = OpenPresentation(
                 ref SlideColorizer.FirstPresentation,
                 StateHolder.DatabasePath + StringTable.Decode(1180827) +
                 MaintenanceRunner.Choose(
@@ -2358,7 +2358,7 @@ namespace Validation
 
                 // The failure text is formatted through SharedFlags before printing. SharedFlags
                 // is passed by reference and may be updated by the formatter.
-                failures = MaintenanceRunner.FormatFailures(failures, ref MaintenanceRunner.SharedFlags);
+                failures = MaintenanceRunner.FormatErrors(failures, ref MaintenanceRunner.SharedFlags);
                 object application = SlideColorizer.PowerPointApp;
                 object presentation = SlideColorizer.FirstPresentation;
                 // A ref parameter of type object needs variables of exactly that type, so the
@@ -2371,7 +2371,7 @@ namespace Validation
 
             // Every path that does not return above reaches this point, and the counted score is
             // returned.
-            failures = MaintenanceRunner.FormatFailures(failures, ref MaintenanceRunner.SharedFlags);
+            failures = MaintenanceRunner.FormatErrors(failures, ref MaintenanceRunner.SharedFlags);
             MaintenanceRunner.CloseOfficeSessions();
             return score;
         }

@@ -75,7 +75,7 @@ namespace Validation
             ref var em = ref SlideColorizer.Presentation;
             string en = StateHolder.DatabasePath, eo = StringTable.Decode(1183598);
             // The path suffix is appended only when one of the four check flags is set.
-            bool ep = ShadowCheckEnabled || SlideCheckEnabled || ShapeCheckEnabled || ExportCheckEnabled, er = OpenPresentation(ref em, en + eo + MaintenanceRunner.IIf(ep, StringTable.Decode(367282), "").ToString());
+            bool ep = ShadowCheckEnabled || SlideCheckEnabled || ShapeCheckEnabled || ExportCheckEnabled, er = OpenPresentation(ref em, en + eo + MaintenanceRunner.Choose(ep, StringTable.Decode(367282), "").ToString());
             PowerPoint.Application xx = SlideColorizer.PowerPointApp;
             // Reuses a presentation already open in PowerPoint when its full name matches one of
             // the expected paths. Names are lowercased so path case does not matter. The
@@ -99,7 +99,7 @@ namespace Validation
                     // The application reference is cleared first so that StartPowerPoint always
                     // runs and supplies the instance used for Open.
                     SlideColorizer.PowerPointApp = null;
-                    if (SlideColorizer.PowerPointApp == null) SlideColorizer.StartPowerPoint();
+                    if (SlideColorizer.PowerPointApp == null) SlideColorizer.LaunchPowerPoint();
 
                     SlideColorizer.Presentation = SlideColorizer.PowerPointApp.Presentations.Open(StateHolder.DatabasePath + StringTable.Decode(1183598), MsoTriState.msoFalse, MsoTriState.msoFalse, MsoTriState.msoTrue);
 
@@ -117,7 +117,7 @@ namespace Validation
                 }
                 else
                 {
-                    v = v + MaintenanceRunner.FailText(2838, false);
+                    v = v + MaintenanceRunner.FailMessage(2838, false);
                 }
                 eb = false;
                 // In Classic state the template name must match as a whole. Otherwise every
@@ -131,7 +131,7 @@ namespace Validation
                     }
                     else
                     {
-                        v = v + MaintenanceRunner.FailText(2839, false);
+                        v = v + MaintenanceRunner.FailMessage(2839, false);
                     }
                 }
                 else
@@ -147,10 +147,10 @@ namespace Validation
                             {
                                 if (MaintenanceRunner.InStr(1, SlideColorizer.Presentation.Slides[k].Design.Name.ToString(), StringTable.Decode(1183804), 1) == 0)
                                 {
-                                    MaintenanceRunner.LogDetail(true, StringTable.Decode(175424), k.ToString());
+                                    MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), k.ToString());
                                     // Each failing slide adds its own failure text, while the
                                     // design check is scored at most once.
-                                    v = v + MaintenanceRunner.FailText(2839, true);
+                                    v = v + MaintenanceRunner.FailMessage(2839, true);
                                     eb = true;
                                 }
                             }
@@ -181,7 +181,7 @@ namespace Validation
                         }
                     }
 
-                    if (MaintenanceRunner.UBound(dp) > 0)
+                    if (MaintenanceRunner.UpperBound(dp) > 0)
                     {
                         // After sorting by the decoded key, dp[1] is checked as the first text and
                         // dp[2] as the second. Which shape counts as first depends entirely on
@@ -201,15 +201,15 @@ namespace Validation
                             }
                             else
                             {
-                                v = v + MaintenanceRunner.FailText(2840, false);
+                                v = v + MaintenanceRunner.FailMessage(2840, false);
                             }
                         }
                         else
                         {
-                            v = v + MaintenanceRunner.FailText(2841, false);
+                            v = v + MaintenanceRunner.FailMessage(2841, false);
                         }
                     }
-                    if (MaintenanceRunner.UBound(dp) > 1)
+                    if (MaintenanceRunner.UpperBound(dp) > 1)
                     {
 
                         if (dp[2].HasTextFrame == MsoTriState.msoTrue)
@@ -223,12 +223,12 @@ namespace Validation
                             }
                             else
                             {
-                                v = v + MaintenanceRunner.FailText(2842, false);
+                                v = v + MaintenanceRunner.FailMessage(2842, false);
                             }
                         }
                         else
                         {
-                            v = v + MaintenanceRunner.FailText(2843, false);
+                            v = v + MaintenanceRunner.FailMessage(2843, false);
 
                         }
                     }
@@ -249,7 +249,7 @@ namespace Validation
                         }
                     }
 
-                    if (MaintenanceRunner.UBound(dp) > 0)
+                    if (MaintenanceRunner.UpperBound(dp) > 0)
                     {
                         SortShapes(ref dp, StringTable.Decode(26715), false);
                         if (dp[1].HasTextFrame == MsoTriState.msoTrue)
@@ -263,16 +263,16 @@ namespace Validation
                             }
                             else
                             {
-                                v = v + MaintenanceRunner.FailText(2847, false);
+                                v = v + MaintenanceRunner.FailMessage(2847, false);
                             }
                         }
                         else
                         {
-                            v = v + MaintenanceRunner.FailText(2848, false);
+                            v = v + MaintenanceRunner.FailMessage(2848, false);
 
                         }
                     }
-                    if (MaintenanceRunner.UBound(dp) > 1)
+                    if (MaintenanceRunner.UpperBound(dp) > 1)
                     {
 
                         if (dp[2].HasTextFrame == MsoTriState.msoTrue)
@@ -289,12 +289,12 @@ namespace Validation
                             }
                             else
                             {
-                                v = v + MaintenanceRunner.FailText(2849, false);
+                                v = v + MaintenanceRunner.FailMessage(2849, false);
                             }
                         }
                         else
                         {
-                            v = v + MaintenanceRunner.FailText(2850, false);
+                            v = v + MaintenanceRunner.FailMessage(2850, false);
 
                         }
                     }
@@ -316,7 +316,7 @@ namespace Validation
                         }
                     }
 
-                    if (MaintenanceRunner.UBound(dp) > 0)
+                    if (MaintenanceRunner.UpperBound(dp) > 0)
                     {
                         SortShapes(ref dp, StringTable.Decode(26715), false);
                         if (dp[1].HasTextFrame == MsoTriState.msoTrue)
@@ -330,16 +330,16 @@ namespace Validation
                             }
                             else
                             {
-                                v = v + MaintenanceRunner.FailText(2851, false);
+                                v = v + MaintenanceRunner.FailMessage(2851, false);
                             }
                         }
                         else
                         {
-                            v = v + MaintenanceRunner.FailText(2852, false);
+                            v = v + MaintenanceRunner.FailMessage(2852, false);
 
                         }
                     }
-                    if (MaintenanceRunner.UBound(dp) > 1)
+                    if (MaintenanceRunner.UpperBound(dp) > 1)
                     {
 
                         if (dp[2].HasTextFrame == MsoTriState.msoTrue)
@@ -355,12 +355,12 @@ namespace Validation
                             }
                             else
                             {
-                                v = v + MaintenanceRunner.FailText(2853, false);
+                                v = v + MaintenanceRunner.FailMessage(2853, false);
                             }
                         }
                         else
                         {
-                            v = v + MaintenanceRunner.FailText(2854, false);
+                            v = v + MaintenanceRunner.FailMessage(2854, false);
 
                         }
                     }
@@ -380,7 +380,7 @@ namespace Validation
                             dp[ie] = SlideColorizer.Presentation.Slides[4].Shapes[k];
                         }
                     }
-                    if (MaintenanceRunner.UBound(dp) > 0)
+                    if (MaintenanceRunner.UpperBound(dp) > 0)
                     {
                         SortShapes(ref dp, StringTable.Decode(26715), false);
                         if (dp[1].HasTextFrame == MsoTriState.msoTrue)
@@ -394,12 +394,12 @@ namespace Validation
                             }
                             else
                             {
-                                v = v + MaintenanceRunner.FailText(2858, false);
+                                v = v + MaintenanceRunner.FailMessage(2858, false);
                             }
                         }
                         else
                         {
-                            v = v + MaintenanceRunner.FailText(2859, false);
+                            v = v + MaintenanceRunner.FailMessage(2859, false);
 
                         }
                     }
@@ -433,7 +433,7 @@ namespace Validation
 
 
                     var ec = new Microsoft.Office.Interop.PowerPoint.Shape[3];
-                    if (MaintenanceRunner.UBound(dp) > 0)
+                    if (MaintenanceRunner.UpperBound(dp) > 0)
                     {
                         // At least one picture was found on slide 4. The exact count is checked
                         // next.
@@ -442,7 +442,7 @@ namespace Validation
                         // UBound of 4 means exactly four pictures, since slot 0 is never filled.
                         // For example, four pictures give an array of length 5 and an upper bound
                         // of 4.
-                        if (MaintenanceRunner.UBound(dp) == 4)
+                        if (MaintenanceRunner.UpperBound(dp) == 4)
                         {
                             MaintenanceRunner.MarkPassed(2863, true);
                             e++;
@@ -452,12 +452,12 @@ namespace Validation
                         }
                         else
                         {
-                            v = v + MaintenanceRunner.FailText(2863, false);
+                            v = v + MaintenanceRunner.FailMessage(2863, false);
                         }
                     }
                     else
                     {
-                        v = v + MaintenanceRunner.FailText(2864, false);
+                        v = v + MaintenanceRunner.FailMessage(2864, false);
                     }
                 }
                 // ENDE Seite 4
@@ -475,7 +475,7 @@ namespace Validation
                             dp[ie] = SlideColorizer.Presentation.Slides[5].Shapes[k];
                         }
                     }
-                    if (MaintenanceRunner.UBound(dp) > 0)
+                    if (MaintenanceRunner.UpperBound(dp) > 0)
                     {
                         SortShapes(ref dp, StringTable.Decode(26715), false);
                         if (dp[1].HasTextFrame == MsoTriState.msoTrue)
@@ -489,12 +489,12 @@ namespace Validation
                             }
                             else
                             {
-                                v = v + MaintenanceRunner.FailText(2865, false);
+                                v = v + MaintenanceRunner.FailMessage(2865, false);
                             }
                         }
                         else
                         {
-                            v = v + MaintenanceRunner.FailText(2865, false);
+                            v = v + MaintenanceRunner.FailMessage(2865, false);
 
                         }
                     }
@@ -523,13 +523,13 @@ namespace Validation
                             }
                         }
                     }
-                    if (MaintenanceRunner.UBound(dp) > 0)
+                    if (MaintenanceRunner.UpperBound(dp) > 0)
                     {
                         MaintenanceRunner.MarkPassed(2871, true);
                         SortShapes(ref dp, StringTable.Decode(26715), false);
                         var ed = new Microsoft.Office.Interop.PowerPoint.Shape[3];
                         // Slide 5 also needs exactly four pictures.
-                        if (MaintenanceRunner.UBound(dp) == 4)
+                        if (MaintenanceRunner.UpperBound(dp) == 4)
                         {
                             MaintenanceRunner.MarkPassed(2870, true);
                             e++;
@@ -539,12 +539,12 @@ namespace Validation
                         }
                         else
                         {
-                            v = v + MaintenanceRunner.FailText(2870, false);
+                            v = v + MaintenanceRunner.FailMessage(2870, false);
                         }
                     }
                     else
                     {
-                        v = v + MaintenanceRunner.FailText(2871, false);
+                        v = v + MaintenanceRunner.FailMessage(2871, false);
                     }
                 }
 
@@ -563,7 +563,7 @@ namespace Validation
                             dp[ie] = SlideColorizer.Presentation.Slides[6].Shapes[k];
                         }
                     }
-                    if (MaintenanceRunner.UBound(dp) > 0)
+                    if (MaintenanceRunner.UpperBound(dp) > 0)
                     {
                         SortShapes(ref dp, StringTable.Decode(26715), false);
                         if (dp[1].HasTextFrame == MsoTriState.msoTrue)
@@ -577,12 +577,12 @@ namespace Validation
                             }
                             else
                             {
-                                v = v + MaintenanceRunner.FailText(2872, false);
+                                v = v + MaintenanceRunner.FailMessage(2872, false);
                             }
                         }
                         else
                         {
-                            v = v + MaintenanceRunner.FailText(2873, false);
+                            v = v + MaintenanceRunner.FailMessage(2873, false);
                         }
                     }
                     //		Video
@@ -617,22 +617,22 @@ namespace Validation
                                 }
                                 else
                                 {
-                                    v = v + MaintenanceRunner.FailText(2874, false);
+                                    v = v + MaintenanceRunner.FailMessage(2874, false);
                                 }
                             }
                             else
                             {
-                                v = v + MaintenanceRunner.FailText(2875, false);
+                                v = v + MaintenanceRunner.FailMessage(2875, false);
                             }
                         }
                         catch
                         {
-                            v = v + MaintenanceRunner.FailText(2875, false);
+                            v = v + MaintenanceRunner.FailMessage(2875, false);
                         }
                     }
                     else
                     {
-                        v = v + MaintenanceRunner.FailText(2876, false);
+                        v = v + MaintenanceRunner.FailMessage(2876, false);
                     }
                 }
                 //Ende┌Seite 6
@@ -650,7 +650,7 @@ namespace Validation
                             dp[ie] = SlideColorizer.Presentation.Slides[7].Shapes[k];
                         }
                     }
-                    if (MaintenanceRunner.UBound(dp) > 0)
+                    if (MaintenanceRunner.UpperBound(dp) > 0)
                     {
                         SortShapes(ref dp, StringTable.Decode(26715), false);
                         if (dp[1].HasTextFrame == MsoTriState.msoTrue)
@@ -664,12 +664,12 @@ namespace Validation
                             }
                             else
                             {
-                                v = v + MaintenanceRunner.FailText(2882, false);
+                                v = v + MaintenanceRunner.FailMessage(2882, false);
                             }
                         }
                         else
                         {
-                            v = v + MaintenanceRunner.FailText(2883, false);
+                            v = v + MaintenanceRunner.FailMessage(2883, false);
                         }
                     }
                     //		Diagramm
@@ -742,7 +742,7 @@ namespace Validation
                         }
                         else
                         {
-                            v = v + MaintenanceRunner.FailText(2884, false);
+                            v = v + MaintenanceRunner.FailMessage(2884, false);
                         }
                         if (ShadowCheckEnabled || SlideCheckEnabled || ShapeCheckEnabled || ExportCheckEnabled)
                         {
@@ -766,25 +766,25 @@ namespace Validation
                             // into the working folder. The chart file is read only when slide 7
                             // holds exactly one chart, so ambiguous slides skip the XML
                             // comparison.
-                            if (ExtractPackage(StateHolder.DatabasePath + StringTable.Decode(1185360), d) == true)
+                            if (DynamicCallSites.ExtractPackage(StateHolder.DatabasePath + StringTable.Decode(1185360), d) == true)
                             {
-                                if (DynamicCallSites.Batch.Slides[7].ChartCount == 1)
+                                if (DynamicCallSites.Batch.Entries[7].FileCount == 1)
                                 {
-                                    MSXML.DOMDocument jb = LoadXml(d + StringTable.Decode(1156725) + DynamicCallSites.Batch.Slides[7].Charts[1].FileName);
+                                    MSXML.DOMDocument jb = LoadXmlDocument(d + StringTable.Decode(1156725) + DynamicCallSites.Batch.Entries[7].Files[1].Name);
                                     q = 0;
                                     // q counts how many of the seven chart attributes match their
                                     // expected values. The data check passes only when q reaches
                                     // exactly 7 and the ordered marker search also succeeded.
-                                    var kd = DynamicCallSites.SelectNode(jb, StringTable.Decode(371208), StringTable.Decode(371293), StringTable.Decode(1156977), StringTable.Decode(360770), StringTable.Decode(16172));
-                                    if (GetAttribute(DynamicCallSites.SelectChild(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16172)), StringTable.Decode(1157490)) == StringTable.Decode(118619)) q++;
-                                    if (GetAttribute(DynamicCallSites.SelectChild(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16461)), StringTable.Decode(1157490)) == StringTable.Decode(37246)) q++;
-                                    if (GetAttribute(DynamicCallSites.SelectChild(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(38012)), StringTable.Decode(1157490)) == StringTable.Decode(37275)) q++;
-                                    if (GetAttribute(DynamicCallSites.SelectChild(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(37978)), StringTable.Decode(1157490)) == StringTable.Decode(37158)) q++;
-                                    if (GetAttribute(DynamicCallSites.SelectChild(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(38577)), StringTable.Decode(1157490)) == StringTable.Decode(37586)) q++;
-                                    if (GetAttribute(DynamicCallSites.SelectChild(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(70787)), StringTable.Decode(1157490)) == StringTable.Decode(357144)) q++;
-                                    if (GetAttribute(DynamicCallSites.SelectChild(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(192754)), StringTable.Decode(1157490)) == StringTable.Decode(37453)) q++;
+                                    var kd = DynamicCallSites.FindNode(jb, StringTable.Decode(371208), StringTable.Decode(371293), StringTable.Decode(1156977), StringTable.Decode(360770), StringTable.Decode(16172));
+                                    if (GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16172)), StringTable.Decode(1157490)) == StringTable.Decode(118619)) q++;
+                                    if (GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16461)), StringTable.Decode(1157490)) == StringTable.Decode(37246)) q++;
+                                    if (GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(38012)), StringTable.Decode(1157490)) == StringTable.Decode(37275)) q++;
+                                    if (GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(37978)), StringTable.Decode(1157490)) == StringTable.Decode(37158)) q++;
+                                    if (GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(38577)), StringTable.Decode(1157490)) == StringTable.Decode(37586)) q++;
+                                    if (GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(70787)), StringTable.Decode(1157490)) == StringTable.Decode(357144)) q++;
+                                    if (GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(192754)), StringTable.Decode(1157490)) == StringTable.Decode(37453)) q++;
                                     by = false;
-                                    ProcessTextReader.Content = MaintenanceRunner.ReadAllText(d + StringTable.Decode(1156725) + DynamicCallSites.Batch.Slides[7].Charts[1].FileName);
+                                    ProcessTextReader.Content = MaintenanceRunner.ReadAllText(d + StringTable.Decode(1156725) + DynamicCallSites.Batch.Entries[7].Files[1].Name);
                                     // Looks for seven markers in the raw chart file, in order.
                                     // Each search starts at the previous hit, and the next marker
                                     // counts only if it lies strictly after it (ef > s). by
@@ -833,7 +833,7 @@ namespace Validation
                             }
                             else
                             {
-                                v = v + MaintenanceRunner.FailText(2885, false);
+                                v = v + MaintenanceRunner.FailMessage(2885, false);
                             }
                         }
                         else
@@ -897,7 +897,7 @@ namespace Validation
                                 }
                                 else
                                 {
-                                    v = v + MaintenanceRunner.FailText(2885, false);
+                                    v = v + MaintenanceRunner.FailMessage(2885, false);
                                 }
                             }
                             else
@@ -911,7 +911,7 @@ namespace Validation
                                 }
                                 else
                                 {
-                                    v = v + MaintenanceRunner.FailText(2885, false);
+                                    v = v + MaintenanceRunner.FailMessage(2885, false);
                                 }
                             }
                         }
@@ -924,12 +924,12 @@ namespace Validation
                         }
                         else
                         {
-                            v = v + MaintenanceRunner.FailText(2886, false);
+                            v = v + MaintenanceRunner.FailMessage(2886, false);
                         }
                     }
                     else
                     {
-                        v = v + MaintenanceRunner.FailText(2887, false);
+                        v = v + MaintenanceRunner.FailMessage(2887, false);
                     }
                 }
                 // Seite 8
@@ -946,7 +946,7 @@ namespace Validation
                             dp[ie] = SlideColorizer.Presentation.Slides[8].Shapes[k];
                         }
                     }
-                    if (MaintenanceRunner.UBound(dp) > 0)
+                    if (MaintenanceRunner.UpperBound(dp) > 0)
                     {
                         SortShapes(ref dp, StringTable.Decode(26715), false);
                         if (dp[1].HasTextFrame == MsoTriState.msoTrue)
@@ -960,12 +960,12 @@ namespace Validation
                             }
                             else
                             {
-                                v = v + MaintenanceRunner.FailText(2888, false);
+                                v = v + MaintenanceRunner.FailMessage(2888, false);
                             }
                         }
                         else
                         {
-                            v = v + MaintenanceRunner.FailText(2889, false);
+                            v = v + MaintenanceRunner.FailMessage(2889, false);
                         }
                     }
                     // The master graphics on slide 8 must be hidden.
@@ -976,7 +976,7 @@ namespace Validation
                     }
                     else
                     {
-                        v = v + MaintenanceRunner.FailText(2890, false);
+                        v = v + MaintenanceRunner.FailMessage(2890, false);
                     }
                 }
                 // The looping check runs regardless of how many slides the deck has.
@@ -987,14 +987,14 @@ namespace Validation
                 }
                 else
                 {
-                    v = v + MaintenanceRunner.FailText(2891, false);
+                    v = v + MaintenanceRunner.FailMessage(2891, false);
                 }
             }
             else
             {
                 // The deck could not be found or opened, so only the open failure is reported and
                 // no other check runs.
-                v = v + MaintenanceRunner.FailText(2142, false);
+                v = v + MaintenanceRunner.FailMessage(2142, false);
             }
             // Office sessions are closed before results are reported.
             MaintenanceRunner.CloseOfficeSessions();
@@ -1003,7 +1003,7 @@ namespace Validation
             // instead.
             if (StateHolder.AccessVersion == StringTable.Decode(175247) || StateHolder.IsBatch)
             {
-                if (v == "" && SlideColorizer.State.Cancelled == false)
+                if (v == "" && SlideColorizer.State.IsCancelled == false)
                 {
                     e = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
                     if (ResultReporter.Report(taskNumber, e, e.ToString() + v) == true) return e; else return 0;

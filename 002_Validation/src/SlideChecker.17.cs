@@ -28,7 +28,7 @@ namespace Validation
 
             MSXML.DOMDocument document = null;
             
-            if (SlideColorizer.PowerPointApplication.Presentations.Count > 0)
+            if (SlideColorizer.PowerPointApp.Presentations.Count > 0)
             {
                 if (SlideColorizer.ActivePresentation != null)
                 {
@@ -64,28 +64,28 @@ namespace Validation
                                 // After Quit, SlideColorizer can't be used again in this call.
                                 // Every path below reports from matches or returns; none touches
                                 // the presentation again.
-                                SlideColorizer.PowerPointApplication.Quit();
+                                SlideColorizer.PowerPointApp.Quit();
                                 // wait for file to refrence
                                 System.Threading.Thread.Sleep(1000);
                                 MemoryCleaner.Refresh();
 
                                 // If unpacking fails, or the entry does not hold exactly one file,
                                 // matches stays 0 and the report below still runs with that zero.
-                                if (ExtractPackage(fileName, folder))
+                                if (DynamicCallSites.ExtractPackage(fileName, folder))
                                 {
                                     if (DynamicCallSites.Batch.Entries[13].FileCount == 1)
                                     {
                                         // Files is read at index 1 because FileCount was just
                                         // checked to be 1.
-                                        document = LoadXmlDocument(folder + StringTable.Decode(1156725) + DynamicCallSites.Batch.Entries[13].Files[1].Path);
+                                        document = LoadXmlDocument(folder + StringTable.Decode(1156725) + DynamicCallSites.Batch.Entries[13].Files[1].Name);
                                         if (document != null)
                                         {
                                             string text = "";
-                                            text = ReadNodeText(document, StringTable.Decode(1192177));
+                                            text = GetAttributeValue(document, StringTable.Decode(1192177));
                                             // Compare is used with a third argument of 1 here,
                                             // while the legacy method uses exact Equals. The two
                                             // methods can grade the same title differently.
-                                            if (MaintenanceRunner.Compare(text, StringTable.Decode(421622), 1) == 0)
+                                            if (MaintenanceRunner.CompareText(text, StringTable.Decode(421622), 1) == 0)
                                                 ++matches;
                                         }
                                         else
@@ -101,7 +101,7 @@ namespace Validation
                         }
                         else
                         {
-                            if (DynamicCallSites.EvaluateFallback())
+                            if (DynamicCallSites.IsTrue())
                             {
                                 ++matches;
                             }
@@ -122,25 +122,25 @@ namespace Validation
                                 SlideColorizer.ActivePresentation.Save();
                                 string fileName = SlideColorizer.ActivePresentation.FullName;
                                 SlideColorizer.ActivePresentation.Close();
-                                SlideColorizer.PowerPointApplication.Quit();
+                                SlideColorizer.PowerPointApp.Quit();
                                 // wait for file to refrence
                                 System.Threading.Thread.Sleep(1000);
                                 MemoryCleaner.Refresh();
 
-                                if (ExtractPackage(fileName, folder))
+                                if (DynamicCallSites.ExtractPackage(fileName, folder))
                                 {
                                     if (DynamicCallSites.Batch.Entries[7].FileCount == 1)
                                     {
-                                        document = LoadXmlDocument(folder + StringTable.Decode(1156725) + DynamicCallSites.Batch.Entries[7].Files[1].Path);
+                                        document = LoadXmlDocument(folder + StringTable.Decode(1156725) + DynamicCallSites.Batch.Entries[7].Files[1].Name);
                                         if (document != null)
                                         {
                                             string text = "";
-                                            text = ReadNodeText(document, StringTable.Decode(1192177));
+                                            text = GetAttributeValue(document, StringTable.Decode(1192177));
                                             // Only the first expected title also needs a second
                                             // AccessVersion check. The second title counts
                                             // whatever the AccessVersion.
-                                            if ((MaintenanceRunner.Compare(text, StringTable.Decode(327688), 1) == 0 && StateHolder.AccessVersion == StringTable.Decode(1986))
-                                                || MaintenanceRunner.Compare(text, StringTable.Decode(273277), 1) == 0
+                                            if ((MaintenanceRunner.CompareText(text, StringTable.Decode(327688), 1) == 0 && StateHolder.AccessVersion == StringTable.Decode(1986))
+                                                || MaintenanceRunner.CompareText(text, StringTable.Decode(273277), 1) == 0
                                                 )
                                                 ++matches;
 
@@ -164,7 +164,7 @@ namespace Validation
                         }
                         else
                         {
-                            if (DynamicCallSites.EvaluateFallback())
+                            if (DynamicCallSites.IsTrue())
                             {
                                 ++matches;
                             }
@@ -201,7 +201,7 @@ namespace Validation
 
             MSXML.DOMDocument document = null;
             
-            if (SlideColorizer.PowerPointApplication.Presentations.Count > 0)
+            if (SlideColorizer.PowerPointApp.Presentations.Count > 0)
             {
                 if (SlideColorizer.ActivePresentation != null)
                 {
@@ -230,20 +230,20 @@ namespace Validation
                                 SlideColorizer.ActivePresentation.Save();
                                 string fileName = SlideColorizer.ActivePresentation.FullName;
                                 SlideColorizer.ActivePresentation.Close();
-                                SlideColorizer.PowerPointApplication.Quit();
+                                SlideColorizer.PowerPointApp.Quit();
                                 // wait for file to refrence
                                 System.Threading.Thread.Sleep(1000);
                                 MemoryCleaner.Refresh();
 
-                                if (ExtractPackage(fileName, folder))
+                                if (DynamicCallSites.ExtractPackage(fileName, folder))
                                 {
                                     if (DynamicCallSites.Batch.Entries[13].FileCount == 1)
                                     {
-                                        document = LoadXmlDocument(folder + StringTable.Decode(1156725) + DynamicCallSites.Batch.Entries[13].Files[1].Path);
+                                        document = LoadXmlDocument(folder + StringTable.Decode(1156725) + DynamicCallSites.Batch.Entries[13].Files[1].Name);
                                         if (document != null)
                                         {
                                             string text = "";
-                                            text = ReadNodeText(document, StringTable.Decode(1192177));
+                                            text = GetAttributeValue(document, StringTable.Decode(1192177));
                                             // Equals compares ordinal and case-sensitive, so the
                                             // stored title must match exactly. A null result from
                                             // ReadNodeText would throw here.
@@ -269,7 +269,7 @@ namespace Validation
                         }
                         else
                         {
-                            if (DynamicCallSites.EvaluateLegacyFallback())
+                            if (DynamicCallSites.IsTrue())
                             {
                                 ++matches;
                             }
@@ -288,20 +288,20 @@ namespace Validation
                                 SlideColorizer.ActivePresentation.Save();
                                 string fileName = SlideColorizer.ActivePresentation.FullName;
                                 SlideColorizer.ActivePresentation.Close();
-                                SlideColorizer.PowerPointApplication.Quit();
+                                SlideColorizer.PowerPointApp.Quit();
                                 // wait for file to refrence
                                 System.Threading.Thread.Sleep(1000);
                                 MemoryCleaner.Refresh();
 
-                                if (ExtractPackage(fileName, folder))
+                                if (DynamicCallSites.ExtractPackage(fileName, folder))
                                 {
                                     if (DynamicCallSites.Batch.Entries[15].FileCount == 1)
                                     {
-                                        document = LoadXmlDocument(folder + StringTable.Decode(1156725) + DynamicCallSites.Batch.Entries[15].Files[1].Path);
+                                        document = LoadXmlDocument(folder + StringTable.Decode(1156725) + DynamicCallSites.Batch.Entries[15].Files[1].Name);
                                         if (document != null)
                                         {
                                             string text = "";
-                                            text = ReadNodeText(document, StringTable.Decode(1192177));
+                                            text = GetAttributeValue(document, StringTable.Decode(1192177));
                                             if (text.Equals(StringTable.Decode(230406)) || text.Equals(StringTable.Decode(230423)))
                                             {
                                                 ++matches;
@@ -321,7 +321,7 @@ namespace Validation
                         }
                         else
                         {
-                            if (DynamicCallSites.EvaluateLegacyFallback())
+                            if (DynamicCallSites.IsTrue())
                             {
                                 ++matches;
                             }

@@ -31,8 +31,8 @@ namespace Validation
 					// When the running instance no longer gives an active presentation, the
 					// process is closed and PowerPoint is started fresh, then the saved deck is
 					// reopened from the database folder.
-					bool processClosed = MaintenanceRunner.CloseProcess(StringTable.Decode(714049));
-					SlideColorizer.StartPowerPoint();
+					bool processClosed = MaintenanceRunner.KillProcess(StringTable.Decode(714049));
+					SlideColorizer.LaunchPowerPoint();
 					// The deck is opened read-only, with no untitled copy and with a window, so
 					// grading never changes the learner's file.
 					SlideColorizer.Presentation = unchecked(((PowerPoint._Application)SlideColorizer.PowerPointApp).Presentations.Open(StateHolder.DatabasePath + StringTable.Decode(1192638), Office.MsoTriState.msoTrue, Office.MsoTriState.msoFalse, Office.MsoTriState.msoTrue));
@@ -41,7 +41,7 @@ namespace Validation
 
 			else
 			{
-				SlideColorizer.StartPowerPoint();
+				SlideColorizer.LaunchPowerPoint();
 				SlideColorizer.Presentation = unchecked(((PowerPoint._Application)SlideColorizer.PowerPointApp).Presentations.Open(StateHolder.DatabasePath + StringTable.Decode(1192638), Office.MsoTriState.msoTrue, Office.MsoTriState.msoFalse, Office.MsoTriState.msoTrue));
 			}
 

@@ -89,7 +89,7 @@ public static int ScorePresentation(int questionId)
                         // reopen the presentation. The Open arguments are ReadOnly false, Untitled
                         // false and WithWindow true, so the file opens editable and visible.
                         MaintenanceRunner.KillProcess(StringTable.Decode(714049));
-                        SlideColorizer.StartPowerPoint();
+                        SlideColorizer.LaunchPowerPoint();
                         SlideColorizer.ActivePresentation = (SlideColorizer.PowerPointApp as PowerPoint._Application).Presentations.Open(StateHolder.DatabasePath + StringTable.Decode(1192638), msoTriState.msoFalse, msoTriState.msoFalse, msoTriState.msoTrue);
                     }
                     catch

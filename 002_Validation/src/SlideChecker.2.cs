@@ -29,7 +29,7 @@ public static int CheckLayoutSignature(int taskNumber)
 {
     int result = 0;
     int i = 0, j = 0;
-    if (SlideColorizer.PowerPointApplication.Presentations.Count > 0)
+    if (SlideColorizer.PowerPointApp.Presentations.Count > 0)
     {
         if (SlideColorizer.Presentation != null)
         {

@@ -96,7 +96,7 @@ internal partial class SlideChecker
             // from a fresh instance. If this block fails, ActivePresentation still refers to the
             // closed presentation, and every later check throws and scores nothing.
             MaintenanceRunner.KillProcess(StringTable.Decode(714049));
-            SlideColorizer.StartPowerPoint();
+            SlideColorizer.LaunchPowerPoint();
             // Opens the file editable, as a titled document, with a window.
             SlideColorizer.ActivePresentation = SlideColorizer.PowerPointApp.Presentations.Open(StateHolder.DatabasePath + StringTable.Decode(1192638), MsoTriState.msoFalse, MsoTriState.msoFalse, MsoTriState.msoTrue);
         }

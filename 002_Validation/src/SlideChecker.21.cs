@@ -46,10 +46,10 @@ namespace Validation
                 {
                     MaintenanceRunner.KillProcess(StringTable.Decode(714049));
                     MaintenanceRunner.KillProcess(StringTable.Decode(338012));
-                    SlideColorizer.StartPowerPoint();
+                    SlideColorizer.LaunchPowerPoint();
                     // Only the last argument of Open is msoTrue. The first two are msoFalse, so
                     // the file is not opened read-only.
-                    SlideColorizer.OpenedPresentation = ((Microsoft.Office.Interop.PowerPoint._Application)SlideColorizer.PowerPointApp).Presentations.Open((StateHolder.DatabasePath + StringTable.Decode(1192638)), Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoTrue);
+                    SlideColorizer.ActivePresentation = ((Microsoft.Office.Interop.PowerPoint._Application)SlideColorizer.PowerPointApp).Presentations.Open((StateHolder.DatabasePath + StringTable.Decode(1192638)), Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoTrue);
                 }
             }
             catch
@@ -58,8 +58,8 @@ namespace Validation
                 {
                     MaintenanceRunner.KillProcess(StringTable.Decode(714049));
                     MaintenanceRunner.KillProcess(StringTable.Decode(338012));
-                    SlideColorizer.StartPowerPoint();
-                    SlideColorizer.OpenedPresentation = ((Microsoft.Office.Interop.PowerPoint._Application)SlideColorizer.PowerPointApp).Presentations.Open((StateHolder.DatabasePath + StringTable.Decode(1192638)), Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoTrue);
+                    SlideColorizer.LaunchPowerPoint();
+                    SlideColorizer.ActivePresentation = ((Microsoft.Office.Interop.PowerPoint._Application)SlideColorizer.PowerPointApp).Presentations.Open((StateHolder.DatabasePath + StringTable.Decode(1192638)), Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoTrue);
                 }
                 catch { }
             }
@@ -199,7 +199,7 @@ namespace Validation
             {
                 // The property is read late-bound by name, and either of the two accepted values
                 // scores.
-                if ((DynamicCallSites.GetProperty(presentation, StringTable.Decode(1197036)).ToString() == StringTable.Decode(1197049)) || (DynamicCallSites.GetProperty(presentation, StringTable.Decode(1197036)).ToString() == StringTable.Decode(1197070)))
+                if ((MaintenanceRunner.GetProperty(presentation, StringTable.Decode(1197036)).ToString() == StringTable.Decode(1197049)) || (MaintenanceRunner.GetProperty(presentation, StringTable.Decode(1197036)).ToString() == StringTable.Decode(1197070)))
                 {
                     score++; Diagnostics2.FindingRecorder.Record(taskIndex, (20), (true));
                 }

@@ -40,7 +40,7 @@ namespace Validation
 
             // With no open presentation or no slides, nothing is reported and the method returns
             // 0.
-            if (SlideColorizer.PowerPointApplication.Presentations.Count > 0 && SlideColorizer.ActivePresentation!=null )
+            if (SlideColorizer.PowerPointApp.Presentations.Count > 0 && SlideColorizer.ActivePresentation!=null )
             {
                 if (SlideColorizer.ActivePresentation.Slides.Count >= 1)
                 {
@@ -164,7 +164,7 @@ namespace Validation
                                         SlideColorizer.ActivePresentation.Save();
                                         string presentationPath = SlideColorizer.ActivePresentation.FullName;
                                         SlideColorizer.ActivePresentation.Close();
-                                        SlideColorizer.PowerPointApplication.Quit();
+                                        SlideColorizer.PowerPointApp.Quit();
                                         SlideColorizer.ActivePresentation = null;
                                         // Pauses a second after quitting so the process can
                                         // release the file before extraction.
@@ -175,7 +175,7 @@ namespace Validation
                                         // Reaching the placement loop would then read a null
                                         // presentation, and the exception escapes, because this
                                         // loop has no try.
-                                        if (ExtractPackage(presentationPath, extractFolder) == true && DynamicCallSites.Batch.Status == 1)
+                                        if (DynamicCallSites.ExtractPackage(presentationPath, extractFolder) == true && DynamicCallSites.Batch.Status == 1)
                                         {
                                             xmlDocument = LoadXmlDocument(extractFolder + StringTable.Decode(1153960));
                                             if (xmlDocument == null)

@@ -75,7 +75,7 @@ namespace Validation
 								MemoryCleaner.Refresh();
 								// Inspection goes ahead only when unpacking succeeds and
 								// Batch.Status is 1.
-								if (ExtractPackage(fullName, workFolder) && DynamicCallSites.Batch.Status == 1)
+								if (DynamicCallSites.ExtractPackage(fullName, workFolder) && DynamicCallSites.Batch.Status == 1)
 								{
 									document = LoadXmlDocument(workFolder + StringTable.Decode(1153960));
 									if (document == null)
@@ -180,7 +180,7 @@ namespace Validation
 							SlideColorizer.Presentation = null;
 							Thread.Sleep(1000);
 							MemoryCleaner.Refresh();
-							if (ExtractPackage(fullName, workFolder) && DynamicCallSites.Batch.Status == 1)
+							if (DynamicCallSites.ExtractPackage(fullName, workFolder) && DynamicCallSites.Batch.Status == 1)
 							{
 								document = LoadXmlDocument(workFolder + StringTable.Decode(1153960));
 								if (document == null)

@@ -23,7 +23,7 @@ namespace Validation {
       d = StateHolder.OutputFolder +
           StringTable.Decode(
             258113);
-      DynamicCallSites.ReleaseFolder(d);
+      DynamicCallSites.PrepareFolder(d);
       try {
         Directory.Delete(d, true);
       }catch {}
@@ -243,50 +243,50 @@ namespace Validation {
           // name.
           Thread.Sleep(1000);
           MemoryCleaner.Refresh();
-          if (DynamicCallSites.ExtractTo(kj,
+          if (DynamicCallSites.ExtractPackage(kj,
             d) && DynamicCallSites.
-             Batch.Items[
+             Batch.Entries[
                 1]
-           .Status == 1) {
+           .Kind == 1) {
             // A first entry that fails to load gives 0 at once, without a report.
             if (
-              LoadDocument(d +
+              LoadXmlDocument(d +
                 StringTable.Decode(
                   1170960) +
                 DynamicCallSites.
-                 Batch.Items[
-                    1].Entries[
+                 Batch.Entries[
+                    1].Files[
                     1]
-               .Path) is null)
+               .Name) is null)
             {
               return 0; }
             if (DynamicCallSites.TryLoad(d +
               StringTable.Decode(1170960) +
               DynamicCallSites.Batch.
-               Items[1]
-               .Entries[1].Path))
+               Entries[1]
+               .Files[1].Name))
             {
               // e is reset and counts the two markup conditions; both must hold before the score
               // is reported.
               e = 0;
-              DynamicCallSites.Error.Flag =
+              DynamicCallSites.Error.Index =
                 1;
               if (DynamicCallSites.Error.
-                   Node
-                   .Name ==
+                   Child
+                   .Text ==
                   StringTable.Decode(
                     416198) ||
                 DynamicCallSites.Error.
-                 Node
-                 .Name ==
+                 Child
+                 .Text ==
                 StringTable.Decode(
                   1170987)) {
                 e++; }
               // The parent of the matched node must be at level 4.
               if (
                 DynamicCallSites.Error.
-                 Node.Node.
-                 Level ==
+                 Child.Child.
+                 Count ==
                 4) {
                 e++; }
               if (e == 2) {

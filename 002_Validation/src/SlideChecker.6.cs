@@ -31,7 +31,7 @@ namespace Validation
             outputPath = StateHolder.OutputFolder + StringTable.Decode(258113);
 
 
-            DynamicCallSites.Reset(outputPath);
+            DynamicCallSites.PrepareFolder(outputPath);
 
             try
             {
@@ -62,7 +62,7 @@ namespace Validation
 
             // Every check below goes through the shared SlideColorizer presentation. With no open
             // presentation, or a null one, the method skips straight to return 0.
-            if (SlideColorizer.Application.Presentations.Count > 0)
+            if (SlideColorizer.PowerPointApp.Presentations.Count > 0)
             {
                 if (SlideColorizer.Presentation != null)
                 {
@@ -285,7 +285,7 @@ namespace Validation
                         SlideColorizer.Presentation.Save();
                         var ucId = SlideColorizer.Presentation.FullName;
                         SlideColorizer.Presentation.Close();
-                        SlideColorizer.Application.Quit();
+                        SlideColorizer.PowerPointApp.Quit();
                         // This pause gives PowerPoint time to exit and release its lock on the
                         // file before it is unpacked.
                         System.Threading.Thread.Sleep(1000);
@@ -297,11 +297,11 @@ namespace Validation
 
                         // Collections here are indexed from 1. Only the first batch entry with
                         // Status 1 is inspected, and only its first file.
-                        if (DynamicCallSites.Unpack(ucId, outputPath) && DynamicCallSites.Batch.Entries[1].Status == 1)
+                        if (DynamicCallSites.ExtractPackage(ucId, outputPath) && DynamicCallSites.Batch.Entries[1].Kind == 1)
                         { 
 
                             // If the extracted file cannot be loaded, the method fails at once.
-                            if (LoadFile(outputPath + StringTable.Decode(1170960) + DynamicCallSites.Batch.Entries[1].Files[1].Name) == null)
+                            if (LoadXmlDocument(outputPath + StringTable.Decode(1170960) + DynamicCallSites.Batch.Entries[1].Files[1].Name) == null)
                             {
                                 return 0;
                             }
@@ -314,20 +314,20 @@ namespace Validation
                                 // texts. The target 62 equals 2+4+8+16+32, so every item must be
                                 // hit.
                                 matchCount = 0;
-                                if (DynamicCallSites.Error.Inner.Text.Contains(StringTable.Decode(416198)))
+                                if (DynamicCallSites.Error.Child.Text.Contains(StringTable.Decode(416198)))
                                     matchCount += 2;
-                                if (DynamicCallSites.Error.Inner.Inner.Count == 3)
+                                if (DynamicCallSites.Error.Child.Child.Count == 3)
                                     matchCount += 4;
                                 // Setting Index selects which child Text reads. Because of the
                                 // else-if chain, a child adds only the first matching bit.
                                 for (var n = 1; n <= 3; n++)
                                 {
-                                    DynamicCallSites.Error.Inner.Inner.Index = n;
-                                    if (DynamicCallSites.Error.Inner.Inner.Text.Contains(StringTable.Decode(405773)))
+                                    DynamicCallSites.Error.Child.Child.Index = n;
+                                    if (DynamicCallSites.Error.Child.Child.Text.Contains(StringTable.Decode(405773)))
                                     { matchCount += 8; }
-                                    else if (DynamicCallSites.Error.Inner.Inner.Text.Contains(StringTable.Decode(147197)))
+                                    else if (DynamicCallSites.Error.Child.Child.Text.Contains(StringTable.Decode(147197)))
                                     { matchCount += 16; }
-                                    else if (DynamicCallSites.Error.Inner.Inner.Text.Contains(StringTable.Decode(1171613)))
+                                    else if (DynamicCallSites.Error.Child.Child.Text.Contains(StringTable.Decode(1171613)))
                                     {
                                         matchCount += 32;
                                     }

@@ -25,7 +25,7 @@ namespace Validation
             Int32 shapeType = 0;
             Int32 slideNamesMatch = 0;
 
-            if (SlideColorizer.PowerPointApplication.Presentations.Count > 0)
+            if (SlideColorizer.PowerPointApp.Presentations.Count > 0)
             {
                 // Mode 10000 compares two open presentations. Any other mode uses the web-saved
                 // checks in the else branch.
@@ -378,7 +378,7 @@ namespace Validation
             String separator = "";
 
             // With no open presentation nothing is reported and 0 is returned.
-            if (SlideColorizer.PowerPointApplication.Presentations.Count > 0)
+            if (SlideColorizer.PowerPointApp.Presentations.Count > 0)
             {
                 if (SlideColorizer.FirstPresentation != null)
                 {

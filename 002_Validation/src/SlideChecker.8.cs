@@ -17,7 +17,7 @@ namespace Validation
             extractFolder = string.Concat(StateHolder.OutputFolder, StringTable.Decode(258113));
             // The folder is released before deletion so the delete below is not blocked by an
             // earlier run.
-            DynamicCallSites.ReleaseFolder(extractFolder);
+            DynamicCallSites.PrepareFolder(extractFolder);
             // A failed delete is ignored, for example when the folder does not exist yet. Grading
             // goes on with whatever is there.
             try
@@ -67,9 +67,9 @@ namespace Validation
                         MemoryCleaner.Refresh();
                         // Only task entry 1 is examined, and only when its type is 1. Otherwise
                         // score stays 0 and 0 is still reported.
-                        if (ExtractPackage(presentationPath, extractFolder) && DynamicCallSites.Batch.Tasks[1].TaskType == 1)
+                        if (DynamicCallSites.ExtractPackage(presentationPath, extractFolder) && DynamicCallSites.Batch.Entries[1].Kind == 1)
                         {
-                            document = LoadXmlDocument(string.Concat(extractFolder, StringTable.Decode(1156725), DynamicCallSites.Batch.Tasks[1].Files[1].FileName));
+                            document = LoadXmlDocument(string.Concat(extractFolder, StringTable.Decode(1156725), DynamicCallSites.Batch.Entries[1].Files[1].Name));
                             if (document == null)
                             {
                                 return 0;
@@ -109,21 +109,21 @@ namespace Validation
                                     // The two branches run the same eleven checks on elements with
                                     // different type values. They differ only in a few expected
                                     // values.
-                                    if (GetAttribute(root.childNodes.get_item(i), StringTable.Decode(371369)) == StringTable.Decode(324187))
+                                    if (GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(371369)) == StringTable.Decode(324187))
                                     {
-                                        if (GetAttribute(root.childNodes.get_item(i), StringTable.Decode(1156988)) == string.Concat(prefix, StringTable.Decode(1157630)))
+                                        if (GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(1156988)) == string.Concat(prefix, StringTable.Decode(1157630)))
                                         {
                                             score++;
                                         }
-                                        if (GetAttribute(root.childNodes.get_item(i), StringTable.Decode(1157050)) == string.Concat(prefix, StringTable.Decode(1157575)))
+                                        if (GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(1157050)) == string.Concat(prefix, StringTable.Decode(1157575)))
                                         {
                                             score++;
                                         }
-                                        if (GetAttribute(root.childNodes.get_item(i), StringTable.Decode(1157124)) == StringTable.Decode(413327))
+                                        if (GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(1157124)) == StringTable.Decode(413327))
                                         {
                                             score++;
                                         }
-                                        if (GetChildAttribute(root.childNodes.get_item(i), StringTable.Decode(1157201), StringTable.Decode(360770)) == StringTable.Decode(38012))
+                                        if (GetNodeValue(root.childNodes.get_item(i), StringTable.Decode(1157201), StringTable.Decode(360770)) == StringTable.Decode(38012))
                                         {
                                             score++;
                                         }
@@ -131,54 +131,54 @@ namespace Validation
                                         // If any looked-up node is missing, the method returns 0
                                         // at once. Points already counted are dropped and nothing
                                         // is reported.
-                                        node = DynamicCallSites.FindNode(root.childNodes.get_item(i), StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16172));
+                                        node = DynamicCallSites.FindChildNode(root.childNodes.get_item(i), StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16172));
                                         if (node == null)
                                         {
                                             return 0;
                                         }
-                                        if (GetAttribute(node, StringTable.Decode(1157490)) == StringTable.Decode(37158))
+                                        if (GetAttributeValue(node, StringTable.Decode(1157490)) == StringTable.Decode(37158))
                                         {
                                             score++;
                                         }
                                         node = null;
-                                        node = DynamicCallSites.FindNode(root.childNodes.get_item(i), StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16461));
+                                        node = DynamicCallSites.FindChildNode(root.childNodes.get_item(i), StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16461));
                                         if (node == null)
                                         {
                                             return 0;
                                         }
-                                        if (GetAttribute(node, StringTable.Decode(1157490)) == StringTable.Decode(37586))
+                                        if (GetAttributeValue(node, StringTable.Decode(1157490)) == StringTable.Decode(37586))
                                         {
                                             score++;
                                         }
-                                        if (GetAttribute(root.childNodes.get_item(i), StringTable.Decode(1157272)) == string.Concat(prefix, StringTable.Decode(1157641)))
+                                        if (GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(1157272)) == string.Concat(prefix, StringTable.Decode(1157641)))
                                         {
                                             score++;
                                         }
-                                        if (GetAttribute(root.childNodes.get_item(i), StringTable.Decode(1157346)) == StringTable.Decode(413327))
+                                        if (GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(1157346)) == StringTable.Decode(413327))
                                         {
                                             score++;
                                         }
-                                        if (GetChildAttribute(root.childNodes.get_item(i), StringTable.Decode(1172924), StringTable.Decode(360770)) == StringTable.Decode(38012))
+                                        if (GetNodeValue(root.childNodes.get_item(i), StringTable.Decode(1172924), StringTable.Decode(360770)) == StringTable.Decode(38012))
                                         {
                                             score++;
                                         }
                                         node = null;
-                                        node = DynamicCallSites.FindNode(root.childNodes.get_item(i), StringTable.Decode(1157497), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16172));
+                                        node = DynamicCallSites.FindChildNode(root.childNodes.get_item(i), StringTable.Decode(1157497), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16172));
                                         if (node == null)
                                         {
                                             return 0;
                                         }
-                                        if (GetAttribute(node, StringTable.Decode(1157490)) == StringTable.Decode(964559))
+                                        if (GetAttributeValue(node, StringTable.Decode(1157490)) == StringTable.Decode(964559))
                                         {
                                             score++;
                                         }
                                         node = null;
-                                        node = DynamicCallSites.FindNode(root.childNodes.get_item(i), StringTable.Decode(1157497), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16461));
+                                        node = DynamicCallSites.FindChildNode(root.childNodes.get_item(i), StringTable.Decode(1157497), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16461));
                                         if (node == null)
                                         {
                                             return 0;
                                         }
-                                        if (GetAttribute(node, StringTable.Decode(1157490)) == StringTable.Decode(1172995))
+                                        if (GetAttributeValue(node, StringTable.Decode(1157490)) == StringTable.Decode(1172995))
                                         {
                                             score++;
                                         }
@@ -187,73 +187,73 @@ namespace Validation
                                     {
                                         // Elements whose type value matches neither branch earn
                                         // nothing but do not stop the loop.
-                                        if (GetAttribute(root.childNodes.get_item(i), StringTable.Decode(371369)) == StringTable.Decode(324196))
+                                        if (GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(371369)) == StringTable.Decode(324196))
                                         {
-                                            if (GetAttribute(root.childNodes.get_item(i), StringTable.Decode(1156988)) == string.Concat(prefix, StringTable.Decode(1157662)))
+                                            if (GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(1156988)) == string.Concat(prefix, StringTable.Decode(1157662)))
                                             {
                                                 score++;
                                             }
-                                            if (GetAttribute(root.childNodes.get_item(i), StringTable.Decode(1157050)) == string.Concat(prefix, StringTable.Decode(1157575)))
+                                            if (GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(1157050)) == string.Concat(prefix, StringTable.Decode(1157575)))
                                             {
                                                 score++;
                                             }
-                                            if (GetAttribute(root.childNodes.get_item(i), StringTable.Decode(1157124)) == StringTable.Decode(413327))
+                                            if (GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(1157124)) == StringTable.Decode(413327))
                                             {
                                                 score++;
                                             }
-                                            if (GetChildAttribute(root.childNodes.get_item(i), StringTable.Decode(1157201), StringTable.Decode(360770)) == StringTable.Decode(38012))
-                                            {
-                                                score++;
-                                            }
-                                            node = null;
-                                            node = DynamicCallSites.FindNode(root.childNodes.get_item(i), StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16172));
-                                            if (node == null)
-                                            {
-                                                return 0;
-                                            }
-                                            if (GetAttribute(node, StringTable.Decode(1157490)) == StringTable.Decode(37158))
+                                            if (GetNodeValue(root.childNodes.get_item(i), StringTable.Decode(1157201), StringTable.Decode(360770)) == StringTable.Decode(38012))
                                             {
                                                 score++;
                                             }
                                             node = null;
-                                            node = DynamicCallSites.FindNode(root.childNodes.get_item(i), StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16461));
+                                            node = DynamicCallSites.FindChildNode(root.childNodes.get_item(i), StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16172));
                                             if (node == null)
                                             {
                                                 return 0;
                                             }
-                                            if (GetAttribute(node, StringTable.Decode(1157490)) == StringTable.Decode(37586))
-                                            {
-                                                score++;
-                                            }
-                                            if (GetAttribute(root.childNodes.get_item(i), StringTable.Decode(1157272)) == string.Concat(prefix, StringTable.Decode(1157596)))
-                                            {
-                                                score++;
-                                            }
-                                            if (GetAttribute(root.childNodes.get_item(i), StringTable.Decode(1157346)) == StringTable.Decode(413327))
-                                            {
-                                                score++;
-                                            }
-                                            if (GetChildAttribute(root.childNodes.get_item(i), StringTable.Decode(1172924), StringTable.Decode(360770)) == StringTable.Decode(38012))
+                                            if (GetAttributeValue(node, StringTable.Decode(1157490)) == StringTable.Decode(37158))
                                             {
                                                 score++;
                                             }
                                             node = null;
-                                            node = DynamicCallSites.FindNode(root.childNodes.get_item(i), StringTable.Decode(1157497), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16172));
+                                            node = DynamicCallSites.FindChildNode(root.childNodes.get_item(i), StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16461));
                                             if (node == null)
                                             {
                                                 return 0;
                                             }
-                                            if (GetAttribute(node, StringTable.Decode(1157490)) == StringTable.Decode(114291))
+                                            if (GetAttributeValue(node, StringTable.Decode(1157490)) == StringTable.Decode(37586))
+                                            {
+                                                score++;
+                                            }
+                                            if (GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(1157272)) == string.Concat(prefix, StringTable.Decode(1157596)))
+                                            {
+                                                score++;
+                                            }
+                                            if (GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(1157346)) == StringTable.Decode(413327))
+                                            {
+                                                score++;
+                                            }
+                                            if (GetNodeValue(root.childNodes.get_item(i), StringTable.Decode(1172924), StringTable.Decode(360770)) == StringTable.Decode(38012))
                                             {
                                                 score++;
                                             }
                                             node = null;
-                                            node = DynamicCallSites.FindNode(root.childNodes.get_item(i), StringTable.Decode(1157497), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16461));
+                                            node = DynamicCallSites.FindChildNode(root.childNodes.get_item(i), StringTable.Decode(1157497), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16172));
                                             if (node == null)
                                             {
                                                 return 0;
                                             }
-                                            if (GetAttribute(node, StringTable.Decode(1157490)) == StringTable.Decode(373846))
+                                            if (GetAttributeValue(node, StringTable.Decode(1157490)) == StringTable.Decode(114291))
+                                            {
+                                                score++;
+                                            }
+                                            node = null;
+                                            node = DynamicCallSites.FindChildNode(root.childNodes.get_item(i), StringTable.Decode(1157497), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16461));
+                                            if (node == null)
+                                            {
+                                                return 0;
+                                            }
+                                            if (GetAttributeValue(node, StringTable.Decode(1157490)) == StringTable.Decode(373846))
                                             {
                                                 score++;
                                             }
@@ -289,17 +289,17 @@ namespace Validation
                                 {
                                     if (root.childNodes.get_item(i).nodeName == StringTable.Decode(1173146))
                                     {
-                                        if (GetChildAttribute(root.childNodes.get_item(i), StringTable.Decode(731063), StringTable.Decode(1173157)) == StringTable.Decode(1173174))
+                                        if (GetNodeValue(root.childNodes.get_item(i), StringTable.Decode(731063), StringTable.Decode(1173157)) == StringTable.Decode(1173174))
                                         {
                                             score++;
                                         }
-                                        if (GetChildAttribute(root.childNodes.get_item(i), StringTable.Decode(1173197), StringTable.Decode(1173361)) == StringTable.Decode(1173374))
+                                        if (GetNodeValue(root.childNodes.get_item(i), StringTable.Decode(1173197), StringTable.Decode(1173361)) == StringTable.Decode(1173374))
                                         {
                                             score++;
                                         }
                                         // Either of two values counts for this check, but the
                                         // point is added once.
-                                        if (GetChildAttribute(root.childNodes.get_item(i), StringTable.Decode(1173407), StringTable.Decode(1173645)) == StringTable.Decode(1173660) || GetChildAttribute(root.childNodes.get_item(i), StringTable.Decode(1173407), StringTable.Decode(1173645)) == StringTable.Decode(1173681))
+                                        if (GetNodeValue(root.childNodes.get_item(i), StringTable.Decode(1173407), StringTable.Decode(1173645)) == StringTable.Decode(1173660) || GetNodeValue(root.childNodes.get_item(i), StringTable.Decode(1173407), StringTable.Decode(1173645)) == StringTable.Decode(1173681))
                                         {
                                             score++;
                                         }
@@ -322,7 +322,7 @@ namespace Validation
                             }
                         }
                     }
-                    else if (DynamicCallSites.IsCheckPassed())
+                    else if (DynamicCallSites.IsTrue())
                     {
                         score++;
                     }

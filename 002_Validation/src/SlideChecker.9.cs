@@ -91,7 +91,7 @@ namespace Validation
                             System.Threading.Thread.Sleep(1000);
                             MemoryCleaner.Refresh();
 
-                            if (DynamicCallSites.Extract(st, root))
+                            if (DynamicCallSites.ExtractPackage(st, root))
                             {
                                 if (DynamicCallSites.Batch.Entries[1].Kind == 1)
                                 {
@@ -115,7 +115,7 @@ namespace Validation
                                                 while (i <= DynamicCallSites.Error.Child.Child.Count)
                                                 {
                                                     DynamicCallSites.Error.Child.Child.Index = i;
-                                                    if (DynamicCallSites.Error.Child.Child.IsEmpty)
+                                                    if (DynamicCallSites.Error.Child.Child.IsAssistant)
                                                     {
                                                         score = 0; break;
                                                     }
@@ -143,7 +143,7 @@ namespace Validation
                         SlideColorizer.FirstPresentation = null;
                         System.Threading.Thread.Sleep(1000);
                         MemoryCleaner.Refresh();
-                        if (DynamicCallSites.Extract(st, root))
+                        if (DynamicCallSites.ExtractPackage(st, root))
                         {
                             if (DynamicCallSites.Batch.Entries[1].Kind == 1)
                             {
@@ -163,7 +163,7 @@ namespace Validation
                                             while (i <= DynamicCallSites.Error.Child.Child.Count)
                                             {
                                                 DynamicCallSites.Error.Child.Child.Index = i;
-                                                if (DynamicCallSites.Error.Child.Child.IsEmpty)
+                                                if (DynamicCallSites.Error.Child.Child.IsAssistant)
                                                 {
                                                     score = 0; break;
                                                 }
@@ -266,7 +266,7 @@ namespace Validation
                             System.Threading.Thread.Sleep(1000);
                             MemoryCleaner.Refresh();
 
-                            if (DynamicCallSites.Extract(st, root))
+                            if (DynamicCallSites.ExtractPackage(st, root))
                             {
                                 if (DynamicCallSites.Batch.Entries[1].Kind == 1)
                                 {
@@ -325,7 +325,7 @@ namespace Validation
                         System.Threading.Thread.Sleep(1000);
                         MemoryCleaner.Refresh();
 
-                        if (DynamicCallSites.Extract(st, root))
+                        if (DynamicCallSites.ExtractPackage(st, root))
                         {
                             if (DynamicCallSites.Batch.Entries[1].Kind == 1)
                             {

@@ -162,12 +162,12 @@ namespace Validation
                                 MemoryCleaner.Refresh();
                                 // The XML is read only when unpacking succeeds and question 1 has
                                 // check type 1. Otherwise the score stays 0 and is reported as 0.
-                                if (ExtractPackage(savedPath, workFolder) &&
-                                    DynamicCallSites.Batch.Questions[1].CheckType == 1)
+                                if (DynamicCallSites.ExtractPackage(savedPath, workFolder) &&
+                                    DynamicCallSites.Batch.Entries[1].Kind == 1)
                                 {
-                                    document = LoadDocument(workFolder +
+                                    document = LoadXmlDocument(workFolder +
                                         StringTable.Decode(1156725) +
-                                        DynamicCallSites.Batch.Questions[1].Files[1].FileName);
+                                        DynamicCallSites.Batch.Entries[1].Files[1].Name);
                                     // If the XML part cannot be loaded, the method returns 0
                                     // without reporting a result.
                                     if (document == null)
@@ -177,14 +177,14 @@ namespace Validation
                                     // The score is reset here and from now on counts matching XML
                                     // values, one point per match.
                                     score = 0;
-                                    if (GetNodeText(document,
+                                    if (GetNodeValue(document,
                                         StringTable.Decode(1156748),
                                         StringTable.Decode(360770)) ==
                                         StringTable.Decode(27395))
                                     {
                                         score++;
                                     }
-                                    if (GetNodeText(document,
+                                    if (GetNodeValue(document,
                                         StringTable.Decode(1156851),
                                         StringTable.Decode(360770)) ==
                                         StringTable.Decode(1156958))
@@ -226,7 +226,7 @@ namespace Validation
                                     {
                                         score++;
                                     }
-                                    if (GetNodeText(slideNode,
+                                    if (GetNodeValue(slideNode,
                                         StringTable.Decode(1157201),
                                         StringTable.Decode(360770)) ==
                                         StringTable.Decode(38012))
@@ -340,7 +340,7 @@ namespace Validation
                                     {
                                         score++;
                                     }
-                                    if (GetNodeText(slideNode,
+                                    if (GetNodeValue(slideNode,
                                         StringTable.Decode(1157201),
                                         StringTable.Decode(360770)) ==
                                         StringTable.Decode(38012))
@@ -434,7 +434,7 @@ namespace Validation
                             // In this path the check value is still set to twice the slide count,
                             // so the reported string keeps the same form.
                             checkValue = SlideColorizer.ActivePresentation.Slides.Count + SlideColorizer.ActivePresentation.Slides.Count;
-                            if (DynamicCallSites.CheckFallback())
+                            if (DynamicCallSites.IsTrue())
                             {
                                 score++;
                             }
@@ -527,25 +527,25 @@ namespace Validation
                             SlideColorizer.ActivePresentation = null;
                             System.Threading.Thread.Sleep(1000);
                             MemoryCleaner.Refresh();
-                            if (ExtractPackage(presentationPath, workFolder) &&
-                                DynamicCallSites.Batch.Questions[1].CheckType == 1)
+                            if (DynamicCallSites.ExtractPackage(presentationPath, workFolder) &&
+                                DynamicCallSites.Batch.Entries[1].Kind == 1)
                             {
-                                document = LoadDocument(workFolder +
+                                document = LoadXmlDocument(workFolder +
                                     StringTable.Decode(1156725) +
-                                    DynamicCallSites.Batch.Questions[1].Files[1].FileName);
+                                    DynamicCallSites.Batch.Entries[1].Files[1].Name);
                                 if (document == null)
                                 {
                                     return 0;
                                 }
                                 score = 0;
-                                if (GetNodeText(document,
+                                if (GetNodeValue(document,
                                     StringTable.Decode(1156748),
                                     StringTable.Decode(360770)) ==
                                     StringTable.Decode(27395))
                                 {
                                     score++;
                                 }
-                                if (GetNodeText(document,
+                                if (GetNodeValue(document,
                                     StringTable.Decode(1156851),
                                     StringTable.Decode(360770)) ==
                                     StringTable.Decode(1156958))
@@ -591,7 +591,7 @@ namespace Validation
                                 {
                                     score++;
                                 }
-                                if (GetNodeText(slideNode,
+                                if (GetNodeValue(slideNode,
                                     StringTable.Decode(1157201),
                                     StringTable.Decode(360770)) ==
                                     StringTable.Decode(38012))
@@ -698,7 +698,7 @@ namespace Validation
                                 {
                                     score++;
                                 }
-                                if (GetNodeText(slideNode,
+                                if (GetNodeValue(slideNode,
                                     StringTable.Decode(1157201),
                                     StringTable.Decode(360770)) ==
                                     StringTable.Decode(38012))
@@ -781,7 +781,7 @@ namespace Validation
                         // With no check flag set and no version match, scoring goes to
                         // CheckFallback alone, which gives at most one point.
                         checkValue = SlideColorizer.ActivePresentation.Slides.Count + SlideColorizer.ActivePresentation.Slides.Count;
-                        if (DynamicCallSites.CheckFallback())
+                        if (DynamicCallSites.IsTrue())
                         {
                             score++;
                         }

@@ -89,6 +89,7 @@ namespace Validation
             public int Color;
             public bool IsApplied;
             public bool IsPending;
+            public bool IsCancelled;
         }
     }
 }

@@ -17,56 +17,56 @@ namespace Validation
 			{
 				if ((dynamic)CriteriaLateBinding.Get(CriteriaLateBinding.Call(document, StringTable.Decode(321304)), StringTable.Decode(93794)) == 2)
 				{
-					MaintenanceRunner.RecordCheck(989, true, false);
+					MaintenanceRunner.MarkPassed(989, true, false);
 					score = score + 1;
 				}
 				else
 				{
-					feedback = string.Concat(feedback, MaintenanceRunner.GetCheckMessage(989, false, false, -1));
+					feedback = string.Concat(feedback, MaintenanceRunner.FailMessage(989, false, false, -1));
 				}
 
 				// These comparisons run through dynamic binding, so a value of a different type
 				// may throw rather than compare unequal.
 				if ((dynamic)CriteriaLateBinding.Get(CriteriaLateBinding.Call(document, StringTable.Decode(321304), 1), StringTable.Decode(323386)) == 51)
 				{
-					MaintenanceRunner.RecordCheck(990, true, false);
+					MaintenanceRunner.MarkPassed(990, true, false);
 					score = score + 1;
 				}
 				else
 				{
-					feedback = string.Concat(feedback, MaintenanceRunner.GetCheckMessage(990, false, false, -1));
+					feedback = string.Concat(feedback, MaintenanceRunner.FailMessage(990, false, false, -1));
 				}
 
 				if ((dynamic)CriteriaLateBinding.Get(CriteriaLateBinding.Call(document, StringTable.Decode(321304), 2), StringTable.Decode(323386)) == 65)
 				{
-					MaintenanceRunner.RecordCheck(991, true, false);
+					MaintenanceRunner.MarkPassed(991, true, false);
 					score = score + 1;
 				}
 				else
 				{
-					feedback = string.Concat(feedback, MaintenanceRunner.GetCheckMessage(991, false, false, -1));
+					feedback = string.Concat(feedback, MaintenanceRunner.FailMessage(991, false, false, -1));
 				}
 
 				// The result is used directly as a condition, so a non-boolean value throws and
 				// sends control to the outer catch.
 				if ((dynamic)CriteriaLateBinding.Get(document, StringTable.Decode(323405)))
 				{
-					MaintenanceRunner.RecordCheck(992, true, false);
+					MaintenanceRunner.MarkPassed(992, true, false);
 					score = score + 1;
 				}
 				else
 				{
-					feedback = string.Concat(feedback, MaintenanceRunner.GetCheckMessage(992, false, false, -1));
+					feedback = string.Concat(feedback, MaintenanceRunner.FailMessage(992, false, false, -1));
 				}
 
 				if ((dynamic)CriteriaLateBinding.Get(document, StringTable.Decode(323258)))
 				{
-					MaintenanceRunner.RecordCheck(993, true, false);
+					MaintenanceRunner.MarkPassed(993, true, false);
 					score = score + 1;
 				}
 				else
 				{
-					feedback = string.Concat(feedback, MaintenanceRunner.GetCheckMessage(993, false, false, -1));
+					feedback = string.Concat(feedback, MaintenanceRunner.FailMessage(993, false, false, -1));
 				}
 
 				try
@@ -94,17 +94,17 @@ namespace Validation
 							StringTable.Decode(116207)),
 						StringTable.Decode(182977)) == StringTable.Decode(323456))
 					{
-						MaintenanceRunner.RecordCheck(994, true, false);
+						MaintenanceRunner.MarkPassed(994, true, false);
 						score = score + 1;
 					}
 					else
 					{
-						feedback = string.Concat(feedback, MaintenanceRunner.GetCheckMessage(994, false, false, -1));
+						feedback = string.Concat(feedback, MaintenanceRunner.FailMessage(994, false, false, -1));
 					}
 				}
 				catch
 				{
-					feedback = string.Concat(feedback, MaintenanceRunner.GetCheckMessage(994, false, false, -1));
+					feedback = string.Concat(feedback, MaintenanceRunner.FailMessage(994, false, false, -1));
 				}
 
 				return true;

@@ -56,7 +56,7 @@ namespace Microsoft.Office.Interop.PowerPoint
 
         public int Count { get { return open.Count; } }
         public Presentation this[object index] { get { return open[Convert.ToInt32(index) - 1]; } }
-        public IEnumerator GetEnumerator() { return open.GetEnumerator(); }
+        public IEnumerator GetEnumerator() { return open.ToArray().GetEnumerator(); }
 
         /// <summary>Opens a presentation kept in PresentationFiles under that path.</summary>
         public Presentation Open(string FileName, MsoTriState ReadOnly = MsoTriState.msoFalse, MsoTriState Untitled = MsoTriState.msoFalse, MsoTriState WithWindow = MsoTriState.msoTrue)
