@@ -60,7 +60,9 @@ namespace Microsoft.Office.Core
     {
         protected readonly List<T> items = new List<T>();
         public int Count { get { return items.Count; } }
-        public T this[int index] { get { return items[index - 1]; } }
+        [System.Runtime.CompilerServices.IndexerName("Entry")]
+        public T this[object index] { get { return Lookup(index); } }
+        protected virtual T Lookup(object index) { return items[System.Convert.ToInt32(index) - 1]; }
         public T Add(T item) { items.Add(item); return item; }
         public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
     }
@@ -124,6 +126,7 @@ namespace Microsoft.Office.Core
     /// <summary>Paragraphs or words of a TextRange2; Font is the font of the first one.</summary>
     public class TextRange2Collection : OfficeList<TextRange2>
     {
+        public TextRange2 this[int start, int length] { get { return this[start]; } }
         public Font2 Font { get { return Count > 0 ? this[1].Font : new Font2(); } }
     }
 

@@ -93,8 +93,12 @@ namespace Microsoft.Office.Interop.PowerPoint
     {
         public Application Application;
         public Slides Slides = new Slides();
-        public _Master SlideMaster = new Master();
-        public _Master TitleMaster;
+        public Master SlideMaster = new Master();
+        public Master TitleMaster;
+        public Master NotesMaster = new Master();
+        public SectionProperties SectionProperties = new SectionProperties();
+        public PrintOptions PrintOptions = new PrintOptions();
+        public MsoTriState SnapToGrid = MsoTriState.msoTrue;
         public Designs Designs = new Designs();
         public PageSetup PageSetup = new PageSetup();
         public SlideShowSettings SlideShowSettings = new SlideShowSettings();
@@ -145,8 +149,23 @@ namespace Microsoft.Office.Interop.PowerPoint
         public MsoOrientation NotesOrientation = MsoOrientation.msoOrientationVertical;
     }
 
-    public class NamedSlideShow { public string Name = ""; }
-    public class NamedSlideShows : OfficeList<NamedSlideShow> { }
+    public class NamedSlideShow
+    {
+        public string Name = "";
+        /// <summary>The ids of the show's slides, as PowerPoint gives them (an array in an object).</summary>
+        public object SlideIDs = new object[0];
+    }
+
+    public class NamedSlideShows : OfficeList<NamedSlideShow>
+    {
+        protected override NamedSlideShow Lookup(object index)
+        {
+            string name = index as string;
+            if (name == null) return base.Lookup(index);
+            foreach (NamedSlideShow show in items) if (show.Name == name) return show;
+            throw new ArgumentException(name);
+        }
+    }
 
     public class SlideShowSettings
     {
@@ -170,10 +189,18 @@ namespace Microsoft.Office.Interop.PowerPoint
         public SlideShowView View = new SlideShowView();
     }
 
+    public class View
+    {
+        public int Zoom = 100;
+    }
+
     public class DocumentWindow
     {
         public string Caption = "";
-        public bool BlackAndWhite;
+        public MsoTriState BlackAndWhite = MsoTriState.msoFalse;
+        public View View = new View();
+        public bool IsClosed;
+        public void Close() { IsClosed = true; }
     }
 
     public class DocumentWindows : OfficeList<DocumentWindow> { }
@@ -181,13 +208,37 @@ namespace Microsoft.Office.Interop.PowerPoint
     public class Design
     {
         public string Name = "";
-        public _Master SlideMaster = new Master();
+        public Master SlideMaster = new Master();
+        public Master TitleMaster = new Master();
+    }
+
+    public class PrintOptions
+    {
+        public PpPrintColorType PrintColorType = PpPrintColorType.ppPrintColor;
+    }
+
+    /// <summary>The sections of a presentation, each a name and the number of its first slide (1-based).</summary>
+    public class SectionProperties
+    {
+        private readonly List<KeyValuePair<string, int>> sections = new List<KeyValuePair<string, int>>();
+        public int Count { get { return sections.Count; } }
+        public void AddSection(int sectionIndex, string sectionName, int firstSlide)
+        {
+            sections.Insert(sectionIndex - 1, new KeyValuePair<string, int>(sectionName, firstSlide));
+        }
+        public string Name(int sectionIndex) { return sections[sectionIndex - 1].Key; }
+        public int FirstSlide(int sectionIndex) { return sections[sectionIndex - 1].Value; }
     }
 
     public class Designs : OfficeList<Design>
     {
-        public new Design this[int index] { get { return base[index]; } }
-        public Design this[string name] { get { foreach (Design d in items) if (d.Name == name) return d; throw new ArgumentException(name); } }
+        protected override Design Lookup(object index)
+        {
+            string name = index as string;
+            if (name == null) return base.Lookup(index);
+            foreach (Design d in items) if (d.Name == name) return d;
+            throw new ArgumentException(name);
+        }
     }
 
     public class HeadersFooter
@@ -275,7 +326,10 @@ namespace Microsoft.Office.Interop.PowerPoint
         public TimeLine TimeLine = new TimeLine();
         public SlideShowTransition SlideShowTransition = new SlideShowTransition();
         public Hyperlinks Hyperlinks = new Hyperlinks();
-        public SlideRange NotesPage = new SlideRange();
+        public HeadersFooters HeadersFooters = new HeadersFooters();
+        public Comments Comments = new Comments();
+        public SlideRange NotesPage = new SlideRange(new Slide());
+        public MsoTriState HasNotesPage = MsoTriState.msoTrue;
         public bool Selected;
 
         public int SlideNumber { get { return SlideIndex; } }
@@ -284,12 +338,21 @@ namespace Microsoft.Office.Interop.PowerPoint
 
     public class Slide : _Slide { }
 
-    /// <summary>Notes pages: one slide-like page holding shapes.</summary>
-    public class SlideRange
+    /// <summary>A set of slides, such as a slide's notes page; Shapes are those of the first.</summary>
+    public class SlideRange : OfficeList<Slide>
     {
-        public Shapes Shapes = new Shapes();
-        public Shapes Placeholders { get { return Shapes; } }
+        public SlideRange(params Slide[] slides) { items.AddRange(slides); }
+        public Shapes Shapes { get { return this[1].Shapes; } }
     }
+
+    public class Comment
+    {
+        public string Text = "";
+        public float Left, Top;
+        public string Author = "";
+    }
+
+    public class Comments : OfficeList<Comment> { }
 
     public class SlideShowTransition
     {
@@ -360,11 +423,19 @@ namespace Microsoft.Office.Interop.PowerPoint
             }
         }
 
-        public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
+        public IEnumerator GetEnumerator() { return items.ToArray().GetEnumerator(); }
+
+        internal void Replace(Shape group, ShapeRange members)
+        {
+            int at = items.IndexOf(group);
+            items.RemoveAt(at);
+            foreach (Shape member in members) { items.Insert(at++, member); member.Owner = this; }
+        }
 
         /// <summary>Adds a shape at the top of the z-order (a test builds its slides with this).</summary>
         public Shape Add(Shape shape)
         {
+            shape.Owner = this;
             items.Add(shape);
             shape.ZOrderPosition = items.Count;
             if (shape.Id == 0) shape.Id = items.Count + 1;
@@ -429,6 +500,11 @@ namespace Microsoft.Office.Interop.PowerPoint
     {
         public MsoTriState Visible = MsoTriState.msoFalse;
         public PpBulletType Type = PpBulletType.ppBulletNone;
+        public Font Font = new Font();
+        public float RelativeSize = 1;
+        public int StartValue = 1;
+        public MsoTriState UseTextColor = MsoTriState.msoTrue;
+        public MsoTriState UseTextFont = MsoTriState.msoTrue;
         public PpNumberedBulletStyle Style = PpNumberedBulletStyle.ppBulletArabicPeriod;
         public int Character;
     }
@@ -748,6 +824,7 @@ namespace Microsoft.Office.Interop.PowerPoint
     public class Shape
     {
         public string Name = "";
+        public string AlternativeText = "";
         public int Id;
         public MsoShapeType Type = MsoShapeType.msoAutoShape;
         public MsoAutoShapeType AutoShapeType = MsoAutoShapeType.msoShapeRectangle;
@@ -779,6 +856,37 @@ namespace Microsoft.Office.Interop.PowerPoint
         public ShapeRange GroupItems = new ShapeRange();
         public ShapeNodes Nodes = new ShapeNodes();
 
+        public bool Selected;
+        /// <summary>The shape last copied to the clipboard.</summary>
+        public static Shape Clipboard;
+        /// <summary>The slide's shapes the shape sits in (set by Shapes.Add); Ungroup puts the members there.</summary>
+        internal Shapes Owner;
+
+        public void Select(MsoTriState Replace = MsoTriState.msoTrue) { Selected = true; }
+        public void Copy() { Clipboard = this; }
+
+        public void ScaleHeight(float Factor, MsoTriState RelativeToOriginalSize, MsoScaleFrom fScale = MsoScaleFrom.msoScaleFromTopLeft)
+        {
+            Height = RelativeToOriginalSize == MsoTriState.msoFalse ? Height * Factor : OriginalHeight * Factor;
+        }
+
+        public void ScaleWidth(float Factor, MsoTriState RelativeToOriginalSize, MsoScaleFrom fScale = MsoScaleFrom.msoScaleFromTopLeft)
+        {
+            Width = RelativeToOriginalSize == MsoTriState.msoFalse ? Width * Factor : OriginalWidth * Factor;
+        }
+
+        /// <summary>The size the picture or object had when inserted.</summary>
+        public float OriginalWidth, OriginalHeight;
+
+        /// <summary>Breaks a group into its members, which take its place among the slide's shapes.</summary>
+        public ShapeRange Ungroup()
+        {
+            if (Type != MsoShapeType.msoGroup) throw new System.Runtime.InteropServices.COMException("This member can only be accessed for a group.");
+            ShapeRange members = GroupItems;
+            if (Owner != null) Owner.Replace(this, members);
+            return members;
+        }
+
         public MsoTriState HasSmartArt { get { return SmartArt != null ? MsoTriState.msoTrue : MsoTriState.msoFalse; } }
         public MsoTriState HasChart { get { return Chart != null ? MsoTriState.msoTrue : MsoTriState.msoFalse; } }
         public MsoTriState HasDiagram { get { return Diagram != null ? MsoTriState.msoTrue : MsoTriState.msoFalse; } }
@@ -798,8 +906,27 @@ namespace Microsoft.Office.Interop.PowerPoint
         public string Text = "";
     }
 
+    public class ChartFormat
+    {
+        public FillFormat Fill = new FillFormat();
+        public LineFormat Line = new LineFormat();
+    }
+
+    public class ChartArea
+    {
+        public ChartFormat Format = new ChartFormat();
+        public FillFormat Fill { get { return Format.Fill; } }
+    }
+
+    public class DataLabels : OfficeList<DataLabel>
+    {
+        public bool ShowValue;
+        public XlDataLabelPosition Position = XlDataLabelPosition.xlLabelPositionCenter;
+    }
+
     public class Point
     {
+        public ChartFormat Format = new ChartFormat();
         public bool HasDataLabel;
         public DataLabel DataLabel = new DataLabel();
     }
@@ -812,6 +939,14 @@ namespace Microsoft.Office.Interop.PowerPoint
         public XlBarShape BarShape = XlBarShape.xlBox;
         public XlAxisGroup AxisGroup = XlAxisGroup.xlPrimary;
         public bool HasDataLabels;
+        public DataLabels DataLabelList = new DataLabels();
+
+        /// <summary>One data label (1-based) or all of them, returned as object as PowerPoint does.</summary>
+        public object DataLabels(object Index = null)
+        {
+            if (Index == null) return DataLabelList;
+            return DataLabelList[Index];
+        }
         public List<Point> PointList = new List<Point>();
 
         /// <summary>A point of the series (1-based), or all of them when no index is given.</summary>
@@ -820,19 +955,27 @@ namespace Microsoft.Office.Interop.PowerPoint
             if (Index == null) return PointList;
             return PointList[Convert.ToInt32(Index) - 1];
         }
+
+        public object XValues = new object[0];
+        public object Values = new object[0];
     }
 
-    public class SeriesCollection : OfficeList<Series> { }
+    public class SeriesCollection : OfficeList<Series>
+    {
+        public Series Item(object Index) { return this[Index]; }
+    }
 
     public class AxisTitle
     {
         public string Text = "";
+        public string Caption { get { return Text; } set { Text = value; } }
     }
 
     public class Axis
     {
         public XlAxisType Type = XlAxisType.xlValue;
         public XlAxisGroup AxisGroup = XlAxisGroup.xlPrimary;
+        public double Width;
         public bool HasTitle;
         public AxisTitle AxisTitle = new AxisTitle();
         public double MinimumScale;
@@ -842,14 +985,31 @@ namespace Microsoft.Office.Interop.PowerPoint
         public bool MaximumScaleIsAuto = true;
     }
 
-    public class Chart
+    /// <summary>A chart (an interface, as in PowerPoint, so that a shape can be cast to it); ChartObject holds one.</summary>
+    public interface Chart
     {
-        public XlChartType ChartType = XlChartType.xlColumnClustered;
-        public bool HasTitle;
-        public bool HasLegend;
-        public ChartTitle ChartTitle = new ChartTitle();
+        XlChartType ChartType { get; set; }
+        bool HasTitle { get; set; }
+        bool HasLegend { get; set; }
+        ChartTitle ChartTitle { get; }
+        ChartArea ChartArea { get; }
+        string Title { get; }
+        dynamic Application { get; }
+        dynamic SeriesCollection(object Index = null);
+        dynamic Axes(object Type = null, XlAxisGroup AxisGroup = XlAxisGroup.xlPrimary);
+    }
+
+    public class ChartObject : Chart
+    {
+        public XlChartType ChartType { get; set; } = XlChartType.xlColumnClustered;
+        public bool HasTitle { get; set; }
+        public bool HasLegend { get; set; }
+        public ChartTitle ChartTitle { get; } = new ChartTitle();
+        public ChartArea ChartArea { get; } = new ChartArea();
         public SeriesCollection Series = new SeriesCollection();
         public List<Axis> AxisList = new List<Axis>();
+        /// <summary>The application the chart's data sits in, when a test gives one.</summary>
+        public dynamic Application { get; set; }
 
         public string Title { get { return ChartTitle.Text; } }
 
@@ -857,7 +1017,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         public dynamic SeriesCollection(object Index = null)
         {
             if (Index == null) return Series;
-            return Series[Convert.ToInt32(Index)];
+            return Series[Index];
         }
 
         /// <summary>The axis of that type and group, or all axes when no type is given.</summary>
