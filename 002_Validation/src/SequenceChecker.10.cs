@@ -13,27 +13,27 @@ namespace Validation
 
         public static int Evaluate8(int questionIndex)
         {
-            string firstText = (dynamic)ReadDynamicMember(RecordSource.Keys.Input, 279759);
-            string secondText = (dynamic)ReadDynamicMember(RecordSource.Keys.Input, 117171);
+            string firstText = (dynamic)ReadDynamicMember(StateHolder.Keys.Input, 279759);
+            string secondText = (dynamic)ReadDynamicMember(StateHolder.Keys.Input, 117171);
             int passed = 0;
             string valueText = "";
             object minimum = null;
             object maximum = null;
             // With no input object nothing is recorded and the method returns 0. The two text
             // reads above it still run on that object.
-            if (RecordSource.Keys.Input != null)
+            if (StateHolder.Keys.Input != null)
             {
-                RecordSource.Keys.ItemValue = ReadDynamicMember(RecordSource.Keys.Input, 279143);
+                StateHolder.Keys.ItemValue = ReadDynamicMember(StateHolder.Keys.Input, 279143);
                 // Continues only when the model holds exactly one part. Zero or several parts skip
                 // all checks, and the question is still recorded with a score of 0.
-                if ((dynamic)ReadDynamicMember(ReadDynamicMember(RecordSource.Keys.ItemValue, 279774), 93794) == 1)
+                if ((dynamic)ReadDynamicMember(ReadDynamicMember(StateHolder.Keys.ItemValue, 279774), 93794) == 1)
                 {
-                    if ((dynamic)CallDynamicMember(ReadDynamicMember(CallDynamicMember(ReadDynamicMember(RecordSource.Keys.ItemValue, 279774), 228717, (object)0), 279795), 192349) == StringTable.Decode(279816).ToLower())
+                    if ((dynamic)CallDynamicMember(ReadDynamicMember(CallDynamicMember(ReadDynamicMember(StateHolder.Keys.ItemValue, 279774), 228717, (object)0), 279795), 192349) == StringTable.Decode(279816).ToLower())
                     {
                         // Both values are filled through out arguments and then cast to double
                         // arrays. The three-element indexing below needs each array to hold at
                         // least three items.
-                        CallDynamicMemberWithPair(CallDynamicMember(ReadDynamicMember(RecordSource.Keys.ItemValue, 279774), 228717, (object)0), 279877, ref minimum, ref maximum);
+                        CallDynamicMemberWithPair(CallDynamicMember(ReadDynamicMember(StateHolder.Keys.ItemValue, 279774), 228717, (object)0), 279877, ref minimum, ref maximum);
                         double[] minimumPoint = (double[])minimum;
                         double[] maximumPoint = (double[])maximum;
                         // Every coordinate must lie within 0.02 of its target. For example, a
@@ -53,11 +53,11 @@ namespace Validation
                                         // The total from MathHelper must fall within 0.002 of
                                         // 5.15340257779654e+08. This band is far tighter than the
                                         // 0.02 used for the corner points.
-                                        if (Math.Abs(MathHelper.Total((object)CallDynamicMember(ReadDynamicMember(RecordSource.Keys.ItemValue, 279774), 228717, (object)0)) - 5.15340257779654e+08) < 0.002)
+                                        if (Math.Abs(DynamicCallSites.ToDouble((object)CallDynamicMember(ReadDynamicMember(StateHolder.Keys.ItemValue, 279774), 228717, (object)0)) - 5.15340257779654e+08) < 0.002)
                                         {
                                             // The setting is read by name and compared as text.
                                             // Only this final match raises passed from 0 to 1.
-                                            if ((dynamic)CallDynamicMember(CallDynamicMember(RecordSource.Keys.ItemValue, 279917, StringTable.Decode(279940)), 182977) == StringTable.Decode(38012))
+                                            if ((dynamic)CallDynamicMember(CallDynamicMember(StateHolder.Keys.ItemValue, 279917, StringTable.Decode(279940)), 182977) == StringTable.Decode(38012))
                                             {
                                                 passed++;
                                             }
@@ -71,7 +71,7 @@ namespace Validation
                 // Only a result of 1 from the verifier makes this method return 1. The code string
                 // has sixteen parts: six times the pass count, then pass counts and the truncated
                 // X value. With a pass and X of 637 it starts "6637" followed by "1".
-                if (RecordVerifier.Verify(questionIndex, passed, string.Concat(new string[]
+                if (ResultReporter.Report(questionIndex, passed, string.Concat(new string[]
                 {
                     (passed + passed + passed + passed + passed + passed).ToString(), valueText, passed.ToString(), passed.ToString(),
                     valueText, passed.ToString(), passed.ToString(), passed.ToString(), passed.ToString(), valueText, valueText,

@@ -12,7 +12,7 @@ namespace Validation
     /// Grades one test task by reading the open document through late-bound COM calls and reporting
     /// a pass or fail score.
     /// </summary>
-    internal static class SequenceChecker
+    internal static partial class SequenceChecker
     {
         /// <summary>
         /// Returns 1 only when the reporter accepts the result; returns 0 when there is no input or
@@ -76,7 +76,7 @@ namespace Validation
                                                 double expectedBlue = 2000647.74862387d;
                                                 // The computed value needs a tighter tolerance of
                                                 // 0.002, and only passing it raises ret to 1.
-                                                if (Math.Abs(MathHelper.ComputeValue((object)InvokeMember(GetMember(StateHolder.Keys.ItemValue, 279774), 228717, 0)) - expectedBlue) < 0.002)
+                                                if (Math.Abs(DynamicCallSites.ToDouble((object)InvokeMember(GetMember(StateHolder.Keys.ItemValue, 279774), 228717, 0)) - expectedBlue) < 0.002)
                                                 {
                                                     ret++;
                                                 }

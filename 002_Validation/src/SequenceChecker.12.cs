@@ -47,22 +47,6 @@ namespace Validation
             return 0;
         }
 
-        /// <summary>
-        /// Builds a new dynamic call site on every call and reads the named member from target at
-        /// run time.
-        /// </summary>
-        private static object ReadMember(object target, string name)
-        {
-            var site = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, name, typeof(SequenceChecker), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-            return site.Target(site, target);
-        }
-
-        private static object CallMember(object target, string name)
-        {
-            var site = CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-            return site.Target(site, target);
-        }
-
         private static object CallMember(object target, string name, object argument)
         {
             var site = CallSite<Func<CallSite, object, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null) }));

@@ -53,7 +53,7 @@ namespace Validation
                         {
                             // This value check uses an absolute tolerance of 0.002, much tighter
                             // than the 0.02 used for the vector components.
-                            if (Math.Abs(MathHelper.ToDouble(getFirstEntry()) - 2.72359622660359e9) < 0.002)
+                            if (Math.Abs(DynamicCallSites.ToDouble(getFirstEntry()) - 2.72359622660359e9) < 0.002)
                             {
                                 CallSite<ValueUpdater<CallSite, object, object, object>> outSite = CallSite<ValueUpdater<CallSite, object, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.ResultDiscarded, StringTable.Decode(279877), null, typeof(SequenceChecker), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.IsOut, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.IsOut, null) }));
                                 // Both results come back through out parameters, which is why they

@@ -4,7 +4,7 @@ using Microsoft.CSharp.RuntimeBinder;
 
 namespace Validation
 {
-    internal static class SequenceChecker
+    internal static partial class SequenceChecker
     {
         public static int ValidateKey(int expected)
         {

@@ -40,7 +40,7 @@ namespace Validation
                         object scaledItem = LateBinding.Invoke(LateBinding.Get(itemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0);
                         // Scale must lie within 0.002 of the expected value; coordinates below use
                         // a looser 0.02 tolerance.
-                        if (Math.Abs(MathHelper.ReadValue(scaledItem) - 788227254.30056) < 0.002)
+                        if (Math.Abs(DynamicCallSites.ToDouble(scaledItem) - 788227254.30056) < 0.002)
                         {
                             object pointItem = LateBinding.Invoke(LateBinding.Get(itemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0);
                             // Both results come back through out parameters; the casts that follow

@@ -4,7 +4,7 @@ namespace Validation
     using System.Runtime.CompilerServices;
     using Microsoft.CSharp.RuntimeBinder;
 
-    internal static class SequenceChecker
+    internal static partial class SequenceChecker
     {
         /// <summary>
         /// The call site needs a custom delegate because Func cannot declare out parameters.
@@ -69,38 +69,6 @@ namespace Validation
                 }
             }
             return 0;
-        }
-
-        /// <summary>
-        /// Each helper creates a new call site per call, so no binding cache is shared between
-        /// calls.
-        /// </summary>
-        private static dynamic GetMember(object target, string name)
-        {
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
-                Binder.GetMember(CSharpBinderFlags.None, name, typeof(SequenceChecker),
-                    new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-            return site.Target(site, target);
-        }
-
-        private static dynamic InvokeMember(object target, string name)
-        {
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
-                Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker),
-                    new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-            return site.Target(site, target);
-        }
-
-        private static dynamic InvokeMember(object target, string name, object argument)
-        {
-            CallSite<Func<CallSite, object, object, object>> site = CallSite<Func<CallSite, object, object, object>>.Create(
-                Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker),
-                    new[]
-                    {
-                        CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
-                        CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
-                    }));
-            return site.Target(site, target, argument);
         }
 
         private static void InvokeWithOut(object target, string name, out object first, out object second)

@@ -44,7 +44,7 @@ namespace Validation
 				{
 					if (invokeMember(readMember(invokeMemberAt(readMember(StateHolder.Keys.ItemValue, 279774), 228717, 0), 279795), 192349) == StringTable.Decode(279816).ToLower())
 					{
-						if (Math.Abs(MathHelper.ToDouble((object)invokeMemberAt(readMember(StateHolder.Keys.ItemValue, 279774), 228717, 0)) - 688651090.513779) < 0.002)
+						if (Math.Abs(DynamicCallSites.ToDouble((object)invokeMemberAt(readMember(StateHolder.Keys.ItemValue, 279774), 228717, 0)) - 688651090.513779) < 0.002)
 						{
 							// The two out arguments are typed as object so they can be cast to
 							// double[] after the call; obj and obj2 must be declared before this
@@ -102,7 +102,7 @@ namespace Validation
 				}
 				// The score string is built only from num and text2, so when any outer check fails
 				// it holds zeros and empty text; a nonzero return needs Report to accept it.
-				if (RecordVerifier.Report(questionId, num, string.Concat(new string[] { (num + num + num).ToString(), text2, num.ToString(), num.ToString(), text2, num.ToString(), num.ToString(), text2, num.ToString(), num.ToString(), num.ToString(), num.ToString(), text2, num.ToString(), num.ToString(), text2, num.ToString(), num.ToString(), num.ToString() })))
+				if (ResultReporter.Report(questionId, num, string.Concat(new string[] { (num + num + num).ToString(), text2, num.ToString(), num.ToString(), text2, num.ToString(), num.ToString(), text2, num.ToString(), num.ToString(), num.ToString(), num.ToString(), text2, num.ToString(), num.ToString(), text2, num.ToString(), num.ToString(), num.ToString() })))
 				{
 					return 1;
 				}

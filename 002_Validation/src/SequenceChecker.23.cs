@@ -66,25 +66,6 @@ namespace Validation {
 			return 0;
 		}
 
-		/// <summary>
-		/// Resolves a member name from StringTable at run time and reads it through a new dynamic
-		/// call site; binding failures surface as RuntimeBinderException.
-		/// </summary>
-		private static object ReadNamedMember(object target, int nameKey) {
-			var site = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(nameKey), typeof(SequenceChecker), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-			return site.Target(site, target);
-		}
-
-		private static object CallNamedMember(object target, int nameKey) {
-			var site = CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, StringTable.Decode(nameKey), null, typeof(SequenceChecker), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-			return site.Target(site, target);
-		}
-
-		private static object CallNamedMember(object target, int nameKey, object argument) {
-			var site = CallSite<Func<CallSite, object, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, StringTable.Decode(nameKey), null, typeof(SequenceChecker), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null) }));
-			return site.Target(site, target, argument);
-		}
-
 		private static void CallNamedMemberWithOut(object target, int nameKey, ref object first, ref object second) {
 			// Both out values come back through the ref arguments and the call's return value is
 			// discarded.

@@ -101,39 +101,6 @@ namespace Validation
             return 0;
         }
 
-        private static object GetDynamicMember(object target, string memberName)
-        {
-            // A new call site is created on every call, so nothing is cached between lookups.
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
-                Binder.GetMember(CSharpBinderFlags.None, memberName, typeof(SequenceChecker),
-                    new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-            return site.Target(site, target);
-        }
-
-        private static object CallDynamicMember(object target, string memberName)
-        {
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
-                Binder.InvokeMember(CSharpBinderFlags.None, memberName, null, typeof(SequenceChecker),
-                    new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-            return site.Target(site, target);
-        }
-
-        /// <summary>
-        /// UseCompileTimeType binds the argument by its static type, so an int index selects an int
-        /// overload.
-        /// </summary>
-        private static object CallDynamicMember(object target, string memberName, object argument)
-        {
-            CallSite<Func<CallSite, object, object, object>> site = CallSite<Func<CallSite, object, object, object>>.Create(
-                Binder.InvokeMember(CSharpBinderFlags.None, memberName, null, typeof(SequenceChecker),
-                    new[]
-                    {
-                        CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
-                        CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
-                    }));
-            return site.Target(site, target, argument);
-        }
-
         private static void CallDynamicMemberWithOutputs(object target, string memberName, ref object first, ref object second)
         {
             CallSite<ValueUpdater<CallSite, object, object, object>> site = CallSite<ValueUpdater<CallSite, object, object, object>>.Create(

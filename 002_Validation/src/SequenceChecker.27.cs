@@ -143,32 +143,5 @@ namespace Validation
             // The comparison is strict, so a difference exactly equal to the tolerance fails.
             return Math.Abs(actual - expected) < tolerance;
         }
-
-        /// <summary>
-        /// Binds a fresh dynamic member read on every call. A missing member fails at run time, not
-        /// at compile time.
-        /// </summary>
-        private static dynamic ReadMember(object target, string name)
-        {
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
-                Binder.GetMember(CSharpBinderFlags.None, name, typeof(SequenceChecker),
-                    new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-            return site.Target(site, target);
-        }
-
-        /// <summary>
-        /// The argument uses its compile-time type for binding, so the integer index binds as int.
-        /// </summary>
-        private static object CallMember(object target, string name, object argument)
-        {
-            CallSite<Func<CallSite, object, object, object>> site = CallSite<Func<CallSite, object, object, object>>.Create(
-                Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker),
-                    new CSharpArgumentInfo[]
-                    {
-                        CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
-                        CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
-                    }));
-            return site.Target(site, target, argument);
-        }
     }
 }

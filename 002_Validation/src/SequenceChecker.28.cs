@@ -40,7 +40,7 @@ namespace Validation
                                             {
                                                 // The query result is taken as an array whose first
                                                 // two elements are ints.
-                                                object[] results = (object[])QueryValues(item, StringTable.Decode(281115));
+                                                object[] results = (object[])InvokeDynamicMember(item, StringTable.Decode(281115));
                                                 if (1 == (int)results[0] && 9 == (int)results[1])
                                                 {
                                                     matchText = ((int)results[1]).ToString();
@@ -67,19 +67,6 @@ namespace Validation
                 Binder.GetMember(CSharpBinderFlags.None, name, typeof(SequenceChecker),
                     new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
             return site.Target(site, target);
-        }
-
-        private static object InvokeDynamicMember(object target, string name, object argument)
-        {
-            // The argument is bound by its compile-time type, so the index is passed as an int.
-            CallSite<Func<CallSite, object, object, object>> site = CallSite<Func<CallSite, object, object, object>>.Create(
-                Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker),
-                    new[]
-                    {
-                        CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
-                        CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
-                    }));
-            return site.Target(site, target, argument);
         }
     }
 }

@@ -68,15 +68,6 @@ namespace Validation {
             return 0;
         }
 
-        /// <summary>
-        /// The member is bound at run time with SequenceChecker as the access context. A missing
-        /// member throws RuntimeBinderException here instead of failing the build.
-        /// </summary>
-        private static dynamic GetDynamicMember(object target, string name) {
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, name, typeof(SequenceChecker), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-            return site.Target(site, target);
-        }
-
         private static dynamic InvokeDynamicMember(object target, string name) {
             CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
             return site.Target(site, target);

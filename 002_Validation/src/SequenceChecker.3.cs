@@ -20,9 +20,9 @@ namespace Validation
 				// With exactly two items, the second one (index 1) is the element that is graded.
 				if (GetMemberByName(GetMemberByName(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(93794)) == 2)
 				{
-					if (InvokeMemberByName(GetMemberByName(GetCollectionItem(1), StringTable.Decode(279795))) == StringTable.Decode(279816).ToLower())
+					if (InvokeMemberByName(GetMemberByName(GetCollectionItem(1), StringTable.Decode(279795)), StringTable.Decode(192349)) == StringTable.Decode(279816).ToLower())
 					{
-						if (InvokeMemberByName(GetMemberByName(GetCollectionItem(1), StringTable.Decode(279839))) == StringTable.Decode(279906).ToLower())
+						if (InvokeMemberByName(GetMemberByName(GetCollectionItem(1), StringTable.Decode(279839)), StringTable.Decode(192349)) == StringTable.Decode(279906).ToLower())
 						{
 							// Both outputs are cast to double arrays and read at indexes 0 to 2,
 							// so the member must return three values in each.
@@ -69,9 +69,9 @@ namespace Validation
 				{
 					if (GetMemberByName(GetMemberByName(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(93794)) == 1)
 					{
-						if (InvokeMemberByName(GetMemberByName(GetCollectionItem(0), StringTable.Decode(279795))) == StringTable.Decode(279816).ToLower())
+						if (InvokeMemberByName(GetMemberByName(GetCollectionItem(0), StringTable.Decode(279795)), StringTable.Decode(192349)) == StringTable.Decode(279816).ToLower())
 						{
-							if (InvokeMemberByName(GetMemberByName(GetCollectionItem(0), StringTable.Decode(279839))) == StringTable.Decode(279906).ToLower())
+							if (InvokeMemberByName(GetMemberByName(GetCollectionItem(0), StringTable.Decode(279839)), StringTable.Decode(192349)) == StringTable.Decode(279906).ToLower())
 							{
 								InvokeMemberWithOutputs(GetCollectionItem(0), StringTable.Decode(279877), ref firstOutput, ref secondOutput);
 								double[] firstValues = (double[])firstOutput;
@@ -126,12 +126,6 @@ namespace Validation
 		private static dynamic GetMemberByName(object target, string name)
 		{
 			CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, name, typeof(SequenceChecker), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-			return site.Target(site, target);
-		}
-
-		private static dynamic InvokeMemberByName(object target, string name)
-		{
-			CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
 			return site.Target(site, target);
 		}
 

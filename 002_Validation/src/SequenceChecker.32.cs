@@ -92,49 +92,5 @@ namespace Validation
             object distance = (dynamic)GetMember(FirstEntry(), nameId) - amount;
             return InvokeStatic(typeof(Math), 192245, distance);
         }
-
-        private static object GetMember(object target, int nameId)
-        {
-            // Call sites are cached per name id. Under contention GetOrAdd may build a site twice,
-            // but only one is kept.
-            CallSite<Func<CallSite, object, object>> site = memberSites.GetOrAdd(nameId, id =>
-                CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(id), typeof(SequenceChecker),
-                    new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) })));
-            return site.Target(site, target);
-        }
-
-        private static object InvokeMember(object target, int nameId, object argument)
-        {
-            // The argument is bound by its compile-time type object, so overload choice happens at
-            // runtime on the target.
-            CallSite<Func<CallSite, object, object, object>> site = invokeArgSites.GetOrAdd(nameId, id =>
-                CallSite<Func<CallSite, object, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, StringTable.Decode(id), null, typeof(SequenceChecker),
-                    new[]
-                    {
-                        CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
-                        CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
-                    })));
-            return site.Target(site, target, argument);
-        }
-
-        private static object InvokeMember(object target, int nameId)
-        {
-            CallSite<Func<CallSite, object, object>> site = invokeSites.GetOrAdd(nameId, id =>
-                CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, StringTable.Decode(id), null, typeof(SequenceChecker),
-                    new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) })));
-            return site.Target(site, target);
-        }
-
-        private static object InvokeStatic(Type type, int nameId, object argument)
-        {
-            CallSite<Func<CallSite, Type, object, object>> site = staticSites.GetOrAdd(nameId, id =>
-                CallSite<Func<CallSite, Type, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, StringTable.Decode(id), null, typeof(SequenceChecker),
-                    new[]
-                    {
-                        CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.IsStaticType, null),
-                        CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
-                    })));
-            return site.Target(site, type, argument);
-        }
     }
 }

@@ -236,29 +236,5 @@ namespace Validation
                     new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
             return site.Target(site, target);
         }
-
-        private static object InvokeNamedMember(object target, string name)
-        {
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
-                Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker),
-                    new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-            return site.Target(site, target);
-        }
-
-        /// <summary>
-        /// The argument is bound with UseCompileTimeType, so an int index is passed as int rather
-        /// than by its runtime type.
-        /// </summary>
-        private static object InvokeNamedMember(object target, string name, object argument)
-        {
-            CallSite<Func<CallSite, object, object, object>> site = CallSite<Func<CallSite, object, object, object>>.Create(
-                Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker),
-                    new[]
-                    {
-                        CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
-                        CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
-                    }));
-            return site.Target(site, target, argument);
-        }
     }
 }

@@ -4,7 +4,7 @@ using Microsoft.CSharp.RuntimeBinder;
 
 namespace Validation
 {
-	internal static class SequenceChecker
+	internal static partial class SequenceChecker
 	{
 		public static int CheckPage(int page)
 		{
@@ -77,34 +77,6 @@ namespace Validation
 				}
 			}
 			return 0;
-		}
-
-		private static object GetMember(object target, int nameId)
-		{
-			CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(nameId), typeof(SequenceChecker), new CSharpArgumentInfo[]
-			{
-				CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
-			}));
-			return site.Target(site, target);
-		}
-
-		private static object InvokeMember(object target, int nameId)
-		{
-			CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, StringTable.Decode(nameId), null, typeof(SequenceChecker), new CSharpArgumentInfo[]
-			{
-				CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
-			}));
-			return site.Target(site, target);
-		}
-
-		private static object InvokeMember(object target, int nameId, object argument)
-		{
-			CallSite<Func<CallSite, object, object, object>> site = CallSite<Func<CallSite, object, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, StringTable.Decode(nameId), null, typeof(SequenceChecker), new CSharpArgumentInfo[]
-			{
-				CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
-				CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
-			}));
-			return site.Target(site, target, argument);
 		}
 	}
 }

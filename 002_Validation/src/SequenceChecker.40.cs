@@ -4,7 +4,7 @@ using Microsoft.CSharp.RuntimeBinder;
 
 namespace Validation
 {
-    internal static class SequenceChecker
+    internal static partial class SequenceChecker
     {
         public static int ValidateRecords(int taskType)
         {
@@ -88,26 +88,6 @@ namespace Validation
         private static object ElementName(object item)
         {
             return InvokeMember(GetMember(FirstElement(item), StringTable.Decode(279795)), StringTable.Decode(192349));
-        }
-
-        /// <summary>
-        /// Each call builds a new late-bound call site, so the member is resolved at run time on
-        /// the object's real type.
-        /// </summary>
-        private static object GetMember(object target, string name)
-        {
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
-                Binder.GetMember(CSharpBinderFlags.None, name, typeof(SequenceChecker),
-                    new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-            return site.Target(site, target);
-        }
-
-        private static object InvokeMember(object target, string name)
-        {
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
-                Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker),
-                    new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-            return site.Target(site, target);
         }
 
         /// <summary>

@@ -60,34 +60,5 @@ namespace Validation
         // A null input skips reporting entirely.
         return 0;
     }
-
-    private static object ReadDynamicMember(object target, string name)
-    {
-        // A new call site is created on every call, so binding is not cached between reads.
-        CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
-            Binder.GetMember(CSharpBinderFlags.None, name, typeof(SequenceChecker),
-                new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-        return site.Target(site, target);
-    }
-
-    private static object InvokeDynamicMember(object target, string name)
-    {
-        CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
-            Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker),
-                new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-        return site.Target(site, target);
-    }
-
-    private static object InvokeDynamicMember(object target, string name, object argument)
-    {
-        CallSite<Func<CallSite, object, object, object>> site = CallSite<Func<CallSite, object, object, object>>.Create(
-            Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker),
-                new[]
-                {
-                    CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
-                    CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
-                }));
-        return site.Target(site, target, argument);
-    }
     }
 }

@@ -89,23 +89,6 @@ namespace Validation
             return GetDynamicMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774));
         }
 
-        private static object FirstEntry()
-        {
-            return CallDynamicMember(ReadEntries(), StringTable.Decode(228717), 0);
-        }
-
-        /// <summary>
-        /// Binds by name at run time, so a missing member throws a binder exception, not a compile
-        /// error.
-        /// </summary>
-        private static dynamic GetDynamicMember(object target, string name)
-        {
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
-                Binder.GetMember(CSharpBinderFlags.None, name, typeof(SequenceChecker),
-                    new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-            return site.Target(site, target);
-        }
-
         private static dynamic CallDynamicMember(object target, string name)
         {
             CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(

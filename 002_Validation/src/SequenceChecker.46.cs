@@ -3,7 +3,7 @@ using System.Runtime.CompilerServices;
 using Microsoft.CSharp.RuntimeBinder;
 
 namespace Validation {
-    internal static class SequenceChecker {
+    internal static partial class SequenceChecker {
         internal delegate void OutArgsCall(CallSite site, object target, ref object first, ref object second);
 
         public static int Verify13(int taskId) {
@@ -61,31 +61,6 @@ namespace Validation {
                 }
             }
             return 0;
-        }
-
-        private static object GetMember(object target, string name) {
-            // A new call site is created on every call, so binding is not cached between calls.
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
-                Binder.GetMember(CSharpBinderFlags.None, name, typeof(SequenceChecker),
-                    new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-            return site.Target(site, target);
-        }
-
-        private static object InvokeMember(object target, string name) {
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
-                Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker),
-                    new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-            return site.Target(site, target);
-        }
-
-        private static object InvokeMember(object target, string name, object argument) {
-            CallSite<Func<CallSite, object, object, object>> site = CallSite<Func<CallSite, object, object, object>>.Create(
-                Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker),
-                    new[] {
-                        CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
-                        CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
-                    }));
-            return site.Target(site, target, argument);
         }
 
         private static void InvokeWithOutArgs(object target, string name, ref object first, ref object second) {

@@ -72,36 +72,5 @@ namespace Validation
         {
             return InvokeNamedMember(GetNamedMember((object)StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), (object)0);
         }
-
-        private static object GetNamedMember(object target, string name)
-        {
-            // A new call site is created on every call, with no caching between lookups.
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, name, typeof(SequenceChecker), new CSharpArgumentInfo[]
-            {
-                CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
-            }));
-            return site.Target(site, target);
-        }
-
-        private static object InvokeNamedMember(object target, string name)
-        {
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker), new CSharpArgumentInfo[]
-            {
-                CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
-            }));
-            return site.Target(site, target);
-        }
-
-        private static object InvokeNamedMember(object target, string name, object argument)
-        {
-            // The argument keeps its compile-time type for binding, so the index in
-            // GetFirstItemEntry binds as an int, not as a runtime-typed object.
-            CallSite<Func<CallSite, object, object, object>> site = CallSite<Func<CallSite, object, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker), new CSharpArgumentInfo[]
-            {
-                CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
-                CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
-            }));
-            return site.Target(site, target, argument);
-        }
     }
 }

@@ -110,39 +110,5 @@ namespace Validation
 
 			return 0;
 		}
-
-		private static dynamic ReadMember(object target, string name)
-		{
-			CallSite<Func<CallSite, object, object>> site =
-				CallSite<Func<CallSite, object, object>>.Create(
-					Binder.GetMember(CSharpBinderFlags.None, name, typeof(SequenceChecker),
-						new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-			return site.Target(site, target);
-		}
-
-		private static dynamic InvokeMember(object target, string name)
-		{
-			CallSite<Func<CallSite, object, object>> site =
-				CallSite<Func<CallSite, object, object>>.Create(
-					Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker),
-						new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-			return site.Target(site, target);
-		}
-
-		/// <summary>
-		/// The argument is bound by its compile-time type, so the index passes through as an int.
-		/// </summary>
-		private static dynamic InvokeMember(object target, string name, object argument)
-		{
-			CallSite<Func<CallSite, object, object, object>> site =
-				CallSite<Func<CallSite, object, object, object>>.Create(
-					Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker),
-						new[]
-						{
-							CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
-							CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
-						}));
-			return site.Target(site, target, argument);
-		}
 	}
 }

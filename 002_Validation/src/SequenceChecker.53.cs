@@ -41,7 +41,7 @@ namespace Validation
                                         // 170.1 gives the text "170".
                                         text = ((int)values[0]).ToString();
                                         object cell = InvokeNamedMember(ReadNamedMember(StateHolder.Keys.ItemValue, 279774), 228717, 0);
-                                        if (Math.Abs(MathHelper.ToDouble(cell) - 9.72659562888771e+07) < 0.2)
+                                        if (Math.Abs(DynamicCallSites.ToDouble(cell) - 9.72659562888771e+07) < 0.2)
                                         {
                                             values = (double[])ReadNamedMember(InvokeNamedMember(ReadNamedMember(StateHolder.Keys.ItemValue, 279774), 228717, 0), 280248);
                                             if (Math.Abs(values[1] - 525d) < 0.2)
@@ -49,7 +49,7 @@ namespace Validation
                                                 // found reaches 1 only when both names, all four
                                                 // figures and the label text match; otherwise it
                                                 // stays 0 and is still reported.
-                                                if (TextScanner.Scan(1, GetLabel(1), StringTable.Decode(283743), 1) > 0)
+                                                if (MaintenanceRunner.InStr(1, GetLabel(1), StringTable.Decode(283743), 1) > 0)
                                                 {
                                                     found++;
                                                 }
@@ -63,7 +63,7 @@ namespace Validation
                 }
                 // The first entry is five times found, so the summary starts with "5" on a match
                 // and "0" otherwise; text stays empty unless the first three figures matched.
-                if (RecordVerifier.Report(stepId, found, string.Concat(new string[]
+                if (ResultReporter.Report(stepId, found, string.Concat(new string[]
                 {
                     (found + found + found + found + found).ToString(), text, found.ToString(), text,
                     found.ToString(), text, found.ToString(), found.ToString(), text,
@@ -78,18 +78,6 @@ namespace Validation
             }
 
             return 0;
-        }
-
-        /// <summary>
-        /// Binds a property or field read by a decoded name at run time; a missing member throws a
-        /// RuntimeBinderException.
-        /// </summary>
-        private static dynamic ReadNamedMember(object target, int nameId)
-        {
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
-                Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(nameId), typeof(SequenceChecker),
-                    new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-            return site.Target(site, target);
         }
 
         private static dynamic InvokeNamedMember(object target, int nameId)

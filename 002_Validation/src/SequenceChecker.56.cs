@@ -80,28 +80,5 @@ private static object GetNamedMember(object target, int nameId)
             new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
     return site.Target(site, target);
 }
-
-private static object InvokeNamedMember(object target, int nameId)
-{
-    CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
-        Binder.InvokeMember(CSharpBinderFlags.None, StringTable.Decode(nameId), null, typeof(SequenceChecker),
-            new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-    return site.Target(site, target);
-}
-
-/// <summary>
-/// The argument is bound with its compile-time type, so a literal 0 binds as int rather than
-/// through its runtime type.
-/// </summary>
-private static object InvokeNamedMember(object target, int nameId, object argument)
-{
-    CallSite<Func<CallSite, object, object, object>> site = CallSite<Func<CallSite, object, object, object>>.Create(
-        Binder.InvokeMember(CSharpBinderFlags.None, StringTable.Decode(nameId), null, typeof(SequenceChecker),
-            new[] {
-                CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
-                CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
-            }));
-    return site.Target(site, target, argument);
-}
 }
 }

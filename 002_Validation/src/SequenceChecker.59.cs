@@ -85,18 +85,6 @@ namespace Validation {
 			return 0;
 		}
 
-		/// <summary>
-		/// Each helper builds a new late-bound call site on every use. A missing member throws at
-		/// runtime.
-		/// </summary>
-		private static dynamic ReadMember(object target, string name)
-		{
-			CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
-				Binder.GetMember(CSharpBinderFlags.None, name, typeof(SequenceChecker),
-					new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-			return site.Target(site, target);
-		}
-
 		private static dynamic CallMember(object target, string name)
 		{
 			CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(

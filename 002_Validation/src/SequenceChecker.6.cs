@@ -107,22 +107,6 @@ namespace Validation
         }
 
         /// <summary>
-        /// Each call builds a new call site, so no binding is cached between reads; every lookup is
-        /// resolved at run time against the object's actual members.
-        /// </summary>
-        private static object ReadDynamicMember(object target, string name)
-        {
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, name, typeof(SequenceChecker), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-            return site.Target(site, target);
-        }
-
-        private static object InvokeDynamicMember(object target, string name)
-        {
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-            return site.Target(site, target);
-        }
-
-        /// <summary>
         /// The argument is bound by its compile-time type T, so passing an int index selects an int
         /// overload on the target.
         /// </summary>

@@ -8,7 +8,7 @@ namespace Validation
     /// Grades one task through late binding. Every member name is looked up in StringTable at run
     /// time, so a renamed member only fails when this runs.
     /// </summary>
-    static class SequenceChecker
+    static partial class SequenceChecker
     {
         /// <summary>
         /// Returns 1 only when Input is not null and the reporter accepts the result. A failed
@@ -81,49 +81,6 @@ namespace Validation
             }
             // This is reached when Input is null or the reporter rejects the result.
             return 0;
-        }
-
-        private static dynamic GetMember(object target, int nameId)
-        {
-            // A new call site is built on every call, so nothing is cached between lookups.
-            // Binding uses SequenceChecker's access context.
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
-                Binder.GetMember(
-                    CSharpBinderFlags.None,
-                    StringTable.Decode(nameId),
-                    typeof(SequenceChecker),
-                    new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-            return site.Target(site, target);
-        }
-
-        private static dynamic InvokeMember(object target, int nameId)
-        {
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
-                Binder.InvokeMember(
-                    CSharpBinderFlags.None,
-                    StringTable.Decode(nameId),
-                    null,
-                    typeof(SequenceChecker),
-                    new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-            return site.Target(site, target);
-        }
-
-        private static dynamic InvokeMember(object target, int nameId, object argument)
-        {
-            // The extra argument is bound by its declared type, object, rather than its runtime
-            // type.
-            CallSite<Func<CallSite, object, object, object>> site = CallSite<Func<CallSite, object, object, object>>.Create(
-                Binder.InvokeMember(
-                    CSharpBinderFlags.None,
-                    StringTable.Decode(nameId),
-                    null,
-                    typeof(SequenceChecker),
-                    new[]
-                    {
-                        CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
-                        CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
-                    }));
-            return site.Target(site, target, argument);
         }
 
         private static dynamic InvokeStatic(Type type, int nameId, object argument)

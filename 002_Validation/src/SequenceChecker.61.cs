@@ -63,7 +63,7 @@ namespace Validation
                 // The result code is the count tripled followed by the count and widthText in a
                 // fixed order. With matches 1 and widthText "19246" it reads
                 // "3192461119246111119246" plus "11".
-                if (RecordVerifier.Submit(questionId, matches,
+                if (ResultReporter.Report(questionId, matches,
                     string.Concat(new string[] { (matches + matches + matches).ToString(), widthText, matches.ToString(), matches.ToString(), widthText, matches.ToString(), matches.ToString(),
                         matches.ToString(), matches.ToString(), widthText, matches.ToString(), matches.ToString() })))
                 {

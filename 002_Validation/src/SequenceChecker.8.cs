@@ -75,34 +75,6 @@ namespace Validation
             return ReadDynamicMember((object)StateHolder.Keys.ItemValue, StringTable.Decode(279774));
         }
 
-        private static object ReadFirstEntry()
-        {
-            // Fetches the entry at index 0, so it is read again on every call rather than cached.
-            return CallDynamicMember(ReadItemMember(), StringTable.Decode(228717), 0);
-        }
-
-        private static object ReadDynamicMember(object target, string name)
-        {
-            var site = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, name, typeof(SequenceChecker), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-            return site.Target(site, target);
-        }
-
-        private static object CallDynamicMember(object target, string name)
-        {
-            var site = CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-            return site.Target(site, target);
-        }
-
-        private static object CallDynamicMember(object target, string name, object argument)
-        {
-            var site = CallSite<Func<CallSite, object, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker), new[]
-            {
-                CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
-                CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
-            }));
-            return site.Target(site, target, argument);
-        }
-
         private static void CallDynamicMemberOut(object target, string name, ref object first, ref object second)
         {
             // ResultDiscarded is set because only the two out values are used.

@@ -60,33 +60,6 @@ namespace Validation {
             return 0;
         }
 
-        /// <summary>
-        /// A new call site is created on every call, so no binding is cached between reads.
-        /// </summary>
-        private static object ReadDynamicMember(object target, string name) {
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
-                Binder.GetMember(CSharpBinderFlags.None, name, typeof(SequenceChecker),
-                    new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-            return site.Target(site, target);
-        }
-
-        private static object InvokeDynamicMember(object target, string name) {
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
-                Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker),
-                    new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-            return site.Target(site, target);
-        }
-
-        private static object InvokeDynamicMember(object target, string name, object argument) {
-            CallSite<Func<CallSite, object, object, object>> site = CallSite<Func<CallSite, object, object, object>>.Create(
-                Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker),
-                    new[] {
-                        CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
-                        CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
-                    }));
-            return site.Target(site, target, argument);
-        }
-
         private static void InvokeDynamicPair(object target, string name, out object first, out object second) {
             CallSite<PairInvoker> site = CallSite<PairInvoker>.Create(
                 Binder.InvokeMember(CSharpBinderFlags.ResultDiscarded, name, null, typeof(SequenceChecker),

@@ -102,20 +102,6 @@ namespace Validation
             return site.Target(site, value);
         }
 
-        private static object ReadMember(object target, int nameKey)
-        {
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(nameKey), typeof(SequenceChecker), new CSharpArgumentInfo[] {
-                Argument(CSharpArgumentInfoFlags.None) }));
-            return site.Target(site, target);
-        }
-
-        private static object CallMember(object target, int nameKey)
-        {
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, StringTable.Decode(nameKey), null, typeof(SequenceChecker), new CSharpArgumentInfo[] {
-                Argument(CSharpArgumentInfoFlags.None) }));
-            return site.Target(site, target);
-        }
-
         private static object CallMember<T>(object target, int nameKey, T argument, CSharpArgumentInfoFlags argumentFlags)
         {
             CallSite<Func<CallSite, object, T, object>> site = CallSite<Func<CallSite, object, T, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, StringTable.Decode(nameKey), null, typeof(SequenceChecker), new CSharpArgumentInfo[] {

@@ -75,27 +75,6 @@ namespace Validation
             return result;
         }
 
-        /// <summary>
-        /// A new call site is created on every call, so nothing is cached between reads.
-        /// </summary>
-        private static object ReadMember(object target, string name)
-        {
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, name, typeof(SequenceChecker), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-            return site.Target(site, target);
-        }
-
-        private static object CallMember(object target, string name)
-        {
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-            return site.Target(site, target);
-        }
-
-        private static object CallMember(object target, string name, object argument)
-        {
-            CallSite<Func<CallSite, object, object, object>> site = CallSite<Func<CallSite, object, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null) }));
-            return site.Target(site, target, argument);
-        }
-
         private static void CallMemberWithOutputs(object target, string name, ref object first, ref object second)
         {
             // Both outputs are bound with IsOut, so their values before the call are ignored and

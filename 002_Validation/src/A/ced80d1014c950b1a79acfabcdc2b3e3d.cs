@@ -12,27 +12,27 @@ namespace A
         /// </summary>
         public static int c9cee9f3f67154efcce7ee82f56bc59bd(int itemId)
         {
-            string firstValue = (dynamic)GetLateBoundMember(cfd9c7e4b8912e4425b2529c0ccf9998a.ce7e17bf0e50f5fe73efbfd90c8a4b2a0.c6902817f4ff805077074838d19d14aeb, Validation.StringTable.Decode(279759));
-            string secondValue = (dynamic)GetLateBoundMember(cfd9c7e4b8912e4425b2529c0ccf9998a.ce7e17bf0e50f5fe73efbfd90c8a4b2a0.c6902817f4ff805077074838d19d14aeb, Validation.StringTable.Decode(117171));
+            string firstValue = (dynamic)GetLateBoundMember(Validation.StateHolder.Keys.Input, Validation.StringTable.Decode(279759));
+            string secondValue = (dynamic)GetLateBoundMember(Validation.StateHolder.Keys.Input, Validation.StringTable.Decode(117171));
             int d = 0;
             string e = "";
-            if ((dynamic)cfd9c7e4b8912e4425b2529c0ccf9998a.ce7e17bf0e50f5fe73efbfd90c8a4b2a0.c6902817f4ff805077074838d19d14aeb != null)
+            if ((dynamic)Validation.StateHolder.Keys.Input != null)
             {
                 // Each later condition is tested only after this one holds, so d stays 0 if any
                 // earlier step fails. A null anywhere in the chain makes the binder throw rather
                 // than return 0.
-                if ((dynamic)GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(cfd9c7e4b8912e4425b2529c0ccf9998a.ce7e17bf0e50f5fe73efbfd90c8a4b2a0.c470096f1e507fa05d499b2ea341b486a, Validation.StringTable.Decode(283537)), Validation.StringTable.Decode(228717), 3), Validation.StringTable.Decode(93794)) == 4)
+                if ((dynamic)GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(Validation.StateHolder.Keys.ItemValue, Validation.StringTable.Decode(283537)), Validation.StringTable.Decode(228717), 3), Validation.StringTable.Decode(93794)) == 4)
                 {
                     // Only the expected text is lower-cased, so the value read here must already
                     // be lower-case to match.
-                    if ((dynamic)InvokeLateBoundMember(GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(cfd9c7e4b8912e4425b2529c0ccf9998a.ce7e17bf0e50f5fe73efbfd90c8a4b2a0.c470096f1e507fa05d499b2ea341b486a, Validation.StringTable.Decode(283537)), Validation.StringTable.Decode(228717), 3), Validation.StringTable.Decode(134116)), Validation.StringTable.Decode(192349)) == Validation.StringTable.Decode(285713).ToLower())
+                    if ((dynamic)InvokeLateBoundMember(GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(Validation.StateHolder.Keys.ItemValue, Validation.StringTable.Decode(283537)), Validation.StringTable.Decode(228717), 3), Validation.StringTable.Decode(134116)), Validation.StringTable.Decode(192349)) == Validation.StringTable.Decode(285713).ToLower())
                     {
-                        if ((dynamic)GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(cfd9c7e4b8912e4425b2529c0ccf9998a.ce7e17bf0e50f5fe73efbfd90c8a4b2a0.c470096f1e507fa05d499b2ea341b486a, Validation.StringTable.Decode(283537)), Validation.StringTable.Decode(228717), 3), Validation.StringTable.Decode(93794)) == 10)
+                        if ((dynamic)GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(Validation.StateHolder.Keys.ItemValue, Validation.StringTable.Decode(283537)), Validation.StringTable.Decode(228717), 3), Validation.StringTable.Decode(93794)) == 10)
                         {
                             // The detail text is read before the final check, so e can be set even
                             // when d stays 0.
-                            e = (dynamic)InvokeLateBoundMember(GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(cfd9c7e4b8912e4425b2529c0ccf9998a.ce7e17bf0e50f5fe73efbfd90c8a4b2a0.c470096f1e507fa05d499b2ea341b486a, Validation.StringTable.Decode(283537)), Validation.StringTable.Decode(228717), 3), Validation.StringTable.Decode(93794)), Validation.StringTable.Decode(182977));
-                            if ((dynamic)GetLateBoundMember(GetLateBoundMember(cfd9c7e4b8912e4425b2529c0ccf9998a.ce7e17bf0e50f5fe73efbfd90c8a4b2a0.c470096f1e507fa05d499b2ea341b486a, Validation.StringTable.Decode(279774)), Validation.StringTable.Decode(93794)) == 10)
+                            e = (dynamic)InvokeLateBoundMember(GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(Validation.StateHolder.Keys.ItemValue, Validation.StringTable.Decode(283537)), Validation.StringTable.Decode(228717), 3), Validation.StringTable.Decode(93794)), Validation.StringTable.Decode(182977));
+                            if ((dynamic)GetLateBoundMember(GetLateBoundMember(Validation.StateHolder.Keys.ItemValue, Validation.StringTable.Decode(279774)), Validation.StringTable.Decode(93794)) == 10)
                             {
                                 d++;
                             }
@@ -43,7 +43,7 @@ namespace A
                 // The detail text is six times d, then nine more copies of d with e placed between
                 // some of them. For example, d = 1 gives "6" + e + "1" + e + "1" + e + "111" + e +
                 // "11" + e + "11".
-                if (c591c39c75ed36d6185613ba0ca328e40.cca863b6e7151fa62a6eb8e9dd5557980((itemId), (d), ((d + d + d + d + d + d).ToString() + e + d.ToString() + e + d.ToString() + e.ToString() + d.ToString() + d.ToString() + d.ToString() + e + d.ToString() + d.ToString() + e + d.ToString() + d.ToString()).ToString()))
+                if (Validation.ResultReporter.Report((itemId), (d), ((d + d + d + d + d + d).ToString() + e + d.ToString() + e + d.ToString() + e.ToString() + d.ToString() + d.ToString() + d.ToString() + e + d.ToString() + d.ToString() + e + d.ToString() + d.ToString()).ToString()))
                 {
                     return 1;
                 }
