@@ -16,27 +16,27 @@ namespace Validation
             // Each method reloads the saved file before reading, so every GetValue below reads
             // ScriptHost.Document2 as it stands after this load.
             DynamicCallSites.LoadDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
-            var latest_printer = GetValue(ScriptHost.Document2, StringTable.Decode(820375));
+            var latest_printer = GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
             // Each application version has its own expected values. If AccessVersion matches none
             // of the branches, no check runs and counter stays 0.
             if (StateHolder.AccessVersion == StringTable.Decode(1986))
             {
                 // int.Parse throws a FormatException when the stored value is not a plain integer,
                 // so an empty or text setting stops the method here and nothing is reported.
-                if (int.Parse(GetValue(ScriptHost.Document2, StringTable.Decode(961483)).ToString()) == 3)
+                if (int.Parse(GetProperty(ScriptHost.Document2, StringTable.Decode(961483)).ToString()) == 3)
                 {
                     // The checks are nested and short-circuit: once one fails, the later settings
                     // are never read. Text comparisons lower-case both sides, so a difference in
                     // case alone does not fail them.
-                    if (GetValue(ScriptHost.Document2, StringTable.Decode(961559)).ToString().ToLower() == StringTable.Decode(348826).ToLower())
+                    if (GetProperty(ScriptHost.Document2, StringTable.Decode(961559)).ToString().ToLower() == StringTable.Decode(348826).ToLower())
                     {
-                        if (GetValue(ScriptHost.Document2, StringTable.Decode(961508)).ToString().ToLower() == StringTable.Decode(348837).ToLower())
+                        if (GetProperty(ScriptHost.Document2, StringTable.Decode(961508)).ToString().ToLower() == StringTable.Decode(348837).ToLower())
                         {
-                            if (GetValue(ScriptHost.Document2, StringTable.Decode(961610)).ToString().ToLower() == StringTable.Decode(135139).ToLower())
+                            if (GetProperty(ScriptHost.Document2, StringTable.Decode(961610)).ToString().ToLower() == StringTable.Decode(135139).ToLower())
                             {
-                                if (int.Parse(GetValue(ScriptHost.Document2, StringTable.Decode(961661)).ToString()) == 500)
+                                if (int.Parse(GetProperty(ScriptHost.Document2, StringTable.Decode(961661)).ToString()) == 500)
                                 {
-                                    if (GetValue(ScriptHost.Document2, StringTable.Decode(961760)).ToString().ToLower() == StringTable.Decode(961863).ToLower())
+                                    if (GetProperty(ScriptHost.Document2, StringTable.Decode(961760)).ToString().ToLower() == StringTable.Decode(961863).ToLower())
                                     {
                                         counter++;
                                     }
@@ -48,20 +48,20 @@ namespace Validation
             }
             else if (StateHolder.AccessVersion == StringTable.Decode(36425))
             {
-                if (int.Parse(GetValue(ScriptHost.Document2, StringTable.Decode(961483)).ToString()) == 3)
+                if (int.Parse(GetProperty(ScriptHost.Document2, StringTable.Decode(961483)).ToString()) == 3)
                 {
-                    if (GetValue(ScriptHost.Document2, StringTable.Decode(961559)).ToString().ToLower() == StringTable.Decode(349026).ToLower())
+                    if (GetProperty(ScriptHost.Document2, StringTable.Decode(961559)).ToString().ToLower() == StringTable.Decode(349026).ToLower())
                     {
-                        if (GetValue(ScriptHost.Document2, StringTable.Decode(961508)).ToString().ToLower() == StringTable.Decode(349039).ToLower())
+                        if (GetProperty(ScriptHost.Document2, StringTable.Decode(961508)).ToString().ToLower() == StringTable.Decode(349039).ToLower())
                         {
-                            if (GetValue(ScriptHost.Document2, StringTable.Decode(961610)).ToString().ToLower() == StringTable.Decode(135420).ToLower())
+                            if (GetProperty(ScriptHost.Document2, StringTable.Decode(961610)).ToString().ToLower() == StringTable.Decode(135420).ToLower())
                             {
-                                if (int.Parse(GetValue(ScriptHost.Document2, StringTable.Decode(961661)).ToString()) == 500)
+                                if (int.Parse(GetProperty(ScriptHost.Document2, StringTable.Decode(961661)).ToString()) == 500)
                                 {
                                     // Only this version removes a substring from the stored value
                                     // before comparing it, so values that differ only by that
                                     // substring still match.
-                                    if (GetValue(ScriptHost.Document2, StringTable.Decode(961760)).ToString().ToLower().Replace(StringTable.Decode(92920), "") == StringTable.Decode(961900).ToLower())
+                                    if (GetProperty(ScriptHost.Document2, StringTable.Decode(961760)).ToString().ToLower().Replace(StringTable.Decode(92920), "") == StringTable.Decode(961900).ToLower())
                                     {
                                         counter++;
                                     }
@@ -75,17 +75,17 @@ namespace Validation
             {
                 // This version accepts three or more, while the other two versions require exactly
                 // 3.
-                if (int.Parse(GetValue(ScriptHost.Document2, StringTable.Decode(961483)).ToString()) >= 3)
+                if (int.Parse(GetProperty(ScriptHost.Document2, StringTable.Decode(961483)).ToString()) >= 3)
                 {
-                    if (GetValue(ScriptHost.Document2, StringTable.Decode(961559)).ToString().ToLower() == StringTable.Decode(961945).ToLower())
+                    if (GetProperty(ScriptHost.Document2, StringTable.Decode(961559)).ToString().ToLower() == StringTable.Decode(961945).ToLower())
                     {
-                        if (GetValue(ScriptHost.Document2, StringTable.Decode(961508)).ToString().ToLower() == StringTable.Decode(93913).ToLower())
+                        if (GetProperty(ScriptHost.Document2, StringTable.Decode(961508)).ToString().ToLower() == StringTable.Decode(93913).ToLower())
                         {
-                            if (GetValue(ScriptHost.Document2, StringTable.Decode(961610)).ToString().ToLower() == StringTable.Decode(348260).ToLower())
+                            if (GetProperty(ScriptHost.Document2, StringTable.Decode(961610)).ToString().ToLower() == StringTable.Decode(348260).ToLower())
                             {
-                                if (int.Parse(GetValue(ScriptHost.Document2, StringTable.Decode(961661)).ToString()) == 500)
+                                if (int.Parse(GetProperty(ScriptHost.Document2, StringTable.Decode(961661)).ToString()) == 500)
                                 {
-                                    if (GetValue(ScriptHost.Document2, StringTable.Decode(961760)).ToString().ToLower() == StringTable.Decode(961962).ToLower())
+                                    if (GetProperty(ScriptHost.Document2, StringTable.Decode(961760)).ToString().ToLower() == StringTable.Decode(961962).ToLower())
                                     {
                                         counter++;
                                     }
@@ -123,16 +123,16 @@ namespace Validation
             int counter = 0;
 
             DynamicCallSites.LoadDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
-            var latest_printer = GetValue(ScriptHost.Document2, StringTable.Decode(820375));
+            var latest_printer = GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
             if (StateHolder.AccessVersion == StringTable.Decode(1986) || StateHolder.AccessVersion == StringTable.Decode(36425))
             {
                 // The expected numeric value differs by version: exactly 2 here and exactly 5 in
                 // the next branch.
-                if (int.Parse(GetValue(ScriptHost.Document2, StringTable.Decode(961483)).ToString()) == 2)
+                if (int.Parse(GetProperty(ScriptHost.Document2, StringTable.Decode(961483)).ToString()) == 2)
                 {
-                    if (GetValue(ScriptHost.Document2, StringTable.Decode(961559)).ToString().ToLower() == StringTable.Decode(278474).ToLower())
+                    if (GetProperty(ScriptHost.Document2, StringTable.Decode(961559)).ToString().ToLower() == StringTable.Decode(278474).ToLower())
                     {
-                        if (GetValue(ScriptHost.Document2, StringTable.Decode(961508)).ToString().ToLower() == StringTable.Decode(350671).ToLower())
+                        if (GetProperty(ScriptHost.Document2, StringTable.Decode(961508)).ToString().ToLower() == StringTable.Decode(350671).ToLower())
                         {
                             counter++;
                         }
@@ -141,11 +141,11 @@ namespace Validation
             }
             else if (StateHolder.AccessVersion == StringTable.Decode(17179))
             {
-                if (int.Parse(GetValue(ScriptHost.Document2, StringTable.Decode(961483)).ToString()) == 5)
+                if (int.Parse(GetProperty(ScriptHost.Document2, StringTable.Decode(961483)).ToString()) == 5)
                 {
-                    if (GetValue(ScriptHost.Document2, StringTable.Decode(961559)).ToString().ToLower() == StringTable.Decode(278457).ToLower())
+                    if (GetProperty(ScriptHost.Document2, StringTable.Decode(961559)).ToString().ToLower() == StringTable.Decode(278457).ToLower())
                     {
-                        if (GetValue(ScriptHost.Document2, StringTable.Decode(961508)).ToString().ToLower() == StringTable.Decode(350612).ToLower())
+                        if (GetProperty(ScriptHost.Document2, StringTable.Decode(961508)).ToString().ToLower() == StringTable.Decode(350612).ToLower())
                         {
                             counter++;
                         }
@@ -177,22 +177,22 @@ namespace Validation
             int counter = 0;
 
             DynamicCallSites.LoadDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
-            var latest_printer = GetValue(ScriptHost.Document2, StringTable.Decode(820375));
+            var latest_printer = GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
             // Needs exactly 4. As elsewhere, int.Parse throws if the stored value is not an
             // integer.
-            if (int.Parse(GetValue(ScriptHost.Document2, StringTable.Decode(961483)).ToString()) == 4)
+            if (int.Parse(GetProperty(ScriptHost.Document2, StringTable.Decode(961483)).ToString()) == 4)
             {
                 // One version has its own expected values. Every other version, including unknown
                 // ones, falls through to the shared else-if chain below.
                 if (StateHolder.AccessVersion == StringTable.Decode(17179))
                 {
-                    if (GetValue(ScriptHost.Document2, StringTable.Decode(961559)).ToString().ToLower() == StringTable.Decode(350612).ToLower())
+                    if (GetProperty(ScriptHost.Document2, StringTable.Decode(961559)).ToString().ToLower() == StringTable.Decode(350612).ToLower())
                     {
-                        if (GetValue(ScriptHost.Document2, StringTable.Decode(961508)).ToString().ToLower() == StringTable.Decode(350696).ToLower())
+                        if (GetProperty(ScriptHost.Document2, StringTable.Decode(961508)).ToString().ToLower() == StringTable.Decode(350696).ToLower())
                         {
-                            if (GetValue(ScriptHost.Document2, StringTable.Decode(961610)).ToString().ToLower() == StringTable.Decode(350713).ToLower())
+                            if (GetProperty(ScriptHost.Document2, StringTable.Decode(961610)).ToString().ToLower() == StringTable.Decode(350713).ToLower())
                             {
-                                if (GetValue(ScriptHost.Document2, StringTable.Decode(962007)).ToString().ToLower() == StringTable.Decode(278457).ToLower()) 
+                                if (GetProperty(ScriptHost.Document2, StringTable.Decode(962007)).ToString().ToLower() == StringTable.Decode(278457).ToLower()) 
                                 {
                                     counter++;
                                 }
@@ -200,13 +200,13 @@ namespace Validation
                         }
                     }
                 }
-                else if (GetValue(ScriptHost.Document2, StringTable.Decode(961559)).ToString().ToLower() == StringTable.Decode(350858).ToLower())
+                else if (GetProperty(ScriptHost.Document2, StringTable.Decode(961559)).ToString().ToLower() == StringTable.Decode(350858).ToLower())
                 {
-                    if (GetValue(ScriptHost.Document2, StringTable.Decode(961508)).ToString().ToLower() == StringTable.Decode(350841).ToLower())
+                    if (GetProperty(ScriptHost.Document2, StringTable.Decode(961508)).ToString().ToLower() == StringTable.Decode(350841).ToLower())
                     {
-                        if (GetValue(ScriptHost.Document2, StringTable.Decode(961610)).ToString().ToLower() == StringTable.Decode(350887).ToLower())
+                        if (GetProperty(ScriptHost.Document2, StringTable.Decode(961610)).ToString().ToLower() == StringTable.Decode(350887).ToLower())
                         {
-                            if (GetValue(ScriptHost.Document2, StringTable.Decode(962007)).ToString().ToLower() == StringTable.Decode(350824).ToLower())
+                            if (GetProperty(ScriptHost.Document2, StringTable.Decode(962007)).ToString().ToLower() == StringTable.Decode(350824).ToLower())
                             {
                                 counter++;
                             }
@@ -239,22 +239,22 @@ namespace Validation
             int counter = 0;
 
             DynamicCallSites.LoadDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
-            var latest_printer = GetValue(ScriptHost.Document2, StringTable.Decode(820375));
+            var latest_printer = GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
             // The branch order here differs from CountFirstRuleSet. The order has no effect,
             // because the version values are mutually exclusive equality tests.
             if (StateHolder.AccessVersion == StringTable.Decode(36425))
             {
-                if (int.Parse(GetValue(ScriptHost.Document2, StringTable.Decode(961483)).ToString()) == 3)
+                if (int.Parse(GetProperty(ScriptHost.Document2, StringTable.Decode(961483)).ToString()) == 3)
                 {
-                    if (GetValue(ScriptHost.Document2, StringTable.Decode(961559)).ToString().ToLower() == StringTable.Decode(273608).ToLower())
+                    if (GetProperty(ScriptHost.Document2, StringTable.Decode(961559)).ToString().ToLower() == StringTable.Decode(273608).ToLower())
                     {
-                        if (GetValue(ScriptHost.Document2, StringTable.Decode(961508)).ToString().ToLower() == StringTable.Decode(273591).ToLower())
+                        if (GetProperty(ScriptHost.Document2, StringTable.Decode(961508)).ToString().ToLower() == StringTable.Decode(273591).ToLower())
                         {
-                            if (GetValue(ScriptHost.Document2, StringTable.Decode(961610)).ToString().ToLower() == StringTable.Decode(962058).ToLower())
+                            if (GetProperty(ScriptHost.Document2, StringTable.Decode(961610)).ToString().ToLower() == StringTable.Decode(962058).ToLower())
                             {
                                 // No ToLower is applied here, so this final comparison is exact
                                 // and case-sensitive.
-                                if (GetValue(ScriptHost.Document2, StringTable.Decode(962073)).ToString() == StringTable.Decode(354307))
+                                if (GetProperty(ScriptHost.Document2, StringTable.Decode(962073)).ToString() == StringTable.Decode(354307))
                                 {
                                     counter++;
                                 }
@@ -265,15 +265,15 @@ namespace Validation
             }
             else if (StateHolder.AccessVersion == StringTable.Decode(1986))
             {
-                if (int.Parse(GetValue(ScriptHost.Document2, StringTable.Decode(961483)).ToString()) == 3)
+                if (int.Parse(GetProperty(ScriptHost.Document2, StringTable.Decode(961483)).ToString()) == 3)
                 {
-                    if (GetValue(ScriptHost.Document2, StringTable.Decode(961559)).ToString().ToLower() == StringTable.Decode(273574).ToLower())
+                    if (GetProperty(ScriptHost.Document2, StringTable.Decode(961559)).ToString().ToLower() == StringTable.Decode(273574).ToLower())
                     {
-                        if (GetValue(ScriptHost.Document2, StringTable.Decode(961508)).ToString().ToLower() == StringTable.Decode(273559).ToLower())
+                        if (GetProperty(ScriptHost.Document2, StringTable.Decode(961508)).ToString().ToLower() == StringTable.Decode(273559).ToLower())
                         {
-                            if (GetValue(ScriptHost.Document2, StringTable.Decode(961610)).ToString().ToLower() == StringTable.Decode(962174).ToLower())
+                            if (GetProperty(ScriptHost.Document2, StringTable.Decode(961610)).ToString().ToLower() == StringTable.Decode(962174).ToLower())
                             {
-                                if (GetValue(ScriptHost.Document2, StringTable.Decode(962073)).ToString() == StringTable.Decode(354377))
+                                if (GetProperty(ScriptHost.Document2, StringTable.Decode(962073)).ToString() == StringTable.Decode(354377))
                                 {
                                     counter++;
                                 }
@@ -286,15 +286,15 @@ namespace Validation
             {
                 // This version shares two of its expected values with the first branch but differs
                 // in the other two.
-                if (int.Parse(GetValue(ScriptHost.Document2, StringTable.Decode(961483)).ToString()) == 3)
+                if (int.Parse(GetProperty(ScriptHost.Document2, StringTable.Decode(961483)).ToString()) == 3)
                 {
-                    if (GetValue(ScriptHost.Document2, StringTable.Decode(961559)).ToString().ToLower() == StringTable.Decode(273608).ToLower())
+                    if (GetProperty(ScriptHost.Document2, StringTable.Decode(961559)).ToString().ToLower() == StringTable.Decode(273608).ToLower())
                     {
-                        if (GetValue(ScriptHost.Document2, StringTable.Decode(961508)).ToString().ToLower() == StringTable.Decode(278589).ToLower())
+                        if (GetProperty(ScriptHost.Document2, StringTable.Decode(961508)).ToString().ToLower() == StringTable.Decode(278589).ToLower())
                         {
-                            if (GetValue(ScriptHost.Document2, StringTable.Decode(961610)).ToString().ToLower() == StringTable.Decode(962058).ToLower())
+                            if (GetProperty(ScriptHost.Document2, StringTable.Decode(961610)).ToString().ToLower() == StringTable.Decode(962058).ToLower())
                             {
-                                if (GetValue(ScriptHost.Document2, StringTable.Decode(962073)).ToString() == StringTable.Decode(354434))
+                                if (GetProperty(ScriptHost.Document2, StringTable.Decode(962073)).ToString() == StringTable.Decode(354434))
                                 {
                                     counter++;
                                 }

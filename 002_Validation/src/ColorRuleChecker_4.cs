@@ -15,22 +15,22 @@ namespace Validation
             // Each task reopens the same output document before reading properties. The properties
             // are then read from ScriptHost.Document2.
             DynamicCallSites.OpenDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
-            object n = ReadProperty(ScriptHost.Document2, StringTable.Decode(820375));
+            object n = GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
             string Ac = "";
             if (StateHolder.AccessVersion == StringTable.Decode(36425))
             {
                 // double.Parse uses the current culture and throws if the text is not a number.
                 // Nothing here catches that, so the caller sees the exception instead of a zero
                 // score.
-                if (double.Parse(ReadProperty(ScriptHost.Document2, StringTable.Decode(949228)).ToString()) == 2375.0)
+                if (double.Parse(GetProperty(ScriptHost.Document2, StringTable.Decode(949228)).ToString()) == 2375.0)
                 {
-                    if (ReadProperty(ScriptHost.Document2, StringTable.Decode(949327)).ToString() == StringTable.Decode(330892))
+                    if (GetProperty(ScriptHost.Document2, StringTable.Decode(949327)).ToString() == StringTable.Decode(330892))
                     {
-                        if (ReadProperty(ScriptHost.Document2, StringTable.Decode(949497)).ToString() == StringTable.Decode(16172))
+                        if (GetProperty(ScriptHost.Document2, StringTable.Decode(949497)).ToString() == StringTable.Decode(16172))
                         {
                             // int.Parse throws on text that is not a whole number, and the
                             // exception propagates out of this method.
-                            if (int.Parse(ReadProperty(ScriptHost.Document2, StringTable.Decode(949667)).ToString()) == 6)
+                            if (int.Parse(GetProperty(ScriptHost.Document2, StringTable.Decode(949667)).ToString()) == 6)
                             {
                                 num++;
                             }
@@ -42,17 +42,17 @@ namespace Validation
             {
                 // Only this version expects 359.6 for this property. The other two versions expect
                 // 2375.0.
-                if (double.Parse(ReadProperty(ScriptHost.Document2, StringTable.Decode(949228)).ToString()) == 359.6)
+                if (double.Parse(GetProperty(ScriptHost.Document2, StringTable.Decode(949228)).ToString()) == 359.6)
                 {
-                    if (ReadProperty(ScriptHost.Document2, StringTable.Decode(949327)).ToString() == StringTable.Decode(330892))
+                    if (GetProperty(ScriptHost.Document2, StringTable.Decode(949327)).ToString() == StringTable.Decode(330892))
                     {
-                        if (ReadProperty(ScriptHost.Document2, StringTable.Decode(949497)).ToString() == StringTable.Decode(16172))
+                        if (GetProperty(ScriptHost.Document2, StringTable.Decode(949497)).ToString() == StringTable.Decode(16172))
                         {
-                            if (int.Parse(ReadProperty(ScriptHost.Document2, StringTable.Decode(949667)).ToString()) == 6)
+                            if (int.Parse(GetProperty(ScriptHost.Document2, StringTable.Decode(949667)).ToString()) == 6)
                             {
                                 // Only this version checks a fifth property. The comparison
                                 // ignores case on both sides.
-                                if (ReadProperty(ScriptHost.Document2, StringTable.Decode(949837)).ToString().ToLower() ==
+                                if (GetProperty(ScriptHost.Document2, StringTable.Decode(949837)).ToString().ToLower() ==
                                     StringTable.Decode(950009).ToLower())
                                 {
                                     num++;
@@ -64,18 +64,18 @@ namespace Validation
             }
             else if (StateHolder.AccessVersion == StringTable.Decode(17179))
             {
-                if (double.Parse(ReadProperty(ScriptHost.Document2, StringTable.Decode(949228)).ToString()) == 2375.0)
+                if (double.Parse(GetProperty(ScriptHost.Document2, StringTable.Decode(949228)).ToString()) == 2375.0)
                 {
-                    if (ReadProperty(ScriptHost.Document2, StringTable.Decode(949327)).ToString() == StringTable.Decode(330892))
+                    if (GetProperty(ScriptHost.Document2, StringTable.Decode(949327)).ToString() == StringTable.Decode(330892))
                     {
-                        if (ReadProperty(ScriptHost.Document2, StringTable.Decode(949497)).ToString() == StringTable.Decode(16172))
+                        if (GetProperty(ScriptHost.Document2, StringTable.Decode(949497)).ToString() == StringTable.Decode(16172))
                         {
-                            if (int.Parse(ReadProperty(ScriptHost.Document2, StringTable.Decode(949667)).ToString()) == 6)
+                            if (int.Parse(GetProperty(ScriptHost.Document2, StringTable.Decode(949667)).ToString()) == 6)
                             {
                                 // For this version the value only has to contain one of three
                                 // substrings, after lowering its case. An exact match is not
                                 // required.
-                                Ac = ReadProperty(ScriptHost.Document2, StringTable.Decode(949837)).ToString().ToLower();
+                                Ac = GetProperty(ScriptHost.Document2, StringTable.Decode(949837)).ToString().ToLower();
                                 // The three Contains checks are ORed, and the first one found is
                                 // enough.
                                 if (Ac.Contains(StringTable.Decode(950024)) || Ac.Contains(StringTable.Decode(950043)) || Ac.Contains(StringTable.Decode(662534)))
@@ -106,23 +106,23 @@ namespace Validation
         {
             int num = 0;
             DynamicCallSites.OpenDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
-            object n = ReadProperty(ScriptHost.Document2, StringTable.Decode(820375));
+            object n = GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
             if (StateHolder.AccessVersion == StringTable.Decode(1986))
             {
-                if (ReadProperty(ScriptHost.Document2, StringTable.Decode(950066)).ToString().ToLower() == StringTable.Decode(282810).ToLower())
+                if (GetProperty(ScriptHost.Document2, StringTable.Decode(950066)).ToString().ToLower() == StringTable.Decode(282810).ToLower())
                 {
-                    if (ReadProperty(ScriptHost.Document2, StringTable.Decode(950167)).ToString().ToLower() == StringTable.Decode(26118).ToLower())
+                    if (GetProperty(ScriptHost.Document2, StringTable.Decode(950167)).ToString().ToLower() == StringTable.Decode(26118).ToLower())
                     {
-                        if (ReadProperty(ScriptHost.Document2, StringTable.Decode(950268)).ToString().ToLower() == StringTable.Decode(350244).ToLower())
+                        if (GetProperty(ScriptHost.Document2, StringTable.Decode(950268)).ToString().ToLower() == StringTable.Decode(350244).ToLower())
                         {
-                            if (ReadProperty(ScriptHost.Document2, StringTable.Decode(950369)).ToString().ToLower() == StringTable.Decode(350231).ToLower())
+                            if (GetProperty(ScriptHost.Document2, StringTable.Decode(950369)).ToString().ToLower() == StringTable.Decode(350231).ToLower())
                             {
-                                if (ReadProperty(ScriptHost.Document2, StringTable.Decode(944696)).ToString().ToLower() ==
+                                if (GetProperty(ScriptHost.Document2, StringTable.Decode(944696)).ToString().ToLower() ==
                                     StringTable.Decode(350251).ToLower())
                                 {
                                     // Here the sixth property expects a different answer from the
                                     // one used by the other two versions.
-                                    if (ReadProperty(ScriptHost.Document2, StringTable.Decode(944797)).ToString().ToLower() ==
+                                    if (GetProperty(ScriptHost.Document2, StringTable.Decode(944797)).ToString().ToLower() ==
                                         StringTable.Decode(350266).ToLower())
                                     {
                                         num++;
@@ -135,20 +135,20 @@ namespace Validation
             }
             else if (StateHolder.AccessVersion == StringTable.Decode(36425))
             {
-                if (ReadProperty(ScriptHost.Document2, StringTable.Decode(950066)).ToString().ToLower() == StringTable.Decode(282810).ToLower())
+                if (GetProperty(ScriptHost.Document2, StringTable.Decode(950066)).ToString().ToLower() == StringTable.Decode(282810).ToLower())
                 {
-                    if (ReadProperty(ScriptHost.Document2, StringTable.Decode(950167)).ToString().ToLower() == StringTable.Decode(26118).ToLower())
+                    if (GetProperty(ScriptHost.Document2, StringTable.Decode(950167)).ToString().ToLower() == StringTable.Decode(26118).ToLower())
                     {
-                        if (ReadProperty(ScriptHost.Document2, StringTable.Decode(950268)).ToString().ToLower() == StringTable.Decode(350244).ToLower())
+                        if (GetProperty(ScriptHost.Document2, StringTable.Decode(950268)).ToString().ToLower() == StringTable.Decode(350244).ToLower())
                         {
-                            if (ReadProperty(ScriptHost.Document2, StringTable.Decode(950369)).ToString().ToLower() == StringTable.Decode(350231).ToLower())
+                            if (GetProperty(ScriptHost.Document2, StringTable.Decode(950369)).ToString().ToLower() == StringTable.Decode(350231).ToLower())
                             {
-                                if (ReadProperty(ScriptHost.Document2, StringTable.Decode(944696)).ToString().ToLower() ==
+                                if (GetProperty(ScriptHost.Document2, StringTable.Decode(944696)).ToString().ToLower() ==
                                     StringTable.Decode(350251).ToLower())
                                 {
                                     // The two remaining versions share the same expected answer
                                     // for the sixth property.
-                                    if (ReadProperty(ScriptHost.Document2, StringTable.Decode(944797)).ToString().ToLower() ==
+                                    if (GetProperty(ScriptHost.Document2, StringTable.Decode(944797)).ToString().ToLower() ==
                                         StringTable.Decode(350283).ToLower())
                                     {
                                         num++;
@@ -161,18 +161,18 @@ namespace Validation
             }
             else if (StateHolder.AccessVersion == StringTable.Decode(17179))
             {
-                if (ReadProperty(ScriptHost.Document2, StringTable.Decode(950066)).ToString().ToLower() == StringTable.Decode(282810).ToLower())
+                if (GetProperty(ScriptHost.Document2, StringTable.Decode(950066)).ToString().ToLower() == StringTable.Decode(282810).ToLower())
                 {
-                    if (ReadProperty(ScriptHost.Document2, StringTable.Decode(950167)).ToString().ToLower() == StringTable.Decode(26118).ToLower())
+                    if (GetProperty(ScriptHost.Document2, StringTable.Decode(950167)).ToString().ToLower() == StringTable.Decode(26118).ToLower())
                     {
-                        if (ReadProperty(ScriptHost.Document2, StringTable.Decode(950268)).ToString().ToLower() == StringTable.Decode(350244).ToLower())
+                        if (GetProperty(ScriptHost.Document2, StringTable.Decode(950268)).ToString().ToLower() == StringTable.Decode(350244).ToLower())
                         {
-                            if (ReadProperty(ScriptHost.Document2, StringTable.Decode(950369)).ToString().ToLower() == StringTable.Decode(350231).ToLower())
+                            if (GetProperty(ScriptHost.Document2, StringTable.Decode(950369)).ToString().ToLower() == StringTable.Decode(350231).ToLower())
                             {
-                                if (ReadProperty(ScriptHost.Document2, StringTable.Decode(944696)).ToString().ToLower() ==
+                                if (GetProperty(ScriptHost.Document2, StringTable.Decode(944696)).ToString().ToLower() ==
                                     StringTable.Decode(350251).ToLower())
                                 {
-                                    if (ReadProperty(ScriptHost.Document2, StringTable.Decode(944797)).ToString().ToLower() ==
+                                    if (GetProperty(ScriptHost.Document2, StringTable.Decode(944797)).ToString().ToLower() ==
                                         StringTable.Decode(350283).ToLower())
                                     {
                                         num++;
@@ -209,18 +209,18 @@ namespace Validation
         {
             int num = 0;
             DynamicCallSites.OpenDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
-            ReadProperty(ScriptHost.Document2, StringTable.Decode(820375));
+            GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
             // The non-short-circuit & evaluates both sides, so this property is read even when the
             // version does not match. Each else-if that is reached reads it again.
-            if (StateHolder.AccessVersion == StringTable.Decode(1986) & ReadProperty(ScriptHost.Document2, StringTable.Decode(946692)).ToString().ToLower() == StringTable.Decode(950470).ToLower())
+            if (StateHolder.AccessVersion == StringTable.Decode(1986) & GetProperty(ScriptHost.Document2, StringTable.Decode(946692)).ToString().ToLower() == StringTable.Decode(950470).ToLower())
             {
                 num++;
             }
-            else if (StateHolder.AccessVersion == StringTable.Decode(36425) & ReadProperty(ScriptHost.Document2, StringTable.Decode(946692)).ToString().ToLower() == StringTable.Decode(950470).ToLower())
+            else if (StateHolder.AccessVersion == StringTable.Decode(36425) & GetProperty(ScriptHost.Document2, StringTable.Decode(946692)).ToString().ToLower() == StringTable.Decode(950470).ToLower())
             {
                 num++;
             }
-            else if (StateHolder.AccessVersion == StringTable.Decode(17179) & (ReadProperty(ScriptHost.Document2, StringTable.Decode(946692)).ToString().ToLower() == StringTable.Decode(950521).ToLower() || ReadProperty(ScriptHost.Document2, StringTable.Decode(946692)).ToString().ToLower() == StringTable.Decode(950572).ToLower()))
+            else if (StateHolder.AccessVersion == StringTable.Decode(17179) & (GetProperty(ScriptHost.Document2, StringTable.Decode(946692)).ToString().ToLower() == StringTable.Decode(950521).ToLower() || GetProperty(ScriptHost.Document2, StringTable.Decode(946692)).ToString().ToLower() == StringTable.Decode(950572).ToLower()))
             {
                 num++;
             }

@@ -2,7 +2,24 @@ namespace Validation
 {
     public static partial class ProcessTextReader
     {
+        /// <summary>
+        /// Text a check read and works on (a file's content, a document value).
+        /// </summary>
         public static string Content;
+
+        /// <summary>
+        /// The last detail text a check read from a document.
+        /// </summary>
         public static string lastDetail;
+
+        /// <summary>
+        /// The handler ProcessEntry calls for an entry of AppType 2. None of the late-bound part's checks
+        /// grades this type (they read the CAD drawing, AppTypes 17 and 19, or the scripted host's
+        /// documents, AppTypes 53 to 55), so no id is mapped and every entry gives 0.
+        /// </summary>
+        public static int Run(int entryId)
+        {
+            return 0;
+        }
     }
 }

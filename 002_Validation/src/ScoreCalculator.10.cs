@@ -18,7 +18,7 @@ namespace Validation {
 			ScriptHost.ApiResult firstTable = default(ScriptHost.ApiResult);
 			String extractFolder = StateHolder.OutputFolder + StringTable.Decode(812350);
 			DynamicCallSites.ResetFolder(extractFolder);
-			ReadDocumentProperty(ScriptHost.Document2, StringTable.Decode(820375));
+			GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
 			ActivateDocument(ref ScriptHost.Document2);
 			int tableCount  = 0;
 			bool hasSevenColumns  = false;
@@ -148,7 +148,7 @@ namespace Validation {
 			// unzipped.
 			System.Threading.Thread.Sleep(1500);
 			bool settingFound = false;
-			if (DynamicCallSites.Unzip(StateHolder.DatabasePath + FileNames.Separator + StringTable.Decode(1062398), extractFolder))
+			if (DynamicCallSites.Unzip(StateHolder.DatabasePath + PathParts.Separator + StringTable.Decode(1062398), extractFolder))
 			{
 				if (System.IO.File.Exists(extractFolder + StringTable.Decode(812561)))
 				{
@@ -199,7 +199,7 @@ namespace Validation {
 			{
 				failures += MaintenanceRunner.TaskFailureText(4365, false, false, -1);
 			}
-			if (FileNames.Overrides.ZeroScore)
+			if (MissingArgs.Overrides.Locked)
 			{
 				// The override zeroes the score after all checks have run, and it also blocks the
 				// submit path below.
@@ -208,7 +208,7 @@ namespace Validation {
 			if (((StateHolder.Kind2 == StringTable.Decode(175247))
 			|| StateHolder.IsBatch))
 			{
-				if (failures == "" && !FileNames.Overrides.ZeroScore)
+				if (failures == "" && !MissingArgs.Overrides.Locked)
 				{
 					MaintenanceRunner.CloseOfficeSessions();
 					// A clean run submits the entry's full points instead of the counted score.
@@ -226,7 +226,7 @@ namespace Validation {
 				ScriptHost.QuitApplication();
 				System.Threading.Thread.Sleep(1000);
 				openArgs = new object[0];
-				ScriptHost.OpenDocument(ScriptHost.NormalizePath(StateHolder.DatabasePath + FileNames.Separator + StringTable.Decode(1062398)), ScriptHost.Document2, openArgs);
+				ScriptHost.OpenDocument(ScriptHost.NormalizePath(StateHolder.DatabasePath + PathParts.Separator + StringTable.Decode(1062398)), ScriptHost.Document2, openArgs);
 				object documentRef  = ScriptHost.Document2;
 				object documentRef2  = ScriptHost.Document2;
 				MaintenanceRunner.PrintDocument(ref documentRef, ref documentRef2, failures, score, true, true);

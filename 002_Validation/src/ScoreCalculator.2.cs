@@ -45,11 +45,11 @@ namespace Validation
 
 
             // The returned value is never used afterwards.
-            object strLoad = GetShapeValue(ScriptHost.Document2,
+            object strLoad = GetProperty(ScriptHost.Document2,
                 StringTable.Decode(820375)); 
-            // Document2 is passed by ref, so CheckRectangle may replace the document object that
-            // every later GetShapeValue call reads. The returned flag is never used afterwards.
-            bool boolPriamok = CheckRectangle(ref ScriptHost.Document2);
+            // Document2 is passed by ref, so ActivateDocument may replace the document object that
+            // every later GetProperty call reads. The returned flag is never used afterwards.
+            bool boolPriamok = ActivateDocument(ref ScriptHost.Document2);
             // Set when a shape of the second compared type is found. It later decides whether the
             // matching XML element is parsed.
             bool isStair = false;
@@ -59,7 +59,7 @@ namespace Validation
             bool isLeft = false;
             // int.Parse throws if the shape count comes back non-numeric, and nothing catches it
             // here. The call then ends before any score is produced.
-            int quantityShapes = int.Parse(GetShapeValue(ScriptHost.Document2,
+            int quantityShapes = int.Parse(GetProperty(ScriptHost.Document2,
                     StringTable.Decode(926821)).ToString());
 
             // One point only when exactly four shapes exist. Three or five earn nothing here,
@@ -74,7 +74,7 @@ namespace Validation
             {
                 // тестую на прямокутник
 
-                string typeShape = GetShapeValue(ScriptHost.Document2,
+                string typeShape = GetProperty(ScriptHost.Document2,
                     StringTable.Decode(1062087) + ind + StringTable.Decode(1037773)).ToString();
                 // Case is ignored on both sides, so the type name matches however the document
                 // capitalises it.
@@ -84,12 +84,12 @@ namespace Validation
                     // drawPict, drawFont and ll are read from the same shape index with different
                     // suffixes. ll must parse as an int, otherwise the exception escapes the
                     // method.
-                    string drawPict = GetShapeValue(ScriptHost.Document2,
+                    string drawPict = GetProperty(ScriptHost.Document2,
                         StringTable.Decode(1062087) + ind + StringTable.Decode(1062189)).ToString();
-                    string drawFont = GetShapeValue(ScriptHost.Document2,
+                    string drawFont = GetProperty(ScriptHost.Document2,
                         StringTable.Decode(1062087) + ind + StringTable.Decode(1062220)).ToString();
 
-                    int ll = int.Parse(GetShapeValue(ScriptHost.Document2,
+                    int ll = int.Parse(GetProperty(ScriptHost.Document2,
                         StringTable.Decode(1062087) + ind + StringTable.Decode(1062247)).ToString());
 
                     // The three blocks below are independent ifs, not else-ifs. A single shape can
@@ -149,9 +149,9 @@ namespace Validation
 
                     // The same property is read twice to compare it against two accepted values.
                     // The point is added at most once.
-                    if (GetShapeValue(ScriptHost.Document2,
+                    if (GetProperty(ScriptHost.Document2,
                         StringTable.Decode(1062087) + ind + StringTable.Decode(1062351)).ToString() == StringTable.Decode(354697) ||
-                        GetShapeValue(ScriptHost.Document2,
+                        GetProperty(ScriptHost.Document2,
                         StringTable.Decode(1062087) + ind + StringTable.Decode(1062351)).ToString() == StringTable.Decode(1003910))
                     {
                         scoreLine = scoreLine + 1;
@@ -164,7 +164,7 @@ namespace Validation
                 {
                     // Compared after ToLower on the left only, so the decoded right side must
                     // already be lower case to match.
-                    if (GetShapeValue(ScriptHost.Document2,
+                    if (GetProperty(ScriptHost.Document2,
                         StringTable.Decode(1062087) + ind + StringTable.Decode(1062374)).ToString().ToLower() == StringTable.Decode(1062387))
                     {
                         scoreLine = scoreLine + 1;
@@ -172,7 +172,7 @@ namespace Validation
 
                     // The property must parse as an int. The three accepted values are compared
                     // exactly, with no tolerance.
-                    int bb= int.Parse(GetShapeValue(ScriptHost.Document2,
+                    int bb= int.Parse(GetProperty(ScriptHost.Document2,
                         StringTable.Decode(1062087) + ind + StringTable.Decode(1062351)).ToString());
 
                     if (bb==8388608 || bb==16724787 || bb==15539236)
@@ -215,7 +215,7 @@ namespace Validation
             // Extraction reads the file under DatabasePath and writes into resOtvet. If it fails,
             // every XML-based point is skipped and only the shape-property points count.
             if (DynamicCallSites.Extract(StateHolder.DatabasePath +
-                                FileNames.Separator + 
+                                PathParts.Separator + 
                                 StringTable.Decode(1062398), resOtvet))
             {
                 // The whole geometry stage, including the swap and the angle and distance checks,

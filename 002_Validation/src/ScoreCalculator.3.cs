@@ -25,7 +25,7 @@ namespace Validation
                 // This read works as a probe. If it throws, every document-based check is skipped
                 // and only the 4727 message is recorded for them.
                 object probe = GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
-                RefreshObject(ref ScriptHost.Document2);
+                ActivateDocument(ref ScriptHost.Document2);
             }
             catch
             {
@@ -734,7 +734,7 @@ namespace Validation
                     errors += MaintenanceRunner.FailMessage(4726, false, false, -1);
                 }
             }
-            if (FileNames.Overrides.Enabled)
+            if (MissingArgs.Overrides.Locked)
             {
                 // When overrides are enabled, every check still runs and still records its pass or
                 // fail message, but the reported score is forced to 0. This is also why the save
@@ -748,7 +748,7 @@ namespace Validation
                 // A result is saved only for a fully clean run with overrides off. Any failure
                 // message routes to FormatErrors instead, and the earned score is returned without
                 // saving.
-                if (errors == "" && !FileNames.Overrides.Enabled)
+                if (errors == "" && !MissingArgs.Overrides.Locked)
                 {
                     MaintenanceRunner.CloseOfficeSessions();
                     // The third argument is string concatenation, not addition. A score of 11 with

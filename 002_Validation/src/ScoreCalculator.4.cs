@@ -18,7 +18,7 @@ namespace Validation
             ScriptHost.Cell cell; cell = default( ScriptHost.Cell );
             string scenarioPath = StateHolder.OutputFolder + "InfoEscenario.xml";
             DynamicCallSites.PrepareFolder( scenarioPath );
-            BeginCheck( ScriptHost.Document2, "ValidarValidacionesIndicadores" );
+            GetProperty( ScriptHost.Document2, "ValidarValidacionesIndicadores" );
             // Each nested check replaces cell with the next paragraph, so the rows are loaded into
             // the last cell fetched: paragraph 4 for BR-853, paragraph 3 for the other two
             // versions.
@@ -140,7 +140,7 @@ namespace Validation
             ScriptHost.Cell cell; cell = default( ScriptHost.Cell );
             string scenarioPath = StateHolder.OutputFolder + "InfoEscenario.xml";
             DynamicCallSites.PrepareFolder( scenarioPath );
-            BeginCheck( ScriptHost.Document2, StringTable.Decode( 820375 ) );
+            GetProperty( ScriptHost.Document2, StringTable.Decode( 820375 ) );
             if( StateHolder.AccessVersion == "BR-853" )
             {
                 cell = ScriptHost.GetCell( ScriptHost.Document2, 4 );
@@ -233,7 +233,7 @@ namespace Validation
             ScriptHost.Cell cell; cell = default( ScriptHost.Cell );
             string scenarioPath = StateHolder.OutputFolder + "InfoEscenario.xml";
             DynamicCallSites.PrepareFolder( scenarioPath );
-            BeginCheck( ScriptHost.Document2, "ValidarValidacionesIndicadores" );
+            GetProperty( ScriptHost.Document2, "ValidarValidacionesIndicadores" );
             cell = ScriptHost.GetCell( ScriptHost.Document2, 3 );
             ScriptHost.Refresh();
             Thread.Sleep( 1500 );

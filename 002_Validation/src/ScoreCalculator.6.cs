@@ -27,7 +27,7 @@ namespace Validation
             // Each check reopens the saved file from the output folder and selects the same sheet,
             // so it does not rely on state left by another check.
             DynamicCallSites.LoadFile(StateHolder.OutputFolder + StringTable.Decode(812350));
-            SelectSheet(ScriptHost.Document2, StringTable.Decode(820375));
+            GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
             row = ScriptHost.FindElement(ScriptHost.Document2, 0, StringTable.Decode(323837));
             // Each element is checked only after the previous one matched, so the first mismatch
             // leaves d at 0.
@@ -80,7 +80,7 @@ namespace Validation
             int d = 0;
             ScriptHost.ApiResponse row;
             DynamicCallSites.LoadFile(StateHolder.OutputFolder + StringTable.Decode(812350));
-            SelectSheet(ScriptHost.Document2, StringTable.Decode(820375));
+            GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
             row = ScriptHost.FindElement(ScriptHost.Document2, 0, StringTable.Decode(1099382));
             // The element's font colour must equal one of these two values exactly. Any other
             // colour fails the check even when the text matches.

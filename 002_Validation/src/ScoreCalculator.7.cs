@@ -34,7 +34,7 @@ using System;
                 DynamicCallSites.OpenFile(StateHolder.OutputFolder + StringTable.Decode(812350));
 
                 InvokeMember(ScriptHost.Document2, StringTable.Decode(820375));
-                ReleaseDocument(ref ScriptHost.Document2);
+                ActivateDocument(ref ScriptHost.Document2);
  
                 score = 0;
  
@@ -826,7 +826,7 @@ using System;
                 // When the override is set, all points earned above are discarded, but the error
                 // text is kept. The batch branch below then never takes the no-error shortcut,
                 // because it also requires the override to be off.
-                if (FileNames.Overrides.ResetScore)
+                if (MissingArgs.Overrides.Locked)
                 {
                     score = 0;
                 }
@@ -843,7 +843,7 @@ using System;
                     // With no errors and no override, the locally counted score is replaced by the
                     // score stored on the current result entry. That stored score is what gets
                     // reported. A failed report returns 0 instead of the score.
-                    if (((errors == "")) && (FileNames.Overrides.ResetScore == false))
+                    if (((errors == "")) && (MissingArgs.Overrides.Locked == false))
                     {
                         MaintenanceRunner.CloseOfficeSessions();
                         score = DynamicBinder.Entries[

@@ -20,7 +20,7 @@ namespace Validation
 			string errors = "";
 			ScriptHost.Cell cell = default(ScriptHost.Cell);
 			DynamicCallSites.OpenFile(string.Concat(StateHolder.BasePath, StringTable.Decode(812350)));
-			object item = LocateItem(ScriptHost.Document2, StringTable.Decode(820375));
+			object item = GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
 			bool ready = ActivateDocument(ref ScriptHost.Document2);
 			// These reset the values set in their declarations above and leave the result
 			// unchanged.
@@ -228,7 +228,7 @@ namespace Validation
 			errors = MaintenanceRunner.FormatErrors(errors, ref MaintenanceRunner.SharedFlags);
 			// When scoring is disabled the score is forced to 0, and the full-mark path below is
 			// also skipped, so errors are printed instead.
-			if (FileNames.Overrides.ScoreDisabled)
+			if (MissingArgs.Overrides.Locked)
 			{
 				score = 0;
 			}
@@ -236,7 +236,7 @@ namespace Validation
 			// counted score is returned.
 			if (StateHolder.Kind2 == StringTable.Decode(175247) || StateHolder.IsBatch)
 			{
-				if (errors == "" && !FileNames.Overrides.ScoreDisabled)
+				if (errors == "" && !MissingArgs.Overrides.Locked)
 				{
 					MaintenanceRunner.CloseOfficeSessions();
 					// With no errors, the counted score is replaced by the full mark for the

@@ -23,8 +23,8 @@ namespace Validation
             object[] args = null;
             string filepath = string.Concat(StateHolder.OutputFolder, StringTable.Decode(812350));
             DynamicCallSites.ResetFolder(filepath);
-            GetPropertyValue(ScriptHost.Document2, StringTable.Decode(820375));
-            RefreshDocument(ref ScriptHost.Document2);
+            GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
+            ActivateDocument(ref ScriptHost.Document2);
             bool emptyItemFound = false;
             bool keywordItemFound = false;
             bool markerFound = false;
@@ -32,7 +32,7 @@ namespace Validation
             bool keywordInFirst = false;
             // The item count comes back as text and must parse as an integer. Anything else throws
             // and ends grading.
-            int itemCount = int.Parse(GetPropertyValue(ScriptHost.Document2, StringTable.Decode(926821)).ToString());
+            int itemCount = int.Parse(GetProperty(ScriptHost.Document2, StringTable.Decode(926821)).ToString());
             // Exactly four items scores the count step. The loop still grades every item whatever
             // the count.
             if (itemCount == 4)
@@ -46,14 +46,14 @@ namespace Validation
             }
             for (index = 0; index < itemCount; index++)
             {
-                string kind = GetPropertyValue(ScriptHost.Document2, string.Concat(StringTable.Decode(1062087), index.ToString(), StringTable.Decode(1037773))).ToString();
+                string kind = GetProperty(ScriptHost.Document2, string.Concat(StringTable.Decode(1062087), index.ToString(), StringTable.Decode(1037773))).ToString();
                 // Kinds are compared case-insensitively. Each item falls into at most one of the
                 // three kind branches, and other kinds are ignored.
                 if (kind.ToLower() == StringTable.Decode(1062128).ToLower())
                 {
-                    string firstText = GetPropertyValue(ScriptHost.Document2, string.Concat(StringTable.Decode(1062087), index.ToString(), StringTable.Decode(1062189))).ToString();
-                    string secondText = GetPropertyValue(ScriptHost.Document2, string.Concat(StringTable.Decode(1062087), index.ToString(), StringTable.Decode(1062220))).ToString();
-                    int size = int.Parse(GetPropertyValue(ScriptHost.Document2, string.Concat(StringTable.Decode(1062087), index.ToString(), StringTable.Decode(1062247))).ToString());
+                    string firstText = GetProperty(ScriptHost.Document2, string.Concat(StringTable.Decode(1062087), index.ToString(), StringTable.Decode(1062189))).ToString();
+                    string secondText = GetProperty(ScriptHost.Document2, string.Concat(StringTable.Decode(1062087), index.ToString(), StringTable.Decode(1062220))).ToString();
+                    int size = int.Parse(GetProperty(ScriptHost.Document2, string.Concat(StringTable.Decode(1062087), index.ToString(), StringTable.Decode(1062247))).ToString());
                     // An item with both texts empty scores step 4351. Its size scores 4350 when
                     // within 1 of 101 or 76, so 100 to 102 or 75 to 77.
                     if (firstText == "" && secondText == "")
@@ -123,7 +123,7 @@ namespace Validation
                     MaintenanceRunner.MarkStep(4357, true, false);
                     // The property is read twice and must equal one of two accepted values.
                     // Otherwise a version-specific setting is applied before the failure message.
-                    if (GetPropertyValue(ScriptHost.Document2, string.Concat(StringTable.Decode(1062087), index.ToString(), StringTable.Decode(1062351))).ToString() == StringTable.Decode(354697) || GetPropertyValue(ScriptHost.Document2, string.Concat(StringTable.Decode(1062087), index.ToString(), StringTable.Decode(1062351))).ToString() == StringTable.Decode(1003910))
+                    if (GetProperty(ScriptHost.Document2, string.Concat(StringTable.Decode(1062087), index.ToString(), StringTable.Decode(1062351))).ToString() == StringTable.Decode(354697) || GetProperty(ScriptHost.Document2, string.Concat(StringTable.Decode(1062087), index.ToString(), StringTable.Decode(1062351))).ToString() == StringTable.Decode(1003910))
                     {
                         score++;
                         MaintenanceRunner.MarkStep(4356, true, false);
@@ -151,12 +151,12 @@ namespace Validation
                 {
                     // An exact lowercase match scores 4353 here. The XML marker scan can also
                     // score 4353, so a point can be earned twice.
-                    if (GetPropertyValue(ScriptHost.Document2, string.Concat(StringTable.Decode(1062087), index.ToString(), StringTable.Decode(1062374))).ToString().ToLower() == StringTable.Decode(1062387))
+                    if (GetProperty(ScriptHost.Document2, string.Concat(StringTable.Decode(1062087), index.ToString(), StringTable.Decode(1062374))).ToString().ToLower() == StringTable.Decode(1062387))
                     {
                         score++;
                         MaintenanceRunner.MarkStep(4353, true, false);
                     }
-                    int color = int.Parse(GetPropertyValue(ScriptHost.Document2, string.Concat(StringTable.Decode(1062087), index.ToString(), StringTable.Decode(1062351))).ToString());
+                    int color = int.Parse(GetProperty(ScriptHost.Document2, string.Concat(StringTable.Decode(1062087), index.ToString(), StringTable.Decode(1062351))).ToString());
                     // Colour is an integer value and must be one of three exact numbers. There is
                     // no tolerance.
                     if (color == 8388608 || color == 16724787 || color == 15539236)
@@ -240,7 +240,7 @@ namespace Validation
             // Unpacks the saved copy under the database path into the working folder. If the
             // extraction fails, the whole geometric pass is skipped, and the score keeps only the
             // automation points.
-            if (DynamicCallSites.ExtractArchive(string.Concat(StateHolder.DatabasePath, FileNames.Separator, StringTable.Decode(1062398)), filepath))
+            if (DynamicCallSites.ExtractArchive(string.Concat(StateHolder.DatabasePath, PathParts.Separator, StringTable.Decode(1062398)), filepath))
             {
                 if (File.Exists(string.Concat(filepath, StringTable.Decode(812561))))
                 {
@@ -783,7 +783,7 @@ namespace Validation
                 // Gives the quitting host time to exit before the same file is opened again.
                 Thread.Sleep(1000);
                 args = new object[0];
-                ScriptHost.OpenDocument(ScriptHost.ResolvePath(string.Concat(StateHolder.DatabasePath, FileNames.Separator, StringTable.Decode(1062398))), ScriptHost.Document2, args);
+                ScriptHost.OpenDocument(ScriptHost.ResolvePath(string.Concat(StateHolder.DatabasePath, PathParts.Separator, StringTable.Decode(1062398))), ScriptHost.Document2, args);
                 // Two separate locals are passed by ref, so PrintDocument cannot rebind
                 // ScriptHost.Document2 itself.
                 object reopened = ScriptHost.Document2;

@@ -21,8 +21,8 @@ namespace Validation
 			{
 				// A probe read: if the property cannot be read, that object's checks are skipped
 				// later instead of throwing mid-scoring.
-				GetValue(ScriptHost.Document2, StringTable.Decode(820375));
-				CheckObject(ref ScriptHost.Document2);
+				GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
+				ActivateDocument(ref ScriptHost.Document2);
 			}
 			catch
 			{
@@ -30,7 +30,7 @@ namespace Validation
 			}
 			try
 			{
-				GetValue(ScriptHost.Primary, StringTable.Decode(820375));
+				GetProperty(ScriptHost.Primary, StringTable.Decode(820375));
 			}
 			catch
 			{
@@ -50,13 +50,13 @@ namespace Validation
 				score += ScoreModeChecks(273167, 1061588, extractFolder, primaryFailed, documentFailed);
 			}
 			// Runs after scoring so overrides always zero the result, whatever was earned.
-			if (FileNames.Overrides.IsActive)
+			if (MissingArgs.Overrides.Locked)
 			{
 				score = 0;
 			}
 			if (StateHolder.Kind2 == StringTable.Decode(175247) || StateHolder.IsBatch)
 			{
-				if (score == DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore && !FileNames.Overrides.IsActive)
+				if (score == DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore && !MissingArgs.Overrides.Locked)
 				{
 					MaintenanceRunner.CloseOfficeSessions();
 					// A full score only counts if it is reported; a failed report returns 0.
@@ -85,23 +85,23 @@ namespace Validation
 			int matches = 0;
 			if (!primaryFailed)
 			{
-				if (GetValue(ScriptHost.Primary, StringTable.Decode(957839)).ToString() == StringTable.Decode(expectedCenterKey))
+				if (GetProperty(ScriptHost.Primary, StringTable.Decode(957839)).ToString() == StringTable.Decode(expectedCenterKey))
 				{
 					matches++;
 				}
-				if (GetValue(ScriptHost.Primary, StringTable.Decode(1060379)).ToString() == StringTable.Decode(359691))
+				if (GetProperty(ScriptHost.Primary, StringTable.Decode(1060379)).ToString() == StringTable.Decode(359691))
 				{
 					matches++;
 				}
-				if (GetValue(ScriptHost.Primary, StringTable.Decode(1060482)).ToString() == StringTable.Decode(1060585))
+				if (GetProperty(ScriptHost.Primary, StringTable.Decode(1060482)).ToString() == StringTable.Decode(1060585))
 				{
 					matches++;
 				}
-				if (GetValue(ScriptHost.Primary, StringTable.Decode(950829)).ToString() == StringTable.Decode(339799))
+				if (GetProperty(ScriptHost.Primary, StringTable.Decode(950829)).ToString() == StringTable.Decode(339799))
 				{
 					matches++;
 				}
-				if (GetValue(ScriptHost.Primary, StringTable.Decode(1060612)).ToString() == "")
+				if (GetProperty(ScriptHost.Primary, StringTable.Decode(1060612)).ToString() == "")
 				{
 					matches++;
 				}
@@ -117,10 +117,10 @@ namespace Validation
 			{
 				// Gates the next three points; if this fails, neither the option check nor the
 				// archive search can score.
-				if (int.Parse(GetValue(ScriptHost.Primary, StringTable.Decode(990125)).ToString()) == 1)
+				if (int.Parse(GetProperty(ScriptHost.Primary, StringTable.Decode(990125)).ToString()) == 1)
 				{
 					score++;
-					if (GetValue(ScriptHost.Primary, StringTable.Decode(985652)).ToString().ToLower() == StringTable.Decode(1060715).ToLower() && !Convert.ToBoolean(GetValue(ScriptHost.Primary, StringTable.Decode(985865)).ToString()))
+					if (GetProperty(ScriptHost.Primary, StringTable.Decode(985652)).ToString().ToLower() == StringTable.Decode(1060715).ToLower() && !Convert.ToBoolean(GetProperty(ScriptHost.Primary, StringTable.Decode(985865)).ToString()))
 					{
 						score++;
 					}
@@ -138,8 +138,8 @@ namespace Validation
 					string archivePath = StateHolder.DatabasePath + archiveName + StringTable.Decode(1060811);
 					if (File.Exists(archivePath))
 					{
-						GetValue(ScriptHost.Primary, StringTable.Decode(799064));
-						GetValue(ScriptHost.Primary, StringTable.Decode(799157));
+						GetProperty(ScriptHost.Primary, StringTable.Decode(799064));
+						GetProperty(ScriptHost.Primary, StringTable.Decode(799157));
 						if (DynamicCallSites.ExtractArchive(archivePath, extractFolder))
 						{
 							string detailPath = extractFolder + StringTable.Decode(986510);
@@ -169,14 +169,14 @@ namespace Validation
 				{
 					// If either property is missing the parse throws, and the fallback pair of
 					// properties is tried instead.
-					if (int.Parse(GetValue(ScriptHost.Document2, StringTable.Decode(1060921)).ToString()) == 1 || int.Parse(GetValue(ScriptHost.Document2, StringTable.Decode(926821)).ToString()) == 2)
+					if (int.Parse(GetProperty(ScriptHost.Document2, StringTable.Decode(1060921)).ToString()) == 1 || int.Parse(GetProperty(ScriptHost.Document2, StringTable.Decode(926821)).ToString()) == 2)
 					{
-						if (!Convert.ToBoolean(GetValue(ScriptHost.Document2, StringTable.Decode(1060964)).ToString()) && GetValue(ScriptHost.Document2, StringTable.Decode(1061102)).ToString().ToLower() == StringTable.Decode(985806).ToLower())
+						if (!Convert.ToBoolean(GetProperty(ScriptHost.Document2, StringTable.Decode(1060964)).ToString()) && GetProperty(ScriptHost.Document2, StringTable.Decode(1061102)).ToString().ToLower() == StringTable.Decode(985806).ToLower())
 						{
 							matches = 1;
 						}
 					}
-					else if (int.Parse(GetValue(ScriptHost.Document2, StringTable.Decode(1060921)).ToString()) == 0 || int.Parse(GetValue(ScriptHost.Document2, StringTable.Decode(926821)).ToString()) < 2)
+					else if (int.Parse(GetProperty(ScriptHost.Document2, StringTable.Decode(1060921)).ToString()) == 0 || int.Parse(GetProperty(ScriptHost.Document2, StringTable.Decode(926821)).ToString()) < 2)
 					{
 						matches = 0;
 					}
@@ -185,7 +185,7 @@ namespace Validation
 				{
 					try
 					{
-						if (!Convert.ToBoolean(GetValue(ScriptHost.Document2, StringTable.Decode(1061252)).ToString()) && GetValue(ScriptHost.Document2, StringTable.Decode(1061369)).ToString().ToLower() == StringTable.Decode(985806).ToLower())
+						if (!Convert.ToBoolean(GetProperty(ScriptHost.Document2, StringTable.Decode(1061252)).ToString()) && GetProperty(ScriptHost.Document2, StringTable.Decode(1061369)).ToString().ToLower() == StringTable.Decode(985806).ToLower())
 						{
 							matches = 1;
 						}

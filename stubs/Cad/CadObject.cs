@@ -2,7 +2,8 @@
 // objects in them), which cannot run here. The checks reach it only through dynamic member names that
 // come from the string table, so this is a DynamicObject that answers get, set, invoke (with arguments
 // and out arguments), index and convert by name from what the caller put in. A member nobody put in
-// is missing, as on the real object, and the binder throws.
+// is missing, as on the real object, and the binder throws. The scripted host's documents
+// (ScriptHost.Document2, Primary, Cache), also reached only by member name, are the same kind of object.
 using System;
 using System.Collections;
 using System.Collections.Generic;
