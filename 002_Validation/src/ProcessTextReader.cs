@@ -1,25 +1,20 @@
 namespace Validation
 {
+    /// <summary>
+    /// The text a task works on: the content read from the task's files or from a running
+    /// application (Content), the detail of the last result read back (lastDetail) and the text of
+    /// the task description (Text); and the creation of an application object by its ProgID.
+    /// </summary>
     public static partial class ProcessTextReader
     {
-        /// <summary>
-        /// Text a check read and works on (a file's content, a document value).
-        /// </summary>
-        public static string Content;
+        public static string Content = "";
+        public static string lastDetail = "";
+        public static string Text = "";
 
-        /// <summary>
-        /// The last detail text a check read from a document.
-        /// </summary>
-        public static string lastDetail;
-
-        /// <summary>
-        /// The handler ProcessEntry calls for an entry of AppType 2. None of the late-bound part's checks
-        /// grades this type (they read the CAD drawing, AppTypes 17 and 19, or the scripted host's
-        /// documents, AppTypes 53 to 55), so no id is mapped and every entry gives 0.
-        /// </summary>
-        public static int Run(int entryId)
+        /// <summary>Creates the application object registered under progId.</summary>
+        public static object CreateObject(string progId)
         {
-            return 0;
+            return Microsoft.VisualBasic.Interaction.CreateObject(progId);
         }
     }
 }
