@@ -161,24 +161,6 @@ namespace Validation
         }
 
         /// <summary>
-        /// Readies folder for a new unpack: forgets the previous package and clears the read-only
-        /// mark of the files left in it, so that deleting it can succeed.
-        /// </summary>
-        public static void PrepareFolder(string folder)
-        {
-            Batch = new PackageIndex();
-            try
-            {
-                if (Directory.Exists(folder))
-                    foreach (string file in Directory.GetFiles(folder, "*", SearchOption.AllDirectories))
-                        File.SetAttributes(file, FileAttributes.Normal);
-            }
-            catch
-            {
-            }
-        }
-
-        /// <summary>
         /// Unpacks the saved presentation at package into folder and indexes its slides in Batch:
         /// for slide n, the chart and diagram data parts its relationships name, in their order.
         /// Returns false, with Batch.Status 0, when the file cannot be unpacked.

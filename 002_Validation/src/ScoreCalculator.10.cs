@@ -18,7 +18,7 @@ namespace Validation {
 			ScriptHost.ApiResult firstTable = default(ScriptHost.ApiResult);
 			String extractFolder = StateHolder.OutputFolder + StringTable.Decode(812350);
 			DynamicCallSites.ResetFolder(extractFolder);
-			ReadDocumentProperty(ScriptHost.Document2, StringTable.Decode(820375));
+			GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
 			ActivateDocument(ref ScriptHost.Document2);
 			int tableCount  = 0;
 			bool hasSevenColumns  = false;
@@ -50,26 +50,26 @@ namespace Validation {
 			}
 			if (tableCount == 1)
 			{
-				MaintenanceRunner.MarkTask(4367, true, true);
-				MaintenanceRunner.MarkTask(4368, true, true);
+				MaintenanceRunner.MarkPassed(4367, true, true);
+				MaintenanceRunner.MarkPassed(4368, true, true);
 				if (firstTable.RowCount == 5)
 				{
 					score++;
-					MaintenanceRunner.MarkTask(4362, true, false);
+					MaintenanceRunner.MarkPassed(4362, true, false);
 				}
 				else
 				{
-					failures += MaintenanceRunner.TaskFailureText(4362, false, false, -1);
+					failures += MaintenanceRunner.FailMessage(4362, false, false, -1);
 				}
 				ScriptHost.ApiResponse headerCell = ScriptHost.GetCell(ScriptHost.Document2, 0, StringTable.Decode(323819));
 				if (headerCell.Format.Alignment == 3)
 				{
 					score++;
-					MaintenanceRunner.MarkTask(4364, true, false);
+					MaintenanceRunner.MarkPassed(4364, true, false);
 				}
 				else
 				{
-					failures += MaintenanceRunner.TaskFailureText(4364, false, false, -1);
+					failures += MaintenanceRunner.FailMessage(4364, false, false, -1);
 				}
 				String content  = "";
 				int cellCount  = 0;
@@ -105,15 +105,15 @@ namespace Validation {
 				if (hasSevenColumns && !hasExtraColumns)
 				{
 					score++;
-					MaintenanceRunner.MarkTask(4363, true, false);
+					MaintenanceRunner.MarkPassed(4363, true, false);
 				}
 				else
 				{
-					failures += MaintenanceRunner.TaskFailureText(4363, false, false, -1);
+					failures += MaintenanceRunner.FailMessage(4363, false, false, -1);
 				}
 				// Text is normalized and its spaces removed before the case-insensitive
 				// comparison.
-				content = MaintenanceRunner.Replace(MaintenanceRunner.NormalizeText(content, false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
+				content = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(content, false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
 				// The expected text depends on the installed version; a match for another version
 				// fails.
 				if (((((content.ToLower() == StringTable.Decode(1133749).ToLower() && StateHolder.AccessVersion == StringTable.Decode(1986)))
@@ -121,34 +121,34 @@ namespace Validation {
 				|| ((content.ToLower() == StringTable.Decode(1134091).ToLower() && StateHolder.AccessVersion == StringTable.Decode(17179))))))
 				{
 					score++;
-					MaintenanceRunner.MarkTask(4366, true, false);
+					MaintenanceRunner.MarkPassed(4366, true, false);
 				}
 				else
 				{
-					failures += MaintenanceRunner.TaskFailureText(4366, false, false, -1);
+					failures += MaintenanceRunner.FailMessage(4366, false, false, -1);
 				}
 			}
 			else if (tableCount > 1)
 			{
-				MaintenanceRunner.MarkTask(4368, true, true);
-				failures += MaintenanceRunner.TaskFailureText(4367, false, false, -1);
+				MaintenanceRunner.MarkPassed(4368, true, true);
+				failures += MaintenanceRunner.FailMessage(4367, false, false, -1);
 			}
 			else
 			{
-				MaintenanceRunner.MarkTask(4367, true, true);
-				failures += MaintenanceRunner.TaskFailureText(4368, false, false, -1);
-				failures += MaintenanceRunner.TaskFailureText(4362, false, false, -1);
-				failures += MaintenanceRunner.TaskFailureText(4363, false, false, -1);
-				failures += MaintenanceRunner.TaskFailureText(4364, false, false, -1);
-				failures += MaintenanceRunner.TaskFailureText(4365, false, false, -1);
-				failures += MaintenanceRunner.TaskFailureText(4366, false, false, -1);
+				MaintenanceRunner.MarkPassed(4367, true, true);
+				failures += MaintenanceRunner.FailMessage(4368, false, false, -1);
+				failures += MaintenanceRunner.FailMessage(4362, false, false, -1);
+				failures += MaintenanceRunner.FailMessage(4363, false, false, -1);
+				failures += MaintenanceRunner.FailMessage(4364, false, false, -1);
+				failures += MaintenanceRunner.FailMessage(4365, false, false, -1);
+				failures += MaintenanceRunner.FailMessage(4366, false, false, -1);
 			}
 			ScriptHost.CloseDocument();
 			// The pause gives the closed document time to be written before the saved file is
 			// unzipped.
 			System.Threading.Thread.Sleep(1500);
 			bool settingFound = false;
-			if (DynamicCallSites.Unzip(StateHolder.DatabasePath + FileNames.Separator + StringTable.Decode(1062398), extractFolder))
+			if (DynamicCallSites.Unzip(StateHolder.DatabasePath + PathParts.Separator + StringTable.Decode(1062398), extractFolder))
 			{
 				if (System.IO.File.Exists(extractFolder + StringTable.Decode(812561)))
 				{
@@ -193,13 +193,13 @@ namespace Validation {
 			if (settingFound)
 			{
 				score++;
-				MaintenanceRunner.MarkTask(4365, true, false);
+				MaintenanceRunner.MarkPassed(4365, true, false);
 			}
 			else
 			{
-				failures += MaintenanceRunner.TaskFailureText(4365, false, false, -1);
+				failures += MaintenanceRunner.FailMessage(4365, false, false, -1);
 			}
-			if (FileNames.Overrides.ZeroScore)
+			if (MissingArgs.Overrides.Locked)
 			{
 				// The override zeroes the score after all checks have run, and it also blocks the
 				// submit path below.
@@ -208,7 +208,7 @@ namespace Validation {
 			if (((StateHolder.Kind2 == StringTable.Decode(175247))
 			|| StateHolder.IsBatch))
 			{
-				if (failures == "" && !FileNames.Overrides.ZeroScore)
+				if (failures == "" && !MissingArgs.Overrides.Locked)
 				{
 					MaintenanceRunner.CloseOfficeSessions();
 					// A clean run submits the entry's full points instead of the counted score.
@@ -219,14 +219,14 @@ namespace Validation {
 					}
 					return 0;
 				}
-				failures = MaintenanceRunner.FormatFeedback(failures, ref MaintenanceRunner.SharedFlags);
+				failures = MaintenanceRunner.FinalizeErrors(failures, ref MaintenanceRunner.SharedFlags);
 				ScriptHost.CloseDocument();
 				// The application is quit and the document reopened so the feedback prints against
 				// a fresh session.
 				ScriptHost.QuitApplication();
 				System.Threading.Thread.Sleep(1000);
 				openArgs = new object[0];
-				ScriptHost.OpenDocument(ScriptHost.NormalizePath(StateHolder.DatabasePath + FileNames.Separator + StringTable.Decode(1062398)), ScriptHost.Document2, openArgs);
+				ScriptHost.OpenDocument(ScriptHost.NormalizePath(StateHolder.DatabasePath + PathParts.Separator + StringTable.Decode(1062398)), ScriptHost.Document2, openArgs);
 				object documentRef  = ScriptHost.Document2;
 				object documentRef2  = ScriptHost.Document2;
 				MaintenanceRunner.PrintDocument(ref documentRef, ref documentRef2, failures, score, true, true);

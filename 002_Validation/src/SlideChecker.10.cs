@@ -20,7 +20,7 @@ namespace Validation
             // The working folder is released, deleted and recreated on every call so that
             // extraction starts in an empty folder; failures of the delete or create are ignored.
             d = StateHolder.OutputFolder + StringTable.Decode(258113);
-            DynamicCallSites.PrepareFolder(d);
+            MaintenanceRunner.PrepareFolder(d);
 
             try { System.IO.Directory.Delete(d, true); } catch { };
             try { System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(d); } catch { };

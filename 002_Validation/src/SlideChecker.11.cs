@@ -11,7 +11,7 @@ namespace Validation
         {
             string folderPath = "";
             folderPath = StateHolder.OutputFolder + StringTable.Decode(258113);
-            DynamicCallSites.PrepareFolder(folderPath);
+            MaintenanceRunner.PrepareFolder(folderPath);
             //Eliminar carpeta si es que existe
             try
             {

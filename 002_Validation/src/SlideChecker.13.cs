@@ -1426,7 +1426,7 @@ namespace Validation {
 				} else {
 					// When errors exist or the run was aborted, the failures are formatted and
 					// printed with the counted score, and that score is returned.
-					errors = MaintenanceRunner.FormatErrors(errors, ref MaintenanceRunner.SharedFlags);
+					errors = MaintenanceRunner.FinalizeErrors(errors, ref MaintenanceRunner.SharedFlags);
 					object application = SlideColorizer.PowerPointApp;
 					object presentation = SlideColorizer.ActivePresentation;
 					MaintenanceRunner.PrintDocument(ref application, ref presentation, errors, score, true, true);

@@ -2116,7 +2116,7 @@ namespace Validation
                     // Any exception that no slide section catches ends all grading here. This
                     // includes exceptions from SaveCopyAs and anything on slide 5. The notes
                     // gathered so far are finalized, and q keeps the points already counted.
-                    s = MaintenanceRunner.FormatErrors(s, ref MaintenanceRunner.SharedFlags);
+                    s = MaintenanceRunner.FinalizeErrors(s, ref MaintenanceRunner.SharedFlags);
                 }
             }
             else
@@ -2169,7 +2169,7 @@ namespace Validation
                 // along with the score instead of being submitted. Execution then falls through to
                 // the common ending, which finalizes the notes and closes the Office sessions
                 // again.
-                s = MaintenanceRunner.FormatErrors(s, ref MaintenanceRunner.SharedFlags);
+                s = MaintenanceRunner.FinalizeErrors(s, ref MaintenanceRunner.SharedFlags);
                 // PrintDocument takes its Office objects as ref object parameters. A ref argument
                 // must be a variable of exactly that type, so the values are copied into object
                 // locals first.
@@ -2180,7 +2180,7 @@ namespace Validation
             }
             // Every path that does not return above ends here and returns the points counted in
             // this method, which is 0 if the run was cancelled.
-            s = MaintenanceRunner.FormatErrors(s, ref MaintenanceRunner.SharedFlags);
+            s = MaintenanceRunner.FinalizeErrors(s, ref MaintenanceRunner.SharedFlags);
             MaintenanceRunner.CloseOfficeSessions();
             return q;
         }

@@ -1874,7 +1874,7 @@ namespace Validation
                                             // A new Excel instance and workbook are created here,
                                             // then closed again below. Copy goes through the
                                             // clipboard, which replaces its content.
-                                            excelApp = (Excel._Application)ProcessTextReader.CreateInstance(StringTable.Decode(276145));
+                                            excelApp = (Excel._Application)ProcessTextReader.CreateObject(StringTable.Decode(276145));
                                             workbook = excelApp.Workbooks.Add(Type.Missing);
                                             // The paste goes to the first sheet of the new
                                             // workbook, and the pasted chart is taken as the
@@ -2358,7 +2358,7 @@ namespace Validation
 
                 // The failure text is formatted through SharedFlags before printing. SharedFlags
                 // is passed by reference and may be updated by the formatter.
-                failures = MaintenanceRunner.FormatErrors(failures, ref MaintenanceRunner.SharedFlags);
+                failures = MaintenanceRunner.FinalizeErrors(failures, ref MaintenanceRunner.SharedFlags);
                 object application = SlideColorizer.PowerPointApp;
                 object presentation = SlideColorizer.FirstPresentation;
                 // A ref parameter of type object needs variables of exactly that type, so the
@@ -2371,7 +2371,7 @@ namespace Validation
 
             // Every path that does not return above reaches this point, and the counted score is
             // returned.
-            failures = MaintenanceRunner.FormatErrors(failures, ref MaintenanceRunner.SharedFlags);
+            failures = MaintenanceRunner.FinalizeErrors(failures, ref MaintenanceRunner.SharedFlags);
             MaintenanceRunner.CloseOfficeSessions();
             return score;
         }

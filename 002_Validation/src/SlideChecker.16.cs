@@ -40,7 +40,7 @@ namespace Validation
             // Empties the working folder by deleting it and recreating it. Errors are swallowed,
             // so a folder that is missing or locked does not stop grading.
             d = StateHolder.OutputFolder + StringTable.Decode(258113);
-            DynamicCallSites.PrepareFolder(d);
+            MaintenanceRunner.PrepareFolder(d);
             try
             {
                 Directory.Delete(d, true);
@@ -1011,7 +1011,7 @@ namespace Validation
                 else
                 {
                     // Otherwise the collected failure texts are formatted for reporting.
-                    v = MaintenanceRunner.FormatErrors(v, ref MaintenanceRunner.SharedFlags);
+                    v = MaintenanceRunner.FinalizeErrors(v, ref MaintenanceRunner.SharedFlags);
                 }
             }
             // Outside the submit path, returns the number of checks passed.

@@ -18,7 +18,7 @@ namespace Validation
         {
             String folder = "";
             folder = StateHolder.OutputFolder + StringTable.Decode(258113);
-            DynamicCallSites.PrepareFolder(folder);
+            MaintenanceRunner.PrepareFolder(folder);
             // Any error from delete or create is swallowed, so a locked or missing folder does not
             // stop grading. Deleting first makes sure no earlier unpacked files are read.
             try { Directory.Delete(folder, true); } catch (Exception ex) { }
@@ -85,7 +85,7 @@ namespace Validation
                                             // Compare is used with a third argument of 1 here,
                                             // while the legacy method uses exact Equals. The two
                                             // methods can grade the same title differently.
-                                            if (MaintenanceRunner.CompareText(text, StringTable.Decode(421622), 1) == 0)
+                                            if (MaintenanceRunner.StrComp(text, StringTable.Decode(421622), 1) == 0)
                                                 ++matches;
                                         }
                                         else
@@ -139,8 +139,8 @@ namespace Validation
                                             // Only the first expected title also needs a second
                                             // AccessVersion check. The second title counts
                                             // whatever the AccessVersion.
-                                            if ((MaintenanceRunner.CompareText(text, StringTable.Decode(327688), 1) == 0 && StateHolder.AccessVersion == StringTable.Decode(1986))
-                                                || MaintenanceRunner.CompareText(text, StringTable.Decode(273277), 1) == 0
+                                            if ((MaintenanceRunner.StrComp(text, StringTable.Decode(327688), 1) == 0 && StateHolder.AccessVersion == StringTable.Decode(1986))
+                                                || MaintenanceRunner.StrComp(text, StringTable.Decode(273277), 1) == 0
                                                 )
                                                 ++matches;
 
@@ -192,7 +192,7 @@ namespace Validation
         {
             String folder = "";
             folder = StateHolder.OutputFolder + StringTable.Decode(258113);
-            DynamicCallSites.PrepareFolder(folder);
+            MaintenanceRunner.PrepareFolder(folder);
             try { Directory.Delete(folder, true); } catch (Exception ex) { }
             try { Directory.CreateDirectory(folder); } catch (Exception ex) { }
 

@@ -31,7 +31,7 @@ namespace Validation
 					// When the running instance no longer gives an active presentation, the
 					// process is closed and PowerPoint is started fresh, then the saved deck is
 					// reopened from the database folder.
-					bool processClosed = MaintenanceRunner.KillProcess(StringTable.Decode(714049));
+					bool processClosed = MaintenanceRunner.CloseProcess(StringTable.Decode(714049));
 					SlideColorizer.LaunchPowerPoint();
 					// The deck is opened read-only, with no untitled copy and with a window, so
 					// grading never changes the learner's file.
@@ -180,7 +180,7 @@ namespace Validation
 					// 36000000000 ticks is 3600 seconds, since one tick is 100 ns. The exported
 					// file must have been created within one hour of the current time, before or
 					// after.
-					if (System.Math.Abs(System.IO.File.GetCreationTime(StateHolder.DatabasePath + StringTable.Decode(1192760)).Ticks - MaintenanceRunner.GetCurrentTime().Ticks) <= 36000000000L)
+					if (System.Math.Abs(System.IO.File.GetCreationTime(StateHolder.DatabasePath + StringTable.Decode(1192760)).Ticks - MaintenanceRunner.CurrentDate().Ticks) <= 36000000000L)
 					{
 						score++;
 						Diagnostics2.FindingRecorder.Record(testId, 29, true);
@@ -905,8 +905,8 @@ namespace Validation
 			// printout.
 			if (!printed)
 			{
-				object printTarget = MissingArgs.PrintTarget;
-				object printOptions = MissingArgs.PrintOptions;
+				object printTarget = MissingArgs.First;
+				object printOptions = MissingArgs.Second;
 				MaintenanceRunner.PrintDocument(ref printTarget, ref printOptions, "", 0, false, false);
 			}
 

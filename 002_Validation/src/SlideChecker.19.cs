@@ -88,7 +88,7 @@ public static int ScorePresentation(int questionId)
                         // This is the last resort: kill the process, start a new instance and
                         // reopen the presentation. The Open arguments are ReadOnly false, Untitled
                         // false and WithWindow true, so the file opens editable and visible.
-                        MaintenanceRunner.KillProcess(StringTable.Decode(714049));
+                        MaintenanceRunner.CloseProcess(StringTable.Decode(714049));
                         SlideColorizer.LaunchPowerPoint();
                         SlideColorizer.ActivePresentation = (SlideColorizer.PowerPointApp as PowerPoint._Application).Presentations.Open(StateHolder.DatabasePath + StringTable.Decode(1192638), msoTriState.msoFalse, msoTriState.msoFalse, msoTriState.msoTrue);
                     }
@@ -867,7 +867,7 @@ public static int ScorePresentation(int questionId)
                 string source = StateHolder.DatabasePath + StringTable.Decode(1192638);
                 string target = "";
                 target = StateHolder.OutputFolder + StringTable.Decode(258113);
-                DynamicCallSites.PrepareFolder(target);
+                MaintenanceRunner.PrepareFolder(target);
                 try
                 {
                     // Deletes the target folder so extraction starts from an empty one. A failure
@@ -911,8 +911,8 @@ public static int ScorePresentation(int questionId)
             // Runs only when the print check found no job and Report returned false.
             if (!printed)
             {
-                object first = MissingArgs.Missing1;
-                object second = MissingArgs.Missing2;
+                object first = MissingArgs.First;
+                object second = MissingArgs.Second;
                 MaintenanceRunner.PrintDocument(ref first, ref second, "", 0, false, false);
             }
 

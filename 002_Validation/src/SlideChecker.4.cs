@@ -18,7 +18,7 @@ namespace Validation
 		{
 			string workFolder = "";
 			workFolder = string.Concat(StateHolder.OutputFolder, StringTable.Decode(258113));
-			DynamicCallSites.PrepareFolder(workFolder);
+			MaintenanceRunner.PrepareFolder(workFolder);
 			try
 			{
 				// The folder is deleted and then created again so that files unpacked by an

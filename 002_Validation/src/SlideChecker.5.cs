@@ -23,7 +23,7 @@ namespace Validation {
       d = StateHolder.OutputFolder +
           StringTable.Decode(
             258113);
-      DynamicCallSites.PrepareFolder(d);
+      MaintenanceRunner.PrepareFolder(d);
       try {
         Directory.Delete(d, true);
       }catch {}

@@ -31,7 +31,7 @@ namespace Validation
             outputPath = StateHolder.OutputFolder + StringTable.Decode(258113);
 
 
-            DynamicCallSites.PrepareFolder(outputPath);
+            MaintenanceRunner.PrepareFolder(outputPath);
 
             try
             {

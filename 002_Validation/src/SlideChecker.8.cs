@@ -17,7 +17,7 @@ namespace Validation
             extractFolder = string.Concat(StateHolder.OutputFolder, StringTable.Decode(258113));
             // The folder is released before deletion so the delete below is not blocked by an
             // earlier run.
-            DynamicCallSites.PrepareFolder(extractFolder);
+            MaintenanceRunner.PrepareFolder(extractFolder);
             // A failed delete is ignored, for example when the folder does not exist yet. Grading
             // goes on with whatever is there.
             try

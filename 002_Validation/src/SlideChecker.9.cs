@@ -19,7 +19,7 @@ namespace Validation
         {
             string root = "";
             root = StateHolder.OutputFolder + StringTable.Decode(258113);
-            DynamicCallSites.PrepareFolder(root);
+            MaintenanceRunner.PrepareFolder(root);
             // Clears leftovers from an earlier run, then recreates the folder. Errors are
             // swallowed so a missing or locked folder does not stop the check.
             try { System.IO.Directory.Delete(root, true); }
@@ -202,7 +202,7 @@ namespace Validation
         {
             string root = "";
             root = StateHolder.OutputFolder + StringTable.Decode(258113);
-            DynamicCallSites.PrepareFolder(root);
+            MaintenanceRunner.PrepareFolder(root);
             try { System.IO.Directory.Delete(root, true); }
             catch { }
             try { System.IO.Directory.CreateDirectory(root); }

@@ -21,7 +21,7 @@ namespace Validation
             // unpacked into it later in this method.
             workFolder = StateHolder.OutputFolder + StringTable.Decode(258113);
 
-            DynamicCallSites.PrepareFolder(workFolder);
+            MaintenanceRunner.PrepareFolder(workFolder);
 
             // Deleting and then recreating the folder means the unpack step starts with no files
             // from an earlier run. Failures in either step are ignored, so a folder that is locked
