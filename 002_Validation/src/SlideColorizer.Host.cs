@@ -14,5 +14,81 @@ namespace Validation
         public static Presentation PowerPointPresentationCheck;
         /// <summary>The exam session the results are written under in the registry.</summary>
         public static string SessionId = "";
+
+        /// <summary>
+        /// Runs the PowerPoint check of entry entryId (4000 onwards, the checks in file order) and
+        /// returns what it returns. PowerPoint is the instance already held, or else the running
+        /// one; its active presentation fills the presentation holders that are still empty. An
+        /// id with no check, or a check that throws, gives 0.
+        /// </summary>
+        public static int Run(int entryId)
+        {
+            try
+            {
+                if (PowerPointApp == null)
+                {
+                    try
+                    {
+                        PowerPointApp = (Microsoft.Office.Interop.PowerPoint.Application)System.Runtime.InteropServices.Marshal.GetActiveObject(StringTable.Decode(276180));
+                    }
+                    catch
+                    {
+                    }
+                }
+                if (PowerPointApp != null && PowerPointApp.Presentations.Count > 0)
+                {
+                    Presentation active = PowerPointApp.ActivePresentation;
+                    if (ActivePresentation == null) ActivePresentation = active;
+                    if (FirstPresentation == null) FirstPresentation = active;
+                    if (Presentation == null) Presentation = active;
+                    if (PowerPointPresentation == null) PowerPointPresentation = active;
+                }
+                switch (checked(entryId - 4000))
+                {
+                    case 0:
+                        return SlideChecker.CountMatchingSlides(4000);
+                    case 1:
+                        return SlideChecker.CheckPresentationChart(4001);
+                    case 2:
+                        return SlideChecker.CheckLayoutSignature(4002);
+                    case 3:
+                        return SlideChecker.ValidateSlideLayout(4003);
+                    case 4:
+                        return SlideChecker.RunValidation(4004);
+                    case 5:
+                        return SlideChecker.ValidateDiagram(4005);
+                    case 6:
+                        return SlideChecker.ValidateDiagram2(4006);
+                    case 7:
+                        return SlideChecker.EvaluatePresentation(4007);
+                    case 8:
+                        return SlideChecker.EvaluateAnimations(4008);
+                    case 9:
+                        return SlideChecker.ValidatePresentation(4009);
+                    case 10:
+                        return SlideChecker.VerifySmartArtFourNodes(4010);
+                    case 11:
+                        return SlideChecker.VerifySmartArtThreeNodes(4011);
+                    case 12:
+                        return SlideChecker.VerifyPresentation(4012);
+                    case 13:
+                        return SlideChecker.CheckSmartArt(4013);
+                    case 14:
+                        return SlideChecker.ValidateDeck2(4014);
+                    case 15:
+                        return SlideChecker.Score(4015);
+                    case 18:
+                        return SlideChecker.ValidateDeck(4018);
+                    case 19:
+                        return SlideChecker.VerifyChartsAndSave(4019);
+                    case 20:
+                        return SlideChecker.VerifyChartsAndSaveLegacy(4020);
+                }
+            }
+            catch
+            {
+            }
+            return 0;
+        }
     }
 }
