@@ -44,7 +44,7 @@ namespace Validation
 										// 299.9 gives "299". Both are within tolerance.
 										e = ((int)k[0]).ToString();
 										object fourthLookup = DynamicMembers.Invoke(DynamicMembers.Get(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0);
-										if (Math.Abs(DynamicCallSites.ToNumber(fourthLookup) - 7.15273754963646e+08) < 0.2)
+										if (Math.Abs(DynamicCallSites.ToDouble(fourthLookup) - 7.15273754963646e+08) < 0.2)
 										{
 											d++;
 										}

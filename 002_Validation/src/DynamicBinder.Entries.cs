@@ -191,6 +191,16 @@ namespace Validation
         }
 
         /// <summary>
+        /// Writes the resource for a host version: the one kept for that version (in the version's
+        /// folder of the resources) when there is one, otherwise the common one.
+        /// </summary>
+        public static bool FetchFile(string resourceName, string path, string version)
+        {
+            return PrepareFile(Path.Combine(version ?? "", resourceName), path, false, false, false, false)
+                || PrepareFile(resourceName, path, false, false, false, false);
+        }
+
+        /// <summary>
         /// Writes the program resource named resourceName to path, creating its folder and replacing
         /// a file already there, then sets the attributes asked for. The resources are the files in
         /// the Resources folder beside the program. Returns false when there is no such resource or

@@ -110,7 +110,7 @@ namespace Validation
             {
                 if (Popup != null)
                 {
-                    TestHost.Shell.CloseWindow(Popup);
+                    TestHost.Instance.CloseWindow(Popup);
                 }
                 // The result is not checked. On the database path, a missing row leaves Location
                 // with the values from its reset, so the time limit becomes 0.
@@ -407,7 +407,7 @@ namespace Validation
 
                     case 23003:
                     {
-                        if (NoticeView != null) TestHost.Shell.CloseWindow(NoticeView);
+                        if (NoticeView != null) TestHost.Instance.CloseWindow(NoticeView);
 
                         // The document is copied before the report loads and before the route
                         // check. It is copied even when the route fails and no window opens.
@@ -442,7 +442,7 @@ namespace Validation
 
                     case 23004:
                     {
-                        if (NoticeView != null) TestHost.Shell.CloseWindow(NoticeView);
+                        if (NoticeView != null) TestHost.Instance.CloseWindow(NoticeView);
 
                         DynamicBinder.PrepareFile(StringTable.Decode(1341073), StateHolder.DatabasePath + StringTable.Decode(1341124), false, false, false, false);
                         ReportState = new SeriesData();
@@ -472,7 +472,7 @@ namespace Validation
 
                     case 23005:
                     {
-                        if (NoticeView != null) TestHost.Shell.CloseWindow(NoticeView);
+                        if (NoticeView != null) TestHost.Instance.CloseWindow(NoticeView);
                         DynamicBinder.PrepareFile(StringTable.Decode(1341187), StateHolder.DatabasePath + StringTable.Decode(1341234), false, false, false, false);
                         ReportState = new SeriesData();
 
@@ -501,7 +501,7 @@ namespace Validation
 
                     case 23006:
                     {
-                        if (NoticeView != null) TestHost.Shell.CloseWindow(NoticeView);
+                        if (NoticeView != null) TestHost.Instance.CloseWindow(NoticeView);
                         DynamicBinder.PrepareFile(StringTable.Decode(1341297), StateHolder.DatabasePath + StringTable.Decode(1341344), false, false, false, false);
                         ReportState = new SeriesData();
 
@@ -530,7 +530,7 @@ namespace Validation
 
                     case 23007:
                     {
-                        if (NoticeView != null) TestHost.Shell.CloseWindow(NoticeView);
+                        if (NoticeView != null) TestHost.Instance.CloseWindow(NoticeView);
                         ReportState = new SeriesData();
                         LoadReport(code, ref ReportState);
                         ReportState.Value = DynamicBinder.Entries[StateHolder.ResultIndex].TimeLimit;
@@ -559,7 +559,7 @@ namespace Validation
 
                     case 23008:
                     {
-                        if (NoticeView != null) TestHost.Shell.CloseWindow(NoticeView);
+                        if (NoticeView != null) TestHost.Instance.CloseWindow(NoticeView);
                         DynamicBinder.PrepareFile(StringTable.Decode(1341517), StateHolder.DatabasePath + StringTable.Decode(1341564), false, false, false, false);
                         ReportState = new SeriesData();
 
@@ -588,7 +588,7 @@ namespace Validation
 
                     case 23009:
                     {
-                        if (NoticeView != null) TestHost.Shell.CloseWindow(NoticeView);
+                        if (NoticeView != null) TestHost.Instance.CloseWindow(NoticeView);
                         DynamicBinder.PrepareFile(StringTable.Decode(1341627), StateHolder.DatabasePath + StringTable.Decode(1341674), false, false, false, false);
                         ReportState = new SeriesData();
 
@@ -617,7 +617,7 @@ namespace Validation
 
                     case 23010:
                     {
-                        if (NoticeView != null) TestHost.Shell.CloseWindow(NoticeView);
+                        if (NoticeView != null) TestHost.Instance.CloseWindow(NoticeView);
                         DynamicBinder.PrepareFile(StringTable.Decode(1341737), StateHolder.DatabasePath + StringTable.Decode(1341784), false, false, false, false);
                         ReportState = new SeriesData();
 
@@ -646,7 +646,7 @@ namespace Validation
 
                     case 23011:
                     {
-                        if (NoticeView != null) TestHost.Shell.CloseWindow(NoticeView);
+                        if (NoticeView != null) TestHost.Instance.CloseWindow(NoticeView);
                         // These are the same sources that 23009 and 23010 copy, written to
                         // destinations of their own. The window shows the first one.
                         DynamicBinder.PrepareFile(StringTable.Decode(1341627), StateHolder.DatabasePath + StringTable.Decode(1341847), false, false, false, false);

@@ -1,5 +1,5 @@
 namespace Validation {
-    internal class ProgressCalculator {
+    internal partial class ProgressCalculator {
         public static CacheFiles Cache;
         public static PrimaryResult Primary;
         public static MainWindow Timeline;

@@ -29,11 +29,11 @@ namespace Validation
                         // Passes only when the entry's number is within 0.0002 of
                         // 2.92969654959124e+08; the tolerance is absolute, so a value off by 0.001
                         // fails.
-                        if (Math.Abs(DynamicCallSites.ToNumber(CallMember(ReadMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0)) - 2.92969654959124e+08) < 0.0002)
+                        if (Math.Abs(DynamicCallSites.ToDouble(CallMember(ReadMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0)) - 2.92969654959124e+08) < 0.0002)
                         {
                             // The cast to int truncates toward zero, so a passing value near
                             // 292969654.959 is recorded as 292969654.
-                            valueText = ((int)DynamicCallSites.ToNumber(CallMember(ReadMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0))).ToString();
+                            valueText = ((int)DynamicCallSites.ToDouble(CallMember(ReadMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0))).ToString();
                             matches++;
                         }
                     }

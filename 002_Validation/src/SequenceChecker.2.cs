@@ -52,7 +52,7 @@ namespace Validation
                                 {
                                     // The measure is held to a tighter 0.002 absolute tolerance,
                                     // which is very small relative to a value near 72.5 million.
-                                    if (Math.Abs(DynamicCallSites.Measure(InvokeMember(GetMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0)) - 72580741.9434603) < 0.002)
+                                    if (Math.Abs(DynamicCallSites.ToDouble(InvokeMember(GetMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0)) - 72580741.9434603) < 0.002)
                                     {
                                         score++;
                                     }

@@ -163,7 +163,7 @@ namespace Validation
                         object measureItem = CheckReadingSites.Run(CheckReadingSites.MeasureItem, CheckReadingSites.Run(CheckReadingSites.ListForMeasure, StateHolder.Keys.ItemValue), 1);
                         // The measure must lie within 0.002 of the expected value. At a magnitude
                         // near 853509, this tolerance accepts only floating-point noise.
-                        if (Math.Abs(DynamicCallSites.ReadMeasure(measureItem) - 853509.449228355) < 0.002)
+                        if (Math.Abs(DynamicCallSites.ToDouble(measureItem) - 853509.449228355) < 0.002)
                         {
                             object valuesItem = CheckReadingSites.Run(CheckReadingSites.ValuesItem, CheckReadingSites.Run(CheckReadingSites.ListForValues, StateHolder.Keys.ItemValue), 1);
                             CheckReadingSites.Run(CheckReadingSites.ReadValues, valuesItem, ref rettype_, ref file_);

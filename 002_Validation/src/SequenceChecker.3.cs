@@ -50,7 +50,7 @@ namespace Validation
 													// The final value uses a tighter window of 0.002, so
 													// 1.577 passes against 1.57597012626415 while 1.578
 													// fails.
-													if (Math.Abs(DynamicCallSites.Evaluate((object)GetCollectionItem(1)) - 1.57597012626415d) < 0.002d)
+													if (Math.Abs(DynamicCallSites.ToDouble((object)GetCollectionItem(1)) - 1.57597012626415d) < 0.002d)
 													{
 														matches = matches + 1;
 													}
@@ -89,7 +89,7 @@ namespace Validation
 													if (Math.Abs(secondValues[2] - 2.84567974433772d) < 0.02d)
 													{
 														valueText = ((int)secondValues[0]).ToString();
-														if (Math.Abs(DynamicCallSites.Evaluate((object)GetCollectionItem(0)) - 1.57597012626415d) < 0.002d)
+														if (Math.Abs(DynamicCallSites.ToDouble((object)GetCollectionItem(0)) - 1.57597012626415d) < 0.002d)
 														{
 															matches = matches + 1;
 														}

@@ -72,7 +72,7 @@ namespace Validation
                                     {
                                         // Type code 56 is required here; the other branch instead
                                         // checks two members for 9 and 7.
-                                        if (DynamicCallSites.ReadType(GetEntryAt(record.ItemValue, e)) == 56)
+                                        if (DynamicCallSites.ToInt(GetEntryAt(record.ItemValue, e)) == 56)
                                         {
                                             // Spaces are removed from label 1 before searching, so
                                             // label text matches regardless of spacing; InStr
@@ -108,7 +108,7 @@ namespace Validation
                                         Math.Abs(s[109] - 134.209332794561) < 0.2 &&
                                         Math.Abs(s[110] - -60.9646932083681) < 0.2))
                                     {
-                                        if (DynamicCallSites.ReadType(GetEntryAt(record.ItemValue, e)) == 56)
+                                        if (DynamicCallSites.ToInt(GetEntryAt(record.ItemValue, e)) == 56)
                                         {
                                             if (MaintenanceRunner.InStr(1,
                                                 MaintenanceRunner.Replace(GetLabel(1), " ", "", 1, -1, 1),

@@ -62,7 +62,7 @@ namespace Validation {
                 // The same entry is looked up again for its numeric value. Both lookups must use
                 // the same index.
                 object item = Call(Get((object)StateHolder.Keys.ItemValue, 279774), 228717, index);
-                return System.Math.Abs(DynamicCallSites.ToNumber(item) - expected) < 0.2;
+                return System.Math.Abs(DynamicCallSites.ToDouble(item) - expected) < 0.2;
             }
 
             public static object Get(object target, int nameKey) {

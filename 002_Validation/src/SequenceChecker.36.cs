@@ -46,7 +46,7 @@ namespace Validation
 									// which attribute test applies.
 									if (MaintenanceRunner.Mid(caption.ToLower(), 1, 4) == StringTable.Decode(284200) || MaintenanceRunner.Mid(caption.ToLower(), 1, 4) == StringTable.Decode(281292))
 									{
-										if (DynamicCallSites.ToColorIndex(InvokeMember(GetMember(item, 279774), 228717, 0)) == 26)
+										if (DynamicCallSites.ToInt(InvokeMember(GetMember(item, 279774), 228717, 0)) == 26)
 										{
 											count++;
 										}

@@ -45,7 +45,7 @@ namespace Validation
                             // name; this prefix picks which of the two code checks applies.
                             if (MaintenanceRunner.Mid(inputName.ToLower(), 1, 4) == StringTable.Decode(284200) || MaintenanceRunner.Mid(inputName.ToLower(), 1, 4) == StringTable.Decode(281292))
                             {
-                                if (DynamicCallSites.GetCode(first) == 242)
+                                if (DynamicCallSites.ToInt(first) == 242)
                                 {
                                     if ((dynamic)ReadDynamicMember(ReadDynamicMember(first, StringTable.Decode(283586)), StringTable.Decode(283565)) == 1)
                                     {

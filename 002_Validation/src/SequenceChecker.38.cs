@@ -38,7 +38,7 @@ namespace Validation
 								// handles short input.
 								if (MaintenanceRunner.Mid(text.ToLower(), 1, 4) == StringTable.Decode(284200) || MaintenanceRunner.Mid(text.ToLower(), 1, 4) == StringTable.Decode(281292))
 								{
-									if (DynamicCallSites.GetCode((object)CallNamedMember(ReadNamedMember(StateHolder.Keys.ItemValue, 279774), 228717, 0)) == 377)
+									if (DynamicCallSites.ToInt((object)CallNamedMember(ReadNamedMember(StateHolder.Keys.ItemValue, 279774), 228717, 0)) == 377)
 									{
 										score++;
 									}

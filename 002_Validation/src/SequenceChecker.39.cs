@@ -60,7 +60,7 @@ namespace Validation
                                     // For the first prefix group, the score depends on the
                                     // element's integer conversion being 481, not on the flag
                                     // pair.
-                                    if (DynamicCallSites.ToInteger(Validate11Sites.FirstElement()) == 481)
+                                    if (DynamicCallSites.ToInt(Validate11Sites.FirstElement()) == 481)
                                     {
                                         score++;
                                     }

@@ -49,7 +49,7 @@ namespace Validation
                                         {
                                             // The computed measure uses a tolerance of 0.002,
                                             // tighter than the 0.02 used for the coordinates.
-                                            if (Math.Abs(DynamicCallSites.ToNumber(CallMember(ReadMember((object)StateHolder.Keys.ItemValue, 279774), 228717, (object)4)) - 174638367.502656) < 0.002)
+                                            if (Math.Abs(DynamicCallSites.ToDouble(CallMember(ReadMember((object)StateHolder.Keys.ItemValue, 279774), 228717, (object)4)) - 174638367.502656) < 0.002)
                                             {
                                                 if ((dynamic)CallMember(CallMember((object)StateHolder.Keys.ItemValue, 279917, StringTable.Decode(279940)), 182977) == StringTable.Decode(38012))
                                                 {

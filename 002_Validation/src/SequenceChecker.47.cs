@@ -246,7 +246,7 @@ namespace Validation
                                     // The item fetched from the first index must evaluate within
                                     // 0.2 of 290006896.469722; only this last check increments
                                     // matches, so matches is 0 or 1 on every path.
-                                    if (Math.Abs(DynamicCallSites.Evaluate(fourthIndex(fourthIndexSite, CallSiteCache51.FourthItemMemberSite.Target(CallSiteCache51.FourthItemMemberSite, StateHolder.Keys.ItemValue), 0)) - 290006896.469722) < 0.2)
+                                    if (Math.Abs(DynamicCallSites.ToDouble(fourthIndex(fourthIndexSite, CallSiteCache51.FourthItemMemberSite.Target(CallSiteCache51.FourthItemMemberSite, StateHolder.Keys.ItemValue), 0)) - 290006896.469722) < 0.2)
                                     {
                                         matches++;
                                     }

@@ -38,7 +38,7 @@ namespace Validation
                                         {
                                             // The result of ComputeValue must lie within 0.2 of
                                             // this constant.
-                                            if (Math.Abs(DynamicCallSites.ComputeValue(GetFirstItemEntry()) - 766436668.410562) < 0.2)
+                                            if (Math.Abs(DynamicCallSites.ToDouble(GetFirstItemEntry()) - 766436668.410562) < 0.2)
                                             {
                                                 if ((dynamic)GetNamedMember(GetNamedMember(GetFirstItemEntry(), StringTable.Decode(283586)), StringTable.Decode(283565)) == 3)
                                                 {

@@ -80,7 +80,7 @@ namespace Validation
 										// This is the last gate, and the numeric value of the
 										// element must match within 0.2 before the single point is
 										// awarded.
-										if (Math.Abs(DynamicCallSites.ToNumber(
+										if (Math.Abs(DynamicCallSites.ToDouble(
 											(object)InvokeMember(
 												ReadMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)),
 												StringTable.Decode(228717), 0)) -

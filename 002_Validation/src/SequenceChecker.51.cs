@@ -50,7 +50,7 @@ namespace Validation
                                     // example 250.1 becomes "250", and it is set even when the
                                     // later checks fail.
                                     e = ((int)(k[0])).ToString();
-                                    if (System.Math.Abs(DynamicCallSites.Evaluate(BindInvokeMember(BindGetMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0)) - 6.50623838558446e+09) < 0.2)
+                                    if (System.Math.Abs(DynamicCallSites.ToDouble(BindInvokeMember(BindGetMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0)) - 6.50623838558446e+09) < 0.2)
                                     {
                                         k = (double[])(dynamic)BindGetMember(BindInvokeMember(BindGetMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0), StringTable.Decode(280248));
                                         if (System.Math.Abs(k[2] - 475d) < 0.2)

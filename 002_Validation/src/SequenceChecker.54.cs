@@ -44,7 +44,7 @@ namespace Validation
                             object thirdItem = CallLateBoundMember(ReadLateBoundMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0);
                             // An absolute tolerance of 0.2 absorbs floating-point rounding in the
                             // stored value.
-                            if (Math.Abs(DynamicCallSites.ToNumber(thirdItem) - 6.53333333333334e+08) < 0.2)
+                            if (Math.Abs(DynamicCallSites.ToDouble(thirdItem) - 6.53333333333334e+08) < 0.2)
                             {
                                 if (MaintenanceRunner.InStr(1, GetLabel(1), StringTable.Decode(279963), 1) > 0)
                                 {

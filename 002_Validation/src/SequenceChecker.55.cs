@@ -242,7 +242,7 @@ namespace Validation {
                                     // labels and coordinates. It must be within 0.2 of the
                                     // expected value, and only then does matches reach 1. Its
                                     // maximum in this method is 1, because there is no loop.
-                                    if ((System.Math.Abs((DynamicCallSites.ComputeChecksum(hashItem(hashItemSite, SequenceChecker.CallSiteCache76.HashItemsSite.Target(SequenceChecker.CallSiteCache76.HashItemsSite, StateHolder.Keys.ItemValue), ((object)(0)))) - 2497324951.24809d)) < 0.2)) {
+                                    if ((System.Math.Abs((DynamicCallSites.ToDouble(hashItem(hashItemSite, SequenceChecker.CallSiteCache76.HashItemsSite.Target(SequenceChecker.CallSiteCache76.HashItemsSite, StateHolder.Keys.ItemValue), ((object)(0)))) - 2497324951.24809d)) < 0.2)) {
                                         matches = (matches + 1);
                                     }
                                 }

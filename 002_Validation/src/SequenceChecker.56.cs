@@ -43,7 +43,7 @@ public static int Validate6(int taskIndex)
                                 // Both checks within this block must pass for the single point to
                                 // be awarded. The tolerance of 0.002 around 5e+08 works out to an
                                 // exact match in practice.
-                                if (Math.Abs(DynamicCallSites.ToNumber(InvokeNamedMember(GetNamedMember(item, 279774), 228717, 0)) - 5e+08) < 0.002)
+                                if (Math.Abs(DynamicCallSites.ToDouble(InvokeNamedMember(GetNamedMember(item, 279774), 228717, 0)) - 5e+08) < 0.002)
                                 {
                                     score++;
                                 }

@@ -70,8 +70,8 @@ namespace Validation
                 return false;
             }
             resultText = ((int)secondValues[0]).ToString();
-            if (!(Math.Abs(DynamicCallSites.ComputeValue(EntryAt(position)) - 338931.785694153) < 0.002
-                || Math.Abs(DynamicCallSites.ComputeValue(EntryAt(position)) - 338894.593418837) < 0.002))
+            if (!(Math.Abs(DynamicCallSites.ToDouble(EntryAt(position)) - 338931.785694153) < 0.002
+                || Math.Abs(DynamicCallSites.ToDouble(EntryAt(position)) - 338894.593418837) < 0.002))
             {
                 return false;
             }

@@ -34,7 +34,7 @@ public static int ScorePresentation(int questionId)
                 // not the presentation window is closed.
                 foreach (string name in names)
                 {
-                    if (LayoutManager.FindWindow("", name, true) > 0)
+                    if (LayoutManager.LocateWindow("", name, true) > 0)
                     {
                         score++;
                         Diagnostics2.FindingRecorder.Record(questionId, 30, true);

@@ -126,6 +126,8 @@ namespace Validation
         public static bool Is64BitView;
         public static string IsAdmin;
         public static bool IsBatch;
+        /// <summary>The drawing the CAD checks read: Input is the open document, ItemValue the collection read from it.</summary>
+        public static Record Keys = new Record();
         public static bool IsCompleted;
         public static bool IsDemo;
         public static bool IsEmbedded;

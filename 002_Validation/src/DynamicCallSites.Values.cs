@@ -1,0 +1,68 @@
+namespace Validation
+{
+    internal partial class DynamicCallSites
+    {
+        // Values read late-bound from a drawing. A value that is already a number or text is
+        // converted; a drawing object is converted by the object itself (the host's own conversion).
+
+        public static double ToDouble(object value)
+        {
+            return (double)(dynamic)value;
+        }
+
+        public static int ToInt(object value)
+        {
+            return (int)(dynamic)value;
+        }
+
+        public static double GetNumber(object entity)
+        {
+            return (double)((dynamic)entity).Color;
+        }
+
+        /// <summary>The drawing object's type name.</summary>
+        public static string GetObjectName(object entity)
+        {
+            return (string)((dynamic)entity).ObjectName;
+        }
+
+        /// <summary>The name the drawing object carries (a block's name).</summary>
+        public static string GetName(object entity)
+        {
+            return (string)((dynamic)entity).Name;
+        }
+
+        public static double[] GetFirstPoint(object entity)
+        {
+            return (double[])((dynamic)entity).StartPoint;
+        }
+
+        public static double[] GetSecondPoint(object entity)
+        {
+            return (double[])((dynamic)entity).EndPoint;
+        }
+
+        public static double GetFirstAngle(object entity)
+        {
+            return (double)((dynamic)entity).StartAngle;
+        }
+
+        public static double GetSecondAngle(object entity)
+        {
+            return (double)((dynamic)entity).EndAngle;
+        }
+
+        /// <summary>Where a placed object (a block reference) is inserted.</summary>
+        public static double[] GetPosition(object entity)
+        {
+            return (double[])((dynamic)entity).InsertionPoint;
+        }
+
+        /// <summary>The scale of a placed object along X, Y and Z.</summary>
+        public static double[] GetSize(object entity)
+        {
+            dynamic placed = entity;
+            return new double[] { (double)placed.XScaleFactor, (double)placed.YScaleFactor, (double)placed.ZScaleFactor };
+        }
+    }
+}

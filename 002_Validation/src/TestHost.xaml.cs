@@ -1,0 +1,132 @@
+using System;
+using System.Runtime.InteropServices;
+using System.Windows;
+using System.Windows.Documents;
+using System.Windows.Threading;
+
+namespace Validation
+{
+    /// <summary>
+    /// The question window shown beside the exam application while a task runs: the task's title
+    /// and text, the page navigation, the result views of questions that are not graded in an
+    /// application, and the timers that move it with the application window.
+    /// </summary>
+    public partial class TestHost : Window
+    {
+        /// <summary>The question window of the running test.</summary>
+        public static TestHost Instance;
+
+        public DispatcherTimer AutoRunTimer = new DispatcherTimer();
+        public DispatcherTimer BlinkTimer = new DispatcherTimer();
+        public DispatcherTimer PositionTimer = new DispatcherTimer();
+        /// <summary>The exam application's document windows (its Windows collection), reached late-bound.</summary>
+        public dynamic Editors;
+        /// <summary>Set while a page is being loaded into the window.</summary>
+        public bool IsLoadingPage;
+        /// <summary>Whether the window is shown at full width beside the application, or narrow.</summary>
+        private bool expanded = true;
+
+        public TestHost()
+        {
+            InitializeComponent();
+            PositionTimer.Interval = TimeSpan.FromMilliseconds(500);
+            PositionTimer.Tick += (sender, e) => { bool arranged = false; ArrangeWindows(ref arranged); };
+        }
+
+        /// <summary>The width of the side bar, in device-independent pixels.</summary>
+        public float SidebarWidth
+        {
+            get { return (float)Sidebar.Width; }
+            set { Sidebar.Width = value; }
+        }
+
+        /// <summary>Brings the window up for the task: topmost on the right of the screen, its text shown.</summary>
+        public void Open_in_CSAP_Interaction(int fileType)
+        {
+            Content.Visibility = Visibility.Visible;
+            StartOverlay.Visibility = Visibility.Collapsed;
+            bool arranged = false;
+            ArrangeWindows(ref arranged);
+            Show();
+            Activate();
+        }
+
+        /// <summary>Releases an application object the task held.</summary>
+        public void ReleaseObject(object target)
+        {
+            if (target != null && Marshal.IsComObject(target))
+                Marshal.FinalReleaseComObject(target);
+        }
+
+        /// <summary>Takes a question's result view out of the window.</summary>
+        public void RemoveResult(UIElement view)
+        {
+            ResultsPanel.Children.Remove(view);
+        }
+
+        /// <summary>Places the window on the right of the work area and the rest of the screen to the application; arranged tells whether it moved.</summary>
+        public void ArrangeWindows(ref bool arranged)
+        {
+            Rect area = SystemParameters.WorkArea;
+            double width = expanded ? Math.Max(MinWidth, 420) : 200;
+            double left = area.Right - width;
+            arranged = Left != left || Top != area.Top || Height != area.Height;
+            Left = left;
+            Top = area.Top;
+            Width = width;
+            Height = area.Height;
+        }
+
+        public void SetExpanded(bool isExpanded)
+        {
+            expanded = isExpanded;
+        }
+
+        /// <summary>Lays the window out again for its width: the side bar only when expanded.</summary>
+        public void UpdateLayoutState()
+        {
+            Sidebar.Visibility = expanded ? Visibility.Visible : Visibility.Collapsed;
+            bool arranged = false;
+            ArrangeWindows(ref arranged);
+        }
+
+        /// <summary>An introduction page: its text alone, with no navigation.</summary>
+        public void ShowIntro()
+        {
+            Content.Visibility = Visibility.Visible;
+            PageNavigator.Visibility = Visibility.Collapsed;
+            LinkButton.Visibility = Visibility.Collapsed;
+        }
+
+        /// <summary>An introduction page with its link button.</summary>
+        public void ShowIntroWithLink()
+        {
+            ShowIntro();
+            LinkButton.Visibility = Visibility.Visible;
+        }
+
+        /// <summary>Puts a notice (HTML-free text) at the top of the page's text.</summary>
+        public void ShowNotice(string notice)
+        {
+            Paragraph paragraph = new Paragraph(new Run(System.Text.RegularExpressions.Regex.Replace(notice ?? "", "<[^>]+>", "")));
+            if (Content.Document.Blocks.FirstBlock != null)
+                Content.Document.Blocks.InsertBefore(Content.Document.Blocks.FirstBlock, paragraph);
+            else
+                Content.Document.Blocks.Add(paragraph);
+        }
+
+        /// <summary>Closes an application document the window opened, late-bound.</summary>
+        public void CloseDocument(object document)
+        {
+            if (document != null)
+                ((dynamic)document).Close();
+        }
+
+        /// <summary>Closes one of the windows the page opened.</summary>
+        public void CloseWindow(Window window)
+        {
+            if (window != null)
+                window.Close();
+        }
+    }
+}
