@@ -328,9 +328,13 @@ namespace Microsoft.Office.Interop.PowerPoint
         public Hyperlinks Hyperlinks = new Hyperlinks();
         public HeadersFooters HeadersFooters = new HeadersFooters();
         public Comments Comments = new Comments();
-        public SlideRange NotesPage = new SlideRange(new Slide());
         public MsoTriState HasNotesPage = MsoTriState.msoTrue;
         public bool Selected;
+
+        private SlideRange notesPage;
+
+        /// <summary>The slide's notes page, made the first time it is asked for.</summary>
+        public SlideRange NotesPage { get { return notesPage ?? (notesPage = new SlideRange(new Slide())); } }
 
         public int SlideNumber { get { return SlideIndex; } }
         public void Select() { Selected = true; }

@@ -1,0 +1,242 @@
+using System;
+using System.IO;
+using System.IO.Compression;
+using Microsoft.Office.Core;
+using Microsoft.Office.Interop.PowerPoint;
+using Xunit;
+
+namespace Validation.Tests
+{
+    // Each test fills a PowerPoint stand-in, runs an entry through SlideColorizer.Run and reads what
+    // was recorded on the entry being graded.
+    public class SlideCheckerTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "pp-" + Guid.NewGuid().ToString("N"));
+
+        public SlideCheckerTests()
+        {
+            Directory.CreateDirectory(folder);
+            StateHolder.OutputFolder = folder + Path.DirectorySeparatorChar;
+            StateHolder.ResultIndex = 0;
+            StateHolder.AccessVersion = StringTable.Decode(1986);
+            SlideChecker.SlideCheckEnabled = false;
+            SlideChecker.ShapeCheckEnabled = false;
+            SlideChecker.ExportCheckEnabled = false;
+            SlideColorizer.ActivePresentation = null;
+            SlideColorizer.FirstPresentation = null;
+            SlideColorizer.Presentation = null;
+            SlideColorizer.PowerPointPresentation = null;
+            SlideColorizer.PowerPointPresentationCheck = null;
+            SlideColorizer.PowerPointApp = new ApplicationClass();
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(folder, true); } catch { }
+        }
+
+        // An open presentation in the running stand-in, with count empty slides.
+        private static Presentation Open(int slides)
+        {
+            Presentation presentation = new Presentation();
+            for (int i = 0; i < slides; i++) presentation.Slides.Add();
+            SlideColorizer.PowerPointApp.Presentations.Attach(presentation);
+            return presentation;
+        }
+
+        private static Shape Placeholder(string text)
+        {
+            Shape shape = new Shape { Type = MsoShapeType.msoPlaceholder };
+            shape.TextFrame.TextRange.Text = text;
+            return shape;
+        }
+
+        private static DynamicBinder.Answer Run(int entryId, int returned)
+        {
+            DynamicBinder.Entries = new[] { new DynamicBinder.Answer { Id = entryId } };
+            Assert.Equal(returned, SlideColorizer.Run(entryId));
+            return DynamicBinder.Entries[0];
+        }
+
+        private static void AssertRecorded(DynamicBinder.Answer entry, int score, string result)
+        {
+            Assert.True(entry.IsCompleted);
+            Assert.Equal(score, entry.Score);
+            Assert.Equal(result, entry.Result);
+        }
+
+        // Slide 2 of the candidate's deck: a title and a button text in two placeholders.
+        private static Presentation PlaceholderDeck(string buttonText)
+        {
+            Presentation candidate = Open(2);
+            candidate.Slides[2].Shapes.Add(Placeholder(StringTable.Decode(178340)));
+            candidate.Slides[2].Shapes.Add(Placeholder(buttonText));
+            SlideColorizer.PowerPointPresentationCheck = new Presentation();
+            return candidate;
+        }
+
+        [Fact]
+        public void Placeholders_with_the_expected_texts_score_one()
+        {
+            PlaceholderDeck(" " + StringTable.Decode(1171767).ToUpper() + " ");
+            AssertRecorded(Run(4000, 1), 1, "10");
+        }
+
+        [Fact]
+        public void Placeholders_with_another_button_text_score_zero()
+        {
+            PlaceholderDeck(StringTable.Decode(1171818));
+            AssertRecorded(Run(4000, 1), 0, "8");
+        }
+
+        [Fact]
+        public void Without_a_reference_presentation_nothing_is_recorded()
+        {
+            PlaceholderDeck(StringTable.Decode(1171767));
+            SlideColorizer.PowerPointPresentationCheck = null;
+            Assert.False(Run(4000, 0).IsCompleted);
+        }
+
+        // Slide 1's second shape: a SmartArt diagram with one top node and these child nodes.
+        private static void SmartArtDeck(string topText, params MsoSmartArtNodeType[] children)
+        {
+            Presentation presentation = Open(1);
+            presentation.Slides[1].Shapes.Add(new Shape());
+            SmartArt art = new SmartArt();
+            SmartArtNode top = art.Nodes.Add(new SmartArtNode(topText));
+            foreach (MsoSmartArtNodeType type in children) top.AddNode("", type);
+            presentation.Slides[1].Shapes.Add(new Shape { SmartArt = art });
+            StateHolder.AccessVersion = StringTable.Decode(17179);
+            SlideChecker.SlideCheckEnabled = true;
+        }
+
+        [Fact]
+        public void SmartArt_with_four_default_nodes_under_the_top_text_scores_two()
+        {
+            var d = MsoSmartArtNodeType.msoSmartArtNodeTypeDefault;
+            SmartArtDeck(StringTable.Decode(651369), d, d, d, d);
+            AssertRecorded(Run(4010, 1), 2, "32");
+        }
+
+        [Fact]
+        public void SmartArt_with_an_assistant_among_four_nodes_scores_four()
+        {
+            var d = MsoSmartArtNodeType.msoSmartArtNodeTypeDefault;
+            SmartArtDeck(StringTable.Decode(651369), d, MsoSmartArtNodeType.msoSmartArtNodeTypeAssistant, d, d);
+            AssertRecorded(Run(4010, 1), 4, "64");
+        }
+
+        [Fact]
+        public void SmartArt_with_another_top_text_scores_zero()
+        {
+            var d = MsoSmartArtNodeType.msoSmartArtNodeTypeDefault;
+            SmartArtDeck(StringTable.Decode(660793), d, d, d, d);
+            AssertRecorded(Run(4010, 1), 0, "0");
+        }
+
+        // Slide 1 with four shapes; the fourth carries the shadow.
+        private static Presentation ShadowDeck(MsoShadowType shadow)
+        {
+            Presentation presentation = Open(1);
+            for (int i = 1; i <= 3; i++) presentation.Slides[1].Shapes.Add(new Shape());
+            Shape star = presentation.Slides[1].Shapes.Add(new Shape());
+            star.Shadow.Type = shadow;
+            SlideColorizer.Presentation = presentation;
+            StateHolder.AccessVersion = StringTable.Decode(17179);
+            return presentation;
+        }
+
+        [Fact]
+        public void Shape_with_the_expected_shadow_scores_one()
+        {
+            ShadowDeck(MsoShadowType.msoShadow10);
+            AssertRecorded(Run(4004, 1), 1, "3");
+        }
+
+        [Fact]
+        public void Shape_with_another_shadow_scores_zero()
+        {
+            ShadowDeck(MsoShadowType.msoShadow41);
+            AssertRecorded(Run(4004, 1), 0, "2");
+        }
+
+        // The saved file of the deck (any package), and the XML part the check reads from it.
+        private void SavedDeck(string lastValue)
+        {
+            Presentation presentation = ShadowDeck(MsoShadowType.msoShadow41);
+            SlideChecker.SlideCheckEnabled = true;
+            presentation.FullName = Path.Combine(folder, "deck.pptx");
+            using (ZipArchive zip = ZipFile.Open(presentation.FullName, ZipArchiveMode.Create))
+                using (StreamWriter writer = new StreamWriter(zip.CreateEntry("content.xml").Open()))
+                    writer.Write("<root/>");
+            string D(int id) => StringTable.Decode(id);
+            string xml = "<" + D(1162170) + "><" + D(1162213) + ">"
+                + "<" + D(1162222) + " " + D(369209) + "='" + D(1164747) + "'/>"
+                + "<" + D(1164790) + " " + D(1164851) + "='" + D(1164866) + "' " + D(1164877) + "='" + D(1164886) + "' "
+                + D(1899) + "='" + D(1164897) + "' " + D(1164914) + "='" + D(1164923) + "' " + D(1164926) + "='" + D(16172) + "'/>"
+                + "<" + D(1164951) + " " + D(360770) + "='" + D(22448) + "'/>"
+                + "<" + D(1165032) + " " + D(360770) + "='" + lastValue + "'/>"
+                + "</" + D(1162213) + "></" + D(1162170) + ">";
+            File.WriteAllText(StateHolder.OutputFolder + D(258113) + D(1153960), xml);
+        }
+
+        [Fact]
+        public void Saved_file_with_every_expected_value_scores_one()
+        {
+            SavedDeck(StringTable.Decode(1165129));
+            AssertRecorded(Run(4004, 1), 1, "3");
+            Assert.Equal(1, DynamicCallSites.Batch.Status);
+        }
+
+        [Fact]
+        public void Saved_file_with_one_value_wrong_records_nothing()
+        {
+            SavedDeck(StringTable.Decode(22448));
+            Assert.False(Run(4004, 0).IsCompleted);
+        }
+
+        [Fact]
+        public void An_id_without_a_check_gives_zero()
+        {
+            Open(1);
+            Assert.False(Run(4100, 0).IsCompleted);
+        }
+
+        // Slide 3 holds a text box with the colour's name among others.
+        private static Presentation ColourDeck(string text)
+        {
+            Presentation presentation = new Presentation();
+            for (int i = 0; i < 3; i++) presentation.Slides.Add();
+            presentation.Slides[3].Shapes.Add(new Shape());
+            Shape word = presentation.Slides[3].Shapes.Add(new Shape());
+            word.TextFrame.TextRange.Text = text;
+            return presentation;
+        }
+
+        [Fact]
+        public void Recolouring_paints_the_colour_word_with_the_returned_colour()
+        {
+            Presentation presentation = ColourDeck("Red");
+            SlideColorizer.State = default(SlideColorizer.ColorState);
+            SlideColorizer.State.IsPending = true;
+            int colour = SlideColorizer.ApplyColorToSlide(3636, ref presentation);
+            Assert.InRange(colour, 1, 10);
+            Assert.Equal(colour, presentation.Slides[3].Shapes[2].TextFrame.TextRange.Font.Color.RGB);
+            Assert.Equal(colour, SlideColorizer.State.Color);
+            Assert.True(SlideColorizer.State.IsApplied);
+            Assert.False(SlideColorizer.State.IsPending);
+        }
+
+        [Fact]
+        public void Recolouring_leaves_a_slide_without_the_colour_word_alone()
+        {
+            Presentation presentation = ColourDeck("Red car");
+            SlideColorizer.State = default(SlideColorizer.ColorState);
+            SlideColorizer.State.IsPending = true;
+            SlideColorizer.ApplyColorToSlide(3636, ref presentation);
+            Assert.Equal(0, presentation.Slides[3].Shapes[2].TextFrame.TextRange.Font.Color.RGB);
+            Assert.False(SlideColorizer.State.IsApplied);
+            Assert.True(SlideColorizer.State.IsPending);
+        }
+    }
+}
