@@ -195,6 +195,32 @@ namespace Validation.Tests
             Assert.False(Run(4004, 0).IsCompleted);
         }
 
+        // Slide 1's second shape, animated on click with the given entry effect.
+        private static void AnimatedDeck(PpEntryEffect effect)
+        {
+            Presentation presentation = Open(1);
+            presentation.Slides[1].Shapes.Add(new Shape());
+            Shape shape = presentation.Slides[1].Shapes.Add(new Shape());
+            shape.AnimationSettings.Animate = MsoTriState.msoTrue;
+            shape.AnimationSettings.EntryEffect = effect;
+            shape.AnimationSettings.AdvanceMode = PpAdvanceMode.ppAdvanceOnClick;
+            shape.AnimationSettings.TextLevelEffect = PpTextLevelEffect.ppAnimateByFirstLevel;
+        }
+
+        [Fact]
+        public void Animation_flying_in_from_the_bottom_on_click_scores_one()
+        {
+            AnimatedDeck(PpEntryEffect.ppEffectFlyFromBottom);
+            AssertRecorded(Run(4008, 1), 1, "1" + StringTable.Decode(1156328) + "1");
+        }
+
+        [Fact]
+        public void Animation_with_another_effect_scores_zero()
+        {
+            AnimatedDeck(PpEntryEffect.ppEffectBlindsVertical);
+            AssertRecorded(Run(4008, 1), 0, "0" + StringTable.Decode(1156328) + "0");
+        }
+
         [Fact]
         public void An_id_without_a_check_gives_zero()
         {
