@@ -235,7 +235,7 @@ namespace Validation
                 request.AddParameter(StringTable.Decode(1348597), StateHolder.Vouchers[StateHolder.VoucherIndex].Code);
             }
             ExamWebClient client = new ExamWebClient();
-            XmlDocument response = client.Post(StringTable.Decode(1153123), request, true, StateHolder.Texts[240]);
+            XmlDocument response = client.SendRequest(StringTable.Decode(1153123), request, true, StateHolder.Texts[240]);
             if (response != null)
             {
                 string responseXml = response.InnerXml;
@@ -256,7 +256,7 @@ namespace Validation
             request.AddParameter(StringTable.Decode(1355184), token);
             request.AddParameter(StringTable.Decode(1355225), (int)state);
             ExamWebClient client = new ExamWebClient();
-            XmlDocument response = client.Post(StringTable.Decode(1153123), request, true, StateHolder.Texts[375]);
+            XmlDocument response = client.SendRequest(StringTable.Decode(1153123), request, true, StateHolder.Texts[375]);
             // A missing reply becomes an empty string. LoadXml then throws on it, and the catch
             // turns that into an empty result.
             string responseXml = response == null ? "" : response.InnerXml;

@@ -13,12 +13,12 @@ namespace Validation
         public static void ReportAmount(double amount)
         {
             ELBERA.JSON_REQUEST requestDoc = new ELBERA.JSON_REQUEST(StringTable.Decode(272259), StringTable.Decode(1356618));
-            requestDoc.addParam(StringTable.Decode(1355656), StateHolder.AccountId);
-            requestDoc.addParam(StringTable.Decode(1153179), StateHolder.PaymentId);
-            requestDoc.addParam(StringTable.Decode(257349), amount);
+            requestDoc.AddParameter(StringTable.Decode(1355656), StateHolder.AccountId);
+            requestDoc.AddParameter(StringTable.Decode(1153179), StateHolder.PaymentId);
+            requestDoc.AddParameter(StringTable.Decode(257349), amount);
 
-            LtiClient srv = new LtiClient();
-            srv.getDocument(StringTable.Decode(1153123), requestDoc, false, StateHolder.Texts[376]);
+            ExamWebClient srv = new ExamWebClient();
+            srv.SendRequest(StringTable.Decode(1153123), requestDoc, false, StateHolder.Texts[376]);
         }
         /// <summary>
         /// Returns the id the server assigns to the payment, or 0 when the reply is missing,
@@ -28,20 +28,20 @@ namespace Validation
         {
             StateHolder.CurrentAction = StringTable.Decode(1356444);
             ELBERA.JSON_REQUEST requestDoc = new ELBERA.JSON_REQUEST(StringTable.Decode(272259), StringTable.Decode(1356665));
-            requestDoc.addParam(StringTable.Decode(1354504), created_uid);
-            requestDoc.addParam(StringTable.Decode(1354523), orkwtikotita);
-            requestDoc.addParam(StringTable.Decode(1354548), eidos);
-            requestDoc.addParam(StringTable.Decode(1354571), kostos);
-            requestDoc.addParam(StringTable.Decode(1354592), data);
+            requestDoc.AddParameter(StringTable.Decode(1354504), created_uid);
+            requestDoc.AddParameter(StringTable.Decode(1354523), orkwtikotita);
+            requestDoc.AddParameter(StringTable.Decode(1354548), eidos);
+            requestDoc.AddParameter(StringTable.Decode(1354571), kostos);
+            requestDoc.AddParameter(StringTable.Decode(1354592), data);
             // With a license, its first subscription item must exist; an empty list throws here,
             // outside the try block, and the exception reaches the caller.
             if(StateHolder.License != null)
             {
-                requestDoc.addParam(StringTable.Decode(1356700), StateHolder.License.SubscriptionItems[0].EnotitaDescription.ToLower());
-                requestDoc.addParam(StringTable.Decode(1356727), StateHolder.License.RunsOn);
+                requestDoc.AddParameter(StringTable.Decode(1356700), StateHolder.License.SubscriptionItems[0].EnotitaDescription.ToLower());
+                requestDoc.AddParameter(StringTable.Decode(1356727), StateHolder.License.RunsOn);
             }
-            requestDoc.addParam(StringTable.Decode(310318), (int)StateHolder.SyncStrategy);
-            requestDoc.addParam(StringTable.Decode(1353653), String.Join(StringTable.Decode(202138), StateHolder.ActiveModules));
+            requestDoc.AddParameter(StringTable.Decode(310318), (int)StateHolder.SyncStrategy);
+            requestDoc.AddParameter(StringTable.Decode(1353653), String.Join(StringTable.Decode(202138), StateHolder.ActiveModules));
             // These values are stored before the request is sent, so they hold the latest
             // submission even when the call fails and 0 is returned.
             StateHolder.LastCreatedUid = created_uid;
@@ -49,10 +49,10 @@ namespace Validation
             StateHolder.LastEidos = eidos;
             StateHolder.LastKostos = kostos;
             StateHolder.AccessVersion = data;
-            LtiClient srv = new LtiClient();
+            ExamWebClient srv = new ExamWebClient();
             // A null reply becomes an empty string, and LoadXml then throws into the empty catch,
             // giving 0.
-            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, false, StateHolder.Texts[375]);
+            XmlDocument retDoc = srv.SendRequest(StringTable.Decode(1153123), requestDoc, false, StateHolder.Texts[375]);
             string ret = ((retDoc == null)?"":retDoc.InnerXml);
             XmlDocument returnDoc = new XmlDocument();
             try
@@ -99,7 +99,7 @@ namespace Validation
         {
             StateHolder.CurrentAction = StringTable.Decode(1356479);
             ELBERA.JSON_REQUEST requestDoc = new ELBERA.JSON_REQUEST(StringTable.Decode(272259), StringTable.Decode(1356742));
-            requestDoc.addParam(StringTable.Decode(1354592), StateHolder.AccessVersion);
+            requestDoc.AddParameter(StringTable.Decode(1354592), StateHolder.AccessVersion);
             int i;
             string s_all_uids = "";
             // Builds a list of ids, each followed by the separator. For example, {3, 7} becomes
@@ -114,12 +114,12 @@ namespace Validation
             {
                 s_all_uids = s_all_uids.Substring(0, s_all_uids.Length - 1);
             }
-            requestDoc.addParam(StringTable.Decode(1353653), String.Join(StringTable.Decode(202138), st_empl_4rm_uids));
-            requestDoc.addParam(StringTable.Decode(311702), s_all_uids);
-            LtiClient srv = new LtiClient();
-            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Texts[375]);
+            requestDoc.AddParameter(StringTable.Decode(1353653), String.Join(StringTable.Decode(202138), st_empl_4rm_uids));
+            requestDoc.AddParameter(StringTable.Decode(311702), s_all_uids);
+            ExamWebClient srv = new ExamWebClient();
+            XmlDocument retDoc = srv.SendRequest(StringTable.Decode(1153123), requestDoc, true, StateHolder.Texts[375]);
             string ret = ((retDoc == null) ? "" : retDoc.InnerXml);
-            // eidos is reset only after the request, so if getDocument throws, the caller's value
+            // eidos is reset only after the request, so if SendRequest throws, the caller's value
             // is left unchanged.
             eidos = 0;
             XmlDocument returnDoc = new XmlDocument();
@@ -155,7 +155,7 @@ namespace Validation
         public static void LoadEntries(int[] all_uids, string[] st_empl_4rm_uids, ref BenchmarkResults.ResultItem[] ret_sysst)
         {
             ELBERA.JSON_REQUEST requestDoc = new ELBERA.JSON_REQUEST(StringTable.Decode(272259), StringTable.Decode(1356789));
-            requestDoc.addParam(StringTable.Decode(1354592), StateHolder.AccessVersion);
+            requestDoc.AddParameter(StringTable.Decode(1354592), StateHolder.AccessVersion);
             int i;
             string s_all_uids = "";
             for (i = 0; i < all_uids.Length; i++)
@@ -166,10 +166,10 @@ namespace Validation
             {
                 s_all_uids = s_all_uids.Substring(0, s_all_uids.Length - 1);
             }
-            requestDoc.addParam(StringTable.Decode(1353653), String.Join(StringTable.Decode(202138), st_empl_4rm_uids));
-            requestDoc.addParam(StringTable.Decode(311702), s_all_uids);
-            LtiClient srv = new LtiClient();
-            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Texts[375]);
+            requestDoc.AddParameter(StringTable.Decode(1353653), String.Join(StringTable.Decode(202138), st_empl_4rm_uids));
+            requestDoc.AddParameter(StringTable.Decode(311702), s_all_uids);
+            ExamWebClient srv = new ExamWebClient();
+            XmlDocument retDoc = srv.SendRequest(StringTable.Decode(1153123), requestDoc, true, StateHolder.Texts[375]);
             string ret = ((retDoc == null) ? "" : retDoc.InnerXml);
             // Starts empty so that a failed request or parse hands back a zero-length array rather
             // than the caller's old one.
@@ -207,21 +207,21 @@ namespace Validation
         public static string SendConfirmation(bool use_cal_template, BenchmarkResults.PaymentInfo cssr)
         {
             ELBERA.JSON_REQUEST requestDoc = new ELBERA.JSON_REQUEST(StringTable.Decode(313353), StringTable.Decode(1356827));
-            requestDoc.addParam(StringTable.Decode(1356842), use_cal_template);
-            requestDoc.addParam(StringTable.Decode(1356867), cssr.Reference);
+            requestDoc.AddParameter(StringTable.Decode(1356842), use_cal_template);
+            requestDoc.AddParameter(StringTable.Decode(1356867), cssr.Reference);
             // Value is converted to an integer before sending, so any fractional part is not sent
             // as such.
-            requestDoc.addParam(StringTable.Decode(1356880), Convert.ToInt32(cssr.Value));
-            LtiClient srv = new LtiClient();
-            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Texts[389]);
+            requestDoc.AddParameter(StringTable.Decode(1356880), Convert.ToInt32(cssr.Value));
+            ExamWebClient srv = new ExamWebClient();
+            XmlDocument retDoc = srv.SendRequest(StringTable.Decode(1153123), requestDoc, true, StateHolder.Texts[389]);
             if (retDoc != null) { return retDoc.InnerXml; }
             else { return ""; }
         }
         public static string GetAccountInfo()
         {
             ELBERA.JSON_REQUEST requestDoc = new ELBERA.JSON_REQUEST(StringTable.Decode(172457), StringTable.Decode(310119));
-            LtiClient srv = new LtiClient();
-            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Texts[510]);
+            ExamWebClient srv = new ExamWebClient();
+            XmlDocument retDoc = srv.SendRequest(StringTable.Decode(1153123), requestDoc, true, StateHolder.Texts[510]);
             if (retDoc != null) { return retDoc.InnerXml; }
             else { return ""; }
         }
@@ -232,9 +232,9 @@ namespace Validation
         public static string GetUserProfile()
         {
             ELBERA.JSON_REQUEST requestDoc = new ELBERA.JSON_REQUEST(StringTable.Decode(272259), StringTable.Decode(1356903));
-            requestDoc.addParam(StringTable.Decode(1344859), StateHolder.UserUid);
-            LtiClient srv = new LtiClient();
-            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Texts[514]);
+            requestDoc.AddParameter(StringTable.Decode(1344859), StateHolder.UserUid);
+            ExamWebClient srv = new ExamWebClient();
+            XmlDocument retDoc = srv.SendRequest(StringTable.Decode(1153123), requestDoc, true, StateHolder.Texts[514]);
             if (retDoc != null) { return retDoc.InnerXml; }
             else { return ""; }
         }
@@ -243,17 +243,17 @@ namespace Validation
             ELBERA.JSON_REQUEST requestDoc = new ELBERA.JSON_REQUEST(StringTable.Decode(272259), StringTable.Decode(1356903));
             // CurrentUserIndex must be a valid index into Users; otherwise this throws before any
             // request is made.
-            requestDoc.addParam(StringTable.Decode(1344859), StateHolder.Users[StateHolder.CurrentUserIndex].Uid);
-            LtiClient srv = new LtiClient();
-            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Texts[514]);
+            requestDoc.AddParameter(StringTable.Decode(1344859), StateHolder.Users[StateHolder.CurrentUserIndex].Uid);
+            ExamWebClient srv = new ExamWebClient();
+            XmlDocument retDoc = srv.SendRequest(StringTable.Decode(1153123), requestDoc, true, StateHolder.Texts[514]);
             if (retDoc != null) { return retDoc.InnerXml; }
             else { return ""; }
         }
         public static string GetPlanList()
         {
             ELBERA.JSON_REQUEST requestDoc = new ELBERA.JSON_REQUEST(StringTable.Decode(272259), StringTable.Decode(1356934));
-            LtiClient srv = new LtiClient();
-            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Texts[514]);
+            ExamWebClient srv = new ExamWebClient();
+            XmlDocument retDoc = srv.SendRequest(StringTable.Decode(1153123), requestDoc, true, StateHolder.Texts[514]);
             if (retDoc != null) { return retDoc.InnerXml; }
             else { return ""; }
         }
@@ -265,9 +265,9 @@ namespace Validation
         {
             int[] ret = new int[0];
             ELBERA.JSON_REQUEST requestDoc = new ELBERA.JSON_REQUEST(StringTable.Decode(272259), StringTable.Decode(1356955));
-            requestDoc.addParam(StringTable.Decode(1353653), String.Join(StringTable.Decode(202138), StateHolder.ActiveModules));
-            LtiClient srv = new LtiClient();
-            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Texts[249]);
+            requestDoc.AddParameter(StringTable.Decode(1353653), String.Join(StringTable.Decode(202138), StateHolder.ActiveModules));
+            ExamWebClient srv = new ExamWebClient();
+            XmlDocument retDoc = srv.SendRequest(StringTable.Decode(1153123), requestDoc, true, StateHolder.Texts[249]);
             string retStr = ((retDoc == null) ? "" : retDoc.InnerXml);
             XmlDocument repXml = new XmlDocument();
             try
@@ -301,10 +301,10 @@ namespace Validation
         public static int GetTransactionId(string itemType)
         {
             ELBERA.JSON_REQUEST requestDoc = new ELBERA.JSON_REQUEST(StringTable.Decode(315952), StringTable.Decode(310119));
-            requestDoc.addParam(StringTable.Decode(1356987), StateHolder.AccessVersion);
-            requestDoc.addParam(StringTable.Decode(1357004), itemType);
-            LtiClient srv = new LtiClient();
-            XmlDocument retDoc = srv.getDocument(StringTable.Decode(1153123), requestDoc, true, StateHolder.Texts[517]);
+            requestDoc.AddParameter(StringTable.Decode(1356987), StateHolder.AccessVersion);
+            requestDoc.AddParameter(StringTable.Decode(1357004), itemType);
+            ExamWebClient srv = new ExamWebClient();
+            XmlDocument retDoc = srv.SendRequest(StringTable.Decode(1153123), requestDoc, true, StateHolder.Texts[517]);
             string ret = ((retDoc == null) ? "" : retDoc.InnerXml);
             // -1 is kept for every failure path: no reply, unparsable XML, a missing node or
             // non-numeric text.

@@ -84,7 +84,7 @@ namespace Validation
                     // will be opened in the app or externally.
                     if (!files[fileIndex].Contains(StringTable.Decode(1322288)))
                     {
-                        if (AppConfig.QuizOptions.OpenInApp || AppConfig.QuizOptions.OpenExternally)
+                        if (RequestOptions.QuizOptions.OpenInApp || RequestOptions.QuizOptions.OpenExternally)
                         {
                             Array.Resize(ref controlFiles, controlFiles.Length + 1);
                             controlFiles[controlFiles.Length - 1] = files[fileIndex];
@@ -171,7 +171,7 @@ namespace Validation
             if (controlFiles.Length != 0)
             {
                 // Only controlFiles[0] decides how the whole set is opened.
-                if (!controlFiles[0].Contains(StringTable.Decode(1322288)) && !controlFiles[0].Contains(StringTable.Decode(316016)) && AppConfig.QuizOptions.OpenInApp)
+                if (!controlFiles[0].Contains(StringTable.Decode(1322288)) && !controlFiles[0].Contains(StringTable.Decode(316016)) && RequestOptions.QuizOptions.OpenInApp)
                 {
                     if (StateHolder.CurrentMode == Difficulty.ActionCodes.Chart)
                     {
@@ -191,7 +191,7 @@ namespace Validation
                     // Returning here leaves the navigation buttons disabled.
                     return;
                 }
-                else if (!controlFiles[0].Contains(StringTable.Decode(1322288)) && !controlFiles[0].Contains(StringTable.Decode(316016)) && AppConfig.QuizOptions.OpenExternally)
+                else if (!controlFiles[0].Contains(StringTable.Decode(1322288)) && !controlFiles[0].Contains(StringTable.Decode(316016)) && RequestOptions.QuizOptions.OpenExternally)
                 {
 
                     Process p = Process.Start(new ProcessStartInfo(StringTable.Decode(1322325) + controlFiles[0] + StringTable.Decode(1322390)));

@@ -372,7 +372,7 @@ namespace Validation {
             } catch (System.Exception ex) {
                 // The log line reads Entries[ResultIndex] again, so an out-of-range index here
                 // throws out of the handler.
-                BillingService.LogError("ERROR_END:context.Cursor.IdSalle", "ERR=" + ex.Message + "\r\nPage: idSalle:" + DynamicBinder.Entries[StateHolder.ResultIndex].PageId.ToString() + "\r\ncurrentTest=" + MaintenanceRunner.DescribeCurrentTest(true), false);
+                BillingService.Report("ERROR_END:context.Cursor.IdSalle", "ERR=" + ex.Message + "\r\nPage: idSalle:" + DynamicBinder.Entries[StateHolder.ResultIndex].PageId.ToString() + "\r\ncurrentTest=" + MaintenanceRunner.DescribeCurrentTest(true), false);
             }
 
             // Runs after the try block, so navigation is refreshed and re-enabled even after a

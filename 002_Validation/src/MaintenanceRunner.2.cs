@@ -304,7 +304,7 @@ namespace Validation {
                         variantList = SelectVariantNode(root, (int)StateHolder.ModeForType18, 1668449);
                     } else if (SelectVariantNode(root, (int)StateHolder.ModeForType16, 1668449) != null && StateHolder.ModeForType16 != 0) {
                         variantList = SelectVariantNode(root, (int)StateHolder.ModeForType16, 1668449);
-                    } else if (SelectVariantNode(root, (int)StateHolder.Kind, 1668449) != null && ScriptHost.Mode == ScriptHost.HostKind.Default && StateHolder.Kind != 0) {
+                    } else if (SelectVariantNode(root, (int)StateHolder.Kind, 1668449) != null && ScriptHost.Mode == ScriptHost.HostKind.Basic && StateHolder.Kind != 0) {
                         variantList = SelectVariantNode(root, (int)StateHolder.Kind, 1668449);
                     } else if (SelectVariantNode(root, (int)StateHolder.Action2, 1668449) != null && ScriptHost.Mode == ScriptHost.HostKind.Ready && StateHolder.Action2 != 0) {
                         variantList = SelectVariantNode(root, (int)StateHolder.Action2, 1668449);
@@ -497,7 +497,7 @@ namespace Validation {
                         case 54:
                         case 55:
                         case 56:
-                            matched = (ScriptHost.Mode == ScriptHost.HostKind.Default && code == 6000)
+                            matched = (ScriptHost.Mode == ScriptHost.HostKind.Basic && code == 6000)
                                 || (ScriptHost.Mode == ScriptHost.HostKind.Ready && (code == 6010 || code == 6012 || code == 6013 || code == 6015));
                             break;
                         }
@@ -609,7 +609,7 @@ namespace Validation {
                                     }
                                 }
                             }
-                            treeJson = BillingService.CheckIfJSONStringLooksValid(trees);
+                            treeJson = BillingService.Encode(trees);
                             try {
                                 DynamicBinder.Entries[i].Tree = new JavaScriptSerializer().Deserialize<List<DynamicBinder.TREE_CHILD_PARENT>>(treeJson.Replace(StringTable.Decode(30171), StringTable.Decode(308017)).Replace(StringTable.Decode(182540), StringTable.Decode(308030)));
                             } catch {
@@ -662,7 +662,7 @@ namespace Validation {
                         fileList = SelectVariantNode(root, (int)StateHolder.ModeForType17, 1668557);
                     } else if (SelectVariantNode(root, (int)StateHolder.ModeForType16, 1668557) != null && StateHolder.ModeForType16 != 0) {
                         fileList = SelectVariantNode(root, (int)StateHolder.ModeForType16, 1668557);
-                    } else if (SelectVariantNode(root, (int)StateHolder.Kind, 1668557) != null && StateHolder.Kind != 0 && ScriptHost.Mode == ScriptHost.HostKind.Default) {
+                    } else if (SelectVariantNode(root, (int)StateHolder.Kind, 1668557) != null && StateHolder.Kind != 0 && ScriptHost.Mode == ScriptHost.HostKind.Basic) {
                         fileList = SelectVariantNode(root, (int)StateHolder.Kind, 1668557);
                     } else if (SelectVariantNode(root, (int)StateHolder.Action2, 1668557) != null && StateHolder.Action2 != 0 && ScriptHost.Mode == ScriptHost.HostKind.Ready) {
                         fileList = SelectVariantNode(root, (int)StateHolder.Action2, 1668557);
@@ -827,7 +827,7 @@ namespace Validation {
                     StateHolder.Elevation = Difficulty.ElevationLevel.Tertiary;
                 }
                 LicenseChecker.IsChecked = false;
-                LicenseChecker.Verify(true);
+                LicenseChecker.Validate(true);
             }
             if (!DynamicBinder.RunSetup(false)) {
                 ReturnToPreviousPage();
@@ -866,31 +866,31 @@ namespace Validation {
                             // compared here, while the other keys compare the full normalised
                             // version.
                             if (StateHolder.PlatformVersion.Split(new string[] { StringTable.Decode(20656) }, StringSplitOptions.None)[0].Equals(parts[1]) && (DynamicBinder.IsAppAvailable(DynamicBinder.OfficeAppFlags.Code2) | force)) {
-                                request.Add(StringTable.Decode(290451), StateHolder.PlatformVersion);
+                                request.AddParameter(StringTable.Decode(290451), StateHolder.PlatformVersion);
                             }
                         } else if (key == StringTable.Decode(4375)) {
                             if (parts[1].Equals(StateHolder.ProductVersion1) && (DynamicBinder.IsAppAvailable(DynamicBinder.OfficeAppFlags.Code3) | force)) {
-                                request.Add(StringTable.Decode(4375), StateHolder.ProductVersion1);
+                                request.AddParameter(StringTable.Decode(4375), StateHolder.ProductVersion1);
                             }
                         } else if (key == StringTable.Decode(425711)) {
                             if (parts[1].Equals(StateHolder.ProductVersion2) && (DynamicBinder.IsAppAvailable(DynamicBinder.OfficeAppFlags.Code4) | force)) {
-                                request.Add(StringTable.Decode(425711), StateHolder.ProductVersion2);
+                                request.AddParameter(StringTable.Decode(425711), StateHolder.ProductVersion2);
                             }
                         } else if (key == StringTable.Decode(1354616)) {
                             if (parts[1].Equals(StateHolder.ProductVersion3) && (DynamicBinder.IsAppAvailable(DynamicBinder.OfficeAppFlags.Code5) | force)) {
-                                request.Add(StringTable.Decode(1354616), StateHolder.ProductVersion3);
+                                request.AddParameter(StringTable.Decode(1354616), StateHolder.ProductVersion3);
                             }
                         } else if (key == StringTable.Decode(324466)) {
                             if (parts[1].Equals(StateHolder.ProductVersion4) && (DynamicBinder.IsAppAvailable(DynamicBinder.OfficeAppFlags.Code6) | force)) {
-                                request.Add(StringTable.Decode(324466), StateHolder.ProductVersion4);
+                                request.AddParameter(StringTable.Decode(324466), StateHolder.ProductVersion4);
                             }
                         } else if (key == StringTable.Decode(694960)) {
                             if (parts[1].Equals(StateHolder.ProductVersion5) && (DynamicBinder.IsAppAvailable(DynamicBinder.OfficeAppFlags.Code9) | force)) {
-                                request.Add(StringTable.Decode(694960), StateHolder.ProductVersion5);
+                                request.AddParameter(StringTable.Decode(694960), StateHolder.ProductVersion5);
                             }
                         } else if (key == StringTable.Decode(1668791)) {
                             if (parts[1].Equals(StateHolder.ProductVersion6) && (DynamicBinder.IsAppAvailable(DynamicBinder.OfficeAppFlags.Code20) | force)) {
-                                request.Add(StringTable.Decode(1668791), StateHolder.ProductVersion6);
+                                request.AddParameter(StringTable.Decode(1668791), StateHolder.ProductVersion6);
                             }
                         }
                     } catch {
