@@ -88,7 +88,7 @@ public static int ScorePresentation(int questionId)
                         // This is the last resort: kill the process, start a new instance and
                         // reopen the presentation. The Open arguments are ReadOnly false, Untitled
                         // false and WithWindow true, so the file opens editable and visible.
-                        MaintenanceRunner.KillProcess(StringTable.Decode(714049));
+                        MaintenanceRunner.CloseProcess(StringTable.Decode(714049));
                         SlideColorizer.StartPowerPoint();
                         SlideColorizer.ActivePresentation = (SlideColorizer.PowerPointApp as PowerPoint._Application).Presentations.Open(StateHolder.DatabasePath + StringTable.Decode(1192638), msoTriState.msoFalse, msoTriState.msoFalse, msoTriState.msoTrue);
                     }
@@ -251,8 +251,8 @@ public static int ScorePresentation(int questionId)
             {
                 // firstId is borrowed here to hold the registry DWORD. It must be reset to 0
                 // before the slide loop, because the loop treats 0 as "title slide not yet seen".
-                firstId = RegistryHelper.ReadDword(StringTable.Decode(1194080), StringTable.Decode(1163396), StateHolder.OfficeVersion);
-                regValue = RegistryHelper.ReadString(StringTable.Decode(1163518), StringTable.Decode(1163637));
+                firstId = RegistryHelper.ReadValue(StringTable.Decode(1194080), StringTable.Decode(1163396), StateHolder.UseSecureMode);
+                regValue = RegistryHelper.ReadValue(StringTable.Decode(1163518), StringTable.Decode(1163637));
                 // Both conditions must hold: the DWORD must equal 6 and the string value must be
                 // one of the two accepted names.
                 if (firstId == 6)
