@@ -28,15 +28,15 @@ namespace Validation
             {
                 // Every array is cut back to one slot, so index 0 is always a placeholder and the
                 // rows read below fill indexes 1 to n. Values[0] starts as null.
-                Array.Resize(ref seriesData.Longitudes, 1);
-                Array.Resize(ref seriesData.Latitudes, 1);
-                Array.Resize(ref seriesData.Values, 1);
-                Array.Resize(ref seriesData.FieldIds, 1);
-                Array.Resize(ref seriesData.IsTextual, 1);
+                Array.Resize(ref seriesData.Totals, 1);
+                Array.Resize(ref seriesData.Amounts, 1);
+                Array.Resize(ref seriesData.Names, 1);
+                Array.Resize(ref seriesData.Counts, 1);
+                Array.Resize(ref seriesData.Flags, 1);
                 // TotalLength is cleared here so a failed load never leaves the previous record's
                 // total behind.
-                seriesData.FactId = factId;
-                seriesData.TotalLength = 0;
+                seriesData.Kind = factId;
+                seriesData.Total = 0;
                 JSON_REQUEST layersRequest = new JSON_REQUEST("RDSUpload.ashx", "cssSaveFactLayersPerMp");
                 layersRequest.AddParameter("FactID", factId);
                 ExamWebClient layersClient = new ExamWebClient();
@@ -56,13 +56,13 @@ namespace Validation
                     {
                         // Only the first child row is read. If it is absent or lacks a field, the
                         // call throws and the method returns false.
-                        seriesData.RaId = MaintenanceRunner.GetSafeInteger(layersNode.ChildNodes[0].SelectSingleNode("RA_rid").InnerText);
-                        seriesData.RuId = MaintenanceRunner.GetSafeInteger(layersNode.ChildNodes[0].SelectSingleNode("RU_rid").InnerText);
+                        seriesData.Owner = MaintenanceRunner.ToInt(layersNode.ChildNodes[0].SelectSingleNode("RA_rid").InnerText);
+                        seriesData.Value = MaintenanceRunner.ToInt(layersNode.ChildNodes[0].SelectSingleNode("RU_rid").InnerText);
                         mapProperties = layersNode.ChildNodes[0].SelectSingleNode("MapProperties").InnerText;
                         JSON_REQUEST mappingsRequest = new JSON_REQUEST("RDSUpload.ashx", "cssSaveFactMappings");
                         // The second request uses the FactID from the first reply, not the factId
                         // argument.
-                        mappingsRequest.AddParameter("FactID", MaintenanceRunner.GetSafeInteger(layersNode.ChildNodes[0].SelectSingleNode("FactID").InnerText));
+                        mappingsRequest.AddParameter("FactID", MaintenanceRunner.ToInt(layersNode.ChildNodes[0].SelectSingleNode("FactID").InnerText));
                         ExamWebClient mappingsClient = new ExamWebClient();
                         XmlDocument mappingsResponse = mappingsClient.SendRequest(StringTable.Decode(1153123), mappingsRequest, true, StateHolder.Texts[516]);
                         string mappingsXml = (mappingsResponse != null) ? mappingsResponse.InnerXml : "";
@@ -80,27 +80,27 @@ namespace Validation
                                 // length 4.
                                 for (int i = 0; i < tableNode.ChildNodes.Count; i++)
                                 {
-                                    Array.Resize(ref seriesData.Longitudes, seriesData.Longitudes.GetUpperBound(0) + 2);
-                                    seriesData.Longitudes[seriesData.Longitudes.GetUpperBound(0)] = Convert.ToDouble(tableNode.ChildNodes[i].SelectSingleNode("Longitude").InnerText, NumberFormatInfo.InvariantInfo);
-                                    Array.Resize(ref seriesData.Latitudes, seriesData.Latitudes.GetUpperBound(0) + 2);
-                                    seriesData.Latitudes[seriesData.Latitudes.GetUpperBound(0)] = Convert.ToDouble(tableNode.ChildNodes[i].SelectSingleNode("Latitude").InnerText, NumberFormatInfo.InvariantInfo);
-                                    Array.Resize(ref seriesData.Values, seriesData.Values.GetUpperBound(0) + 2);
-                                    seriesData.Values[seriesData.Values.GetUpperBound(0)] = tableNode.ChildNodes[i].SelectSingleNode("Value").InnerText;
+                                    Array.Resize(ref seriesData.Totals, seriesData.Totals.GetUpperBound(0) + 2);
+                                    seriesData.Totals[seriesData.Totals.GetUpperBound(0)] = Convert.ToDouble(tableNode.ChildNodes[i].SelectSingleNode("Longitude").InnerText, NumberFormatInfo.InvariantInfo);
+                                    Array.Resize(ref seriesData.Amounts, seriesData.Amounts.GetUpperBound(0) + 2);
+                                    seriesData.Amounts[seriesData.Amounts.GetUpperBound(0)] = Convert.ToDouble(tableNode.ChildNodes[i].SelectSingleNode("Latitude").InnerText, NumberFormatInfo.InvariantInfo);
+                                    Array.Resize(ref seriesData.Names, seriesData.Names.GetUpperBound(0) + 2);
+                                    seriesData.Names[seriesData.Names.GetUpperBound(0)] = tableNode.ChildNodes[i].SelectSingleNode("Value").InnerText;
                                     // This is the sum of all value lengths. For example, "ab" and
                                     // "cde" give 5.
-                                    total_lng += seriesData.Values[seriesData.Values.GetUpperBound(0)].Length;
-                                    Array.Resize(ref seriesData.FieldIds, seriesData.FieldIds.GetUpperBound(0) + 2);
-                                    seriesData.FieldIds[seriesData.FieldIds.GetUpperBound(0)] = MaintenanceRunner.GetSafeInteger(tableNode.ChildNodes[i].SelectSingleNode("TF_rid").InnerText);
-                                    Array.Resize(ref seriesData.IsTextual, seriesData.IsTextual.GetUpperBound(0) + 2);
+                                    total_lng += seriesData.Names[seriesData.Names.GetUpperBound(0)].Length;
+                                    Array.Resize(ref seriesData.Counts, seriesData.Counts.GetUpperBound(0) + 2);
+                                    seriesData.Counts[seriesData.Counts.GetUpperBound(0)] = MaintenanceRunner.ToInt(tableNode.ChildNodes[i].SelectSingleNode("TF_rid").InnerText);
+                                    Array.Resize(ref seriesData.Flags, seriesData.Flags.GetUpperBound(0) + 2);
                                     // The flag arrives as a number and is turned into an integer,
                                     // then into a boolean.
-                                    if (MaintenanceRunner.GetSafeBoolean(MaintenanceRunner.GetSafeInteger(tableNode.ChildNodes[i].SelectSingleNode("IsTextual").InnerText)))
+                                    if (MaintenanceRunner.convertFromStringTest(MaintenanceRunner.ToInt(tableNode.ChildNodes[i].SelectSingleNode("IsTextual").InnerText)))
                                     {
-                                        seriesData.IsTextual[seriesData.IsTextual.GetUpperBound(0)] = true;
+                                        seriesData.Flags[seriesData.Flags.GetUpperBound(0)] = true;
                                     }
                                     else
                                     {
-                                        seriesData.IsTextual[seriesData.IsTextual.GetUpperBound(0)] = false;
+                                        seriesData.Flags[seriesData.Flags.GetUpperBound(0)] = false;
                                     }
                                 }
                             }
@@ -109,39 +109,39 @@ namespace Validation
                     // This block runs even when the layers node was missing. In that case only the
                     // placeholder slot exists, Groups gets one entry and the method still returns
                     // true.
-                    seriesData.TotalLength = total_lng;
+                    seriesData.Total = total_lng;
                     // Groups gets one entry per array slot, including placeholder slot 0, so group
                     // indexes line up with Values indexes.
-                    Array.Resize(ref seriesData.Groups, seriesData.Latitudes.GetUpperBound(0) + 1);
+                    Array.Resize(ref seriesData.Sections, seriesData.Amounts.GetUpperBound(0) + 1);
                     groupIndex = 0;
-                    while (groupIndex <= seriesData.Groups.GetUpperBound(0))
+                    while (groupIndex <= seriesData.Sections.GetUpperBound(0))
                     {
-                        Array.Resize(ref seriesData.Groups[groupIndex].Items, 1);
-                        Array.Resize(ref seriesData.Groups[groupIndex].Items[0].Parts, 1);
+                        Array.Resize(ref seriesData.Sections[groupIndex].Segments, 1);
+                        Array.Resize(ref seriesData.Sections[groupIndex].Segments[0].Words, 1);
                         // This applies to slot 0, which Array.Resize left null, so Length below
                         // never sees null.
-                        if (seriesData.Values[groupIndex] == null)
+                        if (seriesData.Names[groupIndex] == null)
                         {
-                            seriesData.Values[groupIndex] = "";
+                            seriesData.Names[groupIndex] = "";
                         }
                         // A value of length 0 or 1 yields a single item.
-                        if (seriesData.Values[groupIndex].Length > 1)
+                        if (seriesData.Names[groupIndex].Length > 1)
                         {
-                            fact = MaintenanceRunner.Mid(seriesData.Values[groupIndex], 1, seriesData.Values[groupIndex].Length - 1).Split(' ');
+                            fact = MaintenanceRunner.Mid(seriesData.Names[groupIndex], 1, seriesData.Names[groupIndex].Length - 1).Split(' ');
                             // There is one item per space-separated word of the trimmed value,
                             // plus item 0. For example, three words give 4 items.
-                            Array.Resize(ref seriesData.Groups[groupIndex].Items, fact.GetUpperBound(0) + 2);
+                            Array.Resize(ref seriesData.Sections[groupIndex].Segments, fact.GetUpperBound(0) + 2);
                         }
                         else
                         {
-                            Array.Resize(ref seriesData.Groups[groupIndex].Items, 1);
+                            Array.Resize(ref seriesData.Sections[groupIndex].Segments, 1);
                         }
                         partIndex = 0;
-                        while (partIndex <= seriesData.Groups[groupIndex].Items.GetUpperBound(0))
+                        while (partIndex <= seriesData.Sections[groupIndex].Segments.GetUpperBound(0))
                         {
                             // Each item starts with one Parts slot, so parts added later begin at
                             // index 1.
-                            Array.Resize(ref seriesData.Groups[groupIndex].Items[partIndex].Parts, 1);
+                            Array.Resize(ref seriesData.Sections[groupIndex].Segments[partIndex].Words, 1);
                             partIndex++;
                         }
                         groupIndex++;
@@ -186,11 +186,11 @@ namespace Validation
                                     // The group and item keys index straight into arrays sized
                                     // above. A key past their bounds throws and the load fails as
                                     // a whole.
-                                    Array.Resize(ref seriesData.Groups[groupKey].Items[itemKey].Parts, seriesData.Groups[groupKey].Items[itemKey].Parts.GetUpperBound(0) + 2);
+                                    Array.Resize(ref seriesData.Sections[groupKey].Segments[itemKey].Words, seriesData.Sections[groupKey].Segments[itemKey].Words.GetUpperBound(0) + 2);
                                     // Parts are appended after any earlier ones for the same item,
                                     // so a repeated item key adds to its list instead of replacing
                                     // it.
-                                    seriesData.Groups[groupKey].Items[itemKey].Parts[seriesData.Groups[groupKey].Items[itemKey].Parts.GetUpperBound(0)] = fact[partIndex];
+                                    seriesData.Sections[groupKey].Segments[itemKey].Words[seriesData.Sections[groupKey].Segments[itemKey].Words.GetUpperBound(0)] = fact[partIndex];
                                     partIndex++;
                                 }
                                 itemIndex++;
@@ -247,9 +247,9 @@ namespace Validation
                     {
                         // raId is written before the second request, so it keeps this value even
                         // when that request later fails.
-                        raId = MaintenanceRunner.GetSafeInteger(layersNode.ChildNodes[0].SelectSingleNode("RA_rid").InnerText);
+                        raId = MaintenanceRunner.ToInt(layersNode.ChildNodes[0].SelectSingleNode("RA_rid").InnerText);
                         JSON_REQUEST namesRequest = new JSON_REQUEST("RDSUpload.ashx", "cssSaveFactOd");
-                        namesRequest.AddParameter("FactID", MaintenanceRunner.GetSafeInteger(layersNode.ChildNodes[0].SelectSingleNode("FactID").InnerText));
+                        namesRequest.AddParameter("FactID", MaintenanceRunner.ToInt(layersNode.ChildNodes[0].SelectSingleNode("FactID").InnerText));
                         ExamWebClient namesClient = new ExamWebClient();
                         XmlDocument namesResponse = namesClient.SendRequest(StringTable.Decode(1153123), namesRequest, true, StateHolder.Texts[518]);
                         string namesXml = (namesResponse != null) ? namesResponse.InnerXml : "";
@@ -293,7 +293,7 @@ namespace Validation
 
 
         /// <summary>
-        /// This fills the shared Models.FormFact from the form configuration of a record.
+        /// This fills the shared Models.Location from the form configuration of a record.
         /// </summary>
         internal static bool LoadConfig(int factId)
         {
@@ -317,13 +317,13 @@ namespace Validation
                         // Each row overwrites the same static fields, so the last row wins.
                         for (int i = 0; i < formNode.ChildNodes.Count; i++)
                         {
-                            Models.FormFact.FactId = MaintenanceRunner.GetSafeInteger(formNode.ChildNodes[i].SelectSingleNode("FactID").InnerText);
-                            Models.FormFact.Longitude = formNode.ChildNodes[i].SelectSingleNode("Longitude").InnerText;
-                            Models.FormFact.RaId = MaintenanceRunner.GetSafeInteger(formNode.ChildNodes[i].SelectSingleNode("RA_rid").InnerText);
-                            Models.FormFact.Value = MaintenanceRunner.GetSafeInteger(formNode.ChildNodes[i].SelectSingleNode("Value").InnerText);
+                            Models.Location.Code = MaintenanceRunner.ToInt(formNode.ChildNodes[i].SelectSingleNode("FactID").InnerText);
+                            Models.Location.Message = formNode.ChildNodes[i].SelectSingleNode("Longitude").InnerText;
+                            Models.Location.Status = MaintenanceRunner.ToInt(formNode.ChildNodes[i].SelectSingleNode("RA_rid").InnerText);
+                            Models.Location.Value = MaintenanceRunner.ToInt(formNode.ChildNodes[i].SelectSingleNode("Value").InnerText);
                         }
                         // This is true whenever the form node exists, even with no rows, in which
-                        // case FormFact keeps its earlier values.
+                        // case Location keeps its earlier values.
                         return true;
                     }
                 }

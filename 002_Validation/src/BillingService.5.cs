@@ -140,12 +140,12 @@ namespace Validation
                 return false;
             }
             item.Code = code;
-            item.Flag = MaintenanceRunner.GetSafeInteger(InnerText(node, "flag"));
-            item.Duration = MaintenanceRunner.GetSafeInteger(InnerText(node, "duration"));
+            item.Flag = MaintenanceRunner.ToInt(InnerText(node, "flag"));
+            item.Duration = MaintenanceRunner.ToInt(InnerText(node, "duration"));
             item.Label = InnerText(node, "label");
             item.Title = InnerText(node, "title").Trim();
-            item.Width = MaintenanceRunner.GetSafeInteger(InnerText(node, "width"));
-            item.Height = MaintenanceRunner.GetSafeInteger(InnerText(node, "height"));
+            item.Width = MaintenanceRunner.ToInt(InnerText(node, "width"));
+            item.Height = MaintenanceRunner.ToInt(InnerText(node, "height"));
             return true;
         }
 

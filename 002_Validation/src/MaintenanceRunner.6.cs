@@ -79,7 +79,7 @@ namespace Validation
                 string report = "";
                 string valueSeparator = StringTable.Decode(1633603);
                 string lineSeparator = StringTable.Decode(1633620);
-                report = report + StringTable.Decode(1683180) + valueSeparator + GetCurrentTime().ToString(StringTable.Decode(311385));
+                report = report + StringTable.Decode(1683180) + valueSeparator + CurrentDate().ToString(StringTable.Decode(311385));
                 // Only the first field is prefixed without a line separator. Every later field
                 // starts with one, so the report has no leading separator.
                 string[] userParts = [report, lineSeparator, StringTable.Decode(315838), valueSeparator, userName];
@@ -219,7 +219,7 @@ namespace Validation
                     joined = string.Join(StringTable.Decode(202138), StateHolder.Warnings);
                 }
                 report = report + lineSeparator + StringTable.Decode(1685430) + valueSeparator + joined;
-                report = report + lineSeparator + StringTable.Decode(1685459) + valueSeparator + RegistryHelper.ReadValue(StringTable.Decode(1142806), StringTable.Decode(1142946), verdergaan: true, StateHolder.UseSecureMode);
+                report = report + lineSeparator + StringTable.Decode(1685459) + valueSeparator + RegistryHelper.ReadValue(StringTable.Decode(1142806), StringTable.Decode(1142946), true, StateHolder.UseSecureMode);
                 report = report + lineSeparator + StringTable.Decode(1685518) + valueSeparator + StateHolder.IsAdmin;
                 report = report + lineSeparator + StringTable.Decode(1685569) + valueSeparator + StateHolder.HasNetwork;
                 string[] loginParts = [report, lineSeparator, StringTable.Decode(1685620), valueSeparator, RequestOptions.LoggedIn.ToString()];

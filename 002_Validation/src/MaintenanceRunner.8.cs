@@ -130,7 +130,7 @@ namespace Validation
         }
 
         /// <summary>0 is false, any other number true (test set-up flags).</summary>
-        private static bool convertFromStringTest(int value)
+        public static bool convertFromStringTest(int value)
         {
             return value != 0;
         }
@@ -222,6 +222,32 @@ namespace Validation
             XmlNode why = response == null ? null : response.SelectSingleNode("root/reason");
             reason = why == null ? "" : why.InnerText;
             return false;
+        }
+            /// <summary>
+        /// Reads the route configured for a task window under the program's registry key. status
+        /// gets "" when a route is set and the missing value's name otherwise.
+        /// </summary>
+        public static bool LoadRoute(string name, ref string route, ref string status)
+        {
+            route = RegistryHelper.ReadValue(StringTable.Decode(253436) + StateHolder.RegistrySubKey, name);
+            status = route == "" ? name : "";
+            return route != "";
+        }
+
+        /// <summary>
+        /// The interface text for a service error code (its number when there is none); true only
+        /// for code 0, which is no error.
+        /// </summary>
+        public static bool TryGetErrorDescription(int code, ref string description)
+        {
+            description = StateHolder.Texts != null && StateHolder.Texts.Contains(code) ? StateHolder.Texts[code] : code.ToString();
+            return code == 0;
+        }
+
+        /// <summary>Keeps the four texts of record index (StateHolder.Records).</summary>
+        public static void SetRecordTexts(int index, string value1, string value2, string value3, string value4)
+        {
+            StateHolder.Records[index].Values = new string[] { value1, value2, value3, value4 };
         }
     }
 }
