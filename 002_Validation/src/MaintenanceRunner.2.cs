@@ -188,7 +188,7 @@ namespace Validation {
                 BillingService.LoadEntries(paidIds.ToArray(), StateHolder.AccountKeys, ref results);
                 foreach (BenchmarkResults.ResultItem result in results) {
                     string reason = "";
-                    if (!VerifyPayment(result.PaymentId, ref reason)) {
+                    if (!VerifyPayment(result.Uid, ref reason)) {
                         MessageBox.Show(MainWindowAccess.Instance, StateHolder.Texts[891] + Environment.NewLine + Environment.NewLine + reason, StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Exclamation);
                         ReturnToPreviousPage();
                         MainWindowHost.Instance = null;
@@ -928,7 +928,7 @@ namespace Validation {
                                         if (File.Exists(dataPath)) {
                                             FileInfo info = new FileInfo(dataPath);
                                             if (info.Length == fileEntry.FileSize) {
-                                                if (fileEntry.FilePath == ComputeFileHash(dataPath)) {
+                                                if (fileEntry.FilePath == FileHash(dataPath)) {
                                                     previousAnswers[i].Projects = DynamicBinder.MOS2016_PROJECT.CloneList(savedState.Projects);
                                                     previousAnswers[i].Tree = savedState.Tree;
                                                     previousAnswers[i].State = savedState.State;
@@ -1006,7 +1006,7 @@ namespace Validation {
             }
             TestHost.Instance = new TestHost();
             InitializeTimers();
-            LogEvent(StringTable.Decode(1325663));
+            WriteLog(StringTable.Decode(1325663));
             // Counters are reset only for a new session; review and resume continue from the
             // stored index and counts.
             if (!StateHolder.IsReview && !StateHolder.IsResumed) {
