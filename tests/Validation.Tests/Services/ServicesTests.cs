@@ -288,5 +288,24 @@ namespace Validation.Tests
             Assert.False(failed);
             Assert.Equal("P2", PrintJob.Config.PrinterName);
         }
+            [Fact]
+        public void ExamRunsTheEntriesInSortKeyOrderWithTheirSavedItems()
+        {
+            DynamicBinder.Entries = new[]
+            {
+                new DynamicBinder.Answer { Id = 42, SortKey = 42 },
+                new DynamicBinder.Answer { Id = 7, SortKey = 7 },
+                new DynamicBinder.Answer { Id = 19, SortKey = 19 }
+            };
+            BusyScope.SavedItem[] items = { new BusyScope.SavedItem { QuestionId = 42 }, new BusyScope.SavedItem { QuestionId = 7 }, new BusyScope.SavedItem { QuestionId = 19 } };
+            ExamRunner.PrepareOrder(ref items);
+            Assert.Equal(new[] { 7, 19, 42 }, DynamicBinder.Entries.Select(e => e.Id));
+            Assert.Equal(new[] { 7, 19, 42 }, items.Select(i => i.QuestionId));
+
+            // The day list of an all-days test: a part that is not a number is left out.
+            int[] days = new int[0];
+            ExamRunner.SplitToInts("5" + S(33192) + "x" + S(33192) + "7", ref days);
+            Assert.Equal(new[] { 5, 7 }, days);
+        }
     }
 }
