@@ -84,7 +84,7 @@ namespace Validation
           return false;
         source[0] = str;
       }
-      MessageBox.Show((Window) MainWindowAccess.MainWindow, StateHolder.Texts[719].Replace(StringTable.Decode(1358857), Environment.NewLine), StateHolder.Texts[564], MessageBoxButton.OK, MessageBoxImage.Asterisk);
+      MessageBox.Show((Window) MainWindowAccess.Instance, StateHolder.Texts[719].Replace(StringTable.Decode(1358857), Environment.NewLine), StateHolder.Texts[564], MessageBoxButton.OK, MessageBoxImage.Asterisk);
       PrepareUpdater(updaterName);
       MemoryCleaner.Refresh();
       string format = "";
@@ -104,7 +104,7 @@ namespace Validation
         }
         catch
         {
-          MessageBox.Show((Window) MainWindowAccess.MainWindow, StateHolder.Texts[566] + StringTable.Decode(19126) + StateHolder.root_path + updaterName, StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
+          MessageBox.Show((Window) MainWindowAccess.Instance, StateHolder.Texts[566] + StringTable.Decode(19126) + StateHolder.root_path + updaterName, StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
           return false;
         }
       }
@@ -124,7 +124,7 @@ namespace Validation
         }
         catch
         {
-          MessageBox.Show((Window) MainWindowAccess.MainWindow, StateHolder.Texts[566] + StringTable.Decode(19126) + StateHolder.app_path + exeName, StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
+          MessageBox.Show((Window) MainWindowAccess.Instance, StateHolder.Texts[566] + StringTable.Decode(19126) + StateHolder.app_path + exeName, StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
           return false;
         }
       }
@@ -172,7 +172,7 @@ namespace Validation
         binaryWriter.Write(numArray);
       if (string.Compare(GetHash(System.IO.File.ReadAllBytes(StateHolder.app_path + exeName)), testuUpdateInfo.MD5Exe, true) != 0)
       {
-        MessageBox.Show((Window) MainWindowAccess.MainWindow, StateHolder.Texts[79].Replace(StringTable.Decode(1324637), exeName) + Environment.NewLine + StateHolder.Texts[565], StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
+        MessageBox.Show((Window) MainWindowAccess.Instance, StateHolder.Texts[79].Replace(StringTable.Decode(1324637), exeName) + Environment.NewLine + StateHolder.Texts[565], StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
         return false;
       }
       try
