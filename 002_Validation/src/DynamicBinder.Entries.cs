@@ -90,6 +90,17 @@ namespace Validation
             public int elapseSec;
             public int hires;
             public int StepCount;
+            /// <summary>The steps of a practical question, one for each of StepCount, numbered from 1.</summary>
+            public ScanState[] Steps;
+            public int Kind;
+            public int Weight;
+            public int Position;
+            public int SectionId;
+            public bool IsRequired;
+            public bool ShuffleOptions;
+            public bool AllowSkip;
+            public bool MarkedForReview;
+            public bool Repeated;
             public int ResultCount;
             public int TotalScore;
             public int task_count;

@@ -1,3 +1,8 @@
+using System.Linq;
+using System.Net;
+using System.Net.NetworkInformation;
+using System.Net.Sockets;
+
 namespace Validation
 {
     /// <summary>
@@ -15,6 +20,36 @@ namespace Validation
         public static object CreateObject(string progId)
         {
             return Microsoft.VisualBasic.Interaction.CreateObject(progId);
+        }
+
+        /// <summary>
+        /// Fills network from the first working network interface other than loopback: host name,
+        /// IPv4 address, MAC address, gateway and DNS server. False when there is none.
+        /// </summary>
+        public static bool ReadNetworkInfo(NetworkInfo network)
+        {
+            foreach (NetworkInterface adapter in NetworkInterface.GetAllNetworkInterfaces())
+            {
+                if (adapter.OperationalStatus != OperationalStatus.Up || adapter.NetworkInterfaceType == NetworkInterfaceType.Loopback)
+                {
+                    continue;
+                }
+                IPInterfaceProperties properties = adapter.GetIPProperties();
+                UnicastIPAddressInformation address = properties.UnicastAddresses.FirstOrDefault(a => a.Address.AddressFamily == AddressFamily.InterNetwork);
+                if (address == null)
+                {
+                    continue;
+                }
+                network.HostName = Dns.GetHostName();
+                network.IpAddress = address.Address.ToString();
+                network.MacAddress = adapter.GetPhysicalAddress().ToString();
+                GatewayIPAddressInformation gateway = properties.GatewayAddresses.FirstOrDefault();
+                network.Gateway = gateway == null ? "" : gateway.Address.ToString();
+                IPAddress dns = properties.DnsAddresses.FirstOrDefault();
+                network.DnsServer = dns == null ? "" : dns.ToString();
+                return true;
+            }
+            return false;
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 
@@ -297,7 +298,7 @@ namespace Validation
         public static Stopwatch TestTimer;
         public static string TestTitle;
         public static Difficulty.TEST_TYPES TestType;
-        public static string[] Texts;
+        public static IndexedStrings Texts;
         public static string ThirdModuleSuffix;
         public static int Tier;
         public static int TimeLevel0;
@@ -335,5 +336,179 @@ namespace Validation
         public static int WeekId;
         public static string WordPath;
         public static string WorkFolder;
+
+
+        /// <summary>A product the user holds a subscription for.</summary>
+        public class PRODUCT
+        {
+            public int ProductID;
+            public int SubscriptionID;
+            public string ProductTitle;
+            public string Language;
+            public int DefaultForeas;
+            public string RunsOn;
+            public List<PRODUCT_ITEMS> SubscriptionItems = new List<PRODUCT_ITEMS>();
+            public List<int> UserList = new List<int>();
+            public List<int> Questions = new List<int>();
+        }
+
+        /// <summary>One level, software and unit (enotita) a subscription covers, under a foreas.</summary>
+        public class PRODUCT_ITEMS
+        {
+            public int Level;
+            public int Software;
+            public int Enotita;
+            public string EnotitaDescription;
+            public int Foreas;
+        }
+
+        public class USER
+        {
+            public string Uid;
+            public string UserName;
+            public string FullName;
+            public int ContactNotifications;
+            public List<PRODUCT> UserProducts = new List<PRODUCT>();
+
+            public override string ToString()
+            {
+                return this.UserName;
+            }
+        }
+
+        public struct RecordEntry
+        {
+            public int Index;
+            public string Caption;
+            public string Detail;
+            public string OriginalCaption;
+            public string[] Values;
+        }
+
+        public class EXAM { public int ExamId; }
+        public class SESSION { public string State; }
+        public class LEVEL { public string Name; }
+        public class QUESTION { public bool HasFeedback; }
+        public class PROFILE { public int Id; public int ProfileId; public string ProfileKey; }
+        public class VOUCHER { public int Id; public string Code; }
+        public class SLOT { public int Id; public int Revision; public bool UseCache; }
+        public class SETTINGS { public bool IsEnabled; }
+        public class PREFERENCES { public bool Dirty; public bool Saved; }
+        public class STATUS_TEXTS { public string ClosingMessage; }
+        public class TEXT_REPLACEMENT { public bool Enabled; public string Value; }
+        public class LOCAL_STATE { public bool IsChangedFromTestToProd; public int LocalFileSize; }
+        public class USER_PROFILE { public List<int> UserList = new List<int>(); }
+
+        /// <summary>The product build the program runs as, and its update policy.</summary>
+        public class PROD
+        {
+            public bool IsSSL;
+            public string Protocol;
+            public BusyScope.VersionPolicy XorVersion;
+            public string XorVersion1;
+        }
+
+        public class LTI_LAUNCH
+        {
+            public string custom_tree;
+            public string resource_link_id;
+            public string context_id;
+            public string lis_outcome_service_url;
+            public string lis_result_sourcedid;
+            public string oauth_consumer_key;
+            public string max_grade;
+        }
+
+        public enum TASK_STATUS { Pending, Running, Done, Failed }
+        public class TASK { public TASK_STATUS Status; }
+
+        /// <summary>Time since the user's last action in the exam window.</summary>
+        public class IDLE_MONITOR
+        {
+            public DateTime LastActivity = DateTime.Now;
+
+            public void Reset()
+            {
+                this.LastActivity = DateTime.Now;
+            }
+
+            public double IdleSeconds
+            {
+                get { return (DateTime.Now - this.LastActivity).TotalSeconds; }
+            }
+        }
+
+        /// <summary>Carries the state of answers restored from an earlier run into a new session.</summary>
+        public class SYNCHRONIZER
+        {
+            /// <summary>
+            /// Counts the entries that have a restored answer with the same id into
+            /// StateHolder.AnsweredCount and marks them completed when the restored answer was.
+            /// </summary>
+            public void Merge(ref DynamicBinder.Answer[] entries, ref DynamicBinder.Answer[] previous)
+            {
+                int answered = 0;
+                foreach (DynamicBinder.Answer entry in entries)
+                {
+                    foreach (DynamicBinder.Answer earlier in previous)
+                    {
+                        if (earlier.Id == entry.Id)
+                        {
+                            if (earlier.IsCompleted)
+                            {
+                                entry.IsCompleted = true;
+                                answered++;
+                            }
+                            break;
+                        }
+                    }
+                }
+                StateHolder.AnsweredCount = answered;
+            }
+        }
+
+        public static RewardsAccount ApiClient;
+        public static FileLogger Checks;
+        public static BusyScope.SavedPoint CurrentEntry;
+        public static EXAM CurrentExam = new EXAM();
+        public static string CurrentModule;
+        public static PRODUCT CurrentProduct;
+        public static BusyScope.AnswerItem[] CurrentSections;
+        public static SESSION CurrentSession = new SESSION();
+        public static USER CurrentUser;
+        public static int Deleted;
+        public static int FirstQuestion;
+        public static int Foreas;
+        public static IDLE_MONITOR IdleMonitor = new IDLE_MONITOR();
+        public static int Level;
+        public static LEVEL[] Levels = new LEVEL[0];
+        public static PRODUCT License;
+        public static LOCAL_STATE localState = new LOCAL_STATE();
+        public static LTI_LAUNCH[] LtiLaunches = new LTI_LAUNCH[0];
+        public static int PermittedAttempts;
+        public static int PermittedTime;
+        public static PREFERENCES Preferences = new PREFERENCES();
+        public static Difficulty.PrinterStates PrimarySetting;
+        public static Difficulty.PrinterStates SecondarySetting;
+        public static Difficulty.PrinterStates TertiarySetting;
+        public static PROD prod = new PROD();
+        public static PROD[] products = new PROD[0];
+        public static PROFILE[] Profiles = new PROFILE[0];
+        public static QUESTION[] Questions = new QUESTION[0];
+        public static RecordEntry[] Records = new RecordEntry[0];
+        public static SETTINGS Settings = new SETTINGS();
+        public static SLOT[] Slots = new SLOT[0];
+        public static int Software;
+        public static STATUS_TEXTS StatusTexts = new STATUS_TEXTS();
+        public static SYNCHRONIZER Synchronizer = new SYNCHRONIZER();
+        public static TASK[] Tasks = new TASK[0];
+        public static BusyScope.AnswerItem[] TestItems;
+        public static List<BusyScope.SavedPoint> TestProjects = new List<BusyScope.SavedPoint>();
+        public static TEXT_REPLACEMENT TextReplacement = new TEXT_REPLACEMENT();
+        public static int Unit;
+        public static USER_PROFILE UserProfile;
+        public static USER[] Users = new USER[0];
+        public static int[] VisitedPages = new int[0];
+        public static VOUCHER[] Vouchers = new VOUCHER[0];
     }
 }
