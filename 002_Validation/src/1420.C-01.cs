@@ -50,7 +50,7 @@ namespace Validation
                                 // recipient, the body phrase, and high importance.
                                 if (OutlookConfigurator.CurrentMailItem.Attachments.Count == 0) { checks++; }
 
-                                PrepareCurrentItem();
+                                PrepareCurrentMail();
                                 toMatches = 0;
                                 ccCount = 0;
                                 bccCount = 0;
@@ -98,7 +98,7 @@ namespace Validation
                             {
                                 if (OutlookConfigurator.CurrentMailItem.Attachments.Count == 0) { checks++; }
 
-                                PrepareCurrentItem();
+                                PrepareCurrentMail();
                                 toMatches = 0;
                                 ccCount = 0;
                                 bccCount = 0;
@@ -139,7 +139,7 @@ namespace Validation
                             {
                                 if (OutlookConfigurator.CurrentMailItem.Attachments.Count == 0) { checks++; }
 
-                                PrepareCurrentItem();
+                                PrepareCurrentMail();
                                 toMatches = 0;
                                 ccCount = 0;
                                 bccCount = 0;
@@ -236,7 +236,7 @@ namespace Validation
                                 if (OutlookConfigurator.CurrentMailItem.Attachments[1].Type == Outlook.OlAttachmentType.olByValue) { checks++; }
                             }
 
-                            PrepareCurrentItem();
+                            PrepareCurrentMail();
                             toMatches = 0;
                             ccCount = 0;
                             bccCount = 0;
@@ -319,7 +319,7 @@ namespace Validation
                             // recipient, and the body phrase. Importance is not checked here.
                             if (OutlookConfigurator.CurrentMailItem.Attachments.Count == 0) { checks++; }
 
-                            PrepareCurrentItem();
+                            PrepareCurrentMail();
                             toMatches = 0;
                             ccCount = 0;
                             bccCount = 0;

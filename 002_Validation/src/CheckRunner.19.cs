@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Windows;
 using System.Data.SqlClient;
-using Word = Microsoft.Office.Interop.Word;
 using System.Windows.Controls;
 using Outlook = Microsoft.Office.Interop.Outlook;
 

@@ -1,8 +1,6 @@
 using System;
 using System.Linq;
 using System.Web;
-using WindowScrape.Types;
-using ConsoleCmd;
 using System;
 using System.ComponentModel;
 using System.Data;
@@ -17,9 +15,6 @@ using System.Windows.Forms;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Threading;
-using Tobi;
-using Microsoft.Web.WebView2.Core;
-using AutomationApp;
 using Application = System.Windows.Application;
 using Clipboard = System.Windows.Clipboard;
 using DataObject = System.Windows.DataObject;
@@ -28,28 +23,18 @@ using Forms = System.Windows.Forms;
 using FormWindowState = System.Windows.Forms.FormWindowState;
 using KeyEventArgs = System.Windows.Input.KeyEventArgs;
 using TextBox = System.Windows.Controls.TextBox;
-using ZombieControl;
 using Keyboard = System.Windows.Input.Keyboard;
 using MessageBox = System.Windows.MessageBox;
-using ControlExtensions = AutomationApp.ControlExtensions;
-using Microsoft.Web.WebView2.Wpf;
-using Interop_word;
-using IWshRuntimeLibrary;
-using word_Select;
 using System.Management;
-using Microsoft.Office.Interop.Excel;
 using DataTable = System.Data.DataTable;
-using Microsoft.Vbe.Interop;
 using Point = System.Drawing.Point;
 using Exception = System.Exception;
 
 using Window = System.Windows.Window;
-using ListView = Tobi.ListView;
 using TextBlock = System.Windows.Controls.TextBlock;
 using Button = System.Windows.Controls.Button;
 using Outlook = Microsoft.Office.Interop.Outlook;
 using Microsoft.Win32;
-using StringConditionalExtensions;
 
 
 namespace Validation

@@ -3,12 +3,10 @@ using System.Linq;
 using System.Windows;
 using System.Management;
 using System.Data.OleDb;
-using Microsoft.Office.Interop.Access.Dao;
 
 using System.Runtime.InteropServices.ComTypes;
 
 using System.Drawing.Printing;
-using Microsoft.Office.Interop.Word;
 using Microsoft.Win32;
 using System.Xml.Serialization;
 using System.Windows.Forms;

@@ -54,7 +54,7 @@ namespace Validation
 
                     // This is called before the recipient and body checks and must stay in this
                     // order.
-                    InspectCurrentMail();
+                    PrepareCurrentMail();
                     toMatches = 0;
                     ccCount = 0;
                     bccCount = 0;

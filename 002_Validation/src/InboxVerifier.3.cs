@@ -47,7 +47,7 @@ namespace Validation {
                       0) {
                 score++;
               }
-              c5ba2708b1a1b0ec59dcca1a1ce31b296();
+              PrepareCurrentMail();
               // The counters are reset for each message so that tallies from an earlier item
               // cannot carry over.
               toMatches = 0;

@@ -9,8 +9,6 @@ using System.Security.Cryptography;
 using System.Windows.Controls;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Outlook;
-using Microsoft.Vbe.Interop;
-using Microsoft.Office.Interop.Excel;
 using Microsoft.Win32;
 using Application = System.Windows.Forms.Application;
 using TextBox = System.Windows.Controls.TextBox;
@@ -69,7 +67,7 @@ namespace Validation
                                     if(OutlookConfigurator.CurrentMailItem.Attachments.Count==0)
                                     {
                                         points++;
-                                    }PrepareMailItem();toCount=0;ccCount=0;bccCount=0;
+                                    }PrepareCurrentMail();toCount=0;ccCount=0;bccCount=0;
                                     // A second recipient of any type means the recipient point is
                                     // lost. With exactly one recipient, ccCount and bccCount can
                                     // only stay 0 if that recipient is of type To.

@@ -64,7 +64,7 @@ namespace Validation
                             {
                                 //Check for the no attachement
                                 if (OutlookConfigurator.CurrentMailItem.Attachments.Count == 0) check++;
-                                GetRecipientEmailId();
+                                PrepareCurrentMail();
                                 ccount = 0; ccccc = 0; tocount = 0;
                                 // The recipient point needs exactly two recipients, but the two
                                 // address checks after this block run for any count.
@@ -168,7 +168,7 @@ namespace Validation
                             {
                                 //Check for the no attachement
                                 if (OutlookConfigurator.CurrentMailItem.Attachments.Count == 0) check++;
-                                GetRecipientEmailId();
+                                PrepareCurrentMail();
                                 ccount = 0; ccccc = 0; tocount = 0;
                                 if (OutlookConfigurator.CurrentMailItem.Recipients.Count == 2)
                                 {
@@ -256,7 +256,7 @@ namespace Validation
                             {
                                 //Check for the no attachement
                                 if (OutlookConfigurator.CurrentMailItem.Attachments.Count == 0) check++;
-                                GetRecipientEmailId();
+                                PrepareCurrentMail();
                                 ccount = 0; ccccc = 0; tocount = 0;
                                 if (OutlookConfigurator.CurrentMailItem.Recipients.Count == 2)
                                 {

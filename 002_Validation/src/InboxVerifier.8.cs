@@ -58,9 +58,9 @@ internal partial class InboxVerifier
                                 }
                             }
 
-                            // This is called even when the attachment check fails, so the mail
-                            // info is recorded whenever the subject matches.
-                            SetMailInfo();
+                            // This is called even when the attachment check fails, so the
+                            // recipients are resolved whenever the subject matches.
+                            PrepareCurrentMail();
 
                             // The counters are reset for this message so that counts from an
                             // earlier pass cannot add to them.
@@ -149,7 +149,7 @@ internal partial class InboxVerifier
                                 }
                             }
 
-                            SetMailInfo();
+                            PrepareCurrentMail();
 
                             x = 0;
                             as_ = 0;
@@ -217,7 +217,7 @@ internal partial class InboxVerifier
                                 }
                             }
 
-                            SetMailInfo();
+                            PrepareCurrentMail();
 
                             x = 0;
                             as_ = 0;

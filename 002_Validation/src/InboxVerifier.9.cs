@@ -22,7 +22,7 @@ namespace Validation
 
                 // Outlook is opened before the folder is fetched because GetDefaultFolder goes
                 // through OutlookConfigurator.NameSpace.
-                OpenOutlookOnThisComputer();
+                ConnectOutlook();
 
                 OutlookConfigurator.CurrentFolder = OutlookConfigurator.NameSpace.GetDefaultFolder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderContacts);
 
@@ -84,7 +84,7 @@ namespace Validation
             {
                 J = 0;
 
-                OpenOutlookOnThisComputer();
+                ConnectOutlook();
 
                 OutlookConfigurator.CurrentFolder = OutlookConfigurator.NameSpace.GetDefaultFolder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderContacts);
 
@@ -143,7 +143,7 @@ namespace Validation
             {
                 J = 0;
 
-                OpenOutlookOnThisComputer();
+                ConnectOutlook();
 
                 OutlookConfigurator.CurrentFolder = OutlookConfigurator.NameSpace.GetDefaultFolder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderContacts);
 
@@ -191,7 +191,7 @@ namespace Validation
             {
                 J = 0;
 
-                OpenOutlookOnThisComputer();
+                ConnectOutlook();
 
                 OutlookConfigurator.CurrentFolder = OutlookConfigurator.NameSpace.GetDefaultFolder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderContacts);
 

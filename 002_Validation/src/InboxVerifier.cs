@@ -47,7 +47,7 @@ namespace Validation
                             }
                             // This runs as soon as the subject matches, before the recipient and
                             // greeting checks and whatever their outcome.
-                            OnSubjectMatched();
+                            PrepareCurrentMail();
                             toCount = 0;
                             ccCount = 0;
                             bccCount = 0;
@@ -193,7 +193,7 @@ namespace Validation
                             {
                                 score++;
                             }
-                            OnSubjectMatched();
+                            PrepareCurrentMail();
                             addresses = "";
                             toMatches = 0;                            
                             ccCount = 0;
