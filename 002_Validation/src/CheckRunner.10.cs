@@ -23,8 +23,8 @@ namespace Validation
             // Modes other than Error and Warning skip both searches, so k is 0 and v is "".
             if (StateHolder.Mode == Difficulty.ExcelKind.Error)
             {
-                SearchLog.Reset();
-                SearchLog.Append(StringTable.Decode(765667));
+                SearchLog.Clear();
+                SearchLog.Add(StringTable.Decode(765667));
                 // The loop runs from 0 through Length - 1, so an empty Folders array yields no
                 // match.
                 for (c = 0; c <= StateHolder.Folders.Length - 1; c++)
@@ -111,13 +111,13 @@ namespace Validation
                 {
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn | StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
                     {
-                        // The remaining record checks run only when ParseWork returns Status 1.
-                        x = ParseWork(CommandDispatcher.WorkState.Running, "");
+                        // The remaining record checks run only when QueryState returns Status 1.
+                        x = QueryState(CommandDispatcher.WorkState.Running, "");
                         if (x.Status == 1)
                         {
                             // Status is 1 inside this block, so v becomes "39".
                             v = (x.Status * 39).ToString();
-                            record = ReadRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(772767), 1);
+                            record = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(772767), 1);
                             // Only a record with Size 0 is loaded and inspected. Any other Size
                             // leaves k at 0.
                             if (record.Size == 0)
@@ -189,17 +189,17 @@ namespace Validation
                         // inclusive. A table with only row 0 yields no match.
                         for (d = 1; d <= CommandDispatcher.PropertyTable.GetUpperBound(0); d++)
                         {
-                            if (CommandDispatcher.PropertyTable[d].Row.Flag == StringTable.Decode(766140))
+                            if (CommandDispatcher.PropertyTable[d].Info.Flag == StringTable.Decode(766140))
                             {
-                                if (CommandDispatcher.PropertyTable[d].Row.Folder.ToLower().Trim() == StringTable.Decode(668817))
+                                if (CommandDispatcher.PropertyTable[d].Info.Folder.ToLower().Trim() == StringTable.Decode(668817))
                                 {
-                                    if (CommandDispatcher.PropertyTable[d].Row.MailId == StringTable.Decode(772767))
+                                    if (CommandDispatcher.PropertyTable[d].Info.MailId == StringTable.Decode(772767))
                                     {
-                                        if (CommandDispatcher.PropertyTable[d].Row.Kind.ToLower().Trim() == StringTable.Decode(178644))
+                                        if (CommandDispatcher.PropertyTable[d].Info.Kind.ToLower().Trim() == StringTable.Decode(178644))
                                         {
                                             // v is overwritten with each candidate row's text. It
                                             // becomes "39" only when some row matched.
-                                            v = CommandDispatcher.RowText(d);
+                                            v = CommandDispatcher.GetPropertyText(d);
                                             q = MaintenanceRunner.InStr(1, v, StringTable.Decode(773001), 1);
                                             if (q > 0)
                                                 q = MaintenanceRunner.InStr(q, v, StringTable.Decode(773048), 1);
@@ -241,11 +241,11 @@ namespace Validation
                 {
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Protected | StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn)
                     {
-                        x = ParseWork(CommandDispatcher.WorkState.Running, "");
+                        x = QueryState(CommandDispatcher.WorkState.Running, "");
                         if (x.Status == 1)
                         {
                             v = (x.Status * 39).ToString();
-                            record = ReadRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(773605), 1);
+                            record = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(773605), 1);
                             if (record.Size == 0)
                             {
                                 CommandDispatcher.LoadRecord(ref record);
@@ -300,15 +300,15 @@ namespace Validation
                         d = 1;
                         while (d <= CommandDispatcher.PropertyTable.GetUpperBound(0))
                         {
-                            if (CommandDispatcher.PropertyTable[d].Row.Flag == StringTable.Decode(766140))
+                            if (CommandDispatcher.PropertyTable[d].Info.Flag == StringTable.Decode(766140))
                             {
-                                if (CommandDispatcher.PropertyTable[d].Row.Folder.ToLower().Trim() == StringTable.Decode(668817))
+                                if (CommandDispatcher.PropertyTable[d].Info.Folder.ToLower().Trim() == StringTable.Decode(668817))
                                 {
                                     // MailId and the trimmed, lower-cased Kind must both match for
                                     // the row to be read.
-                                    if (CommandDispatcher.PropertyTable[d].Row.MailId == StringTable.Decode(773605) && CommandDispatcher.PropertyTable[d].Row.Kind.ToLower().Trim() == StringTable.Decode(178644))
+                                    if (CommandDispatcher.PropertyTable[d].Info.MailId == StringTable.Decode(773605) && CommandDispatcher.PropertyTable[d].Info.Kind.ToLower().Trim() == StringTable.Decode(178644))
                                     {
-                                        v = CommandDispatcher.RowText(d);
+                                        v = CommandDispatcher.GetPropertyText(d);
                                         q = MaintenanceRunner.InStr(1, v, StringTable.Decode(773001), 1);
                                         if (q > 0)
                                             q = MaintenanceRunner.InStr(q, v, StringTable.Decode(773776), 1);
@@ -344,11 +344,11 @@ namespace Validation
                 {
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Protected | StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn)
                     {
-                        x = ParseWork(CommandDispatcher.WorkState.Running, "");
+                        x = QueryState(CommandDispatcher.WorkState.Running, "");
                         if (x.Status == 1)
                         {
                             v = (x.Status * 39).ToString();
-                            record = ReadRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(773965), 1);
+                            record = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(773965), 1);
                             if (record.Size == 0)
                             {
                                 CommandDispatcher.LoadRecord(ref record);
@@ -399,15 +399,15 @@ namespace Validation
                         CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[s].Id);
                         for (d = 1; d <= CommandDispatcher.PropertyTable.GetUpperBound(0); d++)
                         {
-                            if (CommandDispatcher.PropertyTable[d].Row.Flag == StringTable.Decode(766140))
+                            if (CommandDispatcher.PropertyTable[d].Info.Flag == StringTable.Decode(766140))
                             {
-                                if (CommandDispatcher.PropertyTable[d].Row.Folder.ToLower().Trim() == StringTable.Decode(668817))
+                                if (CommandDispatcher.PropertyTable[d].Info.Folder.ToLower().Trim() == StringTable.Decode(668817))
                                 {
                                     // Kind is compared exactly here, without lower-casing or
                                     // trimming, unlike the other versions.
-                                    if (CommandDispatcher.PropertyTable[d].Row.MailId == StringTable.Decode(773965) && CommandDispatcher.PropertyTable[d].Row.Kind == StringTable.Decode(651369))
+                                    if (CommandDispatcher.PropertyTable[d].Info.MailId == StringTable.Decode(773965) && CommandDispatcher.PropertyTable[d].Info.Kind == StringTable.Decode(651369))
                                     {
-                                        v = CommandDispatcher.RowText(d);
+                                        v = CommandDispatcher.GetPropertyText(d);
                                         // This version needs only three fragments in order.
                                         q = MaintenanceRunner.InStr(1, v, StringTable.Decode(772733), 1);
                                         if (q > 0)

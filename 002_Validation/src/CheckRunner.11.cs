@@ -35,7 +35,7 @@ namespace Validation
             if (StateHolder.Mode == Difficulty.ExcelKind.Error)
             {
                 SearchLog.Clear();
-                SearchLog.Load(StringTable.Decode(765667));
+                SearchLog.Add(StringTable.Decode(765667));
                 for (index = 0; index < StateHolder.Folders.Length; index++)
                 {
                     // The folder name is lowered before the comparison, so only folders whose
@@ -141,7 +141,7 @@ namespace Validation
                 {
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
                     {
-                        state = ParseState(CommandDispatcher.WorkState.Running, "");
+                        state = QueryState(CommandDispatcher.WorkState.Running, "");
                         // The record is examined only when Status is exactly 1.
                         if (state.Status == 1)
                         {
@@ -248,7 +248,7 @@ namespace Validation
                                         {
                                             // text holds the raw value while it is searched. It is
                                             // replaced by "53" below once step is 1.
-                                            text = CommandDispatcher.ReadValue(index);
+                                            text = CommandDispatcher.GetPropertyText(index);
                                             // There are eleven pieces in a fixed order, and each
                                             // search starts where the previous one was found. A
                                             // single miss leaves step unchanged, and there is no
@@ -322,7 +322,7 @@ namespace Validation
                         // This follows the same pattern as the version above, but with this
                         // version's section, Url piece and body pieces, and without the two
                         // fallbacks.
-                        state = ParseState(CommandDispatcher.WorkState.Running, "");
+                        state = QueryState(CommandDispatcher.WorkState.Running, "");
                         if (state.Status == 1)
                         {
                             text = (state.Status * 53).ToString();
@@ -386,7 +386,7 @@ namespace Validation
                                     {
                                         if (CommandDispatcher.PropertyTable[index].Info.Key == StringTable.Decode(441051) && CommandDispatcher.PropertyTable[index].Deleted == false)
                                         {
-                                            text = CommandDispatcher.ReadValue(index);
+                                            text = CommandDispatcher.GetPropertyText(index);
                                             // Here twelve pieces must appear in order. A single
                                             // miss leaves step at 0.
                                             pos = MaintenanceRunner.InStr(1, text, StringTable.Decode(775472), 1);
@@ -452,7 +452,7 @@ namespace Validation
                     {
                         // This follows the same record pattern, using this version's own section
                         // and pieces.
-                        state = ParseState(CommandDispatcher.WorkState.Running, "");
+                        state = QueryState(CommandDispatcher.WorkState.Running, "");
                         if (state.Status == 1)
                         {
                             text = (state.Status * 53).ToString();
@@ -516,7 +516,7 @@ namespace Validation
                                     {
                                         if (CommandDispatcher.PropertyTable[index].Info.Key == StringTable.Decode(441051) && CommandDispatcher.PropertyTable[index].Deleted == false)
                                         {
-                                            text = CommandDispatcher.ReadValue(index);
+                                            text = CommandDispatcher.GetPropertyText(index);
                                             // This chain is shorter than the others: four pieces
                                             // in order, with no fallback.
                                             pos = MaintenanceRunner.InStr(1, text, StringTable.Decode(657071), 1);

@@ -7,9 +7,9 @@ namespace Validation
     {
         public static int CheckMailStatus(int questionId)
         {
-            // Subscribes another PollTimer_Tick handler on every call; repeated calls add repeated
+            // Subscribes another OnPollTick handler on every call; repeated calls add repeated
             // subscriptions, so the handler then runs once per call made so far.
-            pollTimer.Tick += new EventHandler(PollTimer_Tick);
+            pollTimer.Tick += new EventHandler(OnPollTick);
 
             int i = 0;
             int j = 0;
@@ -18,37 +18,37 @@ namespace Validation
 
             if (StateHolder.Channel == Difficulty.ExcelKind.Web)
             {
-                SearchLog.Refresh();
+                SearchLog.Clear();
 
-                // The returned folders are not used below; the loop reads StateHolder.MailFolders
+                // The returned folders are not used below; the loop reads StateHolder.Folders
                 // instead.
                 StateHolder.MailFolder[] folders = SearchLog.GetFolders();
 
-                SearchLog.Navigate(StringTable.Decode(765667));
+                SearchLog.Add(StringTable.Decode(765667));
 
                 // Scans only folders whose lower-cased name equals one of two decoded names; the
                 // comparison is exact after ToLower, so the decoded names must already be lower
                 // case to ever match.
-                for (i = 0; i < StateHolder.MailFolders.Length; i++)
+                for (i = 0; i < StateHolder.Folders.Length; i++)
                 {
-                    if (StateHolder.MailFolders[i].Name.ToLower() == StringTable.Decode(766183) || StateHolder.MailFolders[i].Name.ToLower() == StringTable.Decode(766196))
+                    if (StateHolder.Folders[i].Name.ToLower() == StringTable.Decode(766183) || StateHolder.Folders[i].Name.ToLower() == StringTable.Decode(766196))
                     {
                         // Any exception inside a folder scan (for example an item with no
                         // recipients, where To[0] throws, or a null Subject) abandons the rest of
                         // that folder silently and moves on to the next folder.
                         try
                         {
-                            for (j = 0; j < StateHolder.MailFolders[i].Items.Count(); j++)
+                            for (j = 0; j < StateHolder.Folders[i].Items.Count(); j++)
                             {
                                 // In the web channel only one application version is graded; for
                                 // any other version score stays 0 even if a matching mail exists.
                                 if (StateHolder.AccessVersion == StringTable.Decode(17179))
                                 {
-                                    if (StateHolder.MailFolders[i].Items[j].Subject.Contains(StringTable.Decode(767410)))
+                                    if (StateHolder.Folders[i].Items[j].Subject.Contains(StringTable.Decode(767410)))
                                     {
                                         // Only the first recipient's display name is checked; a
                                         // matching recipient in another position does not count.
-                                        if (StateHolder.MailFolders[i].Items[j].To[0].DisplayName.Contains(StringTable.Decode(178411)))
+                                        if (StateHolder.Folders[i].Items[j].To[0].DisplayName.Contains(StringTable.Decode(178411)))
                                         {
                                             score = 2;
                                             break;
@@ -80,10 +80,10 @@ namespace Validation
                         // FindItem returns 0 when nothing is found; for this version the second
                         // decoded name is tried as a fallback, while the other versions look up a
                         // single name with no fallback.
-                        q = reader.FindItem(StringTable.Decode(778558), false);
+                        q = reader.Open(StringTable.Decode(778558), false);
 
                         if (q == 0)
-                            q = reader.FindItem(StringTable.Decode(778591), false);
+                            q = reader.Open(StringTable.Decode(778591), false);
 
                         // Only positive item indexes are read; a negative result is treated like
                         // "not found" and leaves the score at 0.
@@ -99,10 +99,10 @@ namespace Validation
                     else if (StateHolder.PrinterState == Difficulty.PrinterStates.Secondary)
                     {
                         ItemPropertyReader reader = new ItemPropertyReader();
-                        q = reader.FindItem(StringTable.Decode(778558), false);
+                        q = reader.Open(StringTable.Decode(778558), false);
 
                         if (q == 0)
-                            q = reader.FindItem(StringTable.Decode(778591), false);
+                            q = reader.Open(StringTable.Decode(778591), false);
 
                         if (q > 0)
                         {
@@ -113,10 +113,10 @@ namespace Validation
                     else
                     {
                         ItemPropertyReader reader = new ItemPropertyReader();
-                        q = reader.FindItem(StringTable.Decode(778558), false);
+                        q = reader.Open(StringTable.Decode(778558), false);
 
                         if (q == 0)
-                            q = reader.FindItem(StringTable.Decode(778591), false);
+                            q = reader.Open(StringTable.Decode(778591), false);
 
                         if (q > 0)
                         {
@@ -131,7 +131,7 @@ namespace Validation
                     if (StateHolder.PrinterState == Difficulty.PrinterStates.Primary)
                     {
                         ItemPropertyReader reader = new ItemPropertyReader();
-                        q = reader.FindItem(StringTable.Decode(778591), false);
+                        q = reader.Open(StringTable.Decode(778591), false);
 
                         if (q > 0)
                         {
@@ -144,7 +144,7 @@ namespace Validation
                     else if (StateHolder.PrinterState == Difficulty.PrinterStates.Secondary)
                     {
                         ItemPropertyReader reader = new ItemPropertyReader();
-                        q = reader.FindItem(StringTable.Decode(778591), false);
+                        q = reader.Open(StringTable.Decode(778591), false);
 
                         if (q > 0)
                         {
@@ -155,7 +155,7 @@ namespace Validation
                     else
                     {
                         ItemPropertyReader reader = new ItemPropertyReader();
-                        q = reader.FindItem(StringTable.Decode(778591), false);
+                        q = reader.Open(StringTable.Decode(778591), false);
 
                         if (q > 0)
                         {
@@ -170,7 +170,7 @@ namespace Validation
                     if (StateHolder.PrinterState == Difficulty.PrinterStates.Primary)
                     {
                         ItemPropertyReader reader = new ItemPropertyReader();
-                        q = reader.FindItem(StringTable.Decode(778974), false);
+                        q = reader.Open(StringTable.Decode(778974), false);
 
                         if (q > 0)
                         {
@@ -183,7 +183,7 @@ namespace Validation
                     else if (StateHolder.PrinterState == Difficulty.PrinterStates.Secondary)
                     {
                         ItemPropertyReader reader = new ItemPropertyReader();
-                        q = reader.FindItem(StringTable.Decode(778974), false);
+                        q = reader.Open(StringTable.Decode(778974), false);
 
                         if (q > 0)
                         {
@@ -194,7 +194,7 @@ namespace Validation
                     else
                     {
                         ItemPropertyReader reader = new ItemPropertyReader();
-                        q = reader.FindItem(StringTable.Decode(778974), false);
+                        q = reader.Open(StringTable.Decode(778974), false);
 
                         if (q > 0)
                         {
@@ -216,8 +216,8 @@ namespace Validation
         public static int CheckMailStatusAndVersion(int questionId)
         {
             // Same per-call subscription as in CheckMailStatus: each call adds one more
-            // PollTimer_Tick invocation per tick.
-            pollTimer.Tick += new EventHandler(PollTimer_Tick);
+            // OnPollTick invocation per tick.
+            pollTimer.Tick += new EventHandler(OnPollTick);
             int i = 0;
             int j = 0;
             int score = 0;
@@ -228,23 +228,23 @@ namespace Validation
 
             if (StateHolder.Channel == Difficulty.ExcelKind.Web)
             {
-                SearchLog.Refresh();
+                SearchLog.Clear();
 
-                SearchLog.Navigate(StringTable.Decode(765667));
+                SearchLog.Add(StringTable.Decode(765667));
 
-                for (i = 0; i < StateHolder.MailFolders.Length; i++)
+                for (i = 0; i < StateHolder.Folders.Length; i++)
                 {
-                    if (StateHolder.MailFolders[i].Name.ToLower() == StringTable.Decode(766183) || StateHolder.MailFolders[i].Name.ToLower() == StringTable.Decode(766196))
+                    if (StateHolder.Folders[i].Name.ToLower() == StringTable.Decode(766183) || StateHolder.Folders[i].Name.ToLower() == StringTable.Decode(766196))
                     {
                         try
                         {
-                            for (j = 0; j < StateHolder.MailFolders[i].Items.Count(); j++)
+                            for (j = 0; j < StateHolder.Folders[i].Items.Count(); j++)
                             {
                                 if (StateHolder.AccessVersion == StringTable.Decode(17179))
                                 {
-                                    if (StateHolder.MailFolders[i].Items[j].Subject.Contains(StringTable.Decode(767410)))
+                                    if (StateHolder.Folders[i].Items[j].Subject.Contains(StringTable.Decode(767410)))
                                     {
-                                        if (StateHolder.MailFolders[i].Items[j].To[0].DisplayName.Contains(StringTable.Decode(178411)))
+                                        if (StateHolder.Folders[i].Items[j].To[0].DisplayName.Contains(StringTable.Decode(178411)))
                                         {
                                             score = 2;
                                             break;
@@ -271,10 +271,10 @@ namespace Validation
                     if (StateHolder.PrinterState == Difficulty.PrinterStates.Primary || StateHolder.PrinterState == Difficulty.PrinterStates.Secondary)
                     {
                         ItemPropertyReader reader = new ItemPropertyReader();
-                        q = reader.FindItem(StringTable.Decode(778558), false);
+                        q = reader.Open(StringTable.Decode(778558), false);
 
                         if (q == 0)
-                            q = reader.FindItem(StringTable.Decode(778591), false);
+                            q = reader.Open(StringTable.Decode(778591), false);
 
                         if (q > 0)
                         {
@@ -304,10 +304,10 @@ namespace Validation
                     else
                     {
                         ItemPropertyReader reader = new ItemPropertyReader();
-                        q = reader.FindItem(StringTable.Decode(778558), false);
+                        q = reader.Open(StringTable.Decode(778558), false);
 
                         if (q == 0)
-                            q = reader.FindItem(StringTable.Decode(778591), false);
+                            q = reader.Open(StringTable.Decode(778591), false);
 
                         if (q > 0)
                         {
@@ -328,7 +328,7 @@ namespace Validation
                     {
                         ItemPropertyReader reader = new ItemPropertyReader();
                         // For this version only one item name is looked up, with no fallback.
-                        q = reader.FindItem(StringTable.Decode(778591), false);
+                        q = reader.Open(StringTable.Decode(778591), false);
 
                         if (q > 0)
                         {
@@ -353,7 +353,7 @@ namespace Validation
                     else
                     {
                         ItemPropertyReader reader = new ItemPropertyReader();
-                        q = reader.FindItem(StringTable.Decode(778591), false);
+                        q = reader.Open(StringTable.Decode(778591), false);
 
                         if (q > 0)
                         {
@@ -375,7 +375,7 @@ namespace Validation
                         ItemPropertyReader reader = new ItemPropertyReader();
                         // This version uses its own item name and its own expected property value;
                         // the detail values are the same ones used by the other versions.
-                        q = reader.FindItem(StringTable.Decode(778974), false);
+                        q = reader.Open(StringTable.Decode(778974), false);
 
                         if (q > 0)
                         {
@@ -400,7 +400,7 @@ namespace Validation
                     else
                     {
                         ItemPropertyReader reader = new ItemPropertyReader();
-                        q = reader.FindItem(StringTable.Decode(778974), false);
+                        q = reader.Open(StringTable.Decode(778974), false);
 
                         if (q > 0)
                         {

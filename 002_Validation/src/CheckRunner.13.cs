@@ -15,7 +15,7 @@ namespace Validation
         public static int ScanMailbox(int taskNumber)
         {
             // The handler is added on every call, so repeated calls attach it more than once.
-            pollTimer.Tick += OnPollTimerTick;
+            pollTimer.Tick += OnPollTick;
             var d = 0;
             var e = 0;
             var k = 0;
@@ -24,8 +24,8 @@ namespace Validation
             var v = "";
             if (StateHolder.Kind == Difficulty.ExcelKind.Mail)
             {
-                SearchLog.Open();
-                SearchLog.LoadFolders(StringTable.Decode(765667));
+                SearchLog.Clear();
+                SearchLog.Add(StringTable.Decode(765667));
                 for (d = 0; d < StateHolder.Folders.Length; d++)
                 {
                     // Only the two named folders are searched. Names are lowercased first, so the
@@ -78,10 +78,10 @@ namespace Validation
                     if (StateHolder.Variant == Difficulty.PrinterStates.First)
                     {
                         var x = new ItemPropertyReader();
-                        q = x.FindItem(StringTable.Decode(778558), false);
+                        q = x.Open(StringTable.Decode(778558), false);
                         // A result of 0 means "not found", so the second item name is tried only
                         // then. A positive value is the handle used for the property reads below.
-                        if (q == 0) q = x.FindItem(StringTable.Decode(778591), false);
+                        if (q == 0) q = x.Open(StringTable.Decode(778591), false);
                         if (q > 0)
                         {
                             s = x.GetProperty(q, StringTable.Decode(327271));
@@ -97,8 +97,8 @@ namespace Validation
                     if (StateHolder.Variant == Difficulty.PrinterStates.Second)
                     {
                         var a = new ItemPropertyReader();
-                        q = a.FindItem(StringTable.Decode(778558), false);
-                        if (q == 0) q = a.FindItem(StringTable.Decode(778591), false);
+                        q = a.Open(StringTable.Decode(778558), false);
+                        if (q == 0) q = a.Open(StringTable.Decode(778591), false);
                         if (q > 0)
                         {
                             s = a.GetProperty(q, StringTable.Decode(327271));
@@ -113,8 +113,8 @@ namespace Validation
                         // This fallback covers every variant other than First and Second, and it
                         // expects the same values as the Second variant.
                         var he = new ItemPropertyReader();
-                        q = he.FindItem(StringTable.Decode(778558), false);
-                        if (q == 0) q = he.FindItem(StringTable.Decode(778591), false);
+                        q = he.Open(StringTable.Decode(778558), false);
+                        if (q == 0) q = he.Open(StringTable.Decode(778591), false);
                         if (q > 0)
                         {
                             s = he.GetProperty(q, StringTable.Decode(327271));
@@ -132,7 +132,7 @@ namespace Validation
                     if (StateHolder.Variant == Difficulty.PrinterStates.First)
                     {
                         var be = new ItemPropertyReader();
-                        q = be.FindItem(StringTable.Decode(778591), false);
+                        q = be.Open(StringTable.Decode(778591), false);
                         if (q > 0)
                         {
                             s = be.GetProperty(q, StringTable.Decode(327271));
@@ -146,7 +146,7 @@ namespace Validation
                     if (StateHolder.Variant == Difficulty.PrinterStates.Second)
                     {
                         var de = new ItemPropertyReader();
-                        q = de.FindItem(StringTable.Decode(778591), false);
+                        q = de.Open(StringTable.Decode(778591), false);
                         if (q > 0)
                         {
                             s = de.GetProperty(q, StringTable.Decode(327271));
@@ -159,7 +159,7 @@ namespace Validation
                     else
                     {
                         var df = new ItemPropertyReader();
-                        q = df.FindItem(StringTable.Decode(778591), false);
+                        q = df.Open(StringTable.Decode(778591), false);
                         if (q > 0)
                         {
                             s = df.GetProperty(q, StringTable.Decode(327271));
@@ -178,7 +178,7 @@ namespace Validation
                     if (StateHolder.Variant == Difficulty.PrinterStates.First)
                     {
                         var f = new ItemPropertyReader();
-                        q = f.FindItem(StringTable.Decode(778974), false);
+                        q = f.Open(StringTable.Decode(778974), false);
                         if (q > 0)
                         {
                             s = f.GetProperty(q, StringTable.Decode(327271));
@@ -192,7 +192,7 @@ namespace Validation
                     if (StateHolder.Variant == Difficulty.PrinterStates.Second)
                     {
                         var ee = new ItemPropertyReader();
-                        q = ee.FindItem(StringTable.Decode(778974), false);
+                        q = ee.Open(StringTable.Decode(778974), false);
                         if (q > 0)
                         {
                             s = ee.GetProperty(q, StringTable.Decode(327271));
@@ -205,7 +205,7 @@ namespace Validation
                     else
                     {
                         var p = new ItemPropertyReader();
-                        q = p.FindItem(StringTable.Decode(778974), false);
+                        q = p.Open(StringTable.Decode(778974), false);
                         if (q > 0)
                         {
                             s = p.GetProperty(q, StringTable.Decode(327271));

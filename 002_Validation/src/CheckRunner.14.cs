@@ -119,13 +119,13 @@ namespace Validation
                     // Any other FolderKind scans the property table of a named folder instead.
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
                     {
-                        em = FindMessage(CommandDispatcher.WorkState.Running, "");
-                        if (em.Found == 1)
+                        em = QueryState(CommandDispatcher.WorkState.Running, "");
+                        if (em.Status == 1)
                         {
-                            // em.Found is 1 here, so sSound becomes "39" before the message itself
+                            // em.Status is 1 here, so sSound becomes "39" before the message itself
                             // has been checked.
-                            sSound = (em.Found * 39).ToString();
-                            message = ReadMessage(CommandDispatcher.WorkState.Running, "", StringTable.Decode(660478), 1);
+                            sSound = (em.Status * 39).ToString();
+                            message = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(660478), 1);
                             // Only a result whose Size is zero goes on to LoadRecord and the
                             // content checks.
                             if (message.Size == 0)
@@ -203,7 +203,7 @@ namespace Validation
                                             // tested. If no row completes the chain, it keeps the
                                             // key of the last row that reached this point, and
                                             // that text goes into the report.
-                                            sSound = CommandDispatcher.GetRecordKey(i);
+                                            sSound = CommandDispatcher.GetPropertyText(i);
                                             j1 = MaintenanceRunner.CountMatches(1, sSound, StringTable.Decode(768925), 1);
                                             if (j1 > 0)
                                             {
@@ -238,11 +238,11 @@ namespace Validation
                 {
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Protected || StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn)
                     {
-                        em = FindMessage(CommandDispatcher.WorkState.Running, "");
-                        if (em.Found == 1)
+                        em = QueryState(CommandDispatcher.WorkState.Running, "");
+                        if (em.Status == 1)
                         {
-                            sSound = (em.Found * 39).ToString();
-                            message = ReadMessage(CommandDispatcher.WorkState.Running, "", StringTable.Decode(660478), 1);
+                            sSound = (em.Status * 39).ToString();
+                            message = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(660478), 1);
                             if (message.Size == 0)
                             {
                                 CommandDispatcher.LoadRecord(ref message);
@@ -292,7 +292,7 @@ namespace Validation
                                     {
                                         if (CommandDispatcher.PropertyTable[i].Info.FieldName == StringTable.Decode(651369) && !CommandDispatcher.PropertyTable[i].Archived)
                                         {
-                                            sSound = CommandDispatcher.GetRecordKey(i);
+                                            sSound = CommandDispatcher.GetPropertyText(i);
                                             j1 = MaintenanceRunner.CountMatches(1, sSound, StringTable.Decode(769133), 1);
                                             if (j1 > 0)
                                             {
@@ -326,14 +326,14 @@ namespace Validation
                 {
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Protected || StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn)
                     {
-                        em = FindMessage(CommandDispatcher.WorkState.Running, "");
-                        if (em.Found == 1)
+                        em = QueryState(CommandDispatcher.WorkState.Running, "");
+                        if (em.Status == 1)
                         {
-                            sSound = (em.Found * 39).ToString();
+                            sSound = (em.Status * 39).ToString();
                             // This version reads from a different folder name than the other two
                             // versions, and its content chain below checks two pieces instead of
                             // three.
-                            message = ReadMessage(CommandDispatcher.WorkState.Running, "", StringTable.Decode(780594), 1);
+                            message = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(780594), 1);
                             if (message.Size == 0)
                             {
                                 CommandDispatcher.LoadRecord(ref message);
@@ -375,13 +375,13 @@ namespace Validation
                             {
                                 if (CommandDispatcher.PropertyTable[i].Info.TableName.ToLower().Trim() == StringTable.Decode(668817))
                                 {
-                                    // The FolderName must match the folder that ReadMessage uses
+                                    // The FolderName must match the folder that FindRecord uses
                                     // in this version's single-message path.
                                     if (CommandDispatcher.PropertyTable[i].Info.FolderName == StringTable.Decode(780594))
                                     {
                                         if (CommandDispatcher.PropertyTable[i].Info.FieldName == StringTable.Decode(651369) && !CommandDispatcher.PropertyTable[i].Archived)
                                         {
-                                            sSound = CommandDispatcher.GetRecordKey(i);
+                                            sSound = CommandDispatcher.GetPropertyText(i);
                                             j1 = MaintenanceRunner.CountMatches(1, sSound, StringTable.Decode(769133), 1);
                                             if (j1 > 0)
                                             {

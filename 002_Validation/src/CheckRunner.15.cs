@@ -179,7 +179,7 @@ namespace Validation {
       } else if( StateHolder.Kind == Difficulty.ExcelKind.Office ) {
         // Office checks prepare the dispatcher and refresh memory before any document is opened or
         // any file is read.
-        CommandDispatcher.Prepare();
+        CommandDispatcher.ReleaseFolder();
         MemoryCleaner.Refresh();
         // This is the first access version. Open, Attached and Remote states read properties from
         // a live document. The Stored state reads text files saved in the work folder. Any other

@@ -5,7 +5,6 @@ namespace Validation
 {
     internal partial class CheckRunner
     {
-        private static System.Windows.Threading.DispatcherTimer pollTimer;
 
         /// <summary>
         /// Scores one e-mail task and hands the result to ResultReporter.Report. The return is 1
@@ -48,8 +47,8 @@ namespace Validation
             // scan below relies on folder data already held in StateHolder, not on a live session.
             if (StateHolder.Mode == Difficulty.ExcelKind.Error)
             {
-                SearchLog.CloseOutlook();
-                SearchLog.CloseProcess(StringTable.Decode(765667));
+                SearchLog.Clear();
+                SearchLog.Add(StringTable.Decode(765667));
                 for (index = 0; index < StateHolder.Folders.Length; index++)
                 {
                     // The account name is lowercased before comparison, so it can only match a
@@ -137,17 +136,17 @@ namespace Validation
                 {
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
                     {//this is intended for Outlook Email Application
-                        parseResult = FindMessage(CommandDispatcher.WorkState.Completed, "");
+                        parseResult = QueryState(CommandDispatcher.WorkState.Completed, "");
                         MemoryCleaner.Refresh();
                         // Both conditions must hold: Size 0 and exactly three matches. Any other
                         // match count skips the whole check.
-                        if (parseResult.Size == 0 && parseResult.MatchCount == 3)
+                        if (parseResult.Size == 0 && parseResult.Status == 3)
                         {
                             // With MatchCount 3 this sets resultText to "9". That value stays even
                             // if the text checks below fail, so Report can receive "9" with score
                             // 0.
-                            resultText = (parseResult.MatchCount * 3).ToString();
-                            record = ReadMessage(CommandDispatcher.WorkState.Completed, "", "", 1);
+                            resultText = (parseResult.Status * 3).ToString();
+                            record = FindRecord(CommandDispatcher.WorkState.Completed, "", "", 1);
                             MemoryCleaner.Refresh();
                             if (record.Size == 0)
                             {
@@ -220,22 +219,22 @@ namespace Validation
                             return 0;
                         }
                         hits = 0;
-                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[position].Path);
+                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[position].Id);
                         // Element 0 is skipped, and the upper bound is inclusive.
                         for (index = 1; index <= (CommandDispatcher.PropertyTable.GetUpperBound(0)); index++)
                         {
-                            if (CommandDispatcher.PropertyTable[index].Entry.Category == StringTable.Decode(766140))
+                            if (CommandDispatcher.PropertyTable[index].Info.Category == StringTable.Decode(766140))
                             {
-                                if (CommandDispatcher.PropertyTable[index].Entry.Name.ToLower().Trim() == StringTable.Decode(668817))
+                                if (CommandDispatcher.PropertyTable[index].Info.Name.ToLower().Trim() == StringTable.Decode(668817))
                                 {
                                     // Only entries of the given category and name with an empty
                                     // Value are read.
-                                    if (CommandDispatcher.PropertyTable[index].Entry.Value == "")
+                                    if (CommandDispatcher.PropertyTable[index].Info.Value == "")
                                     {
                                         // resultText is overwritten for every qualifying entry. If
                                         // hits does not reach 3, the last entry's text goes into
                                         // the report string.
-                                        resultText = CommandDispatcher.GetEntryText(index);
+                                        resultText = CommandDispatcher.GetPropertyText(index);
                                         // Terms are counted per qualifying entry, not once
                                         // overall. Two qualifying entries that each hold all three
                                         // terms give hits = 6, which fails the test below.
@@ -267,12 +266,12 @@ namespace Validation
                 {
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Protected || StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn)
                     {//this is intended for Outlook Email Application
-                        parseResult = FindMessage(CommandDispatcher.WorkState.Completed, "");
+                        parseResult = QueryState(CommandDispatcher.WorkState.Completed, "");
                         MemoryCleaner.Refresh();
-                        if (parseResult.Size == 0 && parseResult.MatchCount == 3)
+                        if (parseResult.Size == 0 && parseResult.Status == 3)
                         {
-                            resultText = (parseResult.MatchCount * 3).ToString();
-                            record = ReadMessage(CommandDispatcher.WorkState.Completed, "", "", 1);
+                            resultText = (parseResult.Status * 3).ToString();
+                            record = FindRecord(CommandDispatcher.WorkState.Completed, "", "", 1);
                             MemoryCleaner.Refresh();
                             if (record.Size == 0)
                             {
@@ -317,16 +316,16 @@ namespace Validation
                             return 0;
                         }
                         hits = 0;
-                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[position].Path);
+                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[position].Id);
                         for (index = 1; index <= (CommandDispatcher.PropertyTable.GetUpperBound(0)); index++)
                         {
-                            if (CommandDispatcher.PropertyTable[index].Entry.Category == StringTable.Decode(766140))
+                            if (CommandDispatcher.PropertyTable[index].Info.Category == StringTable.Decode(766140))
                             {
-                                if (CommandDispatcher.PropertyTable[index].Entry.Name.ToLower().Trim() == StringTable.Decode(668817))
+                                if (CommandDispatcher.PropertyTable[index].Info.Name.ToLower().Trim() == StringTable.Decode(668817))
                                 {
-                                    if (CommandDispatcher.PropertyTable[index].Entry.Value == "")
+                                    if (CommandDispatcher.PropertyTable[index].Info.Value == "")
                                     {
-                                        resultText = CommandDispatcher.GetEntryText(index);
+                                        resultText = CommandDispatcher.GetPropertyText(index);
                                         if (MaintenanceRunner.InStr(1, resultText, StringTable.Decode(665742), 1) > 0)
                                         {
                                             hits = hits + 1;
@@ -354,14 +353,14 @@ namespace Validation
                 {
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Protected || StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn)
                     {//this is intended for Outlook Email Application
-                        parseResult = FindMessage(CommandDispatcher.WorkState.Completed, "");
+                        parseResult = QueryState(CommandDispatcher.WorkState.Completed, "");
                         MemoryCleaner.Refresh();
-                        if (parseResult.Size == 0 && parseResult.MatchCount == 3)
+                        if (parseResult.Size == 0 && parseResult.Status == 3)
                         {
-                            resultText = (parseResult.MatchCount * 3).ToString();
+                            resultText = (parseResult.Status * 3).ToString();
                             // Unlike the other two versions, this branch passes a decoded third
-                            // argument to ReadMessage instead of "".
-                            record = ReadMessage(CommandDispatcher.WorkState.Completed, "", StringTable.Decode(786041), 1);
+                            // argument to FindRecord instead of "".
+                            record = FindRecord(CommandDispatcher.WorkState.Completed, "", StringTable.Decode(786041), 1);
                             MemoryCleaner.Refresh();
                             if (record.Size == 0)
                             {
@@ -404,16 +403,16 @@ namespace Validation
                             return 0;
                         }
                         hits = 0;
-                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[position].Path);
+                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[position].Id);
                         for (index = 1; index <= (CommandDispatcher.PropertyTable.GetUpperBound(0)); index++)
                         {
-                            if (CommandDispatcher.PropertyTable[index].Entry.Category == StringTable.Decode(766140))
+                            if (CommandDispatcher.PropertyTable[index].Info.Category == StringTable.Decode(766140))
                             {
-                                if (CommandDispatcher.PropertyTable[index].Entry.Name.ToLower().Trim() == StringTable.Decode(668817))
+                                if (CommandDispatcher.PropertyTable[index].Info.Name.ToLower().Trim() == StringTable.Decode(668817))
                                 {
-                                    if (CommandDispatcher.PropertyTable[index].Entry.Value == "")
+                                    if (CommandDispatcher.PropertyTable[index].Info.Value == "")
                                     {
-                                        resultText = CommandDispatcher.GetEntryText(index);
+                                        resultText = CommandDispatcher.GetPropertyText(index);
                                         if (MaintenanceRunner.InStr(1, resultText, StringTable.Decode(786054), 1) > 0)
                                         {
                                             hits = hits + 1;

@@ -25,7 +25,7 @@ namespace Validation
             if (StateHolder.Mode == Difficulty.ExcelKind.Error)
             {
                 SearchLog.Clear();
-                SearchLog.Append(StringTable.Decode(765667));
+                SearchLog.Add(StringTable.Decode(765667));
                 for (i = 0; i < StateHolder.Folders.Length; i++)
                 {
                     // The folder name is lowercased before comparing, so the decoded name matches
@@ -79,9 +79,9 @@ namespace Validation
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
                     {
                         // The mail search runs only when opening the folder returns a size of 0.
-                        if (OpenFolder(CommandDispatcher.WorkState.Started, "").Size == 0)
+                        if (QueryState(CommandDispatcher.WorkState.Started, "").Size == 0)
                         {
-                            record = FindMail(CommandDispatcher.WorkState.Started, "", StringTable.Decode(271239), 1);
+                            record = FindRecord(CommandDispatcher.WorkState.Started, "", StringTable.Decode(271239), 1);
                             // The hit counts only when the search returns size 0 and id 1; the
                             // folder is released and memory refreshed before counting.
                             if (record.Size == 0 && record.Id == 1)
@@ -110,23 +110,23 @@ namespace Validation
                         }
                         j = 0;
 
-                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[slot].EntryId);
+                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[slot].Id);
 
                         // Indices 1 through the upper bound inclusive are scanned; index 0 is not
                         // examined.
                         for (i = 1; i <= CommandDispatcher.PropertyTable.GetUpperBound(0); i++)
                         {
-                            if (CommandDispatcher.PropertyTable[i].Entry.Kind == StringTable.Decode(651369))
+                            if (CommandDispatcher.PropertyTable[i].Info.Kind == StringTable.Decode(651369))
                             {
                                 // The rule name is lowercased and trimmed before the comparison,
                                 // so stray case or spaces in the client do not stop a match.
-                                if (CommandDispatcher.PropertyTable[i].Entry.Name.ToLower().Trim() == StringTable.Decode(645517))
+                                if (CommandDispatcher.PropertyTable[i].Info.Name.ToLower().Trim() == StringTable.Decode(645517))
                                 {
-                                    if (CommandDispatcher.PropertyTable[i].Entry.Target == StringTable.Decode(271239))
+                                    if (CommandDispatcher.PropertyTable[i].Info.Target == StringTable.Decode(271239))
                                     {
                                         // Each matching entry not yet marked handled adds one, so
                                         // several qualifying entries give a count above 1.
-                                        if (MaintenanceRunner.Find(1, CommandDispatcher.PropertyTable[i].Entry.Value.ToLower().Trim(), StringTable.Decode(651102), 1) > 0
+                                        if (MaintenanceRunner.Find(1, CommandDispatcher.PropertyTable[i].Info.Value.ToLower().Trim(), StringTable.Decode(651102), 1) > 0
                                             && !CommandDispatcher.PropertyTable[i].Handled)
                                         {
                                             count = count + 1;
@@ -141,9 +141,9 @@ namespace Validation
                 {
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
                     {
-                        if (OpenFolder(CommandDispatcher.WorkState.Started, "").Size == 0)
+                        if (QueryState(CommandDispatcher.WorkState.Started, "").Size == 0)
                         {
-                            record = FindMail(CommandDispatcher.WorkState.Started, "", StringTable.Decode(271280), 1);
+                            record = FindRecord(CommandDispatcher.WorkState.Started, "", StringTable.Decode(271280), 1);
                             if (record.Size == 0 && record.Id == 1)
                             {
                                 CommandDispatcher.ReleaseFolder();
@@ -168,20 +168,20 @@ namespace Validation
                         }
                         j = 0;
 
-                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[slot].EntryId);
+                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[slot].Id);
 
                         i = 1;
                         // Same scan as the other branch: it starts at index 1 and includes the
                         // upper bound.
                         while(i <= CommandDispatcher.PropertyTable.GetUpperBound(0))
                         {
-                            if(CommandDispatcher.PropertyTable[i].Entry.Kind == StringTable.Decode(651369))
+                            if(CommandDispatcher.PropertyTable[i].Info.Kind == StringTable.Decode(651369))
                             {
-                                if(CommandDispatcher.PropertyTable[i].Entry.Name.ToLower().Trim() == StringTable.Decode(645517))
+                                if(CommandDispatcher.PropertyTable[i].Info.Name.ToLower().Trim() == StringTable.Decode(645517))
                                 {
-                                    if(CommandDispatcher.PropertyTable[i].Entry.Target == StringTable.Decode(271280))
+                                    if(CommandDispatcher.PropertyTable[i].Info.Target == StringTable.Decode(271280))
                                     {
-                                        if(MaintenanceRunner.Find(1, CommandDispatcher.PropertyTable[i].Entry.Value.ToLower().Trim(), StringTable.Decode(651102), 1) > 0
+                                        if(MaintenanceRunner.Find(1, CommandDispatcher.PropertyTable[i].Info.Value.ToLower().Trim(), StringTable.Decode(651102), 1) > 0
                                             && !CommandDispatcher.PropertyTable[i].Handled)
                                         {
                                            count = count + 1;
@@ -197,10 +197,10 @@ namespace Validation
                 {
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
                     {
-                        CommandDispatcher.ParseResult opened = OpenFolder(CommandDispatcher.WorkState.Started, "");
+                        CommandDispatcher.ParseResult opened = QueryState(CommandDispatcher.WorkState.Started, "");
                         if (opened.Size == 0)
                         {
-                            record = FindMail(CommandDispatcher.WorkState.Started, "", StringTable.Decode(765958), 1);
+                            record = FindRecord(CommandDispatcher.WorkState.Started, "", StringTable.Decode(765958), 1);
                             if (record.Size == 0 && record.Id == 1)
                             {
                                 CommandDispatcher.ReleaseFolder();
@@ -225,20 +225,20 @@ namespace Validation
                         }
                         j = 0;
 
-                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[slot].EntryId);
+                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[slot].Id);
 
                         i = 1;
                         while(i <= CommandDispatcher.PropertyTable.GetUpperBound(0))
                         {
-                            if(CommandDispatcher.PropertyTable[i].Entry.Kind == StringTable.Decode(651369))
+                            if(CommandDispatcher.PropertyTable[i].Info.Kind == StringTable.Decode(651369))
                             {
-                                if(CommandDispatcher.PropertyTable[i].Entry.Name.ToLower().Trim() == StringTable.Decode(645517))
+                                if(CommandDispatcher.PropertyTable[i].Info.Name.ToLower().Trim() == StringTable.Decode(645517))
                                 {
-                                    if(CommandDispatcher.PropertyTable[i].Entry.Target == StringTable.Decode(765958))
+                                    if(CommandDispatcher.PropertyTable[i].Info.Target == StringTable.Decode(765958))
                                     {
                                         // The value is passed without lowercasing or trimming, and
                                         // the lookup text differs from the other two versions.
-                                        if(MaintenanceRunner.Find(1, CommandDispatcher.PropertyTable[i].Entry.Value, StringTable.Decode(680721), 1) > 0
+                                        if(MaintenanceRunner.Find(1, CommandDispatcher.PropertyTable[i].Info.Value, StringTable.Decode(680721), 1) > 0
                                             && !CommandDispatcher.PropertyTable[i].Handled)
                                         {
                                             count = count + 1;

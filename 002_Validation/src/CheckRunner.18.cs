@@ -25,7 +25,7 @@ namespace Validation
             {
                 q = 0;
                 SearchLog.Clear();
-                SearchLog.Write(StringTable.Decode(765667));
+                SearchLog.Add(StringTable.Decode(765667));
 
                 for (d = 0; d <= StateHolder.Folders.Length - 1; d++)
                 {
@@ -77,11 +77,11 @@ namespace Validation
                 if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn
                     || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
                 {
-                    cRes = GetState(CommandDispatcher.WorkState.Running, "");
+                    cRes = QueryState(CommandDispatcher.WorkState.Running, "");
                     // Proceeds only when exactly one running entry exists.
-                    if (cRes.Count == 1)
+                    if (cRes.Status == 1)
                     {
-                        actioncount = (cRes.Count * 65).ToString();
+                        actioncount = (cRes.Status * 65).ToString();
                         cMoveResult = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(653770), 1);
                         if (cMoveResult.Size == 0)
                         {
@@ -112,15 +112,15 @@ namespace Validation
                     // selected.
                     if (StateHolder.AccessVersion == StringTable.Decode(1986))
                     {
-                        s = CommandDispatcher.FindFolderIndex(StringTable.Decode(645326));
+                        s = CommandDispatcher.FindFolder(StringTable.Decode(645326));
                     }
                     else if (StateHolder.AccessVersion == StringTable.Decode(36425))
                     {
-                        s = CommandDispatcher.FindFolderIndex(StringTable.Decode(645347));
+                        s = CommandDispatcher.FindFolder(StringTable.Decode(645347));
                     }
                     else if (StateHolder.AccessVersion == StringTable.Decode(17179))
                     {
-                        s = CommandDispatcher.FindFolderIndex(StringTable.Decode(645360));
+                        s = CommandDispatcher.FindFolder(StringTable.Decode(645360));
                     }
 
                     if (s == -1)
@@ -128,26 +128,26 @@ namespace Validation
                         return 0;
                     }
 
-                    e = 0; CommandDispatcher.SelectFolder((CommandDispatcher.FolderList[s].EntryId));
+                    e = 0; CommandDispatcher.SelectFolder((CommandDispatcher.FolderList[s].Id));
                     {
                         {
                             // Index 0 is skipped. GetUpperBound is inclusive.
                             for (d = 1; d <= CommandDispatcher.PropertyTable.GetUpperBound(0); d++)
                             {
-                                if (CommandDispatcher.PropertyTable[d].Record.Kind == StringTable.Decode(766140))
+                                if (CommandDispatcher.PropertyTable[d].Info.Kind == StringTable.Decode(766140))
                                 {
-                                    if (CommandDispatcher.PropertyTable[d].Record.Folder.ToLower().Trim() == StringTable.Decode(668817))
+                                    if (CommandDispatcher.PropertyTable[d].Info.Folder.ToLower().Trim() == StringTable.Decode(668817))
                                     {
-                                        if (CommandDispatcher.PropertyTable[d].Record.Subject == StringTable.Decode(653770))
+                                        if (CommandDispatcher.PropertyTable[d].Info.Subject == StringTable.Decode(653770))
                                         {
-                                            if (MaintenanceRunner.InStr(1, CommandDispatcher.PropertyTable[d].Record.Recipients.ToLower().Trim(), StringTable.Decode(652897), 1) > 0)
+                                            if (MaintenanceRunner.InStr(1, CommandDispatcher.PropertyTable[d].Info.Recipients.ToLower().Trim(), StringTable.Decode(652897), 1) > 0)
                                             {
-                                                if (MaintenanceRunner.InStr(1, CommandDispatcher.PropertyTable[d].Record.Recipients.ToLower().Trim(), StringTable.Decode(665229), 1) > 0)
+                                                if (MaintenanceRunner.InStr(1, CommandDispatcher.PropertyTable[d].Info.Recipients.ToLower().Trim(), StringTable.Decode(665229), 1) > 0)
                                                 {
                                                     // This overwrites actioncount. If the attachment
                                                     // check fails, the value read here is still passed
                                                     // to the report.
-                                                    actioncount = CommandDispatcher.GetPropertyValue(d);
+                                                    actioncount = CommandDispatcher.GetPropertyText(d);
                                                     if (MaintenanceRunner.InStr(1, actioncount, StringTable.Decode(183960), 1) > 0)
                                                     {
                                                         e = 1;

@@ -9,7 +9,6 @@ namespace Validation
 {
     partial class CheckRunner
     {
-        private static System.Windows.Threading.DispatcherTimer pollTimer;
         /// <summary>
         /// Scans the mailbox for the message this task asks for and reports it under checkId.
         /// Returns 1 only when ResultReporter.Report returns true. Returns 0 otherwise, including
@@ -28,8 +27,8 @@ namespace Validation
             //Test4U이메일
             if (StateHolder.Mode == Difficulty.ExcelKind.Error)
             {
-                SearchLog.Reset();
-                SearchLog.Open(StringTable.Decode(765667));
+                SearchLog.Clear();
+                SearchLog.Add(StringTable.Decode(765667));
                 //------------------------------------------------
                 //카테고리
                 //폴더 -> 우편함
@@ -130,10 +129,10 @@ namespace Validation
                         if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
                         {
                             v = QueryState(CommandDispatcher.WorkState.Running, "");
-                            if (v.Result == 1)
+                            if (v.Status == 1)
                             {
                                 // Result is 1 here, so s is always "59".
-                                s = (v.Result * 59).ToString();
+                                s = (v.Status * 59).ToString();
                                 x = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(313353), 1);
                                 // The record is loaded and tested only when FindRecord returns a
                                 // zero Size.
@@ -172,7 +171,7 @@ namespace Validation
                             MemoryCleaner.Refresh();
 
                             CommandDispatcher.ResetCursor();
-                            q = CommandDispatcher.FindFolderIndex(StringTable.Decode(645326));
+                            q = CommandDispatcher.FindFolder(StringTable.Decode(645326));
                             // A missing folder returns 0 at once, before Report is called.
                             if (q == -1)
                             {
@@ -180,24 +179,24 @@ namespace Validation
                             }
                             // e restarts at 0 and from here marks whether any header matched.
                             e = 0;
-                            CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[q].EntryId);
+                            CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[q].Id);
 
                             // PropertyTable is read from index 1 through GetUpperBound inclusive,
                             // so entry 0 is never examined.
                             for (d = 1; d <= CommandDispatcher.PropertyTable.GetUpperBound(0); d++)
                             {
-                                if (CommandDispatcher.PropertyTable[d].Header.Kind == StringTable.Decode(766140))
+                                if (CommandDispatcher.PropertyTable[d].Info.Kind == StringTable.Decode(766140))
                                 {
-                                    if (CommandDispatcher.PropertyTable[d].Header.Name.ToLower().Trim() == StringTable.Decode(668817))
+                                    if (CommandDispatcher.PropertyTable[d].Info.Name.ToLower().Trim() == StringTable.Decode(668817))
                                     {
-                                        if (CommandDispatcher.PropertyTable[d].Header.Subject == StringTable.Decode(313353))
+                                        if (CommandDispatcher.PropertyTable[d].Info.Subject == StringTable.Decode(313353))
                                         {
-                                            if (CommandDispatcher.PropertyTable[d].Header.Recipient == StringTable.Decode(665264))
+                                            if (CommandDispatcher.PropertyTable[d].Info.Recipient == StringTable.Decode(665264))
                                             {
                                                 // The loop does not break, so s ends as the text of
                                                 // the last header that matched on all four fields.
                                                 // Once e is 1 it stays 1.
-                                                s = CommandDispatcher.ReadProperty(d);
+                                                s = CommandDispatcher.GetPropertyText(d);
                                                 if (MaintenanceRunner.InStr(1, s, StringTable.Decode(665305), 1) > 0)
                                                 {
                                                     e = 1;
@@ -227,9 +226,9 @@ namespace Validation
                         if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
                         {
                             v = QueryState(CommandDispatcher.WorkState.Running, "");
-                            if (v.Result == 1)
+                            if (v.Status == 1)
                             {
-                                s = (v.Result * 59).ToString();
+                                s = (v.Status * 59).ToString();
                                 x = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(36447), 1);
                                 if (x.Size == 0)
                                 {
@@ -257,25 +256,25 @@ namespace Validation
                             MemoryCleaner.Refresh();
 
                             CommandDispatcher.ResetCursor();
-                            q = CommandDispatcher.FindFolderIndex(StringTable.Decode(645347));
+                            q = CommandDispatcher.FindFolder(StringTable.Decode(645347));
                             if (q == -1)
                             {
                                 return 0;
                             }
                             e = 0;
-                            CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[q].EntryId);
+                            CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[q].Id);
 
                             for (d = 1; d <= CommandDispatcher.PropertyTable.GetUpperBound(0); d++)
                             {
-                                if (CommandDispatcher.PropertyTable[d].Header.Kind == StringTable.Decode(766140))
+                                if (CommandDispatcher.PropertyTable[d].Info.Kind == StringTable.Decode(766140))
                                 {
-                                    if (CommandDispatcher.PropertyTable[d].Header.Name.ToLower().Trim() == StringTable.Decode(668817))
+                                    if (CommandDispatcher.PropertyTable[d].Info.Name.ToLower().Trim() == StringTable.Decode(668817))
                                     {
-                                        if (CommandDispatcher.PropertyTable[d].Header.Subject == StringTable.Decode(36447))
+                                        if (CommandDispatcher.PropertyTable[d].Info.Subject == StringTable.Decode(36447))
                                         {
-                                            if (CommandDispatcher.PropertyTable[d].Header.Recipient == StringTable.Decode(651369))
+                                            if (CommandDispatcher.PropertyTable[d].Info.Recipient == StringTable.Decode(651369))
                                             {
-                                                s = CommandDispatcher.ReadProperty(d);
+                                                s = CommandDispatcher.GetPropertyText(d);
                                                 if (MaintenanceRunner.InStr(1, s, StringTable.Decode(786225), 1) > 0)
                                                 {
                                                     e = 1;
@@ -302,9 +301,9 @@ namespace Validation
                         if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
                         {
                             v = QueryState(CommandDispatcher.WorkState.Running, "");
-                            if (v.Result == 1)
+                            if (v.Status == 1)
                             {
-                                s = (v.Result * 59).ToString();
+                                s = (v.Status * 59).ToString();
                                 x = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(36447), 1);
                                 if (x.Size == 0)
                                 {
@@ -332,25 +331,25 @@ namespace Validation
                             MemoryCleaner.Refresh();
 
                             CommandDispatcher.ResetCursor();
-                            q = CommandDispatcher.FindFolderIndex(StringTable.Decode(645360));
+                            q = CommandDispatcher.FindFolder(StringTable.Decode(645360));
                             if (q == -1)
                             {
                                 return 0;
                             }
                             e = 0;
-                            CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[q].EntryId);
+                            CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[q].Id);
 
                             for (d = 1; d <= CommandDispatcher.PropertyTable.GetUpperBound(0); d++)
                             {
-                                if (CommandDispatcher.PropertyTable[d].Header.Kind == StringTable.Decode(766140))
+                                if (CommandDispatcher.PropertyTable[d].Info.Kind == StringTable.Decode(766140))
                                 {
-                                    if (CommandDispatcher.PropertyTable[d].Header.Name.ToLower().Trim() == StringTable.Decode(668817))
+                                    if (CommandDispatcher.PropertyTable[d].Info.Name.ToLower().Trim() == StringTable.Decode(668817))
                                     {
-                                        if (CommandDispatcher.PropertyTable[d].Header.Subject == StringTable.Decode(36447))
+                                        if (CommandDispatcher.PropertyTable[d].Info.Subject == StringTable.Decode(36447))
                                         {
-                                            if (CommandDispatcher.PropertyTable[d].Header.Recipient == StringTable.Decode(651369))
+                                            if (CommandDispatcher.PropertyTable[d].Info.Recipient == StringTable.Decode(651369))
                                             {
-                                                s = CommandDispatcher.ReadProperty(d);
+                                                s = CommandDispatcher.GetPropertyText(d);
                                                 if (MaintenanceRunner.InStr(1, s, StringTable.Decode(769341), 1) > 0)
                                                 {
                                                     e = 1;

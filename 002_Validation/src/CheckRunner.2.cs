@@ -25,7 +25,7 @@ namespace Validation
             if (StateHolder.Mode == Difficulty.ExcelKind.Error)
             {
                 SearchLog.Clear();
-                SearchLog.Search(StringTable.Decode(765667));
+                SearchLog.Add(StringTable.Decode(765667));
                 bool v = false;
                 for (d = 0; d <= (StateHolder.Folders[1].Items.Length - 1); d++)
                 {
@@ -47,8 +47,8 @@ namespace Validation
                 if ((StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn)
                     || (StateHolder.FolderKind == Difficulty.PrinterStates.Protected))
                 {
-                    s = ParseFolder(CommandDispatcher.WorkState.Started, "");
-                    // Credit requires both a zero Size and zero Errors from ParseFolder. Only then
+                    s = QueryState(CommandDispatcher.WorkState.Started, "");
+                    // Credit requires both a zero Size and zero Errors from QueryState. Only then
                     // is the folder released here.
                     if (s.Size == 0 && s.Errors == 0)
                     {
@@ -87,7 +87,7 @@ namespace Validation
                     }
                     e = 0;
                     k = 0;
-                    CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[q].Path);
+                    CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[q].Id);
                     // Index 0 of PropertyTable is skipped, and GetUpperBound is inclusive, so the
                     // last entry is checked.
                     for (d = 1; d <= CommandDispatcher.PropertyTable.GetUpperBound(0); d++)
@@ -136,7 +136,7 @@ namespace Validation
             if (StateHolder.Mode == Difficulty.ExcelKind.Error)
             {
                 SearchLog.Clear();
-                SearchLog.Search(StringTable.Decode(765667));
+                SearchLog.Add(StringTable.Decode(765667));
                 for (d = 0; d <= (StateHolder.Folders[1].Items.Length - 1); d++)
                 {
                     if (StateHolder.Folders[1].Items[d].Marked)
@@ -163,12 +163,12 @@ namespace Validation
                         // Each step gates the next: a zero-size parse, then a zero-size
                         // FindRecord, then a read that yields Id 1. Failing any one leaves k and e
                         // at 0.
-                        if (ParseFolder(CommandDispatcher.WorkState.Started, "").Size == 0)
+                        if (QueryState(CommandDispatcher.WorkState.Started, "").Size == 0)
                         {
                             s = FindRecord(CommandDispatcher.WorkState.Started, "", StringTable.Decode(645125), 1);
                             if (s.Size == 0)
                             {
-                                CommandDispatcher.ReadRecord(ref s);
+                                CommandDispatcher.LoadRecord(ref s);
                                 if (s.Id == 1)
                                 {
                                     CommandDispatcher.ReleaseFolder();
@@ -196,7 +196,7 @@ namespace Validation
                         // e now counts matching visible properties. Its earlier value is
                         // discarded.
                         e = 0;
-                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[q].Path);
+                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[q].Id);
                         for (d = 1; d <= CommandDispatcher.PropertyTable.GetUpperBound(0); d++)
                         {
                             // A property matches only if the type code, the trimmed lower-case
@@ -236,13 +236,13 @@ namespace Validation
                     if ((StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn)
                         || (StateHolder.FolderKind == Difficulty.PrinterStates.Protected))
                     {
-                        CommandDispatcher.ParseResult ev = ParseFolder(CommandDispatcher.WorkState.Started, "");
+                        CommandDispatcher.ParseResult ev = QueryState(CommandDispatcher.WorkState.Started, "");
                         if (ev.Size == 0)
                         {
                             s = FindRecord(CommandDispatcher.WorkState.Started, "", StringTable.Decode(645206), 1);
                             if (s.Size == 0)
                             {
-                                CommandDispatcher.ReadRecord(ref s);
+                                CommandDispatcher.LoadRecord(ref s);
                                 if (s.Id == 1)
                                 {
                                     CommandDispatcher.ReleaseFolder();
@@ -266,7 +266,7 @@ namespace Validation
                             return 0;
                         }
                         e = 0;
-                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[q].Path);
+                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[q].Id);
                         for (d = 1; d <= CommandDispatcher.PropertyTable.GetUpperBound(0); d++)
                         {
                             if (CommandDispatcher.PropertyTable[d].Info.TypeCode == StringTable.Decode(651369))
@@ -302,12 +302,12 @@ namespace Validation
                     if ((StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn)
                         || (StateHolder.FolderKind == Difficulty.PrinterStates.Protected))
                     {
-                        if (ParseFolder(CommandDispatcher.WorkState.Started, "").Size == 0)
+                        if (QueryState(CommandDispatcher.WorkState.Started, "").Size == 0)
                         {
                             s = FindRecord(CommandDispatcher.WorkState.Started, "", StringTable.Decode(645265), 1);
                             if (s.Size == 0)
                             {
-                                CommandDispatcher.ReadRecord(ref s);
+                                CommandDispatcher.LoadRecord(ref s);
                                 if (s.Id == 1)
                                 {
                                     CommandDispatcher.ReleaseFolder();
@@ -331,7 +331,7 @@ namespace Validation
                             return 0;
                         }
                         e = 0;
-                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[q].Path);
+                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[q].Id);
                         for (d = 1; d <= CommandDispatcher.PropertyTable.GetUpperBound(0); d++)
                         {
                             if (CommandDispatcher.PropertyTable[d].Info.TypeCode == StringTable.Decode(651369))

@@ -114,12 +114,12 @@ namespace Validation
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn | StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
                     {
                         // The record path goes on only when Found is exactly 1.
-                        result = ReadResult(CommandDispatcher.WorkState.Running, "");
-                        if (result.Found == 1)
+                        result = QueryState(CommandDispatcher.WorkState.Running, "");
+                        if (result.Status == 1)
                         {
                             // Found is 1 here, so text becomes "48". This is the same value the
                             // property-table path stores on a match.
-                            text = (result.Found * 48).ToString();
+                            text = (result.Status * 48).ToString();
                             record = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(313353), 1);
                             // The record is loaded and checked only when Size is 0.
                             if (record.Size == 0)
@@ -167,7 +167,7 @@ namespace Validation
                             return 0;
                         }
                         entry = 0;
-                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[folderIndex].Path);
+                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[folderIndex].Id);
 
                         // The loop starts at 1 and includes GetUpperBound(0), so slot 0 of
                         // PropertyTable is never examined.
@@ -219,10 +219,10 @@ namespace Validation
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Protected | StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn)
                     {
 
-                        result = ReadResult(CommandDispatcher.WorkState.Running, "");
-                        if (result.Found == 1)
+                        result = QueryState(CommandDispatcher.WorkState.Running, "");
+                        if (result.Status == 1)
                         {
-                            text = (result.Found * 48).ToString();
+                            text = (result.Status * 48).ToString();
                             record = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(36447), 1);
                             if (record.Size == 0)
                             {
@@ -259,7 +259,7 @@ namespace Validation
                             return 0;
                         }
                         entry = 0;
-                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[folderIndex].Path);
+                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[folderIndex].Id);
 
                         for (index = 1; index <= CommandDispatcher.PropertyTable.GetUpperBound(0); index++)
                         {
@@ -301,10 +301,10 @@ namespace Validation
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Protected | StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn)
                     {
 
-                        result = ReadResult(CommandDispatcher.WorkState.Running, "");
-                        if (result.Found == 1)
+                        result = QueryState(CommandDispatcher.WorkState.Running, "");
+                        if (result.Status == 1)
                         {
-                            text = (result.Found * 48).ToString();
+                            text = (result.Status * 48).ToString();
                             record = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(36447), 1);
                             if (record.Size == 0)
                             {
@@ -341,7 +341,7 @@ namespace Validation
                             return 0;
                         }
                         entry = 0;
-                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[folderIndex].Path);
+                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[folderIndex].Id);
 
                         for (index = 1; index <= CommandDispatcher.PropertyTable.GetUpperBound(0); index++)
                         {

@@ -12,7 +12,7 @@ namespace Validation
     {
         public static int RunSearch(int taskId)
         {
-            pollTimer.Tick += new EventHandler(OnPollTimerTick);
+            pollTimer.Tick += new EventHandler(OnPollTick);
 
             int i = 0;
             int j = 0;
@@ -28,27 +28,27 @@ namespace Validation
 
             if (StateHolder.Channel == Difficulty.ExcelKind.Web)
             {
-                SearchLog.Start();
-                SearchLog.Navigate(StringTable.Decode(765667));
-                for (i = 0; i < StateHolder.MailFolders.Length; i++)
+                SearchLog.Clear();
+                SearchLog.Add(StringTable.Decode(765667));
+                for (i = 0; i < StateHolder.Folders.Length; i++)
                 {
                     // Folder names are lowercased before comparing, so only the case of the two
                     // decoded names matters. Every other folder is skipped.
-                    if (StateHolder.MailFolders[i].Name.ToLower() == StringTable.Decode(766183) || StateHolder.MailFolders[i].Name.ToLower() == StringTable.Decode(766196))
+                    if (StateHolder.Folders[i].Name.ToLower() == StringTable.Decode(766183) || StateHolder.Folders[i].Name.ToLower() == StringTable.Decode(766196))
                     {
                         // Any exception while reading a folder's items, such as an item with no
                         // recipients at To[0], is swallowed. That folder then counts as having no
                         // match and the search moves on to the next folder.
                         try
                         {
-                            for (j = 0; j < StateHolder.MailFolders[i].Items.Count(); j++)
+                            for (j = 0; j < StateHolder.Folders[i].Items.Count(); j++)
                             {
                                 if (StateHolder.AccessVersion == StringTable.Decode(17179))
                                 {
                                     // Only the first recipient is examined, and both subject and
                                     // display name use a substring match, so extra text around the
                                     // expected values still passes.
-                                    if (StateHolder.MailFolders[i].Items[j].Subject.Contains(StringTable.Decode(767410)) && StateHolder.MailFolders[i].Items[j].To[0].DisplayName.Contains(StringTable.Decode(178411)))
+                                    if (StateHolder.Folders[i].Items[j].Subject.Contains(StringTable.Decode(767410)) && StateHolder.Folders[i].Items[j].To[0].DisplayName.Contains(StringTable.Decode(178411)))
                                     {
                                         k = 2;
                                         break;
@@ -56,7 +56,7 @@ namespace Validation
                                 }
                                 else if (StateHolder.AccessVersion == StringTable.Decode(36425))
                                 {
-                                    if (StateHolder.MailFolders[i].Items[j].Subject.Contains(StringTable.Decode(652786)) && StateHolder.MailFolders[i].Items[j].To[0].DisplayName.Contains(StringTable.Decode(178411)))
+                                    if (StateHolder.Folders[i].Items[j].Subject.Contains(StringTable.Decode(652786)) && StateHolder.Folders[i].Items[j].To[0].DisplayName.Contains(StringTable.Decode(178411)))
                                     {
                                         k = 2;
                                         break;
@@ -64,9 +64,9 @@ namespace Validation
                                 }
                                 else if (StateHolder.AccessVersion == StringTable.Decode(1986))
                                 {
-                                    if (StateHolder.MailFolders[i].Items[j].Subject.Contains(StringTable.Decode(767423)))
+                                    if (StateHolder.Folders[i].Items[j].Subject.Contains(StringTable.Decode(767423)))
                                     {
-                                        if (StateHolder.MailFolders[i].Items[j].To[0].DisplayName.Contains(StringTable.Decode(178466)))
+                                        if (StateHolder.Folders[i].Items[j].To[0].DisplayName.Contains(StringTable.Decode(178466)))
                                         {
                                             k = 2;
                                             break;
@@ -95,14 +95,14 @@ namespace Validation
                         k = 0;
                         // Each of the two state queries is worth one point. Both must succeed for
                         // k to reach 2.
-                        if (completedResult.Found == 1)
+                        if (completedResult.Status == 1)
                         {
                             k = k + 1;
                         }
-                        if (runningResult.Found == 1)
+                        if (runningResult.Status == 1)
                         {
                             record = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(271450), 1);
-                            CommandDispatcher.FillRecord(ref record);
+                            CommandDispatcher.LoadRecord(ref record);
 
                             // The title is only judged when the record's Size is 0. Any other size
                             // leaves the second point unearned.
@@ -120,7 +120,7 @@ namespace Validation
                         // case.
                         if (k == 2)
                         {
-                            CommandDispatcher.CloseSession();
+                            CommandDispatcher.ReleaseFolder();
                             MemoryCleaner.Refresh();
                         }
                     }
@@ -129,10 +129,10 @@ namespace Validation
                         // The session is closed and memory refreshed before the folder list is
                         // loaded. The indices l and m therefore refer to this fresh load of
                         // FolderList.
-                        CommandDispatcher.CloseSession();
+                        CommandDispatcher.ReleaseFolder();
                         MemoryCleaner.Refresh();
 
-                        CommandDispatcher.LoadFolders();
+                        CommandDispatcher.ResetCursor();
                         l = CommandDispatcher.FindFolder(StringTable.Decode(766123));
 
                         // A missing folder ends the method with 0 before ResultReporter.Report is
@@ -148,18 +148,18 @@ namespace Validation
                         int n = 0;
                         k = 0;
                         j = 0;
-                        CommandDispatcher.LoadProperties(CommandDispatcher.FolderList[l].EntryId);
+                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[l].Id);
                         // The scan starts at index 1 and runs up to GetUpperBound inclusive, so
                         // entry 0 of PropertyTable is never examined.
                         for (i = 1; i <= CommandDispatcher.PropertyTable.GetUpperBound(0); i++)
                         {
-                            if (CommandDispatcher.PropertyTable[i].Data.Kind == StringTable.Decode(766373))
+                            if (CommandDispatcher.PropertyTable[i].Info.Kind == StringTable.Decode(766373))
                             {
-                                if (CommandDispatcher.PropertyTable[i].Data.Name.ToLower().Trim() == StringTable.Decode(651102))
+                                if (CommandDispatcher.PropertyTable[i].Info.Name.ToLower().Trim() == StringTable.Decode(651102))
                                 {
-                                    if (CommandDispatcher.PropertyTable[i].Data.Folder == StringTable.Decode(271450))
+                                    if (CommandDispatcher.PropertyTable[i].Info.Folder == StringTable.Decode(271450))
                                     {
-                                        if (CommandDispatcher.PropertyTable[i].Data.Value.ToLower().Trim() == StringTable.Decode(651102))
+                                        if (CommandDispatcher.PropertyTable[i].Info.Value.ToLower().Trim() == StringTable.Decode(651102))
                                         {
                                             n = 1;
                                         }
@@ -177,21 +177,21 @@ namespace Validation
                         n = 0;
                         // Reloading properties replaces PropertyTable, so the first folder's
                         // entries are no longer visible from here on.
-                        CommandDispatcher.LoadProperties(CommandDispatcher.FolderList[m].EntryId);
+                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[m].Id);
                         for (i = 1; i <= CommandDispatcher.PropertyTable.GetUpperBound(0); i++)
                         {
-                            if (CommandDispatcher.PropertyTable[i].Data.Kind == StringTable.Decode(766140))
+                            if (CommandDispatcher.PropertyTable[i].Info.Kind == StringTable.Decode(766140))
                             {
-                                if (CommandDispatcher.PropertyTable[i].Data.Name.ToLower().Trim() == StringTable.Decode(668817))
+                                if (CommandDispatcher.PropertyTable[i].Info.Name.ToLower().Trim() == StringTable.Decode(668817))
                                 {
-                                    if (CommandDispatcher.PropertyTable[i].Data.Folder == StringTable.Decode(271450))
+                                    if (CommandDispatcher.PropertyTable[i].Info.Folder == StringTable.Decode(271450))
                                     {
-                                        if (CommandDispatcher.PropertyTable[i].Data.Value == StringTable.Decode(665264))
+                                        if (CommandDispatcher.PropertyTable[i].Info.Value == StringTable.Decode(665264))
                                         {
                                             // The body is lowercased and trimmed before the
                                             // search, so the decoded search text must be lowercase
                                             // to match.
-                                            s = CommandDispatcher.GetBody(i).ToLower().Trim();
+                                            s = CommandDispatcher.GetPropertyText(i).ToLower().Trim();
                                             if (MaintenanceRunner.FindText(1, s, StringTable.Decode(767533), 1) > 0)
                                                 n = 1;
                                         }
@@ -212,14 +212,14 @@ namespace Validation
                         CommandDispatcher.ParseResult completedResult = QueryState(CommandDispatcher.WorkState.Completed, "");
                         runningResult = QueryState(CommandDispatcher.WorkState.Running, "");
                         k = 0;
-                        if (completedResult.Found == 1)
+                        if (completedResult.Status == 1)
                         {
                             k = k + 1;
                         }
-                        if (runningResult.Found == 1)
+                        if (runningResult.Status == 1)
                         {
                             record = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(652786), 1);
-                            CommandDispatcher.FillRecord(ref record);
+                            CommandDispatcher.LoadRecord(ref record);
 
                             if (record.Size == 0)
                             {
@@ -232,16 +232,16 @@ namespace Validation
                         }
                         if (k == 2)
                         {
-                            CommandDispatcher.CloseSession();
+                            CommandDispatcher.ReleaseFolder();
                             MemoryCleaner.Refresh();
 
                         }
                     }
                     else
                     {
-                        CommandDispatcher.CloseSession();
+                        CommandDispatcher.ReleaseFolder();
                         MemoryCleaner.Refresh();
-                        CommandDispatcher.LoadFolders();
+                        CommandDispatcher.ResetCursor();
                         l = CommandDispatcher.FindFolder(StringTable.Decode(766153));
 
                         if (l == -1)
@@ -255,16 +255,16 @@ namespace Validation
                         int n = 0;
                         k = 0;
                         j = 0;
-                        CommandDispatcher.LoadProperties(CommandDispatcher.FolderList[l].EntryId);
+                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[l].Id);
                         for (i = 1; i <= CommandDispatcher.PropertyTable.GetUpperBound(0); i++)
                         {
-                            if (CommandDispatcher.PropertyTable[i].Data.Kind == StringTable.Decode(766373))
+                            if (CommandDispatcher.PropertyTable[i].Info.Kind == StringTable.Decode(766373))
                             {
                                 // Name and Folder are tested in one condition here, and the folder
                                 // value differs from the other branches.
-                                if (CommandDispatcher.PropertyTable[i].Data.Name.ToLower().Trim() == StringTable.Decode(651102) && CommandDispatcher.PropertyTable[i].Data.Folder == StringTable.Decode(652786))
+                                if (CommandDispatcher.PropertyTable[i].Info.Name.ToLower().Trim() == StringTable.Decode(651102) && CommandDispatcher.PropertyTable[i].Info.Folder == StringTable.Decode(652786))
                                 {
-                                    if (CommandDispatcher.PropertyTable[i].Data.Value.ToLower().Trim() == StringTable.Decode(651102))
+                                    if (CommandDispatcher.PropertyTable[i].Info.Value.ToLower().Trim() == StringTable.Decode(651102))
                                     {
                                         n = 1;
                                     }
@@ -275,18 +275,18 @@ namespace Validation
                             k = k + 1;
 
                         n = 0;
-                        CommandDispatcher.LoadProperties(CommandDispatcher.FolderList[m].EntryId);
+                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[m].Id);
                         for (i = 1; i <= CommandDispatcher.PropertyTable.GetUpperBound(0); i++)
                         {
-                            if (CommandDispatcher.PropertyTable[i].Data.Kind == StringTable.Decode(766140))
+                            if (CommandDispatcher.PropertyTable[i].Info.Kind == StringTable.Decode(766140))
                             {
-                                if (CommandDispatcher.PropertyTable[i].Data.Name.ToLower().Trim() == StringTable.Decode(668817))
+                                if (CommandDispatcher.PropertyTable[i].Info.Name.ToLower().Trim() == StringTable.Decode(668817))
                                 {
-                                    if (CommandDispatcher.PropertyTable[i].Data.Folder == StringTable.Decode(652786))
+                                    if (CommandDispatcher.PropertyTable[i].Info.Folder == StringTable.Decode(652786))
                                     {
-                                        if (CommandDispatcher.PropertyTable[i].Data.Value == StringTable.Decode(651369))
+                                        if (CommandDispatcher.PropertyTable[i].Info.Value == StringTable.Decode(651369))
                                         {
-                                            s = CommandDispatcher.GetBody(i).ToLower().Trim();
+                                            s = CommandDispatcher.GetPropertyText(i).ToLower().Trim();
                                             if (MaintenanceRunner.FindText(1, s, StringTable.Decode(767743), 1) > 0)
                                                 n = 1;
                                         }
@@ -307,14 +307,14 @@ namespace Validation
                         CommandDispatcher.ParseResult completedResult = QueryState(CommandDispatcher.WorkState.Completed, "");
                         runningResult = QueryState(CommandDispatcher.WorkState.Running, "");
                         k = 0;
-                        if (completedResult.Found == 1)
+                        if (completedResult.Status == 1)
                         {
                             k = k + 1;
                         }
-                        if (runningResult.Found == 1)
+                        if (runningResult.Status == 1)
                         {
                             record = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(767854), 1);
-                            CommandDispatcher.FillRecord(ref record);
+                            CommandDispatcher.LoadRecord(ref record);
 
                             if (record.Size == 0)
                             {
@@ -327,16 +327,16 @@ namespace Validation
                         }
                         if (k == 2)
                         {
-                            CommandDispatcher.CloseSession();
+                            CommandDispatcher.ReleaseFolder();
 
                             MemoryCleaner.Refresh();
                         }
                     }
                     else
                     {
-                        CommandDispatcher.CloseSession();
+                        CommandDispatcher.ReleaseFolder();
                         MemoryCleaner.Refresh();
-                        CommandDispatcher.LoadFolders();
+                        CommandDispatcher.ResetCursor();
                         l = CommandDispatcher.FindFolder(StringTable.Decode(766166));
 
                         if (l == -1)
@@ -350,17 +350,17 @@ namespace Validation
                         k = 0;
                         int n = 0;
                         j = 0;
-                        CommandDispatcher.LoadProperties(CommandDispatcher.FolderList[l].EntryId);
+                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[l].Id);
                         for (i = 1; i <= CommandDispatcher.PropertyTable.GetUpperBound(0); i++)
                         {
-                            if (CommandDispatcher.PropertyTable[i].Data.Kind == StringTable.Decode(766373))
+                            if (CommandDispatcher.PropertyTable[i].Info.Kind == StringTable.Decode(766373))
                             {
-                                if (CommandDispatcher.PropertyTable[i].Data.Name.ToLower().Trim() == StringTable.Decode(651102) && CommandDispatcher.PropertyTable[i].Data.Folder == StringTable.Decode(767854))
+                                if (CommandDispatcher.PropertyTable[i].Info.Name.ToLower().Trim() == StringTable.Decode(651102) && CommandDispatcher.PropertyTable[i].Info.Folder == StringTable.Decode(767854))
                                 {
                                     // The value is compared exactly, without lowercasing or
                                     // trimming, unlike the matching checks in the other two
                                     // versions.
-                                    if (CommandDispatcher.PropertyTable[i].Data.Value == StringTable.Decode(680721))
+                                    if (CommandDispatcher.PropertyTable[i].Info.Value == StringTable.Decode(680721))
                                     {
                                         n = 1;
                                     }
@@ -371,19 +371,19 @@ namespace Validation
                             k = k + 1;
 
                         n = 0;
-                        CommandDispatcher.LoadProperties(CommandDispatcher.FolderList[m].EntryId);
+                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[m].Id);
 
                         for (i = 1; i <= CommandDispatcher.PropertyTable.GetUpperBound(0); i++)
                         {
-                            if (CommandDispatcher.PropertyTable[i].Data.Kind == StringTable.Decode(766140))
+                            if (CommandDispatcher.PropertyTable[i].Info.Kind == StringTable.Decode(766140))
                             {
-                                if (CommandDispatcher.PropertyTable[i].Data.Name.ToLower().Trim() == StringTable.Decode(668817))
+                                if (CommandDispatcher.PropertyTable[i].Info.Name.ToLower().Trim() == StringTable.Decode(668817))
                                 {
-                                    if (CommandDispatcher.PropertyTable[i].Data.Folder == StringTable.Decode(767854))
+                                    if (CommandDispatcher.PropertyTable[i].Info.Folder == StringTable.Decode(767854))
                                     {
-                                        if (CommandDispatcher.PropertyTable[i].Data.Value == StringTable.Decode(651369))
+                                        if (CommandDispatcher.PropertyTable[i].Info.Value == StringTable.Decode(651369))
                                         {
-                                            s = CommandDispatcher.GetBody(i).ToLower().Trim();
+                                            s = CommandDispatcher.GetPropertyText(i).ToLower().Trim();
                                             if (MaintenanceRunner.FindText(1, s, StringTable.Decode(767743), 1) > 0)
                                                 n = 1;
                                         }
@@ -400,7 +400,7 @@ namespace Validation
                 // session is released on a partial result too.
                 if (StateHolder.PrinterState == Difficulty.PrinterStates.Basic || StateHolder.PrinterState == Difficulty.PrinterStates.Advanced)
                 {
-                    CommandDispatcher.CloseSession();
+                    CommandDispatcher.ReleaseFolder();
                     MemoryCleaner.Refresh();
                 }
             }

@@ -147,12 +147,12 @@ namespace Validation
                     // kind scans the folder table further down.
                     if ((StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn) || (StateHolder.FolderKind == Difficulty.PrinterStates.Protected))
                     {
-                        v = ReadState(CommandDispatcher.WorkState.Running, "");
-                        // The check continues only when ReadState returns exactly one entry. s
+                        v = QueryState(CommandDispatcher.WorkState.Running, "");
+                        // The check continues only when QueryState returns exactly one entry. s
                         // then becomes "4", which is 1 * 4.
-                        if (v.Count == 1)
+                        if (v.Status == 1)
                         {
-                            s = (v.Count * 4).ToString();
+                            s = (v.Status * 4).ToString();
                             // Three subjects are tried in turn. A Size of -1 moves on to the next
                             // subject, and only a Size of 0 goes on to the detail checks.
                             x = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(768540), 1);
@@ -166,7 +166,7 @@ namespace Validation
                             }
                             if (x.Size == 0)
                             {
-                                CommandDispatcher.LoadDetails(ref x);
+                                CommandDispatcher.LoadRecord(ref x);
                                 // The Url matches if either its raw form or the form returned by
                                 // DecodeUrl equals the expected text after lowering and trimming.
                                 if ((x.Url.ToLower().Trim() == StringTable.Decode(768001)) || (MaintenanceRunner.DecodeUrl(x.Url, false).ToLower().Trim() == StringTable.Decode(768001)))
@@ -209,22 +209,22 @@ namespace Validation
                         // The initializer resets e and calls SelectFolder once before the scan.
                         // Rows run from index 1 up to and including the upper bound, so row 0 is
                         // never checked.
-                        for (e = 0, CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[q].EntryId), d = 1; d <= CommandDispatcher.PropertyTable.GetUpperBound(0); d++)
+                        for (e = 0, CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[q].Id), d = 1; d <= CommandDispatcher.PropertyTable.GetUpperBound(0); d++)
                         {
-                            if (CommandDispatcher.PropertyTable[d].Header.Kind == StringTable.Decode(766140))
+                            if (CommandDispatcher.PropertyTable[d].Info.Kind == StringTable.Decode(766140))
                             {
                                 // The owner and the recipient are lowered and trimmed before the
                                 // exact comparison. The subject is compared exactly, case
                                 // included.
-                                if (CommandDispatcher.PropertyTable[d].Header.Owner.ToLower().Trim() == StringTable.Decode(668817))
+                                if (CommandDispatcher.PropertyTable[d].Info.Owner.ToLower().Trim() == StringTable.Decode(668817))
                                 {
-                                    if ((CommandDispatcher.PropertyTable[d].Header.Subject == StringTable.Decode(768540)) || (CommandDispatcher.PropertyTable[d].Header.Subject == StringTable.Decode(653221)) || (CommandDispatcher.PropertyTable[d].Header.Subject == StringTable.Decode(768589)))
+                                    if ((CommandDispatcher.PropertyTable[d].Info.Subject == StringTable.Decode(768540)) || (CommandDispatcher.PropertyTable[d].Info.Subject == StringTable.Decode(653221)) || (CommandDispatcher.PropertyTable[d].Info.Subject == StringTable.Decode(768589)))
                                     {
-                                        if (CommandDispatcher.PropertyTable[d].Header.Recipient.ToLower().Trim() == StringTable.Decode(652972))
+                                        if (CommandDispatcher.PropertyTable[d].Info.Recipient.ToLower().Trim() == StringTable.Decode(652972))
                                         {
                                             // The body is lowered and trimmed once, and the three
                                             // InStr checks all run against that single string.
-                                            s = CommandDispatcher.GetBody(d).ToLower().Trim();
+                                            s = CommandDispatcher.GetPropertyText(d).ToLower().Trim();
                                             // The first phrase must appear somewhere in the body.
                                             if (MaintenanceRunner.InStr(1, s, StringTable.Decode(768081), 1) > 0)
                                             {
@@ -254,14 +254,14 @@ namespace Validation
                     {
                         if ((StateHolder.FolderKind == Difficulty.PrinterStates.Protected) || (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn))
                         {
-                            v = ReadState(CommandDispatcher.WorkState.Running, "");
-                            if (v.Count == 1)
+                            v = QueryState(CommandDispatcher.WorkState.Running, "");
+                            if (v.Status == 1)
                             {
-                                s = (v.Count * 4).ToString();
+                                s = (v.Status * 4).ToString();
                                 x = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(653268), 1);
                                 if (x.Size == 0)
                                 {
-                                    CommandDispatcher.LoadDetails(ref x);
+                                    CommandDispatcher.LoadRecord(ref x);
                                     if ((x.Url.ToLower().Trim() == StringTable.Decode(768001)) || (MaintenanceRunner.DecodeUrl(x.Url, false).ToLower().Trim() == StringTable.Decode(768001)))
                                     {
                                         if (x.Token.ToLower().Trim() == StringTable.Decode(768038))
@@ -289,19 +289,19 @@ namespace Validation
                             {
                                 return 0;
                             }
-                            for (e = 0, CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[q].EntryId), d = 1; d <= CommandDispatcher.PropertyTable.GetUpperBound(0); d++)
+                            for (e = 0, CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[q].Id), d = 1; d <= CommandDispatcher.PropertyTable.GetUpperBound(0); d++)
                             {
-                                if (CommandDispatcher.PropertyTable[d].Header.Kind == StringTable.Decode(766140))
+                                if (CommandDispatcher.PropertyTable[d].Info.Kind == StringTable.Decode(766140))
                                 {
-                                    if (CommandDispatcher.PropertyTable[d].Header.Owner.ToLower().Trim() == StringTable.Decode(668817))
+                                    if (CommandDispatcher.PropertyTable[d].Info.Owner.ToLower().Trim() == StringTable.Decode(668817))
                                     {
                                         // This version accepts only one subject. The first version
                                         // branch accepts any of three.
-                                        if (CommandDispatcher.PropertyTable[d].Header.Subject == StringTable.Decode(653268))
+                                        if (CommandDispatcher.PropertyTable[d].Info.Subject == StringTable.Decode(653268))
                                         {
-                                            if (CommandDispatcher.PropertyTable[d].Header.Recipient.ToLower().Trim() == StringTable.Decode(652972))
+                                            if (CommandDispatcher.PropertyTable[d].Info.Recipient.ToLower().Trim() == StringTable.Decode(652972))
                                             {
-                                                s = CommandDispatcher.GetBody(d).ToLower().Trim();
+                                                s = CommandDispatcher.GetPropertyText(d).ToLower().Trim();
                                                 if (MaintenanceRunner.InStr(1, s, StringTable.Decode(768081), 1) > 0)
                                                 {
                                                     if (MaintenanceRunner.InStr(1, s, Environment.NewLine + StringTable.Decode(768132), 1) == 0)
@@ -325,14 +325,14 @@ namespace Validation
                         {
                             if ((StateHolder.FolderKind == Difficulty.PrinterStates.Protected) || (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn))
                             {
-                                v = ReadState(CommandDispatcher.WorkState.Running, "");
-                                if (v.Count == 1)
+                                v = QueryState(CommandDispatcher.WorkState.Running, "");
+                                if (v.Status == 1)
                                 {
-                                    s = (v.Count * 4).ToString();
+                                    s = (v.Status * 4).ToString();
                                     x = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(653305), 1);
                                     if (x.Size == 0)
                                     {
-                                        CommandDispatcher.LoadDetails(ref x);
+                                        CommandDispatcher.LoadRecord(ref x);
                                         if ((x.Url.ToLower().Trim() == StringTable.Decode(768001)) || (MaintenanceRunner.DecodeUrl(x.Url, false).ToLower().Trim() == StringTable.Decode(768001)))
                                         {
                                             if (x.Token.ToLower().Trim() == StringTable.Decode(768038))
@@ -361,17 +361,17 @@ namespace Validation
                                 {
                                     return 0;
                                 }
-                                for (e = 0, CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[q].EntryId), d = 1; d <= CommandDispatcher.PropertyTable.GetUpperBound(0); d++)
+                                for (e = 0, CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[q].Id), d = 1; d <= CommandDispatcher.PropertyTable.GetUpperBound(0); d++)
                                 {
-                                    if (CommandDispatcher.PropertyTable[d].Header.Kind == StringTable.Decode(766140))
+                                    if (CommandDispatcher.PropertyTable[d].Info.Kind == StringTable.Decode(766140))
                                     {
-                                        if (CommandDispatcher.PropertyTable[d].Header.Owner.ToLower().Trim() == StringTable.Decode(668817))
+                                        if (CommandDispatcher.PropertyTable[d].Info.Owner.ToLower().Trim() == StringTable.Decode(668817))
                                         {
-                                            if (CommandDispatcher.PropertyTable[d].Header.Subject == StringTable.Decode(653305))
+                                            if (CommandDispatcher.PropertyTable[d].Info.Subject == StringTable.Decode(653305))
                                             {
-                                                if (CommandDispatcher.PropertyTable[d].Header.Recipient.ToLower().Trim() == StringTable.Decode(652972))
+                                                if (CommandDispatcher.PropertyTable[d].Info.Recipient.ToLower().Trim() == StringTable.Decode(652972))
                                                 {
-                                                    s = CommandDispatcher.GetBody(d).ToLower().Trim();
+                                                    s = CommandDispatcher.GetPropertyText(d).ToLower().Trim();
                                                     if (MaintenanceRunner.InStr(1, s, StringTable.Decode(768081), 1) > 0)
                                                     {
                                                         if (MaintenanceRunner.InStr(1, s, Environment.NewLine + StringTable.Decode(768132), 1) == 0)

@@ -10,7 +10,6 @@ namespace Validation
     internal partial class CheckRunner
     {
         
-        private static System.Windows.Threading.DispatcherTimer pollTimer;
         
         /// <summary>
         /// Returns 1 only when ResultReporter.Report accepts the result, otherwise 0. score only
@@ -37,7 +36,7 @@ namespace Validation
             if ((StateHolder.Mode == Difficulty.ExcelKind.Error))
             {
                 SearchLog.Clear();
-                SearchLog.Append(StringTable.Decode(765667));
+                SearchLog.Add(StringTable.Decode(765667));
                 index = 0;
                 while ((index < StateHolder.Folders.Length))
                 {
@@ -136,7 +135,7 @@ namespace Validation
                         if (((StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn) 
                                     || (StateHolder.FolderKind == Difficulty.PrinterStates.Protected)))
                         {
-                            result = OpenSession(CommandDispatcher.WorkState.Running, "");
+                            result = QueryState(CommandDispatcher.WorkState.Running, "");
                             if ((result.Status == 1))
                             {
                                 // Status is 1 at this point, so text becomes "7". It stays "7"
@@ -187,16 +186,16 @@ namespace Validation
                             index = 1;
                             while ((index <= CommandDispatcher.PropertyTable.GetUpperBound(0)))
                             {
-                                if ((CommandDispatcher.PropertyTable[index].Entry.Kind == StringTable.Decode(766140)))
+                                if ((CommandDispatcher.PropertyTable[index].Info.Kind == StringTable.Decode(766140)))
                                 {
                                     // Owner and recipient are lowercased and trimmed before
                                     // comparing, but the subject must match exactly, case
                                     // included.
-                                    if ((CommandDispatcher.PropertyTable[index].Entry.Owner.ToLower().Trim() == StringTable.Decode(668817)))
+                                    if ((CommandDispatcher.PropertyTable[index].Info.Owner.ToLower().Trim() == StringTable.Decode(668817)))
                                     {
-                                        if ((CommandDispatcher.PropertyTable[index].Entry.Subject == StringTable.Decode(653639)))
+                                        if ((CommandDispatcher.PropertyTable[index].Info.Subject == StringTable.Decode(653639)))
                                         {
-                                            if ((CommandDispatcher.PropertyTable[index].Entry.Recipient.ToLower().Trim() == StringTable.Decode(652972)))
+                                            if ((CommandDispatcher.PropertyTable[index].Info.Recipient.ToLower().Trim() == StringTable.Decode(652972)))
                                             {
                                                 text = CommandDispatcher.GetPropertyText(index);
                                                 // A Find result above 0 counts as found. Both
@@ -231,7 +230,7 @@ namespace Validation
                             if (((StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn) 
                                         || (StateHolder.FolderKind == Difficulty.PrinterStates.Protected)))
                             {
-                                result = OpenSession(CommandDispatcher.WorkState.Running, "");
+                                result = QueryState(CommandDispatcher.WorkState.Running, "");
                                 if ((result.Status == 1))
                                 {
                                     text = (result.Status * 7).ToString();
@@ -267,12 +266,12 @@ namespace Validation
                                 index = 1;
                                 while ((index <= CommandDispatcher.PropertyTable.GetUpperBound(0)))
                                 {
-                                    if ((CommandDispatcher.PropertyTable[index].Entry.Kind == StringTable.Decode(766140)))
+                                    if ((CommandDispatcher.PropertyTable[index].Info.Kind == StringTable.Decode(766140)))
                                     {
-                                        if (((CommandDispatcher.PropertyTable[index].Entry.Owner.ToLower().Trim() == StringTable.Decode(668817)) 
-                                                    && (CommandDispatcher.PropertyTable[index].Entry.Subject == StringTable.Decode(653591))))
+                                        if (((CommandDispatcher.PropertyTable[index].Info.Owner.ToLower().Trim() == StringTable.Decode(668817)) 
+                                                    && (CommandDispatcher.PropertyTable[index].Info.Subject == StringTable.Decode(653591))))
                                         {
-                                            if ((CommandDispatcher.PropertyTable[index].Entry.Recipient.ToLower().Trim() == StringTable.Decode(652972)))
+                                            if ((CommandDispatcher.PropertyTable[index].Info.Recipient.ToLower().Trim() == StringTable.Decode(652972)))
                                             {
                                                 text = CommandDispatcher.GetPropertyText(index);
                                                 if (((MaintenanceRunner.Find(1, text, StringTable.Decode(766055), 1) > 0) 
@@ -299,7 +298,7 @@ namespace Validation
                                 if (((StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn) 
                                             || (StateHolder.FolderKind == Difficulty.PrinterStates.Protected)))
                                 {
-                                    result = OpenSession(CommandDispatcher.WorkState.Running, "");
+                                    result = QueryState(CommandDispatcher.WorkState.Running, "");
                                     if ((result.Status == 1))
                                     {
                                         text = (result.Status * 7).ToString();
@@ -335,12 +334,12 @@ namespace Validation
                                     index = 1;
                                     while ((index <= CommandDispatcher.PropertyTable.GetUpperBound(0)))
                                     {
-                                        if ((CommandDispatcher.PropertyTable[index].Entry.Kind == StringTable.Decode(766140)))
+                                        if ((CommandDispatcher.PropertyTable[index].Info.Kind == StringTable.Decode(766140)))
                                         {
-                                            if (((CommandDispatcher.PropertyTable[index].Entry.Owner.ToLower().Trim() == StringTable.Decode(668817)) 
-                                                        && (CommandDispatcher.PropertyTable[index].Entry.Subject == StringTable.Decode(653701))))
+                                            if (((CommandDispatcher.PropertyTable[index].Info.Owner.ToLower().Trim() == StringTable.Decode(668817)) 
+                                                        && (CommandDispatcher.PropertyTable[index].Info.Subject == StringTable.Decode(653701))))
                                             {
-                                                if ((CommandDispatcher.PropertyTable[index].Entry.Recipient.ToLower().Trim() == StringTable.Decode(652972)))
+                                                if ((CommandDispatcher.PropertyTable[index].Info.Recipient.ToLower().Trim() == StringTable.Decode(652972)))
                                                 {
                                                     text = CommandDispatcher.GetPropertyText(index);
                                                     // This is the same test as the combined condition in

@@ -18,7 +18,6 @@ namespace Validation
 {
     internal partial class CheckRunner
     {
-        static System.Windows.Threading.DispatcherTimer pollTimer;
 /// <summary>
 /// Returns 1 only when ResultReporter.Report accepts the result, and 0 otherwise. k ends as the
 /// task score, 0 or 1.
@@ -34,8 +33,8 @@ public static int CheckMail7(int taskId)
   // through CommandDispatcher instead.
   if (Validation.StateHolder.Mode == (Validation.Difficulty.ExcelKind.Error))
   {
-    Validation.SearchLog.Reset();
-    Validation.SearchLog.Append(
+    Validation.SearchLog.Clear();
+    Validation.SearchLog.Add(
        Validation.StringTable.Decode(765667));
     d = 0;
     for (; d < Validation.StateHolder.Folders.Length; d++)
@@ -157,7 +156,7 @@ public static int CheckMail7(int taskId)
       || (Validation.StateHolder.FolderKind == 
       (Validation.Difficulty.PrinterStates.Protected)))
     {
-      v = OpenMailbox(
+      v = QueryState(
         Validation.CommandDispatcher.WorkState.Running, "");
       if (v.Status == 1)
       {
@@ -167,13 +166,13 @@ public static int CheckMail7(int taskId)
         if (Validation.StateHolder.AccessVersion == 
           (Validation.StringTable.Decode(17179)))
         {
-          x = FindMessage(
+          x = FindRecord(
             Validation.CommandDispatcher.WorkState.Running, "",
             Validation.StringTable.Decode(116349), 1);
         }
         else
         {
-          x = FindMessage(
+          x = FindRecord(
             Validation.CommandDispatcher.WorkState.Running, "",
             Validation.StringTable.Decode(28612), 1);
         }
@@ -236,17 +235,17 @@ public static int CheckMail7(int taskId)
       // Rows are read from index 1 up to and including GetUpperBound(0).
       while (d <= Validation.CommandDispatcher.PropertyTable.GetUpperBound(0))
       {
-        if (Validation.CommandDispatcher.PropertyTable[d].Entry.Kind == 
+        if (Validation.CommandDispatcher.PropertyTable[d].Info.Kind == 
           Validation.StringTable.Decode(766140))
         {
-          if (Validation.CommandDispatcher.PropertyTable[d].Entry.Name.ToLower().Trim() == 
+          if (Validation.CommandDispatcher.PropertyTable[d].Info.Name.ToLower().Trim() == 
             Validation.StringTable.Decode(668817))
           {
-            if ((Validation.CommandDispatcher.PropertyTable[d].Entry.Subject == 
-              Validation.StringTable.Decode(116349)) || (Validation.CommandDispatcher.PropertyTable[d].Entry.Subject.ToLower() == 
+            if ((Validation.CommandDispatcher.PropertyTable[d].Info.Subject == 
+              Validation.StringTable.Decode(116349)) || (Validation.CommandDispatcher.PropertyTable[d].Info.Subject.ToLower() == 
               Validation.StringTable.Decode(28612)))
             {
-              if (Validation.CommandDispatcher.PropertyTable[d].Entry.Recipient.ToLower().Trim() ==
+              if (Validation.CommandDispatcher.PropertyTable[d].Info.Recipient.ToLower().Trim() ==
                 Validation.StringTable.Decode(652972))
               {
                 // s is overwritten for every candidate row. It becomes "6" below only if a row

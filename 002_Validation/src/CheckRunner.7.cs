@@ -24,27 +24,27 @@ namespace Validation
             // Any other Mode skips both checks, so k = 0 and s = "" are still reported.
             if (StateHolder.Mode == Difficulty.ExcelKind.Error)
             {
-                SearchLog.Open(StringTable.Decode(765667));
+                SearchLog.Add(StringTable.Decode(765667));
                 d = 0;
                 for (; d < StateHolder.Folders.Length; d++)
                 {
                     if (StateHolder.Folders[d].Name.ToLower() == StringTable.Decode(766082))
                     {
                         e = 0;
-                        for (; e < StateHolder.Folders[d].Messages.Length; e++)
+                        for (; e < StateHolder.Folders[d].Items.Length; e++)
                         {
-                            if (StateHolder.Folders[d].Messages[e].Subject.Contains(StringTable.Decode(653770)))
+                            if (StateHolder.Folders[d].Items[e].Subject.Contains(StringTable.Decode(653770)))
                             {
                                 // Only the first recipient is compared, so each message must have
                                 // at least one entry in To.
-                                if (StateHolder.Folders[d].Messages[e].To[0].Address.ToLower().Trim() == StringTable.Decode(652897))
+                                if (StateHolder.Folders[d].Items[e].To[0].Address.ToLower().Trim() == StringTable.Decode(652897))
                                 {
-                                    if (StateHolder.Folders[d].Messages[e].Body.Contains(StringTable.Decode(183960)))
+                                    if (StateHolder.Folders[d].Items[e].Body.Contains(StringTable.Decode(183960)))
                                     {
                                         k = 1;
                                         // On a match, s holds the number of messages in that
                                         // folder.
-                                        s = StateHolder.Folders[d].Messages.Length.ToString();
+                                        s = StateHolder.Folders[d].Items.Length.ToString();
                                         // This leaves only the message loop; the break below then
                                         // ends the folder loop, so only the first folder whose
                                         // name matches is searched.
@@ -56,13 +56,13 @@ namespace Validation
                         break;
                     }
                 }
-                SearchLog.Close();
+                SearchLog.Clear();
             }
             else if (StateHolder.Mode == Difficulty.ExcelKind.Warning)
             {
                 if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
                 {
-                    v = ParseCommand(CommandDispatcher.WorkState.Completed, "");
+                    v = QueryState(CommandDispatcher.WorkState.Completed, "");
                     if (v.Status == 3)
                     {
                         s = v.Status.ToString();
@@ -111,11 +111,11 @@ namespace Validation
                     // Index 0 of PropertyTable is skipped, and the upper bound is included.
                     for (d = 1; d <= CommandDispatcher.PropertyTable.GetUpperBound(0); d++)
                     {
-                        if (CommandDispatcher.PropertyTable[d].Properties.Kind == StringTable.Decode(766140))
+                        if (CommandDispatcher.PropertyTable[d].Info.Kind == StringTable.Decode(766140))
                         {
-                            if (CommandDispatcher.PropertyTable[d].Properties.Name.ToLower().Trim() == StringTable.Decode(668817) && CommandDispatcher.PropertyTable[d].Properties.Caption == StringTable.Decode(653770))
+                            if (CommandDispatcher.PropertyTable[d].Info.Name.ToLower().Trim() == StringTable.Decode(668817) && CommandDispatcher.PropertyTable[d].Info.Caption == StringTable.Decode(653770))
                             {
-                                if (CommandDispatcher.PropertyTable[d].Properties.Value.ToLower().Trim() == StringTable.Decode(652897))
+                                if (CommandDispatcher.PropertyTable[d].Info.Value.ToLower().Trim() == StringTable.Decode(652897))
                                 {
                                     // s is overwritten for every property that matches. If none
                                     // contains the body text, the last one still goes into the

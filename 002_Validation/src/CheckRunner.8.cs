@@ -33,7 +33,7 @@ namespace Validation
             if (StateHolder.Mode == Difficulty.ExcelKind.Error)
             {
                 SearchLog.Clear();
-                SearchLog.Write(StringTable.Decode(765667));
+                SearchLog.Add(StringTable.Decode(765667));
                 for (count = 0; count < StateHolder.Folders.Length; count++)
                 {
                     // Folder names are lower-cased before comparing, so both decoded names must be
@@ -117,17 +117,17 @@ namespace Validation
 
                 if (StateHolder.AccessVersion == StringTable.Decode(1986))
                 {
-                    // Withdrawn and Protected go through FindMessages and FindRecord. Every other
+                    // Withdrawn and Protected go through QueryState and FindRecord. Every other
                     // folder kind is checked through the property table of a named folder instead.
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
                     {
-                        dto = FindMessages(CommandDispatcher.WorkState.Running, StringTable.Decode(255681));
+                        dto = QueryState(CommandDispatcher.WorkState.Running, StringTable.Decode(255681));
                         // Exactly one message must be found. Zero or several skips the whole
                         // check. Once one is found, result becomes "27" (1 * 27) even if the later
                         // checks fail.
-                        if (dto.Count == 1)
+                        if (dto.Status == 1)
                         {
-                            result = (dto.Count * 27).ToString();
+                            result = (dto.Status * 27).ToString();
                             // A Size other than 0 means this lookup gave no usable record, so a
                             // second key is tried. Details are loaded only when one of the two
                             // lookups ends with Size 0.
@@ -138,7 +138,7 @@ namespace Validation
                             }
                             if (dto_1.Size == 0)
                             {
-                                CommandDispatcher.LoadDetails(ref dto_1);
+                                CommandDispatcher.LoadRecord(ref dto_1);
                                 // InStr takes a start of 1 and returns a 1-based position, so any
                                 // value above 0 counts as found.
                                 if (MaintenanceRunner.InStr(1, dto_1.Extra, StringTable.Decode(665305), 1) > 0)
@@ -193,20 +193,20 @@ namespace Validation
                         // table is read as 1-based and entry 0 is never examined.
                         for (j = 1; j <= CommandDispatcher.PropertyTable.GetUpperBound(0); j++)
                         {
-                            if (CommandDispatcher.PropertyTable[j].Entry.Kind == StringTable.Decode(766140))
+                            if (CommandDispatcher.PropertyTable[j].Info.Kind == StringTable.Decode(766140))
                             {
                                 // Names are trimmed and lower-cased before comparing. Value and
                                 // Target are compared exactly as stored.
-                                if (CommandDispatcher.PropertyTable[j].Entry.Name.ToLower().Trim() == StringTable.Decode(668817))
+                                if (CommandDispatcher.PropertyTable[j].Info.Name.ToLower().Trim() == StringTable.Decode(668817))
                                 {
-                                    if (CommandDispatcher.PropertyTable[j].Entry.Value == StringTable.Decode(313353))
+                                    if (CommandDispatcher.PropertyTable[j].Info.Value == StringTable.Decode(313353))
                                     {
-                                        if (CommandDispatcher.PropertyTable[j].Entry.Target == StringTable.Decode(665264))
+                                        if (CommandDispatcher.PropertyTable[j].Info.Target == StringTable.Decode(665264))
                                         {
                                             // result is overwritten with each matching property's
                                             // text. If check never becomes 1, the last text read
                                             // stays in result and goes into the report string.
-                                            result = CommandDispatcher.ReadProperty(j);
+                                            result = CommandDispatcher.GetPropertyText(j);
                                             if (MaintenanceRunner.InStr(1, result, StringTable.Decode(768925), 1) > 0)
                                             {
                                                 if (MaintenanceRunner.InStr(1, result, StringTable.Decode(769036), 1) > 0)
@@ -242,10 +242,10 @@ namespace Validation
 
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Protected || StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn)
                     {
-                        dto = FindMessages(CommandDispatcher.WorkState.Running, StringTable.Decode(255681));
-                        if (dto.Count == 1)
+                        dto = QueryState(CommandDispatcher.WorkState.Running, StringTable.Decode(255681));
+                        if (dto.Status == 1)
                         {
-                            result = (dto.Count * 27).ToString();
+                            result = (dto.Status * 27).ToString();
                             dto_1 = FindRecord(CommandDispatcher.WorkState.Running, StringTable.Decode(255681), StringTable.Decode(313353), 1);
                             if (dto_1.Size != 0)
                             {
@@ -253,7 +253,7 @@ namespace Validation
                             }
                             if (dto_1.Size == 0)
                             {
-                                CommandDispatcher.LoadDetails(ref dto_1);
+                                CommandDispatcher.LoadRecord(ref dto_1);
                                 // This branch differs from the one above only in the decoded texts
                                 // expected in Extra, Url and Token.
                                 if (MaintenanceRunner.InStr(1, dto_1.Extra, StringTable.Decode(665400), 1) > 0)
@@ -293,17 +293,17 @@ namespace Validation
                         CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[k].Id);
                         for (j = 1; j <= CommandDispatcher.PropertyTable.GetUpperBound(0); j++)
                         {
-                            if (CommandDispatcher.PropertyTable[j].Entry.Kind == StringTable.Decode(766140))
+                            if (CommandDispatcher.PropertyTable[j].Info.Kind == StringTable.Decode(766140))
                             {
-                                if (CommandDispatcher.PropertyTable[j].Entry.Name.ToLower().Trim() == StringTable.Decode(668817))
+                                if (CommandDispatcher.PropertyTable[j].Info.Name.ToLower().Trim() == StringTable.Decode(668817))
                                 {
                                     // Here Value must equal a different decoded key, and Target a
                                     // different text, than in the branch above.
-                                    if (CommandDispatcher.PropertyTable[j].Entry.Value == StringTable.Decode(36447))
+                                    if (CommandDispatcher.PropertyTable[j].Info.Value == StringTable.Decode(36447))
                                     {
-                                        if (CommandDispatcher.PropertyTable[j].Entry.Target == StringTable.Decode(651369))
+                                        if (CommandDispatcher.PropertyTable[j].Info.Target == StringTable.Decode(651369))
                                         {
-                                            result = CommandDispatcher.ReadProperty(j);
+                                            result = CommandDispatcher.GetPropertyText(j);
                                             if (MaintenanceRunner.InStr(1, result, StringTable.Decode(769133), 1) > 0)
                                             {
                                                 if (MaintenanceRunner.InStr(1, result, StringTable.Decode(769244), 1) > 0)
@@ -334,10 +334,10 @@ namespace Validation
                 {
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Protected || StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn)
                     {
-                        dto = FindMessages(CommandDispatcher.WorkState.Running, StringTable.Decode(255681));
-                        if (dto.Count == 1)
+                        dto = QueryState(CommandDispatcher.WorkState.Running, StringTable.Decode(255681));
+                        if (dto.Status == 1)
                         {
-                            result = (dto.Count * 27).ToString();
+                            result = (dto.Status * 27).ToString();
                             dto_1 = FindRecord(CommandDispatcher.WorkState.Running, StringTable.Decode(255681), StringTable.Decode(313353), 1);
                             if (dto_1.Size != 0)
                             {
@@ -345,7 +345,7 @@ namespace Validation
                             }
                             if (dto_1.Size == 0)
                             {
-                                CommandDispatcher.LoadDetails(ref dto_1);
+                                CommandDispatcher.LoadRecord(ref dto_1);
                                 if (MaintenanceRunner.InStr(1, dto_1.Extra, StringTable.Decode(769341), 1) > 0)
                                 {
                                     if (MaintenanceRunner.InStr(1, dto_1.Url, StringTable.Decode(651369), 1) > 0)
@@ -383,17 +383,17 @@ namespace Validation
                         CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[k].Id);
                         for (j = 1; j <= CommandDispatcher.PropertyTable.GetUpperBound(0); j++)
                         {
-                            if (CommandDispatcher.PropertyTable[j].Entry.Kind == StringTable.Decode(766140))
+                            if (CommandDispatcher.PropertyTable[j].Info.Kind == StringTable.Decode(766140))
                             {
-                                if (CommandDispatcher.PropertyTable[j].Entry.Name.ToLower().Trim() == StringTable.Decode(668817))
+                                if (CommandDispatcher.PropertyTable[j].Info.Name.ToLower().Trim() == StringTable.Decode(668817))
                                 {
                                     // Only this version lower-cases Value before comparing, so a
                                     // stored value in any letter case matches.
-                                    if (CommandDispatcher.PropertyTable[j].Entry.Value.ToLower() == StringTable.Decode(313353))
+                                    if (CommandDispatcher.PropertyTable[j].Info.Value.ToLower() == StringTable.Decode(313353))
                                     {
-                                        if (CommandDispatcher.PropertyTable[j].Entry.Target == StringTable.Decode(651369))
+                                        if (CommandDispatcher.PropertyTable[j].Info.Target == StringTable.Decode(651369))
                                         {
-                                            result = CommandDispatcher.ReadProperty(j);
+                                            result = CommandDispatcher.GetPropertyText(j);
                                             if (MaintenanceRunner.InStr(1, result, StringTable.Decode(769133), 1) > 0)
                                             {
                                                 if (MaintenanceRunner.InStr(1, result, StringTable.Decode(769244), 1) > 0)

@@ -160,14 +160,14 @@ namespace Validation
                 {
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
                     {
-                        _mlogin = CheckLogin(CommandDispatcher.WorkState.Running, "");
+                        _mlogin = QueryState(CommandDispatcher.WorkState.Running, "");
                         if (_mlogin.Status == 1)
                         {
                             // _grade becomes "25" (1 * 25) as soon as the login check passes, even
                             // if the record checks below fail. In that case outcome stays 0 while
                             // the score string still carries "25".
                             _grade = (_mlogin.Status * 25).ToString();
-                            _mt = FindMessage(CommandDispatcher.WorkState.Running, "", StringTable.Decode(654340), 1);
+                            _mt = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(654340), 1);
                             if (_mt.Size == 0)
                             {
                                 // CloseRecord takes _mt by ref, and Extra and Url are read after
@@ -218,29 +218,29 @@ namespace Validation
                             return 0;
                         }
                         y = 0;
-                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[folder].Entries);
+                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[folder].Id);
 
                         // Index 0 is skipped: entries run from 1 up to and including
                         // GetUpperBound(0). There is no break, so every entry is checked, and y
                         // stays 1 once any entry passes.
                         for (x = 1; x <= CommandDispatcher.PropertyTable.GetUpperBound(0); x++)
                         {
-                            if (CommandDispatcher.PropertyTable[x].Mail_Item.Subject == StringTable.Decode(766140))
+                            if (CommandDispatcher.PropertyTable[x].Info.Subject == StringTable.Decode(766140))
                             {
                                 // A null Body throws here. This path has no try/catch, so the
                                 // exception leaves Run2 before any result is sent.
-                                if (CommandDispatcher.PropertyTable[x].Mail_Item.Body.ToLower().Trim() == StringTable.Decode(668817))
+                                if (CommandDispatcher.PropertyTable[x].Info.Body.ToLower().Trim() == StringTable.Decode(668817))
                                 {
-                                    if (CommandDispatcher.PropertyTable[x].Mail_Item.AssignToEmail == StringTable.Decode(654340))
+                                    if (CommandDispatcher.PropertyTable[x].Info.AssignToEmail == StringTable.Decode(654340))
                                     {
-                                        if (CommandDispatcher.PropertyTable[x].Mail_Item.AssignToName.ToLower().Trim() == StringTable.Decode(772300))
+                                        if (CommandDispatcher.PropertyTable[x].Info.AssignToName.ToLower().Trim() == StringTable.Decode(772300))
                                         {
                                             // _grade doubles as scratch space for the item text
                                             // here. If no item passes, it keeps the text of the
                                             // last item that reached this point, and that text
                                             // goes into the score string. It becomes "25" only
                                             // when y ends as 1.
-                                            _grade = CommandDispatcher.GetItemText(x);
+                                            _grade = CommandDispatcher.GetPropertyText(x);
                                             // Each search is seeded with the result of the one
                                             // before it, passed as the first argument. A result of
                                             // 0 or less stops the chain, so the fragments are
@@ -304,11 +304,11 @@ namespace Validation
 
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
                     {
-                        _mlogin = CheckLogin(CommandDispatcher.WorkState.Running, "");
+                        _mlogin = QueryState(CommandDispatcher.WorkState.Running, "");
                         if (_mlogin.Status == 1)
                         {
                             _grade = (_mlogin.Status * 25).ToString();
-                            _mt = FindMessage(CommandDispatcher.WorkState.Running, "", StringTable.Decode(655145), 1);
+                            _mt = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(655145), 1);
                             if (_mt.Size == 0)
                             {
                                 CommandDispatcher.CloseRecord(ref _mt);
@@ -350,19 +350,19 @@ namespace Validation
                             return 0;
                         }
                         y = 0;
-                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[folder].Entries);
+                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[folder].Id);
 
                         for (x = 1; x <= CommandDispatcher.PropertyTable.GetUpperBound(0); x++)
                         {
-                            if (CommandDispatcher.PropertyTable[x].Mail_Item.Subject == StringTable.Decode(766140))
+                            if (CommandDispatcher.PropertyTable[x].Info.Subject == StringTable.Decode(766140))
                             {
-                                if (CommandDispatcher.PropertyTable[x].Mail_Item.Body.ToLower().Trim() == StringTable.Decode(668817))
+                                if (CommandDispatcher.PropertyTable[x].Info.Body.ToLower().Trim() == StringTable.Decode(668817))
                                 {
-                                    if (CommandDispatcher.PropertyTable[x].Mail_Item.AssignToEmail == StringTable.Decode(655145))
+                                    if (CommandDispatcher.PropertyTable[x].Info.AssignToEmail == StringTable.Decode(655145))
                                     {
-                                        if (CommandDispatcher.PropertyTable[x].Mail_Item.AssignToName.ToLower().Trim() == StringTable.Decode(772300))
+                                        if (CommandDispatcher.PropertyTable[x].Info.AssignToName.ToLower().Trim() == StringTable.Decode(772300))
                                         {
-                                            _grade = CommandDispatcher.GetItemText(x);
+                                            _grade = CommandDispatcher.GetPropertyText(x);
                                             sel = MaintenanceRunner.GetInstance(1, _grade, StringTable.Decode(772381), 1);
                                             if (sel > 0)
                                             {
@@ -418,11 +418,11 @@ namespace Validation
                 {
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
                     {
-                        _mlogin = CheckLogin(CommandDispatcher.WorkState.Running, "");
+                        _mlogin = QueryState(CommandDispatcher.WorkState.Running, "");
                         if (_mlogin.Status == 1)
                         {
                             _grade = (_mlogin.Status * 25).ToString();
-                            _mt = FindMessage(CommandDispatcher.WorkState.Running, "", StringTable.Decode(772120), 1);
+                            _mt = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(772120), 1);
                             if (_mt.Size == 0)
                             {
                                 CommandDispatcher.CloseRecord(ref _mt);
@@ -464,21 +464,21 @@ namespace Validation
                             return 0;
                         }
                         y = 0;
-                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[folder].Entries);
+                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[folder].Id);
 
                         for (x = 1; x <= CommandDispatcher.PropertyTable.GetUpperBound(0); x++)
                         {
-                            if (CommandDispatcher.PropertyTable[x].Mail_Item.Subject == StringTable.Decode(766140))
+                            if (CommandDispatcher.PropertyTable[x].Info.Subject == StringTable.Decode(766140))
                             {
-                                if (CommandDispatcher.PropertyTable[x].Mail_Item.Body.ToLower().Trim() == StringTable.Decode(668817))
+                                if (CommandDispatcher.PropertyTable[x].Info.Body.ToLower().Trim() == StringTable.Decode(668817))
                                 {
-                                    if (CommandDispatcher.PropertyTable[x].Mail_Item.AssignToEmail == StringTable.Decode(772120))
+                                    if (CommandDispatcher.PropertyTable[x].Info.AssignToEmail == StringTable.Decode(772120))
                                     {
                                         // Unlike the other two versions, the name is compared
                                         // exactly, without ToLower or Trim.
-                                        if (CommandDispatcher.PropertyTable[x].Mail_Item.AssignToName == StringTable.Decode(772659))
+                                        if (CommandDispatcher.PropertyTable[x].Info.AssignToName == StringTable.Decode(772659))
                                         {
-                                            _grade = CommandDispatcher.GetItemText(x);
+                                            _grade = CommandDispatcher.GetPropertyText(x);
                                             sel = MaintenanceRunner.GetInstance(1, _grade, StringTable.Decode(655027), 1);
                                             if (sel > 0)
                                             {

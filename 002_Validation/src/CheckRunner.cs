@@ -21,7 +21,7 @@ namespace Validation
             if (StateHolder.Mode == Difficulty.ExcelKind.Error)
             {
                 SearchLog.Clear();
-                SearchLog.Search(StringTable.Decode(765667));
+                SearchLog.Add(StringTable.Decode(765667));
                 // The length test comes first, so Folders[4] is only read when exactly six folders
                 // exist.
                 if (StateHolder.AccessVersion == StringTable.Decode(17179) && StateHolder.Folders.Length == 6 && StateHolder.Folders[4].Path.Contains(StringTable.Decode(651009)))
@@ -43,15 +43,15 @@ namespace Validation
                 {
                     if (StateHolder.AccessVersion == StringTable.Decode(1986))
                     {
-                        q = LocateItem(CommandDispatcher.WorkState.Started, StringTable.Decode(317753));
+                        q = QueryState(CommandDispatcher.WorkState.Started, StringTable.Decode(317753));
                     }
                     else if (StateHolder.AccessVersion == StringTable.Decode(36425))
                     {
-                        q = LocateItem(CommandDispatcher.WorkState.Started, StringTable.Decode(651546));
+                        q = QueryState(CommandDispatcher.WorkState.Started, StringTable.Decode(651546));
                     }
                     else if (StateHolder.AccessVersion == StringTable.Decode(17179))
                     {
-                        q = LocateItem(CommandDispatcher.WorkState.Started, StringTable.Decode(651565));
+                        q = QueryState(CommandDispatcher.WorkState.Started, StringTable.Decode(651565));
                     }
                     // The second lookup runs only when the first returns status -1, and the task
                     // passes only if the second returns 0.
@@ -59,11 +59,11 @@ namespace Validation
                     {
                         if (StateHolder.AccessVersion == StringTable.Decode(17179))
                         {
-                            q = LocateItem(CommandDispatcher.WorkState.Started, StringTable.Decode(651009));
+                            q = QueryState(CommandDispatcher.WorkState.Started, StringTable.Decode(651009));
                         }
                         else
                         {
-                            q = LocateItem(CommandDispatcher.WorkState.Started, StringTable.Decode(650986));
+                            q = QueryState(CommandDispatcher.WorkState.Started, StringTable.Decode(650986));
                         }
                         if (q.Status == 0)
                         {
@@ -82,15 +82,15 @@ namespace Validation
                     CommandDispatcher.ResetCursor();
                     if (StateHolder.AccessVersion == StringTable.Decode(1986))
                     {
-                        e = CommandDispatcher.FindFolderIndex(StringTable.Decode(765766));
+                        e = CommandDispatcher.FindFolder(StringTable.Decode(765766));
                     }
                     else if (StateHolder.AccessVersion == StringTable.Decode(36425))
                     {
-                        e = CommandDispatcher.FindFolderIndex(StringTable.Decode(765789));
+                        e = CommandDispatcher.FindFolder(StringTable.Decode(765789));
                     }
                     else if (StateHolder.AccessVersion == StringTable.Decode(17179))
                     {
-                        e = CommandDispatcher.FindFolderIndex(StringTable.Decode(765800));
+                        e = CommandDispatcher.FindFolder(StringTable.Decode(765800));
                     }
                     // A missing folder returns 0 at once, so no result is submitted for this task.
                     if (e == -1)
@@ -99,11 +99,11 @@ namespace Validation
                     }
                     if (StateHolder.AccessVersion == StringTable.Decode(17179))
                     {
-                        k = CommandDispatcher.FindFolderIndex(StringTable.Decode(651009));
+                        k = CommandDispatcher.FindFolder(StringTable.Decode(651009));
                     }
                     else
                     {
-                        k = CommandDispatcher.FindFolderIndex(StringTable.Decode(650986));
+                        k = CommandDispatcher.FindFolder(StringTable.Decode(650986));
                     }
                     if (k == -1)
                     {

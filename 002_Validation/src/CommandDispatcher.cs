@@ -73,7 +73,7 @@ namespace Validation
                             // parsed in base HexBase; Convert.ToInt32 throws on characters that
                             // are not valid in that base, and the exception leaves the slots
                             // filled so far already written.
-                            result.First.Index = System.Convert.ToInt32(NormalizeValue(MaintenanceRunner.Mid(NormalizeRecord(k), 15 + 2, -1)), HexBase);
+                            result.First.Index = System.Convert.ToInt32(CheckRunner.NormalizeValue(MaintenanceRunner.Mid(NormalizeRecord(k), 15 + 2, -1)), HexBase);
                         }
                         else if (q == StringTable.Decode(323774))
                         {
@@ -91,7 +91,7 @@ namespace Validation
                             {
                                 result.Second.Mode = CommandDispatcher.ValueKind.Minimized;
                             }
-                            result.Second.Index = System.Convert.ToInt32(NormalizeValue(MaintenanceRunner.Mid(NormalizeRecord(k), 15 + 2, -1)), HexBase);
+                            result.Second.Index = System.Convert.ToInt32(CheckRunner.NormalizeValue(MaintenanceRunner.Mid(NormalizeRecord(k), 15 + 2, -1)), HexBase);
                         }
                         else if (q == StringTable.Decode(323792))
                         {
@@ -109,7 +109,7 @@ namespace Validation
                             {
                                 result.Third.Mode = CommandDispatcher.ValueKind.Minimized;
                             }
-                            result.Third.Index = System.Convert.ToInt32(NormalizeValue(MaintenanceRunner.Mid(NormalizeRecord(k), 15 + 2, -1)), HexBase);
+                            result.Third.Index = System.Convert.ToInt32(CheckRunner.NormalizeValue(MaintenanceRunner.Mid(NormalizeRecord(k), 15 + 2, -1)), HexBase);
                         }
                         else if (q == StringTable.Decode(324207))
                         {
@@ -127,7 +127,7 @@ namespace Validation
                             {
                                 result.Fourth.Mode = CommandDispatcher.ValueKind.Minimized;
                             }
-                            result.Fourth.Index = System.Convert.ToInt32(NormalizeValue(MaintenanceRunner.Mid(NormalizeRecord(k), 15 + 2, -1)), HexBase);
+                            result.Fourth.Index = System.Convert.ToInt32(CheckRunner.NormalizeValue(MaintenanceRunner.Mid(NormalizeRecord(k), 15 + 2, -1)), HexBase);
                         }
                         else if (q == StringTable.Decode(330464))
                         {
@@ -145,7 +145,7 @@ namespace Validation
                             {
                                 result.Fifth.Mode = CommandDispatcher.ValueKind.Minimized;
                             }
-                            result.Fifth.Index = System.Convert.ToInt32(NormalizeValue(MaintenanceRunner.Mid(NormalizeRecord(k), 15 + 2, -1)), HexBase);
+                            result.Fifth.Index = System.Convert.ToInt32(CheckRunner.NormalizeValue(MaintenanceRunner.Mid(NormalizeRecord(k), 15 + 2, -1)), HexBase);
                         }
                         else if (q == StringTable.Decode(792236))
                         {
@@ -166,7 +166,7 @@ namespace Validation
                             // Unlike every other slot, this number is parsed with int.Parse rather
                             // than Convert.ToInt32 with HexBase, so the same text gives a
                             // different value here than in the other ten slots.
-                            result.Sixth.Index = int.Parse(NormalizeValue(MaintenanceRunner.Mid(NormalizeRecord(k), 15 + 2, -1)));
+                            result.Sixth.Index = int.Parse(CheckRunner.NormalizeValue(MaintenanceRunner.Mid(NormalizeRecord(k), 15 + 2, -1)));
                         }
                         else if (q == StringTable.Decode(792241))
                         {
@@ -184,7 +184,7 @@ namespace Validation
                             {
                                 result.Seventh.Mode = CommandDispatcher.ValueKind.Minimized;
                             }
-                            result.Seventh.Index = System.Convert.ToInt32(NormalizeValue(MaintenanceRunner.Mid(NormalizeRecord(k), 15 + 2, -1)), HexBase);
+                            result.Seventh.Index = System.Convert.ToInt32(CheckRunner.NormalizeValue(MaintenanceRunner.Mid(NormalizeRecord(k), 15 + 2, -1)), HexBase);
                         }
                         else if (q == StringTable.Decode(282810))
                         {
@@ -202,7 +202,7 @@ namespace Validation
                             {
                                 result.Eighth.Mode = CommandDispatcher.ValueKind.Minimized;
                             }
-                            result.Eighth.Index = System.Convert.ToInt32(NormalizeValue(MaintenanceRunner.Mid(NormalizeRecord(k), 15 + 2, -1)), HexBase);
+                            result.Eighth.Index = System.Convert.ToInt32(CheckRunner.NormalizeValue(MaintenanceRunner.Mid(NormalizeRecord(k), 15 + 2, -1)), HexBase);
                         }
                         else if (q == StringTable.Decode(280894))
                         {
@@ -220,7 +220,7 @@ namespace Validation
                             {
                                 result.Ninth.Mode = CommandDispatcher.ValueKind.Minimized;
                             }
-                            result.Ninth.Index = System.Convert.ToInt32(NormalizeValue(MaintenanceRunner.Mid(NormalizeRecord(k), 15 + 2, -1)), HexBase);
+                            result.Ninth.Index = System.Convert.ToInt32(CheckRunner.NormalizeValue(MaintenanceRunner.Mid(NormalizeRecord(k), 15 + 2, -1)), HexBase);
                         }
                         else if (q == StringTable.Decode(792246))
                         {
@@ -238,7 +238,7 @@ namespace Validation
                             {
                                 result.Tenth.Mode = CommandDispatcher.ValueKind.Minimized;
                             }
-                            result.Tenth.Index = System.Convert.ToInt32(NormalizeValue(MaintenanceRunner.Mid(NormalizeRecord(k), 15 + 2, -1)), HexBase);
+                            result.Tenth.Index = System.Convert.ToInt32(CheckRunner.NormalizeValue(MaintenanceRunner.Mid(NormalizeRecord(k), 15 + 2, -1)), HexBase);
                         }
                         else if (q == StringTable.Decode(421617))
                         {
@@ -256,7 +256,7 @@ namespace Validation
                             {
                                 result.Eleventh.Mode = CommandDispatcher.ValueKind.Minimized;
                             }
-                            result.Eleventh.Index = System.Convert.ToInt32(NormalizeValue(MaintenanceRunner.Mid(NormalizeRecord(k), 15 + 2, -1)), HexBase);
+                            result.Eleventh.Index = System.Convert.ToInt32(CheckRunner.NormalizeValue(MaintenanceRunner.Mid(NormalizeRecord(k), 15 + 2, -1)), HexBase);
                         }
                     }
                 }

@@ -7,7 +7,7 @@ namespace Validation
     /// Holds the Outlook session the mailbox checks read: the application, its MAPI namespace and
     /// the folder and item a check is looking at. Run grades one entry of AppType 8.
     /// </summary>
-    internal static class OutlookConfigurator
+    public static class OutlookConfigurator
     {
         public enum ConfigStatus { Pending }
 

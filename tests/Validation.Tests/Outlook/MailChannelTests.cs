@@ -1,0 +1,211 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Microsoft.Win32;
+using Xunit;
+
+namespace Validation.Tests
+{
+    // The mail-channel, browser and contact-document checks of CheckRunner, reached through the
+    // grading steps CommandDispatcher.Dispatch runs for a task in the Evaluate phase. Dispatch itself
+    // also builds WPF windows, which do not load here, so the tests call its steps (CommandDispatcher
+    // is internal: through reflection). Each test works in a folder of its own.
+    public class MailChannelTests : IDisposable
+    {
+        private readonly string root = Path.Combine(Path.GetTempPath(), "outlook-tests-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+
+        public MailChannelTests()
+        {
+            Directory.CreateDirectory(root);
+            StateHolder.LocalRootPath = root;
+            StateHolder.ResultIndex = 0;
+            StateHolder.AccessVersion = StringTable.Decode(1986);
+            StateHolder.Mode = Difficulty.ExcelKind.Prepare;
+            StateHolder.Channel = Difficulty.ExcelKind.Prepare;
+            StateHolder.Kind = Difficulty.ExcelKind.Prepare;
+            StateHolder.FolderKind = Difficulty.PrinterStates.Ok;
+            StateHolder.PrinterState = Difficulty.PrinterStates.Ok;
+            StateHolder.State = Difficulty.PrinterStates.Ok;
+            Dispatcher("WorkFolder", root);
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(root, true);
+        }
+
+        private static readonly Type CommandDispatcher = typeof(OutlookConfigurator).Assembly.GetType("Validation.CommandDispatcher");
+
+        private static void Dispatcher(string field, object value)
+        {
+            CommandDispatcher.GetField(field, BindingFlags.Public | BindingFlags.Static).SetValue(null, value);
+        }
+
+        private static void Step(string name, params object[] args)
+        {
+            CommandDispatcher.GetMethod(name, BindingFlags.Public | BindingFlags.Static).Invoke(null, args);
+        }
+
+        // Grades the task with the grading step of the given suite and returns the entry.
+        private static DynamicBinder.Answer Grade(int taskId, string step)
+        {
+            DynamicBinder.Entries = new[] { new DynamicBinder.Answer { Id = taskId } };
+            Step(step, 0);
+            return DynamicBinder.Entries[0];
+        }
+
+        private static void AssertRecorded(DynamicBinder.Answer entry, int score, string result)
+        {
+            Assert.True(entry.IsCompleted);
+            Assert.Equal(score, entry.Score);
+            Assert.Equal(result, entry.Result);
+        }
+
+        private string Write(string path, string text)
+        {
+            string file = Path.Combine(root, path);
+            Directory.CreateDirectory(Path.GetDirectoryName(file));
+            File.WriteAllText(file, text);
+            return file;
+        }
+
+        private static string Q(int id)
+        {
+            return "\"" + StringTable.Decode(id) + "\"";
+        }
+
+        [Fact]
+        public void WebMailNoItemLeftMarked()
+        {
+            StateHolder.Mode = Difficulty.ExcelKind.Error;
+            string data = Write(StringTable.Decode(765667),
+                "{\"Folders\":[{\"Name\":" + Q(1) + ",\"Items\":[{\"Subject\":" + Q(2) + ",\"Marked\":true}]}," +
+                "{\"Name\":" + Q(3) + ",\"Items\":[{\"Subject\":" + Q(4) + ",\"Marked\":false}]}]}");
+            AssertRecorded(Grade(7511, "RunFallbackStep"), 1, "8");
+
+            File.WriteAllText(data, File.ReadAllText(data).Replace("false", "true"));
+            AssertRecorded(Grade(7511, "RunFallbackStep"), 0, "0");
+        }
+
+        [Fact]
+        public void DesktopFolderHasNoVisibleItem()
+        {
+            StateHolder.Mode = Difficulty.ExcelKind.Warning;
+            // The folder is missing: the check ends without a result.
+            Assert.False(Grade(7511, "RunPatchStep").IsCompleted);
+
+            string item = Write(Path.Combine(StringTable.Decode(765766), "1.json"), "{\"Hidden\":true}");
+            AssertRecorded(Grade(7511, "RunPatchStep"), 1, "8");
+
+            File.WriteAllText(item, "{\"Hidden\":false}");
+            AssertRecorded(Grade(7511, "RunPatchStep"), 0, "0");
+        }
+
+        [Fact]
+        public void DesktopRecordMarkedInFirstFolder()
+        {
+            StateHolder.Mode = Difficulty.ExcelKind.Warning;
+            StateHolder.FolderKind = Difficulty.PrinterStates.Withdrawn;
+            Write(Path.Combine("Started", "1.json"), "{\"Subject\":" + Q(5) + ",\"Id\":0}");
+            string item = Write(Path.Combine("Started", "2.json"), "{\"Subject\":" + Q(645125) + ",\"Id\":1}");
+            AssertRecorded(Grade(7512, "RunPatchStep"), 1, "1812222112");
+
+            File.WriteAllText(item, "{\"Subject\":" + Q(645125) + ",\"Id\":0}");
+            AssertRecorded(Grade(7512, "RunPatchStep"), 0, "000000000");
+        }
+
+        [Fact]
+        public void DesktopClientSettingInRegistry()
+        {
+            StateHolder.Channel = Difficulty.ExcelKind.Desktop;
+            StateHolder.PrinterState = Difficulty.PrinterStates.Primary;
+            string key = StringTable.Decode(778558);
+            try
+            {
+                using (RegistryKey k = Registry.CurrentUser.CreateSubKey(key))
+                {
+                    k.SetValue(StringTable.Decode(327271), StringTable.Decode(778616).ToUpperInvariant());
+                }
+                AssertRecorded(Grade(7503, "RunPatchStep"), 1, "8");
+
+                // The value the Secondary suite expects is wrong for Primary.
+                using (RegistryKey k = Registry.CurrentUser.CreateSubKey(key))
+                {
+                    k.SetValue(StringTable.Decode(327271), StringTable.Decode(778713));
+                }
+                AssertRecorded(Grade(7503, "RunPatchStep"), 0, "0");
+            }
+            finally
+            {
+                Registry.CurrentUser.DeleteSubKeyTree(key, false);
+            }
+        }
+
+        [Fact]
+        public void BrowserPageSentWithStatus()
+        {
+            StateHolder.Kind = Difficulty.ExcelKind.Browser;
+            string data = Write(StringTable.Decode(765667),
+                "{\"History\":{\"Pages\":[{\"Title\":" + Q(1) + "},{\"Title\":\"x" + StringTable.Decode(667848) + "\",\"Status\":\" " + StringTable.Decode(660877) + "\"}]}}");
+            AssertRecorded(Grade(7571, "RunFallbackStep"), 1, "13");
+
+            File.WriteAllText(data, "{}");
+            AssertRecorded(Grade(7571, "RunFallbackStep"), 0, "0");
+        }
+
+        [Fact]
+        public void ContactInOfficeAddressList()
+        {
+            StateHolder.Kind = Difficulty.ExcelKind.Office;
+            StateHolder.State = Difficulty.PrinterStates.Open;
+            StateHolder.DocumentFolder = root;
+            string header = StringTable.Decode(93669) + "," + StringTable.Decode(782274) + "," + StringTable.Decode(782329) + "\r\n";
+            string list = Write(StringTable.Decode(782093), header + "a,b,c\r\n" + StringTable.Decode(661176) + "," + StringTable.Decode(661134) + ", " + StringTable.Decode(661198) + " \r\n");
+            AssertRecorded(Grade(7574, "RunPatchStep"), 1, "13");
+
+            File.WriteAllText(list, header + StringTable.Decode(661176) + "," + StringTable.Decode(661134) + "," + StringTable.Decode(661281) + "\r\n");
+            AssertRecorded(Grade(7574, "RunPatchStep"), 0, "0");
+        }
+
+        [Fact]
+        public void ContactSavedAsText()
+        {
+            StateHolder.Kind = Difficulty.ExcelKind.Office;
+            StateHolder.State = Difficulty.PrinterStates.Stored;
+            string saved = Write(StringTable.Decode(782663),
+                "{\r\n" + StringTable.Decode(782761) + ": " + Q(661134) + ",\r\n" +
+                StringTable.Decode(782545) + ": " + Q(661176) + ",\r\n" +
+                StringTable.Decode(782408) + ": " + Q(661198) + "\r\n}");
+            AssertRecorded(Grade(7574, "RunPatchStep"), 1, "13");
+
+            File.WriteAllText(saved, File.ReadAllText(saved).Replace(StringTable.Decode(661198), StringTable.Decode(1)));
+            AssertRecorded(Grade(7574, "RunPatchStep"), 0, "0");
+        }
+
+        [Fact]
+        public void TaskEvaluatedWithSuiteSettings()
+        {
+            // Task 7574 in the Evaluate phase for the Primary suite: the suite's settings name the
+            // learner's address list, the patch step grades it and FinishStep lets it go.
+            StateHolder.Kind = Difficulty.ExcelKind.Office;
+            StateHolder.State = Difficulty.PrinterStates.Attached;
+            string folder = Path.Combine(root, "saved") + Path.DirectorySeparatorChar;
+            Dispatcher("PrimarySetting", root);
+            Dispatcher("SecondarySetting", folder);
+            Dispatcher("TertiarySetting", StringTable.Decode(6));
+            Write(Path.Combine("saved", StringTable.Decode(6) + StringTable.Decode(782231)),
+                StringTable.Decode(782274) + "," + StringTable.Decode(93669) + "," + StringTable.Decode(782329) + "\r\n" +
+                StringTable.Decode(661134) + "," + StringTable.Decode(661176) + "," + StringTable.Decode(661198) + "\r\n");
+            Step("ApplySettings");
+            Assert.Equal(folder, StateHolder.DocumentFolder);
+            AssertRecorded(Grade(7574, "RunPatchStep"), 1, "13");
+            Step("FinishStep");
+            Assert.Null(StateHolder.Document);
+
+            // A list saved under another name is not the learner's document.
+            Dispatcher("TertiarySetting", StringTable.Decode(7));
+            Step("ApplySettings");
+            AssertRecorded(Grade(7574, "RunPatchStep"), 0, "0");
+        }
+    }
+}
