@@ -22,8 +22,8 @@ namespace Validation
 
         /// <summary>
         /// Grades entry entryId with the InboxVerifier check it stands for (5000 + its place in
-        /// file order). Outlook is attached to when it runs and no application is set yet; an id
-        /// with no check returns 0.
+        /// file order). Outlook is attached to when it runs and no application is set yet, and the
+        /// checks read the namespace of the application set. An id with no check returns 0.
         /// </summary>
         public static int Run(int entryId)
         {
@@ -37,7 +37,7 @@ namespace Validation
                 {
                 }
             }
-            if (Application2 != null && NameSpace == null)
+            if (Application2 != null)
             {
                 InboxVerifier.ConnectOutlook();
             }

@@ -11,7 +11,6 @@ namespace Validation.Tests
         {
             ApplicationClass app = new ApplicationClass();
             OutlookConfigurator.Application2 = app;
-            OutlookConfigurator.NameSpace = null;
             StateHolder.ResultIndex = 0;
             StateHolder.AccessVersion = StringTable.Decode(1986);
             return app.GetNamespace(StringTable.Decode(260578));
