@@ -29,7 +29,7 @@ public static int Validate6(int taskIndex)
                 {
                     // Only a positive result from the confirmation lets the position and setting
                     // checks run.
-                    if (MaintenanceRunner.Evaluate(1, GetLabel(1), StringTable.Decode(283287), 1) > 0)
+                    if (MaintenanceRunner.InStr(1, GetLabel(1), StringTable.Decode(283287), 1) > 0)
                     {
                         values = (double[])(dynamic)GetNamedMember(InvokeNamedMember(GetNamedMember(item, 279774), 228717, 0), 284032);
                         if (Math.Abs(values[0] - -370d) < 0.2)
@@ -43,7 +43,7 @@ public static int Validate6(int taskIndex)
                                 // Both checks within this block must pass for the single point to
                                 // be awarded. The tolerance of 0.002 around 5e+08 works out to an
                                 // exact match in practice.
-                                if (Math.Abs(DynamicCallSites.ToNumber(InvokeNamedMember(GetNamedMember(item, 279774), 228717, 0)) - 5e+08) < 0.002)
+                                if (Math.Abs(DynamicCallSites.ToDouble(InvokeNamedMember(GetNamedMember(item, 279774), 228717, 0)) - 5e+08) < 0.002)
                                 {
                                     score++;
                                 }
@@ -79,29 +79,6 @@ private static object GetNamedMember(object target, int nameId)
         Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(nameId), typeof(SequenceChecker),
             new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
     return site.Target(site, target);
-}
-
-private static object InvokeNamedMember(object target, int nameId)
-{
-    CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
-        Binder.InvokeMember(CSharpBinderFlags.None, StringTable.Decode(nameId), null, typeof(SequenceChecker),
-            new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-    return site.Target(site, target);
-}
-
-/// <summary>
-/// The argument is bound with its compile-time type, so a literal 0 binds as int rather than
-/// through its runtime type.
-/// </summary>
-private static object InvokeNamedMember(object target, int nameId, object argument)
-{
-    CallSite<Func<CallSite, object, object, object>> site = CallSite<Func<CallSite, object, object, object>>.Create(
-        Binder.InvokeMember(CSharpBinderFlags.None, StringTable.Decode(nameId), null, typeof(SequenceChecker),
-            new[] {
-                CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
-                CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
-            }));
-    return site.Target(site, target, argument);
 }
 }
 }
