@@ -151,9 +151,9 @@ namespace Microsoft.Office.Interop.Outlook
         public MAPIFolder this[object Index] { get { return list[Convert.ToInt32(Index) - 1]; } }
 
         /// <summary>Adds a subfolder whose new items are of the given type.</summary>
-        public MAPIFolder Add(object Type)
+        internal MAPIFolder Add(OlItemType Type)
         {
-            MAPIFolder folder = new MAPIFolder((OlItemType)Type);
+            MAPIFolder folder = new MAPIFolder(Type);
             list.Add(folder);
             return folder;
         }
