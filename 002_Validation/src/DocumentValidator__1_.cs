@@ -893,7 +893,7 @@ namespace Validation
                 OutlookConfigurator.CurrentFolder = OutlookConfigurator.NameSpace.Folders[1].Folders[3];
 
 
-                InboxVerifier.Prepare();
+                InboxVerifier.PrepareCurrentMail();
 
 
                 k = 1;

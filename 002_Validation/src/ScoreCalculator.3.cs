@@ -575,27 +575,27 @@ namespace Validation
             // path. Both paths award 4723 to 4726 one point each.
             if (StateHolder.PrinterState == Difficulty.PrinterStates.First || StateHolder.PrinterState == Difficulty.PrinterStates.Second)
             {
-                parseResult = CommandDispatcher.Parse(CommandDispatcher.WorkState.Running, "");
+                parseResult = CheckRunner.QueryState(CommandDispatcher.WorkState.Running, "");
                 // The parse must return exactly one entry; zero or several fail 4723 and, with it,
                 // 4724 to 4726.
-                if (parseResult.Count == 1)
+                if (parseResult.Status == 1)
                 {
                     MaintenanceRunner.MarkPassed(4723, true, false);
                     score++;
-                    value = (parseResult.Count * 36).ToString();
+                    value = (parseResult.Status * 36).ToString();
                     // If the version matches none of the three values, record keeps its default
                     // from above. Its Size is then checked as is.
                     if (StateHolder.AccessVersion == StringTable.Decode(1986))
                     {
-                        record = CommandDispatcher.FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(327688), 1);
+                        record = CheckRunner.FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(327688), 1);
                     }
                     else if (StateHolder.AccessVersion == StringTable.Decode(36425))
                     {
-                        record = CommandDispatcher.FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(273277), 1);
+                        record = CheckRunner.FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(273277), 1);
                     }
                     else if (StateHolder.AccessVersion == StringTable.Decode(17179))
                     {
-                        record = CommandDispatcher.FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(421622), 1);
+                        record = CheckRunner.FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(421622), 1);
                     }
                     // Only a record with Size 0 is loaded and inspected. Any other size fails 4724
                     // to 4726 together.
@@ -649,14 +649,14 @@ namespace Validation
                     errors += MaintenanceRunner.FailMessage(4726, false, false, -1);
                 }
                 // Reset runs after every path through this branch, passed or failed.
-                CommandDispatcher.Reset();
+                CommandDispatcher.ReleaseFolder();
             }
             else
             {
                 // Reset runs before LoadFolders so the folder list is rebuilt from scratch for
                 // this check.
-                CommandDispatcher.Reset();
-                CommandDispatcher.LoadFolders();
+                CommandDispatcher.ReleaseFolder();
+                CommandDispatcher.ResetCursor();
                 int folderIndex = -1;
                 // Two of the versions search for the same folder name.
                 if (StateHolder.AccessVersion == StringTable.Decode(1986))
@@ -682,10 +682,10 @@ namespace Validation
                     // failure message, so errors can stay empty while points are missing.
                     try
                     {
-                        CommandDispatcher.LoadProperties(CommandDispatcher.FolderList[folderIndex].Id);
+                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[folderIndex].Id);
                         // The target is lowercased before Contains, so only lowercase search text
                         // can match here.
-                        if (CommandDispatcher.PropertyTable[1].Entry.Target.ToLower().Contains(StringTable.Decode(273288)) || CommandDispatcher.PropertyTable[1].Entry.Target.ToLower().Contains(StringTable.Decode(259264)) || CommandDispatcher.PropertyTable[1].Entry.Target.ToLower().Contains(StringTable.Decode(421622)))
+                        if (CommandDispatcher.PropertyTable[1].Info.Target.ToLower().Contains(StringTable.Decode(273288)) || CommandDispatcher.PropertyTable[1].Info.Target.ToLower().Contains(StringTable.Decode(259264)) || CommandDispatcher.PropertyTable[1].Info.Target.ToLower().Contains(StringTable.Decode(421622)))
                         {
                             MaintenanceRunner.MarkPassed(4724, true, false);
                             score++;
@@ -694,7 +694,7 @@ namespace Validation
                         {
                             errors += MaintenanceRunner.FailMessage(4724, false, false, -1);
                         }
-                        if (CommandDispatcher.PropertyTable[1].Entry.Arguments.ToLower().Contains(StringTable.Decode(1062995)))
+                        if (CommandDispatcher.PropertyTable[1].Info.Arguments.ToLower().Contains(StringTable.Decode(1062995)))
                         {
                             MaintenanceRunner.MarkPassed(4726, true, false);
                             score++;
@@ -706,7 +706,7 @@ namespace Validation
                         // Without the extra data, 4725 fails without any search.
                         if (CommandDispatcher.PropertyTable[1].HasExtra)
                         {
-                            value = CommandDispatcher.GetExtra(1);
+                            value = CommandDispatcher.GetPropertyText(1);
                             if ((MaintenanceRunner.InStr(1, value, StringTable.Decode(1063032), 1) > 0) || (MaintenanceRunner.InStr(1, value, StringTable.Decode(1063055), 1) > 0))
                             {
                                 MaintenanceRunner.MarkPassed(4725, true, false);

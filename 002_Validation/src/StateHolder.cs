@@ -488,9 +488,9 @@ namespace Validation
         public static int PermittedAttempts;
         public static int PermittedTime;
         public static PREFERENCES Preferences = new PREFERENCES();
-        public static Difficulty.PrinterStates PrimarySetting;
-        public static Difficulty.PrinterStates SecondarySetting;
-        public static Difficulty.PrinterStates TertiarySetting;
+        public static string PrimarySetting;
+        public static string SecondarySetting;
+        public static string TertiarySetting;
         public static PROD prod = new PROD();
         public static PROD[] products = new PROD[0];
         public static PROFILE[] Profiles = new PROFILE[0];
@@ -510,5 +510,44 @@ namespace Validation
         public static USER[] Users = new USER[0];
         public static int[] VisitedPages = new int[0];
         public static VOUCHER[] Vouchers = new VOUCHER[0];
+
+        /// <summary>The mail folders of the web mail client, as the mail checks read them.</summary>
+        public static MailFolder[] Folders;
+        /// <summary>The browser history the browsing checks read.</summary>
+        public static BrowserHistory History;
+        /// <summary>The document whose properties the Office-channel checks read.</summary>
+        public static PropertyDocument Document;
+
+        public class MailFolder
+        {
+            public string Name;
+            public string Path;
+            public string AccountName;
+            public Message[] Items;
+
+            public class Message
+            {
+                public string Subject;
+                public string Body;
+                public string Priority;
+                public bool IsRead;
+                public bool Marked;
+                public List<Recipient> To;
+                public List<Recipient> CC;
+                public List<Recipient> Bcc;
+                public List<Attachment> Attachments;
+            }
+
+            public class Recipient
+            {
+                public string DisplayName;
+                public string Address;
+            }
+
+            public class Attachment
+            {
+                public string Name;
+            }
+        }
     }
 }
