@@ -256,7 +256,7 @@ namespace Validation
 												eq = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[de].Indexes.Count;
 												for (s = 0; s < eq; s++)
 												{
-													if ((GetPropertyValue(Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[de].Indexes[s].Fields, StringTable.Decode(93794)).ToString() == StringTable.Decode(16461)))
+													if ((GetMemberValue(Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[de].Indexes[s].Fields, StringTable.Decode(93794)).ToString() == StringTable.Decode(16461)))
 													{
 														if (!((Validation.DynamicCallSites.GetIndexFieldName(Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[de].Indexes[s], 0) == eb) || (Validation.DynamicCallSites.GetIndexFieldName(Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[de].Indexes[s], 0) == @do)))
 														{
@@ -281,9 +281,9 @@ namespace Validation
 												es = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[de].Indexes.Count;
 												for (s = 0; s < es; s++)
 												{
-													if ((GetPropertyValue(Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[de].Indexes[s].Fields, StringTable.Decode(93794)).ToString() == StringTable.Decode(37978)))
+													if ((GetMemberValue(Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[de].Indexes[s].Fields, StringTable.Decode(93794)).ToString() == StringTable.Decode(37978)))
 													{
-														int eu = int.Parse(GetPropertyValue(Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[de].Indexes[s].Fields, StringTable.Decode(93794)).ToString());
+														int eu = int.Parse(GetMemberValue(Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[de].Indexes[s].Fields, StringTable.Decode(93794)).ToString());
 														// Walks every field of the index, so a field in
 														// several unique indexes counts more than once and
 														// can push by past 3.

@@ -31,8 +31,8 @@ namespace Validation
                      (StateHolder.DatabasePath + StringTable.Decode(115500) + databaseFileName + StringTable.Decode(115531)).ToLower()))
                 {
                     var prepared =
-                        PrepareDatabase(ref DynamicCallSites3.Application2);
-                    // Resets the counters after PrepareDatabase so that only checks from this pass
+                        AttachApplication(ref DynamicCallSites3.Application2);
+                    // Resets the counters after AttachApplication so that only checks from this pass
                     // are counted.
                     k = 0;
                     e = 0;

@@ -2,8 +2,6 @@ using System;
 using System.Windows;
 using Microsoft.Win32;
 using Microsoft.Office.Interop;
-using Microsoft.Office.Interop.Word;
-using Microsoft.Office.Core;
 using System.Windows.Controls;
 using System.Windows.Interop;
 using System.Windows.Media.Animation;
@@ -36,7 +34,7 @@ namespace Validation
             string tableName = "";
             DynamicCallSites2.CallSiteCacheItem[] items = new DynamicCallSites2.CallSiteCacheItem[1];
             string databasePath = StateHolder.DatabasePath + StringTable.Decode(115500) + databaseFileName + StringTable.Decode(1005) + (IsAuditMode == true || IsCompactMode == true || IsRepairMode == true || IsLegacyFormat == true ? StringTable.Decode(172839) : StringTable.Decode(172850));
-            bool file_mmmia = CheckDatabaseFile(databasePath);
+            bool file_mmmia = OpenDatabase(databasePath);
             MemoryCleaner.Refresh();
             if (DynamicCallSites3.Application2.Visible)
             {

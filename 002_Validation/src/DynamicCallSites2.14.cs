@@ -1,6 +1,4 @@
 using System.IO;
-using Microsoft.Office.Interop.Excel;
-using Microsoft.Office.Core;
 using ADODB;
 
 namespace Validation {
@@ -21,7 +19,7 @@ namespace Validation {
                                                       IsAuditMode,
                                                       StringTable.Decode( 172839 ),
                                                       StringTable.Decode( 172850 ) ) );
-            bool opened = OpenWorkbook( workbookSource );
+            bool opened = OpenDatabase( workbookSource );
             MemoryCleaner.Refresh();
             // Either of two file variants counts as the workbook being present; if neither exists,
             // no query runs, passCount stays 0 and only step 2437's error is recorded.

@@ -3,13 +3,7 @@ using System.Linq;
 using System.Management;
 using System.Windows.Forms;
 using Microsoft.CSharp;
-using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Access.Dao;
-using Microsoft.Office.Interop.Excel;
-using Microsoft.Office.Interop.PowerPoint;
-using Microsoft.Office.Interop.Word;
-using Microsoft.Vbe.Interop;
-using QuartzTypeLib;
 
 
 namespace Validation
@@ -62,7 +56,7 @@ namespace Validation
 				useFirstExtension = DynamicCallSites2.IsLegacyFormat || DynamicCallSites2.IsAuditMode;
 			}
 			pathParts[lastPart] = MaintenanceRunner.Pick(useFirstExtension, StringTable.Decode(172839), StringTable.Decode(172850));
-			bool opened = DynamicCallSites2.OpenDatabaseFile(string.Concat(pathParts));
+			bool opened = DynamicCallSites2.OpenDatabase(string.Concat(pathParts));
 			MemoryCleaner.Refresh();
 			if (Validation.DynamicCallSites3.Application2.Visible)
 			{
@@ -70,7 +64,7 @@ namespace Validation
 				// with either extension; the comparison ignores case.
 				if (Validation.DynamicCallSites3.Application2.CurrentProject.FullName.ToLower() == string.Concat(StateHolder.DatabasePath, StringTable.Decode(115500), databaseFileName, StringTable.Decode(150668)).ToLower() || Validation.DynamicCallSites3.Application2.CurrentProject.FullName.ToLower() == string.Concat(StateHolder.DatabasePath, StringTable.Decode(115500), databaseFileName, StringTable.Decode(115531)).ToLower())
 				{
-					bool prepared = DynamicCallSites2.PrepareApplication(ref Validation.DynamicCallSites3.Application2);
+					bool prepared = DynamicCallSites2.AttachApplication(ref Validation.DynamicCallSites3.Application2);
 					score = 0;
 					index = 0;
 					fieldIndex = 0;

@@ -36,7 +36,7 @@ namespace Validation
                     desc = desc + StringTable.Decode(179138).ToString() + Environment.NewLine;
                     // The SQL is read through DAO from the first database of the first workspace,
                     // which is the database open in Access.
-                    if (tHash(((Microsoft.Office.Interop.Access.Dao._QueryDef)((Microsoft.Office.Interop.Access._Application)(DynamicCallSites3.Application2)).DBEngine.Workspaces[0].Databases[0].QueryDefs[StringTable.Decode(178725).ToString()]).SQL, desc))
+                    if (SqlMatches(((Microsoft.Office.Interop.Access.Dao._QueryDef)((Microsoft.Office.Interop.Access._Application)(DynamicCallSites3.Application2)).DBEngine.Workspaces[0].Databases[0].QueryDefs[StringTable.Decode(178725).ToString()]).SQL, desc))
                     {
                         num++;
                     }
@@ -48,7 +48,7 @@ namespace Validation
                         desc = desc + StringTable.Decode(178752).ToString() + Environment.NewLine;
                         desc = desc + StringTable.Decode(178968).ToString() + Environment.NewLine;
                         desc = desc + StringTable.Decode(179308).ToString() + Environment.NewLine;
-                        if (tHash(((Microsoft.Office.Interop.Access.Dao._QueryDef)((Microsoft.Office.Interop.Access._Application)(DynamicCallSites3.Application2)).DBEngine.Workspaces[0].Databases[0].QueryDefs[StringTable.Decode(178725).ToString()]).SQL, desc))
+                        if (SqlMatches(((Microsoft.Office.Interop.Access.Dao._QueryDef)((Microsoft.Office.Interop.Access._Application)(DynamicCallSites3.Application2)).DBEngine.Workspaces[0].Databases[0].QueryDefs[StringTable.Decode(178725).ToString()]).SQL, desc))
                         {
                             // This early return bypasses checkCnt, so the scorer is not called for
                             // a second-form match.
@@ -68,7 +68,7 @@ namespace Validation
                     desc = desc + StringTable.Decode(179493).ToString() + Environment.NewLine;
                     desc = desc + StringTable.Decode(179653).ToString() + Environment.NewLine;
                     desc = desc + StringTable.Decode(179785).ToString() + Environment.NewLine;
-                    if (tHash(((Microsoft.Office.Interop.Access.Dao._QueryDef)((Microsoft.Office.Interop.Access._Application)(DynamicCallSites3.Application2)).DBEngine.Workspaces[0].Databases[0].QueryDefs[StringTable.Decode(179476).ToString()]).SQL, desc))
+                    if (SqlMatches(((Microsoft.Office.Interop.Access.Dao._QueryDef)((Microsoft.Office.Interop.Access._Application)(DynamicCallSites3.Application2)).DBEngine.Workspaces[0].Databases[0].QueryDefs[StringTable.Decode(179476).ToString()]).SQL, desc))
                     {
                         num++;
                     }
@@ -78,7 +78,7 @@ namespace Validation
                         desc = desc + StringTable.Decode(179493).ToString() + Environment.NewLine;
                         desc = desc + StringTable.Decode(179653).ToString() + Environment.NewLine;
                         desc = desc + StringTable.Decode(179927).ToString() + Environment.NewLine;
-                        if (tHash(((Microsoft.Office.Interop.Access.Dao._QueryDef)((Microsoft.Office.Interop.Access._Application)(DynamicCallSites3.Application2)).DBEngine.Workspaces[0].Databases[0].QueryDefs[StringTable.Decode(179476).ToString()]).SQL, desc))
+                        if (SqlMatches(((Microsoft.Office.Interop.Access.Dao._QueryDef)((Microsoft.Office.Interop.Access._Application)(DynamicCallSites3.Application2)).DBEngine.Workspaces[0].Databases[0].QueryDefs[StringTable.Decode(179476).ToString()]).SQL, desc))
                         {
                             return 1;
                         }
@@ -96,7 +96,7 @@ namespace Validation
                     desc = desc + StringTable.Decode(180096).ToString() + Environment.NewLine;
                     desc = desc + StringTable.Decode(180302).ToString() + Environment.NewLine;
                     desc = desc + StringTable.Decode(180458).ToString() + Environment.NewLine;
-                    if (tHash(((Microsoft.Office.Interop.Access.Dao._QueryDef)((Microsoft.Office.Interop.Access._Application)(DynamicCallSites3.Application2)).DBEngine.Workspaces[0].Databases[0].QueryDefs[StringTable.Decode(180067).ToString()]).SQL, desc))
+                    if (SqlMatches(((Microsoft.Office.Interop.Access.Dao._QueryDef)((Microsoft.Office.Interop.Access._Application)(DynamicCallSites3.Application2)).DBEngine.Workspaces[0].Databases[0].QueryDefs[StringTable.Decode(180067).ToString()]).SQL, desc))
                     {
                         num++;
                     }
@@ -106,7 +106,7 @@ namespace Validation
                         desc = desc + StringTable.Decode(180096).ToString() + Environment.NewLine;
                         desc = desc + StringTable.Decode(180302).ToString() + Environment.NewLine;
                         desc = desc + StringTable.Decode(180622).ToString() + Environment.NewLine;
-                        if (tHash(((Microsoft.Office.Interop.Access.Dao._QueryDef)((Microsoft.Office.Interop.Access._Application)(DynamicCallSites3.Application2)).DBEngine.Workspaces[0].Databases[0].QueryDefs[StringTable.Decode(180067).ToString()]).SQL, desc))
+                        if (SqlMatches(((Microsoft.Office.Interop.Access.Dao._QueryDef)((Microsoft.Office.Interop.Access._Application)(DynamicCallSites3.Application2)).DBEngine.Workspaces[0].Databases[0].QueryDefs[StringTable.Decode(180067).ToString()]).SQL, desc))
                         {
                             return 1;
                         }

@@ -16,7 +16,7 @@ namespace Validation {
                 k = DynamicCallSites.ToText(ReadMember(ReadMember(DynamicCallSites3.Application2, 184035), 184004));
                 // The fixed answers are tried first; any one match skips the version-specific
                 // answer entirely.
-                if (TextMatches(k, StringTable.Decode(192835).Replace(StringTable.Decode(32127),'"'.ToString()))||TextMatches(k, StringTable.Decode(192894).Replace(StringTable.Decode(32127),'"'.ToString()))||TextMatches(k, StringTable.Decode(192963).Replace(StringTable.Decode(32127),'"'.ToString()))||TextMatches(k, StringTable.Decode(193022).Replace(StringTable.Decode(32127),'"'.ToString()))||TextMatches(k, StringTable.Decode(193077).Replace(StringTable.Decode(32127),'"'.ToString()))||TextMatches(k, StringTable.Decode(193142).Replace(StringTable.Decode(32127),'"'.ToString()))||TextMatches(k, StringTable.Decode(193197).Replace(StringTable.Decode(32127),'"'.ToString()))||TextMatches(k, StringTable.Decode(193256).Replace(StringTable.Decode(32127),'"'.ToString()))||TextMatches(k, StringTable.Decode(193325).Replace(StringTable.Decode(32127),'"'.ToString()))) {
+                if (SqlMatches(k, StringTable.Decode(192835).Replace(StringTable.Decode(32127),'"'.ToString()))||SqlMatches(k, StringTable.Decode(192894).Replace(StringTable.Decode(32127),'"'.ToString()))||SqlMatches(k, StringTable.Decode(192963).Replace(StringTable.Decode(32127),'"'.ToString()))||SqlMatches(k, StringTable.Decode(193022).Replace(StringTable.Decode(32127),'"'.ToString()))||SqlMatches(k, StringTable.Decode(193077).Replace(StringTable.Decode(32127),'"'.ToString()))||SqlMatches(k, StringTable.Decode(193142).Replace(StringTable.Decode(32127),'"'.ToString()))||SqlMatches(k, StringTable.Decode(193197).Replace(StringTable.Decode(32127),'"'.ToString()))||SqlMatches(k, StringTable.Decode(193256).Replace(StringTable.Decode(32127),'"'.ToString()))||SqlMatches(k, StringTable.Decode(193325).Replace(StringTable.Decode(32127),'"'.ToString()))) {
                     // A name match alone scores nothing; this member of the same item must also be
                     // true.
                     if ((dynamic)ReadMember(ReadMember(ReadMember(DynamicCallSites3.Application2, 184035), 184004), 184927)) {
@@ -24,7 +24,7 @@ namespace Validation {
                     }
                 }
                 else {
-                    // An unlisted version leaves d empty, so only TextMatches decides whether an
+                    // An unlisted version leaves d empty, so only SqlMatches decides whether an
                     // empty name can score.
                     if(StateHolder.AccessVersion == StringTable.Decode(1986)){
                         // Each decoded answer has the marker string replaced by a double quote
@@ -37,7 +37,7 @@ namespace Validation {
                     else if (StateHolder.AccessVersion==StringTable.Decode(17179)){
                         d=StringTable.Decode(193628).Replace(StringTable.Decode(32127),'"'.ToString());
                     }
-                    if (TextMatches(k, d)) {
+                    if (SqlMatches(k, d)) {
                         if ((dynamic)ReadMember(ReadMember(ReadMember(DynamicCallSites3.Application2, 184035), 184004), 184927)) {
                             e = e + 1;
                         }

@@ -5,7 +5,7 @@ using Microsoft.CSharp.RuntimeBinder;
 
 namespace Validation
 {
-    class DynamicCallSites2
+    partial class DynamicCallSites2
     {
         public static int RunFormCheck(int questionNumber)
         {

@@ -40,7 +40,7 @@ using Microsoft.CSharp.RuntimeBinder;
 namespace Validation
 
 {
-    internal class DynamicCallSites2
+    internal partial class DynamicCallSites2
 
     {
 

@@ -1,6 +1,6 @@
 namespace Validation 
 {
-	class DynamicCallSites2
+	partial class DynamicCallSites2
 	{
 		/// <summary>
 		/// Scores one relationship task against the open database and reports it. Score is only

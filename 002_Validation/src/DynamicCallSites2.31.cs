@@ -73,7 +73,7 @@ namespace Validation
                                 value = ToText(InvokeNoArgs(GetMemberValue(GetFormEntry(f, index), StringTable.Decode(44327), false), StringTable.Decode(182977)));
                                 // Either of the two accepted texts is enough for the entry to go
                                 // on to the next checks.
-                                if (TextMatches(value, first) || TextMatches(value, second))
+                                if (SqlMatches(value, first) || SqlMatches(value, second))
                                 {
                                     string[] parts = ToTextArray(InvokeSplit(InvokeNoArgs(GetMemberValue(GetFormEntry(f, index), StringTable.Decode(45120), false), StringTable.Decode(182977)), StringTable.Decode(199879), new string[] {
                                                                                                                                                                                StringTable.Decode(20218)
@@ -159,7 +159,7 @@ namespace Validation
         /// Each helper below builds a new call site on every call, so its binding cache is not
         /// shared between calls. The binder checks access from the DynamicCallSites2 context.
         /// </summary>
-        private static object GetMemberValue(object target, string name, bool resultIndexed)
+        private static object GetMemberValue(object target, string name, bool resultIndexed = false)
         {
             CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(resultIndexed ? CSharpBinderFlags.ResultIndexed : CSharpBinderFlags.None, name, typeof(DynamicCallSites2), new CSharpArgumentInfo[] {
                                                                                                                                                                                    CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
@@ -209,7 +209,7 @@ namespace Validation
                                                                                                                                                                                    CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
                                                                                                                                                                                    CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
                                                                                                                                                                                }));
-            return IsTrue(equalSite.Target(equalSite, left, right));
+            return IsTrue31(equalSite.Target(equalSite, left, right));
         }
 
         /// <summary>
@@ -227,14 +227,14 @@ namespace Validation
                                                                                                                                                                                CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null),
                                                                                                                                                                                CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
                                                                                                                                                                            }));
-            return IsTrue(compareSite.Target(compareSite, index, last));
+            return IsTrue31(compareSite.Target(compareSite, index, last));
         }
 
         /// <summary>
         /// This applies C#'s true operator through the binder. A value that has neither a bool
         /// conversion nor a true operator throws RuntimeBinderException.
         /// </summary>
-        private static bool IsTrue(object value)
+        private static bool IsTrue31(object value)
         {
             CallSite<Func<CallSite, object, bool>> site = CallSite<Func<CallSite, object, bool>>.Create(Binder.UnaryOperation(CSharpBinderFlags.None, ExpressionType.IsTrue, typeof(DynamicCallSites2), new CSharpArgumentInfo[] {
                                                                                                                                                                      CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)

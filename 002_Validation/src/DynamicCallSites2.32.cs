@@ -63,7 +63,7 @@ namespace Validation
                                 entryText = LateConvert<string>(LateInvoke(LateGet(LateRow(formName, row), StringTable.Decode(44327)), StringTable.Decode(182977)));
                                 // Either of the two accepted text patterns for the version lets
                                 // the row continue.
-                                if (IsMatch(entryText, firstPattern) || IsMatch(entryText, secondPattern))
+                                if (SqlMatches(entryText, firstPattern) || SqlMatches(entryText, secondPattern))
                                 {
                                     // The value is split on a single separator and must give
                                     // exactly two parts. The first must parse to 0 and the second

@@ -27,13 +27,13 @@ namespace Validation
                 // The expected text ends with a newline after each line, so the saved SQL has to
                 // match that layout for the comparator to accept it.
                 expectedSql = string.Format(StringTable.Decode(100655) + Environments.NewLine + StringTable.Decode(85123) + Environments.NewLine, objectNames[StateHolder.AccessVersion][0], objectNames[StateHolder.AccessVersion][1]);
-                if (c577bb211106e5851fd955b2394a0812a(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[objectNames[StateHolder.AccessVersion][1]].SQL, expectedSql))
+                if (SqlMatches(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[objectNames[StateHolder.AccessVersion][1]].SQL, expectedSql))
                 {
                     matchCount++;
                 }
 
                 expectedSql = string.Format(StringTable.Decode(100680) + Environments.NewLine + StringTable.Decode(85123) + Environments.NewLine, objectNames[StateHolder.AccessVersion][0], objectNames[StateHolder.AccessVersion][1]);
-                if (c577bb211106e5851fd955b2394a0812a(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[objectNames[StateHolder.AccessVersion][1]].SQL, expectedSql))
+                if (SqlMatches(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[objectNames[StateHolder.AccessVersion][1]].SQL, expectedSql))
                 {
                     matchCount++;
                 }
@@ -89,7 +89,7 @@ namespace Validation
             if (DynamicCallSites3.Application2 != null)
             {
                 expectedSql = string.Format(StringTable.Decode(100744) + Environments.NewLine + StringTable.Decode(85123) + Environments.NewLine + StringTable.Decode(100787) + Environments.NewLine, objectNames[StateHolder.AccessVersion][0], objectNames[StateHolder.AccessVersion][1]);
-                if (c577bb211106e5851fd955b2394a0812a(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[objectNames[StateHolder.AccessVersion][2]].SQL, expectedSql))
+                if (SqlMatches(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[objectNames[StateHolder.AccessVersion][2]].SQL, expectedSql))
                 {
                     matchCount++;
                 }
@@ -99,7 +99,7 @@ namespace Validation
                 if (matchCount == 0)
                 {
                     expectedSql = string.Format(StringTable.Decode(100838) + Environments.NewLine + StringTable.Decode(85123) + Environments.NewLine + StringTable.Decode(100787) + Environments.NewLine, objectNames[StateHolder.AccessVersion][0], objectNames[StateHolder.AccessVersion][1]);
-                    if (c577bb211106e5851fd955b2394a0812a(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[objectNames[StateHolder.AccessVersion][2]].SQL, expectedSql))
+                    if (SqlMatches(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[objectNames[StateHolder.AccessVersion][2]].SQL, expectedSql))
                     {
                         matchCount++;
                     }
@@ -108,7 +108,7 @@ namespace Validation
                 if (matchCount == 0)
                 {
                     expectedSql = string.Format(StringTable.Decode(100881) + Environments.NewLine + StringTable.Decode(85123) + Environments.NewLine + StringTable.Decode(100787) + Environments.NewLine, objectNames[StateHolder.AccessVersion][0], objectNames[StateHolder.AccessVersion][1]);
-                    if (c577bb211106e5851fd955b2394a0812a(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[objectNames[StateHolder.AccessVersion][2]].SQL, expectedSql))
+                    if (SqlMatches(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[objectNames[StateHolder.AccessVersion][2]].SQL, expectedSql))
                     {
                         matchCount++;
                     }
@@ -117,7 +117,7 @@ namespace Validation
                 if (matchCount == 0)
                 {
                     expectedSql = string.Format(StringTable.Decode(100680) + Environments.NewLine + StringTable.Decode(85123) + Environments.NewLine + StringTable.Decode(100787) + Environments.NewLine, objectNames[StateHolder.AccessVersion][0], objectNames[StateHolder.AccessVersion][1]);
-                    if (c577bb211106e5851fd955b2394a0812a(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[objectNames[StateHolder.AccessVersion][2]].SQL, expectedSql))
+                    if (SqlMatches(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[objectNames[StateHolder.AccessVersion][2]].SQL, expectedSql))
                     {
                         matchCount++;
                     }
@@ -182,7 +182,7 @@ namespace Validation
                 // checks.
                 expectedSql = string.Format(StringTable.Decode(101031) + Environments.NewLine + StringTable.Decode(101084) + Environments.NewLine
                                                                                                                                            , objectNames[StateHolder.AccessVersion][0], objectNames[StateHolder.AccessVersion][1]);
-                if (c577bb211106e5851fd955b2394a0812a(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[objectNames[StateHolder.AccessVersion][2]].SQL, expectedSql))
+                if (SqlMatches(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[objectNames[StateHolder.AccessVersion][2]].SQL, expectedSql))
                 {
                     matchCount++;
                 }
@@ -245,7 +245,7 @@ namespace Validation
                 sqlTemplate = sqlTemplate + (StringTable.Decode(101276) + '\x22' + StringTable.Decode(101323) + '\x22' + StringTable.Decode(41953)) + Environments.NewLine;
                 expectedSql = string.Format(sqlTemplate
                                                   , objectNames[StateHolder.AccessVersion][0], objectNames[StateHolder.AccessVersion][1], objectNames[StateHolder.AccessVersion][2]);
-                if (c577bb211106e5851fd955b2394a0812a(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[objectNames[StateHolder.AccessVersion][3]].SQL, expectedSql))
+                if (SqlMatches(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[objectNames[StateHolder.AccessVersion][3]].SQL, expectedSql))
                 {
                     matchCount++;
                 }
@@ -257,7 +257,7 @@ namespace Validation
                     string alternateTemplate = StringTable.Decode(101338) + Environments.NewLine;
                     alternateTemplate = alternateTemplate + (StringTable.Decode(101276) + '\x22' + StringTable.Decode(101323) + '\x22' + StringTable.Decode(41953)) + Environments.NewLine;
                     expectedSql = string.Format(alternateTemplate, objectNames[StateHolder.AccessVersion][0], objectNames[StateHolder.AccessVersion][1], objectNames[StateHolder.AccessVersion][2]);
-                    if (c577bb211106e5851fd955b2394a0812a(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[objectNames[StateHolder.AccessVersion][3]].SQL, expectedSql))
+                    if (SqlMatches(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[objectNames[StateHolder.AccessVersion][3]].SQL, expectedSql))
                     {
                         matchCount++;
                     }

@@ -24,7 +24,7 @@ namespace Validation
             pathParts[4] = MaintenanceRunner.c272de7acdf09cfc65c99352fa97704cf((IsCompactMode || IsRepairMode || IsLegacyFormat || IsAuditMode), StringTable.Decode(172839), StringTable.Decode(172850));
             // The result is not read later in this method, but the call still runs before the
             // checks start.
-            bool fileChecked = c5c67b1b507b6d5b61b842442644b1664(string.Concat(pathParts[0], pathParts[1], pathParts[2], pathParts[3], pathParts[4]));
+            bool fileChecked = OpenDatabase(string.Concat(pathParts[0], pathParts[1], pathParts[2], pathParts[3], pathParts[4]));
             MemoryCleaner.Refresh();
             if (Validation.DynamicCallSites3.Application2.Visible)
             {
@@ -68,9 +68,9 @@ namespace Validation
                         {
                             // The property value is converted through ToString and int.Parse, so a
                             // value that is not numeric throws out of this method.
-                            if (int.Parse(c343f77ccf215783e2d90c3aa2527f675(mainSubForm.Controls[index], StringTable.Decode(196750)).ToString()) == 109)
+                            if (int.Parse(GetMemberValue(mainSubForm.Controls[index], StringTable.Decode(196750)).ToString()) == 109)
                             {
-                                if (c343f77ccf215783e2d90c3aa2527f675(mainSubForm.Controls[index], StringTable.Decode(116290)).ToString().ToLower() == StringTable.Decode(117127).ToLower())
+                                if (GetMemberValue(mainSubForm.Controls[index], StringTable.Decode(116290)).ToString().ToLower() == StringTable.Decode(117127).ToLower())
                                 {
                                     found = true;
                                     break;
@@ -91,7 +91,7 @@ namespace Validation
                         index = 0;
                         while (index <= mainSubForm.Controls.Count - 1)
                         {
-                            if (int.Parse(c343f77ccf215783e2d90c3aa2527f675(mainSubForm.Controls[index], StringTable.Decode(196750)).ToString()) == 112)
+                            if (int.Parse(GetMemberValue(mainSubForm.Controls[index], StringTable.Decode(196750)).ToString()) == 112)
                             {
                                 // Only the first nested control with type code 112 is used, and
                                 // every later check reads its controls.
@@ -108,9 +108,9 @@ namespace Validation
                             subFormName = nestedSubForm.Name;
                             for (index = 0; index <= nestedSubForm.Controls.Count - 1; index++)
                             {
-                                if (int.Parse(c343f77ccf215783e2d90c3aa2527f675(nestedSubForm.Controls[index], StringTable.Decode(196750)).ToString()) == 109)
+                                if (int.Parse(GetMemberValue(nestedSubForm.Controls[index], StringTable.Decode(196750)).ToString()) == 109)
                                 {
-                                    if (c343f77ccf215783e2d90c3aa2527f675(nestedSubForm.Controls[index], StringTable.Decode(116290)).ToString().ToLower() == StringTable.Decode(222610).ToLower())
+                                    if (GetMemberValue(nestedSubForm.Controls[index], StringTable.Decode(116290)).ToString().ToLower() == StringTable.Decode(222610).ToLower())
                                     {
                                         found = true;
                                         break;
@@ -130,12 +130,12 @@ namespace Validation
                             found = false;
                             for (index = 0; index <= nestedSubForm.Controls.Count - 1; index++)
                             {
-                                if (int.Parse(c343f77ccf215783e2d90c3aa2527f675(nestedSubForm.Controls[index], StringTable.Decode(196750)).ToString()) == 100)
+                                if (int.Parse(GetMemberValue(nestedSubForm.Controls[index], StringTable.Decode(196750)).ToString()) == 100)
                                 {
                                     // The caption is passed through a helper before the lowercase
                                     // comparison, unlike the name checks above, which compare the
                                     // raw value.
-                                    if (MaintenanceRunner.c6d8dc760dda206c6d2dd5c7d59354b73(c343f77ccf215783e2d90c3aa2527f675(nestedSubForm.Controls[index], StringTable.Decode(116207)).ToString(), false).ToLower() == StringTable.Decode(222649).ToLower())
+                                    if (MaintenanceRunner.c6d8dc760dda206c6d2dd5c7d59354b73(GetMemberValue(nestedSubForm.Controls[index], StringTable.Decode(116207)).ToString(), false).ToLower() == StringTable.Decode(222649).ToLower())
                                     {
                                         found = true;
                                         break;
@@ -155,9 +155,9 @@ namespace Validation
                             found = false;
                             for (index = 0; index <= nestedSubForm.Controls.Count - 1; index++)
                             {
-                                if (int.Parse(c343f77ccf215783e2d90c3aa2527f675(nestedSubForm.Controls[index], StringTable.Decode(196750)).ToString()) == 109)
+                                if (int.Parse(GetMemberValue(nestedSubForm.Controls[index], StringTable.Decode(196750)).ToString()) == 109)
                                 {
-                                    if (c343f77ccf215783e2d90c3aa2527f675(nestedSubForm.Controls[index], StringTable.Decode(116290)).ToString().ToLower() == StringTable.Decode(118313).ToLower())
+                                    if (GetMemberValue(nestedSubForm.Controls[index], StringTable.Decode(116290)).ToString().ToLower() == StringTable.Decode(118313).ToLower())
                                     {
                                         found = true;
                                         break;
@@ -183,13 +183,13 @@ namespace Validation
                             {
                                 try
                                 {
-                                    if (c343f77ccf215783e2d90c3aa2527f675(nestedSubForm.Controls[index], StringTable.Decode(116290)).ToString().ToLower() == StringTable.Decode(222684).ToLower())
+                                    if (GetMemberValue(nestedSubForm.Controls[index], StringTable.Decode(116290)).ToString().ToLower() == StringTable.Decode(222684).ToLower())
                                     {
                                         found = true;
                                         // Type code 111 scores separately from the name match, so
                                         // a control with the right name but the wrong type still
                                         // leaves found true for the later check.
-                                        if (int.Parse(c343f77ccf215783e2d90c3aa2527f675(nestedSubForm.Controls[index], StringTable.Decode(196750)).ToString()) == 111)
+                                        if (int.Parse(GetMemberValue(nestedSubForm.Controls[index], StringTable.Decode(196750)).ToString()) == 111)
                                         {
                                             MaintenanceRunner.cb22dd511d04daa12c94596cc33f92159(true, StringTable.Decode(175424), nestedSubForm.Name);
                                             MaintenanceRunner.ccea2236194fb68075d35106ce6238369(2456, true, false);
@@ -210,7 +210,7 @@ namespace Validation
                                             // of two more decoded strings. The same steps are
                                             // repeated on the saved query's SQL so both forms
                                             // compare alike.
-                                            source = MaintenanceRunner.c5f09f5e5c17181d4027e89a55e58e7ca(MaintenanceRunner.c6d8dc760dda206c6d2dd5c7d59354b73(c343f77ccf215783e2d90c3aa2527f675(nestedSubForm.Controls[index], StringTable.Decode(44327)).ToString(), false), MaintenanceRunner.cea14dbeddaf74d7aa973fe071afbb658(32), "", 1, -1, 1);
+                                            source = MaintenanceRunner.c5f09f5e5c17181d4027e89a55e58e7ca(MaintenanceRunner.c6d8dc760dda206c6d2dd5c7d59354b73(GetMemberValue(nestedSubForm.Controls[index], StringTable.Decode(44327)).ToString(), false), MaintenanceRunner.cea14dbeddaf74d7aa973fe071afbb658(32), "", 1, -1, 1);
                                             source = MaintenanceRunner.c5f09f5e5c17181d4027e89a55e58e7ca(source, StringTable.Decode(38083), "", 1, -1, 1);
                                             source = MaintenanceRunner.c5f09f5e5c17181d4027e89a55e58e7ca(source, StringTable.Decode(38086), "", 1, -1, 1);
                                             matched = false;
@@ -224,7 +224,7 @@ namespace Validation
                                             }
                                             if (!matched)
                                             {
-                                                source = c343f77ccf215783e2d90c3aa2527f675(nestedSubForm.Controls[index], StringTable.Decode(44327)).ToString();
+                                                source = GetMemberValue(nestedSubForm.Controls[index], StringTable.Decode(44327)).ToString();
                                                 // Fallback for when the record source names a saved
                                                 // query rather than holding SQL text. The query is
                                                 // looked up by name in the first database of the

@@ -30,7 +30,7 @@ namespace Validation
             if (DynamicCallSites3.Application2 != null)
             {
                 // The expected SQL fills in the table and field names for this version. The
-                // trailing newline is part of the text handed to t4uNormalizeSQL.
+                // trailing newline is part of the text handed to SqlMatches.
                 str3 = string.Format(StringTable.Decode(101553) + Environment.NewLine, dictionary[StateHolder.AccessVersion][0], dictionary[StateHolder.AccessVersion][1]);
                 // DAO type 7 is dbDouble, so the field must be a Double.
                 if (DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][0]].Fields[dictionary[StateHolder.AccessVersion][1]].Type == 7)
@@ -48,7 +48,7 @@ namespace Validation
                 {
                     num2++;
                 }
-                if (t4uNormalizeSQL(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[dictionary[StateHolder.AccessVersion][2]].SQL, str3))
+                if (SqlMatches(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[dictionary[StateHolder.AccessVersion][2]].SQL, str3))
                 {
                     num2++;
                 }
@@ -125,14 +125,14 @@ namespace Validation
                 {
                     num3++;
                 }
-                if (t4uNormalizeSQL(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[dictionary[StateHolder.AccessVersion][3]].SQL, str3))
+                if (SqlMatches(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[dictionary[StateHolder.AccessVersion][3]].SQL, str3))
                 {
                     num3++;
                 }
                 // This is a second accepted form of the same saved query, tested against the same
                 // QueryDefs entry as the first.
                 str3 = string.Format(StringTable.Decode(101797) + Environment.NewLine, dictionary[StateHolder.AccessVersion][0], dictionary[StateHolder.AccessVersion][1], dictionary[StateHolder.AccessVersion][2]);
-                if (t4uNormalizeSQL(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[dictionary[StateHolder.AccessVersion][3]].SQL, str3))
+                if (SqlMatches(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[dictionary[StateHolder.AccessVersion][3]].SQL, str3))
                 {
                     num3++;
                 }
@@ -140,7 +140,7 @@ namespace Validation
                 ADODB.Connection connection2 = DynamicCallSites3.Application2.CurrentProject.Connection;
                 ADODB.Recordset recordset2 = connection2.Execute(StringTable.Decode(101419) + dictionary[StateHolder.AccessVersion][1] + StringTable.Decode(101442) + dictionary[StateHolder.AccessVersion][0], out outrs);
                 // The tolerance here is ±0.0001 around 39.18640.
-                if (Math.Abs((double.Parse(recordset2.Fields[StringTable.Decode(100989)].Value.ToString()) - 39.18640) < 0.0001))
+                if (Math.Abs(double.Parse(recordset2.Fields[StringTable.Decode(100989)].Value.ToString()) - 39.18640) < 0.0001)
                 {
                     num3++;
                 }
@@ -181,14 +181,14 @@ namespace Validation
                     num3 = 0;
                     str3 = "";
                     str3 = str3 + StringTable.Decode(101902) + Environment.NewLine;
-                    if (t4uNormalizeSQL(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[StringTable.Decode(101979)].SQL, str3))
+                    if (SqlMatches(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[StringTable.Decode(101979)].SQL, str3))
                     {
                         num3++;
                     }
                     str3 = "";
                     str3 = str3 + StringTable.Decode(101994) + Environment.NewLine;
                     str3 = str3 + StringTable.Decode(102208) + Environment.NewLine;
-                    if (t4uNormalizeSQL(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[StringTable.Decode(101001)].SQL, str3))
+                    if (SqlMatches(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[StringTable.Decode(101001)].SQL, str3))
                     {
                         num3++;
                     }
@@ -233,13 +233,13 @@ namespace Validation
                 {
                     num3 = 0;
                     str3 = StringTable.Decode(102581) + Environment.NewLine;
-                    if (t4uNormalizeSQL(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[StringTable.Decode(101979)].SQL, str3))
+                    if (SqlMatches(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[StringTable.Decode(101979)].SQL, str3))
                     {
                         num3++;
                     }
                     str3 = StringTable.Decode(102658) + Environment.NewLine;
                     str3 = str3 + StringTable.Decode(102864) + Environment.NewLine;
-                    if (t4uNormalizeSQL(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[StringTable.Decode(101001)].SQL, str3))
+                    if (SqlMatches(DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].QueryDefs[StringTable.Decode(101001)].SQL, str3))
                     {
                         num3++;
                     }

@@ -1553,8 +1553,8 @@ namespace Validation
             // in the queue.
             if (!windowFound)
             {
-                object first = MissingArgs.FirstArg,
-                    second = MissingArgs.SecondArg;
+                object first = MissingArgs.First,
+                    second = MissingArgs.Second;
 
                 MaintenanceRunner.PrintDocument(ref first, ref second, "", 0, false, false);
             }

@@ -1300,8 +1300,8 @@ namespace Validation
             // AccessVersion matched neither branch.
             if (!printVerified)
             {
-                object firstArgument = MissingArgs.FirstArgument;
-                object secondArgument = MissingArgs.SecondArgument;
+                object firstArgument = MissingArgs.First;
+                object secondArgument = MissingArgs.Second;
                 MaintenanceRunner.PrintDocument(ref firstArgument, ref secondArgument, "", 0, false, false);
             }
             return score;

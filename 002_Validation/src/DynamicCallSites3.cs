@@ -30,6 +30,10 @@ namespace Validation
             public static string AlternateValue;
 
             public static string c20d3163453abc4f3908647049236992e;
+
+            public static string CheckYear;
+
+            public static string CheckDate;
         }
 
         /// <summary>

@@ -24,6 +24,11 @@ namespace Microsoft.Office.Interop.Access
 
     public class Controls : NamedCollection<Control>
     {
+        /// <summary>Access hands a control out as a late-bound object.</summary>
+        public new dynamic this[object index]
+        {
+            get { return Find(index); }
+        }
     }
 
     public class Section : LateBound
@@ -81,6 +86,7 @@ namespace Microsoft.Office.Interop.Access
         public byte DefaultView { get; set; }
         public bool FilterOnLoad { get; set; }
         public Dao.Properties Properties = new Dao.Properties();
+        public string Filter { get; set; }
         public string OrderBy { get; set; }
         public bool OrderByOnLoad { get; set; }
         public int DatasheetAlternateBackColor { get; set; }
