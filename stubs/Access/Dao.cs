@@ -112,9 +112,9 @@ namespace Microsoft.Office.Interop.Access.Dao
         public string Name { get; set; }
         public int Attributes { get; set; }
         public DateTime DateCreated { get; set; }
-        public string Connect { get; set; }
-        public string ValidationRule { get; set; }
-        public string ValidationText { get; set; }
+        public string Connect { get; set; } = "";
+        public string ValidationRule { get; set; } = "";
+        public string ValidationText { get; set; } = "";
         public Fields Fields = new Fields();
         public Indexes Indexes = new Indexes();
         public Properties Properties = new Properties();
@@ -144,7 +144,7 @@ namespace Microsoft.Office.Interop.Access.Dao
         public bool Required { get; set; }
         public bool AllowZeroLength { get; set; }
         public object DefaultValue { get; set; }
-        public string ForeignName { get; set; }
+        public string ForeignName { get; set; } = "";
         public object Value { get; set; }
         public Properties Properties = new Properties();
     }
@@ -198,7 +198,7 @@ namespace Microsoft.Office.Interop.Access.Dao
     public class _QueryDef : INamed
     {
         public string Name { get; set; }
-        public string SQL { get; set; }
+        public string SQL { get; set; } = "";
         public short Type { get; set; }
         public Properties Properties = new Properties();
         public DataRows Rows = new DataRows();

@@ -39,14 +39,30 @@ namespace Microsoft.Office.Interop.Access
         public bool Visible { get; set; }
     }
 
+    /// <summary>A form's or report's Section property as late binding reaches it: indexed by number.</summary>
+    public class Sections
+    {
+        private readonly Design design;
+
+        public Sections(Design design)
+        {
+            this.design = design;
+        }
+
+        public Section this[object index]
+        {
+            get { return design.get_Section(index); }
+        }
+    }
+
     /// <summary>A form or report: its sections by number (0 detail, 1 header, ...) and all its controls.</summary>
     public class Design : LateBound, INamed
     {
         private readonly Dictionary<int, Section> sections = new Dictionary<int, Section>();
 
         public string Name { get; set; }
-        public string RecordSource { get; set; }
-        public string Picture { get; set; }
+        public string RecordSource { get; set; } = "";
+        public string Picture { get; set; } = "";
         public int CurrentView { get; set; }
 
         public Section get_Section(object Index)
@@ -86,8 +102,8 @@ namespace Microsoft.Office.Interop.Access
         public byte DefaultView { get; set; }
         public bool FilterOnLoad { get; set; }
         public Dao.Properties Properties = new Dao.Properties();
-        public string Filter { get; set; }
-        public string OrderBy { get; set; }
+        public string Filter { get; set; } = "";
+        public string OrderBy { get; set; } = "";
         public bool OrderByOnLoad { get; set; }
         public int DatasheetAlternateBackColor { get; set; }
         public AcSplitFormPrinting SplitFormPrinting { get; set; }
@@ -134,7 +150,7 @@ namespace Microsoft.Office.Interop.Access
 
     public class GroupLevel
     {
-        public string ControlSource { get; set; }
+        public string ControlSource { get; set; } = "";
     }
 
     public class FormatConditions
@@ -162,7 +178,7 @@ namespace Microsoft.Office.Interop.Access
     public class FormatCondition
     {
         public AcFormatConditionOperator Operator { get; set; }
-        public string Expression1 { get; set; }
+        public string Expression1 { get; set; } = "";
         public int ForeColor { get; set; }
     }
 
@@ -174,10 +190,10 @@ namespace Microsoft.Office.Interop.Access
 
     public class TextBoxClass : Control
     {
-        public string ControlSource { get; set; }
+        public string ControlSource { get; set; } = "";
         public short TabIndex { get; set; }
-        public string Format { get; set; }
-        public string FontName { get; set; }
+        public string Format { get; set; } = "";
+        public string FontName { get; set; } = "";
         public short FontSize { get; set; }
         public int ForeColor { get; set; }
         public byte DecimalPlaces { get; set; }
@@ -190,9 +206,9 @@ namespace Microsoft.Office.Interop.Access
 
     public class LabelClass : Control
     {
-        public string Caption { get; set; }
+        public string Caption { get; set; } = "";
         public int ForeColor { get; set; }
-        public string FontName { get; set; }
+        public string FontName { get; set; } = "";
         public short FontSize { get; set; }
         public bool FontItalic { get; set; }
         public short FontBold { get; set; }
@@ -206,9 +222,9 @@ namespace Microsoft.Office.Interop.Access
 
     public class SubForm : Control
     {
-        public string SourceObject { get; set; }
-        public string LinkMasterFields { get; set; }
-        public string LinkChildFields { get; set; }
+        public string SourceObject { get; set; } = "";
+        public string LinkMasterFields { get; set; } = "";
+        public string LinkChildFields { get; set; } = "";
         public Form Form { get; set; }
         public short Left { get; set; }
         public short Top { get; set; }
@@ -227,26 +243,26 @@ namespace Microsoft.Office.Interop.Access
 
     public class ComboBoxClass : Control
     {
-        public string ControlSource { get; set; }
-        public string RowSource { get; set; }
-        public string RowSourceType { get; set; }
+        public string ControlSource { get; set; } = "";
+        public string RowSource { get; set; } = "";
+        public string RowSourceType { get; set; } = "";
         public int BoundColumn { get; set; }
         public short ColumnCount { get; set; }
     }
 
     public class ImageClass : Control
     {
-        public string Picture { get; set; }
+        public string Picture { get; set; } = "";
     }
 
     public class CommandButtonClass : Control
     {
-        public string Caption { get; set; }
+        public string Caption { get; set; } = "";
     }
 
     public class ToggleButtonClass : Control
     {
-        public string ControlSource { get; set; }
+        public string ControlSource { get; set; } = "";
     }
 
     public class PageBreakClass : Control
@@ -255,6 +271,6 @@ namespace Microsoft.Office.Interop.Access
 
     public class NavigationButtonClass : Control
     {
-        public string NavigationTargetName { get; set; }
+        public string NavigationTargetName { get; set; } = "";
     }
 }
