@@ -23,7 +23,7 @@ namespace Validation
             // state.
             try { DynamicCallSites3.Application2.Quit(Microsoft.Office.Interop.Access.AcQuitOption.acQuitSaveNone); } catch { }
             bool processClosed = MaintenanceRunner.CloseProcess(StringTable.Decode(114134));
-            try { DynamicCallSites3.CreateApplication(); } catch { }
+            try { DynamicCallSites3.StartApplication(); } catch { }
             // The database is opened with exclusive set to true. Failures are swallowed here and
             // caught by the CurrentProject test below.
             try { DynamicCallSites3.Application2.OpenCurrentDatabase(databasePath, true, ""); } catch { }

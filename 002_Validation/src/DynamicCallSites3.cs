@@ -11,7 +11,7 @@ namespace Validation
     {
         /// <summary>
         /// The Access instance being graded. Run attaches to a running instance when none is held;
-        /// the checks restart it through StartApplication or CreateApplication.
+        /// the checks restart it through StartApplication.
         /// </summary>
         public static Microsoft.Office.Interop.Access.Application Application2;
 
@@ -37,23 +37,23 @@ namespace Validation
         }
 
         /// <summary>
-        /// Starts a new Access instance and holds it, replacing any instance held before.
-        /// </summary>
-        public static void CreateApplication()
-        {
-            Application2 = new Microsoft.Office.Interop.Access.Application();
-        }
-
-        /// <summary>
-        /// Starts Access only when no instance is held; callers clear Application2 first to get a
-        /// new one.
+        /// Starts Access when no instance is held or the one held no longer answers (it quit or its
+        /// process was ended); an instance that still answers is kept.
         /// </summary>
         public static void StartApplication()
         {
-            if (Application2 == null)
+            if (Application2 != null)
             {
-                CreateApplication();
+                try
+                {
+                    bool visible = Application2.Visible;
+                    return;
+                }
+                catch
+                {
+                }
             }
+            Application2 = new Microsoft.Office.Interop.Access.Application();
         }
 
         /// <summary>

@@ -4,6 +4,7 @@
 // answered by LateBound from what a test put in.
 using System;
 using System.Collections.Generic;
+using System.Runtime.InteropServices;
 using Microsoft.Office.Interop.Access.Dao;
 
 namespace Microsoft.Office.Interop.Access
@@ -14,8 +15,16 @@ namespace Microsoft.Office.Interop.Access
         public static readonly Dictionary<string, Database> Files = new Dictionary<string, Database>(StringComparer.OrdinalIgnoreCase);
 
         public Dao.DBEngine DBEngine = new Dao.DBEngine();
+        private bool visible;
+        private bool quit;
+
         public string Name { get; set; }
-        public bool Visible { get; set; }
+
+        public bool Visible
+        {
+            get { Answer(); return visible; }
+            set { Answer(); visible = value; }
+        }
         public bool UserControl { get; set; }
         /// <summary>The forms and reports the database holds; DoCmd opens them into Forms and Reports.</summary>
         public NamedCollection<Form> FormDesigns = new NamedCollection<Form>();
@@ -63,8 +72,18 @@ namespace Microsoft.Office.Interop.Access
             return database;
         }
 
+        /// <summary>An instance that quit no longer answers, as Access's automation object does not.</summary>
+        private void Answer()
+        {
+            if (quit)
+            {
+                throw new COMException("The object invoked has disconnected from its clients.", unchecked((int)0x80010108));
+            }
+        }
+
         public Database CurrentDb()
         {
+            Answer();
             Database database = Database;
             if (database == null)
             {
@@ -79,6 +98,7 @@ namespace Microsoft.Office.Interop.Access
         /// </summary>
         public void OpenCurrentDatabase(string filepath, bool Exclusive = false, string bstrPassword = "")
         {
+            Answer();
             if (Database != null)
             {
                 throw new InvalidOperationException("You already have the database open.");
@@ -97,6 +117,7 @@ namespace Microsoft.Office.Interop.Access
 
         public void NewCurrentDatabase(string filepath, AcNewDatabaseFormat FileFormat = AcNewDatabaseFormat.acNewDatabaseFormatUserDefault, object Template = null, string SiteAddress = "", string ListID = "")
         {
+            Answer();
             if (Database != null)
             {
                 throw new InvalidOperationException("You already have the database open.");
@@ -118,7 +139,9 @@ namespace Microsoft.Office.Interop.Access
 
         public void Quit(AcQuitOption Option = AcQuitOption.acQuitSaveAll)
         {
+            Answer();
             CloseCurrentDatabase();
+            quit = true;
         }
 
         /// <summary>
