@@ -1,5 +1,6 @@
-// Stand-in helper for the Access, DAO and ADODB stand-ins: the 0-based collections that Access
-// automation indexes by position or by name, enumerable in order.
+// Stand-in helper for the Access and DAO stand-ins: the 0-based collections that Access
+// automation indexes by position or by name, enumerable in order. Members reached late-bound by
+// names they do not declare are answered, as LateBound does, from what a test put in.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -11,7 +12,7 @@ namespace Microsoft.Office.Interop.Access
         string Name { get; }
     }
 
-    public class NamedCollection<T> : IEnumerable<T> where T : class, INamed
+    public class NamedCollection<T> : LateBound, IEnumerable<T> where T : class, INamed
     {
         protected readonly List<T> items = new List<T>();
 
