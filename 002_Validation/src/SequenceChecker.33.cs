@@ -72,7 +72,7 @@ namespace Validation
                                     {
                                         // Type code 56 is required here; the other branch instead
                                         // checks two members for 9 and 7.
-                                        if (DynamicCallSites.ReadType(GetEntryAt(record.ItemValue, e)) == 56)
+                                        if (DynamicCallSites.ToInt(GetEntryAt(record.ItemValue, e)) == 56)
                                         {
                                             // Spaces are removed from label 1 before searching, so
                                             // label text matches regardless of spacing; InStr
@@ -108,7 +108,7 @@ namespace Validation
                                         Math.Abs(s[109] - 134.209332794561) < 0.2 &&
                                         Math.Abs(s[110] - -60.9646932083681) < 0.2))
                                     {
-                                        if (DynamicCallSites.ReadType(GetEntryAt(record.ItemValue, e)) == 56)
+                                        if (DynamicCallSites.ToInt(GetEntryAt(record.ItemValue, e)) == 56)
                                         {
                                             if (MaintenanceRunner.InStr(1,
                                                 MaintenanceRunner.Replace(GetLabel(1), " ", "", 1, -1, 1),
@@ -235,30 +235,6 @@ namespace Validation
                 Binder.GetMember(CSharpBinderFlags.None, name, typeof(SequenceChecker),
                     new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
             return site.Target(site, target);
-        }
-
-        private static object InvokeNamedMember(object target, string name)
-        {
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
-                Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker),
-                    new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-            return site.Target(site, target);
-        }
-
-        /// <summary>
-        /// The argument is bound with UseCompileTimeType, so an int index is passed as int rather
-        /// than by its runtime type.
-        /// </summary>
-        private static object InvokeNamedMember(object target, string name, object argument)
-        {
-            CallSite<Func<CallSite, object, object, object>> site = CallSite<Func<CallSite, object, object, object>>.Create(
-                Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker),
-                    new[]
-                    {
-                        CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
-                        CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
-                    }));
-            return site.Target(site, target, argument);
         }
     }
 }

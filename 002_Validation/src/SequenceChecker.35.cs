@@ -35,7 +35,7 @@ namespace Validation {
                                 k = ((int)q[69]).ToString();
                                 // The else branch pairs with this outer test, so the second rule
                                 // applies only when neither prefix matches.
-                                if (MaintenanceRunner.Slice(d.ToLower(), 1, 4) == StringTable.Decode(284200) || MaintenanceRunner.Slice(d.ToLower(), 1, 4) == StringTable.Decode(281292))
+                                if (MaintenanceRunner.Mid(d.ToLower(), 1, 4) == StringTable.Decode(284200) || MaintenanceRunner.Mid(d.ToLower(), 1, 4) == StringTable.Decode(281292))
                                     if (DynamicCallSites.ToInt(firstEntry()) == 40)
                                         e++;
                                     else
@@ -53,21 +53,6 @@ namespace Validation {
                     return 1;
             }
             return 0;
-        }
-
-        private static dynamic GetMemberByName(object target, string name) {
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, name, typeof(SequenceChecker), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-            return site.Target(site, target);
-        }
-
-        private static dynamic InvokeMemberByName(object target, string name) {
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-            return site.Target(site, target);
-        }
-
-        private static dynamic InvokeMemberByName(object target, string name, object argument) {
-            CallSite<Func<CallSite, object, object, object>> site = CallSite<Func<CallSite, object, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null) }));
-            return site.Target(site, target, argument);
         }
     }
 }

@@ -4,7 +4,7 @@ using Microsoft.CSharp.RuntimeBinder;
 
 namespace Validation
 {
-	internal static class SequenceChecker
+	internal static partial class SequenceChecker
 	{
 		public static int CheckPage(int page)
 		{
@@ -46,7 +46,7 @@ namespace Validation
 									// which attribute test applies.
 									if (MaintenanceRunner.Mid(caption.ToLower(), 1, 4) == StringTable.Decode(284200) || MaintenanceRunner.Mid(caption.ToLower(), 1, 4) == StringTable.Decode(281292))
 									{
-										if (DynamicCallSites.ToColorIndex(InvokeMember(GetMember(item, 279774), 228717, 0)) == 26)
+										if (DynamicCallSites.ToInt(InvokeMember(GetMember(item, 279774), 228717, 0)) == 26)
 										{
 											count++;
 										}
@@ -77,34 +77,6 @@ namespace Validation
 				}
 			}
 			return 0;
-		}
-
-		private static object GetMember(object target, int nameId)
-		{
-			CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(nameId), typeof(SequenceChecker), new CSharpArgumentInfo[]
-			{
-				CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
-			}));
-			return site.Target(site, target);
-		}
-
-		private static object InvokeMember(object target, int nameId)
-		{
-			CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, StringTable.Decode(nameId), null, typeof(SequenceChecker), new CSharpArgumentInfo[]
-			{
-				CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
-			}));
-			return site.Target(site, target);
-		}
-
-		private static object InvokeMember(object target, int nameId, object argument)
-		{
-			CallSite<Func<CallSite, object, object, object>> site = CallSite<Func<CallSite, object, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, StringTable.Decode(nameId), null, typeof(SequenceChecker), new CSharpArgumentInfo[]
-			{
-				CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
-				CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
-			}));
-			return site.Target(site, target, argument);
 		}
 	}
 }

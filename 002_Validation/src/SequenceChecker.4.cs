@@ -49,13 +49,13 @@ namespace Validation
                                         {
                                             // The computed measure uses a tolerance of 0.002,
                                             // tighter than the 0.02 used for the coordinates.
-                                            if (Math.Abs(DynamicCallSites.ToNumber(CallMember(ReadMember((object)StateHolder.Keys.ItemValue, 279774), 228717, (object)4)) - 174638367.502656) < 0.002)
+                                            if (Math.Abs(DynamicCallSites.ToDouble(CallMember(ReadMember((object)StateHolder.Keys.ItemValue, 279774), 228717, (object)4)) - 174638367.502656) < 0.002)
                                             {
                                                 if ((dynamic)CallMember(CallMember((object)StateHolder.Keys.ItemValue, 279917, StringTable.Decode(279940)), 182977) == StringTable.Decode(38012))
                                                 {
                                                     // The task scores only if every earlier check passed
                                                     // and Evaluate returns a positive value.
-                                                    if (MaintenanceRunner.Evaluate(1, GetLabel(1), StringTable.Decode(279963), 1) > 0)
+                                                    if (MaintenanceRunner.InStr(1, GetLabel(1), StringTable.Decode(279963), 1) > 0)
                                                     {
                                                         // t is either 0 or 1, because all checks sit in a
                                                         // single nested chain.

@@ -74,13 +74,13 @@ namespace Validation
 
 									// The label lookup must find at least one match, otherwise no
 									// point is scored even when the geometry is correct.
-									if (MaintenanceRunner.CountMatches(
+									if (MaintenanceRunner.InStr(
 										1, GetLabel(1), StringTable.Decode(280033), 1) > 0)
 									{
 										// This is the last gate, and the numeric value of the
 										// element must match within 0.2 before the single point is
 										// awarded.
-										if (Math.Abs(DynamicCallSites.ToNumber(
+										if (Math.Abs(DynamicCallSites.ToDouble(
 											(object)InvokeMember(
 												ReadMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)),
 												StringTable.Decode(228717), 0)) -
@@ -109,40 +109,6 @@ namespace Validation
 			}
 
 			return 0;
-		}
-
-		private static dynamic ReadMember(object target, string name)
-		{
-			CallSite<Func<CallSite, object, object>> site =
-				CallSite<Func<CallSite, object, object>>.Create(
-					Binder.GetMember(CSharpBinderFlags.None, name, typeof(SequenceChecker),
-						new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-			return site.Target(site, target);
-		}
-
-		private static dynamic InvokeMember(object target, string name)
-		{
-			CallSite<Func<CallSite, object, object>> site =
-				CallSite<Func<CallSite, object, object>>.Create(
-					Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker),
-						new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-			return site.Target(site, target);
-		}
-
-		/// <summary>
-		/// The argument is bound by its compile-time type, so the index passes through as an int.
-		/// </summary>
-		private static dynamic InvokeMember(object target, string name, object argument)
-		{
-			CallSite<Func<CallSite, object, object, object>> site =
-				CallSite<Func<CallSite, object, object, object>>.Create(
-					Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker),
-						new[]
-						{
-							CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
-							CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
-						}));
-			return site.Target(site, target, argument);
 		}
 	}
 }

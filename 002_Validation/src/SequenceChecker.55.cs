@@ -185,7 +185,7 @@ namespace Validation {
                             // This is an extra gate outside the recorded input. The coordinate and
                             // checksum checks run only when FindText returns a positive result for
                             // label 1. Otherwise reading stays empty and matches stays 0.
-                            if ((MaintenanceRunner.FindText(1, GetLabel(1), StringTable.Decode(284440), 1) > 0)) {
+                            if ((MaintenanceRunner.InStr(1, GetLabel(1), StringTable.Decode(284440), 1) > 0)) {
                                 if ((SequenceChecker.CallSiteCache76.ValuesArraySite == null)) {
                                     // ConvertExplicit makes this behave as an explicit (double[])
                                     // cast. Without it, an implicit conversion would fail for
@@ -242,7 +242,7 @@ namespace Validation {
                                     // labels and coordinates. It must be within 0.2 of the
                                     // expected value, and only then does matches reach 1. Its
                                     // maximum in this method is 1, because there is no loop.
-                                    if ((System.Math.Abs((DynamicCallSites.ComputeChecksum(hashItem(hashItemSite, SequenceChecker.CallSiteCache76.HashItemsSite.Target(SequenceChecker.CallSiteCache76.HashItemsSite, StateHolder.Keys.ItemValue), ((object)(0)))) - 2497324951.24809d)) < 0.2)) {
+                                    if ((System.Math.Abs((DynamicCallSites.ToDouble(hashItem(hashItemSite, SequenceChecker.CallSiteCache76.HashItemsSite.Target(SequenceChecker.CallSiteCache76.HashItemsSite, StateHolder.Keys.ItemValue), ((object)(0)))) - 2497324951.24809d)) < 0.2)) {
                                         matches = (matches + 1);
                                     }
                                 }
