@@ -35,6 +35,8 @@ namespace Microsoft.Office.Interop.Access
         public CurrentProject CurrentProject;
         public CurrentData CurrentData;
         public Screen Screen = new Screen();
+        /// <summary>The tables and queries open in a datasheet, by name.</summary>
+        public HashSet<string> OpenObjects = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
         public _Application()
         {
@@ -129,6 +131,7 @@ namespace Microsoft.Office.Interop.Access
 
         public void CloseCurrentDatabase()
         {
+            OpenObjects.Clear();
             Forms.Clear();
             Reports.Clear();
             if (Database != null)
@@ -203,6 +206,7 @@ namespace Microsoft.Office.Interop.Access
         {
             TableDef table = application.CurrentDb().TableDefs[TableName];
             application.Screen.ActiveDatasheet = new Datasheet(table.Rows);
+            application.OpenObjects.Add(table.Name);
         }
 
         public void Close(AcObjectType ObjectType = AcObjectType.acDefault, object ObjectName = null, AcCloseSave Save = AcCloseSave.acSavePrompt)
@@ -215,6 +219,10 @@ namespace Microsoft.Office.Interop.Access
             else if (ObjectType == AcObjectType.acReport && application.Reports.Contains(name))
             {
                 application.Reports.Remove(application.Reports[name]);
+            }
+            else if (ObjectType == AcObjectType.acTable || ObjectType == AcObjectType.acQuery)
+            {
+                application.OpenObjects.Remove(name);
             }
         }
     }
@@ -309,7 +317,7 @@ namespace Microsoft.Office.Interop.Access
                 AllObjects all = new AllObjects();
                 foreach (TableDef table in application.CurrentDb().TableDefs)
                 {
-                    all.Add(new AccessObject { Name = table.Name, Type = AcObjectType.acTable });
+                    all.Add(new AccessObject { Name = table.Name, Type = AcObjectType.acTable, IsLoaded = application.OpenObjects.Contains(table.Name) });
                 }
                 return all;
             }
@@ -322,7 +330,7 @@ namespace Microsoft.Office.Interop.Access
                 AllObjects all = new AllObjects();
                 foreach (QueryDef query in application.CurrentDb().QueryDefs)
                 {
-                    all.Add(new AccessObject { Name = query.Name, Type = AcObjectType.acQuery });
+                    all.Add(new AccessObject { Name = query.Name, Type = AcObjectType.acQuery, IsLoaded = application.OpenObjects.Contains(query.Name) });
                 }
                 return all;
             }

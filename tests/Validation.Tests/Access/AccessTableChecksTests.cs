@@ -50,6 +50,39 @@ namespace Validation.Tests
             Assert.Equal("00000000", Entry.Result);
         }
 
+        private static Database IndexDatabase(int indexes)
+        {
+            Database database = new Database();
+            TableDef table = Table(S(47443), Field(S(47460), 4, 4, 1));
+            table.Indexes.Add(new Index { Name = S(47460), Unique = true });
+            for (int i = 1; i < indexes; i++)
+            {
+                table.Indexes.Add(new Index { Name = "Index" + i });
+            }
+            database.TableDefs.Add(table);
+            return database;
+        }
+
+        [Fact]
+        public void Indexes_TwoWithTheNamedOneUnique_Pass()
+        {
+            Start(3023, S(36425), IndexDatabase(2));
+
+            Assert.Equal(1, DynamicCallSites3.Run(3023));
+            Assert.Equal(1, Entry.Score);
+            Assert.Equal("3TrueTrue1True", Entry.Result);
+        }
+
+        [Fact]
+        public void Indexes_OneTooMany_Fail()
+        {
+            Start(3023, S(36425), IndexDatabase(3));
+
+            Assert.Equal(1, DynamicCallSites3.Run(3023));
+            Assert.Equal(0, Entry.Score);
+            Assert.Equal("00", Entry.Result);
+        }
+
         private static Database RelationDatabase(string foreignName, int attributes)
         {
             Database database = new Database();
