@@ -1,7 +1,9 @@
 // Stand-in for ADODB (ActiveX Data Objects) as the graders use it on an Access database: a
 // connection executes a statement and gives a recordset over the rows the database holds for it
-// (a table, a saved query, or the statement's text in Database.Results).
+// (a table, a saved query, or the statement's text in Database.Results). A connection opened on
+// its own reaches a database file a test put in Application.Files.
 using System;
+using System.Collections.Generic;
 using Microsoft.Office.Interop.Access.Dao;
 
 namespace ADODB
@@ -28,8 +30,30 @@ namespace ADODB
         public int CommandTimeout { get; set; }
         public int State { get; private set; }
 
+        /// <summary>
+        /// Connects to the database file (one a test put in Application.Files) whose path the
+        /// connection string names; a file with a password needs it in the string as well.
+        /// </summary>
         public void Open(string ConnectionString = "", string UserID = "", string Password = "", int Options = -1)
         {
+            string text = string.IsNullOrEmpty(ConnectionString) ? this.ConnectionString ?? "" : ConnectionString;
+            Database found = null;
+            foreach (KeyValuePair<string, Database> file in Microsoft.Office.Interop.Access.Application.Files)
+            {
+                if (text.IndexOf(file.Key, StringComparison.OrdinalIgnoreCase) >= 0 && (found == null || file.Key.Length > found.Name.Length))
+                {
+                    found = file.Value;
+                }
+            }
+            if (found == null)
+            {
+                throw new InvalidOperationException("Could not find the database file the connection names.");
+            }
+            if (!string.IsNullOrEmpty(found.Password) && text.IndexOf(found.Password, StringComparison.Ordinal) < 0)
+            {
+                throw new UnauthorizedAccessException("Not a valid password.");
+            }
+            database = found;
             State = 1;
         }
 
