@@ -90,6 +90,17 @@ namespace Validation
             public int elapseSec;
             public int hires;
             public int StepCount;
+            /// <summary>The steps of a practical question, one for each of StepCount, numbered from 1.</summary>
+            public ScanState[] Steps;
+            public int Kind;
+            public int Weight;
+            public int Position;
+            public int SectionId;
+            public bool IsRequired;
+            public bool ShuffleOptions;
+            public bool AllowSkip;
+            public bool MarkedForReview;
+            public bool Repeated;
             public int ResultCount;
             public int TotalScore;
             public int task_count;
@@ -188,6 +199,16 @@ namespace Validation
             public int id;
             public int totalTasks;
             public int correctSolved;
+        }
+
+        /// <summary>
+        /// Writes the resource for a host version: the one kept for that version (in the version's
+        /// folder of the resources) when there is one, otherwise the common one.
+        /// </summary>
+        public static bool FetchFile(string resourceName, string path, string version)
+        {
+            return PrepareFile(Path.Combine(version ?? "", resourceName), path, false, false, false, false)
+                || PrepareFile(resourceName, path, false, false, false, false);
         }
 
         /// <summary>

@@ -38,7 +38,7 @@ namespace Validation
                                         {
                                             // The result of ComputeValue must lie within 0.2 of
                                             // this constant.
-                                            if (Math.Abs(DynamicCallSites.ComputeValue(GetFirstItemEntry()) - 766436668.410562) < 0.2)
+                                            if (Math.Abs(DynamicCallSites.ToDouble(GetFirstItemEntry()) - 766436668.410562) < 0.2)
                                             {
                                                 if ((dynamic)GetNamedMember(GetNamedMember(GetFirstItemEntry(), StringTable.Decode(283586)), StringTable.Decode(283565)) == 3)
                                                 {
@@ -71,37 +71,6 @@ namespace Validation
         private static object GetFirstItemEntry()
         {
             return InvokeNamedMember(GetNamedMember((object)StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), (object)0);
-        }
-
-        private static object GetNamedMember(object target, string name)
-        {
-            // A new call site is created on every call, with no caching between lookups.
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, name, typeof(SequenceChecker), new CSharpArgumentInfo[]
-            {
-                CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
-            }));
-            return site.Target(site, target);
-        }
-
-        private static object InvokeNamedMember(object target, string name)
-        {
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker), new CSharpArgumentInfo[]
-            {
-                CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
-            }));
-            return site.Target(site, target);
-        }
-
-        private static object InvokeNamedMember(object target, string name, object argument)
-        {
-            // The argument keeps its compile-time type for binding, so the index in
-            // GetFirstItemEntry binds as an int, not as a runtime-typed object.
-            CallSite<Func<CallSite, object, object, object>> site = CallSite<Func<CallSite, object, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker), new CSharpArgumentInfo[]
-            {
-                CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
-                CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
-            }));
-            return site.Target(site, target, argument);
         }
     }
 }

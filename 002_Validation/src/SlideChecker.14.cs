@@ -761,7 +761,7 @@ namespace Validation
                                             // FailMessage receives true only in the places that
                                             // set a hint just before it; everywhere else it
                                             // receives false.
-                                            SetHint(true, StringTable.Decode(175424), EffectName((int)Microsoft.Office.Interop.PowerPoint.PpEntryEffect.ppEffectFlyFromBottom));
+                                            AddDetail(true, StringTable.Decode(175424), AnimationEffectName((int)Microsoft.Office.Interop.PowerPoint.PpEntryEffect.ppEffectFlyFromBottom));
                                             s = s + FailMessage(982, true);
                                         }
                                     }
@@ -1023,7 +1023,7 @@ namespace Validation
                                             catch
                                             {
                                                 b = false;
-                                                b = DynamicCallSites.CheckOleChart(AutoShape69.OLEFormat.Object, ref s, ref q);
+                                                b = DynamicCallSites.CheckCriteria989To994(AutoShape69.OLEFormat.Object, ref s, ref q);
 
                                             }
                                         }
@@ -1245,7 +1245,7 @@ namespace Validation
                                             }
                                             else
                                             {
-                                                SetHint(true, StringTable.Decode(175424), EffectName((int)Microsoft.Office.Interop.PowerPoint.PpEntryEffect.ppEffectCut));
+                                                AddDetail(true, StringTable.Decode(175424), AnimationEffectName((int)Microsoft.Office.Interop.PowerPoint.PpEntryEffect.ppEffectCut));
                                                 s = s + FailMessage(996, true);
                                             }
                                         }
@@ -1256,7 +1256,7 @@ namespace Validation
                                         }
                                         else
                                         {
-                                            SetHint(true, StringTable.Decode(175424), EffectName((int)Microsoft.Office.Interop.PowerPoint.PpEntryEffect.ppEffectBlindsHorizontal));
+                                            AddDetail(true, StringTable.Decode(175424), AnimationEffectName((int)Microsoft.Office.Interop.PowerPoint.PpEntryEffect.ppEffectBlindsHorizontal));
                                             s = s + FailMessage(996, true);
                                         }
                                         // MainSequence[1] throws when slide 3 has no timeline
@@ -1535,7 +1535,7 @@ namespace Validation
                                             // is a rectangle or rounded-rectangle auto shape. &&
                                             // binds tighter than ||, so the auto-shape type test
                                             // applies to each of the two kinds separately.
-                                            if (MaintenanceRunner.InStr(1, DynamicCallSites.ShapeName(SlideColorizer.FirstPresentation.Slides[4].Shapes[i]), StringTable.Decode(1182051)) > 0 || (SlideColorizer.FirstPresentation.Slides[4].Shapes[i].Type == MsoShapeType.msoAutoShape && SlideColorizer.FirstPresentation.Slides[4].Shapes[i].AutoShapeType == MsoAutoShapeType.msoShapeRectangle || SlideColorizer.FirstPresentation.Slides[4].Shapes[i].Type == MsoShapeType.msoAutoShape && SlideColorizer.FirstPresentation.Slides[4].Shapes[i].AutoShapeType == MsoAutoShapeType.msoShapeRoundedRectangle))
+                                            if (MaintenanceRunner.InStr(1, DynamicCallSites.GetShapeName(SlideColorizer.FirstPresentation.Slides[4].Shapes[i]), StringTable.Decode(1182051)) > 0 || (SlideColorizer.FirstPresentation.Slides[4].Shapes[i].Type == MsoShapeType.msoAutoShape && SlideColorizer.FirstPresentation.Slides[4].Shapes[i].AutoShapeType == MsoAutoShapeType.msoShapeRectangle || SlideColorizer.FirstPresentation.Slides[4].Shapes[i].Type == MsoShapeType.msoAutoShape && SlideColorizer.FirstPresentation.Slides[4].Shapes[i].AutoShapeType == MsoAutoShapeType.msoShapeRoundedRectangle))
                                             {
                                                 num = num + 1;
                                                 Array.Resize(ref shapes, num + 1);
@@ -1662,7 +1662,7 @@ namespace Validation
                                             // failure the hint shows the count found. bo counts a
                                             // name that must be absent for 1013. k counts a name
                                             // that must appear at least once for 1015.
-                                            d = DynamicCallSites.ShapeName(SlideColorizer.FirstPresentation.Slides[4].Shapes[i]).ToLower();
+                                            d = DynamicCallSites.GetShapeName(SlideColorizer.FirstPresentation.Slides[4].Shapes[i]).ToLower();
                                             if (d == StringTable.Decode(1182150).ToLower())
                                             {
                                                 num = num + 1;
@@ -1697,7 +1697,7 @@ namespace Validation
                                     }
                                     else
                                     {
-                                        SetHint(true, StringTable.Decode(175424), num.ToString());
+                                        AddDetail(true, StringTable.Decode(175424), num.ToString());
                                         s = s + FailMessage(1014, true);
                                     }
                                     if (k > 0)

@@ -40,7 +40,7 @@ namespace Validation
             // Empties the working folder by deleting it and recreating it. Errors are swallowed,
             // so a folder that is missing or locked does not stop grading.
             d = StateHolder.OutputFolder + StringTable.Decode(258113);
-            DynamicCallSites.PrepareFolder(d);
+            MaintenanceRunner.PrepareFolder(d);
             try
             {
                 Directory.Delete(d, true);
@@ -99,7 +99,7 @@ namespace Validation
                     // The application reference is cleared first so that StartPowerPoint always
                     // runs and supplies the instance used for Open.
                     SlideColorizer.PowerPointApp = null;
-                    if (SlideColorizer.PowerPointApp == null) SlideColorizer.StartPowerPoint();
+                    if (SlideColorizer.PowerPointApp == null) SlideColorizer.LaunchPowerPoint();
 
                     SlideColorizer.Presentation = SlideColorizer.PowerPointApp.Presentations.Open(StateHolder.DatabasePath + StringTable.Decode(1183598), MsoTriState.msoFalse, MsoTriState.msoFalse, MsoTriState.msoTrue);
 
@@ -766,25 +766,25 @@ namespace Validation
                             // into the working folder. The chart file is read only when slide 7
                             // holds exactly one chart, so ambiguous slides skip the XML
                             // comparison.
-                            if (ExtractPackage(StateHolder.DatabasePath + StringTable.Decode(1185360), d) == true)
+                            if (DynamicCallSites.ExtractPackage(StateHolder.DatabasePath + StringTable.Decode(1185360), d) == true)
                             {
-                                if (DynamicCallSites.Batch.Slides[7].ChartCount == 1)
+                                if (DynamicCallSites.Batch.Entries[7].FileCount == 1)
                                 {
-                                    MSXML.DOMDocument jb = LoadXml(d + StringTable.Decode(1156725) + DynamicCallSites.Batch.Slides[7].Charts[1].FileName);
+                                    MSXML.DOMDocument jb = LoadXmlDocument(d + StringTable.Decode(1156725) + DynamicCallSites.Batch.Entries[7].Files[1].Name);
                                     q = 0;
                                     // q counts how many of the seven chart attributes match their
                                     // expected values. The data check passes only when q reaches
                                     // exactly 7 and the ordered marker search also succeeded.
-                                    var kd = DynamicCallSites.SelectNode(jb, StringTable.Decode(371208), StringTable.Decode(371293), StringTable.Decode(1156977), StringTable.Decode(360770), StringTable.Decode(16172));
-                                    if (GetAttribute(DynamicCallSites.SelectChild(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16172)), StringTable.Decode(1157490)) == StringTable.Decode(118619)) q++;
-                                    if (GetAttribute(DynamicCallSites.SelectChild(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16461)), StringTable.Decode(1157490)) == StringTable.Decode(37246)) q++;
-                                    if (GetAttribute(DynamicCallSites.SelectChild(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(38012)), StringTable.Decode(1157490)) == StringTable.Decode(37275)) q++;
-                                    if (GetAttribute(DynamicCallSites.SelectChild(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(37978)), StringTable.Decode(1157490)) == StringTable.Decode(37158)) q++;
-                                    if (GetAttribute(DynamicCallSites.SelectChild(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(38577)), StringTable.Decode(1157490)) == StringTable.Decode(37586)) q++;
-                                    if (GetAttribute(DynamicCallSites.SelectChild(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(70787)), StringTable.Decode(1157490)) == StringTable.Decode(357144)) q++;
-                                    if (GetAttribute(DynamicCallSites.SelectChild(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(192754)), StringTable.Decode(1157490)) == StringTable.Decode(37453)) q++;
+                                    var kd = DynamicCallSites.FindNode(jb, StringTable.Decode(371208), StringTable.Decode(371293), StringTable.Decode(1156977), StringTable.Decode(360770), StringTable.Decode(16172));
+                                    if (GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16172)), StringTable.Decode(1157490)) == StringTable.Decode(118619)) q++;
+                                    if (GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16461)), StringTable.Decode(1157490)) == StringTable.Decode(37246)) q++;
+                                    if (GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(38012)), StringTable.Decode(1157490)) == StringTable.Decode(37275)) q++;
+                                    if (GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(37978)), StringTable.Decode(1157490)) == StringTable.Decode(37158)) q++;
+                                    if (GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(38577)), StringTable.Decode(1157490)) == StringTable.Decode(37586)) q++;
+                                    if (GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(70787)), StringTable.Decode(1157490)) == StringTable.Decode(357144)) q++;
+                                    if (GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(192754)), StringTable.Decode(1157490)) == StringTable.Decode(37453)) q++;
                                     by = false;
-                                    ProcessTextReader.Content = MaintenanceRunner.ReadAllText(d + StringTable.Decode(1156725) + DynamicCallSites.Batch.Slides[7].Charts[1].FileName);
+                                    ProcessTextReader.Content = MaintenanceRunner.ReadAllText(d + StringTable.Decode(1156725) + DynamicCallSites.Batch.Entries[7].Files[1].Name);
                                     // Looks for seven markers in the raw chart file, in order.
                                     // Each search starts at the previous hit, and the next marker
                                     // counts only if it lies strictly after it (ef > s). by
@@ -1003,7 +1003,7 @@ namespace Validation
             // instead.
             if (StateHolder.AccessVersion == StringTable.Decode(175247) || StateHolder.IsBatch)
             {
-                if (v == "" && SlideColorizer.State.Cancelled == false)
+                if (v == "" && SlideColorizer.State.IsCancelled == false)
                 {
                     e = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
                     if (ResultReporter.Report(taskNumber, e, e.ToString() + v) == true) return e; else return 0;

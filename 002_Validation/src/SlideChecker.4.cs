@@ -18,7 +18,7 @@ namespace Validation
 		{
 			string workFolder = "";
 			workFolder = string.Concat(StateHolder.OutputFolder, StringTable.Decode(258113));
-			DynamicCallSites.PrepareFolder(workFolder);
+			MaintenanceRunner.PrepareFolder(workFolder);
 			try
 			{
 				// The folder is deleted and then created again so that files unpacked by an
@@ -75,7 +75,7 @@ namespace Validation
 								MemoryCleaner.Refresh();
 								// Inspection goes ahead only when unpacking succeeds and
 								// Batch.Status is 1.
-								if (ExtractPackage(fullName, workFolder) && DynamicCallSites.Batch.Status == 1)
+								if (DynamicCallSites.ExtractPackage(fullName, workFolder) && DynamicCallSites.Batch.Status == 1)
 								{
 									document = LoadXmlDocument(workFolder + StringTable.Decode(1153960));
 									if (document == null)
@@ -180,7 +180,7 @@ namespace Validation
 							SlideColorizer.Presentation = null;
 							Thread.Sleep(1000);
 							MemoryCleaner.Refresh();
-							if (ExtractPackage(fullName, workFolder) && DynamicCallSites.Batch.Status == 1)
+							if (DynamicCallSites.ExtractPackage(fullName, workFolder) && DynamicCallSites.Batch.Status == 1)
 							{
 								document = LoadXmlDocument(workFolder + StringTable.Decode(1153960));
 								if (document == null)
