@@ -336,7 +336,7 @@ namespace Validation
                 }
                 ProgressCalculator.SecondaryDocument = null;
 
-                MaintenanceRunner.Cleanup();
+                Cleanup.Run();
                 // An invitation result is sent after cleanup. A failed submission is ignored and
                 // does not stop the session from finishing.
                 if (StateHolder.TestType == Difficulty.TEST_TYPES.INVITATION)

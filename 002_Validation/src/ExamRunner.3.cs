@@ -35,7 +35,7 @@ namespace Validation
                     ProcessHelper.Initialize();
                     MaintenanceRunner.Wait(50);
                 }
-                MaintenanceRunner.HideMessage(true);
+                MaintenanceRunner.CloseWaitWindow(true);
             }
             // The target always ends with a separator, so file names are appended directly, for
             // example root\mode\name.
@@ -226,7 +226,7 @@ namespace Validation
                         string relativePath = args[2].Replace(StringTable.Decode(316016), "") + "\\" + args[1] + "\\" + args[0] + "\\" + StateHolder.AccessVersion;
                         string encodedPath = encoder.Encode(relativePath);
 
-                        Process p = System.Diagnostics.Process.Start(new System.Uri(MaintenanceRunner.BuildUrl(StringTable.Decode(1322413) + Uri.EscapeUriString(encodedPath))).ToString());
+                        Process p = System.Diagnostics.Process.Start(new System.Uri(MaintenanceRunner.GetServerAddress(StringTable.Decode(1322413) + Uri.EscapeUriString(encodedPath))).ToString());
                     }
                     AppWindows.Document2.NextButton.IsEnabled = true;
                     AppWindows.Document2.BackButton.IsEnabled = true;

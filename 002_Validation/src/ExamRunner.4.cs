@@ -144,23 +144,23 @@ namespace Validation
                         {
                         }
                     }
-                    if (SlideColorizer.PowerPointApplication != null)
+                    if (SlideColorizer.PowerPointApp != null)
                     {
                         try
                         {
-                            SlideColorizer.PowerPointApplication.Visible = MsoTriState.msoTrue;
+                            SlideColorizer.PowerPointApp.Visible = MsoTriState.msoTrue;
                             // ShowWindow with 5 shows the window in its current size and position.
                             // The maximize below then fills the screen, because setting Visible
                             // alone may not bring the PowerPoint frame forward.
-                            i = NativeMethods.ShowWindow((SlideColorizer.PowerPointApplication.HWND), 5);
-                            SlideColorizer.PowerPointApplication.WindowState = PpWindowState.ppWindowMaximized;
+                            i = NativeMethods.ShowWindow((SlideColorizer.PowerPointApp.HWND), 5);
+                            SlideColorizer.PowerPointApp.WindowState = PpWindowState.ppWindowMaximized;
                         }
                         catch
                         {
                             // If setting Visible throws, the window is still shown and maximized
                             // through its handle, so PowerPoint reaches the same state either way.
-                            i = NativeMethods.ShowWindow((SlideColorizer.PowerPointApplication.HWND), 5);
-                            SlideColorizer.PowerPointApplication.WindowState = PpWindowState.ppWindowMaximized;
+                            i = NativeMethods.ShowWindow((SlideColorizer.PowerPointApp.HWND), 5);
+                            SlideColorizer.PowerPointApp.WindowState = PpWindowState.ppWindowMaximized;
                         }
                     }
                     if (DynamicCallSites3.Application2 != null)

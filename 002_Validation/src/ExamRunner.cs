@@ -152,7 +152,7 @@ namespace Validation {
                             System.Threading.Thread.Sleep(10);
                         }
 
-                        MaintenanceRunner.HideMessage(true);
+                        MaintenanceRunner.CloseWaitWindow(true);
                     }
                 }
 

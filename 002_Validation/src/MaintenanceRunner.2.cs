@@ -842,7 +842,7 @@ namespace Validation {
                 }
             }
             if (StateHolder.PruneEntries) {
-                EntryPruner.Prune();
+                EntryPruner.PruneUnusedEntries();
             }
             // Each requirement is "key", separator, "version", with an optional third part that
             // parses as a boolean force flag. The value is added to the request only when the

@@ -289,7 +289,7 @@ namespace Validation
         }
 
         /// <summary>Takes the wait text down; with clearPending the pending text goes too.</summary>
-        private static void CloseWaitWindow(bool clearPending)
+        public static void CloseWaitWindow(bool clearPending)
         {
             StateHolder.StatusText = "";
             if (clearPending)

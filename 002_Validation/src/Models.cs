@@ -10,7 +10,7 @@ namespace Validation
     /// loaded. Each window field holds one window, which Navigate closes before opening the next
     /// one.
     /// </summary>
-    class Models
+    partial class Models
     {
         /// <summary>
         /// There is one of these per report row. Segments[0] and each Words[0] are empty slots, and

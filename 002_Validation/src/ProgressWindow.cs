@@ -26,6 +26,12 @@ namespace Validation
             return this.browser.InvokeScript((string)args[0], rest);
         }
 
+        /// <summary>Shows the page at path (a file of the task or an address).</summary>
+        public void Navigate(string path)
+        {
+            this.browser.Navigate(new System.Uri(path));
+        }
+
         public static void CloseWindow()
         {
             if (Instance != null)
