@@ -101,11 +101,11 @@ namespace Validation
                     //Word 4
 
                     msk = false;
-                    PrintJob.Reset();
+                    PrintJob.ResetState();
                     if (StateHolder.AccessVersion == StringTable.Decode(1986))
                     {
                         // The matched layout must also have exactly four columns.
-                        if (PrintJob.MatchColumns((StringTable.Decode(271802)), (StringTable.Decode(271886)), "", "", "", "") && PrintJob.Config.ColumnCount == 4)
+                        if (PrintJob.Find((StringTable.Decode(271802)), (StringTable.Decode(271886)), "", "", "", "") && PrintJob.Config.ColumnCount == 4)
                         {
                             nuPt += 1;
                             msk = true;
@@ -115,7 +115,7 @@ namespace Validation
                     else
                     if (StateHolder.AccessVersion == StringTable.Decode(36425))
                     {
-                        if (PrintJob.MatchColumns((StringTable.Decode(271847)), (StringTable.Decode(271909)), "", "", "", "") && PrintJob.Config.ColumnCount == 4)
+                        if (PrintJob.Find((StringTable.Decode(271847)), (StringTable.Decode(271909)), "", "", "", "") && PrintJob.Config.ColumnCount == 4)
                         {
                             nuPt += 1;
                             msk = true;

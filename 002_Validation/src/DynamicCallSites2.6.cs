@@ -1124,11 +1124,11 @@ namespace Validation
 
             try
             {
-                // The print queue is refreshed before HasItem is called, so a job queued by the
+                // The print queue is refreshed before Find is called, so a job queued by the
                 // learner is visible.
                 PrintJob.Refresh();
-                if (PrintJob.HasItem(StringTable.Decode(129834), "", "", "", "", "") ||
-                    PrintJob.HasItem(StringTable.Decode(123722), "", "", "", "", ""))
+                if (PrintJob.Find(StringTable.Decode(129834), "", "", "", "", "") ||
+                    PrintJob.Find(StringTable.Decode(123722), "", "", "", "", ""))
                 {
                     score = score + 1;
                     Diagnostics2.FindingRecorder.Record(taskIndex, 20, true);

@@ -16,13 +16,13 @@ namespace Validation
             public string TempPath;
             public string PrinterName = "";
             public string Text = "";
-            public string PrintedText = "";
-            public string OutputText = "";
-            public string PasteOptions = "";
             public int PageCount;
             public int Status;
+            /// <summary>After a search: the page (from 1) its first text was found on.</summary>
             public int Level;
+            /// <summary>After a search: the cells, split by tabs, of the line its first text was found on.</summary>
             public int ColumnCount;
+            /// <summary>After a search: how often its first text occurs in the job.</summary>
             public int MatchCount;
         }
 
@@ -65,8 +65,6 @@ namespace Validation
                     state.FilePath = job;
                     state.PrinterName = (lineEnd < 0 ? content : content.Substring(0, lineEnd)).TrimEnd('\r');
                     state.Text = lineEnd < 0 ? "" : content.Substring(lineEnd + 1);
-                    state.PrintedText = state.Text;
-                    state.OutputText = state.Text;
                     state.PageCount = state.Text.Length == 0 ? 0 : state.Text.TrimEnd('\f').Split('\f').Length;
                     state.Status = 1;
                     state.TempPath = Path.Combine(Path.GetTempPath(), Path.GetFileName(job));

@@ -377,8 +377,8 @@ namespace Validation {
             // State is reset before each filter check, so one question's result does not carry
             // over to the next.
             PrintJob.ResetState();
-            if (PrintJob.CheckCommand("Recurring", "", "", "", "", "")) {
-                // The filter counts as applied only when CheckCommand matches and the resulting
+            if (PrintJob.Find("Recurring", "", "", "", "", "")) {
+                // The filter counts as applied only when Find matches and the resulting
                 // status is exactly 1.
                 if (PrintJob.Config.Status == 1) {
                     flag++;
@@ -396,7 +396,7 @@ namespace Validation {
         public static int VerifyAltCommandExecuted(int question) {
             int flag = 0;
             PrintJob.ResetState();
-            if (PrintJob.CheckCommand("Critical", "", "", "", "", "")) {
+            if (PrintJob.Find("Critical", "", "", "", "", "")) {
                 if (PrintJob.Config.Status == 1) {
                     flag++;
                 }
@@ -414,7 +414,7 @@ namespace Validation {
             int flag = 0;
             // This reset takes an argument, unlike the other filter checks.
             PrintJob.ResetState(true);
-            if (PrintJob.CheckCommand("Summary", "", "", "", "", "")) {
+            if (PrintJob.Find("Summary", "", "", "", "", "")) {
                 if (PrintJob.Config.Status == 1) {
                     flag++;
                 }

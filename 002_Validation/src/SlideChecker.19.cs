@@ -180,7 +180,7 @@ public static int ScorePresentation(int questionId)
             };
             try
             {
-                PrintJob.Reset();
+                PrintJob.ResetState();
                 // printed is set only here. It decides whether the document is printed at the very
                 // end.
                 if (PrintJob.Find(answers[StateHolder.AccessVersion][0].ToString(), "", "", "", "", ""))

@@ -20,7 +20,7 @@ internal partial class SlideChecker
         try
         {
             PrintJob.Refresh();
-            if (PrintJob.Matches(StringTable.Decode(1194975), "", "", "", "", "") || PrintJob.Matches(StringTable.Decode(1195054), "", "", "", "", ""))
+            if (PrintJob.Find(StringTable.Decode(1194975), "", "", "", "", "") || PrintJob.Find(StringTable.Decode(1195054), "", "", "", "", ""))
             {
                 // A matching print job at level 4 or below earns the point and suppresses the
                 // result-sheet printout at the end.

@@ -19,15 +19,15 @@ namespace Validation
             bool printed = false; int score = 0; int textMatches = 0;
             try
             {
-                // Scan must run before Config.Status is read, because the job lookup below depends
+                // Refresh must run before Config.Status is read, because the job lookup below depends
                 // on the state it fills in.
-                PrintJob.Scan();
+                PrintJob.Refresh();
                 if (PrintJob.Config.Status == 1)
                 {
                     // Either of the two document names counts as printed. The two calls differ
                     // only in their third argument.
-                    if (PrintJob.FindJob(StringTable.Decode(92486), StringTable.Decode(1196269), StringTable.Decode(488081), ""
-                    , StringTable.Decode(1196878), StringTable.Decode(1196887)) || PrintJob.FindJob(StringTable.Decode(92486), StringTable.Decode(1196269), StringTable.Decode(331080), ""
+                    if (PrintJob.Find(StringTable.Decode(92486), StringTable.Decode(1196269), StringTable.Decode(488081), ""
+                    , StringTable.Decode(1196878), StringTable.Decode(1196887)) || PrintJob.Find(StringTable.Decode(92486), StringTable.Decode(1196269), StringTable.Decode(331080), ""
                     , StringTable.Decode(1196878), StringTable.Decode(1196887)))
                     {
                         // The printed flag is set only here. It decides at the end whether this

@@ -944,8 +944,8 @@ namespace Validation
                                     // Reads the text of the last captured print job. If the
                                     // candidate did not print, the text may be stale or missing,
                                     // and the exception path scores 0.
-                                    PrintJob.CaptureLastJob();
-                                    string printedText = PrintJob.Config.PrintedText;
+                                    PrintJob.Refresh();
+                                    string printedText = PrintJob.Config.Text;
                                     // Splitting with RemoveEmptyEntries must give exactly 5
                                     // non-empty pieces on either version's separator. For example,
                                     // "a|b|c|d|e" gives 5, while a leading separator adds no empty

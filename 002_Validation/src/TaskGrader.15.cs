@@ -953,8 +953,8 @@ namespace Validation
                                         // The print job runs first, and then its output text is
                                         // upper-cased and split on the decoded text. At least 25
                                         // non-empty pieces are needed.
-                                        PrintJob.Execute();
-                                        if (PrintJob.Config.OutputText.ToUpper().Split(new string[] { StringTable.Decode(741051) }, StringSplitOptions.RemoveEmptyEntries).Length >= 25)
+                                        PrintJob.Refresh();
+                                        if (PrintJob.Config.Text.ToUpper().Split(new string[] { StringTable.Decode(741051) }, StringSplitOptions.RemoveEmptyEntries).Length >= 25)
                                         {
                                             DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[5].Grade = 1;
                                         }

@@ -1123,9 +1123,9 @@ namespace Validation
                             {
                                 if (sheet.PageSetup.PrintHeadings == false)
                                 {
-                                    // Refreshes PrintJob.Config.PasteOptions before it is read.
-                                    PrintJob.GetPasteOptions();
-                                    string pasteOptions = PrintJob.Config.PasteOptions;
+                                    // Refreshes PrintJob.Config.Text before it is read.
+                                    PrintJob.Refresh();
+                                    string pasteOptions = PrintJob.Config.Text;
                                     // Splitting on the expected text and dropping empty pieces
                                     // must give exactly 5 pieces. Two different expected texts are
                                     // each tried.

@@ -729,10 +729,10 @@ namespace Validation
                         try
                         {
 
-                            // PrintJob.Execute is called only once gridlines and headings are both
+                            // PrintJob.Refresh is called only once gridlines and headings are both
                             // off; its text output must split on the expected word into at least
                             // 25 parts (upper-cased first), otherwise the task stays 0.
-                            if (worksheet.PageSetup.PrintGridlines == false) { if (worksheet.PageSetup.PrintHeadings == false) { PrintJob.Execute(); if (PrintJob.Config.Text.ToUpper().Split(new string[] { StringTable.Decode(741051) }, StringSplitOptions.RemoveEmptyEntries).Length >= 25) { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[project - 1].Tasks[5].Grade = 1; } } }
+                            if (worksheet.PageSetup.PrintGridlines == false) { if (worksheet.PageSetup.PrintHeadings == false) { PrintJob.Refresh(); if (PrintJob.Config.Text.ToUpper().Split(new string[] { StringTable.Decode(741051) }, StringSplitOptions.RemoveEmptyEntries).Length >= 25) { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[project - 1].Tasks[5].Grade = 1; } } }
                         }
                         catch { }
                     }

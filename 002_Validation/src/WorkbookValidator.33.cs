@@ -389,10 +389,10 @@ namespace Validation
             {
               // The print search state is reset so that matches from an earlier check or sheet do
               // not count toward MatchCount.
-              PrintJob.Reset();
+              PrintJob.ResetState();
               if (StateHolder.AccessVersion == StringTable.Decode(1986))
               {
-                if (PrintJob.FindPrinted(StringTable.Decode(369622), "", "", "", "", "") && PrintJob.Config.MatchCount >= 1)
+                if (PrintJob.Find(StringTable.Decode(369622), "", "", "", "", "") && PrintJob.Config.MatchCount >= 1)
                 {
                   score++;
                   Diagnostics2.FindingRecorder.Record(taskIndex, 13, true);
@@ -400,7 +400,7 @@ namespace Validation
               }
               else if (StateHolder.AccessVersion == StringTable.Decode(36425))
               {
-                if (PrintJob.FindPrinted(StringTable.Decode(369685), StringTable.Decode(369718), "", "", "", "") && PrintJob.Config.MatchCount >= 1)
+                if (PrintJob.Find(StringTable.Decode(369685), StringTable.Decode(369718), "", "", "", "") && PrintJob.Config.MatchCount >= 1)
                 {
                   score++;
                   Diagnostics2.FindingRecorder.Record(taskIndex, 13, true);

@@ -288,7 +288,86 @@ namespace Validation.Tests
             Assert.False(failed);
             Assert.Equal("P2", PrintJob.Config.PrinterName);
         }
-            [Fact]
+        [Fact]
+        public void PrintJobSearchFindsTheTextsInOrderAndTellsWhereTheFirstWasFound()
+        {
+            StateHolder.TempPath = this.folder;
+            Directory.CreateDirectory(PrintJob.CaptureFolder);
+            PrintJob.ResetState(true);
+            string job = S(92486) + "\n" + S(201) + "\t" + S(302) + "\t" + S(403) + "\t" + S(504) + "\n" + S(605) + "\f" + S(706) + " " + S(605) + "\f";
+            File.WriteAllText(Path.Combine(PrintJob.CaptureFolder, "1.prn"), job);
+
+            // The job is taken by the search itself; the printer line is searched too.
+            Assert.True(PrintJob.Find(S(92486), "", S(302), "", "", ""));
+            Assert.True(PrintJob.Find(S(302), "", "", "", "", ""));
+            Assert.Equal(1, PrintJob.Config.Status);
+            Assert.Equal(4, PrintJob.Config.ColumnCount);
+            Assert.Equal(1, PrintJob.Config.Level);
+            Assert.Equal(1, PrintJob.Config.MatchCount);
+            // FindNext goes on after the last match: the second S(605) is on page 2.
+            Assert.True(PrintJob.FindNext(S(605), "", "", "", "", ""));
+            Assert.Equal(1, PrintJob.Config.Level);
+            Assert.True(PrintJob.FindNext(S(605), "", "", "", "", ""));
+            Assert.Equal(2, PrintJob.Config.Level);
+            Assert.Equal(2, PrintJob.Config.MatchCount);
+            Assert.False(PrintJob.FindNext(S(302), "", "", "", "", ""));
+
+            // Texts in the wrong order are not found, nor is a text the job lacks.
+            Assert.False(PrintJob.Find(S(605), S(302), "", "", "", ""));
+            Assert.False(PrintJob.Find(S(807), "", "", "", "", ""));
+
+            // The page's print ends with the last job: its printer and pages.
+            PrintJob.FinishPrint(true);
+            Assert.Equal(S(92486), PrintJob.PendingContext.PrinterName);
+            Assert.Equal(2, PrintJob.PendingContext.PageCount);
+
+            // Once the job is forgotten, only a job printed after that is found.
+            PrintJob.ResetState(true);
+            Assert.False(PrintJob.Find(S(302), "", "", "", "", ""));
+            File.WriteAllText(Path.Combine(PrintJob.CaptureFolder, "2.prn"), S(92486) + "\n" + S(302));
+            Assert.True(PrintJob.Find(S(302), "", "", "", "", ""));
+            Assert.Equal(1, PrintJob.Config.ColumnCount);
+        }
+
+        [Fact]
+        public void FinishedSessionSendsTheCheckedQuestionsWithTheScoreOfTheExam()
+        {
+            StateHolder.SessionId = "31";
+            StateHolder.CurrentExam = new StateHolder.EXAM { ExamId = 4 };
+            StateHolder.IsFinished = false;
+            StateHolder.SessionTimer = System.Diagnostics.Stopwatch.StartNew();
+            StateHolder.ElapsedTimer = System.Diagnostics.Stopwatch.StartNew();
+            StateHolder.QuestionTimer = System.Diagnostics.Stopwatch.StartNew();
+            Difficulty.Mode = Difficulty.ModeKind.Exam;
+            DynamicBinder.Entries = new[]
+            {
+                new DynamicBinder.Answer { Id = 11, Points = new[] { 3 }, Score = 3, IsCompleted = true, elapseSec = 40 },
+                new DynamicBinder.Answer { Id = 12, Points = new[] { 2 }, Score = 1, IsCompleted = true, elapseSec = 5 },
+                new DynamicBinder.Answer { Id = 13, Points = new[] { 4 } }
+            };
+            this.server.Answer(S(1354191), "<root/>");
+            ExamRunner.FinishSession();
+            Assert.True(StateHolder.IsFinished);
+            Assert.Equal(Difficulty.RunState.Finished, StateHolder.CurrentState);
+            Assert.False(StateHolder.SessionTimer.IsRunning);
+            ExamServer.Received sent = this.Last(S(1354191));
+            string sep = S(202138);
+            // The question that was never checked is not sent.
+            Assert.Equal("11" + sep + "1" + sep + "40" + sep + "3" + sep + "3" + sep + S(16172) + S(1354186) + "12" + sep + "0" + sep + "5" + sep + "2" + sep + "1" + sep + S(16172), sent.Params[S(1323743)]);
+            Assert.Equal(4, sent.Params[S(1354229)]);
+            Assert.Equal("31", sent.Params[S(1344859)]);
+
+            // Without an exam (a training session) the results go without a score.
+            StateHolder.CurrentExam = null;
+            Difficulty.Mode = Difficulty.ModeKind.Training;
+            this.server.Answer(S(1354159), "<root/>");
+            ExamRunner.FinishSession();
+            sent = this.Last(S(1354159));
+            Assert.False(sent.Params.ContainsKey(S(1354236)));
+            Assert.EndsWith(sep + S(115860), (string)sent.Params[S(1323743)]);
+        }
+
+        [Fact]
         public void ExamRunsTheEntriesInSortKeyOrderWithTheirSavedItems()
         {
             DynamicBinder.Entries = new[]
