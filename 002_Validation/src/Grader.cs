@@ -2,10 +2,16 @@ namespace Validation
 {
     /// <summary>
     /// Grades the entry being answered through the dispatcher. Without force, an entry already
-    /// graded and reviewed is not graded again (-2: nothing to store or show).
+    /// graded and reviewed is not graded again (-2: nothing to store or show). Not TaskGrader under
+    /// another name: TaskGrader grades the tasks of a project question (task_count 3), whose
+    /// grades ExamRunner.ProcessTick adds up itself and never sends here.
     /// </summary>
     public static class Grader
     {
+        /// <summary>
+        /// The score the check recorded on the entry (ProcessEntry itself always returns 0), or -1
+        /// when the entry has no result, so that nothing is stored.
+        /// </summary>
         public static int Evaluate(int index, bool force)
         {
             DynamicBinder.Answer entry = DynamicBinder.Entries[index];
@@ -13,7 +19,8 @@ namespace Validation
             {
                 return -2;
             }
-            return ProgressCalculator.ProcessEntry(index);
+            ProgressCalculator.ProcessEntry(index);
+            return entry.IsCompleted ? entry.Score : -1;
         }
     }
 }
