@@ -16,7 +16,7 @@ namespace Validation
     {
       int index = 0;
       object obj = (object) null;
-      DynamicCallSites.OpenFile(StateHolder.OutputFolder + StringTable.Decode(812350));
+      DynamicCallSites.OpenDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
       object mainWindow = GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
       // The element name is kept in shared static state because the next line builds the lookup
       // expression from it.
@@ -35,7 +35,7 @@ namespace Validation
     {
       int index = 0;
       object obj = (object) null;
-      DynamicCallSites.OpenFile(StateHolder.OutputFolder + StringTable.Decode(812350));
+      DynamicCallSites.OpenDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
       object mainWindow = GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
       ProcessTextReader.Content = GetProperty(ScriptHost.Document2, StringTable.Decode(969722)).ToString();
       obj = GetProperty(ScriptHost.Document2, StringTable.Decode(969472) + ProcessTextReader.Content + StringTable.Decode(16030));
@@ -49,7 +49,7 @@ namespace Validation
     public static int CheckStateThree(int questionId)
     {
       int index = 0;
-      DynamicCallSites.OpenFile(StateHolder.OutputFolder + StringTable.Decode(812350));
+      DynamicCallSites.OpenDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
       GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
       ProcessTextReader.Content = GetProperty(ScriptHost.Document2, StringTable.Decode(969850)).ToString();
       // Double quotes (Chr 34) in the read value are replaced before comparing.

@@ -15,7 +15,7 @@ namespace Validation
 
             // Each method reloads the saved file before reading, so every GetValue below reads
             // ScriptHost.Document2 as it stands after this load.
-            DynamicCallSites.LoadDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
+            DynamicCallSites.OpenDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
             var latest_printer = GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
             // Each application version has its own expected values. If AccessVersion matches none
             // of the branches, no check runs and counter stays 0.
@@ -122,7 +122,7 @@ namespace Validation
         {
             int counter = 0;
 
-            DynamicCallSites.LoadDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
+            DynamicCallSites.OpenDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
             var latest_printer = GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
             if (StateHolder.AccessVersion == StringTable.Decode(1986) || StateHolder.AccessVersion == StringTable.Decode(36425))
             {
@@ -176,7 +176,7 @@ namespace Validation
         {
             int counter = 0;
 
-            DynamicCallSites.LoadDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
+            DynamicCallSites.OpenDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
             var latest_printer = GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
             // Needs exactly 4. As elsewhere, int.Parse throws if the stored value is not an
             // integer.
@@ -238,7 +238,7 @@ namespace Validation
         {
             int counter = 0;
 
-            DynamicCallSites.LoadDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
+            DynamicCallSites.OpenDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
             var latest_printer = GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
             // The branch order here differs from CountFirstRuleSet. The order has no effect,
             // because the version values are mutually exclusive equality tests.

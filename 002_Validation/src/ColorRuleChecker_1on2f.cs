@@ -21,7 +21,7 @@ namespace Validation {
 
             // The database must be opened before any property is read, because the reads below
             // query the objects this call prepares.
-            DynamicCallSites.OpenDatabase(StateHolder.OutputFolder + StringTable.Decode(812350));
+            DynamicCallSites.OpenDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
             // This value is read but not used afterwards. Removing the call would still drop
             // whatever side effect the read itself has.
             object form = GetProperty(ScriptHost.Document2, StringTable.Decode(820375));

@@ -161,7 +161,7 @@ namespace Validation
                 }
 
 
-                DynamicCallSites3.Start();
+                DynamicCallSites3.StartApplication();
                 DynamicCallSites3.Application2.OpenCurrentDatabase(
                     StateHolder.DatabasePath + StringTable.Decode(172243) +
                     databaseName + StringTable.Decode(150668), false, "");

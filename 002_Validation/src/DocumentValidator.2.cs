@@ -17,7 +17,7 @@ namespace Validation
             // The working folder is emptied and recreated on every call, so nothing left from an
             // earlier run is carried over.
             d = StateHolder.OutputFolder + (StringTable.Decode(258113));
-            DynamicCallSites.PrepareFolder(d);
+            MaintenanceRunner.PrepareFolder(d);
             try
             {
                 MaintenanceRunner.DeleteFolder(d, false);

@@ -9,7 +9,7 @@ namespace Validation
         {
             string resultFolder = "";
             resultFolder = StateHolder.OutputFolder + StringTable.Decode(258113);
-            DynamicCallSites.PrepareFolder(resultFolder);
+            MaintenanceRunner.PrepareFolder(resultFolder);
             // A failed delete is retried once, and a second failure is ignored, so CreateDirectory
             // below may find the folder already there; it does not throw in that case.
             try { var deleted = MaintenanceRunner.DeleteFolder(resultFolder, false); }

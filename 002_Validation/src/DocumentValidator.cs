@@ -18,7 +18,7 @@ namespace Validation
         {
             var d = "";
             d = StateHolder.OutputFolder + StringTable.Decode(258113);
-            DynamicCallSites.PrepareFolder(d);
+            MaintenanceRunner.PrepareFolder(d);
             // If the delete fails it is tried once more, and a second failure is ignored.
             // CreateDirectory below then works whether or not the folder still exists.
             try

@@ -312,14 +312,14 @@ namespace Validation
             return IsTrueSite.Target(IsTrueSite, AtMostSite.Target(AtMostSite, value, limit));
         }
 
-        private static int ToInt(object value)
+        internal static int ToInt(object value)
         {
             // This is an implicit dynamic conversion. It throws RuntimeBinderException when the
             // value has no conversion to int.
             return ToIntSite.Target(ToIntSite, value);
         }
 
-        private static string ToText(object value)
+        internal static string ToText(object value)
         {
             // This is an implicit dynamic conversion to string. It throws when the runtime value
             // is neither a string nor convertible to one.

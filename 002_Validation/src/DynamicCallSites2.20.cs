@@ -47,7 +47,7 @@ namespace Validation {
                 // found is 1 only if the loop broke on a match. index is kept from that loop, so
                 // the property check reads the same item that matched.
                 if (found == 1) {
-                    if (DynamicCallSites.ReadProperty(GetDynamicMember(GetItem(0, index), Decode(182920), false), Decode(47747)).ToString().ToLower() == Decode(28359)) {
+                    if (MaintenanceRunner.GetProperty(GetDynamicMember(GetItem(0, index), Decode(182920), false), Decode(47747)).ToString().ToLower() == Decode(28359)) {
                         // The second check runs only when the first item was found and its
                         // property matches. A miss leaves found at 1 and score at 0.
                         count = DynamicToInt(GetDynamicMember(GetDynamicMember(GetSection(1), Decode(182892), false), Decode(93794), false));

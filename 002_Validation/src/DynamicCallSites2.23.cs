@@ -198,7 +198,7 @@ namespace Validation
                     // The property value is turned into text with ToString and compared as a
                     // string. A control that matches neither string below gets no checks and adds
                     // nothing to the score.
-                    if (DynamicCallSites.GetProperty(control, StringTable.Decode(195925)).ToString() ==
+                    if (MaintenanceRunner.GetProperty(control, StringTable.Decode(195925)).ToString() ==
                         StringTable.Decode(26118))
                     {
                         // First check in this branch: a text property of the control is compared
@@ -534,7 +534,7 @@ namespace Validation
                         }
                     }
                     else if (
-                        DynamicCallSites.GetProperty(control, StringTable.Decode(195925)).ToString() ==
+                        MaintenanceRunner.GetProperty(control, StringTable.Decode(195925)).ToString() ==
                         StringTable.Decode(57663))
                     {
                         // Fourth check: two invocations are applied to the member's text before it

@@ -95,7 +95,7 @@ namespace Validation
                                                 {
                                                     // Only the element at position 0 is checked; any
                                                     // further elements of this collection are ignored.
-                                                    object item = DynamicCallSites.GetElement(GetMemberValue(GetFormEntry(f, index), StringTable.Decode(182892), false), 0);
+                                                    object item = DynamicCallSites.GetItem(GetMemberValue(GetFormEntry(f, index), StringTable.Decode(182892), false), 0);
                                                     if (ValueEquals(InvokeNoArgs(InvokeNoArgs(GetMemberValue(item, StringTable.Decode(116207), false), StringTable.Decode(182977)), StringTable.Decode(192349)), conditions[StateHolder.AccessVersion][4]))
                                                     {
                                                         matches = matches + 1;

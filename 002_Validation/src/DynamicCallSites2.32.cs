@@ -80,7 +80,7 @@ namespace Validation
                                                 {
                                                     // Only the first child of the row is compared with
                                                     // the fifth expected value for the version.
-                                                    object firstChild = Validation.DynamicCallSites.GetElement(LateGet(LateRow(formName, row), StringTable.Decode(182892)), 0);
+                                                    object firstChild = Validation.DynamicCallSites.GetItem(LateGet(LateRow(formName, row), StringTable.Decode(182892)), 0);
                                                     if (LateIsTrue(LateEquals(LateInvoke(LateInvoke(LateGet(firstChild, StringTable.Decode(116207)), StringTable.Decode(182977)), StringTable.Decode(192349)), expectedByVersion[StateHolder.AccessVersion][4], false)))
                                                     {
                                                         matchCount++;

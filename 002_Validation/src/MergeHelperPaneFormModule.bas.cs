@@ -53,7 +53,7 @@ namespace Validation
 											// database or reading the recordset is swallowed,
 											// leaving the count at 0 so the record check below
 											// fails.
-											DynamicCallSites3.StartAccess();
+											DynamicCallSites3.StartApplication();
 											((Access._Application)DynamicCallSites3.Application2).OpenCurrentDatabase(StateHolder.DatabasePath + StringTable.Decode(1459825), false, "");
 											object mutrecordsaffected = default(object);
 											ADODB.Recordset mutrecordset = default(ADODB.Recordset);
@@ -190,7 +190,7 @@ namespace Validation
 									{
 										try
 										{
-											DynamicCallSites3.StartAccess();
+											DynamicCallSites3.StartApplication();
 											((Access._Application)DynamicCallSites3.Application2).OpenCurrentDatabase(StateHolder.DatabasePath + StringTable.Decode(1459930), false, "");
 											object mutrecordsaffected = default(object);
 											ADODB.Recordset mutrecordset = default(ADODB.Recordset);
@@ -262,7 +262,7 @@ namespace Validation
 								{
 									try
 									{
-										DynamicCallSites3.StartAccess();
+										DynamicCallSites3.StartApplication();
 										((Access._Application)DynamicCallSites3.Application2).OpenCurrentDatabase(StateHolder.DatabasePath + StringTable.Decode(1459825), false, "");
 										object mutrecordsaffected = default(object);
 										ADODB.Recordset mutrecordset = default(ADODB.Recordset);

@@ -53,7 +53,7 @@ namespace Validation {
             StateHolder.IsCompleted = false;
             // The entry id is read once and used by the dispatch and by the error report.
             int entryId = DynamicBinder.Entries[index].Id;
-            StateHolder.CurrentEntry = index;
+            StateHolder.SelectedIndex = index;
             MaintenanceRunner.SharedFlags = new int[1];
             MaintenanceRunner.LoadFlags(DynamicBinder.Entries[index].Id, ref MaintenanceRunner.SharedFlags);
             StateHolder.Record.IsActive = false;

@@ -41,7 +41,7 @@ namespace Validation
 
             // The folder is prepared before the document is saved and extracted into it. The later
             // File.Exists test relies on what Extract writes here.
-            DynamicCallSites.PrepareFolder(resOtvet);
+            MaintenanceRunner.PrepareFolder(resOtvet);
 
 
             // The returned value is never used afterwards.

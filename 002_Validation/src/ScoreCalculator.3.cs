@@ -17,7 +17,7 @@ namespace Validation
             string errors = "";
             string workFolder = StateHolder.OutputFolder + StringTable.Decode(812350);
             // workFolder is prepared before any archive is extracted into it further down.
-            DynamicCallSites.PrepareFolder(workFolder);
+            MaintenanceRunner.PrepareFolder(workFolder);
             bool documentFailed = false;
             bool primaryFailed = false;
             try
@@ -146,7 +146,7 @@ namespace Validation
                         {
                             object extractedPath = GetProperty(ScriptHost.Primary, StringTable.Decode(799064));
                             object destinationPath = GetProperty(ScriptHost.Primary, StringTable.Decode(799157));
-                            if (DynamicCallSites.ExtractArchive(StateHolder.DatabasePath + prefix + StringTable.Decode(1060811), workFolder))
+                            if (DynamicCallSites.ExtractPackage(StateHolder.DatabasePath + prefix + StringTable.Decode(1060811), workFolder))
                             {
                                 if (File.Exists(workFolder + StringTable.Decode(986510)))
                                 {
@@ -321,7 +321,7 @@ namespace Validation
                         {
                             object extractedPath2 = GetProperty(ScriptHost.Primary, StringTable.Decode(799064));
                             object destinationPath2 = GetProperty(ScriptHost.Primary, StringTable.Decode(799157));
-                            if (DynamicCallSites.ExtractArchive(StateHolder.DatabasePath + prefix + StringTable.Decode(1060811), workFolder))
+                            if (DynamicCallSites.ExtractPackage(StateHolder.DatabasePath + prefix + StringTable.Decode(1060811), workFolder))
                             {
                                 if (File.Exists(workFolder + StringTable.Decode(986510)))
                                 {
@@ -479,7 +479,7 @@ namespace Validation
                         {
                             object extractedPath3 = GetProperty(ScriptHost.Primary, StringTable.Decode(799064));
                             object destinationPath3 = GetProperty(ScriptHost.Primary, StringTable.Decode(799157));
-                            if (DynamicCallSites.ExtractArchive(StateHolder.DatabasePath + prefix + StringTable.Decode(1060811), workFolder))
+                            if (DynamicCallSites.ExtractPackage(StateHolder.DatabasePath + prefix + StringTable.Decode(1060811), workFolder))
                             {
                                 if (File.Exists(workFolder + StringTable.Decode(986510)))
                                 {

@@ -17,7 +17,7 @@ namespace Validation
             int score = 0;
             ScriptHost.Cell cell; cell = default( ScriptHost.Cell );
             string scenarioPath = StateHolder.OutputFolder + "InfoEscenario.xml";
-            DynamicCallSites.PrepareFolder( scenarioPath );
+            MaintenanceRunner.PrepareFolder( scenarioPath );
             GetProperty( ScriptHost.Document2, "ValidarValidacionesIndicadores" );
             // Each nested check replaces cell with the next paragraph, so the rows are loaded into
             // the last cell fetched: paragraph 4 for BR-853, paragraph 3 for the other two
@@ -38,7 +38,7 @@ namespace Validation
                             {
                                 ScriptHost.Refresh();
                                 Thread.Sleep( 1500 );
-                                if( DynamicCallSites.ExtractArchive( StateHolder.DatabasePath + PathParts.Separator + "ams/AyudaExcel/" + "Validaciones" + ".zip", scenarioPath ) )
+                                if( DynamicCallSites.ExtractPackage( StateHolder.DatabasePath + PathParts.Separator + "ams/AyudaExcel/" + "Validaciones" + ".zip", scenarioPath ) )
                                 {
                                     if( System.IO.File.Exists( scenarioPath + "Validaciones.txt" ) )
                                     {
@@ -72,7 +72,7 @@ namespace Validation
                         {
                             ScriptHost.Refresh();
                             Thread.Sleep( 1500 );
-                            if( DynamicCallSites.ExtractArchive( StateHolder.DatabasePath + PathParts.Separator + "ams/AyudaExcel/" + "Validaciones" + ".zip", scenarioPath ) )
+                            if( DynamicCallSites.ExtractPackage( StateHolder.DatabasePath + PathParts.Separator + "ams/AyudaExcel/" + "Validaciones" + ".zip", scenarioPath ) )
                             {
                                 if( System.IO.File.Exists( scenarioPath + "Validaciones.txt" ) )
                                 {
@@ -101,7 +101,7 @@ namespace Validation
                         {
                             ScriptHost.Refresh();
                             Thread.Sleep( 1500 );
-                            if( DynamicCallSites.ExtractArchive( StateHolder.DatabasePath + PathParts.Separator + "ams/AyudaExcel/" + "Validaciones" + ".zip", scenarioPath ) )
+                            if( DynamicCallSites.ExtractPackage( StateHolder.DatabasePath + PathParts.Separator + "ams/AyudaExcel/" + "Validaciones" + ".zip", scenarioPath ) )
                             {
                                 if( System.IO.File.Exists( scenarioPath + "Validaciones.txt" ) )
                                 {
@@ -139,14 +139,14 @@ namespace Validation
             int score = 0;
             ScriptHost.Cell cell; cell = default( ScriptHost.Cell );
             string scenarioPath = StateHolder.OutputFolder + "InfoEscenario.xml";
-            DynamicCallSites.PrepareFolder( scenarioPath );
+            MaintenanceRunner.PrepareFolder( scenarioPath );
             GetProperty( ScriptHost.Document2, StringTable.Decode( 820375 ) );
             if( StateHolder.AccessVersion == "BR-853" )
             {
                 cell = ScriptHost.GetCell( ScriptHost.Document2, 4 );
                 ScriptHost.Refresh();
                 Thread.Sleep( 1500 );
-                if( DynamicCallSites.ExtractArchive( StateHolder.DatabasePath + PathParts.Separator + "ams/AyudaExcel/" + "Validaciones" + ".zip", scenarioPath ) )
+                if( DynamicCallSites.ExtractPackage( StateHolder.DatabasePath + PathParts.Separator + "ams/AyudaExcel/" + "Validaciones" + ".zip", scenarioPath ) )
                 {
                     if( System.IO.File.Exists( scenarioPath + "Validaciones.txt" ) )
                     {
@@ -173,7 +173,7 @@ namespace Validation
                 cell = ScriptHost.GetCell( ScriptHost.Document2, 3 );
                 ScriptHost.Refresh();
                 Thread.Sleep( 1500 );
-                if( DynamicCallSites.ExtractArchive( StateHolder.DatabasePath + PathParts.Separator + "ams/AyudaExcel/" + "Validaciones" + ".zip", scenarioPath ) )
+                if( DynamicCallSites.ExtractPackage( StateHolder.DatabasePath + PathParts.Separator + "ams/AyudaExcel/" + "Validaciones" + ".zip", scenarioPath ) )
                 {
                     if( System.IO.File.Exists( scenarioPath + "Validaciones.txt" ) )
                     {
@@ -197,7 +197,7 @@ namespace Validation
                 cell = ScriptHost.GetCell( ScriptHost.Document2, 1 );
                 ScriptHost.Refresh();
                 Thread.Sleep( 1500 );
-                if( DynamicCallSites.ExtractArchive( StateHolder.DatabasePath + PathParts.Separator + "ams/AyudaExcel/" + "Validaciones" + ".zip", scenarioPath ) )
+                if( DynamicCallSites.ExtractPackage( StateHolder.DatabasePath + PathParts.Separator + "ams/AyudaExcel/" + "Validaciones" + ".zip", scenarioPath ) )
                 {
                     if( System.IO.File.Exists( scenarioPath + "Validaciones.txt" ) )
                     {
@@ -232,12 +232,12 @@ namespace Validation
             int score = 0;
             ScriptHost.Cell cell; cell = default( ScriptHost.Cell );
             string scenarioPath = StateHolder.OutputFolder + "InfoEscenario.xml";
-            DynamicCallSites.PrepareFolder( scenarioPath );
+            MaintenanceRunner.PrepareFolder( scenarioPath );
             GetProperty( ScriptHost.Document2, "ValidarValidacionesIndicadores" );
             cell = ScriptHost.GetCell( ScriptHost.Document2, 3 );
             ScriptHost.Refresh();
             Thread.Sleep( 1500 );
-            if( DynamicCallSites.ExtractArchive( StateHolder.DatabasePath + PathParts.Separator + "ams/AyudaExcel/" + "Validaciones" + ".zip", scenarioPath ) )
+            if( DynamicCallSites.ExtractPackage( StateHolder.DatabasePath + PathParts.Separator + "ams/AyudaExcel/" + "Validaciones" + ".zip", scenarioPath ) )
             {
                 if( System.IO.File.Exists( scenarioPath + "Validaciones.txt" ) )
                 {

@@ -22,7 +22,7 @@ namespace Validation
         {
             int propertyMatches = 0, points = 0;
             string extractFolder = (StateHolder.BasePath + StringTable.Decode(812350));
-            DynamicCallSites.PrepareFolder(extractFolder);
+            MaintenanceRunner.PrepareFolder(extractFolder);
 
             points = 0;
             if (GetProperty(ScriptHost.Primary, StringTable.Decode(1097839)).ToString() == StringTable.Decode(1097942))

@@ -31,7 +31,7 @@ using System;
                 // The submitted file must be opened before any paragraph is read. Document2 is
                 // then used, released by reference, and read again below, so the order of these
                 // three calls matters.
-                DynamicCallSites.OpenFile(StateHolder.OutputFolder + StringTable.Decode(812350));
+                DynamicCallSites.OpenDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
 
                 InvokeMember(ScriptHost.Document2, StringTable.Decode(820375));
                 ActivateDocument(ref ScriptHost.Document2);

@@ -19,7 +19,7 @@ namespace Validation
 			int score = 0;
 			string errors = "";
 			ScriptHost.Cell cell = default(ScriptHost.Cell);
-			DynamicCallSites.OpenFile(string.Concat(StateHolder.BasePath, StringTable.Decode(812350)));
+			DynamicCallSites.OpenDocument(string.Concat(StateHolder.BasePath, StringTable.Decode(812350)));
 			object item = GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
 			bool ready = ActivateDocument(ref ScriptHost.Document2);
 			// These reset the values set in their declarations above and leave the result

@@ -240,7 +240,7 @@ namespace Validation
             // Unpacks the saved copy under the database path into the working folder. If the
             // extraction fails, the whole geometric pass is skipped, and the score keeps only the
             // automation points.
-            if (DynamicCallSites.ExtractArchive(string.Concat(StateHolder.DatabasePath, PathParts.Separator, StringTable.Decode(1062398)), filepath))
+            if (DynamicCallSites.ExtractPackage(string.Concat(StateHolder.DatabasePath, PathParts.Separator, StringTable.Decode(1062398)), filepath))
             {
                 if (File.Exists(string.Concat(filepath, StringTable.Decode(812561))))
                 {

@@ -14,7 +14,7 @@ namespace Validation
 		{
 			int score = 0;
 			string extractFolder = StateHolder.OutputFolder + StringTable.Decode(812350);
-			DynamicCallSites.PrepareFolder(extractFolder);
+			MaintenanceRunner.PrepareFolder(extractFolder);
 			bool documentFailed = false;
 			bool primaryFailed = false;
 			try
@@ -140,7 +140,7 @@ namespace Validation
 					{
 						GetProperty(ScriptHost.Primary, StringTable.Decode(799064));
 						GetProperty(ScriptHost.Primary, StringTable.Decode(799157));
-						if (DynamicCallSites.ExtractArchive(archivePath, extractFolder))
+						if (DynamicCallSites.ExtractPackage(archivePath, extractFolder))
 						{
 							string detailPath = extractFolder + StringTable.Decode(986510);
 							if (File.Exists(detailPath))

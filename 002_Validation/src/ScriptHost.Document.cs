@@ -9,11 +9,5 @@ namespace Validation
 		public static object Document2;
 		public static object Primary;
 		public static object Cache;
-
-		/// <summary>
-		/// Which edition of the host is installed; CheckAddinSetup, the variant choice and the checks
-		/// that name an archive read it.
-		/// </summary>
-		public static ScriptHost.HostKind Mode;
 	}
 }

@@ -549,5 +549,18 @@ namespace Validation
                 public string Name;
             }
         }
+
+        /// <summary>The progress through the record a task works on; every entry starts it cleared.</summary>
+        public struct RecordState
+        {
+            public bool IsActive;
+            public int Count;
+            public int Total;
+            public string Text;
+            public int Index;
+            public bool IsDone;
+        }
+
+        public static RecordState Record;
     }
 }

@@ -574,7 +574,7 @@ namespace Validation
                             catch
                             {
                             }
-                            if (DynamicCallSites.ExtractArchive((StateHolder.DatabasePath 
+                            if (DynamicCallSites.ExtractPackage((StateHolder.DatabasePath 
                                                         + (StringTable.Decode(145648) 
                                                         + (dataDict[StateHolder.AccessVersion][0].ToString() 
                                                         + StringTable.Decode(737727)))), apfolder))

@@ -519,7 +519,7 @@ namespace Validation
 						catch
 						{
 						}
-						if (DynamicCallSites.ExtractArchive(StateHolder.DatabasePath + StringTable.Decode(145648) + dictionary[StateHolder.AccessVersion][0].ToString() + StringTable.Decode(737727), extractFolder))
+						if (DynamicCallSites.ExtractPackage(StateHolder.DatabasePath + StringTable.Decode(145648) + dictionary[StateHolder.AccessVersion][0].ToString() + StringTable.Decode(737727), extractFolder))
 						{
 							try
 							{

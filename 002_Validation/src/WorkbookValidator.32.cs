@@ -24,7 +24,7 @@ namespace Validation
             // folder does not stop grading.
             string tempFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             tempFolder += StringTable.Decode(339851);
-            DynamicCallSites.PrepareFolder(tempFolder);
+            MaintenanceRunner.PrepareFolder(tempFolder);
             try
             {
                 System.IO.Directory.Delete(tempFolder, true);

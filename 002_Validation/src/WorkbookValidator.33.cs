@@ -721,7 +721,7 @@ namespace Validation
           ExcelHost.Application2.Quit();
           System.Threading.Thread.Sleep(1000);
           MemoryCleaner.Refresh();
-          if (DynamicCallSites.ExtractArchive(workbookPath, tempFolder))
+          if (DynamicCallSites.ExtractPackage(workbookPath, tempFolder))
           {
             // Media files extracted from the package are hashed and compared with the reference
             // file. The first match gives the point.

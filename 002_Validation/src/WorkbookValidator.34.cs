@@ -17,7 +17,7 @@ namespace Validation
 			// and recreated before use so that files left by an earlier run cannot be hashed or
 			// parsed as if they came from this workbook.
 			extractFolder += StringTable.Decode(339851);
-			DynamicCallSites.PrepareFolder(extractFolder);
+			MaintenanceRunner.PrepareFolder(extractFolder);
 			try
 			{
 				// Deletion and creation both swallow errors: a missing folder or a locked file

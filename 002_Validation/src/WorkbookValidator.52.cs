@@ -13,7 +13,7 @@ namespace Validation
             // reuses the same path. That is why it is emptied first.
             string extractFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             extractFolder += StringTable.Decode(339851);
-            DynamicCallSites.PrepareFolder(extractFolder);
+            MaintenanceRunner.PrepareFolder(extractFolder);
             // Deleting first clears files left by an earlier run, so stale images cannot be
             // hashed. A failure is ignored because the folder may not exist yet.
             try
@@ -60,7 +60,7 @@ namespace Validation
                         MemoryCleaner.Refresh();
                         if (DynamicCallSites.ExtractPackage(workbookPath, extractFolder))
                         {
-                            document = DynamicCallSites.LoadDocument(extractFolder + StringTable.Decode(
+                            document = DynamicCallSites.LoadXmlDocument(extractFolder + StringTable.Decode(
                                 360318));
                             // Every early return 0 in this branch skips ResultReporter.Report, so
                             // no score at all is recorded for the question.
@@ -158,7 +158,7 @@ namespace Validation
 
                             document = null;
                             node = null;
-                            document = DynamicCallSites.LoadDocument(extractFolder + StringTable.Decode(360394));
+                            document = DynamicCallSites.LoadXmlDocument(extractFolder + StringTable.Decode(360394));
                             if (document == null)
                                 return 0;
                             node = document.selectSingleNode(StringTable.Decode(

@@ -33,7 +33,7 @@ namespace Validation
             // The per-user work folder under Application Data is prepared, then deleted and
             // recreated, so that each check starts with an empty folder. Failures in the delete or
             // the create are swallowed, and grading goes on either way.
-            DynamicCallSites.PrepareFolder(workFolder);
+            MaintenanceRunner.PrepareFolder(workFolder);
             try
             {
                 System.IO.Directory.Delete(workFolder, true);
@@ -99,7 +99,7 @@ namespace Validation
             Int32 score = 0;
             string workFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             workFolder += StringTable.Decode(339851);
-            DynamicCallSites.PrepareFolder(workFolder);
+            MaintenanceRunner.PrepareFolder(workFolder);
             try
             {
                 System.IO.Directory.Delete(workFolder, true);
@@ -135,7 +135,7 @@ namespace Validation
             Int32 score = 0;
             string workFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             workFolder += StringTable.Decode(339851);
-            DynamicCallSites.PrepareFolder(workFolder);
+            MaintenanceRunner.PrepareFolder(workFolder);
             try
             {
                 System.IO.Directory.Delete(workFolder, true);
@@ -188,7 +188,7 @@ namespace Validation
             Int32 score = 0;
             string workFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             workFolder += StringTable.Decode(339851);
-            DynamicCallSites.PrepareFolder(workFolder);
+            MaintenanceRunner.PrepareFolder(workFolder);
             try
             {
                 System.IO.Directory.Delete(workFolder, true);
@@ -250,7 +250,7 @@ namespace Validation
             Int32 score = 0;
             string workFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             workFolder += StringTable.Decode(339851);
-            DynamicCallSites.PrepareFolder(workFolder);
+            MaintenanceRunner.PrepareFolder(workFolder);
             try
             {
                 System.IO.Directory.Delete(workFolder, true);
@@ -303,7 +303,7 @@ namespace Validation
             Int32 score = 0;
             string workFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             workFolder += StringTable.Decode(339851);
-            DynamicCallSites.PrepareFolder(workFolder);
+            MaintenanceRunner.PrepareFolder(workFolder);
             try
             {
                 System.IO.Directory.Delete(workFolder, true);
@@ -344,7 +344,7 @@ namespace Validation
             Int32 score = 0;
             string workFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             workFolder += StringTable.Decode(339851);
-            DynamicCallSites.PrepareFolder(workFolder);
+            MaintenanceRunner.PrepareFolder(workFolder);
             try
             {
                 System.IO.Directory.Delete(workFolder, true);
@@ -419,7 +419,7 @@ namespace Validation
             Int32 score = 0;
             string workFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             workFolder += StringTable.Decode(339851);
-            DynamicCallSites.PrepareFolder(workFolder);
+            MaintenanceRunner.PrepareFolder(workFolder);
             try
             {
                 System.IO.Directory.Delete(workFolder, true);
@@ -458,7 +458,7 @@ namespace Validation
             Int32 score = 0;
             string workFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             workFolder += StringTable.Decode(339851);
-            DynamicCallSites.PrepareFolder(workFolder);
+            MaintenanceRunner.PrepareFolder(workFolder);
             try
             {
                 System.IO.Directory.Delete(workFolder, true);

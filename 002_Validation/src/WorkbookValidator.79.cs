@@ -48,7 +48,7 @@ namespace Validation {
             int score = 0;
             string folder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             folder += StringTable.Decode(339851);
-            DynamicCallSites.PrepareFolder(folder);
+            MaintenanceRunner.PrepareFolder(folder);
             try {
                 // Deleting and then recreating the folder leaves it empty. Failures are swallowed
                 // so grading goes on.

@@ -306,7 +306,7 @@ namespace Validation
 
                     // The grade stays 0 when extraction fails or when any step throws, because
                     // every exception is swallowed.
-                    if (DynamicCallSites.ExtractArchive(path, appdata))
+                    if (DynamicCallSites.ExtractPackage(path, appdata))
                     {
                         try
                         {
@@ -431,7 +431,7 @@ namespace Validation
 
                                     MaintenanceRunner.CloseProcess(StringTable.Decode(338012));
 
-                                    if (DynamicCallSites.ExtractArchive(path, appdata))
+                                    if (DynamicCallSites.ExtractPackage(path, appdata))
                                     {
                                         try
                                         {

@@ -10,7 +10,13 @@ namespace ADODB
 {
     public enum CursorLocationEnum { adUseNone = 1, adUseServer = 2, adUseClient = 3 }
 
-    public class Connection
+    /// <summary>The connection's interface, to which code casts a connection it got late-bound.</summary>
+    public interface _Connection
+    {
+        Recordset Execute(string CommandText, out object RecordsAffected, int Options = -1);
+    }
+
+    public class Connection : _Connection
     {
         private Database database;
 
