@@ -4,7 +4,7 @@ namespace Validation
 
 	using Office = Microsoft.Office.Core;
 
-	internal class SlideChecker
+	internal partial class SlideChecker
 	{
 		/// <summary>
 		/// Grades one deck against a fixed checklist. Each passed item adds one to the score and
@@ -32,7 +32,7 @@ namespace Validation
 					// process is closed and PowerPoint is started fresh, then the saved deck is
 					// reopened from the database folder.
 					bool processClosed = MaintenanceRunner.CloseProcess(StringTable.Decode(714049));
-					SlideColorizer.StartPowerPoint();
+					SlideColorizer.LaunchPowerPoint();
 					// The deck is opened read-only, with no untitled copy and with a window, so
 					// grading never changes the learner's file.
 					SlideColorizer.Presentation = unchecked(((PowerPoint._Application)SlideColorizer.PowerPointApp).Presentations.Open(StateHolder.DatabasePath + StringTable.Decode(1192638), Office.MsoTriState.msoTrue, Office.MsoTriState.msoFalse, Office.MsoTriState.msoTrue));
@@ -41,7 +41,7 @@ namespace Validation
 
 			else
 			{
-				SlideColorizer.StartPowerPoint();
+				SlideColorizer.LaunchPowerPoint();
 				SlideColorizer.Presentation = unchecked(((PowerPoint._Application)SlideColorizer.PowerPointApp).Presentations.Open(StateHolder.DatabasePath + StringTable.Decode(1192638), Office.MsoTriState.msoTrue, Office.MsoTriState.msoFalse, Office.MsoTriState.msoTrue));
 			}
 
