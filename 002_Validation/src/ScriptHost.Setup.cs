@@ -4,6 +4,9 @@ namespace Validation
 {
     internal partial class ScriptHost
     {
+        /// <summary>The edition of the add-in the checks run against (Basic or Ready).</summary>
+        public static ScriptHost.HostKind Mode;
+
         /// <summary>The folder holding the basic edition's add-in setup, ending with a separator.</summary>
         public static string GetPrimarySetupFolder()
         {
