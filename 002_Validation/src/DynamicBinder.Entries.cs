@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 
 namespace Validation
 {
@@ -109,7 +110,9 @@ namespace Validation
             public int xamPoint;
             public int eventCount;
             public int screenVideo;
-            public string ipstatus;
+            public string ipstatus = "";
+            /// <summary>The demonstration file of the question; "" when it has none (no demo button).</summary>
+            public string DemoFile = "";
             public int c12261eb8368d20fc719564f4c50911c5;
             public double SortKey;
             public int Origin;
@@ -242,6 +245,34 @@ namespace Validation
             {
                 return false;
             }
+        }
+
+        /// <summary>Whether a question of the session runs in the application of that code (its AppType).</summary>
+        public static bool IsAppAvailable(OfficeAppFlags application)
+        {
+            return Entries != null && Entries.Any(entry => entry != null && entry.AppType == (int)application);
+        }
+
+        /// <summary>
+        /// Puts the files the session's questions name (ResourceFiles) into LocalRootPath\AccessVersion
+        /// from the program's resources; overwrite replaces files already there. False when one cannot
+        /// be written.
+        /// </summary>
+        public static bool RunSetup(bool overwrite)
+        {
+            string folder = Path.Combine(StateHolder.LocalRootPath ?? "", StateHolder.AccessVersion ?? "");
+            foreach (Answer entry in Entries ?? new Answer[0])
+            {
+                foreach (string name in entry.ResourceFiles ?? new string[0])
+                {
+                    string target = Path.Combine(folder, name);
+                    if (!overwrite && File.Exists(target))
+                        continue;
+                    if (!FetchFile(name, target, StateHolder.AccessVersion))
+                        return false;
+                }
+            }
+            return true;
         }
     }
 }
