@@ -23,15 +23,11 @@ namespace Microsoft.Office.Interop.Excel
 
         public Workbooks Workbooks { get; }
         public Application Application => Self;
-        public dynamic Parent => Self;
         public bool Visible { get; set; }
         public bool DisplayAlerts { get; set; } = true;
-        public bool ScreenUpdating { get; set; } = true;
-        public bool Interactive { get; set; } = true;
         public string UserName { get; set; } = Environment.UserName;
         public string TemplatesPath { get; set; } = "";
         public XlReferenceStyle ReferenceStyle { get; set; } = XlReferenceStyle.xlA1;
-        public XlCalculation Calculation { get; set; } = XlCalculation.xlCalculationAutomatic;
         public SpellingOptions SpellingOptions { get; } = new SpellingOptions();
         public ErrorCheckingOptions ErrorCheckingOptions { get; } = new ErrorCheckingOptions();
         public Watches Watches { get; } = new Watches();
@@ -59,8 +55,22 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        /// <summary>The VBA editor; a workbook's project joins its list when the workbook first asks for it.</summary>
-        public Microsoft.Vbe.Interop.VBE VBE => vbe ?? (vbe = new Microsoft.Vbe.Interop.VBE());
+        /// <summary>The VBA editor, listing the project of every open workbook.</summary>
+        public Microsoft.Vbe.Interop.VBE VBE
+        {
+            get
+            {
+                if (vbe == null)
+                {
+                    vbe = new Microsoft.Vbe.Interop.VBE();
+                }
+                foreach (Workbook book in Workbooks.Items)
+                {
+                    book.JoinEditor(vbe);
+                }
+                return vbe;
+            }
+        }
 
         internal void ActivateWorkbook(Workbook book)
         {
@@ -102,11 +112,9 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         public Application Application => application;
-        public dynamic Parent => application;
 
         [System.Runtime.CompilerServices.IndexerName("_Default")]
         public Workbook this[object Index] => Find(Index);
-        public Workbook get_Item(object Index) => Find(Index);
 
         /// <summary>A new workbook with one worksheet, made the active one.</summary>
         public Workbook Add(object Template = null)
@@ -164,7 +172,6 @@ namespace Microsoft.Office.Interop.Excel
 
         [System.Runtime.CompilerServices.IndexerName("_Default")]
         public Window this[object Index] => Find(Index);
-        public Window get_Item(object Index) => Find(Index);
     }
 
     /// <summary>A workbook's window. The view settings belong to the sheet shown, as in Excel.</summary>
@@ -177,10 +184,8 @@ namespace Microsoft.Office.Interop.Excel
             this.book = book;
         }
 
-        public string Caption => book.Name;
+        internal string Caption => book.Name;
         public bool Visible { get; set; } = true;
-        public XlWindowState WindowState { get; set; } = XlWindowState.xlNormal;
-        public bool DisplayWorkbookTabs { get; set; } = true;
         public dynamic ActiveSheet => book.ActiveSheet;
         internal Chart ActiveChartObject;
 
@@ -219,10 +224,7 @@ namespace Microsoft.Office.Interop.Excel
 
         public Sheets SelectedSheets => new Sheets(book, s => book.SelectedSheetList.Count == 0 ? s == book.ActiveSheet : book.SelectedSheetList.Contains(s));
 
-        public bool DisplayGridlines { get => ViewGet("DisplayGridlines", true); set => ViewSet("DisplayGridlines", value); }
-        public bool DisplayHeadings { get => ViewGet("DisplayHeadings", true); set => ViewSet("DisplayHeadings", value); }
         public bool DisplayFormulas { get => ViewGet("DisplayFormulas", false); set => ViewSet("DisplayFormulas", value); }
-        public bool DisplayZeros { get => ViewGet("DisplayZeros", true); set => ViewSet("DisplayZeros", value); }
         public XlWindowView View { get => ViewGet("View", XlWindowView.xlNormalView); set => ViewSet("View", value); }
         public dynamic Zoom { get => ViewGet("Zoom", 100); set => ViewSet("Zoom", value); }
         public bool FreezePanes { get => ViewGet("FreezePanes", false); set => ViewSet("FreezePanes", value); }
@@ -231,8 +233,6 @@ namespace Microsoft.Office.Interop.Excel
         public int SplitColumn { get => ViewGet("SplitColumn", 0); set => ViewSet("SplitColumn", value); }
         public double SplitHorizontal { get => ViewGet("SplitHorizontal", 0.0); set => ViewSet("SplitHorizontal", value); }
         public double SplitVertical { get => ViewGet("SplitVertical", 0.0); set => ViewSet("SplitVertical", value); }
-        public int ScrollRow { get => ViewGet("ScrollRow", 1); set => ViewSet("ScrollRow", value); }
-        public int ScrollColumn { get => ViewGet("ScrollColumn", 1); set => ViewSet("ScrollColumn", value); }
 
         public void Activate()
         {
@@ -243,15 +243,10 @@ namespace Microsoft.Office.Interop.Excel
     public class SpellingOptions
     {
         public int DictLang { get; set; } = 1033;
-        public string UserDict { get; set; } = "";
-        public bool IgnoreCaps { get; set; }
     }
 
     public class ErrorCheckingOptions
     {
-        public bool BackgroundChecking { get; set; } = true;
-        public bool NumberAsText { get; set; } = true;
-        public bool InconsistentFormula { get; set; } = true;
         public bool EmptyCellReferences { get; set; } = true;
     }
 

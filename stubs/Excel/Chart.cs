@@ -27,7 +27,6 @@ namespace Microsoft.Office.Interop.Excel
 
         public Workbook Workbook { get; set; }
         public string Name { get; set; } = "Chart1";
-        public dynamic Parent => (object)Holder ?? Workbook;
         public int Index => Workbook == null ? 1 : Workbook.SheetList.IndexOf(this) + 1;
         public XlSheetVisibility Visible { get; set; } = XlSheetVisibility.xlSheetVisible;
         public Application Application => Workbook?.Application ?? Holder?.Shape.TopLeftCell.Application;
@@ -120,32 +119,6 @@ namespace Microsoft.Office.Interop.Excel
             return ExcelList<Series>.IsMissing(Index) ? list : (object)list.Find(Index);
         }
 
-        /// <summary>Makes one series from each column (or row) of a range, the first row (column) naming them.</summary>
-        public void SetSourceData(Range Source, object PlotBy = null)
-        {
-            SeriesList.Items.Clear();
-            Area a = Source.First;
-            bool byRows = !ExcelList<Series>.IsMissing(PlotBy) && Convert.ToInt32(PlotBy) == 1;
-            int count = byRows ? a.Row2 - a.Row1 : a.Col2 - a.Col1;
-            for (int i = 1; i <= count; i++)
-            {
-                Series s = SeriesList.NewSeries();
-                Worksheet sheet = Source.Sheet;
-                if (byRows)
-                {
-                    s.Name = new Range(sheet, a.Row1 + i, a.Col1, a.Row1 + i, a.Col1);
-                    s.Values = new Range(sheet, a.Row1 + i, a.Col1 + 1, a.Row1 + i, a.Col2);
-                    s.XValues = new Range(sheet, a.Row1, a.Col1 + 1, a.Row1, a.Col2);
-                }
-                else
-                {
-                    s.Name = new Range(sheet, a.Row1, a.Col1 + i, a.Row1, a.Col1 + i);
-                    s.Values = new Range(sheet, a.Row1 + 1, a.Col1 + i, a.Row2, a.Col1 + i);
-                    s.XValues = new Range(sheet, a.Row1 + 1, a.Col1, a.Row2, a.Col1);
-                }
-            }
-        }
-
         public void Activate()
         {
             if (Holder != null)
@@ -216,15 +189,11 @@ namespace Microsoft.Office.Interop.Excel
             this.chart = chart;
         }
 
-        public dynamic Parent => chart;
         public XlChartType ChartType { get; set; }
         public XlAxisGroup AxisGroup { get; set; } = XlAxisGroup.xlPrimary;
-        public int PlotOrder { get; set; }
+        internal int PlotOrder;
         public dynamic Explosion { get; set; } = 0;
         public bool HasDataLabels { get; set; }
-        public bool Smooth { get; set; }
-        public dynamic MarkerStyle { get; set; } = (int)Constants.xlAutomatic;
-        public dynamic MarkerSize { get; set; } = 5;
         public Interior Interior { get; } = new Interior();
         public Border Border { get; } = new Border();
         public ChartFormat Format { get; } = new ChartFormat();
@@ -287,12 +256,12 @@ namespace Microsoft.Office.Interop.Excel
                 return body.Trim('{', '}').Split(',', ';').Select(v => Addresses.Normalize(v.Trim().Trim('"'))).ToArray();
             }
             List<Area> areas = Addresses.Parse(body, out string sheetName);
-            Workbook book = chart.Workbook ?? (chart.Holder?.Shape.Parent as Worksheet)?.Workbook;
+            Workbook book = chart.Workbook ?? chart.Holder?.Shape.Sheet.Workbook;
             if (areas == null || book == null)
             {
                 return body;
             }
-            Worksheet sheet = sheetName != null ? (Worksheet)book.Worksheets[sheetName] : (Worksheet)chart.Holder.Shape.Parent;
+            Worksheet sheet = sheetName != null ? (Worksheet)book.Worksheets[sheetName] : chart.Holder.Shape.Sheet;
             return new Range(sheet, areas);
         }
 
@@ -343,11 +312,6 @@ namespace Microsoft.Office.Interop.Excel
             return ExcelList<Point>.IsMissing(Index) ? TrendlineList : (object)TrendlineList.Find(Index);
         }
 
-        public dynamic DataLabels(object Index = null)
-        {
-            return ExcelList<Point>.IsMissing(Index) ? (object)new DataLabels(this) : Points(Index).DataLabel;
-        }
-
         public void Delete()
         {
             chart.SeriesList.Items.Remove(this);
@@ -371,39 +335,15 @@ namespace Microsoft.Office.Interop.Excel
         public Interior Interior { get; } = new Interior();
         public Border Border { get; } = new Border();
         public ChartFormat Format { get; } = new ChartFormat();
-        public dynamic MarkerStyle { get; set; } = (int)Constants.xlAutomatic;
     }
 
     public class DataLabel
     {
-        public bool ShowValue { get; set; } = true;
         public bool ShowPercentage { get; set; }
-        public bool ShowCategoryName { get; set; }
-        public bool ShowSeriesName { get; set; }
-        public bool ShowLegendKey { get; set; }
         public dynamic Position { get; set; }
         public dynamic NumberFormat { get; set; } = "General";
         public Font Font { get; } = new Font();
         public string Text { get; set; } = "";
-    }
-
-    /// <summary>A series' data labels as one object: reads come from its points' labels, writes go to all of them.</summary>
-    public class DataLabels : IEnumerable
-    {
-        private readonly Series series;
-
-        internal DataLabels(Series series)
-        {
-            this.series = series;
-        }
-
-        private IEnumerable<DataLabel> Labels => ((Points)series.Points()).Items.Select(p => p.DataLabel);
-
-        public int Count => series.PointCount;
-        public bool ShowValue { get => Labels.All(l => l.ShowValue); set { foreach (DataLabel l in Labels) l.ShowValue = value; } }
-        public bool ShowPercentage { get => Labels.All(l => l.ShowPercentage); set { foreach (DataLabel l in Labels) l.ShowPercentage = value; } }
-        public bool ShowCategoryName { get => Labels.All(l => l.ShowCategoryName); set { foreach (DataLabel l in Labels) l.ShowCategoryName = value; } }
-        public IEnumerator GetEnumerator() => Labels.ToList().GetEnumerator();
     }
 
     public class Trendlines : ExcelList<Trendline>
@@ -420,8 +360,7 @@ namespace Microsoft.Office.Interop.Excel
                 Type = Type,
                 Order = IsMissing(Order) ? 2 : Convert.ToInt32(Order),
                 Period = IsMissing(Period) ? 2 : Convert.ToInt32(Period),
-                Forward = IsMissing(Forward) ? 0 : Convert.ToDouble(Forward),
-                Backward = IsMissing(Backward) ? 0 : Convert.ToDouble(Backward),
+                Forward2 = IsMissing(Forward) ? 0 : Convert.ToDouble(Forward),
                 DisplayEquation = !IsMissing(DisplayEquation) && Convert.ToBoolean(DisplayEquation),
                 DisplayRSquared = !IsMissing(DisplayRSquared) && Convert.ToBoolean(DisplayRSquared)
             };
@@ -439,9 +378,7 @@ namespace Microsoft.Office.Interop.Excel
         public XlTrendlineType Type { get; set; } = XlTrendlineType.xlLinear;
         public int Order { get; set; } = 2;
         public int Period { get; set; } = 2;
-        public double Forward { get; set; }
-        public double Forward2 { get => Forward; set => Forward = value; }
-        public double Backward { get; set; }
+        public double Forward2 { get; set; }
         public bool DisplayEquation { get; set; }
         public bool DisplayRSquared { get; set; }
         public string Name { get; set; } = "";
@@ -484,8 +421,6 @@ namespace Microsoft.Office.Interop.Excel
         }
         public double MinimumScale { get; set; }
         public double MaximumScale { get; set; } = 100;
-        public bool MinimumScaleIsAuto { get; set; } = true;
-        public bool MaximumScaleIsAuto { get; set; } = true;
         public double MajorUnit { get; set; } = 10;
         public double MinorUnit { get; set; } = 2;
         public XlTickMark MajorTickMark { get; set; } = XlTickMark.xlTickMarkOutside;
@@ -495,8 +430,6 @@ namespace Microsoft.Office.Interop.Excel
         public dynamic ScaleType { get; set; } = -4132;
         public bool ReversePlotOrder { get; set; }
         public dynamic DisplayUnit { get; set; } = -4142;
-        public bool HasMajorGridlines { get; set; }
-        public bool HasMinorGridlines { get; set; }
         public Border Border { get; } = new Border();
         public ChartFormat Format { get; } = new ChartFormat();
     }
@@ -512,7 +445,6 @@ namespace Microsoft.Office.Interop.Excel
     public class ChartText
     {
         public string Text { get; set; } = "";
-        public string Caption { get => Text; set => Text = value; }
         public Font Font { get; } = new Font();
         public Interior Interior { get; } = new Interior();
         public Border Border { get; } = new Border();
@@ -523,14 +455,7 @@ namespace Microsoft.Office.Interop.Excel
         public XlChartElementPosition Position { get; set; } = XlChartElementPosition.xlChartElementPositionAutomatic;
         public double Left { get; set; }
         public double Top { get; set; }
-        public bool IncludeInLayout { get; set; } = true;
 
-        public Characters Characters(object Start = null, object Length = null)
-        {
-            int start = ExcelList<Axis>.IsMissing(Start) ? 1 : Convert.ToInt32(Start);
-            int length = ExcelList<Axis>.IsMissing(Length) ? Math.Max(0, Text.Length - start + 1) : Convert.ToInt32(Length);
-            return new Characters(Text.Substring(Math.Min(Text.Length, start - 1), Math.Min(length, Math.Max(0, Text.Length - start + 1))), Font);
-        }
     }
 
     public class ChartTitle : ChartText
@@ -539,20 +464,6 @@ namespace Microsoft.Office.Interop.Excel
 
     public class AxisTitle : ChartText
     {
-    }
-
-    public class Characters
-    {
-        internal Characters(string text, Font font)
-        {
-            Text = text;
-            Font = font;
-        }
-
-        public string Text { get; }
-        public string Caption => Text;
-        public int Count => Text.Length;
-        public Font Font { get; }
     }
 
     public class Legend
@@ -571,7 +482,6 @@ namespace Microsoft.Office.Interop.Excel
         public double Top { get => Get("Top", 80.0); set => chart.LegendBag["Top"] = value; }
         public double Width { get => Get("Width", 55.0); set => chart.LegendBag["Width"] = value; }
         public double Height { get => Get("Height", 50.0); set => chart.LegendBag["Height"] = value; }
-        public bool IncludeInLayout { get => Get("IncludeInLayout", true); set => chart.LegendBag["IncludeInLayout"] = value; }
         public Font Font => chart.LegendFont;
         public Interior Interior => chart.LegendInterior;
         public ChartFormat Format => chart.LegendFormat;
@@ -672,10 +582,6 @@ namespace Microsoft.Office.Interop.Excel
         public double Top { get; set; }
         public double Width { get; set; }
         public double Height { get; set; }
-        public double InsideLeft => Left;
-        public double InsideTop => Top;
-        public double InsideWidth => Width;
-        public double InsideHeight => Height;
     }
 
     public class ChartFormat
@@ -706,9 +612,6 @@ namespace Microsoft.Office.Interop.Excel
         public int FirstSliceAngle { get; set; }
         public int GapWidth { get; set; } = 150;
         public int Overlap { get; set; }
-        public bool VaryByCategories { get; set; }
-        public int DoughnutHoleSize { get; set; } = 50;
-        public bool HasDropLines { get; set; }
 
         public dynamic SeriesCollection(object Index = null)
         {

@@ -86,8 +86,6 @@ namespace Microsoft.Office.Interop.Excel
         public dynamic Subscript { get => Get("Subscript", false); set => Set("Subscript", Convert.ToBoolean(value)); }
         public dynamic Color { get => Get("Color", 0.0); set => Palette.SetColor(this, value); }
         public dynamic ColorIndex { get => Get("ColorIndex", 1); set => Palette.SetIndex(this, value, 0.0); }
-        public dynamic ThemeColor { get => Get("ThemeColor", null); set => Set("ThemeColor", value); }
-        public dynamic TintAndShade { get => Get("TintAndShade", 0.0); set => Set("TintAndShade", Convert.ToDouble(value)); }
         public dynamic OutlineFont { get => Get("OutlineFont", false); set => Set("OutlineFont", Convert.ToBoolean(value)); }
         public dynamic Shadow { get => Get("Shadow", false); set => Set("Shadow", Convert.ToBoolean(value)); }
 
@@ -149,8 +147,6 @@ namespace Microsoft.Office.Interop.Excel
         public dynamic Pattern { get => Get("Pattern", (int)XlPattern.xlPatternNone); set => Set("Pattern", Convert.ToInt32(value)); }
         public dynamic PatternColor { get => Get("PatternColor", 0.0); set => Palette.SetColor(this, value, "Pattern"); }
         public dynamic PatternColorIndex { get => Get("PatternColorIndex", (int)XlColorIndex.xlColorIndexAutomatic); set => Palette.SetIndex(this, value, 0.0, "Pattern"); }
-        public dynamic ThemeColor { get => Get("ThemeColor", null); set => Set("ThemeColor", value); }
-        public dynamic TintAndShade { get => Get("TintAndShade", 0.0); set => Set("TintAndShade", Convert.ToDouble(value)); }
     }
 
     public class Border : BagObject
@@ -168,8 +164,6 @@ namespace Microsoft.Office.Interop.Excel
         public dynamic Weight { get => Get("Weight", (int)XlBorderWeight.xlThin); set => Set("Weight", Convert.ToInt32(value)); }
         public dynamic Color { get => Get("Color", 0.0); set => Palette.SetColor(this, value); }
         public dynamic ColorIndex { get => Get("ColorIndex", (int)XlColorIndex.xlColorIndexAutomatic); set => Palette.SetIndex(this, value, 0.0); }
-        public dynamic ThemeColor { get => Get("ThemeColor", null); set => Set("ThemeColor", value); }
-        public dynamic TintAndShade { get => Get("TintAndShade", 0.0); set => Set("TintAndShade", Convert.ToDouble(value)); }
     }
 
     /// <summary>
@@ -264,7 +258,7 @@ namespace Microsoft.Office.Interop.Excel
         [System.Runtime.CompilerServices.IndexerName("_Default")]
         public Border this[XlBordersIndex Index] => get_Item(Index);
 
-        public Border get_Item(XlBordersIndex Index)
+        private Border get_Item(XlBordersIndex Index)
         {
             return new Border(write => EdgeBags(range, (int)Index, write));
         }
@@ -304,18 +298,12 @@ namespace Microsoft.Office.Interop.Excel
 
         public Range AppliesTo => AppliesToRange;
         public int Type { get; internal set; }
-        public bool StopIfTrue { get; set; }
-        public int Priority => AppliesToRange.Sheet.Conditions.IndexOf(this) + 1;
 
         public void Delete()
         {
             AppliesToRange.Sheet.Conditions.Remove(this);
         }
 
-        public void ModifyAppliesToRange(Range Range)
-        {
-            AppliesToRange = Range;
-        }
     }
 
     public class FormatCondition : ConditionBase
@@ -377,15 +365,12 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        public dynamic ThemeColor { get; set; }
-        public dynamic TintAndShade { get; set; } = 0.0;
     }
 
     public class Databar : ConditionBase
     {
         public FormatColor BarColor { get; } = new FormatColor();
         public XlDataBarFillType BarFillType { get; set; } = XlDataBarFillType.xlDataBarFillGradient;
-        public bool ShowValue { get; set; } = true;
     }
 
     public class Top10 : ConditionBase

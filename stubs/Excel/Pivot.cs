@@ -36,11 +36,9 @@ namespace Microsoft.Office.Interop.Excel
         internal PivotCache(Workbook book, XlPivotTableSourceType type, object source)
         {
             this.book = book;
-            SourceType = type;
             SourceData = source is Range r ? r.Sheet.Name + "!" + r.get_Address(ReferenceStyle: XlReferenceStyle.xlR1C1) : Convert.ToString(source);
         }
 
-        public XlPivotTableSourceType SourceType { get; }
         public dynamic SourceData { get; set; }
 
         /// <summary>The header cells of the source range, which name the fields.</summary>
@@ -104,31 +102,22 @@ namespace Microsoft.Office.Interop.Excel
         {
             this.sheet = sheet;
             this.cache = cache;
-            TableRange1 = destination;
             CalculatedFieldList.Table = this;
             fields = cache.FieldNames().Select(n => new PivotField(this, n)).ToList();
         }
 
         public string Name { get; set; } = "";
-        public dynamic Parent => sheet;
         public dynamic SourceData { get => cache.SourceData; set => cache.SourceData = value; }
-        public Range TableRange1 { get; set; }
-        public Range TableRange2 { get => TableRange1; set => TableRange1 = value; }
         public Range PageRange { get; set; }
         public bool VisualTotals { get; set; } = true;
         public bool HasAutoFormat { get; set; } = true;
         public bool ColumnGrand { get; set; } = true;
         public bool RowGrand { get; set; } = true;
         public XlLayoutRowType LayoutRowDefault { get; set; } = XlLayoutRowType.xlCompactRow;
-        public dynamic TableStyle2 { get; set; } = "";
-        public string GrandTotalName { get; set; } = "";
-        public bool ManualUpdate { get; set; }
         internal readonly CalculatedFields CalculatedFieldList = new CalculatedFields();
         public PivotFormulas PivotFormulas { get; } = new PivotFormulas();
         public PivotFilters ActiveFilters { get; } = new PivotFilters();
         public CubeFields CubeFields { get; } = new CubeFields();
-
-        public PivotCache PivotCache() => cache;
 
         public CalculatedFields CalculatedFields() => CalculatedFieldList;
 
@@ -142,12 +131,10 @@ namespace Microsoft.Office.Interop.Excel
         public dynamic PivotFields(object Index = null) => Pick(f => true, Index, fields.Concat(CalculatedFieldList.Items).Concat(dataFields));
         public dynamic get_RowFields(object Index = null) => Pick(f => f.Orientation == XlPivotFieldOrientation.xlRowField, Index);
         public dynamic get_ColumnFields(object Index = null) => Pick(f => f.Orientation == XlPivotFieldOrientation.xlColumnField, Index);
-        public dynamic get_PageFields(object Index = null) => Pick(f => f.Orientation == XlPivotFieldOrientation.xlPageField, Index);
         public dynamic get_DataFields(object Index = null) => Pick(f => true, Index, dataFields);
         public dynamic get_VisibleFields(object Index = null) => Pick(f => f.Orientation != XlPivotFieldOrientation.xlHidden, Index, fields.Concat(CalculatedFieldList.Items).Concat(dataFields));
         public dynamic RowFields => get_RowFields();
         public dynamic ColumnFields => get_ColumnFields();
-        public dynamic PageFields => get_PageFields();
         public dynamic DataFields => get_DataFields();
         public dynamic VisibleFields => get_VisibleFields();
 
@@ -158,39 +145,18 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         /// <summary>Adds a data field summarising a source field.</summary>
-        public PivotField AddDataField(object Field, object Caption = null, object Function = null)
+        public PivotField AddDataField(object Field, object Caption = null)
         {
             PivotField source = (PivotField)Field;
             PivotField data = new PivotField(this, ExcelList<PivotField>.IsMissing(Caption) ? source.SourceName : Convert.ToString(Caption))
             {
                 SourceName = source.SourceName,
-                Function = ExcelList<PivotField>.IsMissing(Function) ? XlConsolidationFunction.xlSum : (XlConsolidationFunction)Convert.ToInt32(Function),
                 OrientationValue = XlPivotFieldOrientation.xlDataField,
                 PositionValue = dataFields.Count + 1
             };
             dataFields.Add(data);
             source.OrientationValue = XlPivotFieldOrientation.xlDataField;
             return data;
-        }
-
-        /// <summary>Lays fields out as row, column and page fields, in the order given.</summary>
-        public dynamic AddFields(object RowFields = null, object ColumnFields = null, object PageFields = null, object AddToTable = null)
-        {
-            void Add(object names, XlPivotFieldOrientation orientation)
-            {
-                if (ExcelList<PivotField>.IsMissing(names))
-                {
-                    return;
-                }
-                foreach (object name in names as Array ?? new[] { names })
-                {
-                    Place((PivotField)PivotFields(name), orientation);
-                }
-            }
-            Add(RowFields, XlPivotFieldOrientation.xlRowField);
-            Add(ColumnFields, XlPivotFieldOrientation.xlColumnField);
-            Add(PageFields, XlPivotFieldOrientation.xlPageField);
-            return true;
         }
 
         internal void RemoveData(PivotField field)
@@ -225,23 +191,13 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         public string Name { get; set; }
-        public string Caption { get => Name; set => Name = value; }
         public dynamic Value { get => Name; set => Name = value; }
-        public string SourceName { get; internal set; }
-        public dynamic Parent => table;
-        public XlConsolidationFunction Function { get; set; } = XlConsolidationFunction.xlSum;
+        internal string SourceName;
         public dynamic NumberFormat { get; set; } = "General";
         public string Formula { get; set; } = "";
         public string StandardFormula { get => Formula; set => Formula = value; }
-        public bool IsCalculated { get; internal set; }
-        public dynamic CurrentPage { get; set; }
-        public XlLayoutRowType LayoutForm { get; set; } = XlLayoutRowType.xlCompactRow;
-        public dynamic Subtotals { get; set; }
         public Range DataRange { get; set; }
         public Range LabelRange { get; set; }
-        public PivotItems PivotItemList { get; } = new PivotItems();
-
-        public dynamic PivotItems(object Index = null) => ExcelList<PivotItem>.IsMissing(Index) ? PivotItemList : (object)PivotItemList.Find(Index);
 
         public XlPivotFieldOrientation Orientation
         {
@@ -263,28 +219,6 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    public class PivotItems : ExcelList<PivotItem>
-    {
-        internal PivotItems()
-            : base(i => i.Name)
-        {
-        }
-
-        public PivotItem Add(string Name)
-        {
-            PivotItem item = new PivotItem { Name = Name };
-            Items.Add(item);
-            return item;
-        }
-    }
-
-    public class PivotItem
-    {
-        public string Name { get; set; } = "";
-        public bool Visible { get; set; } = true;
-        public dynamic Value => Name;
-    }
-
     public class CalculatedFields : ExcelList<PivotField>
     {
         internal PivotTable Table;
@@ -300,7 +234,7 @@ namespace Microsoft.Office.Interop.Excel
 
         public PivotField Add(string Name, string Formula, object UseStandardFormula = null)
         {
-            PivotField field = new PivotField(Table, Name) { Formula = Formula, IsCalculated = true };
+            PivotField field = new PivotField(Table, Name) { Formula = Formula };
             Items.Add(field);
             return field;
         }
@@ -335,8 +269,6 @@ namespace Microsoft.Office.Interop.Excel
 
     public class PivotFilter
     {
-        public dynamic FilterType { get; set; }
-        public dynamic Value1 { get; set; }
     }
 
     public class CubeFields : ExcelList<CubeField>

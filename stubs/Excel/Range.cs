@@ -120,24 +120,11 @@ namespace Microsoft.Office.Interop.Excel
         private Cell TopLeft(bool create) => Sheet.CellAt(First.Row1, First.Col1, create);
 
         public Application Application => Sheet.Application;
-        public dynamic Parent => Sheet;
         public Worksheet Worksheet => Sheet;
 
         public Range Cells => new Range(Sheet, AreaList, RangeKind.Cells);
         public Range Rows => new Range(Sheet, AreaList, RangeKind.Rows);
         public Range Columns => new Range(Sheet, AreaList, RangeKind.Columns);
-        public Range EntireRow => new Range(Sheet, AreaList.Select(a => new Area(a.Row1, 1, a.Row2, Addresses.MaxColumns)), RangeKind.Rows);
-        public Range EntireColumn => new Range(Sheet, AreaList.Select(a => new Area(1, a.Col1, Addresses.MaxRows, a.Col2)), RangeKind.Columns);
-
-        public Areas Areas
-        {
-            get
-            {
-                Areas list = new Areas();
-                list.Items.AddRange(AreaList.Select(a => new Range(Sheet, new[] { a })));
-                return list;
-            }
-        }
 
         [System.Runtime.CompilerServices.IndexerName("_Default")]
         public dynamic this[object RowIndex, object ColumnIndex = null]
@@ -146,7 +133,7 @@ namespace Microsoft.Office.Interop.Excel
             set => ((Range)get_Item(RowIndex, ColumnIndex)).Value = value;
         }
 
-        public dynamic get_Item(object RowIndex, object ColumnIndex = null)
+        internal dynamic get_Item(object RowIndex, object ColumnIndex = null)
         {
             Area a = First;
             if (RowIndex is string text && ExcelList<Range>.IsMissing(ColumnIndex))
@@ -197,7 +184,7 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        public dynamic CountLarge => CellCount;
+        internal long CountLarge => CellCount;
 
         public int Row => First.Row1;
         public int Column => First.Col1;
@@ -481,16 +468,6 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        public void ClearContents()
-        {
-            foreach (Cell cell in CellsFor(false))
-            {
-                cell.Value = null;
-                cell.Formula = null;
-                cell.ArrayArea = null;
-            }
-        }
-
         // ---- format ----
 
         public dynamic NumberFormat
@@ -755,16 +732,12 @@ namespace Microsoft.Office.Interop.Excel
             return new Range(Sheet, First.Row1, First.Col1, First.Row1 + rows - 1, First.Col1 + cols - 1);
         }
 
-        public Range get_Resize(object RowSize = null, object ColumnSize = null) => Resize(RowSize, ColumnSize);
-
         public Range Offset(object RowOffset = null, object ColumnOffset = null)
         {
             int dr = ExcelList<Range>.IsMissing(RowOffset) ? 0 : Convert.ToInt32(RowOffset);
             int dc = ExcelList<Range>.IsMissing(ColumnOffset) ? 0 : Convert.ToInt32(ColumnOffset);
             return new Range(Sheet, AreaList.Select(a => new Area(a.Row1 + dr, a.Col1 + dc, a.Row2 + dr, a.Col2 + dc)));
         }
-
-        public Range get_Offset(object RowOffset = null, object ColumnOffset = null) => Offset(RowOffset, ColumnOffset);
 
         public Range Next => new Range(Sheet, First.Row1, First.Col1 + 1, First.Row1, First.Col1 + 1);
 
@@ -859,7 +832,6 @@ namespace Microsoft.Office.Interop.Excel
             if (Sheet.AutoFilter == null)
             {
                 Sheet.AutoFilter = new Microsoft.Office.Interop.Excel.AutoFilter(this);
-                Sheet.AutoFilterMode = true;
             }
             if (!ExcelList<Cell>.IsMissing(Field))
             {
@@ -867,13 +839,6 @@ namespace Microsoft.Office.Interop.Excel
             }
             return true;
         }
-    }
-
-    public class Areas : ExcelList<Range>
-    {
-        [System.Runtime.CompilerServices.IndexerName("_Default")]
-        public Range this[int Index] => Find(Index);
-        public Range get_Item(int Index) => Find(Index);
     }
 
     public class Comment
@@ -889,7 +854,6 @@ namespace Microsoft.Office.Interop.Excel
 
         public dynamic Author { get; set; } = "";
         public bool Visible { get; set; }
-        public Range Parent => range;
 
         public string Text(object Text = null, object Start = null, object Overwrite = null)
         {
@@ -908,33 +872,9 @@ namespace Microsoft.Office.Interop.Excel
 
     public class Validation
     {
-        public int Type { get; set; }
-        public int AlertStyle { get; set; } = 1;
         public int Operator { get; set; }
         public string Formula1 { get; set; } = "";
-        public string Formula2 { get; set; } = "";
-        public bool IgnoreBlank { get; set; } = true;
-        public bool InCellDropdown { get; set; } = true;
-        public string InputTitle { get; set; } = "";
-        public string InputMessage { get; set; } = "";
-        public string ErrorTitle { get; set; } = "";
         public string ErrorMessage { get; set; } = "";
-        public bool ShowInput { get; set; } = true;
-        public bool ShowError { get; set; } = true;
 
-        public void Add(XlDVType Type, object AlertStyle = null, object Operator = null, object Formula1 = null, object Formula2 = null)
-        {
-            this.Type = (int)Type;
-            this.AlertStyle = ExcelList<Validation>.IsMissing(AlertStyle) ? 1 : Convert.ToInt32(AlertStyle);
-            this.Operator = ExcelList<Validation>.IsMissing(Operator) ? 1 : Convert.ToInt32(Operator);
-            this.Formula1 = ExcelList<Validation>.IsMissing(Formula1) ? "" : Convert.ToString(Formula1);
-            this.Formula2 = ExcelList<Validation>.IsMissing(Formula2) ? "" : Convert.ToString(Formula2);
-        }
-
-        public void Delete()
-        {
-            Type = 0;
-            Formula1 = Formula2 = "";
-        }
     }
 }

@@ -21,7 +21,6 @@ namespace Microsoft.Office.Interop.Excel
         public Shape Item(object Index) => Find(Index);
         [System.Runtime.CompilerServices.IndexerName("_Default")]
         public Shape this[object Index] => Find(Index);
-        public dynamic Parent => sheet;
 
         internal Shape AddNew(MsoShapeType type, string baseName, double left, double top, double width, double height)
         {
@@ -52,9 +51,7 @@ namespace Microsoft.Office.Interop.Excel
 
         public Shape AddShape(MsoAutoShapeType Type, float Left, float Top, float Width, float Height)
         {
-            Shape shape = AddNew(MsoShapeType.msoAutoShape, "Rectangle", Left, Top, Width, Height);
-            shape.AutoShapeType = Type;
-            return shape;
+            return AddNew(MsoShapeType.msoAutoShape, Type.ToString().Substring(8), Left, Top, Width, Height);
         }
 
         public Shape AddPicture(string Filename, MsoTriState LinkToFile, MsoTriState SaveWithDocument, float Left, float Top, float Width, float Height)
@@ -83,11 +80,11 @@ namespace Microsoft.Office.Interop.Excel
 
     public class Shape
     {
-        private readonly Worksheet sheet;
+        internal readonly Worksheet Sheet;
 
         internal Shape(Worksheet sheet)
         {
-            this.sheet = sheet;
+            Sheet = sheet;
             ControlFormat = new ControlFormat();
             ConnectorFormat = new ConnectorFormat();
         }
@@ -96,7 +93,6 @@ namespace Microsoft.Office.Interop.Excel
         internal string PictureFile;
 
         public MsoShapeType Type { get; set; }
-        public MsoAutoShapeType AutoShapeType { get; set; } = MsoAutoShapeType.msoShapeRectangle;
         public string Name { get; set; } = "";
         public double Left { get; set; }
         public double Top { get; set; }
@@ -121,7 +117,6 @@ namespace Microsoft.Office.Interop.Excel
         public TextFrame2 TextFrame2 { get; } = new TextFrame2();
         public SmartArt SmartArt { get; set; }
         public OLEFormat OLEFormat { get; set; }
-        public dynamic Parent => sheet;
 
         /// <summary>The cell under the shape's top left corner.</summary>
         public Range TopLeftCell => CellAt(Left, Top);
@@ -133,33 +128,33 @@ namespace Microsoft.Office.Interop.Excel
         {
             int col = 1;
             double left = 0;
-            while (col < Addresses.MaxColumns && left + sheet.ColumnPoints(col) <= x)
+            while (col < Addresses.MaxColumns && left + Sheet.ColumnPoints(col) <= x)
             {
-                left += sheet.ColumnPoints(col);
+                left += Sheet.ColumnPoints(col);
                 col++;
             }
             int row = 1;
             double top = 0;
-            while (row < Addresses.MaxRows && top + sheet.RowHeightOf(row) <= y)
+            while (row < Addresses.MaxRows && top + Sheet.RowHeightOf(row) <= y)
             {
-                top += sheet.RowHeightOf(row);
+                top += Sheet.RowHeightOf(row);
                 row++;
             }
-            return new Range(sheet, row, col, row, col);
+            return new Range(Sheet, row, col, row, col);
         }
 
         public void Select(object Replace = null)
         {
-            sheet.Activate();
-            if (ChartObject != null && sheet.Workbook != null)
+            Sheet.Activate();
+            if (ChartObject != null && Sheet.Workbook != null)
             {
-                sheet.Workbook.Windows.Items[0].ActiveChartObject = ChartObject.Chart;
+                Sheet.Workbook.Windows.Items[0].ActiveChartObject = ChartObject.Chart;
             }
         }
 
         public void Delete()
         {
-            sheet.Shapes.Items.Remove(this);
+            Sheet.Shapes.Items.Remove(this);
         }
     }
 
@@ -202,7 +197,6 @@ namespace Microsoft.Office.Interop.Excel
         public double Height { get => Shape.Height; set => Shape.Height = value; }
         public Range TopLeftCell => Shape.TopLeftCell;
         public Range BottomRightCell => Shape.BottomRightCell;
-        public dynamic Parent => Shape.Parent;
 
         public dynamic Activate()
         {
@@ -227,7 +221,6 @@ namespace Microsoft.Office.Interop.Excel
     public class OLEFormat
     {
         public dynamic Object { get; set; }
-        public string ProgID { get; set; } = "";
     }
 
     public class ControlFormat
@@ -237,36 +230,20 @@ namespace Microsoft.Office.Interop.Excel
         public int Min { get; set; }
         public int Max { get; set; } = 100;
         public int SmallChange { get; set; } = 1;
-        public int LargeChange { get; set; } = 10;
         public dynamic Value { get; set; } = 0;
-        public int ListIndex { get; set; }
-        public int DropDownLines { get; set; } = 8;
     }
 
     public class ConnectorFormat
     {
         public Shape BeginConnectedShape { get; set; }
         public Shape EndConnectedShape { get; set; }
-        public MsoTriState BeginConnected => BeginConnectedShape != null ? MsoTriState.msoTrue : MsoTriState.msoFalse;
-        public MsoTriState EndConnected => EndConnectedShape != null ? MsoTriState.msoTrue : MsoTriState.msoFalse;
 
-        public void BeginConnect(Shape ConnectedShape, int ConnectionSite)
-        {
-            BeginConnectedShape = ConnectedShape;
-        }
-
-        public void EndConnect(Shape ConnectedShape, int ConnectionSite)
-        {
-            EndConnectedShape = ConnectedShape;
-        }
     }
 
     public class ColorFormat
     {
         public int RGB { get; set; }
         public int SchemeColor { get; set; }
-        public float TintAndShade { get; set; }
-        public float Brightness { get; set; }
     }
 
     public class LineFormat
@@ -289,20 +266,7 @@ namespace Microsoft.Office.Interop.Excel
         public MsoGradientStyle GradientStyle { get; set; }
         public int GradientVariant { get; set; }
         public string TextureName { get; set; } = "";
-        public float Transparency { get; set; }
 
-        public void TwoColorGradient(MsoGradientStyle Style, int Variant)
-        {
-            Type = MsoFillType.msoFillGradient;
-            GradientColorType = MsoGradientColorType.msoGradientTwoColors;
-            GradientStyle = Style;
-            GradientVariant = Variant;
-        }
-
-        public void Solid()
-        {
-            Type = MsoFillType.msoFillSolid;
-        }
     }
 
     public class ThreeDFormat
@@ -320,13 +284,10 @@ namespace Microsoft.Office.Interop.Excel
     public class PictureFormat
     {
         public MsoPictureColorType ColorType { get; set; } = MsoPictureColorType.msoPictureAutomatic;
-        public float Brightness { get; set; } = 0.5f;
-        public float Contrast { get; set; } = 0.5f;
     }
 
     public class TextEffectFormat
     {
         public string Text { get; set; } = "";
-        public string FontName { get; set; } = "";
     }
 }

@@ -47,7 +47,6 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         public string Name { get; set; } = "";
-        public string DisplayName { get => Name; set => Name = value; }
 
         /// <summary>The whole table, totals row included.</summary>
         public Range Range { get; private set; }
@@ -61,19 +60,14 @@ namespace Microsoft.Office.Interop.Excel
             set => style = value as TableStyle ?? new TableStyle { Name = Convert.ToString(value) };
         }
         public bool ShowAutoFilter { get; set; } = true;
-        public bool ShowHeaders { get; set; } = true;
         public bool ShowTableStyleRowStripes { get; set; } = true;
         public bool ShowTableStyleColumnStripes { get; set; }
-        public bool ShowTableStyleFirstColumn { get; set; }
-        public bool ShowTableStyleLastColumn { get; set; }
         public AutoFilter AutoFilter { get; }
         public Sort Sort { get; } = new Sort();
-        public dynamic Parent => Range.Sheet;
 
         private Area A => Range.First;
 
-        public Range HeaderRowRange => new Range(Range.Sheet, A.Row1, A.Col1, A.Row1, A.Col2);
-        public Range DataBodyRange => new Range(Range.Sheet, A.Row1 + 1, A.Col1, ShowTotals ? A.Row2 - 1 : A.Row2, A.Col2);
+        internal Range HeaderRowRange => new Range(Range.Sheet, A.Row1, A.Col1, A.Row1, A.Col2);
         public Range TotalsRowRange => ShowTotals ? new Range(Range.Sheet, A.Row2, A.Col1, A.Row2, A.Col2) : null;
 
         /// <summary>Turning the totals row on adds a row below the table; turning it off takes it away.</summary>
@@ -105,35 +99,11 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        public ListRows ListRows
-        {
-            get
-            {
-                ListRows list = new ListRows();
-                Range body = DataBodyRange;
-                for (int r = body.First.Row1; r <= body.First.Row2; r++)
-                {
-                    list.Items.Add(new ListRow(new Range(Range.Sheet, r, A.Col1, r, A.Col2), r - body.First.Row1 + 1));
-                }
-                return list;
-            }
-        }
-
-        public void Resize(Range Range)
-        {
-            this.Range = Range;
-        }
-
-        public void Unlist()
-        {
-            ((Worksheet)Range.Sheet).ListObjects.Items.Remove(this);
-        }
     }
 
     public class TableStyle
     {
         public string Name { get; set; } = "";
-        public string NameLocal => Name;
     }
 
     public class ListColumns : ExcelList<ListColumn>
@@ -168,33 +138,7 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         public Range Range => new Range(table.Range.Sheet, table.Range.First.Row1, Col, table.Range.First.Row2, Col);
-        public Range DataBodyRange => new Range(table.Range.Sheet, table.DataBodyRange.First.Row1, Col, table.DataBodyRange.First.Row2, Col);
-        public Range Total => table.ShowTotals ? new Range(table.Range.Sheet, table.Range.First.Row2, Col, table.Range.First.Row2, Col) : null;
 
-        /// <summary>The totals row's function for this column, kept on the table's sheet.</summary>
-        public dynamic TotalsCalculation
-        {
-            get => table.Range.Sheet.CellAt(table.Range.First.Row2, Col, false)?.Format.TryGetValue("TotalsCalculation", out object v) == true ? v : 0;
-            set => table.Range.Sheet.CellAt(table.Range.First.Row2, Col, true).Format["TotalsCalculation"] = value;
-        }
-    }
-
-    public class ListRows : ExcelList<ListRow>
-    {
-        [System.Runtime.CompilerServices.IndexerName("_Default")]
-        public ListRow this[object Index] => Find(Index);
-    }
-
-    public class ListRow
-    {
-        internal ListRow(Range range, int index)
-        {
-            Range = range;
-            Index = index;
-        }
-
-        public Range Range { get; }
-        public int Index { get; }
     }
 
     /// <summary>An AutoFilter over a range (a sheet's or a table's), with one filter per column.</summary>
@@ -245,10 +189,6 @@ namespace Microsoft.Office.Interop.Excel
             f.Operator = op;
         }
 
-        public void ShowAllData()
-        {
-            ByColumn.Clear();
-        }
     }
 
     public class Filters : ExcelList<Filter>
@@ -359,16 +299,6 @@ namespace Microsoft.Office.Interop.Excel
 
         public dynamic Values => get_Values();
 
-        /// <summary>Puts the scenario's values into its changing cells.</summary>
-        public dynamic Show()
-        {
-            int i = 0;
-            foreach (Range cell in ChangingCells.Cells)
-            {
-                cell.Value = ValueList[i++];
-            }
-            return true;
-        }
     }
 
     /// <summary>The sparkline groups whose sparklines lie in a range.</summary>

@@ -30,23 +30,20 @@ namespace Microsoft.Office.Interop.Excel
         private Workbook Self => (Workbook)this;
 
         public Application Application { get; internal set; }
-        public dynamic Parent => Application;
         public string Name { get; private set; } = "Book1";
         public string Path { get; private set; } = "";
         public string FullName => Path == "" ? Name : System.IO.Path.Combine(Path, Name);
         public bool Saved { get; set; } = true;
         public string Password { get; set; } = "";
         public bool HasPassword => Password != "";
-        public string WritePassword { get; set; } = "";
+        internal string WritePassword = "";
         public bool WriteReserved => WritePassword != "";
         public bool ReadOnlyRecommended { get; set; }
         public bool CreateBackup { get; set; }
         public bool ProtectStructure { get; set; }
-        public bool ProtectWindows { get; set; }
         public bool MultiUserEditing { get; set; }
         public bool SaveLinkValues { get; set; } = true;
         public dynamic Author { get; set; } = "";
-        public XlFileFormat FileFormat { get; set; } = XlFileFormat.xlOpenXMLWorkbook;
         public Styles Styles { get; }
         public Connections Connections { get; }
         public Windows Windows { get; }
@@ -60,7 +57,26 @@ namespace Microsoft.Office.Interop.Excel
 
         public bool HasVBProject => project != null && project.VBComponents.Count > 0;
 
-        public Microsoft.Vbe.Interop.VBProject VBProject => project ?? (project = Application?.VBE.VBProjects.Add() ?? new Microsoft.Vbe.Interop.VBProject());
+        public Microsoft.Vbe.Interop.VBProject VBProject
+        {
+            get
+            {
+                if (project == null && Application != null)
+                {
+                    JoinEditor(Application.VBE);
+                }
+                return project ?? (project = new Microsoft.Vbe.Interop.VBProject());
+            }
+        }
+
+        /// <summary>Gives the workbook its project in the editor's list, as Excel does for every open workbook.</summary>
+        internal void JoinEditor(Microsoft.Vbe.Interop.VBE editor)
+        {
+            if (project == null)
+            {
+                project = editor.VBProjects.Add();
+            }
+        }
 
         internal void Rename(string fullName)
         {
@@ -121,10 +137,6 @@ namespace Microsoft.Office.Interop.Excel
             if (!ExcelList<Cell>.IsMissing(Filename))
             {
                 Rename(System.IO.Path.GetFullPath(Convert.ToString(Filename)));
-            }
-            if (!ExcelList<Cell>.IsMissing(FileFormat))
-            {
-                this.FileFormat = (XlFileFormat)Convert.ToInt32(FileFormat);
             }
             if (!ExcelList<Cell>.IsMissing(Password))
             {
@@ -207,12 +219,11 @@ namespace Microsoft.Office.Interop.Excel
 
         public int Count => Items.Count;
         public Application Application => book.Application;
-        public dynamic Parent => book;
 
         [System.Runtime.CompilerServices.IndexerName("_Default")]
         public dynamic this[object Index] => get_Item(Index);
 
-        public dynamic get_Item(object Index)
+        private dynamic get_Item(object Index)
         {
             List<ISheet> items = Items;
             if (Index is string name)
@@ -288,8 +299,7 @@ namespace Microsoft.Office.Interop.Excel
             DefinedName name = new DefinedName(book)
             {
                 Name = Convert.ToString(ExcelList<Name>.IsMissing(Name) ? NameLocal : Name),
-                RefersTo = RefersTo is Range range ? "=" + range.Sheet.Name + "!" + range.Address : Convert.ToString(RefersTo),
-                Visible = ExcelList<Name>.IsMissing(Visible) || Convert.ToBoolean(Visible)
+                RefersTo = RefersTo is Range range ? "=" + range.Sheet.Name + "!" + range.Address : Convert.ToString(RefersTo)
             };
             Items.Add(name);
             return name;
@@ -300,13 +310,7 @@ namespace Microsoft.Office.Interop.Excel
     public interface Name
     {
         string Name { get; set; }
-        string NameLocal { get; }
         dynamic RefersTo { get; set; }
-        dynamic RefersToLocal { get; }
-        dynamic Value { get; }
-        bool Visible { get; set; }
-        Range RefersToRange { get; }
-        void Delete();
     }
 
     internal class DefinedName : Name
@@ -319,13 +323,8 @@ namespace Microsoft.Office.Interop.Excel
         }
 
         public string Name { get; set; } = "";
-        public string NameLocal => Name;
         public dynamic RefersTo { get; set; } = "";
-        public dynamic RefersToLocal => RefersTo;
-        public dynamic Value => RefersTo;
-        public bool Visible { get; set; } = true;
-
-        public Range RefersToRange
+        internal Range RefersToRange
         {
             get
             {
@@ -337,11 +336,6 @@ namespace Microsoft.Office.Interop.Excel
                 }
                 return new Range((Worksheet)book.Worksheets[sheetName], areas);
             }
-        }
-
-        public void Delete()
-        {
-            book.NameList.Items.Remove(this);
         }
     }
 
@@ -377,14 +371,11 @@ namespace Microsoft.Office.Interop.Excel
     public class Style
     {
         public string Name { get; set; } = "";
-        public string NameLocal => Name;
         public Font Font { get; } = new Font();
         public Interior Interior { get; } = new Interior();
         public dynamic NumberFormat { get; set; } = "General";
         public dynamic HorizontalAlignment { get; set; } = (int)Constants.xlGeneral;
         public dynamic VerticalAlignment { get; set; } = (int)Constants.xlBottom;
-        public bool BuiltIn { get; set; }
-        public string Value => Name;
     }
 
     public class Connections : ExcelList<WorkbookConnection>
@@ -404,9 +395,8 @@ namespace Microsoft.Office.Interop.Excel
         public string Name { get; set; } = "";
         public string Description { get; set; } = "";
         public XlConnectionType Type { get; set; } = XlConnectionType.xlConnectionTypeOLEDB;
-        public OLEDBConnection OLEDBConnection { get; } = new OLEDBConnection();
         public Ranges Ranges { get; } = new Ranges();
-        public DateTime RefreshDate { get; private set; }
+        internal DateTime RefreshDate;
 
         public void Refresh()
         {
@@ -428,8 +418,5 @@ namespace Microsoft.Office.Interop.Excel
 
     public class OLEDBConnection
     {
-        public dynamic Connection { get; set; } = "";
-        public dynamic CommandText { get; set; } = "";
-        public XlCmdType CommandType { get; set; } = XlCmdType.xlCmdTable;
     }
 }

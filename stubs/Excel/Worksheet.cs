@@ -43,7 +43,6 @@ namespace Microsoft.Office.Interop.Excel
 
         public Workbook Workbook { get; set; }
         public Application Application => Workbook?.Application;
-        public dynamic Parent => Workbook;
         public string Name { get; set; } = "";
         public int Index => Workbook == null ? 1 : Workbook.SheetList.IndexOf(this) + 1;
         public XlSheetVisibility Visible { get; set; } = XlSheetVisibility.xlSheetVisible;
@@ -58,14 +57,10 @@ namespace Microsoft.Office.Interop.Excel
         public Protection Protection { get; } = new Protection();
         public HPageBreaks HPageBreaks { get; } = new HPageBreaks();
         public bool ProtectContents { get; set; }
-        public bool ProtectDrawingObjects { get; set; }
-        public bool ProtectScenarios { get; set; }
-        public bool AutoFilterMode { get; set; }
         public AutoFilter AutoFilter { get; set; }
         public bool FilterMode => AutoFilter != null && AutoFilter.Filters.Items.Any(f => f.On);
-        public bool DisplayPageBreaks { get; set; }
-        public double StandardWidth { get; set; } = 8.43;
-        public double StandardHeight { get; set; } = 15;
+        internal double StandardWidth = 8.43;
+        internal double StandardHeight = 15;
         public XlConsolidationFunction ConsolidationFunction { get; set; } = XlConsolidationFunction.xlSum;
         public dynamic ConsolidationSources { get; set; }
         public dynamic ConsolidationOptions { get; set; }
@@ -127,7 +122,7 @@ namespace Microsoft.Office.Interop.Excel
                 _Worksheet sheet = sheetName == null || Workbook == null ? this : (_Worksheet)Workbook.Worksheets[sheetName];
                 return new Microsoft.Office.Interop.Excel.Range((Worksheet)sheet, areas);
             }
-            Name name = Workbook?.NameList.Items.FirstOrDefault(n => string.Equals(n.Name, text, StringComparison.OrdinalIgnoreCase));
+            DefinedName name = Workbook?.NameList.Items.OfType<DefinedName>().FirstOrDefault(n => string.Equals(n.Name, text, StringComparison.OrdinalIgnoreCase));
             if (name != null)
             {
                 return name.RefersToRange;
@@ -211,16 +206,9 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        public void Protect(object Password = null, object DrawingObjects = null, object Contents = null, object Scenarios = null)
-        {
-            ProtectContents = ExcelList<Cell>.IsMissing(Contents) || Convert.ToBoolean(Contents);
-            ProtectDrawingObjects = ExcelList<Cell>.IsMissing(DrawingObjects) || Convert.ToBoolean(DrawingObjects);
-            ProtectScenarios = ExcelList<Cell>.IsMissing(Scenarios) || Convert.ToBoolean(Scenarios);
-        }
-
         public void Unprotect(object Password = null)
         {
-            ProtectContents = ProtectDrawingObjects = ProtectScenarios = false;
+            ProtectContents = false;
         }
     }
 
@@ -249,7 +237,6 @@ namespace Microsoft.Office.Interop.Excel
     {
         public dynamic Color { get; set; } = false;
         public dynamic ColorIndex { get; set; } = (int)XlColorIndex.xlColorIndexNone;
-        public dynamic ThemeColor { get; set; }
     }
 
     public class PageSetup
@@ -258,7 +245,6 @@ namespace Microsoft.Office.Interop.Excel
         public XlPaperSize PaperSize { get; set; } = XlPaperSize.xlPaperLetter;
         public string PrintArea { get; set; } = "";
         public string PrintTitleRows { get; set; } = "";
-        public string PrintTitleColumns { get; set; } = "";
         public dynamic Zoom { get; set; } = 100;
         public dynamic FitToPagesWide { get; set; } = 1;
         public dynamic FitToPagesTall { get; set; } = 1;
@@ -268,23 +254,17 @@ namespace Microsoft.Office.Interop.Excel
         public double BottomMargin { get; set; } = 53.8582677165354;
         public double HeaderMargin { get; set; } = 22.6771653543307;
         public double FooterMargin { get; set; } = 22.6771653543307;
-        public string LeftHeader { get; set; } = "";
         public string CenterHeader { get; set; } = "";
-        public string RightHeader { get; set; } = "";
         public string LeftFooter { get; set; } = "";
-        public string CenterFooter { get; set; } = "";
         public string RightFooter { get; set; } = "";
         public Graphic LeftHeaderPicture { get; } = new Graphic();
         public bool PrintGridlines { get; set; }
         public bool PrintHeadings { get; set; }
-        public bool CenterHorizontally { get; set; }
-        public bool CenterVertically { get; set; }
     }
 
     public class Graphic
     {
         public Microsoft.Office.Core.MsoPictureColorType ColorType { get; set; } = Microsoft.Office.Core.MsoPictureColorType.msoPictureAutomatic;
-        public string Filename { get; set; } = "";
         public double Height { get; set; }
         public double Width { get; set; }
     }
@@ -299,9 +279,6 @@ namespace Microsoft.Office.Interop.Excel
     public class Protection
     {
         public AllowEditRanges AllowEditRanges { get; } = new AllowEditRanges();
-        public bool AllowFormattingCells { get; set; }
-        public bool AllowInsertingRows { get; set; }
-        public bool AllowSorting { get; set; }
     }
 
     public class AllowEditRanges : ExcelList<AllowEditRange>
@@ -361,7 +338,6 @@ namespace Microsoft.Office.Interop.Excel
 
         [System.Runtime.CompilerServices.IndexerName("_Default")]
         public Hyperlink this[object Index] => Find(Index);
-        public Hyperlink get_Item(object Index) => Find(Index);
 
         public dynamic Add(object Anchor, string Address, object SubAddress = null, object ScreenTip = null, object TextToDisplay = null)
         {
@@ -370,9 +346,7 @@ namespace Microsoft.Office.Interop.Excel
             {
                 Range = at,
                 Address = Address ?? "",
-                SubAddress = ExcelList<Hyperlink>.IsMissing(SubAddress) ? "" : Convert.ToString(SubAddress),
-                ScreenTip = ExcelList<Hyperlink>.IsMissing(ScreenTip) ? "" : Convert.ToString(ScreenTip),
-                TextToDisplay = ExcelList<Hyperlink>.IsMissing(TextToDisplay) ? Convert.ToString(at.Value) : Convert.ToString(TextToDisplay)
+                SubAddress = ExcelList<Hyperlink>.IsMissing(SubAddress) ? "" : Convert.ToString(SubAddress)
             };
             sheet.HyperlinkList.Items.Add(link);
             if (this != sheet.HyperlinkList)
@@ -388,8 +362,5 @@ namespace Microsoft.Office.Interop.Excel
         public Range Range { get; set; }
         public string Address { get; set; } = "";
         public string SubAddress { get; set; } = "";
-        public string ScreenTip { get; set; } = "";
-        public string TextToDisplay { get; set; } = "";
-        public string Name => TextToDisplay;
     }
 }
