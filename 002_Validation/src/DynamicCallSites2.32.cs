@@ -63,7 +63,7 @@ namespace Validation
                                 entryText = LateConvert<string>(LateInvoke(LateGet(LateRow(formName, row), StringTable.Decode(44327)), StringTable.Decode(182977)));
                                 // Either of the two accepted text patterns for the version lets
                                 // the row continue.
-                                if (IsMatch(entryText, firstPattern) || IsMatch(entryText, secondPattern))
+                                if (SqlMatches(entryText, firstPattern) || SqlMatches(entryText, secondPattern))
                                 {
                                     // The value is split on a single separator and must give
                                     // exactly two parts. The first must parse to 0 and the second
@@ -80,7 +80,7 @@ namespace Validation
                                                 {
                                                     // Only the first child of the row is compared with
                                                     // the fifth expected value for the version.
-                                                    object firstChild = Validation.DynamicCallSites.GetElement(LateGet(LateRow(formName, row), StringTable.Decode(182892)), 0);
+                                                    object firstChild = Validation.DynamicCallSites.GetItem(LateGet(LateRow(formName, row), StringTable.Decode(182892)), 0);
                                                     if (LateIsTrue(LateEquals(LateInvoke(LateInvoke(LateGet(firstChild, StringTable.Decode(116207)), StringTable.Decode(182977)), StringTable.Decode(192349)), expectedByVersion[StateHolder.AccessVersion][4], false)))
                                                     {
                                                         matchCount++;

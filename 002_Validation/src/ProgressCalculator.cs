@@ -1,5 +1,5 @@
 namespace Validation {
-    internal class ProgressCalculator {
+    internal partial class ProgressCalculator {
         public static CacheFiles Cache;
         public static PrimaryResult Primary;
         public static MainWindow Timeline;
@@ -38,7 +38,7 @@ namespace Validation {
             MaintenanceRunner.DeleteFile(StateHolder.DatabasePath + StringTable.Decode(752057), true);
             MaintenanceRunner.DeleteFile(StateHolder.DatabasePath + StringTable.Decode(513652), true);
             MaintenanceRunner.DeleteFile(StateHolder.DatabasePath + StringTable.Decode(1325604), true);
-            MaintenanceRunner.CloseApplications();
+            MaintenanceRunner.CloseOfficeSessions();
             // Result views from the previous entry are removed before new ones may be created
             // below.
             if (Primary != null) {
@@ -53,7 +53,7 @@ namespace Validation {
             StateHolder.IsCompleted = false;
             // The entry id is read once and used by the dispatch and by the error report.
             int entryId = DynamicBinder.Entries[index].Id;
-            StateHolder.CurrentEntry = index;
+            StateHolder.SelectedIndex = index;
             MaintenanceRunner.SharedFlags = new int[1];
             MaintenanceRunner.LoadFlags(DynamicBinder.Entries[index].Id, ref MaintenanceRunner.SharedFlags);
             StateHolder.Record.IsActive = false;

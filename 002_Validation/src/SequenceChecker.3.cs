@@ -20,9 +20,9 @@ namespace Validation
 				// With exactly two items, the second one (index 1) is the element that is graded.
 				if (GetMemberByName(GetMemberByName(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(93794)) == 2)
 				{
-					if (InvokeMemberByName(GetMemberByName(GetCollectionItem(1), StringTable.Decode(279795))) == StringTable.Decode(279816).ToLower())
+					if (InvokeMemberByName(GetMemberByName(GetCollectionItem(1), StringTable.Decode(279795)), StringTable.Decode(192349)) == StringTable.Decode(279816).ToLower())
 					{
-						if (InvokeMemberByName(GetMemberByName(GetCollectionItem(1), StringTable.Decode(279839))) == StringTable.Decode(279906).ToLower())
+						if (InvokeMemberByName(GetMemberByName(GetCollectionItem(1), StringTable.Decode(279839)), StringTable.Decode(192349)) == StringTable.Decode(279906).ToLower())
 						{
 							// Both outputs are cast to double arrays and read at indexes 0 to 2,
 							// so the member must return three values in each.
@@ -50,7 +50,7 @@ namespace Validation
 													// The final value uses a tighter window of 0.002, so
 													// 1.577 passes against 1.57597012626415 while 1.578
 													// fails.
-													if (Math.Abs(DynamicCallSites.Evaluate((object)GetCollectionItem(1)) - 1.57597012626415d) < 0.002d)
+													if (Math.Abs(DynamicCallSites.ToDouble((object)GetCollectionItem(1)) - 1.57597012626415d) < 0.002d)
 													{
 														matches = matches + 1;
 													}
@@ -69,9 +69,9 @@ namespace Validation
 				{
 					if (GetMemberByName(GetMemberByName(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(93794)) == 1)
 					{
-						if (InvokeMemberByName(GetMemberByName(GetCollectionItem(0), StringTable.Decode(279795))) == StringTable.Decode(279816).ToLower())
+						if (InvokeMemberByName(GetMemberByName(GetCollectionItem(0), StringTable.Decode(279795)), StringTable.Decode(192349)) == StringTable.Decode(279816).ToLower())
 						{
-							if (InvokeMemberByName(GetMemberByName(GetCollectionItem(0), StringTable.Decode(279839))) == StringTable.Decode(279906).ToLower())
+							if (InvokeMemberByName(GetMemberByName(GetCollectionItem(0), StringTable.Decode(279839)), StringTable.Decode(192349)) == StringTable.Decode(279906).ToLower())
 							{
 								InvokeMemberWithOutputs(GetCollectionItem(0), StringTable.Decode(279877), ref firstOutput, ref secondOutput);
 								double[] firstValues = (double[])firstOutput;
@@ -89,7 +89,7 @@ namespace Validation
 													if (Math.Abs(secondValues[2] - 2.84567974433772d) < 0.02d)
 													{
 														valueText = ((int)secondValues[0]).ToString();
-														if (Math.Abs(DynamicCallSites.Evaluate((object)GetCollectionItem(0)) - 1.57597012626415d) < 0.002d)
+														if (Math.Abs(DynamicCallSites.ToDouble((object)GetCollectionItem(0)) - 1.57597012626415d) < 0.002d)
 														{
 															matches = matches + 1;
 														}
@@ -126,12 +126,6 @@ namespace Validation
 		private static dynamic GetMemberByName(object target, string name)
 		{
 			CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, name, typeof(SequenceChecker), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-			return site.Target(site, target);
-		}
-
-		private static dynamic InvokeMemberByName(object target, string name)
-		{
-			CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
 			return site.Target(site, target);
 		}
 

@@ -45,7 +45,7 @@ namespace Validation
                             // name; this prefix picks which of the two code checks applies.
                             if (MaintenanceRunner.Mid(inputName.ToLower(), 1, 4) == StringTable.Decode(284200) || MaintenanceRunner.Mid(inputName.ToLower(), 1, 4) == StringTable.Decode(281292))
                             {
-                                if (DynamicCallSites.GetCode(first) == 242)
+                                if (DynamicCallSites.ToInt(first) == 242)
                                 {
                                     if ((dynamic)ReadDynamicMember(ReadDynamicMember(first, StringTable.Decode(283586)), StringTable.Decode(283565)) == 1)
                                     {
@@ -95,29 +95,6 @@ namespace Validation
                 Binder.GetMember(CSharpBinderFlags.None, name, typeof(SequenceChecker),
                     new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
             return site.Target(site, target);
-        }
-
-        private static object InvokeDynamicMember(object target, string name)
-        {
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
-                Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker),
-                    new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
-            return site.Target(site, target);
-        }
-
-        /// <summary>
-        /// The argument is bound by its compile-time type, object, rather than its runtime type.
-        /// </summary>
-        private static object InvokeDynamicMember(object target, string name, object argument)
-        {
-            CallSite<Func<CallSite, object, object, object>> site = CallSite<Func<CallSite, object, object, object>>.Create(
-                Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(SequenceChecker),
-                    new[]
-                    {
-                        CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
-                        CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
-                    }));
-            return site.Target(site, target, argument);
         }
     }
 }

@@ -71,7 +71,7 @@ namespace Validation
             // The primary path is prefix, file name and extension, plus a suffix that is appended
             // only when one of the four check flags is set. The fallbacks below use the alternate
             // name or a second extension, always without that suffix.
-            bool opened = TryOpenPresentation(
+            bool opened = OpenPresentation(
                 ref SlideColorizer.FirstPresentation,
                 StateHolder.DatabasePath + StringTable.Decode(756431) + fileName + StringTable.Decode(260509) +
                 MaintenanceRunner.Choose(
@@ -163,7 +163,7 @@ namespace Validation
                         // marked nor failed.
                         try
                         {
-                            bool shapeFound = TryFindShape(ref SlideColorizer.FirstPresentation, ref targetShape,
+                            bool shapeFound = FindShape(ref SlideColorizer.FirstPresentation, ref targetShape,
                                 StringTable.Decode(1182683));
                             // 16777215 is 0xFFFFFF, white in the RGB long that Office uses. Any
                             // background fore color other than white passes.
@@ -263,7 +263,7 @@ namespace Validation
 
                             // The slide transition passes unless its name is one of the two
                             // listed. Any other effect counts as a transition.
-                            text = TransitionEffectName(
+                            text = AnimationEffectName(
                                     (int)SlideColorizer.FirstPresentation.Slides[1].SlideShowTransition.EntryEffect)
                                 .ToLower();
                             if (text != StringTable.Decode(1182795).ToLower() &&
@@ -628,7 +628,7 @@ namespace Validation
                                 failures += MaintenanceRunner.FailMessage(1109, true, false, -1);
                             }
 
-                            text = TransitionEffectName(
+                            text = AnimationEffectName(
                                     (int)SlideColorizer.FirstPresentation.Slides[3].SlideShowTransition.EntryEffect)
                                 .ToLower();
                             if (text != StringTable.Decode(1182795).ToLower() ||
@@ -1192,7 +1192,7 @@ namespace Validation
                                 failures += MaintenanceRunner.FailMessage(1147, true, false, -1);
                             }
 
-                            text = TransitionEffectName(
+                            text = AnimationEffectName(
                                     (int)SlideColorizer.FirstPresentation.Slides[4].SlideShowTransition.EntryEffect)
                                 .ToLower();
                             if (text != StringTable.Decode(1182795).ToLower() ||
@@ -1793,7 +1793,7 @@ namespace Validation
                                 failures += MaintenanceRunner.FailMessage(1185, false, false, -1);
                             }
 
-                            text = TransitionEffectName(
+                            text = AnimationEffectName(
                                     (int)SlideColorizer.FirstPresentation.Slides[5].SlideShowTransition.EntryEffect)
                                 .ToLower();
                             if (text != StringTable.Decode(1182795).ToLower() ||
@@ -2308,7 +2308,7 @@ namespace Validation
             // After grading, a different file under DatabasePath is opened, with the same
             // flag-dependent suffix as the graded file. The open shared presentation therefore
             // points to that file when the method returns.
-            bool reopened = TryOpenPresentation(
+            bool reopened = OpenPresentation(
                 ref SlideColorizer.FirstPresentation,
                 StateHolder.DatabasePath + StringTable.Decode(1180827) +
                 MaintenanceRunner.Choose(

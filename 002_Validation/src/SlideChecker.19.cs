@@ -34,7 +34,7 @@ public static int ScorePresentation(int questionId)
                 // not the presentation window is closed.
                 foreach (string name in names)
                 {
-                    if (LayoutManager.FindWindow("", name, true) > 0)
+                    if (LayoutManager.LocateWindow("", name, true) > 0)
                     {
                         score++;
                         Diagnostics2.FindingRecorder.Record(questionId, 30, true);
@@ -89,7 +89,7 @@ public static int ScorePresentation(int questionId)
                         // reopen the presentation. The Open arguments are ReadOnly false, Untitled
                         // false and WithWindow true, so the file opens editable and visible.
                         MaintenanceRunner.CloseProcess(StringTable.Decode(714049));
-                        SlideColorizer.StartPowerPoint();
+                        SlideColorizer.LaunchPowerPoint();
                         SlideColorizer.ActivePresentation = (SlideColorizer.PowerPointApp as PowerPoint._Application).Presentations.Open(StateHolder.DatabasePath + StringTable.Decode(1192638), msoTriState.msoFalse, msoTriState.msoFalse, msoTriState.msoTrue);
                     }
                     catch
@@ -867,7 +867,7 @@ public static int ScorePresentation(int questionId)
                 string source = StateHolder.DatabasePath + StringTable.Decode(1192638);
                 string target = "";
                 target = StateHolder.OutputFolder + StringTable.Decode(258113);
-                DynamicCallSites.PrepareFolder(target);
+                MaintenanceRunner.PrepareFolder(target);
                 try
                 {
                     // Deletes the target folder so extraction starts from an empty one. A failure
