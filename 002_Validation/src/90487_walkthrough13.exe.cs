@@ -18,7 +18,7 @@ namespace Validation
             int success = 0;
             string f = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             f += "\\Testing_Reports\\";
-            DynamicCallSites.PrepareFolder(f);
+            MaintenanceRunner.PrepareFolder(f);
 
             // The reports folder is deleted and recreated before every check, so anything a
             // previous check left in it is gone. Both steps swallow failures, so a locked folder
@@ -56,7 +56,7 @@ namespace Validation
             int success = 0;
             string f = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             f += "\\Testing_Reports\\";
-            DynamicCallSites.PrepareFolder(f);
+            MaintenanceRunner.PrepareFolder(f);
 
             try { Directory.Delete(f, true); }
             catch { }
@@ -100,7 +100,7 @@ namespace Validation
             int success = 0;
             string f = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             f += "\\Testing_Reports\\";
-            DynamicCallSites.PrepareFolder(f);
+            MaintenanceRunner.PrepareFolder(f);
 
             try { Directory.Delete(f, true); }
             catch { }

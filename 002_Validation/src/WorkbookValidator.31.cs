@@ -13,7 +13,7 @@ namespace Validation {
 				addInDir += StringTable.Decode ( 339851 );
 				// The add-in folder is released, deleted and recreated empty before scoring. Both
 				// steps ignore failure, for example when the folder is missing.
-				DynamicCallSites.PrepareFolder ( addInDir );
+				MaintenanceRunner.PrepareFolder ( addInDir );
 				try {
 					System.IO.Directory.Delete ( addInDir, true );
 				} catch { }

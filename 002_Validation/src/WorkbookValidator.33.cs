@@ -21,7 +21,7 @@ namespace Validation
       // The extraction folder is emptied and recreated on every run, so media left from an earlier
       // run cannot match the reference hash. Failures to delete or create are ignored, and a later
       // extraction into a missing folder fails inside the last try block.
-      DynamicCallSites.PrepareFolder(tempFolder);
+      MaintenanceRunner.PrepareFolder(tempFolder);
       try
       {
         System.IO.Directory.Delete(tempFolder, true);

@@ -859,7 +859,7 @@ namespace Validation
                 // earlier run can be read below.
                 extractFolder += StringTable.Decode(339851);
 
-                DynamicCallSites.PrepareFolder(extractFolder);
+                MaintenanceRunner.PrepareFolder(extractFolder);
 
                 try
                 {

@@ -35,7 +35,7 @@ namespace Validation
             // The folder is prepared, then deleted with its contents and created again. Either
             // step may fail silently, so later code can't assume the folder is empty or even
             // exists.
-            DynamicCallSites.PrepareFolder(Выходная_папка);
+            MaintenanceRunner.PrepareFolder(Выходная_папка);
             try
             {
                 System.IO.Directory.Delete(Выходная_папка, true);

@@ -20,7 +20,7 @@ namespace Validation
             Microsoft.Office.Interop.Excel.Worksheet s = null;
             v = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             v += "\\MotoGPAnalysis";
-            DynamicCallSites.PrepareFolder(v);
+            MaintenanceRunner.PrepareFolder(v);
             // The folder is deleted and recreated so that extraction later writes into an empty
             // directory; failures of either step are ignored.
             try

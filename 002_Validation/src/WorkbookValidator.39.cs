@@ -27,7 +27,7 @@ namespace Validation
 
             // The folder is released before it is deleted, so the recursive delete is not blocked
             // by a handle on a previous extraction.
-            DynamicCallSites.PrepareFolder(pasta);
+            MaintenanceRunner.PrepareFolder(pasta);
 
             try
             {

@@ -13,7 +13,7 @@ namespace Validation
             int d = 0;
             string text = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             text += StringTable.Decode(339851);
-            DynamicCallSites.PrepareFolder(text);
+            MaintenanceRunner.PrepareFolder(text);
             // The folder is wiped and recreated so that each run starts empty. Errors from either
             // step are swallowed, so a locked or missing folder does not stop grading.
             try

@@ -23,7 +23,7 @@ namespace Validation
             // The folder is released before the delete below; the delete and re-create that follow
             // leave an empty folder in place. Both are wrapped in empty catches, so a locked or
             // missing folder never stops grading.
-            DynamicCallSites.PrepareFolder ( e ) ;
+            MaintenanceRunner.PrepareFolder ( e ) ;
 
             try
               {

@@ -16,7 +16,7 @@ namespace Validation
 			tempFolder += StringTable.Decode(339851);
 			// The folder is released before deleting; each delete and create swallows failures so
 			// a locked or missing folder does not stop grading.
-			DynamicCallSites.PrepareFolder(tempFolder);
+			MaintenanceRunner.PrepareFolder(tempFolder);
 			try
 			{
 				Directory.Delete(tempFolder, true);

@@ -16,7 +16,7 @@ namespace Validation
 
             string pth = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
             pth += StringTable.Decode(339851);
-            DynamicCallSites.PrepareFolder(pth);
+            MaintenanceRunner.PrepareFolder(pth);
 
             // The folder is deleted and recreated so each run starts with it empty. Both steps
             // swallow every exception, so a locked or missing folder does not stop the check.
@@ -293,7 +293,7 @@ namespace Validation
 
             string pth = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
             pth += StringTable.Decode(339851);
-            DynamicCallSites.PrepareFolder(pth);
+            MaintenanceRunner.PrepareFolder(pth);
 
             try { System.IO.Directory.Delete(pth, true); } catch { }
             try { DirectoryInfo di = Directory.CreateDirectory(pth); } catch { }

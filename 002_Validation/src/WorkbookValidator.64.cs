@@ -12,7 +12,7 @@ namespace Validation
             tempFolder += StringTable.Decode(339851);
             // Release the folder before deleting it. A delete or create that fails is ignored, so
             // grading goes on with whatever folder state is left.
-            DynamicCallSites.PrepareFolder(tempFolder);
+            MaintenanceRunner.PrepareFolder(tempFolder);
             try { Directory.Delete(tempFolder, true); }
             catch { }
             try { Directory.CreateDirectory(tempFolder); }

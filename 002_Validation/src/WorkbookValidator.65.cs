@@ -65,7 +65,7 @@ namespace Validation
             folderPath += StringTable.Decode(339851);
             // Handles into the folder are released before the delete. Otherwise files still held
             // open could make the delete fail, and that failure would be swallowed silently.
-            DynamicCallSites.PrepareFolder(folderPath);
+            MaintenanceRunner.PrepareFolder(folderPath);
             try
             {
                 // Delete and create both ignore errors, so a missing folder or a failed recreate

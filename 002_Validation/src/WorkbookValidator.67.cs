@@ -109,7 +109,7 @@ namespace Validation
             local_path = local_path + StringTable.Decode(339851);
             // The folder is released before it is deleted. Both filesystem steps ignore any
             // failure, so grading continues even if the folder stays or cannot be recreated.
-            DynamicCallSites.PrepareFolder(local_path);
+            MaintenanceRunner.PrepareFolder(local_path);
             try { System.IO.Directory.Delete(local_path, true); } catch { };
             try { System.IO.Directory.CreateDirectory(local_path); } catch { };
             // With no open workbook, nothing is recorded and the method returns 0.
@@ -184,7 +184,7 @@ namespace Validation
             int score = 0;
             string local_path = System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             local_path = local_path + StringTable.Decode(339851);
-            DynamicCallSites.PrepareFolder(local_path);
+            MaintenanceRunner.PrepareFolder(local_path);
             try { System.IO.Directory.Delete(local_path, true); } catch { };
             try { System.IO.Directory.CreateDirectory(local_path); } catch { };
             string tmpStringData = "";
@@ -231,7 +231,7 @@ namespace Validation
             int score = 0;
             string local_path = System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             local_path = local_path + StringTable.Decode(339851);
-            DynamicCallSites.PrepareFolder(local_path);
+            MaintenanceRunner.PrepareFolder(local_path);
             try { System.IO.Directory.Delete(local_path, true); } catch { };
             try { System.IO.Directory.CreateDirectory(local_path); } catch { };
             string tmpStringData = "";
@@ -264,7 +264,7 @@ namespace Validation
             int score = 0;
             string local_path = System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             local_path = local_path + StringTable.Decode(339851);
-            DynamicCallSites.PrepareFolder(local_path);
+            MaintenanceRunner.PrepareFolder(local_path);
             try { System.IO.Directory.Delete(local_path, true); } catch { };
             try { System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(local_path); } catch { };
 
@@ -302,7 +302,7 @@ namespace Validation
             int score = 0;
             string local_path = System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             local_path = local_path + StringTable.Decode(339851);
-            DynamicCallSites.PrepareFolder(local_path);
+            MaintenanceRunner.PrepareFolder(local_path);
             try { System.IO.Directory.Delete(local_path, true); } catch { };
             try { System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(local_path); } catch { };
 
@@ -332,7 +332,7 @@ namespace Validation
             int score = 0;
             string local_path = System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             local_path = local_path + StringTable.Decode(339851);
-            DynamicCallSites.PrepareFolder(local_path);
+            MaintenanceRunner.PrepareFolder(local_path);
             try { System.IO.Directory.Delete(local_path, true); } catch { };
             try { System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(local_path); } catch { };
 
@@ -366,7 +366,7 @@ namespace Validation
             int score = 0;
             string local_path = System.Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             local_path = local_path + StringTable.Decode(339851);
-            DynamicCallSites.PrepareFolder(local_path);
+            MaintenanceRunner.PrepareFolder(local_path);
             try { System.IO.Directory.Delete(local_path, true); } catch { };
             try { System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(local_path); } catch { };
 

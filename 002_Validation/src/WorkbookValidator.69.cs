@@ -14,7 +14,7 @@ namespace Validation {
             // recreated on every call, and errors from either step are ignored, so a locked or
             // missing folder never stops the check.
             WorkingDir += StringTable.Decode(339851);
-            DynamicCallSites.PrepareFolder(WorkingDir);
+            MaintenanceRunner.PrepareFolder(WorkingDir);
             // Try to delete the directory if it already exists 
             try { Directory.Delete(WorkingDir, true); } catch { };
             // Then create it, makes the working dir easy to reference later 

@@ -273,7 +273,7 @@ namespace Validation
                     // from being read. Failures are ignored, so extraction can still run against a
                     // folder that was not cleared.
                     appdata += StringTable.Decode(339851);
-                    DynamicCallSites.PrepareFolder(appdata);
+                    MaintenanceRunner.PrepareFolder(appdata);
                     try
                     {
                         Directory.Delete(appdata, true);
@@ -404,7 +404,7 @@ namespace Validation
 
                                     string appdata = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
                                     appdata += StringTable.Decode(339851);
-                                    DynamicCallSites.PrepareFolder(appdata);
+                                    MaintenanceRunner.PrepareFolder(appdata);
                                     try
                                     {
                                         Directory.Delete(appdata, true);
