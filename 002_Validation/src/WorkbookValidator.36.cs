@@ -67,7 +67,7 @@ namespace Validation
 
                 if (ExcelHost.Application2 == null)
                 {
-                    ExcelHost.CreateApplication();
+                    ExcelHost.StartApplication();
                 }
 
                 if (ExcelHost.ActiveWorkbook == null)
@@ -859,7 +859,7 @@ namespace Validation
                 // earlier run can be read below.
                 extractFolder += StringTable.Decode(339851);
 
-                DynamicCallSites.ClearFolder(extractFolder);
+                MaintenanceRunner.PrepareFolder(extractFolder);
 
                 try
                 {

@@ -176,7 +176,7 @@ namespace Validation
                                 if (node.childNodes.item[i].nodeName == StringTable.Decode(
                                         371293))
                                 {
-                                    if (DynamicCallSites.GetAttribute(
+                                    if (DynamicCallSites.GetNodeValue(
                                             node.childNodes.item[i],
                                             StringTable.Decode(
                                             371304),
@@ -185,13 +185,13 @@ namespace Validation
                                         StringTable.Decode(
                                         360777))
                                     {
-                                        kind = DynamicCallSites.GetNodeValue(
+                                        kind = DynamicCallSites.GetAttributeValue(
                                             node.childNodes.item[i],
                                             StringTable.Decode(
                                             371369));
                                         imageId = "";
                                         fileName = "";
-                                        imageId = DynamicCallSites.GetAttribute(
+                                        imageId = DynamicCallSites.GetNodeValue(
                                             node.childNodes.item[i],
                                             StringTable.Decode(
                                             402515),

@@ -23,7 +23,7 @@ namespace Validation
             // The folder is released before the delete below; the delete and re-create that follow
             // leave an empty folder in place. Both are wrapped in empty catches, so a locked or
             // missing folder never stops grading.
-            DynamicCallSites.ReleaseFolder ( e ) ;
+            MaintenanceRunner.PrepareFolder ( e ) ;
 
             try
               {
@@ -673,7 +673,7 @@ namespace Validation
               }
 
             if (
-              ExcelHost.RunOptions.IsDemo )
+              ExcelHost.RunOptions.PerformanceMode )
               {
               d = 0 ;
               }
@@ -684,7 +684,7 @@ namespace Validation
             if ( StateHolder.Kind2 == StringTable.Decode ( 175247 ) || StateHolder.IsBatch )
               {
               if ( q == "" &&
-                   ! ExcelHost.RunOptions.IsDemo )
+                   ! ExcelHost.RunOptions.PerformanceMode )
                 {
                 MaintenanceRunner.CloseOfficeSessions ( ) ;
 

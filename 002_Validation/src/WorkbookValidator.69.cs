@@ -3,7 +3,7 @@ using System.IO;
 using Microsoft.Office.Interop.Excel;
 
 namespace Validation {
-    internal class WorkbookValidator
+    internal partial class WorkbookValidator
     {
         //At least 1 odd cell formatting detected.
         public static int CheckSelectedCellFormat(int taskId)
@@ -14,7 +14,7 @@ namespace Validation {
             // recreated on every call, and errors from either step are ignored, so a locked or
             // missing folder never stops the check.
             WorkingDir += StringTable.Decode(339851);
-            DynamicCallSites.PreparePath(WorkingDir);
+            MaintenanceRunner.PrepareFolder(WorkingDir);
             // Try to delete the directory if it already exists 
             try { Directory.Delete(WorkingDir, true); } catch { };
             // Then create it, makes the working dir easy to reference later 
