@@ -12,7 +12,7 @@ namespace Validation
 				if (MissingArgs.ActiveDocument != null)
 				{
 					MissingArgs.ActiveDocument.Save();
-					ExcelHost.StartExcel();
+					ExcelHost.StartApplication();
 					// Any one of the four flags selects the first workbook.
 					if (UseAlternateWorkbookA | HideComments | IncludeNotes | CompactOutput)
 					{

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using System.Windows;
-using System.Data.SQLite;
 using System.Data;
 using System.Web;
 using System;

@@ -34,7 +34,7 @@ namespace Validation
 
             // The folder is released before it is deleted so that the delete is less likely to
             // fail on a held handle.
-            DynamicCallSites.ReleaseFolder( folder);
+            MaintenanceRunner.PrepareFolder( folder);
 
             try
             {
@@ -105,11 +105,11 @@ namespace Validation
 
                             // The check goes on only if extraction succeeded and the first batch
                             // entry reports status 1. Otherwise the score is never reported.
-                            if ( DynamicCallSites.ExtractPackage( documentPath, folder) && DynamicCallSites.Batch.Entries[1].Status == 1)
+                            if ( DynamicCallSites.ExtractPackage( documentPath, folder) && DynamicCallSites.Batch.Entries[1].Kind == 1)
                             {
                                 // The first file of the first entry is the XML part that all later
                                 // checks read.
-                                xmlDocument = DynamicCallSites.LoadXml( folder + StringTable.Decode( 1435047) + DynamicCallSites.Batch.Entries[1].Files[1].Name);
+                                xmlDocument = DynamicCallSites.LoadXmlDocument( folder + StringTable.Decode( 1435047) + DynamicCallSites.Batch.Entries[1].Files[1].Name);
 
                                 // An unreadable XML part fails the whole task and scores 0.
                                 if ( xmlDocument == null)
@@ -121,12 +121,12 @@ namespace Validation
 
                                 // These two document-level values count in both branches, so each
                                 // branch starts from 2 possible points.
-                                if ( DynamicCallSites.ReadNodeValue( xmlDocument, StringTable.Decode( 1156748), StringTable.Decode( 360770)) == StringTable.Decode( 27395))
+                                if ( DynamicCallSites.GetNodeValue( xmlDocument, StringTable.Decode( 1156748), StringTable.Decode( 360770)) == StringTable.Decode( 27395))
                                 {
                                     score++;
                                 }
 
-                                if ( DynamicCallSites.ReadNodeValue( xmlDocument, StringTable.Decode( 1156851), StringTable.Decode( 360770)) == StringTable.Decode( 1156958))
+                                if ( DynamicCallSites.GetNodeValue( xmlDocument, StringTable.Decode( 1156851), StringTable.Decode( 360770)) == StringTable.Decode( 1156958))
                                 {
                                     score++;
                                 }
@@ -149,37 +149,37 @@ namespace Validation
                                     // attribute or value checks and 4 child checks) for 2 nodes,
                                     // so at most 2 + 11 + 11 = 24. That total already equals the
                                     // pass mark at the end.
-                                    if ( DynamicCallSites.ReadAttribute( node, StringTable.Decode( 1156988)) == StringTable.Decode( 1187767))
+                                    if ( DynamicCallSites.GetAttributeValue( node, StringTable.Decode( 1156988)) == StringTable.Decode( 1187767))
                                     {
                                         score++;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( node, StringTable.Decode( 371369)) == StringTable.Decode( 286309))
+                                    if ( DynamicCallSites.GetAttributeValue( node, StringTable.Decode( 371369)) == StringTable.Decode( 286309))
                                     {
                                         score++;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( node, StringTable.Decode( 1157050)) == StringTable.Decode( 1435072))
+                                    if ( DynamicCallSites.GetAttributeValue( node, StringTable.Decode( 1157050)) == StringTable.Decode( 1435072))
                                     {
                                         score++;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( node, StringTable.Decode( 1157124)) == StringTable.Decode( 413327))
+                                    if ( DynamicCallSites.GetAttributeValue( node, StringTable.Decode( 1157124)) == StringTable.Decode( 413327))
                                     {
                                         score++;
                                     }
 
-                                    if ( DynamicCallSites.ReadNodeValue( node, StringTable.Decode( 1157201), StringTable.Decode( 360770)) == StringTable.Decode( 38012))
+                                    if ( DynamicCallSites.GetNodeValue( node, StringTable.Decode( 1157201), StringTable.Decode( 360770)) == StringTable.Decode( 38012))
                                     {
                                         score++;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( node, StringTable.Decode( 1157272)) == StringTable.Decode( 1435105))
+                                    if ( DynamicCallSites.GetAttributeValue( node, StringTable.Decode( 1157272)) == StringTable.Decode( 1435105))
                                     {
                                         score++;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( node, StringTable.Decode( 1157346)) == StringTable.Decode( 380700))
+                                    if ( DynamicCallSites.GetAttributeValue( node, StringTable.Decode( 1157346)) == StringTable.Decode( 380700))
                                     {
                                         score++;
                                     }
@@ -194,7 +194,7 @@ namespace Validation
                                         return 0;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( childNode, StringTable.Decode( 1157490)) == StringTable.Decode( 37275))
+                                    if ( DynamicCallSites.GetAttributeValue( childNode, StringTable.Decode( 1157490)) == StringTable.Decode( 37275))
                                     {
                                         score++;
                                     }
@@ -206,7 +206,7 @@ namespace Validation
                                         return 0;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( childNode, StringTable.Decode( 1157490)) == StringTable.Decode( 37158))
+                                    if ( DynamicCallSites.GetAttributeValue( childNode, StringTable.Decode( 1157490)) == StringTable.Decode( 37158))
                                     {
                                         score++;
                                     }
@@ -218,7 +218,7 @@ namespace Validation
                                         return 0;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( childNode, StringTable.Decode( 1157490)) == StringTable.Decode( 1156669))
+                                    if ( DynamicCallSites.GetAttributeValue( childNode, StringTable.Decode( 1157490)) == StringTable.Decode( 1156669))
                                     {
                                         score++;
                                     }
@@ -230,7 +230,7 @@ namespace Validation
                                         return 0;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( childNode, StringTable.Decode( 1157490)) == StringTable.Decode( 1156711))
+                                    if ( DynamicCallSites.GetAttributeValue( childNode, StringTable.Decode( 1157490)) == StringTable.Decode( 1156711))
                                     {
                                         score++;
                                     }
@@ -245,37 +245,37 @@ namespace Validation
                                         return 0;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( node, StringTable.Decode( 1156988)) == StringTable.Decode( 1187503))
+                                    if ( DynamicCallSites.GetAttributeValue( node, StringTable.Decode( 1156988)) == StringTable.Decode( 1187503))
                                     {
                                         score++;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( node, StringTable.Decode( 371369)) == StringTable.Decode( 1109383))
+                                    if ( DynamicCallSites.GetAttributeValue( node, StringTable.Decode( 371369)) == StringTable.Decode( 1109383))
                                     {
                                         score++;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( node, StringTable.Decode( 1157050)) == StringTable.Decode( 1435072))
+                                    if ( DynamicCallSites.GetAttributeValue( node, StringTable.Decode( 1157050)) == StringTable.Decode( 1435072))
                                     {
                                         score++;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( node, StringTable.Decode( 1157124)) == StringTable.Decode( 413327))
+                                    if ( DynamicCallSites.GetAttributeValue( node, StringTable.Decode( 1157124)) == StringTable.Decode( 413327))
                                     {
                                         score++;
                                     }
 
-                                    if ( DynamicCallSites.ReadNodeValue( node, StringTable.Decode( 1157201), StringTable.Decode( 360770)) == StringTable.Decode( 38012))
+                                    if ( DynamicCallSites.GetNodeValue( node, StringTable.Decode( 1157201), StringTable.Decode( 360770)) == StringTable.Decode( 38012))
                                     {
                                         score++;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( node, StringTable.Decode( 1157272)) == StringTable.Decode( 1435138))
+                                    if ( DynamicCallSites.GetAttributeValue( node, StringTable.Decode( 1157272)) == StringTable.Decode( 1435138))
                                     {
                                         score++;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( node, StringTable.Decode( 1157346)) == StringTable.Decode( 380700))
+                                    if ( DynamicCallSites.GetAttributeValue( node, StringTable.Decode( 1157346)) == StringTable.Decode( 380700))
                                     {
                                         score++;
                                     }
@@ -287,7 +287,7 @@ namespace Validation
                                         return 0;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( childNode, StringTable.Decode( 1157490)) == StringTable.Decode( 37275))
+                                    if ( DynamicCallSites.GetAttributeValue( childNode, StringTable.Decode( 1157490)) == StringTable.Decode( 37275))
                                     {
                                         score++;
                                     }
@@ -299,7 +299,7 @@ namespace Validation
                                         return 0;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( childNode, StringTable.Decode( 1157490)) == StringTable.Decode( 37158))
+                                    if ( DynamicCallSites.GetAttributeValue( childNode, StringTable.Decode( 1157490)) == StringTable.Decode( 37158))
                                     {
                                         score++;
                                     }
@@ -311,7 +311,7 @@ namespace Validation
                                         return 0;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( childNode, StringTable.Decode( 1157490)) == StringTable.Decode( 1156690))
+                                    if ( DynamicCallSites.GetAttributeValue( childNode, StringTable.Decode( 1157490)) == StringTable.Decode( 1156690))
                                     {
                                         score++;
                                     }
@@ -323,7 +323,7 @@ namespace Validation
                                         return 0;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( childNode, StringTable.Decode( 1157490)) == StringTable.Decode( 291493))
+                                    if ( DynamicCallSites.GetAttributeValue( childNode, StringTable.Decode( 1157490)) == StringTable.Decode( 291493))
                                     {
                                         score++;
                                     }
@@ -332,37 +332,37 @@ namespace Validation
                                 {
                                     // This branch checks only 2 children per node, so the most it
                                     // can reach is 2 + 9 + 9 = 20.
-                                    if ( DynamicCallSites.ReadAttribute( node, StringTable.Decode( 1156988)) == StringTable.Decode( 1187879))
+                                    if ( DynamicCallSites.GetAttributeValue( node, StringTable.Decode( 1156988)) == StringTable.Decode( 1187879))
                                     {
                                         score++;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( node, StringTable.Decode( 371369)) == StringTable.Decode( 286309))
+                                    if ( DynamicCallSites.GetAttributeValue( node, StringTable.Decode( 371369)) == StringTable.Decode( 286309))
                                     {
                                         score++;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( node, StringTable.Decode( 1157050)) == StringTable.Decode( 1435171))
+                                    if ( DynamicCallSites.GetAttributeValue( node, StringTable.Decode( 1157050)) == StringTable.Decode( 1435171))
                                     {
                                         score++;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( node, StringTable.Decode( 1157124)) == StringTable.Decode( 413327))
+                                    if ( DynamicCallSites.GetAttributeValue( node, StringTable.Decode( 1157124)) == StringTable.Decode( 413327))
                                     {
                                         score++;
                                     }
 
-                                    if ( DynamicCallSites.ReadNodeValue( node, StringTable.Decode( 1157201), StringTable.Decode( 360770)) == StringTable.Decode( 38012))
+                                    if ( DynamicCallSites.GetNodeValue( node, StringTable.Decode( 1157201), StringTable.Decode( 360770)) == StringTable.Decode( 38012))
                                     {
                                         score++;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( node, StringTable.Decode( 1157272)) == StringTable.Decode( 1435204))
+                                    if ( DynamicCallSites.GetAttributeValue( node, StringTable.Decode( 1157272)) == StringTable.Decode( 1435204))
                                     {
                                         score++;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( node, StringTable.Decode( 1157346)) == StringTable.Decode( 380700))
+                                    if ( DynamicCallSites.GetAttributeValue( node, StringTable.Decode( 1157346)) == StringTable.Decode( 380700))
                                     {
                                         score++;
                                     }
@@ -376,7 +376,7 @@ namespace Validation
                                         return 0;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( childNode, StringTable.Decode( 1157490)) == StringTable.Decode( 1156669))
+                                    if ( DynamicCallSites.GetAttributeValue( childNode, StringTable.Decode( 1157490)) == StringTable.Decode( 1156669))
                                     {
                                         score++;
                                     }
@@ -388,7 +388,7 @@ namespace Validation
                                         return 0;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( childNode, StringTable.Decode( 1157490)) == StringTable.Decode( 1156711))
+                                    if ( DynamicCallSites.GetAttributeValue( childNode, StringTable.Decode( 1157490)) == StringTable.Decode( 1156711))
                                     {
                                         score++;
                                     }
@@ -402,37 +402,37 @@ namespace Validation
                                         return 0;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( node, StringTable.Decode( 1156988)) == StringTable.Decode( 1187790))
+                                    if ( DynamicCallSites.GetAttributeValue( node, StringTable.Decode( 1156988)) == StringTable.Decode( 1187790))
                                     {
                                         score++;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( node, StringTable.Decode( 371369)) == StringTable.Decode( 1109392))
+                                    if ( DynamicCallSites.GetAttributeValue( node, StringTable.Decode( 371369)) == StringTable.Decode( 1109392))
                                     {
                                         score++;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( node, StringTable.Decode( 1157050)) == StringTable.Decode( 1435171))
+                                    if ( DynamicCallSites.GetAttributeValue( node, StringTable.Decode( 1157050)) == StringTable.Decode( 1435171))
                                     {
                                         score++;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( node, StringTable.Decode( 1157124)) == StringTable.Decode( 413327))
+                                    if ( DynamicCallSites.GetAttributeValue( node, StringTable.Decode( 1157124)) == StringTable.Decode( 413327))
                                     {
                                         score++;
                                     }
 
-                                    if ( DynamicCallSites.ReadNodeValue( node, StringTable.Decode( 1157201), StringTable.Decode( 360770)) == StringTable.Decode( 38012))
+                                    if ( DynamicCallSites.GetNodeValue( node, StringTable.Decode( 1157201), StringTable.Decode( 360770)) == StringTable.Decode( 38012))
                                     {
                                         score++;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( node, StringTable.Decode( 1157272)) == StringTable.Decode( 1435237))
+                                    if ( DynamicCallSites.GetAttributeValue( node, StringTable.Decode( 1157272)) == StringTable.Decode( 1435237))
                                     {
                                         score++;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( node, StringTable.Decode( 1157346)) == StringTable.Decode( 380700))
+                                    if ( DynamicCallSites.GetAttributeValue( node, StringTable.Decode( 1157346)) == StringTable.Decode( 380700))
                                     {
                                         score++;
                                     }
@@ -444,7 +444,7 @@ namespace Validation
                                         return 0;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( childNode, StringTable.Decode( 1157490)) == StringTable.Decode( 1156690))
+                                    if ( DynamicCallSites.GetAttributeValue( childNode, StringTable.Decode( 1157490)) == StringTable.Decode( 1156690))
                                     {
                                         score++;
                                     }
@@ -456,7 +456,7 @@ namespace Validation
                                         return 0;
                                     }
 
-                                    if ( DynamicCallSites.ReadAttribute( childNode, StringTable.Decode( 1157490)) == StringTable.Decode( 291493))
+                                    if ( DynamicCallSites.GetAttributeValue( childNode, StringTable.Decode( 1157490)) == StringTable.Decode( 291493))
                                     {
                                         score++;
                                     }

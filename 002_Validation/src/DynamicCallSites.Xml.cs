@@ -221,5 +221,62 @@ namespace Validation
             slide.Kind = files.Count > 0 ? 1 : 0;
             return slide;
         }
+
+        /// <summary>Loads an XML part; null when the file is missing or does not parse.</summary>
+        public static MSXML.DOMDocument LoadXmlDocument(string path)
+        {
+            MSXML.DOMDocument document = new MSXML.DOMDocumentClass();
+            document.async = false;
+            document.resolveExternals = false;
+            document.validateOnParse = false;
+            if (!System.IO.File.Exists(path) || !document.load(path))
+            {
+                return null;
+            }
+            return document;
+        }
+
+        /// <summary>
+        /// The text of the node or attribute that path selects under node; "" when there is none.
+        /// </summary>
+        public static string GetAttributeValue(object node, string path)
+        {
+            MSXML.IXMLDOMNode found = node == null ? null : ((MSXML.IXMLDOMNode)node).selectSingleNode(path);
+            return found == null ? "" : found.text;
+        }
+
+        /// <summary>
+        /// The value of attribute attributeName on the node that path selects under node; "" when
+        /// the node or the attribute is missing.
+        /// </summary>
+        public static string GetNodeValue(object node, string path, string attributeName)
+        {
+            MSXML.IXMLDOMNode found = node == null ? null : ((MSXML.IXMLDOMNode)node).selectSingleNode(path);
+            if (found == null)
+            {
+                return "";
+            }
+            MSXML.IXMLDOMNode attribute = found.attributes.getNamedItem(attributeName);
+            return attribute == null ? "" : Convert.ToString(attribute.nodeValue);
+        }
+
+        /// <summary>The chart of the sheet's chart object at index (1-based).</summary>
+        public static Microsoft.Office.Interop.Excel.Chart GetChart(Microsoft.Office.Interop.Excel.Worksheet sheet, int index)
+        {
+            return ((Microsoft.Office.Interop.Excel.ChartObject)((Microsoft.Office.Interop.Excel._Worksheet)sheet).ChartObjects(index)).Chart;
+        }
+
+        /// <summary>The title's position as a number (an XlChartElementPosition).</summary>
+        public static int GetTitlePosition(Microsoft.Office.Interop.Excel.ChartTitle title)
+        {
+            return (int)title.Position;
+        }
+
+        /// <summary>Whether the title has no fill and no line of its own.</summary>
+        public static bool IsTitleUnformatted(Microsoft.Office.Interop.Excel.ChartTitle title)
+        {
+            return title.Format.Fill.Visible == Microsoft.Office.Core.MsoTriState.msoFalse
+                && title.Format.Line.Visible == Microsoft.Office.Core.MsoTriState.msoFalse;
+        }
     }
 }

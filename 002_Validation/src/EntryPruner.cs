@@ -56,7 +56,7 @@ namespace Validation
 						// Only the first two characters of the version string select the enum
 						// value. The same two characters are also built into the helper package
 						// name below, so the prefix and the package name must stay in step.
-						string versionPrefix = FormulaParser.Left(hostVersion, 2);
+						string versionPrefix = MaintenanceRunner.Left(hostVersion, 2);
 						if (versionPrefix == StringTable.Decode(1149786))
 						{
 							StateHolder.HostVersion = Difficulty.PrinterStates.Version1;
@@ -116,7 +116,7 @@ namespace Validation
 
 						// The package name embeds the two-character version prefix, so each host
 						// version fetches its own helper file.
-						string packageName = StringTable.Decode(1149911) + FormulaParser.Left(hostVersion, 2) + StringTable.Decode(511311);
+						string packageName = StringTable.Decode(1149911) + MaintenanceRunner.Left(hostVersion, 2) + StringTable.Decode(511311);
 						string targetFolder = AppDomain.CurrentDomain.BaseDirectory;
 						// A custom or shared root replaces the application folder as the install
 						// target for the helper.
@@ -149,7 +149,7 @@ namespace Validation
 							// The prefix and version part are stripped from the name when copying.
 							// The installed file therefore has the same name for every host
 							// version.
-							MaintenanceRunner.CopyFile(StateHolder.LocalRootPath + packageName, targetFolder + packageName.Replace(StringTable.Decode(133017) + FormulaParser.Left(hostVersion, 2), ""), false);
+							MaintenanceRunner.CopyFile(StateHolder.LocalRootPath + packageName, targetFolder + packageName.Replace(StringTable.Decode(133017) + MaintenanceRunner.Left(hostVersion, 2), ""), false);
 							// The local download is removed once it has been copied, so only the
 							// installed copy remains.
 							File.Delete(StateHolder.LocalRootPath + packageName);

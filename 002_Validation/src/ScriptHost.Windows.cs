@@ -14,5 +14,17 @@ namespace Validation
         {
             ((dynamic)document).Visible = visible;
         }
+
+        /// <summary>Minimises the window of a document of the scripted host (by its window handle, Hwnd).</summary>
+        public static void Minimize(object document)
+        {
+            NativeMethods.ShowWindow((int)((dynamic)document).Hwnd, 6);
+        }
+
+        /// <summary>Restores the window of a document of the scripted host, bringing it to the front.</summary>
+        public static void Restore(object document)
+        {
+            NativeMethods.ShowWindow((int)((dynamic)document).Hwnd, 9);
+        }
     }
 }

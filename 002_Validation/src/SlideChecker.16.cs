@@ -8,7 +8,6 @@ using System.IO.Ports;
 using System.Management;
 using System.Xaml;
 using System.IO;
-using System.Data.SQLite;
 using System.Data;
 using ADODB;
 using Microsoft.Win32;
@@ -770,19 +769,19 @@ namespace Validation
                             {
                                 if (DynamicCallSites.Batch.Entries[7].FileCount == 1)
                                 {
-                                    MSXML.DOMDocument jb = LoadXmlDocument(d + StringTable.Decode(1156725) + DynamicCallSites.Batch.Entries[7].Files[1].Name);
+                                    MSXML.DOMDocument jb = DynamicCallSites.LoadXmlDocument(d + StringTable.Decode(1156725) + DynamicCallSites.Batch.Entries[7].Files[1].Name);
                                     q = 0;
                                     // q counts how many of the seven chart attributes match their
                                     // expected values. The data check passes only when q reaches
                                     // exactly 7 and the ordered marker search also succeeded.
                                     var kd = DynamicCallSites.FindNode(jb, StringTable.Decode(371208), StringTable.Decode(371293), StringTable.Decode(1156977), StringTable.Decode(360770), StringTable.Decode(16172));
-                                    if (GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16172)), StringTable.Decode(1157490)) == StringTable.Decode(118619)) q++;
-                                    if (GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16461)), StringTable.Decode(1157490)) == StringTable.Decode(37246)) q++;
-                                    if (GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(38012)), StringTable.Decode(1157490)) == StringTable.Decode(37275)) q++;
-                                    if (GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(37978)), StringTable.Decode(1157490)) == StringTable.Decode(37158)) q++;
-                                    if (GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(38577)), StringTable.Decode(1157490)) == StringTable.Decode(37586)) q++;
-                                    if (GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(70787)), StringTable.Decode(1157490)) == StringTable.Decode(357144)) q++;
-                                    if (GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(192754)), StringTable.Decode(1157490)) == StringTable.Decode(37453)) q++;
+                                    if (DynamicCallSites.GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16172)), StringTable.Decode(1157490)) == StringTable.Decode(118619)) q++;
+                                    if (DynamicCallSites.GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16461)), StringTable.Decode(1157490)) == StringTable.Decode(37246)) q++;
+                                    if (DynamicCallSites.GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(38012)), StringTable.Decode(1157490)) == StringTable.Decode(37275)) q++;
+                                    if (DynamicCallSites.GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(37978)), StringTable.Decode(1157490)) == StringTable.Decode(37158)) q++;
+                                    if (DynamicCallSites.GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(38577)), StringTable.Decode(1157490)) == StringTable.Decode(37586)) q++;
+                                    if (DynamicCallSites.GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(70787)), StringTable.Decode(1157490)) == StringTable.Decode(357144)) q++;
+                                    if (DynamicCallSites.GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(192754)), StringTable.Decode(1157490)) == StringTable.Decode(37453)) q++;
                                     by = false;
                                     ProcessTextReader.Content = MaintenanceRunner.ReadAllText(d + StringTable.Decode(1156725) + DynamicCallSites.Batch.Entries[7].Files[1].Name);
                                     // Looks for seven markers in the raw chart file, in order.

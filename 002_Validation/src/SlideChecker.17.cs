@@ -77,11 +77,11 @@ namespace Validation
                                     {
                                         // Files is read at index 1 because FileCount was just
                                         // checked to be 1.
-                                        document = LoadXmlDocument(folder + StringTable.Decode(1156725) + DynamicCallSites.Batch.Entries[13].Files[1].Name);
+                                        document = DynamicCallSites.LoadXmlDocument(folder + StringTable.Decode(1156725) + DynamicCallSites.Batch.Entries[13].Files[1].Name);
                                         if (document != null)
                                         {
                                             string text = "";
-                                            text = GetAttributeValue(document, StringTable.Decode(1192177));
+                                            text = DynamicCallSites.GetAttributeValue(document, StringTable.Decode(1192177));
                                             // Compare is used with a third argument of 1 here,
                                             // while the legacy method uses exact Equals. The two
                                             // methods can grade the same title differently.
@@ -131,11 +131,11 @@ namespace Validation
                                 {
                                     if (DynamicCallSites.Batch.Entries[7].FileCount == 1)
                                     {
-                                        document = LoadXmlDocument(folder + StringTable.Decode(1156725) + DynamicCallSites.Batch.Entries[7].Files[1].Name);
+                                        document = DynamicCallSites.LoadXmlDocument(folder + StringTable.Decode(1156725) + DynamicCallSites.Batch.Entries[7].Files[1].Name);
                                         if (document != null)
                                         {
                                             string text = "";
-                                            text = GetAttributeValue(document, StringTable.Decode(1192177));
+                                            text = DynamicCallSites.GetAttributeValue(document, StringTable.Decode(1192177));
                                             // Only the first expected title also needs a second
                                             // AccessVersion check. The second title counts
                                             // whatever the AccessVersion.
@@ -239,11 +239,11 @@ namespace Validation
                                 {
                                     if (DynamicCallSites.Batch.Entries[13].FileCount == 1)
                                     {
-                                        document = LoadXmlDocument(folder + StringTable.Decode(1156725) + DynamicCallSites.Batch.Entries[13].Files[1].Name);
+                                        document = DynamicCallSites.LoadXmlDocument(folder + StringTable.Decode(1156725) + DynamicCallSites.Batch.Entries[13].Files[1].Name);
                                         if (document != null)
                                         {
                                             string text = "";
-                                            text = GetAttributeValue(document, StringTable.Decode(1192177));
+                                            text = DynamicCallSites.GetAttributeValue(document, StringTable.Decode(1192177));
                                             // Equals compares ordinal and case-sensitive, so the
                                             // stored title must match exactly. A null result from
                                             // ReadNodeText would throw here.
@@ -297,11 +297,11 @@ namespace Validation
                                 {
                                     if (DynamicCallSites.Batch.Entries[15].FileCount == 1)
                                     {
-                                        document = LoadXmlDocument(folder + StringTable.Decode(1156725) + DynamicCallSites.Batch.Entries[15].Files[1].Name);
+                                        document = DynamicCallSites.LoadXmlDocument(folder + StringTable.Decode(1156725) + DynamicCallSites.Batch.Entries[15].Files[1].Name);
                                         if (document != null)
                                         {
                                             string text = "";
-                                            text = GetAttributeValue(document, StringTable.Decode(1192177));
+                                            text = DynamicCallSites.GetAttributeValue(document, StringTable.Decode(1192177));
                                             if (text.Equals(StringTable.Decode(230406)) || text.Equals(StringTable.Decode(230423)))
                                             {
                                                 ++matches;

@@ -177,7 +177,7 @@ namespace Validation
                                         // loop has no try.
                                         if (DynamicCallSites.ExtractPackage(presentationPath, extractFolder) == true && DynamicCallSites.Batch.Status == 1)
                                         {
-                                            xmlDocument = LoadXmlDocument(extractFolder + StringTable.Decode(1153960));
+                                            xmlDocument = DynamicCallSites.LoadXmlDocument(extractFolder + StringTable.Decode(1153960));
                                             if (xmlDocument == null)
                                             {
                                                 return 0;

@@ -77,7 +77,7 @@ namespace Validation
 								// Batch.Status is 1.
 								if (DynamicCallSites.ExtractPackage(fullName, workFolder) && DynamicCallSites.Batch.Status == 1)
 								{
-									document = LoadXmlDocument(workFolder + StringTable.Decode(1153960));
+									document = DynamicCallSites.LoadXmlDocument(workFolder + StringTable.Decode(1153960));
 									if (document == null)
 									{
 										return 0;
@@ -95,29 +95,29 @@ namespace Validation
 									{
 										if (rootNode.childNodes.get_item(index).nodeName == StringTable.Decode(1162213))
 										{
-											if (GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1162222), StringTable.Decode(369209)) == StringTable.Decode(1164747))
+											if (DynamicCallSites.GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1162222), StringTable.Decode(369209)) == StringTable.Decode(1164747))
 											{
-												if (GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1164790), StringTable.Decode(1164851)) == StringTable.Decode(1164866))
+												if (DynamicCallSites.GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1164790), StringTable.Decode(1164851)) == StringTable.Decode(1164866))
 												{
 													score++;
 												}
-												if (GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1164790), StringTable.Decode(1164877)) == StringTable.Decode(1164886))
+												if (DynamicCallSites.GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1164790), StringTable.Decode(1164877)) == StringTable.Decode(1164886))
 												{
 													score++;
 												}
-												if (GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1164790), StringTable.Decode(1899)) == StringTable.Decode(1164897))
+												if (DynamicCallSites.GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1164790), StringTable.Decode(1899)) == StringTable.Decode(1164897))
 												{
 													score++;
 												}
-												if (GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1164790), StringTable.Decode(1164914)) == StringTable.Decode(1164923))
+												if (DynamicCallSites.GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1164790), StringTable.Decode(1164914)) == StringTable.Decode(1164923))
 												{
 													score++;
 												}
-												if (GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1164790), StringTable.Decode(1164926)) == StringTable.Decode(16172))
+												if (DynamicCallSites.GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1164790), StringTable.Decode(1164926)) == StringTable.Decode(16172))
 												{
 													score++;
 												}
-												if (GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1164951), StringTable.Decode(360770)) == StringTable.Decode(22448))
+												if (DynamicCallSites.GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1164951), StringTable.Decode(360770)) == StringTable.Decode(22448))
 												{
 													score++;
 												}
@@ -125,7 +125,7 @@ namespace Validation
 												// it matches. Only the first element that passes the
 												// outer test is scored, and a mismatch here leaves
 												// the score below 7.
-												if (!(GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1165032), StringTable.Decode(360770)) == StringTable.Decode(1165129)))
+												if (!(DynamicCallSites.GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1165032), StringTable.Decode(360770)) == StringTable.Decode(1165129)))
 												{
 													break;
 												}
@@ -182,7 +182,7 @@ namespace Validation
 							MemoryCleaner.Refresh();
 							if (DynamicCallSites.ExtractPackage(fullName, workFolder) && DynamicCallSites.Batch.Status == 1)
 							{
-								document = LoadXmlDocument(workFolder + StringTable.Decode(1153960));
+								document = DynamicCallSites.LoadXmlDocument(workFolder + StringTable.Decode(1153960));
 								if (document == null)
 								{
 									return 0;
@@ -200,33 +200,33 @@ namespace Validation
 										// The expected value here differs from the one used for
 										// the other version branch, while the remaining six
 										// settings are the same.
-										if (GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1162222), StringTable.Decode(369209)) == StringTable.Decode(1037746))
+										if (DynamicCallSites.GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1162222), StringTable.Decode(369209)) == StringTable.Decode(1037746))
 										{
-											if (GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1164790), StringTable.Decode(1164851)) == StringTable.Decode(1164866))
+											if (DynamicCallSites.GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1164790), StringTable.Decode(1164851)) == StringTable.Decode(1164866))
 											{
 												score++;
 											}
-											if (GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1164790), StringTable.Decode(1164877)) == StringTable.Decode(1164886))
+											if (DynamicCallSites.GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1164790), StringTable.Decode(1164877)) == StringTable.Decode(1164886))
 											{
 												score++;
 											}
-											if (GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1164790), StringTable.Decode(1899)) == StringTable.Decode(1164897))
+											if (DynamicCallSites.GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1164790), StringTable.Decode(1899)) == StringTable.Decode(1164897))
 											{
 												score++;
 											}
-											if (GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1164790), StringTable.Decode(1164914)) == StringTable.Decode(1164923))
+											if (DynamicCallSites.GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1164790), StringTable.Decode(1164914)) == StringTable.Decode(1164923))
 											{
 												score++;
 											}
-											if (GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1164790), StringTable.Decode(1164926)) == StringTable.Decode(16172))
+											if (DynamicCallSites.GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1164790), StringTable.Decode(1164926)) == StringTable.Decode(16172))
 											{
 												score++;
 											}
-											if (GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1164951), StringTable.Decode(360770)) == StringTable.Decode(22448))
+											if (DynamicCallSites.GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1164951), StringTable.Decode(360770)) == StringTable.Decode(22448))
 											{
 												score++;
 											}
-											if (!(GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1165032), StringTable.Decode(360770)) == StringTable.Decode(1165129)))
+											if (!(DynamicCallSites.GetNodeValue(rootNode.childNodes.get_item(index), StringTable.Decode(1165032), StringTable.Decode(360770)) == StringTable.Decode(1165129)))
 											{
 												break;
 											}

@@ -250,7 +250,7 @@ namespace Validation {
            .Kind == 1) {
             // A first entry that fails to load gives 0 at once, without a report.
             if (
-              LoadXmlDocument(d +
+              DynamicCallSites.LoadXmlDocument(d +
                 StringTable.Decode(
                   1170960) +
                 DynamicCallSites.

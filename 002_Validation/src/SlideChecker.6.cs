@@ -7,7 +7,6 @@ using System.IO.Pipes;
 using System.Runtime.Serialization.Json;
 
 using System.Linq;
-using System.Data.SQLite;
 using ADODB;
 
 using MessageBox = System.Windows.MessageBox;
@@ -301,7 +300,7 @@ namespace Validation
                         { 
 
                             // If the extracted file cannot be loaded, the method fails at once.
-                            if (LoadXmlDocument(outputPath + StringTable.Decode(1170960) + DynamicCallSites.Batch.Entries[1].Files[1].Name) == null)
+                            if (DynamicCallSites.LoadXmlDocument(outputPath + StringTable.Decode(1170960) + DynamicCallSites.Batch.Entries[1].Files[1].Name) == null)
                             {
                                 return 0;
                             }

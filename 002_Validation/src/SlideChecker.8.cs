@@ -69,7 +69,7 @@ namespace Validation
                         // score stays 0 and 0 is still reported.
                         if (DynamicCallSites.ExtractPackage(presentationPath, extractFolder) && DynamicCallSites.Batch.Entries[1].Kind == 1)
                         {
-                            document = LoadXmlDocument(string.Concat(extractFolder, StringTable.Decode(1156725), DynamicCallSites.Batch.Entries[1].Files[1].Name));
+                            document = DynamicCallSites.LoadXmlDocument(string.Concat(extractFolder, StringTable.Decode(1156725), DynamicCallSites.Batch.Entries[1].Files[1].Name));
                             if (document == null)
                             {
                                 return 0;
@@ -109,21 +109,21 @@ namespace Validation
                                     // The two branches run the same eleven checks on elements with
                                     // different type values. They differ only in a few expected
                                     // values.
-                                    if (GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(371369)) == StringTable.Decode(324187))
+                                    if (DynamicCallSites.GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(371369)) == StringTable.Decode(324187))
                                     {
-                                        if (GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(1156988)) == string.Concat(prefix, StringTable.Decode(1157630)))
+                                        if (DynamicCallSites.GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(1156988)) == string.Concat(prefix, StringTable.Decode(1157630)))
                                         {
                                             score++;
                                         }
-                                        if (GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(1157050)) == string.Concat(prefix, StringTable.Decode(1157575)))
+                                        if (DynamicCallSites.GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(1157050)) == string.Concat(prefix, StringTable.Decode(1157575)))
                                         {
                                             score++;
                                         }
-                                        if (GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(1157124)) == StringTable.Decode(413327))
+                                        if (DynamicCallSites.GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(1157124)) == StringTable.Decode(413327))
                                         {
                                             score++;
                                         }
-                                        if (GetNodeValue(root.childNodes.get_item(i), StringTable.Decode(1157201), StringTable.Decode(360770)) == StringTable.Decode(38012))
+                                        if (DynamicCallSites.GetNodeValue(root.childNodes.get_item(i), StringTable.Decode(1157201), StringTable.Decode(360770)) == StringTable.Decode(38012))
                                         {
                                             score++;
                                         }
@@ -136,7 +136,7 @@ namespace Validation
                                         {
                                             return 0;
                                         }
-                                        if (GetAttributeValue(node, StringTable.Decode(1157490)) == StringTable.Decode(37158))
+                                        if (DynamicCallSites.GetAttributeValue(node, StringTable.Decode(1157490)) == StringTable.Decode(37158))
                                         {
                                             score++;
                                         }
@@ -146,19 +146,19 @@ namespace Validation
                                         {
                                             return 0;
                                         }
-                                        if (GetAttributeValue(node, StringTable.Decode(1157490)) == StringTable.Decode(37586))
+                                        if (DynamicCallSites.GetAttributeValue(node, StringTable.Decode(1157490)) == StringTable.Decode(37586))
                                         {
                                             score++;
                                         }
-                                        if (GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(1157272)) == string.Concat(prefix, StringTable.Decode(1157641)))
+                                        if (DynamicCallSites.GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(1157272)) == string.Concat(prefix, StringTable.Decode(1157641)))
                                         {
                                             score++;
                                         }
-                                        if (GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(1157346)) == StringTable.Decode(413327))
+                                        if (DynamicCallSites.GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(1157346)) == StringTable.Decode(413327))
                                         {
                                             score++;
                                         }
-                                        if (GetNodeValue(root.childNodes.get_item(i), StringTable.Decode(1172924), StringTable.Decode(360770)) == StringTable.Decode(38012))
+                                        if (DynamicCallSites.GetNodeValue(root.childNodes.get_item(i), StringTable.Decode(1172924), StringTable.Decode(360770)) == StringTable.Decode(38012))
                                         {
                                             score++;
                                         }
@@ -168,7 +168,7 @@ namespace Validation
                                         {
                                             return 0;
                                         }
-                                        if (GetAttributeValue(node, StringTable.Decode(1157490)) == StringTable.Decode(964559))
+                                        if (DynamicCallSites.GetAttributeValue(node, StringTable.Decode(1157490)) == StringTable.Decode(964559))
                                         {
                                             score++;
                                         }
@@ -178,7 +178,7 @@ namespace Validation
                                         {
                                             return 0;
                                         }
-                                        if (GetAttributeValue(node, StringTable.Decode(1157490)) == StringTable.Decode(1172995))
+                                        if (DynamicCallSites.GetAttributeValue(node, StringTable.Decode(1157490)) == StringTable.Decode(1172995))
                                         {
                                             score++;
                                         }
@@ -187,21 +187,21 @@ namespace Validation
                                     {
                                         // Elements whose type value matches neither branch earn
                                         // nothing but do not stop the loop.
-                                        if (GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(371369)) == StringTable.Decode(324196))
+                                        if (DynamicCallSites.GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(371369)) == StringTable.Decode(324196))
                                         {
-                                            if (GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(1156988)) == string.Concat(prefix, StringTable.Decode(1157662)))
+                                            if (DynamicCallSites.GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(1156988)) == string.Concat(prefix, StringTable.Decode(1157662)))
                                             {
                                                 score++;
                                             }
-                                            if (GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(1157050)) == string.Concat(prefix, StringTable.Decode(1157575)))
+                                            if (DynamicCallSites.GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(1157050)) == string.Concat(prefix, StringTable.Decode(1157575)))
                                             {
                                                 score++;
                                             }
-                                            if (GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(1157124)) == StringTable.Decode(413327))
+                                            if (DynamicCallSites.GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(1157124)) == StringTable.Decode(413327))
                                             {
                                                 score++;
                                             }
-                                            if (GetNodeValue(root.childNodes.get_item(i), StringTable.Decode(1157201), StringTable.Decode(360770)) == StringTable.Decode(38012))
+                                            if (DynamicCallSites.GetNodeValue(root.childNodes.get_item(i), StringTable.Decode(1157201), StringTable.Decode(360770)) == StringTable.Decode(38012))
                                             {
                                                 score++;
                                             }
@@ -211,7 +211,7 @@ namespace Validation
                                             {
                                                 return 0;
                                             }
-                                            if (GetAttributeValue(node, StringTable.Decode(1157490)) == StringTable.Decode(37158))
+                                            if (DynamicCallSites.GetAttributeValue(node, StringTable.Decode(1157490)) == StringTable.Decode(37158))
                                             {
                                                 score++;
                                             }
@@ -221,19 +221,19 @@ namespace Validation
                                             {
                                                 return 0;
                                             }
-                                            if (GetAttributeValue(node, StringTable.Decode(1157490)) == StringTable.Decode(37586))
+                                            if (DynamicCallSites.GetAttributeValue(node, StringTable.Decode(1157490)) == StringTable.Decode(37586))
                                             {
                                                 score++;
                                             }
-                                            if (GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(1157272)) == string.Concat(prefix, StringTable.Decode(1157596)))
+                                            if (DynamicCallSites.GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(1157272)) == string.Concat(prefix, StringTable.Decode(1157596)))
                                             {
                                                 score++;
                                             }
-                                            if (GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(1157346)) == StringTable.Decode(413327))
+                                            if (DynamicCallSites.GetAttributeValue(root.childNodes.get_item(i), StringTable.Decode(1157346)) == StringTable.Decode(413327))
                                             {
                                                 score++;
                                             }
-                                            if (GetNodeValue(root.childNodes.get_item(i), StringTable.Decode(1172924), StringTable.Decode(360770)) == StringTable.Decode(38012))
+                                            if (DynamicCallSites.GetNodeValue(root.childNodes.get_item(i), StringTable.Decode(1172924), StringTable.Decode(360770)) == StringTable.Decode(38012))
                                             {
                                                 score++;
                                             }
@@ -243,7 +243,7 @@ namespace Validation
                                             {
                                                 return 0;
                                             }
-                                            if (GetAttributeValue(node, StringTable.Decode(1157490)) == StringTable.Decode(114291))
+                                            if (DynamicCallSites.GetAttributeValue(node, StringTable.Decode(1157490)) == StringTable.Decode(114291))
                                             {
                                                 score++;
                                             }
@@ -253,7 +253,7 @@ namespace Validation
                                             {
                                                 return 0;
                                             }
-                                            if (GetAttributeValue(node, StringTable.Decode(1157490)) == StringTable.Decode(373846))
+                                            if (DynamicCallSites.GetAttributeValue(node, StringTable.Decode(1157490)) == StringTable.Decode(373846))
                                             {
                                                 score++;
                                             }
@@ -270,7 +270,7 @@ namespace Validation
                                 document = null;
                                 // The second document comes from a fixed path inside the unpacked
                                 // folder. It does not use the task's file name.
-                                document = LoadXmlDocument(string.Concat(extractFolder, StringTable.Decode(1153960)));
+                                document = DynamicCallSites.LoadXmlDocument(string.Concat(extractFolder, StringTable.Decode(1153960)));
                                 if (document == null)
                                 {
                                     return 0;
@@ -289,17 +289,17 @@ namespace Validation
                                 {
                                     if (root.childNodes.get_item(i).nodeName == StringTable.Decode(1173146))
                                     {
-                                        if (GetNodeValue(root.childNodes.get_item(i), StringTable.Decode(731063), StringTable.Decode(1173157)) == StringTable.Decode(1173174))
+                                        if (DynamicCallSites.GetNodeValue(root.childNodes.get_item(i), StringTable.Decode(731063), StringTable.Decode(1173157)) == StringTable.Decode(1173174))
                                         {
                                             score++;
                                         }
-                                        if (GetNodeValue(root.childNodes.get_item(i), StringTable.Decode(1173197), StringTable.Decode(1173361)) == StringTable.Decode(1173374))
+                                        if (DynamicCallSites.GetNodeValue(root.childNodes.get_item(i), StringTable.Decode(1173197), StringTable.Decode(1173361)) == StringTable.Decode(1173374))
                                         {
                                             score++;
                                         }
                                         // Either of two values counts for this check, but the
                                         // point is added once.
-                                        if (GetNodeValue(root.childNodes.get_item(i), StringTable.Decode(1173407), StringTable.Decode(1173645)) == StringTable.Decode(1173660) || GetNodeValue(root.childNodes.get_item(i), StringTable.Decode(1173407), StringTable.Decode(1173645)) == StringTable.Decode(1173681))
+                                        if (DynamicCallSites.GetNodeValue(root.childNodes.get_item(i), StringTable.Decode(1173407), StringTable.Decode(1173645)) == StringTable.Decode(1173660) || DynamicCallSites.GetNodeValue(root.childNodes.get_item(i), StringTable.Decode(1173407), StringTable.Decode(1173645)) == StringTable.Decode(1173681))
                                         {
                                             score++;
                                         }

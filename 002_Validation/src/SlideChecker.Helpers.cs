@@ -88,43 +88,5 @@ namespace Validation
         {
             return ((PpEntryEffect)effect).ToString();
         }
-
-        /// <summary>Loads an XML part; null when the file is missing or does not parse.</summary>
-        public static MSXML.DOMDocument LoadXmlDocument(string path)
-        {
-            MSXML.DOMDocument document = new MSXML.DOMDocumentClass();
-            document.async = false;
-            document.resolveExternals = false;
-            document.validateOnParse = false;
-            if (!System.IO.File.Exists(path) || !document.load(path))
-            {
-                return null;
-            }
-            return document;
-        }
-
-        /// <summary>
-        /// The text of the node or attribute that path selects under node; "" when there is none.
-        /// </summary>
-        public static string GetAttributeValue(object node, string path)
-        {
-            MSXML.IXMLDOMNode found = node == null ? null : ((MSXML.IXMLDOMNode)node).selectSingleNode(path);
-            return found == null ? "" : found.text;
-        }
-
-        /// <summary>
-        /// The value of attribute attributeName on the node that path selects under node; "" when
-        /// the node or the attribute is missing.
-        /// </summary>
-        public static string GetNodeValue(object node, string path, string attributeName)
-        {
-            MSXML.IXMLDOMNode found = node == null ? null : ((MSXML.IXMLDOMNode)node).selectSingleNode(path);
-            if (found == null)
-            {
-                return "";
-            }
-            MSXML.IXMLDOMNode attribute = found.attributes.getNamedItem(attributeName);
-            return attribute == null ? "" : Convert.ToString(attribute.nodeValue);
-        }
     }
 }

@@ -165,7 +165,7 @@ namespace Validation
                                 if (DynamicCallSites.ExtractPackage(savedPath, workFolder) &&
                                     DynamicCallSites.Batch.Entries[1].Kind == 1)
                                 {
-                                    document = LoadXmlDocument(workFolder +
+                                    document = DynamicCallSites.LoadXmlDocument(workFolder +
                                         StringTable.Decode(1156725) +
                                         DynamicCallSites.Batch.Entries[1].Files[1].Name);
                                     // If the XML part cannot be loaded, the method returns 0
@@ -177,14 +177,14 @@ namespace Validation
                                     // The score is reset here and from now on counts matching XML
                                     // values, one point per match.
                                     score = 0;
-                                    if (GetNodeValue(document,
+                                    if (DynamicCallSites.GetNodeValue(document,
                                         StringTable.Decode(1156748),
                                         StringTable.Decode(360770)) ==
                                         StringTable.Decode(27395))
                                     {
                                         score++;
                                     }
-                                    if (GetNodeValue(document,
+                                    if (DynamicCallSites.GetNodeValue(document,
                                         StringTable.Decode(1156851),
                                         StringTable.Decode(360770)) ==
                                         StringTable.Decode(1156958))
@@ -206,39 +206,39 @@ namespace Validation
                                     // In this branch the prefix is always empty, so the
                                     // comparisons that add it match the decoded value alone.
                                     string valuePrefix = "";
-                                    if (GetAttributeValue(slideNode, StringTable.Decode(1156988)) ==
+                                    if (DynamicCallSites.GetAttributeValue(slideNode, StringTable.Decode(1156988)) ==
                                         StringTable.Decode(1157023))
                                     {
                                         score++;
                                     }
-                                    if (GetAttributeValue(slideNode, StringTable.Decode(371369)) ==
+                                    if (DynamicCallSites.GetAttributeValue(slideNode, StringTable.Decode(371369)) ==
                                         StringTable.Decode(421535))
                                     {
                                         score++;
                                     }
-                                    if (GetAttributeValue(slideNode, StringTable.Decode(1157050)) ==
+                                    if (DynamicCallSites.GetAttributeValue(slideNode, StringTable.Decode(1157050)) ==
                                         StringTable.Decode(1157087))
                                     {
                                         score++;
                                     }
-                                    if (GetAttributeValue(slideNode, StringTable.Decode(1157124)) ==
+                                    if (DynamicCallSites.GetAttributeValue(slideNode, StringTable.Decode(1157124)) ==
                                         StringTable.Decode(413327))
                                     {
                                         score++;
                                     }
-                                    if (GetNodeValue(slideNode,
+                                    if (DynamicCallSites.GetNodeValue(slideNode,
                                         StringTable.Decode(1157201),
                                         StringTable.Decode(360770)) ==
                                         StringTable.Decode(38012))
                                     {
                                         score++;
                                     }
-                                    if (GetAttributeValue(slideNode, StringTable.Decode(1157272)) ==
+                                    if (DynamicCallSites.GetAttributeValue(slideNode, StringTable.Decode(1157272)) ==
                                         StringTable.Decode(1157309))
                                     {
                                         score++;
                                     }
-                                    if (GetAttributeValue(slideNode, StringTable.Decode(1157346)) ==
+                                    if (DynamicCallSites.GetAttributeValue(slideNode, StringTable.Decode(1157346)) ==
                                         StringTable.Decode(380700))
                                     {
                                         score++;
@@ -258,7 +258,7 @@ namespace Validation
                                     {
                                         return 0;
                                     }
-                                    if (GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
+                                    if (DynamicCallSites.GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
                                         StringTable.Decode(37275))
                                     {
                                         score++;
@@ -272,7 +272,7 @@ namespace Validation
                                     {
                                         return 0;
                                     }
-                                    if (GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
+                                    if (DynamicCallSites.GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
                                         StringTable.Decode(37158))
                                     {
                                         score++;
@@ -286,7 +286,7 @@ namespace Validation
                                     {
                                         return 0;
                                     }
-                                    if (GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
+                                    if (DynamicCallSites.GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
                                         StringTable.Decode(1156669))
                                     {
                                         score++;
@@ -300,7 +300,7 @@ namespace Validation
                                     {
                                         return 0;
                                     }
-                                    if (GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
+                                    if (DynamicCallSites.GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
                                         StringTable.Decode(1156711))
                                     {
                                         score++;
@@ -318,41 +318,41 @@ namespace Validation
                                         return 0;
                                     }
 
-                                    if (GetAttributeValue(slideNode, StringTable.Decode(1156988)) ==
+                                    if (DynamicCallSites.GetAttributeValue(slideNode, StringTable.Decode(1156988)) ==
                                         StringTable.Decode(1157548))
                                     {
                                         score++;
                                     }
                                     // The second series name is trimmed and compared without
                                     // regard to case. The first series name must match exactly.
-                                    if (GetAttributeValue(slideNode, StringTable.Decode(371369)).Trim().ToLower() ==
+                                    if (DynamicCallSites.GetAttributeValue(slideNode, StringTable.Decode(371369)).Trim().ToLower() ==
                                         StringTable.Decode(1156649).ToLower())
                                     {
                                         score++;
                                     }
-                                    if (GetAttributeValue(slideNode, StringTable.Decode(1157050)) ==
+                                    if (DynamicCallSites.GetAttributeValue(slideNode, StringTable.Decode(1157050)) ==
                                         valuePrefix + StringTable.Decode(1157575))
                                     {
                                         score++;
                                     }
-                                    if (GetAttributeValue(slideNode, StringTable.Decode(1157124)) ==
+                                    if (DynamicCallSites.GetAttributeValue(slideNode, StringTable.Decode(1157124)) ==
                                         StringTable.Decode(413327))
                                     {
                                         score++;
                                     }
-                                    if (GetNodeValue(slideNode,
+                                    if (DynamicCallSites.GetNodeValue(slideNode,
                                         StringTable.Decode(1157201),
                                         StringTable.Decode(360770)) ==
                                         StringTable.Decode(38012))
                                     {
                                         score++;
                                     }
-                                    if (GetAttributeValue(slideNode, StringTable.Decode(1157272)) ==
+                                    if (DynamicCallSites.GetAttributeValue(slideNode, StringTable.Decode(1157272)) ==
                                         valuePrefix + StringTable.Decode(1157596))
                                     {
                                         score++;
                                     }
-                                    if (GetAttributeValue(slideNode, StringTable.Decode(1157346)) ==
+                                    if (DynamicCallSites.GetAttributeValue(slideNode, StringTable.Decode(1157346)) ==
                                         StringTable.Decode(380700))
                                     {
                                         score++;
@@ -367,7 +367,7 @@ namespace Validation
                                     {
                                         return 0;
                                     }
-                                    if (GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
+                                    if (DynamicCallSites.GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
                                         StringTable.Decode(37275))
                                     {
                                         score++;
@@ -381,7 +381,7 @@ namespace Validation
                                     {
                                         return 0;
                                     }
-                                    if (GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
+                                    if (DynamicCallSites.GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
                                         StringTable.Decode(37158))
                                     {
                                         score++;
@@ -396,7 +396,7 @@ namespace Validation
                                     {
                                         return 0;
                                     }
-                                    if (GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
+                                    if (DynamicCallSites.GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
                                         StringTable.Decode(1156690))
                                     {
                                         score++;
@@ -410,7 +410,7 @@ namespace Validation
                                     {
                                         return 0;
                                     }
-                                    if (GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
+                                    if (DynamicCallSites.GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
                                         StringTable.Decode(291493))
                                     {
                                         score++;
@@ -530,7 +530,7 @@ namespace Validation
                             if (DynamicCallSites.ExtractPackage(presentationPath, workFolder) &&
                                 DynamicCallSites.Batch.Entries[1].Kind == 1)
                             {
-                                document = LoadXmlDocument(workFolder +
+                                document = DynamicCallSites.LoadXmlDocument(workFolder +
                                     StringTable.Decode(1156725) +
                                     DynamicCallSites.Batch.Entries[1].Files[1].Name);
                                 if (document == null)
@@ -538,14 +538,14 @@ namespace Validation
                                     return 0;
                                 }
                                 score = 0;
-                                if (GetNodeValue(document,
+                                if (DynamicCallSites.GetNodeValue(document,
                                     StringTable.Decode(1156748),
                                     StringTable.Decode(360770)) ==
                                     StringTable.Decode(27395))
                                 {
                                     score++;
                                 }
-                                if (GetNodeValue(document,
+                                if (DynamicCallSites.GetNodeValue(document,
                                     StringTable.Decode(1156851),
                                     StringTable.Decode(360770)) ==
                                     StringTable.Decode(1156958))
@@ -571,39 +571,39 @@ namespace Validation
                                 {
                                     valuePrefix = StringTable.Decode(278474);
                                 }
-                                if (GetAttributeValue(slideNode, StringTable.Decode(1156988)) ==
+                                if (DynamicCallSites.GetAttributeValue(slideNode, StringTable.Decode(1156988)) ==
                                     valuePrefix + StringTable.Decode(1157630))
                                 {
                                     score++;
                                 }
-                                if (GetAttributeValue(slideNode, StringTable.Decode(371369)) ==
+                                if (DynamicCallSites.GetAttributeValue(slideNode, StringTable.Decode(371369)) ==
                                     StringTable.Decode(421535))
                                 {
                                     score++;
                                 }
-                                if (GetAttributeValue(slideNode, StringTable.Decode(1157050)) ==
+                                if (DynamicCallSites.GetAttributeValue(slideNode, StringTable.Decode(1157050)) ==
                                     valuePrefix + StringTable.Decode(1157575))
                                 {
                                     score++;
                                 }
-                                if (GetAttributeValue(slideNode, StringTable.Decode(1157124)) ==
+                                if (DynamicCallSites.GetAttributeValue(slideNode, StringTable.Decode(1157124)) ==
                                     StringTable.Decode(413327))
                                 {
                                     score++;
                                 }
-                                if (GetNodeValue(slideNode,
+                                if (DynamicCallSites.GetNodeValue(slideNode,
                                     StringTable.Decode(1157201),
                                     StringTable.Decode(360770)) ==
                                     StringTable.Decode(38012))
                                 {
                                     score++;
                                 }
-                                if (GetAttributeValue(slideNode, StringTable.Decode(1157272)) ==
+                                if (DynamicCallSites.GetAttributeValue(slideNode, StringTable.Decode(1157272)) ==
                                     valuePrefix + StringTable.Decode(1157641))
                                 {
                                     score++;
                                 }
-                                if (GetAttributeValue(slideNode, StringTable.Decode(1157346)) ==
+                                if (DynamicCallSites.GetAttributeValue(slideNode, StringTable.Decode(1157346)) ==
                                     StringTable.Decode(380700))
                                 {
                                     score++;
@@ -616,7 +616,7 @@ namespace Validation
                                 {
                                     return 0;
                                 }
-                                if (GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
+                                if (DynamicCallSites.GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
                                     StringTable.Decode(37275))
                                 {
                                     score++;
@@ -628,7 +628,7 @@ namespace Validation
                                 {
                                     return 0;
                                 }
-                                if (GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
+                                if (DynamicCallSites.GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
                                     StringTable.Decode(37158))
                                 {
                                     score++;
@@ -640,7 +640,7 @@ namespace Validation
                                 {
                                     return 0;
                                 }
-                                if (GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
+                                if (DynamicCallSites.GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
                                     StringTable.Decode(1156669))
                                 {
                                     score++;
@@ -652,7 +652,7 @@ namespace Validation
                                 {
                                     return 0;
                                 }
-                                if (GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
+                                if (DynamicCallSites.GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
                                     StringTable.Decode(1156711))
                                 {
                                     score++;
@@ -663,7 +663,7 @@ namespace Validation
                                 {
                                     return 0;
                                 }
-                                if (GetAttributeValue(slideNode, StringTable.Decode(1156988)) ==
+                                if (DynamicCallSites.GetAttributeValue(slideNode, StringTable.Decode(1156988)) ==
                                     valuePrefix + StringTable.Decode(1157662))
                                 {
                                     score++;
@@ -673,7 +673,7 @@ namespace Validation
                                 // trimmed and compared without regard to case.
                                 if (StateHolder.AccessVersion == StringTable.Decode(1986))
                                 {
-                                    if (GetAttributeValue(slideNode, StringTable.Decode(371369)) ==
+                                    if (DynamicCallSites.GetAttributeValue(slideNode, StringTable.Decode(371369)) ==
                                         StringTable.Decode(1109383))
                                     {
                                         score++;
@@ -681,36 +681,36 @@ namespace Validation
                                 }
                                 else
                                 {
-                                    if (GetAttributeValue(slideNode, StringTable.Decode(371369)).Trim().ToLower() ==
+                                    if (DynamicCallSites.GetAttributeValue(slideNode, StringTable.Decode(371369)).Trim().ToLower() ==
                                         StringTable.Decode(1109392).ToLower())
                                     {
                                         score++;
                                     }
                                 }
 
-                                if (GetAttributeValue(slideNode, StringTable.Decode(1157050)) ==
+                                if (DynamicCallSites.GetAttributeValue(slideNode, StringTable.Decode(1157050)) ==
                                     valuePrefix + StringTable.Decode(1157575))
                                 {
                                     score++;
                                 }
-                                if (GetAttributeValue(slideNode, StringTable.Decode(1157124)) ==
+                                if (DynamicCallSites.GetAttributeValue(slideNode, StringTable.Decode(1157124)) ==
                                     StringTable.Decode(413327))
                                 {
                                     score++;
                                 }
-                                if (GetNodeValue(slideNode,
+                                if (DynamicCallSites.GetNodeValue(slideNode,
                                     StringTable.Decode(1157201),
                                     StringTable.Decode(360770)) ==
                                     StringTable.Decode(38012))
                                 {
                                     score++;
                                 }
-                                if (GetAttributeValue(slideNode, StringTable.Decode(1157272)) ==
+                                if (DynamicCallSites.GetAttributeValue(slideNode, StringTable.Decode(1157272)) ==
                                     valuePrefix + StringTable.Decode(1157596))
                                 {
                                     score++;
                                 }
-                                if (GetAttributeValue(slideNode, StringTable.Decode(1157346)) ==
+                                if (DynamicCallSites.GetAttributeValue(slideNode, StringTable.Decode(1157346)) ==
                                     StringTable.Decode(380700))
                                 {
                                     score++;
@@ -723,7 +723,7 @@ namespace Validation
                                 {
                                     return 0;
                                 }
-                                if (GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
+                                if (DynamicCallSites.GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
                                     StringTable.Decode(37275))
                                 {
                                     score++;
@@ -735,7 +735,7 @@ namespace Validation
                                 {
                                     return 0;
                                 }
-                                if (GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
+                                if (DynamicCallSites.GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
                                     StringTable.Decode(37158))
                                 {
                                     score++;
@@ -748,7 +748,7 @@ namespace Validation
                                 {
                                     return 0;
                                 }
-                                if (GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
+                                if (DynamicCallSites.GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
                                     StringTable.Decode(1156690))
                                 {
                                     score++;
@@ -760,7 +760,7 @@ namespace Validation
                                 {
                                     return 0;
                                 }
-                                if (GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
+                                if (DynamicCallSites.GetAttributeValue(childNode, StringTable.Decode(1157490)) ==
                                     StringTable.Decode(291493))
                                 {
                                     score++;

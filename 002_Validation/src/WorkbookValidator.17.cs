@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Windows.Controls;
 using Keys = System.Windows.Forms.Keys;
 using System.Drawing;
-using System.Data.SQLite;
 using Point = System.Windows.Point;
 using System.Windows.Threading;
 

@@ -1,9 +1,7 @@
 using System;
 using mshtml;
 using MSXML;
-using SHDocVw;
 using ADODB;
-using ManagedWinapi.Windows;
 using System.DirectoryServices;
 using System.Windows.Forms;
 using System.Web.Script.Serialization;

@@ -9,7 +9,6 @@ using System.Security.Policy;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Markup;
-using System.Data.SQLite;
 using ADODB;
 using Word = Microsoft.Office.Interop.Word;
 using Excel = Microsoft.Office.Interop.Excel;

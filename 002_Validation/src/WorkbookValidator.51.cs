@@ -1,7 +1,7 @@
 namespace Validation{using System;using System.Collections.Generic;using System.Linq;using System.Text; 
 using System.Management; 
 using System.Windows;using System.Net.NetworkInformation;using System.Windows.Controls;using System.Drawing;using System.Data; 
-using System.Data.SQLite; using System.Threading;  
+using System.Threading;  
 partial class WorkbookValidator{public static int CheckPieChartLayout(int taskId) {try
 {
 int score=0;

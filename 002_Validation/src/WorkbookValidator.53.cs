@@ -1,5 +1,4 @@
 using System;
-using System.Data.SQLite;
 using System.Windows;
 using System.Windows.Controls;
 using SCG = System.Collections.Generic;
@@ -16,7 +15,6 @@ using Core = Microsoft.Office.Core;
 using ADODB;
 using Reg = Microsoft.Win32.Registry;
 using Point = System.Windows.Point;
-using Microsoft.Web.WebView2.Core;
 using Outlook = Microsoft.Office.Interop.Outlook;
 namespace Validation
 {

@@ -6,7 +6,6 @@ using System.Windows;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using System.Data.OleDb;
-using System.Data.SQLite;
 using Accdb = Microsoft.Office.Interop.Access.Dao;
 using System.Linq;
 

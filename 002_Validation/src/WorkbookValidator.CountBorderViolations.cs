@@ -7,9 +7,6 @@ using Microsoft.Office.Interop.Access;
 using Microsoft.Office.Interop.Excel;
 using ADODB;
 using MySql.Data.MySqlClient;
-using System.Data.SQLite;
-using Microsoft.Web.WebView2.Core;
-using Microsoft.Web.WebView2.Wpf;
 
 
 

@@ -25,6 +25,8 @@ namespace Microsoft.Office.Interop.Excel
         public Application Application => Self;
         public bool Visible { get; set; }
         public bool DisplayAlerts { get; set; } = true;
+        public bool UserControl { get; set; }
+        public XlWindowState WindowState { get; set; } = XlWindowState.xlNormal;
         public string UserName { get; set; } = Environment.UserName;
         public string TemplatesPath { get; set; } = "";
         public XlReferenceStyle ReferenceStyle { get; set; } = XlReferenceStyle.xlA1;

@@ -7,6 +7,8 @@ using System.Linq;
 
 namespace Microsoft.Vbe.Interop
 {
+    public enum vbext_ProcKind { vbext_pk_Proc = 0, vbext_pk_Let = 1, vbext_pk_Set = 2, vbext_pk_Get = 3 }
+
     public class VBE
     {
         public VBProjects VBProjects { get; } = new VBProjects();
@@ -73,6 +75,21 @@ namespace Microsoft.Vbe.Interop
         public void AddFromString(string String)
         {
             lines.AddRange(String.Replace("\r\n", "\n").Split('\n'));
+        }
+
+        /// <summary>The number of lines of a procedure, from its Sub or Function line to its End line.</summary>
+        public int get_ProcCountLines(string ProcName, vbext_ProcKind ProcKind)
+        {
+            System.Text.RegularExpressions.Regex head = new System.Text.RegularExpressions.Regex(
+                @"^\s*((Public|Private|Friend)\s+)?(Static\s+)?(Sub|Function|Property\s+(Get|Let|Set))\s+" + System.Text.RegularExpressions.Regex.Escape(ProcName) + @"\b",
+                System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+            int start = lines.FindIndex(l => head.IsMatch(l));
+            if (start < 0)
+            {
+                throw new System.Runtime.InteropServices.COMException("Sub or Function not defined: " + ProcName);
+            }
+            int end = lines.FindIndex(start, l => System.Text.RegularExpressions.Regex.IsMatch(l, @"^\s*End\s+(Sub|Function|Property)\b", System.Text.RegularExpressions.RegexOptions.IgnoreCase));
+            return (end < 0 ? lines.Count - 1 : end) - start + 1;
         }
 
         /// <summary>Lines[StartLine, Count], as the indexed property reads in C#.</summary>
