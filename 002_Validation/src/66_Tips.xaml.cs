@@ -14,6 +14,16 @@ public partial class ChartWindow
     private string sTips1 = string.Empty;
     private bool bMain = true;
     private bool bButtonClick;
+    // Models.Navigate sets these from the chart's item record; its title is shown as the window's.
+    public int Code;
+    public int WidthSetting;
+    public int HeightSetting;
+    public int TimeLimit;
+    public string TitleText
+    {
+        get { return Title; }
+        set { Title = value; }
+    }
     public ChartWindow(string sTips1, bool bMain = true)
     {
         InitializeComponent();
@@ -25,6 +35,7 @@ public partial class ChartWindow
             AppWindows.Document2.mpTranspTVMenu300.Background = new SolidColorBrush(Color.FromArgb(255, 229, 105, 9));
         }
         this.sTips1 = sTips1;
+        this.bMain = bMain;
         Title = StateHolder.Texts[575];
         BusyScope.BusyToken state = BillingService.CheckForUpdates(true, false);
     }

@@ -86,7 +86,7 @@ namespace Validation
             if (MaintenanceRunner.IsAccessAllowed())
             {
                 // A ContactNotifications value of 0 hides the ticket shortcut.
-                if (StateHolder.currentUser.ContactNotifications == 0)
+                if (StateHolder.CurrentUser.ContactNotifications == 0)
                     NotificationsGrid.Visibility = System.Windows.Visibility.Collapsed;
 
                 PointsText.Text = StateHolder.ApiClient.Balance.ToString();
@@ -213,7 +213,7 @@ namespace Validation
             // Topmost is turned off so the picker window opened below can appear above this
             // always-on-top window.
             Topmost = false;
-            foreach (var product in StateHolder.currentUser.UserProducts)
+            foreach (var product in StateHolder.CurrentUser.UserProducts)
             {
                 if (product.DefaultForeas != 100)
                 {
@@ -234,12 +234,11 @@ namespace Validation
                 }
                 else
                 {
-                    string productIdAndOption1 = enterLicenseKey.SelectedName.Replace(" Hours", "");
-                    // SelectedName is expected as "<product> / <subscription> Hours". For example
-                    // "12 / 3 Hours" becomes "12 / 3", which splits into 12 for the product id and
-                    // 3 for the subscription id. A name without " / ", or with a part that is not
-                    // a number, makes this line throw.
-                    string optionResult1 = StateHolder.ApiClient.RedeemPoints(RewardsAccount.RedeemMethod.Direct, int.Parse(productIdAndOption1.Split(new string[] { " / " }, StringSplitOptions.RemoveEmptyEntries)[0]), int.Parse(productIdAndOption1.Split(new string[] { " / " }, StringSplitOptions.RemoveEmptyEntries)[1]));
+                    string productIdAndOption1 = enterLicenseKey.SelectedName.Replace(StringTable.Decode(323903), "");
+                    // SelectedName is the name the picker gives the chosen option: Decode(323903),
+                    // the product id, Decode(133017), the subscription id. Without the prefix it
+                    // splits on Decode(133017) into the product id and the subscription id.
+                    string optionResult1 = StateHolder.ApiClient.RedeemPoints(RewardsAccount.RedeemMethod.Direct, int.Parse(productIdAndOption1.Split(new string[] { StringTable.Decode(133017) }, StringSplitOptions.RemoveEmptyEntries)[0]), int.Parse(productIdAndOption1.Split(new string[] { StringTable.Decode(133017) }, StringSplitOptions.RemoveEmptyEntries)[1]));
                 }
             }
             else
