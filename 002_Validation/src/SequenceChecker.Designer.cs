@@ -70,8 +70,8 @@ namespace Validation
                 return false;
             }
             resultText = ((int)secondValues[0]).ToString();
-            if (!(Math.Abs(DynamicCallSites.ComputeValue(EntryAt(position)) - 338931.785694153) < 0.002
-                || Math.Abs(DynamicCallSites.ComputeValue(EntryAt(position)) - 338894.593418837) < 0.002))
+            if (!(Math.Abs(DynamicCallSites.ToDouble(EntryAt(position)) - 338931.785694153) < 0.002
+                || Math.Abs(DynamicCallSites.ToDouble(EntryAt(position)) - 338894.593418837) < 0.002))
             {
                 return false;
             }
@@ -100,20 +100,6 @@ namespace Validation
             CallSite<Func<CallSite, object, bool>> site = CallSite<Func<CallSite, object, bool>>.Create(Binder.UnaryOperation(CSharpBinderFlags.None, ExpressionType.IsTrue, typeof(SequenceChecker), new CSharpArgumentInfo[] {
                 Argument(CSharpArgumentInfoFlags.None) }));
             return site.Target(site, value);
-        }
-
-        private static object ReadMember(object target, int nameKey)
-        {
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(nameKey), typeof(SequenceChecker), new CSharpArgumentInfo[] {
-                Argument(CSharpArgumentInfoFlags.None) }));
-            return site.Target(site, target);
-        }
-
-        private static object CallMember(object target, int nameKey)
-        {
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, StringTable.Decode(nameKey), null, typeof(SequenceChecker), new CSharpArgumentInfo[] {
-                Argument(CSharpArgumentInfoFlags.None) }));
-            return site.Target(site, target);
         }
 
         private static object CallMember<T>(object target, int nameKey, T argument, CSharpArgumentInfoFlags argumentFlags)

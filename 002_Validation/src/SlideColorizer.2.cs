@@ -3,7 +3,7 @@ using Microsoft.Office.Core;
 
 namespace Validation
 {
-    internal class SlideColorizer
+    internal partial class SlideColorizer
     {
         public static ColorState State;
 
@@ -89,6 +89,7 @@ namespace Validation
             public int Color;
             public bool IsApplied;
             public bool IsPending;
+            public bool IsCancelled;
         }
     }
 }
