@@ -10,11 +10,6 @@ namespace Validation
             return (double)(dynamic)value;
         }
 
-        public static int ToInt(object value)
-        {
-            return (int)(dynamic)value;
-        }
-
         public static double GetNumber(object entity)
         {
             return (double)((dynamic)entity).Color;
@@ -63,6 +58,34 @@ namespace Validation
         {
             dynamic placed = entity;
             return new double[] { (double)placed.XScaleFactor, (double)placed.YScaleFactor, (double)placed.ZScaleFactor };
+        }
+
+        /// <summary>The member of that name, as text.</summary>
+        internal static string ConvertToString(object target, string name)
+        {
+            return System.Convert.ToString(MaintenanceRunner.GetProperty(target, name));
+        }
+
+        /// <summary>The item of a late-bound collection at a position.</summary>
+        internal static object GetItem(object collection, int index)
+        {
+            return ((dynamic)collection)[index];
+        }
+
+        /// <summary>Visual Basic's Format of a value.</summary>
+        internal static object Format(object value, string format)
+        {
+            return Microsoft.VisualBasic.Strings.Format(value, format);
+        }
+
+        /// <summary>
+        /// Makes sure the file the scripted host saved is there before the checks read the host's
+        /// document (ScriptHost.Document2), which the host keeps on that file.
+        /// </summary>
+        internal static void OpenDocument(string path)
+        {
+            if (!System.IO.File.Exists(path))
+                throw new System.IO.FileNotFoundException("The saved document is missing.", path);
         }
     }
 }

@@ -13,7 +13,7 @@ namespace Validation
             // reuses the same path. That is why it is emptied first.
             string extractFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             extractFolder += StringTable.Decode(339851);
-            DynamicCallSites.PrepareFolder(extractFolder);
+            MaintenanceRunner.PrepareFolder(extractFolder);
             // Deleting first clears files left by an earlier run, so stale images cannot be
             // hashed. A failure is ignored because the folder may not exist yet.
             try

@@ -32,7 +32,7 @@ namespace Validation
             // The per-user work folder under Application Data is prepared, then deleted and
             // recreated, so that each check starts with an empty folder. Failures in the delete or
             // the create are swallowed, and grading goes on either way.
-            DynamicCallSites.PrepareFolder(workFolder);
+            MaintenanceRunner.PrepareFolder(workFolder);
             try
             {
                 System.IO.Directory.Delete(workFolder, true);
@@ -98,7 +98,7 @@ namespace Validation
             Int32 score = 0;
             string workFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             workFolder += StringTable.Decode(339851);
-            DynamicCallSites.PrepareFolder(workFolder);
+            MaintenanceRunner.PrepareFolder(workFolder);
             try
             {
                 System.IO.Directory.Delete(workFolder, true);
@@ -134,7 +134,7 @@ namespace Validation
             Int32 score = 0;
             string workFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             workFolder += StringTable.Decode(339851);
-            DynamicCallSites.PrepareFolder(workFolder);
+            MaintenanceRunner.PrepareFolder(workFolder);
             try
             {
                 System.IO.Directory.Delete(workFolder, true);
@@ -187,7 +187,7 @@ namespace Validation
             Int32 score = 0;
             string workFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             workFolder += StringTable.Decode(339851);
-            DynamicCallSites.PrepareFolder(workFolder);
+            MaintenanceRunner.PrepareFolder(workFolder);
             try
             {
                 System.IO.Directory.Delete(workFolder, true);
@@ -249,7 +249,7 @@ namespace Validation
             Int32 score = 0;
             string workFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             workFolder += StringTable.Decode(339851);
-            DynamicCallSites.PrepareFolder(workFolder);
+            MaintenanceRunner.PrepareFolder(workFolder);
             try
             {
                 System.IO.Directory.Delete(workFolder, true);
@@ -302,7 +302,7 @@ namespace Validation
             Int32 score = 0;
             string workFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             workFolder += StringTable.Decode(339851);
-            DynamicCallSites.PrepareFolder(workFolder);
+            MaintenanceRunner.PrepareFolder(workFolder);
             try
             {
                 System.IO.Directory.Delete(workFolder, true);
@@ -343,7 +343,7 @@ namespace Validation
             Int32 score = 0;
             string workFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             workFolder += StringTable.Decode(339851);
-            DynamicCallSites.PrepareFolder(workFolder);
+            MaintenanceRunner.PrepareFolder(workFolder);
             try
             {
                 System.IO.Directory.Delete(workFolder, true);
@@ -418,7 +418,7 @@ namespace Validation
             Int32 score = 0;
             string workFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             workFolder += StringTable.Decode(339851);
-            DynamicCallSites.PrepareFolder(workFolder);
+            MaintenanceRunner.PrepareFolder(workFolder);
             try
             {
                 System.IO.Directory.Delete(workFolder, true);
@@ -457,7 +457,7 @@ namespace Validation
             Int32 score = 0;
             string workFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             workFolder += StringTable.Decode(339851);
-            DynamicCallSites.PrepareFolder(workFolder);
+            MaintenanceRunner.PrepareFolder(workFolder);
             try
             {
                 System.IO.Directory.Delete(workFolder, true);

@@ -266,29 +266,44 @@ namespace Validation.Tests
         }
 
         [Fact]
-        public void PrintJobsAreTakenFromTheCaptureFolderOldestFirst()
+        public void FinishedSessionSendsTheCheckedQuestionsWithTheScoreOfTheExam()
         {
-            StateHolder.TempPath = this.folder;
-            Directory.CreateDirectory(PrintJob.CaptureFolder);
-            string first = Path.Combine(PrintJob.CaptureFolder, "1.prn");
-            string second = Path.Combine(PrintJob.CaptureFolder, "2.prn");
-            File.WriteAllText(first, "P1\nold");
-            File.SetLastWriteTimeUtc(first, DateTime.UtcNow.AddMinutes(-5));
-            File.WriteAllText(second, "P2\r\npage one\fpage two\f");
-            bool failed = false;
-            PrintJob.RunPrintJobs(ref failed);
-            Assert.False(failed);
-            Assert.Equal("P2", PrintJob.Config.PrinterName);
-            Assert.Equal(2, PrintJob.Config.PageCount);
-            Assert.Equal(1, PrintJob.Config.Status);
-            Assert.Empty(Directory.GetFiles(PrintJob.CaptureFolder));
+            StateHolder.SessionId = "31";
+            StateHolder.CurrentExam = new StateHolder.EXAM { ExamId = 4 };
+            StateHolder.IsFinished = false;
+            StateHolder.SessionTimer = System.Diagnostics.Stopwatch.StartNew();
+            StateHolder.ElapsedTimer = System.Diagnostics.Stopwatch.StartNew();
+            StateHolder.QuestionTimer = System.Diagnostics.Stopwatch.StartNew();
+            Difficulty.Mode = Difficulty.ModeKind.Exam;
+            DynamicBinder.Entries = new[]
+            {
+                new DynamicBinder.Answer { Id = 11, Points = new[] { 3 }, Score = 3, IsCompleted = true, elapseSec = 40 },
+                new DynamicBinder.Answer { Id = 12, Points = new[] { 2 }, Score = 1, IsCompleted = true, elapseSec = 5 },
+                new DynamicBinder.Answer { Id = 13, Points = new[] { 4 } }
+            };
+            this.server.Answer(S(1354191), "<root/>");
+            ExamRunner.FinishSession();
+            Assert.True(StateHolder.IsFinished);
+            Assert.Equal(Difficulty.RunState.Finished, StateHolder.CurrentState);
+            Assert.False(StateHolder.SessionTimer.IsRunning);
+            ExamServer.Received sent = this.Last(S(1354191));
+            string sep = S(202138);
+            // The question that was never checked is not sent.
+            Assert.Equal("11" + sep + "1" + sep + "40" + sep + "3" + sep + "3" + sep + S(16172) + S(1354186) + "12" + sep + "0" + sep + "5" + sep + "2" + sep + "1" + sep + S(16172), sent.Params[S(1323743)]);
+            Assert.Equal(4, sent.Params[S(1354229)]);
+            Assert.Equal("31", sent.Params[S(1344859)]);
 
-            // Nothing captured since: the last job stays.
-            PrintJob.RunPrintJobs(ref failed);
-            Assert.False(failed);
-            Assert.Equal("P2", PrintJob.Config.PrinterName);
+            // Without an exam (a training session) the results go without a score.
+            StateHolder.CurrentExam = null;
+            Difficulty.Mode = Difficulty.ModeKind.Training;
+            this.server.Answer(S(1354159), "<root/>");
+            ExamRunner.FinishSession();
+            sent = this.Last(S(1354159));
+            Assert.False(sent.Params.ContainsKey(S(1354236)));
+            Assert.EndsWith(sep + S(115860), (string)sent.Params[S(1323743)]);
         }
-            [Fact]
+
+        [Fact]
         public void ExamRunsTheEntriesInSortKeyOrderWithTheirSavedItems()
         {
             DynamicBinder.Entries = new[]
