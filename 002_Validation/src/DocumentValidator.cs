@@ -42,7 +42,7 @@ namespace Validation
             var q = 0;
             var s = "";
             var v = false;
-            v = (StateHolder.Level == Difficulty.PrinterStates.Alternate);
+            v = (StateHolder.State == Difficulty.PrinterStates.Alternate);
             new AuditSession();
             s = "";
             var x = "";
@@ -82,7 +82,7 @@ namespace Validation
                 {
                     MaintenanceRunner.MarkPassed(4907, true);
                     e++;
-                    ExcelHost.Start();
+                    ExcelHost.StartApplication();
                     ExcelHost.ActiveWorkbook =
                         ExcelHost.Application2.Workbooks.Open(
                             StateHolder.DatabasePath +
@@ -95,7 +95,7 @@ namespace Validation
                 {
                     MaintenanceRunner.MarkPassed(4907, true);
                     e++;
-                    ExcelHost.Start();
+                    ExcelHost.StartApplication();
                     ExcelHost.ActiveWorkbook =
                         ExcelHost.Application2.Workbooks.Open(
                             StateHolder.DatabasePath +

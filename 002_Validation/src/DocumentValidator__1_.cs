@@ -32,7 +32,7 @@ namespace Validation
             // The work folder is cleared and then created again, so each run starts from an empty
             // folder.
             workFolder = StateHolder.OutputFolder + StringTable.Decode(258113);
-            DynamicCallSites.Prepare(workFolder);
+            MaintenanceRunner.PrepareFolder(workFolder);
 
             // A failed delete is retried once, and a second failure is ignored.
             // Directory.CreateDirectory below then succeeds even if the old folder is still there.
@@ -448,7 +448,7 @@ namespace Validation
 
                 // Check 1328 is marked before any cell is read. Unlike the Word section, this
                 // block has no try/catch, so a COM error here propagates out of RunChecks.
-                Boolean cekle = WorkbookValidator.Attach(ref ActiveWorkbook);
+                Boolean cekle = WorkbookValidator.PrepareWorkbook(ref ActiveWorkbook);
 
                 MaintenanceRunner.MarkPassed(1328, true, false);
 
@@ -984,7 +984,7 @@ namespace Validation
 
             // An aborted run scores zero, even though individual checks may already have been
             // marked.
-            if (ExcelHost.RunOptions.Aborted) score = 0;
+            if (ExcelHost.RunOptions.PerformanceMode) score = 0;
 
             // Office sessions are closed both before and after Outlook is closed.
             MaintenanceRunner.CloseOfficeSessions();
@@ -998,7 +998,7 @@ namespace Validation
             {
                 if (errors == "")
                 {
-                    if (ExcelHost.RunOptions.Aborted == false)
+                    if (ExcelHost.RunOptions.PerformanceMode == false)
                     {
                         score = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
                         return score;

@@ -36,7 +36,7 @@ namespace Validation
 
             // An already running PowerPoint is reused, and a new instance is created only when
             // none is found. The instance is kept in fields so that later calls share it.
-            FindPowerPointInstance(ref presentations, ref powerPointApp);
+            ConnectPowerPoint(ref presentations, ref powerPointApp);
             if (powerPointApp == null)
             {
                 powerPointApp = (Microsoft.Office.Interop.PowerPoint.Application)Activator.CreateInstance(Type.GetTypeFromProgID(StringTable.Decode(753505), true));

@@ -25,7 +25,7 @@ namespace Validation
 			// Reuses a running Excel instance when one is found; otherwise a new one is created
 			// through its ProgID, and the true argument makes a missing ProgID throw instead of
 			// returning null.
-			FindOpenExcel(ref workbooks, ref excelApplication);
+			AttachExcel(ref workbooks, ref excelApplication);
 			if (excelApplication == null)
 			{
 				excelApplication = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(Type.GetTypeFromProgID(StringTable.Decode(276145), true));
@@ -148,7 +148,7 @@ namespace Validation
 					{
 						firstProjectFile += StringTable.Decode(36430) + projectNumber.ToString() + StringTable.Decode(80728);
 					}
-					OpenProjectFile(firstProjectFile);
+					OpenWorkbook(firstProjectFile);
 					try
 					{
 						// Iteration limits of 100 steps and 0.001 change are applied after
@@ -252,7 +252,7 @@ namespace Validation
 					DynamicBinder.PrepareFile(StringTable.Decode(752072) + projectNumber.ToString() + StringTable.Decode(80728), projectFile, false, false, false, false);
 				}
 				// The file is opened whether or not it was rebuilt.
-				OpenProjectFile(projectFile);
+				OpenWorkbook(projectFile);
 				// Iteration settings are applied here only for exercise 2 and only on reset,
 				// unlike the full-reset path, which always applies them.
 				if (reset && (projectNumber == 2 || projectNumber == 0))

@@ -5,11 +5,8 @@ using System.Windows.Media.Media3D;
 using Microsoft.Office.Interop.Access.Dao;
 using Microsoft.Office.Interop.PowerPoint;
 using Window = System.Windows.Window;
-using TabAlignment = Microsoft.Office.Interop.Word.WdTabAlignment;
-using TabLeader = Microsoft.Office.Interop.Word.WdTabLeader;
 using Paragraph = Microsoft.Office.Interop.Word.Paragraph;
 using Table = Microsoft.Office.Interop.Word.Table;
-using System.Data.SQLite;
 using Word = Microsoft.Office.Interop.Word;
 using Outlook = Microsoft.Office.Interop.Outlook;
 using Excel = Microsoft.Office.Interop.Excel;
@@ -42,7 +39,7 @@ namespace Validation {
             // kept rather than rebuilt.
             Boolean.TryParse(test.ToString(), out boolTest);
 
-            CloseAccessDB(ref AccessApplication);
+            AttachAccess(ref AccessApplication);
 
             Stopwatch stopWatch = new Stopwatch();
             stopWatch.Start();
@@ -57,7 +54,7 @@ namespace Validation {
                 {
                     AccessApplication.Quit(AcQuitOption.acQuitSaveAll);
                     AccessApplication = null;
-                    CloseAccessDB(ref AccessApplication);
+                    AttachAccess(ref AccessApplication);
                 }
                 catch { }
             }
@@ -158,7 +155,7 @@ namespace Validation {
 
                     if (File.Exists(DBPath))
                     {
-                        OpenAccessDB(DBPath, "");
+                        OpenDatabase(DBPath, "");
                     }
                 }
                 catch { }
@@ -257,7 +254,7 @@ namespace Validation {
                     // A failed copy leaves no file, so nothing is opened and no error is shown.
                     if (System.IO.File.Exists(accessPath))
                     {
-                        OpenAccessDB(accessPath, "");
+                        OpenDatabase(accessPath, "");
                     }
                 }
                 catch { }

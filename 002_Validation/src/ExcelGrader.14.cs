@@ -40,17 +40,17 @@ namespace Validation
             {
                 if (StateHolder.AccessVersion == StringTable.Decode(17179))
                 {
-                    RegistryHelper.DeleteValue(StringTable.Decode(202406) + StateHolder.CurrentUser + StringTable.Decode(390059), StringTable.Decode(390169), StateHolder.UseSecureMode);
+                    RegistryHelper.DeleteValue(StringTable.Decode(202406) + StateHolder.OfficeVersion + StringTable.Decode(390059), StringTable.Decode(390169), StateHolder.UseSecureMode);
                 }
                 else
                 {
-                    RegistryHelper.DeleteValue(StringTable.Decode(202406) + StateHolder.CurrentUser + StringTable.Decode(390059), StringTable.Decode(390158), StateHolder.UseSecureMode);
+                    RegistryHelper.DeleteValue(StringTable.Decode(202406) + StateHolder.OfficeVersion + StringTable.Decode(390059), StringTable.Decode(390158), StateHolder.UseSecureMode);
                 }
             }
             // Host settings are reset only for a full reset or task 4.
             if (num2 == 0 || num2 == 4)
             {
-                ExcelHost.ResetSettings(StateHolder.CurrentUser);
+                ExcelHost.ResetSettings(StateHolder.OfficeVersion);
             }
 
             // Attaches to an Excel instance that is already running so its open workbooks can be

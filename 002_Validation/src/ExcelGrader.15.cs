@@ -24,7 +24,7 @@ namespace Validation
 			bool.TryParse(resetFlag.ToString(), out reset);
 			// Reuses a running Excel instance when one can be attached. A new instance is created
 			// only when none is found.
-			this.AttachToExcel(ref this.workbooks, ref this.excelApplication);
+			this.AttachExcel(ref this.workbooks, ref this.excelApplication);
 			if (this.excelApplication == null)
 			{
 				this.excelApplication = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(Type.GetTypeFromProgID(StringTable.Decode(276145), true));

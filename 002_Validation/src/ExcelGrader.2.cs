@@ -19,7 +19,7 @@ namespace Validation
             Boolean.TryParse(resetArg.ToString(), out reset);
             // Reuses an Excel instance that is already running if one is found. A new instance is
             // started only when none could be attached.
-            AttachToExcel(ref workbooks, ref excelApplication);
+            AttachExcel(ref workbooks, ref excelApplication);
             if (excelApplication == null)
             {
                 excelApplication = (Excel.Application)System.Activator.CreateInstance(System.Type.GetTypeFromProgID(StringTable.Decode(276145), true));

@@ -32,7 +32,7 @@ namespace Validation
             bool.TryParse(restartValue.ToString(), out recreate);
 
             // Find the open presentations
-            GetOpenPresentations(ref openPresentations, ref powerPointApp);
+            ConnectPowerPoint(ref presentations, ref powerPointApp);
 
             if (powerPointApp == null)
             {
@@ -51,12 +51,12 @@ namespace Validation
             // their folder can be deleted further down.
             while (index < DynamicBinder.Entries[StateHolder.ResultIndex].Projects.Count)
             {
-                if (openPresentations != null)
+                if (presentations != null)
                 {
                     // Close the attempt presentations that are still open
-                    if (openPresentations.Count > 0)
+                    if (presentations.Count > 0)
                     {
-                        foreach (PowerPointPresentation pres in openPresentations)
+                        foreach (PowerPointPresentation pres in presentations)
                         {
                             // This is a plain substring test, so the check for attempt 1 also
                             // matches attempt 10, 11 and so on.
@@ -80,11 +80,11 @@ namespace Validation
             // Close presentations
             try
             {
-                if (openPresentations != null)
+                if (presentations != null)
                 {
-                    if (openPresentations.Count > 0)
+                    if (presentations.Count > 0)
                     {
-                        foreach (PowerPointPresentation pres in openPresentations)
+                        foreach (PowerPointPresentation pres in presentations)
                         {
                             // Only the first presentation matching this second decoded name is
                             // closed, because the loop breaks after it. Errors here are swallowed,

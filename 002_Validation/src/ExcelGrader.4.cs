@@ -4,7 +4,7 @@ using System.IO;
 using Microsoft.Office.Interop.Access;
 namespace Validation {
 	internal partial class ExcelGrader {
-		public static Application AccessApplication;
+		public Application AccessApplication;
 		/// <summary>
 		/// Resets every question when questionNumber parses to 0, otherwise only that question;
 		/// forceReset is honoured only on the single-question path, which also resets when the
@@ -17,7 +17,7 @@ namespace Validation {
 			// questions.
 			int.TryParse(questionNumber.ToString(), out question);
 			bool.TryParse(forceReset.ToString(), out reset);
-			GetRunningAccess(ref AccessApplication);
+			AttachAccess(ref AccessApplication);
 			Stopwatch quitTimer = new Stopwatch();
 			quitTimer.Start();
 			// Quits and re-fetches the running instance until none is found or 5 seconds pass; a
@@ -26,7 +26,7 @@ namespace Validation {
 				try {
 					((_Application)AccessApplication).Quit(AcQuitOption.acQuitSaveAll);
 					AccessApplication = null;
-					GetRunningAccess(ref AccessApplication);
+					AttachAccess(ref AccessApplication);
 				} catch {
 				}
 			}
@@ -100,7 +100,7 @@ namespace Validation {
 						firstFile = string.Concat(firstFile, StringTable.Decode(36430), question.ToString(), StringTable.Decode(115531));
 					}
 					if (File.Exists(firstFile)) {
-						OpenInAccess(firstFile, "");
+						OpenDatabase(firstFile, "");
 					}
 				} catch {
 				}
@@ -161,7 +161,7 @@ namespace Validation {
 				}
 				try {
 					if (File.Exists(file)) {
-						OpenInAccess(file, "");
+						OpenDatabase(file, "");
 					}
 				} catch {
 				}

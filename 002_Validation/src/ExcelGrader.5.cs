@@ -42,22 +42,22 @@ namespace Validation
                 // course key.
                 if (StateHolder.AccessVersion == StringTable.Decode(17179))
                 {
-                    RegistryHelper.DeleteValue(StringTable.Decode(202406) + StateHolder.UserFolder + StringTable.Decode(390059), StringTable.Decode(390169), StateHolder.UseSecureMode);
+                    RegistryHelper.DeleteValue(StringTable.Decode(202406) + StateHolder.OfficeVersion + StringTable.Decode(390059), StringTable.Decode(390169), StateHolder.UseSecureMode);
                 }
                 else
                 {
-                    RegistryHelper.DeleteValue(StringTable.Decode(202406) + StateHolder.UserFolder + StringTable.Decode(390059), StringTable.Decode(390158), StateHolder.UseSecureMode);
+                    RegistryHelper.DeleteValue(StringTable.Decode(202406) + StateHolder.OfficeVersion + StringTable.Decode(390059), StringTable.Decode(390158), StateHolder.UseSecureMode);
                 }
             }
 
             if (taskNo == 0 || taskNo == 4)
             {
-                ExcelHost.ResetWorkspace(StateHolder.UserFolder);
+                ExcelHost.ResetSettings(StateHolder.OfficeVersion);
             }
 
             // This fills the workbooks and excelApplication fields by reference. If no running
             // instance is found, a new one is created from the ProgID.
-            FindExcelInstance(ref workbooks, ref excelApplication);
+            AttachExcel(ref workbooks, ref excelApplication);
 
             if (excelApplication == null)
             {
@@ -202,7 +202,7 @@ namespace Validation
                         s1 += StringTable.Decode(36430) + taskNo.ToString() + StringTable.Decode(80728);
                     }
 
-                    RunCoursePage(s1);
+                    OpenWorkbook(s1);
 
                 }
                 catch
@@ -312,7 +312,7 @@ namespace Validation
                     DynamicBinder.PrepareFile(StringTable.Decode(754849) + taskNo.ToString() + StringTable.Decode(80728), taskPage, false, false, false, false);
                 }
 
-                RunCoursePage(taskPage);
+                OpenWorkbook(taskPage);
             }
         }
     }

@@ -30,7 +30,7 @@ namespace Validation
             Boolean.TryParse(forceResetValue.ToString(), out resetRequired);
             // This reuses an Excel instance that is already running so its open workbooks can be
             // closed. A new instance is created only when none was found.
-            FindRunningExcel(ref workbooks, ref excelApplication);
+            AttachExcel(ref workbooks, ref excelApplication);
             if (excelApplication == null)
             {
                 excelApplication = (Microsoft.Office.Interop.Excel.Application)Activator.CreateInstance(Type.GetTypeFromProgID(StringTable.Decode(276145), true));
@@ -141,7 +141,7 @@ namespace Validation
                     {
                         firstTemplatePath = firstTemplatePath + StringTable.Decode(36430) + taskNumber.ToString() + StringTable.Decode(80728);
                     }
-                    OpenTemplate(firstTemplatePath);
+                    OpenWorkbook(firstTemplatePath);
                 }
                 catch
                 {
@@ -248,7 +248,7 @@ namespace Validation
                 {
                     // Exceptions from opening the template are ignored, so a failed open shows no
                     // message here.
-                    OpenTemplate(taskTemplatePath);
+                    OpenWorkbook(taskTemplatePath);
                 }
                 catch
                 {

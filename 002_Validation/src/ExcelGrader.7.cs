@@ -5,7 +5,6 @@ using System.Windows.Controls;
 using System.Runtime.CompilerServices;
 using Forms = System.Windows.Forms;
 using System.Data.OleDb;
-using System.Data.SQLite;
 using Microsoft.Office.Interop.Access;
 using Word = Microsoft.Office.Interop.Word;
 using Microsoft.Office.Interop.Excel;
@@ -68,14 +67,14 @@ namespace Validation
             });
             // This may pick up an already running PowerPoint instance and its open presentations.
             // A new instance is created only when none was found.
-            CheckForPowerpointProcesses(ref presentations, ref powerPoint);
-            if (powerPoint == null)
+            ConnectPowerPoint(ref presentations, ref powerPointApp);
+            if (powerPointApp == null)
             {
-                powerPoint = (Microsoft.Office.Interop.PowerPoint.Application)Activator.CreateInstance(Type.GetTypeFromProgID(StringTable.Decode(753505), true));
+                powerPointApp = (Microsoft.Office.Interop.PowerPoint.Application)Activator.CreateInstance(Type.GetTypeFromProgID(StringTable.Decode(753505), true));
             }
             // Alerts are turned off so that Save and Close below cannot stop on a dialog. They are
             // turned back on afterwards, even if closing fails.
-            powerPoint.DisplayAlerts = PpAlertLevel.ppAlertsNone;
+            powerPointApp.DisplayAlerts = PpAlertLevel.ppAlertsNone;
             // Each project index is checked against the paths of all open presentations. Any
             // presentation whose path contains the project marker plus its 1-based number is saved
             // if it has changes and then closed, which releases its file before the folder is
@@ -124,7 +123,7 @@ namespace Validation
             } catch { }
             try
             {
-                powerPoint.DisplayAlerts = PpAlertLevel.ppAlertsAll;
+                powerPointApp.DisplayAlerts = PpAlertLevel.ppAlertsAll;
             } catch { }
             // A projectNumber of 0 means all projects. The count check on Projects happens only
             // here, after the loop above has already used Projects.Count.
@@ -209,7 +208,7 @@ namespace Validation
                     if (DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Filename != "") { path += DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Filename + StringTable.Decode(260433); } else { path += StringTable.Decode(36430) + projectNumber.ToString() + StringTable.Decode(260433); }
                     if (File.Exists(path))
                     {
-                        SafeOpenPpt(path);
+                        OpenPresentation(path);
                     }
                 }
                 catch { }
@@ -297,7 +296,7 @@ namespace Validation
                     // reported.
                     if (File.Exists(projectPath))
                     {
-                        SafeOpenPpt(projectPath);
+                        OpenPresentation(projectPath);
                     }
                 } catch { }
             }

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Web;
 using System.IO;
-using System.Data.SQLite;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Office.Interop.PowerPoint;
@@ -33,7 +32,7 @@ namespace Validation
             Int32.TryParse(_Versions.ToString(), out _VersionsInt);
             Boolean.TryParse(_DatabaseOn.ToString(), out _DatabaseOpen);
 
-            AttachRunningAccess(ref AccessApplication);
+            AttachAccess(ref AccessApplication);
 
             Stopwatch stopWatch = new Stopwatch();
             stopWatch.Start();
@@ -46,7 +45,7 @@ namespace Validation
                 {
                     AccessApplication.Quit(Microsoft.Office.Interop.Access.AcQuitOption.acQuitSaveAll);
                     AccessApplication = null;
-                    AttachRunningAccess(ref AccessApplication);
+                    AttachAccess(ref AccessApplication);
                 }
                 catch { }
             }
@@ -169,7 +168,7 @@ namespace Validation
                      // swallowed.
                      if (File.Exists(an))
                      {
-                         ExecuteFile(an, "");
+                         OpenDatabase(an, "");
                      }
                 }
                 catch { }
@@ -273,7 +272,7 @@ namespace Validation
                     // is, keeping the user's earlier work.
                     if (File.Exists(ao))
                     {
-                        ExecuteFile(ao, "");
+                        OpenDatabase(ao, "");
                     }
                 }
                 catch { }

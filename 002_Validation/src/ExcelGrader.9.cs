@@ -26,25 +26,25 @@ namespace Validation
 
             // Both fields are filled by reference. When no running PowerPoint application is
             // found, a new instance is created from its ProgID.
-            FindPresentations(ref PowerPointInstances, ref PowerPointApplication);
-            if (PowerPointApplication == null)
-                PowerPointApplication = (Microsoft.Office.Interop.PowerPoint.Application)System.Activator.CreateInstance(System.Type.GetTypeFromProgID(StringTable.Decode(753505), true));
+            ConnectPowerPoint(ref presentations, ref powerPointApp);
+            if (powerPointApp == null)
+                powerPointApp = (Microsoft.Office.Interop.PowerPoint.Application)System.Activator.CreateInstance(System.Type.GetTypeFromProgID(StringTable.Decode(753505), true));
             // Alerts are switched off so that Save and Close cannot stop on a dialog. They are
             // switched back on after the close loops.
-            PowerPointApplication.DisplayAlerts = Microsoft.Office.Interop.PowerPoint.PpAlertLevel.ppAlertsNone;
+            powerPointApp.DisplayAlerts = Microsoft.Office.Interop.PowerPoint.PpAlertLevel.ppAlertsNone;
 
             int i;
             // Iterate through powerpoint quesiton folders to close
             for (i = 0; i < DynamicBinder.Entries[StateHolder.ResultIndex].Projects.Count; i++)
             {
-                if (PowerPointInstances != null)
+                if (presentations != null)
                 {
-                    if (PowerPointInstances.Count > 0)
+                    if (presentations.Count > 0)
                     {
                         // A presentation is closed when its full path contains the folder marker
                         // followed by the one-based question number. The check runs once per
                         // project index.
-                        foreach (Microsoft.Office.Interop.PowerPoint.Presentation Pres in PowerPointInstances)
+                        foreach (Microsoft.Office.Interop.PowerPoint.Presentation Pres in presentations)
                         {
                             // Make sure this presentation belongs to this course
                             if (Pres.FullName.Contains(StringTable.Decode(753550) + (i + 1).ToString()))
@@ -64,11 +64,11 @@ namespace Validation
             }
             try
             {
-                if (PowerPointInstances != null)
+                if (presentations != null)
                 {
-                    if (PowerPointInstances.Count > 0)
+                    if (presentations.Count > 0)
                     {
-                        foreach (Microsoft.Office.Interop.PowerPoint.Presentation Pres in PowerPointInstances)
+                        foreach (Microsoft.Office.Interop.PowerPoint.Presentation Pres in presentations)
                         {
                             // Only the first presentation matching this marker is closed, because
                             // of the break. COM errors from any presentation are ignored, so the
@@ -91,7 +91,7 @@ namespace Validation
             {
                 // Restoring alerts can throw if the application has already gone away. The error
                 // is ignored.
-                PowerPointApplication.DisplayAlerts = Microsoft.Office.Interop.PowerPoint.PpAlertLevel.ppAlertsAll;
+                powerPointApp.DisplayAlerts = Microsoft.Office.Interop.PowerPoint.PpAlertLevel.ppAlertsAll;
             }
             catch
             {
@@ -216,11 +216,11 @@ namespace Validation
                     }
                 }
 
-                // delete recent session file
+                // open the first question's presentation
                 try
                 {
-                    // After a full reset, question 1 is marked as attempted and its session file
-                    // is removed. QuestNum is reused as the index, and any exception is ignored,
+                    // After a full reset, question 1 is marked as attempted and its presentation
+                    // is opened. QuestNum is reused as the index, and any exception is ignored,
                     // including an empty project list.
                     QuestNum = 1;
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[QuestNum - 1].Attempted = true;
@@ -231,7 +231,7 @@ namespace Validation
                         fileName += StringTable.Decode(36430) + QuestNum + StringTable.Decode(260433);
 
                     if (System.IO.File.Exists(fileName))
-                        DeleteSessionFile(fileName);
+                        OpenPresentation(fileName);
                 }
                 catch
                 {
@@ -255,7 +255,7 @@ namespace Validation
                 DynamicBinder.Entries[StateHolder.ResultIndex].Projects[QuestNum - 1].Attempted = true;
 
                 // The folder is rebuilt only when SkipDelete is true. Otherwise the existing files
-                // are kept, and only the session file is removed further down.
+                // are kept, and the presentation is opened as it is further down.
                 if (SkipDelete)
                 {
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[QuestNum - 1].UserAnswer = false;
@@ -364,10 +364,10 @@ namespace Validation
 
                 try
                 {
-                    // The question's document path is passed to DeleteSessionFile whether or not a
+                    // The question's document path is passed to OpenPresentation whether or not a
                     // rebuild happened. Failures are ignored.
                     if (System.IO.File.Exists(fileName))
-                        DeleteSessionFile(fileName);
+                        OpenPresentation(fileName);
                 }
                 catch
                 {

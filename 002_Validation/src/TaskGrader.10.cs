@@ -32,7 +32,7 @@ using System.Runtime.InteropServices.ComTypes;
 
 namespace Validation
 {
-    partial class TaskGrader
+    partial class ExcelGrader
     {
         /// <summary>
         /// Grades project projectNumber (1 to 7) of the open presentation and writes each task's
@@ -42,15 +42,15 @@ namespace Validation
         int GradeTask5(int examId, int projectNumber)
         {
             Presentation presentation = null;
-            // AttachPowerPoint fills both refs. If it leaves pptPresentations null, presentation
+            // ConnectPowerPoint fills both refs. If it leaves presentations null, presentation
             // stays null, and every case then only recomputes the project total from the grades
             // already stored.
-            AttachPowerPoint(ref pptPresentations, ref pptApplication);
-            if (pptPresentations != null)
+            ConnectPowerPoint(ref presentations, ref powerPointApp);
+            if (presentations != null)
             {
-                if (pptPresentations.Count > 0)
+                if (presentations.Count > 0)
                 {
-                    foreach (Presentation candidate in pptPresentations)
+                    foreach (Presentation candidate in presentations)
                     {
                         // The lowercased full path must contain the decoded prefix followed by the
                         // project number. The first matching presentation wins and the search
@@ -72,7 +72,7 @@ namespace Validation
             // catch swallows it.
             try
             {
-                pptApplication.DisplayAlerts = PpAlertLevel.ppAlertsNone;
+                powerPointApp.DisplayAlerts = PpAlertLevel.ppAlertsNone;
                 presentation.Save();
                 Stopwatch csw = new Stopwatch();//计时开始
                 csw.Start();
@@ -88,7 +88,7 @@ namespace Validation
             // above failed.
             try
             {
-                pptApplication.DisplayAlerts = PpAlertLevel.ppAlertsAll;
+                powerPointApp.DisplayAlerts = PpAlertLevel.ppAlertsAll;
             }
             catch { }
 
@@ -592,7 +592,7 @@ namespace Validation
                                                         // checked.
                                                         if (node != null && nodeList != null && nodeList.length > 1)
                                                         {
-                                                            if (DynamicCallSites.GetAttributeValue(node, StringTable.Decode(731368), StringTable.Decode(731379)) == StringTable.Decode(99704))
+                                                            if (DynamicCallSites.GetNodeValue(node, StringTable.Decode(731368), StringTable.Decode(731379)) == StringTable.Decode(99704))
                                                             {
                                                                 if (doc.xml.Contains(StringTable.Decode(746894)))
                                                                 {

@@ -24,11 +24,10 @@ using Excel = Microsoft.Office.Interop.Excel;
 using Office = Microsoft.Office.Core;
 using System.Drawing;
 using static Validation.DynamicBinder;
-using System.Data.SQLite;
 
 namespace Validation
 {
-    partial class TaskGrader
+    partial class ExcelGrader
     {
         /// <summary>
         /// Grades one practice project of the workbook currently under test. It writes a 0/1 grade
@@ -41,12 +40,12 @@ namespace Validation
         int GradeTask9(int examNumber, int projectNumber)
         {
             Excel.Workbook wb = null;
-            GetExcelWorkbooks(ref excelWorkbooks, ref excelApp);
-            if (excelWorkbooks != null)
+            AttachExcel(ref workbooks, ref excelApplication);
+            if (workbooks != null)
             {
-                if (excelWorkbooks.Count > 0)
+                if (workbooks.Count > 0)
                 {
-                    foreach (Excel.Workbook book in excelWorkbooks)
+                    foreach (Excel.Workbook book in workbooks)
                     {
                         // The match is a case-sensitive substring test on the full path, and the
                         // first match wins. This means "TASK1" also matches a path containing
@@ -101,7 +100,7 @@ namespace Validation
 
                 // wb can still be null after this call. Each case checks for null before grading,
                 // but it resets and totals the grades even when wb is null.
-                wb = Open_Excel_Workbook(ffb);
+                wb = OpenWorkbook(ffb);
             }
 
             // Each case adds several expected-value arrays keyed by name. The one actually used is
@@ -258,8 +257,8 @@ namespace Validation
                         {
                             // This task reads an application-level setting rather than anything in
                             // the workbook. The result therefore depends on the Excel instance
-                            // held in excelApp.
-                            if (excelApp.ShowDevTools)
+                            // held in excelApplication.
+                            if (excelApplication.ShowDevTools)
                             {
                                 Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[4].Grade = 1;
                             }
@@ -419,9 +418,9 @@ namespace Validation
                             // Both values come from the application's iterative-calculation
                             // settings. MaxChange is compared with == on a double, so only a
                             // stored value that equals the literal 0.005 passes.
-                            if (excelApp.MaxIterations == 88)
+                            if (excelApplication.MaxIterations == 88)
                             {
-                                if (excelApp.MaxChange == 0.005)
+                                if (excelApplication.MaxChange == 0.005)
                                 {
                                     Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[0].Grade = 1;
                                 }
@@ -701,7 +700,7 @@ namespace Validation
                         {
                             // This is an application-wide error-checking option rather than a
                             // workbook property.
-                            if (excelApp.ErrorCheckingOptions.EmptyCellReferences == true)
+                            if (excelApplication.ErrorCheckingOptions.EmptyCellReferences == true)
                             {
                                 Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[4].Grade = 1;
                             }

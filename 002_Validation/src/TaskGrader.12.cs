@@ -6,7 +6,7 @@ using System.Threading;
 
 namespace Validation
 {
-    partial class TaskGrader
+    partial class ExcelGrader
     {
         /// <summary>
         /// Grades one task of the practice exam against the candidate's open workbook. Each subtask
@@ -20,12 +20,12 @@ namespace Validation
             Microsoft.Office.Interop.Excel.Workbook workbook = null;
             Microsoft.Office.Interop.Excel.Chart chart;
             Microsoft.Office.Interop.Excel.Chart titleChart;
-            // Refreshes OpenWorkbooks and ExcelApp, so the search below sees the workbooks as they
+            // Refreshes workbooks and excelApplication, so the search below sees the workbooks as they
             // are now and not a list from an earlier call.
-            CollectOpenWorkbooks(ref OpenWorkbooks, ref ExcelApp);
-            if (OpenWorkbooks != null && OpenWorkbooks.Count > 0)
+            AttachExcel(ref workbooks, ref excelApplication);
+            if (workbooks != null && workbooks.Count > 0)
             {
-                foreach (Microsoft.Office.Interop.Excel.Workbook openWorkbook in OpenWorkbooks)
+                foreach (Microsoft.Office.Interop.Excel.Workbook openWorkbook in workbooks)
                 {
                     // A workbook matches if its full path contains the decoded prefix followed by
                     // the task number, or if it was saved as HTML. The first match wins because of

@@ -8,27 +8,27 @@ using Dao = Microsoft.Office.Interop.Access.Dao;
 
 namespace Validation
 {
-    internal partial class TaskGrader
+    internal partial class ExcelGrader
     {
         private int GradeSubmission(int reserved, int projectNumber)
         {
             Dao.Databases databases = null;
             Dao.Database database = null;
-            AttachAccess(ref accessApp);
+            AttachAccess(ref AccessApplication);
             Stopwatch stopwatch = new Stopwatch();
             stopwatch.Start();
             // Polls for up to 5 seconds for an open database whose lower-cased name contains the
             // project marker. Every exception is swallowed, so a failing COM call just repeats the
-            // loop until time runs out or accessApp becomes null.
-            while (accessApp != null && stopwatch.ElapsedMilliseconds < 5000L)
+            // loop until time runs out or AccessApplication becomes null.
+            while (AccessApplication != null && stopwatch.ElapsedMilliseconds < 5000L)
             {
                 try
                 {
-                    databases = accessApp.DBEngine.Workspaces[0].Databases;
+                    databases = AccessApplication.DBEngine.Workspaces[0].Databases;
                     database = null;
                     if (databases != null)
                     {
-                        short count = databases.Count;
+                        short count = (short)databases.Count;
                         if (count > 0)
                         {
                             foreach (object item in databases)
@@ -54,9 +54,9 @@ namespace Validation
                         // When no matching database is open, the running instance is quit with
                         // save-all and reattached. The next pass then sees a fresh instance, so
                         // unsaved work in other open databases is written before quitting.
-                        accessApp.Quit(Access.AcQuitOption.acQuitSaveAll);
-                        accessApp = null;
-                        AttachAccess(ref accessApp);
+                        AccessApplication.Quit(Access.AcQuitOption.acQuitSaveAll);
+                        AccessApplication = null;
+                        AttachAccess(ref AccessApplication);
                     }
                 }
                 catch
@@ -64,12 +64,12 @@ namespace Validation
                 }
             }
             // Fallback when polling found nothing: matching processes are closed, and a new
-            // instance is created from the ProgID. This replaces accessApp, so any instance
+            // instance is created from the ProgID. This replaces AccessApplication, so any instance
             // attached above is no longer used.
             if (database == null)
             {
                 MaintenanceRunner.CloseProcess(StringTable.Decode(114134));
-                this.accessApp = (Access.Application)Activator.CreateInstance(Type.GetTypeFromProgID(StringTable.Decode(227817), true));
+                this.AccessApplication = (Access.Application)Activator.CreateInstance(Type.GetTypeFromProgID(StringTable.Decode(227817), true));
                 try
                 {
                     string path = StateHolder.DatabasePath + StringTable.Decode(732088) + projectNumber.ToString() + StringTable.Decode(33990);
@@ -90,7 +90,7 @@ namespace Validation
                     if (File.Exists(path))
                     {
                         OpenDatabase(path, "");
-                        database = this.accessApp.CurrentDb();
+                        database = this.AccessApplication.CurrentDb();
                     }
                 }
                 catch
@@ -140,7 +140,7 @@ namespace Validation
                             // Looked up through Databases[0] rather than the database variable.
                             // This assumes the submitted file is the first database in the default
                             // workspace.
-                            tableDef = this.accessApp.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][0]];
+                            tableDef = this.AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][0]];
                         }
                         catch
                         {
@@ -158,8 +158,8 @@ namespace Validation
                         DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 0;
                         if (tableDef != null)
                         {
-                            this.accessApp.DoCmd.OpenTable(tableDef.Name, Access.AcView.acViewNormal, Access.AcOpenDataMode.acEdit);
-                            Access.Form datasheet = this.accessApp.Screen.ActiveDatasheet;
+                            this.AccessApplication.DoCmd.OpenTable(tableDef.Name, Access.AcView.acViewNormal, Access.AcOpenDataMode.acEdit);
+                            Access.Form datasheet = this.AccessApplication.Screen.ActiveDatasheet;
                             // Two substrings are removed from OrderBy before comparing, so the
                             // stored sort text matches the expected table-dot-field form with or
                             // without them.
@@ -168,20 +168,20 @@ namespace Validation
                             {
                                 // The sort must match and must also be applied on load; a matching
                                 // OrderBy alone does not pass.
-                                if (this.accessApp.Screen.ActiveDatasheet.OrderByOnLoad)
+                                if (this.AccessApplication.Screen.ActiveDatasheet.OrderByOnLoad)
                                 {
                                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 1;
                                 }
                             }
                             // Closing with acSaveNo keeps the grader's opening of the datasheet
                             // from writing changes back to the learner's table.
-                            this.accessApp.DoCmd.Close(Access.AcObjectType.acTable, tableDef.Name, Access.AcCloseSave.acSaveNo);
+                            this.AccessApplication.DoCmd.Close(Access.AcObjectType.acTable, tableDef.Name, Access.AcCloseSave.acSaveNo);
                         }
                         DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 0;
                         // Stops at the first relation matching table, related table, both field
                         // names and the attribute value. Exceptions from a single relation are
                         // swallowed per item, so one bad relation does not end the scan.
-                        foreach (Dao.Relation relation in this.accessApp.DBEngine.Workspaces[0].Databases[0].Relations)
+                        foreach (Dao.Relation relation in this.AccessApplication.DBEngine.Workspaces[0].Databases[0].Relations)
                         {
                             try
                             {
@@ -215,7 +215,7 @@ namespace Validation
                             // The query name is entry [3] followed by entry [0]. The check is only
                             // a prefix and suffix match on the trimmed SQL, so the middle text is
                             // not compared.
-                            Dao.QueryDef queryDef = this.accessApp.DBEngine.Workspaces[0].Databases[0].QueryDefs[dictionary[StateHolder.AccessVersion][3].ToString() + dictionary[StateHolder.AccessVersion][0].ToString()];
+                            Dao.QueryDef queryDef = this.AccessApplication.DBEngine.Workspaces[0].Databases[0].QueryDefs[dictionary[StateHolder.AccessVersion][3].ToString() + dictionary[StateHolder.AccessVersion][0].ToString()];
                             string sqlText = queryDef.SQL.Trim();
                             if (sqlText.StartsWith(dictionary[StateHolder.AccessVersion][6].ToString()))
                             {
@@ -231,8 +231,8 @@ namespace Validation
                         DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[4].Grade = 0;
                         try
                         {
-                            this.accessApp.DoCmd.OpenForm(dictionary[StateHolder.AccessVersion][0], Access.AcFormView.acDesign, Type.Missing, Type.Missing, Access.AcFormOpenDataMode.acFormPropertySettings, Access.AcWindowMode.acWindowNormal, Type.Missing);
-                            Access.Form form = this.accessApp.Forms[0];
+                            this.AccessApplication.DoCmd.OpenForm(dictionary[StateHolder.AccessVersion][0], Access.AcFormView.acDesign, Type.Missing, Type.Missing, Access.AcFormOpenDataMode.acFormPropertySettings, Access.AcWindowMode.acWindowNormal, Type.Missing);
+                            Access.Form form = this.AccessApplication.Forms[0];
                             // A control that is not a text box gives null here. The resulting
                             // exception is caught, and task 4 stays 0.
                             string defaultValue = (form.Controls[dictionary[StateHolder.AccessVersion][2]] as Access.TextBoxClass).DefaultValue;
@@ -271,7 +271,7 @@ namespace Validation
                             }
                             // acSavePrompt is used on close, unlike the table close above, which
                             // discards changes.
-                            this.accessApp.DoCmd.Close(Access.AcObjectType.acForm, dictionary[StateHolder.AccessVersion][0], Access.AcCloseSave.acSavePrompt);
+                            this.AccessApplication.DoCmd.Close(Access.AcObjectType.acForm, dictionary[StateHolder.AccessVersion][0], Access.AcCloseSave.acSavePrompt);
                         }
                         catch
                         {
@@ -282,9 +282,9 @@ namespace Validation
                             // Takes whatever report is first in AllReports, not one looked up by
                             // name. The project is assumed to hold the report in question at index
                             // 0.
-                            string reportName = this.accessApp.CurrentProject.AllReports[0].Name;
-                            this.accessApp.DoCmd.OpenReport(reportName, Access.AcView.acViewDesign, Type.Missing, Type.Missing, Access.AcWindowMode.acWindowNormal, Type.Missing);
-                            Access.Report report = this.accessApp.Reports[0];
+                            string reportName = this.AccessApplication.CurrentProject.AllReports[0].Name;
+                            this.AccessApplication.DoCmd.OpenReport(reportName, Access.AcView.acViewDesign, Type.Missing, Type.Missing, Access.AcWindowMode.acWindowNormal, Type.Missing);
+                            Access.Report report = this.AccessApplication.Reports[0];
                             // The report must have exactly 11 controls, sort on load, and have no
                             // controls in section 5.
                             if (report.Controls.Count == 11)
@@ -298,7 +298,7 @@ namespace Validation
                                     }
                                 }
                             }
-                            this.accessApp.DoCmd.Close(Access.AcObjectType.acReport, this.accessApp.CurrentProject.AllReports[0].Name, Access.AcCloseSave.acSavePrompt);
+                            this.AccessApplication.DoCmd.Close(Access.AcObjectType.acReport, this.AccessApplication.CurrentProject.AllReports[0].Name, Access.AcCloseSave.acSavePrompt);
                         }
                         catch
                         {
@@ -363,7 +363,7 @@ namespace Validation
                             {
                                 ADODB.Recordset recordset = null;
                                 object affected = null;
-                                ADODB.Connection accessConnection = this.accessApp.CurrentProject.AccessConnection;
+                                ADODB.Connection accessConnection = this.AccessApplication.CurrentProject.AccessConnection;
                                 // Runs three chained queries. The first must return a count of 1,
                                 // and the value it returns feeds the second query; the second's
                                 // value feeds the third.
@@ -403,7 +403,7 @@ namespace Validation
                             DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 0;
                             try
                             {
-                                Dao.QueryDef queryDef = this.accessApp.DBEngine.Workspaces[0].Databases[0].QueryDefs[dictionary[StateHolder.AccessVersion][2].ToString() + dictionary[StateHolder.AccessVersion][6].ToString()];
+                                Dao.QueryDef queryDef = this.AccessApplication.DBEngine.Workspaces[0].Databases[0].QueryDefs[dictionary[StateHolder.AccessVersion][2].ToString() + dictionary[StateHolder.AccessVersion][6].ToString()];
                                 string sqlText = queryDef.SQL.Trim();
                                 sqlText = DynamicCallSites2.NormalizeSql(sqlText);
                                 // After normalizing, the SQL has the table prefixes of entries [2]
@@ -440,9 +440,9 @@ namespace Validation
                             DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 0;
                             try
                             {
-                                string reportName = this.accessApp.CurrentProject.AllReports[objectName].Name;
-                                this.accessApp.DoCmd.OpenReport(reportName, Access.AcView.acViewDesign, Type.Missing, Type.Missing, Access.AcWindowMode.acWindowNormal, Type.Missing);
-                                Access.Report report = this.accessApp.Reports[objectName];
+                                string reportName = this.AccessApplication.CurrentProject.AllReports[objectName].Name;
+                                this.AccessApplication.DoCmd.OpenReport(reportName, Access.AcView.acViewDesign, Type.Missing, Type.Missing, Access.AcWindowMode.acWindowNormal, Type.Missing);
+                                Access.Report report = this.AccessApplication.Reports[objectName];
                                 // The section's BackColor must equal 14410725 exactly. Only the
                                 // first control in that section is inspected, and it must be a
                                 // label with the expected font.
@@ -454,7 +454,7 @@ namespace Validation
                                         DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 1;
                                     }
                                 }
-                                this.accessApp.DoCmd.Close(Access.AcObjectType.acReport, objectName, Access.AcCloseSave.acSavePrompt);
+                                this.AccessApplication.DoCmd.Close(Access.AcObjectType.acReport, objectName, Access.AcCloseSave.acSavePrompt);
                             }
                             catch
                             {
@@ -462,8 +462,8 @@ namespace Validation
                             DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[4].Grade = 0;
                             try
                             {
-                                this.accessApp.DoCmd.OpenForm(objectName, Access.AcFormView.acDesign, Type.Missing, Type.Missing, Access.AcFormOpenDataMode.acFormPropertySettings, Access.AcWindowMode.acWindowNormal, Type.Missing);
-                                Access.Form form = this.accessApp.Forms[0];
+                                this.AccessApplication.DoCmd.OpenForm(objectName, Access.AcFormView.acDesign, Type.Missing, Type.Missing, Access.AcFormOpenDataMode.acFormPropertySettings, Access.AcWindowMode.acWindowNormal, Type.Missing);
+                                Access.Form form = this.AccessApplication.Forms[0];
                                 // The form's DefaultView must be 2, and its alternate row color
                                 // must equal 967423 exactly.
                                 if (form.DefaultView == 2)
@@ -473,7 +473,7 @@ namespace Validation
                                         DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[4].Grade = 1;
                                     }
                                 }
-                                this.accessApp.DoCmd.Close(Access.AcObjectType.acForm, objectName, Access.AcCloseSave.acSavePrompt);
+                                this.AccessApplication.DoCmd.Close(Access.AcObjectType.acForm, objectName, Access.AcCloseSave.acSavePrompt);
                             }
                             catch
                             {
@@ -481,8 +481,8 @@ namespace Validation
                             DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[5].Grade = 0;
                             try
                             {
-                                this.accessApp.DoCmd.OpenForm(dictionary[StateHolder.AccessVersion][3], Access.AcFormView.acDesign, Type.Missing, Type.Missing, Access.AcFormOpenDataMode.acFormPropertySettings, Access.AcWindowMode.acWindowNormal, Type.Missing);
-                                Access.Form form = this.accessApp.Forms[0];
+                                this.AccessApplication.DoCmd.OpenForm(dictionary[StateHolder.AccessVersion][3], Access.AcFormView.acDesign, Type.Missing, Type.Missing, Access.AcFormOpenDataMode.acFormPropertySettings, Access.AcWindowMode.acWindowNormal, Type.Missing);
+                                Access.Form form = this.AccessApplication.Forms[0];
                                 // The form must have exactly 9 controls, 8 of them in section 0.
                                 if (form.Controls.Count == 9)
                                 {
@@ -516,7 +516,7 @@ namespace Validation
                                         }
                                     }
                                 }
-                                this.accessApp.DoCmd.Close(Access.AcObjectType.acForm, dictionary[StateHolder.AccessVersion][3], Access.AcCloseSave.acSavePrompt);
+                                this.AccessApplication.DoCmd.Close(Access.AcObjectType.acForm, dictionary[StateHolder.AccessVersion][3], Access.AcCloseSave.acSavePrompt);
                             }
                             catch
                             {
@@ -559,7 +559,7 @@ namespace Validation
                         if (database != null)
                         {
                             DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[0].Grade = 0;
-                            int reportCount = this.accessApp.CurrentProject.AllReports.Count;
+                            int reportCount = this.AccessApplication.CurrentProject.AllReports.Count;
                             // Passes only when the project holds no reports at all.
                             if (reportCount == 0)
                             {
@@ -568,12 +568,12 @@ namespace Validation
                             DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 0;
                             try
                             {
-                                Dao.Field field = this.accessApp.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][0]].Fields[dictionary[StateHolder.AccessVersion][3]];
+                                Dao.Field field = this.AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][0]].Fields[dictionary[StateHolder.AccessVersion][3]];
                                 // Field size must be 6 and the same field must be Required. The
                                 // field is fetched again from the collection for the second test.
                                 if (field.Size == 6)
                                 {
-                                    Dao.Field requiredField = this.accessApp.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][0]].Fields[dictionary[StateHolder.AccessVersion][3]];
+                                    Dao.Field requiredField = this.AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][0]].Fields[dictionary[StateHolder.AccessVersion][3]];
                                     if (requiredField.Required)
                                     {
                                         DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 1;
@@ -586,17 +586,17 @@ namespace Validation
                             DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 0;
                             try
                             {
-                                this.accessApp.DoCmd.OpenTable(dictionary[StateHolder.AccessVersion][1], Access.AcView.acViewNormal, Access.AcOpenDataMode.acEdit);
-                                object control = this.accessApp.Screen.ActiveDatasheet.Controls[dictionary[StateHolder.AccessVersion][4]];
-                                Access.Properties properties = ((Access.Control)control).Properties;
+                                this.AccessApplication.DoCmd.OpenTable(dictionary[StateHolder.AccessVersion][1], Access.AcView.acViewNormal, Access.AcOpenDataMode.acEdit);
+                                object control = this.AccessApplication.Screen.ActiveDatasheet.Controls[dictionary[StateHolder.AccessVersion][4]];
+                                var properties = ((Access.Control)control).Properties;
                                 // The property value read from the datasheet control must equal
                                 // the expected text exactly.
-                                string propertyValue = DynamicCallSites.GetPropertyValue(properties, StringTable.Decode(115890));
+                                string propertyValue = (string)DynamicCallSites.GetPropertyValue(properties, StringTable.Decode(115890));
                                 if (propertyValue.ToString() == StringTable.Decode(16461))
                                 {
                                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 1;
                                 }
-                                this.accessApp.DoCmd.Close(Access.AcObjectType.acTable, dictionary[StateHolder.AccessVersion][1], Access.AcCloseSave.acSavePrompt);
+                                this.AccessApplication.DoCmd.Close(Access.AcObjectType.acTable, dictionary[StateHolder.AccessVersion][1], Access.AcCloseSave.acSavePrompt);
                             }
                             catch
                             {
@@ -604,7 +604,7 @@ namespace Validation
                             DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 0;
                             try
                             {
-                                Dao.QueryDef queryDef = this.accessApp.DBEngine.Workspaces[0].Databases[0].QueryDefs[dictionary[StateHolder.AccessVersion][2]];
+                                Dao.QueryDef queryDef = this.AccessApplication.DBEngine.Workspaces[0].Databases[0].QueryDefs[dictionary[StateHolder.AccessVersion][2]];
                                 string sqlText = queryDef.SQL.Replace(StringTable.Decode(16022), "").Replace(StringTable.Decode(16030), "");
                                 // Two substrings are removed before splitting on
                                 // Environment.NewLine. Exactly four non-empty lines must remain,
@@ -698,9 +698,9 @@ namespace Validation
                         DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 0;
                         try
                         {
-                            string reportName = this.accessApp.CurrentProject.AllReports[dictionary[StateHolder.AccessVersion][0]].Name;
-                            this.accessApp.DoCmd.OpenReport(reportName, Access.AcView.acViewDesign, Type.Missing, Type.Missing, Access.AcWindowMode.acWindowNormal, Type.Missing);
-                            Access.Report report = this.accessApp.Reports[dictionary[StateHolder.AccessVersion][0]];
+                            string reportName = this.AccessApplication.CurrentProject.AllReports[dictionary[StateHolder.AccessVersion][0]].Name;
+                            this.AccessApplication.DoCmd.OpenReport(reportName, Access.AcView.acViewDesign, Type.Missing, Type.Missing, Access.AcWindowMode.acWindowNormal, Type.Missing);
+                            Access.Report report = this.AccessApplication.Reports[dictionary[StateHolder.AccessVersion][0]];
                             // Image and text box checks run over the same section-1 controls.
                             // Either task can pass independently of the other.
                             foreach (Access.Control control in report.get_Section(1).Controls)
@@ -725,7 +725,7 @@ namespace Validation
                                     }
                                 }
                             }
-                            this.accessApp.DoCmd.Close(Access.AcObjectType.acReport, dictionary[StateHolder.AccessVersion][0], Access.AcCloseSave.acSavePrompt);
+                            this.AccessApplication.DoCmd.Close(Access.AcObjectType.acReport, dictionary[StateHolder.AccessVersion][0], Access.AcCloseSave.acSavePrompt);
                         }
                         catch
                         {
@@ -733,13 +733,13 @@ namespace Validation
                         DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 0;
                         try
                         {
-                            Dao.QueryDef queryDef = this.accessApp.DBEngine.Workspaces[0].Databases[0].QueryDefs[dictionary[StateHolder.AccessVersion][1]];
+                            Dao.QueryDef queryDef = this.AccessApplication.DBEngine.Workspaces[0].Databases[0].QueryDefs[dictionary[StateHolder.AccessVersion][1]];
                             string[] lines = queryDef.SQL.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
                             // The first SQL line, with a table qualifier removed, is joined to the
                             // third line; the second line is ignored. Fewer than three lines
                             // throws, and the catch leaves the grade at 0.
                             string sqlText = lines[0].Replace(StringTable.Decode(38083) + dictionary[StateHolder.AccessVersion][0] + StringTable.Decode(751570), "") + lines[2];
-                            if (DynamicCallSites2.SqlEquals(sqlText, dictionary[StateHolder.AccessVersion][2].ToString()))
+                            if (DynamicCallSites2.SqlMatches(sqlText, dictionary[StateHolder.AccessVersion][2].ToString()))
                             {
                                 DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 1;
                             }
@@ -750,8 +750,8 @@ namespace Validation
                         DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 0;
                         try
                         {
-                            this.accessApp.DoCmd.OpenForm(dictionary[StateHolder.AccessVersion][3], Access.AcFormView.acDesign, Type.Missing, Type.Missing, Access.AcFormOpenDataMode.acFormPropertySettings, Access.AcWindowMode.acWindowNormal, Type.Missing);
-                            Access.Form form = this.accessApp.Forms[0];
+                            this.AccessApplication.DoCmd.OpenForm(dictionary[StateHolder.AccessVersion][3], Access.AcFormView.acDesign, Type.Missing, Type.Missing, Access.AcFormOpenDataMode.acFormPropertySettings, Access.AcWindowMode.acWindowNormal, Type.Missing);
+                            Access.Form form = this.AccessApplication.Forms[0];
                             object label = form.Controls[dictionary[StateHolder.AccessVersion][4]];
                             // The label's Left must be under entry [6] (65 or 10 by version). The
                             // gap between the combo's Left and the label's Width must be under
@@ -767,7 +767,7 @@ namespace Validation
                                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 1;
                                 }
                             }
-                            this.accessApp.DoCmd.Close(Access.AcObjectType.acForm, dictionary[StateHolder.AccessVersion][3], Access.AcCloseSave.acSavePrompt);
+                            this.AccessApplication.DoCmd.Close(Access.AcObjectType.acForm, dictionary[StateHolder.AccessVersion][3], Access.AcCloseSave.acSavePrompt);
                         }
                         catch
                         {
@@ -775,7 +775,7 @@ namespace Validation
                         DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[4].Grade = 0;
                         try
                         {
-                            Dao.TableDef tableDef = this.accessApp.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][9]];
+                            Dao.TableDef tableDef = this.AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][9]];
                             // The field's DAO Type must equal 12.
                             if (tableDef.Fields[dictionary[StateHolder.AccessVersion][10]].Type == 12)
                             {
@@ -842,22 +842,22 @@ namespace Validation
                             // The key field must have Type 4 and Attributes exactly 17, and two
                             // further fields must have Type 7 and Size 8. Each field is fetched
                             // again from the collection for every test.
-                            Dao.Field field = this.accessApp.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][0]].Fields[dictionary[StateHolder.AccessVersion][1]];
+                            Dao.Field field = this.AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][0]].Fields[dictionary[StateHolder.AccessVersion][1]];
                             if (field.Type == 4)
                             {
-                                Dao.Field keyField = this.accessApp.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][0]].Fields[dictionary[StateHolder.AccessVersion][1]];
+                                Dao.Field keyField = this.AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][0]].Fields[dictionary[StateHolder.AccessVersion][1]];
                                 if (keyField.Attributes == 17)
                                 {
-                                    Dao.Field secondField = this.accessApp.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][0]].Fields[dictionary[StateHolder.AccessVersion][2]];
+                                    Dao.Field secondField = this.AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][0]].Fields[dictionary[StateHolder.AccessVersion][2]];
                                     if (secondField.Type == 7)
                                     {
-                                        Dao.Field thirdField = this.accessApp.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][0]].Fields[dictionary[StateHolder.AccessVersion][3]];
+                                        Dao.Field thirdField = this.AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][0]].Fields[dictionary[StateHolder.AccessVersion][3]];
                                         if (thirdField.Type == 7)
                                         {
-                                            Dao.Field secondFieldSize = this.accessApp.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][0]].Fields[dictionary[StateHolder.AccessVersion][2]];
+                                            Dao.Field secondFieldSize = this.AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][0]].Fields[dictionary[StateHolder.AccessVersion][2]];
                                             if (secondFieldSize.Size == 8)
                                             {
-                                                Dao.Field thirdFieldSize = this.accessApp.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][0]].Fields[dictionary[StateHolder.AccessVersion][3]];
+                                                Dao.Field thirdFieldSize = this.AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][0]].Fields[dictionary[StateHolder.AccessVersion][3]];
                                                 if (thirdFieldSize.Size == 8)
                                                 {
                                                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[0].Grade = 1;
@@ -876,13 +876,13 @@ namespace Validation
                         {
                             // In the second table, the key field must have Type 4 and Attributes
                             // 17, and entry [6] must also be Type 4.
-                            Dao.Field field = this.accessApp.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][4]].Fields[dictionary[StateHolder.AccessVersion][5]];
+                            Dao.Field field = this.AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][4]].Fields[dictionary[StateHolder.AccessVersion][5]];
                             if (field.Type == 4)
                             {
-                                Dao.Field keyField = this.accessApp.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][4]].Fields[dictionary[StateHolder.AccessVersion][5]];
+                                Dao.Field keyField = this.AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][4]].Fields[dictionary[StateHolder.AccessVersion][5]];
                                 if (keyField.Attributes == 17)
                                 {
-                                    Dao.Field otherField = this.accessApp.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][4]].Fields[dictionary[StateHolder.AccessVersion][6]];
+                                    Dao.Field otherField = this.AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][4]].Fields[dictionary[StateHolder.AccessVersion][6]];
                                     if (otherField.Type == 4)
                                     {
                                         DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 1;
@@ -897,10 +897,10 @@ namespace Validation
                         try
                         {
                             // Both fields in the form's source table must be Type 4.
-                            Dao.Field field = this.accessApp.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][7]].Fields[dictionary[StateHolder.AccessVersion][8]];
+                            Dao.Field field = this.AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][7]].Fields[dictionary[StateHolder.AccessVersion][8]];
                             if (field.Type == 4)
                             {
-                                Dao.Field otherField = this.accessApp.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][7]].Fields[dictionary[StateHolder.AccessVersion][9]];
+                                Dao.Field otherField = this.AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][7]].Fields[dictionary[StateHolder.AccessVersion][9]];
                                 if (otherField.Type == 4)
                                 {
                                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 1;
@@ -913,12 +913,12 @@ namespace Validation
                         DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 0;
                         try
                         {
-                            Dao.QueryDef queryDef = this.accessApp.DBEngine.Workspaces[0].Databases[0].QueryDefs[dictionary[StateHolder.AccessVersion][10]];
+                            Dao.QueryDef queryDef = this.AccessApplication.DBEngine.Workspaces[0].Databases[0].QueryDefs[dictionary[StateHolder.AccessVersion][10]];
                             // The table-name qualifier of entry [0] is removed on both sides, so
                             // qualified and bare names compare the same.
                             string sqlText = queryDef.SQL.Replace(dictionary[StateHolder.AccessVersion][0].ToString() + StringTable.Decode(176617), "").Replace(StringTable.Decode(176617) + dictionary[StateHolder.AccessVersion][0].ToString(), "");
                             string expected = dictionary[StateHolder.AccessVersion][11].ToString();
-                            if (DynamicCallSites2.SqlEquals(sqlText, expected))
+                            if (DynamicCallSites2.SqlMatches(sqlText, expected))
                             {
                                 DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 1;
                             }
@@ -937,7 +937,7 @@ namespace Validation
                                     StringTable.Decode(751575),
                                     StringTable.Decode(751582)
                                 }, StringSplitOptions.RemoveEmptyEntries);
-                                if (DynamicCallSites2.SqlEquals(parts[1], expectedParts[1]))
+                                if (DynamicCallSites2.SqlMatches(parts[1], expectedParts[1]))
                                 {
                                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 1;
                                 }
@@ -949,8 +949,8 @@ namespace Validation
                         DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[4].Grade = 0;
                         try
                         {
-                            this.accessApp.DoCmd.OpenForm(dictionary[StateHolder.AccessVersion][7], Access.AcFormView.acDesign, Type.Missing, Type.Missing, Access.AcFormOpenDataMode.acFormPropertySettings, Access.AcWindowMode.acWindowNormal, Type.Missing);
-                            Access.Form form = this.accessApp.Forms[0];
+                            this.AccessApplication.DoCmd.OpenForm(dictionary[StateHolder.AccessVersion][7], Access.AcFormView.acDesign, Type.Missing, Type.Missing, Access.AcFormOpenDataMode.acFormPropertySettings, Access.AcWindowMode.acWindowNormal, Type.Missing);
+                            Access.Form form = this.AccessApplication.Forms[0];
                             // The form must have exactly 15 controls and use entry [7] itself as
                             // its RecordSource.
                             if (form.Controls.Count == 15)
@@ -964,7 +964,7 @@ namespace Validation
                                         // control is absent from the form. If the lookup succeeds,
                                         // the grade stays 0.
                                         object control = form.Controls[dictionary[StateHolder.AccessVersion][12]];
-                                        Access.Properties properties = ((Access.Control)control).Properties;
+                                        var properties = ((Access.Control)control).Properties;
                                     }
                                     catch
                                     {
@@ -972,7 +972,7 @@ namespace Validation
                                     }
                                 }
                             }
-                            this.accessApp.DoCmd.Close(Access.AcObjectType.acForm, dictionary[StateHolder.AccessVersion][7], Access.AcCloseSave.acSavePrompt);
+                            this.AccessApplication.DoCmd.Close(Access.AcObjectType.acForm, dictionary[StateHolder.AccessVersion][7], Access.AcCloseSave.acSavePrompt);
                         }
                         catch
                         {
@@ -980,11 +980,11 @@ namespace Validation
                         DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[5].Grade = 0;
                         try
                         {
-                            Dao.QueryDef queryDef = this.accessApp.DBEngine.Workspaces[0].Databases[0].QueryDefs[dictionary[StateHolder.AccessVersion][13]];
+                            Dao.QueryDef queryDef = this.AccessApplication.DBEngine.Workspaces[0].Databases[0].QueryDefs[dictionary[StateHolder.AccessVersion][13]];
                             // Two replacements are applied before comparing, so either written
                             // form of those fragments matches entry [14].
                             string sqlText = queryDef.SQL.Replace(StringTable.Decode(751593), StringTable.Decode(751620)).Replace(StringTable.Decode(751661), StringTable.Decode(751698));
-                            if (DynamicCallSites2.SqlEquals(sqlText, dictionary[StateHolder.AccessVersion][14].ToString()))
+                            if (DynamicCallSites2.SqlMatches(sqlText, dictionary[StateHolder.AccessVersion][14].ToString()))
                             {
                                 DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[5].Grade = 1;
                             }
@@ -1048,7 +1048,7 @@ namespace Validation
                         ADODB.Connection connection = null;
                         ADODB.Recordset recordset = null;
                         object affected = null;
-                        connection = this.accessApp.CurrentProject.Connection;
+                        connection = this.AccessApplication.CurrentProject.Connection;
                         DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[0].Grade = 0;
                         int count = 0;
                         try
@@ -1094,7 +1094,7 @@ namespace Validation
                         DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 0;
                         try
                         {
-                            Dao.TableDef tableDef = this.accessApp.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][1]];
+                            Dao.TableDef tableDef = this.AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[dictionary[StateHolder.AccessVersion][1]];
                             // The table property value is trimmed before it is compared with entry
                             // [11].
                             object propertyValue = tableDef.Properties[StringTable.Decode(47460)].Value;
@@ -1110,9 +1110,9 @@ namespace Validation
                         DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 0;
                         try
                         {
-                            Dao.QueryDef queryDef = this.accessApp.DBEngine.Workspaces[0].Databases[0].QueryDefs[dictionary[StateHolder.AccessVersion][12]];
+                            Dao.QueryDef queryDef = this.AccessApplication.DBEngine.Workspaces[0].Databases[0].QueryDefs[dictionary[StateHolder.AccessVersion][12]];
                             string sql = queryDef.SQL;
-                            if (DynamicCallSites2.SqlEquals(sql, dictionary[StateHolder.AccessVersion][13].ToString()))
+                            if (DynamicCallSites2.SqlMatches(sql, dictionary[StateHolder.AccessVersion][13].ToString()))
                             {
                                 DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 1;
                             }
@@ -1123,8 +1123,8 @@ namespace Validation
                         DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 0;
                         try
                         {
-                            this.accessApp.DoCmd.OpenForm(dictionary[StateHolder.AccessVersion][0], Access.AcFormView.acDesign, Type.Missing, Type.Missing, Access.AcFormOpenDataMode.acFormPropertySettings, Access.AcWindowMode.acWindowNormal, Type.Missing);
-                            Access.Form form = this.accessApp.Forms[0];
+                            this.AccessApplication.DoCmd.OpenForm(dictionary[StateHolder.AccessVersion][0], Access.AcFormView.acDesign, Type.Missing, Type.Missing, Access.AcFormOpenDataMode.acFormPropertySettings, Access.AcWindowMode.acWindowNormal, Type.Missing);
+                            Access.Form form = this.AccessApplication.Forms[0];
                             // The form must have exactly 3 controls, and section 1 must have zero
                             // height and no controls.
                             if (form.Controls.Count == 3)
@@ -1138,7 +1138,7 @@ namespace Validation
                                     }
                                 }
                             }
-                            this.accessApp.DoCmd.Close(Access.AcObjectType.acForm, dictionary[StateHolder.AccessVersion][0], Access.AcCloseSave.acSavePrompt);
+                            this.AccessApplication.DoCmd.Close(Access.AcObjectType.acForm, dictionary[StateHolder.AccessVersion][0], Access.AcCloseSave.acSavePrompt);
                         }
                         catch
                         {
@@ -1152,9 +1152,9 @@ namespace Validation
                             // give 4 and the task passes; one page break plus one matching label
                             // gives 3, and the section check below decides.
                             count = 3;
-                            string reportName = this.accessApp.CurrentProject.AllReports[dictionary[StateHolder.AccessVersion][12]].Name;
-                            this.accessApp.DoCmd.OpenReport(reportName, Access.AcView.acViewDesign, Type.Missing, Type.Missing, Access.AcWindowMode.acWindowNormal, Type.Missing);
-                            Access.Report report = this.accessApp.Reports[dictionary[StateHolder.AccessVersion][12]];
+                            string reportName = this.AccessApplication.CurrentProject.AllReports[dictionary[StateHolder.AccessVersion][12]].Name;
+                            this.AccessApplication.DoCmd.OpenReport(reportName, Access.AcView.acViewDesign, Type.Missing, Type.Missing, Access.AcWindowMode.acWindowNormal, Type.Missing);
+                            Access.Report report = this.AccessApplication.Reports[dictionary[StateHolder.AccessVersion][12]];
                             foreach (Access.Control control in report.Controls)
                             {
                                 Access.PageBreakClass pageBreak = control as Access.PageBreakClass;
@@ -1196,7 +1196,7 @@ namespace Validation
                                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[4].Grade = 1;
                                 }
                             }
-                            this.accessApp.DoCmd.Close(Access.AcObjectType.acReport, dictionary[StateHolder.AccessVersion][12], Access.AcCloseSave.acSavePrompt);
+                            this.AccessApplication.DoCmd.Close(Access.AcObjectType.acReport, dictionary[StateHolder.AccessVersion][12], Access.AcCloseSave.acSavePrompt);
                         }
                         catch
                         {
@@ -1211,15 +1211,15 @@ namespace Validation
                             string linkedPath = StateHolder.DatabasePath + StringTable.Decode(145648) + dictionary[StateHolder.AccessVersion][2].ToString() + StringTable.Decode(115531);
                             if (File.Exists(linkedPath))
                             {
-                                for (int i = 0; i <= this.accessApp.DBEngine.Workspaces[0].Databases[0].TableDefs.Count - 1; i++)
+                                for (int i = 0; i <= this.AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs.Count - 1; i++)
                                 {
-                                    string tableName = this.accessApp.DBEngine.Workspaces[0].Databases[0].TableDefs[i].Name;
+                                    string tableName = this.AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[i].Name;
                                     // Contains searches every entry of the version array, not only
                                     // table names. Any table whose name equals any expected value
                                     // is tested for the linked source path.
                                     if (dictionary[StateHolder.AccessVersion].Contains(tableName))
                                     {
-                                        string connect = this.accessApp.DBEngine.Workspaces[0].Databases[0].TableDefs[i].Connect.ToString();
+                                        string connect = this.AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[i].Connect.ToString();
                                         string expectedSource = StateHolder.DatabasePath + StringTable.Decode(145648) + dictionary[StateHolder.AccessVersion][2] + StringTable.Decode(115531);
                                         if (connect.Contains(expectedSource))
                                         {

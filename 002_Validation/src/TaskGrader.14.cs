@@ -6,7 +6,7 @@ namespace Validation
     using System.IO;
     
     
-    internal partial class TaskGrader
+    internal partial class ExcelGrader
     {
         
         /// <summary>
@@ -51,13 +51,13 @@ namespace Validation
                 {
                 }
             }
-            // Fills the shared openWorkbooks and excelApplication fields with the workbooks open
+            // Fills the shared workbooks and excelApplication fields with the workbooks open
             // in the running Excel instance.
-            GetExcelWorkbooks(ref openWorkbooks, ref excelApplication);
-            if (((openWorkbooks != null) 
-                        && (openWorkbooks.Count > 0)))
+            AttachExcel(ref workbooks, ref excelApplication);
+            if (((workbooks != null) 
+                        && (workbooks.Count > 0)))
             {
-                foreach (Microsoft.Office.Interop.Excel.Workbook wb in openWorkbooks)
+                foreach (Microsoft.Office.Interop.Excel.Workbook wb in workbooks)
                 {
                     // The first open workbook whose full path contains the project marker and
                     // number is used. The loop breaks on that first match.
@@ -877,7 +877,7 @@ namespace Validation
                         // workbooks when one's path contains the expected name, and otherwise it
                         // is opened from the database folder. Its first worksheet holds the chart
                         // graded in task 2.
-                        foreach (Microsoft.Office.Interop.Excel.Workbook checkWB in openWorkbooks)
+                        foreach (Microsoft.Office.Interop.Excel.Workbook checkWB in workbooks)
                         {
                             if (checkWB.FullName.Contains((dataDict[StateHolder.AccessVersion][0].ToString() + StringTable.Decode(738596))))
                             {

@@ -7,7 +7,7 @@ using System.Threading;
 
 namespace Validation
 {
-    partial class TaskGrader
+    partial class ExcelGrader
     {
         /// <summary>
         /// Grades one project of the open exam workbook and writes each task's result into the
@@ -18,13 +18,13 @@ namespace Validation
         {
             Workbook workbook = null;
 
-            FindOpenWorkbooks(ref openWorkbooks, ref excelApp);
+            AttachExcel(ref workbooks, ref excelApplication);
 
-            if (openWorkbooks != null)
+            if (workbooks != null)
             {
-                if (openWorkbooks.Count > 0)
+                if (workbooks.Count > 0)
                 {
-                    foreach (Workbook candidate in openWorkbooks)
+                    foreach (Workbook candidate in workbooks)
                     {
                         // A workbook qualifies either by its full name or by being in HTML format,
                         // whatever its name. The break means the first qualifying workbook in the

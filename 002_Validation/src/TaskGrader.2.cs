@@ -7,7 +7,7 @@ using Microsoft.Office.Core;
 
 namespace Validation
 {
-    internal partial class TaskGrader
+    internal partial class ExcelGrader
     {
         /// <summary>
         /// Grades one project by finding its open workbook, saving it, then scoring up to six
@@ -19,13 +19,13 @@ namespace Validation
             Excel.Workbook workbook;
             workbook = null;
 
-            GetOpenWorkbooks(ref openWorkbooks, ref excelFileName);
+            AttachExcel(ref workbooks, ref excelApplication);
 
-            if (openWorkbooks != null)
+            if (workbooks != null)
             {
-                if (openWorkbooks.Count > 0)
+                if (workbooks.Count > 0)
                 {
-                    foreach (Excel.Workbook openWorkbook in openWorkbooks)
+                    foreach (Excel.Workbook openWorkbook in workbooks)
                     {
                         // A workbook opened as a web page is taken whatever its name, so with
                         // several open workbooks the first match in enumeration order wins.

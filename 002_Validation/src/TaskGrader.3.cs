@@ -12,7 +12,7 @@ using System.Text.RegularExpressions;
 using System.Windows.Media.Imaging;
 namespace Validation
 {
-	internal partial class TaskGrader
+	internal partial class ExcelGrader
 	{
 		/// <summary>
 		/// Grades one practice project of the PowerPoint exam by inspecting the learner's open
@@ -23,18 +23,18 @@ namespace Validation
 		private int GradeTask11(int examId, int projectNumber)
 		{
 			PPT.Presentation presentation = null;
-			this.AttachToPowerPoint
+			this.ConnectPowerPoint
 			(
-				ref this.openPresentations,
+				ref this.presentations,
 				ref this.powerPointApp
 			);
 			if
 			(
-				this.openPresentations != null
-				&& this.openPresentations.Count > 0
+				this.presentations != null
+				&& this.presentations.Count > 0
 			)
 			{
-				foreach (PPT.Presentation candidate in this.openPresentations)
+				foreach (PPT.Presentation candidate in this.presentations)
 				{
 					// The path is lower-cased, so the decoded text plus the project number must
 					// itself be lower-case to match; the first matching presentation wins.
@@ -658,11 +658,11 @@ namespace Validation
 								DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 1;
 							#endregion 2-2
 							#region 2-3
-							if (this.openPresentations != null)
+							if (this.presentations != null)
 							{
-								if (this.openPresentations.Count > 0)
+								if (this.presentations.Count > 0)
 								{
-									foreach (PPT.Presentation openPresentation in this.openPresentations)
+									foreach (PPT.Presentation openPresentation in this.presentations)
 									{
 										if
 										(
@@ -674,7 +674,7 @@ namespace Validation
 										{
 											// Closes the first other open presentation whose path
 											// contains this text before checking columns; closing
-											// mutates openPresentations, which is why the loop
+											// mutates presentations, which is why the loop
 											// breaks at once.
 											openPresentation.Close();
 											break;
@@ -911,7 +911,7 @@ namespace Validation
 							{
 								if (DynamicCallSites.ImportDirectory(extractFolder))
 								{
-									relsDocument = DynamicCallSites.LoadXml(extractFolder + StringTable.Decode(730600));
+									relsDocument = DynamicCallSites.LoadXmlDocument(extractFolder + StringTable.Decode(730600));
 									if (relsDocument != null)
 									{
 										node = relsDocument.selectSingleNode(StringTable.Decode(118519));
@@ -965,7 +965,7 @@ namespace Validation
 												{
 													relsDocument = null;
 													node = null;
-													relsDocument = DynamicCallSites.LoadXml(extractFolder + StringTable.Decode(730689));
+													relsDocument = DynamicCallSites.LoadXmlDocument(extractFolder + StringTable.Decode(730689));
 													if (relsDocument != null)
 													{
 														node = relsDocument.selectSingleNode(StringTable.Decode(730756));
@@ -1183,7 +1183,7 @@ namespace Validation
 								{
 									if (DynamicCallSites.ImportDirectory(extractFolder))
 									{
-										slideDocument = DynamicCallSites.LoadXml(extractFolder + StringTable.Decode(730913));
+										slideDocument = DynamicCallSites.LoadXmlDocument(extractFolder + StringTable.Decode(730913));
 										if (slideDocument != null)
 										{
 											node = slideDocument.selectSingleNode(StringTable.Decode(730956));
@@ -1204,7 +1204,7 @@ namespace Validation
 														{
 															if
 															(
-																DynamicCallSites.GetNodeText
+																DynamicCallSites.GetNodeValue
 																(
 																	node,
 																	StringTable.Decode(731368),
@@ -1320,7 +1320,7 @@ namespace Validation
 						#region 1-5
 						// The property is read by name through a late-bound call; a null result
 						// leaves the task ungraded.
-						object propertyValue = DynamicCallSites.GetProperty(presentation, StringTable.Decode(27643));
+						object propertyValue = DynamicCallSites.GetDocumentProperty(presentation, StringTable.Decode(27643));
 						if (propertyValue != null)
 						{
 							if

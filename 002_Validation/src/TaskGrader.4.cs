@@ -7,7 +7,7 @@ using Dao = Microsoft.Office.Interop.Access.Dao;
 
 namespace Validation
 {
-	internal partial class TaskGrader {
+	internal partial class ExcelGrader {
 		/// <summary>
 		/// Grades one of six projects against the saved database and writes each task's Grade (0 or
 		/// 1) and the project's total into the entry at StateHolder.ResultIndex. variant is not
@@ -17,15 +17,15 @@ namespace Validation
 		private int GradeTask3(int variant, int projectNumber) {
 			Dao.Databases databases = null;
 			Dao.Database database = null;
-			FindRunningAccess(ref accessApplication);
+			AttachAccess(ref AccessApplication);
 			System.Diagnostics.Stopwatch stopwatch = new System.Diagnostics.Stopwatch();
 			stopwatch.Start();
 			// Polls a running instance for up to 5000 ms, looking for a database whose lower-cased
 			// name contains the project marker plus projectNumber. An exception inside the loop is
 			// swallowed and the loop just tries again until the time runs out.
-			while (accessApplication != null && stopwatch.ElapsedMilliseconds < 5000L) {
+			while (AccessApplication != null && stopwatch.ElapsedMilliseconds < 5000L) {
 				try {
-					databases = accessApplication.DBEngine.Workspaces[0].Databases;
+					databases = AccessApplication.DBEngine.Workspaces[0].Databases;
 					database = null;
 					if (databases != null) {
 						if (databases.Count > 0) {
@@ -48,11 +48,11 @@ namespace Validation
 					}
 					// An instance that is open without the expected database is closed with all
 					// changes saved, and the search moves on to the next running instance. If none
-					// is found, accessApplication stays null and the loop ends.
+					// is found, AccessApplication stays null and the loop ends.
 					if (database == null) {
-						accessApplication.Quit(Access.AcQuitOption.acQuitSaveAll);
-						accessApplication = null;
-						FindRunningAccess(ref accessApplication);
+						AccessApplication.Quit(Access.AcQuitOption.acQuitSaveAll);
+						AccessApplication = null;
+						AttachAccess(ref AccessApplication);
 					}
 				} catch {
 				}
@@ -62,7 +62,7 @@ namespace Validation
 			// task in this call is graded.
 			if (database == null) {
 				MaintenanceRunner.CloseProcess(StringTable.Decode(114134));
-				accessApplication = (Access.Application) Activator.CreateInstance(Type.GetTypeFromProgID(StringTable.Decode(227817), true));
+				AccessApplication = (Access.Application) Activator.CreateInstance(Type.GetTypeFromProgID(StringTable.Decode(227817), true));
 				try {
 					string databasePath = StateHolder.DatabasePath + StringTable.Decode(732088) + projectNumber + StringTable.Decode(33990);
 					// A non-empty Filename on the project entry replaces the default name, which
@@ -74,7 +74,7 @@ namespace Validation
 					}
 					if (File.Exists(databasePath)) {
 						OpenDatabase(databasePath, "");
-						database = accessApplication.CurrentDb();
+						database = AccessApplication.CurrentDb();
 					}
 				} catch {
 				}
@@ -96,7 +96,7 @@ namespace Validation
 							// Reads through Databases[0] rather than the matched database
 							// variable, so the checks assume the graded file is the first database
 							// open in the workspace.
-							tableDef = accessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][0]];
+							tableDef = AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][0]];
 						} catch {
 						}
 						// Every task is reset to 0 before its check, so a failed lookup or a
@@ -112,21 +112,21 @@ namespace Validation
 						}
 						DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 0;
 						if (tableDef != null) {
-							accessApplication.DoCmd.OpenTable(tableDef.Name, Access.AcView.acViewNormal, Access.AcOpenDataMode.acEdit);
+							AccessApplication.DoCmd.OpenTable(tableDef.Name, Access.AcView.acViewNormal, Access.AcOpenDataMode.acEdit);
 							// Quote or bracket characters are stripped from the datasheet's
 							// OrderBy before comparing it to table name + separator + field name.
 							// The sort also has to be applied on load.
-							if (accessApplication.Screen.ActiveDatasheet.OrderBy.Replace(StringTable.Decode(38083), "").Replace(StringTable.Decode(38086), "") == settings[StateHolder.AccessVersion][0].ToString() + StringTable.Decode(1005) + settings[StateHolder.AccessVersion][2].ToString()) {
-								if (accessApplication.Screen.ActiveDatasheet.OrderByOnLoad) {
+							if (AccessApplication.Screen.ActiveDatasheet.OrderBy.Replace(StringTable.Decode(38083), "").Replace(StringTable.Decode(38086), "") == settings[StateHolder.AccessVersion][0].ToString() + StringTable.Decode(1005) + settings[StateHolder.AccessVersion][2].ToString()) {
+								if (AccessApplication.Screen.ActiveDatasheet.OrderByOnLoad) {
 									DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 1;
 								}
 							}
 							// The table is closed without saving, so opening it for this check
 							// never changes its saved layout.
-							accessApplication.DoCmd.Close(Access.AcObjectType.acTable, tableDef.Name, Access.AcCloseSave.acSaveNo);
+							AccessApplication.DoCmd.Close(Access.AcObjectType.acTable, tableDef.Name, Access.AcCloseSave.acSaveNo);
 						}
 						DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 0;
-						foreach (Dao.Relation relation in accessApplication.DBEngine.Workspaces[0].Databases[0].Relations) {
+						foreach (Dao.Relation relation in AccessApplication.DBEngine.Workspaces[0].Databases[0].Relations) {
 							try {
 								if (relation.ForeignTable == settings[StateHolder.AccessVersion][0].ToString()) {
 									if (relation.Table == settings[StateHolder.AccessVersion][3].ToString()) {
@@ -151,7 +151,7 @@ namespace Validation
 							// The query is looked up under the name formed by concatenating
 							// settings 3 and 0. Only the start and end of its trimmed SQL are
 							// compared, so anything in between is accepted.
-							string queryText = accessApplication.DBEngine.Workspaces[0].Databases[0].QueryDefs[(object) (settings[StateHolder.AccessVersion][3].ToString() + settings[StateHolder.AccessVersion][0].ToString())].SQL.Trim();
+							string queryText = AccessApplication.DBEngine.Workspaces[0].Databases[0].QueryDefs[(object) (settings[StateHolder.AccessVersion][3].ToString() + settings[StateHolder.AccessVersion][0].ToString())].SQL.Trim();
 							if (queryText.StartsWith(settings[StateHolder.AccessVersion][6].ToString())) {
 								if (queryText.EndsWith(settings[StateHolder.AccessVersion][7].ToString())) {
 									DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 1;
@@ -161,10 +161,10 @@ namespace Validation
 						}
 						DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[4].Grade = 0;
 						try {
-							accessApplication.DoCmd.OpenForm(settings[StateHolder.AccessVersion][0], Access.AcFormView.acDesign, Type.Missing, Type.Missing, Access.AcFormOpenDataMode.acFormPropertySettings, Access.AcWindowMode.acWindowNormal, Type.Missing);
+							AccessApplication.DoCmd.OpenForm(settings[StateHolder.AccessVersion][0], Access.AcFormView.acDesign, Type.Missing, Type.Missing, Access.AcFormOpenDataMode.acFormPropertySettings, Access.AcWindowMode.acWindowNormal, Type.Missing);
 							// Forms[0] assumes the form just opened is the only one open. If
 							// another form is already open, a different form may be inspected.
-							Access.Form form = accessApplication.Forms[0];
+							Access.Form form = AccessApplication.Forms[0];
 							if ((form.Controls[settings[StateHolder.AccessVersion][2]] as Access.TextBoxClass).DefaultValue == StringTable.Decode(206959)) {
 								foreach (Access.Control control in form.get_Section(0).Controls) {
 									Access.ComboBoxClass comboBox = control as Access.ComboBoxClass;
@@ -184,15 +184,15 @@ namespace Validation
 							// Closing with acSavePrompt can show a save prompt if opening in
 							// design view marked the object as changed. The same close mode is
 							// used for every form and report below.
-							accessApplication.DoCmd.Close(Access.AcObjectType.acForm, settings[StateHolder.AccessVersion][0], Access.AcCloseSave.acSavePrompt);
+							AccessApplication.DoCmd.Close(Access.AcObjectType.acForm, settings[StateHolder.AccessVersion][0], Access.AcCloseSave.acSavePrompt);
 						} catch {
 						}
 						DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[5].Grade = 0;
 						try {
 							// Uses whichever report comes first in AllReports, so this check
 							// assumes the project holds a single report.
-							accessApplication.DoCmd.OpenReport(accessApplication.CurrentProject.AllReports[0].Name, Access.AcView.acViewDesign, Type.Missing, Type.Missing, Access.AcWindowMode.acWindowNormal, Type.Missing);
-							Access.Report report = accessApplication.Reports[0];
+							AccessApplication.DoCmd.OpenReport(AccessApplication.CurrentProject.AllReports[0].Name, Access.AcView.acViewDesign, Type.Missing, Type.Missing, Access.AcWindowMode.acWindowNormal, Type.Missing);
+							Access.Report report = AccessApplication.Reports[0];
 							// Expects exactly 11 controls across the report, sorting applied on
 							// load, and no controls in section 5.
 							if (report.Controls.Count == 11) {
@@ -202,7 +202,7 @@ namespace Validation
 									}
 								}
 							}
-							accessApplication.DoCmd.Close(Access.AcObjectType.acReport, accessApplication.CurrentProject.AllReports[0].Name, Access.AcCloseSave.acSavePrompt);
+							AccessApplication.DoCmd.Close(Access.AcObjectType.acReport, AccessApplication.CurrentProject.AllReports[0].Name, Access.AcCloseSave.acSavePrompt);
 						} catch {
 						}
 						// The project grade is the number of tasks with Grade > 0. For example,
@@ -226,7 +226,7 @@ namespace Validation
 						try {
 							ADODB.Recordset recordset = null;
 							object recordsAffected = null;
-							ADODB.Connection connection = accessApplication.CurrentProject.AccessConnection;
+							ADODB.Connection connection = AccessApplication.CurrentProject.AccessConnection;
 							// Task 0 is checked through ADO in three steps. The first query must
 							// return a count of 1, the second must also return a count of 1 using
 							// an id read from the first result, and the third must return exactly
@@ -261,7 +261,7 @@ namespace Validation
 							// separator, are removed from the SQL before it is normalised, so
 							// queries saved with or without qualified field names compare the
 							// same. Either of the two accepted texts passes.
-							string queryText = DynamicCallSites2.NormalizeSql(accessApplication.DBEngine.Workspaces[0].Databases[0].QueryDefs[(object) (settings[StateHolder.AccessVersion][2].ToString() + settings[StateHolder.AccessVersion][6].ToString())].SQL.Trim().Replace(settings[StateHolder.AccessVersion][2].ToString() + StringTable.Decode(1005), "").Replace(settings[StateHolder.AccessVersion][6].ToString() + StringTable.Decode(1005), ""));
+							string queryText = DynamicCallSites2.NormalizeSql(AccessApplication.DBEngine.Workspaces[0].Databases[0].QueryDefs[(object) (settings[StateHolder.AccessVersion][2].ToString() + settings[StateHolder.AccessVersion][6].ToString())].SQL.Trim().Replace(settings[StateHolder.AccessVersion][2].ToString() + StringTable.Decode(1005), "").Replace(settings[StateHolder.AccessVersion][6].ToString() + StringTable.Decode(1005), ""));
 							if (queryText == settings[StateHolder.AccessVersion][9].ToString() || queryText == settings[StateHolder.AccessVersion][10].ToString()) {
 								DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 1;
 							}
@@ -279,8 +279,8 @@ namespace Validation
 						}
 						DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 0;
 						try {
-							accessApplication.DoCmd.OpenReport(accessApplication.CurrentProject.AllReports[objectName].Name, Access.AcView.acViewDesign, Type.Missing, Type.Missing, Access.AcWindowMode.acWindowNormal, Type.Missing);
-							Access.Report report = accessApplication.Reports[objectName];
+							AccessApplication.DoCmd.OpenReport(AccessApplication.CurrentProject.AllReports[objectName].Name, Access.AcView.acViewDesign, Type.Missing, Type.Missing, Access.AcWindowMode.acWindowNormal, Type.Missing);
+							Access.Report report = AccessApplication.Reports[objectName];
 							// 14410725 is the exact BackColor expected on section 1. The first
 							// control in that section must be a label, or the cast throws and the
 							// task stays 0.
@@ -289,25 +289,25 @@ namespace Validation
 									DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 1;
 								}
 							}
-							accessApplication.DoCmd.Close(Access.AcObjectType.acReport, objectName, Access.AcCloseSave.acSavePrompt);
+							AccessApplication.DoCmd.Close(Access.AcObjectType.acReport, objectName, Access.AcCloseSave.acSavePrompt);
 						} catch {
 						}
 						DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[4].Grade = 0;
 						try {
-							accessApplication.DoCmd.OpenForm(objectName, Access.AcFormView.acDesign, Type.Missing, Type.Missing, Access.AcFormOpenDataMode.acFormPropertySettings, Access.AcWindowMode.acWindowNormal, Type.Missing);
-							Access.Form form = accessApplication.Forms[0];
+							AccessApplication.DoCmd.OpenForm(objectName, Access.AcFormView.acDesign, Type.Missing, Type.Missing, Access.AcFormOpenDataMode.acFormPropertySettings, Access.AcWindowMode.acWindowNormal, Type.Missing);
+							Access.Form form = AccessApplication.Forms[0];
 							// DefaultView 2 together with an exact DatasheetAlternateBackColor of
 							// 967423 is required.
 							if (form.DefaultView == 2 && form.DatasheetAlternateBackColor == 967423) {
 								DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[4].Grade = 1;
 							}
-							accessApplication.DoCmd.Close(Access.AcObjectType.acForm, objectName, Access.AcCloseSave.acSavePrompt);
+							AccessApplication.DoCmd.Close(Access.AcObjectType.acForm, objectName, Access.AcCloseSave.acSavePrompt);
 						} catch {
 						}
 						DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[5].Grade = 0;
 						try {
-							accessApplication.DoCmd.OpenForm(settings[StateHolder.AccessVersion][3], Access.AcFormView.acDesign, Type.Missing, Type.Missing, Access.AcFormOpenDataMode.acFormPropertySettings, Access.AcWindowMode.acWindowNormal, Type.Missing);
-							Access.Form form = accessApplication.Forms[0];
+							AccessApplication.DoCmd.OpenForm(settings[StateHolder.AccessVersion][3], Access.AcFormView.acDesign, Type.Missing, Type.Missing, Access.AcFormOpenDataMode.acFormPropertySettings, Access.AcWindowMode.acWindowNormal, Type.Missing);
+							Access.Form form = AccessApplication.Forms[0];
 							// Expects 9 controls on the form in total and 8 in section 0. Only the
 							// first subform control found is judged.
 							if (form.Controls.Count == 9) {
@@ -327,7 +327,7 @@ namespace Validation
 									}
 								}
 							}
-							accessApplication.DoCmd.Close(Access.AcObjectType.acForm, settings[StateHolder.AccessVersion][3], Access.AcCloseSave.acSavePrompt);
+							AccessApplication.DoCmd.Close(Access.AcObjectType.acForm, settings[StateHolder.AccessVersion][3], Access.AcCloseSave.acSavePrompt);
 						} catch {
 						}
 					}
@@ -349,14 +349,14 @@ namespace Validation
 					if (database != null) {
 						DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[0].Grade = 0;
 						// This task passes only when the project contains no reports at all.
-						if (accessApplication.CurrentProject.AllReports.Count == 0) {
+						if (AccessApplication.CurrentProject.AllReports.Count == 0) {
 							DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[0].Grade = 1;
 						}
 						DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 0;
 						try {
 							// Field Size must be exactly 6 and the field must be Required.
-							if (accessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][0]].Fields[settings[StateHolder.AccessVersion][3]].Size == 6) {
-								if (accessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][0]].Fields[settings[StateHolder.AccessVersion][3]].Required) {
+							if (AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][0]].Fields[settings[StateHolder.AccessVersion][3]].Size == 6) {
+								if (AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][0]].Fields[settings[StateHolder.AccessVersion][3]].Required) {
 									DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 1;
 								}
 							}
@@ -364,14 +364,14 @@ namespace Validation
 						}
 						DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 0;
 						try {
-							accessApplication.DoCmd.OpenTable(settings[StateHolder.AccessVersion][1], Access.AcView.acViewNormal, Access.AcOpenDataMode.acEdit);
+							AccessApplication.DoCmd.OpenTable(settings[StateHolder.AccessVersion][1], Access.AcView.acViewNormal, Access.AcOpenDataMode.acEdit);
 							// Reads a named property of the datasheet column through
 							// DynamicCallSites.GetValue and compares its text form to a fixed
 							// value.
-							if (DynamicCallSites.GetValue(accessApplication.Screen.ActiveDatasheet.Controls[settings[StateHolder.AccessVersion][4]].Properties, StringTable.Decode(115890)).ToString() == StringTable.Decode(16461)) {
+							if (DynamicCallSites.GetPropertyValue(AccessApplication.Screen.ActiveDatasheet.Controls[settings[StateHolder.AccessVersion][4]].Properties, StringTable.Decode(115890)).ToString() == StringTable.Decode(16461)) {
 								DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 1;
 							}
-							accessApplication.DoCmd.Close(Access.AcObjectType.acTable, settings[StateHolder.AccessVersion][1], Access.AcCloseSave.acSavePrompt);
+							AccessApplication.DoCmd.Close(Access.AcObjectType.acTable, settings[StateHolder.AccessVersion][1], Access.AcCloseSave.acSavePrompt);
 						} catch {
 						}
 						DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 0;
@@ -379,7 +379,7 @@ namespace Validation
 							// Two character sequences are removed before the SQL is split into
 							// non-empty lines. Exactly 4 lines must remain, and lines 2 and 3
 							// joined together must equal the formatted expectation.
-							string[] lines = accessApplication.DBEngine.Workspaces[0].Databases[0].QueryDefs[settings[StateHolder.AccessVersion][2]].SQL.Replace(StringTable.Decode(16022), "").Replace(StringTable.Decode(16030), "").Split(new string [] {Environment.NewLine}, StringSplitOptions.RemoveEmptyEntries);
+							string[] lines = AccessApplication.DBEngine.Workspaces[0].Databases[0].QueryDefs[settings[StateHolder.AccessVersion][2]].SQL.Replace(StringTable.Decode(16022), "").Replace(StringTable.Decode(16030), "").Split(new string [] {Environment.NewLine}, StringSplitOptions.RemoveEmptyEntries);
 							if (lines.Length == 4) {
 								if (String.Format(StringTable.Decode(733735), new object [] {settings[StateHolder.AccessVersion][0], settings[StateHolder.AccessVersion][1], settings[StateHolder.AccessVersion][2], settings[StateHolder.AccessVersion][4], settings[StateHolder.AccessVersion][5]}) == lines[2] + lines[3]) {
 									DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 1;
@@ -418,8 +418,8 @@ namespace Validation
 							// Image and text-box checks share one pass over section 1. Each task
 							// is set to 1 by any control that matches, and is never reset within
 							// the loop.
-							accessApplication.DoCmd.OpenReport(accessApplication.CurrentProject.AllReports[settings[StateHolder.AccessVersion][0]].Name, Access.AcView.acViewDesign, Type.Missing, Type.Missing, Access.AcWindowMode.acWindowNormal, Type.Missing);
-							foreach (Access.Control control in accessApplication.Reports[settings[StateHolder.AccessVersion][0]].get_Section(1).Controls) {
+							AccessApplication.DoCmd.OpenReport(AccessApplication.CurrentProject.AllReports[settings[StateHolder.AccessVersion][0]].Name, Access.AcView.acViewDesign, Type.Missing, Type.Missing, Access.AcWindowMode.acWindowNormal, Type.Missing);
+							foreach (Access.Control control in AccessApplication.Reports[settings[StateHolder.AccessVersion][0]].get_Section(1).Controls) {
 								Access.ImageClass image = control as Access.ImageClass;
 								if (image != null) {
 									if (image.Name.Contains(StringTable.Decode(134627))) {
@@ -435,12 +435,12 @@ namespace Validation
 									}
 								}
 							}
-							accessApplication.DoCmd.Close(Access.AcObjectType.acReport, settings[StateHolder.AccessVersion][0], Access.AcCloseSave.acSavePrompt);
+							AccessApplication.DoCmd.Close(Access.AcObjectType.acReport, settings[StateHolder.AccessVersion][0], Access.AcCloseSave.acSavePrompt);
 						} catch {
 						}
 						DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 0;
 						try {
-							string[] lines = accessApplication.DBEngine.Workspaces[0].Databases[0].QueryDefs[settings[StateHolder.AccessVersion][1]].SQL.Split(new string [] {Environment.NewLine}, StringSplitOptions.RemoveEmptyEntries);
+							string[] lines = AccessApplication.DBEngine.Workspaces[0].Databases[0].QueryDefs[settings[StateHolder.AccessVersion][1]].SQL.Split(new string [] {Environment.NewLine}, StringSplitOptions.RemoveEmptyEntries);
 							// Only lines 0 and 2 of the query SQL are compared, so line 1 and
 							// anything after line 2 are ignored. The SQL needs at least three
 							// lines, or the index throws and the task stays 0.
@@ -451,8 +451,8 @@ namespace Validation
 						}
 						DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 0;
 						try {
-							accessApplication.DoCmd.OpenForm(settings[StateHolder.AccessVersion][3], Access.AcFormView.acDesign, Type.Missing, Type.Missing, Access.AcFormOpenDataMode.acFormPropertySettings, Access.AcWindowMode.acWindowNormal, Type.Missing);
-							Access.Form form = accessApplication.Forms[0];
+							AccessApplication.DoCmd.OpenForm(settings[StateHolder.AccessVersion][3], Access.AcFormView.acDesign, Type.Missing, Type.Missing, Access.AcFormOpenDataMode.acFormPropertySettings, Access.AcWindowMode.acWindowNormal, Type.Missing);
+							Access.Form form = AccessApplication.Forms[0];
 							// The label's Left has to be under 65 (version 1) or 10 (version 2).
 							// The combo box's Left must differ from the label's Width by less than
 							// the same limit held at index 8. Note that the combo's position is
@@ -462,13 +462,13 @@ namespace Validation
 									DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 1;
 								}
 							}
-							accessApplication.DoCmd.Close(Access.AcObjectType.acForm, settings[StateHolder.AccessVersion][3], Access.AcCloseSave.acSavePrompt);
+							AccessApplication.DoCmd.Close(Access.AcObjectType.acForm, settings[StateHolder.AccessVersion][3], Access.AcCloseSave.acSavePrompt);
 						} catch {
 						}
 						DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[4].Grade = 0;
 						try {
 							// Field Type 12 is the DAO memo (long text) type.
-							if (accessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][9]].Fields[settings[StateHolder.AccessVersion][10]].Type == 12) {
+							if (AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][9]].Fields[settings[StateHolder.AccessVersion][10]].Type == 12) {
 								DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[4].Grade = 1;
 							}
 						} catch {
@@ -492,12 +492,12 @@ namespace Validation
 							// Type 4 is a long integer and Attributes 17 marks it as an
 							// auto-increment field. The other two fields must be Type 7 (double)
 							// with Size 8.
-							if (accessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][0]].Fields[settings[StateHolder.AccessVersion][1]].Type == 4) {
-								if (accessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][0]].Fields[settings[StateHolder.AccessVersion][1]].Attributes == 17) {
-									if (accessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][0]].Fields[settings[StateHolder.AccessVersion][2]].Type == 7) {
-										if (accessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][0]].Fields[settings[StateHolder.AccessVersion][3]].Type == 7) {
-											if (accessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][0]].Fields[settings[StateHolder.AccessVersion][2]].Size == 8) {
-												if (accessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][0]].Fields[settings[StateHolder.AccessVersion][3]].Size == 8) {
+							if (AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][0]].Fields[settings[StateHolder.AccessVersion][1]].Type == 4) {
+								if (AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][0]].Fields[settings[StateHolder.AccessVersion][1]].Attributes == 17) {
+									if (AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][0]].Fields[settings[StateHolder.AccessVersion][2]].Type == 7) {
+										if (AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][0]].Fields[settings[StateHolder.AccessVersion][3]].Type == 7) {
+											if (AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][0]].Fields[settings[StateHolder.AccessVersion][2]].Size == 8) {
+												if (AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][0]].Fields[settings[StateHolder.AccessVersion][3]].Size == 8) {
 													DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[0].Grade = 1;
 												}
 											}
@@ -509,9 +509,9 @@ namespace Validation
 						}
 						DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 0;
 						try {
-							if (accessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][4]].Fields[settings[StateHolder.AccessVersion][5]].Type == 4) {
-								if (accessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][4]].Fields[settings[StateHolder.AccessVersion][5]].Attributes == 17) {
-									if (accessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][4]].Fields[settings[StateHolder.AccessVersion][6]].Type == 4) {
+							if (AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][4]].Fields[settings[StateHolder.AccessVersion][5]].Type == 4) {
+								if (AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][4]].Fields[settings[StateHolder.AccessVersion][5]].Attributes == 17) {
+									if (AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][4]].Fields[settings[StateHolder.AccessVersion][6]].Type == 4) {
 										DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 1;
 									}
 								}
@@ -520,8 +520,8 @@ namespace Validation
 						}
 						DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 0;
 						try {
-							if (accessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][7]].Fields[settings[StateHolder.AccessVersion][8]].Type == 4) {
-								if (accessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][7]].Fields[settings[StateHolder.AccessVersion][9]].Type == 4) {
+							if (AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][7]].Fields[settings[StateHolder.AccessVersion][8]].Type == 4) {
+								if (AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][7]].Fields[settings[StateHolder.AccessVersion][9]].Type == 4) {
 									DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 1;
 								}
 							}
@@ -531,33 +531,33 @@ namespace Validation
 						try {
 							// The table name is stripped off whichever side of the separator it
 							// appears on before the SQL is compared.
-							if (DynamicCallSites2.SqlMatches(accessApplication.DBEngine.Workspaces[0].Databases[0].QueryDefs[settings[StateHolder.AccessVersion][10]].SQL.Replace(settings[StateHolder.AccessVersion][0].ToString() + StringTable.Decode(176617), "").Replace(StringTable.Decode(176617) + settings[StateHolder.AccessVersion][0].ToString(), ""), settings[StateHolder.AccessVersion][11].ToString())) {
+							if (DynamicCallSites2.SqlMatches(AccessApplication.DBEngine.Workspaces[0].Databases[0].QueryDefs[settings[StateHolder.AccessVersion][10]].SQL.Replace(settings[StateHolder.AccessVersion][0].ToString() + StringTable.Decode(176617), "").Replace(StringTable.Decode(176617) + settings[StateHolder.AccessVersion][0].ToString(), ""), settings[StateHolder.AccessVersion][11].ToString())) {
 								DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 1;
 							}
 						} catch {
 						}
 						DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[4].Grade = 0;
 						try {
-							accessApplication.DoCmd.OpenForm(settings[StateHolder.AccessVersion][7], Access.AcFormView.acDesign, Type.Missing, Type.Missing, Access.AcFormOpenDataMode.acFormPropertySettings, Access.AcWindowMode.acWindowNormal, Type.Missing);
-							Access.Form form = accessApplication.Forms[0];
+							AccessApplication.DoCmd.OpenForm(settings[StateHolder.AccessVersion][7], Access.AcFormView.acDesign, Type.Missing, Type.Missing, Access.AcFormOpenDataMode.acFormPropertySettings, Access.AcWindowMode.acWindowNormal, Type.Missing);
+							Access.Form form = AccessApplication.Forms[0];
 							if (form.Controls.Count == 15) {
 								if (form.RecordSource == settings[StateHolder.AccessVersion][7].ToString()) {
 									// Passes only when looking up the named control throws, which
 									// means the control must have been removed. The form must also
 									// have 15 controls and use the expected record source.
 									try {
-										Access.Properties properties = form.Controls[settings[StateHolder.AccessVersion][12]].Properties;
+										var properties = form.Controls[settings[StateHolder.AccessVersion][12]].Properties;
 									} catch {
 										DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[4].Grade = 1;
 									}
 								}
 							}
-							accessApplication.DoCmd.Close(Access.AcObjectType.acForm, settings[StateHolder.AccessVersion][7], Access.AcCloseSave.acSavePrompt);
+							AccessApplication.DoCmd.Close(Access.AcObjectType.acForm, settings[StateHolder.AccessVersion][7], Access.AcCloseSave.acSavePrompt);
 						} catch {
 						}
 						DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[5].Grade = 0;
 						try {
-							if (DynamicCallSites2.SqlMatches(accessApplication.DBEngine.Workspaces[0].Databases[0].QueryDefs[settings[StateHolder.AccessVersion][13]].SQL, settings[StateHolder.AccessVersion][14].ToString())) {
+							if (DynamicCallSites2.SqlMatches(AccessApplication.DBEngine.Workspaces[0].Databases[0].QueryDefs[settings[StateHolder.AccessVersion][13]].SQL, settings[StateHolder.AccessVersion][14].ToString())) {
 								DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[5].Grade = 1;
 							}
 						} catch {
@@ -580,7 +580,7 @@ namespace Validation
 						ADODB.Recordset recordset = null;
 						object recordsAffected = null;
 						// Uses CurrentProject.Connection, while project 2 used AccessConnection.
-						connection = accessApplication.CurrentProject.Connection;
+						connection = AccessApplication.CurrentProject.Connection;
 						DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[0].Grade = 0;
 						int matches = 0;
 						try {
@@ -609,22 +609,22 @@ namespace Validation
 						}
 						DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 0;
 						try {
-							if (accessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][1]].Properties[StringTable.Decode(47460)].Value.ToString().Trim() == settings[StateHolder.AccessVersion][11].ToString()) {
+							if (AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[settings[StateHolder.AccessVersion][1]].Properties[StringTable.Decode(47460)].Value.ToString().Trim() == settings[StateHolder.AccessVersion][11].ToString()) {
 								DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 1;
 							}
 						} catch {
 						}
 						DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 0;
 						try {
-							if (DynamicCallSites2.SqlMatches(accessApplication.DBEngine.Workspaces[0].Databases[0].QueryDefs[settings[StateHolder.AccessVersion][12]].SQL, settings[StateHolder.AccessVersion][13].ToString())) {
+							if (DynamicCallSites2.SqlMatches(AccessApplication.DBEngine.Workspaces[0].Databases[0].QueryDefs[settings[StateHolder.AccessVersion][12]].SQL, settings[StateHolder.AccessVersion][13].ToString())) {
 								DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 1;
 							}
 						} catch {
 						}
 						DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 0;
 						try {
-							accessApplication.DoCmd.OpenForm(settings[StateHolder.AccessVersion][0], Access.AcFormView.acDesign, Type.Missing, Type.Missing, Access.AcFormOpenDataMode.acFormPropertySettings, Access.AcWindowMode.acWindowNormal, Type.Missing);
-							Access.Form form = accessApplication.Forms[0];
+							AccessApplication.DoCmd.OpenForm(settings[StateHolder.AccessVersion][0], Access.AcFormView.acDesign, Type.Missing, Type.Missing, Access.AcFormOpenDataMode.acFormPropertySettings, Access.AcWindowMode.acWindowNormal, Type.Missing);
+							Access.Form form = AccessApplication.Forms[0];
 							if (form.Controls.Count == 3) {
 								// Section 1 must have zero height and hold no controls, and the
 								// form must have 3 controls in total.
@@ -634,7 +634,7 @@ namespace Validation
 									}
 								}
 							}
-							accessApplication.DoCmd.Close(Access.AcObjectType.acForm, settings[StateHolder.AccessVersion][0], Access.AcCloseSave.acSavePrompt);
+							AccessApplication.DoCmd.Close(Access.AcObjectType.acForm, settings[StateHolder.AccessVersion][0], Access.AcCloseSave.acSavePrompt);
 						} catch {
 						}
 						DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[4].Grade = 0;
@@ -644,8 +644,8 @@ namespace Validation
 							// For example, one page break and no remaining matches gives 4, which
 							// passes. Two page breaks alongside one remaining match also gives 4.
 							matches = 3;
-							accessApplication.DoCmd.OpenReport(accessApplication.CurrentProject.AllReports[settings[StateHolder.AccessVersion][12]].Name, Access.AcView.acViewDesign, Type.Missing, Type.Missing, Access.AcWindowMode.acWindowNormal, Type.Missing);
-							foreach (Access.Control control in accessApplication.Reports[settings[StateHolder.AccessVersion][12]].Controls) {
+							AccessApplication.DoCmd.OpenReport(AccessApplication.CurrentProject.AllReports[settings[StateHolder.AccessVersion][12]].Name, Access.AcView.acViewDesign, Type.Missing, Type.Missing, Access.AcWindowMode.acWindowNormal, Type.Missing);
+							foreach (Access.Control control in AccessApplication.Reports[settings[StateHolder.AccessVersion][12]].Controls) {
 								Access.PageBreakClass pageBreak = control as Access.PageBreakClass;
 								if (pageBreak != null && pageBreak.Section == 6) {
 									matches++;
@@ -666,7 +666,7 @@ namespace Validation
 							if (matches == 4) {
 								DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[4].Grade = 1;
 							}
-							accessApplication.DoCmd.Close(Access.AcObjectType.acReport, settings[StateHolder.AccessVersion][12], Access.AcCloseSave.acSavePrompt);
+							AccessApplication.DoCmd.Close(Access.AcObjectType.acReport, settings[StateHolder.AccessVersion][12], Access.AcCloseSave.acSavePrompt);
 						} catch {
 						}
 						DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[5].Grade = 0;
@@ -677,9 +677,9 @@ namespace Validation
 								// and whose Connect string contains the external file's path.
 								// Exactly 3 linked tables are required, and nothing is counted if
 								// the file does not exist.
-								for (int index = 0; index <= accessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs.Count - 1; index++) {
-									if (Enumerable.Contains<object>(settings[StateHolder.AccessVersion], accessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[index].Name)) {
-										if (accessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[index].Connect.ToString().Contains(StateHolder.DatabasePath + StringTable.Decode(145648) + settings[StateHolder.AccessVersion][2]?.ToString() + StringTable.Decode(115531))) {
+								for (int index = 0; index <= AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs.Count - 1; index++) {
+									if (Enumerable.Contains<object>(settings[StateHolder.AccessVersion], AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[index].Name)) {
+										if (AccessApplication.DBEngine.Workspaces[0].Databases[0].TableDefs[index].Connect.ToString().Contains(StateHolder.DatabasePath + StringTable.Decode(145648) + settings[StateHolder.AccessVersion][2]?.ToString() + StringTable.Decode(115531))) {
 											matches++;
 										}
 									}

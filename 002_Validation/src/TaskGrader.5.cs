@@ -8,7 +8,7 @@ using System.Threading;
 
 namespace Validation
 {
-	internal partial class TaskGrader
+	internal partial class ExcelGrader
 	{
 		private int GradeTask10(int taskIndex, int projectNumber)
 		{
@@ -43,16 +43,16 @@ namespace Validation
 				{
 				}
 			}
-			// Fills openWorkbooks and activeRange from the running Excel instance. Project 4
-			// reuses openWorkbooks later to find its second workbook, so it must stay populated
+			// Fills workbooks and excelApplication from the running Excel instance. Project 4
+			// reuses workbooks later to find its second workbook, so it must stay populated
 			// after this call.
-			GetExcelState(ref openWorkbooks, ref activeRange);
-			if (openWorkbooks != null && openWorkbooks.Count > 0)
+			AttachExcel(ref workbooks, ref excelApplication);
+			if (workbooks != null && workbooks.Count > 0)
 			{
 				// The first open workbook whose full path contains the project-specific marker
 				// plus the project number wins. With several matches, only the earliest in the
 				// Workbooks collection is graded.
-				foreach (object item in openWorkbooks)
+				foreach (object item in workbooks)
 				{
 					Workbook candidate = (Workbook)item;
 					if (candidate.FullName.Contains(StringTable.Decode(714074) + projectNumber.ToString()))
@@ -768,9 +768,9 @@ namespace Validation
 						StringTable.Decode(738529)
 					});
 					// Project 4 also needs a second workbook, matched by a name fragment in
-					// openWorkbooks. If openWorkbooks is null, the foreach throws
+					// workbooks. If workbooks is null, the foreach throws
 					// NullReferenceException and nothing catches it.
-					foreach (object item in openWorkbooks)
+					foreach (object item in workbooks)
 					{
 						Workbook candidate = (Workbook)item;
 						if (candidate.FullName.Contains(dictionary[StateHolder.AccessVersion][0].ToString() + StringTable.Decode(738596)))

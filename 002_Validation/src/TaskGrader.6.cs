@@ -7,7 +7,7 @@ using Microsoft.Office.Core;
 
 namespace Validation
 {
-    internal partial class TaskGrader
+    internal partial class ExcelGrader
     {
         /// <summary>
         /// Grades one of seven projects against the workbook the candidate has open, writing a 0/1
@@ -18,12 +18,12 @@ namespace Validation
         private int GradeTask7(int examId, int project)
         {
             Microsoft.Office.Interop.Excel.Workbook workbook = null;
-            // FindExcel fills excelWorkbooks and excelApp by reference; if no Excel instance or no
+            // AttachExcel fills workbooks and excelApplication by reference; if no Excel instance or no
             // open workbook is found, workbook stays null and every task below keeps grade 0.
-            FindExcel(ref excelWorkbooks, ref excelApp);
-            if (excelWorkbooks != null && excelWorkbooks.Count > 0)
+            AttachExcel(ref workbooks, ref excelApplication);
+            if (workbooks != null && workbooks.Count > 0)
             {
-                foreach (Microsoft.Office.Interop.Excel.Workbook openBook in excelWorkbooks)
+                foreach (Microsoft.Office.Interop.Excel.Workbook openBook in workbooks)
                 {
                     // A workbook is taken either when its full path contains the project-specific
                     // name fragment or when it is in HTML format, so an HTML workbook is picked up

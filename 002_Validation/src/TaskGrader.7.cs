@@ -6,7 +6,7 @@ using Microsoft.Office.Interop.PowerPoint;
 
 namespace Validation
 {
-    internal partial class TaskGrader
+    internal partial class ExcelGrader
     {
         /// <summary>
         /// Grades one project of the exam by writing per-task grades and a project total into
@@ -17,12 +17,12 @@ namespace Validation
         private int GradePresentation(int examNumber, int projectNumber)
         {
             Microsoft.Office.Interop.PowerPoint.Presentation presentation = null;
-            ConnectPowerPoint(ref powerPointPresentations, ref powerPointApplication);
-            if (powerPointPresentations != null)
+            ConnectPowerPoint(ref presentations, ref powerPointApp);
+            if (presentations != null)
             {
-                if (powerPointPresentations.Count > 0)
+                if (presentations.Count > 0)
                 {
-                    foreach (Microsoft.Office.Interop.PowerPoint.Presentation item in powerPointPresentations)
+                    foreach (Microsoft.Office.Interop.PowerPoint.Presentation item in presentations)
                     {
                         // The first open presentation whose lower-cased full path contains the
                         // decoded prefix followed by the project number is taken. Any later
@@ -41,7 +41,7 @@ namespace Validation
                 // Alerts are switched off so that Save runs without a dialog. If presentation is
                 // null, Save throws, the empty catch swallows it, and grading goes on without a
                 // save.
-                powerPointApplication.DisplayAlerts = PpAlertLevel.ppAlertsNone;
+                powerPointApp.DisplayAlerts = PpAlertLevel.ppAlertsNone;
                 presentation.Save();
                 System.Diagnostics.Stopwatch stopwatch = new System.Diagnostics.Stopwatch();
                 stopwatch.Start();
@@ -62,7 +62,7 @@ namespace Validation
             {
                 // Alerts are restored in their own try so that the restore still runs when the
                 // save above threw.
-                powerPointApplication.DisplayAlerts = PpAlertLevel.ppAlertsAll;
+                powerPointApp.DisplayAlerts = PpAlertLevel.ppAlertsAll;
             }
             catch
             {
@@ -567,7 +567,7 @@ namespace Validation
                                                                 // markers.
                                                                 if (pars.length > 1)
                                                                 {
-                                                                    if (DynamicCallSites.GetAttributeValue(xmlnode, StringTable.Decode(731368), StringTable.Decode(731379)) == StringTable.Decode(99704))
+                                                                    if (DynamicCallSites.GetNodeValue(xmlnode, StringTable.Decode(731368), StringTable.Decode(731379)) == StringTable.Decode(99704))
                                                                     {
                                                                         if (domDocument.xml.Contains(StringTable.Decode(746894)))
                                                                         {

@@ -7,7 +7,7 @@ using Microsoft.Office.Interop.Access;
 
 namespace Validation
 {
-    internal partial class TaskGrader
+    internal partial class ExcelGrader
     {
         /// <summary>
         /// Grades the project at 1-based projectNumber against the expected values for
@@ -20,18 +20,18 @@ namespace Validation
         {
             Microsoft.Office.Interop.Access.Dao.Databases databases = null;
             Microsoft.Office.Interop.Access.Dao.Database database = null;
-            AttachAccessApplication(ref accessApplication);
+            AttachAccess(ref AccessApplication);
 
             var stopwatch = new Stopwatch();
             stopwatch.Start();
             // Polls for up to 5 seconds for a database already open in the attached Access
             // instance. Any exception is swallowed, so a failing pass is retried until the
             // timeout. The loop exits early only when a matching database is found.
-            while (accessApplication != null && stopwatch.ElapsedMilliseconds < 5000)
+            while (AccessApplication != null && stopwatch.ElapsedMilliseconds < 5000)
             {
                 try
                 {
-                    var workspaces = accessApplication.DBEngine.Workspaces;
+                    var workspaces = AccessApplication.DBEngine.Workspaces;
                     Microsoft.Office.Interop.Access.Dao.Workspace workspace = workspaces[0];
                     databases = workspace.Databases;
                     // Reset on every pass so a database found in an earlier pass is never carried
@@ -65,10 +65,10 @@ namespace Validation
                     {
                         // No match in this instance. Quitting with acQuitSaveAll saves open
                         // objects before closing, and the field is cleared so
-                        // AttachAccessApplication starts from null on the next pass.
-                        accessApplication.Quit(AcQuitOption.acQuitSaveAll);
-                        accessApplication = null;
-                        AttachAccessApplication(ref accessApplication);
+                        // AttachAccess starts from null on the next pass.
+                        AccessApplication.Quit(AcQuitOption.acQuitSaveAll);
+                        AccessApplication = null;
+                        AttachAccess(ref AccessApplication);
                     }
                 }
                 catch
@@ -85,7 +85,7 @@ namespace Validation
                 MaintenanceRunner.RunCommand(StringTable.Decode(114134));
                 var applicationType = Type.GetTypeFromProgID(StringTable.Decode(227817), true);
                 var applicationInstance = Activator.CreateInstance(applicationType);
-                accessApplication = (Microsoft.Office.Interop.Access.Application)applicationInstance;
+                AccessApplication = (Microsoft.Office.Interop.Access.Application)applicationInstance;
 
                 try
                 {
@@ -110,10 +110,10 @@ namespace Validation
                     // is skipped.
                     if (File.Exists(databasePath))
                     {
-                        OpenAccessDatabase(databasePath, "");
+                        OpenDatabase(databasePath, "");
                         // Assigned from CurrentDb() so the null checks below see the database just
                         // opened.
-                        database = accessApplication.CurrentDb();
+                        database = AccessApplication.CurrentDb();
                     }
                 }
                 catch
@@ -145,7 +145,7 @@ namespace Validation
                         // Task 1
                         project.Tasks[0].Grade = 0;
                         // Task 1 passes only when the database contains no reports at all.
-                        int reportCount = accessApplication.CurrentProject.AllReports.Count;
+                        int reportCount = AccessApplication.CurrentProject.AllReports.Count;
                         if (reportCount == 0)
                         {
                             project.Tasks[0].Grade = 1;
@@ -156,7 +156,7 @@ namespace Validation
                         project.Tasks[1].Grade = 0;
                         try
                         {
-                            var tableDefs = accessApplication.CurrentDb().TableDefs;
+                            var tableDefs = AccessApplication.CurrentDb().TableDefs;
                             // Kept inside try so a missing table leaves table null, and task 2
                             // scores 0 instead of throwing.
                             table = tableDefs[settings[StateHolder.AccessVersion][0]];
@@ -186,14 +186,14 @@ namespace Validation
                         project.Tasks[2].Grade = 0;
                         try
                         {
-                            var doCmd = accessApplication.DoCmd;
+                            var doCmd = AccessApplication.DoCmd;
                             // Opening the table in datasheet view makes Screen.ActiveDatasheet
                             // refer to it. The control is looked up by settings index 4.
                             doCmd.OpenTable(settings[StateHolder.AccessVersion][0], AcView.acViewNormal, AcOpenDataMode.acEdit);
-                            var datasheet = accessApplication.Screen.ActiveDatasheet;
+                            var datasheet = AccessApplication.Screen.ActiveDatasheet;
                             var control = datasheet.Controls[settings[StateHolder.AccessVersion][4]] as Microsoft.Office.Interop.Access.Control;
                             var properties = control.Properties;
-                            if (DynamicCallSites.GetItem(properties, StringTable.Decode(115890)).ToString() == StringTable.Decode(16461))
+                            if (DynamicCallSites.GetPropertyValue(properties, StringTable.Decode(115890)).ToString() == StringTable.Decode(16461))
                             {
                                 project.Tasks[2].Grade = 1;
                             }
@@ -211,7 +211,7 @@ namespace Validation
                             // must equal setting 9. parts[3] must contain setting 6 again. Fewer
                             // than four parts throws IndexOutOfRangeException, which is caught,
                             // and the task scores 0.
-                            var sql = accessApplication.CurrentDb().QueryDefs[settings[StateHolder.AccessVersion][5]].SQL.Trim();
+                            var sql = AccessApplication.CurrentDb().QueryDefs[settings[StateHolder.AccessVersion][5]].SQL.Trim();
                             var separators = new string[] { StringTable.Decode(176602), StringTable.Decode(732437), StringTable.Decode(748108), StringTable.Decode(121138), StringTable.Decode(748121) };
                             var parts = sql.Split(separators, StringSplitOptions.RemoveEmptyEntries);
 
@@ -285,12 +285,12 @@ namespace Validation
                         project.Tasks[0].Grade = 0;
                         try
                         {
-                            var doCmd = accessApplication.DoCmd;
+                            var doCmd = AccessApplication.DoCmd;
                             // The report is opened in design view so it appears in the Reports
                             // collection and its design properties can be read. It stays open for
                             // task 2.
                             doCmd.OpenReport(settings[StateHolder.AccessVersion][0], AcView.acViewDesign);
-                            var report = accessApplication.Reports[settings[StateHolder.AccessVersion][0]];
+                            var report = AccessApplication.Reports[settings[StateHolder.AccessVersion][0]];
                             var controls = report.Section[1].Controls;
                             foreach (var item in controls)
                             {
@@ -329,7 +329,7 @@ namespace Validation
                         {
                             // Reuses the report opened in task 1. If that open failed, this lookup
                             // throws and task 2 scores 0.
-                            var report = accessApplication.Reports[settings[StateHolder.AccessVersion][0]];
+                            var report = AccessApplication.Reports[settings[StateHolder.AccessVersion][0]];
                             var controls = report.Section[6].Controls;
                             foreach (var item in controls)
                             {
@@ -348,7 +348,7 @@ namespace Validation
                                 }
                             }
                             // Close report
-                            accessApplication.DoCmd.Close(AcObjectType.acReport, settings[StateHolder.AccessVersion][0], AcCloseSave.acSavePrompt);
+                            AccessApplication.DoCmd.Close(AcObjectType.acReport, settings[StateHolder.AccessVersion][0], AcCloseSave.acSavePrompt);
                         }
                         catch
                         {
@@ -362,7 +362,7 @@ namespace Validation
                             // Environment.NewLine. RemoveEmptyEntries drops blank lines, so
                             // indexes 0 and 2 count only non-empty lines. Each of those lines
                             // accepts either of two expected values.
-                            var sql = accessApplication.CurrentDb().QueryDefs[settings[StateHolder.AccessVersion][3]].SQL;
+                            var sql = AccessApplication.CurrentDb().QueryDefs[settings[StateHolder.AccessVersion][3]].SQL;
                             sql = sql.Replace(StringTable.Decode(20656), "");
                             sql = sql.Replace(StringTable.Decode(38083), "");
                             sql = sql.Replace(StringTable.Decode(38086), "");
@@ -389,12 +389,12 @@ namespace Validation
                         project.Tasks[3].Grade = 0;
                         try
                         {
-                            var doCmd = accessApplication.DoCmd;
+                            var doCmd = AccessApplication.DoCmd;
                             doCmd.OpenForm(settings[StateHolder.AccessVersion][11], AcFormView.acDesign);
                             // Relies on the form just opened being Forms[0]. That holds only while
                             // no other form is open, which is why every task closes its form
                             // afterwards.
-                            var form = accessApplication.Forms[0];
+                            var form = AccessApplication.Forms[0];
                             // Finds the first row of text boxes. The Top of the first text box met
                             // defines the row, the scan stops at the first text box with a
                             // different Top, and rowBottom is the largest Top + Height in that
@@ -426,7 +426,7 @@ namespace Validation
                                     project.Tasks[3].Grade = 1;
                                 }
                             }
-                            accessApplication.DoCmd.Close(AcObjectType.acForm, settings[StateHolder.AccessVersion][11], AcCloseSave.acSavePrompt);
+                            AccessApplication.DoCmd.Close(AcObjectType.acForm, settings[StateHolder.AccessVersion][11], AcCloseSave.acSavePrompt);
                         }
                         catch
                         {
@@ -439,7 +439,7 @@ namespace Validation
                             // The table name is setting 6 with a separator string removed. It is
                             // the same value task 3 strips from the SQL.
                             var tableName = settings[StateHolder.AccessVersion][6].ToString().Replace(StringTable.Decode(1005), "");
-                            var field = accessApplication.CurrentDb().TableDefs[tableName].Fields[settings[StateHolder.AccessVersion][12]];
+                            var field = AccessApplication.CurrentDb().TableDefs[tableName].Fields[settings[StateHolder.AccessVersion][12]];
                             if (field.Type == 12)
                             {
                                 project.Tasks[4].Grade = 1;
@@ -478,7 +478,7 @@ namespace Validation
                         Microsoft.Office.Interop.Access.Dao.TableDef table = null;
                         try
                         {
-                            table = accessApplication.CurrentDb().TableDefs[settings[StateHolder.AccessVersion][0]];
+                            table = AccessApplication.CurrentDb().TableDefs[settings[StateHolder.AccessVersion][0]];
                         }
                         catch
                         {
@@ -500,10 +500,10 @@ namespace Validation
                         project.Tasks[1].Grade = 0;
                         if (table != null)
                         {
-                            var doCmd = accessApplication.DoCmd;
+                            var doCmd = AccessApplication.DoCmd;
                             var tableName = table.Name;
                             doCmd.OpenTable(tableName, AcView.acViewNormal, AcOpenDataMode.acEdit);
-                            var orderBy = accessApplication.Screen.ActiveDatasheet.OrderBy;
+                            var orderBy = AccessApplication.Screen.ActiveDatasheet.OrderBy;
                             orderBy = orderBy.Replace(StringTable.Decode(38083), "");
                             orderBy = orderBy.Replace(StringTable.Decode(38086), "");
 
@@ -515,7 +515,7 @@ namespace Validation
                             {
                                 // The sort must also be applied on load; a matching OrderBy alone
                                 // does not pass.
-                                if (accessApplication.Screen.ActiveDatasheet.OrderByOnLoad)
+                                if (AccessApplication.Screen.ActiveDatasheet.OrderByOnLoad)
                                 {
                                     project.Tasks[1].Grade = 1;
                                 }
@@ -523,7 +523,7 @@ namespace Validation
 
                             // Closed with acSaveNo so opening the datasheet for grading saves
                             // nothing.
-                            accessApplication.DoCmd.Close(AcObjectType.acTable, table.Name, AcCloseSave.acSaveNo);
+                            AccessApplication.DoCmd.Close(AcObjectType.acTable, table.Name, AcCloseSave.acSaveNo);
                         }
 
                         // Task 3
@@ -532,7 +532,7 @@ namespace Validation
                         // must carry the name in setting 4. Attributes is compared for exact
                         // equality, so a relation with any other attribute bits set alongside
                         // fails.
-                        var relations = accessApplication.CurrentDb().Relations;
+                        var relations = AccessApplication.CurrentDb().Relations;
                         foreach (var item in relations)
                         {
                             var relation = (Microsoft.Office.Interop.Access.Dao.Relation)item;
@@ -563,7 +563,7 @@ namespace Validation
                         project.Tasks[3].Grade = 0;
                         try
                         {
-                            var sql = accessApplication.CurrentDb().QueryDefs[settings[StateHolder.AccessVersion][5]].SQL;
+                            var sql = AccessApplication.CurrentDb().QueryDefs[settings[StateHolder.AccessVersion][5]].SQL;
                             sql = sql.Replace(StringTable.Decode(38083), "");
                             sql = sql.Replace(StringTable.Decode(38086), "");
                             // Table-qualified prefixes are stripped so the lines compare against
@@ -591,9 +591,9 @@ namespace Validation
                         project.Tasks[4].Grade = 0;
                         try
                         {
-                            var doCmd = accessApplication.DoCmd;
+                            var doCmd = AccessApplication.DoCmd;
                             doCmd.OpenForm(settings[StateHolder.AccessVersion][0], AcFormView.acDesign);
-                            var form = accessApplication.Forms[0];
+                            var form = AccessApplication.Forms[0];
                             // The as-cast gives null if the named control is not a TextBox. The
                             // property read then throws, is caught, and the task scores 0.
                             var defaultValue = (form.Controls[settings[StateHolder.AccessVersion][9]] as Microsoft.Office.Interop.Access.TextBox).DefaultValue;
@@ -631,7 +631,7 @@ namespace Validation
                                 }
                             }
 
-                            accessApplication.DoCmd.Close(AcObjectType.acForm, settings[StateHolder.AccessVersion][0], AcCloseSave.acSavePrompt);
+                            AccessApplication.DoCmd.Close(AcObjectType.acForm, settings[StateHolder.AccessVersion][0], AcCloseSave.acSavePrompt);
                         }
                         catch
                         {
@@ -641,12 +641,12 @@ namespace Validation
                         project.Tasks[5].Grade = 0;
                         try
                         {
-                            var doCmd = accessApplication.DoCmd;
+                            var doCmd = AccessApplication.DoCmd;
                             // Grades whichever report is first in AllReports, whatever its name.
-                            var firstReport = accessApplication.CurrentProject.AllReports[0];
+                            var firstReport = AccessApplication.CurrentProject.AllReports[0];
 
                             doCmd.OpenReport(firstReport.Name, AcView.acViewDesign);
-                            var report = accessApplication.Reports[0];
+                            var report = AccessApplication.Reports[0];
                             // Passes only with exactly 11 controls on the report, sort applied on
                             // load, and no controls in Section[5].
                             if (report.Controls.Count == 11)
@@ -661,7 +661,7 @@ namespace Validation
                                 }
                             }
 
-                            accessApplication.DoCmd.Close(AcObjectType.acReport, accessApplication.CurrentProject.AllReports[0].Name, AcCloseSave.acSavePrompt);
+                            AccessApplication.DoCmd.Close(AcObjectType.acReport, AccessApplication.CurrentProject.AllReports[0].Name, AcCloseSave.acSavePrompt);
                         }
                         catch
                         {
@@ -691,7 +691,7 @@ namespace Validation
 
                     if (database != null)
                     {
-                        var connection = accessApplication.CurrentProject.Connection;
+                        var connection = AccessApplication.CurrentProject.Connection;
                         // Shared by tasks 4 and 5, and reset before each of them.
                         int matches = 0;
 
@@ -764,12 +764,12 @@ namespace Validation
                         project.Tasks[1].Grade = 0;
                         try
                         {
-                            var sql = accessApplication.CurrentDb().QueryDefs[settings[StateHolder.AccessVersion][4]].SQL;
+                            var sql = AccessApplication.CurrentDb().QueryDefs[settings[StateHolder.AccessVersion][4]].SQL;
                             var lineSeparators = new string[] { Environment.NewLine };
                             var lines = sql.Split(lineSeparators, StringSplitOptions.RemoveEmptyEntries);
                             // Tests the fourth non-empty line of the query SQL against setting 5.
                             // A query with fewer lines throws, is caught, and the task scores 0.
-                            if (DynamicCallSites2.Matches(lines[3], settings[StateHolder.AccessVersion][5].ToString()))
+                            if (DynamicCallSites2.SqlMatches(lines[3], settings[StateHolder.AccessVersion][5].ToString()))
                             {
                                 project.Tasks[1].Grade = 1;
                             }
@@ -782,9 +782,9 @@ namespace Validation
                         project.Tasks[2].Grade = 0;
                         try
                         {
-                            var doCmd = accessApplication.DoCmd;
+                            var doCmd = AccessApplication.DoCmd;
                             doCmd.OpenForm(settings[StateHolder.AccessVersion][6], AcFormView.acDesign);
-                            var form = accessApplication.Forms[0];
+                            var form = AccessApplication.Forms[0];
                             // Section[1] must have zero height and no controls.
                             if (form.Section[1].Height == 0)
                             {
@@ -794,7 +794,7 @@ namespace Validation
                                 }
                             }
 
-                            accessApplication.DoCmd.Close(AcObjectType.acForm, settings[StateHolder.AccessVersion][6], AcCloseSave.acSavePrompt);
+                            AccessApplication.DoCmd.Close(AcObjectType.acForm, settings[StateHolder.AccessVersion][6], AcCloseSave.acSavePrompt);
                         }
                         catch
                         {
@@ -810,11 +810,11 @@ namespace Validation
                             // gives 1 and passes. One break plus such a label gives 0 and fails.
                             // Two breaks plus one label give 1 and pass.
                             matches = 0;
-                            var doCmd = accessApplication.DoCmd;
-                            var reportName = accessApplication.CurrentProject.AllReports[settings[StateHolder.AccessVersion][7]].Name;
+                            var doCmd = AccessApplication.DoCmd;
+                            var reportName = AccessApplication.CurrentProject.AllReports[settings[StateHolder.AccessVersion][7]].Name;
                             doCmd.OpenReport(reportName, AcView.acViewDesign);
 
-                            var report = accessApplication.Reports[settings[StateHolder.AccessVersion][7]];
+                            var report = AccessApplication.Reports[settings[StateHolder.AccessVersion][7]];
                             foreach (Microsoft.Office.Interop.Access.Control control in report.Controls)
                             {
                                 var pageBreak = control as Microsoft.Office.Interop.Access.PageBreak;
@@ -844,7 +844,7 @@ namespace Validation
                                 project.Tasks[3].Grade = 1;
                             }
 
-                            accessApplication.DoCmd.Close(AcObjectType.acReport, settings[StateHolder.AccessVersion][7], AcCloseSave.acSavePrompt);
+                            AccessApplication.DoCmd.Close(AcObjectType.acReport, settings[StateHolder.AccessVersion][7], AcCloseSave.acSavePrompt);
                         }
                         catch
                         {
@@ -862,15 +862,15 @@ namespace Validation
 
                             if (File.Exists(linkedPath))
                             {
-                                for (int index = 0; index <= accessApplication.CurrentDb().TableDefs.Count - 1; index++)
+                                for (int index = 0; index <= AccessApplication.CurrentDb().TableDefs.Count - 1; index++)
                                 {
-                                    var tableName = accessApplication.CurrentDb().TableDefs[index].Name;
+                                    var tableName = AccessApplication.CurrentDb().TableDefs[index].Name;
                                     // Array Contains uses value equality on the strings, so a
                                     // table counts once even when its name appears twice in the
                                     // row.
                                     if (settings[StateHolder.AccessVersion].Contains(tableName))
                                     {
-                                        var connect = accessApplication.CurrentDb().TableDefs[index].Connect.ToString();
+                                        var connect = AccessApplication.CurrentDb().TableDefs[index].Connect.ToString();
                                         var expectedLink = StateHolder.DatabasePath
                                             + StringTable.Decode(145648)
                                             + settings[StateHolder.AccessVersion][9]?.ToString()
@@ -927,7 +927,7 @@ namespace Validation
                             // Task 1 chains three commands. The first must count exactly 1 row and
                             // supply the id field. The second must count exactly 1 related row for
                             // that id and also supply the id field read for the third command.
-                            var connection = accessApplication.CurrentProject.AccessConnection;
+                            var connection = AccessApplication.CurrentProject.AccessConnection;
 
                             var records = connection.Execute(
                                 StringTable.Decode(114301) + settings[StateHolder.AccessVersion][0]?.ToString() + StringTable.Decode(114455)
@@ -988,7 +988,7 @@ namespace Validation
                         project.Tasks[1].Grade = 0;
                         try
                         {
-                            var sql = accessApplication.CurrentDb().QueryDefs[settings[StateHolder.AccessVersion][9].ToString()].SQL;
+                            var sql = AccessApplication.CurrentDb().QueryDefs[settings[StateHolder.AccessVersion][9].ToString()].SQL;
                             sql = sql.Trim();
                             sql = sql.Replace(StringTable.Decode(38083), "");
                             sql = sql.Replace(StringTable.Decode(38086), "");
@@ -1036,12 +1036,12 @@ namespace Validation
                         project.Tasks[3].Grade = 0;
                         try
                         {
-                            var doCmd = accessApplication.DoCmd;
+                            var doCmd = AccessApplication.DoCmd;
 
-                            var reportName = accessApplication.CurrentProject.AllReports[settings[StateHolder.AccessVersion][6]].Name;
+                            var reportName = AccessApplication.CurrentProject.AllReports[settings[StateHolder.AccessVersion][6]].Name;
                             doCmd.OpenReport(reportName, AcView.acViewDesign);
 
-                            var report = accessApplication.Reports[settings[StateHolder.AccessVersion][6]];
+                            var report = AccessApplication.Reports[settings[StateHolder.AccessVersion][6]];
                             var headerSection = report.Section[1];
                             // The header section's BackColor is compared for exact equality.
                             if (headerSection.BackColor == 15064278)
@@ -1055,7 +1055,7 @@ namespace Validation
                                 }
                             }
 
-                            accessApplication.DoCmd.Close(AcObjectType.acReport, settings[StateHolder.AccessVersion][6], AcCloseSave.acSavePrompt);
+                            AccessApplication.DoCmd.Close(AcObjectType.acReport, settings[StateHolder.AccessVersion][6], AcCloseSave.acSavePrompt);
                         }
                         catch
                         {
@@ -1065,9 +1065,9 @@ namespace Validation
                         project.Tasks[4].Grade = 0;
                         try
                         {
-                            var doCmd = accessApplication.DoCmd;
+                            var doCmd = AccessApplication.DoCmd;
                             doCmd.OpenForm(settings[StateHolder.AccessVersion][7], AcFormView.acDesign);
-                            var form = accessApplication.Forms[0];
+                            var form = AccessApplication.Forms[0];
                             // Both DefaultView and DatasheetAlternateBackColor are compared for
                             // exact equality.
                             if (form.DefaultView == 2)
@@ -1077,7 +1077,7 @@ namespace Validation
                                     project.Tasks[4].Grade = 1;
                                 }
                             }
-                            accessApplication.DoCmd.Close(AcObjectType.acForm, settings[StateHolder.AccessVersion][7], AcCloseSave.acSavePrompt);
+                            AccessApplication.DoCmd.Close(AcObjectType.acForm, settings[StateHolder.AccessVersion][7], AcCloseSave.acSavePrompt);
                         }
                         catch
                         {
@@ -1087,9 +1087,9 @@ namespace Validation
                         project.Tasks[5].Grade = 0;
                         try
                         {
-                            var doCmd = accessApplication.DoCmd;
+                            var doCmd = AccessApplication.DoCmd;
                             doCmd.OpenForm(settings[StateHolder.AccessVersion][8], AcFormView.acDesign);
-                            var form = accessApplication.Forms[0];
+                            var form = AccessApplication.Forms[0];
 
                             // Requires exactly 14 controls on the form, 12 of them in Section[0],
                             // and DefaultView 5.
@@ -1104,7 +1104,7 @@ namespace Validation
                                 }
                             }
 
-                            accessApplication.DoCmd.Close(AcObjectType.acForm, settings[StateHolder.AccessVersion][8], AcCloseSave.acSavePrompt);
+                            AccessApplication.DoCmd.Close(AcObjectType.acForm, settings[StateHolder.AccessVersion][8], AcCloseSave.acSavePrompt);
                         }
                         catch
                         {
@@ -1138,12 +1138,12 @@ namespace Validation
                         project.Tasks[0].Grade = 0;
                         try
                         {
-                            var keyTable = accessApplication.CurrentDb().TableDefs[settings[StateHolder.AccessVersion][0]];
+                            var keyTable = AccessApplication.CurrentDb().TableDefs[settings[StateHolder.AccessVersion][0]];
                             // The key field needs both Type 4 and Attributes of exactly 17. Extra
                             // attribute bits make the task fail.
                             if (keyTable.Fields[settings[StateHolder.AccessVersion][1]].Type == 4)
                             {
-                                if (accessApplication.CurrentDb().TableDefs[settings[StateHolder.AccessVersion][0]].Fields[settings[StateHolder.AccessVersion][1]].Attributes == 17)
+                                if (AccessApplication.CurrentDb().TableDefs[settings[StateHolder.AccessVersion][0]].Fields[settings[StateHolder.AccessVersion][1]].Attributes == 17)
                                 {
                                     project.Tasks[0].Grade = 1;
                                 }
@@ -1155,20 +1155,20 @@ namespace Validation
 
                         // Task 2
                         project.Tasks[1].Grade = 0;
-                        var detailTable = accessApplication.CurrentDb().TableDefs[settings[StateHolder.AccessVersion][2]];
+                        var detailTable = AccessApplication.CurrentDb().TableDefs[settings[StateHolder.AccessVersion][2]];
                         if (detailTable.Fields[settings[StateHolder.AccessVersion][3]].Type == 4)
                         {
-                            if (accessApplication.CurrentDb().TableDefs[settings[StateHolder.AccessVersion][2]].Fields[settings[StateHolder.AccessVersion][3]].Attributes == 17)
+                            if (AccessApplication.CurrentDb().TableDefs[settings[StateHolder.AccessVersion][2]].Fields[settings[StateHolder.AccessVersion][3]].Attributes == 17)
                             {
                                 // Besides the type checks, the data must contain exactly one row
                                 // with 2 fields where field 3 equals the StringTable value and
                                 // field 4 equals setting 5. A duplicate of that row fails the
                                 // task.
-                                if (accessApplication.CurrentDb().TableDefs[settings[StateHolder.AccessVersion][2]].Fields[settings[StateHolder.AccessVersion][4]].Type == 10)
+                                if (AccessApplication.CurrentDb().TableDefs[settings[StateHolder.AccessVersion][2]].Fields[settings[StateHolder.AccessVersion][4]].Type == 10)
                                 {
                                     object recordsAffected = null;
                                     int matches = 0;
-                                    var records = accessApplication.CurrentProject.Connection.Execute(
+                                    var records = AccessApplication.CurrentProject.Connection.Execute(
                                         StringTable.Decode(100697) + settings[StateHolder.AccessVersion][2].ToString()
                                         , out recordsAffected
                                         , -1
@@ -1198,7 +1198,7 @@ namespace Validation
                         // Task 3
                         project.Tasks[2].Grade = 0;
                         // Task 3 checks only the type of field 3 in the table from setting 13.
-                        var linkTable = accessApplication.CurrentDb().TableDefs[settings[StateHolder.AccessVersion][13]];
+                        var linkTable = AccessApplication.CurrentDb().TableDefs[settings[StateHolder.AccessVersion][13]];
                         if (linkTable.Fields[settings[StateHolder.AccessVersion][3]].Type == 4)
                         {
                             project.Tasks[2].Grade = 1;
@@ -1208,18 +1208,18 @@ namespace Validation
                         project.Tasks[3].Grade = 0;
                         try
                         {
-                            var sql = accessApplication.CurrentDb().QueryDefs[settings[StateHolder.AccessVersion][6]].SQL;
+                            var sql = AccessApplication.CurrentDb().QueryDefs[settings[StateHolder.AccessVersion][6]].SQL;
                             // The query must match either of two expected patterns. The check
                             // command must then return a single column whose value, as text,
                             // equals the table's RecordCount: "42" matches 42.
                             if (
-                                DynamicCallSites2.Matches(sql, settings[StateHolder.AccessVersion][7].ToString())
+                                DynamicCallSites2.SqlMatches(sql, settings[StateHolder.AccessVersion][7].ToString())
                                 ||
-                                DynamicCallSites2.Matches(sql, settings[StateHolder.AccessVersion][8].ToString())
+                                DynamicCallSites2.SqlMatches(sql, settings[StateHolder.AccessVersion][8].ToString())
                             )
                             {
                                 object recordsAffected = null;
-                                var records = accessApplication.CurrentProject.Connection.Execute(
+                                var records = AccessApplication.CurrentProject.Connection.Execute(
                                     StringTable.Decode(751491)
                                     +
                                     settings[StateHolder.AccessVersion][13].ToString()
@@ -1234,7 +1234,7 @@ namespace Validation
                                 );
                                 if (records.Fields.Count == 1)
                                 {
-                                    if (records.Fields[StringTable.Decode(751548)].Value.ToString() == accessApplication.CurrentDb().TableDefs[settings[StateHolder.AccessVersion][13]].RecordCount.ToString())
+                                    if (records.Fields[StringTable.Decode(751548)].Value.ToString() == AccessApplication.CurrentDb().TableDefs[settings[StateHolder.AccessVersion][13]].RecordCount.ToString())
                                     {
                                         project.Tasks[3].Grade = 1;
                                     }
@@ -1249,7 +1249,7 @@ namespace Validation
                         project.Tasks[4].Grade = 0;
                         try
                         {
-                            var sql = accessApplication.CurrentDb().QueryDefs[settings[StateHolder.AccessVersion][9]].SQL;
+                            var sql = AccessApplication.CurrentDb().QueryDefs[settings[StateHolder.AccessVersion][9]].SQL;
                             sql = sql.Trim();
                             sql = sql.Replace(StringTable.Decode(38083), "");
                             sql = sql.Replace(StringTable.Decode(38086), "");
@@ -1279,10 +1279,10 @@ namespace Validation
                         project.Tasks[5].Grade = 0;
                         try
                         {
-                            var doCmd = accessApplication.DoCmd;
+                            var doCmd = AccessApplication.DoCmd;
                             doCmd.OpenForm(settings[StateHolder.AccessVersion][13], AcFormView.acDesign);
 
-                            var form = accessApplication.Forms[0];
+                            var form = AccessApplication.Forms[0];
 
                             // Passes with 8 controls in Section[0], 1 in Section[1], and a
                             // RecordSource equal to the form's own name from setting 13.
@@ -1297,7 +1297,7 @@ namespace Validation
                                 }
                             }
 
-                            accessApplication.DoCmd.Close(AcObjectType.acForm, settings[StateHolder.AccessVersion][13], AcCloseSave.acSavePrompt);
+                            AccessApplication.DoCmd.Close(AcObjectType.acForm, settings[StateHolder.AccessVersion][13], AcCloseSave.acSavePrompt);
                         }
                         catch
                         {

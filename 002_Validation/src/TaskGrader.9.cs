@@ -9,7 +9,7 @@ using Microsoft.Office.Interop.PowerPoint;
 using System.IO;
 using System.Windows.Media.Imaging;
 namespace Validation{
-    internal partial class TaskGrader {
+    internal partial class ExcelGrader {
 
         /// <summary>
         /// Grades one practice project of exam 8 against the open presentation and writes each
@@ -26,12 +26,12 @@ namespace Validation{
             // Refreshes the shared PowerPoint application and presentations references before the
             // search. If nothing is open, presentation stays null, and each project case below
             // then skips its task checks but still recomputes the project total.
-            ConnectPowerPoint(ref pptPresentations, ref pptApplication);
-            if (pptPresentations != null)
+            ConnectPowerPoint(ref presentations, ref powerPointApp);
+            if (presentations != null)
             {
-                if (pptPresentations.Count > 0)
+                if (presentations.Count > 0)
                 {
-                    foreach (Presentation candidate in pptPresentations)
+                    foreach (Presentation candidate in presentations)
                     {
                         // The path is lowercased before the Contains test, so the match ignores
                         // the case of the file name; the first open presentation whose path
@@ -52,7 +52,7 @@ namespace Validation{
                 // Alerts are turned off so that Save cannot stop on a dialog while nobody is at
                 // the keyboard. Any failure here, including presentation being null, is swallowed
                 // so that grading still runs.
-                pptApplication.DisplayAlerts = PpAlertLevel.ppAlertsNone;
+                powerPointApp.DisplayAlerts = PpAlertLevel.ppAlertsNone;
                 // Saving first lets later checks read what the student has done so far. Projects 4
                 // and 5 also unzip the file on disk, so the saved copy must match the open
                 // document.
@@ -76,7 +76,7 @@ namespace Validation{
             {
                 // Alerts are switched back on in a separate try, so they are restored even when
                 // the save step above threw.
-                pptApplication.DisplayAlerts = PpAlertLevel.ppAlertsAll;
+                powerPointApp.DisplayAlerts = PpAlertLevel.ppAlertsAll;
             }
             catch { }
 
@@ -562,11 +562,11 @@ namespace Validation{
                                 DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 1;
                             }
 
-                            if (pptPresentations != null)
+                            if (presentations != null)
                             {
-                                if (pptPresentations.Count > 0)
+                                if (presentations.Count > 0)
                                 {
-                                    foreach (Presentation other in pptPresentations)
+                                    foreach (Presentation other in presentations)
                                     {
                                         // Closes the first other open presentation whose path
                                         // contains the decoded fragment, before the remaining
@@ -1046,7 +1046,7 @@ namespace Validation{
                                                     {
                                                         if (timingNodes.length > 1)
                                                         {
-                                                            if (DynamicCallSites.GetNodeAttribute(xmlNode, StringTable.Decode(731368), StringTable.Decode(731379)) ==
+                                                            if (DynamicCallSites.GetNodeValue(xmlNode, StringTable.Decode(731368), StringTable.Decode(731379)) ==
                                                                 StringTable.Decode(118619))
                                                             {
                                                                 DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 1;

@@ -11,7 +11,7 @@ using System.IO;
 
 namespace Validation
 {
-    internal partial class TaskGrader
+    internal partial class ExcelGrader
     {
         /// <summary>
         /// Grades one project of the exam and always returns 0. Each task's Grade is reset to 0 and
@@ -22,11 +22,11 @@ namespace Validation
         private int GradeTask(int examId, int projectNumber)
         {
             Workbook workbook = null;
-            FindExcelInstance(ref openWorkbooks, ref excelApplication);
+            AttachExcel(ref workbooks, ref excelApplication);
             {
-                if (openWorkbooks != null && openWorkbooks.Count > 0)
+                if (workbooks != null && workbooks.Count > 0)
                 {
-                    foreach (Workbook candidate in openWorkbooks)
+                    foreach (Workbook candidate in workbooks)
                     {
                         // Matching is by substring of the full path, so any open workbook whose
                         // path contains the marker plus the project number is taken. The first one

@@ -344,7 +344,7 @@ namespace Microsoft.Office.Interop.Access
     }
 
     /// <summary>An open table's datasheet as Screen.ActiveDatasheet gives it.</summary>
-    public class Datasheet
+    public partial class Datasheet
     {
         public Datasheet(DataRows rows)
         {

@@ -126,7 +126,7 @@ namespace Microsoft.Office.Interop.Access.Dao
         }
     }
 
-    public class TableDef : _TableDef
+    public partial class TableDef : _TableDef
     {
     }
 

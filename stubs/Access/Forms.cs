@@ -31,7 +31,7 @@ namespace Microsoft.Office.Interop.Access
         }
     }
 
-    public class Section : LateBound
+    public partial class Section : LateBound
     {
         public Controls Controls = new Controls();
         public int BackColor { get; set; }
@@ -56,7 +56,7 @@ namespace Microsoft.Office.Interop.Access
     }
 
     /// <summary>A form or report: its sections by number (0 detail, 1 header, ...) and all its controls.</summary>
-    public class Design : LateBound, INamed
+    public partial class Design : LateBound, INamed
     {
         private readonly Dictionary<int, Section> sections = new Dictionary<int, Section>();
 
@@ -109,7 +109,7 @@ namespace Microsoft.Office.Interop.Access
         public AcSplitFormPrinting SplitFormPrinting { get; set; }
     }
 
-    public class Report : Design
+    public partial class Report : Design
     {
         public byte DefaultView { get; set; }
         public int Orientation { get; set; }
@@ -188,7 +188,7 @@ namespace Microsoft.Office.Interop.Access
         public Dao.Properties Properties = new Dao.Properties();
     }
 
-    public class TextBoxClass : Control
+    public partial class TextBoxClass : Control
     {
         public string ControlSource { get; set; } = "";
         public short TabIndex { get; set; }
@@ -204,7 +204,7 @@ namespace Microsoft.Office.Interop.Access
         public FormatConditions FormatConditions = new FormatConditions();
     }
 
-    public class LabelClass : Control
+    public partial class LabelClass : Control
     {
         public string Caption { get; set; } = "";
         public int ForeColor { get; set; }
@@ -241,7 +241,7 @@ namespace Microsoft.Office.Interop.Access
     {
     }
 
-    public class ComboBoxClass : Control
+    public partial class ComboBoxClass : Control
     {
         public string ControlSource { get; set; } = "";
         public string RowSource { get; set; } = "";
@@ -250,7 +250,7 @@ namespace Microsoft.Office.Interop.Access
         public short ColumnCount { get; set; }
     }
 
-    public class ImageClass : Control
+    public partial class ImageClass : Control
     {
         public string Picture { get; set; } = "";
     }
@@ -265,7 +265,7 @@ namespace Microsoft.Office.Interop.Access
         public string ControlSource { get; set; } = "";
     }
 
-    public class PageBreakClass : Control
+    public partial class PageBreakClass : Control
     {
     }
 

@@ -9,7 +9,7 @@ using System.Linq;
 
 namespace Microsoft.Office.Interop.Excel
 {
-    public class _Application
+    public partial class _Application
     {
         internal Workbook ActiveWorkbookObject;
         private Microsoft.Vbe.Interop.VBE vbe;

@@ -458,7 +458,7 @@ namespace Microsoft.Office.Interop.Excel
 
     }
 
-    public class ChartTitle : ChartText
+    public partial class ChartTitle : ChartText
     {
     }
 
@@ -621,7 +621,7 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    public class PivotLayout
+    public partial class PivotLayout
     {
         public PivotTable PivotTable { get; set; }
     }

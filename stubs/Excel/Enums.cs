@@ -42,6 +42,7 @@ namespace Microsoft.Office.Interop.Excel
         xl3DColumn = -4100,
         xl3DPie = -4102,
         xlBarClustered = 57,
+        xlBarStacked = 58,
         xlColumnClustered = 51,
         xlLine = 4,
         xlLineMarkers = 65,
@@ -66,7 +67,7 @@ namespace Microsoft.Office.Interop.Excel
     public enum XlDataBarFillType { xlDataBarFillSolid = 0, xlDataBarFillGradient = 1 }
     public enum XlDupeUnique { xlUnique = 0, xlDuplicate = 1 }
     public enum XlDVType { xlValidateInputOnly = 0, xlValidateWholeNumber = 1, xlValidateDecimal = 2, xlValidateList = 3, xlValidateDate = 4, xlValidateTime = 5, xlValidateTextLength = 6, xlValidateCustom = 7 }
-    public enum XlFileFormat { xlOpenXMLWorkbookMacroEnabled = 52, xlOpenXMLWorkbook = 51, xlWorkbookNormal = -4143 }
+    public enum XlFileFormat { xlHtml = 44, xlOpenXMLWorkbookMacroEnabled = 52, xlOpenXMLWorkbook = 51, xlWorkbookNormal = -4143 }
 
     public enum XlFormControl
     {
@@ -97,7 +98,7 @@ namespace Microsoft.Office.Interop.Excel
     public enum XlTickLabelPosition { xlTickLabelPositionNextToAxis = 4, xlTickLabelPositionHigh = -4127, xlTickLabelPositionLow = -4134, xlTickLabelPositionNone = -4142 }
     public enum XlTickMark { xlTickMarkCross = 4, xlTickMarkInside = 2, xlTickMarkNone = -4142, xlTickMarkOutside = 3 }
     public enum XlTopBottom { xlTop10Bottom = 0, xlTop10Top = 1 }
-    public enum XlTrendlineType { xlLinear = -4132, xlPolynomial = 3, xlMovingAvg = 6 }
+    public enum XlTrendlineType { xlExponential = 5, xlLinear = -4132, xlPolynomial = 3, xlMovingAvg = 6 }
     public enum XlUnderlineStyle { xlUnderlineStyleNone = -4142, xlUnderlineStyleSingle = 2, xlUnderlineStyleDouble = -4119 }
     public enum XlVAlign { xlVAlignBottom = -4107, xlVAlignCenter = -4108, xlVAlignTop = -4160 }
     public enum XlWindowState { xlMaximized = -4137, xlMinimized = -4140, xlNormal = -4143 }

@@ -91,7 +91,7 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    public class PivotTable
+    public partial class PivotTable
     {
         private readonly Worksheet sheet;
         private readonly PivotCache cache;
@@ -177,7 +177,7 @@ namespace Microsoft.Office.Interop.Excel
         public dynamic this[object Index] => Find(Index);
     }
 
-    public class PivotField
+    public partial class PivotField
     {
         private readonly PivotTable table;
         internal XlPivotFieldOrientation OrientationValue = XlPivotFieldOrientation.xlHidden;

@@ -41,7 +41,7 @@ namespace Microsoft.Office.Interop.Excel
         Columns
     }
 
-    public class Range : IEnumerable
+    public partial class Range : IEnumerable
     {
         internal readonly Worksheet Sheet;
         internal readonly List<Area> AreaList;

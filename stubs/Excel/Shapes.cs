@@ -78,7 +78,7 @@ namespace Microsoft.Office.Interop.Excel
         private static double Num(object value, double unset) => IsMissing(value) ? unset : Convert.ToDouble(value);
     }
 
-    public class Shape
+    public partial class Shape
     {
         internal readonly Worksheet Sheet;
 
@@ -269,7 +269,7 @@ namespace Microsoft.Office.Interop.Excel
 
     }
 
-    public class ThreeDFormat
+    public partial class ThreeDFormat
     {
         public float BevelTopDepth { get; set; }
         public float BevelTopInset { get; set; }

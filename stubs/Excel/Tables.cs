@@ -38,7 +38,7 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    public class ListObject
+    public partial class ListObject
     {
         internal ListObject(Range range)
         {

@@ -9,7 +9,7 @@ using System.Linq;
 
 namespace Microsoft.Office.Interop.Excel
 {
-    public class _Workbook
+    public partial class _Workbook
     {
         internal readonly List<ISheet> SheetList = new List<ISheet>();
         internal ISheet ActiveSheetObject;
@@ -390,7 +390,7 @@ namespace Microsoft.Office.Interop.Excel
         public WorkbookConnection Item(object Index) => Find(Index);
     }
 
-    public class WorkbookConnection
+    public partial class WorkbookConnection
     {
         public string Name { get; set; } = "";
         public string Description { get; set; } = "";
@@ -416,7 +416,7 @@ namespace Microsoft.Office.Interop.Excel
         }
     }
 
-    public class OLEDBConnection
+    public partial class OLEDBConnection
     {
     }
 }

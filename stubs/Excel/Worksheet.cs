@@ -239,7 +239,7 @@ namespace Microsoft.Office.Interop.Excel
         public dynamic ColorIndex { get; set; } = (int)XlColorIndex.xlColorIndexNone;
     }
 
-    public class PageSetup
+    public partial class PageSetup
     {
         public XlPageOrientation Orientation { get; set; } = XlPageOrientation.xlPortrait;
         public XlPaperSize PaperSize { get; set; } = XlPaperSize.xlPaperLetter;

@@ -15,7 +15,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         public static readonly Dictionary<string, Presentation> Saved = new Dictionary<string, Presentation>(StringComparer.OrdinalIgnoreCase);
     }
 
-    public class _Application
+    public partial class _Application
     {
         public Presentations Presentations;
         public MsoTriState Visible = MsoTriState.msoFalse;
@@ -149,7 +149,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         public MsoOrientation NotesOrientation = MsoOrientation.msoOrientationVertical;
     }
 
-    public class NamedSlideShow
+    public partial class NamedSlideShow
     {
         public string Name = "";
         /// <summary>The ids of the show's slides, as PowerPoint gives them (an array in an object).</summary>
@@ -167,7 +167,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         }
     }
 
-    public class SlideShowSettings
+    public partial class SlideShowSettings
     {
         public PpSlideShowAdvanceMode AdvanceMode = PpSlideShowAdvanceMode.ppSlideShowUseSlideTimings;
         public MsoTriState LoopUntilStopped = MsoTriState.msoFalse;
@@ -669,7 +669,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         public MsoTriState EndConnected { get { return EndConnectedShape != null ? MsoTriState.msoTrue : MsoTriState.msoFalse; } }
     }
 
-    public class PlaceholderFormat
+    public partial class PlaceholderFormat
     {
         public PpPlaceholderType Type = PpPlaceholderType.ppPlaceholderObject;
     }
@@ -761,7 +761,7 @@ namespace Microsoft.Office.Interop.PowerPoint
         public string Id = "";
     }
 
-    public class Table
+    public partial class Table
     {
         public Rows Rows = new Rows();
         public Columns Columns = new Columns();

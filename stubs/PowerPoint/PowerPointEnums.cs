@@ -16,7 +16,7 @@ namespace Microsoft.Office.Interop.PowerPoint
     {
         ppEffectMixed = -2, ppEffectNone = 0, ppEffectCut = 257, ppEffectBlindsHorizontal = 769,
         ppEffectBlindsVertical = 770, ppEffectFlyFromLeft = 3329, ppEffectFlyFromTop = 3330,
-        ppEffectFlyFromRight = 3331, ppEffectFlyFromBottom = 3332
+        ppEffectFlyFromRight = 3331, ppEffectFlyFromBottom = 3332, ppEffectCrush = 3849, ppEffectRevealSmoothRight = 3914
     }
 
     public enum PpAdvanceMode { ppAdvanceModeMixed = -2, ppAdvanceOnClick = 1, ppAdvanceOnTime = 2 }

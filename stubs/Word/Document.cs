@@ -9,7 +9,7 @@ using System.Runtime.InteropServices;
 
 namespace Microsoft.Office.Interop.Word
 {
-    public class _Document : DynamicObject
+    public partial class _Document : DynamicObject
     {
         internal Application Application;
         internal readonly Story MainStory;

@@ -25,7 +25,7 @@ namespace Microsoft.Office.Interop.Word
         public IEnumerator GetEnumerator() { return Items.GetEnumerator(); }
     }
 
-    public class Paragraph
+    public partial class Paragraph
     {
         private readonly Story story;
         private readonly int start, end;
@@ -93,7 +93,7 @@ namespace Microsoft.Office.Interop.Word
         }
     }
 
-    public class Section
+    public partial class Section
     {
         private readonly Document document;
         private readonly Dictionary<WdHeaderFooterIndex, HeaderFooter> headers = new Dictionary<WdHeaderFooterIndex, HeaderFooter>();
@@ -130,7 +130,7 @@ namespace Microsoft.Office.Interop.Word
     }
 
     /// <summary>Letter-size portrait page by default, in points.</summary>
-    public class PageSetup
+    public partial class PageSetup
     {
         public WdOrientation Orientation { get; set; }
         public float PageWidth { get; set; } = 612f;
@@ -391,7 +391,7 @@ namespace Microsoft.Office.Interop.Word
         }
     }
 
-    public class Table
+    public partial class Table
     {
         public object Style { get; set; }
     }

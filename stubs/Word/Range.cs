@@ -157,7 +157,7 @@ namespace Microsoft.Office.Interop.Word
     /// <summary>Reads a property of every character of the range: one value when they agree,
     /// wdUndefined (or an empty name) when they differ. Setting writes every character; with
     /// tracking on in the main text the change is recorded as a formatting revision.</summary>
-    public class Font : _Font
+    public partial class Font : _Font
     {
         private readonly Range range;
         private readonly List<CharProps> fixedChars;
