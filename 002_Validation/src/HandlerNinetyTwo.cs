@@ -3,12 +3,24 @@ namespace Validation
     public static partial class HandlerNinetyTwo
     {
         /// <summary>
-        /// The handler ProcessEntry calls for an entry of AppType 92. None of the late-bound part's checks
-        /// grades this type (they read the CAD drawing, AppTypes 17 and 19, or the scripted host's
-        /// documents, AppTypes 53 to 55), so no id is mapped and every entry gives 0.
+        /// Runs the check of an entry of AppType 92, a task across several Office documents (AppType 92
+        /// takes Word's version setting) graded by DocumentValidator: ids 11300 to 11303, one a check, in
+        /// the order of the DocumentValidator files, each called with the entry id; an id with no check
+        /// gives 0.
         /// </summary>
         public static int Run(int entryId)
         {
+            switch (checked(entryId - 11300))
+            {
+                case 0:
+                    return DocumentValidator.AuditDocument(entryId);
+                case 1:
+                    return DocumentValidator.ValidateOfficeDocument(entryId);
+                case 2:
+                    return DocumentValidator.ValidateDocuments(entryId);
+                case 3:
+                    return DocumentValidator.RunChecks(entryId);
+            }
             return 0;
         }
     }
