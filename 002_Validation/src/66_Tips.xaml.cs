@@ -24,6 +24,10 @@ public partial class ChartWindow
         get { return Title; }
         set { Title = value; }
     }
+    // Models.Navigate opens a chart this way once it has copied the chart's file to this path.
+    public ChartWindow() : this(StateHolder.LocalRootPath + StringTable.Decode(1342077))
+    {
+    }
     public ChartWindow(string sTips1, bool bMain = true)
     {
         InitializeComponent();

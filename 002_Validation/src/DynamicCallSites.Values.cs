@@ -1,3 +1,4 @@
+using System.IO;
 namespace Validation
 {
     internal partial class DynamicCallSites
@@ -86,6 +87,49 @@ namespace Validation
         {
             if (!System.IO.File.Exists(path))
                 throw new System.IO.FileNotFoundException("The saved document is missing.", path);
+        }
+
+        /// <summary>True when folder holds the parts of a package unpacked into it.</summary>
+        public static bool ImportDirectory(string folder)
+        {
+            return Directory.Exists(folder) && Directory.GetFileSystemEntries(folder).Length > 0;
+        }
+
+        /// <summary>Clears the read-only mark of every file below folder, so that it can be deleted.</summary>
+        public static void ReleaseFolder(string folder)
+        {
+            if (!Directory.Exists(folder))
+            {
+                return;
+            }
+            foreach (string file in Directory.GetFiles(folder, "*", SearchOption.AllDirectories))
+            {
+                File.SetAttributes(file, FileAttributes.Normal);
+            }
+        }
+
+        /// <summary>
+        /// The value of the document's built-in property of that name, or else of its custom property;
+        /// null when it has neither.
+        /// </summary>
+        public static object GetDocumentProperty(object document, string name)
+        {
+            dynamic properties = ((dynamic)document).BuiltInDocumentProperties;
+            try
+            {
+                return properties[name].Value;
+            }
+            catch
+            {
+            }
+            try
+            {
+                return ((dynamic)document).CustomDocumentProperties[name].Value;
+            }
+            catch
+            {
+                return null;
+            }
         }
     }
 }

@@ -148,5 +148,11 @@ namespace Validation
             IsEnabled = enabled;
             ActionButton.IsEnabled = enabled;
         }
+
+        /// <summary>Opens the ticket window, the user's tickets and coupons, at the window's top-left corner.</summary>
+        public void shortcutToMyTicket()
+        {
+            new TicketWindow(new Point(Left, Top)).Show();
+        }
     }
 }

@@ -750,5 +750,19 @@ namespace Validation
             double degrees = Math.Abs(first - second) * 180.0 / Math.PI;
             return degrees > 180.0 ? 360.0 - degrees : degrees;
         }
+
+        /// <summary>
+        /// Readies the file at path that a check is about to open in the program of its kind: a
+        /// read-only, hidden or system mark left on it is cleared, so that the program can open it.
+        /// kindValue receives the kind. A missing file is left alone.
+        /// </summary>
+        public static void TrackFile(Difficulty.FileKinds kind, ref object kindValue, string path)
+        {
+            kindValue = kind;
+            if (File.Exists(path))
+            {
+                File.SetAttributes(path, File.GetAttributes(path) & ~(FileAttributes.ReadOnly | FileAttributes.Hidden | FileAttributes.System));
+            }
+        }
     }
 }

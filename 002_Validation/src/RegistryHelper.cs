@@ -99,5 +99,11 @@ namespace Validation
                     root.DeleteSubKeyTree(key);
             }
         }
+
+        /// <summary>Writes the entry name under key: value, as an entry of the kind given.</summary>
+        public static void AddEntry(string key, string name, MessageImportance kind, string value)
+        {
+            WriteValue(key, name, value ?? "", false);
+        }
     }
 }

@@ -19,10 +19,17 @@ namespace Validation.Tests
             DynamicBinder.Entries = new[] { new DynamicBinder.Answer { Id = id } };
             StateHolder.ResultIndex = 0;
             StateHolder.AccessVersion = D(1986);
-            StateHolder.OutputFolder = Path.GetTempPath();
+            StateHolder.OutputFolder = Path.Combine(Path.GetTempPath(), "scripthost-" + System.Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(StateHolder.OutputFolder);
             StateHolder.DatabasePath = Path.GetTempPath();
             StateHolder.Kind2 = "";
             StateHolder.IsBatch = false;
+        }
+
+        // The checks read the host's document only once the file the host saved is there.
+        private static void SaveDocument()
+        {
+            File.WriteAllText(StateHolder.OutputFolder + D(812350), "");
         }
 
         // ColorRuleChecker.CountFirstRuleSet, id 11103.
@@ -30,6 +37,7 @@ namespace Validation.Tests
         public void CountFirstRuleSet_NeedsEverySetting()
         {
             StartEntry(11103);
+            SaveDocument();
             CadObject document = new CadObject().Set(D(820375), D(1)).Set(D(961483), "3").Set(D(961559), D(348826))
                 .Set(D(961508), D(348837)).Set(D(961610), D(135139)).Set(D(961661), "500").Set(D(961760), D(961863).ToUpper());
             ScriptHost.Document2 = document;
@@ -38,6 +46,7 @@ namespace Validation.Tests
             Assert.Equal("9417105102", DynamicBinder.Entries[0].Result);
 
             StartEntry(11103);
+            SaveDocument();
             document.Set(D(961661), "400");
             Assert.Equal(1, CommandRunner.Dispatch(11103));
             Assert.Equal(0, DynamicBinder.Entries[0].Score);
@@ -55,6 +64,7 @@ namespace Validation.Tests
         public void ValidateChecksum_NeedsExactlyThreeMatchingItems()
         {
             StartEntry(11200);
+            SaveDocument();
             CadObject items = new CadObject().Set(D(93794), "3");
             Item(items, 0, 48207, "True", 828617);
             Item(items, 1, 71054, "False", 834917);
@@ -67,6 +77,7 @@ namespace Validation.Tests
 
             // The first item counts only while the document-level value matches its type.
             StartEntry(11200);
+            SaveDocument();
             ((CadObject)ScriptHost.Document2).Set(D(834647), D(71054));
             Assert.Equal(1, HandlerFiftyFive.Run(11200));
             Assert.Equal(0, DynamicBinder.Entries[0].Score);
