@@ -17,7 +17,7 @@ namespace Validation {
 			object[] openArgs  = null;
 			ScriptHost.ApiResult firstTable = default(ScriptHost.ApiResult);
 			String extractFolder = StateHolder.OutputFolder + StringTable.Decode(812350);
-			DynamicCallSites.ResetFolder(extractFolder);
+			MaintenanceRunner.PrepareFolder(extractFolder);
 			GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
 			ActivateDocument(ref ScriptHost.Document2);
 			int tableCount  = 0;
@@ -61,8 +61,8 @@ namespace Validation {
 				{
 					failures += MaintenanceRunner.FailMessage(4362, false, false, -1);
 				}
-				ScriptHost.ApiResponse headerCell = ScriptHost.GetCell(ScriptHost.Document2, 0, StringTable.Decode(323819));
-				if (headerCell.Format.Alignment == 3)
+				ScriptHost.ApiResponse headerCell = ScriptHost.FindElement(ScriptHost.Document2, 0, StringTable.Decode(323819));
+				if (headerCell.Paragraph.Alignment == 3)
 				{
 					score++;
 					MaintenanceRunner.MarkPassed(4364, true, false);
@@ -84,7 +84,7 @@ namespace Validation {
 						{
 							// A cell that throws is skipped, so cellCount counts only columns that
 							// returned text.
-							content = content + ScriptHost.GetCell(ScriptHost.Document2, 0, MaintenanceRunner.Chr(i) + j).Text;
+							content = content + ScriptHost.FindElement(ScriptHost.Document2, 0, MaintenanceRunner.Chr(i) + j).Text;
 							cellCount += 1;
 						}
 						catch
@@ -148,7 +148,7 @@ namespace Validation {
 			// unzipped.
 			System.Threading.Thread.Sleep(1500);
 			bool settingFound = false;
-			if (DynamicCallSites.Unzip(StateHolder.DatabasePath + PathParts.Separator + StringTable.Decode(1062398), extractFolder))
+			if (DynamicCallSites.ExtractPackage(StateHolder.DatabasePath + PathParts.Separator + StringTable.Decode(1062398), extractFolder))
 			{
 				if (System.IO.File.Exists(extractFolder + StringTable.Decode(812561)))
 				{

@@ -206,7 +206,7 @@ namespace Validation
             bool pictureOverText = false;    
 
             // The document has to be written to disk before Extract can unpack the current state.
-            ScriptHost.SaveDocument();
+            ScriptHost.Refresh();
             // Fixed 1.5 s wait after saving, before extraction. If the save has not finished in
             // that time, Extract or Load may see an older or partial file.
             System.Threading.Thread.Sleep(1500);           
@@ -214,7 +214,7 @@ namespace Validation
 
             // Extraction reads the file under DatabasePath and writes into resOtvet. If it fails,
             // every XML-based point is skipped and only the shape-property points count.
-            if (DynamicCallSites.Extract(StateHolder.DatabasePath +
+            if (DynamicCallSites.ExtractPackage(StateHolder.DatabasePath +
                                 PathParts.Separator + 
                                 StringTable.Decode(1062398), resOtvet))
             {

@@ -113,7 +113,7 @@ namespace Validation
                                                     // that follows gives the save time to finish before
                                                     // the file is opened. This branch waits 2000 ms and
                                                     // the fallback waits 1500 ms.
-                                                    ScriptHost.SaveDocument();
+                                                    ScriptHost.Refresh();
 
                                                     System.Threading.Thread.Sleep(2000);
 
@@ -123,7 +123,7 @@ namespace Validation
                                                     // prepared at the start of the method. If ExtractTo
                                                     // returns false, the text check is skipped and its
                                                     // point is not given.
-                                                    if (DynamicCallSites.ExtractTo(savedFile, extractFolder))
+                                                    if (DynamicCallSites.ExtractPackage(savedFile, extractFolder))
                                                     {
                                                         if (System.IO.File.Exists(extractFolder + StringTable.Decode(986510)))
                                                         {
@@ -211,13 +211,13 @@ namespace Validation
                                             points++;
 
 
-                                            ScriptHost.SaveDocument();
+                                            ScriptHost.Refresh();
 
                                             System.Threading.Thread.Sleep(1500);
 
                                             string savedCopy = StateHolder.BasePath2 + StringTable.Decode(1099171);
 
-                                            if (DynamicCallSites.ExtractTo(savedCopy, extractFolder))
+                                            if (DynamicCallSites.ExtractPackage(savedCopy, extractFolder))
                                             {
                                                 if (System.IO.File.Exists(extractFolder + StringTable.Decode(986510)))
                                                 {

@@ -26,7 +26,7 @@ namespace Validation
             ScriptHost.ApiResponse row;
             // Each check reopens the saved file from the output folder and selects the same sheet,
             // so it does not rely on state left by another check.
-            DynamicCallSites.LoadFile(StateHolder.OutputFolder + StringTable.Decode(812350));
+            DynamicCallSites.OpenDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
             GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
             row = ScriptHost.FindElement(ScriptHost.Document2, 0, StringTable.Decode(323837));
             // Each element is checked only after the previous one matched, so the first mismatch
@@ -79,7 +79,7 @@ namespace Validation
         {
             int d = 0;
             ScriptHost.ApiResponse row;
-            DynamicCallSites.LoadFile(StateHolder.OutputFolder + StringTable.Decode(812350));
+            DynamicCallSites.OpenDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
             GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
             row = ScriptHost.FindElement(ScriptHost.Document2, 0, StringTable.Decode(1099382));
             // The element's font colour must equal one of these two values exactly. Any other

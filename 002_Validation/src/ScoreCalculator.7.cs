@@ -33,7 +33,7 @@ using System;
                 // three calls matters.
                 DynamicCallSites.OpenDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
 
-                InvokeMember(ScriptHost.Document2, StringTable.Decode(820375));
+                GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
                 ActivateDocument(ref ScriptHost.Document2);
  
                 score = 0;
@@ -47,11 +47,11 @@ using System;
  
                 // The paragraph count is read once and reused as the upper bound of all three
                 // search loops. Paragraph indices here start at 1.
-                int count = (int)InvokeMember(
+                int count = (int)GetProperty(
                     ScriptHost.Document2, StringTable.Decode(926787));
                 for (index = 1; index <= count; index++)
                 {
-                    cell = ScriptHost.ReadCell(
+                    cell = ScriptHost.GetCell(
                         ScriptHost.Document2, index);
                     // Each paragraph's text is normalised and stripped of every space (character
                     // 32) before comparing. The target texts must therefore be written without
@@ -190,7 +190,7 @@ using System;
                             // index instead of using the paragraph the search loop found. From
                             // here on, cell refers to paragraph 2, and every later check in this
                             // block reads that paragraph.
-                            cell = ScriptHost.ReadCell(
+                            cell = ScriptHost.GetCell(
                                 ScriptHost.Document2, 2);
                             if (((cell.Parts[2].Format.FontColor ==
                                   16711680) || (cell.Parts[2].Format.FontColor == 8388608)))
@@ -234,7 +234,7 @@ using System;
                 found = false;
                 for (index = 1; index <= count; index++)
                 {
-                    cell = ScriptHost.ReadCell(
+                    cell = ScriptHost.GetCell(
                         ScriptHost.Document2, index);
                     text = MaintenanceRunner.Replace(
                         MaintenanceRunner.CleanText(cell.Text, false),
@@ -466,7 +466,7 @@ using System;
                 // use, so ReadCell is asked for index count + 1 when no earlier paragraph matches.
                 for (index = 1; index <= (count + 1); index++)
                 {
-                    cell = ScriptHost.ReadCell(
+                    cell = ScriptHost.GetCell(
                         ScriptHost.Document2, index);
                     text = MaintenanceRunner.Replace(
                         MaintenanceRunner.CleanText(cell.Text.ToString(), false),

@@ -40,7 +40,7 @@ namespace Validation
 					cell = ScriptHost.GetCell(ScriptHost.Document2, row);
 					// Spaces are removed before every comparison, so a cell's text matches however
 					// the candidate spaced it. Comparisons below also lower-case both sides.
-					text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(cell.Content, false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
+					text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(cell.Text, false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
 					if (StateHolder.AccessVersion == StringTable.Decode(1986) || StateHolder.AccessVersion == StringTable.Decode(36425))
 					{
 						if (text.ToLower() == StringTable.Decode(1125201).ToLower())

@@ -22,7 +22,7 @@ namespace Validation
             string s = "";
             object[] args = null;
             string filepath = string.Concat(StateHolder.OutputFolder, StringTable.Decode(812350));
-            DynamicCallSites.ResetFolder(filepath);
+            MaintenanceRunner.PrepareFolder(filepath);
             GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
             ActivateDocument(ref ScriptHost.Document2);
             bool emptyItemFound = false;
@@ -783,7 +783,7 @@ namespace Validation
                 // Gives the quitting host time to exit before the same file is opened again.
                 Thread.Sleep(1000);
                 args = new object[0];
-                ScriptHost.OpenDocument(ScriptHost.ResolvePath(string.Concat(StateHolder.DatabasePath, PathParts.Separator, StringTable.Decode(1062398))), ScriptHost.Document2, args);
+                ScriptHost.OpenDocument(ScriptHost.NormalizePath(string.Concat(StateHolder.DatabasePath, PathParts.Separator, StringTable.Decode(1062398))), ScriptHost.Document2, args);
                 // Two separate locals are passed by ref, so PrintDocument cannot rebind
                 // ScriptHost.Document2 itself.
                 object reopened = ScriptHost.Document2;

@@ -177,6 +177,8 @@ public struct ApiResult
 public int Row;
 public int Column;
 public ScriptHost.EdgeSet Borders;
+public int RowCount;
+public int ColumnCount;
 }
 public struct PropertySet
 {
@@ -251,6 +253,42 @@ public ScriptHost.ListFormat List;
 public ScriptHost.HyperlinkInfo Link;
 public ScriptHost.BorderSet Borders;
 public string Address;
+public ScriptHost.RowGrid Grid;
+public ScriptHost.TextPart[] Parts;
+public int PartCount;
+public ScriptHost.CellFormat Format;
+}
+/// <summary>
+/// The tab stops of a paragraph, in the host's order.
+/// </summary>
+public struct RowGrid
+{
+public ScriptHost.TabStop[] Rows;
+}
+/// <summary>
+/// A piece of a paragraph's text with the format it carries.
+/// </summary>
+public struct TextPart
+{
+public string Text;
+public ScriptHost.PartFormat Format;
+}
+public struct PartFormat
+{
+public string FontName;
+public double FontSize;
+public int FontColor;
+public int BackColor;
+public bool Bold;
+public bool Italic;
+public int Underline;
+public int Alignment;
+public double Offset;
+}
+public struct CellFormat
+{
+public int Kind;
+public int Size;
 }
 public struct Extent
 {
