@@ -31,11 +31,14 @@ namespace Cad
         /// <summary>What the object answers when it is converted or used in an operation.</summary>
         public object Value { get; set; }
 
-        /// <summary>The items it holds, answered by index and by enumeration (0-based).</summary>
+        /// <summary>The items it holds, answered by index (from Base) and by enumeration.</summary>
         public IList<object> Items
         {
             get { return items; }
         }
+
+        /// <summary>The index of the first item: 0, or 1 for a collection the host counts from 1.</summary>
+        public int Base { get; set; }
 
         /// <summary>Puts in a property value.</summary>
         public CadObject Set(string name, object value)
@@ -98,7 +101,7 @@ namespace Cad
             {
                 return values.TryGetValue((string)indexes[0], out result);
             }
-            int index = Convert.ToInt32(indexes[0]);
+            int index = Convert.ToInt32(indexes[0]) - Base;
             if (index < 0 || index >= items.Count)
             {
                 throw new ArgumentOutOfRangeException("index");
@@ -119,7 +122,7 @@ namespace Cad
             }
             else
             {
-                items[Convert.ToInt32(indexes[0])] = value;
+                items[Convert.ToInt32(indexes[0]) - Base] = value;
             }
             return true;
         }

@@ -108,5 +108,165 @@ namespace Validation.Tests
             Assert.Equal(2, PathParts.Run(11012));
             Assert.False(DynamicBinder.Entries[0].IsCompleted);
         }
+
+        // A paragraph of a text document of the host (ScriptHost.GetCell): its text, format, tab stops and
+        // partCount parts of plain format.
+        private static CadObject Paragraph(string text, int kind, int size, int partCount)
+        {
+            CadObject parts = new CadObject();
+            for (int i = 0; i < partCount; i++)
+            {
+                parts.Add(new CadObject().Set("Text", "").Set("Format", new CadObject().Set("FontName", "").Set("FontSize", 0)
+                    .Set("FontColor", 0).Set("BackColor", 0).Set("Bold", false).Set("Italic", false).Set("Underline", 0)
+                    .Set("Alignment", 0).Set("Offset", 0)));
+            }
+            return new CadObject().Set("Text", text).Set("Format", new CadObject().Set("Kind", kind).Set("Size", size))
+                .Set("Grid", new CadObject().Set("Rows", new CadObject())).Set("Parts", parts);
+        }
+
+        private static CadObject PartFormat(CadObject paragraph, int index)
+        {
+            return (CadObject)((CadObject)((CadObject)paragraph.Get("Parts")).Items[index]).Get("Format");
+        }
+
+        // A text document whose paragraphs the host numbers from 1.
+        private static CadObject TextDocument(params CadObject[] paragraphs)
+        {
+            CadObject document = new CadObject { Base = 1 }.Set(D(820375), D(1));
+            document.Add(paragraphs);
+            return document;
+        }
+
+        // ScoreCalculator.ComputeScore, id 11010: a paragraph's text picks the rule, its format passes it.
+        [Fact]
+        public void ComputeScore_ChecksTheFormatOfTheParagraphsNamed()
+        {
+            StartEntry(11010);
+            StateHolder.BasePath = StateHolder.OutputFolder;
+            SaveDocument();
+            CadObject title = Paragraph(D(1125201), 3, 0, 0);
+            CadObject indented = Paragraph(D(1128546), 0, 1000, 0);
+            ScriptHost.Document2 = TextDocument(title, indented);
+            Assert.Equal(2, PathParts.Run(11010));
+
+            ((CadObject)title.Get("Format")).Set("Kind", 1);
+            ((CadObject)indented.Get("Format")).Set("Size", 999);
+            Assert.Equal(0, PathParts.Run(11010));
+        }
+
+        // ScoreCalculator.ValidateRecord, id 11009: the format of parts of three paragraphs found by their text.
+        [Fact]
+        public void ValidateRecord_ChecksThePartsOfThreeParagraphs()
+        {
+            StartEntry(11009);
+            SaveDocument();
+            CadObject first = Paragraph(D(1125201), 0, 0, 3);
+            PartFormat(first, 0).Set("FontName", D(184384));
+            PartFormat(first, 1).Set("FontSize", 20);
+            PartFormat(first, 2).Set("FontColor", 128);
+            CadObject second = Paragraph(D(1125270), 0, 0, 12);
+            PartFormat(second, 0).Set("Bold", true);
+            PartFormat(second, 9).Set("BackColor", 16776960);
+            CadObject third = Paragraph(D(1126530), 0, 0, 24);
+            PartFormat(third, 0).Set("Italic", true);
+            PartFormat(third, 7).Set("Alignment", 4);
+            PartFormat(third, 20).Set("Offset", -1);
+            PartFormat(third, 21).Set("Offset", 1);
+            PartFormat(third, 23).Set("Underline", 1);
+            ScriptHost.Document2 = TextDocument(first, second, third).Set(D(926787), 3);
+            Assert.Equal(10, PathParts.Run(11009));
+
+            PartFormat(first, 2).Set("FontColor", 255);
+            PartFormat(third, 23).Set("Underline", 0);
+            Assert.Equal(8, PathParts.Run(11009));
+        }
+
+        // ScoreCalculator.VerifyTimedStages, id 11004: the tab stops come from the file the host saves.
+        [Fact]
+        public void VerifyTimedStages_ReadsTheTabStopsTheHostSaved()
+        {
+            StartEntry(11004);
+            StateHolder.AccessVersion = D(17179);
+            StateHolder.DatabasePath = StateHolder.OutputFolder;
+            string stops = "0\t0\t0\t0\r\n9000\t0\t0\t2";
+            // The check unpacks into a folder and then looks for the text file beside it (the two names are
+            // joined without a separator), so the saved archive's entry steps out of that folder.
+            CadObject document = TextDocument(Paragraph("", 0, 0, 0), Paragraph("", 0, 0, 0), Paragraph("\t" + D(178513), 0, 0, 0))
+                .On("Save", args =>
+                {
+                    string archive = StateHolder.DatabasePath + PathParts.Separator + "ams/AyudaExcel/Validaciones.zip";
+                    Directory.CreateDirectory(Path.GetDirectoryName(archive));
+                    File.Delete(archive);
+                    using (System.IO.Compression.ZipArchive zip = System.IO.Compression.ZipFile.Open(archive, System.IO.Compression.ZipArchiveMode.Create))
+                    using (StreamWriter writer = new StreamWriter(zip.CreateEntry("../InfoEscenario.xmlValidaciones.txt").Open()))
+                    {
+                        writer.Write(stops);
+                    }
+                    return null;
+                });
+            ScriptHost.Document2 = document;
+            Assert.Equal(1, PathParts.Run(11004));
+            Assert.Equal(1, DynamicBinder.Entries[0].Score);
+            Assert.Equal("210711293", DynamicBinder.Entries[0].Result);
+
+            StartEntry(11004);
+            StateHolder.AccessVersion = D(17179);
+            StateHolder.DatabasePath = StateHolder.OutputFolder;
+            stops = "0\t0\t0\t0\r\n9000\t0\t0\t0";
+            Assert.Equal(1, PathParts.Run(11004));
+            Assert.Equal(0, DynamicBinder.Entries[0].Score);
+            Assert.Equal("00000000", DynamicBinder.Entries[0].Result);
+        }
+
+        // A cell of a sheet of the host (ScriptHost.FindElement).
+        private static CadObject Cell(string text, int alignment)
+        {
+            return new CadObject().Set("Text", text).Set("Font", new CadObject().Set("Color", 0))
+                .Set("Paragraph", new CadObject().Set("Alignment", alignment));
+        }
+
+        // ScoreCalculator.RunChecks, id 11000: one table of five rows and seven columns, its header and text.
+        [Fact]
+        public void RunChecks_NeedsOneTableOfSevenColumns()
+        {
+            StartEntry(11000);
+            StateHolder.DatabasePath = StateHolder.OutputFolder;
+            CadObject table = new CadObject().Set("RowCount", 5).Set("ColumnCount", 7).Set(D(323819), Cell("", 3));
+            for (char column = 'A'; column <= 'G'; column++)
+            {
+                table.Set(column + "1", Cell(column == 'A' ? D(1133749) : "", 0));
+            }
+            CadObject document = new CadObject().Set(D(820375), D(1)).Add(table);
+            string opened = null;
+            document.On("Close", args => null).On("Quit", args => null).On("PrintOut", args => null)
+                .On("Open", args => opened = (string)args[0]);
+            ScriptHost.Document2 = document;
+            // Rows, alignment, columns and text; the saved file's setting is not there.
+            Assert.Equal(4, PathParts.Run(11000));
+
+            // A second table fails the task; in a batch the host is quit and the saved file reopened.
+            StartEntry(11000);
+            StateHolder.DatabasePath = StateHolder.OutputFolder;
+            StateHolder.IsBatch = true;
+            document.Add(new CadObject().Set("RowCount", 1).Set("ColumnCount", 0));
+            Assert.Equal(0, PathParts.Run(11000));
+            Assert.Equal(Path.GetFullPath(StateHolder.DatabasePath + PathParts.Separator + D(1062398)), opened);
+            Assert.False(DynamicBinder.Entries[0].IsCompleted);
+        }
+
+        // ScoreCalculator.Evaluate, id 11011: the document's shapes read by indexed member names.
+        [Fact]
+        public void Evaluate_ScoresTheShapesOfTheDocument()
+        {
+            StartEntry(11011);
+            string shape = D(1062087) + "0";
+            CadObject document = new CadObject().Set(D(820375), D(1)).Set(D(926821), "1")
+                .Set(shape + D(1037773), D(1052817)).Set(shape + D(1062351), D(354697)).On("Close", args => null);
+            ScriptHost.Document2 = document;
+            Assert.Equal(2, PathParts.Run(11011));
+
+            document.Set(shape + D(1062351), D(1));
+            Assert.Equal(1, PathParts.Run(11011));
+        }
     }
 }
