@@ -7,7 +7,6 @@ using Microsoft.Office.Interop.Access.Dao;
 using System.Media;
 using WindowScrape.Types;
 using Microsoft.Office.Core;
-using IWshRuntimeLibrary;
 using static Validation.SlideChecker;
 using static Validation.MaintenanceRunner;
 namespace Validation

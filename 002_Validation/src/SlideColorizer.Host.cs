@@ -77,12 +77,24 @@ namespace Validation
                         return SlideChecker.ValidateDeck2(4014);
                     case 15:
                         return SlideChecker.Score(4015);
+                    case 16:
+                        return SlideChecker.ScorePresentation4(4016);
+                    case 17:
+                        return SlideChecker.ValidatePresentation2(4017);
                     case 18:
                         return SlideChecker.ValidateDeck(4018);
                     case 19:
                         return SlideChecker.VerifyChartsAndSave(4019);
                     case 20:
                         return SlideChecker.VerifyChartsAndSaveLegacy(4020);
+                    case 21:
+                        return SlideChecker.AuditPresentation(4021);
+                    case 22:
+                        return SlideChecker.ScorePresentation(4022);
+                    case 23:
+                        return SlideChecker.ScorePresentation3(4023);
+                    case 24:
+                        return SlideChecker.ScorePresentation2(4024);
                 }
             }
             catch

@@ -178,6 +178,8 @@ namespace Microsoft.Office.Interop.Excel
 
     public class Series
     {
+        /// <summary>The shape of the bars or columns of a 3-D chart series.</summary>
+        public XlBarShape BarShape { get; set; } = XlBarShape.xlBox;
         private readonly Chart chart;
         private object name = "";
         private object values = new object[0];
@@ -464,6 +466,8 @@ namespace Microsoft.Office.Interop.Excel
 
     public class AxisTitle : ChartText
     {
+        /// <summary>The title's text (Excel's other name for Text).</summary>
+        public string Caption { get => Text; set => Text = value; }
     }
 
     public class Legend

@@ -101,6 +101,7 @@ namespace Microsoft.Office.Interop.Excel
     public enum XlTrendlineType { xlExponential = 5, xlLinear = -4132, xlPolynomial = 3, xlMovingAvg = 6 }
     public enum XlUnderlineStyle { xlUnderlineStyleNone = -4142, xlUnderlineStyleSingle = 2, xlUnderlineStyleDouble = -4119 }
     public enum XlVAlign { xlVAlignBottom = -4107, xlVAlignCenter = -4108, xlVAlignTop = -4160 }
+    public enum XlBarShape { xlBox = 0, xlPyramidToPoint = 1, xlPyramidToMax = 2, xlCylinder = 3, xlConeToPoint = 4, xlConeToMax = 5 }
     public enum XlWindowState { xlMaximized = -4137, xlMinimized = -4140, xlNormal = -4143 }
     public enum XlWindowView { xlNormalView = 1, xlPageBreakPreview = 2, xlPageLayoutView = 3 }
 }

@@ -264,6 +264,7 @@ namespace Microsoft.Office.Interop.Excel
         public ColorFormat BackColor { get; } = new ColorFormat();
         public MsoGradientColorType GradientColorType { get; set; }
         public MsoGradientStyle GradientStyle { get; set; }
+        public MsoPresetGradientType PresetGradientType { get; set; } = MsoPresetGradientType.msoPresetGradientMixed;
         public int GradientVariant { get; set; }
         public string TextureName { get; set; } = "";
 

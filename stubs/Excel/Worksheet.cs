@@ -16,6 +16,15 @@ namespace Microsoft.Office.Interop.Excel
 
     public class _Worksheet : ISheet
     {
+        /// <summary>
+        /// Pastes what the clipboard holds onto the sheet. The stand-ins' clipboard holds only
+        /// PowerPoint shapes, which a sheet cannot take, so this fails as Excel does when it cannot paste.
+        /// </summary>
+        public void Paste(object Destination = null, object Link = null)
+        {
+            throw new System.Runtime.InteropServices.COMException("The clipboard holds nothing this sheet can paste.");
+        }
+
         internal readonly Dictionary<(int, int), Cell> CellMap = new Dictionary<(int, int), Cell>();
         internal readonly Dictionary<int, double> ColumnWidths = new Dictionary<int, double>();
         internal readonly Dictionary<int, double> RowHeights = new Dictionary<int, double>();
