@@ -80,13 +80,14 @@ namespace Validation
         }
 
         /// <summary>
-        /// Makes sure the file the scripted host saved is there before the checks read the host's
-        /// document (ScriptHost.Document2), which the host keeps on that file.
+        /// Makes sure what the scripted host saved (the file, or the folder it was unpacked into) is
+        /// there before the checks read the host's document (ScriptHost.Document2), which the host
+        /// keeps on it.
         /// </summary>
         internal static void OpenDocument(string path)
         {
-            if (!System.IO.File.Exists(path))
-                throw new System.IO.FileNotFoundException("The saved document is missing.", path);
+            if (!File.Exists(path) && !Directory.Exists(path))
+                throw new FileNotFoundException("The saved document is missing.", path);
         }
 
         /// <summary>True when folder holds the parts of a package unpacked into it.</summary>
