@@ -78,7 +78,44 @@ namespace Validation
         public MainWindow()
         {
             InitializeComponent();
-            MainWindowAccess.Instance = this;
+            if (MainWindowAccess.Instance == null)
+                MainWindowAccess.Instance = this;
+        }
+
+        /// <summary>Starts the test whose id is given: LoadQuiz reads its set-up from the exam server and prepares the session.</summary>
+        private void LoadQuiz_Click(object sender, RoutedEventArgs e)
+        {
+            int.TryParse(TestIdTextBox.Text.Trim(), out StateHolder.TestId);
+            MaintenanceRunner.LoadQuiz();
+        }
+
+        /// <summary>
+        /// Starts the test whose id is given on one of the user's products: with more than one the
+        /// user picks it, as the ticket window lets them; nothing starts before the user's products
+        /// are known.
+        /// </summary>
+        private void ActivateSubscription_Click(object sender, RoutedEventArgs e)
+        {
+            System.Collections.Generic.List<StateHolder.PRODUCT> products = StateHolder.CurrentUser == null ? new System.Collections.Generic.List<StateHolder.PRODUCT>() : StateHolder.CurrentUser.UserProducts;
+            if (products.Count == 0)
+                return;
+            int productId = products[0].ProductID;
+            if (products.Count > 1)
+            {
+                ProductPickerWindow picker = new ProductPickerWindow(products);
+                picker.ShowDialog();
+                if (picker.SelectedName == "")
+                    return;
+                productId = int.Parse(picker.SelectedName.Replace(StringTable.Decode(323903), "").Split(new string[] { StringTable.Decode(133017) }, StringSplitOptions.RemoveEmptyEntries)[0]);
+            }
+            int testId;
+            int.TryParse(TestIdTextBox.Text.Trim(), out testId);
+            MaintenanceRunner.ActivateSubscription(testId, productId);
+        }
+
+        private void Ticket_Click(object sender, RoutedEventArgs e)
+        {
+            shortcutToMyTicket();
         }
 
         /// <summary>
@@ -152,6 +189,20 @@ namespace Validation
         /// <summary>Opens the ticket window, the user's tickets and coupons, at the window's top-left corner.</summary>
         public void shortcutToMyTicket()
         {
+            // The user's points account is read from the exam server the first time the tickets
+            // open; without it (no user, no reply) the window shows its view without access.
+            if (StateHolder.ApiClient == null && StateHolder.CurrentUser != null)
+            {
+                RewardsAccount account = new RewardsAccount(StateHolder.UserName);
+                try
+                {
+                    account.LoadEarned();
+                    account.LoadSpent();
+                    account.RecalculateBalance();
+                    StateHolder.ApiClient = account;
+                }
+                catch { }
+            }
             new TicketWindow(new Point(Left, Top)).Show();
         }
     }

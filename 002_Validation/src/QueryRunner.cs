@@ -79,12 +79,12 @@ namespace Validation
         }
 
         /// <summary>
-        /// Runs a query into a table and gives the first row's values by column name (empty when
-        /// there is no row). Returns false when it fails, as ExecuteReader does.
+        /// Runs a query into a table and gives each column's number by its name, so that callers
+        /// read a row's ItemArray by name. Returns false when it fails, as ExecuteReader does.
         /// </summary>
-        public static bool ExecuteQuery(string sql, ref DataTable table, out Dictionary<string, object> firstRow, string source, bool openConnection, bool logErrors)
+        public static bool ExecuteQuery(string sql, ref DataTable table, out Dictionary<string, object> columns, string source, bool openConnection, bool logErrors)
         {
-            firstRow = new Dictionary<string, object>();
+            columns = new Dictionary<string, object>();
             try
             {
                 if (openConnection)
@@ -96,12 +96,9 @@ namespace Validation
                 {
                     adapter.Fill(table);
                 }
-                if (table.Rows.Count > 0)
+                foreach (DataColumn column in table.Columns)
                 {
-                    foreach (DataColumn column in table.Columns)
-                    {
-                        firstRow[column.ColumnName] = table.Rows[0][column];
-                    }
+                    columns[column.ColumnName] = column.Ordinal;
                 }
                 return true;
             }

@@ -1,6 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Configuration;
 using System.Diagnostics;
+using System.IO;
 
 namespace Validation
 {
@@ -562,5 +565,35 @@ namespace Validation
         }
 
         public static RecordState Record;
+
+        /// <summary>
+        /// The start: the settings read before a job, from the application's configuration
+        /// (appSettings; paths may name environment variables; a setting that is absent keeps its
+        /// value), then the texts of the user interface: from the database in the Open2 host mode,
+        /// otherwise the catalogue of the language (Culture) from the exam server, or the cached copy
+        /// it confirms. Returns whether the texts were loaded.
+        /// </summary>
+        public static bool LoadSettings()
+        {
+            NameValueCollection settings = ConfigurationManager.AppSettings;
+            Func<string, string, string> read = (name, current) => settings[name] == null ? current : Environment.ExpandEnvironmentVariables(settings[name]);
+            ServerUrl = read("ServerUrl", ServerUrl);
+            WebBaseUrl = read("WebBaseUrl", WebBaseUrl);
+            UserId = read("UserId", UserId);
+            UserName = read("UserName", UserName);
+            Culture = read("Culture", Culture);
+            LocalRootPath = read("LocalRootPath", LocalRootPath);
+            SourceRootPath = read("SourceRootPath", SourceRootPath);
+            TempPath = read("TempPath", TempPath);
+            foreach (string folder in new[] { LocalRootPath, TempPath })
+                if (!string.IsNullOrEmpty(folder))
+                    Directory.CreateDirectory(folder);
+            if (Difficulty.Current2 == Difficulty.HostModeKind.Open2)
+            {
+                new PageLoader().LoadPages(Culture);
+                return Texts != null;
+            }
+            return MaintenanceRunner.RefreshCatalog(Culture);
+        }
     }
 }

@@ -31,6 +31,61 @@ namespace Validation
             InitializeComponent();
             PositionTimer.Interval = TimeSpan.FromMilliseconds(500);
             PositionTimer.Tick += (sender, e) => { bool arranged = false; ArrangeWindows(ref arranged); };
+            AutoRunTimer.Tick += AutoRunTimer_Tick;
+        }
+
+        /// <summary>Auto-run: the next task is started and checked, which starts the timer again while the run goes on.</summary>
+        private void AutoRunTimer_Tick(object sender, EventArgs e)
+        {
+            AutoRunTimer.Stop();
+            ExamRunner.RunSession(StateHolder.ResultIndex + 1, true);
+            ExamRunner.ProcessTick(false);
+        }
+
+        /// <summary>Leaves the start overlay: the test's clock and navigation start.</summary>
+        private void StartButton_Click(object sender, RoutedEventArgs e)
+        {
+            ExamRunner.Launch();
+        }
+
+        /// <summary>Checks the question being answered.</summary>
+        private void btnCheck_Click(object sender, RoutedEventArgs e)
+        {
+            ExamRunner.ProcessTick(false);
+        }
+
+        private void PreviousButton_Click(object sender, RoutedEventArgs e)
+        {
+            if (StateHolder.ResultIndex > 0)
+                ExamRunner.RunSession(StateHolder.ResultIndex - 1, true);
+        }
+
+        private void NextButton_Click(object sender, RoutedEventArgs e)
+        {
+            if (StateHolder.ResultIndex + 1 < DynamicBinder.Entries.Length)
+                ExamRunner.RunSession(StateHolder.ResultIndex + 1, true);
+        }
+
+        /// <summary>Opens the question's demonstration file the way a task's files are opened.</summary>
+        private void DemoButton_Click(object sender, RoutedEventArgs e)
+        {
+            ExamRunner.CopyFiles(new[] { DynamicBinder.Entries[StateHolder.ResultIndex].DemoFile }, StateHolder.ResultIndex);
+        }
+
+        /// <summary>Shows the hint of the question.</summary>
+        private void HelpButton_Click(object sender, RoutedEventArgs e)
+        {
+            if (HintWindow.Instance == null)
+                HintWindow.Instance = new HintWindow();
+            HintWindow.Instance.UpdateHint();
+            HintWindow.Instance.Show();
+        }
+
+        /// <summary>Opens the page's help address that RunSession put on the button.</summary>
+        private void LinkButton_Click(object sender, RoutedEventArgs e)
+        {
+            if (!string.IsNullOrEmpty(LinkButton.Tag as string))
+                MaintenanceRunner.RunCommand((string)LinkButton.Tag);
         }
 
         /// <summary>The width of the side bar, in device-independent pixels.</summary>

@@ -110,7 +110,7 @@ namespace Validation.Tests
         }
 
         [Fact]
-        public void CatalogueIsReadFromTheCacheOnTheDayItWasCheckedAndOtherwiseCheckedWithTheServer()
+        public void CatalogueIsReadFromTheCacheOnTheDayItWasCheckedAndAtTheStartCheckedWithTheServer()
         {
             StateHolder.LocalRootPath = this.folder + Path.DirectorySeparatorChar;
             StateHolder.RegistrySubKey = "services-tests-" + Guid.NewGuid().ToString("N");
@@ -131,12 +131,13 @@ namespace Validation.Tests
                 Assert.Equal("title", StateHolder.CatalogTitle);
                 Assert.Empty(this.server.Requests);
 
-                // Not checked today: the server is asked with the cached checksum; the same
-                // checksum back means the cached copy is still current.
+                // At the program's start, not checked today: the server is asked with the cached
+                // checksum; the same checksum back means the cached copy is still current.
                 RegistryHelper.DeleteValue(key, S(1674140) + "de" + S(1674151), false);
                 this.server.Answer("catalog", "<" + S(1674171) + ">" + md5 + "</" + S(1674171) + ">");
-                StateHolder.Texts = new IndexedStrings();
-                Assert.True(MaintenanceRunner.RefreshCatalog("de"));
+                StateHolder.Texts = null;
+                StateHolder.Culture = "de";
+                Assert.True(StateHolder.LoadSettings());
                 Assert.Equal("seven", StateHolder.Texts[7]);
                 Assert.Equal(md5, this.server.Requests.Single().Params["md5"]);
                 Assert.NotEqual("", RegistryHelper.ReadValue(key, S(1674140) + "de" + S(1674151)));
