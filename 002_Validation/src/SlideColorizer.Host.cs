@@ -18,8 +18,9 @@ namespace Validation
         /// <summary>
         /// Runs the PowerPoint check of entry entryId (4000 onwards, the checks in file order) and
         /// returns what it returns. PowerPoint is the instance already held, or else the running
-        /// one; its active presentation fills the presentation holders that are still empty. An
-        /// id with no check, or a check that throws, gives 0.
+        /// one; its active presentation fills the presentation holders that are still empty, and its
+        /// other open presentation the reference one. An id with no check, or a check that throws,
+        /// gives 0.
         /// </summary>
         public static int Run(int entryId)
         {
@@ -42,6 +43,7 @@ namespace Validation
                     if (FirstPresentation == null) FirstPresentation = active;
                     if (Presentation == null) Presentation = active;
                     if (PowerPointPresentation == null) PowerPointPresentation = active;
+                    foreach (Presentation open in PowerPointApp.Presentations) if (PowerPointPresentationCheck == null && open != PowerPointPresentation) PowerPointPresentationCheck = open;
                 }
                 switch (checked(entryId - 4000))
                 {

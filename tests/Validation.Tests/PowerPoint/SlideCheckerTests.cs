@@ -19,6 +19,7 @@ namespace Validation.Tests
             StateHolder.OutputFolder = folder + Path.DirectorySeparatorChar;
             StateHolder.ResultIndex = 0;
             StateHolder.AccessVersion = StringTable.Decode(1986);
+            StateHolder.ChartType = 0;
             SlideChecker.SlideCheckEnabled = false;
             SlideChecker.ShapeCheckEnabled = false;
             SlideChecker.ExportCheckEnabled = false;
@@ -95,6 +96,24 @@ namespace Validation.Tests
             PlaceholderDeck(StringTable.Decode(1171767));
             SlideColorizer.PowerPointPresentationCheck = null;
             Assert.False(Run(4000, 0).IsCompleted);
+        }
+
+        [Fact]
+        public void The_other_open_presentation_is_graded_as_the_reference()
+        {
+            // A two-slide reference opened beside the candidate's thirteen slides: its slide 2 is graded.
+            StateHolder.ChartType = 10000;
+            foreach (string button in new[] { StringTable.Decode(1171767), StringTable.Decode(1171818) })
+            {
+                SlideColorizer.PowerPointPresentation = SlideColorizer.PowerPointPresentationCheck = null;
+                SlideColorizer.PowerPointApp = new ApplicationClass();
+                Presentation reference = Open(2);
+                reference.Slides[2].Shapes.Add(Placeholder(StringTable.Decode(178340)));
+                reference.Slides[2].Shapes.Add(Placeholder(button));
+                Open(13);
+                bool right = button == StringTable.Decode(1171767);
+                AssertRecorded(Run(4000, 1), right ? 1 : 0, right ? "10" : "8");
+            }
         }
 
         // Slide 1's second shape: a SmartArt diagram with one top node and these child nodes.
