@@ -42,7 +42,8 @@ namespace Validation
 
         /// <summary>
         /// Takes the jobs printed since the last look, then looks for the texts in the last job
-        /// (its printer line, then its text) from its top: true when each non-empty text is found,
+        /// (its printer line, then its text) from its top, unless its files are gone (ProcessEntry
+        /// deletes them for the next entry): true when each non-empty text is found,
         /// each after the one before, case not counting. The search facts (Level, ColumnCount,
         /// MatchCount) describe where the first text was found.
         /// </summary>
@@ -90,7 +91,7 @@ namespace Validation
             Config.MatchCount = 0;
             Config.ColumnCount = 0;
             Config.Level = 0;
-            if (Config.Status != 1)
+            if (Config.Status != 1 || !System.IO.File.Exists(Config.TempPath))
             {
                 return false;
             }

@@ -23,6 +23,8 @@ namespace Microsoft.Office.Interop.PowerPoint
         public CommandBars CommandBars = new CommandBars();
         public int HWND;
         public bool HasQuit;
+        /// <summary>The printer PrintOut prints to.</summary>
+        public string ActivePrinter = "";
 
         public _Application() { Presentations = new Presentations(this); }
 
@@ -135,6 +137,18 @@ namespace Microsoft.Office.Interop.PowerPoint
         {
             IsOpen = false;
             if (Application != null) Application.Presentations.Remove((Presentation)this);
+        }
+
+        /// <summary>Prints to the application's active printer a page a slide: the text of its shapes, a line a paragraph.</summary>
+        public void PrintOut()
+        {
+            string text = "";
+            foreach (Slide slide in Slides)
+            {
+                foreach (Shape shape in slide.Shapes) if (shape.HasTextFrame == MsoTriState.msoTrue) text += shape.TextFrame.TextRange.Text.Replace("\r", "\r\n") + "\r\n";
+                text += "\f";
+            }
+            PrintCapture.CapturePrinter.Print(Application.ActivePrinter, text);
         }
     }
 

@@ -26,6 +26,8 @@ namespace Microsoft.Office.Interop.Word
         public Microsoft.Vbe.Interop.VBE VBE { get; }
         public bool Visible { get; set; }
         public WdWindowState WindowState { get; set; }
+        /// <summary>The printer PrintOut prints to.</summary>
+        public string ActivePrinter { get; set; } = "";
 
         /// <summary>The document opened or added last; Word refuses when none is open.</summary>
         public Document ActiveDocument

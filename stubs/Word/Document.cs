@@ -147,6 +147,12 @@ namespace Microsoft.Office.Interop.Word
         {
             Close(SaveChanges, OriginalFormat, RouteDocument);
         }
+
+        /// <summary>Prints the text to the application's active printer, a line a paragraph.</summary>
+        public void PrintOut()
+        {
+            PrintCapture.CapturePrinter.Print(Application.ActivePrinter, MainStory.Text.Replace("\r", "\r\n"));
+        }
     }
 
     public class Document : _Document

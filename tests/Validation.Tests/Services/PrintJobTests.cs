@@ -87,5 +87,30 @@ namespace Validation.Tests
             Assert.True(PrintJob.Find(S(302), "", "", "", "", ""));
             Assert.Equal(1, PrintJob.Config.ColumnCount);
         }
+
+        // Runs a Project entry on a fresh entry and returns what was recorded on it.
+        private static DynamicBinder.Answer RunProject(int entryId)
+        {
+            DynamicBinder.Entries = new[] { new DynamicBinder.Answer { Id = entryId } };
+            ProjectApplicationHost.Run(entryId);
+            return DynamicBinder.Entries[0];
+        }
+
+        [Fact]
+        public void AJobWhoseFilesAreGoneIsNotFoundByALaterQuestion()
+        {
+            StateHolder.TempPath = this.folder;
+            StateHolder.ResultIndex = 0;
+            ProjectApplicationHost.Application = new Microsoft.Office.Interop.MSProject.Application();
+            Directory.CreateDirectory(PrintJob.CaptureFolder);
+            File.WriteAllText(Path.Combine(PrintJob.CaptureFolder, "view.prn"), S(92486) + "\nRecurring\tCritical");
+            Assert.Equal(1, RunProject(15563).Score);
+
+            // The next entry: ProcessEntry deletes the job's files, and nothing is printed since.
+            File.Delete(PrintJob.Config.TempPath);
+            DynamicBinder.Answer entry = RunProject(15564);
+            Assert.True(entry.IsCompleted);
+            Assert.Equal(0, entry.Score);
+        }
     }
 }
