@@ -377,7 +377,9 @@ namespace Validation
 
         /// <summary>
         /// The feedback of a check: one line per failed step, repeated lines dropped, and a line for
-        /// each step marked required that was not passed. flags get a slot for every recorded step.
+        /// each step marked required that was not passed. A check that recorded no step at all (its
+        /// document could not be opened) fails as a whole: its line is the entry's number, as a step
+        /// without a message gives its number. flags get a slot for every recorded step.
         /// </summary>
         public static string FinalizeErrors(string failures, ref int[] flags)
         {
@@ -394,6 +396,8 @@ namespace Validation
                 if (Records[i].Required && !Records[i].Passed && !lines.Contains(step))
                     lines.Add(step);
             }
+            if (lines.Count == 0 && Records.Length < 2)
+                lines.Add(flagsEntryId.ToString());
             if (flags == null || flags.Length < Records.Length)
                 Array.Resize(ref flags, Records.Length);
             for (int i = 1; i < Records.Length; i++)

@@ -47,8 +47,8 @@ namespace Validation
 
         /// <summary>
         /// Runs the Word check for entryId (base 1000, checks in file order) against the Word
-        /// instance already held, or a new one, and returns its result; an unknown id or a failed
-        /// check gives 0.
+        /// instance already held, or else the running one, or a new one, and returns its result; an
+        /// unknown id or a failed check gives 0.
         /// </summary>
         public static int Run(int entryId)
         {
@@ -136,14 +136,15 @@ namespace Validation
         }
 
         /// <summary>
-        /// Uses the application already held (starting one when there is none) and fills the
-        /// documents that are still unset from its open documents: the active one for grading, the
-        /// first two for comparing.
+        /// Uses the application already held, or else the running Word (starting one when none
+        /// runs), and fills the documents that are still unset from its open documents: the active
+        /// one for grading, the first two for comparing.
         /// </summary>
         private static void Attach()
         {
             if (WordApplication == null)
             {
+                WordApplication = Word.Application.Running;
                 Start(true);
             }
             if (WordApplication.Documents.Count > 0 && ActiveDocument == null)

@@ -405,6 +405,8 @@ namespace Microsoft.Office.Interop.Word
         public Table Add(Range Range, int NumRows, int NumColumns, object DefaultTableBehavior = null, object AutoFitBehavior = null)
         {
             Table table = new Table();
+            table.Rows.Count = NumRows;
+            table.Columns.Count = NumColumns;
             items.Add(table);
             return table;
         }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using Microsoft.Office.Interop.Word;
 using Xunit;
 using WordApp = Microsoft.Office.Interop.Word.Application;
@@ -41,6 +42,19 @@ namespace Validation.Tests
             return DynamicBinder.Entries[0];
         }
 
+        // Runs the entry as ProgressCalculator.ProcessEntry does: the held sessions closed and the
+        // steps cleared first, then MissingArgs.Run.
+        private static DynamicBinder.Answer Process(int entryId, int maxScore, int returned)
+        {
+            MaintenanceRunner.CloseOfficeSessions();
+            MaintenanceRunner.Records = new MaintenanceRunner.RecordSettings[1];
+            MaintenanceRunner.SharedFlags = new int[1];
+            MaintenanceRunner.LoadFlags(entryId, ref MaintenanceRunner.SharedFlags);
+            DynamicBinder.Entries = new[] { new DynamicBinder.Answer { Id = entryId, Points = new[] { maxScore } } };
+            Assert.Equal(returned, MissingArgs.Run(entryId));
+            return DynamicBinder.Entries[0];
+        }
+
         private static void AssertRecorded(DynamicBinder.Answer entry, int score, string result)
         {
             Assert.True(entry.IsCompleted);
@@ -56,6 +70,21 @@ namespace Validation.Tests
 
             document.Range().Words[2].Font.Bold = 1;
             AssertRecorded(Run(1000, 1), 0, "00100000000");
+        }
+
+        [Fact]
+        public void CandidatesRunningWordGradedAfterHeldSessionsClose()
+        {
+            // The Word held from an earlier entry is quit; the candidate's Word runs beside it.
+            NewDocument("x\r", 720324);
+            Document document = new WordApp().Documents.Add();
+            document.Range().Text = "x " + S(723609) + "\r";
+            AssertRecorded(Process(1000, 1, 1), 1, "34111111114");
+
+            Document other = new WordApp().Documents.Add();
+            other.Range().Text = "x " + S(723609) + "\r";
+            other.Range().Words[2].Font.Bold = 1;
+            AssertRecorded(Process(1000, 1, 1), 0, "00100000000");
         }
 
         [Fact]
@@ -289,6 +318,60 @@ namespace Validation.Tests
 
             StateHolder.BasePath2 = folder + S(11);
             Assert.False(Run(1013, 0).IsCompleted);
+        }
+
+        [Fact]
+        public void PageLayoutInBatchFailsWhenSavedFileMissing()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "wordbatch") + Path.DirectorySeparatorChar;
+            StateHolder.BasePath2 = folder;
+            StateHolder.Kind2 = "";
+            StateHolder.IsBatch = true;
+            StateHolder.ActiveIndex = 0;
+            StateHolder.LogPath = Path.GetTempFileName();
+            MissingArgs.Overrides.Locked = false;
+            Document document = NewDocument(S(9) + "\r");
+            document.Range().Font.Size = 72;
+            document.Range().ParagraphFormat.Alignment = WdParagraphAlignment.wdAlignParagraphCenter;
+            document.PageSetup.Orientation = WdOrientation.wdOrientLandscape;
+            document.PageSetup.VerticalAlignment = WdVerticalAlignment.wdAlignVerticalCenter;
+            document.SaveAs(folder + S(172243) + S(260467));
+            try
+            {
+                AssertRecorded(Process(1013, 4, 4), 4, "4");
+
+                // The failure text is logged with the score before the document is printed.
+                StateHolder.BasePath2 = folder + S(11);
+                Assert.False(Process(1013, 4, 0).IsCompleted);
+                Assert.EndsWith(" 0" + Environment.NewLine + "1013" + Environment.NewLine, File.ReadAllText(StateHolder.LogPath));
+            }
+            finally
+            {
+                StateHolder.IsBatch = false;
+                StateHolder.LogPath = null;
+            }
+        }
+
+        [Fact]
+        public void TableRowsAndColumnsAsAdded()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "wordtable") + Path.DirectorySeparatorChar;
+            StateHolder.DatabasePath = folder;
+            StateHolder.OutputFolder = folder;
+            StateHolder.State = Difficulty.PrinterStates.None;
+            // The multi-document check (AppType 92) wants a first table of 5 rows and 2 columns.
+            foreach (int[] size in new[] { new[] { 5, 2 }, new[] { 4, 3 } })
+            {
+                Document document = NewDocument("a\rb\rc\r");
+                document.Tables.Add(document.Range(0, 0), size[0], size[1]);
+                document.SaveAs(folder + S(258207));
+                MaintenanceRunner.Records = new MaintenanceRunner.RecordSettings[1];
+                DynamicBinder.Entries = new[] { new DynamicBinder.Answer { Id = 11303 } };
+                HandlerNinetyTwo.Run(11303);
+                bool right = size[0] == 5;
+                Assert.Equal(right, MaintenanceRunner.Records.Any(r => r.Step == 1316 && r.Passed));
+                Assert.Equal(right, MaintenanceRunner.Records.Any(r => r.Step == 1317 && r.Passed));
+            }
         }
 
         // A late-bound project whose one component holds a module with the given code lines.
