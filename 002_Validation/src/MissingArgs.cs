@@ -34,13 +34,14 @@ namespace Validation
         }
 
         /// <summary>
-        /// Starts Word when no instance is held yet and sets whether it shows.
+        /// Takes the running Word, or starts one, when no instance is held yet, and sets whether it
+        /// shows.
         /// </summary>
         public static void Start(bool visible)
         {
             if (WordApplication == null)
             {
-                WordApplication = new Word.Application();
+                WordApplication = Word.Application.Running ?? new Word.Application();
             }
             WordApplication.Visible = visible;
         }
@@ -144,7 +145,6 @@ namespace Validation
         {
             if (WordApplication == null)
             {
-                WordApplication = Word.Application.Running;
                 Start(true);
             }
             if (WordApplication.Documents.Count > 0 && ActiveDocument == null)
