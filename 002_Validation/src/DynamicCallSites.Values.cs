@@ -80,14 +80,12 @@ namespace Validation
         }
 
         /// <summary>
-        /// Makes sure what the scripted host saved (the file, or the folder it was unpacked into) is
-        /// there before the checks read the host's document (ScriptHost.Document2), which the host
-        /// keeps on it.
+        /// Has the scripted host reopen what it saved at path (the file, or the folder it was unpacked
+        /// into) in its document (ScriptHost.Document2), so that the checks read the saved document.
         /// </summary>
         internal static void OpenDocument(string path)
         {
-            if (!File.Exists(path) && !Directory.Exists(path))
-                throw new FileNotFoundException("The saved document is missing.", path);
+            ScriptHost.OpenDocument(ScriptHost.NormalizePath(path), ScriptHost.Document2, new object[0]);
         }
 
         /// <summary>True when folder holds the parts of a package unpacked into it.</summary>

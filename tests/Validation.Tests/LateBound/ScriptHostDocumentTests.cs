@@ -26,10 +26,25 @@ namespace Validation.Tests
             StateHolder.IsBatch = false;
         }
 
-        // The checks read the host's document only once the file the host saved is there.
-        private static void SaveDocument()
+        // The file the host saved: one line a cell of the first sheet, its address and text apart by a tab.
+        private static void SaveDocument(params string[] cells)
         {
-            File.WriteAllText(StateHolder.OutputFolder + D(812350), "");
+            File.WriteAllLines(StateHolder.OutputFolder + D(812350), cells);
+        }
+
+        // The checks have the host reopen its saved file in the document: each saved cell's text replaces
+        // the open one's (a saved file without cells leaves what was put in); a missing file throws.
+        private static CadObject Reopens(CadObject document)
+        {
+            return document.On("Open", args =>
+            {
+                foreach (string line in File.ReadAllLines((string)args[0]))
+                {
+                    string[] cell = line.Split('\t');
+                    ((CadObject)document.Items[0]).Set(cell[0], Cell(cell[1], 0));
+                }
+                return null;
+            });
         }
 
         // ColorRuleChecker.CountFirstRuleSet, id 11103.
@@ -40,7 +55,7 @@ namespace Validation.Tests
             SaveDocument();
             CadObject document = new CadObject().Set(D(820375), D(1)).Set(D(961483), "3").Set(D(961559), D(348826))
                 .Set(D(961508), D(348837)).Set(D(961610), D(135139)).Set(D(961661), "500").Set(D(961760), D(961863).ToUpper());
-            ScriptHost.Document2 = document;
+            ScriptHost.Document2 = Reopens(document);
             Assert.Equal(1, CommandRunner.Dispatch(11103));
             Assert.Equal(1, DynamicBinder.Entries[0].Score);
             Assert.Equal("9417105102", DynamicBinder.Entries[0].Result);
@@ -69,7 +84,7 @@ namespace Validation.Tests
             Item(items, 0, 48207, "True", 828617);
             Item(items, 1, 71054, "False", 834917);
             Item(items, 2, 204253, "False", 829792);
-            ScriptHost.Document2 = new CadObject().Set(D(820375), D(1)).Set(D(824737), D(2)).Set(D(834365), "True")
+            ScriptHost.Document2 = Reopens(new CadObject()).Set(D(820375), D(1)).Set(D(824737), D(2)).Set(D(834365), "True")
                 .Set(D(834486), items).Set(D(834647), D(48207));
             Assert.Equal(1, HandlerFiftyFive.Run(11200));
             Assert.Equal(1, DynamicBinder.Entries[0].Score);
@@ -146,7 +161,7 @@ namespace Validation.Tests
             SaveDocument();
             CadObject title = Paragraph(D(1125201), 3, 0, 0);
             CadObject indented = Paragraph(D(1128546), 0, 1000, 0);
-            ScriptHost.Document2 = TextDocument(title, indented);
+            ScriptHost.Document2 = Reopens(TextDocument(title, indented));
             Assert.Equal(2, PathParts.Run(11010));
 
             ((CadObject)title.Get("Format")).Set("Kind", 1);
@@ -173,7 +188,7 @@ namespace Validation.Tests
             PartFormat(third, 20).Set("Offset", -1);
             PartFormat(third, 21).Set("Offset", 1);
             PartFormat(third, 23).Set("Underline", 1);
-            ScriptHost.Document2 = TextDocument(first, second, third).Set(D(926787), 3);
+            ScriptHost.Document2 = Reopens(TextDocument(first, second, third)).Set(D(926787), 3);
             Assert.Equal(10, PathParts.Run(11009));
 
             PartFormat(first, 2).Set("FontColor", 255);
@@ -223,6 +238,35 @@ namespace Validation.Tests
         {
             return new CadObject().Set("Text", text).Set("Font", new CadObject().Set("Color", 0))
                 .Set("Paragraph", new CadObject().Set("Alignment", alignment));
+        }
+
+        // ScoreCalculator.ValidateBasicStatus, id 11007: the four cells are read from the file the host saved.
+        [Fact]
+        public void ValidateBasicStatus_GradesTheSavedFile()
+        {
+            string[] cells = { D(323837), D(323842), D(926816), D(1099372) };
+            string[] texts = { D(1104101), D(1061981), D(1062034), D(1104118) };
+            CadObject sheet = new CadObject();
+            for (int i = 0; i < 4; i++)
+            {
+                sheet.Set(cells[i], Cell(texts[i], 0));
+                cells[i] += "\t" + texts[i];
+            }
+            StartEntry(11007);
+            SaveDocument(cells);
+            ScriptHost.Document2 = Reopens(new CadObject().Set(D(820375), D(1)).Add(sheet));
+            Assert.Equal(1, PathParts.Run(11007));
+            Assert.Equal(1, DynamicBinder.Entries[0].Score);
+            Assert.Equal("64781533", DynamicBinder.Entries[0].Result);
+
+            // The open document still holds the right text; the saved file holds other text in its last cell.
+            StartEntry(11007);
+            cells[3] = D(1099372) + "\t" + D(1);
+            SaveDocument(cells);
+            sheet.Set(D(1099372), Cell(D(1104118), 0));
+            Assert.Equal(1, PathParts.Run(11007));
+            Assert.Equal(0, DynamicBinder.Entries[0].Score);
+            Assert.Equal("00000000", DynamicBinder.Entries[0].Result);
         }
 
         // ScoreCalculator.RunChecks, id 11000: one table of five rows and seven columns, its header and text.
