@@ -185,8 +185,12 @@ namespace Validation
         /// <summary>How the program is hosted; Public runs the progress timer during a task.</summary>
         public static HostModeKind SelectedVisibility;
         public static HostModeKind CurrentHostMode;
-        /// <summary>The state of the connection to the content server.</summary>
-        public static HostModeKind Current2;
+        /// <summary>
+        /// The state of the connection to the content server (Waiting, Open2, Active). Nothing in
+        /// the program sets another, so it starts Active: a session asks the exam server whether
+        /// this installation is activated (PrepareTestSession).
+        /// </summary>
+        public static HostModeKind Current2 = HostModeKind.Active;
         public static ModeKind Mode;
         public static Modes CurrentMode;
         public static RunModeKind RunMode;

@@ -5,7 +5,8 @@ namespace Validation
     /// <summary>
     /// The licence check a session runs when one of its questions needs it: the exam server is
     /// asked whether this user and machine hold a licence, and its answer is kept in LicenseState.
-    /// Only the answer Granted lets Validate return true.
+    /// Only the answer Granted lets Validate return true; any other answer ends the session's run,
+    /// since its callers go on without looking at the result.
     /// </summary>
     public static class LicenseChecker
     {
@@ -52,6 +53,13 @@ namespace Validation
             }
             LicenseState = state;
             IsChecked = true;
+            if (state != Granted)
+            {
+                // The run is finished as ExamRunner.FinishSession leaves it, without results to
+                // send: no task of the session is prepared any more (ExamRunner.CopyFiles).
+                StateHolder.IsFinished = true;
+                StateHolder.CurrentState = Difficulty.RunState.Finished;
+            }
             return state == Granted;
         }
     }

@@ -185,25 +185,20 @@ namespace Validation
         }
 
         /// <summary>
-        /// Fills the questions of an all-days test: every question of the listed days gets the
-        /// test's ids and version; false when a day has no question.
+        /// Prepares the session of an all-days test the way the other tests' is prepared
+        /// (PrepareTestSession): the server is asked for the questions of the days' question ids,
+        /// and the session (the single all-days section, StateHolder.CurrentSections) is prepared
+        /// from them with the test set-up's questions. False when there is no day, the server
+        /// gives no questions, or the preparation fails.
         /// </summary>
-        private static bool FillAllDaysTest(ref DynamicBinder.Answer[] questions, int[] days, int testId, int weekId, int metricId, int roleColumn, string version)
+        internal static bool FillAllDaysTest(ref DynamicBinder.Answer[] questions, int[] days, int testId, int weekId, int metricId, int roleColumn, string version)
         {
-            if (days.Length == 0)
+            BusyScope.SavedItem[] savedItems = new BusyScope.SavedItem[0];
+            if (days.Length == 0 || !LoadSavedItems(days.Select(day => new BusyScope.AnswerItem { Id = day }).ToArray(), ref savedItems, false))
             {
                 return false;
             }
-            foreach (DynamicBinder.Answer question in questions)
-            {
-                if (question == null)
-                {
-                    return false;
-                }
-                question.ExamId = testId;
-                question.Version = version;
-            }
-            return true;
+            return PrepareTestSession(StateHolder.CurrentSections, ref savedItems, ref questions, testId, weekId, metricId, roleColumn, version);
         }
 
         /// <summary>

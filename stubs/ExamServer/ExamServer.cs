@@ -3,10 +3,13 @@
 // setting (StateHolder.ServerUrl). It answers each request from what a test put in: Answer(name,
 // xml) for a JSON request whose "function" parameter or method is name, File(path, bytes) for a
 // plain GET or POST to a path. The licence question always gets "refused" and the payment question
-// "unpaid", unless a test's own call sets another answer (SetLicence, SetPayment).
+// "unpaid", unless a test's own call sets another answer (SetLicence, SetPayment). The question for
+// the payment entries of paid items (BillingService.LoadEntries) gets one entry for each item asked,
+// with the same payment status.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -130,6 +133,10 @@ namespace Stubs
                 {
                     xml = "<root><paid>" + (this.paid ? "1" : "0") + "</paid><reason>" + (this.paid ? "" : "unpaid") + "</reason></root>";
                 }
+                else if (name == Validation.StringTable.Decode(1356789))
+                {
+                    xml = this.PaymentEntries(received.Params.ContainsKey(Validation.StringTable.Decode(311702)) ? Convert.ToString(received.Params[Validation.StringTable.Decode(311702)]) : "");
+                }
                 else
                 {
                     lock (this.answers) { this.answers.TryGetValue(name, out xml); }
@@ -151,6 +158,28 @@ namespace Stubs
                 context.Response.OutputStream.Write(answer, 0, answer.Length);
             }
             context.Response.Close();
+        }
+
+        /// <summary>
+        /// One entry (uid and payment status) for each item id asked. The ids come joined by the
+        /// program's separator with the list's last character dropped, so the last part may end
+        /// in what is left of the separator: each part counts by its leading digits.
+        /// </summary>
+        private string PaymentEntries(string ids)
+        {
+            string root = Validation.StringTable.Decode(1323536);
+            string uidName = Validation.StringTable.Decode(1356820);
+            string statusName = Validation.StringTable.Decode(1356727);
+            StringBuilder xml = new StringBuilder("<" + root + ">");
+            foreach (string part in ids.Split(new string[] { Validation.StringTable.Decode(33192) }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                string uid = new string(part.Trim().TakeWhile(char.IsDigit).ToArray());
+                if (uid != "")
+                {
+                    xml.Append("<entry><" + uidName + ">" + uid + "</" + uidName + "><" + statusName + ">" + (this.paid ? "1" : "0") + "</" + statusName + "></entry>");
+                }
+            }
+            return xml.Append("</" + root + ">").ToString();
         }
 
         public void Dispose()

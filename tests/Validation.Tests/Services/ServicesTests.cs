@@ -212,18 +212,27 @@ namespace Validation.Tests
         [Fact]
         public void SessionSetUpIsRefusedByTheLicenceServiceUntilItGrantsTheLicence()
         {
+            // A session asks for the activation unless the program says otherwise (PrepareTestSession).
+            Assert.Equal(Difficulty.HostModeKind.Active, Difficulty.Current2);
+            Assert.False(MaintenanceRunner.IsActivated());
+
+            // A refused licence ends the session's run: no task of it is prepared any more.
+            StateHolder.IsFinished = false;
+            StateHolder.CurrentState = Difficulty.SessionState.WithFeedback;
             LicenseChecker.IsRequired = true;
             LicenseChecker.IsChecked = false;
             Assert.False(LicenseChecker.Validate(true));
             Assert.Equal("refused", LicenseChecker.LicenseState);
-            Assert.False(MaintenanceRunner.IsActivated());
-            string reason = "";
-            Assert.False(MaintenanceRunner.VerifyPayment(5, ref reason));
-            Assert.Equal("unpaid", reason);
+            Assert.True(StateHolder.IsFinished);
+            Assert.Equal(Difficulty.RunState.Finished, StateHolder.CurrentState);
 
             this.server.SetLicence(LicenseChecker.Granted);
+            StateHolder.IsFinished = false;
+            StateHolder.CurrentState = Difficulty.SessionState.WithFeedback;
             Assert.False(LicenseChecker.Validate(false));
             Assert.True(LicenseChecker.Validate(true));
+            Assert.False(StateHolder.IsFinished);
+            Assert.Equal(Difficulty.SessionState.WithFeedback, StateHolder.CurrentState);
             Assert.True(MaintenanceRunner.IsActivated());
 
             // A session without questions that need the check does not ask the server.
@@ -231,6 +240,39 @@ namespace Validation.Tests
             int asked = this.server.Requests.Count;
             Assert.True(LicenseChecker.Validate(true));
             Assert.Equal(asked, this.server.Requests.Count);
+        }
+
+        [Fact]
+        public void PaidQuestionsAreRefusedUntilTheyArePaid()
+        {
+            // As PrepareTestSession checks a session's paid questions: the payment of each entry
+            // the server gives for them is verified.
+            BenchmarkResults.ResultItem[] entries = null;
+            BillingService.LoadEntries(new[] { 5, 7 }, new[] { S(1353653) }, ref entries);
+            Assert.Equal(new[] { 5, 7 }, entries.Select(e => e.Uid));
+            string reason = "";
+            Assert.False(MaintenanceRunner.VerifyPayment(entries[0].Uid, ref reason));
+            Assert.Equal("unpaid", reason);
+
+            this.server.SetPayment(true);
+            BillingService.LoadEntries(new[] { 5, 7 }, new[] { S(1353653) }, ref entries);
+            Assert.All(entries, e => Assert.True(MaintenanceRunner.VerifyPayment(e.Uid, ref reason)));
+        }
+
+        [Fact]
+        public void AllDaysTestPreparesItsSessionFromTheQuestionsTheServerGivesForItsDays()
+        {
+            // The days' questions are asked of the server; without them there is no session.
+            DynamicBinder.Answer[] questions = { new DynamicBinder.Answer { Id = 5 }, new DynamicBinder.Answer { Id = 7 } };
+            Assert.False(MaintenanceRunner.FillAllDaysTest(ref questions, new[] { 5, 7 }, 1, 2, 3, 4, S(1348744)));
+            Assert.Equal("5,7", this.server.Requests.Last(r => Equals(r.Params["function"], "saved_items")).Params["items"]);
+
+            // With them the session is prepared from them: PrepareTestSession, whose WPF body
+            // cannot run under Mono, so the run stops on loading WPF.
+            this.server.Answer("saved_items", "<root><items><item><id>5</id></item><item><id>7</id><paid>1</paid></item></items></root>");
+            Exception wpf = Xunit.Record.Exception(() => MaintenanceRunner.FillAllDaysTest(ref questions, new[] { 5, 7 }, 1, 2, 3, 4, S(1348744)));
+            Assert.IsType<FileNotFoundException>(wpf);
+            Assert.Contains("PresentationFramework", wpf.Message);
         }
 
         [Fact]
