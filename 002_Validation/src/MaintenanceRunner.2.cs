@@ -172,6 +172,8 @@ namespace Validation {
             }
             Write2(StateHolder.Texts[174], false, step++);
             DynamicBinder.Entries = new DynamicBinder.Answer[savedItems.Length];
+            // The questions as the question window reads them when the test begins (ExamRunner.Launch).
+            StateHolder.Questions = savedItems.Select(item => new StateHolder.QUESTION()).ToArray();
             // The seed is the millisecond part of the current time (0 to 999), so two sessions
             // started in the same millisecond shuffle in the same order.
             random = new Random(DateTime.Now.Millisecond);

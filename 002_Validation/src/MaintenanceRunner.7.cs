@@ -446,7 +446,7 @@ namespace Validation
                     StateHolder.QuestionList = string.Empty;
                 }
 
-                return true;
+                return filled;
             }
 
             // Verificamos que el Test es random o wrongmode para customisar el test
