@@ -38,8 +38,11 @@ namespace Validation
         private void AutoRunTimer_Tick(object sender, EventArgs e)
         {
             AutoRunTimer.Stop();
-            ExamRunner.RunSession(StateHolder.ResultIndex + 1, true);
-            ExamRunner.ProcessTick(false);
+            if (StateHolder.ResultIndex + 1 < DynamicBinder.Entries.Length)
+            {
+                ExamRunner.RunSession(StateHolder.ResultIndex + 1, true);
+                ExamRunner.ProcessTick(false);
+            }
         }
 
         /// <summary>Leaves the start overlay: the test's clock and navigation start.</summary>
