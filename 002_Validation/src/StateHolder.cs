@@ -585,6 +585,8 @@ namespace Validation
             LocalRootPath = read("LocalRootPath", LocalRootPath);
             SourceRootPath = read("SourceRootPath", SourceRootPath);
             TempPath = read("TempPath", TempPath);
+            currentTenant = read("Tenant", currentTenant);
+            livePayment = read("LivePayment", livePayment);
             foreach (string folder in new[] { LocalRootPath, TempPath })
                 if (!string.IsNullOrEmpty(folder))
                     Directory.CreateDirectory(folder);
