@@ -216,15 +216,15 @@ namespace Validation
 
         /// <summary>
         /// Writes the program resource named resourceName to path, creating its folder and replacing
-        /// a file already there, then sets the attributes asked for. The resources are the files in
-        /// the Resources folder beside the program. Returns false when there is no such resource or
-        /// the file cannot be written.
+        /// a file already there, then sets the attributes asked for. The resources are the files of
+        /// the program's installed content (StateHolder.DataFolder). Returns false when there is no
+        /// such resource or the file cannot be written.
         /// </summary>
         public static bool PrepareFile(string resourceName, string path, bool readOnly, bool hidden, bool system, bool archive)
         {
             try
             {
-                string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources", resourceName);
+                string source = Path.Combine(StateHolder.DataFolder ?? "", resourceName);
                 if (!File.Exists(source))
                     return false;
                 string folder = Path.GetDirectoryName(path);

@@ -289,15 +289,15 @@ namespace Validation
                 return false;
             }
 
-            // WrongMode takes priority over RandomSequence. When neither is set, CurrentTestType
+            // WrongMode takes priority over RandomSequence. When neither is set, TestType
             // keeps whatever value it had before this call.
             if (testgeneralInfo.WrongMode)
             {
-                StateHolder.CurrentTestType = Difficulty.TEST_TYPES.WRONG;
+                StateHolder.TestType = Difficulty.TEST_TYPES.WRONG;
             }
             else if (testgeneralInfo.RandomSequence)
             {
-                StateHolder.CurrentTestType = Difficulty.TEST_TYPES.RANDOM;
+                StateHolder.TestType = Difficulty.TEST_TYPES.RANDOM;
             }
 
             XmlNode qst = xmlNode.SelectSingleNode(StringTable.Decode(311655));
@@ -373,6 +373,9 @@ namespace Validation
                     // that it can be sorted apart from the question array.
                     testgeneralInfo.QuestionOrder[totalQuestions].Repeated = testgeneralInfo.Sections[idx].Repeated; // FALSE = ordenamiento para pregutas no repetidas. si necesita injectarse la pregunta en blanco. TRUE = ordenamiento de preguntas repetidas
                     testgeneralInfo.QuestionOrder[totalQuestions].Version = testgeneralInfo.Sections[idx].Version;
+                    testgeneralInfo.QuestionOrder[totalQuestions].ParentId = testgeneralInfo.Sections[idx].Id;
+                    // A new test: the question has no saved files yet.
+                    testgeneralInfo.QuestionOrder[totalQuestions].Files = new BusyScope.SavedFile[0];
                 }
             }
 
@@ -441,7 +444,7 @@ namespace Validation
                 bool filled = FillAllDaysTest(ref testgeneralInfo.Questions, array_days_per_week, StateHolder.TestId, StateHolder.WeekId, StateHolder.MetricId, StateHolder.RoleColumn, StateHolder.AccessVersion);
                 // For a random test the list is cleared only after FillAllDaysTest has used the
                 // ids built from it.
-                if (StateHolder.CurrentTestType == Difficulty.TEST_TYPES.RANDOM)
+                if (StateHolder.TestType == Difficulty.TEST_TYPES.RANDOM)
                 {
                     StateHolder.QuestionList = string.Empty;
                 }
@@ -450,7 +453,7 @@ namespace Validation
             }
 
             // Verificamos que el Test es random o wrongmode para customisar el test
-            if (!ApplyTestMode(StateHolder.CurrentSections, ref testgeneralInfo.QuestionOrder, StateHolder.CurrentTestType == Difficulty.TEST_TYPES.WRONG || StateHolder.CurrentTestType == Difficulty.TEST_TYPES.MYLIST))
+            if (!ApplyTestMode(StateHolder.CurrentSections, ref testgeneralInfo.QuestionOrder, StateHolder.TestType == Difficulty.TEST_TYPES.WRONG || StateHolder.TestType == Difficulty.TEST_TYPES.MYLIST))
             {
                 CloseWaitWindow(true);
                 MessageBoxResult bx = MessageBox.Show(StateHolder.Texts[757], StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);

@@ -254,14 +254,19 @@ namespace Validation
         }
 
         /// <summary>
-        /// For a random or wrong-answers test, orders the questions by section and drops
-        /// repeated ones; false when nothing is left.
+        /// Customises the order of the questions for the test's type: they follow their sections
+        /// (ParentId); in a random test that is not a wrong-answers test (wrongMode), the questions
+        /// of a section that is not repeated are put in a random order, while a repeated section's
+        /// keep the set-up's order (Repeated picks the ordering). Nothing is dropped; false when
+        /// there is no question.
         /// </summary>
-        private static bool ApplyTestMode(BusyScope.AnswerItem[] sections, ref BusyScope.SavedItem[] order, bool wrongMode)
+        internal static bool ApplyTestMode(BusyScope.AnswerItem[] sections, ref BusyScope.SavedItem[] order, bool wrongMode)
         {
             List<int> sectionIds = sections.Select(section => section.Id).ToList();
-            IEnumerable<BusyScope.SavedItem> items = order.Where(item => !item.Repeated || wrongMode);
-            order = items.OrderBy(item => sectionIds.IndexOf(item.ParentId)).ToArray();
+            bool shuffle = StateHolder.TestType == Difficulty.TEST_TYPES.RANDOM && !wrongMode;
+            Random random = new Random();
+            order = order.Select((item, position) => new { item, position, key = shuffle && !item.Repeated ? random.Next() : position })
+                .OrderBy(entry => sectionIds.IndexOf(entry.item.ParentId)).ThenBy(entry => entry.key).Select(entry => entry.item).ToArray();
             return order.Length > 0;
         }
 

@@ -17,11 +17,11 @@ namespace Validation
         public static string AccessPath;
         public static string AccessVersion;
         public static int AccountId;
-        public static string[] AccountKeys;
+        public static string[] AccountKeys = new string[0];
         public static Difficulty.PrinterStates Action2;
         public static Difficulty.PrinterStates ActionCode;
         public static int ActiveIndex;
-        public static string[] ActiveModules;
+        public static string[] ActiveModules = new string[0];
         public static Difficulty.PrinterStates ActiveSuite;
         public static string AllowReview;
         public static Difficulty.PrinterStates AlternateState;
@@ -205,7 +205,7 @@ namespace Validation
         public static bool PendingUpdate;
         public static Difficulty.ExcelKind Phase;
         public static bool PlatformFlag;
-        public static string PlatformVersion;
+        public static string PlatformVersion = "";
         public static string PowerPointPath;
         public static List<bool> PreviousOptions;
         public static Difficulty.PrinterStates PrinterState;
@@ -244,7 +244,7 @@ namespace Validation
         public static bool ResetRequested;
         public static int ResultIndex;
         public static string ResultsFolder;
-        public static string ResumeData;
+        public static string ResumeData = "";
         public static string RetryCount;
         public static bool ReviewMode;
         public static int RoleColumn;
@@ -276,7 +276,7 @@ namespace Validation
         public static bool SkipPrinting;
         public static string SourceRootPath;
         public static string StartCount;
-        public static int StartIndex;
+        public static int StartIndex = -1;
         public static string StartTime;
         public static Difficulty.PrinterStates State;
         public static string Status;
@@ -327,7 +327,7 @@ namespace Validation
         public static Dictionary<string, string> Variables;
         public static Difficulty.PrinterStates Variant;
         public static string version;
-        public static string VersionRequirements;
+        public static string VersionRequirements = "";
         public static string VersionString;
         public static string VersionText;
         public static Difficulty.ViewModeKind ViewMode;
@@ -585,8 +585,17 @@ namespace Validation
             LocalRootPath = read("LocalRootPath", LocalRootPath);
             SourceRootPath = read("SourceRootPath", SourceRootPath);
             TempPath = read("TempPath", TempPath);
+            DataFolder = read("DataFolder", DataFolder);
             currentTenant = read("Tenant", currentTenant);
             livePayment = read("LivePayment", livePayment);
+            // The installed versions of the applications the sessions' questions run in (AppTypes 3
+            // Word, 4 Excel, 5 Access, 6 PowerPoint, 9 the browser, 20 Project), "" where one is not installed.
+            RawVersion1 = ProgramVersion("winword.exe");
+            RawVersion2 = ProgramVersion("excel.exe");
+            RawVersion3 = ProgramVersion("msaccess.exe");
+            RawVersion4 = ProgramVersion("powerpnt.exe");
+            RawVersion5 = ProgramVersion("iexplore.exe");
+            RawVersion6 = ProgramVersion("winproj.exe");
             foreach (string folder in new[] { LocalRootPath, TempPath })
                 if (!string.IsNullOrEmpty(folder))
                     Directory.CreateDirectory(folder);
@@ -596,6 +605,23 @@ namespace Validation
                 return Texts != null;
             }
             return MaintenanceRunner.RefreshCatalog(Culture);
+        }
+
+        /// <summary>The product version of a program registered on the machine (App Paths), "" when it is not installed.</summary>
+        private static string ProgramVersion(string executable)
+        {
+            try
+            {
+                using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths\" + executable))
+                {
+                    string path = key == null ? null : key.GetValue("") as string;
+                    return path != null && File.Exists(path) ? FileVersionInfo.GetVersionInfo(path).ProductVersion ?? "" : "";
+                }
+            }
+            catch (Exception)
+            {
+                return "";
+            }
         }
     }
 }

@@ -40,13 +40,22 @@ namespace Stubs
 
         public string BaseUrl { get; private set; }
 
-        public ExamServer()
+        public ExamServer() : this(null)
         {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            this.BaseUrl = "http://127.0.0.1:" + port + "/";
+        }
+
+        /// <summary>A server at the address given (the program's ServerUrl setting), or on a free loopback port.</summary>
+        public ExamServer(string baseUrl)
+        {
+            if (baseUrl == null)
+            {
+                TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                baseUrl = "http://127.0.0.1:" + port + "/";
+            }
+            this.BaseUrl = baseUrl;
             this.listener.Prefixes.Add(this.BaseUrl);
             this.listener.Start();
             this.thread = new Thread(this.Serve) { IsBackground = true };

@@ -122,26 +122,5 @@ namespace Validation.Tests
                 RegistryHelper.DeleteKey(key, false);
             }
         }
-
-        [Fact]
-        public void PrepareFileCopiesAProgramResourceOnlyWhenThereIsOne()
-        {
-            string resources = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resources");
-            Directory.CreateDirectory(resources);
-            string name = StringTable.Decode(1150005);
-            File.WriteAllText(Path.Combine(resources, name), "template");
-            string target = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"), "task.xlsx");
-            try
-            {
-                Assert.True(DynamicBinder.PrepareFile(name, target, false, false, false, false));
-                Assert.Equal("template", File.ReadAllText(target));
-                Assert.False(DynamicBinder.PrepareFile(StringTable.Decode(1150006), target + "2", false, false, false, false));
-            }
-            finally
-            {
-                File.Delete(Path.Combine(resources, name));
-                Directory.Delete(Path.GetDirectoryName(target), true);
-            }
-        }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -110,45 +111,62 @@ namespace Validation.Tests
         }
 
         [Fact]
-        public void CatalogueIsReadFromTheCacheOnTheDayItWasCheckedAndAtTheStartCheckedWithTheServer()
+        public void StartReadsTheSettingsAndTheCatalogueFromTheCacheOrCheckedWithTheServer()
         {
-            StateHolder.LocalRootPath = this.folder + Path.DirectorySeparatorChar;
+            // The program's settings (App.config), with its folders under this test's folder.
+            Environment.SetEnvironmentVariable("LOCALAPPDATA", this.folder);
+            Environment.SetEnvironmentVariable("TEMP", this.folder);
+            string culture = ConfigurationManager.AppSettings["Culture"];
+            StateHolder.LocalRootPath = Environment.ExpandEnvironmentVariables(ConfigurationManager.AppSettings["LocalRootPath"]);
             StateHolder.RegistrySubKey = "services-tests-" + Guid.NewGuid().ToString("N");
             StateHolder.TextReplacement = new StateHolder.TEXT_REPLACEMENT();
             string key = S(253436) + StateHolder.RegistrySubKey;
             string md5 = new string('a', 32);
-            File.WriteAllText(StateHolder.LocalRootPath + S(1674140) + "de" + S(311946),
+            Directory.CreateDirectory(StateHolder.LocalRootPath);
+            File.WriteAllText(StateHolder.LocalRootPath + S(1674140) + culture + S(311946),
                 "<" + S(1323536) + "><t " + S(319607) + "=\"1\">title</t><t " + S(319607) + "=\"7\">seven</t></" + S(1323536) + ">");
-            RegistryHelper.WriteValue(key, S(1674140) + "de" + S(1674162), md5, false);
-            try
+            RegistryHelper.WriteValue(key, S(1674140) + culture + S(1674162), md5, false);
+            using (ExamServer configured = new ExamServer(ConfigurationManager.AppSettings["ServerUrl"]))
             {
-                // Checked today with a known checksum: the cached copy is read, the server is not asked.
-                DateTime today = DateTime.Today;
-                RegistryHelper.WriteValue(key, S(1674140) + "de" + S(1674151), today.Year + S(133017) + today.Month + S(133017) + today.Day, false);
-                Assert.True(MaintenanceRunner.RefreshCatalog("de"));
-                Assert.Equal("title", StateHolder.Texts[1]);
-                Assert.Equal("seven", StateHolder.Texts[7]);
-                Assert.Equal("title", StateHolder.CatalogTitle);
-                Assert.Empty(this.server.Requests);
+                try
+                {
+                    // Checked today with a known checksum: the cached copy is read, the server is not asked.
+                    DateTime today = DateTime.Today;
+                    RegistryHelper.WriteValue(key, S(1674140) + culture + S(1674151), today.Year + S(133017) + today.Month + S(133017) + today.Day, false);
+                    Assert.True(MaintenanceRunner.RefreshCatalog(culture));
+                    Assert.Equal("title", StateHolder.Texts[1]);
+                    Assert.Equal("seven", StateHolder.Texts[7]);
+                    Assert.Equal("title", StateHolder.CatalogTitle);
+                    Assert.Empty(configured.Requests);
 
-                // At the program's start, not checked today: the server is asked with the cached
-                // checksum; the same checksum back means the cached copy is still current.
-                RegistryHelper.DeleteValue(key, S(1674140) + "de" + S(1674151), false);
-                this.server.Answer("catalog", "<" + S(1674171) + ">" + md5 + "</" + S(1674171) + ">");
-                StateHolder.Texts = null;
-                StateHolder.Culture = "de";
-                Assert.True(StateHolder.LoadSettings());
-                Assert.Equal("seven", StateHolder.Texts[7]);
-                Assert.Equal(md5, this.server.Requests.Single().Params["md5"]);
-                Assert.NotEqual("", RegistryHelper.ReadValue(key, S(1674140) + "de" + S(1674151)));
+                    // At the program's start, not checked today: the server of the settings is asked
+                    // with the cached checksum; the same checksum back means the cached copy is current.
+                    RegistryHelper.DeleteValue(key, S(1674140) + culture + S(1674151), false);
+                    configured.Answer("catalog", "<" + S(1674171) + ">" + md5 + "</" + S(1674171) + ">");
+                    StateHolder.Texts = null;
+                    Assert.True(StateHolder.LoadSettings());
+                    Assert.Equal("seven", StateHolder.Texts[7]);
+                    Assert.Equal(md5, configured.Requests.Single().Params["md5"]);
+                    Assert.NotEqual("", RegistryHelper.ReadValue(key, S(1674140) + culture + S(1674151)));
+                    // The settings the set-up and the windows read, and the machine's installed versions
+                    // (none of the applications is installed here: "", which the set-up normalises).
+                    Assert.Equal(Path.Combine(this.folder, "Validation", "content"), StateHolder.DataFolder.Replace('\\', Path.DirectorySeparatorChar));
+                    Assert.Equal("tssfmg", StateHolder.currentTenant);
+                    Assert.Equal("http://localhost:8080/", StateHolder.livePayment);
+                    Assert.All(new[] { StateHolder.RawVersion1, StateHolder.RawVersion2, StateHolder.RawVersion3, StateHolder.RawVersion4, StateHolder.RawVersion5, StateHolder.RawVersion6 }, version => Assert.Equal("", version));
+                    // A new session: no order kept from an interrupted one, no start index, no version requirements.
+                    Assert.Equal("", StateHolder.ResumeData);
+                    Assert.Equal(-1, StateHolder.StartIndex);
+                    Assert.Equal("", StateHolder.VersionRequirements);
 
-                // A reply without the checksum node is refused.
-                this.server.Answer("catalog", "<" + S(1323536) + "/>");
-                Assert.False(MaintenanceRunner.RefreshCatalog("de", true));
-            }
-            finally
-            {
-                RegistryHelper.DeleteKey(key, false);
+                    // A reply without the checksum node is refused.
+                    configured.Answer("catalog", "<" + S(1323536) + "/>");
+                    Assert.False(MaintenanceRunner.RefreshCatalog(culture, true));
+                }
+                finally
+                {
+                    RegistryHelper.DeleteKey(key, false);
+                }
             }
         }
 
