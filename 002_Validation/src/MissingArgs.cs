@@ -41,7 +41,14 @@ namespace Validation
         {
             if (WordApplication == null)
             {
-                WordApplication = Word.Application.Running ?? new Word.Application();
+                try
+                {
+                    WordApplication = (Word.Application)System.Runtime.InteropServices.Marshal.GetActiveObject("Word.Application");
+                }
+                catch
+                {
+                    WordApplication = new Word.Application();
+                }
             }
             WordApplication.Visible = visible;
         }

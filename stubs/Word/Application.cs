@@ -1,7 +1,5 @@
 // Stand-in for the Word object model (Microsoft.Office.Interop.Word): the application, its open
 // documents and the selection. Saved documents are kept by path in Disk, from which Open reads.
-// Running stands in for the running Word that Marshal.GetActiveObject finds: every Word started
-// and not yet quit runs, and the one started last answers.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,10 +11,6 @@ namespace Microsoft.Office.Interop.Word
     {
         // Documents saved under a path, shared by every instance as files on disk are.
         internal static readonly Dictionary<string, Document> Disk = new Dictionary<string, Document>();
-        private static readonly List<Application> running = new List<Application>();
-
-        /// <summary>The running Word started last, null when none runs.</summary>
-        public static Application Running { get { return running.Count > 0 ? running[running.Count - 1] : null; } }
 
         public _Application()
         {
@@ -24,7 +18,6 @@ namespace Microsoft.Office.Interop.Word
             Selection = new Selection((Application)this);
             Bibliography = new Bibliography();
             VBE = new Microsoft.Vbe.Interop.VBE();
-            running.Add((Application)this);
         }
 
         public Documents Documents { get; }
@@ -49,7 +42,6 @@ namespace Microsoft.Office.Interop.Word
         public void Quit(object SaveChanges = null, object OriginalFormat = null, object RouteDocument = null)
         {
             foreach (Document d in new List<Document>(Documents.Items)) d.Close(SaveChanges);
-            running.Remove((Application)this);
         }
 
         public void Quit(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument)

@@ -43,10 +43,12 @@ namespace Validation.Tests
         }
 
         // Runs the entry as ProgressCalculator.ProcessEntry does: the held sessions closed and the
-        // steps cleared first, then MissingArgs.Run.
-        private static DynamicBinder.Answer Process(int entryId, int maxScore, int returned)
+        // steps cleared first, then MissingArgs.Run; running is the Word Marshal.GetActiveObject would
+        // find (none under Mono), handed in through the holder.
+        private static DynamicBinder.Answer Process(int entryId, int maxScore, int returned, WordApp running = null)
         {
             MaintenanceRunner.CloseOfficeSessions();
+            MissingArgs.WordApplication = running;
             MaintenanceRunner.Records = new MaintenanceRunner.RecordSettings[1];
             MaintenanceRunner.SharedFlags = new int[1];
             MaintenanceRunner.LoadFlags(entryId, ref MaintenanceRunner.SharedFlags);
@@ -77,14 +79,21 @@ namespace Validation.Tests
         {
             // The Word held from an earlier entry is quit; the candidate's Word runs beside it.
             NewDocument("x\r", 720324);
-            Document document = new WordApp().Documents.Add();
+            WordApp candidate = new WordApp();
+            Document document = candidate.Documents.Add();
             document.Range().Text = "x " + S(723609) + "\r";
-            AssertRecorded(Process(1000, 1, 1), 1, "34111111114");
+            AssertRecorded(Process(1000, 1, 1, candidate), 1, "34111111114");
+            Assert.Same(candidate, MissingArgs.WordApplication);
 
-            Document other = new WordApp().Documents.Add();
+            WordApp another = new WordApp();
+            Document other = another.Documents.Add();
             other.Range().Text = "x " + S(723609) + "\r";
             other.Range().Words[2].Font.Bold = 1;
-            AssertRecorded(Process(1000, 1, 1), 0, "00100000000");
+            AssertRecorded(Process(1000, 1, 1, another), 0, "00100000000");
+
+            // No Word runs (GetActiveObject fails): a new one is started, with no document to grade.
+            Process(1000, 1, 0);
+            Assert.Equal(0, MissingArgs.WordApplication.Documents.Count);
         }
 
         [Fact]
