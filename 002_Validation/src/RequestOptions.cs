@@ -55,9 +55,10 @@ namespace Validation
         public static string Target;
         public static string loadProfile;
         public static string uniqueUserName;
-        public static string UserId;
-        public static string FirstDS;
-        public static string StoreReferralCode;
+        // The store links' referral code and FirstDS, as the exam server's reply to the points
+        // account gives them (RewardsAccount.LoadEarned); empty where it gives none.
+        public static string FirstDS = "";
+        public static string StoreReferralCode = "";
         public static BusyScope.VersionPolicy XorVersion;
         public static string XorVersion1;
     }

@@ -130,8 +130,8 @@ namespace Validation
 			{
 				try
 				{
-					// Row layout is date, points, description, then a type flag: "N" for earned
-					// rows and "S" for spent rows.
+					// Row layout is date, points, description, then the row's background colour as
+					// the history list reads it: light green for earned rows, light pink for spent.
 					string[] row = new string[]{"", "", "", ""};
 					row[0] = earned.date_earned.ToLocalTime().ToShortDateString();
 					row[1] = earned.points_earned.ToString();
@@ -145,7 +145,7 @@ namespace Validation
 					{
 						row[2] = (row[2] + " - " + earned.ref_username);
 					}
-					row[3] = "N";
+					row[3] = "LightGreen";
 					// Keys are the original timestamps, so rows come out in date order. An entry
 					// with the same timestamp as one already added makes Add throw, and the catch
 					// drops that row.
@@ -171,7 +171,7 @@ namespace Validation
 					{
 						row[2] = (row[2] + (" - " + spent.coupon));
 					}
-					row[3] = "S";
+					row[3] = "LightPink";
 					this.HistoryByDate.Add(spent.date_spent, row);
 				}
 				catch
@@ -180,8 +180,8 @@ namespace Validation
 			}
 		}
 		/// <summary>
-		/// This only replaces EarnedEntries. Balance and HistoryByDate stay unchanged until
-		/// RecalculateBalance or BuildHistory is called.
+		/// This only replaces EarnedEntries (and the store links' referral code and FirstDS). Balance
+		/// and HistoryByDate stay unchanged until RecalculateBalance or BuildHistory is called.
 		/// </summary>
 		public void LoadEarned()
 		{
@@ -189,7 +189,12 @@ namespace Validation
 			ELBERA.JSON_REQUEST request = new ELBERA.JSON_REQUEST(StringTable.Decode(1153085), "marker");
 			request.AddParameter("function", "get_earned");
 			ExamWebClient client = new ExamWebClient();
-			string result = client.SendRequest(StringTable.Decode(1153123), request, false, "").SelectSingleNode("root").SelectSingleNode("result").InnerText;
+			XmlNode root = client.SendRequest(StringTable.Decode(1153123), request, false, "").SelectSingleNode("root");
+			string result = root.SelectSingleNode("result").InnerText;
+			// The reply gives the user's store referral code and FirstDS for the store links where
+			// it has them; "" otherwise.
+			RequestOptions.StoreReferralCode = (root.SelectSingleNode("store_referral_code") == null) ? "" : root.SelectSingleNode("store_referral_code").InnerText;
+			RequestOptions.FirstDS = (root.SelectSingleNode("first_ds") == null) ? "" : root.SelectSingleNode("first_ds").InnerText;
 			this.EarnedEntries = new JavaScriptSerializer().Deserialize<List<RewardsAccount.EARNED>>(result);
 
 		}

@@ -29,7 +29,7 @@ namespace Validation
         {
             InitializeComponent();
 
-            TitleText.Text = StateHolder.Texts[1085] + " " + RequestOptions.UserId + ".";
+            TitleText.Text = StateHolder.Texts[1085] + " " + StateHolder.UserId + ".";
 
             // The box is ticked when ContinuedCrash is false. ChkStop_Click keeps this inverse
             // mapping.
@@ -493,7 +493,7 @@ namespace Validation
             // character in it cannot add path segments. The coupons, store and referral links
             // differ only in the segments after the tenant.
             string shareableString = StateHolder.livePayment + StateHolder.currentTenant + "/tc/GwMq/gCBv/" +
-                Uri.EscapeDataString(RequestOptions.UserId) + "/" +
+                Uri.EscapeDataString(StateHolder.UserId) + "/" +
                 Uri.EscapeDataString(RequestOptions.StoreReferralCode) + "/IW7s/09yv/" +
                 Uri.EscapeDataString(RequestOptions.FirstDS);
 
@@ -512,7 +512,7 @@ namespace Validation
         private void visit_store(object sender, MouseButtonEventArgs e)
         {
             string shareableString = StateHolder.livePayment + StateHolder.currentTenant + "/tc/sh57/1dB5/" +
-                Uri.EscapeDataString(RequestOptions.UserId) + "/" +
+                Uri.EscapeDataString(StateHolder.UserId) + "/" +
                 Uri.EscapeDataString(RequestOptions.StoreReferralCode) + "/IW7s/09yv/" +
                 Uri.EscapeDataString(RequestOptions.FirstDS);
 
@@ -913,7 +913,7 @@ namespace Validation
         private void shareReferral(object sender, MouseButtonEventArgs e)
         {
             string shareableString = StateHolder.livePayment + StateHolder.currentTenant + "/ri/"
-                + Uri.EscapeDataString(RequestOptions.UserId) + "/"
+                + Uri.EscapeDataString(StateHolder.UserId) + "/"
                 + Uri.EscapeDataString(RequestOptions.StoreReferralCode) + "/IW7s/09yv/"
                 + Uri.EscapeDataString(RequestOptions.FirstDS);
 

@@ -92,8 +92,8 @@ namespace Validation.Tests
             Assert.Equal(180, account.Balance);
             account.BuildHistory();
             Assert.Equal(2, account.HistoryByDate.Count);
-            Assert.Equal(new[] { "300", "r1 - p", "N" }, account.HistoryByDate.Values[0].Skip(1));
-            Assert.Equal(new[] { "120", "r2 - c", "S" }, account.HistoryByDate.Values[1].Skip(1));
+            Assert.Equal(new[] { "300", "r1 - p", "LightGreen" }, account.HistoryByDate.Values[0].Skip(1));
+            Assert.Equal(new[] { "120", "r2 - c", "LightPink" }, account.HistoryByDate.Values[1].Skip(1));
 
             // Spending more than was earned floors the balance at zero.
             this.server.Answer("spend_points", "<root><result>[{\"points_spent\":500,\"reason\":\"r3\",\"product\":\"\",\"coupon\":\"\",\"date_spent\":\"\\/Date(1700200000000)\\/\"}]</result><coupon>C-9</coupon></root>");
