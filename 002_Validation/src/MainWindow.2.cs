@@ -25,12 +25,17 @@ namespace Validation
 		{
 			string d = this.sectionTitles[this.currentSection][0];
 			MainWindow.ProjectData e = this.currentProject;
+			// The kind of the exercise opened (Open_in_CSAP_Interaction sets it on the first entry)
+			// is kept: ProgressCalculator.ProcessEntry dispatches the new record by it.
+			int appType = DynamicBinder.Entries != null && DynamicBinder.Entries.Length > 0 ? DynamicBinder.Entries[0].AppType : 0;
 			// Any earlier Entries array is discarded, so only one answer record exists after this
-			// call.
+			// call, and it is the one being graded.
 			DynamicBinder.Entries = new DynamicBinder.Answer[]
 			{
 				new DynamicBinder.Answer()
 			};
+			StateHolder.ResultIndex = 0;
+			DynamicBinder.Entries[0].AppType = appType;
 			DynamicBinder.Entries[0].TaskNumber = taskNumber;
 			DynamicBinder.Entries[0].UserId = e.UserId;
 			DynamicBinder.Entries[0].ExamId = e.ExamId;

@@ -48,13 +48,6 @@ namespace Validation
             public string Description = "";
         }
 
-        /// <summary>An exercise file in the list, with the time it was handed in ("" when it was not).</summary>
-        public class FileItem
-        {
-            public string Path { get; set; }
-            public string Time { get; set; }
-        }
-
         public DispatcherTimer ProgressTimer = new DispatcherTimer();
         public DispatcherTimer Timer = new DispatcherTimer();
         public DispatcherTimer ClockTimer = new DispatcherTimer();
@@ -80,6 +73,30 @@ namespace Validation
             InitializeComponent();
             if (MainWindowAccess.Instance == null)
                 MainWindowAccess.Instance = this;
+            ClockTimer.Interval = StatusTimer.Interval = TimeSpan.FromSeconds(1);
+            ClockTimer.Tick += (sender, e) => { if (SessionClock.Tick()) ClockTimer.Stop(); };
+            StatusTimer.Tick += (sender, e) => SessionClock.ShowStatus();
+            ProgressTimer.Tick += (sender, e) => SessionClock.ShowProgress();
+            LoadExercises();
+        }
+
+        /// <summary>
+        /// The exercise list and the project the action button works on, from the source folder
+        /// (ExerciseFolder): its first section, the files of that section's model folders, and
+        /// whether hidden ones are among them.
+        /// </summary>
+        private void LoadExercises()
+        {
+            sectionTitles = ExerciseFolder.Sections(StateHolder.SourceRootPath);
+            sourceFolder = sectionTitles[currentSection][0] == "" ? "" : Path.DirectorySeparatorChar + sectionTitles[currentSection][0];
+            foreach (FileItem item in ExerciseFolder.Exercises(StateHolder.SourceRootPath + sourceFolder))
+            {
+                FileListBox.Items.Add(item);
+                includeHiddenTasks |= (File.GetAttributes(item.Path) & FileAttributes.Hidden) != 0;
+            }
+            currentProject.UserId = StateHolder.UserId;
+            currentProject.ExamTitle = sectionTitles[currentSection][0];
+            currentProject.FolderPath = StateHolder.SourceRootPath + sourceFolder;
         }
 
         /// <summary>Starts the test whose id is given: LoadQuiz reads its set-up from the exam server and prepares the session.</summary>
@@ -90,27 +107,32 @@ namespace Validation
         }
 
         /// <summary>
-        /// Starts the test whose id is given on one of the user's products: with more than one the
-        /// user picks it, as the ticket window lets them; nothing starts before the user's products
-        /// are known.
+        /// Starts the test whose id is given on one of the user's subscriptions: with more than one
+        /// the user picks it, as the ticket window lets them. The user's products are loaded from
+        /// the exam server when ▶ has not loaded them yet; nothing starts without one.
         /// </summary>
         private void ActivateSubscription_Click(object sender, RoutedEventArgs e)
         {
+            if (StateHolder.CurrentUser == null || StateHolder.CurrentUser.UserProducts.Count == 0)
+                MaintenanceRunner.LoadUserSubscriptions();
             System.Collections.Generic.List<StateHolder.PRODUCT> products = StateHolder.CurrentUser == null ? new System.Collections.Generic.List<StateHolder.PRODUCT>() : StateHolder.CurrentUser.UserProducts;
             if (products.Count == 0)
                 return;
             int productId = products[0].ProductID;
+            int subscriptionId = products[0].SubscriptionID;
             if (products.Count > 1)
             {
                 ProductPickerWindow picker = new ProductPickerWindow(products);
                 picker.ShowDialog();
                 if (picker.SelectedName == "")
                     return;
-                productId = int.Parse(picker.SelectedName.Replace(StringTable.Decode(323903), "").Split(new string[] { StringTable.Decode(133017) }, StringSplitOptions.RemoveEmptyEntries)[0]);
+                string[] picked = picker.SelectedName.Replace(StringTable.Decode(323903), "").Split(new string[] { StringTable.Decode(133017) }, StringSplitOptions.RemoveEmptyEntries);
+                productId = int.Parse(picked[0]);
+                subscriptionId = int.Parse(picked[1]);
             }
             int testId;
             int.TryParse(TestIdTextBox.Text.Trim(), out testId);
-            MaintenanceRunner.ActivateSubscription(testId, productId);
+            MaintenanceRunner.ActivateSubscription(testId, productId, subscriptionId);
         }
 
         private void Ticket_Click(object sender, RoutedEventArgs e)
@@ -142,16 +164,22 @@ namespace Validation
 
         /// <summary>
         /// Opens the selected exercise for the interaction after delaySeconds: its kind becomes the
-        /// first entry's AppType, and a file of a known kind is opened in its program.
+        /// first entry's AppType (an entry is made when there is none; ExportTaskRows keeps the
+        /// type), and a file of a known kind is opened in its program and is the project's file.
         /// </summary>
         private void Open_in_CSAP_Interaction(int fileType, int delaySeconds)
         {
             MaintenanceRunner.Wait(Math.Max(0, delaySeconds) * 1000);
-            if (DynamicBinder.Entries != null && DynamicBinder.Entries.Length > 0 && fileType > 0)
+            if ((DynamicBinder.Entries == null || DynamicBinder.Entries.Length == 0) && fileType > 0)
+                DynamicBinder.Entries = new[] { new DynamicBinder.Answer() };
+            if (fileType > 0)
                 DynamicBinder.Entries[0].AppType = fileType;
             FileItem item = FileListBox.SelectedItem as FileItem;
             if (fileType > 0 && item != null && File.Exists(item.Path))
+            {
+                currentProject.FilePath = item.Path;
                 MaintenanceRunner.RunCommand(item.Path);
+            }
         }
 
         /// <summary>Makes the folders the task works in exist.</summary>

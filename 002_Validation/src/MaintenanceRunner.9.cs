@@ -104,7 +104,7 @@ namespace Validation
         /// Loads the user's products from the server (JSON in the reply's result node) into
         /// StateHolder.CurrentUser; false when there is no reply.
         /// </summary>
-        private static bool LoadUserSubscriptions()
+        internal static bool LoadUserSubscriptions()
         {
             XmlDocument response = AskServer(StringTable.Decode(272259), "user_products", new Dictionary<string, object> { { "user_id", StateHolder.UserId } }, StateHolder.Texts[514]);
             XmlNode result = response == null ? null : response.SelectSingleNode("root/result");

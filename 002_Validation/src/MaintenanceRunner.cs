@@ -9,7 +9,7 @@ namespace Validation
 		/// Returns false after warning when saved answers cannot be loaded; otherwise returns the
 		/// result of session preparation.
 		/// </summary>
-		public static bool ActivateSubscription(int testId, int productId)
+		public static bool ActivateSubscription(int testId, int productId, int subscriptionId)
 		{
 			StateHolder.IsSubscriptionMode = true;
 			StateHolder.TestItems = new BusyScope.AnswerItem[1];
@@ -18,8 +18,8 @@ namespace Validation
 			StateHolder.QuestionIndex = 0;
 			StateHolder.ResultIndex = 0;
 			StateHolder.TestType = Difficulty.TEST_TYPES.NORMAL;
-			// These stay -1 when no product matches productId or none of its items has the default
-			// foreas, and are passed on unchanged.
+			// These stay -1 when no product matches productId and subscriptionId or none of its
+			// items has the default foreas, and are passed on unchanged.
 			int level = -1;
 			int software = -1;
 			int unit = -1;
@@ -29,7 +29,7 @@ namespace Validation
 				while (enumerator.MoveNext())
 				{
 					StateHolder.PRODUCT product = enumerator.Current;
-					if (product.ProductID == productId)
+					if (product.ProductID == productId && product.SubscriptionID == subscriptionId)
 					{
 						using (List<StateHolder.PRODUCT_ITEMS>.Enumerator enumerator2 = product.SubscriptionItems.GetEnumerator())
 						{

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows;
 using System.Windows.Documents;
@@ -32,6 +33,19 @@ namespace Validation
             PositionTimer.Interval = TimeSpan.FromMilliseconds(500);
             PositionTimer.Tick += (sender, e) => { bool arranged = false; ArrangeWindows(ref arranged); };
             AutoRunTimer.Tick += AutoRunTimer_Tick;
+            Closed += (sender, e) =>
+            {
+                // The window's timers stop with it; the next task or test makes a new one, and the
+                // main window, hidden while the test ran (PrepareTestSession), comes back unless it
+                // was closed itself (the program ending).
+                AutoRunTimer.Stop();
+                BlinkTimer.Stop();
+                PositionTimer.Stop();
+                if (Instance == this)
+                    Instance = null;
+                if (MainWindowAccess.Instance != null && Application.Current.Windows.OfType<Window>().Contains(MainWindowAccess.Instance))
+                    MainWindowAccess.Instance.Visibility = Visibility.Visible;
+            };
         }
 
         /// <summary>Auto-run: the next task is started and checked, which starts the timer again while the run goes on.</summary>
