@@ -2,14 +2,29 @@ namespace Validation
 {
     public static partial class SessionProbe
     {
+        /// <summary>The ProgID the CAD program is registered under (the setting CadProgId).</summary>
+        public static string ProgId;
+
         /// <summary>
         /// Runs the CAD drawing check for an entry of AppType 17 or 19: ids 9000 to 9066, one a check, in the
         /// order of their files (A/ced80d1014c950b1a79acfabcdc2b3e3d.cs, Class7.cs, SequenceChecker*.cs, the
         /// root ced80d1014c950b1a79acfabcdc2b3e3d.cs) and each called with the entry id. The checks read the
-        /// drawing from StateHolder.Keys.Input, which is what is open already; an id with no check gives 0.
+        /// running CAD program from StateHolder.Keys.Input (its drawing is the member they read into
+        /// ItemValue): the one held, or else the running one (Marshal.GetActiveObject of ProgId); an id with
+        /// no check gives 0.
         /// </summary>
         public static int Run(int entryId)
         {
+            if (StateHolder.Keys.Input == null)
+            {
+                try
+                {
+                    StateHolder.Keys.Input = System.Runtime.InteropServices.Marshal.GetActiveObject(ProgId);
+                }
+                catch
+                {
+                }
+            }
             switch (checked(entryId - 9000))
             {
                 case 0:

@@ -99,16 +99,27 @@ namespace Validation.Tests
             Assert.Equal("00000000", DynamicBinder.Entries[0].Result);
         }
 
+        // The primary document and the document CalculateScore (11012) gives all their points: 3 and 2.
+        private static CadObject PrimaryDocument()
+        {
+            return new CadObject().Set(D(820375), D(1)).Set(D(957839), D(273167)).Set(D(1060379), D(359691))
+                .Set(D(1060482), D(1060585)).Set(D(950829), D(339799)).Set(D(1060612), "").Set(D(990125), "1")
+                .Set(D(985652), D(1060715).ToUpper()).Set(D(985865), "False");
+        }
+
+        private static CadObject ScoredDocument()
+        {
+            return new CadObject().Set(D(820375), D(1)).Set(D(1060921), "1").Set(D(926821), "2")
+                .Set(D(1060964), "False").Set(D(1061102), D(985806));
+        }
+
         // ScoreCalculator.CalculateScore, id 11012: its score is what it returns.
         [Fact]
         public void CalculateScore_AddsThePointsOfEachDocument()
         {
             StartEntry(11012);
-            ScriptHost.Primary = new CadObject().Set(D(820375), D(1)).Set(D(957839), D(273167)).Set(D(1060379), D(359691))
-                .Set(D(1060482), D(1060585)).Set(D(950829), D(339799)).Set(D(1060612), "").Set(D(990125), "1")
-                .Set(D(985652), D(1060715).ToUpper()).Set(D(985865), "False");
-            CadObject document = new CadObject().Set(D(820375), D(1)).Set(D(1060921), "1").Set(D(926821), "2")
-                .Set(D(1060964), "False").Set(D(1061102), D(985806));
+            ScriptHost.Primary = PrimaryDocument();
+            CadObject document = ScoredDocument();
             ScriptHost.Document2 = document;
             // Five properties, the option and its setting: 3; no archive: 0; the document: 2.
             Assert.Equal(5, PathParts.Run(11012));
@@ -122,6 +133,40 @@ namespace Validation.Tests
             ScriptHost.Primary = null;
             Assert.Equal(2, PathParts.Run(11012));
             Assert.False(DynamicBinder.Entries[0].IsCompleted);
+        }
+
+        // PathParts.Run takes the running host's documents into the empty holders. Marshal.GetActiveObject
+        // reaches no stand-in here, so the host is handed in through ScriptHost.Cache, where the program
+        // puts it: its active document becomes Document2, and its member ColorRuleChecker takes Primary
+        // from (by the text StringTable 956920 names) becomes Primary.
+        [Fact]
+        public void Run_TakesTheDocumentsOfTheRunningHost()
+        {
+            StartEntry(11012);
+            CadObject document = ScoredDocument(), primary = PrimaryDocument();
+            ScriptHost.Document2 = null;
+            ScriptHost.Primary = null;
+            ScriptHost.Cache = new CadObject().Set("ActiveDocument", document).Set(D(956920), D(956995).ToUpper())
+                .Set(D(955714), primary).Set(D(957018), new CadObject());
+            try
+            {
+                Assert.Equal(5, PathParts.Run(11012));
+                Assert.Same(document, ScriptHost.Document2);
+                Assert.Same(primary, ScriptHost.Primary);
+
+                // A document held is kept; by another text the host's other member is taken, here no document.
+                ScriptHost.Document2 = ScoredDocument().Set(D(1060964), "True");
+                ScriptHost.Primary = null;
+                ((CadObject)ScriptHost.Cache).Set(D(956920), "");
+                Assert.Equal(0, PathParts.Run(11012));
+                Assert.NotSame(document, ScriptHost.Document2);
+                Assert.Same(((CadObject)ScriptHost.Cache).Get(D(957018)), ScriptHost.Primary);
+            }
+            finally
+            {
+                ScriptHost.Cache = null;
+                ScriptHost.Primary = null;
+            }
         }
 
         // A paragraph of a text document of the host (ScriptHost.GetCell): its text, format, tab stops and

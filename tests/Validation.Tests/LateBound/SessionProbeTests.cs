@@ -18,7 +18,8 @@ namespace Validation.Tests
             StateHolder.ResultIndex = 0;
         }
 
-        // A drawing whose model collection holds the given objects; Item(i) answers the i-th.
+        // The running CAD program (Keys.Input): strings StringTable 279759 and 117171 name, and its drawing
+        // (StringTable 279143), whose model collection holds the given objects; Item(i) answers the i-th.
         private static CadObject Drawing(params object[] objects)
         {
             CadObject collection = new CadObject().Add(objects).Set(D(93794), objects.Length);
@@ -59,6 +60,34 @@ namespace Validation.Tests
             Assert.Equal(1, SessionProbe.Run(9037));
             Assert.Equal(0, DynamicBinder.Entries[0].Score);
             Assert.Equal("05005005000050005000050005000000500", DynamicBinder.Entries[0].Result);
+        }
+
+        // SessionProbe.Run keeps the CAD program held and takes the running one only when none is: here,
+        // where Marshal.GetActiveObject reaches no stand-in, the program is handed in through Keys.Input,
+        // and with none held and none running nothing is taken and the check throws before reporting.
+        [Fact]
+        public void Run_KeepsTheHeldCadProgram()
+        {
+            CadObject program = Drawing(Block(1310));
+            SessionProbe.ProgId = D(3);
+            try
+            {
+                StartEntry(9037);
+                StateHolder.Keys.Input = program;
+                Assert.Equal(1, SessionProbe.Run(9037));
+                Assert.Same(program, StateHolder.Keys.Input);
+                Assert.Equal(1, DynamicBinder.Entries[0].Score);
+
+                StartEntry(9037);
+                StateHolder.Keys.Input = null;
+                Assert.ThrowsAny<System.Exception>(() => SessionProbe.Run(9037));
+                Assert.Null(StateHolder.Keys.Input);
+                Assert.False(DynamicBinder.Entries[0].IsCompleted);
+            }
+            finally
+            {
+                SessionProbe.ProgId = null;
+            }
         }
 
         [Fact]
