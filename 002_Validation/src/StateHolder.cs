@@ -130,7 +130,7 @@ namespace Validation
         public static bool Is64BitView;
         public static string IsAdmin;
         public static bool IsBatch;
-        /// <summary>The drawing the CAD checks read: Input is the open document, ItemValue the collection read from it.</summary>
+        /// <summary>What the CAD checks read: Input is the running CAD program (SessionProbe.Run takes it), ItemValue its drawing, read from it.</summary>
         public static Record Keys = new Record();
         public static bool IsCompleted;
         public static bool IsDemo;
@@ -588,6 +588,8 @@ namespace Validation
             DataFolder = read("DataFolder", DataFolder);
             currentTenant = read("Tenant", currentTenant);
             livePayment = read("LivePayment", livePayment);
+            SessionProbe.ProgId = read("CadProgId", SessionProbe.ProgId);
+            ScriptHost.ProgId = read("ScriptHostProgId", ScriptHost.ProgId);
             // The installed versions of the applications the sessions' questions run in (AppTypes 3
             // Word, 4 Excel, 5 Access, 6 PowerPoint, 9 the browser, 20 Project), "" where one is not installed.
             RawVersion1 = ProgramVersion("winword.exe");
