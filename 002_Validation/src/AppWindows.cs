@@ -5,8 +5,8 @@ using System.Windows.Controls;
 namespace Validation
 {
     /// <summary>
-    /// The window that shows a task's material (ExamRunner.CopyFiles opens it, ChartWindow lays
-    /// itself over its message area). Made when it is first needed.
+    /// The window that shows a task's material (ChartWindow lays itself over its message area).
+    /// Made when it is first needed.
     /// </summary>
     public static class AppWindows
     {
@@ -15,7 +15,7 @@ namespace Validation
 
     /// <summary>
     /// The task material window: a menu bar (its panel, menu and menu button), the message area
-    /// windows are laid over, and the back and next buttons the file preparation locks.
+    /// windows are laid over, and back and next buttons.
     /// </summary>
     public class AppWindow : Window
     {

@@ -184,7 +184,8 @@ namespace Validation
 
         /// <summary>
         /// Asks whether the current subscription is a trial; StateHolder.IsTrial keeps the answer
-        /// ("1" or "0"), and a missing answer counts as a trial.
+        /// ("1" or "0"), and a missing answer counts as a trial. The session the server opens for it
+        /// (its id, "" when none is given) is the one the results are sent with (StateHolder.SessionId).
         /// </summary>
         public static void CheckSubscription()
         {
@@ -195,6 +196,7 @@ namespace Validation
             XmlDocument response = new ExamWebClient().SendRequest(StringTable.Decode(1153123), request, true, StateHolder.Texts[514]);
             string trial = ReadNode(response, "trial");
             StateHolder.IsTrial = trial == "0" ? "0" : "1";
+            StateHolder.SessionId = ReadNode(response, "session") ?? "";
         }
 
         /// <summary>

@@ -448,7 +448,7 @@ public partial class DocumentFormatChecker
         if (errors == "" && !MissingArgs.Overrides.Locked)
         {
           MaintenanceRunner.CloseOfficeSessions();
-          score = DynamicBinder.Entries[StateHolder.ActiveIndex].MaxScore;
+          score = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
           // If saving the result fails, 0 is returned even though every check passed.
           if (ResultReporter.Report(taskIndex, score, score.ToString() + errors))
             return score;

@@ -158,7 +158,7 @@ namespace Validation
                 if ((failures == "") && !MissingArgs.Overrides.Locked)
                 {
                     MaintenanceRunner.CloseOfficeSessions();
-                    score = DynamicBinder.Entries[StateHolder.ActiveIndex].MaxScore;
+                    score = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
                     // On a full pass the score is reported with an empty failure string appended.
                     // If the report is refused, 0 is returned instead of MaxScore.
                     if (ResultReporter.Report(taskId, score, score + failures))
@@ -295,7 +295,7 @@ namespace Validation
                 if ((failures == "") && !MissingArgs.Overrides.Locked)
                 {
                     MaintenanceRunner.CloseOfficeSessions();
-                    score = DynamicBinder.Entries[StateHolder.ActiveIndex].MaxScore;
+                    score = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
                     if (ResultReporter.Report(taskId, score, score + failures))
                     {
                         return score;

@@ -314,7 +314,7 @@ namespace Validation
                 if (text == "" && !MissingArgs.Overrides.Locked)
                 {
                     MaintenanceRunner.CloseOfficeSessions();
-                    num = DynamicBinder.Entries[StateHolder.ActiveIndex].MaxScore;
+                    num = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
                     if (ResultReporter.Report(taskId, num, num.ToString() + text))
                         return num;
                     return 0;

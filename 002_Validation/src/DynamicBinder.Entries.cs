@@ -261,6 +261,8 @@ namespace Validation
         public static bool RunSetup(bool overwrite)
         {
             string folder = Path.Combine(StateHolder.LocalRootPath ?? "", StateHolder.AccessVersion ?? "");
+            // The session's work folder is the one its checks read and write.
+            StateHolder.DatabasePath = StateHolder.OutputFolder = StateHolder.BasePath = StateHolder.BasePath2 = folder + Path.DirectorySeparatorChar;
             foreach (Answer entry in Entries ?? new Answer[0])
             {
                 foreach (string name in entry.ResourceFiles ?? new string[0])

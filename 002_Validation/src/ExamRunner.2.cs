@@ -50,7 +50,7 @@ namespace Validation
             DisablePrintScreen(false, true);
 
             int btnCheckReturnCode = 0;
-            if (DynamicBinder.Entries[StateHolder.ResultIndex].task_count == 3)
+            if (DynamicBinder.Entries[StateHolder.ResultIndex].Format == 3)
             {
                 for (int i = 0; i < DynamicBinder.Entries[StateHolder.ResultIndex].Projects.Count; i++)
                 {
@@ -59,7 +59,7 @@ namespace Validation
                 // The project grades are reported only when their sum equals the full exam points.
                 // The third argument is examId times that sum, so examId 12 with 40 points sends
                 // "480". If the report fails, the score drops to 0.
-                if (btnCheckReturnCode == DynamicBinder.Entries[StateHolder.ResultIndex].xamPoint)
+                if (btnCheckReturnCode == DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore)
                 {
                     if (!ResultReporter.Report(DynamicBinder.Entries[StateHolder.ResultIndex].Id, btnCheckReturnCode, (DynamicBinder.Entries[StateHolder.ResultIndex].Id * btnCheckReturnCode).ToString()))
                         btnCheckReturnCode = 0;
@@ -101,7 +101,7 @@ namespace Validation
                 }
                 // A demo result is all or nothing: the full exam points or 0, never a partial
                 // score.
-                btnCheckReturnCode = (new Random().NextDouble() > StateHolder.AutoFailRate) ? DynamicBinder.Entries[StateHolder.ResultIndex].xamPoint : 0;
+                btnCheckReturnCode = (new Random().NextDouble() > StateHolder.AutoFailRate) ? DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore : 0;
             }
 
             // A return of -1 or -2 skips storing the result, the result windows and the cleanup. A
@@ -114,17 +114,17 @@ namespace Validation
                 int iPreAttmpt = DynamicBinder.Entries[StateHolder.ResultIndex].attmpt;
                 DynamicBinder.Entries[StateHolder.ResultIndex].attmpt = btnCheckReturnCode;
                 DynamicBinder.Entries[StateHolder.ResultIndex].touch = true;
-                if (Difficulty.Mode == Difficulty.ModeKind.Exam)
+                if (RequestOptions.QuizOptions.Level == Difficulty.QuizLevel.Exam)
                 {
-                    DynamicBinder.Archive[StateHolder.SelectedIndex].touch = true;
-                    DynamicBinder.Archive[StateHolder.SelectedIndex].attmpt = btnCheckReturnCode;
+                    DynamicBinder.Entries[StateHolder.SelectedIndex].touch = true;
+                    DynamicBinder.Entries[StateHolder.SelectedIndex].attmpt = btnCheckReturnCode;
                 }
 
                 if (StateHolder.TestType != Difficulty.TEST_TYPES.INVITATION && StateHolder.TestType != Difficulty.TEST_TYPES.BENCHMARK && StateHolder.TestType != Difficulty.TEST_TYPES.ASSESSMENT)
                 {
                     if (StateHolder.AutoRunMode == 0)
                     {
-                        if (RequestOptions.QuizOptions.ShowResults || Difficulty.Mode == Difficulty.ModeKind.Exam)
+                        if (RequestOptions.QuizOptions.ShowResults || RequestOptions.QuizOptions.Level == Difficulty.QuizLevel.Exam)
                         {
                             if (HintWindow.Instance != null)
                             {
@@ -137,7 +137,7 @@ namespace Validation
                                     HintWindow.Instance = null;
                                 }
                             }
-                            if (DynamicBinder.Entries[StateHolder.ResultIndex].task_count == 3)
+                            if (DynamicBinder.Entries[StateHolder.ResultIndex].Format == 3)
                             {
                                 int delay = 14;
                                 if (ProgressWindow.Instance != null)
@@ -190,7 +190,7 @@ namespace Validation
                                         MemoryCleaner.Refresh();
                                         System.Threading.Thread.Sleep(100);
                                     }
-                                MaintenanceRunner.ShowSummary(DynamicBinder.Entries[StateHolder.ResultIndex].attmpt, DynamicBinder.Entries[StateHolder.ResultIndex].xamPoint, DynamicBinder.Entries[StateHolder.ResultIndex].Id, DynamicBinder.Entries[StateHolder.ResultIndex].eventCount, DynamicBinder.Entries[StateHolder.ResultIndex].screenVideo);
+                                MaintenanceRunner.ShowSummary(DynamicBinder.Entries[StateHolder.ResultIndex].attmpt, DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore, DynamicBinder.Entries[StateHolder.ResultIndex].Id, DynamicBinder.Entries[StateHolder.ResultIndex].eventCount, DynamicBinder.Entries[StateHolder.ResultIndex].screenVideo);
                             }
 
 
@@ -248,7 +248,7 @@ namespace Validation
                     // The recheck runs only once per entry (reQuery is 0), only when there is
                     // ipstatus data, and only for a score below full points. A full score or a
                     // type-3 task never triggers it.
-                    if (DynamicBinder.Entries[StateHolder.ResultIndex].reQuery == 0 && DynamicBinder.Entries[StateHolder.ResultIndex].ipstatus.Length > 0 && DynamicBinder.Entries[StateHolder.ResultIndex].task_count != 3 && btnCheckReturnCode < DynamicBinder.Entries[StateHolder.ResultIndex].xamPoint && StateHolder.TestType != Difficulty.TEST_TYPES.ASSESSMENT && StateHolder.TestType != Difficulty.TEST_TYPES.BENCHMARK && StateHolder.TestType != Difficulty.TEST_TYPES.INVITATION) // no need recheck in these cases
+                    if (DynamicBinder.Entries[StateHolder.ResultIndex].reQuery == 0 && DynamicBinder.Entries[StateHolder.ResultIndex].ipstatus.Length > 0 && DynamicBinder.Entries[StateHolder.ResultIndex].Format != 3 && btnCheckReturnCode < DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore && StateHolder.TestType != Difficulty.TEST_TYPES.ASSESSMENT && StateHolder.TestType != Difficulty.TEST_TYPES.BENCHMARK && StateHolder.TestType != Difficulty.TEST_TYPES.INVITATION) // no need recheck in these cases
                     {
                         // Hide the hint window during the recheck. If it can no longer be used,
                         // drop the reference so the Show below is skipped.
@@ -336,7 +336,7 @@ namespace Validation
                 }
                 ProgressCalculator.SecondaryDocument = null;
 
-                Cleanup.Run();
+                Cleanup.AfterCheck();
                 // An invitation result is sent after cleanup. A failed submission is ignored and
                 // does not stop the session from finishing.
                 if (StateHolder.TestType == Difficulty.TEST_TYPES.INVITATION)
@@ -367,12 +367,12 @@ namespace Validation
 
             // Stored rating: 2 means full points, 1 a non-zero partial score, and -1 means the
             // entry was never touched. A touched entry with 0 points keeps its earlier value.
-            if (Difficulty.Mode == Difficulty.ModeKind.Exam && btnCheckReturnCode != -2)
+            if (RequestOptions.QuizOptions.Level == Difficulty.QuizLevel.Exam && btnCheckReturnCode != -2)
             {
                 DynamicBinder.Entries[StateHolder.ResultIndex].reviewed = true;
                 if (DynamicBinder.Entries[StateHolder.ResultIndex].touch)
                 {
-                    if (DynamicBinder.Entries[StateHolder.ResultIndex].attmpt == DynamicBinder.Entries[StateHolder.ResultIndex].xamPoint)
+                    if (DynamicBinder.Entries[StateHolder.ResultIndex].attmpt == DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore)
                     {
                         DynamicBinder.Entries[StateHolder.ResultIndex].hires = 2;
                     }
@@ -396,7 +396,7 @@ namespace Validation
                 // This local rating only feeds the result view. It tests for a score greater than
                 // 0 instead of non-zero, so it can differ from the stored value.
                 int hires = 0;
-                if (DynamicBinder.Entries[StateHolder.ResultIndex].attmpt == DynamicBinder.Entries[StateHolder.ResultIndex].xamPoint)
+                if (DynamicBinder.Entries[StateHolder.ResultIndex].attmpt == DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore)
                 {
                     hires = 2;
                 }
@@ -413,11 +413,11 @@ namespace Validation
                 }
             }
 
-            if (Difficulty.Mode != Difficulty.ModeKind.Training && DynamicBinder.Entries[StateHolder.ResultIndex].task_count != 3)
+            if (RequestOptions.QuizOptions.Level != Difficulty.QuizLevel.Practice && DynamicBinder.Entries[StateHolder.ResultIndex].Format != 3)
                 DisablePrintScreen(true, true);
 
 
-            if (Difficulty.Mode != Difficulty.ModeKind.Exam && Difficulty.Mode != Difficulty.ModeKind.Training)
+            if (RequestOptions.QuizOptions.Level != Difficulty.QuizLevel.Exam && RequestOptions.QuizOptions.Level != Difficulty.QuizLevel.Practice)
                 MainWindowAccess.Instance.StatusTimer.Start();
 
             if (StateHolder.AutoRunMode > 0)

@@ -22,9 +22,9 @@ namespace Validation
             }
             // Navigation stays disabled while files are prepared; only the failure and fallback
             // paths below enable it again.
-            AppWindows.Document2.NextButton.IsEnabled = false;
-            AppWindows.Document2.BackButton.IsEnabled = false;
-            AppWindows.Document2.UpdateLayout();
+            TestHost.Instance.NextButton.IsEnabled = false;
+            TestHost.Instance.PreviousButton.IsEnabled = false;
+            TestHost.Instance.UpdateLayout();
             ProcessHelper.Initialize();
             if (Difficulty.Current2 == Difficulty.HostModeKind.Waiting && !DynamicBinder.Entries[entryIndex].IsReady)
             {
@@ -50,9 +50,9 @@ namespace Validation
                 {
                     // The buttons are enabled again before returning, because no later step will
                     // restore them.
-                    AppWindows.Document2.NextButton.IsEnabled = true;
-                    AppWindows.Document2.BackButton.IsEnabled = true;
-                    AppWindows.Document2.UpdateLayout();
+                    TestHost.Instance.NextButton.IsEnabled = true;
+                    TestHost.Instance.PreviousButton.IsEnabled = true;
+                    TestHost.Instance.UpdateLayout();
                     MessageBoxResult result = MessageBox.Show(StateHolder.Texts[102] + " " + targetDir, StateHolder.Texts[103], MessageBoxButton.OK, MessageBoxImage.Warning);
                     return;
                 }
@@ -187,7 +187,7 @@ namespace Validation
                             Visibility = Visibility.Visible
                         }.Show();
                     }
-                    AppWindows.Document2.Visibility = Visibility.Visible;
+                    TestHost.Instance.Visibility = Visibility.Visible;
                     // Returning here leaves the navigation buttons disabled.
                     return;
                 }
@@ -195,12 +195,12 @@ namespace Validation
                 {
 
                     Process p = Process.Start(new ProcessStartInfo(StringTable.Decode(1322325) + controlFiles[0] + StringTable.Decode(1322390)));
-                    bool sx = AppWindows.Document2.Topmost;
+                    bool sx = TestHost.Instance.Topmost;
                     // Topmost is turned off so the notice can appear above the started program,
                     // and it is restored afterwards.
-                    AppWindows.Document2.Topmost = false;
-                    System.Windows.MessageBoxResult result = System.Windows.MessageBox.Show(AppWindows.Document2, StateHolder.Texts[964], StateHolder.Texts[1], System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Information);
-                    AppWindows.Document2.Topmost = sx;
+                    TestHost.Instance.Topmost = false;
+                    System.Windows.MessageBoxResult result = System.Windows.MessageBox.Show(TestHost.Instance, StateHolder.Texts[964], StateHolder.Texts[1], System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Information);
+                    TestHost.Instance.Topmost = sx;
                     return;
                 }
                 else if ((StateHolder.ShowInlineViewer && controlFiles[0].Contains(StringTable.Decode(1322288))) || (StateHolder.ShowExternalViewer && controlFiles[0].Contains(StringTable.Decode(316016))))
@@ -219,7 +219,7 @@ namespace Validation
                         // This path is built from the active entry's first file, not from
                         // controlFiles, and expects at least three backslash-separated segments,
                         // reordered as third, second, first, then mode.
-                        string[] args = DynamicBinder.Entries[StateHolder.ActiveIndex].Files[0].Split(new char[] { '\\' });
+                        string[] args = DynamicBinder.Entries[StateHolder.ResultIndex].Files[0].Split(new char[] { '\\' });
 
                         PathEncoder encoder = new PathEncoder(null);
 
@@ -228,14 +228,14 @@ namespace Validation
 
                         Process p = System.Diagnostics.Process.Start(new System.Uri(MaintenanceRunner.GetServerAddress(StringTable.Decode(1322413) + Uri.EscapeUriString(encodedPath))).ToString());
                     }
-                    AppWindows.Document2.NextButton.IsEnabled = true;
-                    AppWindows.Document2.BackButton.IsEnabled = true;
-                    AppWindows.Document2.UpdateLayout();
+                    TestHost.Instance.NextButton.IsEnabled = true;
+                    TestHost.Instance.PreviousButton.IsEnabled = true;
+                    TestHost.Instance.UpdateLayout();
                 }
-                // Display mode 3 keeps the main window's visibility as it is.
-                if (DynamicBinder.Entries[StateHolder.ActiveIndex].DisplayMode != 3)
+                // Display mode 3 keeps the question window's visibility as it is.
+                if (DynamicBinder.Entries[StateHolder.ResultIndex].DisplayMode != 3)
                 {
-                    AppWindows.Document2.Visibility = Visibility.Visible;
+                    TestHost.Instance.Visibility = Visibility.Visible;
                 }
             }
         }

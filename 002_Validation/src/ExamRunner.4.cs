@@ -54,7 +54,7 @@ namespace Validation
             if (DynamicBinder.Entries[StateHolder.ResultIndex].ApplicationType != 0 ||
                StateHolder.SelectedAnswer != -1 || !RequestOptions.QuizOptions.ShowDemos ||
                DynamicBinder.Entries[StateHolder.ResultIndex].DemoFile.Length == 0
-                || Difficulty.CurrentMode == Difficulty.Modes.Exam)
+                || RequestOptions.QuizOptions.Level == Difficulty.QuizLevel.Exam)
             {
                 TestHost.Instance.DemoButton.Visibility = Visibility.Collapsed;
             }

@@ -18,7 +18,7 @@ namespace Validation
         {
             StateHolder.ResultIndex = index;
             DynamicBinder.Answer entry = DynamicBinder.Entries[index];
-            StateHolder.CurrentPageId = entry.PageId;
+            StateHolder.CurrentPageId = entry.Id;
             PrintJob.ResetDocument();
             if (ProgressWindow.Instance == null)
             {
@@ -64,15 +64,16 @@ namespace Validation
         }
 
         /// <summary>
-        /// The first page of a session is shown: the session's clocks start, and outside training
-        /// the Print Screen key is taken away for the rest of the test (ProcessTick gives it back
-        /// while it checks).
+        /// The first page of a session is shown: the session's clocks start, the screen's work area
+        /// is kept (an exam's check restores it), and outside training the Print Screen key is taken
+        /// away for the rest of the test (ProcessTick gives it back while it checks).
         /// </summary>
         public static void OnSessionStarted()
         {
+            StateHolder.ScreenBounds = System.Windows.Forms.Screen.PrimaryScreen.WorkingArea;
             StateHolder.SessionTimer.Start();
             StateHolder.ElapsedTimer.Start();
-            if (Difficulty.Mode != Difficulty.ModeKind.Training)
+            if (RequestOptions.QuizOptions.Level != Difficulty.QuizLevel.Practice)
             {
                 DisablePrintScreen(true, true);
             }
@@ -125,7 +126,7 @@ namespace Validation
                 result.user_bathmoi = entry.Score;
                 result.result = entry.MaxScore > 0 && entry.Score >= entry.MaxScore ? 1 : 0;
                 result.time = entry.elapseSec;
-                result.edumode = Difficulty.Mode == Difficulty.ModeKind.Training;
+                result.edumode = RequestOptions.QuizOptions.Level == Difficulty.QuizLevel.Practice;
                 results.Add(result);
             }
             return results.ToArray();

@@ -16,9 +16,9 @@ namespace Validation {
                 if (Difficulty.RunMode != Difficulty.RunModeKind.Review && Difficulty.RunMode != Difficulty.RunModeKind.Preview) {
                     // This block reads the entry at the old ResultIndex, before it is set to
                     // pageIndex, so it reacts to the type of the page being left.
-                    if (DynamicBinder.Entries[StateHolder.ResultIndex].PageType == 2) {
+                    if (DynamicBinder.Entries[StateHolder.ResultIndex].Format == 2) {
                         StateHolder.ViewMode = Difficulty.ViewModeKind.Docked;
-                    } else if (DynamicBinder.Entries[StateHolder.ResultIndex].PageType == 3) {
+                    } else if (DynamicBinder.Entries[StateHolder.ResultIndex].Format == 3) {
                         // A type 3 page hands over entirely to RunTest, which returns early, so
                         // the navigation buttons disabled above stay disabled here.
                         RunTest(pageIndex);
@@ -31,12 +31,12 @@ namespace Validation {
 
                     // The layout is reset only when the page type changes, so consecutive pages of
                     // the same nonzero type keep their layout.
-                    if (DynamicBinder.Entries[StateHolder.ResultIndex].PageType > 0 && StateHolder.LastPageType != DynamicBinder.Entries[StateHolder.ResultIndex].PageType) {
+                    if (DynamicBinder.Entries[StateHolder.ResultIndex].Format > 0 && StateHolder.LastPageType != DynamicBinder.Entries[StateHolder.ResultIndex].Format) {
                         StateHolder.ViewState = (int) StateHolder.ViewMode;
                         TestHost.Instance.SetExpanded(false);
                         TestHost.Instance.UpdateLayoutState();
-                        StateHolder.LastPageType = DynamicBinder.Entries[StateHolder.ResultIndex].PageType;
-                    } else if (DynamicBinder.Entries[StateHolder.ResultIndex].PageType == 0) {
+                        StateHolder.LastPageType = DynamicBinder.Entries[StateHolder.ResultIndex].Format;
+                    } else if (DynamicBinder.Entries[StateHolder.ResultIndex].Format == 0) {
                         // Type 0 pages always force ViewState 1 and reset LastPageType to 0, so
                         // the next nonzero page is always seen as a type change.
                         StateHolder.ViewState = 1;
@@ -178,8 +178,8 @@ namespace Validation {
                 // Benchmark, assessment and invitation tests never get a page link, and neither do
                 // exam mode or disabled links. An empty close string means no link.
                 if (StateHolder.TestType != Difficulty.TEST_TYPES.BENCHMARK && StateHolder.TestType != Difficulty.TEST_TYPES.ASSESSMENT && StateHolder.TestType != Difficulty.TEST_TYPES.INVITATION) {
-                    if (!StateHolder.IsExamMode && !StateHolder.LinksDisabled) {
-                        close = GetPageLink(DynamicBinder.Entries[StateHolder.ResultIndex].PageId);
+                    if (RequestOptions.QuizOptions.Level != Difficulty.QuizLevel.Exam && !StateHolder.LinksDisabled) {
+                        close = GetPageLink(DynamicBinder.Entries[StateHolder.ResultIndex].Id);
                     }
 
                     if (debugWatch != null) {
@@ -189,7 +189,7 @@ namespace Validation {
                 }
 
                 TestHost.Instance.LinkButton.Tag = close;
-                if (DynamicBinder.Entries[StateHolder.ResultIndex].PageType == 0) {
+                if (DynamicBinder.Entries[StateHolder.ResultIndex].Format == 0) {
                     // Intro pages (type 0) close and drop any finding recorder. Docked content
                     // pages create one or reuse it, then load the page's check list.
                     if (Diagnostics2.FindingRecorder != null) {
@@ -216,6 +216,8 @@ namespace Validation {
                     TestHost.Instance.ArrangeWindows(ref arranged);
                     TestHost.Instance.PositionTimer.Start();
                     TestHost.Instance.Content.Visibility = System.Windows.Visibility.Collapsed;
+                    // The navigation an intro page collapsed comes back on a task page.
+                    TestHost.Instance.PageNavigator.Visibility = System.Windows.Visibility.Visible;
                     if (close == "") {
                         TestHost.Instance.LinkButton.Visibility = System.Windows.Visibility.Collapsed;
                     } else {
@@ -230,7 +232,7 @@ namespace Validation {
 
                 // Exam mode hides the link and help buttons after the page-type branch, overriding
                 // the visibility it set.
-                if (StateHolder.IsExamMode) {
+                if (RequestOptions.QuizOptions.Level == Difficulty.QuizLevel.Exam) {
                     TestHost.Instance.LinkButton.Visibility = System.Windows.Visibility.Collapsed;
                     TestHost.Instance.HelpButton.Visibility = System.Windows.Visibility.Collapsed;
                 }
@@ -296,14 +298,14 @@ namespace Validation {
                     TestHost.Instance.NavigatorPageLabel.Text = TestHost.Instance.PageLabel.Text;
                 }
 
-                TestHost.Instance.PageIdLabel.Text = DynamicBinder.Entries[StateHolder.ResultIndex].PageId.ToString();
+                TestHost.Instance.PageIdLabel.Text = DynamicBinder.Entries[StateHolder.ResultIndex].Id.ToString();
                 if (debugWatch != null) {
                     System.Console.WriteLine("Z10: " + debugWatch.ElapsedMilliseconds.ToString());
                     debugWatch.Restart();
                 }
 
                 if (TestHost.Instance != null) {
-                    StateHolder.CurrentPageId = DynamicBinder.Entries[StateHolder.ResultIndex].PageId;
+                    StateHolder.CurrentPageId = DynamicBinder.Entries[StateHolder.ResultIndex].Id;
                     int progress = ProgressCalculator.Calculate(StateHolder.ResultIndex);
                 }
 
@@ -315,7 +317,7 @@ namespace Validation {
                 // Records the page id, access version and attempt state, one per line. Write
                 // failures are ignored so page display still completes.
                 try {
-                    string text = DynamicBinder.Entries[StateHolder.ResultIndex].PageId.ToString() + "\r\n";
+                    string text = DynamicBinder.Entries[StateHolder.ResultIndex].Id.ToString() + "\r\n";
                     text = text + StateHolder.AccessVersion + "\r\n";
                     text += ((int) StateHolder.AttemptState).ToString();
                     System.IO.File.WriteAllText(StateHolder.LocalRootPath + "\\CurPage.txt", text);
@@ -350,7 +352,7 @@ namespace Validation {
                 StateHolder.IdleMonitor.Reset();
                 // Page timing restarts on every call. The session stopwatch stays stopped only for
                 // a paused invitation test.
-                StateHolder.PageWatch = System.Diagnostics.Stopwatch.StartNew();
+                StateHolder.TaskStopwatch = System.Diagnostics.Stopwatch.StartNew();
                 if (StateHolder.TestType != Difficulty.TEST_TYPES.INVITATION || !StateHolder.IsPaused) {
                     StateHolder.SessionWatch.Start();
                 }
@@ -372,7 +374,7 @@ namespace Validation {
             } catch (System.Exception ex) {
                 // The log line reads Entries[ResultIndex] again, so an out-of-range index here
                 // throws out of the handler.
-                BillingService.Report("ERROR_END:context.Cursor.IdSalle", "ERR=" + ex.Message + "\r\nPage: idSalle:" + DynamicBinder.Entries[StateHolder.ResultIndex].PageId.ToString() + "\r\ncurrentTest=" + MaintenanceRunner.DescribeCurrentTest(true), false);
+                BillingService.Report("ERROR_END:context.Cursor.IdSalle", "ERR=" + ex.Message + "\r\nPage: idSalle:" + DynamicBinder.Entries[StateHolder.ResultIndex].Id.ToString() + "\r\ncurrentTest=" + MaintenanceRunner.DescribeCurrentTest(true), false);
             }
 
             // Runs after the try block, so navigation is refreshed and re-enabled even after a

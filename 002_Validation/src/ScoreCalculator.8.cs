@@ -241,7 +241,7 @@ namespace Validation
 					MaintenanceRunner.CloseOfficeSessions();
 					// With no errors, the counted score is replaced by the full mark for the
 					// active entry, so partial points only matter when errors exist.
-					score = DynamicBinder.Entries[StateHolder.ActiveIndex].MaxScore;
+					score = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
 					// The full mark is returned only when submission succeeds; a failed submit
 					// yields 0 although the candidate made no errors.
 					if (ResultReporter.Report(taskId, score, string.Concat(score.ToString(), errors)))

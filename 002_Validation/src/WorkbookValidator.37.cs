@@ -657,7 +657,7 @@ namespace Validation
 
             if (ResultReporter.Report(taskIndex, Замечаний, (Замечаний * Замечаний * Замечаний * Замечаний + Замечаний * Замечаний * Замечаний * Замечаний + Замечаний * Замечаний * Замечаний * Замечаний + Замечаний * Замечаний * Замечаний * Замечаний).ToString().Trim()))
             {
-                Замечаний = DynamicBinder.Entries[StateHolder.ActiveIndex].ResultCount;
+                Замечаний = DynamicBinder.Entries[StateHolder.ResultIndex].ResultCount;
                 return Замечаний;
             }
 

@@ -372,7 +372,7 @@ namespace Validation
                     if (ResultReporter.Report(taskIndex, d, d.ToString() + text2))
                     {
                         d = DynamicBinder.Entries[
-                                StateHolder.ActiveIndex].Score;
+                                StateHolder.ResultIndex].Score;
                     }
                     return d;
                 }

@@ -326,7 +326,7 @@ namespace Validation
 				if (noErrors)
 				{
 					MaintenanceRunner.CloseOfficeSessions();
-					score = DynamicBinder.Entries[StateHolder.ActiveIndex].MaxScore;
+					score = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
 					bool saved = ResultReporter.Report(questionId, score, score.ToString() + errors);
 					if (saved)
 					{

@@ -242,7 +242,7 @@ namespace Validation
 				if (message == "" && !ExcelHost.RunOptions.PerformanceMode)
 				{
 					MaintenanceRunner.CloseOfficeSessions();
-					score = DynamicBinder.Entries[StateHolder.ActiveIndex].Score;
+					score = DynamicBinder.Entries[StateHolder.ResultIndex].Score;
 					if (ResultReporter.Report(taskId, score, score.ToString() + message))
 					{
 						return score;

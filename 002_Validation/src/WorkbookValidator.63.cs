@@ -268,7 +268,7 @@ namespace Validation
                 if (sr == "" && !ExcelHost.RunOptions.PerformanceMode)
                 {
                     // Вызов для  подготовки результата записи в БД
-                    retval = DynamicBinder.Entries[StateHolder.ActiveIndex].MaxScore;
+                    retval = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
                     // Only reached when sr is still empty, so the concatenation stores just the
                     // point count as text. If SaveResult returns false, the method returns 0 even
                     // though the points were read.
@@ -419,7 +419,7 @@ namespace Validation
                 if (sr == "" && !ExcelHost.RunOptions.PerformanceMode)
                 {
                     // Вызов для  подготовки результата записи в БД
-                    retval = DynamicBinder.Entries[StateHolder.ActiveIndex].MaxScore;
+                    retval = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
                     if (ResultReporter.Report(IDExamSBLocal, retval, string.Concat(retval.ToString(), sr)))
                     {
                         return retval;

@@ -317,7 +317,7 @@ namespace Validation.Tests
             StateHolder.SessionTimer = System.Diagnostics.Stopwatch.StartNew();
             StateHolder.ElapsedTimer = System.Diagnostics.Stopwatch.StartNew();
             StateHolder.QuestionTimer = System.Diagnostics.Stopwatch.StartNew();
-            Difficulty.Mode = Difficulty.ModeKind.Exam;
+            RequestOptions.QuizOptions.Level = Difficulty.QuizLevel.Exam;
             DynamicBinder.Entries = new[]
             {
                 new DynamicBinder.Answer { Id = 11, Points = new[] { 3 }, Score = 3, IsCompleted = true, elapseSec = 40 },
@@ -338,7 +338,7 @@ namespace Validation.Tests
 
             // Without an exam (a training session) the results go without a score.
             StateHolder.CurrentExam = null;
-            Difficulty.Mode = Difficulty.ModeKind.Training;
+            RequestOptions.QuizOptions.Level = Difficulty.QuizLevel.Practice;
             this.server.Answer(S(1354159), "<root/>");
             ExamRunner.FinishSession();
             sent = this.Last(S(1354159));
