@@ -60,7 +60,7 @@ namespace Validation
         public static string ClientToken;
         public static string[] Components;
         public static string ConfigPath;
-        public static double ContentFontSize;
+        public static double ContentFontSize = 14;
         public static string ContentVersion;
         public static int CorrectCount;
         public static string CourseId;
@@ -124,7 +124,7 @@ namespace Validation
         public static Difficulty.PrinterStates HostVersion;
         public static string ImagePath;
         public static string[] InstalledPrograms;
-        public static string InstalledVersion;
+        public static string InstalledVersion = "";
         public static bool InvitationClosed;
         public static string InvitationCode;
         public static bool Is64BitView;
@@ -164,7 +164,7 @@ namespace Validation
         public static Difficulty.PrinterStates LastState;
         public static string LauncherPath;
         public static string LessonId;
-        public static int LevelIndex;
+        public static int LevelIndex = -1;
         public static int LimitValue;
         public static bool LinksDisabled;
         public static string livePayment;
@@ -259,7 +259,7 @@ namespace Validation
         public static int SelectedAnswer;
         public static int SelectedIndex;
         public static string[] SelectedModules;
-        public static int SelectedProfileIndex;
+        public static int SelectedProfileIndex = -1;
         public static string ServerUrl;
         public static string SessionId;
         public static string SessionKind;
@@ -587,6 +587,8 @@ namespace Validation
             TempPath = read("TempPath", TempPath);
             currentTenant = read("Tenant", currentTenant);
             livePayment = read("LivePayment", livePayment);
+            ArchiveRootPath = read("ArchiveRootPath", ArchiveRootPath);
+            ContentFontSize = Convert.ToDouble(read("ContentFontSize", ContentFontSize.ToString(System.Globalization.CultureInfo.InvariantCulture)), System.Globalization.CultureInfo.InvariantCulture);
             foreach (string folder in new[] { LocalRootPath, TempPath })
                 if (!string.IsNullOrEmpty(folder))
                     Directory.CreateDirectory(folder);
