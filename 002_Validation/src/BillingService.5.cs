@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections.Generic;
 using System.Xml;
 using ELBERA;
@@ -200,13 +201,14 @@ namespace Validation
         }
 
         /// <summary>
-        /// Turns tree texts joined by the list separator (with one after the last) into a JSON
-        /// array, e.g. "{a}" sep "{b}" sep becomes "[{a},{b}]".
+        /// Turns the tree ids of a project's tasks, joined by the list separator (with one after the
+        /// last), into the JSON array of the trees with no task counted yet, e.g. 5 sep 7 sep becomes
+        /// [{"id":5},{"id":7}].
         /// </summary>
         public static string Encode(string trees)
         {
             string[] parts = trees.Split(new string[] { StringTable.Decode(202138) }, StringSplitOptions.RemoveEmptyEntries);
-            return "[" + string.Join(",", parts) + "]";
+            return "[" + string.Join(",", parts.Select(id => "{\"id\":" + id + "}").ToArray()) + "]";
         }
 
         /// <summary>

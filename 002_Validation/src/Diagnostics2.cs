@@ -19,7 +19,9 @@ namespace Validation
         /// <summary>The task whose check recorded last.</summary>
         public int TaskId;
         public bool Topmost;
-        private int visibility;
+        // The recorder has no window of its own, so it is never left open for the user to close:
+        // it stays collapsed, and the exam runner's wait for it to collapse ends at once.
+        private int visibility = (int)System.Windows.Visibility.Collapsed;
 
         public System.Windows.Visibility Visibility
         {
@@ -47,9 +49,10 @@ namespace Validation
             Findings.Clear();
         }
 
+        /// <summary>Keeps the recorder above the page; there is no window to make visible.</summary>
         public void Show()
         {
-            Visibility = System.Windows.Visibility.Visible;
+            Topmost = true;
         }
 
         public void Close()

@@ -216,8 +216,6 @@ namespace Validation {
                     TestHost.Instance.ArrangeWindows(ref arranged);
                     TestHost.Instance.PositionTimer.Start();
                     TestHost.Instance.Content.Visibility = System.Windows.Visibility.Collapsed;
-                    // The navigation an intro page collapsed comes back on a task page.
-                    TestHost.Instance.PageNavigator.Visibility = System.Windows.Visibility.Visible;
                     if (close == "") {
                         TestHost.Instance.LinkButton.Visibility = System.Windows.Visibility.Collapsed;
                     } else {

@@ -162,11 +162,10 @@ namespace Validation
             ArrangeWindows(ref arranged);
         }
 
-        /// <summary>An introduction page: its text alone, with no navigation.</summary>
+        /// <summary>An introduction page: its text, with the navigation to the next pages and no link.</summary>
         public void ShowIntro()
         {
             Content.Visibility = Visibility.Visible;
-            PageNavigator.Visibility = Visibility.Collapsed;
             LinkButton.Visibility = Visibility.Collapsed;
         }
 

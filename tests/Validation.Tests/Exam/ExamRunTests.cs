@@ -106,5 +106,15 @@ namespace Validation.Tests
                 Assert.False(sent.Params.ContainsKey(S(1348584)));
             }
         }
+
+        [Fact]
+        public void ProjectTreesAreReadFromTheirTasksTreeIdsWithNoTaskCountedYet()
+        {
+            // As PrepareTestSession builds a project question's trees, which the result step counts.
+            string sep = S(202138);
+            var trees = new System.Web.Script.Serialization.JavaScriptSerializer().Deserialize<System.Collections.Generic.List<DynamicBinder.TREE_CHILD_PARENT>>(BillingService.Encode("5" + sep + "7" + sep));
+            Assert.Equal(new[] { 5, 7 }, trees.Select(tree => tree.id));
+            Assert.All(trees, tree => Assert.Equal(0, tree.totalTasks + tree.correctSolved));
+        }
     }
 }
