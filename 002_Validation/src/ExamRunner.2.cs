@@ -76,7 +76,7 @@ namespace Validation
                 // Random.Next excludes the upper bound, so the demo time falls between 15 and 99
                 // seconds.
                 DynamicBinder.Entries[StateHolder.ResultIndex].elapseSec = new Random().Next(15, 100);
-                if (DynamicBinder.Entries[StateHolder.ResultIndex].task_count == 2)
+                if (DynamicBinder.Entries[StateHolder.ResultIndex].Format == 2)
                 {
                     // Answers 1 to 49 each pass when a draw in [0,1) is above AutoFailRate. With a
                     // rate of 0.3, about 70% pass. A failed record is ignored so the remaining
@@ -194,7 +194,7 @@ namespace Validation
                             }
 
 
-                            if (DynamicBinder.Entries[StateHolder.ResultIndex].task_count == 2)
+                            if (DynamicBinder.Entries[StateHolder.ResultIndex].Format == 2)
                             {
                                 try
                                 {

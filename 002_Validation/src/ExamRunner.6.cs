@@ -36,7 +36,6 @@ namespace Validation
                 OnSessionStarted();
             }
             StateHolder.TaskStopwatch = Stopwatch.StartNew();
-            StateHolder.PageWatch = Stopwatch.StartNew();
             StateHolder.SessionWatch.Start();
         }
 

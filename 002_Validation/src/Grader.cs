@@ -3,7 +3,7 @@ namespace Validation
     /// <summary>
     /// Grades the entry being answered through the dispatcher. Without force, an entry already
     /// graded and reviewed is not graded again (-2: nothing to store or show). Not TaskGrader under
-    /// another name: TaskGrader grades the tasks of a project question (task_count 3), whose
+    /// another name: TaskGrader grades the tasks of a project question (Format 3), whose
     /// grades ExamRunner.ProcessTick adds up itself and never sends here.
     /// </summary>
     public static class Grader
