@@ -124,7 +124,7 @@ namespace Validation
                 {
                     if (StateHolder.AutoRunMode == 0)
                     {
-                        if (RequestOptions.QuizOptions.ShowResults || RequestOptions.QuizOptions.Level == Difficulty.QuizLevel.Exam)
+                        if (RequestOptions.QuizOptions.ImmediateFeedback || RequestOptions.QuizOptions.Level == Difficulty.QuizLevel.Exam)
                         {
                             if (HintWindow.Instance != null)
                             {

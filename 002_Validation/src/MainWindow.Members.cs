@@ -218,7 +218,10 @@ namespace Validation
         public void shortcutToMyTicket()
         {
             // The user's points account is read from the exam server the first time the tickets
-            // open; without it (no user, no reply) the window shows its view without access.
+            // open, after the user's products as ★ loads them; without it (no user, no reply) the
+            // window shows its view without access.
+            if (StateHolder.ApiClient == null && (StateHolder.CurrentUser == null || StateHolder.CurrentUser.UserProducts.Count == 0))
+                MaintenanceRunner.LoadUserSubscriptions();
             if (StateHolder.ApiClient == null && StateHolder.CurrentUser != null)
             {
                 RewardsAccount account = new RewardsAccount(StateHolder.UserName);

@@ -194,7 +194,7 @@ namespace Validation
                 report = report + lineSeparator + StringTable.Decode(1685141) + valueSeparator + StateHolder.WarningCount;
                 report = report + lineSeparator + StringTable.Decode(1685182) + valueSeparator + StateHolder.RetryCount;
                 report = report + lineSeparator + StringTable.Decode(1685223) + valueSeparator + RequestOptions.QuizOptions.TimeLimit;
-                report = report + lineSeparator + StringTable.Decode(1685244) + valueSeparator + RequestOptions.QuizOptions.ShowResults;
+                report = report + lineSeparator + StringTable.Decode(1685244) + valueSeparator + RequestOptions.QuizOptions.ImmediateFeedback;
                 report = report + lineSeparator + StringTable.Decode(1685265) + valueSeparator + StateHolder.IsTrial;
                 // The task status is written as its numeric enum value rather than its name.
                 string[] taskParts = [report, lineSeparator, StringTable.Decode(1685292), valueSeparator, ((int)StateHolder.Tasks[StateHolder.TaskIndex].Status).ToString()];

@@ -199,8 +199,8 @@ namespace Validation
         }
 
         /// <summary>
-        /// Shows the score of the question just checked in the score window (closed again before
-        /// the next check).
+        /// Shows the score of the question just checked in the score window, until the user closes
+        /// it (as the project branch shows its result dialog).
         /// </summary>
         public static void ShowSummary(int score, int maxScore, int questionId, int eventCount, int screenVideo)
         {
@@ -211,7 +211,7 @@ namespace Validation
             window.Topmost = true;
             window.Content = new TextBlock { Text = SummaryText(score, maxScore, questionId, eventCount, screenVideo), Margin = new Thickness(16) };
             ProgressCalculator.ScoreWindow = window;
-            window.Show();
+            window.ShowDialog();
         }
 
         /// <summary>

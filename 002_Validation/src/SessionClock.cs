@@ -19,8 +19,18 @@ namespace Validation
                 return true;
             if (StateHolder.TimeLimitSeconds <= 0 || StateHolder.ElapsedSecondsBefore + (int)StateHolder.SessionWatch.Elapsed.TotalSeconds < StateHolder.TimeLimitSeconds)
                 return false;
-            ExamRunner.FinishSession();
+            End();
             return true;
+        }
+
+        /// <summary>
+        /// Ends the test as its time limit ends it (ExamRunner.FinishSession sends the results), once:
+        /// not again when it has ended already. The question window ends a running test so when it closes.
+        /// </summary>
+        public static void End()
+        {
+            if (StateHolder.CurrentState != Difficulty.RunState.Finished)
+                ExamRunner.FinishSession();
         }
 
         /// <summary>StatusTimer: the status line shows the summary of the page (ExamRunner.RunSession), with the session's time.</summary>

@@ -600,6 +600,8 @@ namespace Validation
             RawVersion4 = ProgramVersion("powerpnt.exe");
             RawVersion5 = ProgramVersion("iexplore.exe");
             RawVersion6 = ProgramVersion("winproj.exe");
+            // The machine's name, sent with the activation and licence requests and in the diagnostics report.
+            MachineName = Environment.MachineName;
             foreach (string folder in new[] { LocalRootPath, TempPath })
                 if (!string.IsNullOrEmpty(folder))
                     Directory.CreateDirectory(folder);

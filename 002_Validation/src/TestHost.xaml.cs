@@ -43,6 +43,12 @@ namespace Validation
                 PositionTimer.Stop();
                 if (Instance == this)
                     Instance = null;
+                // A test still running (the main window's clock goes) ends as its time limit ends it.
+                if (MainWindowAccess.Instance != null && MainWindowAccess.Instance.ClockTimer.IsEnabled)
+                {
+                    MainWindowAccess.Instance.ClockTimer.Stop();
+                    SessionClock.End();
+                }
                 if (MainWindowAccess.Instance != null && Application.Current.Windows.OfType<Window>().Contains(MainWindowAccess.Instance))
                     MainWindowAccess.Instance.Visibility = Visibility.Visible;
             };

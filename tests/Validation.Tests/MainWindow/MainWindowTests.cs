@@ -45,7 +45,7 @@ namespace Validation.Tests
         }
 
         [Fact]
-        public void ClockEndsTheTestOnceItsTimeLimitHasPassedAndTheStatusLineShowsTheSummaryOrTheCheck()
+        public void ClockEndsTheTestOnceItsTimeLimitHasPassedOrTheQuestionWindowClosesAndTheStatusLineShowsTheSummaryOrTheCheck()
         {
             using (ExamServer server = new ExamServer())
             {
@@ -71,7 +71,12 @@ namespace Validation.Tests
                 Assert.True(SessionClock.Tick());
                 Assert.Equal(Difficulty.RunState.Finished, StateHolder.CurrentState);
                 Assert.True(SessionClock.Tick());
+                // Closing the question window then sends nothing more; it ends a test still running.
+                SessionClock.End();
                 Assert.Single(server.Requests, request => request.Method == StringTable.Decode(1354159));
+                StateHolder.CurrentState = Difficulty.SessionState.WithFeedback;
+                SessionClock.End();
+                Assert.Equal(2, server.Requests.Count(request => request.Method == StringTable.Decode(1354159)));
             }
 
             StateHolder.StatusSummary = "7 / 9";

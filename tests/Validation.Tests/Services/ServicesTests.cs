@@ -148,12 +148,13 @@ namespace Validation.Tests
                     Assert.Equal("seven", StateHolder.Texts[7]);
                     Assert.Equal(md5, configured.Requests.Single().Params["md5"]);
                     Assert.NotEqual("", RegistryHelper.ReadValue(key, S(1674140) + culture + S(1674151)));
-                    // The settings the set-up and the windows read, and the machine's installed versions
+                    // The settings the set-up and the windows read, the machine's installed versions and its name
                     // (none of the applications is installed here: "", which the set-up normalises).
                     Assert.Equal(Path.Combine(this.folder, "Validation", "content"), StateHolder.DataFolder.Replace('\\', Path.DirectorySeparatorChar));
                     Assert.Equal("tssfmg", StateHolder.currentTenant);
                     Assert.Equal("http://localhost:8080/", StateHolder.livePayment);
                     Assert.All(new[] { StateHolder.RawVersion1, StateHolder.RawVersion2, StateHolder.RawVersion3, StateHolder.RawVersion4, StateHolder.RawVersion5, StateHolder.RawVersion6 }, version => Assert.Equal("", version));
+                    Assert.Equal(Environment.MachineName, StateHolder.MachineName);
                     // A new session: no order kept from an interrupted one, no start index, no version requirements.
                     Assert.Equal("", StateHolder.ResumeData);
                     Assert.Equal(-1, StateHolder.StartIndex);
