@@ -52,6 +52,7 @@ namespace Validation
             int btnCheckReturnCode = 0;
             if (DynamicBinder.Entries[StateHolder.ResultIndex].Format == 3)
             {
+                ProgressCalculator.ProcessEntry(StateHolder.ResultIndex);
                 for (int i = 0; i < DynamicBinder.Entries[StateHolder.ResultIndex].Projects.Count; i++)
                 {
                     btnCheckReturnCode += DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Grade;

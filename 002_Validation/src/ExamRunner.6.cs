@@ -37,6 +37,8 @@ namespace Validation
             }
             StateHolder.TaskStopwatch = Stopwatch.StartNew();
             StateHolder.SessionWatch.Start();
+            RefreshNavigation(true, true);
+            SetNavigationState(true, StateHolder.IsPaused);
         }
 
         /// <summary>
