@@ -19,8 +19,8 @@ namespace Validation {
                     if (DynamicBinder.Entries[StateHolder.ResultIndex].Format == 2) {
                         StateHolder.ViewMode = Difficulty.ViewModeKind.Docked;
                     } else if (DynamicBinder.Entries[StateHolder.ResultIndex].Format == 3) {
-                        // A type 3 page hands over entirely to RunTest, which returns early, so
-                        // the navigation buttons disabled above stay disabled here.
+                        // A type 3 page hands over entirely to RunTest, which leaves the
+                        // navigation usable as the end of this method does.
                         RunTest(pageIndex);
                         return;
                     }
@@ -376,7 +376,7 @@ namespace Validation {
             }
 
             // Runs after the try block, so navigation is refreshed and re-enabled even after a
-            // logged error, except on the type 3 early return.
+            // logged error; on the type 3 early return RunTest does this.
             RefreshNavigation(true, true);
             if (TestHost.Instance != null) {
                 TestHost.Instance.PreviousButton.IsEnabled = true;
