@@ -324,6 +324,12 @@ namespace Validation
             Console.WriteLine(StringTable.Decode(1621506) + q.ElapsedMilliseconds.ToString());
             q.Restart();
 
+            // The check (ExamRunner.ProcessTick) reads the task's time and stops the session's
+            // stopwatch: the task's time starts here as RunTest starts it, and the session's
+            // stopwatch is made when no test's set-up has made it.
+            if (StateHolder.SessionTimer == null)
+                StateHolder.SessionTimer = new System.Diagnostics.Stopwatch();
+            StateHolder.TaskStopwatch = System.Diagnostics.Stopwatch.StartNew();
             testStarted = true;
             TestHost.Instance.Open_in_CSAP_Interaction(0);
 
@@ -356,9 +362,15 @@ namespace Validation
                // the question window.
                if (new string[] { StringTable.Decode(1621638), StringTable.Decode(1313225), StringTable.Decode(1621647), StringTable.Decode(1621656), StringTable.Decode(1621665) }.Contains(ModelTextBox.Text))
                 {
+                   // The host's document is taken from the running host as the checks take it;
+                   // with no host running there is no window to bring forward.
+                   ScriptHost.TakeRunning();
+                   if (ScriptHost.Document2 != null)
+                   {
                    ScriptHost.Minimize(ScriptHost.Document2);
                     MaintenanceRunner.Wait(50);
                    ScriptHost.Restore(ScriptHost.Document2);
+                   }
                 }
                 else if (ModelTextBox.Text == StringTable.Decode(290446))
                 {
