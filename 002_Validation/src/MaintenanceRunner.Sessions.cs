@@ -6,27 +6,40 @@ namespace Validation
     {
         /// <summary>
         /// Quits the exam applications the holders keep (Word, Excel, PowerPoint, Outlook, Access and
-        /// Project) without saving, and clears the holders, so the next task starts with none open.
-        /// An application that is already gone or refuses is skipped. index, when given, is the entry
-        /// whose task is ending and is not needed to close them.
+        /// Project) without saving, and clears the holders (CloseApplications), so the next task starts
+        /// with none open. An application that is already gone or refuses is skipped. index, when
+        /// given, is the entry whose task is ending and is not needed to close them.
         /// </summary>
         public static void CloseOfficeSessions(int index = -1)
         {
             Quit(MissingArgs.WordApplication, false);
-            MissingArgs.WordApplication = null;
-            MissingArgs.ActiveDocument = null;
             try { ExcelHost.Application2.DisplayAlerts = false; } catch (Exception) { }
             Quit(ExcelHost.Application2);
-            ExcelHost.Application2 = null;
             Quit(SlideColorizer.PowerPointApp);
-            SlideColorizer.PowerPointApp = null;
             Quit(OutlookConfigurator.Application2);
-            OutlookConfigurator.Application2 = null;
             Quit(DynamicCallSites3.Application2, 2);
-            DynamicCallSites3.Application2 = null;
             Quit(ProjectApplicationHost.Application, 0);
-            ProjectApplicationHost.Application = null;
+            CloseApplications();
             MemoryCleaner.Refresh();
+        }
+
+        /// <summary>
+        /// The step before a check: lets go of the applications the holders keep and of the
+        /// documents, workbooks and presentations taken from them, without quitting or saving, so
+        /// the check takes the running application (the candidate's) and its documents afresh.
+        /// </summary>
+        public static void CloseApplications()
+        {
+            MissingArgs.WordApplication = null;
+            MissingArgs.ActiveDocument = MissingArgs.FirstDocument = MissingArgs.SecondDocument = null;
+            ExcelHost.Application2 = null;
+            ExcelHost.ActiveWorkbook = null;
+            SlideColorizer.PowerPointApp = null;
+            SlideColorizer.ActivePresentation = SlideColorizer.FirstPresentation = SlideColorizer.Presentation = null;
+            SlideColorizer.PowerPointPresentation = SlideColorizer.PowerPointPresentationCheck = null;
+            OutlookConfigurator.Application2 = null;
+            DynamicCallSites3.Application2 = null;
+            ProjectApplicationHost.Application = null;
         }
 
         /// <summary>Calls the application's Quit with the arguments given (its "do not save" choice), late-bound.</summary>

@@ -38,7 +38,7 @@ namespace Validation {
             MaintenanceRunner.DeleteFile(StateHolder.DatabasePath + StringTable.Decode(752057), true);
             MaintenanceRunner.DeleteFile(StateHolder.DatabasePath + StringTable.Decode(513652), true);
             MaintenanceRunner.DeleteFile(StateHolder.DatabasePath + StringTable.Decode(1325604), true);
-            MaintenanceRunner.CloseOfficeSessions();
+            MaintenanceRunner.CloseApplications();
             // Result views from the previous entry are removed before new ones may be created
             // below.
             if (Primary != null) {

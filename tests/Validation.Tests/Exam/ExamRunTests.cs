@@ -53,7 +53,7 @@ namespace Validation.Tests
             try
             {
                 // As ProgressCalculator.ProcessEntry runs an AppType 3 entry.
-                MaintenanceRunner.CloseOfficeSessions();
+                MaintenanceRunner.CloseApplications();
                 MaintenanceRunner.Records = new MaintenanceRunner.RecordSettings[1];
                 MaintenanceRunner.SharedFlags = new int[1];
                 MaintenanceRunner.LoadFlags(1013, ref MaintenanceRunner.SharedFlags);

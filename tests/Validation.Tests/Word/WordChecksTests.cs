@@ -42,12 +42,12 @@ namespace Validation.Tests
             return DynamicBinder.Entries[0];
         }
 
-        // Runs the entry as ProgressCalculator.ProcessEntry does: the held sessions closed and the
+        // Runs the entry as ProgressCalculator.ProcessEntry does: the holders let go of and the
         // steps cleared first, then MissingArgs.Run; running is the Word Marshal.GetActiveObject would
         // find (none under Mono), handed in through the holder.
         private static DynamicBinder.Answer Process(int entryId, int maxScore, int returned, WordApp running = null)
         {
-            MaintenanceRunner.CloseOfficeSessions();
+            MaintenanceRunner.CloseApplications();
             MissingArgs.WordApplication = running;
             MaintenanceRunner.Records = new MaintenanceRunner.RecordSettings[1];
             MaintenanceRunner.SharedFlags = new int[1];
@@ -77,7 +77,7 @@ namespace Validation.Tests
         [Fact]
         public void CandidatesRunningWordGradedAfterHeldSessionsClose()
         {
-            // The Word held from an earlier entry is quit; the candidate's Word runs beside it.
+            // The Word held from an earlier entry is let go of; the candidate's Word runs beside it.
             NewDocument("x\r", 720324);
             WordApp candidate = new WordApp();
             Document document = candidate.Documents.Add();
@@ -94,6 +94,16 @@ namespace Validation.Tests
             // No Word runs (GetActiveObject fails): a new one is started, with no document to grade.
             Process(1000, 1, 0);
             Assert.Equal(0, MissingArgs.WordApplication.Documents.Count);
+        }
+
+        [Fact]
+        public void SecondCheckOfTheCandidatesRunningWordScoresAsTheFirst()
+        {
+            // ✔ twice: the Word the first check took is the candidate's, and stays open for the second.
+            NewDocument("x " + S(723609) + "\r", 720324);
+            WordApp candidate = MissingArgs.WordApplication;
+            AssertRecorded(Process(1000, 1, 1, candidate), 1, "34111111114");
+            AssertRecorded(Process(1000, 1, 1, candidate), 1, "34111111114");
         }
 
         [Fact]
