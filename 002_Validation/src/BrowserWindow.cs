@@ -7,7 +7,7 @@ namespace Validation
 {
     /// <summary>
     /// Shows a task file (a page, a picture, a document the browser opens) in a browser window;
-    /// with main set it lies over the message area of the task material window.
+    /// with main set it lies over the message area of the question window (AppWindows.Document2).
     /// </summary>
     public class BrowserWindow : Window
     {

@@ -8,7 +8,7 @@ namespace Validation
     /// <summary>
     /// Plays a task's media (the first of its files) from StartValue to EndValue, in seconds (an
     /// EndValue below 0 plays to the end); it opens as soon as it is made, over the message area
-    /// of the task material window when main is set.
+    /// of the question window (AppWindows.Document2) when main is set.
     /// </summary>
     public class ResultWindow : Window
     {

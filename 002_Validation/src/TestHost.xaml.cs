@@ -26,6 +26,8 @@ namespace Validation
         public bool IsLoadingPage;
         /// <summary>Whether the window is shown at full width beside the application, or narrow.</summary>
         private bool expanded = true;
+        /// <summary>The values a task handed to the window by name (Store).</summary>
+        public readonly System.Collections.Generic.Dictionary<string, string> Values = new System.Collections.Generic.Dictionary<string, string>();
 
         public TestHost()
         {
@@ -147,6 +149,12 @@ namespace Validation
             Top = area.Top;
             Width = width;
             Height = area.Height;
+        }
+
+        /// <summary>Keeps a value under its name; a later value replaces the earlier one.</summary>
+        public void Store(string name, string value)
+        {
+            Values[name] = value;
         }
 
         public void SetExpanded(bool isExpanded)
