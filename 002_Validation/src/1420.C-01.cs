@@ -304,10 +304,10 @@ namespace Validation
             {
                 OutlookConfigurator.CurrentFolder = null;
                 OutlookConfigurator.CurrentFolder = OutlookConfigurator.NameSpace.GetDefaultFolder(Outlook.OlDefaultFolders.olFolderDrafts);
-                // checks is reset once for the whole folder, not per item. When two drafts match
-                // the subject, their checks add together.
+                // checks is reset for each draft that matches the subject, and the scan stops once
+                // one draft scores all three checks.
                 checks = 0;
-                for (itemIndex = 1; itemIndex <= OutlookConfigurator.CurrentFolder.Items.Count; itemIndex++)
+                for (itemIndex = 1; itemIndex <= OutlookConfigurator.CurrentFolder.Items.Count && checks != 3; itemIndex++)
                 {
                     try
                     {
@@ -315,6 +315,7 @@ namespace Validation
                         if (OutlookConfigurator.CurrentMailItem.Subject.Trim().ToLower() == StringTable.Decode(653770).ToLower()
                             || OutlookConfigurator.CurrentMailItem.Subject.ToLower().Equals(StringTable.Decode(652886)))
                         {
+                            checks = 0;
                             // Three checks in total: no attachments, a single correct To
                             // recipient, and the body phrase. Importance is not checked here.
                             if (OutlookConfigurator.CurrentMailItem.Attachments.Count == 0) { checks++; }
