@@ -73,12 +73,12 @@ namespace Validation
                     string s = "";
                     // Rows 6 to 9, columns A to F are joined in row order with no separator, so
                     // the expected text only matches when the cells hold exactly these words in
-                    // this order. An empty cell has a null Value, and ToString on it throws.
+                    // this order. An empty cell has a null Value and adds nothing.
                     for (xi = 6; xi <= 9; xi++)
                     {
                         for (xc = 1; xc <= 6; xc++)
                         {
-                            s += ((Excel.Range)ExcelHost.Application2.Worksheets[1].Cells[xi, xc]).Value.ToString();
+                            s += Convert.ToString((object)((Excel.Range)ExcelHost.Application2.Worksheets[1].Cells[xi, xc]).Value);
                         }
                     }
                     if (s == "NORTHEASTSOUTHWESTCENTRALSOUTH")
@@ -316,15 +316,15 @@ namespace Validation
             int success = 0;
             Excel.Range r1 = (Excel.Range)ExcelHost.ActiveWorkbook.Worksheets[1].Cells[8, 1];
             Excel.Range r2 = (Excel.Range)ExcelHost.ActiveWorkbook.Worksheets[1].Cells[14, 1];
-            if (r1.Formula.ToString().Contains("EXACT(f7,"))
+            if (r1.Formula.ToString().Contains("EXACT(F7,"))
             {
-                if (r2.Formula.ToString().Contains("EXACT(f7,"))
+                if (r2.Formula.ToString().Contains("EXACT(F7,"))
                 {
                     // A8 has to evaluate to FALSE and A14 to TRUE, so the same EXACT test has to
                     // be given two different inputs.
-                    if (r1.Value2.ToString().StartsWith("FALSE"))
+                    if (r1.Value2.ToString().ToUpper().StartsWith("FALSE"))
                     {
-                        if (r2.Value2.ToString().StartsWith("TRUE"))
+                        if (r2.Value2.ToString().ToUpper().StartsWith("TRUE"))
                         {
                             success++;
                         }
