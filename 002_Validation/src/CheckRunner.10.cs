@@ -12,6 +12,7 @@ namespace Validation
         /// </summary>
         public static int CheckMail5(int taskId)
         {
+            pollTimer.Tick -= new EventHandler(OnPollTick);
             pollTimer.Tick += new EventHandler(OnPollTick);
             // k is the pass flag and e is the row-match flag. q is the running search position. s
             // is the folder index, c and d are loop indexes.
@@ -33,13 +34,15 @@ namespace Validation
                     // lower-cased name equals either one.
                     if (!(StateHolder.Folders[c].Name.ToLower() == StringTable.Decode(766183) | StateHolder.Folders[c].Name.ToLower() == StringTable.Decode(766196)))
                         continue;
-                    // Any exception, such as a null Subject or Body, drops the remaining items of
-                    // this folder and moves on to the next folder. k stays as it was.
+                    // An item that throws, such as one with a null Subject or Body, is skipped and
+                    // the scan goes on with the next item. k stays as it was.
                     try
                     {
                         // Items.Count() is evaluated again on each pass.
                         for (d = 0; d < StateHolder.Folders[c].Items.Count(); d++)
                         {
+                            try
+                            {
                             if (StateHolder.AccessVersion == StringTable.Decode(17179))
                             {
                                 // The && chain stops at the first false test, so Bcc[0] is read
@@ -79,6 +82,10 @@ namespace Validation
                                         }
                                     }
                                 }
+                            }
+                            }
+                            catch
+                            {
                             }
                         }
                         // Stops scanning further folders once a match has set k.
