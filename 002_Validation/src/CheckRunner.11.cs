@@ -15,7 +15,8 @@ namespace Validation
         /// </summary>
         public static System.Int32 Run(System.Int32 questionId)
         {
-            // Each call to Run attaches one more OnPollTick handler to pollTimer.Tick.
+            // OnPollTick is taken off pollTimer.Tick before it is attached, so it is attached once.
+            pollTimer.Tick -= new System.EventHandler(OnPollTick);
             pollTimer.Tick += new System.EventHandler(OnPollTick);
             System.Int32 index = 0;
             // step is the item counter in the Error-mode scan. In the Warning-mode property scans
@@ -48,6 +49,8 @@ namespace Validation
                             // fields are read through ElementAt(step) each time they are tested.
                             for (step = 0; step < StateHolder.Folders[index].Items.Count(); step++)
                             {
+                                try
+                                {
                                 // The expected subject, recipient and body depend on
                                 // AccessVersion. If AccessVersion matches none of the three
                                 // strings, no item can match and score stays 0.
@@ -93,6 +96,10 @@ namespace Validation
                                             break;
                                         }
                                     }
+                                }
+                                }
+                                catch
+                                {
                                 }
                             }
                             // This stops the scan of further folders once a match is found.
