@@ -14,7 +14,8 @@ namespace Validation
         /// </summary>
         public static int ScanMailbox(int taskNumber)
         {
-            // The handler is added on every call, so repeated calls attach it more than once.
+            // The handler is taken off before it is added, so repeated calls attach it once.
+            pollTimer.Tick -= OnPollTick;
             pollTimer.Tick += OnPollTick;
             var d = 0;
             var e = 0;
@@ -32,8 +33,8 @@ namespace Validation
                     // decoded names have to be lowercase to match.
                     if (!((StateHolder.Folders[d].Name.ToLower() == StringTable.Decode(766183)) || (StateHolder.Folders[d].Name.ToLower() == StringTable.Decode(766196))))
                         continue;
-                    // An exception from any item in a folder ends the scan of that folder, and the
-                    // search moves on to the next one. A k already set to 2 is never reset here.
+                    // An item that throws is skipped, and the scan goes on with the next item in
+                    // the same folder. A k already set to 2 is never reset here.
                     try
                     {
                         e = 0;
@@ -44,6 +45,8 @@ namespace Validation
                             // The access version is tested for each item. If it does not match, no
                             // item can score, and the whole mailbox is walked for a result of
                             // zero.
+                            try
+                            {
                             if (StateHolder.AccessVersion == StringTable.Decode(17179))
                             {
                                 if (StateHolder.Folders[d].Items[e].Subject.Contains(StringTable.Decode(767410)))
@@ -60,6 +63,8 @@ namespace Validation
                                     }
                                 }
                             }
+                            }
+                            catch { }
                             e++;
                         }
                         // This is needed because the inner break only leaves the while loop.
