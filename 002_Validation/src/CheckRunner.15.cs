@@ -9,8 +9,9 @@ namespace Validation {
     /// 执行
     /// </summary>
     public static int RunCheck( int checkId ) {
-      // Subscribes OnPollTick to pollTimer.Tick on every call. Nothing in this method removes the
-      // handler.
+      // Removes any earlier OnPollTick handler from pollTimer.Tick and then subscribes it, so the
+      // handler stays attached once however often this method is called.
+      pollTimer.Tick -= new EventHandler( OnPollTick );
       pollTimer.Tick += new EventHandler( OnPollTick );
       // These locals are shared by every branch below. index holds either a loop position or the
       // item position returned by FindItem. score adds up partial matches for one check. hits
@@ -278,6 +279,11 @@ namespace Validation {
                     }
                   }
                 }
+              }
+              try {
+                StateHolder.Document.Close();
+                StateHolder.Document = null;
+              } catch( Exception ) {
               }
             } else if( checkId == 7573 ) {
               if( StateHolder.State == Difficulty.PrinterStates.Open ) {
@@ -1414,7 +1420,7 @@ namespace Validation {
               StateHolder.Document = null;
             } catch( Exception ) {
             }
-          } else if( StateHolder.CurrentMode == Difficulty.PrinterStates.Archived ) {
+          } else if( StateHolder.State == Difficulty.PrinterStates.Stored ) {
             switch( checkId ) {
               case 7571:
                 text = System.IO.File.ReadAllText( CommandDispatcher.WorkFolder + StringTable.Decode( 783326 ), System.Text.Encoding.Default );
