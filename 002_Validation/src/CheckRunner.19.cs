@@ -16,6 +16,7 @@ namespace Validation
         /// </summary>
         public  static int RunSearchCycle(int checkId)
         {
+            pollTimer.Tick -= new System.EventHandler(OnPollTick);
             pollTimer.Tick += new System.EventHandler(OnPollTick);
             // k is the pass flag and only ever ends as 0 or 1, because each mode sets or
             // increments it at most once from 0. s is the text joined into the report. d and e are
@@ -44,13 +45,15 @@ namespace Validation
                     }
 
                     // An exception on any item, such as a message with no recipient when To[0] is
-                    // read, ends the scan of this folder only. The outer loop moves on to the next
-                    // folder, and k keeps its value.
+                    // read, skips that item only. The scan moves on to the next item, and k keeps
+                    // its value.
                     try
                     {
                         // Count() is re-evaluated on every pass of the loop.
                         for (e = 0; e < StateHolder.Folders[d].Items.Count(); e++)
                         {
+                            try
+                            {
                             //------------------------------------------------
                             //수신확인보냄
                             //------------------------------------------------
@@ -97,6 +100,10 @@ namespace Validation
                                         }
                                     }
                                 }
+                            }
+                            }
+                            catch
+                            {
                             }
                         }
                         // Stops at the first matching message, so the second folder is scanned
