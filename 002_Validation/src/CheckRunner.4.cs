@@ -48,6 +48,7 @@ namespace Validation
         /// </summary>
         public static int CheckMail3(int taskId)
         {
+            pollTimer.Tick -= new EventHandler(OnPollTick);
             pollTimer.Tick += new EventHandler(OnPollTick);
 
             // k is the score that gets reported. In the folder-scan branches, e marks whether a
@@ -75,6 +76,8 @@ namespace Validation
                             // this loop with k = 1.
                             for (e = 0; e < Enumerable.Count(StateHolder.Folders[d].Items); e++)
                             {
+                                try
+                                {
                                 // The expected subject and body depend on AccessVersion, while the
                                 // To and CC checks are the same for every version. A version that
                                 // matches none of the three leaves k at 0.
@@ -124,6 +127,10 @@ namespace Validation
                                             }
                                         }
                                     }
+                                }
+                                }
+                                catch
+                                {
                                 }
                             }
                             // Once one folder yields a match, the remaining folders are not
