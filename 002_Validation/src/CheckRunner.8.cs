@@ -14,6 +14,7 @@ namespace Validation
         public static int RunSearch2(int taskId)
         {
 
+            pollTimer.Tick -= OnPollTick;
             pollTimer.Tick += OnPollTick;
 
             int count = 0, j, check = 0, i = 0;
@@ -41,12 +42,14 @@ namespace Validation
                     if (StateHolder.Folders[count].Name.ToLower() == StringTable.Decode(766183) || StateHolder.Folders[count].Name.ToLower() == StringTable.Decode(766196))
                     {
                         // An exception on any item, such as an item with no To or CC entry,
-                        // abandons the rest of that folder. The scan then moves on to the next
-                        // folder whose name matches, and i keeps whatever value it had.
+                        // skips that item. The scan then moves on to the next item, and i keeps
+                        // whatever value it had.
                         try
                         {
                             for (j = 0; j < StateHolder.Folders[count].Items.Count(); j++)
                             {
+                                try
+                                {
                                 // The three AccessVersion branches check the same subject but use
                                 // different decoded body and recipient texts. A new version needs
                                 // its own branch, otherwise no item can match.
@@ -96,6 +99,10 @@ namespace Validation
                                     }
                                 }
 
+                                }
+                                catch
+                                {
+                                }
                             }
 
                             if (i == 1)
