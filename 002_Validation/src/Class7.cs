@@ -8,14 +8,14 @@ namespace Validation
 	{
 		public static int ValidateRecord3(int questionId)
 		{
-			string inputLabel = (string)(dynamic)DynamicMembers.Get(StateHolder.Keys.Input, StringTable.Decode(279759));
-			string inputText = (string)(dynamic)DynamicMembers.Get(StateHolder.Keys.Input, StringTable.Decode(117171));
 			int d = 0;
 			string e = "";
 			double[] k = null;
 			// With no input object, nothing is reported and the method returns 0.
 			if ((dynamic)StateHolder.Keys.Input != null)
 			{
+				string inputLabel = (string)(dynamic)DynamicMembers.Get(StateHolder.Keys.Input, StringTable.Decode(279759));
+				string inputText = (string)(dynamic)DynamicMembers.Get(StateHolder.Keys.Input, StringTable.Decode(117171));
 				Record record = StateHolder.Keys;
 				record.ItemValue = DynamicMembers.Get(StateHolder.Keys.Input, StringTable.Decode(279143));
 				// Only a collection holding exactly one item is scored. Any other count skips the
