@@ -123,11 +123,9 @@ namespace Validation
                         // checks font size 10 in place of automatic colour.
                         if (MissingArgs.ActiveDocument.Words[MissingArgs.ActiveDocument.Words.Count].Text.Trim() == StringTable.Decode(178481))
                         {
-                            // The size and bold checks here read the word at Count - 1, not the
-                            // word whose text was just compared.
-                            if (MissingArgs.ActiveDocument.Words[MissingArgs.ActiveDocument.Words.Count - 1].Font.Size == 10)
+                            if (MissingArgs.ActiveDocument.Words[MissingArgs.ActiveDocument.Words.Count].Font.Size == 10)
                             {
-                                if (MissingArgs.ActiveDocument.Words[MissingArgs.ActiveDocument.Words.Count - 1].Font.Bold == 0)
+                                if (MissingArgs.ActiveDocument.Words[MissingArgs.ActiveDocument.Words.Count].Font.Bold == 0)
                                 {
                                     d = 1;
                                 }
@@ -147,9 +145,9 @@ namespace Validation
                         else
                             if (MissingArgs.ActiveDocument.Words[MissingArgs.ActiveDocument.Words.Count - 2].Text.Trim() == StringTable.Decode(178481))
                         {
-                            if (MissingArgs.ActiveDocument.Words[MissingArgs.ActiveDocument.Words.Count - 1].Font.Size == 10)
+                            if (MissingArgs.ActiveDocument.Words[MissingArgs.ActiveDocument.Words.Count - 2].Font.Size == 10)
                             {
-                                if (MissingArgs.ActiveDocument.Words[MissingArgs.ActiveDocument.Words.Count - 1].Font.Bold == 0)
+                                if (MissingArgs.ActiveDocument.Words[MissingArgs.ActiveDocument.Words.Count - 2].Font.Bold == 0)
                                 {
                                     d = 1;
                                 }
