@@ -171,10 +171,10 @@ namespace Validation
                                         text = text.Replace(' '.ToString(), "");
                                         if(UseAlternateWorkbookA||HideComments||IncludeNotes||CompactOutput)
                                         {
-                                            // The negation applies to the whole OR of both pattern
-                                            // sets. Under these flags a point is given only when
-                                            // neither set matches, and the inner loop then stops.
-                                            if (!(MaintenanceRunner.InStr(1, text, StringTable.Decode(1482612), 1) > 0 && MaintenanceRunner.InStr(1, text, StringTable.Decode(1482669), 1) > 0 && MaintenanceRunner.InStr(1, text, StringTable.Decode(1482738), 1) > 0 && !text.Contains(StringTable.Decode(1482807)) && !text.Contains(StringTable.Decode(1482862)) || MaintenanceRunner.InStr(1, text, StringTable.Decode(1482919), 1) > 0 && MaintenanceRunner.InStr(1, text, StringTable.Decode(1482990), 1) > 0 && !text.Contains(StringTable.Decode(1482807)) && !text.Contains(StringTable.Decode(1482862))))
+                                            // The condition is the OR of both pattern sets. Under
+                                            // these flags a point is given when either set
+                                            // matches, and the inner loop then stops.
+                                            if (MaintenanceRunner.InStr(1, text, StringTable.Decode(1482612), 1) > 0 && MaintenanceRunner.InStr(1, text, StringTable.Decode(1482669), 1) > 0 && MaintenanceRunner.InStr(1, text, StringTable.Decode(1482738), 1) > 0 && !text.Contains(StringTable.Decode(1482807)) && !text.Contains(StringTable.Decode(1482862)) || MaintenanceRunner.InStr(1, text, StringTable.Decode(1482919), 1) > 0 && MaintenanceRunner.InStr(1, text, StringTable.Decode(1482990), 1) > 0 && !text.Contains(StringTable.Decode(1482807)) && !text.Contains(StringTable.Decode(1482862)))
                                             {
                                                 score +=1;
                                                 break;
