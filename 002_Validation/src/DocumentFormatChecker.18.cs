@@ -258,7 +258,7 @@ namespace Validation
                         // && binds tighter than ||. This reads as (paragraph 5 has 5 words AND
                         // this version) OR (paragraph 6 has 5 words). The second test counts in
                         // any version.
-                        if (document.Paragraphs[5].Range.Words.Count == 5 && StateHolder.AccessVersion == StringTable.Decode(1986) || document.Paragraphs[6].Range.Words.Count == 5)
+                        if (document.Paragraphs[5].Range.Words.Count == 5 && StateHolder.AccessVersion == StringTable.Decode(1986) || document.Paragraphs.Count >= 6 && document.Paragraphs[6].Range.Words.Count == 5)
                         {
                             // The index follows the version alone, not which word-count test
                             // matched. A 5-word paragraph 6 in the version at index 5 still checks
@@ -287,7 +287,7 @@ namespace Validation
                     }
                     else if (StateHolder.AccessVersion == StringTable.Decode(17179))
                     {
-                        if (document.Paragraphs[6].Range.Words.Count == 24)
+                        if (document.Paragraphs.Count >= 6 && document.Paragraphs[6].Range.Words.Count == 24)
                         {
                             int borderedIndex = 6;
                             MaintenanceRunner.MarkPassed(1643, true, false);
@@ -322,7 +322,7 @@ namespace Validation
                     }
                     // Grouped as (18 words AND this version) OR 22 words in any version OR (43
                     // words AND that other version).
-                    if (document.Paragraphs[framedIndex].Range.Words.Count == 18 && StateHolder.AccessVersion == StringTable.Decode(1986) || (document.Paragraphs[framedIndex].Range.Words.Count == 22 || document.Paragraphs[framedIndex].Range.Words.Count == 43 && StateHolder.AccessVersion == StringTable.Decode(17179)))
+                    if (document.Paragraphs.Count >= framedIndex && (document.Paragraphs[framedIndex].Range.Words.Count == 18 && StateHolder.AccessVersion == StringTable.Decode(1986) || (document.Paragraphs[framedIndex].Range.Words.Count == 22 || document.Paragraphs[framedIndex].Range.Words.Count == 43 && StateHolder.AccessVersion == StringTable.Decode(17179))))
                     {
                         // Each visible side earns one point, and its colour and width can each
                         // earn one more. That makes up to 3 points per side and 12 for all four
@@ -552,7 +552,7 @@ namespace Validation
                     MaintenanceRunner.MarkPassed(1660, true, false);
                     // && binds tighter than ||. A count of 31 passes in any version, and 36 passes
                     // only in the version named.
-                    if (document.Paragraphs[topBottomIndex].Range.Words.Count == 31 || document.Paragraphs[topBottomIndex].Range.Words.Count == 36 && StateHolder.AccessVersion == StringTable.Decode(17179))
+                    if (document.Paragraphs.Count >= topBottomIndex && (document.Paragraphs[topBottomIndex].Range.Words.Count == 31 || document.Paragraphs[topBottomIndex].Range.Words.Count == 36 && StateHolder.AccessVersion == StringTable.Decode(17179)))
                     {
                         // passed is reset because it may still hold a value from an earlier check.
                         passed = false;
@@ -603,7 +603,7 @@ namespace Validation
                     MaintenanceRunner.MarkPassed(1663, true, false);
                     // Grouped as (43 words AND this version) OR 38 words in any version OR (46
                     // words AND that other version).
-                    if (document.Paragraphs[sideIndex].Range.Words.Count == 43 && StateHolder.AccessVersion == StringTable.Decode(1986) || (document.Paragraphs[sideIndex].Range.Words.Count == 38 || document.Paragraphs[sideIndex].Range.Words.Count == 46 && StateHolder.AccessVersion == StringTable.Decode(17179)))
+                    if (document.Paragraphs.Count >= sideIndex && (document.Paragraphs[sideIndex].Range.Words.Count == 43 && StateHolder.AccessVersion == StringTable.Decode(1986) || (document.Paragraphs[sideIndex].Range.Words.Count == 38 || document.Paragraphs[sideIndex].Range.Words.Count == 46 && StateHolder.AccessVersion == StringTable.Decode(17179))))
                     {
                         MaintenanceRunner.MarkPassed(1663, true, false);
                         passed = false;
