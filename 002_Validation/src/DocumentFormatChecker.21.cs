@@ -27,7 +27,7 @@ namespace Validation
             {
                 // An AccessVersion that is not one of the three keys throws KeyNotFoundException
                 // here.
-                if (baseStyle.NameLocal == expected[StateHolder.AccessVersion][0])
+                if (baseStyle != null && baseStyle.NameLocal == expected[StateHolder.AccessVersion][0])
                 {
                     if (style.NameLocal == expected[StateHolder.AccessVersion][1])
                     {
@@ -57,7 +57,7 @@ namespace Validation
             var baseStyle = style.BaseStyle as Style;
             if (style.Type == WdStyleType.wdStyleTypeTable)
             {
-                if (baseStyle.NameLocal == expected[StateHolder.AccessVersion][0])
+                if (baseStyle != null && baseStyle.NameLocal == expected[StateHolder.AccessVersion][0])
                 {
                     if (style.NameLocal == expected[StateHolder.AccessVersion][1])
                     {
