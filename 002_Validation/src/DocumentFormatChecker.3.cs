@@ -461,11 +461,6 @@ namespace Validation
                                         score++;
                                     }
 
-                                    if ( score == 14)
-                                    {
-                                        score += 10;
-                                    }
-
                                     // A full score of 20 in this branch is raised by 4 to reach
                                     // 24, the one pass mark shared with the other branch.
                                     if ( score == 20)
