@@ -30,17 +30,17 @@ namespace Validation{
 
                         // The endnote text is lower-cased and trimmed before comparison, so the
                         // variants only differ by wording; for the last three the en dash is
-                        // removed first, which can leave a double space, as in "endnote 1  final".
+                        // removed first and any double space it leaves is collapsed to one.
                         if (MissingArgs.ActiveDocument.Endnotes[
                                     1].Range.Text.Trim().ToLower() == "endnote 1 –" ||
                                 MissingArgs.ActiveDocument.Endnotes[
                                     1].Range.Text.Trim().ToLower() == "endnote 1" ||
                                 MissingArgs.ActiveDocument.Endnotes[
-                                    1].Range.Text.Trim().ToLower().Replace("–", "") == "endnote 1 final" ||
+                                    1].Range.Text.Trim().ToLower().Replace("–", "").Replace("  ", " ") == "endnote 1 final" ||
                                 MissingArgs.ActiveDocument.Endnotes[
-                                    1].Range.Text.Trim().ToLower().Replace("–", "") == "endnote 1 new" ||
+                                    1].Range.Text.Trim().ToLower().Replace("–", "").Replace("  ", " ") == "endnote 1 new" ||
                                 MissingArgs.ActiveDocument.Endnotes[
-                                    1].Range.Text.Trim().ToLower().Replace("–", "") == "existing copy")
+                                    1].Range.Text.Trim().ToLower().Replace("–", "").Replace("  ", " ") == "existing copy")
                         {
                             p1++;
 
