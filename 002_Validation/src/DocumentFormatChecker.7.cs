@@ -58,7 +58,7 @@ namespace Validation
                         if (texte.Contains(StringTable.Decode(1451886)))
                         {
                             total++;
-                            if (!MissingArgs.SecondDocument.Range().Text.Contains(StringTable.Decode(1451886)))
+                            if (!MissingArgs.FirstDocument.Range().Text.Contains(StringTable.Decode(1451886)))
                             {
                                 total++;
                                 if (!MissingArgs.FirstDocument.Range().Text.Contains(StringTable.Decode(1451993)))
