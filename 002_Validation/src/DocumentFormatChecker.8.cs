@@ -217,6 +217,9 @@ namespace Validation
                                 score += 1;
                             }
                         }
+                        else if (MissingArgs.WordApplication.Bibliography.Sources.Count < 2)
+                        {
+                        }
                         else if (StateHolder.AccessVersion == StringTable.Decode(720324))
                         {
                             // Both the application-level source list and the document's own source
