@@ -23,6 +23,8 @@ public partial class DocumentFormatChecker
                 // Any one of these four flags selects the wider branch, which accepts three
                 // spellings of each style name, file name and opening text; otherwise the narrower
                 // branch accepts two.
+                try
+                {
                 if (((UseAlternateWorkbookA || HideComments) || IncludeNotes) || CompactOutput)
                 {
                     try
@@ -33,7 +35,7 @@ public partial class DocumentFormatChecker
                     {
                     }
                     // If reading paragraph 1 threw, obj2 is still null and the cast yields null,
-                    // so the NameLocal read below throws instead of scoring zero.
+                    // so the NameLocal read below throws and the outer catch leaves the score at zero.
                     style = (Style) obj2;
                     if ((style.NameLocal == StringTable.Decode(1416857)) || ((style.NameLocal == StringTable.Decode(728077)) || (style.NameLocal == StringTable.Decode(728096))))
                     {
@@ -136,8 +138,8 @@ public partial class DocumentFormatChecker
                 }
                 else
                 {
-                    // Unlike the wide branch, this read is not wrapped in try/catch, so a document
-                    // with too few paragraphs throws here.
+                    // Unlike the wide branch, this read has no try/catch of its own, so a document
+                    // with too few paragraphs throws here to the outer catch.
                     obj2 = MissingArgs.ActiveDocument.Paragraphs[1].Range.Style;
                     style = (Style) obj2;
                     if ((style.NameLocal == StringTable.Decode(1416857)) || (style.NameLocal == StringTable.Decode(728077)))
@@ -211,6 +213,10 @@ public partial class DocumentFormatChecker
                             }
                         }
                     }
+                }
+                }
+                catch
+                {
                 }
                 // Close and Quit run whatever the score, but only after a document was found open;
                 // Missing.Value lets Word apply its defaults for saving, format and routing.
