@@ -28,7 +28,7 @@ namespace Validation
             bool isThirdState = false;
             isThirdState = StateHolder.CurrentState == Difficulty.PrinterStates.Third;
             bool isOtherState = false;
-            isOtherState = StateHolder.CurrentState == Difficulty.PrinterStates.Fourth || StateHolder.AlternateState == Difficulty.PrinterStates.Fifth || StateHolder.AlternateState == Difficulty.PrinterStates.Sixth;
+            isOtherState = StateHolder.CurrentState == Difficulty.PrinterStates.Fourth || StateHolder.CurrentState == Difficulty.PrinterStates.Fifth || StateHolder.CurrentState == Difficulty.PrinterStates.Sixth;
             bool passed = false;
             // The new session object is not kept; only its constructor runs here.
             new AuditSession();
