@@ -39,6 +39,7 @@ namespace Validation
             // 0 unused. Real items start at index 1, so each loop here runs from 1 to UpperBound.
             Array.Resize(ref Elements, 1);
             root = doc.selectSingleNode(StringTable.Decode(321512));
+            if (root == null) return false;
             ProcessTextReader.Text = root.text;
             try
             {
@@ -231,18 +232,18 @@ namespace Validation
 
                 for (i = 1; i <= UpperBound(shapes); i++)
                 {
-                    if (Elements[i].Axis == StringTable.Decode(1911))
+                    if (shapes[i].Axis == StringTable.Decode(1911))
                     {
                         // The tree's root is named after the top shape, and the first labelled
                         // entry keyed to it becomes its child.
                         Error = new Diagnostic();
                         Error.Initialize();
-                        Error.Name = Elements[i].Title;
+                        Error.Name = shapes[i].Title;
 
 
                         for (j = 1; j <= UpperBound(labelled); j++)
                         {
-                            if (labelled[j].Key == Elements[i].Title)
+                            if (labelled[j].Key == shapes[i].Title)
                             {
                                 Error.Child.Initialize();
                                 Error.Child.Name = labelled[j].Value2;
@@ -255,7 +256,7 @@ namespace Validation
 
                         }
 
-                        Elements[j].Title = "";
+                        shapes[i].Title = "";
                         break;
                     }
 
@@ -429,7 +430,7 @@ namespace Validation
                 // Each pass tries to attach every entry that has not yet been placed under a node
                 // already in the tree. Repeating the passes lets a child whose parent was attached
                 // later in the same pass be placed on a later pass. The loop ends only after a
-                // pass that finds no entry still pending.
+                // pass that places no entry.
                 do
                 {
                     done = true;
@@ -437,9 +438,9 @@ namespace Validation
                     {
                         if (labelled[i].Name2 != null && labelled[i].Name2 != "")
                         {
-                            done = false;
                             if (FindNode(labelled[i].Key, Error) == true)
                             {
+                                done = false;
                                 // Status is written only after FindNode has reported a match for
                                 // this Key.
                                 Status.Child.Initialize();
