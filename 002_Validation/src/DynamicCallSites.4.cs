@@ -77,6 +77,7 @@ namespace Validation
                             if (last > 0 && first > 0)
                             {
                                 count = 0;
+                                Array.Clear(parts, 0, parts.Length);
                                 // The range is inclusive and read one unit at a time (length 1).
                                 // For example, first 10 and last 14 gives five reads.
                                 for (position = first; position <= last; position++)
@@ -91,12 +92,15 @@ namespace Validation
                                         if (text != "")
                                         {
                                             // count is raised before the store, so the kept
-                                            // fragments sit in parts[1] to parts[count] and
-                                            // parts[0] is never written here. parts is not reset
-                                            // between sub-items, so entries past the current count
-                                            // keep text from an earlier sub-item.
+                                            // fragments sit in parts[1] to parts[count] (up to
+                                            // the last slot) and parts[0] is never written here.
+                                            // parts is cleared for each sub-item, so entries past
+                                            // the current count stay empty.
                                             count++;
-                                            parts[count] = text;
+                                            if (count < parts.Length)
+                                            {
+                                                parts[count] = text;
+                                            }
                                         }
                                     }
                                 }
@@ -108,8 +112,8 @@ namespace Validation
                                     if (count >= 3)
                                     {
                                         string joined = "";
-                                        // This walks all 100 slots, not just count of them, so
-                                        // leftovers from earlier sub-items also end up in joined.
+                                        // This walks all 100 slots, not just count of them. Slots
+                                        // past count are empty.
                                         for (int i = 0; i <= parts.Length - 1; i++)
                                         {
                                             if (parts[i] == null)
@@ -121,6 +125,7 @@ namespace Validation
                                         // joined is lower-cased once, so every Contains test below
                                         // ignores case on the answer side.
                                         joined = joined.ToLower();
+                                        score = 0;
                                         if (joined.Contains(StringTable.Decode(329441).ToLower()))
                                         {
                                             score++;
