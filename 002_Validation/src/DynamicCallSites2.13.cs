@@ -115,7 +115,8 @@ namespace Validation
                                             // Each item starts from the shared flags, and
                                             // MarkPassed updates that item's copy through the ref
                                             // argument.
-                                            items[itemIndex].Codes = MaintenanceRunner.SharedFlags;
+                                            Array.Resize(ref items[itemIndex].Codes, MaintenanceRunner.SharedFlags.Length);
+                                            Array.Copy(MaintenanceRunner.SharedFlags, items[itemIndex].Codes, MaintenanceRunner.SharedFlags.Length);
                                             items[itemIndex].Level = itemIndex;
 
                                             // currentItem keeps the item number handed to
