@@ -74,7 +74,7 @@ namespace Validation
 			// The check code joins the decimal text of fixed multiples of the count (10, 3, 7, 2,
 			// 4, 1, 10, 1). For a count of 3 that gives "30", "9", "21", "6", "12", "3", "30",
 			// "3", which makes "309216123303". A count of 0 gives "00000000".
-			;records.Close();records=null;connection.Close();connection=null;total=count;if(ResultReporter.Report(questionId,total,((total+total+total+total+total+total+total+total+total+total).ToString()+(total+total+total).ToString()+(total+total+total+total+total+total+total).ToString()+(total+total).ToString()+(total+total+total+total).ToString()+total.ToString()+(total+total+total+total+total+total+total+total+total+total).ToString()+total.ToString()).ToString().Trim()))
+			;if(records!=null){records.Close();}records=null;connection.Close();connection=null;total=count;if(ResultReporter.Report(questionId,total,((total+total+total+total+total+total+total+total+total+total).ToString()+(total+total+total).ToString()+(total+total+total+total+total+total+total).ToString()+(total+total).ToString()+(total+total+total+total).ToString()+total.ToString()+(total+total+total+total+total+total+total+total+total+total).ToString()+total.ToString()).ToString().Trim()))
 			{return 1;}
 			}
 			// This works the same way as the method above, but checks only one expected row, and
