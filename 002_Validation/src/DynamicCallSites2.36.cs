@@ -100,13 +100,13 @@ namespace Validation
                                 if (DynamicCallSites.GetPropertyValue(ctl.Properties, StringTable.Decode(116290)).Equals(filenum[StateHolder.AccessVersion][1]))
                                 {
                                     var vcc = DynamicCallSites.GetPropertyValue(ctl.Properties, StringTable.Decode(206785)).ToString().ToLower();
-                                    if ((vcc.Equals(StringTable.Decode(22618))))
+                                    if (!(vcc.Equals(StringTable.Decode(22618))))
                                     {
-                                        // Unlike the normal-view path, y is reset only when the
-                                        // control is hidden. A visible match still queries the
-                                        // table but keeps the y from earlier.
-                                        y = 0;
+                                        // As in the normal-view path, a control whose visibility
+                                        // does not match is skipped without querying the table.
+                                        continue;
                                     }
+                                    y = 0;
                                     r = 0;
                                     object vu2 = null;
                                     dbl = ((Microsoft.Office.Interop.Access.Application)DynamicCallSites3.Application2).CurrentProject.Connection;
