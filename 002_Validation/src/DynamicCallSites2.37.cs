@@ -118,9 +118,9 @@ namespace Validation
                     {
                     }
                 }
-                // The guard is k > 0, not k >= 0, so a match found at index 0 gets the same result
-                // as no match. Only the k = -1 starting value marks "not found".
-                if (k > 0)
+                // The guard is k >= 0, so a match found at index 0 is checked like any other match.
+                // Only the k = -1 starting value marks "not found".
+                if (k >= 0)
                 {
                     // The path to the matched element is resolved again, not reused from the loop.
                     // k is the index to read.
