@@ -276,18 +276,25 @@ namespace Validation
                     }
                 }
 
-                // This runs before the delete. A process that still holds the file open would make
-                // File.Delete throw IOException. Kill throws if a process has already exited or
+                // This runs before the delete, waiting for each process to exit. A file still held
+                // open is left in place. Kill throws if a process has already exited or
                 // access is denied.
                 Process[] processesByName = Process.GetProcessesByName(StringTable.Decode(103204));
                 foreach (Process process in processesByName)
                 {
                     process.Kill();
+                    process.WaitForExit();
                 }
                 // The path is the database path with a suffix appended, not a separate folder.
                 if (File.Exists(StateHolder.DatabasePath + StringTable.Decode(103219)))
                 {
-                    File.Delete(StateHolder.DatabasePath + StringTable.Decode(103219));
+                    try
+                    {
+                        File.Delete(StateHolder.DatabasePath + StringTable.Decode(103219));
+                    }
+                    catch (IOException)
+                    {
+                    }
                 }
                 // With all checks passing (num3=7, num=1), the code is "777111".
                 if (ResultReporter.Report(libparam, num, (num3.ToString() + num3.ToString() + num3.ToString() + num.ToString() + num.ToString() + num.ToString()).Trim()))
