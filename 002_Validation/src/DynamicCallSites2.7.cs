@@ -744,10 +744,11 @@ namespace Validation
                     // to their related object names.
                     Recordset recordset = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].OpenRecordset(StringTable.Decode(133810), Type.Missing, Type.Missing, Type.Missing);
                     recordset = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].OpenRecordset(StringTable.Decode(133948) + recordset.Fields[StringTable.Decode(26957)].Value.ToString(), Type.Missing, Type.Missing, Type.Missing);
+                    recordset.MoveLast();
                     recordset.MoveFirst();
                     count = 0;
-                    // The loop stops after RecordCount rows. Right after opening, DAO may report
-                    // only the rows visited so far, so the loop can end early without error.
+                    // The loop stops after RecordCount rows. Moving to the last row first makes
+                    // DAO report the full row count before the loop starts.
                     while (count < recordset.RecordCount)
                     {
                         if (recordset.Fields[StringTable.Decode(134116)].Value.ToString() == StringTable.Decode(134125))
