@@ -109,7 +109,7 @@ namespace Validation
                                 {
                                     // The collection order of the two indexes is not fixed, so the
                                     // block first checks where the primary index sits. The primary
-                                    // flag itself is worth a point only when it is at position 1.
+                                    // flag itself is worth a point at either position.
                                     if (DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableIndex].Indexes[1].Primary == true)
                                     {
                                         points++;
@@ -143,6 +143,10 @@ namespace Validation
                                     }
                                     else
                                     {
+                                        if (DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableIndex].Indexes[0].Primary == true)
+                                        {
+                                            points++;
+                                        }
                                         if (DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableIndex].Indexes[0].Unique == true)
                                         {
                                             points++;
@@ -260,23 +264,24 @@ namespace Validation
                                     points++;
                                 }
 
-                                // Unlike the other variants, this branch assumes the primary key
-                                // is always at position 0 and does not look at Indexes[1] for it.
+                                // This branch takes the primary key to be at position 1 when that
+                                // index is flagged primary, and at position 0 otherwise.
                                 if (DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableIndex].Indexes.Count == 2)
                                 {
-                                    if (DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableIndex].Indexes[0].Primary == true)
+                                    int primaryPosition = (DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableIndex].Indexes[1].Primary == true) ? 1 : 0;
+                                    if (DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableIndex].Indexes[primaryPosition].Primary == true)
                                     {
                                         points++;
                                     }
-                                    if (DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableIndex].Indexes[0].Unique == true)
+                                    if (DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableIndex].Indexes[primaryPosition].Unique == true)
                                     {
                                         points++;
                                     }
-                                    if (DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableIndex].Indexes[0].Required == true)
+                                    if (DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableIndex].Indexes[primaryPosition].Required == true)
                                     {
                                         points++;
                                     }
-                                    if (DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableIndex].Indexes[1].Required == false)
+                                    if (DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableIndex].Indexes[1 - primaryPosition].Required == false)
                                     {
                                         points++;
                                     }
@@ -410,6 +415,10 @@ namespace Validation
                                     }
                                     else
                                     {
+                                        if (DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableIndex].Indexes[0].Primary == true)
+                                        {
+                                            points++;
+                                        }
                                         if (DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableIndex].Indexes[0].Unique == true)
                                         {
                                             points++;
