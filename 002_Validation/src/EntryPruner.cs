@@ -244,6 +244,11 @@ namespace Validation
 						MaintenanceRunner.CloseProcess(StringTable.Decode(1143658));
 						PhotoshopApp = null;
 						PhotoshopApp = CreatePhotoshop();
+						if (PhotoshopApp == null)
+						{
+							MessageBox.Show(StateHolder.Texts[1000], StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
+							return 0;
+						}
 					}
 
 					ConfigurePhotoshop(PhotoshopApp, StringTable.Decode(1149123));
