@@ -66,6 +66,7 @@ for(int projectIndex = 0;projectIndex < DynamicBinder.Entries[StateHolder.Result
 DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectIndex].Grade = 0;
 DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectIndex].UserAnswer = false;
 DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectIndex].Attempted = false;
+DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectIndex].Graded = false;
 for(int taskIndex = 0;taskIndex < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectIndex].Tasks.Count;taskIndex++)
 {
 DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectIndex].Tasks[taskIndex].Grade = 0;
