@@ -74,6 +74,7 @@ namespace Validation {
                 for (int i = 0; i < DynamicBinder.Entries[StateHolder.ResultIndex].Projects.Count; i++)
                 {
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Grade = 0;
+                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Graded = false;
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].UserAnswer = false;
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Attempted = false;
 
@@ -186,8 +187,7 @@ namespace Validation {
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[exNo - 1].UserAnswer = false;
 
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[exNo - 1].Grade = 0;
-                    // Only this single-exercise path clears Graded. The full reset leaves it as it
-                    // was.
+                    // Graded is cleared here, as it is in the full reset.
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[exNo - 1].Graded = false;
 
                     for (int j = 0; j < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[exNo - 1].Tasks.Count; j++)
