@@ -66,6 +66,7 @@ namespace Validation
                     // Puts scores and state flags back to their starting values, so earlier work
                     // does not carry into the new attempt.
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectIndex].Grade = 0;
+                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectIndex].Graded = false;
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectIndex].UserAnswer = false;
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectIndex].Attempted = false;
                     for (int taskIndex = 0; taskIndex < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectIndex].Tasks.Count; taskIndex++)
