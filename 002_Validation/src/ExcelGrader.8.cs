@@ -67,6 +67,7 @@ namespace Validation
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[ai].Grade = 0;
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[ai].UserAnswer = false;
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[ai].Attempted = false;
+                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[ai].Graded = false;
                     int aj = 0;
                     while (aj < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[ai].Tasks.Count)
                     {
@@ -197,8 +198,8 @@ namespace Validation
                 DynamicBinder.Entries[StateHolder.ResultIndex].Projects[_VersionsInt - 1].Attempted = true;
                 if (_DatabaseOpen)
                 {
-                    // This is a single-task reset. Unlike the full reset it also clears Graded,
-                    // and UserAnswer and Grade are cleared on this project only.
+                    // This is a single-task reset: UserAnswer, Grade and Graded are cleared on
+                    // this project only.
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[_VersionsInt - 1].UserAnswer = false;
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[_VersionsInt - 1].Grade = 0;
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[_VersionsInt - 1].Graded = false;
