@@ -108,7 +108,7 @@ internal partial class InboxVerifier
                             
                             // 本文判定
                             d = MaintenanceRunner.Replace(MaintenanceRunner.Replace(OutlookConfigurator.CurrentMailItem.Body, Environment.NewLine, "", 1, -1, 1), Convert.ToChar(  160).ToString(), "", 1, -1, 1).Trim().ToLower();
-                            v = MaintenanceRunner.InStr(1, d, StringTable.Decode(656311), 1);
+                            v = MaintenanceRunner.InStr(1, MaintenanceRunner.Replace(d, StringTable.Decode(20656), "", 1, -1, 1), MaintenanceRunner.Replace(StringTable.Decode(656311), StringTable.Decode(20656), "", 1, -1, 1), 1);
                             if (v > 0 ) {
                                 // Each search starts at the position where the previous keyword
                                 // was found, so the sections must appear in this order. A keyword
@@ -122,13 +122,12 @@ internal partial class InboxVerifier
                                         if (v > 0 ) {
                                             v = MaintenanceRunner.InStr(v, MaintenanceRunner.Replace(d, StringTable.Decode(20656), "", 1, -1, 1), StringTable.Decode(656360), 1);
                                             if (v > 0 ) {
-                                                // The last two keywords are searched in d as it is.
-                                                // The earlier ones are searched in d after the
+                                                // All keywords are searched in d after the
                                                 // StringTable.Decode(20656) text has been removed
                                                 // from it.
-                                                v = MaintenanceRunner.InStr(v, d, StringTable.Decode(656399), 1);
+                                                v = MaintenanceRunner.InStr(v, MaintenanceRunner.Replace(d, StringTable.Decode(20656), "", 1, -1, 1), MaintenanceRunner.Replace(StringTable.Decode(656399), StringTable.Decode(20656), "", 1, -1, 1), 1);
                                                 if (v > 0 ) {
-                                                    v = MaintenanceRunner.InStr(v, d, StringTable.Decode(656496), 1);
+                                                    v = MaintenanceRunner.InStr(v, MaintenanceRunner.Replace(d, StringTable.Decode(20656), "", 1, -1, 1), MaintenanceRunner.Replace(StringTable.Decode(656496), StringTable.Decode(20656), "", 1, -1, 1), 1);
                                                     if (v > 0 ) {
                                                         q++ ;
                                                     }
@@ -187,9 +186,9 @@ internal partial class InboxVerifier
                             }
 
                             d = MaintenanceRunner.Replace(MaintenanceRunner.Replace(OutlookConfigurator.CurrentMailItem.Body, Environment.NewLine, "", 1, -1, 1), Convert.ToChar(  160).ToString(), "", 1, -1, 1).Trim().ToLower();
-                            // This variant's body check has six ordered keywords. The last two use
-                            // the unmodified d.
-                            v = MaintenanceRunner.InStr(1, d, StringTable.Decode(656615), 1);
+                            // This variant's body check has six ordered keywords. All use d with
+                            // the StringTable.Decode(20656) text removed.
+                            v = MaintenanceRunner.InStr(1, MaintenanceRunner.Replace(d, StringTable.Decode(20656), "", 1, -1, 1), MaintenanceRunner.Replace(StringTable.Decode(656615), StringTable.Decode(20656), "", 1, -1, 1), 1);
                             if (v > 0 ) {
                                 v = MaintenanceRunner.InStr(v, MaintenanceRunner.Replace(d, StringTable.Decode(20656), "", 1, -1, 1), StringTable.Decode(654506), 1);
                                 if (v > 0 ) {
@@ -197,9 +196,9 @@ internal partial class InboxVerifier
                                     if (v > 0 ) {
                                         v = MaintenanceRunner.InStr(v, MaintenanceRunner.Replace(d, StringTable.Decode(20656), "", 1, -1, 1), StringTable.Decode(651102), 1);
                                         if (v > 0 ) {
-                                            v = MaintenanceRunner.InStr(v, d, StringTable.Decode(656664), 1);
+                                            v = MaintenanceRunner.InStr(v, MaintenanceRunner.Replace(d, StringTable.Decode(20656), "", 1, -1, 1), MaintenanceRunner.Replace(StringTable.Decode(656664), StringTable.Decode(20656), "", 1, -1, 1), 1);
                                             if (v > 0 ) {
-                                                v = MaintenanceRunner.InStr(v, d, StringTable.Decode(656747), 1);
+                                                v = MaintenanceRunner.InStr(v, MaintenanceRunner.Replace(d, StringTable.Decode(20656), "", 1, -1, 1), MaintenanceRunner.Replace(StringTable.Decode(656747), StringTable.Decode(20656), "", 1, -1, 1), 1);
                                                 if (v > 0 ) {
                                                     q++ ;
                                                 }
@@ -254,8 +253,8 @@ internal partial class InboxVerifier
                             d = MaintenanceRunner.Replace(MaintenanceRunner.Replace(OutlookConfigurator.CurrentMailItem.Body, Environment.NewLine, "", 1, -1, 1), Convert.ToChar(  160).ToString(), "", 1, -1, 1).Trim().ToLower();
                             // The third variant checks only four ordered body keywords. All four
                             // are searched in the text after StringTable.Decode(20656) has been
-                            // removed, apart from the first.
-                            v = MaintenanceRunner.InStr(1, d, StringTable.Decode(656830), 1);
+                            // removed.
+                            v = MaintenanceRunner.InStr(1, MaintenanceRunner.Replace(d, StringTable.Decode(20656), "", 1, -1, 1), MaintenanceRunner.Replace(StringTable.Decode(656830), StringTable.Decode(20656), "", 1, -1, 1), 1);
                             if (v > 0 ) {
                                 v = MaintenanceRunner.InStr(v, MaintenanceRunner.Replace(d, StringTable.Decode(20656), "", 1, -1, 1), StringTable.Decode(655088), 1);
                                 if (v > 0 ) {
