@@ -167,9 +167,15 @@ namespace Validation
                 if (!csap_or_pcb_done)
                 {
                     // With InteractionCheckBox on, file type 0 is used and the delay is parsed
-                    // from text, so non-numeric text throws here. Otherwise an interaction opens
-                    // only for a positive file type.
-                    Open_in_CSAP_Interaction(0, int.Parse(DelayTextBox.Text));
+                    // from text; non-numeric text ends the start with the button enabled again.
+                    // Otherwise an interaction opens only for a positive file type.
+                    int delay;
+                    if (!int.TryParse(DelayTextBox.Text, out delay))
+                    {
+                        ActionButton.IsEnabled = true;
+                        return;
+                    }
+                    Open_in_CSAP_Interaction(0, delay);
                     csap_or_pcb_done = true;
                 }
             }
@@ -199,8 +205,9 @@ namespace Validation
             {
                 if (FileListBox.Items.Count > 0)
                 {
-                    // int.Parse throws on an empty or non-numeric ModelTextBox.
-                    if (int.Parse(ModelTextBox.Text.Trim()) > 0)
+                    // An empty or non-numeric ModelTextBox is handled like a non-positive model.
+                    int model;
+                    if (int.TryParse(ModelTextBox.Text.Trim(), out model) && model > 0)
                     {
                         bool done_dir = false;
                         if (sourceFolder != "")
