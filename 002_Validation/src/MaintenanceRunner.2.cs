@@ -75,6 +75,7 @@ namespace Validation {
                     // Clearing the host instance on each early exit keeps a half-prepared progress
                     // page from being reused by the next session.
                     MainWindowHost.Instance = null;
+                    MainWindowAccess.Instance.SetEnabled(true);
                     return false;
                 }
             }
