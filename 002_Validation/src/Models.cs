@@ -1063,11 +1063,12 @@ namespace Validation
                   + code.ToString()
                + StringTable.Decode(1344516) + StateHolder.AccessVersion + StringTable.Decode(1344567);
 
+                MySqlDataReader reader = null;
                 try
                 {
                     // This query runs directly on QueryRunner.Connection. Its errors are shown in
                     // a message box instead of being thrown to the caller.
-                    MySqlDataReader reader = new MySqlCommand(query, QueryRunner.Connection).ExecuteReader();
+                    reader = new MySqlCommand(query, QueryRunner.Connection).ExecuteReader();
 
 
                     if (reader.HasRows)
@@ -1102,6 +1103,7 @@ namespace Validation
                 }
                 catch (Exception ex)
                 {
+                    try { reader.Close(); } catch { }
                     MessageBox.Show(ex.Message, "", MessageBoxButton.OK, MessageBoxImage.Hand);
                 }
 
