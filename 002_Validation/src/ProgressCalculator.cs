@@ -13,6 +13,7 @@ namespace Validation {
         public static bool IsPaused;
         public static double StartOffset;
         public static double EndOffset;
+        private static bool retryInProgress;
         /// <summary>
         /// Runs one entry end to end: it resets per-task state, clears leftover files, dispatches
         /// by Category and saves the result. Every exception from the dispatch is caught, so the
@@ -259,13 +260,19 @@ namespace Validation {
                 // warning and report below.
                 if (ex.Message.Contains(StringTable.Decode(1143733))) {
                     bool shouldRetry = new System.Collections.Generic.List<Difficulty.PrinterStates>(){Difficulty.PrinterStates.RecordNotFound, Difficulty.PrinterStates.RecordLocked, Difficulty.PrinterStates.RecordConflict, Difficulty.PrinterStates.RecordStale, Difficulty.PrinterStates.RecordTooLarge, Difficulty.PrinterStates.RecordTooSmall, Difficulty.PrinterStates.RecordInvalid, Difficulty.PrinterStates.RecordDeleted, Difficulty.PrinterStates.RecordArchived, Difficulty.PrinterStates.RecordHidden, Difficulty.PrinterStates.RecordDuplicate, Difficulty.PrinterStates.RecordMissingField, Difficulty.PrinterStates.RecordTypeMismatch, Difficulty.PrinterStates.RecordVersionMismatch}.Contains(StateHolder.LastState);
-                    if (shouldRetry) {
+                    if (shouldRetry && !retryInProgress) {
                         MaintenanceRunner.CloseProcess(StringTable.Decode(1143706));
                         System.Threading.Thread.Sleep(100);
                         // The retry re-runs the whole entry from the top, including every reset
-                        // and delete. When it returns, this catch block carries on with the report
-                        // below.
-                        ProcessEntry(index);
+                        // and delete. It happens once, and the retried run reports and saves the
+                        // result itself.
+                        retryInProgress = true;
+                        try {
+                            ProcessEntry(index);
+                        } finally {
+                            retryInProgress = false;
+                        }
+                        return 0;
                     }
                 }
                 // Any failure while building or sending the report is swallowed here, so a broken
@@ -306,7 +313,7 @@ namespace Validation {
                         report = StringTable.Decode(1325977) + report + StringTable.Decode(1326030);
                         BillingService.Report(StringTable.Decode(1326059) + entryId.ToString() + StringTable.Decode(16030), report, false);
                     } else {
-                        System.IO.StreamWriter writer = System.IO.File.AppendText(StringTable.Decode(1326112) + entryId.ToString() + StringTable.Decode(1326159) + report + StringTable.Decode(1326254));
+                        System.IO.File.AppendAllText(StringTable.Decode(1326112) + entryId.ToString() + StringTable.Decode(1326159), report + StringTable.Decode(1326254));
                     }
                 } catch {
                 }
