@@ -346,6 +346,7 @@ namespace Validation
             func.Add(/*Start of TRANSLATE*/(String)"Target Launch" /*End of TRANSLATE*/, new Object[] { /*Start of TRANSLATE*/(String)"LabResource" /*End of TRANSLATE*/, /*Start of TRANSLATE*/(String)"Lab calendar" /*End of TRANSLATE*/ });
             func.Add(/*Start of TRANSLATE*/(String)"Contoso 6 months" /*End of TRANSLATE*/, new Object[] { /*Start of TRANSLATE*/(String)"LabResource" /*End of TRANSLATE*/, /*Start of TRANSLATE*/(String)"Lab calendar" /*End of TRANSLATE*/ });
             func.Add(/*Start of TRANSLATE*/(String)"sales-dev" /*End of TRANSLATE*/, new Object[] { /*Start of TRANSLATE*/(String)"LabResource" /*End of TRANSLATE*/, /*Start of TRANSLATE*/(String)"Lab calendar" /*End of TRANSLATE*/ });
+            func.Add(/*Start of TRANSLATE*/(String)"Updated Contoso Schedule" /*End of TRANSLATE*/, new Object[] { /*Start of TRANSLATE*/(String)"LabResource" /*End of TRANSLATE*/, /*Start of TRANSLATE*/(String)"Lab calendar" /*End of TRANSLATE*/ });
 
             int eventResult = 0;
             // The check follows the resource's calendar to its base calendar and compares that
