@@ -243,7 +243,7 @@ namespace Validation
         public static int CheckResourceAndFieldCounts(int itemNumber)
         {
             int score = 0;
-            // This table has no entry for the key Decode(720324), which the other tables include.
+            // This table has an entry for the key Decode(720324), as the other tables do.
             // The lists are built fresh on each call because items are removed from them below.
             Dictionary<string, List<string>> expectedByVersion = new Dictionary<string, List<string>>()
             {
@@ -252,6 +252,7 @@ namespace Validation
                 { StringTable.Decode(2416), new List<string>() { StringTable.Decode(757826), StringTable.Decode(757845), StringTable.Decode(757866), StringTable.Decode(757903) } },
                 { StringTable.Decode(17179), new List<string>() { StringTable.Decode(757826), StringTable.Decode(757845), StringTable.Decode(757866), StringTable.Decode(757903) } },
                 { StringTable.Decode(2012), new List<string>() { StringTable.Decode(757826), StringTable.Decode(757845), StringTable.Decode(757866), StringTable.Decode(757903) } },
+                { StringTable.Decode(720324), new List<string>() { StringTable.Decode(757826), StringTable.Decode(757845), StringTable.Decode(757866), StringTable.Decode(757903) } },
             };
             Project project = ((_MSProject)ProjectApplicationHost.Application).ActiveProject;
             Tasks tasks = project.Tasks;
