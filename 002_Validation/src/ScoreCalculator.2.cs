@@ -682,7 +682,7 @@ namespace Validation
                         {
                             // Used when the frame's x corners are reversed, meaning x2 lies left
                             // of x1.
-                            frameAngle = MaintenanceRunner.AngleBetween(boxX1, boxY2, boxX2, boxY2, boxX2, boxY2);
+                            frameAngle = MaintenanceRunner.AngleBetween(boxX1, boxY2, boxX2, boxY2, boxX1, boxY1);
 
                         }
 
@@ -765,17 +765,17 @@ namespace Validation
                     double offset = Math.Abs(boxY1 - boxY2) - slope * boxX1;
                     double distance;
 
-                    // The point-to-line distance uses the picture's x coordinate for both x and y,
-                    // taking picX1 or picX2 depending on isLeft.
+                    // The point-to-line distance uses the picture's x and y coordinates, taking
+                    // picX1/picY1 or picX2/picY2 depending on isLeft.
                     if (!isLeft)
                     {
                         distance = Math.Abs((slope * picX1 +
-                            (-1f * picX1 + offset)) / Math.Sqrt(Math.Pow(slope, 2) + Math.Pow(-1, 2)));
+                            (-1f * picY1 + offset)) / Math.Sqrt(Math.Pow(slope, 2) + Math.Pow(-1, 2)));
                     }
                     else
                     {
                         distance = Math.Abs((slope * picX2 +
-                            (-1f * picX2 + offset)) / Math.Sqrt(Math.Pow(slope, 2) + Math.Pow(-1, 2)));
+                            (-1f * picY2 + offset)) / Math.Sqrt(Math.Pow(slope, 2) + Math.Pow(-1, 2)));
                     }
 
                     // One point when the computed distance is at most 32 units.
