@@ -189,11 +189,13 @@ namespace Validation
 
 
 
-                // Unlike the branch above, this chain sits outside any try/catch. A value that
-                // int.Parse or Convert.ToBoolean cannot read will therefore throw out of the
-                // method, and no score is reported.
+                // Like the branch above, this chain sits inside a try/catch. A value that
+                // int.Parse or Convert.ToBoolean cannot read loses these points, but the
+                // score is still reported.
                 GetProperty(ScriptHost.Primary, StringTable.Decode(820375));
 
+                try
+                {
                 if (int.Parse(GetProperty(ScriptHost.Primary, StringTable.Decode(1098228)).ToString()) == 1)
                 {
                     if (GetProperty(ScriptHost.Primary, StringTable.Decode(1098295)).ToString().ToLower() == StringTable.Decode(985806).ToLower())
@@ -234,6 +236,10 @@ namespace Validation
                             }
                         }
                     }
+                }
+                }
+                catch
+                {
                 }
             }
 
