@@ -30,8 +30,8 @@ namespace Validation
                 return site.Target(site, target, argument);
             };
 
-            string name = (string)getMember(StateHolder.Keys.Input, StringTable.Decode(279759));
-            string label = (string)getMember(StateHolder.Keys.Input, StringTable.Decode(117171));
+            string name = (dynamic)StateHolder.Keys.Input != null ? (string)getMember(StateHolder.Keys.Input, StringTable.Decode(279759)) : null;
+            string label = (dynamic)StateHolder.Keys.Input != null ? (string)getMember(StateHolder.Keys.Input, StringTable.Decode(117171)) : null;
             int count = 0;
             string code = "";
             object start = null;
