@@ -34,8 +34,8 @@ namespace Validation
             // which is set just before the checks.
             Func<object> getFirstEntry = () => invokeWithArgument(getMember((object)StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0);
 
-            string firstText = (dynamic)getMember((object)StateHolder.Keys.Input, StringTable.Decode(279759));
-            string secondText = (dynamic)getMember((object)StateHolder.Keys.Input, StringTable.Decode(117171));
+            string firstText = (object)StateHolder.Keys.Input == null ? null : (string)(dynamic)getMember((object)StateHolder.Keys.Input, StringTable.Decode(279759));
+            string secondText = (object)StateHolder.Keys.Input == null ? null : (string)(dynamic)getMember((object)StateHolder.Keys.Input, StringTable.Decode(117171));
             int matchCount = 0;
             string valueText = "";
             object firstResult = null;
