@@ -10,10 +10,10 @@ namespace Validation {
         public static int Verify3(
             int step
         ) {
-            // Both reads run before the null check below, so a missing input object is handed to
-            // the binder at this point.
-            string name = (dynamic)Verify3Binder.GetMember(StateHolder.Keys.Input, StringTable.Decode(279759));
-            string caption = (dynamic)Verify3Binder.GetMember(StateHolder.Keys.Input, StringTable.Decode(117171));
+            // Both reads run before the null check below, so each one checks for the input object
+            // itself and yields null when it is missing.
+            string name = StateHolder.Keys.Input != null ? (dynamic)Verify3Binder.GetMember(StateHolder.Keys.Input, StringTable.Decode(279759)) : null;
+            string caption = StateHolder.Keys.Input != null ? (dynamic)Verify3Binder.GetMember(StateHolder.Keys.Input, StringTable.Decode(117171)) : null;
             int matches = 0;
             string valueText = "";
             object first = null;
