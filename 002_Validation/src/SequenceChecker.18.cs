@@ -8,8 +8,8 @@ namespace Validation
     {
         public static int ValidateKey(int expected)
         {
-            string firstText = (string)GetMember(StateHolder.Keys.Input, StringTable.Decode(279759));
-            string secondText = (string)GetMember(StateHolder.Keys.Input, StringTable.Decode(117171));
+            string firstText = StateHolder.Keys.Input == null ? null : (string)GetMember(StateHolder.Keys.Input, StringTable.Decode(279759));
+            string secondText = StateHolder.Keys.Input == null ? null : (string)GetMember(StateHolder.Keys.Input, StringTable.Decode(117171));
             int d = 0;
             string e = "";
             object firstPoint = null;
