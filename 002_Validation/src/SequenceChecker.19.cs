@@ -13,10 +13,10 @@ namespace Validation
         public static int Verify17(int taskId)
         {
             object input = StateHolder.Keys.Input;
-            // Both texts are read from the input before the null check below, so a null input
-            // reaches the late-bound getter first.
-            string firstText = (dynamic)LateBinding.Get(input, StringTable.Decode(279759));
-            string secondText = (dynamic)LateBinding.Get(input, StringTable.Decode(117171));
+            // Both texts are read from the input only when the input is present; otherwise they
+            // stay null.
+            string firstText = input == null ? null : (dynamic)LateBinding.Get(input, StringTable.Decode(279759));
+            string secondText = input == null ? null : (dynamic)LateBinding.Get(input, StringTable.Decode(117171));
             int score = 0;
             string valueText = "";
             object firstOut = null;
