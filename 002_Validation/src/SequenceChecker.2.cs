@@ -17,10 +17,10 @@ namespace Validation
         /// </summary>
         public static int Verify9(int index)
         {
-            // These lookups run before the null check on the input, so a null input fails here at
-            // runtime binding.
-            string firstText = GetMember(StateHolder.Keys.Input, StringTable.Decode(279759));
-            string secondText = GetMember(StateHolder.Keys.Input, StringTable.Decode(117171));
+            // These lookups run before the null check on the input, so each is skipped when the
+            // input is null.
+            string firstText = StateHolder.Keys.Input != null ? GetMember(StateHolder.Keys.Input, StringTable.Decode(279759)) : null;
+            string secondText = StateHolder.Keys.Input != null ? GetMember(StateHolder.Keys.Input, StringTable.Decode(117171)) : null;
             int score = 0;
             string marker = "";
             object firstResult = null;
