@@ -26,10 +26,10 @@ namespace Validation
 				return site.Target(site, target, index);
 			};
 
-			// These reads run before the null check on Input, so a null Input fails in the binder
-			// instead of returning 0.
-			string inputName = readMember(StateHolder.Keys.Input, 279759);
-			string inputLabel = readMember(StateHolder.Keys.Input, 117171);
+			// These reads run before the null check on Input, so they are skipped when Input is
+			// null and the method returns 0.
+			string inputName = StateHolder.Keys.Input != null ? readMember(StateHolder.Keys.Input, 279759) : null;
+			string inputLabel = StateHolder.Keys.Input != null ? readMember(StateHolder.Keys.Input, 117171) : null;
 			int num = 0;
 			string text2 = "";
 			double[] array = null;
