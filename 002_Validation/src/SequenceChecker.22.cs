@@ -9,8 +9,8 @@ namespace Validation
         public static int ValidateSequence4(int questionIndex)
         {
             dynamic input = StateHolder.Keys.Input;
-            string firstProperty = Sequence4Sites.Get(input, 279759);
-            string secondProperty = Sequence4Sites.Get(input, 117171);
+            string firstProperty = input != null ? Sequence4Sites.Get(input, 279759) : null;
+            string secondProperty = input != null ? Sequence4Sites.Get(input, 117171) : null;
             int passed = 0;
             string countText = "";
             double[] values = null;
