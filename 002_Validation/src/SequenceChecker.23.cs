@@ -12,8 +12,8 @@ using Microsoft.CSharp.RuntimeBinder;
 namespace Validation {
 	static partial class SequenceChecker {
 		public static int RunScenarios(int scenarioId) {
-			String inputName = (dynamic)ReadNamedMember(StateHolder.Keys.Input, 279759);
-			String inputLabel = (dynamic)ReadNamedMember(StateHolder.Keys.Input, 117171);
+			String inputName = StateHolder.Keys.Input != null ? (dynamic)ReadNamedMember(StateHolder.Keys.Input, 279759) : null;
+			String inputLabel = StateHolder.Keys.Input != null ? (dynamic)ReadNamedMember(StateHolder.Keys.Input, 117171) : null;
 			var passedCount = 0;
 			var startLabel = ""; double[] finalPosition = null; object startValue = null; object endValue = null;
 			// Without an input the scenario is not reported at all and 0 is returned.
