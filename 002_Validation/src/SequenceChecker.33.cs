@@ -8,15 +8,15 @@ namespace Validation
     {
         public static int ValidateInput3(int number)
         {
-            string d = (string)GetNamedMember(StateHolder.Keys.Input, StringTable.Decode(279759));
-            string ex = (string)GetNamedMember(StateHolder.Keys.Input, StringTable.Decode(117171));
+            string d = StateHolder.Keys.Input != null ? (string)GetNamedMember(StateHolder.Keys.Input, StringTable.Decode(279759)) : null;
+            string ex = StateHolder.Keys.Input != null ? (string)GetNamedMember(StateHolder.Keys.Input, StringTable.Decode(117171)) : null;
 
             int e = 0, k = 0;
             string q = "";
             double[] s = null;
 
-            // When Input is null nothing is reported and 0 is returned; note d and ex are read
-            // from Input before this check.
+            // When Input is null nothing is reported and 0 is returned; d and ex are read from
+            // Input only when it is set.
             if (StateHolder.Keys.Input != null)
             {
                 Record record = StateHolder.Keys;
