@@ -6,16 +6,16 @@ using Microsoft.CSharp.RuntimeBinder;
 namespace Validation {
     internal static partial class SequenceChecker {
         public static int Validate12(int attempt) {
-            // The results are discarded, but binding a missing member throws
-            // RuntimeBinderException, so input without these members fails here before any
-            // scoring.
-            Validate12Sites.ToText(Validate12Sites.Get((object)StateHolder.Keys.Input, 279759));
-            Validate12Sites.ToText(Validate12Sites.Get((object)StateHolder.Keys.Input, 117171));
             int d = 0;
             string e = "";
             // A null input returns 0 without calling ResultReporter, so nothing is reported for
             // that attempt.
             if (Validate12Sites.IsTrue(Validate12Sites.NotEqual((object)StateHolder.Keys.Input, null))) {
+                // The results are discarded, but binding a missing member throws
+                // RuntimeBinderException, so input without these members fails here before any
+                // scoring.
+                Validate12Sites.ToText(Validate12Sites.Get((object)StateHolder.Keys.Input, 279759));
+                Validate12Sites.ToText(Validate12Sites.Get((object)StateHolder.Keys.Input, 117171));
                 StateHolder.Keys.ItemValue = Validate12Sites.Get((object)StateHolder.Keys.Input, 279143);
                 // Exactly two entries are required. Any other count leaves d at 0 and e empty, but
                 // the result is still reported.
