@@ -9,8 +9,8 @@ namespace Validation {
         /// path returns 0, including a null input, in which case nothing is reported.
         /// </summary>
         public static int ValidateRecord4(int index) {
-            string d = GetMemberByName(StateHolder.Keys.Input, StringTable.Decode(279759));
-            string name = GetMemberByName(StateHolder.Keys.Input, StringTable.Decode(117171));
+            string d = StateHolder.Keys.Input != null ? GetMemberByName(StateHolder.Keys.Input, StringTable.Decode(279759)) : null;
+            string name = StateHolder.Keys.Input != null ? GetMemberByName(StateHolder.Keys.Input, StringTable.Decode(117171)) : null;
             int e = 0;
             string k = "";
             double[] q = null;
