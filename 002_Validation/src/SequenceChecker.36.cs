@@ -9,8 +9,8 @@ namespace Validation
 		public static int CheckPage(int page)
 		{
 			object input = StateHolder.Keys.Input;
-			string caption = (string)(dynamic)GetMember(input, 279759);
-			string label = (string)(dynamic)GetMember(input, 117171);
+			string caption = input == null ? null : (string)(dynamic)GetMember(input, 279759);
+			string label = input == null ? null : (string)(dynamic)GetMember(input, 117171);
 			int count = 0;
 			string first = "";
 			double[] values = null;
