@@ -13,15 +13,17 @@ namespace Validation
         /// </summary>
         public static int Validate11(int questionIndex)
         {
-            // Both texts are read before the null check on Input. The dynamic member access means
-            // a null Input fails here before reaching that check.
-            string inputText = Validate11Sites.ToText(Validate11Sites.InputText(StateHolder.Keys.Input));
-            string secondText = Validate11Sites.ToText(Validate11Sites.SecondText(StateHolder.Keys.Input));
+            // Both texts are read after the null check on Input, so a null Input returns 0 without
+            // any dynamic member access on it.
+            string inputText = null;
+            string secondText = null;
             int score = 0;
             string valueText = "";
             double[] values = null;
             if (Validate11Sites.IsTrue(Validate11Sites.NotEqual(StateHolder.Keys.Input, null)))
             {
+                inputText = Validate11Sites.ToText(Validate11Sites.InputText(StateHolder.Keys.Input));
+                secondText = Validate11Sites.ToText(Validate11Sites.SecondText(StateHolder.Keys.Input));
                 Record record = StateHolder.Keys;
                 // The item is stored on the shared record, and FirstElement reads it back from
                 // there. This assignment must therefore come before any FirstElement call.
