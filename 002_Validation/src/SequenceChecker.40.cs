@@ -9,7 +9,7 @@ namespace Validation
         public static int ValidateRecords(int taskType)
         {
             object input = StateHolder.Keys.Input;
-            string documentName = (string)(dynamic)GetMember(input, StringTable.Decode(279759));
+            string documentName = input != null ? (string)(dynamic)GetMember(input, StringTable.Decode(279759)) : null;
             int score = 0;
             string text = "";
             double[] array = null;
