@@ -13,8 +13,8 @@ namespace Validation
     /// </summary>
     public static int Validate13(int taskIndex)
     {
-        string firstText = (dynamic)ReadDynamicMember(StateHolder.Keys.Input, StringTable.Decode(279759));
-        string secondText = (dynamic)ReadDynamicMember(StateHolder.Keys.Input, StringTable.Decode(117171));
+        string firstText = StateHolder.Keys.Input == null ? null : (dynamic)ReadDynamicMember(StateHolder.Keys.Input, StringTable.Decode(279759));
+        string secondText = StateHolder.Keys.Input == null ? null : (dynamic)ReadDynamicMember(StateHolder.Keys.Input, StringTable.Decode(117171));
         int d = 0;
         string e = "";
         double[] k = null;

@@ -64,7 +64,7 @@ namespace Validation.Tests
 
         // SessionProbe.Run keeps the CAD program held and takes the running one only when none is: here,
         // where Marshal.GetActiveObject reaches no stand-in, the program is handed in through Keys.Input,
-        // and with none held and none running nothing is taken and the check throws before reporting.
+        // and with none held and none running nothing is taken and the check gives 0 without reporting.
         [Fact]
         public void Run_KeepsTheHeldCadProgram()
         {
@@ -80,7 +80,7 @@ namespace Validation.Tests
 
                 StartEntry(9037);
                 StateHolder.Keys.Input = null;
-                Assert.ThrowsAny<System.Exception>(() => SessionProbe.Run(9037));
+                Assert.Equal(0, SessionProbe.Run(9037));
                 Assert.Null(StateHolder.Keys.Input);
                 Assert.False(DynamicBinder.Entries[0].IsCompleted);
             }
@@ -95,7 +95,7 @@ namespace Validation.Tests
         {
             StartEntry(9037);
             StateHolder.Keys.Input = null;
-            Assert.ThrowsAny<System.Exception>(() => SessionProbe.Run(9037));
+            Assert.Equal(0, SessionProbe.Run(9037));
             Assert.False(DynamicBinder.Entries[0].IsCompleted);
         }
     }
