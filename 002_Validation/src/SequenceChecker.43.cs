@@ -12,8 +12,8 @@ namespace Validation
         /// </summary>
         public static int EvaluateSheetLayout(int questionIndex)
         {
-            string ej = GetDynamicMember(StateHolder.Keys.Input, 279759);
-            string ey = GetDynamicMember(StateHolder.Keys.Input, 117171);
+            string ej = StateHolder.Keys.Input != null ? GetDynamicMember(StateHolder.Keys.Input, 279759) : null;
+            string ey = StateHolder.Keys.Input != null ? GetDynamicMember(StateHolder.Keys.Input, 117171) : null;
             int d = 0;
             string e = "";
             double[] k = null;
