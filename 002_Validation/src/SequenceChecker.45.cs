@@ -8,8 +8,8 @@ namespace Validation
     {
         public static int ValidateGrid(int itemNumber)
         {
-            string sourcePath = GetDynamicMember(StateHolder.Keys.Input, StringTable.Decode(279759));
-            string sourceName = GetDynamicMember(StateHolder.Keys.Input, StringTable.Decode(117171));
+            string sourcePath = null;
+            string sourceName = null;
             int score = 0;
             string label = "";
             double[] values = null;
@@ -17,6 +17,8 @@ namespace Validation
             // When there is no input nothing is reported and the result is 0.
             if (StateHolder.Keys.Input != null)
             {
+                sourcePath = GetDynamicMember(StateHolder.Keys.Input, StringTable.Decode(279759));
+                sourceName = GetDynamicMember(StateHolder.Keys.Input, StringTable.Decode(117171));
                 Record record = StateHolder.Keys;
                 record.ItemValue = GetDynamicMember(StateHolder.Keys.Input, StringTable.Decode(279143));
 
