@@ -7,9 +7,9 @@ namespace Validation {
         internal delegate void OutArgsCall(CallSite site, object target, ref object first, ref object second);
 
         public static int Verify13(int taskId) {
-            dynamic firstValue = GetMember(StateHolder.Keys.Input, StringTable.Decode(279759));
+            dynamic firstValue = (dynamic)StateHolder.Keys.Input == null ? null : GetMember(StateHolder.Keys.Input, StringTable.Decode(279759));
             string firstText = firstValue;
-            dynamic secondValue = GetMember(StateHolder.Keys.Input, StringTable.Decode(117171));
+            dynamic secondValue = (dynamic)StateHolder.Keys.Input == null ? null : GetMember(StateHolder.Keys.Input, StringTable.Decode(117171));
             string secondText = secondValue;
             int matches = 0;
             string label = "";
