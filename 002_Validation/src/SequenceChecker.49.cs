@@ -12,10 +12,10 @@ namespace Validation
 		public static int Validate9(
 			int questionId)
 		{
-			string inputText =
+			string inputText = StateHolder.Keys.Input == null ? null :
 				ReadMember(StateHolder.Keys.Input, StringTable.Decode(279759));
 
-			string windowName =
+			string windowName = StateHolder.Keys.Input == null ? null :
 				ReadMember(StateHolder.Keys.Input, StringTable.Decode(117171));
 
 
