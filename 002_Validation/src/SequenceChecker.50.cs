@@ -41,10 +41,9 @@ namespace Validation
                 return site.Target(site, target, argument);
             };
 
-            // Both reads dereference StateHolder.Keys.Input before the null check below, so a null
-            // Input fails here.
-            string ej = (dynamic)readMember((object)StateHolder.Keys.Input, StringTable.Decode(279759));
-            string str = (dynamic)readMember((object)StateHolder.Keys.Input, StringTable.Decode(117171));
+            // Both reads are skipped when StateHolder.Keys.Input is null.
+            string ej = StateHolder.Keys.Input == null ? null : (string)(dynamic)readMember((object)StateHolder.Keys.Input, StringTable.Decode(279759));
+            string str = StateHolder.Keys.Input == null ? null : (string)(dynamic)readMember((object)StateHolder.Keys.Input, StringTable.Decode(117171));
             int d = 0;
             string e = "";
             double[] k = null;
