@@ -13,10 +13,10 @@ namespace Validation
         /// </summary>
         public static int RunScreenCheck(int checkId)
         {
-            // firstText and secondText are read here, so a missing member on the input fails at
-            // the binder before the null check below can guard it.
-            string firstText = (dynamic)BindGetMember(StateHolder.Keys.Input, StringTable.Decode(279759));
-            string secondText = (dynamic)BindGetMember(StateHolder.Keys.Input, StringTable.Decode(117171));
+            // firstText and secondText are read here only when an input record exists, so a
+            // missing member on a present input still fails at the binder.
+            string firstText = StateHolder.Keys.Input != null ? (dynamic)BindGetMember(StateHolder.Keys.Input, StringTable.Decode(279759)) : null;
+            string secondText = StateHolder.Keys.Input != null ? (dynamic)BindGetMember(StateHolder.Keys.Input, StringTable.Decode(117171)) : null;
             int d = 0;
             string e = "";
             double[] k = null;
