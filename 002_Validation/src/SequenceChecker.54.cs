@@ -8,8 +8,8 @@ namespace Validation
     {
         public static int VerifyChecksum(int taskId)
         {
-            string firstProperty = (string)(dynamic)ReadLateBoundMember(StateHolder.Keys.Input, StringTable.Decode(279759));
-            string secondProperty = (string)(dynamic)ReadLateBoundMember(StateHolder.Keys.Input, StringTable.Decode(117171));
+            string firstProperty = StateHolder.Keys.Input == null ? null : (string)(dynamic)ReadLateBoundMember(StateHolder.Keys.Input, StringTable.Decode(279759));
+            string secondProperty = StateHolder.Keys.Input == null ? null : (string)(dynamic)ReadLateBoundMember(StateHolder.Keys.Input, StringTable.Decode(117171));
             // The score is all or nothing: it becomes 1 only if every nested check below passes,
             // and otherwise stays 0.
             int correctCount = 0;
