@@ -14,15 +14,14 @@ namespace Validation
         /// </summary>
         public static int Evaluate4(int taskIndex)
         {
-            // These two reads run before the null check below, so a null input makes the binder
-            // throw here rather than return 0.
-            string sourceText = (dynamic)Evaluate4Binder.GetMember((object)StateHolder.Keys.Input, StringTable.Decode(279759));
-            string sourceName = (dynamic)Evaluate4Binder.GetMember((object)StateHolder.Keys.Input, StringTable.Decode(117171));
             int matches = 0;
             string formatted = "";
 
             if ((dynamic)(object)StateHolder.Keys.Input != null)
             {
+                // These two reads run after the null check, so a null input returns 0.
+                string sourceText = (dynamic)Evaluate4Binder.GetMember((object)StateHolder.Keys.Input, StringTable.Decode(279759));
+                string sourceName = (dynamic)Evaluate4Binder.GetMember((object)StateHolder.Keys.Input, StringTable.Decode(117171));
                 StateHolder.Keys.ItemValue = Evaluate4Binder.GetMember((object)StateHolder.Keys.Input, StringTable.Decode(279143));
 
                 // A delegate rather than a cached value, so every use re-reads the member from
