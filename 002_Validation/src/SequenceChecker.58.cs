@@ -18,6 +18,9 @@ namespace Validation {
             if (CallSiteCache17.GetFirstMemberSite == null) {
                 CallSiteCache17.GetFirstMemberSite = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(279759), typeof(SequenceChecker), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
             }
+            if ((object)StateHolder.Keys.Input == null) {
+                return 0;
+            }
             // The converted value is thrown away, but the call still does work. If the input has
             // no member of this name, or its value cannot be converted to string, the runtime
             // binder throws here. This stops the method before anything is scored.
@@ -222,8 +225,8 @@ namespace Validation {
                             if (CallSiteCache17.GetValueSiteG == null) {
                                 CallSiteCache17.GetValueSiteG = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(279774), typeof(SequenceChecker), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                             }
-                            // This term reads element 2, not element 1.
-                            result = CallSiteCache17.LogicalAndSiteC.Target(CallSiteCache17.LogicalAndSiteC, check, CallSiteCache17.EqualStringSiteD.Target(CallSiteCache17.EqualStringSiteD, CallSiteCache17.InvokeToLowerSiteE.Target(CallSiteCache17.InvokeToLowerSiteE, CallSiteCache17.GetNamedMemberSiteA.Target(CallSiteCache17.GetNamedMemberSiteA, CallSiteCache17.InvokeWithArgSiteE.Target(CallSiteCache17.InvokeWithArgSiteE, CallSiteCache17.GetValueSiteG.Target(CallSiteCache17.GetValueSiteG, StateHolder.Keys.ItemValue), 2))), StringTable.Decode(279858).ToLower()));
+                            // This term reads element 1.
+                            result = CallSiteCache17.LogicalAndSiteC.Target(CallSiteCache17.LogicalAndSiteC, check, CallSiteCache17.EqualStringSiteD.Target(CallSiteCache17.EqualStringSiteD, CallSiteCache17.InvokeToLowerSiteE.Target(CallSiteCache17.InvokeToLowerSiteE, CallSiteCache17.GetNamedMemberSiteA.Target(CallSiteCache17.GetNamedMemberSiteA, CallSiteCache17.InvokeWithArgSiteE.Target(CallSiteCache17.InvokeWithArgSiteE, CallSiteCache17.GetValueSiteG.Target(CallSiteCache17.GetValueSiteG, StateHolder.Keys.ItemValue), 1))), StringTable.Decode(279858).ToLower()));
                         } else {
                             result = check;
                         }
@@ -249,7 +252,7 @@ namespace Validation {
                             if (CallSiteCache17.GetValueSiteH == null) {
                                 CallSiteCache17.GetValueSiteH = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(279774), typeof(SequenceChecker), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                             }
-                            // This term reads element 2 again. So in this group only elements 0
+                            // This term reads element 2. So in this group elements 0, 1
                             // and 2 are compared.
                             combined = CallSiteCache17.LogicalAndSiteD.Target(CallSiteCache17.LogicalAndSiteD, result, CallSiteCache17.EqualStringSiteE.Target(CallSiteCache17.EqualStringSiteE, CallSiteCache17.InvokeToLowerSiteF.Target(CallSiteCache17.InvokeToLowerSiteF, CallSiteCache17.GetNamedMemberSiteB.Target(CallSiteCache17.GetNamedMemberSiteB, CallSiteCache17.InvokeWithArgSiteF.Target(CallSiteCache17.InvokeWithArgSiteF, CallSiteCache17.GetValueSiteH.Target(CallSiteCache17.GetValueSiteH, StateHolder.Keys.ItemValue), 2))), StringTable.Decode(279858).ToLower()));
                         } else {
