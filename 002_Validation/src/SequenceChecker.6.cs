@@ -8,14 +8,14 @@ namespace Validation
     {
         public static int VerifyPattern(int questionId)
         {
-            string firstText = (dynamic)ReadDynamicMember((object)StateHolder.Keys.Input, StringTable.Decode(279759));
-            string secondText = (dynamic)ReadDynamicMember((object)StateHolder.Keys.Input, StringTable.Decode(117171));
+            string firstText = (dynamic)StateHolder.Keys.Input == null ? null : (dynamic)ReadDynamicMember((object)StateHolder.Keys.Input, StringTable.Decode(279759));
+            string secondText = (dynamic)StateHolder.Keys.Input == null ? null : (dynamic)ReadDynamicMember((object)StateHolder.Keys.Input, StringTable.Decode(117171));
             int score = 0;
             string marker = "";
             object startValues = null;
             object endValues = null;
-            // The text reads above run before this null test, so a null input would fail at the
-            // first dynamic read rather than reach this branch.
+            // The text reads above are skipped for a null input, so a null input reaches this
+            // test and returns 0.
             if ((dynamic)StateHolder.Keys.Input != null) {
                 Record keys = StateHolder.Keys;
                 keys.ItemValue = ReadDynamicMember((object)StateHolder.Keys.Input, StringTable.Decode(279143));
