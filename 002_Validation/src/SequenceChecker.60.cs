@@ -16,8 +16,8 @@ namespace Validation
         /// </summary>
         public static int Validate4(int taskIndex)
         {
-            string firstText = GetMember(StateHolder.Keys.Input, 279759);
-            string secondText = GetMember(StateHolder.Keys.Input, 117171);
+            string firstText = (dynamic)StateHolder.Keys.Input != null ? GetMember(StateHolder.Keys.Input, 279759) : null;
+            string secondText = (dynamic)StateHolder.Keys.Input != null ? GetMember(StateHolder.Keys.Input, 117171) : null;
             int matchCount = 0;
             string matchedText = "";
             if ((dynamic)StateHolder.Keys.Input != null)
