@@ -33,8 +33,8 @@ namespace Validation
 
             object input = StateHolder.Keys.Input;
             object itemValue = StateHolder.Keys.ItemValue;
-            string firstValue = (dynamic)readMember(input, StringTable.Decode(279759));
-            string secondValue = (dynamic)readMember(input, StringTable.Decode(117171));
+            string firstValue = input == null ? null : (dynamic)readMember(input, StringTable.Decode(279759));
+            string secondValue = input == null ? null : (dynamic)readMember(input, StringTable.Decode(117171));
             int passed = 0;
             string valueText = StringTable.Decode(188528);
             object item = null;
