@@ -39,8 +39,12 @@ namespace Validation
                     ArgumentInfo.Create(ArgumentFlags.None, null)
                 }));
             }
-            // Reads the member from Input and converts it to string through the binder. If Input
-            // is null, the member read throws before the null check further down.
+            if ((object)StateHolder.Keys.Input == null)
+            {
+                return 0;
+            }
+            // Reads the member from Input and converts it to string through the binder. A null
+            // Input has already returned 0 above.
             string inputName = toStringTarget(toStringSite, SequenceChecker.EvaluateSites.FirstMemberSite.Target(SequenceChecker.EvaluateSites.FirstMemberSite, StateHolder.Keys.Input));
             if (SequenceChecker.EvaluateSites.SecondToStringSite == null)
             {
