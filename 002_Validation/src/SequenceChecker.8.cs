@@ -14,8 +14,8 @@ namespace Validation
         {
             var p0 = StateHolder.Keys;
 
-            string s = (dynamic)ReadDynamicMember((object)p0.Input, StringTable.Decode(279759));
-            string a = (dynamic)ReadDynamicMember((object)p0.Input, StringTable.Decode(117171));
+            string s = (object)p0.Input == null ? null : (string)(dynamic)ReadDynamicMember((object)p0.Input, StringTable.Decode(279759));
+            string a = (object)p0.Input == null ? null : (string)(dynamic)ReadDynamicMember((object)p0.Input, StringTable.Decode(117171));
 
             var n = 0;
             var x = "";
