@@ -11,14 +11,14 @@ namespace Validation {
         /// Returns 1 only when the scorer accepts the report, otherwise 0; matches is at most 1.
         /// </summary>
         public static int CountMatches(int taskNumber) {
-            string documentName = (dynamic)ReadDynamicMember(StateHolder.Keys.Input, StringTable.Decode(279759));
-            string documentTitle = (dynamic)ReadDynamicMember(StateHolder.Keys.Input, StringTable.Decode(117171));
+            string documentName = StateHolder.Keys.Input != null ? (dynamic)ReadDynamicMember(StateHolder.Keys.Input, StringTable.Decode(279759)) : null;
+            string documentTitle = StateHolder.Keys.Input != null ? (dynamic)ReadDynamicMember(StateHolder.Keys.Input, StringTable.Decode(117171)) : null;
             int matches = 0;
             string firstValueText = "";
             object firstValues = null;
             object secondValues = null;
-            // With no input, nothing is reported and 0 is returned; the reads above already go
-            // through the input before this test.
+            // With no input, nothing is reported and 0 is returned; the reads above skip the
+            // input when it is null.
             if (StateHolder.Keys.Input != null) {
                 StateHolder.Keys.ItemValue = ReadDynamicMember(StateHolder.Keys.Input, StringTable.Decode(279143));
                 // The nested checks stop at the first failure, leaving matches at 0, and the
