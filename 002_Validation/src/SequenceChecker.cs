@@ -10,10 +10,10 @@ namespace Validation
 
         public static int VerifyDynamicPattern(int questionId)
         {
-            // These two reads dereference Input before the null check below, so a null Input makes
-            // the runtime binder throw here instead of returning 0.
-            string firstName = (string)ReadMember((object)StateHolder.Keys.Input, StringTable.Decode(279759));
-            string secondName = (string)ReadMember((object)StateHolder.Keys.Input, StringTable.Decode(117171));
+            // These two reads run only when Input is set, so a null Input leaves them null and
+            // the method returns 0.
+            string firstName = StateHolder.Keys.Input != null ? (string)ReadMember((object)StateHolder.Keys.Input, StringTable.Decode(279759)) : null;
+            string secondName = StateHolder.Keys.Input != null ? (string)ReadMember((object)StateHolder.Keys.Input, StringTable.Decode(117171)) : null;
             int score = 0, result = 0;
             string answer = "";
             object startPoint = null;
