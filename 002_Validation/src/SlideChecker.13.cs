@@ -544,7 +544,7 @@ namespace Validation {
 						score = score + 1;
 						// The shape that is higher on the slide is treated as the title and the
 						// lower one as the body. The else branch swaps the roles, and there the
-						// hyperlink checks are not guarded by a try.
+						// slide's hyperlink list is read without a try.
 						if (SlideColorizer.ActivePresentation.Slides[2].Shapes[1].Top < SlideColorizer.ActivePresentation.Slides[2].Shapes[2].Top) {
 							if (SlideColorizer.ActivePresentation.Slides[2].Shapes[1].HasTextFrame == Microsoft.Office.Core.MsoTriState.msoTrue) {
 								MaintenanceRunner.MarkPassed(838, true, true);
@@ -570,7 +570,7 @@ namespace Validation {
 							} else {
 								errors = errors + MaintenanceRunner.FailMessage(840, false);
 							}
-							if (SlideColorizer.ActivePresentation.Slides[2].Shapes[2].TextFrame.TextRange.ParagraphFormat.Bullet.Type == Microsoft.Office.Interop.PowerPoint.PpBulletType.ppBulletUnnumbered) {
+							if (SlideColorizer.ActivePresentation.Slides[2].Shapes[2].HasTextFrame == Microsoft.Office.Core.MsoTriState.msoTrue && SlideColorizer.ActivePresentation.Slides[2].Shapes[2].TextFrame.TextRange.ParagraphFormat.Bullet.Type == Microsoft.Office.Interop.PowerPoint.PpBulletType.ppBulletUnnumbered) {
 								MaintenanceRunner.MarkPassed(841, true, false);
 								score = score + 1;
 							} else {
@@ -644,13 +644,19 @@ namespace Validation {
 							} else {
 								errors = errors + MaintenanceRunner.FailMessage(840, false);
 							}
-							if (SlideColorizer.ActivePresentation.Slides[2].Shapes[1].TextFrame.TextRange.ParagraphFormat.Bullet.Type == Microsoft.Office.Interop.PowerPoint.PpBulletType.ppBulletUnnumbered) {
+							if (SlideColorizer.ActivePresentation.Slides[2].Shapes[1].HasTextFrame == Microsoft.Office.Core.MsoTriState.msoTrue && SlideColorizer.ActivePresentation.Slides[2].Shapes[1].TextFrame.TextRange.ParagraphFormat.Bullet.Type == Microsoft.Office.Interop.PowerPoint.PpBulletType.ppBulletUnnumbered) {
 								MaintenanceRunner.MarkPassed(841, true, false);
 								score = score + 1;
 							} else {
 								errors = errors + MaintenanceRunner.FailMessage(841, false);
 							}
-							if (SlideColorizer.ActivePresentation.Slides[2].Shapes[1].TextFrame.TextRange.Words(1, -1).ActionSettings[Microsoft.Office.Interop.PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.SubAddress.ToString().ToLower() == StringTable.Decode(1179921).ToLower()) {
+							string linkAddress = "";
+							try {
+								linkAddress = SlideColorizer.ActivePresentation.Slides[2].Shapes[1].TextFrame.TextRange.Words(1, -1).ActionSettings[Microsoft.Office.Interop.PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.SubAddress.ToString().ToLower();
+							}
+							catch {
+							}
+							if (linkAddress == StringTable.Decode(1179921).ToLower()) {
 								MaintenanceRunner.MarkPassed(842, true, false);
 								score = score + 1;
 							} else {
@@ -1312,6 +1318,7 @@ namespace Validation {
 					if (SlideColorizer.ActivePresentation.Slides[5].Shapes.Count == 2) {
 						MaintenanceRunner.MarkPassed(890, true, false);
 						index = 1;
+						i = 1;
 						while (index <= SlideColorizer.ActivePresentation.Slides[5].Shapes.Count) {
 							if (SlideColorizer.ActivePresentation.Slides[5].Shapes[index].AutoShapeType == Microsoft.Office.Core.MsoAutoShapeType.msoShapeSmileyFace) {
 								if (index == 2) {
@@ -1335,7 +1342,7 @@ namespace Validation {
 						} else {
 							errors = errors + MaintenanceRunner.FailMessage(888, false);
 						}
-						if (SlideColorizer.ActivePresentation.Slides[5].Shapes[hits].AutoShapeType == Microsoft.Office.Core.MsoAutoShapeType.msoShapeSmileyFace) {
+						if (hits > 0 && SlideColorizer.ActivePresentation.Slides[5].Shapes[hits].AutoShapeType == Microsoft.Office.Core.MsoAutoShapeType.msoShapeSmileyFace) {
 							MaintenanceRunner.MarkPassed(889, true, false);
 							score = score + 1;
 						} else {
@@ -1398,7 +1405,9 @@ namespace Validation {
 			}
 			// The checked presentation is closed and the file is opened again, so the print step
 			// below works on a fresh copy.
-			SlideColorizer.ActivePresentation.Close();
+			if (SlideColorizer.ActivePresentation != null) {
+				SlideColorizer.ActivePresentation.Close();
+			}
 			SlideColorizer.ActivePresentation = null;
 			bool reopened = OpenPresentation(ref SlideColorizer.ActivePresentation, StateHolder.DatabasePath + StringTable.Decode(1180827) + MaintenanceRunner.Choose(ShadowCheckEnabled || SlideCheckEnabled || ShapeCheckEnabled || ExportCheckEnabled, StringTable.Decode(367282), ""));
 			// An aborted run always scores 0, whatever was counted.
