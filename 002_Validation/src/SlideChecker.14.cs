@@ -964,6 +964,7 @@ namespace Validation
                                         Microsoft.Office.Interop.Excel.Chart chartExcel = null;
 
                                         MarkPassed(999, true);
+                                        b = false;
                                         // With a flag set, the shape itself is cast to a
                                         // PowerPoint Chart. If that cast fails, the shape is
                                         // copied through the clipboard into a new Excel workbook
@@ -1349,7 +1350,7 @@ namespace Validation
                                                     s = s + FailMessage(1001, false);
                                                 }
                                             }
-                                            else if (shapes[1].ActionSettings[Microsoft.Office.Interop.PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.SubAddress.ToString().ToLower() == StringTable.Decode(1181605).ToLower())
+                                            else if (shapes[2].ActionSettings[Microsoft.Office.Interop.PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.SubAddress.ToString().ToLower() == StringTable.Decode(1181605).ToLower())
                                             {
                                                 MarkPassed(1000, true);
                                                 q = q + 1;
@@ -1764,7 +1765,7 @@ namespace Validation
                                                     s = s + FailMessage(1017, false);
                                                 }
                                             }
-                                            else if (shapes[1].ActionSettings[Microsoft.Office.Interop.PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.SubAddress.ToString().ToLower() == StringTable.Decode(1181605).ToLower())
+                                            else if (shapes[2].ActionSettings[Microsoft.Office.Interop.PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.SubAddress.ToString().ToLower() == StringTable.Decode(1181605).ToLower())
                                             {
                                                 MarkPassed(1016, true);
                                                 q = q + 1;
@@ -2081,7 +2082,7 @@ namespace Validation
                                     {
                                         if (shapes[2].AutoShapeType == MsoAutoShapeType.msoShapeActionButtonHome)
                                         {
-                                            if (shapes[1].ActionSettings[Microsoft.Office.Interop.PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.SubAddress.ToString().ToLower() == StringTable.Decode(1182626).ToLower())
+                                            if (shapes[2].ActionSettings[Microsoft.Office.Interop.PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.SubAddress.ToString().ToLower() == StringTable.Decode(1182626).ToLower())
                                             {
                                                 MarkPassed(1025, true);
                                                 q = q + 1;
