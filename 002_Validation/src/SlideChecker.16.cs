@@ -750,9 +750,9 @@ namespace Validation
                             SlideColorizer.Presentation.Save();
                             try
                             {
-                                // A failed copy is ignored, for example when the target already
-                                // exists. Extraction then works on whatever file is at that path.
-                                File.Copy(SlideColorizer.Presentation.FullName, StateHolder.DatabasePath + StringTable.Decode(1185360));
+                                // An existing target is overwritten. A failed copy is ignored,
+                                // and extraction then works on whatever file is at that path.
+                                File.Copy(SlideColorizer.Presentation.FullName, StateHolder.DatabasePath + StringTable.Decode(1185360), true);
                             }
                             catch
                             {
