@@ -811,10 +811,12 @@ namespace Validation
 			try
 			{
 				PowerPoint.Master slideMaster = ((PowerPoint._Presentation)SlideColorizer.Presentation).SlideMaster;
-				PowerPoint.Master titleMaster = ((PowerPoint._Presentation)SlideColorizer.Presentation).TitleMaster;
+				PowerPoint.Master titleMaster = null;
 
 				try
 				{
+					titleMaster = ((PowerPoint._Presentation)SlideColorizer.Presentation).TitleMaster;
+
 					// The logo must be the seventh and last master shape: a picture of about 140
 					// by 109 points at the top right corner. Its Left plus Width must equal the
 					// master width within 5 points.
