@@ -79,6 +79,7 @@ public static int ScorePresentation(int questionId)
                     }
                     catch
                     {
+                        throw;
                     }
                 }
                 catch
@@ -226,7 +227,13 @@ public static int ScorePresentation(int questionId)
             {
                 // SlideIDs comes back as a 1-based COM array here. That is why positions 1 to 4
                 // are read later rather than 0 to 3.
-                slideIds = ((SlideColorizer.ActivePresentation as PowerPoint._Presentation).SlideShowSettings.NamedSlideShows[StringTable.Decode(92486)].SlideIDs as object[]);
+                Array ids = (Array)((SlideColorizer.ActivePresentation as PowerPoint._Presentation).SlideShowSettings.NamedSlideShows[StringTable.Decode(92486)].SlideIDs);
+                object[] copied = new object[ids.GetUpperBound(0) + 1];
+                for (int i = ids.GetLowerBound(0); i <= ids.GetUpperBound(0); i++)
+                {
+                    copied[i] = ids.GetValue(i);
+                }
+                slideIds = copied;
             }
             catch
             {
@@ -385,6 +392,8 @@ public static int ScorePresentation(int questionId)
                         }
                 }
             };
+            try
+            {
             foreach (Microsoft.Office.Interop.PowerPoint.Slide slide in (SlideColorizer.ActivePresentation as PowerPoint._Presentation).Slides)
             {
                 try
@@ -828,6 +837,10 @@ public static int ScorePresentation(int questionId)
                 catch
                 {
                 }
+            }
+            }
+            catch
+            {
             }
 
             try
