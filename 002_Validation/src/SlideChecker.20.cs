@@ -164,10 +164,16 @@ internal partial class SlideChecker
                         }
                         catch
                         {
-                            if (s.Shapes[3].PictureFormat.ColorType == MsoPictureColorType.msoPictureGrayscale)
+                            try
                             {
-                                score++;
-                                Diagnostics2.FindingRecorder.Record(taskId, 14, true);
+                                if (s.Shapes[3].PictureFormat.ColorType == MsoPictureColorType.msoPictureGrayscale)
+                                {
+                                    score++;
+                                    Diagnostics2.FindingRecorder.Record(taskId, 14, true);
+                                }
+                            }
+                            catch
+                            {
                             }
                         }
                         try
@@ -188,10 +194,16 @@ internal partial class SlideChecker
                         }
                         catch
                         {
-                            if (s.Shapes[3].AnimationSettings.AfterEffect == PpAfterEffect.ppAfterEffectDim && s.Shapes[3].AnimationSettings.SoundEffect.Name == StringTable.Decode(1178377) && s.Shapes[3].AnimationSettings.EntryEffect == PpEntryEffect.ppEffectCut)
+                            try
                             {
-                                score++;
-                                Diagnostics2.FindingRecorder.Record(taskId, 15, true);
+                                if (s.Shapes[3].AnimationSettings.AfterEffect == PpAfterEffect.ppAfterEffectDim && s.Shapes[3].AnimationSettings.SoundEffect.Name == StringTable.Decode(1178377) && s.Shapes[3].AnimationSettings.EntryEffect == PpEntryEffect.ppEffectCut)
+                                {
+                                    score++;
+                                    Diagnostics2.FindingRecorder.Record(taskId, 15, true);
+                                }
+                            }
+                            catch
+                            {
                             }
                         }
                         try
