@@ -67,6 +67,8 @@ namespace Validation
             // is kept becomes the active presentation read below. The matching one is saved first,
             // so the file-size and package checks later read its current state. The loop breaks
             // right after that, because closing items changes the collection being enumerated.
+            try
+            {
             foreach (Microsoft.Office.Interop.PowerPoint.Presentation openPresentation in ((Microsoft.Office.Interop.PowerPoint._Application)SlideColorizer.PowerPointApp).Presentations)
             {
                 if (!openPresentation.Name.ToLower().Contains(StringTable.Decode(115618)))
@@ -79,6 +81,9 @@ namespace Validation
                     break;
                 }
             }
+            }
+            catch
+            { }
             // presentation stays null when no presentation is active. Each later check then throws
             // inside its own try and simply scores nothing.
             Microsoft.Office.Interop.PowerPoint.Presentation presentation = null;
