@@ -172,9 +172,8 @@ namespace Validation
                                         MemoryCleaner.Refresh();
                                         // Once PowerPoint has quit, ActivePresentation is null, so
                                         // every exit from this branch must leave result at 0.
-                                        // Reaching the placement loop would then read a null
-                                        // presentation, and the exception escapes, because this
-                                        // loop has no try.
+                                        // The placement scan sees the null presentation and
+                                        // returns 0 without reporting.
                                         if (DynamicCallSites.ExtractPackage(presentationPath, extractFolder) == true && DynamicCallSites.Batch.Status == 1)
                                         {
                                             xmlDocument = DynamicCallSites.LoadXmlDocument(extractFolder + StringTable.Decode(1153960));
@@ -272,6 +271,7 @@ namespace Validation
                                 }
                                 catch
                                 {
+                                    result = 0;
                                 }
                             }
                         }
@@ -290,6 +290,7 @@ namespace Validation
 
                     else if (result == 0)
                     {
+                        if (SlideColorizer.ActivePresentation == null) return 0;
                         // The loop always stops on its first shape that is not skipped: an
                         // autoshape, picture or media shape is tested against the bounds, and any
                         // other type fails. Only that one shape is ever checked.
