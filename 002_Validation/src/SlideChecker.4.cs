@@ -262,6 +262,10 @@ namespace Validation
 							index++;
 						}
 					}
+					if (SlideColorizer.Presentation == null)
+					{
+						return 0;
+					}
 					// The detail is twice the slide count plus the score. For example, 4 slides
 					// and a score of 1 give "9".
 					if (ResultReporter.Report(taskId, score, (SlideColorizer.Presentation.Slides.Count + score + SlideColorizer.Presentation.Slides.Count).ToString().Trim()))
