@@ -55,14 +55,14 @@ namespace Validation {
               SlideColorizer.
                ActivePresentation).Slides[1])
                 .Shapes[2]
-                .PlaceholderFormat.Type == PpPlaceholderType.ppPlaceholderOrgChart
+                .Type == MsoShapeType.msoPlaceholder
                )
             {
               if (((_Slide) ((_Presentation)
                 SlideColorizer.
                  ActivePresentation).Slides[1])
                   .Shapes[2].
-                 Type == MsoShapeType.msoPlaceholder
+                 PlaceholderFormat.Type == PpPlaceholderType.ppPlaceholderOrgChart
                 )
               {
                 if (((_Slide) ((_Presentation)
