@@ -70,10 +70,9 @@ namespace Validation
                     // it from shape 1. Shape indexes are 1-based COM collections.
                     if (StateHolder.AccessVersion == StringTable.Decode(17179))
                     {
-                        // PlaceholderFormat throws if the shape is not a placeholder, even though
-                        // the Type test comes after it. Here the exception is not caught by any
-                        // try in this method.
-                        if (SlideColorizer.Presentation.Slides[1].Shapes[2].PlaceholderFormat.Type == Microsoft.Office.Interop.PowerPoint.PpPlaceholderType.ppPlaceholderOrgChart)
+                        // PlaceholderFormat throws if the shape is not a placeholder, so the shape
+                        // count and the shape Type are tested before it is read.
+                        if (SlideColorizer.Presentation.Slides[1].Shapes.Count >= 2 && SlideColorizer.Presentation.Slides[1].Shapes[2].Type == Microsoft.Office.Core.MsoShapeType.msoPlaceholder && SlideColorizer.Presentation.Slides[1].Shapes[2].PlaceholderFormat.Type == Microsoft.Office.Interop.PowerPoint.PpPlaceholderType.ppPlaceholderOrgChart)
                         {
                             if (SlideColorizer.Presentation.Slides[1].Shapes[2].Type == Microsoft.Office.Core.MsoShapeType.msoPlaceholder)
                             {
@@ -172,7 +171,7 @@ namespace Validation
                         // Same checks as the other branch, but on shape 1. Here texts must match
                         // exactly after lower-casing and removing the decoded fragment, and each
                         // expected text is two lines joined by Environment.NewLine.
-                        if (SlideColorizer.Presentation.Slides[1].Shapes[1].PlaceholderFormat.Type == Microsoft.Office.Interop.PowerPoint.PpPlaceholderType.ppPlaceholderOrgChart)
+                        if (SlideColorizer.Presentation.Slides[1].Shapes[1].Type == Microsoft.Office.Core.MsoShapeType.msoPlaceholder && SlideColorizer.Presentation.Slides[1].Shapes[1].PlaceholderFormat.Type == Microsoft.Office.Interop.PowerPoint.PpPlaceholderType.ppPlaceholderOrgChart)
                         {
                             if (SlideColorizer.Presentation.Slides[1].Shapes[1].Type == Microsoft.Office.Core.MsoShapeType.msoPlaceholder)
                             {
