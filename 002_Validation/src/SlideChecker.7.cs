@@ -251,7 +251,8 @@ namespace Validation
 
                             // This branch requires exactly two slides and two shapes on slide 2
                             // before it reads any text.
-                            if (SlideColorizer.SecondPresentation.Slides.Count == 2)
+                            if (SlideColorizer.SecondPresentation != null &&
+                                SlideColorizer.SecondPresentation.Slides.Count == 2)
                             {
                                 if (SlideColorizer.SecondPresentation.Slides[2].Shapes.Count == 2)
                                 {
@@ -316,7 +317,8 @@ namespace Validation
                                 return 0;
                             }
 
-                            if (SlideColorizer.SecondPresentation.Slides.Count == slideIndex)
+                            if (SlideColorizer.SecondPresentation != null &&
+                                SlideColorizer.SecondPresentation.Slides.Count == slideIndex)
                             {
 
                                 // Either two or three shapes are accepted. Only the first two are
