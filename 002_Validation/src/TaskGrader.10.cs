@@ -1175,7 +1175,7 @@ namespace Validation
                             {
                                 // The last slide's first shape must hold exactly the text in entry
                                 // [0].
-                                if (presentation.Slides[presentation.Slides.Count].Shapes[1].HasTextFrame == Microsoft.Office.Core.MsoTriState.msoTrue)
+                                if (presentation.Slides[presentation.Slides.Count].Shapes.Count > 0 && presentation.Slides[presentation.Slides.Count].Shapes[1].HasTextFrame == Microsoft.Office.Core.MsoTriState.msoTrue)
                                 {
                                     if (presentation.Slides[presentation.Slides.Count].Shapes[1].TextFrame.HasText == Microsoft.Office.Core.MsoTriState.msoTrue)
                                     {
@@ -1193,14 +1193,14 @@ namespace Validation
                                 {
                                     if (presentation.SlideShowSettings.NamedSlideShows[1].Count == 3)
                                     {
-                                        // SlideIDs are compared position by position, and only as
-                                        // many positions as the show has slides. With Count == 3,
-                                        // only the first three expected IDs are used.
-                                        object[] pdSlideIDS = (object[])(presentation.SlideShowSettings.NamedSlideShows[1].SlideIDs);
+                                        // SlideIDs (an array that starts at 1) are compared position
+                                        // by position with the expected IDs after the padding 0, and
+                                        // only as many positions as the show has slides.
+                                        Array pdSlideIDS = (Array)(presentation.SlideShowSettings.NamedSlideShows[1].SlideIDs);
                                         int itplj = 0;
                                         for (int i = 0; i < pdSlideIDS.Length; i++)
                                         {
-                                            if (pdSlideIDS[i].Equals(((object[])(targetData[StateHolder.AccessVersion][2]))[i]))
+                                            if (pdSlideIDS.GetValue(pdSlideIDS.GetLowerBound(0) + i).Equals(((object[])(targetData[StateHolder.AccessVersion][2]))[i + 1]))
                                             {
                                                 itplj++;
                                             }
@@ -1220,7 +1220,7 @@ namespace Validation
                                 // A slide is routed by its first shape's title text, compared
                                 // without regard to case. If that shape has no text, a sunburst
                                 // chart in that same position also passes task 3.
-                                if (s.Shapes[1].HasTextFrame == Microsoft.Office.Core.MsoTriState.msoTrue
+                                if (s.Shapes.Count > 0 && s.Shapes[1].HasTextFrame == Microsoft.Office.Core.MsoTriState.msoTrue
                                     && s.Shapes[1].TextFrame.HasText == Microsoft.Office.Core.MsoTriState.msoTrue)
                                 {
                                     if (String.Compare(s.Shapes[1].TextFrame.TextRange.Text, targetData[StateHolder.AccessVersion][3].ToString(), true) == 0)
@@ -1253,7 +1253,7 @@ namespace Validation
                                         }
                                     }
                                 }
-                                else if (s.Shapes[1].HasChart == Microsoft.Office.Core.MsoTriState.msoTrue)
+                                else if (s.Shapes.Count > 0 && s.Shapes[1].HasChart == Microsoft.Office.Core.MsoTriState.msoTrue)
                                 {
                                     if (s.Shapes[1].Chart.ChartType == Microsoft.Office.Core.XlChartType.xlSunburst)
                                     {
