@@ -201,15 +201,15 @@ namespace Validation
                         try
                         {
                             // Column 5 is E. Cells[1,1] is the header, which must equal index 10
-                            // exactly. Cells[2,1] is the first data cell, and its formula text
-                            // must contain "/" and start with an apostrophe, so a date stored as
-                            // text passes the check.
+                            // exactly. Cells[2,1] is the first data cell, its formula text must
+                            // contain "/" and its prefix character must be an apostrophe, so a
+                            // date stored as text passes the check.
                             Excel.Range myRange = (Excel.Range)ws.Columns[5, Type.Missing];
                             if (myRange.Cells[1, 1].Formula.ToString() == expected[StateHolder.AccessVersion][10].ToString())
                             {
                                 if (myRange.Cells[2, 1].Formula.ToString().Contains("/"))
                                 {
-                                    if (myRange.Cells[2, 1].Formula.ToString().StartsWith("'"))
+                                    if (myRange.Cells[2, 1].PrefixCharacter.ToString() == "'")
                                     {
                                         Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 1;
                                     }
@@ -795,9 +795,15 @@ namespace Validation
                         if (wb.ProtectStructure == true)
                         {
                             isProtected = true;
-                            // If the password is wrong, Unprotect throws outside any try block,
-                            // and the exception escapes this method.
-                            wb.Unprotect(expected[StateHolder.AccessVersion][0].ToString());
+                            // If the password is wrong, Unprotect throws. The error is ignored
+                            // and the structure stays protected, so the final task scores 0.
+                            try
+                            {
+                                wb.Unprotect(expected[StateHolder.AccessVersion][0].ToString());
+                            }
+                            catch
+                            {
+                            }
                         }
 
                         foreach (Excel.Worksheet objWs in wb.Sheets)

@@ -214,7 +214,7 @@ namespace Microsoft.Office.Interop.Excel
         {
             Write(value, (cell, v) =>
             {
-                cell.Value = Addresses.Normalize(v);
+                cell.Value = Entered(cell, v);
                 cell.Formula = null;
                 cell.ArrayArea = null;
             });
@@ -356,7 +356,7 @@ namespace Microsoft.Office.Interop.Excel
                 cell.ArrayArea = null;
                 return;
             }
-            cell.Value = Addresses.Normalize(value);
+            cell.Value = Entered(cell, value);
             cell.Formula = null;
             cell.ArrayArea = null;
         }

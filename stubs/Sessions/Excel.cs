@@ -1,8 +1,9 @@
 // Stands in for the members of Excel's object model (Microsoft.Office.Interop.Excel) that the project
 // exams' graders (ExcelGrader) and the multi-application checks (DocumentValidator) read, beside the
 // Excel stand-in in stubs/Excel: application settings, workbook protection and file format, table
-// rows, slicers, pivot chart data fields, a range's displayed format, shape shadow and 3-D rotation,
-// icon sets and a connection's OLE DB command. A test sets them; they hold what it set.
+// rows, slicers, pivot chart data fields, a range's displayed format and prefix character, shape
+// shadow and 3-D rotation, icon sets and a connection's OLE DB command. A test sets them; they hold
+// what it set.
 using System;
 using System.Collections.Generic;
 using Microsoft.Office.Core;
@@ -155,6 +156,22 @@ namespace Microsoft.Office.Interop.Excel
     {
         /// <summary>The format the range is shown with: its own fill and alignment.</summary>
         public DisplayFormat DisplayFormat => new DisplayFormat(this);
+
+        /// <summary>"'" when the cell's text was entered with a leading apostrophe, else "".</summary>
+        public dynamic PrefixCharacter => Read(c => c != null && c.Format.ContainsKey("PrefixCharacter") ? "'" : "");
+
+        // As in Excel, text entered with a leading apostrophe is kept as text without it, and the
+        // apostrophe becomes the cell's prefix character (it is in neither Value nor Formula).
+        private static object Entered(Cell cell, object value)
+        {
+            cell.Format.Remove("PrefixCharacter");
+            if (value is string s && s.StartsWith("'"))
+            {
+                cell.Format["PrefixCharacter"] = "'";
+                return s.Length > 1 ? s.Substring(1) : null;
+            }
+            return Addresses.Normalize(value);
+        }
     }
 
     public class DisplayFormat
