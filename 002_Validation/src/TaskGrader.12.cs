@@ -545,9 +545,8 @@ namespace Validation
                         DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[2].Grade = 0;
                         try
                         {
-                            // The table style is compared through its string form, not through its
-                            // Name property as in task 1.
-                            if (((object)(mainSheet.ListObjects[1].TableStyle)).ToString() == StringTable.Decode(289442)) { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[2].Grade = 1; }
+                            // The table style is compared through its Name property, as in task 1.
+                            if (mainSheet.ListObjects[1].TableStyle.Name == StringTable.Decode(289442)) { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[2].Grade = 1; }
                         }
                         catch { }
                         DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[3].Grade = 0;
@@ -797,7 +796,7 @@ namespace Validation
                                     // it is a top 15 percent rule.
                                     if (rule.Font.Color.ToString() == StringTable.Decode(16172) || (rule.Rank == 15D && rule.Percent == true && rule.TopBottom == Microsoft.Office.Interop.Excel.XlTopBottom.xlTop10Top)) { matches++; }
                                 }
-                                catch { matches = 0; }
+                                catch { }
                             }
                             if (matches >= 5) { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[1].Grade = 1; }
 
@@ -873,9 +872,10 @@ namespace Validation
                         try
                         {
                             // && binds tighter than ||, so this reads (B17 and C17) or (B19 and
-                            // C19). The pair may sit on either row.
-                            if (((object)(dataSheet.Cells[17, 2].Value)).ToString() == answers[StateHolder.AccessVersion][0].ToString() &&
-                                    ((object)(dataSheet.Cells[17, 3].Value)).ToString() == StringTable.Decode(274330) ||
+                            // C19). The pair may sit on either row; an empty cell on row 17 reads
+                            // as empty text, so row 19 is still tried.
+                            if (Convert.ToString((object)(dataSheet.Cells[17, 2].Value)) == answers[StateHolder.AccessVersion][0].ToString() &&
+                                    Convert.ToString((object)(dataSheet.Cells[17, 3].Value)) == StringTable.Decode(274330) ||
                                 ((object)(dataSheet.Cells[19, 2].Value)).ToString() == answers[StateHolder.AccessVersion][0].ToString() &&
                                 ((object)(dataSheet.Cells[19, 3].Value)).ToString() == StringTable.Decode(274330)) { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks[0].Grade = 1; }
                         }
