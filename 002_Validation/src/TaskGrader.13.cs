@@ -378,7 +378,7 @@ namespace Validation
                                     {
                                         recordset = accessConnection.Execute(StringTable.Decode(114703) + recordset.Fields[StringTable.Decode(26957)].Value.ToString() + StringTable.Decode(202239), out affected, -1);
                                         firstValue = Convert.ToInt32(recordset.Fields[StringTable.Decode(114812)].Value);
-                                        // MoveNext runs before RecordCount is checked. With only
+                                        // MoveNext runs before the row count is checked. With only
                                         // one row, reading the field after EOF throws, which the
                                         // catch turns into a grade of 0.
                                         recordset.MoveNext();
@@ -386,7 +386,8 @@ namespace Validation
                                         // Exactly two rows are required. Their values must be
                                         // entries [7] and [8] in either order, so 64 then 86 and
                                         // 86 then 64 both pass.
-                                        if (recordset.RecordCount == 2)
+                                        recordset.MoveNext();
+                                        if (recordset.EOF)
                                         {
                                             if ((firstValue == (int)dictionary[StateHolder.AccessVersion][7] && secondValue == (int)dictionary[StateHolder.AccessVersion][8])
                                                 || (firstValue == (int)dictionary[StateHolder.AccessVersion][8] && secondValue == (int)dictionary[StateHolder.AccessVersion][7]))
