@@ -739,8 +739,8 @@ namespace Validation
                             try
                             {
                                 // This reads the second table on the sheet. TableStyle is compared
-                                // through ToString.
-                                if (targetSheet.ListObjects[2].TableStyle.ToString() == StringTable.Decode(289442))
+                                // by its style name.
+                                if (((TableStyle)targetSheet.ListObjects[2].TableStyle).Name == StringTable.Decode(289442))
                                 {
                                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 1;
                                 }
@@ -1034,10 +1034,9 @@ namespace Validation
                                     }
                                     catch
                                     {
-                                        // Any throw resets the running count to 0 instead of
-                                        // skipping the cell, so matches found before a failing
-                                        // cell are lost.
-                                        matchCount = 0;
+                                        // Any throw skips the cell, so matches found before a
+                                        // failing cell are kept.
+                                        continue;
                                     }
                                 }
 
