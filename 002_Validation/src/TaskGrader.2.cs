@@ -622,9 +622,8 @@ namespace Validation
                         DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 0;
                         try
                         {
-                            // Compares the ToString of the TableStyle object itself, not its Name
-                            // property as in project 1.
-                            if (firstSheet.ListObjects[1].TableStyle.ToString() == StringTable.Decode(289442))
+                            // Compares the Name of the TableStyle object, as in project 1.
+                            if (((Excel.TableStyle)firstSheet.ListObjects[1].TableStyle).Name == StringTable.Decode(289442))
                             {
                                 DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 1;
                             }
@@ -917,10 +916,8 @@ namespace Validation
                                 }
                                 catch
                                 {
-                                    // A cell without a Top10 rule throws on the cast and resets
-                                    // the count to 0. Only cells after the last such failure count
-                                    // toward the 5.
-                                    formattedCells = 0;
+                                    // A cell without a Top10 rule throws on the cast and is
+                                    // skipped, so the cells counted before it are kept.
                                 }
                             }
                             if (formattedCells >= 5)
@@ -1033,9 +1030,9 @@ namespace Validation
                         try
                         {
                             // Because && binds tighter than ||, the pair of cells is accepted on
-                            // row 17 or on row 19. An empty cell on row 17 throws before row 19 is
-                            // tried.
-                            if (((Excel.Range)sheet.Cells[17, 2]).Value.ToString() == expected[StateHolder.AccessVersion][0].ToString() && ((Excel.Range)sheet.Cells[17, 3]).Value.ToString() == StringTable.Decode(274330) || ((Excel.Range)sheet.Cells[19, 2]).Value.ToString() == expected[StateHolder.AccessVersion][0].ToString() && ((Excel.Range)sheet.Cells[19, 3]).Value.ToString() == StringTable.Decode(274330))
+                            // row 17 or on row 19. An empty cell on row 17 reads as empty text, so
+                            // row 19 is still tried.
+                            if (Convert.ToString((object)((Excel.Range)sheet.Cells[17, 2]).Value) == expected[StateHolder.AccessVersion][0].ToString() && Convert.ToString((object)((Excel.Range)sheet.Cells[17, 3]).Value) == StringTable.Decode(274330) || ((Excel.Range)sheet.Cells[19, 2]).Value.ToString() == expected[StateHolder.AccessVersion][0].ToString() && ((Excel.Range)sheet.Cells[19, 3]).Value.ToString() == StringTable.Decode(274330))
                             {
                                 DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[0].Grade = 1;
                             }
