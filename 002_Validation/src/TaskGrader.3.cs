@@ -142,18 +142,18 @@ namespace Validation
 							{
 								if (presentation.SlideShowSettings.NamedSlideShows[1].Count == 4)
 								{
-									object[] slideIds = ((object[])presentation.SlideShowSettings.NamedSlideShows[1].SlideIDs);
+									Array slideIds = ((Array)presentation.SlideShowSettings.NamedSlideShows[1].SlideIDs);
 									int matchCount = 0;
 									// Slide IDs are compared in order against the expected list,
-									// so the same slides in a different order fail. The expected
-									// list has five entries while the show must hold four, so only
-									// the first four are compared.
+									// so the same slides in a different order fail. SlideIDs starts
+									// at 1, and the expected list's entry 0 is padding, so the four
+									// IDs are compared with entries 1 to 4.
 									for (int i = 0; i < slideIds.Length; i++)
 									{
 										if
 										(
-											slideIds[i].Equals
-											((checks[StateHolder.AccessVersion][2] as object[])[i])
+											slideIds.GetValue(slideIds.GetLowerBound(0) + i).Equals
+											((checks[StateHolder.AccessVersion][2] as object[])[i + 1])
 										)
 											matchCount++;
 									}
@@ -1380,10 +1380,10 @@ namespace Validation
 									)
 								)
 								{
-									// sectionIndex - 1 > 1 means the matching section must be at
-									// position 3 or later, so a match in section 2 is never
-									// compared with section 1 and earns nothing.
-									if (sectionIndex - 1 > 1)
+									// sectionIndex - 1 >= 1 means the matching section must be at
+									// position 2 or later, so it always has a preceding section
+									// to compare.
+									if (sectionIndex - 1 >= 1)
 									{
 										if
 										(
