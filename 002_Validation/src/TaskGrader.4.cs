@@ -244,7 +244,8 @@ namespace Validation
 									first = Convert.ToInt32(recordset.Fields[StringTable.Decode(114812)].Value);
 									recordset.MoveNext();
 									int second = Convert.ToInt32(recordset.Fields[StringTable.Decode(114812)].Value);
-									if (recordset.RecordCount == 2) {
+									recordset.MoveNext();
+									if (recordset.EOF) {
 										// The two values may come in either order: 64 then 86, or
 										// 86 then 64.
 										if (first == (int) settings[StateHolder.AccessVersion][7] && second == (int) settings[StateHolder.AccessVersion][8] || first == (int) settings[StateHolder.AccessVersion][8] && second == (int) settings[StateHolder.AccessVersion][7]) {
