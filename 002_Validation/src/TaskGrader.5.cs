@@ -785,9 +785,8 @@ namespace Validation
 						linkedWorkbook = OpenWorkbook(linkedPath);
 					}
 					Worksheet pivotSheet = null;
-					// Assumes linkedWorkbook opened. A null here throws outside any try, so the
-					// whole method fails.
-					Worksheet chartSheet = (Worksheet)linkedWorkbook.Worksheets[1];
+					// If linkedWorkbook did not open, chartSheet stays null and the chart task fails.
+					Worksheet chartSheet = linkedWorkbook != null ? (Worksheet)linkedWorkbook.Worksheets[1] : null;
 					foreach (object item in workbook.Sheets)
 					{
 						Worksheet sheet = (Worksheet)item;
@@ -909,8 +908,8 @@ namespace Validation
 			case 5:
 				if (workbook != null)
 				{
-					// Project 5 has no entry for the first key used by other projects, so that
-					// AccessVersion throws in the sheet loop below.
+					// Project 5 has no entry for the first key used by other projects, so with that
+					// AccessVersion no sheet is found and every task fails.
 					dictionary.Add(StringTable.Decode(36425), new object[]
 					{
 						StringTable.Decode(132415),
@@ -932,21 +931,27 @@ namespace Validation
 					Worksheet summarySheet = null;
 					Worksheet calcSheet = null;
 					Worksheet chartSheet = null;
-					foreach (object item in workbook.Sheets)
+					try
 					{
-						Worksheet sheet = (Worksheet)item;
-						if (sheet.Name == dictionary[StateHolder.AccessVersion][0].ToString())
+						foreach (object item in workbook.Sheets)
 						{
-							summarySheet = sheet;
+							Worksheet sheet = (Worksheet)item;
+							if (sheet.Name == dictionary[StateHolder.AccessVersion][0].ToString())
+							{
+								summarySheet = sheet;
+							}
+							if (sheet.Name == dictionary[StateHolder.AccessVersion][1].ToString())
+							{
+								calcSheet = sheet;
+							}
+							if (sheet.Name == dictionary[StateHolder.AccessVersion][2].ToString())
+							{
+								chartSheet = sheet;
+							}
 						}
-						if (sheet.Name == dictionary[StateHolder.AccessVersion][1].ToString())
-						{
-							calcSheet = sheet;
-						}
-						if (sheet.Name == dictionary[StateHolder.AccessVersion][2].ToString())
-						{
-							chartSheet = sheet;
-						}
+					}
+					catch
+					{
 					}
 					DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[0].Grade = 0;
 					try
