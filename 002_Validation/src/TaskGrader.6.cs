@@ -606,9 +606,9 @@ namespace Validation
                         try
                         {
                             // The second table on the sheet is checked, so the sheet must hold at
-                            // least two tables. TableStyle is compared through ToString on the
-                            // returned object.
-                            if (firstSheet.ListObjects[2].TableStyle.ToString() == StringTable.Decode(289442)) { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[project - 1].Tasks[2].Grade = 1; }
+                            // least two tables. TableStyle is compared through the Name of the
+                            // returned style.
+                            if (firstSheet.ListObjects[2].TableStyle.Name == StringTable.Decode(289442)) { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[project - 1].Tasks[2].Grade = 1; }
                         }
                         catch { }
 
@@ -782,7 +782,7 @@ namespace Validation
                                     Microsoft.Office.Interop.Excel.Top10 top = cell.FormatConditions[1];
                                     if (top.Font.Color.ToString() == StringTable.Decode(441237) && top.Rank == 5) { if (top.Percent) { if (top.TopBottom == Microsoft.Office.Interop.Excel.XlTopBottom.xlTop10Top) { matchCount++; } } }
                                 }
-                                catch { matchCount = 0; }
+                                catch { }
                             }
 
                             if (matchCount >= 5) { DynamicBinder.Entries[StateHolder.ResultIndex].Projects[project - 1].Tasks[1].Grade = 1; }
