@@ -1109,7 +1109,7 @@ namespace Validation
                             {
                                 // Uses the last slide and requires at least two slides before
                                 // reading it.
-                                if (presentation.Slides[presentation.Slides.Count].Shapes[1].HasTextFrame == Microsoft.Office.Core.MsoTriState.msoTrue)
+                                if (presentation.Slides[presentation.Slides.Count].Shapes.Count > 0 && presentation.Slides[presentation.Slides.Count].Shapes[1].HasTextFrame == Microsoft.Office.Core.MsoTriState.msoTrue)
                                 {
                                     if (presentation.Slides[presentation.Slides.Count].Shapes[1].TextFrame.HasText == Microsoft.Office.Core.MsoTriState.msoTrue)
                                     {
@@ -1127,13 +1127,14 @@ namespace Validation
                                     if (presentation.SlideShowSettings.NamedSlideShows[1].Count == 3)
                                     {
                                         // The custom show must hold 3 slides. SlideIDs comes back
-                                        // as object[], and each ID is compared by position with
-                                        // the expected list using Equals on boxed values.
-                                        object[] idArray = (object[])presentation.SlideShowSettings.NamedSlideShows[1].SlideIDs;
+                                        // as an array that starts at 1, and each ID is compared by
+                                        // position with the expected list (entry 0 is padding)
+                                        // using Equals on boxed values.
+                                        Array idArray = (Array)presentation.SlideShowSettings.NamedSlideShows[1].SlideIDs;
                                         int count = 0;
                                         for (int i = 0; i < idArray.Length; i++)
                                         {
-                                            if (idArray[i].Equals((dictionary[StateHolder.AccessVersion][2] as object[])[i]))
+                                            if (idArray.GetValue(idArray.GetLowerBound(0) + i).Equals((dictionary[StateHolder.AccessVersion][2] as object[])[i + 1]))
                                             {
                                                 count += 1;
                                             }
@@ -1152,7 +1153,7 @@ namespace Validation
                                 // hasTitleText records whether shape 1 has text. Slides where it
                                 // does not are then checked for a sunburst chart placed as shape
                                 // 1.
-                                if (item.Shapes[1].HasTextFrame == Microsoft.Office.Core.MsoTriState.msoTrue)
+                                if (item.Shapes.Count > 0 && item.Shapes[1].HasTextFrame == Microsoft.Office.Core.MsoTriState.msoTrue)
                                 {
                                     if (item.Shapes[1].TextFrame.HasText == Microsoft.Office.Core.MsoTriState.msoTrue)
                                     {
@@ -1188,7 +1189,7 @@ namespace Validation
                                         }
                                     }
                                 }
-                                if (!hasTitleText)
+                                if (!hasTitleText && item.Shapes.Count > 0)
                                 {
                                     if (item.Shapes[1].HasChart == Microsoft.Office.Core.MsoTriState.msoTrue)
                                     {
