@@ -447,7 +447,7 @@ namespace Validation
                     // Structure protection is lifted with the known password before sheets are
                     // enumerated. wasProtected records this so the protection task can tell the
                     // candidate's unprotect from this one.
-                    if (workbook.ProtectStructure) { wasProtected = true; workbook.Unprotect(answers[StateHolder.AccessVersion][0].ToString()); }
+                    if (workbook.ProtectStructure) { wasProtected = true; try { workbook.Unprotect(answers[StateHolder.AccessVersion][0].ToString()); } catch { } }
 
                     foreach (Worksheet sheet in workbook.Sheets)
                     {
