@@ -203,8 +203,8 @@ namespace Validation
 
         /// <summary>
         /// Runs after the user confirms. Products whose DefaultForeas is 100 are left out. With
-        /// more than one candidate the user picks one; otherwise the first candidate is redeemed
-        /// directly.
+        /// more than one candidate the user picks one; with exactly one it is redeemed directly;
+        /// with none nothing is redeemed.
         /// </summary>
         private void GetHourClick(object sender, RoutedEventArgs e)
         {
@@ -241,9 +241,14 @@ namespace Validation
                     string optionResult1 = StateHolder.ApiClient.RedeemPoints(RewardsAccount.RedeemMethod.Direct, int.Parse(productIdAndOption1.Split(new string[] { StringTable.Decode(133017) }, StringSplitOptions.RemoveEmptyEntries)[0]), int.Parse(productIdAndOption1.Split(new string[] { StringTable.Decode(133017) }, StringSplitOptions.RemoveEmptyEntries)[1]));
                 }
             }
-            else
+            else if (Xproducts.Count == 1)
             {
                 string optionResult1 = StateHolder.ApiClient.RedeemPoints(RewardsAccount.RedeemMethod.Direct, Xproducts[0].ProductID, Xproducts[0].SubscriptionID);
+            }
+            else
+            {
+                PopupGrid.Visibility = System.Windows.Visibility.Collapsed;
+                return;
             }
 
             // The balance is read after the redeem call, so the label and the enabled tiers
