@@ -33,24 +33,23 @@ namespace Validation
  if (ExcelHost.ActiveWorkbook != null)
 {
  Range cell = (Range) ( ((Worksheet) ExcelHost.ActiveWorkbook.Sheets[1]).Cells[10,2]);
- // Each border is compared by the enum's name string, so a LineStyle returned as a plain number
- // rather than the named value would not score.
- if (cell.Borders[XlBordersIndex.xlDiagonalDown].LineStyle.ToString() == "xlContinuous")
+ // Each border's LineStyle is compared with the numeric text of xlContinuous.
+ if (cell.Borders[XlBordersIndex.xlDiagonalDown].LineStyle.ToString() == ((int) XlLineStyle.xlContinuous).ToString())
 {
  score+= 1;}
-if (cell.Borders[XlBordersIndex.xlDiagonalUp].LineStyle.ToString() == "xlContinuous")
+if (cell.Borders[XlBordersIndex.xlDiagonalUp].LineStyle.ToString() == ((int) XlLineStyle.xlContinuous).ToString())
 {
  score+= 1;}
-if (cell.Borders[XlBordersIndex.xlEdgeLeft].LineStyle.ToString() == "xlContinuous")
+if (cell.Borders[XlBordersIndex.xlEdgeLeft].LineStyle.ToString() == ((int) XlLineStyle.xlContinuous).ToString())
 {
  score+= 1;}
-if (cell.Borders[XlBordersIndex.xlEdgeTop].LineStyle.ToString() == "xlContinuous")
+if (cell.Borders[XlBordersIndex.xlEdgeTop].LineStyle.ToString() == ((int) XlLineStyle.xlContinuous).ToString())
 {
  score+= 1;}
-if (cell.Borders[XlBordersIndex.xlEdgeBottom].LineStyle.ToString() == "xlContinuous")
+if (cell.Borders[XlBordersIndex.xlEdgeBottom].LineStyle.ToString() == ((int) XlLineStyle.xlContinuous).ToString())
 {
  score+= 1;}
-if (cell.Borders[XlBordersIndex.xlEdgeRight].LineStyle.ToString() == "xlContinuous")
+if (cell.Borders[XlBordersIndex.xlEdgeRight].LineStyle.ToString() == ((int) XlLineStyle.xlContinuous).ToString())
 {
  score+= 1;}
 if (cell.Interior.Pattern.ToString() == "xlContinuous")
@@ -276,10 +275,10 @@ public static int ValidateShapeAnchor(int taskId)
  if (ExcelHost.ActiveWorkbook != null)
 {
  // Shapes.Item(1) throws when the first worksheet has no shape; the address is requested in A1
- // style without absolute markers only if the defaults apply.
- if (( ((Worksheet) ExcelHost.ActiveWorkbook.Worksheets[1]).Shapes.Item(1).TopLeftCell.get_Address(System.Type.Missing, System.Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, System.Type.Missing, System.Type.Missing)).ToString() == "A1")
+ // style without absolute markers.
+ if (( ((Worksheet) ExcelHost.ActiveWorkbook.Worksheets[1]).Shapes.Item(1).TopLeftCell.get_Address(false, false, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, System.Type.Missing, System.Type.Missing)).ToString() == "A1")
 {
- detail = ( ((Worksheet) ExcelHost.ActiveWorkbook.Worksheets[1]).Shapes.Item(1).TopLeftCell.get_Address(System.Type.Missing, System.Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, System.Type.Missing, System.Type.Missing)).ToString();
+ detail = ( ((Worksheet) ExcelHost.ActiveWorkbook.Worksheets[1]).Shapes.Item(1).TopLeftCell.get_Address(false, false, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, System.Type.Missing, System.Type.Missing)).ToString();
 score+= 1;}
 if (ResultReporter.Report(taskId, score, (detail).ToString().Trim())) return 1;}
 }
