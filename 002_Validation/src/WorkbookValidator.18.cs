@@ -20,8 +20,8 @@ namespace Validation
                 // The && and || grouping decides which text pairs count for which version. The
                 // first pair is matched case-sensitively and the others after ToUpper, so changing
                 // the parentheses changes which versions can pass. A blank cell B5 makes get_Value
-                // return null, and ToString then throws.
-                if (cell.get_Value(Type.Missing).ToString().Contains(StringTable.Decode(354377)) && (cell.get_Value(Type.Missing).ToString().Contains(StringTable.Decode(354392)) && StateHolder.AccessVersion == StringTable.Decode(1986)) || (cell.get_Value(Type.Missing).ToString().ToUpper().Contains(StringTable.Decode(354417)) && cell.get_Value(Type.Missing).ToString().ToUpper().Contains(StringTable.Decode(354307)) || (cell.get_Value(Type.Missing).ToString().ToUpper().Contains(StringTable.Decode(354417)) && (cell.get_Value(Type.Missing).ToString().ToUpper().Contains(StringTable.Decode(354434)) && StateHolder.AccessVersion == StringTable.Decode(17179)) || cell.get_Value(Type.Missing).ToString().ToUpper().Contains(StringTable.Decode(354445)) && cell.get_Value(Type.Missing).ToString().ToUpper().Contains(StringTable.Decode(354462)) && StateHolder.AccessVersion == StringTable.Decode(2012))))
+                // return null, and the check then fails.
+                if (cell.get_Value(Type.Missing) != null && (cell.get_Value(Type.Missing).ToString().Contains(StringTable.Decode(354377)) && (cell.get_Value(Type.Missing).ToString().Contains(StringTable.Decode(354392)) && StateHolder.AccessVersion == StringTable.Decode(1986)) || (cell.get_Value(Type.Missing).ToString().ToUpper().Contains(StringTable.Decode(354417)) && cell.get_Value(Type.Missing).ToString().ToUpper().Contains(StringTable.Decode(354307)) || (cell.get_Value(Type.Missing).ToString().ToUpper().Contains(StringTable.Decode(354417)) && (cell.get_Value(Type.Missing).ToString().ToUpper().Contains(StringTable.Decode(354434)) && StateHolder.AccessVersion == StringTable.Decode(17179)) || cell.get_Value(Type.Missing).ToString().ToUpper().Contains(StringTable.Decode(354445)) && cell.get_Value(Type.Missing).ToString().ToUpper().Contains(StringTable.Decode(354462)) && StateHolder.AccessVersion == StringTable.Decode(2012)))))
                 {
                     if (StateHolder.AccessVersion == StringTable.Decode(17179))
                         message = StringTable.Decode(354485);
@@ -70,8 +70,8 @@ namespace Validation
                                 // Each sheet-1 cell in rows 2..8, columns 1..2 is matched against
                                 // the cell one row higher on sheet 2, so row 2 pairs with row 1
                                 // and row 8 with row 7. A blank compared cell makes get_Value
-                                // return null, and ToString then throws.
-                                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[row, col]).get_Value(Type.Missing).ToString() == ((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[2]).Cells[row - 1, col]).get_Value(Type.Missing).ToString())
+                                // return null, which is read as an empty string.
+                                if (Convert.ToString(((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[row, col]).get_Value(Type.Missing)) == Convert.ToString(((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[2]).Cells[row - 1, col]).get_Value(Type.Missing)))
                                     score++;
                                 if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[row, col]).FormulaR1C1.ToString() == ((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[2]).Cells[row - 1, col]).FormulaR1C1.ToString())
                                     score++;
@@ -107,7 +107,7 @@ namespace Validation
                             col = 1;
                             for (; col <= 2; col++)
                             {
-                                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[row, col]).get_Value(Type.Missing).ToString() == ((Range)((Worksheet)ExcelHost.OtherWorkbook.Sheets[1]).Cells[row - 1, col]).get_Value(Type.Missing).ToString())
+                                if (Convert.ToString(((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[row, col]).get_Value(Type.Missing)) == Convert.ToString(((Range)((Worksheet)ExcelHost.OtherWorkbook.Sheets[1]).Cells[row - 1, col]).get_Value(Type.Missing)))
                                     score++;
                                 if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[row, col]).FormulaR1C1.ToString() == ((Range)((Worksheet)ExcelHost.OtherWorkbook.Sheets[1]).Cells[row - 1, col]).FormulaR1C1.ToString())
                                     score++;
@@ -155,10 +155,10 @@ namespace Validation
                 RestartExcel(ref workbooks, ref ExcelHost.Application2);
                 ExcelHost.ActiveWorkbook = ExcelHost.Application2.ActiveWorkbook;
                 Microsoft.Office.Interop.Excel.Workbook reopened = ExcelHost.Application2.Workbooks.Open(fullName, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing);
-                // The condition here is the reverse of the one used before the restart: when
-                // Workbooks[1] differs from the active workbook, Workbooks[2] becomes the target.
+                // The condition here matches the one used before the restart: when
+                // Workbooks[1] is the active workbook, Workbooks[2] becomes the target.
                 // This branch also assumes at least two workbooks are open after the reopen.
-                if (ExcelHost.Application2.Workbooks[1].FullName != ExcelHost.ActiveWorkbook.FullName)
+                if (ExcelHost.Application2.Workbooks[1].FullName == ExcelHost.ActiveWorkbook.FullName)
                     ExcelHost.OtherWorkbook = ExcelHost.Application2.Workbooks[2];
                 else
                     ExcelHost.OtherWorkbook = ExcelHost.Application2.Workbooks[1];
@@ -169,7 +169,7 @@ namespace Validation
                     col = 1;
                     for (; col <= 2; col++)
                     {
-                        if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[row, col]).get_Value(Type.Missing).ToString() == ((Range)((Worksheet)ExcelHost.OtherWorkbook.Sheets[1]).Cells[row - 1, col]).get_Value(Type.Missing).ToString())
+                        if (Convert.ToString(((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[row, col]).get_Value(Type.Missing)) == Convert.ToString(((Range)((Worksheet)ExcelHost.OtherWorkbook.Sheets[1]).Cells[row - 1, col]).get_Value(Type.Missing)))
                             score++;
                         if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[row, col]).FormulaR1C1.ToString() == ((Range)((Worksheet)ExcelHost.OtherWorkbook.Sheets[1]).Cells[row - 1, col]).FormulaR1C1.ToString())
                             score++;
