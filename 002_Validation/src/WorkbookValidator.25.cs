@@ -22,17 +22,17 @@ namespace Validation {
         // The expected cell value and address depend on the version. Any version that matches none
         // of the three named ones uses the last branch.
         if (StateHolder.AccessVersion == StringTable.Decode(1986)) {
-          // Value.ToString() fails when the selection is empty, because Value is then null. A
-          // selection of several cells returns an array, whose ToString() gives the type name and
-          // so never matches.
-          if (((Range) ((_Application) ExcelHost.Application2).Selection).Value.ToString() == StringTable.Decode(346904) && ((Range) ((_Application) ExcelHost.Application2).Selection).get_Address((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).ToString() == StringTable.Decode(363106))
+          // An empty selection has a null Value, which converts to an empty string and so never
+          // matches. A selection of several cells returns an array, whose ToString() gives the
+          // type name and so never matches.
+          if (Convert.ToString((object) ((Range) ((_Application) ExcelHost.Application2).Selection).Value) == StringTable.Decode(346904) && ((Range) ((_Application) ExcelHost.Application2).Selection).get_Address((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).ToString() == StringTable.Decode(363106))
           {
             str = ((Range) ((_Application) ExcelHost.Application2).Selection).get_Address((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).ToString();
             ++num1;
           }
         }
         else if (StateHolder.AccessVersion == StringTable.Decode(17179)) {
-          if (((Range) ((_Application) ExcelHost.Application2).Selection).Value.ToString() == StringTable.Decode(352546) && ((Range) ((_Application) ExcelHost.Application2).Selection).get_Address((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).ToString() == StringTable.Decode(363115))
+          if (Convert.ToString((object) ((Range) ((_Application) ExcelHost.Application2).Selection).Value) == StringTable.Decode(352546) && ((Range) ((_Application) ExcelHost.Application2).Selection).get_Address((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).ToString() == StringTable.Decode(363115))
           {
             str = ((Range) ((_Application) ExcelHost.Application2).Selection).get_Address((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).ToString();
             ++num1;
@@ -41,13 +41,13 @@ namespace Validation {
         else if (StateHolder.AccessVersion == StringTable.Decode(2012)) {
           // This version only needs the cell value to contain the expected text, while the other
           // versions need an exact match.
-          if (((Range) ((_Application) ExcelHost.Application2).Selection).Value.ToString().Contains(StringTable.Decode(363124)) && ((Range) ((_Application) ExcelHost.Application2).Selection).get_Address((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).ToString() == StringTable.Decode(363106))
+          if (Convert.ToString((object) ((Range) ((_Application) ExcelHost.Application2).Selection).Value).Contains(StringTable.Decode(363124)) && ((Range) ((_Application) ExcelHost.Application2).Selection).get_Address((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).ToString() == StringTable.Decode(363106))
           {
             str = ((Range) ((_Application) ExcelHost.Application2).Selection).get_Address((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).ToString();
             ++num1;
           }
         }
-        else if (((Range) ((_Application) ExcelHost.Application2).Selection).Value.ToString() == StringTable.Decode(354674) && ((Range) ((_Application) ExcelHost.Application2).Selection).get_Address((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).ToString() == StringTable.Decode(363106))
+        else if (Convert.ToString((object) ((Range) ((_Application) ExcelHost.Application2).Selection).Value) == StringTable.Decode(354674) && ((Range) ((_Application) ExcelHost.Application2).Selection).get_Address((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).ToString() == StringTable.Decode(363106))
         {
           str = ((Range) ((_Application) ExcelHost.Application2).Selection).get_Address((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).ToString();
           ++num1;
@@ -141,9 +141,9 @@ namespace Validation {
       int num = 0;
       if (((_Application) ExcelHost.Application2).Workbooks.Count > 0 && ExcelHost.ActiveWorkbook != null)
       {
-        // Only the first worksheet is read; if it holds fewer than two scenarios, the Scenarios(1)
-        // or Scenarios(2) call fails, and nothing in this method catches that.
-        string str1 = ((Scenario) ((_Worksheet) ((_Workbook) ExcelHost.ActiveWorkbook).Worksheets[(object) 1]).Scenarios((object) 1)).Name.ToString().ToLower().Trim();
+        // Only the first worksheet is read; if it holds fewer than two scenarios, no name is read
+        // and the score stays 0.
+        string str1 = ((Scenarios) ((_Worksheet) ((_Workbook) ExcelHost.ActiveWorkbook).Worksheets[(object) 1]).Scenarios((object) Missing.Value)).Count >= 2 ? ((Scenario) ((_Worksheet) ((_Workbook) ExcelHost.ActiveWorkbook).Worksheets[(object) 1]).Scenarios((object) 1)).Name.ToString().ToLower().Trim() : null;
         // The name is lower-cased and trimmed before the lookup, so each accepted name must be
         // stored in lower case with no outer spaces, or it can never match.
         if (((IEnumerable<string>) new string[3]
@@ -270,21 +270,21 @@ namespace Validation {
           // The comment text is compared ignoring case, after removing line breaks and two more
           // decoded pieces and trimming. It must equal the application's user name followed by a
           // suffix that depends on the version. The cell is row 5, column 11 of the first sheet,
-          // and a cell with no comment leaves Comment null, so Text() fails.
-          if (ExcelHost.ActiveWorkbook != null && string.Compare(((Range) ((_Worksheet) ((_Workbook) ExcelHost.ActiveWorkbook).Sheets[(object) 1]).Cells[(object) 5, (object) 11]).Comment.Text(Missing.Value, Missing.Value, Missing.Value).Replace(Environment.NewLine, "").Replace(StringTable.Decode(204112), "").Replace(StringTable.Decode(204115), "").Trim(), ((_Application) ExcelHost.Application2).UserName + StringTable.Decode(363465), true) == 0)
+          // and a cell with no comment gives no text, so it does not match.
+          if (ExcelHost.ActiveWorkbook != null && string.Compare(((Range) ((_Worksheet) ((_Workbook) ExcelHost.ActiveWorkbook).Sheets[(object) 1]).Cells[(object) 5, (object) 11]).Comment?.Text(Missing.Value, Missing.Value, Missing.Value).Replace(Environment.NewLine, "").Replace(StringTable.Decode(204112), "").Replace(StringTable.Decode(204115), "").Trim(), ((_Application) ExcelHost.Application2).UserName + StringTable.Decode(363465), true) == 0)
             ++num;
         }
         else if (StateHolder.AccessVersion == StringTable.Decode(17179))
         {
-          if (ExcelHost.ActiveWorkbook != null && string.Compare(((Range) ((_Worksheet) ((_Workbook) ExcelHost.ActiveWorkbook).Sheets[(object) 1]).Cells[(object) 5, (object) 11]).Comment.Text(Missing.Value, Missing.Value, Missing.Value).Replace(Environment.NewLine, "").Replace(StringTable.Decode(204112), "").Replace(StringTable.Decode(204115), "").Trim(), ((_Application) ExcelHost.Application2).UserName + StringTable.Decode(363536), true) == 0)
+          if (ExcelHost.ActiveWorkbook != null && string.Compare(((Range) ((_Worksheet) ((_Workbook) ExcelHost.ActiveWorkbook).Sheets[(object) 1]).Cells[(object) 5, (object) 11]).Comment?.Text(Missing.Value, Missing.Value, Missing.Value).Replace(Environment.NewLine, "").Replace(StringTable.Decode(204112), "").Replace(StringTable.Decode(204115), "").Trim(), ((_Application) ExcelHost.Application2).UserName + StringTable.Decode(363536), true) == 0)
             ++num;
         }
         else if (StateHolder.AccessVersion == StringTable.Decode(2012))
         {
-          if (ExcelHost.ActiveWorkbook != null && string.Compare(((Range) ((_Worksheet) ((_Workbook) ExcelHost.ActiveWorkbook).Sheets[(object) 1]).Cells[(object) 5, (object) 11]).Comment.Text(Missing.Value, Missing.Value, Missing.Value).Replace(Environment.NewLine, "").Replace(StringTable.Decode(204112), "").Replace(StringTable.Decode(204115), "").Trim(), ((_Application) ExcelHost.Application2).UserName + StringTable.Decode(363599), true) == 0)
+          if (ExcelHost.ActiveWorkbook != null && string.Compare(((Range) ((_Worksheet) ((_Workbook) ExcelHost.ActiveWorkbook).Sheets[(object) 1]).Cells[(object) 5, (object) 11]).Comment?.Text(Missing.Value, Missing.Value, Missing.Value).Replace(Environment.NewLine, "").Replace(StringTable.Decode(204112), "").Replace(StringTable.Decode(204115), "").Trim(), ((_Application) ExcelHost.Application2).UserName + StringTable.Decode(363599), true) == 0)
             ++num;
         }
-        else if (ExcelHost.ActiveWorkbook != null && string.Compare(((Range) ((_Worksheet) ((_Workbook) ExcelHost.ActiveWorkbook).Sheets[(object) 1]).Cells[(object) 5, (object) 11]).Comment.Text(Missing.Value, Missing.Value, Missing.Value).Replace(Environment.NewLine, "").Replace(StringTable.Decode(204112), "").Replace(StringTable.Decode(204115), "").Trim(), ((_Application) ExcelHost.Application2).UserName + StringTable.Decode(363634), true) == 0)
+        else if (ExcelHost.ActiveWorkbook != null && string.Compare(((Range) ((_Worksheet) ((_Workbook) ExcelHost.ActiveWorkbook).Sheets[(object) 1]).Cells[(object) 5, (object) 11]).Comment?.Text(Missing.Value, Missing.Value, Missing.Value).Replace(Environment.NewLine, "").Replace(StringTable.Decode(204112), "").Replace(StringTable.Decode(204115), "").Trim(), ((_Application) ExcelHost.Application2).UserName + StringTable.Decode(363634), true) == 0)
           ++num;
         // The score is 0 or 1, so the detail text is "0" or "5".
         if (ResultReporter.Report(questionId, num, (num + num + num + num + num).ToString().Trim()))
