@@ -177,9 +177,9 @@ namespace Validation
                     labels.Add(StringTable.Decode(17179), StringTable.Decode(364526));
                     labels.Add(StringTable.Decode(2012), StringTable.Decode(364559));
 
-                    // An empty E3 gives a null Value, so ToString throws. Unlike the title check,
-                    // this method has no catch.
-                    value = ((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[3, 5]).Value.ToString();
+                    // An empty E3 gives a null Value, which reads as an empty string. Unlike the
+                    // title check, this method has no catch.
+                    value = Convert.ToString((object)((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[3, 5]).Value);
                     if (labels[StateHolder.AccessVersion].Equals(value))
                     {
                         // Border indexes 1 to 4 are cast from plain integers. Together with the
@@ -273,7 +273,7 @@ namespace Validation
 
         /// <summary>
         /// Reads the comment on K9 (row 9, column 11) and checks its text per variant. A cell with
-        /// no comment gives a null Comment, which throws here without a catch.
+        /// no comment gives a null Comment, which is read as empty text.
         /// </summary>
         public static int ValidateCellComment(int ruleNumber)
         {
@@ -283,7 +283,8 @@ namespace Validation
             {
                 if (ExcelHost.ActiveWorkbook != null)
                 {
-                    value = ((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[9, 11]).Comment.Text(System.Type.Missing, System.Type.Missing, System.Type.Missing).ToString();
+                    pra.Comment comment = ((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[9, 11]).Comment;
+                    value = comment == null ? "" : comment.Text(System.Type.Missing, System.Type.Missing, System.Type.Missing).ToString();
                     // Strips newlines and two further decoded substrings, then trims and
                     // lowercases the result. Some variants check only whether the expected text is
                     // contained, so extra text such as an author prefix can remain.
