@@ -93,13 +93,13 @@ namespace Validation
                 if (ExcelHost.ActiveWorkbook != null)
                 {
                     // The cell at row 8, column 4 is only read when the value at row 7, column 3
-                    // is not 8, so count never exceeds 1. The cast to double throws if the cell is
-                    // empty or holds text.
-                    if ((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook
-                        .Sheets[(object)1]).Cells[(object)7, (object)3]).get_Value(Type.Missing) == 8)
+                    // is not 8, so count never exceeds 1. A cell that is empty or holds text does
+                    // not match.
+                    if ((((Range)((Worksheet)ExcelHost.ActiveWorkbook
+                        .Sheets[(object)1]).Cells[(object)7, (object)3]).get_Value(Type.Missing) as double?) == 8)
                         count++;
-                    else if ((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook
-                        .Sheets[(object)1]).Cells[(object)8, (object)4]).get_Value(Type.Missing) == 130)
+                    else if ((((Range)((Worksheet)ExcelHost.ActiveWorkbook
+                        .Sheets[(object)1]).Cells[(object)8, (object)4]).get_Value(Type.Missing) as double?) == 130)
                         count++;
                     // The reported text is three times count, so a count of 1 is reported as "3".
                     if (ResultReporter.Report(questionNumber,
@@ -287,10 +287,9 @@ namespace Validation
             {
                 if (ExcelHost.ActiveWorkbook != null)
                 {
-                    // The cell text is compared before any null test, so an empty cell at row 4,
-                    // column 5 throws when ToString is called on the null value.
-                    if (((Range)((Worksheet)ExcelHost.ActiveWorkbook
-                        .Sheets[(object)2]).Cells[(object)4, (object)5]).get_Value(Type.Missing).ToString()
+                    // An empty cell at row 4, column 5 is read as empty text and does not match.
+                    if (Convert.ToString(((Range)((Worksheet)ExcelHost.ActiveWorkbook
+                        .Sheets[(object)2]).Cells[(object)4, (object)5]).get_Value(Type.Missing))
                         == StringTable.Decode(366721))
                     {
                         // The result only gets text when row 4 matches. The point is only awarded
@@ -298,10 +297,10 @@ namespace Validation
                         result =
                         ((Range)((Worksheet)ExcelHost.ActiveWorkbook
                             .Sheets[(object)2]).Cells[(object)4, (object)5]).get_Value(Type.Missing).ToString();
-                        // Row 8, column 5 is only read after the first cell matches, so an empty
-                        // row 8 cell throws only in that case.
-                        if (((Range)((Worksheet)ExcelHost.ActiveWorkbook
-                            .Sheets[(object)2]).Cells[(object)8, (object)5]).get_Value(Type.Missing).ToString()
+                        // Row 8, column 5 is only read after the first cell matches; an empty
+                        // row 8 cell does not match.
+                        if (Convert.ToString(((Range)((Worksheet)ExcelHost.ActiveWorkbook
+                            .Sheets[(object)2]).Cells[(object)8, (object)5]).get_Value(Type.Missing))
                                     == StringTable.Decode(366730))
                             count++;
                     }
@@ -322,17 +321,19 @@ namespace Validation
                 {
                     ((_Worksheet)ExcelHost.ActiveWorkbook
                         .Sheets[(object)1]).Select(Type.Missing);
-                    ((Worksheet)ExcelHost.ActiveWorkbook
-                        .Sheets[(object)1]).Shapes.Item((object)1).Select(Type.Missing);
+                    if (((Worksheet)ExcelHost.ActiveWorkbook
+                        .Sheets[(object)1]).Shapes.Count > 0)
+                        ((Worksheet)ExcelHost.ActiveWorkbook
+                            .Sheets[(object)1]).Shapes.Item((object)1).Select(Type.Missing);
                     // The chart is taken from the first window's ActiveChart, so the sheet and
                     // shape selections above must run first; without them ActiveChart can be null
-                    // and the axis checks would throw.
+                    // and no axis is counted.
                     Chart chart = ExcelHost.Application2.Windows[(object)1].ActiveChart;
 
                     // In get_HasAxis(type, group), type 1 is the category axis and 2 the value
                     // axis, both on the primary group. The value axis is only checked when the
                     // category axis exists.
-                    if ((bool)chart.get_HasAxis((object)1, (object)1))
+                    if (chart != null && (bool)chart.get_HasAxis((object)1, (object)1))
                     {
                         count++;
                         if ((bool)chart.get_HasAxis((object)2, (object)1))
