@@ -315,12 +315,12 @@ namespace Validation
                 if (ExcelHost.ActiveWorkbook.HasVBProject)
                 {
                     // Reads the lines of the named procedure in the first VB component, starting
-                    // at line 1 and running for the procedure's line count. This treats the
-                    // procedure as starting at the top of the module. The text is compared after
-                    // removing a fixed substring. Access to the VB project can be refused by
-                    // Office settings, in which case the exception skips findings 12 and 14.
+                    // at the procedure's start line and running for the procedure's line count.
+                    // The text is compared after removing a fixed substring. Access to the VB
+                    // project can be refused by Office settings, in which case the exception skips
+                    // findings 12 and 14.
                     index = ((Microsoft.Vbe.Interop.CodeModule)((Microsoft.Vbe.Interop.VBComponent)((Microsoft.Vbe.Interop.VBComponents)((Microsoft.Vbe.Interop.VBProject)ExcelHost.ActiveWorkbook.VBProject).VBComponents).Item(1)).CodeModule).get_ProcCountLines(expected[StateHolder.AccessVersion][6], (Microsoft.Vbe.Interop.vbext_ProcKind.vbext_pk_Proc));
-                    text = ((Microsoft.Vbe.Interop.CodeModule)((Microsoft.Vbe.Interop.VBComponent)((Microsoft.Vbe.Interop.VBComponents)((Microsoft.Vbe.Interop.VBProject)ExcelHost.ActiveWorkbook.VBProject).VBComponents).Item(1)).CodeModule).get_Lines(1, index);
+                    text = ((Microsoft.Vbe.Interop.CodeModule)((Microsoft.Vbe.Interop.VBComponent)((Microsoft.Vbe.Interop.VBComponents)((Microsoft.Vbe.Interop.VBProject)ExcelHost.ActiveWorkbook.VBProject).VBComponents).Item(1)).CodeModule).get_Lines(((Microsoft.Vbe.Interop.CodeModule)((Microsoft.Vbe.Interop.VBComponent)((Microsoft.Vbe.Interop.VBComponents)((Microsoft.Vbe.Interop.VBProject)ExcelHost.ActiveWorkbook.VBProject).VBComponents).Item(1)).CodeModule).get_ProcStartLine(expected[StateHolder.AccessVersion][6], (Microsoft.Vbe.Interop.vbext_ProcKind.vbext_pk_Proc)), index);
                     if (text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(368835)))
                     {
                         score++;
@@ -489,8 +489,8 @@ namespace Validation
             });
             // Excel is restarted because the earlier Quit ended the previous instance. Finding 29
             // is scored only if the primary workbook opens; otherwise the fallback file is opened
-            // without scoring. If neither opens, sheet is read from a null workbook and throws
-            // outside any try block.
+            // without scoring. If neither opens, sheet is left null and the checks below score
+            // nothing.
             ExcelHost.StartApplication();
             if (OpenWorkbook(ref ExcelHost.ActiveWorkbook, StateHolder.DatabasePath +
                 StringTable.Decode(80699) + layout[StateHolder.AccessVersion][0].ToString()))
@@ -503,7 +503,14 @@ namespace Validation
             {
                 OpenWorkbook(ref ExcelHost.ActiveWorkbook, StateHolder.DatabasePath +
                     StringTable.Decode(80699) + layout[StateHolder.AccessVersion][1].ToString());
-                sheet = (Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet;
+                try
+                {
+                    sheet = (Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet;
+                }
+                catch
+                {
+                    sheet = null;
+                }
             }
             try
             {

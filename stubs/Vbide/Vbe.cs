@@ -80,6 +80,14 @@ namespace Microsoft.Vbe.Interop
         /// <summary>The number of lines of a procedure, from its Sub or Function line to its End line.</summary>
         public int get_ProcCountLines(string ProcName, vbext_ProcKind ProcKind)
         {
+            int start = get_ProcStartLine(ProcName, ProcKind) - 1;
+            int end = lines.FindIndex(start, l => System.Text.RegularExpressions.Regex.IsMatch(l, @"^\s*End\s+(Sub|Function|Property)\b", System.Text.RegularExpressions.RegexOptions.IgnoreCase));
+            return (end < 0 ? lines.Count - 1 : end) - start + 1;
+        }
+
+        /// <summary>The line (1-based) of a procedure's Sub or Function line.</summary>
+        public int get_ProcStartLine(string ProcName, vbext_ProcKind ProcKind)
+        {
             System.Text.RegularExpressions.Regex head = new System.Text.RegularExpressions.Regex(
                 @"^\s*((Public|Private|Friend)\s+)?(Static\s+)?(Sub|Function|Property\s+(Get|Let|Set))\s+" + System.Text.RegularExpressions.Regex.Escape(ProcName) + @"\b",
                 System.Text.RegularExpressions.RegexOptions.IgnoreCase);
@@ -88,8 +96,7 @@ namespace Microsoft.Vbe.Interop
             {
                 throw new System.Runtime.InteropServices.COMException("Sub or Function not defined: " + ProcName);
             }
-            int end = lines.FindIndex(start, l => System.Text.RegularExpressions.Regex.IsMatch(l, @"^\s*End\s+(Sub|Function|Property)\b", System.Text.RegularExpressions.RegexOptions.IgnoreCase));
-            return (end < 0 ? lines.Count - 1 : end) - start + 1;
+            return start + 1;
         }
 
         /// <summary>Lines[StartLine, Count], as the indexed property reads in C#.</summary>
