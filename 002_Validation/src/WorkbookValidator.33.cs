@@ -96,9 +96,8 @@ namespace Validation
           score++;
           Diagnostics2.FindingRecorder.Record(taskIndex, 2, true);
         }
-        // sheetOrder is overwritten by each match, so it ends at 3 only when the sheet expected in
-        // third place is found there. The earlier two positions add nothing to the score unless
-        // that last match also holds.
+        // sheetOrder advances only when a sheet is found at its expected position after the one
+        // before it matched, so it ends at 3 only when all three expected positions hold.
         foreach (Worksheet worksheet in ExcelHost.ActiveWorkbook.Worksheets)
         {
           if (StateHolder.AccessVersion == StringTable.Decode(1986))
@@ -112,14 +111,14 @@ namespace Validation
             }
             if (worksheet.Index == 2)
             {
-              if (worksheet.Name == StringTable.Decode(369604))
+              if (worksheet.Name == StringTable.Decode(369604) && sheetOrder == 1)
               {
                 sheetOrder = 2;
               }
             }
             if (worksheet.Index == 3)
             {
-              if (worksheet.Name == StringTable.Decode(273559))
+              if (worksheet.Name == StringTable.Decode(273559) && sheetOrder == 2)
               {
                 sheetOrder = 3;
               }
@@ -140,7 +139,7 @@ namespace Validation
             {
               if (worksheet.Index == 3)
               {
-                if (worksheet.Name == StringTable.Decode(369613))
+                if (worksheet.Name == StringTable.Decode(369613) && sheetOrder == 1)
                 {
                   sheetOrder = 2;
                 }
@@ -150,7 +149,7 @@ namespace Validation
             {
               if (worksheet.Index == 2)
               {
-                if (worksheet.Name == StringTable.Decode(369613))
+                if (worksheet.Name == StringTable.Decode(369613) && sheetOrder == 1)
                 {
                   sheetOrder = 2;
                 }
@@ -160,7 +159,7 @@ namespace Validation
             {
               if (worksheet.Index == 4)
               {
-                if (worksheet.Name == StringTable.Decode(230423))
+                if (worksheet.Name == StringTable.Decode(230423) && sheetOrder == 2)
                 {
                   sheetOrder = 3;
                 }
@@ -170,7 +169,7 @@ namespace Validation
             {
               if (worksheet.Index == 3)
               {
-                if (worksheet.Name == StringTable.Decode(230423))
+                if (worksheet.Name == StringTable.Decode(230423) && sheetOrder == 2)
                 {
                   sheetOrder = 3;
                 }
