@@ -427,7 +427,7 @@ namespace Validation
 							if (otherSheet != null && otherSheet.Shapes.Count > 0)
 							{
 								// Any chart on the other sheet is examined. The category test
-								// reads the axis of columnChart, and the series test requires
+								// reads the axis of that chart, and the series test requires
 								// series 1 to be a line (with or without markers) and series 2 to
 								// be clustered columns. Each chart found can add these points
 								// again.
@@ -439,7 +439,7 @@ namespace Validation
 										if (shape2.HasChart == Microsoft.Office.Core.MsoTriState.msoTrue)
 										{
 											Microsoft.Office.Interop.Excel.Chart comboChart = shape2.Chart;
-											Array categoryNames = (Array)((Microsoft.Office.Interop.Excel.Axis)columnChart.Axes(1, Microsoft.Office.Interop.Excel.XlAxisGroup.xlPrimary)).CategoryNames;
+											Array categoryNames = (Array)((Microsoft.Office.Interop.Excel.Axis)comboChart.Axes(1, Microsoft.Office.Interop.Excel.XlAxisGroup.xlPrimary)).CategoryNames;
 											if (StateHolder.AccessVersion == StringTable.Decode(1986))
 											{
 												// The category labels are checked by count and by
