@@ -77,18 +77,18 @@ namespace Validation
                         if (File.Exists(StateHolder.DatabasePath +
                             StringTable.Decode(80699) + filePrefix + StringTable.Decode(375711)))
                         {
-                            // The sixth argument of Workbooks.Open is the write-reservation
-                            // password. Opening without an exception is what earns item 23.
-                            ExcelHost.ActiveWorkbook =
-                                ExcelHost.Application2.Workbooks.Open(
-                                    StateHolder.DatabasePath +
-                                    StringTable.Decode(80699) + filePrefix + StringTable.Decode(375711), false, Type.Missing, Type.Missing, Type.Missing, StringTable.Decode(115618), Type.Missing, Type.Missing,
-                                    Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
-                                    Type.Missing, Type.Missing
-                                    );
-
                             try
                             {
+                                // The sixth argument of Workbooks.Open is the write-reservation
+                                // password. Opening without an exception is what earns item 23.
+                                ExcelHost.ActiveWorkbook =
+                                    ExcelHost.Application2.Workbooks.Open(
+                                        StateHolder.DatabasePath +
+                                        StringTable.Decode(80699) + filePrefix + StringTable.Decode(375711), false, Type.Missing, Type.Missing, Type.Missing, StringTable.Decode(115618), Type.Missing, Type.Missing,
+                                        Type.Missing, Type.Missing, Type.Missing, Type.Missing, Type.Missing,
+                                        Type.Missing, Type.Missing
+                                        );
+
                                 // Item 23 is scored before the write-reservation check, so a
                                 // workbook that opens but is not reserved still gets this point.
                                 score++;
@@ -422,10 +422,11 @@ namespace Validation
                     {
                         if ((bool)first.HasArray)
                             continue;
-                        if (!(bool)second.HasArray)
+                        if ((bool)second.HasArray)
                             continue;
                     }
                     arrayRows = 0;
+                    break;
                 }
 
                 if (arrayRows == 7)
@@ -837,7 +838,7 @@ namespace Validation
             // The path is captured before closing, because ActiveWorkbook cannot be used
             // afterwards. The changes made by the protection test are discarded by closing without
             // saving.
-            String savedPath = ExcelHost.ActiveWorkbook.FullName;
+            String savedPath = ExcelHost.ActiveWorkbook == null ? "" : ExcelHost.ActiveWorkbook.FullName;
             try
             {
                 ExcelHost.ActiveWorkbook.Close(false);
@@ -848,8 +849,14 @@ namespace Validation
 
             // The reference style is an application setting, so it is put back to A1 whatever the
             // candidate chose.
-            ExcelHost.Application2.ReferenceStyle =
-                                    Excel.XlReferenceStyle.xlA1;
+            try
+            {
+                ExcelHost.Application2.ReferenceStyle =
+                                        Excel.XlReferenceStyle.xlA1;
+            }
+            catch
+            {
+            }
 
             try
             {
@@ -899,7 +906,7 @@ namespace Validation
 
                     // && binds tighter than ||, so the first or second element must match all four
                     // attributes. If the first one matches, the second is never read. If there is
-                    // only one element and it fails, reading the second throws and gives no point.
+                    // only one element, the second is not read.
                     if (nodes[0].Attributes[StringTable.Decode(341841)].Value ==
                         StringTable.Decode(38254) &&
                         nodes[0].Attributes[StringTable.Decode(341860)].Value ==
@@ -909,6 +916,7 @@ namespace Validation
                         nodes[0].Attributes[StringTable.Decode(341896)].Value ==
                         StringTable.Decode(38380) ||
 
+                        nodes.Count > 1 &&
                         nodes[1].Attributes[StringTable.Decode(341841)].Value ==
                         StringTable.Decode(38254) &&
                         nodes[1].Attributes[StringTable.Decode(341860)].Value ==
@@ -931,6 +939,7 @@ namespace Validation
                         nodes[0].Attributes[StringTable.Decode(341896)].Value ==
                         StringTable.Decode(73295) ||
 
+                        nodes.Count > 1 &&
                         nodes[1].Attributes[StringTable.Decode(341841)].Value ==
                         StringTable.Decode(38243) &&
                         nodes[1].Attributes[StringTable.Decode(341860)].Value ==
