@@ -757,19 +757,19 @@ namespace Validation
                                 // Item 2 needs all three property checks to pass; bxx counts them
                                 // and any missing node throws into the inner catch, so no point is
                                 // given.
-                                if (nodeList[0].Attributes["vt:lpstr"].Value.ToString() == "Airstar" || nodeList[0].Attributes["vt:lpstr"].Value.ToString() == "Cross Media Partners")
+                                if (nodeList[0].InnerText == "Airstar" || nodeList[0].InnerText == "Cross Media Partners")
                                 {
                                     bxx++;
                                 }
                                 nodeList = doc.GetElementsByTagName("Template");
                                 // Template and Manager each pass when their value is anything
                                 // other than "Normal.dotm".
-                                if (nodeList[0].Attributes["vt:lpstr"].Value.ToString() != "Normal.dotm")
+                                if (nodeList[0].InnerText != "Normal.dotm")
                                 {
                                     bxx++;
                                 }
                                 nodeList = doc.GetElementsByTagName("Manager");
-                                if (nodeList[0].Attributes["vt:lpstr"].Value.ToString() != "Normal.dotm")
+                                if (nodeList[0].InnerText != "Normal.dotm")
                                 {
                                     bxx++;
                                 }
