@@ -175,23 +175,25 @@ namespace Validation
                 try
                 {
                     Excel.ColorScale cs = (Excel.ColorScale)range.FormatConditions[1];
-                    // The colour checks are only reached when the scale does not have 3 criteria.
+                    // The colour checks are only reached when the scale has 3 criteria. Any other
+                    // count or colour sets encontrou and ends the scan.
                     // Any exception, such as a cell with no format condition or a condition that
                     // is not a ColorScale, also sets encontrou and ends the scan.
-                    if (cs.ColorScaleCriteria.Count != 3)
+                    if (cs.ColorScaleCriteria.Count == 3)
                     {
-                        if (cs.ColorScaleCriteria[1].FormatColor.ColorIndex != (Excel.XlColorIndex)38)   //ok
+                        if (cs.ColorScaleCriteria[1].FormatColor.ColorIndex == (Excel.XlColorIndex)38)   //ok
                         {
-                            if (cs.ColorScaleCriteria[2].FormatColor.ColorIndex != (Excel.XlColorIndex)36)   //ok
+                            if (cs.ColorScaleCriteria[2].FormatColor.ColorIndex == (Excel.XlColorIndex)36)   //ok
                             {
-                                if (cs.ColorScaleCriteria[3].FormatColor.ColorIndex != (Excel.XlColorIndex)50)   //ok
+                                if (cs.ColorScaleCriteria[3].FormatColor.ColorIndex == (Excel.XlColorIndex)50)   //ok
                                 {
-                                    encontrou = true;
-                                    break;
+                                    continue;
                                 }
                             }
                         }
                     }
+                    encontrou = true;
+                    break;
                 }
                 catch
                 {
@@ -504,9 +506,9 @@ namespace Validation
             try
             {
                 range = (Excel.Range)worksheet.Cells[25, 9];
-                // These formulas use semicolon separators, so they match the text as written. A
-                // comma-separated formula does not match.
-                if (range.Formula.ToString().StartsWith("=CONVERT(COMPRESSED_SIZE;"))//ok f1
+                // The Formula property returns English syntax, so these formulas use comma
+                // separators.
+                if (range.Formula.ToString().StartsWith("=CONVERT(COMPRESSED_SIZE,"))//ok f1
                 {
                     d++;
                     Diagnostics2.FindingRecorder.Record(exerciseId, 12, true);
@@ -518,7 +520,7 @@ namespace Validation
             try
             {
                 range = (Excel.Range)worksheet.Cells[26, 9];
-                if (range.Formula.ToString().StartsWith("=CONVERT(ORIGINAL_SIZE;"))//ok f1
+                if (range.Formula.ToString().StartsWith("=CONVERT(ORIGINAL_SIZE,"))//ok f1
                 {
                     d++;
                     Diagnostics2.FindingRecorder.Record(exerciseId, 13, true);
@@ -530,7 +532,7 @@ namespace Validation
             try
             {
                 range = (Excel.Range)worksheet.Cells[27, 9];
-                if (range.Formula.ToString().StartsWith("=COMPRESSION_UNCOMPRESSED_RATIO( COMPRESSED_SIZE ; ORIGINAL_SIZE )"))//ok 02 f1
+                if (range.Formula.ToString().StartsWith("=COMPRESSION_UNCOMPRESSED_RATIO( COMPRESSED_SIZE , ORIGINAL_SIZE )"))//ok 02 f1
                 {
                     d++;
                     Diagnostics2.FindingRecorder.Record(exerciseId, 14, true);
@@ -546,19 +548,18 @@ namespace Validation
                 range = (Excel.Range)worksheet.Cells[13, 3];
                 e = 0; //total
                 // Exactly two conditions are required, in either order, for task 15. Each matching
-                // condition gives 1 for its formula, plus 2 when the operator text is xlLess and 3
+                // condition gives 1 for its formula, plus 2 when the operator is xlLess and 3
                 // for the right colour. Two fully matching conditions give 6 + 6 = 12, the only
                 // total that passes.
                 if (range.FormatConditions.Count == 2)
                 {
                     Excel.FormatCondition fc = (Excel.FormatCondition)range.FormatConditions[1];
-                    // Parentheses and dollar signs are removed and the text upper-cased, so
-                    // =($PERIMETER<100) becomes =PERIMETER<100. It is compared without a leading
-                    // "=", so the formula must not contain one.
-                    if (fc.Formula1.ToString().ToUpper().Replace("(", "").Replace("$", "") == "PERIMETER<100")   //ok
+                    // Parentheses, dollar signs and the leading "=" are removed and the text
+                    // upper-cased, so =($PERIMETER<100) becomes PERIMETER<100.
+                    if (fc.Formula1.ToString().ToUpper().Replace("(", "").Replace(")", "").Replace("$", "").TrimStart('=') == "PERIMETER<100")   //ok
                     {
                         e++;
-                        if (fc.Operator.ToString() == "xlLess")
+                        if (fc.Operator == (int)Excel.XlFormatConditionOperator.xlLess)
                         {
                             e += 2;
                         }
@@ -569,10 +570,10 @@ namespace Validation
                             e += 3;
                         }
                     }
-                    else if (fc.Formula1.ToString().ToUpper().Replace("(", "").Replace("$", "") == "PERIMETER>300")     //ok
+                    else if (fc.Formula1.ToString().ToUpper().Replace("(", "").Replace(")", "").Replace("$", "").TrimStart('=') == "PERIMETER>300")     //ok
                     {
                         e++;
-                        if (fc.Operator.ToString() == "xlLess")
+                        if (fc.Operator == (int)Excel.XlFormatConditionOperator.xlLess)
                         {
                             e += 2;
                         }
@@ -583,10 +584,10 @@ namespace Validation
                     }
 
                     fc = (Excel.FormatCondition)range.FormatConditions[2];
-                    if (fc.Formula1.ToString().ToUpper().Replace("(", "").Replace("$", "") == "PERIMETER>300")       //ok
+                    if (fc.Formula1.ToString().ToUpper().Replace("(", "").Replace(")", "").Replace("$", "").TrimStart('=') == "PERIMETER>300")       //ok
                     {
                         e++;
-                        if (fc.Operator.ToString() == "xlLess")
+                        if (fc.Operator == (int)Excel.XlFormatConditionOperator.xlLess)
                         {
                             e += 2;
                         }
@@ -595,10 +596,10 @@ namespace Validation
                             e += 3;
                         }
                     }
-                    else if (fc.Formula1.ToString().ToUpper().Replace("(", "").Replace("$", "") == "PERIMETER<100")       //ok
+                    else if (fc.Formula1.ToString().ToUpper().Replace("(", "").Replace(")", "").Replace("$", "").TrimStart('=') == "PERIMETER<100")       //ok
                     {
                         e++;
-                        if (fc.Operator.ToString() == "xlLess")
+                        if (fc.Operator == (int)Excel.XlFormatConditionOperator.xlLess)
                         {
                             e += 2;
                         }
@@ -619,9 +620,9 @@ namespace Validation
 
             try
             {
-                // Watches[0] is used as written. Task 16 needs that watch to point at C13, the
+                // Watches[1] is the first watch. Task 16 needs that watch to point at C13, the
                 // same cell checked above, and the Watch Window bar to be enabled.
-                range = (Excel.Range)ExcelHost.Application2.Watches[0].Source;
+                range = (Excel.Range)ExcelHost.Application2.Watches[1].Source;
                 if (range.Row == 13)   //ok
                 {
                     if (range.Column == 3)   //ok
@@ -854,10 +855,10 @@ namespace Validation
                 for (int i = 3; i <= 5; i++)
                 {
                     range = (Excel.Range)worksheet.Cells[i, 5];
-                    // For i = 3 the expected start is =CONVERT('figura C'!$C$3;'figura
-                    // C'!$M$3;'figura C'!$J$3). e keeps whatever it had reached if a cell throws,
+                    // For i = 3 the expected start is =CONVERT('figura C'!$C$3,'figura
+                    // C'!$M$3,'figura C'!$J$3). e keeps whatever it had reached if a cell throws,
                     // and all three rows must match.
-                    if (range.Formula.ToString().StartsWith(@"=CONVERT('figura C'!$C$" + i.ToString() + @";'figura C'!$M$" + i.ToString() + @";'figura C'!$J$" + i.ToString() + @")"))  //OK pode ser convert 
+                    if (range.Formula.ToString().StartsWith(@"=CONVERT('figura C'!$C$" + i.ToString() + @",'figura C'!$M$" + i.ToString() + @",'figura C'!$J$" + i.ToString() + @")"))  //OK pode ser convert 
                     {
                         e++; //os três conversão dos três valores na linha
                     }
@@ -874,7 +875,7 @@ namespace Validation
             try
             {
                 range = (Excel.Range)worksheet.Cells[18, 4];
-                if (range.Formula.ToString().StartsWith(@"=CELL(""author"";3-figuraC!C14)"))  //ok
+                if (range.Formula.ToString().StartsWith(@"=CELL(""author"",3-figuraC!C14)"))  //ok
                 {
                     d++;
                     Diagnostics2.FindingRecorder.Record(exerciseId, 24, true);
