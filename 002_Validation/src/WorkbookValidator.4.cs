@@ -137,10 +137,10 @@ namespace Validation {
             // This comparison is not upper-cased, so the formula text in A2 must match the
             // expected text's case exactly.
             if(range.Formula.ToString().Replace(StringTable.Decode(20656),"").Trim() ==  StringTable.Decode(345160)){
-                // The computed value of A2 must also equal 27. int.Parse throws if the value is
-                // empty or not a whole number, so a blank or text result raises an exception
-                // instead of scoring 0.
-                if (int.Parse(range.get_Value(System.Type.Missing).ToString()) == 27) {
+                // The computed value of A2 must also equal 27. A value that is empty or not a
+                // whole number does not parse, so a blank or text result scores 0.
+                int parsedValue;
+                if (int.TryParse(Convert.ToString(range.get_Value(System.Type.Missing)), out parsedValue) && parsedValue == 27) {
                     score += 1;
                 }
             }
