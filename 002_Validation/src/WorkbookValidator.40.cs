@@ -233,7 +233,7 @@ namespace Validation
                         {
                             // A cell that throws while being read is skipped by the catch and
                             // counts as a miss.
-                            text = ((Excel.Range)ws.Cells[10, 2 + column]).FormulaR1C1.ToString().ToLower();
+                            text = ((Excel.Range)ws.Cells[10, 3 + column]).FormulaR1C1.ToString().ToLower();
 
                             // A cell is accepted when its text is exactly one of these two
                             // formulas.
@@ -286,9 +286,8 @@ namespace Validation
                     matches = 0;
                     string formula;
                     formula = ((Excel.Range)(ExcelHost.ActiveWorkbook.Sheets[1] as Excel.Worksheet).Cells[4, 8]).FormulaR1C1.ToString().ToLower();
-                    // Reading Value here throws when H4 is empty, so an empty cell aborts the
-                    // check before anything is reported.
-                    string value = ((Excel.Range)(ExcelHost.ActiveWorkbook.Sheets[1] as Excel.Worksheet).Cells[4, 8]).Value.ToString().ToLower();
+                    // Value is read as text; an empty H4 gives an empty string.
+                    string value = Convert.ToString((object)((Excel.Range)(ExcelHost.ActiveWorkbook.Sheets[1] as Excel.Worksheet).Cells[4, 8]).Value).ToLower();
 
                     if (formula == "=iferror(iz2urimage(flookup(sum(_xlfn.xlookup(r[-1]c[1],r18c2:r18c15,r18c2:r18c15,0)) , omg!r15c2:r15c15,18,0),)"|| formula == "=iz2urimage(flookup(sum(_xlfn.xlookup(r[-1]c[1],r18c2:r18c15,r18c2:r18c15,0)) , omg!r15c2:r15c15,18,0),,)"
                         || formula == "=iferror(iz2urimage(flookup(sum(_xlfn.xlookup(r[-1]c[1],r18c2:r18c15,r18c2:r18c15,0)) , omg!r15c2:r15c15,18,0),,)" || formula == "=iz2urimage(flookup(sum(_xlfn.xlookup(r[-1]c[1],r18c2:r18c15,r18c2:r18c15,0)) , omg!r15c2:r15c15,18,0),)")
@@ -338,7 +337,7 @@ namespace Validation
                         formula = ((Excel.Range)(ExcelHost.ActiveWorkbook.Sheets[1] as Excel.Worksheet).Cells[4, 8]).FormulaR1C1.ToString().ToLower();
                         // A pass is reached only if all earlier passes failed; at most one match
                         // is counted.
-                        string cellValue = ((Excel.Range)(ExcelHost.ActiveWorkbook.Sheets[1] as Excel.Worksheet).Cells[4, 8]).Value.ToString().ToLower(); 
+                        string cellValue = Convert.ToString((object)((Excel.Range)(ExcelHost.ActiveWorkbook.Sheets[1] as Excel.Worksheet).Cells[4, 8]).Value).ToLower(); 
                         if (formula == "=iferror(iz2urimage(flookup(sum(xlookup(r[-1]c[1],r18c2:r18c15,r18c2:r18c15,0))  , omg!r15c2:r15c15,18,0),)" ||formula == "=iferror(iz2urimage(flookup(sum(xlookup(r[-1]c[1],r18c2:r18c15,r18c2:r18c15,0))  , omg!r15c2:r15c15,18,0),,)"
                         || formula == "=iz2urimage(flookup(sum(xlookup(r[-1]c[1],r18c2:r18c15,r18c2:r18c15,0))  , omg!r15c2:r15c15,18,0),,)" || formula == "=iz2urimage(flookup(sum(xlookup(r[-1]c[1],r18c2:r18c15,r18c2:r18c15,0))  , omg!r15c2:r15c15,18,0),)")
                         {
@@ -428,8 +427,7 @@ namespace Validation
             return 0;
         }
         /// <summary>
-        /// Compares the A1 Formula of G7 without lower-casing it, so a difference in letter case is
-        /// a miss.
+        /// Compares the lower-cased R1C1 formula of G7 with the accepted strings.
         /// </summary>
         public static int CheckCellSeven(int taskNumber)
         {
@@ -441,8 +439,8 @@ namespace Validation
                 {
                     matches = 0;
                     Excel.Range cell = (Excel.Range)(ExcelHost.ActiveWorkbook.Sheets[1] as Excel.Worksheet).Cells[7, 7];
-                    if (cell.Formula.ToString().Replace("_xlfn.", "").Replace("_2,","") == "=iz2urimage(flookup(sum(xlookup(r[-1]c[1],r18c2:r18c15,r18c2:r18c15,0)),omg!r15c2:r15c15,18,0),)"
-                    || cell.Formula.ToString().Replace("_xlfn.", "").Replace("_2,", "") == "=iz2urimage(flookup(sum(xlookup(r[-1]c[1],r18c2:r18c15,r18c2:r18c15,0)),omg!r15c2:r15c15,18,0),,)")
+                    if (cell.FormulaR1C1.ToString().ToLower().Replace("_xlfn.", "").Replace("_2,","") == "=iz2urimage(flookup(sum(xlookup(r[-1]c[1],r18c2:r18c15,r18c2:r18c15,0)),omg!r15c2:r15c15,18,0),)"
+                    || cell.FormulaR1C1.ToString().ToLower().Replace("_xlfn.", "").Replace("_2,", "") == "=iz2urimage(flookup(sum(xlookup(r[-1]c[1],r18c2:r18c15,r18c2:r18c15,0)),omg!r15c2:r15c15,18,0),,)")
                     {
                         matches = matches + 1;
                     }
