@@ -31,23 +31,23 @@ namespace Validation {
 
                             // Column B must match each decoded text exactly, while column C only
                             // needs to start with its decoded text.
-                            if ((ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[11, 2].Value.ToString() == StringTable.Decode(80350)) {
+                            if (Convert.ToString((object)(ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[11, 2].Value) == StringTable.Decode(80350)) {
                                 score = score + 1;
                             }
 
-                            if ((ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[51, 2].Value.ToString() == StringTable.Decode(373554)) {
+                            if (Convert.ToString((object)(ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[51, 2].Value) == StringTable.Decode(373554)) {
                                 score = score + 1;
                             }
 
-                            if ((ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[101, 2].Value.ToString() == StringTable.Decode(373625)) {
+                            if (Convert.ToString((object)(ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[101, 2].Value) == StringTable.Decode(373625)) {
                                 score = score + 1;
                             }
 
-                            if ((ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[224, 2].Value.ToString() == StringTable.Decode(373678)) {
+                            if (Convert.ToString((object)(ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[224, 2].Value) == StringTable.Decode(373678)) {
                                 score = score + 1;
                             }
 
-                            if ((ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[364, 2].Value.ToString() == StringTable.Decode(373749)) {
+                            if (Convert.ToString((object)(ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[364, 2].Value) == StringTable.Decode(373749)) {
                                 score = score + 1;
                             }
 
@@ -59,23 +59,23 @@ namespace Validation {
                                 score = score + 1;
                             }
 
-                            if ((ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[11, 3].Value.ToString().StartsWith(StringTable.Decode(283486))) {
+                            if (Convert.ToString((object)(ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[11, 3].Value).StartsWith(StringTable.Decode(283486))) {
                                 score = score + 1;
                             }
 
-                            if ((ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[61, 3].Value.ToString().StartsWith(StringTable.Decode(326905))) {
+                            if (Convert.ToString((object)(ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[61, 3].Value).StartsWith(StringTable.Decode(326905))) {
                                 score = score + 1;
                             }
 
-                            if ((ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[181, 3].Value.ToString().StartsWith(StringTable.Decode(373832))) {
+                            if (Convert.ToString((object)(ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[181, 3].Value).StartsWith(StringTable.Decode(373832))) {
                                 score = score + 1;
                             }
 
-                            if ((ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[249, 3].Value.ToString().StartsWith(StringTable.Decode(373839))) {
+                            if (Convert.ToString((object)(ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[249, 3].Value).StartsWith(StringTable.Decode(373839))) {
                                 score = score + 1;
                             }
 
-                            if ((ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[326, 3].Value.ToString().StartsWith(StringTable.Decode(373846))) {
+                            if (Convert.ToString((object)(ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[326, 3].Value).StartsWith(StringTable.Decode(373846))) {
                                 score = score + 1;
                             }
 
@@ -102,23 +102,23 @@ namespace Validation {
                             score = score + 1;
                         }
 
-                        if ((ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[10, 2].Value.ToString() == StringTable.Decode(80350)) {
+                        if (Convert.ToString((object)(ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[10, 2].Value) == StringTable.Decode(80350)) {
                             score = score + 1;
                         }
 
-                        if ((ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[50, 2].Value.ToString() == StringTable.Decode(373554)) {
+                        if (Convert.ToString((object)(ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[50, 2].Value) == StringTable.Decode(373554)) {
                             score = score + 1;
                         }
 
-                        if ((ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[100, 2].Value.ToString() == StringTable.Decode(373625)) {
+                        if (Convert.ToString((object)(ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[100, 2].Value) == StringTable.Decode(373625)) {
                             score = score + 1;
                         }
 
-                        if ((ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[223, 2].Value.ToString() == StringTable.Decode(373678)) {
+                        if (Convert.ToString((object)(ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[223, 2].Value) == StringTable.Decode(373678)) {
                             score = score + 1;
                         }
 
-                        if ((ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[363, 2].Value.ToString() == StringTable.Decode(373749)) {
+                        if (Convert.ToString((object)(ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[363, 2].Value) == StringTable.Decode(373749)) {
                             score = score + 1;
                         }
 
@@ -130,23 +130,23 @@ namespace Validation {
                             score = score + 1;
                         }
 
-                        if ((ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[10, 3].Value.ToString().StartsWith(StringTable.Decode(283486))) {
+                        if (Convert.ToString((object)(ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[10, 3].Value).StartsWith(StringTable.Decode(283486))) {
                             score = score + 1;
                         }
 
-                        if ((ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[60, 3].Value.ToString().StartsWith(StringTable.Decode(326905))) {
+                        if (Convert.ToString((object)(ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[60, 3].Value).StartsWith(StringTable.Decode(326905))) {
                             score = score + 1;
                         }
 
-                        if ((ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[180, 3].Value.ToString().StartsWith(StringTable.Decode(373832))) {
+                        if (Convert.ToString((object)(ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[180, 3].Value).StartsWith(StringTable.Decode(373832))) {
                             score = score + 1;
                         }
 
-                        if ((ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[248, 3].Value.ToString().StartsWith(StringTable.Decode(373839))) {
+                        if (Convert.ToString((object)(ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[248, 3].Value).StartsWith(StringTable.Decode(373839))) {
                             score = score + 1;
                         }
 
-                        if ((ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[325, 3].Value.ToString().StartsWith(StringTable.Decode(373846))) {
+                        if (Convert.ToString((object)(ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[325, 3].Value).StartsWith(StringTable.Decode(373846))) {
                             score = score + 1;
                         }
 
