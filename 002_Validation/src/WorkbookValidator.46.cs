@@ -39,25 +39,25 @@ namespace Validation
                         bool headerMatches = false;//HARDCODED
                         // The header checks are nested, so a mismatch stops all later header
                         // checks. For example, if A50 and B50 match but C50 does not, the header
-                        // part scores 2. The comparison ignores case, but Value must not be null,
-                        // so an empty cell here throws instead of scoring.
-                        if (string.Compare(expected[StateHolder.AccessVersion][0], cell.Value.ToString(), true) == 0)//HARDCODED
+                        // part scores 2. The comparison ignores case, and an empty cell is read
+                        // as an empty string, so it scores as a mismatch.
+                        if (string.Compare(expected[StateHolder.AccessVersion][0], System.Convert.ToString((object)cell.Value), true) == 0)//HARDCODED
                         {
                             score += 1;
                             cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[50, 2];
-                            if (string.Compare(expected[StateHolder.AccessVersion][1], cell.Value.ToString(), true) == 0)
+                            if (string.Compare(expected[StateHolder.AccessVersion][1], System.Convert.ToString((object)cell.Value), true) == 0)
                             {
                                 score += 1;
                                 cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[50, 3];
-                                if (string.Compare(expected[StateHolder.AccessVersion][2], cell.Value.ToString(), true) == 0)
+                                if (string.Compare(expected[StateHolder.AccessVersion][2], System.Convert.ToString((object)cell.Value), true) == 0)
                                 {
                                     score += 1;
                                     cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[51, 1];
-                                    if (string.Compare(expected[StateHolder.AccessVersion][3], cell.Value.ToString(), true) == 0)
+                                    if (string.Compare(expected[StateHolder.AccessVersion][3], System.Convert.ToString((object)cell.Value), true) == 0)
                                     {
                                         score += 1;
                                         cell = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[51, 2];
-                                        if (string.Compare(expected[StateHolder.AccessVersion][4], cell.Value.ToString(), true) == 0)
+                                        if (string.Compare(expected[StateHolder.AccessVersion][4], System.Convert.ToString((object)cell.Value), true) == 0)
                                         {
                                             score += 1;
                                             // The year cell and row checks below run only when all
@@ -74,9 +74,9 @@ namespace Validation
                         if (headerMatches)
                         {
                             // Unlike the header checks, C51 is compared with == as strings, so
-                            // case and exact formatting must match. An empty C51 also throws here,
-                            // because ToString is called on a null Value.
-                            if (((Microsoft.Office.Interop.Excel.Range)ExcelHost.ActiveWorkbook.ActiveSheet.Cells[51, 3]).Value.ToString() == StringTable.Decode(394955))
+                            // case and exact formatting must match. An empty C51 is read as an
+                            // empty string and scores as a mismatch.
+                            if (System.Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)ExcelHost.ActiveWorkbook.ActiveSheet.Cells[51, 3]).Value) == StringTable.Decode(394955))
                             {
                                 score += 1;
                             }
