@@ -12,6 +12,7 @@ namespace Validation
         /// </summary>
         public static int RunCheck3(int taskId)
         {
+            pollTimer.Tick -= new EventHandler(OnPollTick);
             pollTimer.Tick += new EventHandler(OnPollTick);
             // Each mode branch increments d at most once, so d is only 0 or 1 at submit time.
             int d = 0;
