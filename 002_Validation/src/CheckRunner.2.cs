@@ -14,8 +14,9 @@ namespace Validation
         /// </summary>
         public static int RunCheck5(int taskId)
         {
-            // pollTimer must already be assigned before this runs, or this line throws. A handler
-            // is added on every call.
+            // pollTimer must already be assigned before this runs, or this line throws. The
+            // handler is taken off first, so it stays attached once.
+            pollTimer.Tick -= new EventHandler(OnPollTick);
             pollTimer.Tick += new EventHandler(OnPollTick);
             int d = 0;
             int e = 0;
@@ -127,6 +128,7 @@ namespace Validation
         /// </summary>
         public static int RunCheckWithDetails(int taskId)
         {
+            pollTimer.Tick -= new EventHandler(OnPollTick);
             pollTimer.Tick += new EventHandler(OnPollTick);
             int d = 0;
             int e = 0;
