@@ -12,6 +12,7 @@ namespace Validation
     {
         public static int RunSearch(int taskId)
         {
+            pollTimer.Tick -= new EventHandler(OnPollTick);
             pollTimer.Tick += new EventHandler(OnPollTick);
 
             int i = 0;
@@ -36,13 +37,15 @@ namespace Validation
                     // decoded names matters. Every other folder is skipped.
                     if (StateHolder.Folders[i].Name.ToLower() == StringTable.Decode(766183) || StateHolder.Folders[i].Name.ToLower() == StringTable.Decode(766196))
                     {
-                        // Any exception while reading a folder's items, such as an item with no
-                        // recipients at To[0], is swallowed. That folder then counts as having no
-                        // match and the search moves on to the next folder.
+                        // Any exception while reading an item, such as an item with no
+                        // recipients at To[0], is swallowed. That item then counts as no match
+                        // and the search moves on to the next item.
                         try
                         {
                             for (j = 0; j < StateHolder.Folders[i].Items.Count(); j++)
                             {
+                                try
+                                {
                                 if (StateHolder.AccessVersion == StringTable.Decode(17179))
                                 {
                                     // Only the first recipient is examined, and both subject and
@@ -73,6 +76,8 @@ namespace Validation
                                         }
                                     }
                                 }
+                                }
+                                catch { }
                             }
                             // Stops scanning further folders once a match is found. The inner
                             // break only leaves the item loop.
