@@ -18,7 +18,9 @@ namespace Validation
         public static int CheckMail2(int questionNumber)
         {
             // pollTimer must be assigned before this runs, or this line throws
-            // NullReferenceException. The handler is added on every call and is not removed here.
+            // NullReferenceException. The handler is taken off before it is added, so it stays
+            // attached once.
+            pollTimer.Tick -= new System.EventHandler(OnPollTick);
             pollTimer.Tick += new System.EventHandler(OnPollTick);
             // inner serves as the item index in Error mode and as a found flag in the table scans.
             // text holds either a message or a digit string, depending on the path.
@@ -51,14 +53,15 @@ namespace Validation
                             continue;
                         }
                     }
-                    // One try covers the whole item scan of a folder. Any exception, such as an
-                    // item with an empty To list, silently drops the rest of that folder and moves
-                    // on to the next one with score unchanged.
+                    // Any exception from an item, such as an item with an empty To list, skips
+                    // that item and moves on to the next one with score unchanged.
                     try
                     {
                         inner = 0;
                         while ((inner < StateHolder.Folders[index].Items.Count()))
                         {
+                            try
+                            {
                             // AccessVersion selects the expected subject and body, while recipient
                             // and priority are the same for all three versions. A version not
                             // listed here matches no item and leaves score at 0.
@@ -110,6 +113,10 @@ namespace Validation
                                         }
                                     }
                                 }
+                            }
+                            }
+                            catch
+                            {
                             }
                             inner = (inner + 1);
                         }
