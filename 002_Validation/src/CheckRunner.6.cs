@@ -24,6 +24,7 @@ namespace Validation
 /// </summary>
 public static int CheckMail7(int taskId)
 {
+  pollTimer.Tick -= new EventHandler(OnPollTick);
   pollTimer.Tick += new EventHandler(OnPollTick);
   int d, e, k = 0, q = 0;
   string s = "";
@@ -50,14 +51,16 @@ public static int CheckMail7(int taskId)
           continue;
         }
       }
-      // An exception from any item, such as an empty recipient list at To[0], ends the scan of
-      // that folder. The outer loop then goes on with the next folder, and k keeps its value.
+      // An exception from any item, such as an empty recipient list at To[0], skips that item.
+      // The scan then goes on with the next item, and k keeps its value.
       try
       {
         e = 0;
         for (; e < System.Linq.Enumerable.Count(Validation.StateHolder.Folders[d].Items);
           e++)
         {
+          try
+          {
           // Each AccessVersion has its own rules. Here the subject test is case-sensitive. The
           // recipient only has to contain the expected text. The one attachment's lower-cased name
           // must match exactly.
@@ -136,6 +139,10 @@ public static int CheckMail7(int taskId)
                 }
               }
             }
+          }
+          }
+          catch
+          {
           }
         }
 
