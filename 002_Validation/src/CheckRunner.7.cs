@@ -13,6 +13,7 @@ namespace Validation
         /// </summary>
         public static int RunMailCheck(int taskId)
         {
+            pollTimer.Tick -= OnPollTick;
             pollTimer.Tick += OnPollTick;
             int d = 0;
             int e = 0;
@@ -33,10 +34,12 @@ namespace Validation
                         e = 0;
                         for (; e < StateHolder.Folders[d].Items.Length; e++)
                         {
+                            try
+                            {
                             if (StateHolder.Folders[d].Items[e].Subject.Contains(StringTable.Decode(653770)))
                             {
-                                // Only the first recipient is compared, so each message must have
-                                // at least one entry in To.
+                                // Only the first recipient is compared. A message with no entry in
+                                // To throws here and is skipped.
                                 if (StateHolder.Folders[d].Items[e].To[0].Address.ToLower().Trim() == StringTable.Decode(652897))
                                 {
                                     if (StateHolder.Folders[d].Items[e].Body.Contains(StringTable.Decode(183960)))
@@ -51,6 +54,10 @@ namespace Validation
                                         break;
                                     }
                                 }
+                            }
+                            }
+                            catch
+                            {
                             }
                         }
                         break;
