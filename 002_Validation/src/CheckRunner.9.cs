@@ -23,6 +23,7 @@ namespace Validation
         /// </summary>
         public static int Run2(int _courseid)
         {
+            pollTimer.Tick -= new EventHandler(OnPollTick);
             pollTimer.Tick += new EventHandler(OnPollTick);
             // x and y are reused. x is the folder or table index; y is the item index in Error
             // mode and the pass flag in the folder searches.
@@ -54,14 +55,16 @@ namespace Validation
                     // lowercase to match at all.
                     if (StateHolder.Folders[x].Name.ToLower() == StringTable.Decode(766183) || StateHolder.Folders[x].Name.ToLower() == StringTable.Decode(766196))
                     {
-                        // Any exception, such as a null Subject or Body, silently ends the scan of
-                        // this folder and moves on to the next one; outcome keeps its value.
+                        // An item that throws, such as one with a null Subject or Body, is skipped
+                        // and the scan moves on to the next one; outcome keeps its value.
                         try
                         {
                             // Enumerable.Count is evaluated again each time the loop condition is
                             // tested.
                             for (y = 0; y < System.Linq.Enumerable.Count(StateHolder.Folders[x].Items); y++)
                             {
+                                try
+                                {
                                 // The version is tested for each item. If AccessVersion matches
                                 // none of the three, no item can pass and outcome stays 0.
                                 if (StateHolder.AccessVersion == StringTable.Decode(17179))
@@ -110,6 +113,10 @@ namespace Validation
                                     }
                                 }
 
+                                }
+                                catch
+                                {
+                                }
                             }
 
 
