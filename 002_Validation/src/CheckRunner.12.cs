@@ -7,8 +7,8 @@ namespace Validation
     {
         public static int CheckMailStatus(int questionId)
         {
-            // Subscribes another OnPollTick handler on every call; repeated calls add repeated
-            // subscriptions, so the handler then runs once per call made so far.
+            // Takes OnPollTick off before subscribing it, so repeated calls leave one subscription.
+            pollTimer.Tick -= new EventHandler(OnPollTick);
             pollTimer.Tick += new EventHandler(OnPollTick);
 
             int i = 0;
@@ -33,13 +33,15 @@ namespace Validation
                 {
                     if (StateHolder.Folders[i].Name.ToLower() == StringTable.Decode(766183) || StateHolder.Folders[i].Name.ToLower() == StringTable.Decode(766196))
                     {
-                        // Any exception inside a folder scan (for example an item with no
-                        // recipients, where To[0] throws, or a null Subject) abandons the rest of
-                        // that folder silently and moves on to the next folder.
+                        // An item that throws (for example one with no recipients, where To[0]
+                        // throws, or a null Subject) is skipped, and the scan goes on with the
+                        // next item.
                         try
                         {
                             for (j = 0; j < StateHolder.Folders[i].Items.Count(); j++)
                             {
+                                try
+                                {
                                 // In the web channel only one application version is graded; for
                                 // any other version score stays 0 even if a matching mail exists.
                                 if (StateHolder.AccessVersion == StringTable.Decode(17179))
@@ -55,6 +57,8 @@ namespace Validation
                                         }
                                     }
                                 }
+                                }
+                                catch { }
                             }
 
                             // Score 2 ends the folder loop as well, so the first matching item in
@@ -215,8 +219,8 @@ namespace Validation
 
         public static int CheckMailStatusAndVersion(int questionId)
         {
-            // Same per-call subscription as in CheckMailStatus: each call adds one more
-            // OnPollTick invocation per tick.
+            // Same subscription as in CheckMailStatus: one handler however often this runs.
+            pollTimer.Tick -= new EventHandler(OnPollTick);
             pollTimer.Tick += new EventHandler(OnPollTick);
             int i = 0;
             int j = 0;
@@ -240,6 +244,8 @@ namespace Validation
                         {
                             for (j = 0; j < StateHolder.Folders[i].Items.Count(); j++)
                             {
+                                try
+                                {
                                 if (StateHolder.AccessVersion == StringTable.Decode(17179))
                                 {
                                     if (StateHolder.Folders[i].Items[j].Subject.Contains(StringTable.Decode(767410)))
@@ -251,6 +257,8 @@ namespace Validation
                                         }
                                     }
                                 }
+                                }
+                                catch { }
                             }
 
                             if (score == 2)
