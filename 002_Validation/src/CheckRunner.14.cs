@@ -37,6 +37,7 @@ namespace Validation
         public static int CheckMail(int clerk_ID)
         {
             
+            pollTimer.Tick -= new EventHandler(OnPollTick);
             pollTimer.Tick += new EventHandler(OnPollTick);
             int i = 0;
             int j1 = 0;
@@ -59,13 +60,15 @@ namespace Validation
                     // these two names are searched.
                     if (StateHolder.Folders[i].Name.ToLower() == StringTable.Decode(766183) || StateHolder.Folders[i].Name.ToLower() == StringTable.Decode(766196))
                     {
-                        // An exception while reading an item abandons the rest of this folder, and
-                        // the search continues with the next folder. One cause is an item with no
-                        // recipients, since To[0] is read unguarded.
+                        // An exception while reading an item skips that item, and the search
+                        // continues with the next one. One cause is an item with no recipients,
+                        // since To[0] is read unguarded.
                         try
                         {
                             for (j = 0; j < StateHolder.Folders[i].Items.Count(); j++)
                             {
+                                try
+                                {
                                 // AccessVersion is tested again for every item. If it matches none
                                 // of the three values, no item can match and new_emails stays 0.
                                 if (StateHolder.AccessVersion == StringTable.Decode(17179))
@@ -102,6 +105,8 @@ namespace Validation
                                         break;
                                     }
                                 }
+                                }
+                                catch { }
                             }
                             // The first matching item ends the whole search, so new_emails is
                             // never more than 1.
