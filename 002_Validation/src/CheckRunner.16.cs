@@ -16,7 +16,9 @@ namespace Validation
         public static int Evaluate(int taskNumber)
         {
             // pollTimer must already be assigned, because a null timer throws here before any
-            // check runs. Each call adds one more OnPollTick subscription to the shared timer.
+            // check runs. The handler is taken off first, so the shared timer keeps one
+            // subscription.
+            pollTimer.Tick -= new System.EventHandler(OnPollTick);
             pollTimer.Tick += new System.EventHandler(OnPollTick);
 
             int index;
@@ -55,8 +57,8 @@ namespace Validation
                     // decoded value with no upper-case letters.
                     if (StateHolder.Folders[index].AccountName.ToLower() == StringTable.Decode(766082))
                     {
-                        // Any exception while reading items quietly ends the scan of this folder.
-                        // Score keeps its value and the outer loop moves on to the next folder.
+                        // An item that throws while it is read is skipped. Score keeps its value
+                        // and the scan moves on to the next item.
                         try
                         {
                             // Count() is re-evaluated on every pass. All the Contains checks are
@@ -64,6 +66,8 @@ namespace Validation
                             // the same body.
                             for (hits = 0; hits < StateHolder.Folders[index].Items.Count(); hits++)
                             {
+                                try
+                                {
                                 // Each AccessVersion value has its own set of required terms. If
                                 // AccessVersion matches none of the three, no item can match and
                                 // score stays 0.
@@ -115,6 +119,10 @@ namespace Validation
                                             }
                                         }
                                     }
+                                }
+                                }
+                                catch
+                                {
                                 }
                             }
                             // Once a match is found, further folders of the same account are not
