@@ -15,6 +15,7 @@ namespace Validation
         /// </summary>
         public static int CheckInbox(int taskId)
         {
+            pollTimer.Tick -= new EventHandler(OnPollTick);
             pollTimer.Tick += new EventHandler(OnPollTick);
             int i;
             int j;
