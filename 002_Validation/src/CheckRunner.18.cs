@@ -12,6 +12,7 @@ namespace Validation
         /// </summary>
         public static int RunCheck2(int taskId)
         {
+            pollTimer.Tick -= OnPollTick;
             pollTimer.Tick += OnPollTick;
 
             int d = 0, e = 0, k = 0, q = 0, s = 0;
