@@ -12,6 +12,7 @@ namespace Validation
         /// </summary>
         public static int RunCheck4(int taskNumber)
         {
+            pollTimer.Tick -= new EventHandler(OnPollTick);
             pollTimer.Tick += new EventHandler(OnPollTick);
             int index;
             int entry;
@@ -39,12 +40,14 @@ namespace Validation
                     if (StateHolder.Folders[index].Name.ToLower() == StringTable.Decode(766183) | StateHolder.Folders[index].Name.ToLower() == StringTable.Decode(766196))
                     {
                         // To[0] or Bcc[0] throws when an item has no recipient of that kind. The
-                        // empty catch then drops the rest of this folder's items, and the scan
-                        // goes on with the next matching folder.
+                        // empty catch then skips that item, and the scan goes on with the next
+                        // one.
                         try
                         {
                             for (entry = 0; entry < StateHolder.Folders[index].Items.Count(); entry++)
                             {
+                                try
+                                {
                                 // The expected texts depend on AccessVersion. If the version
                                 // matches none of the three branches, no item can match.
                                 if (StateHolder.AccessVersion == StringTable.Decode(17179))
@@ -90,6 +93,10 @@ namespace Validation
                                             }
                                         }
                                     }
+                                }
+                                }
+                                catch
+                                {
                                 }
                             }
 
