@@ -147,15 +147,14 @@ namespace Validation
                                                     {
                                                         position=MaintenanceRunner.InStr(position,MaintenanceRunner.Replace(text,
                                                                 StringTable.Decode(20656),"",1,-1,1),StringTable.Decode(654549),1);
-                                                        // From here the search runs on the unreduced body
-                                                        // but still starts from the position found in the
-                                                        // reduced copy.
+                                                        // The last two phrases are searched in the reduced
+                                                        // copy too, with the fragment removed from them.
                                                         if(position>0)
-                                                        {position=MaintenanceRunner.InStr(position,text,
-                                                            StringTable.Decode(654588),1);
+                                                        {position=MaintenanceRunner.InStr(position,MaintenanceRunner.Replace(text,StringTable.Decode(20656),"",1,-1,1),
+                                                            MaintenanceRunner.Replace(StringTable.Decode(654588),StringTable.Decode(20656),"",1,-1,1),1);
                                                             if(position>0)
-                                                            {position=MaintenanceRunner.InStr(position,text,
-                                                                StringTable.Decode(654707),1);
+                                                            {position=MaintenanceRunner.InStr(position,MaintenanceRunner.Replace(text,StringTable.Decode(20656),"",1,-1,1),
+                                                                MaintenanceRunner.Replace(StringTable.Decode(654707),StringTable.Decode(20656),"",1,-1,1),1);
                                                                 if(position>0)
                                                                 {
                                                                     points++;
@@ -209,11 +208,11 @@ namespace Validation
                                                                             StringTable.Decode(654910),
                                                                                 1);
                                                         if(position>0)
-                                                        {position=MaintenanceRunner.InStr(position,text,
-                                                                StringTable.Decode(654933),1);
+                                                        {position=MaintenanceRunner.InStr(position,MaintenanceRunner.Replace(text,StringTable.Decode(20656),"",1,-1,1),
+                                                                MaintenanceRunner.Replace(StringTable.Decode(654933),StringTable.Decode(20656),"",1,-1,1),1);
                                                             if(position>0)
-                                                            {position=MaintenanceRunner.InStr(position,text,
-                                                                    StringTable.Decode(654984),1);
+                                                            {position=MaintenanceRunner.InStr(position,MaintenanceRunner.Replace(text,StringTable.Decode(20656),"",1,-1,1),
+                                                                    MaintenanceRunner.Replace(StringTable.Decode(654984),StringTable.Decode(20656),"",1,-1,1),1);
                                                                 if(position>0)
                                                                 {
                                                                     points++;
