@@ -77,6 +77,50 @@ namespace Validation.Tests
         }
 
         [Fact]
+        public void DraftsScoredOneByOne()
+        {
+            NameSpace session = NewOutlook();
+            MAPIFolder drafts = session.GetDefaultFolder(OlDefaultFolders.olFolderDrafts);
+            MailItem first = (MailItem)drafts.Items.Add();
+            MailItem second = (MailItem)drafts.Items.Add();
+            foreach (MailItem draft in new[] { first, second })
+            {
+                draft.Subject = StringTable.Decode(653770);
+                draft.Body = StringTable.Decode(646554);
+                draft.Recipients.Add(StringTable.Decode(652897));
+            }
+            // Two correct drafts pass.
+            AssertRecorded(Run(5002, 1), 1, "14171938573");
+
+            // Two drafts each partly right (two points, then one) do not add up to a pass.
+            first.Body = "";
+            second.Body = "";
+            second.Attachments.Add(StringTable.Decode(1));
+            AssertRecorded(Run(5002, 1), 0, "23400000");
+        }
+
+        [Fact]
+        public void OutboxBodyAfterRemovedText()
+        {
+            NameSpace session = NewOutlook();
+            MailItem mail = (MailItem)session.GetDefaultFolder(OlDefaultFolders.olFolderOutbox).Items.Add();
+            mail.Subject = StringTable.Decode(656221);
+            mail.Attachments.Add(StringTable.Decode(656270));
+            mail.Recipients.Add(StringTable.Decode(653914)).Address = StringTable.Decode(653867);
+            // The body starts with the text the search removes, so the full and the reduced body
+            // have different offsets.
+            string removed = StringTable.Decode(20656);
+            mail.Body = removed + removed + removed + StringTable.Decode(656311) + StringTable.Decode(654506) + StringTable.Decode(317816)
+                + StringTable.Decode(651102) + StringTable.Decode(656360) + StringTable.Decode(656399) + StringTable.Decode(656496);
+            AssertRecorded(Run(5013, 1), 1, "1081056565");
+
+            // A phrase ahead of the two before it is out of order.
+            mail.Body = StringTable.Decode(656311) + StringTable.Decode(654506) + StringTable.Decode(317816) + removed + removed + removed
+                + StringTable.Decode(656399) + StringTable.Decode(651102) + StringTable.Decode(656360) + StringTable.Decode(656496);
+            AssertRecorded(Run(5013, 1), 0, "60000000");
+        }
+
+        [Fact]
         public void ContactEnteredOnce()
         {
             NameSpace session = NewOutlook();
