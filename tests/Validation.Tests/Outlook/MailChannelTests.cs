@@ -88,6 +88,17 @@ namespace Validation.Tests
         }
 
         [Fact]
+        public void WebMailSentAfterMailWithoutCopy()
+        {
+            // A first mail with no CC recipient is passed over; the correct one after it counts.
+            StateHolder.Mode = Difficulty.ExcelKind.Error;
+            string mail = "{\"Subject\":" + Q(768462) + ",\"To\":[{\"Address\":" + Q(652972) + "}],\"Body\":" + Q(768487);
+            Write(StringTable.Decode(765667), "{\"Folders\":[{\"Name\":" + Q(766183) + ",\"Items\":[" +
+                mail + ",\"CC\":[]}," + mail + ",\"CC\":[{\"Address\":" + Q(653005) + "}]}]}]}");
+            AssertRecorded(Grade(7515, "RunFallbackStep"), 1, "4s385771s385771s385771s38577111s38577s385771s38577111");
+        }
+
+        [Fact]
         public void DesktopFolderHasNoVisibleItem()
         {
             StateHolder.Mode = Difficulty.ExcelKind.Warning;
@@ -180,6 +191,16 @@ namespace Validation.Tests
 
             File.WriteAllText(saved, File.ReadAllText(saved).Replace(StringTable.Decode(661198), StringTable.Decode(1)));
             AssertRecorded(Grade(7574, "RunPatchStep"), 0, "0");
+        }
+
+        [Fact]
+        public void ContactSavedAsTextThirdVersion()
+        {
+            StateHolder.Kind = Difficulty.ExcelKind.Office;
+            StateHolder.State = Difficulty.PrinterStates.Stored;
+            StateHolder.AccessVersion = StringTable.Decode(17179);
+            Write(StringTable.Decode(783326), "{\r\n" + StringTable.Decode(782408) + ": " + Q(660877) + "\r\n}");
+            AssertRecorded(Grade(7571, "RunPatchStep"), 1, "13");
         }
 
         [Fact]
