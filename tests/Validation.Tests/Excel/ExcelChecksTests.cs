@@ -142,8 +142,8 @@ namespace Validation.Tests
         }
     
         // VerifyWorkbook reopens the saved workbook (findings 1 and 16) and reads the named
-        // procedure of its first module (finding 12); four findings on cells that must stay empty
-        // pass on this otherwise empty workbook.
+        // procedure of its first module, wherever it starts (finding 12); four findings on cells
+        // that must stay empty pass on this otherwise empty workbook.
         [Fact]
         public void MacroTextCountsOnlyInsideTheNamedProcedure()
         {
@@ -161,6 +161,71 @@ namespace Validation.Tests
             code.AddFromString("Sub " + S(363836) + "()\r\nEnd Sub\r\nSub " + S(1) + "()\r\n    " + S(368835) + "\r\nEnd Sub");
             book.SaveAs(folder + S(80699) + S(368434));
             AssertRecorded(Run(2121, 40, 40), 6, "6");
+
+            book = NewWorkbook();
+            code = book.VBProject.VBComponents.Add().CodeModule;
+            code.AddFromString("Sub " + S(1) + "()\r\nEnd Sub\r\nSub " + S(363836) + "()\r\n    " + S(368835) + "\r\nEnd Sub");
+            book.SaveAs(folder + S(80699) + S(368434));
+            AssertRecorded(Run(2121, 40, 40), 7, "7");
+        }
+
+        // The six words stand in the block's first row; the rest of A6:F9 is empty.
+        [Fact]
+        public void HeaderBlockHoldsTheSixWords()
+        {
+            Workbook book = NewWorkbook();
+            string[] words = { "NORTH", "EAST", "SOUTH", "WEST", "CENTRAL", "SOUTH" };
+            for (int column = 1; column <= 6; column++)
+            {
+                Sheet(book, 1).Cells[6, column] = words[column - 1];
+            }
+            AssertRecorded(Run(2001, 1), 1, "NORTHEASTSOUTHWESTCENTRALSOUTH");
+
+            Sheet(book, 1).Cells[9, 6] = S(1);
+            AssertRecorded(Run(2001, 1), 0, "");
+        }
+
+        // Excel keeps a formula's references in capitals, and EXACT gives a Boolean.
+        [Fact]
+        public void ExactFormulasInA8AndA14()
+        {
+            Workbook book = NewWorkbook();
+            Worksheet sheet = Sheet(book, 1);
+            sheet.Cells[8, 1] = false;
+            sheet.get_Range("A8").Formula = "=EXACT(F7,F6)";
+            sheet.Cells[14, 1] = true;
+            sheet.get_Range("A14").Formula = "=EXACT(F7,F13)";
+            AssertRecorded(Run(2009, 1), 1, "47");
+
+            sheet.Cells[14, 1] = false;
+            AssertRecorded(Run(2009, 1), 0, "46");
+        }
+
+        // LineStyle comes back as a number; B11 and C10 hold numbers, not the text the check wants.
+        [Fact]
+        public void AllSixBordersOfB10Continuous()
+        {
+            Workbook book = NewWorkbook();
+            Worksheet sheet = Sheet(book, 1);
+            Range cell = (Range)sheet.Cells[10, 2];
+            foreach (XlBordersIndex index in new[] { XlBordersIndex.xlDiagonalDown, XlBordersIndex.xlDiagonalUp, XlBordersIndex.xlEdgeLeft, XlBordersIndex.xlEdgeTop, XlBordersIndex.xlEdgeBottom, XlBordersIndex.xlEdgeRight })
+            {
+                cell.Borders[index].LineStyle = XlLineStyle.xlContinuous;
+            }
+            sheet.Cells[11, 2] = 6;
+            sheet.Cells[10, 3] = 6;
+            AssertRecorded(Run(2036, 1), 7, "21");
+        }
+
+        [Fact]
+        public void FirstShapeAnchoredAtA1()
+        {
+            Workbook book = NewWorkbook();
+            Shape shape = Sheet(book, 1).Shapes.AddChart();
+            AssertRecorded(Run(2043, 1), 1, "A1");
+
+            shape.Left = 100;
+            AssertRecorded(Run(2043, 1), 0, "");
         }
     }
 }
