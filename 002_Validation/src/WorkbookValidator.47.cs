@@ -36,41 +36,41 @@ namespace Validation
                     Range celda = (Range)hoja.Cells[50, 1];
                     // The answer set is chosen by StateHolder.AccessVersion. These first five
                     // comparisons ignore case.
-                    if (String.Compare(reglas[StateHolder.AccessVersion][0], celda.Value.ToString()/*OBTENER NOMBRE REGLA CELDA A50*/, true) == 0)
+                    if (String.Compare(reglas[StateHolder.AccessVersion][0], Convert.ToString((object)celda.Value)/*OBTENER NOMBRE REGLA CELDA A50*/, true) == 0)
                     {
                         numVictorias++;
                         celda = (Range)hoja.Cells[50, 2];
-                        if (String.Compare(reglas[StateHolder.AccessVersion][1], celda.Value.ToString() /*OBTENER NOMBRE REGLA CELDA B50*/, true) == 0)
+                        if (String.Compare(reglas[StateHolder.AccessVersion][1], Convert.ToString((object)celda.Value) /*OBTENER NOMBRE REGLA CELDA B50*/, true) == 0)
                         {
                             numVictorias++;
                             celda = (Range)hoja.Cells[50, 3];
-                            if (String.Compare(reglas[StateHolder.AccessVersion][2], celda.Value.ToString()/*OBTENER NOMBRE REGLA CELDA C50*/, true) == 0)
+                            if (String.Compare(reglas[StateHolder.AccessVersion][2], Convert.ToString((object)celda.Value)/*OBTENER NOMBRE REGLA CELDA C50*/, true) == 0)
                             {
                                 numVictorias++;
                                 celda = (Range)hoja.Cells[51, 1];
-                                if (String.Compare(reglas[StateHolder.AccessVersion][3], celda.Value.ToString()/*OBTENER NOMBRE REGLA CELDA A51*/, true) == 0)
+                                if (String.Compare(reglas[StateHolder.AccessVersion][3], Convert.ToString((object)celda.Value)/*OBTENER NOMBRE REGLA CELDA A51*/, true) == 0)
                                 {
                                     numVictorias++;
                                     celda = (Range)hoja.Cells[52, 1];
-                                    if (String.Compare(reglas[StateHolder.AccessVersion][4], celda.Value.ToString()/*OBTENER NOMBRE REGLA CELDA A52*/, true) == 0)
+                                    if (String.Compare(reglas[StateHolder.AccessVersion][4], Convert.ToString((object)celda.Value)/*OBTENER NOMBRE REGLA CELDA A52*/, true) == 0)
                                     {
                                         numVictorias++;
                                         celda = (Range)hoja.Cells[51, 2];
                                         // The fixed entries from here on use Equals, so they must
                                         // match exactly, including case.
-                                        if (celda.Value.ToString().Equals(StringTable.Decode(395029)))
+                                        if (Convert.ToString((object)celda.Value).Equals(StringTable.Decode(395029)))
                                         {
                                             numVictorias++;
                                             celda = (Range)hoja.Cells[51, 3];
-                                            if (celda.Value.ToString().Equals(StringTable.Decode(394955)))
+                                            if (Convert.ToString((object)celda.Value).Equals(StringTable.Decode(394955)))
                                             {
                                                 numVictorias++;
                                                 celda = (Range)hoja.Cells[52, 2];
-                                                if (celda.Value.ToString().Equals(StringTable.Decode(395036)))
+                                                if (Convert.ToString((object)celda.Value).Equals(StringTable.Decode(395036)))
                                                 {
                                                     numVictorias++;
                                                     celda = (Range)hoja.Cells[52, 3];
-                                                    if (celda.Value.ToString().Equals(StringTable.Decode(395043)))
+                                                    if (Convert.ToString((object)celda.Value).Equals(StringTable.Decode(395043)))
                                                     {
                                                         numVictorias++;
                                                         ganaIzq = true;
