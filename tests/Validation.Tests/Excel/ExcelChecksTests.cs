@@ -227,5 +227,145 @@ namespace Validation.Tests
             shape.Left = 100;
             AssertRecorded(Run(2043, 1), 0, "");
         }
+
+        // An empty checked cell scores as a mismatch: the layout's cells, the header and year cells
+        // of rows 50 to 52.
+        [Fact]
+        public void EmptyCheckedCellsScoreAsMismatches()
+        {
+            Workbook book = NewWorkbook();
+            Worksheet sheet = Sheet(book, 1);
+            sheet.Cells[10, 2] = S(80350);
+            AssertRecorded(Run(2168, 1), 5, "15");
+
+            sheet.Cells[50, 1] = S(377025);
+            AssertRecorded(Run(2174, 1), 2, "10");
+
+            sheet.get_Range("A1", "C60").AutoFilter(1, S(1));
+            sheet.Cells[50, 1] = S(222125);
+            AssertRecorded(Run(2173, 1), 1, "3");
+
+            sheet.Cells[50, 2] = S(377025);
+            sheet.Cells[50, 3] = S(135139);
+            sheet.Cells[51, 1] = S(341286);
+            sheet.Cells[51, 2] = S(394882);
+            AssertRecorded(Run(2173, 1), 10, "30");
+        }
+
+        // H4 left empty reports a miss; G7's formula is compared in lower-case R1C1.
+        [Fact]
+        public void FormulaCellsOfTheLookupTask()
+        {
+            Workbook book = NewWorkbook();
+            AssertRecorded(Run(2150, 1), 0, "");
+
+            Sheet(book, 1).get_Range("G7").Formula = "=IZ2URIMAGE(FLOOKUP(SUM(XLOOKUP(H6,$B$18:$O$18,$B$18:$O$18,0)),omg!$B$15:$O$15,18,0),)";
+            AssertRecorded(Run(2153, 1), 1, "128");
+        }
+
+        // With no workbook to open the audit still reports its score.
+        [Fact]
+        public void AuditWithoutAWorkbookReportsItsScore()
+        {
+            NewWorkbook();
+            AssertRecorded(Run(2125, 0), 0, "0");
+        }
+
+        // Formula gives English text with commas (tasks 12 to 14); task 4 needs every cell of B2:B25
+        // to carry the three-colour scale in its colours.
+        [Fact]
+        public void ConversionFormulasAndColourScales()
+        {
+            Workbook book = NewWorkbook();
+            Sheet(book, 1).Name = "1-figuraA";
+            Worksheet scales = (Worksheet)book.Worksheets.Add(After: Sheet(book, 1));
+            scales.Name = "1-figuraB";
+            Worksheet sizes = (Worksheet)book.Worksheets.Add(After: scales);
+            sizes.Name = "3-figuraC";
+            ((Worksheet)book.Worksheets.Add(After: sizes)).Name = "7-figuraE";
+            sizes.get_Range("I25").Formula = "=CONVERT(COMPRESSED_SIZE,\"byte\",\"kbyte\")";
+            sizes.get_Range("I26").Formula = "=CONVERT(ORIGINAL_SIZE,\"byte\",\"kbyte\")";
+            sizes.get_Range("I27").Formula = "=COMPRESSION_UNCOMPRESSED_RATIO( COMPRESSED_SIZE , ORIGINAL_SIZE )";
+            ColorScale scale = scales.get_Range("B2", "B25").FormatConditions.AddColorScale(3);
+            scale.ColorScaleCriteria[1].FormatColor.ColorIndex = (XlColorIndex)38;
+            scale.ColorScaleCriteria[2].FormatColor.ColorIndex = (XlColorIndex)36;
+            scale.ColorScaleCriteria[3].FormatColor.ColorIndex = (XlColorIndex)50;
+            AssertRecorded(Run(2128, 5), 5, "1930");
+
+            scale.ColorScaleCriteria[3].FormatColor.ColorIndex = (XlColorIndex)36;
+            AssertRecorded(Run(2128, 4), 4, "932");
+        }
+
+        // The document properties of the saved package are read from their elements' text (item 2).
+        [Fact]
+        public void DocumentPropertiesOfTheSavedPackage()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), S(377077));
+            Directory.CreateDirectory(folder);
+            StateHolder.OutputFolder = folder;
+            Workbook book = NewWorkbook();
+            for (int sheets = 1; sheets < 6; sheets++)
+            {
+                book.Worksheets.Add(After: Sheet(book, sheets));
+            }
+            File.Delete(Path.Combine(folder, "MotoGP_Webscrape.xlsx"));
+            using (System.IO.Compression.ZipArchive zip = System.IO.Compression.ZipFile.Open(Path.Combine(folder, "MotoGP_Webscrape.xlsx"), System.IO.Compression.ZipArchiveMode.Create))
+            using (StreamWriter writer = new StreamWriter(zip.CreateEntry("docProps/app.xml").Open()))
+            {
+                writer.Write("<Properties xmlns=\"http://schemas.openxmlformats.org/officeDocument/2006/extended-properties\" xmlns:vt=\"http://schemas.openxmlformats.org/officeDocument/2006/docPropsVTypes\">"
+                    + "<Template>MotoGP.xltx</Template><Manager>" + S(1) + "</Manager><Company>Airstar</Company></Properties>");
+            }
+            AssertRecorded(Run(2127, 6), 6, "281274");
+        }
+
+        // The sheet-order point needs all three sheets in place, not only the third.
+        [Fact]
+        public void SheetOrderNeedsEveryPosition()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), S(346545)) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(folder);
+            StateHolder.DatabasePath = folder;
+            Workbook book = NewWorkbook();
+            Sheet(book, 1).Name = S(369604);
+            ((Worksheet)book.Worksheets.Add(After: Sheet(book, 1))).Name = S(273574);
+            ((Worksheet)book.Worksheets.Add(After: Sheet(book, 2))).Name = S(273559);
+            book.SaveAs(folder + S(346545));
+            AssertRecorded(Run(2122, 1), 1, "1");
+
+            book = NewWorkbook();
+            Sheet(book, 1).Name = S(273574);
+            ((Worksheet)book.Worksheets.Add(After: Sheet(book, 1))).Name = S(369604);
+            ((Worksheet)book.Worksheets.Add(After: Sheet(book, 2))).Name = S(273559);
+            book.SaveAs(folder + S(346545));
+            AssertRecorded(Run(2122, 2), 2, "2");
+        }
+
+        // The combo chart's own categories earn finding 16, also when the chart sheet holds no
+        // column chart.
+        [Fact]
+        public void ComboChartCategoriesAreItsOwn()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), S(370213)) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(folder);
+            StateHolder.DatabasePath = folder;
+            Workbook book = NewWorkbook();
+            Sheet(book, 1).Name = S(370213);
+            Sheet(book, 1).Shapes.AddChart(XlChartType.xlPie);
+            Worksheet other = (Worksheet)book.Worksheets.Add(After: Sheet(book, 1));
+            Chart combo = other.Shapes.AddChart(XlChartType.xlLine).Chart;
+            object[] months = new object[14];
+            for (int month = 0; month < 14; month++)
+            {
+                months[month] = S(month);
+            }
+            months[1] = S(370934);
+            months[10] = S(370999);
+            Series line = combo.SeriesCollection().NewSeries();
+            line.XValues = months;
+            Series columns = combo.SeriesCollection().NewSeries();
+            columns.ChartType = XlChartType.xlColumnClustered;
+            book.SaveAs(folder + S(80699) + S(260444));
+            AssertRecorded(Run(2123, 4), 4, "4");
+        }
     }
 }
