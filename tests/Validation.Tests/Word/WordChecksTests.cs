@@ -75,6 +75,14 @@ namespace Validation.Tests
         }
 
         [Fact]
+        public void WordBeforePunctuationGradedOnItsOwnSize()
+        {
+            Document document = NewDocument("x " + S(178481) + ".\r", 17179);
+            document.Range().Words[2].Font.Size = 10;
+            AssertRecorded(Run(1000, 1), 1, "34111111114");
+        }
+
+        [Fact]
         public void CandidatesRunningWordGradedAfterHeldSessionsClose()
         {
             // The Word held from an earlier entry is let go of; the candidate's Word runs beside it.
@@ -130,6 +138,22 @@ namespace Validation.Tests
         }
 
         [Fact]
+        public void EndnoteTextWithDashBeforeItsLastWord()
+        {
+            Document document = NewDocument("a / IL18 b\r");
+            document.Endnotes.Add(document.Range(0, 1), null, "Endnote 1 – final");
+            StateHolder.CheckParagraphCode = true;
+            try
+            {
+                AssertRecorded(Run(1024, 1), 5, "arial");
+            }
+            finally
+            {
+                StateHolder.CheckParagraphCode = false;
+            }
+        }
+
+        [Fact]
         public void CrossReferenceToBookmark()
         {
             Document document = NewDocument(S(1479371) + "\r");
@@ -167,6 +191,29 @@ namespace Validation.Tests
 
             component.CodeModule.AddFromString(S(1482919));
             AssertRecorded(Run(1008, 1), 1, "3");
+        }
+
+        [Fact]
+        public void MacroCodeUnderOptionScoresEitherPatternSet()
+        {
+            NewDocument("x\r");
+            DocumentFormatChecker.CompactOutput = true;
+            Microsoft.Vbe.Interop.VBProject project = MissingArgs.WordApplication.VBE.VBProjects.Add();
+            project.Name = S(329284);
+            Microsoft.Vbe.Interop.VBComponent component = project.VBComponents.Add();
+            component.Name = S(329324);
+            try
+            {
+                component.CodeModule.AddFromString(S(1482587));
+                AssertRecorded(Run(1008, 1), 0, "0");
+
+                component.CodeModule.AddFromString(S(1482919) + " " + S(1482990));
+                AssertRecorded(Run(1008, 1), 1, "3");
+            }
+            finally
+            {
+                DocumentFormatChecker.CompactOutput = false;
+            }
         }
 
         [Fact]
@@ -244,6 +291,15 @@ namespace Validation.Tests
             MissingArgs.SecondDocument = null;
             second.Range().Text = S(1084782) + "\r";
             AssertRecorded(Run(1029, 1), 1, "2");
+        }
+
+        [Fact]
+        public void ComparedDocumentsMarkerInSecondOfOtherVariant()
+        {
+            NewDocument(S(6) + "\r", 17179);
+            Document second = MissingArgs.WordApplication.Documents.Add();
+            second.Range().Text = S(1451886) + "\r";
+            AssertRecorded(Run(1029, 1), 3, "2");
         }
 
         [Fact]
@@ -372,6 +428,25 @@ namespace Validation.Tests
         }
 
         [Fact]
+        public void BordersGradedInDocumentOfFiveParagraphs()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "wordborders") + Path.DirectorySeparatorChar;
+            StateHolder.DatabasePath = folder;
+            MissingArgs.Overrides.Locked = false;
+            Document document = NewDocument("a b c\r2\r3\r4\r5\r", 36425);
+            foreach (int word in new[] { 2, 3 })
+            {
+                foreach (WdBorderType side in new[] { WdBorderType.wdBorderTop, WdBorderType.wdBorderBottom, WdBorderType.wdBorderLeft, WdBorderType.wdBorderRight })
+                {
+                    document.Paragraphs[1].Range.Words[word].Borders[side].Visible = true;
+                }
+            }
+            document.SaveAs(folder + S(172243) + S(1476756));
+            // Scored for the bordered words; the later paragraphs are missing, not read past the end.
+            Run(1012, 1);
+        }
+
+        [Fact]
         public void TableRowsAndColumnsAsAdded()
         {
             string folder = Path.Combine(Path.GetTempPath(), "wordtable") + Path.DirectorySeparatorChar;
@@ -393,19 +468,23 @@ namespace Validation.Tests
             }
         }
 
-        // A late-bound project whose one component holds a module with the given code lines.
-        private static void AddMacro(Document document, string[] lines)
+        // A late-bound project whose one component holds modules with the given code lines.
+        private static void AddMacro(Document document, params string[][] codes)
         {
-            LateBoundObject code = new LateBoundObject();
-            code.Members[S(329343)] = new Func<object, object, object>((name, kind) => 1);
-            code.Members[S(329412)] = new Func<object, object, object>((name, kind) => lines.Length);
-            code.Members[S(204063)] = new Func<int, int, object>((line, count) => lines[line - 1]);
-            LateBoundObject module = new LateBoundObject();
-            module.Members[S(134116)] = S(329324);
-            module.Members[S(329370)] = code;
             LateBoundObject modules = new LateBoundObject();
-            modules.Members[S(93794)] = 1;
-            modules.Items[1] = module;
+            modules.Members[S(93794)] = codes.Length;
+            for (int i = 0; i < codes.Length; i++)
+            {
+                string[] lines = codes[i];
+                LateBoundObject code = new LateBoundObject();
+                code.Members[S(329343)] = new Func<object, object, object>((name, kind) => 1);
+                code.Members[S(329412)] = new Func<object, object, object>((name, kind) => lines.Length);
+                code.Members[S(204063)] = new Func<int, int, object>((line, count) => lines[line - 1]);
+                LateBoundObject module = new LateBoundObject();
+                module.Members[S(134116)] = S(329324);
+                module.Members[S(329370)] = code;
+                modules.Items[i + 1] = module;
+            }
             LateBoundObject component = new LateBoundObject();
             component.Members[S(134116)] = S(329284);
             component.Members[S(329299)] = modules;
@@ -434,6 +513,33 @@ namespace Validation.Tests
             lines[5] = S(13);
             AddMacro(other, lines);
             Assert.False(Run(1033, 0).IsCompleted);
+        }
+
+        [Fact]
+        public void MacroModulesUnderOptionScoredEachOnItsOwn()
+        {
+            StateHolder.DatabasePath = Path.Combine(Path.GetTempPath(), "wordmodules") + Path.DirectorySeparatorChar;
+            StateHolder.DocumentName = S(15);
+            string[] filler = Enumerable.Range(0, 100).Select(i => S(16)).ToArray();
+            string[] whole = { S(329441), S(329472), S(329523), S(329684), S(329888), S(329956) };
+            Document document = NewDocument("x\r");
+            DocumentFormatChecker.CompactOutput = true;
+            try
+            {
+                // A long module holding every part passes.
+                AddMacro(document, whole.Concat(filler).ToArray());
+                AssertRecorded(Run(1033, 1), 2, "False");
+
+                // The parts are found only across two modules: the second module is read alone.
+                AddMacro(document, new[] { S(16), S(16), S(16), S(329956), S(329684), S(329888) }, new[] { S(329441), S(329472), S(329523) });
+                Assert.False(Run(1033, 0).IsCompleted);
+                AddMacro(document, new[] { S(329441), S(16), S(16) }, new[] { S(329472), S(329523), S(329684), S(329888), S(329956) });
+                Assert.False(Run(1033, 0).IsCompleted);
+            }
+            finally
+            {
+                DocumentFormatChecker.CompactOutput = false;
+            }
         }
 
         [Fact]
