@@ -106,10 +106,9 @@ namespace Validation
 										// array by one.
 										Array.Resize<DynamicCallSites2.CallSiteCacheItem>(ref items, itemIndex + 1);
 										Array.Resize<string>(ref items[itemIndex].Tags, 1);
-										// Every item is given the same SharedFlags array object,
-										// not a copy, so ApplyStepFlags on one item's Codes
-										// changes the shared flags as well.
-										items[itemIndex].Codes = MaintenanceRunner.SharedFlags;
+										// Every item starts from a copy of the shared flags, so a
+										// step marked on one item's Codes is not marked on the others.
+										items[itemIndex].Codes = (int[])MaintenanceRunner.SharedFlags.Clone();
 										items[itemIndex].Level = itemIndex;
 										int itemNumber = itemIndex;
 										if (Validation.DynamicCallSites3.Application2.CurrentDb().TableDefs[fieldName].Fields[index].Type == 4)
@@ -176,7 +175,7 @@ namespace Validation
 								itemIndex++;
 								Array.Resize<DynamicCallSites2.CallSiteCacheItem>(ref items, itemIndex + 1);
 								Array.Resize<string>(ref items[itemIndex].Tags, 1);
-								items[itemIndex].Codes = MaintenanceRunner.SharedFlags;
+								items[itemIndex].Codes = (int[])MaintenanceRunner.SharedFlags.Clone();
 								items[itemIndex].Level = itemIndex;
 								int itemNumber = itemIndex;
 								tableName = Validation.DynamicCallSites3.Application2.CurrentDb().TableDefs[index].Name.ToString();
