@@ -577,9 +577,7 @@ namespace Validation
         /// </summary>
         public static int CheckTaskThreeValues(int checkId)
         {
-            // This table has five version keys; Decode(720324), present in the other tables, has
-            // no entry here. For that version the lookup throws KeyNotFoundException and RunCheck
-            // scores 0.
+            // This table has an entry for the key Decode(720324), as the other tables do.
             Dictionary<string, object[]> dictionary = new Dictionary<string, object[]>();
             string key = StringTable.Decode(1986);
             object[] value = new object[]
@@ -608,6 +606,12 @@ namespace Validation
                 StringTable.Decode(757263)
             });
             dictionary.Add(StringTable.Decode(2012), new object[]
+            {
+                StringTable.Decode(757244),
+                480,
+                StringTable.Decode(757263)
+            });
+            dictionary.Add(StringTable.Decode(720324), new object[]
             {
                 StringTable.Decode(757244),
                 480,
