@@ -93,6 +93,61 @@ namespace Validation.Tests
             Assert.Equal("9684", Entry.Result);
         }
 
+        // RunFormCheck2 looks for a control bound to the version's field whose visibility is the
+        // expected one, and reads the field's value from the form's table. A label, which has no
+        // control source, makes the scan in form view fail, so the controls are read in design view.
+        private static void BoundControlForm(string visibility)
+        {
+            Database database = new Database();
+            database.Results[S(151546) + S(38365) + S(151575) + S(122647) + S(101625)] = Column(S(71054), S(206738));
+            Application application = Start(3043, S(1986), database);
+            Form form = new Form { Name = S(38365) };
+            Section detail = form.get_Section(0);
+            TextBoxClass box = new TextBoxClass { Name = "y" };
+            box.Properties.Add(new Property { Name = S(116290), Value = S(122647) });
+            box.Properties.Add(new Property { Name = S(206785), Value = visibility });
+            detail.Controls.Add(new LabelClass { Name = "x" });
+            detail.Controls.Add(box);
+            application.FormDesigns.Add(form);
+        }
+
+        [Fact]
+        public void BoundControl_InDesignView_CountsOnlyWithTheExpectedVisibility()
+        {
+            BoundControlForm(S(22618));
+            Assert.Equal(1, DynamicCallSites3.Run(3043));
+            Assert.Equal(2, Entry.Score);
+
+            BoundControlForm(S(1));
+            Assert.Equal(1, DynamicCallSites3.Run(3043));
+            Assert.Equal(0, Entry.Score);
+            Assert.Equal("000000", Entry.Result);
+        }
+
+        // CheckReport finds, in section 6 of the version's report, the control showing the expected
+        // text, then reads two of its settings.
+        [Fact]
+        public void ReportControl_FirstInTheSection_IsChecked()
+        {
+            Application application = Start(3044, S(1986), new Database());
+            application.Name = "A";
+            Report report = new Report { Name = S(92997) };
+            Controls items = new Controls();
+            items.Add((Control)new TextBoxClass { Name = "x" }
+                .Set(S(116290), Late(S(182977), S(207765)))
+                .Set(S(38041), Late(S(182977), S(38012)))
+                .Set(S(47747), Late(S(182977), S(196541))));
+            items.Set(S(93794), 1);
+            report.get_Section(6).Set(S(182892), items);
+            report.Set(S(20856), new Sections(report));
+            application.ReportDesigns.Add(report);
+            application.Set(S(183007), application.Reports);
+
+            Assert.Equal(1, DynamicCallSites3.Run(3044));
+            Assert.Equal(1, Entry.Score);
+            Assert.Equal("3A11A", Entry.Result);
+        }
+
         // RunReportCheck reads Reports[0].Section(5).<flag> and, as a second way to pass, a text
         // reached from Reports[0].Section(6).Controls(1).
         private static void ReportApplication(int flag, bool textMatches)

@@ -41,6 +41,23 @@ namespace Validation.Tests
         }
 
         [Fact]
+        public void Schema_SecondVariantWithThePrimaryIndexListedSecond_ScoresAllEighteenPoints()
+        {
+            Database database = new Database();
+            TableDef table = Table(S(36811),
+                Field(S(36828), 4, 4, 17),
+                Field(S(36861), 10, 50, 2),
+                Field(S(36886), 4, 4, 1));
+            table.Indexes.Add(new Index { Name = "a", Required = false, Fields = S(36917) });
+            table.Indexes.Add(new Index { Name = "b", Primary = true, Unique = true, Required = true, Fields = S(36917) });
+            database.TableDefs.Add(table);
+            Start(3001, S(1986), database);
+
+            Assert.Equal(1, DynamicCallSites3.Run(3001));
+            Assert.Equal(18, Entry.Score);
+        }
+
+        [Fact]
         public void Schema_EmptyDatabase_ReportsZero()
         {
             Start(3001, S(36425), new Database());
