@@ -335,6 +335,27 @@ namespace Validation.Tests
         }
 
         [Fact]
+        public void VersionsTheOtherTablesHave()
+        {
+            // The schedule the other checks of its file grade.
+            Project project = NewProject();
+            StateHolder.AccessVersion = "Updated Contoso Schedule";
+            project.Calendar.Name = "Lab calendar";
+            project.Resources.Add("LabResource");
+            AssertRecorded(Run(15519, 1), 1, "40");
+
+            // The version key the other tables of its file hold.
+            project = NewProject();
+            StateHolder.AccessVersion = StringTable.Decode(720324);
+            Task[] tasks = AddTasks(project, 3);
+            project.Resources.Add(StringTable.Decode(757244));
+            tasks[3].Assignments.Add(StringTable.Decode(757244));
+            tasks[3].Duration = 480;
+            tasks[3].WorkVariance = StringTable.Decode(757263);
+            AssertRecorded(Run(15505, 1), 1, "3");
+        }
+
+        [Fact]
         public void RegistryOptionIsReadAndReset()
         {
             NewProject();
