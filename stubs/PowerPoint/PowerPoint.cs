@@ -96,7 +96,13 @@ namespace Microsoft.Office.Interop.PowerPoint
         public Application Application;
         public Slides Slides = new Slides();
         public Master SlideMaster = new Master();
-        public Master TitleMaster;
+        private Master titleMaster;
+        /// <summary>The title master; as in PowerPoint, reading it throws when the presentation has none.</summary>
+        public Master TitleMaster
+        {
+            get { if (titleMaster == null) throw new System.Runtime.InteropServices.COMException("The presentation has no title master."); return titleMaster; }
+            set { titleMaster = value; }
+        }
         public Master NotesMaster = new Master();
         public SectionProperties SectionProperties = new SectionProperties();
         public PrintOptions PrintOptions = new PrintOptions();

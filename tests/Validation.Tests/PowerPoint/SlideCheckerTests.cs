@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
 using Microsoft.Office.Core;
@@ -245,6 +246,78 @@ namespace Validation.Tests
         {
             Open(1);
             Assert.False(Run(4100, 0).IsCompleted);
+        }
+
+        [Fact]
+        public void Layout_whose_title_is_not_found_by_name_scores_zero()
+        {
+            // Slide 1's four placeholders are not arranged as asked, and none is named as the title.
+            Presentation presentation = Open(1);
+            for (int i = 0; i < 4; i++) presentation.Slides[1].Shapes.Add(Placeholder(""));
+            AssertRecorded(Run(4003, 1), 0, "0");
+        }
+
+        [Fact]
+        public void Web_saved_deck_with_its_slide_names_but_no_second_presentation_scores_zero()
+        {
+            Presentation presentation = Open(12);
+            presentation.Slides[2].Name = StringTable.Decode(1171873);
+            presentation.Slides[3].Name = StringTable.Decode(1171888);
+            StateHolder.AccessVersion = StringTable.Decode(17179);
+            SlideColorizer.SecondPresentation = null;
+            AssertRecorded(Run(4007, 1), 0, "0");
+        }
+
+        // Runs the entry through SlideColorizer.Run and gives the findings it recorded.
+        private Dictionary<int, bool> Findings(int entryId)
+        {
+            StateHolder.DatabasePath = folder + Path.DirectorySeparatorChar;
+            Diagnostics2.FindingRecorder = new Diagnostics2();
+            DynamicBinder.Entries = new[] { new DynamicBinder.Answer { Id = entryId } };
+            SlideColorizer.Run(entryId);
+            Assert.True(DynamicBinder.Entries[0].IsCompleted);
+            return Diagnostics2.FindingRecorder.Findings;
+        }
+
+        private static void TextShape(Slide slide, string text)
+        {
+            slide.Shapes.Add(new Shape()).TextFrame.TextRange.Text = text;
+        }
+
+        [Fact]
+        public void Slides_in_the_order_of_the_named_show_score_the_show_order()
+        {
+            // PowerPoint gives the show's slide ids as a 1-based array.
+            Presentation presentation = Open(4);
+            int[] titles = { 92486, 1194404, 1194522 };
+            for (int n = 1; n <= 3; n++) TextShape(presentation.Slides[n], StringTable.Decode(titles[n - 1]));
+            TextShape(presentation.Slides[4], "");
+            TextShape(presentation.Slides[4], StringTable.Decode(1194441));
+            Array ids = Array.CreateInstance(typeof(int), new[] { 4 }, new[] { 1 });
+            for (int n = 1; n <= 4; n++) ids.SetValue(presentation.Slides[n].SlideID, n);
+            presentation.SlideShowSettings.NamedSlideShows.Add(new NamedSlideShow { Name = StringTable.Decode(92486), SlideIDs = ids });
+            Assert.True(Findings(4022).ContainsKey(23));
+        }
+
+        [Fact]
+        public void Slide_without_a_third_or_fifth_shape_still_scores_its_diagram_size()
+        {
+            Presentation presentation = new Presentation();
+            Slide slide = presentation.Slides.Add();
+            TextShape(slide, StringTable.Decode(1194404));
+            slide.Shapes.Add(new Shape { Width = 227, Height = 227 });
+            presentation.SaveAs(folder + Path.DirectorySeparatorChar + StringTable.Decode(1192638));
+            Assert.True(Findings(4023).ContainsKey(19));
+        }
+
+        [Fact]
+        public void Deck_without_a_title_master_scores_the_master_slide_number()
+        {
+            Presentation presentation = Open(1);
+            presentation.Slides[1].Layout = PpSlideLayout.ppLayoutTitleOnly;
+            presentation.Slides[1].HeadersFooters.SlideNumber.Visible = MsoTriState.msoTrue;
+            presentation.SlideMaster.HeadersFooters.SlideNumber.Visible = MsoTriState.msoTrue;
+            Assert.True(Findings(4021).ContainsKey(7));
         }
 
         // Slide 3 holds a text box with the colour's name among others.
