@@ -12,8 +12,8 @@ namespace A
         /// </summary>
         public static int c9cee9f3f67154efcce7ee82f56bc59bd(int itemId)
         {
-            string firstValue = (dynamic)GetLateBoundMember(Validation.StateHolder.Keys.Input, Validation.StringTable.Decode(279759));
-            string secondValue = (dynamic)GetLateBoundMember(Validation.StateHolder.Keys.Input, Validation.StringTable.Decode(117171));
+            string firstValue = Validation.StateHolder.Keys.Input != null ? (dynamic)GetLateBoundMember(Validation.StateHolder.Keys.Input, Validation.StringTable.Decode(279759)) : null;
+            string secondValue = Validation.StateHolder.Keys.Input != null ? (dynamic)GetLateBoundMember(Validation.StateHolder.Keys.Input, Validation.StringTable.Decode(117171)) : null;
             int d = 0;
             string e = "";
             if ((dynamic)Validation.StateHolder.Keys.Input != null)
