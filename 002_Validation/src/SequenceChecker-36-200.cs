@@ -8,8 +8,8 @@ namespace Validation
     {
         public static int EvaluateCondition(int checkId)
         {
-            string firstValue = NamedDynamic.Get(StateHolder.Keys.Input, StringTable.Decode(279759));
-            string secondValue = NamedDynamic.Get(StateHolder.Keys.Input, StringTable.Decode(117171));
+            string firstValue = StateHolder.Keys.Input != null ? NamedDynamic.Get(StateHolder.Keys.Input, StringTable.Decode(279759)) : null;
+            string secondValue = StateHolder.Keys.Input != null ? NamedDynamic.Get(StateHolder.Keys.Input, StringTable.Decode(117171)) : null;
             int matchCount = 0;
             string valueText = "";
             if (StateHolder.Keys.Input != null)
