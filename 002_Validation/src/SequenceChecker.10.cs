@@ -13,14 +13,14 @@ namespace Validation
 
         public static int Evaluate8(int questionIndex)
         {
-            string firstText = (dynamic)ReadDynamicMember(StateHolder.Keys.Input, 279759);
-            string secondText = (dynamic)ReadDynamicMember(StateHolder.Keys.Input, 117171);
+            string firstText = StateHolder.Keys.Input != null ? (dynamic)ReadDynamicMember(StateHolder.Keys.Input, 279759) : null;
+            string secondText = StateHolder.Keys.Input != null ? (dynamic)ReadDynamicMember(StateHolder.Keys.Input, 117171) : null;
             int passed = 0;
             string valueText = "";
             object minimum = null;
             object maximum = null;
             // With no input object nothing is recorded and the method returns 0. The two text
-            // reads above it still run on that object.
+            // reads above skip a missing object.
             if (StateHolder.Keys.Input != null)
             {
                 StateHolder.Keys.ItemValue = ReadDynamicMember(StateHolder.Keys.Input, 279143);
