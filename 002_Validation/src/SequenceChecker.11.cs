@@ -20,8 +20,8 @@ namespace Validation
         /// </summary>
         public static int ValidateSequence2(int sequenceId)
         {
-            string documentName = GetMember(StateHolder.Keys.Input, 279759);
-            string documentTitle = GetMember(StateHolder.Keys.Input, 117171);
+            string documentName = StateHolder.Keys.Input != null ? GetMember(StateHolder.Keys.Input, 279759) : null;
+            string documentTitle = StateHolder.Keys.Input != null ? GetMember(StateHolder.Keys.Input, 117171) : null;
 
             int ret = 0;
             String retStr = "";
