@@ -8,8 +8,8 @@ namespace Validation
     {
         public static int ValidateInput2(int questionId)
         {
-            string firstText = (dynamic)ReadMember(StateHolder.Keys.Input, StringTable.Decode(279759));
-            string secondText = (dynamic)ReadMember(StateHolder.Keys.Input, StringTable.Decode(117171));
+            string firstText = StateHolder.Keys.Input != null ? (dynamic)ReadMember(StateHolder.Keys.Input, StringTable.Decode(279759)) : null;
+            string secondText = StateHolder.Keys.Input != null ? (dynamic)ReadMember(StateHolder.Keys.Input, StringTable.Decode(117171)) : null;
             int matches = 0;
             string valueText = "";
             // When the recorded input is null, nothing is reported and the method returns 0.
