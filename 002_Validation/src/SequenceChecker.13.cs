@@ -8,8 +8,8 @@ namespace Validation
     {
         public static int ValidateCode2(int code)
         {
-            string firstText = ReadMemberByName(StateHolder.Keys.Input, StringTable.Decode(279759));
-            string secondText = ReadMemberByName(StateHolder.Keys.Input, StringTable.Decode(117171));
+            string firstText = StateHolder.Keys.Input != null ? ReadMemberByName(StateHolder.Keys.Input, StringTable.Decode(279759)) : null;
+            string secondText = StateHolder.Keys.Input != null ? ReadMemberByName(StateHolder.Keys.Input, StringTable.Decode(117171)) : null;
             int d = 0;
             string e = "";
             if (StateHolder.Keys.Input != null)
