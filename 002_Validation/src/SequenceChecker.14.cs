@@ -23,6 +23,9 @@ namespace Validation {
                 CallSiteCache9.FirstMemberSite = global::System.Runtime.CompilerServices.CallSite<global::System.Func<global::System.Runtime.CompilerServices.CallSite, object, object>>.Create(global::Microsoft.CSharp.RuntimeBinder.Binder.GetMember(global::Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags.None, StringTable.Decode(279759), typeof(SequenceChecker), new global::Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo[] {
                                 global::Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo.Create(global::Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfoFlags.None, null)}));
             }
+            if ((object)StateHolder.Keys.Input == null) {
+                return 0;
+            }
             // Both members are read from the input and converted to string, but the results are
             // discarded. The reads still run first, so a missing member or a failed string
             // conversion throws before any scoring starts, even for input that would otherwise
