@@ -130,10 +130,10 @@ namespace Validation
         /// </summary>
         public static int CheckReading(int id)
         {
-            // Both texts are read from Input before its null check, so a null Input already fails
-            // here with a runtime binder error.
-            string rettype = CheckReadingSites.Run(CheckReadingSites.RetTypeText, CheckReadingSites.Run(CheckReadingSites.RetTypeMember, StateHolder.Keys.Input));
-            string file = CheckReadingSites.Run(CheckReadingSites.FileText, CheckReadingSites.Run(CheckReadingSites.FileMember, StateHolder.Keys.Input));
+            // Both texts are read from Input before its null check, so each read skips a null
+            // Input.
+            string rettype = StateHolder.Keys.Input != null ? CheckReadingSites.Run(CheckReadingSites.RetTypeText, CheckReadingSites.Run(CheckReadingSites.RetTypeMember, StateHolder.Keys.Input)) : null;
+            string file = StateHolder.Keys.Input != null ? CheckReadingSites.Run(CheckReadingSites.FileText, CheckReadingSites.Run(CheckReadingSites.FileMember, StateHolder.Keys.Input)) : null;
             int s = 0;
             string name = "";
             object rettype_ = null;
