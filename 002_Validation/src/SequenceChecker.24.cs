@@ -9,10 +9,9 @@ namespace Validation
         public static int ComputeCode(int questionNumber)
         {
             object input = StateHolder.Keys.Input;
-            // These reads happen before the null check below, so a null input fails in the binder
-            // here rather than returning 0.
-            string inputName = (string)GetDynamicMember(input, StringTable.Decode(279759));
-            string inputTitle = (string)GetDynamicMember(input, StringTable.Decode(117171));
+            // These reads happen before the null check below, so each one skips a null input.
+            string inputName = input != null ? (string)GetDynamicMember(input, StringTable.Decode(279759)) : null;
+            string inputTitle = input != null ? (string)GetDynamicMember(input, StringTable.Decode(117171)) : null;
             int d = 0;
             string e = "";
             double[] k = null;
