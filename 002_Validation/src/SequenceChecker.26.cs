@@ -19,13 +19,13 @@ namespace Validation
 		/// </summary>
 		public static int ValidateInput(int taskNumber)
 		{
-			ConvertInputToString(ReadInputMember(StateHolder.Keys.Input, 279759));
-			ConvertInputToString(ReadInputMember(StateHolder.Keys.Input, 117171));
 			int matches = 0;
 			string countText = "";
 			// With null input nothing is read or reported, and the method returns 0.
 			if (IsInputTrue(OperateOnInput(ExpressionType.NotEqual, CSharpBinderFlags.None, StateHolder.Keys.Input, (object)null, CSharpArgumentInfoFlags.Constant)))
 			{
+				ConvertInputToString(ReadInputMember(StateHolder.Keys.Input, 279759));
+				ConvertInputToString(ReadInputMember(StateHolder.Keys.Input, 117171));
 				Record current = StateHolder.Keys;
 				current.ItemValue = ReadInputMember(StateHolder.Keys.Input, 279143);
 				object itemCount = ReadInputMember(ReadInputMember(StateHolder.Keys.ItemValue, 279774), 93794);
