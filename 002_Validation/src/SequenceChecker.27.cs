@@ -8,8 +8,8 @@ namespace Validation
     {
         public static int CheckShape(int taskId)
         {
-            string inputName = ReadMember(StateHolder.Keys.Input, StringTable.Decode(279759));
-            string inputTitle = ReadMember(StateHolder.Keys.Input, StringTable.Decode(117171));
+            string inputName = StateHolder.Keys.Input != null ? ReadMember(StateHolder.Keys.Input, StringTable.Decode(279759)) : null;
+            string inputTitle = StateHolder.Keys.Input != null ? ReadMember(StateHolder.Keys.Input, StringTable.Decode(117171)) : null;
             int count = 0;
             string position = "";
             // Without an input object nothing is reported and the method returns 0.
