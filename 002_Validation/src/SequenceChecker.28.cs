@@ -8,8 +8,8 @@ namespace Validation
     {
         public static int ValidateSequence(int checkId)
         {
-            string firstText = GetDynamicMember((object)StateHolder.Keys.Input, StringTable.Decode(279759));
-            string secondText = GetDynamicMember((object)StateHolder.Keys.Input, StringTable.Decode(117171));
+            string firstText = StateHolder.Keys.Input != null ? GetDynamicMember((object)StateHolder.Keys.Input, StringTable.Decode(279759)) : null;
+            string secondText = StateHolder.Keys.Input != null ? GetDynamicMember((object)StateHolder.Keys.Input, StringTable.Decode(117171)) : null;
             int matchCount = 0;
             string matchText = "";
             double[] values = default(double[]);
