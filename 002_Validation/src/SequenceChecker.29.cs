@@ -10,8 +10,8 @@ namespace Validation {
         /// other path returns 0.
         /// </summary>
         public static int MatchPattern2(int stepNumber) {
-            string inputName = GetDynamicMember(StateHolder.Keys.Input, StringTable.Decode(279759));
-            string inputLabel = GetDynamicMember(StateHolder.Keys.Input, StringTable.Decode(117171));
+            string inputName = StateHolder.Keys.Input != null ? GetDynamicMember(StateHolder.Keys.Input, StringTable.Decode(279759)) : null;
+            string inputLabel = StateHolder.Keys.Input != null ? GetDynamicMember(StateHolder.Keys.Input, StringTable.Decode(117171)) : null;
             int rowIndex = 0;
             int matchCount = 0;
             string scaledText = "";
