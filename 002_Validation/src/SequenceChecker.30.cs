@@ -9,8 +9,8 @@ namespace Validation {
         /// the method returns 1 only when the report call accepts that score.
         /// </summary>
         public static int Verify2(int index) {
-            string firstValue = Verify2Access.Get(StateHolder.Keys.Input, StringTable.Decode(279759));
-            string secondValue = Verify2Access.Get(StateHolder.Keys.Input, StringTable.Decode(117171));
+            string firstValue = StateHolder.Keys.Input != null ? Verify2Access.Get(StateHolder.Keys.Input, StringTable.Decode(279759)) : null;
+            string secondValue = StateHolder.Keys.Input != null ? Verify2Access.Get(StateHolder.Keys.Input, StringTable.Decode(117171)) : null;
             int d = 0;
             string e = "";
             double[] k = null;
