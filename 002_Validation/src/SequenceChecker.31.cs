@@ -10,8 +10,8 @@ namespace Validation
         {
             // These two reads are never used below, but they still fail at run time if the member
             // is absent.
-            string firstText = (dynamic)ReadMember14(StateHolder.Keys.Input, StringTable.Decode(279759));
-            string secondText = (dynamic)ReadMember14(StateHolder.Keys.Input, StringTable.Decode(117171));
+            string firstText = StateHolder.Keys.Input != null ? (dynamic)ReadMember14(StateHolder.Keys.Input, StringTable.Decode(279759)) : null;
+            string secondText = StateHolder.Keys.Input != null ? (dynamic)ReadMember14(StateHolder.Keys.Input, StringTable.Decode(117171)) : null;
             int matches = 0;
             string matchedValue = "";
             double[] values = null;
