@@ -21,8 +21,8 @@ namespace Validation
 
         public static int MatchPattern(int step)
         {
-            string first = (dynamic)GetMember(StateHolder.Keys.Input, 279759);
-            string second = (dynamic)GetMember(StateHolder.Keys.Input, 117171);
+            string first = StateHolder.Keys.Input != null ? (dynamic)GetMember(StateHolder.Keys.Input, 279759) : null;
+            string second = StateHolder.Keys.Input != null ? (dynamic)GetMember(StateHolder.Keys.Input, 117171) : null;
             int count = 0;
             string text = "";
             double[] position = null;
