@@ -12,8 +12,8 @@ namespace Validation
 		/// </summary>
 		public static int CountMatchingRecords(int taskIndex)
 		{
-			string text = ReadNamedMember(StateHolder.Keys.Input, 279759);
-			string caption = ReadNamedMember(StateHolder.Keys.Input, 117171);
+			string text = StateHolder.Keys.Input != null ? ReadNamedMember(StateHolder.Keys.Input, 279759) : null;
+			string caption = StateHolder.Keys.Input != null ? ReadNamedMember(StateHolder.Keys.Input, 117171) : null;
 			int score = 0;
 			string sizeText = "";
 			double[] values = null;
