@@ -12,8 +12,8 @@ namespace Validation
         /// </summary>
         public static int ValidateLayout2(int stepIndex)
         {
-            string inputName = (dynamic)ReadDynamicMember((object)StateHolder.Keys.Input, StringTable.Decode(279759));
-            string inputLabel = (dynamic)ReadDynamicMember((object)StateHolder.Keys.Input, StringTable.Decode(117171));
+            string inputName = StateHolder.Keys.Input != null ? (dynamic)ReadDynamicMember((object)StateHolder.Keys.Input, StringTable.Decode(279759)) : null;
+            string inputLabel = StateHolder.Keys.Input != null ? (dynamic)ReadDynamicMember((object)StateHolder.Keys.Input, StringTable.Decode(117171)) : null;
             int matchCount = 0;
             string widthText = "";
             double[] coordinates = null;
