@@ -28,6 +28,10 @@ namespace Validation
                 CallSiteCache51.FirstMemberSite = 
                     CallSite<Func<CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags.None, StringTable.Decode(279759), typeof(SequenceChecker), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfoFlags.None, null) }));
             }
+            if ((object)StateHolder.Keys.Input == null)
+            {
+                return 0;
+            }
             // The converted string is discarded; the call still runs the member read and the
             // conversion, so a missing member or a value not convertible to string throws
             // RuntimeBinderException here, before any grading.
