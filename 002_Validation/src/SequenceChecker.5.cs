@@ -9,16 +9,16 @@ namespace Validation
 	{
 		public static int Verify6(int questionNumber)
 		{
-			// These reads convert both headers to string and then discard the results. They still
-			// fail early, before any scoring, if either member is missing or cannot be converted.
-			Verify6Sites.ToText(Verify6Sites.ReadFirstHeader(Verify6Sites.CurrentInput));
-			Verify6Sites.ToText(Verify6Sites.ReadSecondHeader(Verify6Sites.CurrentInput));
 			int num = 0;
 			string text3 = "";
 			// The dynamic null test is evaluated through the IsTrue site. When the input is null,
 			// nothing is reported and the method returns 0.
 			if (Verify6Sites.IsTrue(Verify6Sites.IsNotNull(Verify6Sites.CurrentInput)))
 			{
+				// These reads convert both headers to string and then discard the results. They still
+				// fail early, before any scoring, if either member is missing or cannot be converted.
+				Verify6Sites.ToText(Verify6Sites.ReadFirstHeader(Verify6Sites.CurrentInput));
+				Verify6Sites.ToText(Verify6Sites.ReadSecondHeader(Verify6Sites.CurrentInput));
 				// The item is stored in shared state before MatchesEntry runs, because CurrentItem
 				// reads it back from there.
 				StateHolder.Keys.ItemValue = Verify6Sites.ReadItem(Verify6Sites.CurrentInput);
