@@ -24,8 +24,8 @@ namespace Validation {
             // the current first entry rather than a cached one.
             Func<object> firstItem = () => invokeMemberWithArg(getMember((object)StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), (object)0);
 
-            string sInputName = (dynamic)getMember((object)StateHolder.Keys.Input, StringTable.Decode(279759));
-            string sInputText = (dynamic)getMember((object)StateHolder.Keys.Input, StringTable.Decode(117171));
+            string sInputName = StateHolder.Keys.Input != null ? (dynamic)getMember((object)StateHolder.Keys.Input, StringTable.Decode(279759)) : null;
+            string sInputText = StateHolder.Keys.Input != null ? (dynamic)getMember((object)StateHolder.Keys.Input, StringTable.Decode(117171)) : null;
             int iResult = 0;
             string sInfo = ""; 
             double[] ary_X;
