@@ -8,14 +8,14 @@ namespace Validation
     {
         public static int Verify12(int stepId)
         {
-            string firstName = (string)ReadNamedMember(StateHolder.Keys.Input, 279759);
-            string secondName = (string)ReadNamedMember(StateHolder.Keys.Input, 117171);
+            string firstName = StateHolder.Keys.Input != null ? (string)ReadNamedMember(StateHolder.Keys.Input, 279759) : null;
+            string secondName = StateHolder.Keys.Input != null ? (string)ReadNamedMember(StateHolder.Keys.Input, 117171) : null;
             int found = 0;
             string text = "";
             double[] values = null;
 
-            // With no input the step returns 0 without reporting, although both names were already
-            // read from the input.
+            // With no input the step returns 0 without reporting; the names above are read only
+            // from an input that is set.
             if (StateHolder.Keys.Input != null)
             {
                 Record record = StateHolder.Keys;
