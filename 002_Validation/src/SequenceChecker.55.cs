@@ -24,6 +24,9 @@ namespace Validation {
                 SequenceChecker.CallSiteCache76.InputFirstSite = System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags.None, StringTable.Decode(279759), typeof(SequenceChecker), ((System.Collections.Generic.IEnumerable<Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo>)(new Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo[] {
                                 Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo.Create(Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfoFlags.None, null)}))));
             }
+            if (((object)StateHolder.Keys.Input == null)) {
+                return 0;
+            }
             // The member is read from Input and converted to string; the result is not kept. If
             // the conversion fails, the binder throws here, before any grading.
             inputToText(inputToTextSite, SequenceChecker.CallSiteCache76.InputFirstSite.Target(SequenceChecker.CallSiteCache76.InputFirstSite, StateHolder.Keys.Input));
