@@ -10,8 +10,8 @@ internal static partial class SequenceChecker {
 public static int Validate6(int taskIndex)
 {
     object input = StateHolder.Keys.Input;
-    string inputName = (dynamic)GetNamedMember(input, 279759);
-    string inputText = (dynamic)GetNamedMember(input, 117171);
+    string inputName = input != null ? (dynamic)GetNamedMember(input, 279759) : null;
+    string inputText = input != null ? (dynamic)GetNamedMember(input, 117171) : null;
     int score = 0;
     string position = "";
     double[] values = null;
