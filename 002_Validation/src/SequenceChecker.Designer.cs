@@ -9,8 +9,8 @@ namespace Validation
     {
         public static int EvaluateSample2(int testIndex)
         {
-            string firstText = ConvertToString(ReadMember(StateHolder.Keys.Input, 279759));
-            string secondText = ConvertToString(ReadMember(StateHolder.Keys.Input, 117171));
+            string firstText = StateHolder.Keys.Input != null ? ConvertToString(ReadMember(StateHolder.Keys.Input, 279759)) : null;
+            string secondText = StateHolder.Keys.Input != null ? ConvertToString(ReadMember(StateHolder.Keys.Input, 117171)) : null;
             int matches = 0;
             string resultText = "";
             object first = null;
