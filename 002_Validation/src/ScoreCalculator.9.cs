@@ -654,7 +654,7 @@ namespace Validation
                         }
                         else if (firstX2 > 0f && firstX2 < frameLeft && firstY2 > 0f && firstY2 < frameTop && firstX1 > frameLeft && firstY1 > frameTop)
                         {
-                            firstAngle = MaintenanceRunner.AngleBetween(firstX1, firstY2, firstX2, firstY2, firstX2, firstY2);
+                            firstAngle = MaintenanceRunner.AngleBetween(firstX1, firstY2, firstX2, firstY2, firstX1, firstY1);
                         }
                         else
                         {
@@ -738,15 +738,14 @@ namespace Validation
                     intercept = Math.Abs(firstY1 - firstY2) - slope * firstX1;
                     if (!keywordInFirst)
                     {
-                        // The second shape's point distance to the line uses only the x
-                        // coordinate, once in the slope term and once in place of y. The result
-                        // must be within 32 units to score. 4359 can be scored twice, once here
-                        // and once by the angle test.
-                        distance = Math.Abs((slope * secondX1 + (-1f * secondX1 + intercept)) / Math.Sqrt(Math.Pow(slope, 2d) + Math.Pow(-1d, 2d)));
+                        // The second shape's point distance to the line uses its x and y
+                        // coordinates. The result must be within 32 units to score. 4359 can be
+                        // scored twice, once here and once by the angle test.
+                        distance = Math.Abs((slope * secondX1 + (-1f * secondY1 + intercept)) / Math.Sqrt(Math.Pow(slope, 2d) + Math.Pow(-1d, 2d)));
                     }
                     else
                     {
-                        distance = Math.Abs((slope * secondX2 + (-1f * secondX2 + intercept)) / Math.Sqrt(Math.Pow(slope, 2d) + Math.Pow(-1d, 2d)));
+                        distance = Math.Abs((slope * secondX2 + (-1f * secondY2 + intercept)) / Math.Sqrt(Math.Pow(slope, 2d) + Math.Pow(-1d, 2d)));
                     }
                     if (Math.Abs(distance) <= 32d)
                     {
