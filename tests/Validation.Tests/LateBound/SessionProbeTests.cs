@@ -90,6 +90,19 @@ namespace Validation.Tests
             }
         }
 
+        // With no CAD program held or running, each of the 67 checks gives 0 and reports nothing.
+        [Fact]
+        public void Run_GivesNothingForEachCheckWithoutACadProgram()
+        {
+            for (int id = 9000; id <= 9066; id++)
+            {
+                StartEntry(id);
+                StateHolder.Keys.Input = null;
+                Assert.Equal(0, SessionProbe.Run(id));
+                Assert.False(DynamicBinder.Entries[0].IsCompleted);
+            }
+        }
+
         [Fact]
         public void Validate13_ReportsNothingWithoutADrawing()
         {
