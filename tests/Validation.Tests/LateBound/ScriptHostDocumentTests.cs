@@ -135,6 +135,27 @@ namespace Validation.Tests
             Assert.False(DynamicBinder.Entries[0].IsCompleted);
         }
 
+        // ScoreCalculator.CountPassedChecks, id 11006: a setting of the primary document that is no number
+        // loses the points of its chain, and the points before it are still reported.
+        [Fact]
+        public void CountPassedChecks_ReportsItsPointsWhenASettingIsNoNumber()
+        {
+            StartEntry(11006);
+            StateHolder.BasePath = StateHolder.OutputFolder;
+            ScriptHost.Document2 = ScoredDocument();
+            ScriptHost.Primary = new CadObject().Set(D(820375), D(1)).Set(D(1097839), D(1097942)).Set(D(1097967), D(1098070))
+                .Set(D(1098125), D(273266)).Set(D(950829), D(339799)).Set(D(1098228), "");
+            try
+            {
+                Assert.Equal(1, PathParts.Run(11006));
+                Assert.Equal(1, DynamicBinder.Entries[0].Score);
+            }
+            finally
+            {
+                ScriptHost.Primary = null;
+            }
+        }
+
         // PathParts.Run takes the running host's documents into the empty holders. Marshal.GetActiveObject
         // reaches no stand-in here, so the host is handed in through ScriptHost.Cache, where the program
         // puts it: its active document becomes Document2, and its member ColorRuleChecker takes Primary
