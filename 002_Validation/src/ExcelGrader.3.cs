@@ -118,12 +118,12 @@ namespace Validation
                 // extra workbook and input files.
                 for (int projectIndex = 0; projectIndex < DynamicBinder.Entries[StateHolder.ResultIndex].Projects.Count; projectIndex++)
                 {
-                    // The full reset clears Grade, UserAnswer and Attempted on the project and
-                    // Grade, Viewed, Completed and Review on each task. Graded is not touched
-                    // here, unlike in the single-attempt branch.
+                    // The full reset clears Grade, UserAnswer, Attempted and Graded on the
+                    // project and Grade, Viewed, Completed and Review on each task.
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectIndex].Grade = 0;
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectIndex].UserAnswer = false;
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectIndex].Attempted = false;
+                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectIndex].Graded = false;
                     for (int taskIndex = 0; taskIndex < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectIndex].Tasks.Count; taskIndex++)
                     {
                         DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectIndex].Tasks[taskIndex].Grade = 0;
@@ -321,7 +321,7 @@ namespace Validation
                     // attempt folder or presentation file (PEG) is missing or a restart was asked for: recreate and restart
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[attemptNumber - 1].UserAnswer = false;
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[attemptNumber - 1].Grade = 0;
-                    // Unlike the full reset, this one also clears Graded. It leaves UserAnswer on
+                    // Like the full reset, this one clears Graded. It leaves UserAnswer on
                     // the tasks untouched and resets only Grade, Viewed, Completed and Review.
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[attemptNumber - 1].Graded = false;
 
