@@ -40,6 +40,7 @@ namespace Validation {
 					project.Grade = 0;
 					project.UserAnswer = false;
 					project.Attempted = false;
+					project.Graded = false;
 					for (int t = 0; t < project.Tasks.Count; t++) {
 						project.Tasks[t].Grade = 0;
 						project.Tasks[t].Viewed = false;
@@ -122,7 +123,6 @@ namespace Validation {
 				if (reset) {
 					project.UserAnswer = false;
 					project.Grade = 0;
-					// Unlike the full reset, this path also clears Graded.
 					project.Graded = false;
 					for (int t = 0; t < project.Tasks.Count; t++) {
 						project.Tasks[t].Grade = 0;
