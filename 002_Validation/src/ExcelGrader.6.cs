@@ -70,6 +70,7 @@ namespace Validation
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectIndex].Grade = 0;
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectIndex].UserAnswer = false;
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectIndex].Attempted = false;
+                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectIndex].Graded = false;
                     for (int subtaskIndex = 0; subtaskIndex < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectIndex].Tasks.Count; subtaskIndex++)
                     {
                         DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectIndex].Tasks[subtaskIndex].Grade = 0;
@@ -170,7 +171,7 @@ namespace Validation
 
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].UserAnswer = false;
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Grade = 0;
-                    // Unlike the full reset, this clears Graded, and it leaves Attempted as just
+                    // This clears Graded, as the full reset does, and it leaves Attempted as just
                     // set.
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Graded = false;
                     for (int subtaskIndex = 0; subtaskIndex < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNumber - 1].Tasks.Count; subtaskIndex++)
