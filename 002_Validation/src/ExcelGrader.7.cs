@@ -134,6 +134,7 @@ namespace Validation
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Grade = 0;
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].UserAnswer = false;
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Attempted = false;
+                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Graded = false;
                     for (int j2 = 0; j2 < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Tasks.Count; j2++)
                     {
                         DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Tasks[j2].Grade = 0;
