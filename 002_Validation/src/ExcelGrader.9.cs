@@ -108,6 +108,7 @@ namespace Validation
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Grade = 0;
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].UserAnswer = false;
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Attempted = false;
+                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Graded = false;
                     for (int j = 0; j < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Tasks.Count; j++)
                     {
                         // reset question info
@@ -260,7 +261,6 @@ namespace Validation
                 {
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[QuestNum - 1].UserAnswer = false;
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[QuestNum - 1].Grade = 0;
-                    // This branch also clears Graded, which the reset-all branch leaves as it is.
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[QuestNum - 1].Graded = false;
                     for (int j = 0; j < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[QuestNum - 1].Tasks.Count; j++)
                     {
