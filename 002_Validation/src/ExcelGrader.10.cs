@@ -111,6 +111,7 @@ namespace Validation
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[questionIdx].Grade = 0;
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[questionIdx].UserAnswer = false;
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[questionIdx].Attempted = false;
+                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[questionIdx].Graded = false;
                     // Delete previous contents
 
                     for (int taskIdx = 0; taskIdx < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[questionIdx].Tasks.Count; taskIdx++)
@@ -239,7 +240,7 @@ namespace Validation
                 {
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[questionNumber - 1].UserAnswer = false;
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[questionNumber - 1].Grade = 0;
-                    // Unlike the full reset, this path also clears Graded, and it leaves Attempted
+                    // As the full reset does, this path clears Graded, and it leaves Attempted
                     // set to true.
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[questionNumber - 1].Graded = false;
                     for (int taskIdx = 0; taskIdx < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[questionNumber - 1].Tasks.Count; taskIdx++)
