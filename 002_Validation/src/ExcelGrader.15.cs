@@ -60,6 +60,7 @@ namespace Validation
 					DynamicBinder.Entries[StateHolder.ResultIndex].Projects[j].Grade = 0;
 					DynamicBinder.Entries[StateHolder.ResultIndex].Projects[j].UserAnswer = false;
 					DynamicBinder.Entries[StateHolder.ResultIndex].Projects[j].Attempted = false;
+					DynamicBinder.Entries[StateHolder.ResultIndex].Projects[j].Graded = false;
 					for (int k = 0; k < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[j].Tasks.Count; k++)
 					{
 						DynamicBinder.Entries[StateHolder.ResultIndex].Projects[j].Tasks[k].Grade = 0;
