@@ -132,23 +132,23 @@ namespace Validation{
                                 // order of the slides matters.
                                 if (presentation.SlideShowSettings.NamedSlideShows[1].Count == 4)
                                 {
-                                    object[] slideIds = (object[])presentation.SlideShowSettings.NamedSlideShows[1].SlideIDs;
+                                    Array slideIds = (Array)presentation.SlideShowSettings.NamedSlideShows[1].SlideIDs;
                                     int matches = 0;
                                     for (int i = 0; i < slideIds.Length; i++)
                                     {
                                         // Equals on boxed values compares type and value, so each
                                         // ID must be a boxed int to match the int entries in the
                                         // answer array.
-                                        if (slideIds[i].Equals((((object[])answers[StateHolder.AccessVersion])[2] as object[])[i]))
+                                        if (slideIds.GetValue(slideIds.GetLowerBound(0) + i).Equals((((object[])answers[StateHolder.AccessVersion])[2] as object[])[i + 1]))
                                         {
                                             matches++;
                                         }
                                     }
                                     // Because the count above is fixed at 4 and matches must equal
-                                    // the array length, all 4 IDs have to line up. Example: IDs
-                                    // {257, 259, 260, 261} match {0, 257, 259, 260, 261} only
-                                    // where the positions agree, so the leading 0 in the answer
-                                    // shifts every comparison.
+                                    // the array length, all 4 IDs have to line up. SlideIDs starts
+                                    // at 1 and the answer's leading 0 is padding, so IDs {257, 259,
+                                    // 260, 261} are compared with entries 1 to 4 of {0, 257, 259,
+                                    // 260, 261}.
                                     if (matches == slideIds.Length)
                                     {
                                         DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 1;
@@ -1165,9 +1165,9 @@ namespace Validation{
                                 if (presentation.SectionProperties.Name(i).Equals(((object[])answers[StateHolder.AccessVersion])[0].ToString()))
                                 {
                                     // The expected section must come straight after the other
-                                    // named section, and i - 1 > 1 also requires that earlier
-                                    // section to be at position 2 or later.
-                                    if (i - 1 > 1 && presentation.SectionProperties.Name(i - 1).Equals(((object[])answers[StateHolder.AccessVersion])[1].ToString()))
+                                    // named section, and i - 1 >= 1 requires that there is an
+                                    // earlier section.
+                                    if (i - 1 >= 1 && presentation.SectionProperties.Name(i - 1).Equals(((object[])answers[StateHolder.AccessVersion])[1].ToString()))
                                     {
                                         DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[0].Grade = 1;
                                         break;
