@@ -965,10 +965,11 @@ namespace Validation
 
                                     var firstValue = records.Fields[StringTable.Decode(134116)].Value.ToString();
                                     records.MoveNext();
-                                    // The second row is read before the count check. A single-row
+                                    // The second row is read before the row check. A single-row
                                     // result throws here, is caught, and the task scores 0.
                                     var secondValue = records.Fields[StringTable.Decode(134116)].Value.ToString();
-                                    if (records.RecordCount == 2)
+                                    records.MoveNext();
+                                    if (records.EOF)
                                     {
                                         // The two values must be settings 2 and 3, in either
                                         // order.
