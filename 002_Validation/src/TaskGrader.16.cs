@@ -637,10 +637,11 @@ namespace Validation
                                     records.MoveNext();
                                     string secondValue = records.Fields[StringTable.Decode(134116)].Value.ToString();
                                     // Exactly two values are expected, in either order. The second
-                                    // value is read before RecordCount is checked, so with one row
+                                    // value is read before the row check, so with one row
                                     // MoveNext reaches EOF and the read throws, which fails the
                                     // task.
-                                    if (records.RecordCount == 2)
+                                    records.MoveNext();
+                                    if (records.EOF)
                                         if ((firstValue == answers[StateHolder.AccessVersion][3].ToString() && secondValue == answers[StateHolder.AccessVersion][2].ToString()) || (firstValue == answers[StateHolder.AccessVersion][2].ToString() && secondValue == answers[StateHolder.AccessVersion][3].ToString()))
                                             Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[0].Grade = 1;
                                 }
