@@ -5,6 +5,7 @@ using System.Linq;
 using Microsoft.Office.Interop.Excel;
 using Xunit;
 using ExcelApp = Microsoft.Office.Interop.Excel.ApplicationClass;
+using PowerPoint = Microsoft.Office.Interop.PowerPoint;
 
 namespace Validation.Tests
 {
@@ -62,6 +63,125 @@ namespace Validation.Tests
             Assert.Equal(0, second.Grade);
             Assert.True(second.Tasks.All(t => t.Grade == 1));
             Assert.True(grader.NeedsRetry());
+        }
+
+        // The entry's projects: the one numbered attempted is the only one the candidate opened.
+        private static DynamicBinder.MOS2016_PROJECT Opened(int id, int number, int count)
+        {
+            List<DynamicBinder.MOS2016_PROJECT> projects = new List<DynamicBinder.MOS2016_PROJECT>();
+            for (int i = 1; i <= count; i++)
+            {
+                projects.Add(Project(i == number, 7, 0));
+            }
+            StateHolder.ResultIndex = 0;
+            DynamicBinder.Entries = new[] { new DynamicBinder.Answer { Id = id, Projects = projects } };
+            return projects[number - 1];
+        }
+
+        private static Workbook OpenBook(ExcelApp app, string folder)
+        {
+            Workbook book = app.Workbooks.Add();
+            book.SaveAs(Path.Combine(NewFolder(), folder, "book.xlsx"));
+            return book;
+        }
+
+        [Fact]
+        public void WorkbookProtectedWithAnotherPasswordIsStillGraded()
+        {
+            // Exam 16514, project 4: the candidate protected the structure with a password of
+            // their own; the exported file still earns its task and the total is counted.
+            StateHolder.AccessVersion = S(36425);
+            StateHolder.OutputFolder = NewFolder();
+            DynamicBinder.MOS2016_PROJECT fourth = Opened(16514, 4, 5);
+            ExcelApp app = new ExcelApp();
+            ExcelHost.Application2 = app;
+            OpenBook(app, S(714074) + "4").Protect("mine", true);
+            File.WriteAllText(StateHolder.OutputFolder + S(716357) + S(716027) + S(315968), "");
+
+            new ExcelGrader(false).Evaluate(16514, 0, false);
+
+            Assert.Equal(1, fourth.Tasks[0].Grade);
+            Assert.Equal(1, fourth.Grade);
+
+            // Exam 16501, project 4: the same, counted from tasks that all fail.
+            StateHolder.AccessVersion = "chart color";
+            fourth = Opened(16501, 4, 5);
+            fourth.Grade = 3;
+            app = new ExcelApp();
+            ExcelHost.Application2 = app;
+            OpenBook(app, "TASK4").Protect("mine", true);
+
+            new ExcelGrader(false).Evaluate(16501, 0, false);
+
+            Assert.Equal(0, fourth.Grade);
+            Assert.True(fourth.Graded);
+        }
+
+        [Fact]
+        public void MissingLinkedWorkbookLeavesTheOtherTasksGraded()
+        {
+            // Exam 16509, project 4: the second workbook is neither open nor on disk; the table
+            // task of the project's own workbook is still graded.
+            StateHolder.AccessVersion = S(36425);
+            StateHolder.DatabasePath = NewFolder();
+            DynamicBinder.MOS2016_PROJECT fourth = Opened(16509, 4, 5);
+            ExcelApp app = new ExcelApp();
+            ExcelHost.Application2 = app;
+            Worksheet sheet = (Worksheet)OpenBook(app, S(714074) + "4").Worksheets[1];
+            sheet.Name = S(715967);
+            sheet.ListObjects.Add(XlListObjectSourceType.xlSrcRange, sheet.Range["A1:B3"]).Name = S(738475);
+
+            new ExcelGrader(false).Evaluate(16509, 0, false);
+
+            Assert.Equal(0, fourth.Tasks[1].Grade);
+            Assert.Equal(1, fourth.Tasks[2].Grade);
+            Assert.Equal(1, fourth.Grade);
+        }
+
+        [Fact]
+        public void BlankSlideAndOneBasedShowIdsInProjectSeven()
+        {
+            // Exams 16500 and 16511, project 7: the deck ends with a blank slide, and its custom
+            // show holds the expected three slides, its ids handed over from 1 as PowerPoint does.
+            StateHolder.AccessVersion = S(36425);
+            foreach (int exam in new[] { 16500, 16511 })
+            {
+                DynamicBinder.MOS2016_PROJECT seventh = Opened(exam, 7, 7);
+                PowerPoint.Presentation deck = new PowerPoint.Presentation { FullName = Path.Combine(NewFolder(), S(729059) + "7.pptx") };
+                deck.Slides.Add();
+                deck.Slides.Add();
+                Array ids = Array.CreateInstance(typeof(object), new[] { 3 }, new[] { 1 });
+                ids.SetValue(260, 1);
+                ids.SetValue(264, 2);
+                ids.SetValue(262, 3);
+                deck.SlideShowSettings.NamedSlideShows.Add(new PowerPoint.NamedSlideShow { Name = S(286309), SlideIDs = ids });
+                SlideColorizer.PowerPointApp = new PowerPoint.ApplicationClass();
+                SlideColorizer.PowerPointApp.Presentations.Attach(deck);
+
+                new ExcelGrader(false).Evaluate(exam, 0, false);
+
+                Assert.Equal(1, seventh.Tasks[2].Grade);
+                Assert.Equal(1, seventh.Grade);
+            }
+        }
+
+        [Fact]
+        public void DateStoredAsTextEarnsItsTask()
+        {
+            // Exam 16501, project 1: the first date of column E is typed as text, with an
+            // apostrophe in front.
+            StateHolder.AccessVersion = "formatted data";
+            DynamicBinder.MOS2016_PROJECT first = Opened(16501, 1, 5);
+            ExcelApp app = new ExcelApp();
+            ExcelHost.Application2 = app;
+            Worksheet sheet = (Worksheet)OpenBook(app, "TASK1").Worksheets[1];
+            sheet.Name = "OrderDate";
+            sheet.Cells[1, 5] = "y";
+            sheet.Cells[2, 5] = "'3/15/2008";
+
+            new ExcelGrader(false).Evaluate(16501, 0, false);
+
+            Assert.Equal(1, first.Tasks[1].Grade);
         }
 
         private static int RunChecks(string first, string second)
