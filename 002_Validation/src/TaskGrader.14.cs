@@ -894,9 +894,8 @@ namespace Validation
                             wbSaved = OpenWorkbook(fPath);
                         }
                         Microsoft.Office.Interop.Excel.Worksheet pivWS = null;
-                        // If wbSaved is still null here, this throws outside any try, so the
-                        // exception propagates to the caller.
-                        Microsoft.Office.Interop.Excel.Worksheet sourceWS = ((Microsoft.Office.Interop.Excel.Worksheet)(wbSaved.Worksheets[1]));
+                        // If wbSaved did not open, sourceWS stays null and the chart task fails.
+                        Microsoft.Office.Interop.Excel.Worksheet sourceWS = wbSaved != null ? ((Microsoft.Office.Interop.Excel.Worksheet)(wbSaved.Worksheets[1])) : null;
                         foreach (Microsoft.Office.Interop.Excel.Worksheet checkWS in myWB.Sheets)
                         {
                             if ((checkWS.Name == dataDict[StateHolder.AccessVersion][1].ToString()))
@@ -1058,20 +1057,26 @@ namespace Validation
                         Microsoft.Office.Interop.Excel.Worksheet dataWS1 = null;
                         Microsoft.Office.Interop.Excel.Worksheet dataWS2 = null;
                         Microsoft.Office.Interop.Excel.Worksheet dataWS3 = null;
-                        foreach (Microsoft.Office.Interop.Excel.Worksheet checkWS in myWB.Sheets)
+                        try
                         {
-                            if ((checkWS.Name == dataDict[StateHolder.AccessVersion][0].ToString()))
+                            foreach (Microsoft.Office.Interop.Excel.Worksheet checkWS in myWB.Sheets)
                             {
-                                dataWS1 = checkWS;
+                                if ((checkWS.Name == dataDict[StateHolder.AccessVersion][0].ToString()))
+                                {
+                                    dataWS1 = checkWS;
+                                }
+                                if ((checkWS.Name == dataDict[StateHolder.AccessVersion][1].ToString()))
+                                {
+                                    dataWS2 = checkWS;
+                                }
+                                if ((checkWS.Name == dataDict[StateHolder.AccessVersion][2].ToString()))
+                                {
+                                    dataWS3 = checkWS;
+                                }
                             }
-                            if ((checkWS.Name == dataDict[StateHolder.AccessVersion][1].ToString()))
-                            {
-                                dataWS2 = checkWS;
-                            }
-                            if ((checkWS.Name == dataDict[StateHolder.AccessVersion][2].ToString()))
-                            {
-                                dataWS3 = checkWS;
-                            }
+                        }
+                        catch
+                        {
                         }
                         DynamicBinder.Entries[StateHolder.ResultIndex].Projects[(projectNumber - 1)].Tasks[0].Grade = 0;
                         try
