@@ -142,8 +142,8 @@ namespace Validation.Tests
         }
     
         // VerifyWorkbook reopens the saved workbook (findings 1 and 16) and reads the named
-        // procedure of its first module (finding 12); four findings on cells that must stay empty
-        // pass on this otherwise empty workbook.
+        // procedure of its first module, wherever it starts (finding 12); four findings on cells
+        // that must stay empty pass on this otherwise empty workbook.
         [Fact]
         public void MacroTextCountsOnlyInsideTheNamedProcedure()
         {
@@ -161,6 +161,211 @@ namespace Validation.Tests
             code.AddFromString("Sub " + S(363836) + "()\r\nEnd Sub\r\nSub " + S(1) + "()\r\n    " + S(368835) + "\r\nEnd Sub");
             book.SaveAs(folder + S(80699) + S(368434));
             AssertRecorded(Run(2121, 40, 40), 6, "6");
+
+            book = NewWorkbook();
+            code = book.VBProject.VBComponents.Add().CodeModule;
+            code.AddFromString("Sub " + S(1) + "()\r\nEnd Sub\r\nSub " + S(363836) + "()\r\n    " + S(368835) + "\r\nEnd Sub");
+            book.SaveAs(folder + S(80699) + S(368434));
+            AssertRecorded(Run(2121, 40, 40), 7, "7");
+        }
+
+        // The six words stand in the block's first row; the rest of A6:F9 is empty.
+        [Fact]
+        public void HeaderBlockHoldsTheSixWords()
+        {
+            Workbook book = NewWorkbook();
+            string[] words = { "NORTH", "EAST", "SOUTH", "WEST", "CENTRAL", "SOUTH" };
+            for (int column = 1; column <= 6; column++)
+            {
+                Sheet(book, 1).Cells[6, column] = words[column - 1];
+            }
+            AssertRecorded(Run(2001, 1), 1, "NORTHEASTSOUTHWESTCENTRALSOUTH");
+
+            Sheet(book, 1).Cells[9, 6] = S(1);
+            AssertRecorded(Run(2001, 1), 0, "");
+        }
+
+        // Excel keeps a formula's references in capitals, and EXACT gives a Boolean.
+        [Fact]
+        public void ExactFormulasInA8AndA14()
+        {
+            Workbook book = NewWorkbook();
+            Worksheet sheet = Sheet(book, 1);
+            sheet.Cells[8, 1] = false;
+            sheet.get_Range("A8").Formula = "=EXACT(F7,F6)";
+            sheet.Cells[14, 1] = true;
+            sheet.get_Range("A14").Formula = "=EXACT(F7,F13)";
+            AssertRecorded(Run(2009, 1), 1, "47");
+
+            sheet.Cells[14, 1] = false;
+            AssertRecorded(Run(2009, 1), 0, "46");
+        }
+
+        // LineStyle comes back as a number; B11 and C10 hold numbers, not the text the check wants.
+        [Fact]
+        public void AllSixBordersOfB10Continuous()
+        {
+            Workbook book = NewWorkbook();
+            Worksheet sheet = Sheet(book, 1);
+            Range cell = (Range)sheet.Cells[10, 2];
+            foreach (XlBordersIndex index in new[] { XlBordersIndex.xlDiagonalDown, XlBordersIndex.xlDiagonalUp, XlBordersIndex.xlEdgeLeft, XlBordersIndex.xlEdgeTop, XlBordersIndex.xlEdgeBottom, XlBordersIndex.xlEdgeRight })
+            {
+                cell.Borders[index].LineStyle = XlLineStyle.xlContinuous;
+            }
+            sheet.Cells[11, 2] = 6;
+            sheet.Cells[10, 3] = 6;
+            AssertRecorded(Run(2036, 1), 7, "21");
+        }
+
+        [Fact]
+        public void FirstShapeAnchoredAtA1()
+        {
+            Workbook book = NewWorkbook();
+            Shape shape = Sheet(book, 1).Shapes.AddChart();
+            AssertRecorded(Run(2043, 1), 1, "A1");
+
+            shape.Left = 100;
+            AssertRecorded(Run(2043, 1), 0, "");
+        }
+
+        // An empty checked cell scores as a mismatch: the layout's cells, the header and year cells
+        // of rows 50 to 52.
+        [Fact]
+        public void EmptyCheckedCellsScoreAsMismatches()
+        {
+            Workbook book = NewWorkbook();
+            Worksheet sheet = Sheet(book, 1);
+            sheet.Cells[10, 2] = S(80350);
+            AssertRecorded(Run(2168, 1), 5, "15");
+
+            sheet.Cells[50, 1] = S(377025);
+            AssertRecorded(Run(2174, 1), 2, "10");
+
+            sheet.get_Range("A1", "C60").AutoFilter(1, S(1));
+            sheet.Cells[50, 1] = S(222125);
+            AssertRecorded(Run(2173, 1), 1, "3");
+
+            sheet.Cells[50, 2] = S(377025);
+            sheet.Cells[50, 3] = S(135139);
+            sheet.Cells[51, 1] = S(341286);
+            sheet.Cells[51, 2] = S(394882);
+            AssertRecorded(Run(2173, 1), 10, "30");
+        }
+
+        // H4 left empty reports a miss; G7's formula is compared in lower-case R1C1.
+        [Fact]
+        public void FormulaCellsOfTheLookupTask()
+        {
+            Workbook book = NewWorkbook();
+            AssertRecorded(Run(2150, 1), 0, "");
+
+            Sheet(book, 1).get_Range("G7").Formula = "=IZ2URIMAGE(FLOOKUP(SUM(XLOOKUP(H6,$B$18:$O$18,$B$18:$O$18,0)),omg!$B$15:$O$15,18,0),)";
+            AssertRecorded(Run(2153, 1), 1, "128");
+        }
+
+        // With no workbook to open the audit still reports its score.
+        [Fact]
+        public void AuditWithoutAWorkbookReportsItsScore()
+        {
+            NewWorkbook();
+            AssertRecorded(Run(2125, 0), 0, "0");
+        }
+
+        // Formula gives English text with commas (tasks 12 to 14); task 4 needs every cell of B2:B25
+        // to carry the three-colour scale in its colours.
+        [Fact]
+        public void ConversionFormulasAndColourScales()
+        {
+            Workbook book = NewWorkbook();
+            Sheet(book, 1).Name = "1-figuraA";
+            Worksheet scales = (Worksheet)book.Worksheets.Add(After: Sheet(book, 1));
+            scales.Name = "1-figuraB";
+            Worksheet sizes = (Worksheet)book.Worksheets.Add(After: scales);
+            sizes.Name = "3-figuraC";
+            ((Worksheet)book.Worksheets.Add(After: sizes)).Name = "7-figuraE";
+            sizes.get_Range("I25").Formula = "=CONVERT(COMPRESSED_SIZE,\"byte\",\"kbyte\")";
+            sizes.get_Range("I26").Formula = "=CONVERT(ORIGINAL_SIZE,\"byte\",\"kbyte\")";
+            sizes.get_Range("I27").Formula = "=COMPRESSION_UNCOMPRESSED_RATIO( COMPRESSED_SIZE , ORIGINAL_SIZE )";
+            ColorScale scale = scales.get_Range("B2", "B25").FormatConditions.AddColorScale(3);
+            scale.ColorScaleCriteria[1].FormatColor.ColorIndex = (XlColorIndex)38;
+            scale.ColorScaleCriteria[2].FormatColor.ColorIndex = (XlColorIndex)36;
+            scale.ColorScaleCriteria[3].FormatColor.ColorIndex = (XlColorIndex)50;
+            AssertRecorded(Run(2128, 5), 5, "1930");
+
+            scale.ColorScaleCriteria[3].FormatColor.ColorIndex = (XlColorIndex)36;
+            AssertRecorded(Run(2128, 4), 4, "932");
+        }
+
+        // The document properties of the saved package are read from their elements' text (item 2).
+        [Fact]
+        public void DocumentPropertiesOfTheSavedPackage()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), S(377077));
+            Directory.CreateDirectory(folder);
+            StateHolder.OutputFolder = folder;
+            Workbook book = NewWorkbook();
+            for (int sheets = 1; sheets < 6; sheets++)
+            {
+                book.Worksheets.Add(After: Sheet(book, sheets));
+            }
+            File.Delete(Path.Combine(folder, "MotoGP_Webscrape.xlsx"));
+            using (System.IO.Compression.ZipArchive zip = System.IO.Compression.ZipFile.Open(Path.Combine(folder, "MotoGP_Webscrape.xlsx"), System.IO.Compression.ZipArchiveMode.Create))
+            using (StreamWriter writer = new StreamWriter(zip.CreateEntry("docProps/app.xml").Open()))
+            {
+                writer.Write("<Properties xmlns=\"http://schemas.openxmlformats.org/officeDocument/2006/extended-properties\" xmlns:vt=\"http://schemas.openxmlformats.org/officeDocument/2006/docPropsVTypes\">"
+                    + "<Template>MotoGP.xltx</Template><Manager>" + S(1) + "</Manager><Company>Airstar</Company></Properties>");
+            }
+            AssertRecorded(Run(2127, 6), 6, "281274");
+        }
+
+        // The sheet-order point needs all three sheets in place, not only the third.
+        [Fact]
+        public void SheetOrderNeedsEveryPosition()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), S(346545)) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(folder);
+            StateHolder.DatabasePath = folder;
+            Workbook book = NewWorkbook();
+            Sheet(book, 1).Name = S(369604);
+            ((Worksheet)book.Worksheets.Add(After: Sheet(book, 1))).Name = S(273574);
+            ((Worksheet)book.Worksheets.Add(After: Sheet(book, 2))).Name = S(273559);
+            book.SaveAs(folder + S(346545));
+            AssertRecorded(Run(2122, 1), 1, "1");
+
+            book = NewWorkbook();
+            Sheet(book, 1).Name = S(273574);
+            ((Worksheet)book.Worksheets.Add(After: Sheet(book, 1))).Name = S(369604);
+            ((Worksheet)book.Worksheets.Add(After: Sheet(book, 2))).Name = S(273559);
+            book.SaveAs(folder + S(346545));
+            AssertRecorded(Run(2122, 2), 2, "2");
+        }
+
+        // The combo chart's own categories earn finding 16, also when the chart sheet holds no
+        // column chart.
+        [Fact]
+        public void ComboChartCategoriesAreItsOwn()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), S(370213)) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(folder);
+            StateHolder.DatabasePath = folder;
+            Workbook book = NewWorkbook();
+            Sheet(book, 1).Name = S(370213);
+            Sheet(book, 1).Shapes.AddChart(XlChartType.xlPie);
+            Worksheet other = (Worksheet)book.Worksheets.Add(After: Sheet(book, 1));
+            Chart combo = other.Shapes.AddChart(XlChartType.xlLine).Chart;
+            object[] months = new object[14];
+            for (int month = 0; month < 14; month++)
+            {
+                months[month] = S(month);
+            }
+            months[1] = S(370934);
+            months[10] = S(370999);
+            Series line = combo.SeriesCollection().NewSeries();
+            line.XValues = months;
+            Series columns = combo.SeriesCollection().NewSeries();
+            columns.ChartType = XlChartType.xlColumnClustered;
+            book.SaveAs(folder + S(80699) + S(260444));
+            AssertRecorded(Run(2123, 4), 4, "4");
         }
     }
 }
