@@ -1059,21 +1059,21 @@ namespace Validation
                         Microsoft.Office.Interop.Excel.Worksheet dataWS3 = null;
                         try
                         {
-                            foreach (Microsoft.Office.Interop.Excel.Worksheet checkWS in myWB.Sheets)
+                        foreach (Microsoft.Office.Interop.Excel.Worksheet checkWS in myWB.Sheets)
+                        {
+                            if ((checkWS.Name == dataDict[StateHolder.AccessVersion][0].ToString()))
                             {
-                                if ((checkWS.Name == dataDict[StateHolder.AccessVersion][0].ToString()))
-                                {
-                                    dataWS1 = checkWS;
-                                }
-                                if ((checkWS.Name == dataDict[StateHolder.AccessVersion][1].ToString()))
-                                {
-                                    dataWS2 = checkWS;
-                                }
-                                if ((checkWS.Name == dataDict[StateHolder.AccessVersion][2].ToString()))
-                                {
-                                    dataWS3 = checkWS;
-                                }
+                                dataWS1 = checkWS;
                             }
+                            if ((checkWS.Name == dataDict[StateHolder.AccessVersion][1].ToString()))
+                            {
+                                dataWS2 = checkWS;
+                            }
+                            if ((checkWS.Name == dataDict[StateHolder.AccessVersion][2].ToString()))
+                            {
+                                dataWS3 = checkWS;
+                            }
+                        }
                         }
                         catch
                         {
