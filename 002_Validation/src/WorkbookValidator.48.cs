@@ -22,7 +22,7 @@ namespace Validation
                         // is read with GetValue(1) rather than index 0. The linked file must match
                         // the database path plus a fixed name, ignoring case. If it does not
                         // match, the score stays 0 but is still reported.
-                        if (ExcelHost.ActiveWorkbook.LinkSources(1).GetValue(1).ToString().ToLower() == (StateHolder.DatabasePath + StringTable.Decode(395054)).ToLower())
+                        if (ExcelHost.ActiveWorkbook.LinkSources(1) != null && ExcelHost.ActiveWorkbook.LinkSources(1).GetValue(1).ToString().ToLower() == (StateHolder.DatabasePath + StringTable.Decode(395054)).ToLower())
                         {
                             string prefix = "";
                             // The middle part of each expected formula depends on the access
@@ -61,7 +61,7 @@ namespace Validation
                             }
                         }
                     }
-                    else if (ExcelHost.ActiveWorkbook.LinkSources(1).GetValue(1).ToString().ToLower() == (StateHolder.DatabasePath + StringTable.Decode(395161)).ToLower())
+                    else if (ExcelHost.ActiveWorkbook.LinkSources(1) != null && ExcelHost.ActiveWorkbook.LinkSources(1).GetValue(1).ToString().ToLower() == (StateHolder.DatabasePath + StringTable.Decode(395161)).ToLower())
                     {
                         // These checks mirror the loop above. The path and the fragment are
                         // removed from the lowercased formula before comparing, but here each
