@@ -25,7 +25,7 @@ namespace Validation {
                     // comparison is case-insensitive because both sides are lowercased. If the
                     // link points at any other file, nothing is scored and score stays 0, although
                     // the zero is still reported below.
-                    if (ExcelHost.ActiveWorkbook.LinkSources(1).GetValue(1).ToString().ToLower() == (StateHolder.DatabasePath + StringTable.Decode(396336)).ToLower())
+                    if (ExcelHost.ActiveWorkbook.LinkSources(1) != null && ExcelHost.ActiveWorkbook.LinkSources(1).GetValue(1).ToString().ToLower() == (StateHolder.DatabasePath + StringTable.Decode(396336)).ToLower())
                     {
                         // The formulas are read from whichever sheet is active, not from a named
                         // sheet. The student must leave the answer sheet selected when grading
@@ -91,7 +91,7 @@ namespace Validation {
                     score = 0;
                     // This is the default variant. It uses a different expected link source, but
                     // the same normalization and scoring rules as the extended variant.
-                    if (ExcelHost.ActiveWorkbook.LinkSources(1).GetValue(1).ToString().ToLower() == (StateHolder.DatabasePath + StringTable.Decode(398228)).ToLower())
+                    if (ExcelHost.ActiveWorkbook.LinkSources(1) != null && ExcelHost.ActiveWorkbook.LinkSources(1).GetValue(1).ToString().ToLower() == (StateHolder.DatabasePath + StringTable.Decode(398228)).ToLower())
                     {
                         var sheet = (Microsoft.Office.Interop.Excel.Worksheet)(ExcelHost.ActiveWorkbook.ActiveSheet);
                         // This is the first accepted answer set for the default variant. A1
