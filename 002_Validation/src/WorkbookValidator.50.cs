@@ -73,9 +73,8 @@ namespace Validation
                         if (cht2.SeriesCollection(1).Formula.ToString() == safeSeriesFormulas[StateHolder.AccessVersion][1])
                         {
                             // Link paths are compared case-insensitively. LinkSources returns null
-                            // when the workbook has no links, which would make GetValue throw
-                            // here.
-                            if (ExcelHost.ActiveWorkbook.LinkSources().GetValue(1).ToString().ToLower() == (StateHolder.DatabasePath + StringTable.Decode(401534)).ToLower())
+                            // when the workbook has no links, which scores no point here.
+                            if (ExcelHost.ActiveWorkbook.LinkSources() != null && ExcelHost.ActiveWorkbook.LinkSources().GetValue(1).ToString().ToLower() == (StateHolder.DatabasePath + StringTable.Decode(401534)).ToLower())
                             {
                                 score = score + 1;
                             }
@@ -83,7 +82,7 @@ namespace Validation
                     }
                     else if (cht2.SeriesCollection(1).Formula.ToString() == safeSeriesFormulas[StateHolder.AccessVersion][2])
                     {
-                        if (ExcelHost.ActiveWorkbook.LinkSources().GetValue(1).ToString().ToLower() == (StateHolder.DatabasePath + StringTable.Decode(401595)).ToLower())
+                        if (ExcelHost.ActiveWorkbook.LinkSources() != null && ExcelHost.ActiveWorkbook.LinkSources().GetValue(1).ToString().ToLower() == (StateHolder.DatabasePath + StringTable.Decode(401595)).ToLower())
                         {
                             score = score + 1;
                         }
@@ -415,8 +414,8 @@ namespace Validation
 									// to what fits the chart, so a change under 5 points means the
 									// legend already spanned the available width.
 									double previousWidth = (double)cht2.Legend.Width;
-									// This writes to the learner's workbook: the legend is left at
-									// the clamped width after the check, whatever the score.
+									// This writes to the learner's workbook: the saved width is
+									// put back after the check, whatever the score.
 									cht2.Legend.Width = sh.Width * 2;
 									if (System.Math.Abs(cht2.Legend.Width - previousWidth) < 0 + 5)
 									{
@@ -426,6 +425,7 @@ namespace Validation
                                         score = score + 1;
                                         score = score + 1;
 									}
+									cht2.Legend.Width = previousWidth;
 								}
 							}
 						}
