@@ -14,16 +14,16 @@ internal partial class WorkbookValidator
             // the single point.
             if (StateHolder.AccessVersion == StringTable.Decode(17179))
             {
-                if (((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).get_Range(StringTable.Decode(404558), System.Type.Missing).Value.ToString() == StringTable.Decode(404563))
+                if (Convert.ToString(((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).get_Range(StringTable.Decode(404558), System.Type.Missing).Value) == StringTable.Decode(404563))
                 {
-                    if (((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).get_Range(StringTable.Decode(404572), System.Type.Missing).Value.ToString() == StringTable.Decode(404579))
+                    if (Convert.ToString(((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).get_Range(StringTable.Decode(404572), System.Type.Missing).Value) == StringTable.Decode(404579))
                     { points++;
                     }
                 }
             }
-            else if (((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).get_Range(StringTable.Decode(404588), System.Type.Missing).Value.ToString() == StringTable.Decode(394548))
+            else if (Convert.ToString(((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).get_Range(StringTable.Decode(404588), System.Type.Missing).Value) == StringTable.Decode(394548))
             {
-                if (((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).get_Range(StringTable.Decode(404593), System.Type.Missing).Value.ToString() == StringTable.Decode(394526))
+                if (Convert.ToString(((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).get_Range(StringTable.Decode(404593), System.Type.Missing).Value) == StringTable.Decode(394526))
                 { points++;
                 }
             }
@@ -40,14 +40,14 @@ internal partial class WorkbookValidator
         { int points = 0;
             // The cells are checked in nested order, so the point is given only when every cell
             // matches.
-            if (((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).get_Range(StringTable.Decode(404598), System.Type.Missing).Value.ToString() == StringTable.Decode(353634))
+            if (Convert.ToString(((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).get_Range(StringTable.Decode(404598), System.Type.Missing).Value) == StringTable.Decode(353634))
             {
-                if (((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).get_Range(StringTable.Decode(404603), System.Type.Missing).Value.ToString() == StringTable.Decode(394344))
+                if (Convert.ToString(((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).get_Range(StringTable.Decode(404603), System.Type.Missing).Value) == StringTable.Decode(394344))
                 {
-                    if (((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).get_Range(StringTable.Decode(404608), System.Type.Missing).Value.ToString() == StringTable.Decode(280894))
+                    if (Convert.ToString(((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).get_Range(StringTable.Decode(404608), System.Type.Missing).Value) == StringTable.Decode(280894))
                     {
                         // This cell accepts either of two answers.
-                        if (((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).get_Range(StringTable.Decode(192143), System.Type.Missing).Value.ToString() == StringTable.Decode(404613) || ((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).get_Range(StringTable.Decode(192143), System.Type.Missing).Value.ToString() == StringTable.Decode(352719))
+                        if (Convert.ToString(((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).get_Range(StringTable.Decode(192143), System.Type.Missing).Value) == StringTable.Decode(404613) || Convert.ToString(((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).get_Range(StringTable.Decode(192143), System.Type.Missing).Value) == StringTable.Decode(352719))
                         { points++;
                         }
                     }
