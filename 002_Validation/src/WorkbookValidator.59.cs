@@ -430,8 +430,8 @@ namespace Validation
                         );
                   }
 
-                // The summary sheet may have either of two names, but which one is read afterwards
-                // depends only on the version. If the version matches neither, s stays null and
+                // The summary sheet may have either of two names; the version's own name is read
+                // when present, otherwise the other. If the version matches neither, s stays null and
                 // CellText throws.
                 if ( HasSheet
                        (
@@ -466,14 +466,14 @@ namespace Validation
                         ( ( Microsoft.Office.Interop.Excel._Workbook )
                           ( ( Microsoft.Office.Interop.Excel._Application ) ExcelHost.Application2 ).Workbooks[1] ).Sheets
                           [
-                          StringTable.Decode ( 379407 )
+                          HasSheet ( ( ( Microsoft.Office.Interop.Excel._Application ) ExcelHost.Application2 ).Workbooks [ 1 ] , StringTable.Decode ( 379407 ) ) ? StringTable.Decode ( 379407 ) : StringTable.Decode ( 379438 )
                           ];
                   else if ( StateHolder.AccessVersion == StringTable.Decode ( 36425 ) )
                     s = ( Microsoft.Office.Interop.Excel._Worksheet )
                         ( ( Microsoft.Office.Interop.Excel._Workbook )
                           ( ( Microsoft.Office.Interop.Excel._Application ) ExcelHost.Application2 ).Workbooks[1] ).Sheets
                           [
-                          StringTable.Decode ( 379438 )
+                          HasSheet ( ( ( Microsoft.Office.Interop.Excel._Application ) ExcelHost.Application2 ).Workbooks [ 1 ] , StringTable.Decode ( 379438 ) ) ? StringTable.Decode ( 379438 ) : StringTable.Decode ( 379407 )
                           ];
                 
                   // Six cells must all match one of two full value sets; mixing cells from both
@@ -563,14 +563,14 @@ namespace Validation
                         ( ( Microsoft.Office.Interop.Excel._Workbook )
                           ( ( Microsoft.Office.Interop.Excel._Application ) ExcelHost.Application2 ).Workbooks[1] ).Sheets
                           [
-                          StringTable.Decode ( 406332 )
+                          HasSheet ( ( ( Microsoft.Office.Interop.Excel._Application ) ExcelHost.Application2 ).Workbooks [ 1 ] , StringTable.Decode ( 406332 ) ) ? StringTable.Decode ( 406332 ) : StringTable.Decode ( 406391 )
                           ];
                   else if ( StateHolder.AccessVersion == StringTable.Decode ( 36425 ) )
                     s = ( Microsoft.Office.Interop.Excel._Worksheet )
                         ( ( Microsoft.Office.Interop.Excel._Workbook )
                           ( ( Microsoft.Office.Interop.Excel._Application ) ExcelHost.Application2 ).Workbooks[1] ).Sheets
                           [
-                          StringTable.Decode ( 406391 )
+                          HasSheet ( ( ( Microsoft.Office.Interop.Excel._Application ) ExcelHost.Application2 ).Workbooks [ 1 ] , StringTable.Decode ( 406391 ) ) ? StringTable.Decode ( 406391 ) : StringTable.Decode ( 406332 )
                           ];
 
                   System.Boolean passed ;
@@ -735,12 +735,12 @@ namespace Validation
         }
 
         /// <summary>
-        /// Returns a cell's value as text. An empty cell gives a null value, so ToString throws;
-        /// callers rely on every checked cell holding a value.
+        /// Returns a cell's value as text. An empty cell gives a null value, which is returned as
+        /// an empty string.
         /// </summary>
         private static System.String CellText ( Microsoft.Office.Interop.Excel._Worksheet sheet , System.String address )
         {
-            return sheet.get_Range ( address , System.Reflection.Missing.Value ).get_Value ( System.Reflection.Missing.Value ).ToString ( ) ;
+            return System.Convert.ToString ( sheet.get_Range ( address , System.Reflection.Missing.Value ).get_Value ( System.Reflection.Missing.Value ) ) ;
         }
     }
 }
