@@ -16,7 +16,7 @@ namespace Validation
             Range range2 = ExcelHost.ActiveWorkbook.Sheets[1].Cells[14, 10];
             // Both cells must match after the same substring replacement. Value2 gives the stored
             // value, not the formula text.
-            if ((range.Value2.ToString().Replace(StringTable.Decode(33192), StringTable.Decode(1005)) == StringTable.Decode(410853) && range2.Value2.ToString().Replace(StringTable.Decode(33192), StringTable.Decode(1005)) == StringTable.Decode(410860)))
+            if ((Convert.ToString((object)range.Value2).Replace(StringTable.Decode(33192), StringTable.Decode(1005)) == StringTable.Decode(410853) && Convert.ToString((object)range2.Value2).Replace(StringTable.Decode(33192), StringTable.Decode(1005)) == StringTable.Decode(410860)))
             {
                 num++;
             }
@@ -33,13 +33,13 @@ namespace Validation
         public static int CheckTrendlinePeriod(int questionId)
         {
             int num = 0;
-            // Shapes.Item(1) and SeriesCollection(1) are read outside the try, so only errors
-            // while reading the trendline are caught below.
-            Series series = (Series)ExcelHost.ActiveWorkbook.Sheets[1].Shapes.Item(1).Chart.SeriesCollection(1);
-            // Any COM error reading the first trendline leaves num at 0, so the task is reported
-            // as failed rather than the exception escaping.
+            // Shapes.Item(1) and SeriesCollection(1) are read inside the try, so errors reading
+            // the chart or the trendline are caught below.
+            // Any COM error reading the chart or first trendline leaves num at 0, so the task is
+            // reported as failed rather than the exception escaping.
             try
             {
+                Series series = (Series)ExcelHost.ActiveWorkbook.Sheets[1].Shapes.Item(1).Chart.SeriesCollection(1);
                 // Both conditions are needed: the trendline must be a moving average and its
                 // period must be exactly 4.
                 if (series.Trendlines(1).Type == XlTrendlineType.xlMovingAvg && series.Trendlines(1).Period == 4)
