@@ -26,6 +26,7 @@ namespace Validation {
                 {
                     // Selecting the range is needed because every check below reads
                     // Application.Selection rather than the range itself.
+                    ExcelHost.Application2.Sheets[StringTable.Decode(273574)].Activate();
                     ExcelHost.Application2.Sheets[StringTable.Decode(273574)].Range[StringTable.Decode(413316)].Select();
                     if ((ExcelHost.Application2.Selection.NumberFormat).ToString() == StringTable.Decode(413327))
                     { if ((ExcelHost.Application2.Selection.Font.FontStyle).ToString() == StringTable.Decode(413342))
@@ -186,15 +187,15 @@ namespace Validation {
                 {
                     try
                     {
-                        // The cast throws if window 1 has no active chart. The catch then leaves
-                        // failFlags at 0.
+                        // ActiveChart is null if window 1 has no active chart, and failFlags then
+                        // stays at 0.
                         Chart chartdata = (Chart)ExcelHost.Application2.Windows[1].ActiveChart;
                         // This counts before the name test, so finding any chart at all already
                         // scores 1.
-                        failFlags++;
+                        if (chartdata != null) failFlags++;
                         // Lower-casing both sides makes the match case-insensitive, and either of
                         // the two texts is enough.
-                        if (chartdata.Name.ToString().ToLower().Contains(StringTable.Decode(327688).ToLower()) || chartdata.Name.ToString().ToLower().Contains(StringTable.Decode(273277).ToLower()))
+                        if (chartdata != null && (chartdata.Name.ToString().ToLower().Contains(StringTable.Decode(327688).ToLower()) || chartdata.Name.ToString().ToLower().Contains(StringTable.Decode(273277).ToLower())))
                         {
                             failFlags++;
                         }
