@@ -55,17 +55,17 @@ namespace Validation
                     // must match to score 1.
                     if (StateHolder.AccessVersion == StringTable.Decode(1986))
                     {
-                        if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[12, 1]).Value.ToString() == StringTable.Decode(350428))
+                        if ((((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[12, 1]).Value ?? "").ToString() == StringTable.Decode(350428))
                         {
-                            if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[17, 1]).Value.ToString() == StringTable.Decode(350439))
+                            if ((((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[17, 1]).Value ?? "").ToString() == StringTable.Decode(350439))
                             {
-                                if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[12, 2]).Value.ToString() == StringTable.Decode(346930))
+                                if ((((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[12, 2]).Value ?? "").ToString() == StringTable.Decode(346930))
                                 {
-                                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[17, 2]).Value.ToString() == StringTable.Decode(346864))
+                                    if ((((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[17, 2]).Value ?? "").ToString() == StringTable.Decode(346864))
                                     {
-                                        if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[12, 3]).Value.ToString() == StringTable.Decode(326905))
+                                        if ((((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[12, 3]).Value ?? "").ToString() == StringTable.Decode(326905))
                                         {
-                                            if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[17, 3]).Value.ToString() == StringTable.Decode(350298))
+                                            if ((((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[17, 3]).Value ?? "").ToString() == StringTable.Decode(350298))
                                             {
                                                 d = d + 1;
                                             }
@@ -77,17 +77,17 @@ namespace Validation
                     }
                     else if (StateHolder.AccessVersion == StringTable.Decode(17179))
                     {
-                        if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[12, 1]).Value.ToString() == StringTable.Decode(350428))
+                        if ((((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[12, 1]).Value ?? "").ToString() == StringTable.Decode(350428))
                         {
-                            if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[17, 1]).Value.ToString() == StringTable.Decode(350439))
+                            if ((((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[17, 1]).Value ?? "").ToString() == StringTable.Decode(350439))
                             {
-                                if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[12, 2]).Value.ToString() == StringTable.Decode(350450))
+                                if ((((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[12, 2]).Value ?? "").ToString() == StringTable.Decode(350450))
                                 {
-                                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[17, 2]).Value.ToString() == StringTable.Decode(350475))
+                                    if ((((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[17, 2]).Value ?? "").ToString() == StringTable.Decode(350475))
                                     {
-                                        if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[12, 3]).Value.ToString() == StringTable.Decode(326905))
+                                        if ((((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[12, 3]).Value ?? "").ToString() == StringTable.Decode(326905))
                                         {
-                                            if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[17, 3]).Value.ToString() == StringTable.Decode(350298))
+                                            if ((((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[17, 3]).Value ?? "").ToString() == StringTable.Decode(350298))
                                             {
                                                 d = d + 1;
                                             }
@@ -99,17 +99,17 @@ namespace Validation
                     }
                     else
                     {
-                        if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[12, 1]).Value.ToString() == StringTable.Decode(350428))
+                        if ((((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[12, 1]).Value ?? "").ToString() == StringTable.Decode(350428))
                         {
-                            if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[17, 1]).Value.ToString() == StringTable.Decode(350439))
+                            if ((((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[17, 1]).Value ?? "").ToString() == StringTable.Decode(350439))
                             {
-                                if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[12, 2]).Value.ToString() == StringTable.Decode(350498))
+                                if ((((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[12, 2]).Value ?? "").ToString() == StringTable.Decode(350498))
                                 {
-                                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[17, 2]).Value.ToString() == StringTable.Decode(350519))
+                                    if ((((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[17, 2]).Value ?? "").ToString() == StringTable.Decode(350519))
                                     {
-                                        if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[12, 3]).Value.ToString() == StringTable.Decode(326905))
+                                        if ((((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[12, 3]).Value ?? "").ToString() == StringTable.Decode(326905))
                                         {
-                                            if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[17, 3]).Value.ToString() == StringTable.Decode(350298))
+                                            if ((((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[17, 3]).Value ?? "").ToString() == StringTable.Decode(350298))
                                             {
                                                 d = d + 1;
                                             }
@@ -161,7 +161,7 @@ namespace Validation
                             // Rows 2–12 by columns B–H give 77 cell pairs with three checks each,
                             // so this loop adds at most 231. The row 13 loop below adds up to 7
                             // more, for a maximum of 238.
-                            if (n1.Value.ToString() == n2.Value.ToString())
+                            if ((n1.Value ?? "").ToString() == (n2.Value ?? "").ToString())
                             {
                                 d = d + 1;
                             }
