@@ -258,7 +258,7 @@ namespace Validation
                 {
 
 
-                    if (((Worksheet)ExcelHost.Application2.Sheets[1]).get_Range("B9").FormulaR1C1.ToString().Replace("$", "") == "=Inputs!$C$10".Replace("$", ""))
+                    if (((Worksheet)ExcelHost.Application2.Sheets[1]).get_Range("B9").Formula.ToString().Replace("$", "") == "=Inputs!$C$10".Replace("$", ""))
                     {
                         passmarkvalue++;
 
