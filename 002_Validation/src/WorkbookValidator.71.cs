@@ -26,9 +26,9 @@ namespace Validation {
                     value = 0;
                     for (i = 139; i <= 151; i++)
                     {
-                        // An empty cell in this column makes Value null, so ToString throws; this
-                        // branch has no try, so the exception leaves the method.
-                        if (((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(416185)]).get_Range(StringTable.Decode(27071) + i).Value.ToString().ToLower() == StringTable.Decode(416198).ToLower())
+                        // An empty cell in this column reads as empty text and so does not match
+                        // the label.
+                        if (Convert.ToString((object)((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(416185)]).get_Range(StringTable.Decode(27071) + i).Value).ToLower() == StringTable.Decode(416198).ToLower())
                         {
                             // int.Parse throws on a non-integer or empty cell, which ends the
                             // method outside any catch.
@@ -39,18 +39,22 @@ namespace Validation {
                     // total leaves correctCount at 0, but the sum is still reported.
                     if (value == 701)
                     {
-                        if (((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(416185)]).get_Range(StringTable.Decode(327514)).Value.ToString() == StringTable.Decode(416239))
+                        try
                         {
-                            // Any one of four accepted texts passes this cell, and the comparison
-                            // is case-sensitive, unlike the label checks.
-                            if (((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(416185)]).get_Range(StringTable.Decode(327427)).Value.ToString() == StringTable.Decode(416246) || ((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(416185)]).get_Range(StringTable.Decode(327427)).Value.ToString() == StringTable.Decode(416265) || ((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(416185)]).get_Range(StringTable.Decode(327427)).Value.ToString() == StringTable.Decode(416288) || ((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(416185)]).get_Range(StringTable.Decode(327427)).Value.ToString() == StringTable.Decode(416309))
+                            if (((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(416185)]).get_Range(StringTable.Decode(327514)).Value.ToString() == StringTable.Decode(416239))
                             {
-                                if (((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(416185)]).get_Range(StringTable.Decode(327461)).Value.ToString().ToLower() == StringTable.Decode(416198).ToLower())
+                                // Any one of four accepted texts passes this cell, and the comparison
+                                // is case-sensitive, unlike the label checks.
+                                if (((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(416185)]).get_Range(StringTable.Decode(327427)).Value.ToString() == StringTable.Decode(416246) || ((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(416185)]).get_Range(StringTable.Decode(327427)).Value.ToString() == StringTable.Decode(416265) || ((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(416185)]).get_Range(StringTable.Decode(327427)).Value.ToString() == StringTable.Decode(416288) || ((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(416185)]).get_Range(StringTable.Decode(327427)).Value.ToString() == StringTable.Decode(416309))
                                 {
-                                    correctCount++;
+                                    if (((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(416185)]).get_Range(StringTable.Decode(327461)).Value.ToString().ToLower() == StringTable.Decode(416198).ToLower())
+                                    {
+                                        correctCount++;
+                                    }
                                 }
                             }
                         }
+                        catch { }
                     }
                 }
                 else if (StateHolder.AccessVersion == StringTable.Decode(17179))
@@ -62,7 +66,7 @@ namespace Validation {
                     {
                         // The label match ignores case because both sides are lowered, so a match
                         // here does not depend on how the candidate capitalised the label.
-                        if (((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(278457)]).get_Range(StringTable.Decode(27071) + i).Value.ToString().ToLower() == StringTable.Decode(416330).ToLower())
+                        if (Convert.ToString((object)((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(278457)]).get_Range(StringTable.Decode(27071) + i).Value).ToLower() == StringTable.Decode(416330).ToLower())
                         {
                             value += int.Parse(((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(278457)]).get_Range(StringTable.Decode(414921) + i).Value.ToString());
                         }
@@ -96,7 +100,7 @@ namespace Validation {
                     value = 0;
                     for (i = 138; i <= 150; i++)
                     {
-                        if (((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(278474)]).get_Range(StringTable.Decode(27071) + i).Value.ToString().ToLower() == StringTable.Decode(416330).ToLower())
+                        if (Convert.ToString((object)((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(278474)]).get_Range(StringTable.Decode(27071) + i).Value).ToLower() == StringTable.Decode(416330).ToLower())
                         {
                             value += int.Parse(((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(278474)]).get_Range(StringTable.Decode(414921) + i).Value.ToString());
                         }
