@@ -86,10 +86,9 @@ namespace Validation
                 {
                     if (((Excel.Worksheet)ExcelHost.Application2.Sheets[e]).ListObjects.Count > 0)
                     {
-                        // Value.ToString() on the second cell throws if that cell is empty, so the
-                        // check relies on the first cell being filled only when the row is
-                        // present.
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.Application2.Sheets[e]).UsedRange[355, 2]).Value != null && ((Excel.Range)((Excel.Worksheet)ExcelHost.Application2.Sheets[e]).UsedRange[5, 1]).Value.ToString().Contains(StringTable.Decode(416830)))
+                        // The second cell's text is read only when both cells are filled, so an
+                        // empty cell skips the sheet.
+                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.Application2.Sheets[e]).UsedRange[355, 2]).Value != null && ((Excel.Range)((Excel.Worksheet)ExcelHost.Application2.Sheets[e]).UsedRange[5, 1]).Value != null && ((Excel.Range)((Excel.Worksheet)ExcelHost.Application2.Sheets[e]).UsedRange[5, 1]).Value.ToString().Contains(StringTable.Decode(416830)))
                         {
                             // For this AccessVersion, one file name is tried first; if it is
                             // absent the shared file name below can still earn the point.
@@ -110,7 +109,7 @@ namespace Validation
                             }
                         }
                     }
-                    else if (((Excel.Range)((Excel.Worksheet)ExcelHost.Application2.Sheets[e]).UsedRange[354, 2]).Value != null && ((Excel.Range)((Excel.Worksheet)ExcelHost.Application2.Sheets[e]).UsedRange[4, 1]).Value.ToString().Contains(StringTable.Decode(416830)))
+                    else if (((Excel.Range)((Excel.Worksheet)ExcelHost.Application2.Sheets[e]).UsedRange[354, 2]).Value != null && ((Excel.Range)((Excel.Worksheet)ExcelHost.Application2.Sheets[e]).UsedRange[4, 1]).Value != null && ((Excel.Range)((Excel.Worksheet)ExcelHost.Application2.Sheets[e]).UsedRange[4, 1]).Value.ToString().Contains(StringTable.Decode(416830)))
                     {
                         if (StateHolder.AccessVersion == StringTable.Decode(17179))
                         {
@@ -136,7 +135,7 @@ namespace Validation
                 e = 1;
                 while (e <= ExcelHost.Application2.Sheets.Count)
                 {
-                    if (((Excel.Worksheet)ExcelHost.Application2.Sheets[e]).Range[StringTable.Decode(416947)].Value != null && ((Excel.Worksheet)ExcelHost.Application2.Sheets[e]).Range[StringTable.Decode(416956)].Value.ToString().Contains(StringTable.Decode(416830)))
+                    if (((Excel.Worksheet)ExcelHost.Application2.Sheets[e]).Range[StringTable.Decode(416947)].Value != null && ((Excel.Worksheet)ExcelHost.Application2.Sheets[e]).Range[StringTable.Decode(416956)].Value != null && ((Excel.Worksheet)ExcelHost.Application2.Sheets[e]).Range[StringTable.Decode(416956)].Value.ToString().Contains(StringTable.Decode(416830)))
                     {
                         if (StateHolder.AccessVersion == StringTable.Decode(17179))
                         {
