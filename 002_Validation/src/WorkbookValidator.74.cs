@@ -36,21 +36,21 @@ namespace Validation
             {
                 sheetName = StringTable.Decode(278457);
                 expectedFormat = MaintenanceRunner.Chr(34) + StringTable.Decode(417331) + MaintenanceRunner.Chr(34) + StringTable.Decode(417265) + MaintenanceRunner.Chr(34) + StringTable.Decode(417342) + MaintenanceRunner.Chr(34) + StringTable.Decode(417265) + MaintenanceRunner.Chr(34) + StringTable.Decode(393634) + MaintenanceRunner.Chr(34);
-                expectedFormat = MaintenanceRunner.Chr(34) + StringTable.Decode(417355) + MaintenanceRunner.Chr(34) + StringTable.Decode(417307) + MaintenanceRunner.Chr(34) + StringTable.Decode(28925) + MaintenanceRunner.Chr(34) + StringTable.Decode(417307) + MaintenanceRunner.Chr(34) + StringTable.Decode(393634) + MaintenanceRunner.Chr(34);
+                alternateFormat = MaintenanceRunner.Chr(34) + StringTable.Decode(417355) + MaintenanceRunner.Chr(34) + StringTable.Decode(417307) + MaintenanceRunner.Chr(34) + StringTable.Decode(28925) + MaintenanceRunner.Chr(34) + StringTable.Decode(417307) + MaintenanceRunner.Chr(34) + StringTable.Decode(393634) + MaintenanceRunner.Chr(34);
                 expectedFormat = expectedFormat.Replace(StringTable.Decode(20656), "");
             }
             else if (StateHolder.AccessVersion == StringTable.Decode(2012))
             {
                 sheetName = StringTable.Decode(350635);
                 expectedFormat = MaintenanceRunner.Chr(34) + StringTable.Decode(417364) + MaintenanceRunner.Chr(34) + StringTable.Decode(417265) + MaintenanceRunner.Chr(34) + StringTable.Decode(417373) + MaintenanceRunner.Chr(34) + StringTable.Decode(417265) + MaintenanceRunner.Chr(34) + StringTable.Decode(393832) + MaintenanceRunner.Chr(34);
-                expectedFormat = MaintenanceRunner.Chr(34) + StringTable.Decode(417386) + MaintenanceRunner.Chr(34) + StringTable.Decode(417307) + MaintenanceRunner.Chr(34) + StringTable.Decode(417393) + MaintenanceRunner.Chr(34) + StringTable.Decode(417307) + MaintenanceRunner.Chr(34) + StringTable.Decode(393832) + MaintenanceRunner.Chr(34);
+                alternateFormat = MaintenanceRunner.Chr(34) + StringTable.Decode(417386) + MaintenanceRunner.Chr(34) + StringTable.Decode(417307) + MaintenanceRunner.Chr(34) + StringTable.Decode(417393) + MaintenanceRunner.Chr(34) + StringTable.Decode(417307) + MaintenanceRunner.Chr(34) + StringTable.Decode(393832) + MaintenanceRunner.Chr(34);
                 expectedFormat = expectedFormat.Replace(StringTable.Decode(20656), "");
             }
             else
             {
                 sheetName = StringTable.Decode(278474);
                 expectedFormat = MaintenanceRunner.Chr(34) + StringTable.Decode(417331) + MaintenanceRunner.Chr(34) + StringTable.Decode(417265) + MaintenanceRunner.Chr(34) + StringTable.Decode(417342) + MaintenanceRunner.Chr(34) + StringTable.Decode(417265) + MaintenanceRunner.Chr(34) + StringTable.Decode(393971) + MaintenanceRunner.Chr(34);
-                expectedFormat = MaintenanceRunner.Chr(34) + StringTable.Decode(417355) + MaintenanceRunner.Chr(34) + StringTable.Decode(417307) + MaintenanceRunner.Chr(34) + StringTable.Decode(28925) + MaintenanceRunner.Chr(34) + StringTable.Decode(417307) + MaintenanceRunner.Chr(34) + StringTable.Decode(393971) + MaintenanceRunner.Chr(34);
+                alternateFormat = MaintenanceRunner.Chr(34) + StringTable.Decode(417355) + MaintenanceRunner.Chr(34) + StringTable.Decode(417307) + MaintenanceRunner.Chr(34) + StringTable.Decode(28925) + MaintenanceRunner.Chr(34) + StringTable.Decode(417307) + MaintenanceRunner.Chr(34) + StringTable.Decode(393971) + MaintenanceRunner.Chr(34);
                 expectedFormat = expectedFormat.Replace(StringTable.Decode(20656), "");
             }
             actualFormat = ((object)((_Worksheet)(Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)sheetName])
@@ -118,7 +118,7 @@ namespace Validation
                                 (object)index), Type.Missing).get_Value(Type.Missing)).ToString()) > 50000.0)
                             {
                                 // The absolute difference from the reference is compared with 0.1.
-                                // A difference above 0.1 moves on to the next row. Any smaller
+                                // A difference of 0.1 or less moves on to the next row. Any larger
                                 // difference sets the failure flag and ends the loop.
                                 if (Math.Abs(double.Parse(((object)((_Worksheet)(Worksheet)ExcelHost.Application2.Sheets[(object)sheetName])
                                     .get_Range((object)string.Concat((object)StringTable.Decode(2038), (object)index), Type.Missing).get_Value(Type.Missing))
@@ -126,7 +126,7 @@ namespace Validation
                                     .get_Range((object)string.Concat((object)StringTable.Decode(1707), (object)index), Type.Missing).get_Value(Type.Missing))
                                     .ToString()) + double.Parse(((object)((_Worksheet)(Worksheet)ExcelHost.Application2.Sheets[(object)sheetName])
                                     .get_Range((object)string.Concat((object)StringTable.Decode(1707), (object)index), Type.Missing).get_Value(Type.Missing))
-                                    .ToString()) * 0.02)) > 0.1)
+                                    .ToString()) * 0.02)) <= 0.1)
                                     continue;
                                 failed = true;
                                 break;
@@ -139,7 +139,7 @@ namespace Validation
                                 .get_Range((object)string.Concat((object)StringTable.Decode(1707), (object)index), Type.Missing).get_Value(Type.Missing))
                                 .ToString()) + double.Parse(((object)((_Worksheet)(Worksheet)ExcelHost.Application2.Sheets[(object)sheetName])
                                 .get_Range((object)string.Concat((object)StringTable.Decode(1707), 
-                                (object)index), Type.Missing).get_Value(Type.Missing)).ToString()) * 0.03)) > 0.1)
+                                (object)index), Type.Missing).get_Value(Type.Missing)).ToString()) * 0.03)) <= 0.1)
                                 continue;
                             failed = true;
                             break;
