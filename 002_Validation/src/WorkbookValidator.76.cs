@@ -10,7 +10,14 @@ namespace Validation {
                     // The first pivot table on the first worksheet is inspected, whichever
                     // workbook or sheet the candidate arranged. Worksheets here is taken from the
                     // application, so it refers to the active workbook.
-                    Microsoft.Office.Interop.Excel.PivotTable Pivot = (Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.Application2.Worksheets[1]).PivotTables(1);
+                    Microsoft.Office.Interop.Excel.PivotTable Pivot = null;
+                    try {
+                        Pivot = (Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.Application2.Worksheets[1]).PivotTables(1);
+                    } catch {
+                    }
+                    if (Pivot == null) {
+                        return ResultReporter.Report(questionIndex, s, (s + s + s + s + s).ToString().Trim()) ? 1 : 0;
+                    }
                     Microsoft.Office.Interop.Excel.PivotFields fields = (Microsoft.Office.Interop.Excel.PivotFields)Pivot.VisibleFields;
                     Microsoft.Office.Interop.Excel.PivotFields colFields = (Microsoft.Office.Interop.Excel.PivotFields)Pivot.ColumnFields;
                     Microsoft.Office.Interop.Excel.PivotFields rowFields = (Microsoft.Office.Interop.Excel.PivotFields)Pivot.RowFields;
@@ -22,7 +29,7 @@ namespace Validation {
                         // SourceData is compared as exact text, including sheet quoting and
                         // absolute $ references. A range that is equivalent but written
                         // differently does not match.
-                        if (Pivot.SourceData.ToString() == "Average of Deviation!$B$4:$C$23") {
+                        if (Pivot.SourceData.ToString() == "'Average of Deviation'!$B$4:$C$23") {
                             if (fields.Count == 3 && colFields.Count == 1) {
                                 if (((Microsoft.Office.Interop.Excel.PivotField)colFields.Item(1)).Name.ToString() == "Shift") {
                                     if (rowFields.Count == 1) {
@@ -102,7 +109,14 @@ namespace Validation {
             string fd = "";
             if (ExcelHost.Application2.Workbooks.Count > 0) {
                 if (ExcelHost.ActiveWorkbook != null) {
-                    Microsoft.Office.Interop.Excel.PivotTable Pivot = (Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.Application2.Worksheets[1]).PivotTables(1);
+                    Microsoft.Office.Interop.Excel.PivotTable Pivot = null;
+                    try {
+                        Pivot = (Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.Application2.Worksheets[1]).PivotTables(1);
+                    } catch {
+                    }
+                    if (Pivot == null) {
+                        return ResultReporter.Report(questionIndex, s, (s + s + s + s + s).ToString().Trim()) ? 1 : 0;
+                    }
                     Microsoft.Office.Interop.Excel.PivotFields fields = (Microsoft.Office.Interop.Excel.PivotFields)Pivot.VisibleFields;
                     Microsoft.Office.Interop.Excel.PivotFields colFields = (Microsoft.Office.Interop.Excel.PivotFields)Pivot.ColumnFields;
                     Microsoft.Office.Interop.Excel.PivotFields rowFields = (Microsoft.Office.Interop.Excel.PivotFields)Pivot.RowFields;
@@ -118,10 +132,10 @@ namespace Validation {
                                         if (((Microsoft.Office.Interop.Excel.PivotField)rowFields.Item(1)).Name.ToString() == "BGRS_AGL") {
                                             if (dataFields.Count == 1) {
                                                 // Value is null on an empty cell, so an empty S47 or
-                                                // P48 throws here and the method exits without
-                                                // reporting.
-                                                if (((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.Application2.Sheets["Summary"]).Range["S47"].Value.ToString() == "Sum of Bonus Q3") {
-                                                    if (((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.Application2.Sheets["Summary"]).Range["P48"].Value.ToString() == "Baseline (STR 78%)") {
+                                                // P48 reads as empty text and the check simply
+                                                // fails.
+                                                if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.Application2.Sheets["Summary"]).Range["S47"].Value) == "Sum of Bonus Q3") {
+                                                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.Application2.Sheets["Summary"]).Range["P48"].Value) == "Baseline (STR 78%)") {
                                                         s++;
                                                         s++;
                                                         s++;
@@ -212,10 +226,10 @@ namespace Validation {
             int s = 0;
             if (ExcelHost.Application2.Workbooks.Count > 0) {
                 if (ExcelHost.ActiveWorkbook != null) {
-                    // Value is null on an empty cell, so ToString throws here and nothing is
-                    // caught, unlike the guarded reads in the methods above.
-                    if (((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.Application2.Sheets[1]).Range["O48"].Value.ToString() == "Original") {
-                        if (((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.Application2.Sheets[1]).Range["P48"].Value.ToString() == "Baseline (STR 78%)") {
+                    // Value is null on an empty cell, so it reads as empty text and the check
+                    // simply fails, like the guarded reads in the methods above.
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.Application2.Sheets[1]).Range["O48"].Value) == "Original") {
+                        if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.Application2.Sheets[1]).Range["P48"].Value) == "Baseline (STR 78%)") {
                             s++;
                             s++;
                         }
