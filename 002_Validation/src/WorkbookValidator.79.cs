@@ -81,7 +81,7 @@ namespace Validation {
             Excel.Worksheet sheet = (Excel.Worksheet)((Excel._Workbook)ExcelHost.ActiveWorkbook).Sheets[1];
             Excel.Range cell = (Excel.Range)((Excel._Worksheet)sheet).Cells[row, column];
             // The cell value is compared as text.
-            return ((object)cell.get_Value(Type.Missing)).ToString();
+            return Convert.ToString((object)cell.get_Value(Type.Missing));
         }
     }
 }
