@@ -46,19 +46,19 @@ namespace Validation
                                         // match, so the score runs from 0 to 30.
                                         for (e = 1; e <= 30; e++)
                                         {
-                                            // Value is null for an empty cell, so calling ToString
-                                            // on it throws rather than counting the row as a miss.
-                                            if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[4]).Cells[e, 1]).Value.ToString() == e.ToString())
+                                            // Value is null for an empty cell; Convert.ToString turns
+                                            // that into an empty string, so the row counts as a miss.
+                                            if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[4]).Cells[e, 1]).Value) == e.ToString())
                                             {
-                                                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[2]).Cells[e, 1]).Value.ToString().Contains(StringTable.Decode(1005)))
+                                                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[2]).Cells[e, 1]).Value).Contains(StringTable.Decode(1005)))
                                                 {
                                                     // The expected text lags the row by one, e.g. row 1
                                                     // must read "a0" and row 30 must read "a29".
-                                                    if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[e, 1]).Value.ToString() == 'a'.ToString() + (e - 1).ToString())
+                                                    if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[e, 1]).Value) == 'a'.ToString() + (e - 1).ToString())
                                                     {
                                                         // Same pattern as the first sheet but with the
                                                         // accented letter, e.g. row 5 must read "á4".
-                                                        if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[3]).Cells[e, 1]).Value.ToString() == 'á'.ToString() + (e - 1).ToString())
+                                                        if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[3]).Cells[e, 1]).Value) == 'á'.ToString() + (e - 1).ToString())
                                                         {
 
                                                             score++;
@@ -97,11 +97,11 @@ namespace Validation
                                         e = 20;
                                         // Row 20 must hold "20" here, and the next two checks
                                         // expect "a19" and "á19".
-                                        if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[4]).Cells[e, 1]).Value.ToString() == e.ToString())
+                                        if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[4]).Cells[e, 1]).Value) == e.ToString())
                                         {
-                                            if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[e, 1]).Value.ToString() == 'a'.ToString() + (e - 1).ToString())
+                                            if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[e, 1]).Value) == 'a'.ToString() + (e - 1).ToString())
                                             {
-                                                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[3]).Cells[e, 1]).Value.ToString() == 'á'.ToString() + (e - 1).ToString())
+                                                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[3]).Cells[e, 1]).Value) == 'á'.ToString() + (e - 1).ToString())
                                                 {
 
                                                     // Passing the single sampled row is treated as a
@@ -135,13 +135,13 @@ namespace Validation
                                         score = 0;
                                         for (e = 1; e <= 30; e++)
                                         {
-                                            if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[4]).Cells[e, 1]).Value.ToString() == e.ToString())
+                                            if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[4]).Cells[e, 1]).Value) == e.ToString())
                                             {
-                                                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[2]).Cells[e, 1]).Value.ToString().Contains(StringTable.Decode(35090)))
+                                                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[2]).Cells[e, 1]).Value).Contains(StringTable.Decode(35090)))
                                                 {
-                                                    if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[e, 1]).Value.ToString() == 'a'.ToString() + (e - 1).ToString())
+                                                    if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[e, 1]).Value) == 'a'.ToString() + (e - 1).ToString())
                                                     {
-                                                        if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[3]).Cells[e, 1]).Value.ToString() == 'á'.ToString() + (e - 1).ToString())
+                                                        if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[3]).Cells[e, 1]).Value) == 'á'.ToString() + (e - 1).ToString())
                                                         {
 
                                                             score++;
