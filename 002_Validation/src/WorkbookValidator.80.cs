@@ -270,10 +270,9 @@ namespace Validation
             string text = "";
             if (ExcelHost.Application2.Workbooks.Count > 0)
             {
-                // && binds tighter than ||, so this reads as (workbook present and saved) or
-                // ChartType equal to 10001. When ChartType is 10001, the cell is read even if the
-                // workbook has unsaved changes.
-                if (ExcelHost.ActiveWorkbook != null && ExcelHost.ActiveWorkbook.Saved || StateHolder.ChartType == 10001)
+                // This reads as workbook present and (saved or ChartType equal to 10001). When
+                // ChartType is 10001, the cell is read even if the workbook has unsaved changes.
+                if (ExcelHost.ActiveWorkbook != null && (ExcelHost.ActiveWorkbook.Saved || StateHolder.ChartType == 10001))
                 {
                     // Both branches read the same cell and differ only in the expected value.
                     if (StateHolder.AccessVersion == StringTable.Decode(1986))
