@@ -13,7 +13,14 @@ namespace Validation
             int score = 0;
             // The array formula is normalised by the same Replace used in the other column checks
             // before comparing, so both spellings of the formula text compare equal.
-            if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).get_Range(StringTable.Decode(426058), (object)System.Type.Missing).Columns[6, (object)System.Type.Missing]).FormulaArray.ToString().Replace(StringTable.Decode(426075), StringTable.Decode(426118)) == StringTable.Decode(426123))
+            string arrayFormula = "";
+            try
+            {
+                arrayFormula = ((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).get_Range(StringTable.Decode(426058), (object)System.Type.Missing).Columns[6, (object)System.Type.Missing]).FormulaArray.ToString().Replace(StringTable.Decode(426075), StringTable.Decode(426118));
+            }
+            catch
+            {}
+            if (arrayFormula == StringTable.Decode(426123))
             {
                 score++;
             }
@@ -58,7 +65,13 @@ namespace Validation
         public static int ValidateFormulaVariants(int taskIndex)
         {
             int score = 0;
-            string formula = ((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).get_Range(StringTable.Decode(426058), (object)System.Type.Missing).Columns[6, (object)System.Type.Missing]).FormulaArray.ToString().Replace(StringTable.Decode(426075), StringTable.Decode(426118));
+            string formula = "";
+            try
+            {
+                formula = ((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).get_Range(StringTable.Decode(426058), (object)System.Type.Missing).Columns[6, (object)System.Type.Missing]).FormulaArray.ToString().Replace(StringTable.Decode(426075), StringTable.Decode(426118));
+            }
+            catch
+            {}
             if (formula == StringTable.Decode(426270) || formula == StringTable.Decode(426428) || formula == StringTable.Decode(426588) || formula == StringTable.Decode(426744))
             {
                 score++;
@@ -185,11 +198,11 @@ namespace Validation
             bool matched = false;
             if (bypassFirstCheck)
             {
-                // get_Value() on an empty cell gives null, and ToString() on it would throw rather
-                // than fail the check.
-                if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[33, 3]).get_Value().ToString() == StringTable.Decode(428032))
+                // get_Value() on an empty cell gives null, so ?. is used and the check fails
+                // rather than throwing.
+                if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[33, 3]).get_Value()?.ToString() == StringTable.Decode(428032))
                 {
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[34, 3]).get_Value().ToString() == StringTable.Decode(428051))
+                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[34, 3]).get_Value()?.ToString() == StringTable.Decode(428051))
                     {
                         if (((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).ListObjects[1].Range.get_Address() == StringTable.Decode(428126))
                         {
@@ -203,8 +216,8 @@ namespace Validation
             // never exceeds 1.
             if (!matched)
             {
-                // SortFields[1] throws if the table has no sort fields.
-                if (((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).ListObjects[1].Sort.SortFields[1].Order == Microsoft.Office.Interop.Excel.XlSortOrder.xlAscending)
+                // SortFields[1] throws if the table has no sort fields, so Count is checked first.
+                if (((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).ListObjects[1].Sort.SortFields.Count > 0 && ((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).ListObjects[1].Sort.SortFields[1].Order == Microsoft.Office.Interop.Excel.XlSortOrder.xlAscending)
                 {
                     if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).ListObjects[1].Sort.SortFields[1].Key[1, System.Type.Missing]).Formula.ToString() == StringTable.Decode(428151))
                     {
