@@ -12,7 +12,7 @@ namespace Validation
             int score = 0;
             // The value must contain the text while the formula must not, so the text has to be
             // produced by a formula rather than typed into C5.
-            if (ExcelHost.ActiveWorkbook.Sheets[3].Cells[5, 3].Value.ToString().Contains(StringTable.Decode(429578)))
+            if (Convert.ToString((object)ExcelHost.ActiveWorkbook.Sheets[3].Cells[5, 3].Value).Contains(StringTable.Decode(429578)))
             {
                 if (!ExcelHost.ActiveWorkbook.Sheets[3].Cells[5, 3].Formula.ToString().Contains(StringTable.Decode(429578)))
                 {
@@ -20,7 +20,7 @@ namespace Validation
                 }
             }
             // Same rule for C15: the expected text must be computed, not typed.
-            if (ExcelHost.ActiveWorkbook.Sheets[3].Cells[15, 3].Value.ToString().Contains(StringTable.Decode(429589)))
+            if (Convert.ToString((object)ExcelHost.ActiveWorkbook.Sheets[3].Cells[15, 3].Value).Contains(StringTable.Decode(429589)))
             {
                 if (!ExcelHost.ActiveWorkbook.Sheets[3].Cells[15, 3].Formula.ToString().Contains(StringTable.Decode(429589)))
                 {
@@ -51,7 +51,7 @@ namespace Validation
             }
             // L31 must show an empty value while still holding a formula, so the result has to be
             // a formula that returns empty text.
-            if (ExcelHost.ActiveWorkbook.Sheets[3].Cells[31, 12].Value.ToString() == "")
+            if (Convert.ToString((object)ExcelHost.ActiveWorkbook.Sheets[3].Cells[31, 12].Value) == "")
             {
                 if (ExcelHost.ActiveWorkbook.Sheets[3].Cells[31, 12].Formula
                     .ToString() != "")
@@ -61,7 +61,7 @@ namespace Validation
             }
             // F25 follows the C5 rule: the expected text must be in the value but not literally in
             // the formula.
-            if (ExcelHost.ActiveWorkbook.Sheets[3].Cells[25, 6].Value.ToString()
+            if (Convert.ToString((object)ExcelHost.ActiveWorkbook.Sheets[3].Cells[25, 6].Value)
                 .Contains(StringTable.Decode(429600)))
             {
                 if (!ExcelHost.ActiveWorkbook.Sheets[3].Cells[25, 6].Formula
