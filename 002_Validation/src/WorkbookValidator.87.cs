@@ -197,7 +197,7 @@ namespace Validation
 			if (((object)((Range)(object)((_Worksheet)(Worksheet)(object)((_Workbook)ExcelHost.ActiveWorkbook).Sheets[(object)"Índices"]).Cells[(object)5, (object)2]).get_Value(Type.Missing)).ToString() == "2021-03")
 			{
 				if (((object)((Range)(object)((_Worksheet)(Worksheet)(object)((_Workbook)ExcelHost.ActiveWorkbook).Sheets[(object)"Índices"]).Cells[(object)6, (object)2]).get_Value(Type.Missing)).ToString().Replace(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator, ".")
-					.StartsWith("0,0004"))
+					.StartsWith("0.0004"))
 				{
 					score++;
 				}
@@ -293,18 +293,18 @@ namespace Validation
 		{
 			int score = 0;
 			Worksheet sheet = (Worksheet)(object)((_Workbook)ExcelHost.ActiveWorkbook).Sheets[(object)1];
-			// G5 must hold the formula "Turnover anualizado" and show "16,68" somewhere in its
-			// value. H3 must begin with "0,02".
+			// G5 must hold the formula "Turnover anualizado" and show "16.68" somewhere in its
+			// value. H3 must begin with "0.02". Both are read with the decimal separator as ".".
 			Range turnoverCell = (Range)(object)((_Worksheet)sheet).Cells[(object)5, (object)7];
 			Range rateCell = (Range)(object)((_Worksheet)sheet).Cells[(object)3, (object)8];
 			if (((object)turnoverCell.Formula).ToString().Replace("=", "")
 				.Replace("\n", "") == "Turnover anualizado")
 			{
 				if (((object)turnoverCell.get_Value(Type.Missing)).ToString().Replace(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator, ".")
-					.Contains("16,68"))
+					.Contains("16.68"))
 				{
 					if (((object)rateCell.get_Value(Type.Missing)).ToString().Replace(System.Globalization.CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator, ".")
-						.StartsWith("0,02"))
+						.StartsWith("0.02"))
 					{
 						score++;
 					}
