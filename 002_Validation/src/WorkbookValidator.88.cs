@@ -237,7 +237,7 @@ namespace Validation
                 // spellings, compared after upper-casing and trimming.
                 if ((int)chart.ChartType == BoxWhiskerChart)
                 {
-                    if (chart.ChartTitle.Text.ToUpper().Trim() == StringTable.Decode(448579) || chart.ChartTitle.Text.ToUpper().Trim() == StringTable.Decode(448604))
+                    if (chart.HasTitle && (chart.ChartTitle.Text.ToUpper().Trim() == StringTable.Decode(448579) || chart.ChartTitle.Text.ToUpper().Trim() == StringTable.Decode(448604)))
                     {
                         grade++;
                     }
