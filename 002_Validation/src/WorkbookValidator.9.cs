@@ -11,7 +11,6 @@ namespace Validation
 			// checked and is overwritten for each row.
 			int d = 0; 
 			String e = "";
-			String k = "";
 			// With no open workbook, or no active one, nothing is reported and the method returns
 			// 0.
 			if (ExcelHost.Application2.Workbooks.Count > 0) 
@@ -64,7 +63,7 @@ namespace Validation
 						if (e == StringTable.Decode(351143) || e == StringTable.Decode(351160) || e == StringTable.Decode(350916) || e == StringTable.Decode(350933)) 
 						{ 
 							e = MaintenanceRunner.Replace(MaintenanceRunner.Replace(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[2, 1]).NumberFormat.ToString(), StringTable.Decode(351123), "", 1, -1, 1), StringTable.Decode(351128), "", 1, -1, 1).Trim().Replace(StringTable.Decode(22459), "");
-							if (e.Contains(StringTable.Decode(351179)) || e.Contains(StringTable.Decode(351198)) || k.Contains(StringTable.Decode(350952))) 
+							if (e.Contains(StringTable.Decode(351179)) || e.Contains(StringTable.Decode(351198)) || e.Contains(StringTable.Decode(350952))) 
 							{ 
 								e = MaintenanceRunner.Replace(MaintenanceRunner.Replace(((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[3, 1]).NumberFormat.ToString(), StringTable.Decode(351123), "", 1, -1, 1), StringTable.Decode(351128), "", 1, -1, 1).Trim().Replace(StringTable.Decode(22459), "");
 								if (e.Contains(StringTable.Decode(351215)) || e.Contains(StringTable.Decode(351238))) 
