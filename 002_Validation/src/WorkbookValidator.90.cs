@@ -22,7 +22,7 @@ Worksheet workSheet = (Worksheet)ExcelHost.ActiveWorkbook.Worksheets[1];
 
 // The point needs all three to agree: the plain formula, the array formula and the late-bound
 // formula of the cell at row 10, column 5, plus a normalized formula of exactly "=D10".
-if(C1.Formula.ToString() == D10.FormulaArray.ToString() && ((dynamic)D10).Formula.Value.ToString() == C1.Formula.ToString() && FormulaParser.Normalize(C1.Formula.ToString()) == "=D10")
+if(C1.Formula.ToString() == D10.FormulaArray.ToString() && ((dynamic)D10).Formula.ToString() == C1.Formula.ToString() && FormulaParser.Normalize(C1.Formula.ToString()) == "=D10")
 { num++;}
 
 // The detail string is num offset by 48, so 0 points sends "48" and 1 point sends "49"; 1 is
@@ -63,7 +63,7 @@ if(sheetB1.Font.Name.ToString() == dict[StateHolder.AccessVersion][1]) // first 
                 if (sheetB1.Value.ToString() == sheetBB1.Value.ToString())
                     {
                             // Uppercasing makes the cell text's case irrelevant.
-                            if (sheetB1.Value.ToString().ToUpper() == dict[StateHolder.AccessVersion][0]) // sheet B text
+                            if (sheetB1.Value.ToString().ToUpper() == dict[StateHolder.AccessVersion][0].ToUpper()) // sheet B text
                                 {
 
                                     if (ConvertExtensions.ToBool(sheetB1.Font.Bold) == ConvertExtensions.ToBool(sheetBB1.Font.Bold))
