@@ -107,22 +107,22 @@ namespace Validation
                             // Rows 60 to 63 must hold copies of rows 1, 9, 26 and 29. Each of the
                             // eight columns is checked separately, giving up to 32 points. The
                             // cells are compared as text, so numbers must format the same way.
-                            if (hoja.Cells[60, i].Value.ToString() == activeWb.ActiveSheet.Cells[1, i].Value.ToString()) //VALIDA 8 COLUMNAS A,B,C,D,E,F,G,H
+                            if (Convert.ToString((object)hoja.Cells[60, i].Value) == Convert.ToString((object)activeWb.ActiveSheet.Cells[1, i].Value)) //VALIDA 8 COLUMNAS A,B,C,D,E,F,G,H
                             {                                                                                 
                                 numVictorias++;
                             }
 
-                            if (hoja.Cells[61, i].Value.ToString() == activeWb.ActiveSheet.Cells[9, i].Value.ToString())
+                            if (Convert.ToString((object)hoja.Cells[61, i].Value) == Convert.ToString((object)activeWb.ActiveSheet.Cells[9, i].Value))
                             {
                                 numVictorias++;
                             }
 
-                            if (hoja.Cells[62, i].Value.ToString() == activeWb.ActiveSheet.Cells[26, i].Value.ToString())
+                            if (Convert.ToString((object)hoja.Cells[62, i].Value) == Convert.ToString((object)activeWb.ActiveSheet.Cells[26, i].Value))
                             {
                                 numVictorias++;
                             }
 
-                            if (hoja.Cells[63, i].Value.ToString() == activeWb.ActiveSheet.Cells[29, i].Value.ToString())
+                            if (Convert.ToString((object)hoja.Cells[63, i].Value) == Convert.ToString((object)activeWb.ActiveSheet.Cells[29, i].Value))
                             {
                                 numVictorias++;
                             }
