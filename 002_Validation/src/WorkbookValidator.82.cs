@@ -62,10 +62,10 @@ namespace Validation {
             int matches = 0;
             // The cell counts only when its value holds the expected text but its formula does
             // not, so the text must come from a calculation rather than be typed in.
-            if ((((Range)(((_Worksheet)(ExcelHost.ActiveWorkbook.Sheets[3])).Cells[5, 3])).get_Value(Missing.Value).ToString().Contains(StringTable.Decode(429578)) && (((Range)(((_Worksheet)(ExcelHost.ActiveWorkbook.Sheets[3])).Cells[5, 3])).Formula.ToString().Contains(StringTable.Decode(429578)) == false))) {
+            if ((System.Convert.ToString((object)((Range)(((_Worksheet)(ExcelHost.ActiveWorkbook.Sheets[3])).Cells[5, 3])).get_Value(Missing.Value)).Contains(StringTable.Decode(429578)) && (((Range)(((_Worksheet)(ExcelHost.ActiveWorkbook.Sheets[3])).Cells[5, 3])).Formula.ToString().Contains(StringTable.Decode(429578)) == false))) {
                 matches = (matches + 1);
             }
-            if ((((Range)(((_Worksheet)(ExcelHost.ActiveWorkbook.Sheets[3])).Cells[15, 3])).get_Value(Missing.Value).ToString().Contains(StringTable.Decode(429589)) && (((Range)(((_Worksheet)(ExcelHost.ActiveWorkbook.Sheets[3])).Cells[15, 3])).Formula.ToString().Contains(StringTable.Decode(429589)) == false))) {
+            if ((System.Convert.ToString((object)((Range)(((_Worksheet)(ExcelHost.ActiveWorkbook.Sheets[3])).Cells[15, 3])).get_Value(Missing.Value)).Contains(StringTable.Decode(429589)) && (((Range)(((_Worksheet)(ExcelHost.ActiveWorkbook.Sheets[3])).Cells[15, 3])).Formula.ToString().Contains(StringTable.Decode(429589)) == false))) {
                 matches = (matches + 1);
             }
             try {
@@ -84,12 +84,12 @@ namespace Validation {
             }
             // The cell counts when it shows an empty value yet has a non-empty formula, meaning a
             // formula that evaluates to an empty string.
-            if ((((Range)(((_Worksheet)(ExcelHost.ActiveWorkbook.Sheets[3])).Cells[31, 12])).get_Value(Missing.Value).ToString() == "" && ((((Range)(((_Worksheet)(ExcelHost.ActiveWorkbook.Sheets[3])).Cells[31, 12])).Formula.ToString() == "") == false))) {
+            if ((System.Convert.ToString((object)((Range)(((_Worksheet)(ExcelHost.ActiveWorkbook.Sheets[3])).Cells[31, 12])).get_Value(Missing.Value)) == "" && ((((Range)(((_Worksheet)(ExcelHost.ActiveWorkbook.Sheets[3])).Cells[31, 12])).Formula.ToString() == "") == false))) {
                 matches = (matches + 1);
             }
             // This uses the same computed-versus-typed test as the first two cells, here on row
             // 25, column 6.
-            if ((((Range)(((_Worksheet)(ExcelHost.ActiveWorkbook.Sheets[3])).Cells[25, 6])).get_Value(Missing.Value).ToString().Contains(StringTable.Decode(429600)) && (((Range)(((_Worksheet)(ExcelHost.ActiveWorkbook.Sheets[3])).Cells[25, 6])).Formula.ToString().Contains(StringTable.Decode(429600)) == false))) {
+            if ((System.Convert.ToString((object)((Range)(((_Worksheet)(ExcelHost.ActiveWorkbook.Sheets[3])).Cells[25, 6])).get_Value(Missing.Value)).Contains(StringTable.Decode(429600)) && (((Range)(((_Worksheet)(ExcelHost.ActiveWorkbook.Sheets[3])).Cells[25, 6])).Formula.ToString().Contains(StringTable.Decode(429600)) == false))) {
                 matches = (matches + 1);
             }
             // All five cell checks must pass. Four out of five scores the same as none.
