@@ -367,5 +367,86 @@ namespace Validation.Tests
             book.SaveAs(folder + S(80699) + S(260444));
             AssertRecorded(Run(2123, 4), 4, "4");
         }
+
+        // Rows 60 to 63 are the filter's copy of rows 1, 9, 26 and 29: an empty cell is a mismatch
+        // unless its source cell is empty too.
+        [Fact]
+        public void FilterCopyWithEmptyCellsIsScored()
+        {
+            Workbook book = NewWorkbook();
+            Worksheet sheet = Sheet(book, 1);
+            int[,] criteria = { { 50, 1, 377025 }, { 50, 2, 394966 }, { 50, 3, 135139 }, { 51, 1, 394882 }, { 52, 1, 394981 }, { 51, 2, 395029 }, { 51, 3, 394955 }, { 52, 2, 395036 }, { 52, 3, 395043 } };
+            for (int k = 0; k < 9; k++)
+            {
+                sheet.Cells[criteria[k, 0], criteria[k, 1]] = S(criteria[k, 2]);
+            }
+            for (int column = 1; column <= 8; column++)
+            {
+                sheet.Cells[1, column] = S(column);
+                sheet.Cells[9, column] = S(9);
+                sheet.Cells[26, column] = S(26);
+                sheet.Cells[29, column] = S(29);
+                sheet.Cells[60, column] = S(column);
+                sheet.Cells[61, column] = S(9);
+            }
+            AssertRecorded(Run(2174, 1), 77, "385");
+
+            sheet.Cells[29, 8] = null;
+            AssertRecorded(Run(2174, 1), 78, "390");
+        }
+
+        // An empty workbook: no link source and empty graded cells score no point, and the zero is
+        // reported.
+        [Fact]
+        public void EmptyWorkbookReportsZero()
+        {
+            NewWorkbook();
+            AssertRecorded(Run(2175, 1), 0, "0");
+            AssertRecorded(Run(2176, 1), 0, "0");
+            AssertRecorded(Run(2208, 1), 0, "0");
+            AssertRecorded(Run(2209, 1), 0, "0");
+        }
+
+        // The legend check puts back the width it tried, so a second run scores the same.
+        [Fact]
+        public void LegendCheckLeavesTheLegendWidth()
+        {
+            Workbook book = NewWorkbook();
+            Worksheet charts = (Worksheet)book.Worksheets.Add(After: Sheet(book, 1));
+            Legend legend = charts.Shapes.AddChart(XlChartType.xlPie).Chart.Legend;
+            legend.Left = 0;
+            legend.Top = 0;
+            AssertRecorded(Run(2187, 1), 0, "5");
+            AssertRecorded(Run(2187, 1), 0, "5");
+        }
+
+        // Either summary sheet may carry the other version's name; it is read under that name, and
+        // its empty cells are mismatches.
+        [Fact]
+        public void SummarySheetsUnderTheOtherVersionsName()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), S(36412)) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(folder);
+            StateHolder.DatabasePath = folder;
+            Workbook book = NewWorkbook();
+            Sheet(book, 1).Name = S(404727);
+            Worksheet summary = (Worksheet)book.Worksheets.Add(After: Sheet(book, 1));
+            summary.Name = S(379438);
+            int[] cells = { 406161, 406166, 406175, 406180, 406199, 406204, 406213, 406218, 406237, 406242, 406251, 406256 };
+            for (int k = 0; k < cells.Length; k += 2)
+            {
+                summary.get_Range(S(cells[k])).Value = S(cells[k + 1]);
+            }
+            Worksheet second = (Worksheet)book.Worksheets.Add(After: summary);
+            second.Name = S(406391);
+            book.SaveAs(folder + S(80699) + S(36412) + S(80739));
+            Assert.Equal(1, ExcelHost.Run(2212));
+
+            second.get_Range(S(406430)).Value = S(406180);
+            second.get_Range(S(379105)).Value = S(406218);
+            second.get_Range(S(406435)).Value = S(406256);
+            book.Save();
+            Assert.Equal(2, ExcelHost.Run(2212));
+        }
     }
 }
