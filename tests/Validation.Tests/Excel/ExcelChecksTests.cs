@@ -448,5 +448,53 @@ namespace Validation.Tests
             book.Save();
             Assert.Equal(2, ExcelHost.Run(2212));
         }
+
+        // An empty checked cell reports a miss instead of stopping the check with nothing recorded:
+        // A14 (task 2231), the header cells (2272), a pair left half empty (2273), the label column
+        // (2284) and the second fixed cell (2286).
+        [Fact]
+        public void EmptyCheckedCellsStillReport()
+        {
+            Workbook book = NewWorkbook();
+            Worksheet sheet = Sheet(book, 1);
+            AssertRecorded(Run(2231, 1), 0, "56");
+            AssertRecorded(Run(2272, 1), 0, "0");
+
+            sheet.Cells[2, 2] = S(1);
+            AssertRecorded(Run(2273, 1), 236, "472");
+
+            sheet.get_Range(S(416947)).Value2 = S(1);
+            AssertRecorded(Run(2286, 1), 0, "0");
+
+            sheet.Name = S(416185);
+            for (int row = 139; row <= 151; row++)
+            {
+                book.Names.Add(S(27071) + row, sheet.get_Range("A" + row));
+            }
+            AssertRecorded(Run(2284, 1), 0, "0");
+        }
+
+        // Without a chart the trendline check reports a miss, and the chart-name check scores
+        // nothing; an active chart earns its first point.
+        [Fact]
+        public void ChartChecksWithoutAChart()
+        {
+            Workbook book = NewWorkbook();
+            AssertRecorded(Run(2232, 1), 0, "10");
+            AssertRecorded(Run(2269, 1), 0, "0");
+
+            Sheet(book, 1).Shapes.AddChart().Select();
+            AssertRecorded(Run(2269, 1), 1, "4");
+        }
+
+        // B9's reference to the input cell is compared in A1 notation.
+        [Fact]
+        public void B9RefersToTheInputCell()
+        {
+            Workbook book = NewWorkbook();
+            ((Worksheet)book.Worksheets.Add(After: Sheet(book, 1))).Name = "Inputs";
+            Sheet(book, 1).get_Range("B9").Formula = "=Inputs!$C$10";
+            AssertRecorded(Run(2280, 1), 1, "8");
+        }
     }
 }
