@@ -496,5 +496,76 @@ namespace Validation.Tests
             Sheet(book, 1).get_Range("B9").Formula = "=Inputs!$C$10";
             AssertRecorded(Run(2280, 1), 1, "8");
         }
+
+        // The first form of the number format counts too, not only the second one.
+        [Fact]
+        public void NumberFormatInItsFirstForm()
+        {
+            Workbook book = NewWorkbook(17179);
+            Sheet(book, 1).Name = S(278457);
+            string q = "\"";
+            Sheet(book, 1).get_Range(S(417419)).NumberFormat = q + S(417331) + q + S(417265) + q + S(417342) + q + S(417265) + q + S(393634) + q;
+            AssertRecorded(Run(2288, 1), 1, "3");
+        }
+
+        // Each result must lie within 0.1 of its base plus 2% (above 50000) or plus 3%.
+        [Fact]
+        public void FormulaResultsNearTheRaisedBase()
+        {
+            Workbook book = NewWorkbook();
+            Worksheet sheet = Sheet(book, 1);
+            sheet.Name = S(323613);
+            for (int row = 5; row <= 16; row++)
+            {
+                double amount = row <= 10 ? 60000 : 40000;
+                sheet.get_Range(S(1707) + row).Value = amount;
+                sheet.get_Range(S(2038) + row).Value = amount * (row <= 10 ? 1.02 : 1.03);
+                sheet.get_Range(S(2038) + row).Formula = "=" + S(1707) + row + "*1.02";
+            }
+            AssertRecorded(Run(2289, 1), 1, "False");
+
+            sheet.get_Range(S(2038) + 16).Value = 1.0;
+            AssertRecorded(Run(2289, 1), 0, "True");
+        }
+
+        // Excel quotes a source sheet name that holds spaces.
+        [Fact]
+        public void PivotOnAQuotedSourceSheet()
+        {
+            Workbook book = NewWorkbook();
+            StateHolder.AccessVersion = "cst";
+            Worksheet data = (Worksheet)book.Worksheets.Add(After: Sheet(book, 1));
+            data.Name = "Average of Deviation";
+            data.get_Range("B4").Value = "Shift";
+            data.get_Range("C4").Value = "BGRS_AGL";
+            PivotTable pivot = book.PivotCaches().Create(XlPivotTableSourceType.xlDatabase, "'Average of Deviation'!$B$4:$C$23")
+                .CreatePivotTable(Sheet(book, 1).get_Range("A3"));
+            PivotField measure = pivot.AddDataField(pivot.PivotFields("BGRS_AGL"), "Average of Normalized STR");
+            measure.NumberFormat = "0.000%";
+            ((PivotField)pivot.PivotFields("BGRS_AGL")).Orientation = XlPivotFieldOrientation.xlRowField;
+            ((PivotField)pivot.PivotFields("Shift")).Orientation = XlPivotFieldOrientation.xlColumnField;
+            AssertRecorded(Run(2293, 1), 2, "10");
+        }
+
+        // A missing pivot, empty checked cells or an unsorted table still report a miss.
+        [Fact]
+        public void MissingPartsScoreAsMisses()
+        {
+            Workbook book = NewWorkbook();
+            AssertRecorded(Run(2293, 1), 0, "0");
+            AssertRecorded(Run(2312, 1), 0, "00000000");
+
+            Sheet(book, 1).ListObjects.Add(XlListObjectSourceType.xlSrcRange, Sheet(book, 1).get_Range("A1", "C4"));
+            AssertRecorded(Run(2334, 1), 0, "77");
+
+            book = NewWorkbook(17179);
+            string[] names = { S(350612), S(350696), S(350713), S(278457) };
+            Sheet(book, 1).Name = names[0];
+            for (int index = 2; index <= 4; index++)
+            {
+                ((Worksheet)book.Worksheets.Add(After: Sheet(book, index - 1))).Name = names[index - 1];
+            }
+            AssertRecorded(Run(2313, 1), 0, "0");
+        }
     }
 }
