@@ -567,5 +567,65 @@ namespace Validation.Tests
             }
             AssertRecorded(Run(2313, 1), 0, "0");
         }
+
+        // The third sheet's checked cells left empty report a fail in both versions of the check.
+        [Fact]
+        public void EmptyComputedCellsOfTheThirdSheetReportAFail()
+        {
+            Workbook book = NewWorkbook();
+            book.Worksheets.Add(After: Sheet(book, 1));
+            book.Worksheets.Add(After: Sheet(book, 2));
+            AssertRecorded(Run(2338, 1), 0, "75");
+            AssertRecorded(Run(2339, 1), 0, "27");
+        }
+
+        // Numbers are compared with their decimal separator read as a point.
+        [Fact]
+        public void DecimalValuesComparedWithAPoint()
+        {
+            Workbook book = NewWorkbook();
+            Worksheet sheet = Sheet(book, 1);
+            sheet.Name = "Índices";
+            sheet.Cells[5, 2] = "2021-03";
+            sheet.Cells[6, 2] = 0.0004;
+            AssertRecorded(Run(2381, 1), 1, "45");
+
+            sheet.Cells[5, 7] = 16.68;
+            sheet.get_Range("G5").Formula = "=Turnover anualizado";
+            sheet.Cells[3, 8] = 0.02;
+            AssertRecorded(Run(2385, 1), 1, "33");
+        }
+
+        // E10 holding the same formula as A1 is read as text.
+        [Fact]
+        public void ArrayFormulaMatchesTheCellFormula()
+        {
+            Workbook book = NewWorkbook();
+            Worksheet sheet = Sheet(book, 1);
+            sheet.get_Range("A1").Formula = "=D10";
+            sheet.get_Range("E10").Formula = "=D10";
+            AssertRecorded(Run(2400, 1), 1, "49");
+        }
+
+        // A document of 150 words in fewer than 15 paragraphs reports a fail, and the registry value
+        // set while Word inspects it is removed.
+        [Fact]
+        public void ShortWordDocumentReportsAFail()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), S(441250)) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(folder);
+            StateHolder.DatabasePath = folder;
+            NewWorkbook();
+            string path = folder + S(145648) + S(441250);
+            File.WriteAllText(path, "");
+            Microsoft.Office.Interop.Word.Application word = new Microsoft.Office.Interop.Word.Application();
+            MissingArgs.WordApplication = word;
+            Microsoft.Office.Interop.Word.Document document = word.Documents.Add();
+            document.Range().Text = string.Join(" ", System.Linq.Enumerable.Repeat(S(1), 150));
+            document.SaveAs(path);
+            document.Close();
+            AssertRecorded(Run(2361, 1), 0, "42");
+            Assert.False(RegistryHelper.ValueExists(S(93165) + StateHolder.RegistryKeyName + S(93254), S(93281), StateHolder.UseSecureMode));
+        }
     }
 }
