@@ -367,5 +367,265 @@ namespace Validation.Tests
             book.SaveAs(folder + S(80699) + S(260444));
             AssertRecorded(Run(2123, 4), 4, "4");
         }
+
+        // Rows 60 to 63 are the filter's copy of rows 1, 9, 26 and 29: an empty cell is a mismatch
+        // unless its source cell is empty too.
+        [Fact]
+        public void FilterCopyWithEmptyCellsIsScored()
+        {
+            Workbook book = NewWorkbook();
+            Worksheet sheet = Sheet(book, 1);
+            int[,] criteria = { { 50, 1, 377025 }, { 50, 2, 394966 }, { 50, 3, 135139 }, { 51, 1, 394882 }, { 52, 1, 394981 }, { 51, 2, 395029 }, { 51, 3, 394955 }, { 52, 2, 395036 }, { 52, 3, 395043 } };
+            for (int k = 0; k < 9; k++)
+            {
+                sheet.Cells[criteria[k, 0], criteria[k, 1]] = S(criteria[k, 2]);
+            }
+            for (int column = 1; column <= 8; column++)
+            {
+                sheet.Cells[1, column] = S(column);
+                sheet.Cells[9, column] = S(9);
+                sheet.Cells[26, column] = S(26);
+                sheet.Cells[29, column] = S(29);
+                sheet.Cells[60, column] = S(column);
+                sheet.Cells[61, column] = S(9);
+            }
+            AssertRecorded(Run(2174, 1), 77, "385");
+
+            sheet.Cells[29, 8] = null;
+            AssertRecorded(Run(2174, 1), 78, "390");
+        }
+
+        // An empty workbook: no link source and empty graded cells score no point, and the zero is
+        // reported.
+        [Fact]
+        public void EmptyWorkbookReportsZero()
+        {
+            NewWorkbook();
+            AssertRecorded(Run(2175, 1), 0, "0");
+            AssertRecorded(Run(2176, 1), 0, "0");
+            AssertRecorded(Run(2208, 1), 0, "0");
+            AssertRecorded(Run(2209, 1), 0, "0");
+        }
+
+        // The legend check puts back the width it tried, so a second run scores the same.
+        [Fact]
+        public void LegendCheckLeavesTheLegendWidth()
+        {
+            Workbook book = NewWorkbook();
+            Worksheet charts = (Worksheet)book.Worksheets.Add(After: Sheet(book, 1));
+            Legend legend = charts.Shapes.AddChart(XlChartType.xlPie).Chart.Legend;
+            legend.Left = 0;
+            legend.Top = 0;
+            AssertRecorded(Run(2187, 1), 0, "5");
+            AssertRecorded(Run(2187, 1), 0, "5");
+        }
+
+        // Either summary sheet may carry the other version's name; it is read under that name, and
+        // its empty cells are mismatches.
+        [Fact]
+        public void SummarySheetsUnderTheOtherVersionsName()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), S(36412)) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(folder);
+            StateHolder.DatabasePath = folder;
+            Workbook book = NewWorkbook();
+            Sheet(book, 1).Name = S(404727);
+            Worksheet summary = (Worksheet)book.Worksheets.Add(After: Sheet(book, 1));
+            summary.Name = S(379438);
+            int[] cells = { 406161, 406166, 406175, 406180, 406199, 406204, 406213, 406218, 406237, 406242, 406251, 406256 };
+            for (int k = 0; k < cells.Length; k += 2)
+            {
+                summary.get_Range(S(cells[k])).Value = S(cells[k + 1]);
+            }
+            Worksheet second = (Worksheet)book.Worksheets.Add(After: summary);
+            second.Name = S(406391);
+            book.SaveAs(folder + S(80699) + S(36412) + S(80739));
+            Assert.Equal(1, ExcelHost.Run(2212));
+
+            second.get_Range(S(406430)).Value = S(406180);
+            second.get_Range(S(379105)).Value = S(406218);
+            second.get_Range(S(406435)).Value = S(406256);
+            book.Save();
+            Assert.Equal(2, ExcelHost.Run(2212));
+        }
+
+        // An empty checked cell reports a miss instead of stopping the check with nothing recorded:
+        // A14 (task 2231), the header cells (2272), a pair left half empty (2273), the label column
+        // (2284) and the second fixed cell (2286).
+        [Fact]
+        public void EmptyCheckedCellsStillReport()
+        {
+            Workbook book = NewWorkbook();
+            Worksheet sheet = Sheet(book, 1);
+            AssertRecorded(Run(2231, 1), 0, "56");
+            AssertRecorded(Run(2272, 1), 0, "0");
+
+            sheet.Cells[2, 2] = S(1);
+            AssertRecorded(Run(2273, 1), 236, "472");
+
+            sheet.get_Range(S(416947)).Value2 = S(1);
+            AssertRecorded(Run(2286, 1), 0, "0");
+
+            sheet.Name = S(416185);
+            for (int row = 139; row <= 151; row++)
+            {
+                book.Names.Add(S(27071) + row, sheet.get_Range("A" + row));
+            }
+            AssertRecorded(Run(2284, 1), 0, "0");
+        }
+
+        // Without a chart the trendline check reports a miss, and the chart-name check scores
+        // nothing; an active chart earns its first point.
+        [Fact]
+        public void ChartChecksWithoutAChart()
+        {
+            Workbook book = NewWorkbook();
+            AssertRecorded(Run(2232, 1), 0, "10");
+            AssertRecorded(Run(2269, 1), 0, "0");
+
+            Sheet(book, 1).Shapes.AddChart().Select();
+            AssertRecorded(Run(2269, 1), 1, "4");
+        }
+
+        // B9's reference to the input cell is compared in A1 notation.
+        [Fact]
+        public void B9RefersToTheInputCell()
+        {
+            Workbook book = NewWorkbook();
+            ((Worksheet)book.Worksheets.Add(After: Sheet(book, 1))).Name = "Inputs";
+            Sheet(book, 1).get_Range("B9").Formula = "=Inputs!$C$10";
+            AssertRecorded(Run(2280, 1), 1, "8");
+        }
+
+        // The first form of the number format counts too, not only the second one.
+        [Fact]
+        public void NumberFormatInItsFirstForm()
+        {
+            Workbook book = NewWorkbook(17179);
+            Sheet(book, 1).Name = S(278457);
+            string q = "\"";
+            Sheet(book, 1).get_Range(S(417419)).NumberFormat = q + S(417331) + q + S(417265) + q + S(417342) + q + S(417265) + q + S(393634) + q;
+            AssertRecorded(Run(2288, 1), 1, "3");
+        }
+
+        // Each result must lie within 0.1 of its base plus 2% (above 50000) or plus 3%.
+        [Fact]
+        public void FormulaResultsNearTheRaisedBase()
+        {
+            Workbook book = NewWorkbook();
+            Worksheet sheet = Sheet(book, 1);
+            sheet.Name = S(323613);
+            for (int row = 5; row <= 16; row++)
+            {
+                double amount = row <= 10 ? 60000 : 40000;
+                sheet.get_Range(S(1707) + row).Value = amount;
+                sheet.get_Range(S(2038) + row).Value = amount * (row <= 10 ? 1.02 : 1.03);
+                sheet.get_Range(S(2038) + row).Formula = "=" + S(1707) + row + "*1.02";
+            }
+            AssertRecorded(Run(2289, 1), 1, "False");
+
+            sheet.get_Range(S(2038) + 16).Value = 1.0;
+            AssertRecorded(Run(2289, 1), 0, "True");
+        }
+
+        // Excel quotes a source sheet name that holds spaces.
+        [Fact]
+        public void PivotOnAQuotedSourceSheet()
+        {
+            Workbook book = NewWorkbook();
+            StateHolder.AccessVersion = "cst";
+            Worksheet data = (Worksheet)book.Worksheets.Add(After: Sheet(book, 1));
+            data.Name = "Average of Deviation";
+            data.get_Range("B4").Value = "Shift";
+            data.get_Range("C4").Value = "BGRS_AGL";
+            PivotTable pivot = book.PivotCaches().Create(XlPivotTableSourceType.xlDatabase, "'Average of Deviation'!$B$4:$C$23")
+                .CreatePivotTable(Sheet(book, 1).get_Range("A3"));
+            PivotField measure = pivot.AddDataField(pivot.PivotFields("BGRS_AGL"), "Average of Normalized STR");
+            measure.NumberFormat = "0.000%";
+            ((PivotField)pivot.PivotFields("BGRS_AGL")).Orientation = XlPivotFieldOrientation.xlRowField;
+            ((PivotField)pivot.PivotFields("Shift")).Orientation = XlPivotFieldOrientation.xlColumnField;
+            AssertRecorded(Run(2293, 1), 2, "10");
+        }
+
+        // A missing pivot, empty checked cells or an unsorted table still report a miss.
+        [Fact]
+        public void MissingPartsScoreAsMisses()
+        {
+            Workbook book = NewWorkbook();
+            AssertRecorded(Run(2293, 1), 0, "0");
+            AssertRecorded(Run(2312, 1), 0, "00000000");
+
+            Sheet(book, 1).ListObjects.Add(XlListObjectSourceType.xlSrcRange, Sheet(book, 1).get_Range("A1", "C4"));
+            AssertRecorded(Run(2334, 1), 0, "77");
+
+            book = NewWorkbook(17179);
+            string[] names = { S(350612), S(350696), S(350713), S(278457) };
+            Sheet(book, 1).Name = names[0];
+            for (int index = 2; index <= 4; index++)
+            {
+                ((Worksheet)book.Worksheets.Add(After: Sheet(book, index - 1))).Name = names[index - 1];
+            }
+            AssertRecorded(Run(2313, 1), 0, "0");
+        }
+
+        // The third sheet's checked cells left empty report a fail in both versions of the check.
+        [Fact]
+        public void EmptyComputedCellsOfTheThirdSheetReportAFail()
+        {
+            Workbook book = NewWorkbook();
+            book.Worksheets.Add(After: Sheet(book, 1));
+            book.Worksheets.Add(After: Sheet(book, 2));
+            AssertRecorded(Run(2338, 1), 0, "75");
+            AssertRecorded(Run(2339, 1), 0, "27");
+        }
+
+        // Numbers are compared with their decimal separator read as a point.
+        [Fact]
+        public void DecimalValuesComparedWithAPoint()
+        {
+            Workbook book = NewWorkbook();
+            Worksheet sheet = Sheet(book, 1);
+            sheet.Name = "Índices";
+            sheet.Cells[5, 2] = "2021-03";
+            sheet.Cells[6, 2] = 0.0004;
+            AssertRecorded(Run(2381, 1), 1, "45");
+
+            sheet.Cells[5, 7] = 16.68;
+            sheet.get_Range("G5").Formula = "=Turnover anualizado";
+            sheet.Cells[3, 8] = 0.02;
+            AssertRecorded(Run(2385, 1), 1, "33");
+        }
+
+        // E10 holding the same formula as A1 is read as text.
+        [Fact]
+        public void ArrayFormulaMatchesTheCellFormula()
+        {
+            Workbook book = NewWorkbook();
+            Worksheet sheet = Sheet(book, 1);
+            sheet.get_Range("A1").Formula = "=D10";
+            sheet.get_Range("E10").Formula = "=D10";
+            AssertRecorded(Run(2400, 1), 1, "49");
+        }
+
+        // A document of 150 words in fewer than 15 paragraphs reports a fail, and the registry value
+        // set while Word inspects it is removed.
+        [Fact]
+        public void ShortWordDocumentReportsAFail()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), S(441250)) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(folder);
+            StateHolder.DatabasePath = folder;
+            NewWorkbook();
+            string path = folder + S(145648) + S(441250);
+            File.WriteAllText(path, "");
+            Microsoft.Office.Interop.Word.Application word = new Microsoft.Office.Interop.Word.Application();
+            MissingArgs.WordApplication = word;
+            Microsoft.Office.Interop.Word.Document document = word.Documents.Add();
+            document.Range().Text = string.Join(" ", System.Linq.Enumerable.Repeat(S(1), 150));
+            document.SaveAs(path);
+            document.Close();
+            AssertRecorded(Run(2361, 1), 0, "42");
+            Assert.False(RegistryHelper.ValueExists(S(93165) + StateHolder.RegistryKeyName + S(93254), S(93281), StateHolder.UseSecureMode));
+        }
     }
 }
