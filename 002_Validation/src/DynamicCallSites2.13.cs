@@ -115,8 +115,7 @@ namespace Validation
                                             // Each item starts from the shared flags, and
                                             // MarkPassed updates that item's copy through the ref
                                             // argument.
-                                            Array.Resize(ref items[itemIndex].Codes, MaintenanceRunner.SharedFlags.Length);
-                                            Array.Copy(MaintenanceRunner.SharedFlags, items[itemIndex].Codes, MaintenanceRunner.SharedFlags.Length);
+                                            items[itemIndex].Codes = (int[])MaintenanceRunner.SharedFlags.Clone();
                                             items[itemIndex].Level = itemIndex;
 
                                             // currentItem keeps the item number handed to
