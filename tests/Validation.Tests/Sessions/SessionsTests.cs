@@ -65,7 +65,7 @@ namespace Validation.Tests
             Assert.True(grader.NeedsRetry());
         }
 
-        // The entry's projects: the one numbered attempted is the only one the candidate opened.
+        // The entry's count projects: the one numbered number (from 1) is the only one the candidate opened.
         private static DynamicBinder.MOS2016_PROJECT Opened(int id, int number, int count)
         {
             List<DynamicBinder.MOS2016_PROJECT> projects = new List<DynamicBinder.MOS2016_PROJECT>();
@@ -78,8 +78,11 @@ namespace Validation.Tests
             return projects[number - 1];
         }
 
-        private static Workbook OpenBook(ExcelApp app, string folder)
+        // A new Excel, held by ExcelHost, with one workbook saved in folder (under a new folder).
+        private static Workbook OpenBook(string folder)
         {
+            ExcelApp app = new ExcelApp();
+            ExcelHost.Application2 = app;
             Workbook book = app.Workbooks.Add();
             book.SaveAs(Path.Combine(NewFolder(), folder, "book.xlsx"));
             return book;
@@ -93,9 +96,7 @@ namespace Validation.Tests
             StateHolder.AccessVersion = S(36425);
             StateHolder.OutputFolder = NewFolder();
             DynamicBinder.MOS2016_PROJECT fourth = Opened(16514, 4, 5);
-            ExcelApp app = new ExcelApp();
-            ExcelHost.Application2 = app;
-            OpenBook(app, S(714074) + "4").Protect("mine", true);
+            OpenBook(S(714074) + "4").Protect("mine", true);
             File.WriteAllText(StateHolder.OutputFolder + S(716357) + S(716027) + S(315968), "");
 
             new ExcelGrader(false).Evaluate(16514, 0, false);
@@ -107,9 +108,7 @@ namespace Validation.Tests
             StateHolder.AccessVersion = "chart color";
             fourth = Opened(16501, 4, 5);
             fourth.Grade = 3;
-            app = new ExcelApp();
-            ExcelHost.Application2 = app;
-            OpenBook(app, "TASK4").Protect("mine", true);
+            OpenBook("TASK4").Protect("mine", true);
 
             new ExcelGrader(false).Evaluate(16501, 0, false);
 
@@ -125,9 +124,7 @@ namespace Validation.Tests
             StateHolder.AccessVersion = S(36425);
             StateHolder.DatabasePath = NewFolder();
             DynamicBinder.MOS2016_PROJECT fourth = Opened(16509, 4, 5);
-            ExcelApp app = new ExcelApp();
-            ExcelHost.Application2 = app;
-            Worksheet sheet = (Worksheet)OpenBook(app, S(714074) + "4").Worksheets[1];
+            Worksheet sheet = (Worksheet)OpenBook(S(714074) + "4").Worksheets[1];
             sheet.Name = S(715967);
             sheet.ListObjects.Add(XlListObjectSourceType.xlSrcRange, sheet.Range["A1:B3"]).Name = S(738475);
 
@@ -172,9 +169,7 @@ namespace Validation.Tests
             // apostrophe in front.
             StateHolder.AccessVersion = "formatted data";
             DynamicBinder.MOS2016_PROJECT first = Opened(16501, 1, 5);
-            ExcelApp app = new ExcelApp();
-            ExcelHost.Application2 = app;
-            Worksheet sheet = (Worksheet)OpenBook(app, "TASK1").Worksheets[1];
+            Worksheet sheet = (Worksheet)OpenBook("TASK1").Worksheets[1];
             sheet.Name = "OrderDate";
             sheet.Cells[1, 5] = "y";
             sheet.Cells[2, 5] = "'3/15/2008";
