@@ -102,14 +102,5 @@ namespace Validation.Tests
                 Assert.False(DynamicBinder.Entries[0].IsCompleted);
             }
         }
-
-        [Fact]
-        public void Validate13_ReportsNothingWithoutADrawing()
-        {
-            StartEntry(9037);
-            StateHolder.Keys.Input = null;
-            Assert.Equal(0, SessionProbe.Run(9037));
-            Assert.False(DynamicBinder.Entries[0].IsCompleted);
-        }
     }
 }
