@@ -11,7 +11,7 @@ namespace Validation
         /// <summary>
         /// Reads one text node under the reply's root, or null when the reply or node is missing.
         /// </summary>
-        private static string ReadNode(XmlDocument response, string name)
+        internal static string ReadNode(XmlDocument response, string name)
         {
             if (response == null)
             {

@@ -47,16 +47,7 @@ namespace Validation
             System.Func<DynamicBinder.Answer, string[]> names = e => (e.ResourceFiles ?? new string[0]).Concat((e.Files ?? new string[0]).Select(Path.GetFileName)).ToArray();
             foreach (string name in names(entry).Except(DynamicBinder.Entries.Where(e => e != entry).SelectMany(names), System.StringComparer.OrdinalIgnoreCase))
             {
-                try
-                {
-                    File.Delete(Path.Combine(StateHolder.LocalRootPath, StateHolder.AccessVersion, name));
-                }
-                catch (IOException)
-                {
-                }
-                catch (System.UnauthorizedAccessException)
-                {
-                }
+                MaintenanceRunner.DeleteFile(Path.Combine(StateHolder.LocalRootPath, StateHolder.AccessVersion, name), false);
             }
         }
     }

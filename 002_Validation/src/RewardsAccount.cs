@@ -189,12 +189,12 @@ namespace Validation
 			ELBERA.JSON_REQUEST request = new ELBERA.JSON_REQUEST(StringTable.Decode(1153085), "marker");
 			request.AddParameter("function", "get_earned");
 			ExamWebClient client = new ExamWebClient();
-			XmlNode root = client.SendRequest(StringTable.Decode(1153123), request, false, "").SelectSingleNode("root");
-			string result = root.SelectSingleNode("result").InnerText;
+			XmlDocument reply = client.SendRequest(StringTable.Decode(1153123), request, false, "");
+			string result = reply.SelectSingleNode("root").SelectSingleNode("result").InnerText;
 			// The reply gives the user's store referral code and FirstDS for the store links where
 			// it has them; "" otherwise.
-			RequestOptions.StoreReferralCode = (root.SelectSingleNode("store_referral_code") == null) ? "" : root.SelectSingleNode("store_referral_code").InnerText;
-			RequestOptions.FirstDS = (root.SelectSingleNode("first_ds") == null) ? "" : root.SelectSingleNode("first_ds").InnerText;
+			RequestOptions.StoreReferralCode = BillingService.ReadNode(reply, "store_referral_code") ?? "";
+			RequestOptions.FirstDS = BillingService.ReadNode(reply, "first_ds") ?? "";
 			this.EarnedEntries = new JavaScriptSerializer().Deserialize<List<RewardsAccount.EARNED>>(result);
 
 		}
