@@ -100,7 +100,7 @@ namespace Validation
             }
         }
 
-        /// <summary>Writes the entry name under key: value, as an entry of the kind given.</summary>
+        /// <summary>Writes the entry name under key: value, as text (kind is not read; its one caller gives MessageImportance.Normal).</summary>
         public static void AddEntry(string key, string name, MessageImportance kind, string value)
         {
             WriteValue(key, name, value ?? "", false);
