@@ -265,7 +265,7 @@ namespace Validation
             List<int> sectionIds = sections.Select(section => section.Id).ToList();
             bool shuffle = StateHolder.TestType == Difficulty.TEST_TYPES.RANDOM && !wrongMode;
             Random random = new Random();
-            order = order.Select((item, position) => new { item, position, key = shuffle && !item.Repeated ? random.Next() : position })
+            order = order.Select((item, position) => new { item, key = shuffle && !item.Repeated ? random.Next() : position })
                 .OrderBy(entry => sectionIds.IndexOf(entry.item.ParentId)).ThenBy(entry => entry.key).Select(entry => entry.item).ToArray();
             return order.Length > 0;
         }
