@@ -37,9 +37,8 @@ namespace Validation.Tests
             DynamicBinder.Entries = new[] { new DynamicBinder.Answer { Id = 1000, Points = new[] { 9 } }, new DynamicBinder.Answer { Id = 1013, Points = new[] { 4 } } };
             StateHolder.ResultIndex = 1;
             Assert.True(DynamicBinder.RunSetup(false));
-            WordApp app = new WordApp();
-            MissingArgs.WordApplication = app;
-            Document document = app.Documents.Add();
+            // The Word the candidate saved with; the check takes Word afresh (MaintenanceRunner.CloseApplications below).
+            Document document = new WordApp().Documents.Add();
             document.Range().Text = S(9) + "\r";
             document.Range().Font.Size = 72;
             document.Range().ParagraphFormat.Alignment = WdParagraphAlignment.wdAlignParagraphCenter;
