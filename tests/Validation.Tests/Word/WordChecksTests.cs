@@ -370,6 +370,16 @@ namespace Validation.Tests
             Assert.False(Run(1019, 0).IsCompleted);
         }
 
+        // The page layout check's (1013) document: its text in 72 points, centred on a page of the
+        // given orientation.
+        internal static void LayOut(Document document, WdOrientation orientation)
+        {
+            document.Range().Font.Size = 72;
+            document.Range().ParagraphFormat.Alignment = WdParagraphAlignment.wdAlignParagraphCenter;
+            document.PageSetup.Orientation = orientation;
+            document.PageSetup.VerticalAlignment = WdVerticalAlignment.wdAlignVerticalCenter;
+        }
+
         [Fact]
         public void PageLayoutGradedOnSavedFileWithChangesAccepted()
         {
@@ -379,10 +389,7 @@ namespace Validation.Tests
             StateHolder.IsBatch = false;
             MissingArgs.Overrides.Locked = false;
             Document document = NewDocument(S(9) + "\r" + S(10) + "\r");
-            document.Range().Font.Size = 72;
-            document.Range().ParagraphFormat.Alignment = WdParagraphAlignment.wdAlignParagraphCenter;
-            document.PageSetup.Orientation = WdOrientation.wdOrientLandscape;
-            document.PageSetup.VerticalAlignment = WdVerticalAlignment.wdAlignVerticalCenter;
+            LayOut(document, WdOrientation.wdOrientLandscape);
             // The second paragraph is a tracked deletion, gone once the changes are accepted.
             document.TrackRevisions = true;
             document.Range(S(9).Length + 1, document.Range().End).Text = "";
@@ -402,14 +409,10 @@ namespace Validation.Tests
             StateHolder.BasePath2 = folder;
             StateHolder.Kind2 = "";
             StateHolder.IsBatch = true;
-            StateHolder.ActiveIndex = 0;
             StateHolder.LogPath = Path.GetTempFileName();
             MissingArgs.Overrides.Locked = false;
             Document document = NewDocument(S(9) + "\r");
-            document.Range().Font.Size = 72;
-            document.Range().ParagraphFormat.Alignment = WdParagraphAlignment.wdAlignParagraphCenter;
-            document.PageSetup.Orientation = WdOrientation.wdOrientLandscape;
-            document.PageSetup.VerticalAlignment = WdVerticalAlignment.wdAlignVerticalCenter;
+            LayOut(document, WdOrientation.wdOrientLandscape);
             document.SaveAs(folder + S(172243) + S(260467));
             try
             {

@@ -20,7 +20,6 @@ namespace Validation.Tests
             StateHolder.BasePath2 = folder;
             StateHolder.AccessVersion = S(1986);
             StateHolder.ResultIndex = 0;
-            StateHolder.ActiveIndex = 0;
             StateHolder.ChartType = 0;
             MissingArgs.Overrides.Locked = false;
         }
@@ -43,10 +42,7 @@ namespace Validation.Tests
             MissingArgs.ActiveDocument = null;
             Document document = app.Documents.Add();
             document.Range().Text = S(9) + "\r";
-            document.Range().Font.Size = 72;
-            document.Range().ParagraphFormat.Alignment = WdParagraphAlignment.wdAlignParagraphCenter;
-            document.PageSetup.Orientation = orientation;
-            document.PageSetup.VerticalAlignment = WdVerticalAlignment.wdAlignVerticalCenter;
+            WordChecksTests.LayOut(document, orientation);
             document.SaveAs(folder + S(172243) + S(260467));
             DynamicBinder.Entries = new[] { new DynamicBinder.Answer { Id = 1013, Points = new[] { 10 } } };
         }
