@@ -219,6 +219,7 @@ namespace Validation
                         }
                         else if (MissingArgs.WordApplication.Bibliography.Sources.Count < 2)
                         {
+                            // Every branch below reads the second source: with one source none scores.
                         }
                         else if (StateHolder.AccessVersion == StringTable.Decode(720324))
                         {
