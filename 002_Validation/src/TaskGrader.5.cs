@@ -933,22 +933,22 @@ namespace Validation
 					Worksheet chartSheet = null;
 					try
 					{
-						foreach (object item in workbook.Sheets)
+					foreach (object item in workbook.Sheets)
+					{
+						Worksheet sheet = (Worksheet)item;
+						if (sheet.Name == dictionary[StateHolder.AccessVersion][0].ToString())
 						{
-							Worksheet sheet = (Worksheet)item;
-							if (sheet.Name == dictionary[StateHolder.AccessVersion][0].ToString())
-							{
-								summarySheet = sheet;
-							}
-							if (sheet.Name == dictionary[StateHolder.AccessVersion][1].ToString())
-							{
-								calcSheet = sheet;
-							}
-							if (sheet.Name == dictionary[StateHolder.AccessVersion][2].ToString())
-							{
-								chartSheet = sheet;
-							}
+							summarySheet = sheet;
 						}
+						if (sheet.Name == dictionary[StateHolder.AccessVersion][1].ToString())
+						{
+							calcSheet = sheet;
+						}
+						if (sheet.Name == dictionary[StateHolder.AccessVersion][2].ToString())
+						{
+							chartSheet = sheet;
+						}
+					}
 					}
 					catch
 					{
