@@ -41,18 +41,18 @@ namespace Validation {
                     {
                         try
                         {
-                            if (((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(416185)]).get_Range(StringTable.Decode(327514)).Value.ToString() == StringTable.Decode(416239))
+                        if (((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(416185)]).get_Range(StringTable.Decode(327514)).Value.ToString() == StringTable.Decode(416239))
+                        {
+                            // Any one of four accepted texts passes this cell, and the comparison
+                            // is case-sensitive, unlike the label checks.
+                            if (((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(416185)]).get_Range(StringTable.Decode(327427)).Value.ToString() == StringTable.Decode(416246) || ((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(416185)]).get_Range(StringTable.Decode(327427)).Value.ToString() == StringTable.Decode(416265) || ((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(416185)]).get_Range(StringTable.Decode(327427)).Value.ToString() == StringTable.Decode(416288) || ((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(416185)]).get_Range(StringTable.Decode(327427)).Value.ToString() == StringTable.Decode(416309))
                             {
-                                // Any one of four accepted texts passes this cell, and the comparison
-                                // is case-sensitive, unlike the label checks.
-                                if (((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(416185)]).get_Range(StringTable.Decode(327427)).Value.ToString() == StringTable.Decode(416246) || ((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(416185)]).get_Range(StringTable.Decode(327427)).Value.ToString() == StringTable.Decode(416265) || ((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(416185)]).get_Range(StringTable.Decode(327427)).Value.ToString() == StringTable.Decode(416288) || ((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(416185)]).get_Range(StringTable.Decode(327427)).Value.ToString() == StringTable.Decode(416309))
+                                if (((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(416185)]).get_Range(StringTable.Decode(327461)).Value.ToString().ToLower() == StringTable.Decode(416198).ToLower())
                                 {
-                                    if (((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(416185)]).get_Range(StringTable.Decode(327461)).Value.ToString().ToLower() == StringTable.Decode(416198).ToLower())
-                                    {
-                                        correctCount++;
-                                    }
+                                    correctCount++;
                                 }
                             }
+                        }
                         }
                         catch { }
                     }

@@ -228,18 +228,18 @@ namespace Validation
                     // open, which the catch swallows, leaves the score at 0.
                     try
                     {
-                        if (MissingArgs.WordApplication.Documents.Count == 1)
+                    if (MissingArgs.WordApplication.Documents.Count == 1)
+                    {
+                        // At least 150 words are required. Reading a paragraph 7, 10 or 15 that the
+                        // document lacks throws into the catch below, leaving the score at 0.
+                        if (MissingArgs.WordApplication.ActiveDocument.Words.Count >= 150)
                         {
-                            // At least 150 words are required. Reading a paragraph 7, 10 or 15 that the
-                            // document lacks throws into the catch below, leaving the score at 0.
-                            if (MissingArgs.WordApplication.ActiveDocument.Words.Count >= 150)
+                            if (MissingArgs.WordApplication.ActiveDocument.Paragraphs[10].Range.Text.Contains(StringTable.Decode(441367)) || MissingArgs.WordApplication.ActiveDocument.Paragraphs[10].Range.Text.Contains(StringTable.Decode(147197)) || MissingArgs.WordApplication.ActiveDocument.Paragraphs[15].Range.Text.Contains(StringTable.Decode(327485)) || MissingArgs.WordApplication.ActiveDocument.Paragraphs[7].Range.Text.Contains(StringTable.Decode(425885)))
                             {
-                                if (MissingArgs.WordApplication.ActiveDocument.Paragraphs[10].Range.Text.Contains(StringTable.Decode(441367)) || MissingArgs.WordApplication.ActiveDocument.Paragraphs[10].Range.Text.Contains(StringTable.Decode(147197)) || MissingArgs.WordApplication.ActiveDocument.Paragraphs[15].Range.Text.Contains(StringTable.Decode(327485)) || MissingArgs.WordApplication.ActiveDocument.Paragraphs[7].Range.Text.Contains(StringTable.Decode(425885)))
-                                {
-                                    score++;
-                                }
+                                score++;
                             }
                         }
+                    }
                     }
                     catch { }
                     bool valueRemoved = RegistryHelper.DeleteValue(StringTable.Decode(93165) + StateHolder.RegistryKeyName + StringTable.Decode(93254), StringTable.Decode(93281), StateHolder.UseSecureMode);
