@@ -10,13 +10,9 @@ namespace Validation {
                     // The first pivot table on the first worksheet is inspected, whichever
                     // workbook or sheet the candidate arranged. Worksheets here is taken from the
                     // application, so it refers to the active workbook.
-                    Microsoft.Office.Interop.Excel.PivotTable Pivot = null;
-                    try {
-                        Pivot = (Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.Application2.Worksheets[1]).PivotTables(1);
-                    } catch {
-                    }
+                    Microsoft.Office.Interop.Excel.PivotTable Pivot = FirstPivotTable();
                     if (Pivot == null) {
-                        return ResultReporter.Report(questionIndex, s, (s + s + s + s + s).ToString().Trim()) ? 1 : 0;
+                        return ResultReporter.Report(questionIndex, 0, "0") ? 1 : 0;
                     }
                     Microsoft.Office.Interop.Excel.PivotFields fields = (Microsoft.Office.Interop.Excel.PivotFields)Pivot.VisibleFields;
                     Microsoft.Office.Interop.Excel.PivotFields colFields = (Microsoft.Office.Interop.Excel.PivotFields)Pivot.ColumnFields;
@@ -104,18 +100,22 @@ namespace Validation {
             // This is reached both when there is no workbook and when the reporter returns false.
             return 0;
         }
+        // The first pivot table on the first worksheet, or null when that sheet has none.
+        private static Microsoft.Office.Interop.Excel.PivotTable FirstPivotTable() {
+            try {
+                return (Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.Application2.Worksheets[1]).PivotTables(1);
+            } catch {
+                return null;
+            }
+        }
         public static int ValidatePivotWithCellChecks(int questionIndex) {
             int s = 0;
             string fd = "";
             if (ExcelHost.Application2.Workbooks.Count > 0) {
                 if (ExcelHost.ActiveWorkbook != null) {
-                    Microsoft.Office.Interop.Excel.PivotTable Pivot = null;
-                    try {
-                        Pivot = (Microsoft.Office.Interop.Excel.PivotTable)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.Application2.Worksheets[1]).PivotTables(1);
-                    } catch {
-                    }
+                    Microsoft.Office.Interop.Excel.PivotTable Pivot = FirstPivotTable();
                     if (Pivot == null) {
-                        return ResultReporter.Report(questionIndex, s, (s + s + s + s + s).ToString().Trim()) ? 1 : 0;
+                        return ResultReporter.Report(questionIndex, 0, "0") ? 1 : 0;
                     }
                     Microsoft.Office.Interop.Excel.PivotFields fields = (Microsoft.Office.Interop.Excel.PivotFields)Pivot.VisibleFields;
                     Microsoft.Office.Interop.Excel.PivotFields colFields = (Microsoft.Office.Interop.Excel.PivotFields)Pivot.ColumnFields;
