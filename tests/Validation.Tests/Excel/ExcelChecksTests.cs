@@ -24,6 +24,15 @@ namespace Validation.Tests
             return book;
         }
 
+        // A temp folder named by the id, set as the database path the checks open their files from.
+        private static string DatabaseFolder(int id)
+        {
+            string folder = Path.Combine(Path.GetTempPath(), S(id)) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(folder);
+            StateHolder.DatabasePath = folder;
+            return folder;
+        }
+
         private static Worksheet Sheet(Workbook book, int index)
         {
             return (Worksheet)book.Worksheets[index];
@@ -147,9 +156,7 @@ namespace Validation.Tests
         [Fact]
         public void MacroTextCountsOnlyInsideTheNamedProcedure()
         {
-            string folder = Path.Combine(Path.GetTempPath(), S(368434)) + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(folder);
-            StateHolder.DatabasePath = folder;
+            string folder = DatabaseFolder(368434);
             Workbook book = NewWorkbook();
             Microsoft.Vbe.Interop.CodeModule code = book.VBProject.VBComponents.Add().CodeModule;
             code.AddFromString("Sub " + S(363836) + "()\r\n    " + S(368835) + "\r\nEnd Sub");
@@ -322,9 +329,7 @@ namespace Validation.Tests
         [Fact]
         public void SheetOrderNeedsEveryPosition()
         {
-            string folder = Path.Combine(Path.GetTempPath(), S(346545)) + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(folder);
-            StateHolder.DatabasePath = folder;
+            string folder = DatabaseFolder(346545);
             Workbook book = NewWorkbook();
             Sheet(book, 1).Name = S(369604);
             ((Worksheet)book.Worksheets.Add(After: Sheet(book, 1))).Name = S(273574);
@@ -345,9 +350,7 @@ namespace Validation.Tests
         [Fact]
         public void ComboChartCategoriesAreItsOwn()
         {
-            string folder = Path.Combine(Path.GetTempPath(), S(370213)) + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(folder);
-            StateHolder.DatabasePath = folder;
+            string folder = DatabaseFolder(370213);
             Workbook book = NewWorkbook();
             Sheet(book, 1).Name = S(370213);
             Sheet(book, 1).Shapes.AddChart(XlChartType.xlPie);
@@ -425,9 +428,7 @@ namespace Validation.Tests
         [Fact]
         public void SummarySheetsUnderTheOtherVersionsName()
         {
-            string folder = Path.Combine(Path.GetTempPath(), S(36412)) + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(folder);
-            StateHolder.DatabasePath = folder;
+            string folder = DatabaseFolder(36412);
             Workbook book = NewWorkbook();
             Sheet(book, 1).Name = S(404727);
             Worksheet summary = (Worksheet)book.Worksheets.Add(After: Sheet(book, 1));
@@ -612,9 +613,7 @@ namespace Validation.Tests
         [Fact]
         public void ShortWordDocumentReportsAFail()
         {
-            string folder = Path.Combine(Path.GetTempPath(), S(441250)) + Path.DirectorySeparatorChar;
-            Directory.CreateDirectory(folder);
-            StateHolder.DatabasePath = folder;
+            string folder = DatabaseFolder(441250);
             NewWorkbook();
             string path = folder + S(145648) + S(441250);
             File.WriteAllText(path, "");
