@@ -11,7 +11,7 @@ namespace Validation
             foreach (Stopwatch watch in new Stopwatch[]
             {
                 StateHolder.SessionTimer, StateHolder.SessionWatch, StateHolder.TestTimer, StateHolder.TestStopwatch,
-                StateHolder.QuestionTimer, StateHolder.QuestionStopwatch, StateHolder.TaskStopwatch, StateHolder.PageWatch,
+                StateHolder.QuestionTimer, StateHolder.QuestionStopwatch, StateHolder.TaskStopwatch,
                 StateHolder.CheckStopwatch, StateHolder.ElapsedTimer
             })
             {

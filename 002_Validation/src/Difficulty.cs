@@ -151,8 +151,6 @@ namespace Validation
         public enum ExcelKind { Prepare, Evaluate, Error, Warning, Web, Desktop, Browser, Office, Mail, Document, Primary, Secondary }
         public enum ElevationLevel { Primary, Secondary, Tertiary, Alternate }
         public enum FileKinds { Word, Excel, PowerPoint, Text, Outlook }
-        public enum ModeKind { Training, Exam }
-        public enum Modes { Training, Exam }
         public enum RunModeKind { Normal, Review, Preview }
         public enum SessionStateKind { Ready, Running }
         public enum Stage { Initial }
@@ -191,8 +189,6 @@ namespace Validation
         /// this installation is activated (PrepareTestSession).
         /// </summary>
         public static HostModeKind Current2 = HostModeKind.Active;
-        public static ModeKind Mode;
-        public static Modes CurrentMode;
         public static RunModeKind RunMode;
         public static Stage CurrentStage;
     }

@@ -12,8 +12,6 @@ namespace Validation
         /// StateHolder.ResultIndex is the one being graded: ResultReporter records its outcome there.
         /// </summary>
         public static Answer[] Entries;
-        /// <summary>Answers kept from earlier runs of the same test.</summary>
-        public static Answer[] Archive;
         /// <summary>The largest size a placed object may take, in points, for the check that set it.</summary>
         public static double MaxWidth;
         public static double MaxHeight;
@@ -69,8 +67,6 @@ namespace Validation
             public int ApplicationType;
             public int Format;
             public int Complexity;
-            public int PageId;
-            public int PageType;
             public int DisplayMode;
             public int Speed;
             public int Variant;
@@ -104,10 +100,8 @@ namespace Validation
             public bool Repeated;
             public int ResultCount;
             public int TotalScore;
-            public int task_count;
             public int reQuery;
             public int attmpt;
-            public int xamPoint;
             public int eventCount;
             public int screenVideo;
             public string ipstatus = "";

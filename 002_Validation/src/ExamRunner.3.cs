@@ -22,9 +22,9 @@ namespace Validation
             }
             // Navigation stays disabled while files are prepared; only the failure and fallback
             // paths below enable it again.
-            TestHost.Instance.NextButton.IsEnabled = false;
-            TestHost.Instance.PreviousButton.IsEnabled = false;
-            TestHost.Instance.UpdateLayout();
+            AppWindows.Document2.NextButton.IsEnabled = false;
+            AppWindows.Document2.PreviousButton.IsEnabled = false;
+            AppWindows.Document2.UpdateLayout();
             ProcessHelper.Initialize();
             if (Difficulty.Current2 == Difficulty.HostModeKind.Waiting && !DynamicBinder.Entries[entryIndex].IsReady)
             {
@@ -50,9 +50,9 @@ namespace Validation
                 {
                     // The buttons are enabled again before returning, because no later step will
                     // restore them.
-                    TestHost.Instance.NextButton.IsEnabled = true;
-                    TestHost.Instance.PreviousButton.IsEnabled = true;
-                    TestHost.Instance.UpdateLayout();
+                    AppWindows.Document2.NextButton.IsEnabled = true;
+                    AppWindows.Document2.PreviousButton.IsEnabled = true;
+                    AppWindows.Document2.UpdateLayout();
                     MessageBoxResult result = MessageBox.Show(StateHolder.Texts[102] + " " + targetDir, StateHolder.Texts[103], MessageBoxButton.OK, MessageBoxImage.Warning);
                     return;
                 }
@@ -187,7 +187,7 @@ namespace Validation
                             Visibility = Visibility.Visible
                         }.Show();
                     }
-                    TestHost.Instance.Visibility = Visibility.Visible;
+                    AppWindows.Document2.Visibility = Visibility.Visible;
                     // Returning here leaves the navigation buttons disabled.
                     return;
                 }
@@ -195,12 +195,12 @@ namespace Validation
                 {
 
                     Process p = Process.Start(new ProcessStartInfo(StringTable.Decode(1322325) + controlFiles[0] + StringTable.Decode(1322390)));
-                    bool sx = TestHost.Instance.Topmost;
+                    bool sx = AppWindows.Document2.Topmost;
                     // Topmost is turned off so the notice can appear above the started program,
                     // and it is restored afterwards.
-                    TestHost.Instance.Topmost = false;
-                    System.Windows.MessageBoxResult result = System.Windows.MessageBox.Show(TestHost.Instance, StateHolder.Texts[964], StateHolder.Texts[1], System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Information);
-                    TestHost.Instance.Topmost = sx;
+                    AppWindows.Document2.Topmost = false;
+                    System.Windows.MessageBoxResult result = System.Windows.MessageBox.Show(AppWindows.Document2, StateHolder.Texts[964], StateHolder.Texts[1], System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Information);
+                    AppWindows.Document2.Topmost = sx;
                     return;
                 }
                 else if ((StateHolder.ShowInlineViewer && controlFiles[0].Contains(StringTable.Decode(1322288))) || (StateHolder.ShowExternalViewer && controlFiles[0].Contains(StringTable.Decode(316016))))
@@ -228,14 +228,14 @@ namespace Validation
 
                         Process p = System.Diagnostics.Process.Start(new System.Uri(MaintenanceRunner.GetServerAddress(StringTable.Decode(1322413) + Uri.EscapeUriString(encodedPath))).ToString());
                     }
-                    TestHost.Instance.NextButton.IsEnabled = true;
-                    TestHost.Instance.PreviousButton.IsEnabled = true;
-                    TestHost.Instance.UpdateLayout();
+                    AppWindows.Document2.NextButton.IsEnabled = true;
+                    AppWindows.Document2.PreviousButton.IsEnabled = true;
+                    AppWindows.Document2.UpdateLayout();
                 }
-                // Display mode 3 keeps the question window's visibility as it is.
+                // Display mode 3 keeps the main window's visibility as it is.
                 if (DynamicBinder.Entries[StateHolder.ResultIndex].DisplayMode != 3)
                 {
-                    TestHost.Instance.Visibility = Visibility.Visible;
+                    AppWindows.Document2.Visibility = Visibility.Visible;
                 }
             }
         }

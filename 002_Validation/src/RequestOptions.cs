@@ -19,7 +19,6 @@ namespace Validation
             public Difficulty.QuizLevel Level;
             public Difficulty.QuizLevel TestType;
             public Difficulty.PrinterStates TargetCode;
-            public bool ShowResults;
             public bool ShowDemos;
             public bool HidePoints;
             public bool Printable;

@@ -28,7 +28,7 @@ namespace Validation
                     panel.Children.Add(new TextBlock { Text = tree.id.ToString() + ": " + tree.correctSolved.ToString() + " / " + tree.totalTasks.ToString() });
                 }
             }
-            panel.Children.Add(new TextBlock { Text = entry.attmpt.ToString() + " / " + entry.xamPoint.ToString(), FontWeight = FontWeights.Bold, Margin = new Thickness(0, 8, 0, 0) });
+            panel.Children.Add(new TextBlock { Text = entry.attmpt.ToString() + " / " + entry.MaxScore.ToString(), FontWeight = FontWeights.Bold, Margin = new Thickness(0, 8, 0, 0) });
             this.Content = panel;
             this.SizeToContent = SizeToContent.WidthAndHeight;
             this.WindowStartupLocation = WindowStartupLocation.CenterScreen;

@@ -20,7 +20,6 @@ namespace Validation
         public static string[] AccountKeys = new string[0];
         public static Difficulty.PrinterStates Action2;
         public static Difficulty.PrinterStates ActionCode;
-        public static int ActiveIndex;
         public static string[] ActiveModules = new string[0];
         public static Difficulty.PrinterStates ActiveSuite;
         public static string AllowReview;
@@ -135,7 +134,6 @@ namespace Validation
         public static bool IsCompleted;
         public static bool IsDemo;
         public static bool IsEmbedded;
-        public static bool IsExamMode;
         public static bool IsFinished;
         public static bool IsHostReady;
         public static bool IsLtiLaunch;
@@ -198,7 +196,6 @@ namespace Validation
         public static string OutlookPath;
         public static string OutputFolder;
         public static bool OverrideLimit;
-        public static Stopwatch PageWatch;
         public static System.Xml.XmlNode PageXml;
         public static string PaymentId;
         public static string PendingText;

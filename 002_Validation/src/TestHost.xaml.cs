@@ -41,7 +41,6 @@ namespace Validation
                 // main window, hidden while the test ran (PrepareTestSession), comes back unless it
                 // was closed itself (the program ending).
                 AutoRunTimer.Stop();
-                BlinkTimer.Stop();
                 PositionTimer.Stop();
                 if (Instance == this)
                     Instance = null;
