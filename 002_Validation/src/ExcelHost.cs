@@ -40,8 +40,7 @@ namespace Validation
         /// <summary>
         /// Runs the Excel check for entryId against the Excel instance already held, or the one
         /// running, and returns its result; an unknown id or a failed check gives 0. Ids start at
-        /// 2000 and follow WorkbookValidator's checks in file order (files in ordinal name order,
-        /// methods in order within a file).
+        /// 2000, each id fixed to one WorkbookValidator check, which gets that id.
         /// </summary>
         public static int Run(int entryId)
         {
