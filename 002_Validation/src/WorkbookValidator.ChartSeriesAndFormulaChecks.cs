@@ -13,22 +13,22 @@ namespace Validation
         /// Each check returns 1 only when ResultReporter.ResNum accepts the task number, pass count
         /// and report text; every other path returns 0.
         /// </summary>
-        public static int CheckSelectedNumberFormat(int xx)
+        public static int CheckSelectedNumberFormat(int taskNumber)
         {
             int success = 0;
-            string f = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-            f += "\\Testing_Reports\\";
-            MaintenanceRunner.PrepareFolder(f);
+            string reportFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+            reportFolder += "\\Testing_Reports\\";
+            MaintenanceRunner.PrepareFolder(reportFolder);
 
             // The reports folder is deleted and recreated before every check, so anything a
             // previous check left in it is gone. Both steps swallow failures, so a locked folder
             // does not stop the grading.
-            try { Directory.Delete(f, true); }
+            try { Directory.Delete(reportFolder, true); }
             catch { }
-            try { DirectoryInfo di=Directory.CreateDirectory(f); }
+            try { DirectoryInfo di=Directory.CreateDirectory(reportFolder); }
             catch { }
 
-            string xxReport1 = "";
+            string detail = "";
             if (ExcelHost.Application2.Workbooks.Count > 0)
             {
                 if (ExcelHost.ActiveWorkbook != null)
@@ -39,10 +39,10 @@ namespace Validation
                     // The comparison is exact and case-sensitive, so "0.00%" or "0%" fails.
                     if (ExcelHost.Application2.Selection.NumberFormat.ToString() == "0.0%")
                     {
-                        xxReport1 = ExcelHost.Application2.Selection.NumberFormat.ToString();
+                        detail = ExcelHost.Application2.Selection.NumberFormat.ToString();
                         success++;
                     }
-                    if (ResultReporter.Report(xx, success, xxReport1.ToString().Trim()))
+                    if (ResultReporter.Report(taskNumber, success, detail.ToString().Trim()))
                     {
                         return 1;
                     }
@@ -51,42 +51,42 @@ namespace Validation
 
             return 0;
         }
-        public static int CheckHeaderBlockText(int xx)
+        public static int CheckHeaderBlockText(int taskNumber)
         {
             int success = 0;
-            string f = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-            f += "\\Testing_Reports\\";
-            MaintenanceRunner.PrepareFolder(f);
+            string reportFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+            reportFolder += "\\Testing_Reports\\";
+            MaintenanceRunner.PrepareFolder(reportFolder);
 
-            try { Directory.Delete(f, true); }
+            try { Directory.Delete(reportFolder, true); }
             catch { }
-            try { DirectoryInfo di = Directory.CreateDirectory(f); }
+            try { DirectoryInfo di = Directory.CreateDirectory(reportFolder); }
             catch { }
 
-            string xxReport1 = "";
+            string detail = "";
             if (ExcelHost.Application2.Workbooks.Count > 0)
             {
                 if (ExcelHost.ActiveWorkbook != null)
                 {
-                    int xi = 0;
-                    int xc = 0;
-                    string s = "";
+                    int row = 0;
+                    int column = 0;
+                    string text = "";
                     // Rows 6 to 9, columns A to F are joined in row order with no separator, so
                     // the expected text only matches when the cells hold exactly these words in
                     // this order. An empty cell has a null Value and adds nothing.
-                    for (xi = 6; xi <= 9; xi++)
+                    for (row = 6; row <= 9; row++)
                     {
-                        for (xc = 1; xc <= 6; xc++)
+                        for (column = 1; column <= 6; column++)
                         {
-                            s += Convert.ToString((object)((Excel.Range)ExcelHost.Application2.Worksheets[1].Cells[xi, xc]).Value);
+                            text += Convert.ToString((object)((Excel.Range)ExcelHost.Application2.Worksheets[1].Cells[row, column]).Value);
                         }
                     }
-                    if (s == "NORTHEASTSOUTHWESTCENTRALSOUTH")
+                    if (text == "NORTHEASTSOUTHWESTCENTRALSOUTH")
                     {
-                        xxReport1 = s.ToString();
+                        detail = text.ToString();
                         success++;
                     }
-                    if (ResultReporter.Report(xx, success, xxReport1.ToString().Trim()))
+                    if (ResultReporter.Report(taskNumber, success, detail.ToString().Trim()))
                     {
                         return 1;
                     }
@@ -95,18 +95,18 @@ namespace Validation
 
             return 0;
         }
-        public static int CheckChartSeriesCount(int xx)
+        public static int CheckChartSeriesCount(int taskNumber)
         {
             int success = 0;
-            string f = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-            f += "\\Testing_Reports\\";
-            MaintenanceRunner.PrepareFolder(f);
+            string reportFolder = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+            reportFolder += "\\Testing_Reports\\";
+            MaintenanceRunner.PrepareFolder(reportFolder);
 
-            try { Directory.Delete(f, true); }
+            try { Directory.Delete(reportFolder, true); }
             catch { }
-            try { DirectoryInfo di = Directory.CreateDirectory(f); }
+            try { DirectoryInfo di = Directory.CreateDirectory(reportFolder); }
             catch { }
-            int xxReport1 = 0;
+            int detail = 0;
             if (ExcelHost.Application2.Workbooks.Count > 0)
             {
                 if (ExcelHost.ActiveWorkbook != null)
@@ -124,11 +124,11 @@ namespace Validation
                     // sent as report text and is 0 when the type differs.
                     if (data.ChartType == Excel.XlChartType.xl3DPie)
                     {
-                        xxReport1 = coll.Count;
+                        detail = coll.Count;
                         success++;
                     }
 
-                    if (ResultReporter.Report(xx, success, xxReport1.ToString().Trim()))
+                    if (ResultReporter.Report(taskNumber, success, detail.ToString().Trim()))
                     {
                         return 1;
                     }
@@ -142,7 +142,7 @@ namespace Validation
         /// plus 39, which gives 40 on a pass and 39 on a fail. The other checks use their own
         /// offsets in the same way.
         /// </summary>
-        public static int CheckFormulaCells(int xx)
+        public static int CheckFormulaCells(int taskNumber)
         {
             int success = 0;
             Excel.Range r1 = (Excel.Range)ExcelHost.ActiveWorkbook.Worksheets[1].Cells[2, 8];
@@ -167,14 +167,14 @@ namespace Validation
                 }
             }
 
-            if (ResultReporter.Report(xx, success, (success + 39).ToString()))
+            if (ResultReporter.Report(taskNumber, success, (success + 39).ToString()))
             {
                 return 1;
             }
 
             return 0;
         }
-        public static int CheckLeadingFormulas(int xx)
+        public static int CheckLeadingFormulas(int taskNumber)
         {
             int success = 0;
             Excel.Range r1 = (Excel.Range)ExcelHost.ActiveWorkbook.Worksheets[1].Cells[2, 6];
@@ -197,14 +197,14 @@ namespace Validation
                 }
             }
 
-            if (ResultReporter.Report(xx, success, (success + 49).ToString()))
+            if (ResultReporter.Report(taskNumber, success, (success + 49).ToString()))
             {
                 return 1;
             }
 
             return 0;
         }
-        public static int CheckTrendlineSettings(int xx)
+        public static int CheckTrendlineSettings(int taskNumber)
         {
             int success = 0;
             Excel.Range r1 = (Excel.Range)ExcelHost.ActiveWorkbook.Worksheets[1].Cells[2, 15];
@@ -239,14 +239,14 @@ namespace Validation
             }
             catch { }
 
-            if (ResultReporter.Report(xx, success, (success + 99).ToString()))
+            if (ResultReporter.Report(taskNumber, success, (success + 99).ToString()))
             {
                 return 1;
             }
 
             return 0;
         }
-        public static int CheckCellColorAndFormula(int xx)
+        public static int CheckCellColorAndFormula(int taskNumber)
         {
             int success = 0;
             Excel.Range r1 = (Excel.Range)ExcelHost.ActiveWorkbook.Worksheets[1].Cells[7, 10];
@@ -260,14 +260,14 @@ namespace Validation
                 }
             }
 
-            if (ResultReporter.Report(xx, success, (success + 94).ToString()))
+            if (ResultReporter.Report(taskNumber, success, (success + 94).ToString()))
             {
                 return 1;
             }
 
             return 0;
         }
-        public static int CheckCellFormulaAndValue(int xx)
+        public static int CheckCellFormulaAndValue(int taskNumber)
         {
             int success = 0;
             Excel.Range r1 = (Excel.Range)ExcelHost.ActiveWorkbook.Worksheets[1].Cells[1, 7];
@@ -287,14 +287,14 @@ namespace Validation
                 }
             }
 
-            if (ResultReporter.Report(xx, success, (success + 28).ToString()))
+            if (ResultReporter.Report(taskNumber, success, (success + 28).ToString()))
             {
                 return 1;
             }
 
             return 0;
         }
-        public static int CheckCellFormulaPrefix(int xx)
+        public static int CheckCellFormulaPrefix(int taskNumber)
         {
             int success = 0;
             // Spaces are removed before the prefix test, so "=SUM(b2 : B12)" passes, while a
@@ -304,14 +304,14 @@ namespace Validation
                 success++;
             }
 
-            if (ResultReporter.Report(xx, success, (success + 63).ToString()))
+            if (ResultReporter.Report(taskNumber, success, (success + 63).ToString()))
             {
                 return 1;
             }
 
             return 0;
         }
-        public static int CheckPairedCellPrefixes(int xx)
+        public static int CheckPairedCellPrefixes(int taskNumber)
         {
             int success = 0;
             Excel.Range r1 = (Excel.Range)ExcelHost.ActiveWorkbook.Worksheets[1].Cells[8, 1];
@@ -332,14 +332,14 @@ namespace Validation
                 }
             }
 
-            if (ResultReporter.Report(xx, success, (success + 46).ToString()))
+            if (ResultReporter.Report(taskNumber, success, (success + 46).ToString()))
             {
                 return 1;
             }
 
             return 0;
         }
-        public static int CheckSheetPairFormulas(int xx)
+        public static int CheckSheetPairFormulas(int taskNumber)
         {
             int success = 0;
             Excel.Range r1, r2;
@@ -379,14 +379,14 @@ namespace Validation
                 }
             }
 
-            if (ResultReporter.Report(xx, success, (success + 11).ToString()))
+            if (ResultReporter.Report(taskNumber, success, (success + 11).ToString()))
             {
                 return 1;
             }
 
             return 0;
         }
-        public static int CheckCellValueAboveOne(int xx)
+        public static int CheckCellValueAboveOne(int taskNumber)
         {
             int success = 0;
             Excel.Range r1 = (Excel.Range)ExcelHost.ActiveWorkbook.Worksheets[1].Cells[5, 7];
@@ -400,14 +400,14 @@ namespace Validation
                 }
             }
 
-            if (ResultReporter.Report(xx, success, (success + 62).ToString()))
+            if (ResultReporter.Report(taskNumber, success, (success + 62).ToString()))
             {
                 return 1;
             }
 
             return 0;
         }
-        public static int CheckPairedCellsReplaced(int xx)
+        public static int CheckPairedCellsReplaced(int taskNumber)
         {
             int success = 0;
             Excel.Range r1 = (Excel.Range)ExcelHost.ActiveWorkbook.Worksheets[1].Cells[10, 1];
@@ -422,7 +422,7 @@ namespace Validation
                 }
             }
 
-            if (ResultReporter.Report(xx, success, (success + 22).ToString()))
+            if (ResultReporter.Report(taskNumber, success, (success + 22).ToString()))
             {
                 return 1;
             }
