@@ -13,7 +13,7 @@ namespace Validation
 {
     internal partial class WorkbookValidator
     {
-	public static int CountMatchingFormulas(int checkn)
+	public static int CountMatchingFormulas(int checkId)
 {
 int num = 0; 
 Worksheet workSheet = (Worksheet)ExcelHost.ActiveWorkbook.Worksheets[1];
@@ -27,11 +27,11 @@ if(C1.Formula.ToString() == D10.FormulaArray.ToString() && ((dynamic)D10).Formul
 
 // The detail string is num offset by 48, so 0 points sends "48" and 1 point sends "49"; 1 is
 // returned only when the submission succeeds.
-if (ResultReporter.Report(checkn, num, (num + 48).ToString()))
+if (ResultReporter.Report(checkId, num, (num + 48).ToString()))
 return 1;
 return 0;
 }
-	public static int CheckSheetFormatting(int checkn)
+	public static int CheckSheetFormatting(int checkId)
 {
 int num = 0;
 
@@ -92,7 +92,7 @@ if (ConvertExtensions.ToDouble(sheetB1.Font.Size) == 16d)
 }
 
 // Here the offset is 67, so the detail is "67" or "68".
-if (ResultReporter.Report(checkn, num, (num + 67).ToString()))
+if (ResultReporter.Report(checkId, num, (num + 67).ToString()))
 return 1;
 return 0;
 }

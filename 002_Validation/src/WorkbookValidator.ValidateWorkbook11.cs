@@ -10,23 +10,23 @@ namespace Validation
         //========================================================================
         // Проверка листов решения: заголовки, сводная таблица, сценарии
         //========================================================================
-        public static int ValidateWorkbook11(int IDExamSBLocal)
+        public static int ValidateWorkbook11(int questionId)
         {
             int retval = 0;
 
-            string pth = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
-            pth += StringTable.Decode(339851);
-            MaintenanceRunner.PrepareFolder(pth);
+            string reportFolder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
+            reportFolder += StringTable.Decode(339851);
+            MaintenanceRunner.PrepareFolder(reportFolder);
 
             // The folder is deleted and recreated so each run starts with it empty. Both steps
             // swallow every exception, so a locked or missing folder does not stop the check.
-            try { System.IO.Directory.Delete(pth, true); } catch { }
-            try { DirectoryInfo di = Directory.CreateDirectory(pth); } catch { }
+            try { System.IO.Directory.Delete(reportFolder, true); } catch { }
+            try { DirectoryInfo di = Directory.CreateDirectory(reportFolder); } catch { }
 
             Excel._Worksheet oSheet;
             int i = 0;
-            String sr = "";
-            bool o = false;
+            String failures = "";
+            bool allMatch = false;
 
             ExcelHost.ActiveWorkbook = null;
             string basePath = StateHolder.BasePath2;
@@ -41,15 +41,15 @@ namespace Validation
                 PrepareWorkbook(ref ExcelHost.ActiveWorkbook);
                 retval = 0;
                 ProcessTextReader.Content = StringTable.Decode(16172);
-                sr = "";
+                failures = "";
                 ProcessTextReader.lastDetail = StringTable.Decode(16172);
                 if (HasSheet(((Excel._Application)ExcelHost.Application2).Workbooks[1], StringTable.Decode(379407)))
                 {
                     MaintenanceRunner.MarkPassed(2334, true, false);
                     retval++;
                     oSheet = (Excel._Worksheet)((Excel._Application)ExcelHost.Application2).Workbooks[1].Worksheets[StringTable.Decode(379407)];
-                    o = false;
-                    // Nested comparisons: the first mismatch ends the chain and leaves o false.
+                    allMatch = false;
+                    // Nested comparisons: the first mismatch ends the chain and leaves allMatch false.
                     // ToString() is called on each cell value directly, so a blank cell will throw
                     // here rather than count as a mismatch. These comparisons are case-sensitive,
                     // unlike the ones in ValidateSheetHeaders.
@@ -67,7 +67,7 @@ namespace Validation
                                         {
                                             if (oSheet.get_Range(StringTable.Decode(407293), Type.Missing).get_Value(Type.Missing).ToString() == StringTable.Decode(406256))
                                             {
-                                                o = true;
+                                                allMatch = true;
                                             }
                                         }
                                     }
@@ -75,19 +75,19 @@ namespace Validation
                             }
                         }
                     }
-                    if (o)
+                    if (allMatch)
                     {
                         MaintenanceRunner.MarkPassed(2333, true, false);
                         retval++;
                     }
                     else
                     {
-                        sr += MaintenanceRunner.FailMessage(2333, false, false, -1);
+                        failures += MaintenanceRunner.FailMessage(2333, false, false, -1);
                     }
                 }
                 else
                 {
-                    sr += MaintenanceRunner.FailMessage(2334, false, false, -1);
+                    failures += MaintenanceRunner.FailMessage(2334, false, false, -1);
                 }
 
                 if (HasSheet(((Excel._Application)ExcelHost.Application2).Workbooks[1], StringTable.Decode(406332)))
@@ -111,22 +111,22 @@ namespace Validation
                             }
                             else
                             {
-                                sr += MaintenanceRunner.FailMessage(2335, false, false, -1);
+                                failures += MaintenanceRunner.FailMessage(2335, false, false, -1);
                             }
                         }
                         else
                         {
-                            sr += MaintenanceRunner.FailMessage(2335, false, false, -1);
+                            failures += MaintenanceRunner.FailMessage(2335, false, false, -1);
                         }
                     }
                     else
                     {
-                        sr += MaintenanceRunner.FailMessage(2336, false, false, -1);
+                        failures += MaintenanceRunner.FailMessage(2336, false, false, -1);
                     }
                 }
                 else
                 {
-                    sr += MaintenanceRunner.FailMessage(2336, false, false, -1);
+                    failures += MaintenanceRunner.FailMessage(2336, false, false, -1);
                 }
 
                 if (HasSheet(((Excel._Application)ExcelHost.Application2).Workbooks[1], StringTable.Decode(404727)))
@@ -145,17 +145,17 @@ namespace Validation
                     }
                     else
                     {
-                        sr += MaintenanceRunner.FailMessage(2338, false, false, -1);
+                        failures += MaintenanceRunner.FailMessage(2338, false, false, -1);
                     }
 
-                    o = false;
+                    allMatch = false;
                     // Only the first scenario whose name contains the text is examined, because
                     // both branches break. InStr with compare mode 1 matches case-insensitively.
                     for (i = 1; i <= ((Excel.Scenarios)oSheet.Scenarios(Type.Missing)).Count; i++)
                     {
                         if (MaintenanceRunner.InStr(1, ((Excel.Scenario)oSheet.Scenarios(i)).Name.ToString(), StringTable.Decode(406056), 1) > 0)
                         {
-                            o = true;
+                            allMatch = true;
                             // A match here adds a point but writes no pass line and does not mark
                             // the scenario. This differs from the second and third loops.
                             if (((Excel.Scenario)oSheet.Scenarios(i)).ChangingCells.Formula.ToString() == StringTable.Decode(406082))
@@ -164,31 +164,31 @@ namespace Validation
                                 break;
                             }
                             // The mismatch text is built with the pass flag set to true, yet it is
-                            // still appended to sr, so the whole run counts as failed.
+                            // still appended to failures, so the whole run counts as failed.
                             MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), ((Excel.Scenario)oSheet.Scenarios(i)).Name.ToString());
-                            sr += MaintenanceRunner.FailMessage(2339, true, false, -1);
+                            failures += MaintenanceRunner.FailMessage(2339, true, false, -1);
                             break;
                         }
                     }
-                    // o means a scenario with a matching name exists, regardless of its changing
+                    // allMatch means a scenario with a matching name exists, regardless of its changing
                     // cells. One scenario can therefore earn up to two points: one at 147 and one
                     // at 158.
-                    if (o)
+                    if (allMatch)
                     {
                         MaintenanceRunner.MarkPassed(2340, true, false);
                         retval++;
                     }
                     else
                     {
-                        sr += MaintenanceRunner.FailMessage(2340, false, false, -1);
+                        failures += MaintenanceRunner.FailMessage(2340, false, false, -1);
                     }
 
-                    o = false;
+                    allMatch = false;
                     for (i = 1; i <= ((Excel.Scenarios)oSheet.Scenarios(Type.Missing)).Count; i++)
                     {
                         if (MaintenanceRunner.InStr(1, ((Excel.Scenario)oSheet.Scenarios(i)).Name.ToString(), StringTable.Decode(406091), 1) > 0)
                         {
-                            o = true;
+                            allMatch = true;
                             // All three scenarios are compared against the same changing-cells
                             // formula.
                             if (((Excel.Scenario)oSheet.Scenarios(i)).ChangingCells.Formula.ToString() == StringTable.Decode(406082))
@@ -199,26 +199,26 @@ namespace Validation
                                 break;
                             }
                             MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), ((Excel.Scenario)oSheet.Scenarios(i)).Name.ToString());
-                            sr += MaintenanceRunner.FailMessage(2339, true, false, -1);
+                            failures += MaintenanceRunner.FailMessage(2339, true, false, -1);
                             break;
                         }
                     }
-                    if (o)
+                    if (allMatch)
                     {
                         MaintenanceRunner.MarkPassed(2341, true, false);
                         retval++;
                     }
                     else
                     {
-                        sr += MaintenanceRunner.FailMessage(2341, false, false, -1);
+                        failures += MaintenanceRunner.FailMessage(2341, false, false, -1);
                     }
 
-                    o = false;
+                    allMatch = false;
                     for (i = 1; i <= ((Excel.Scenarios)oSheet.Scenarios(Type.Missing)).Count; i++)
                     {
                         if (MaintenanceRunner.InStr(1, ((Excel.Scenario)oSheet.Scenarios(i)).Name.ToString(), StringTable.Decode(406126), 1) > 0)
                         {
-                            o = true;
+                            allMatch = true;
                             if (((Excel.Scenario)oSheet.Scenarios(i)).ChangingCells.Formula.ToString() == StringTable.Decode(406082))
                             {
                                 MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), ((Excel.Scenario)oSheet.Scenarios(i)).Name.ToString());
@@ -227,28 +227,28 @@ namespace Validation
                                 break;
                             }
                             MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), ((Excel.Scenario)oSheet.Scenarios(i)).Name.ToString());
-                            sr += MaintenanceRunner.FailMessage(2339, true, false, -1);
+                            failures += MaintenanceRunner.FailMessage(2339, true, false, -1);
                             break;
                         }
                     }
-                    if (o)
+                    if (allMatch)
                     {
                         MaintenanceRunner.MarkPassed(2342, true, false);
                         retval++;
                     }
                     else
                     {
-                        sr += MaintenanceRunner.FailMessage(2342, false, false, -1);
+                        failures += MaintenanceRunner.FailMessage(2342, false, false, -1);
                     }
                 }
                 else
                 {
-                    sr += MaintenanceRunner.FailMessage(2343, false, false, -1);
+                    failures += MaintenanceRunner.FailMessage(2343, false, false, -1);
                 }
             }
             else
             {
-                sr = StringTable.Decode(32127);
+                failures = StringTable.Decode(32127);
             }
             // In performance mode the count is zeroed after all checks have run. Combined with the
             // check at 239, nothing is ever saved in this mode.
@@ -257,28 +257,28 @@ namespace Validation
                 retval = 0;
             }
             MaintenanceRunner.CloseOfficeSessions();
-            sr = MaintenanceRunner.FinalizeErrors(sr, ref MaintenanceRunner.SharedFlags);
+            failures = MaintenanceRunner.FinalizeErrors(failures, ref MaintenanceRunner.SharedFlags);
 
             // Only this kind of run or a batch run returns a score. Any other run always returns
             // 0, whatever was checked.
             if (StateHolder.Kind2 == StringTable.Decode(175247) || StateHolder.IsBatch)
             {
-                // Every failed item appends its text to sr, so an empty sr means no item failed.
+                // Every failed item appends its text to failures, so an empty failures means no item failed.
                 // Performance mode blocks saving even then.
-                if (sr == "" && !ExcelHost.RunOptions.PerformanceMode)
+                if (failures == "" && !ExcelHost.RunOptions.PerformanceMode)
                 {
                     // Вызов для  подготовки результата записи в БД
                     retval = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
-                    // Only reached when sr is still empty, so the concatenation stores just the
+                    // Only reached when failures is still empty, so the concatenation stores just the
                     // point count as text. If SaveResult returns false, the method returns 0 even
                     // though the points were read.
-                    if (ResultReporter.Report(IDExamSBLocal, retval, string.Concat(retval.ToString(), sr)))
+                    if (ResultReporter.Report(questionId, retval, string.Concat(retval.ToString(), failures)))
                     {
                         return retval;
                     }
                     return 0;
                 }
-                sr = MaintenanceRunner.FinalizeErrors(sr, ref MaintenanceRunner.SharedFlags);
+                failures = MaintenanceRunner.FinalizeErrors(failures, ref MaintenanceRunner.SharedFlags);
                 return retval;
             }
             return 0;
@@ -287,21 +287,21 @@ namespace Validation
         //========================================================================
         // Проверка заголовков листа и формата числа
         //========================================================================
-        public static int ValidateSheetHeaders(int IDExamSBLocal)
+        public static int ValidateSheetHeaders(int questionId)
         {
             int retval = 0;
 
-            string pth = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
-            pth += StringTable.Decode(339851);
-            MaintenanceRunner.PrepareFolder(pth);
+            string reportFolder = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
+            reportFolder += StringTable.Decode(339851);
+            MaintenanceRunner.PrepareFolder(reportFolder);
 
-            try { System.IO.Directory.Delete(pth, true); } catch { }
-            try { DirectoryInfo di = Directory.CreateDirectory(pth); } catch { }
+            try { System.IO.Directory.Delete(reportFolder, true); } catch { }
+            try { DirectoryInfo di = Directory.CreateDirectory(reportFolder); } catch { }
 
-            String sr = "";
-            string q = "";
+            String failures = "";
+            string numberFormat = "";
             Excel._Worksheet oSheet = null;
-            bool o = false;
+            bool allMatch = false;
 
             ExcelHost.ActiveWorkbook = null;
             string basePath = StateHolder.BasePath2;
@@ -313,8 +313,8 @@ namespace Validation
                 PrepareWorkbook(ref ExcelHost.ActiveWorkbook);
                 retval = 0;
                 ProcessTextReader.Content = StringTable.Decode(16172);
-                sr = "";
-                q = "";
+                failures = "";
+                numberFormat = "";
                 ProcessTextReader.lastDetail = StringTable.Decode(16172);
                 // Item 2358 is written as passed before any check runs. At 335 or 341 it is
                 // written again with the final outcome.
@@ -331,21 +331,21 @@ namespace Validation
                         {
                             if (oSheet.get_Range(StringTable.Decode(327494), Type.Missing).get_Value(Type.Missing).ToString().ToLower() == StringTable.Decode(407311).ToLower())
                             {
-                                o = true;
+                                allMatch = true;
                             }
                         }
                     }
-                    if (o)
+                    if (allMatch)
                     {
                         MaintenanceRunner.MarkPassed(2356, true, false);
                         retval++;
                     }
                     else
                     {
-                        sr += MaintenanceRunner.FailMessage(2356, false, false, -1);
+                        failures += MaintenanceRunner.FailMessage(2356, false, false, -1);
                     }
 
-                    o = false;
+                    allMatch = false;
                     // All six cells must match before items 2357 and 2358 pass together. Any one
                     // mismatch records both as failed.
                     if (oSheet.get_Range(StringTable.Decode(324217), Type.Missing).get_Value(Type.Missing).ToString().ToLower() == StringTable.Decode(406440).ToLower())
@@ -360,14 +360,14 @@ namespace Validation
                                     {
                                         if (oSheet.get_Range(StringTable.Decode(407356), Type.Missing).get_Value(Type.Missing).ToString().ToLower() == StringTable.Decode(407363).ToLower())
                                         {
-                                            o = true;
+                                            allMatch = true;
                                         }
                                     }
                                 }
                             }
                         }
                     }
-                    if (o)
+                    if (allMatch)
                     {
                         MaintenanceRunner.MarkPassed(2357, true, false);
                         MaintenanceRunner.MarkPassed(2358, true, false);
@@ -375,36 +375,36 @@ namespace Validation
                     }
                     else
                     {
-                        sr += MaintenanceRunner.FailMessage(2357, false, false, -1);
-                        sr += MaintenanceRunner.FailMessage(2358, false, false, -1);
+                        failures += MaintenanceRunner.FailMessage(2357, false, false, -1);
+                        failures += MaintenanceRunner.FailMessage(2358, false, false, -1);
                     }
 
                     // Every character-32 space is stripped from the normalized format string
                     // before searching. This makes the match independent of spacing inside the
                     // format code.
-                    q = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(oSheet.get_Range(StringTable.Decode(407372), Type.Missing).NumberFormat.ToString(), false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
+                    numberFormat = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(oSheet.get_Range(StringTable.Decode(407372), Type.Missing).NumberFormat.ToString(), false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
                     // Either of the two texts anywhere in the format passes, compared without
                     // regard to case.
-                    if (MaintenanceRunner.InStr(1, q, StringTable.Decode(407385), 1) > 0 || MaintenanceRunner.InStr(1, q, StringTable.Decode(407396), 1) > 0)
+                    if (MaintenanceRunner.InStr(1, numberFormat, StringTable.Decode(407385), 1) > 0 || MaintenanceRunner.InStr(1, numberFormat, StringTable.Decode(407396), 1) > 0)
                     {
                         MaintenanceRunner.MarkPassed(2359, true, false);
                         retval++;
                     }
                     else
                     {
-                        sr += MaintenanceRunner.FailMessage(2359, false, false, -1);
+                        failures += MaintenanceRunner.FailMessage(2359, false, false, -1);
                     }
                 }
                 else
                 {
-                    sr += MaintenanceRunner.FailMessage(2360, false, false, -1);
+                    failures += MaintenanceRunner.FailMessage(2360, false, false, -1);
                 }
             }
             else
             {
                 // On a failed open only item 2358 is recorded as failed. This is unlike
                 // ValidateWorkbook11, which uses a fixed message instead.
-                sr += MaintenanceRunner.FailMessage(2358, false, false, -1);
+                failures += MaintenanceRunner.FailMessage(2358, false, false, -1);
             }
             // Office sessions are closed before the performance-mode reset. In ValidateWorkbook11
             // the order is the reverse; the result is the same either way.
@@ -416,17 +416,17 @@ namespace Validation
 
             if (StateHolder.Kind2 == StringTable.Decode(175247) || StateHolder.IsBatch)
             {
-                if (sr == "" && !ExcelHost.RunOptions.PerformanceMode)
+                if (failures == "" && !ExcelHost.RunOptions.PerformanceMode)
                 {
                     // Вызов для  подготовки результата записи в БД
                     retval = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
-                    if (ResultReporter.Report(IDExamSBLocal, retval, string.Concat(retval.ToString(), sr)))
+                    if (ResultReporter.Report(questionId, retval, string.Concat(retval.ToString(), failures)))
                     {
                         return retval;
                     }
                     return 0;
                 }
-                sr = MaintenanceRunner.FinalizeErrors(sr, ref MaintenanceRunner.SharedFlags);
+                failures = MaintenanceRunner.FinalizeErrors(failures, ref MaintenanceRunner.SharedFlags);
                 return retval;
             }
             return 0;
