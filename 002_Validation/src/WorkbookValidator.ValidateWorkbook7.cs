@@ -32,18 +32,18 @@ namespace Validation
             }
             int k = 0;
             int num = 0;
-            string text2 = "";
+            string failures = "";
             _Worksheet worksheet = null;
-            string text3 = "";
-            // text3 selects the variant file for the current mode. For any other mode it stays
+            string variantFile = "";
+            // variantFile selects the variant file for the current mode. For any other mode it stays
             // empty.
             if (StateHolder.AccessVersion == StringTable.Decode(1986))
             {
-                text3 = StringTable.Decode(36412);
+                variantFile = StringTable.Decode(36412);
             }
             else if (StateHolder.AccessVersion == StringTable.Decode(36425))
             {
-                text3 = StringTable.Decode(36430);
+                variantFile = StringTable.Decode(36430);
             }
             try
             {
@@ -73,7 +73,7 @@ namespace Validation
             if (OpenWorkbook(
                     ref ExcelHost.ActiveWorkbook,
                     StateHolder.BasePath2 +
-                    StringTable.Decode(80699) + text3 +
+                    StringTable.Decode(80699) + variantFile +
                     StringTable.Decode(80739) +
                     MaintenanceRunner.Choose(
                     ExtendedCheckOne ||
@@ -82,10 +82,10 @@ namespace Validation
                     StringTable.Decode(2656), "")
                     ))
             {
-                bool fo = PrepareWorkbook(ref ExcelHost.ActiveWorkbook);
+                bool prepared = PrepareWorkbook(ref ExcelHost.ActiveWorkbook);
                 d = 0;
                 ProcessTextReader.Content = StringTable.Decode(16172);
-                text2 = "";
+                failures = "";
                 ProcessTextReader.lastDetail = StringTable.Decode(16172);
                 worksheet =
                     (Worksheet)
@@ -177,41 +177,41 @@ namespace Validation
                 }
                 else
                 {
-                    text2 += MaintenanceRunner.FailMessage(547, false, false, -1);
+                    failures += MaintenanceRunner.FailMessage(547, false, false, -1);
                 }
 
-                int @as = worksheet.Range[StringTable.Decode(405907), Type.Missing]
+                int ruleCount = worksheet.Range[StringTable.Decode(405907), Type.Missing]
                               .FormatConditions.Count;
                 // The range must hold exactly three rules. More or fewer fails check 548, but the
                 // loop below still inspects all of them.
-                if (@as == 3)
+                if (ruleCount == 3)
                 {
                     MaintenanceRunner.MarkPassed(548, true, false);
                     d++;
                 }
                 else
                 {
-                    text2 += MaintenanceRunner.FailMessage(548, false, false, -1);
+                    failures += MaintenanceRunner.FailMessage(548, false, false, -1);
                 }
 
-                bool flag = false;
-                bool flag2 = false;
-                bool flag3 = false;
-                bool flag4 = false;
-                bool flag5 = false;
-                bool flag6 = false;
+                bool firstRangeRule = false;
+                bool secondRangeRule = false;
+                bool lessRule = false;
+                bool firstRangeColour = false;
+                bool secondRangeColour = false;
+                bool lessColour = false;
                 // Any exception, such as a rule that is not a FormatCondition, stops inspecting
                 // the remaining rules. Flags already set stay set.
                 try
                 {
                     // If there are no rules, the loop does not run and every formatting check
                     // below fails.
-                    for (int num2 = 1; num2 <= @as; num2++)
+                    for (int ruleIndex = 1; ruleIndex <= ruleCount; ruleIndex++)
                     {
                         FormatCondition formatCondition =
                             (FormatCondition)
                             worksheet.Range[StringTable.Decode(405907),
-                                Type.Missing].FormatConditions[num2];
+                                Type.Missing].FormatConditions[ruleIndex];
                         // In the Excel interop enumeration, 1 is xlBetween. The two bounds are
                         // accepted in either order, so a rule written as "between high and low"
                         // still matches.
@@ -232,10 +232,10 @@ namespace Validation
                                 // the rule's bounds already matched.
                                 if (int.Parse(formatCondition.Interior.Color.ToString()) == 65535)
                                 {
-                                    flag4 = true;
+                                    firstRangeColour = true;
                                 }
 
-                                flag = true;
+                                firstRangeRule = true;
                             }
 
                             if ((formatCondition.Formula1 == StringTable.Decode(405934) ||
@@ -253,10 +253,10 @@ namespace Validation
                                 if (int.Parse(formatCondition.Interior.Color.ToString()) == 49407 ||
                                     int.Parse(formatCondition.Interior.Color.ToString()) == 39423)
                                 {
-                                    flag5 = true;
+                                    secondRangeColour = true;
                                 }
 
-                                flag2 = true;
+                                secondRangeRule = true;
                             }
                         }
 
@@ -276,10 +276,10 @@ namespace Validation
                             // 255 in BGR is pure red, with blue 0, green 0 and red 255.
                             if (int.Parse(formatCondition.Interior.Color.ToString()) == 255)
                             {
-                                flag6 = true;
+                                lessColour = true;
                             }
 
-                            flag3 = true;
+                            lessRule = true;
                         }
                     }
                 }
@@ -287,7 +287,7 @@ namespace Validation
                 {
                 }
 
-                if (flag)
+                if (firstRangeRule)
                 {
                     MaintenanceRunner.MarkPassed(550, true, false);
                     d++;
@@ -297,7 +297,7 @@ namespace Validation
                     MaintenanceRunner.FailMessage(550, false, false, -1);
                 }
 
-                if (flag4)
+                if (firstRangeColour)
                 {
                     MaintenanceRunner.MarkPassed(549, true, false);
                     d++;
@@ -307,7 +307,7 @@ namespace Validation
                     MaintenanceRunner.FailMessage(549, false, false, -1);
                 }
 
-                if (flag2)
+                if (secondRangeRule)
                 {
                     MaintenanceRunner.MarkPassed(551, true, false);
                     d++;
@@ -318,7 +318,7 @@ namespace Validation
                                                                    false, -1);
                 }
 
-                if (flag5)
+                if (secondRangeColour)
                 {
                     MaintenanceRunner.MarkPassed(552, true, false);
                     d++;
@@ -329,7 +329,7 @@ namespace Validation
                                                                    false, -1);
                 }
 
-                if (flag3)
+                if (lessRule)
                 {
                     MaintenanceRunner.MarkPassed(557, true, false);
                     d++;
@@ -340,7 +340,7 @@ namespace Validation
                                                                    false, -1);
                 }
 
-                if (flag6)
+                if (lessColour)
                 {
                     MaintenanceRunner.MarkPassed(562, true, false);
                     d++;
@@ -354,7 +354,7 @@ namespace Validation
             {
                 // When the open fails, the failure text is still completed, so the report branch
                 // has something to print.
-                text2 = MaintenanceRunner.FinalizeErrors(text2,
+                failures = MaintenanceRunner.FinalizeErrors(failures,
                                                        ref MaintenanceRunner
                                                            .SharedFlags);
             }
@@ -364,12 +364,12 @@ namespace Validation
             {
                 // The score is submitted only when no failure text was collected and the session
                 // is not silent. Otherwise a report is printed instead.
-                if (text2 == "" && !ExcelHost.RunOptions.PerformanceMode)
+                if (failures == "" && !ExcelHost.RunOptions.PerformanceMode)
                 {
                     MaintenanceRunner.CloseOfficeSessions();
                     // After a successful submission, the score stored for the active entry
                     // replaces the local count.
-                    if (ResultReporter.Report(taskIndex, d, d.ToString() + text2))
+                    if (ResultReporter.Report(taskIndex, d, d.ToString() + failures))
                     {
                         d = DynamicBinder.Entries[
                                 StateHolder.ResultIndex].Score;
@@ -377,14 +377,14 @@ namespace Validation
                     return d;
                 }
 
-                text2 = MaintenanceRunner.FinalizeErrors(text2,
+                failures = MaintenanceRunner.FinalizeErrors(failures,
                                                        ref MaintenanceRunner
                                                            .SharedFlags);
                 object obj = ExcelHost.Application2;
                 object obj2 = ExcelHost.ActiveWorkbook;
                 // The printed report uses the workbook that is still open, so Office sessions are
                 // closed only afterwards.
-                MaintenanceRunner.PrintDocument(ref obj, ref obj2, text2, d, true,
+                MaintenanceRunner.PrintDocument(ref obj, ref obj2, failures, d, true,
                                                 true);
                 MaintenanceRunner.CloseOfficeSessions();
                 return d;
