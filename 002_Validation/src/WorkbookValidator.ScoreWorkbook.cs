@@ -155,15 +155,15 @@ namespace Validation
                 catch
                 {
                 }
-                int bxx = 0;
+                int matchCount = 0;
                 e = false;
                 // Item 6 passes only when none of A4:A27 is italic; a cell that throws is treated
                 // as not italic.
-                for (int cxx = 4; cxx <= 27; cxx++)
+                for (int row = 4; row <= 27; row++)
                 {
                     try
                     {
-                        i = s.Cells[cxx, 1];
+                        i = s.Cells[row, 1];
                         g = i;
                         if ((bool)g.Font.Italic)
                         {
@@ -180,14 +180,14 @@ namespace Validation
                     d++;
                     Diagnostics2.FindingRecorder.Record(questionId, 6, true);
                 }
-                bxx = 0;
+                matchCount = 0;
                 // Item 7 needs all 24 cells C4:C27 to carry one of the listed formats; any miss or
-                // exception leaves bxx below 24.
-                for (int cxx = 4; cxx <= 27; cxx++)
+                // exception leaves matchCount below 24.
+                for (int row = 4; row <= 27; row++)
                 {
                     try
                     {
-                        i = s.Cells[cxx, 3];
+                        i = s.Cells[row, 3];
                         g = i;
                         if (g.NumberFormat.ToString().ToLower().Equals("mm:ss.000")
                             || g.NumberFormat.ToString().ToLower().Equals("[mm]:ss.000")
@@ -196,14 +196,14 @@ namespace Validation
                             || g.NumberFormat.ToString().ToLower().Equals("mm:ss.0")
                             || g.NumberFormat.ToString().ToLower().Equals("m:ss.000"))
                         {
-                            bxx = bxx + 1;
+                            matchCount = matchCount + 1;
                         }
                     }
                     catch
                     {
                     }
                 }
-                if (bxx == 24)
+                if (matchCount == 24)
                 {
                     d++;
                     Diagnostics2.FindingRecorder.Record(questionId, 7, true);
@@ -230,25 +230,25 @@ namespace Validation
                 {
                 }
                 s = ExcelHost.ActiveWorkbook.Worksheets[2]; 
-                bxx = 0;
-                int bxz = 0;
+                matchCount = 0;
+                int secondMatchCount = 0;
                 e = false;
                 // The loop steps by two over rows 4 to 42, giving 20 row pairs; item 9 requires 18
                 // pairs where the upper cell's text sorts after the lower, and item 10 requires
                 // all 20 upper cells to carry the three-colour scale.
-                for (int cxx = 4; cxx <= 43; cxx = cxx + 2)
+                for (int row = 4; row <= 43; row = row + 2)
                 {
                     try
                     {
-                        i = s.Cells[(cxx - 1), 8];
+                        i = s.Cells[(row - 1), 8];
                         g = i;
-                        i = s.Cells[cxx, 8];
+                        i = s.Cells[row, 8];
                         q = i;
                         // This is an ordinal string comparison of the displayed values, not a
                         // numeric one.
                         if (g.Value.ToString().CompareTo(q.Value.ToString()) > 0)
                         {
-                            bxx = bxx + 1;
+                            matchCount = matchCount + 1;
                         }
                         Microsoft.Office.Interop.Excel.ColorScale func = null;
                         try
@@ -267,7 +267,7 @@ namespace Validation
                                         {
                                             if (func.ColorScaleCriteria[3].FormatColor.ColorIndex.Equals((Microsoft.Office.Interop.Excel.XlColorIndex)38))
                                             {
-                                                bxz = bxz + 1;
+                                                secondMatchCount = secondMatchCount + 1;
                                             }
                                         }
                                     }
@@ -281,72 +281,72 @@ namespace Validation
                     {
                     }
                 }
-                if (bxx == 18)
+                if (matchCount == 18)
                 {
                     d++;
                     Diagnostics2.FindingRecorder.Record(questionId, 9, true);
                 }
-                if (bxz == 20)
+                if (secondMatchCount == 20)
                 {
                     d++;
                     Diagnostics2.FindingRecorder.Record(questionId, 10, true);
                 }
                 e = false;
-                bxx = 0;
-                bxz = 0;
-                // Item 11 needs two matching controls counted in bxx and exactly one in bxz; item
+                matchCount = 0;
+                secondMatchCount = 0;
+                // Item 11 needs two matching controls counted in matchCount and exactly one in secondMatchCount; item
                 // 12 needs at least one spinner linked to H30 or H31 with range 1 to 200.
-                IEnumerator xyz = s.Shapes.GetEnumerator();
-                Microsoft.Office.Interop.Excel.Shape xyy;                
-                while (xyz.MoveNext())
+                IEnumerator shapeEnumerator = s.Shapes.GetEnumerator();
+                Microsoft.Office.Interop.Excel.Shape shape;                
+                while (shapeEnumerator.MoveNext())
                 {
-                    xyy = (Microsoft.Office.Interop.Excel.Shape)xyz.Current;
+                    shape = (Microsoft.Office.Interop.Excel.Shape)shapeEnumerator.Current;
                     try
                     {
-                        if (xyy.FormControlType == Microsoft.Office.Interop.Excel.XlFormControl.xlGroupBox)
+                        if (shape.FormControlType == Microsoft.Office.Interop.Excel.XlFormControl.xlGroupBox)
                         {
-                            if (xyy.AlternativeText.Equals("# of Races"))
+                            if (shape.AlternativeText.Equals("# of Races"))
                             {
-                                bxx = bxx + 1;
+                                matchCount = matchCount + 1;
                             }
                         }
-                        else if (xyy.FormControlType == Microsoft.Office.Interop.Excel.XlFormControl.xlOptionButton)
+                        else if (shape.FormControlType == Microsoft.Office.Interop.Excel.XlFormControl.xlOptionButton)
                         {
                             // Option buttons count only when linked to B30 or B31, and which
-                            // alternative text counts toward bxx or bxz depends on AccessVersion.
-                            if (xyy.ControlFormat.LinkedCell.Equals("$B$30") || xyy.ControlFormat.LinkedCell.Equals("$B$31"))
+                            // alternative text counts toward matchCount or secondMatchCount depends on AccessVersion.
+                            if (shape.ControlFormat.LinkedCell.Equals("$B$30") || shape.ControlFormat.LinkedCell.Equals("$B$31"))
                             {
                                 if (StateHolder.AccessVersion.Equals(""))
                                 {
-                                    if (xyy.AlternativeText.ToLower().Equals("padding"))
+                                    if (shape.AlternativeText.ToLower().Equals("padding"))
                                     {
-                                        bxx = bxx + 1;
+                                        matchCount = matchCount + 1;
                                     }
-                                    else if (xyy.AlternativeText.ToLower().Equals("rider limit") || xyy.AlternativeText.ToLower().Equals("rider window"))
+                                    else if (shape.AlternativeText.ToLower().Equals("rider limit") || shape.AlternativeText.ToLower().Equals("rider window"))
                                     {
-                                        bxz = bxz + 1;
+                                        secondMatchCount = secondMatchCount + 1;
                                     }
                                 }
                                 else if (StateHolder.AccessVersion.Equals("_DEV"))
                                 {
-                                    if (xyy.AlternativeText.ToLower().Equals("rider limit"))
+                                    if (shape.AlternativeText.ToLower().Equals("rider limit"))
                                     {
-                                        bxx = bxx + 1;
+                                        matchCount = matchCount + 1;
                                     }
-                                    else if (xyy.AlternativeText.ToLower().Equals("rider window"))
+                                    else if (shape.AlternativeText.ToLower().Equals("rider window"))
                                     {
-                                        bxz = bxz + 1;
+                                        secondMatchCount = secondMatchCount + 1;
                                     }
                                 }
                             }
                         }
-                        else if (xyy.FormControlType == Microsoft.Office.Interop.Excel.XlFormControl.xlSpinner)
+                        else if (shape.FormControlType == Microsoft.Office.Interop.Excel.XlFormControl.xlSpinner)
                         {
-                            if (xyy.ControlFormat.LinkedCell.Equals("$H$30") || xyy.ControlFormat.LinkedCell.Equals("$H$31"))
+                            if (shape.ControlFormat.LinkedCell.Equals("$H$30") || shape.ControlFormat.LinkedCell.Equals("$H$31"))
                             {
-                                if (xyy.ControlFormat.Max == 200)
+                                if (shape.ControlFormat.Max == 200)
                                 {
-                                    if (xyy.ControlFormat.Min == 1)
+                                    if (shape.ControlFormat.Min == 1)
                                     {
                                         e = true;
                                     }
@@ -358,7 +358,7 @@ namespace Validation
                     {
                     }
                 }
-                if (bxx == 2 && bxz == 1)
+                if (matchCount == 2 && secondMatchCount == 1)
                 {
                     d++;
                     Diagnostics2.FindingRecorder.Record(questionId, 11, true);
@@ -427,11 +427,11 @@ namespace Validation
                 {
                     // Item 17 requires E3:E5 to hold exactly =SUM(Dn:Fn) for their own row n; an
                     // exception leaves e false and so still awards the item.
-                    for (int cxx = 3; cxx <= 5; cxx++)
+                    for (int row = 3; row <= 5; row++)
                     {
-                        i = s.Cells[cxx, 5];
+                        i = s.Cells[row, 5];
                         g = i;
-                        if (g.Formula.ToString() != "=SUM(D" + cxx.ToString() + ":F" + cxx.ToString() + ")")
+                        if (g.Formula.ToString() != "=SUM(D" + row.ToString() + ":F" + row.ToString() + ")")
                         {
                             e = true;
                             break;
@@ -449,23 +449,23 @@ namespace Validation
                 e = false;
                 try
                 {
-                    for (int cxx = 21; cxx <= 24; cxx++)
+                    for (int row = 21; row <= 24; row++)
                     {
-                        i = s.Cells[cxx, 6];
+                        i = s.Cells[row, 6];
                         g = i;
                         // Rows 21 and 22 expect "FAIL" as the false result while rows 23 and 24
                         // expect "INCORRECT"; the text is compared exactly, including case.
-                        if (cxx < 23)
+                        if (row < 23)
                         {
-                            if (g.Formula.ToString() != "=IF(F" + cxx.ToString() + "=" + "SUM(G" + cxx.ToString() + ":I" + cxx.ToString() + "),\"PASS\",\"FAIL\")")
+                            if (g.Formula.ToString() != "=IF(F" + row.ToString() + "=" + "SUM(G" + row.ToString() + ":I" + row.ToString() + "),\"PASS\",\"FAIL\")")
                             {
                                 e = true;
                                 break;
                             }
                         }
-                        else if (cxx >= 23)
+                        else if (row >= 23)
                         {
-                            if (g.Formula.ToString() != "=IF(F" + cxx.ToString() + "=" + "SUM(G" + cxx.ToString() + ":I" + cxx.ToString() + "),\"PASS\",\"INCORRECT\")")
+                            if (g.Formula.ToString() != "=IF(F" + row.ToString() + "=" + "SUM(G" + row.ToString() + ":I" + row.ToString() + "),\"PASS\",\"INCORRECT\")")
                             {
                                 e = true;
                                 break;
@@ -484,7 +484,7 @@ namespace Validation
                 s = ExcelHost.ActiveWorkbook.Worksheets[5]; 
                 try
                 {
-                    bxx = 0;
+                    matchCount = 0;
                     e = false;
                     // Item 19 passes when the sheet has no scenarios, or when it has some and none
                     // is the named median scenario for the current AccessVersion.
@@ -505,32 +505,32 @@ namespace Validation
                             else if ((String.Compare(StateHolder.AccessVersion, "") == 0 && String.Compare(scrnr.Name, "Jordan Hale") == 0) ||
                                 (String.Compare(StateHolder.AccessVersion, "_DEV") == 0 && String.Compare(scrnr.Name, "Casey Morgan") == 0))
                             {
-                                bxx = bxx + 1;
+                                matchCount = matchCount + 1;
                                 if (!scrnr.Hidden)
                                 {
-                                    bxx = bxx + 1;
+                                    matchCount = matchCount + 1;
                                 }
                                 // Values is indexed from 1 as returned by Interop, so GetValue(1)
                                 // through GetValue(4) read all four entries.
                                 Array values = (Array)scrnr.Values;
                                 if (values.GetLength(0) == 4)
                                 {
-                                    bxx = bxx + 1; 
+                                    matchCount = matchCount + 1; 
                                     if (values.GetValue(1).ToString().Equals("Ant"))
                                     {
-                                        bxx = bxx + 1;
+                                        matchCount = matchCount + 1;
                                     }
                                     if (values.GetValue(2).ToString().Equals("099"))
                                     {
-                                        bxx = bxx + 1;
+                                        matchCount = matchCount + 1;
                                     }
                                     if (values.GetValue(3).ToString().Equals("025"))
                                     {
-                                        bxx = bxx + 1;
+                                        matchCount = matchCount + 1;
                                     }
                                     if (values.GetValue(4).ToString().Equals("041"))
                                     {
-                                        bxx = bxx + 1;
+                                        matchCount = matchCount + 1;
                                     }
                                     // The changing cells must be B2, B3, B4 and B5 in that order.
                                     g = scrnr.ChangingCells.Cells[1, Missing.Value];
@@ -538,7 +538,7 @@ namespace Validation
                                     {
                                         if (g.Column == 2)
                                         {
-                                            bxx = bxx + 1; 
+                                            matchCount = matchCount + 1; 
                                         }
                                     }
                                     g = scrnr.ChangingCells.Cells[2, Missing.Value];
@@ -546,7 +546,7 @@ namespace Validation
                                     {
                                         if (g.Column == 2)
                                         {
-                                            bxx = bxx + 1; 
+                                            matchCount = matchCount + 1; 
                                         }
                                     }
                                     g = scrnr.ChangingCells.Cells[3, Missing.Value];
@@ -554,7 +554,7 @@ namespace Validation
                                     {
                                         if (g.Column == 2)
                                         {
-                                            bxx = bxx + 1; 
+                                            matchCount = matchCount + 1; 
                                         }
                                     }
                                     g = scrnr.ChangingCells.Cells[4, Missing.Value];
@@ -562,7 +562,7 @@ namespace Validation
                                     {
                                         if (g.Column == 2)
                                         {
-                                            bxx = bxx + 1; 
+                                            matchCount = matchCount + 1; 
                                         }
                                     }
                                 }
@@ -582,7 +582,7 @@ namespace Validation
                     d++; 
                     Diagnostics2.FindingRecorder.Record(questionId, 19, true);
                 }
-                if (bxx == 11)
+                if (matchCount == 11)
                 {
                     d++; 
                     Diagnostics2.FindingRecorder.Record(questionId, 20, true);
@@ -590,9 +590,9 @@ namespace Validation
                 try
                 {
                     e = false;
-                    for (int cxx = 2; cxx <= 5; cxx++)
+                    for (int row = 2; row <= 5; row++)
                     {
-                        i = s.Cells[cxx, 6];
+                        i = s.Cells[row, 6];
                         g = i;
                         // For the default build either "m:ss.000" or "[mm]:ss.000" is accepted in
                         // F2:F5; the "_DEV" build accepts only the bracketed form.
@@ -697,17 +697,17 @@ namespace Validation
                 // Rows 30 to 34 in column F may use any of the four IFNA(INDEX(...)) forms; this
                 // loop has no try, so an exception ends all remaining checks through the outer
                 // catch.
-                for (int cxx = 30; cxx <= 34; cxx++)
+                for (int row = 30; row <= 34; row++)
                 {
-                    i = s.Cells[cxx, 6];
+                    i = s.Cells[row, 6];
                     g = i;
-                    if (g.Formula.ToString() != "=IFNA(INDEX($F$2:$F$41,H" + cxx.ToString() + "),\"-\")")
+                    if (g.Formula.ToString() != "=IFNA(INDEX($F$2:$F$41,H" + row.ToString() + "),\"-\")")
                     {
-                        if (g.Formula.ToString() != "=IFNA(INDEX($B$2:$B$41,H" + cxx.ToString() + "),\"-\")")
+                        if (g.Formula.ToString() != "=IFNA(INDEX($B$2:$B$41,H" + row.ToString() + "),\"-\")")
                         {
-                            if (g.Formula.ToString() != "=IFNA(INDEX($F$2:$F$27,H" + cxx.ToString() + "),\"-\")")
+                            if (g.Formula.ToString() != "=IFNA(INDEX($F$2:$F$27,H" + row.ToString() + "),\"-\")")
                             {
-                                if (g.Formula.ToString() != "=IFNA(INDEX($B$2:$B$27,H" + cxx.ToString() + "),\"-\")")
+                                if (g.Formula.ToString() != "=IFNA(INDEX($B$2:$B$27,H" + row.ToString() + "),\"-\")")
                                 {
                                     e = true;
                                     break;
@@ -721,7 +721,7 @@ namespace Validation
                     d++; 
                     Diagnostics2.FindingRecorder.Record(questionId, 25, true);
                 }
-                bxx = 0;
+                matchCount = 0;
                 try
                 {
                     System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
@@ -754,26 +754,26 @@ namespace Validation
                             try
                             {
                                 System.Xml.XmlNodeList nodeList = doc.GetElementsByTagName("Company");
-                                // Item 2 needs all three property checks to pass; bxx counts them
+                                // Item 2 needs all three property checks to pass; matchCount counts them
                                 // and any missing node throws into the inner catch, so no point is
                                 // given.
                                 if (nodeList[0].InnerText == "Airstar" || nodeList[0].InnerText == "Cross Media Partners")
                                 {
-                                    bxx++;
+                                    matchCount++;
                                 }
                                 nodeList = doc.GetElementsByTagName("Template");
                                 // Template and Manager each pass when their value is anything
                                 // other than "Normal.dotm".
                                 if (nodeList[0].InnerText != "Normal.dotm")
                                 {
-                                    bxx++;
+                                    matchCount++;
                                 }
                                 nodeList = doc.GetElementsByTagName("Manager");
                                 if (nodeList[0].InnerText != "Normal.dotm")
                                 {
-                                    bxx++;
+                                    matchCount++;
                                 }
-                                if (bxx == 3)
+                                if (matchCount == 3)
                                 {
                                     Diagnostics2.FindingRecorder.Record(questionId, 2, true);
                                     d++; 
