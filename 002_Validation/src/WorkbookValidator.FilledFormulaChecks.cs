@@ -165,8 +165,8 @@ namespace Validation
 		public static int CompareWithTemplateSheet(int questionId)
 		{
 			int d = 0;
-			int num = 0;
-			int num2 = 0;
+			int row = 0;
+			int column = 0;
 			string sheetName = "";
 			if (ExcelHost.Application2.Workbooks.Count > 0 && ExcelHost.ActiveWorkbook != null)
 			{
@@ -175,20 +175,20 @@ namespace Validation
 				if (!((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[2]).Name.Contains(sheetName) && ((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[3]).Name.Contains(sheetName))
 				{
 					d = 0;
-					num = 1;
+					row = 1;
 					checked
 					{
 						// Rows and columns step by 4 from 1 to 21 (1, 5, 9, 13, 17, 21), which
 						// samples 36 cells, not the whole block.
-						for (int num3 = 23; num <= num3; num += 4)
+						for (int lastRow = 23; row <= lastRow; row += 4)
 						{
-							num2 = 1;
-							for (int num4 = 23; num2 <= num4; num2 += 4)
+							column = 1;
+							for (int lastColumn = 23; column <= lastColumn; column += 4)
 							{
 								// Comparing R1C1 text makes relative references equal when the
 								// copy keeps the same layout. The first mismatch returns 0 without
 								// reporting anything.
-								if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[num, num2]).FormulaR1C1.ToString() != ((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[3]).Cells[num, num2]).FormulaR1C1.ToString())
+								if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[row, column]).FormulaR1C1.ToString() != ((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[3]).Cells[row, column]).FormulaR1C1.ToString())
 								{
 									return 0;
 								}
@@ -213,40 +213,40 @@ namespace Validation
 		public static int CountMatchingRowCells(int questionId)
 		{
 			int num = 0;
-			int num2 = 1;
+			int sheetIndex = 1;
 			if (ExcelHost.Application2.Workbooks.Count > 0 && ExcelHost.ActiveWorkbook != null)
 			{
 				// The same token is stripped from both sides, so its presence or absence does not
 				// change the match.
-				if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[num2]).Cells[9, 4]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "") == StringTable.Decode(345791).Replace(StringTable.Decode(20656), ""))
+				if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[sheetIndex]).Cells[9, 4]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "") == StringTable.Decode(345791).Replace(StringTable.Decode(20656), ""))
 				{
 					num++;
 				}
-				if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[num2]).Cells[9, 5]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "") == StringTable.Decode(345791).Replace(StringTable.Decode(20656), ""))
+				if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[sheetIndex]).Cells[9, 5]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "") == StringTable.Decode(345791).Replace(StringTable.Decode(20656), ""))
 				{
 					num++;
 				}
-				if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[num2]).Cells[9, 6]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "") == StringTable.Decode(345791).Replace(StringTable.Decode(20656), ""))
+				if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[sheetIndex]).Cells[9, 6]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "") == StringTable.Decode(345791).Replace(StringTable.Decode(20656), ""))
 				{
 					num++;
 				}
-				if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[num2]).Cells[9, 7]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "") == StringTable.Decode(345791).Replace(StringTable.Decode(20656), ""))
+				if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[sheetIndex]).Cells[9, 7]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "") == StringTable.Decode(345791).Replace(StringTable.Decode(20656), ""))
 				{
 					num++;
 				}
-				if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[num2]).Cells[9, 8]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "") == StringTable.Decode(345791).Replace(StringTable.Decode(20656), ""))
+				if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[sheetIndex]).Cells[9, 8]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "") == StringTable.Decode(345791).Replace(StringTable.Decode(20656), ""))
 				{
 					num++;
 				}
-				if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[num2]).Cells[9, 9]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "") == StringTable.Decode(345791).Replace(StringTable.Decode(20656), ""))
+				if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[sheetIndex]).Cells[9, 9]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "") == StringTable.Decode(345791).Replace(StringTable.Decode(20656), ""))
 				{
 					num++;
 				}
-				if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[num2]).Cells[9, 10]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "") == StringTable.Decode(345791).Replace(StringTable.Decode(20656), ""))
+				if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[sheetIndex]).Cells[9, 10]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "") == StringTable.Decode(345791).Replace(StringTable.Decode(20656), ""))
 				{
 					num++;
 				}
-				if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[num2]).Cells[9, 11]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "") == StringTable.Decode(345791).Replace(StringTable.Decode(20656), ""))
+				if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[sheetIndex]).Cells[9, 11]).FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "") == StringTable.Decode(345791).Replace(StringTable.Decode(20656), ""))
 				{
 					num++;
 				}

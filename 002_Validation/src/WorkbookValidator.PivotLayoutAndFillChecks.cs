@@ -110,7 +110,7 @@ namespace Validation {
         }
         public static int ValidatePivotWithCellChecks(int questionIndex) {
             int s = 0;
-            string fd = "";
+            string cellText = "";
             if (ExcelHost.Application2.Workbooks.Count > 0) {
                 if (ExcelHost.ActiveWorkbook != null) {
                     Microsoft.Office.Interop.Excel.PivotTable Pivot = FirstPivotTable();
@@ -156,21 +156,21 @@ namespace Validation {
                                             if (((Microsoft.Office.Interop.Excel.PivotField)rowFields.Item(1)).Name.ToString() == "UNIT") {
                                                 if (dataFields.Count == 1) {
                                                     // Reads are wrapped so that an empty or missing cell
-                                                    // leaves fd unchanged. The following equality check
+                                                    // leaves cellText unchanged. The following equality check
                                                     // then simply fails instead of throwing.
                                                     try {
-                                                        fd = ((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.Application2.Sheets[1]).Range["V37"].Value.ToString();
+                                                        cellText = ((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.Application2.Sheets[1]).Range["V37"].Value.ToString();
                                                     } catch {
                                                     }
-                                                    // V38 is read only after V37 matches, and fd is
+                                                    // V38 is read only after V37 matches, and cellText is
                                                     // reused for it. Each check sees only the value read
                                                     // just before it.
-                                                    if (fd == "Bonus Q1") {
+                                                    if (cellText == "Bonus Q1") {
                                                         try {
-                                                            fd = ((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.Application2.Sheets[1]).Range["V38"].Value.ToString();
+                                                            cellText = ((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.Application2.Sheets[1]).Range["V38"].Value.ToString();
                                                         } catch {
                                                         }
-                                                        if (fd == "Bonus Q2") {
+                                                        if (cellText == "Bonus Q2") {
                                                             s++;
                                                             s++;
                                                             s++;
@@ -192,16 +192,16 @@ namespace Validation {
                                             try {
                                                 // The cells are read from the sheet named "Old
                                                 // Test", not from the pivot's source sheet.
-                                                fd = ((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.Application2.Sheets["Old Test"]).Range["W38"].Value.ToString();
+                                                cellText = ((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.Application2.Sheets["Old Test"]).Range["W38"].Value.ToString();
                                             } catch {
 
                                             }
-                                            if (fd == "Bonus Q2") {
+                                            if (cellText == "Bonus Q2") {
                                                 try {
-                                                    fd = ((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.Application2.Sheets["Old Test"]).Range["W39"].Value.ToString();
+                                                    cellText = ((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.Application2.Sheets["Old Test"]).Range["W39"].Value.ToString();
                                                 } catch {
                                                 }
-                                                if (fd == "Bonus Q3") {
+                                                if (cellText == "Bonus Q3") {
                                                     s++;
                                                     s++;
                                                     s++;
@@ -311,7 +311,7 @@ namespace Validation {
             string sheetName = "";
             if (ExcelHost.Application2.Workbooks.Count > 0) {
                 if (ExcelHost.ActiveWorkbook != null) {
-                    bool t = false;
+                    bool foundMismatch = false;
                     sheetName = "";
                     if (StateHolder.AccessVersion == "cst") {
                         sheetName = "Store Data";
@@ -324,13 +324,13 @@ namespace Validation {
                         for (r = 5; r <= 16; r++) {
                             // FormulaR1C1 returns a constant's own text when the cell holds no
                             // formula. Any cell in V5:V16 whose text is not one of these fixed
-                            // labels sets t, so t ends up true when something else, such as a
+                            // labels sets foundMismatch, so foundMismatch ends up true when something else, such as a
                             // formula, appears there.
                             if (((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.Application2.Sheets[sheetName]).Range["V" + r.ToString()].FormulaR1C1.ToString() != "0%" && ((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.Application2.Sheets[sheetName]).Range["V" + r.ToString()].FormulaR1C1.ToString() != "STR EC =< 0%") {
                                 if (((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.Application2.Sheets[sheetName]).Range["V" + r.ToString()].FormulaR1C1.ToString() != "STR 79% to 95%") {
                                     if (((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.Application2.Sheets[sheetName]).Range["V" + r.ToString()].FormulaR1C1.ToString() != "STR 96% to 100%") {
                                         if (((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.Application2.Sheets[sheetName]).Range["V" + r.ToString()].FormulaR1C1.ToString() != "STR Greater THAN 100%") {
-                                            t = true;
+                                            foundMismatch = true;
                                         }
                                     }
                                 }
@@ -338,13 +338,13 @@ namespace Validation {
                         }
                     } catch {
                         s++;
-                        t = true;
+                        foundMismatch = true;
                     }
                     // This always runs, so s is 1 after a normal scan and 2 after an exception.
                     s++;
-                    // Here the expected string is t as text ("True" or "False"), not a multiple of
+                    // Here the expected string is foundMismatch as text ("True" or "False"), not a multiple of
                     // the score.
-                    if (ResultReporter.Report(questionIndex, s, t.ToString().Trim())) {
+                    if (ResultReporter.Report(questionIndex, s, foundMismatch.ToString().Trim())) {
                         return 1;
                     }
                 }
@@ -359,16 +359,16 @@ namespace Validation {
             System.Windows.Clipboard.Clear();
             if (ExcelHost.Application2.Workbooks.Count > 0) {
                 if (ExcelHost.ActiveWorkbook != null) {
-                    bool t = false;
+                    bool foundMismatch = false;
                     try {
                         Microsoft.Office.Interop.Excel.Worksheet ws = (Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.Application2.Sheets[1];
                         for (r = 2; r <= 201; r++) {
                             // A row counts as wrong if column L holds a formula or its value text
                             // differs from column M. The loop stops at the first such row in 2 to
                             // 201. An empty L or M cell makes Value null and throws, which lands
-                            // in the catch and also sets t.
+                            // in the catch and also sets foundMismatch.
                             if ((bool)ws.Range["L" + r.ToString()].HasFormula == true || ws.Range["L" + r.ToString()].Value.ToString() != ws.Range["M" + r.ToString()].Value.ToString()) {
-                                t = true;
+                                foundMismatch = true;
                                 break;
                             }
                         }
@@ -376,10 +376,10 @@ namespace Validation {
                         // A failed read scores 2 and a completed scan scores 1, matching
                         // ValidateFormulaRows.
                         s++;
-                        t = true;
+                        foundMismatch = true;
                     }
                     s++;
-                    if (ResultReporter.Report(questionIndex, s, t.ToString().Trim())) {
+                    if (ResultReporter.Report(questionIndex, s, foundMismatch.ToString().Trim())) {
                         return 1;
                     }
                 }

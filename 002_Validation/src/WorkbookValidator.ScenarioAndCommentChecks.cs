@@ -16,8 +16,8 @@ namespace Validation {
     public static int CheckSelectedCell(
       int questionId)
     {
-      int num1 = 0;
-      string str = "";
+      int score = 0;
+      string address = "";
       if (((_Application) ExcelHost.Application2).Workbooks.Count > 0 && ExcelHost.ActiveWorkbook != null) {
         // The expected cell value and address depend on the version. Any version that matches none
         // of the three named ones uses the last branch.
@@ -27,15 +27,15 @@ namespace Validation {
           // type name and so never matches.
           if (Convert.ToString((object) ((Range) ((_Application) ExcelHost.Application2).Selection).Value) == StringTable.Decode(346904) && ((Range) ((_Application) ExcelHost.Application2).Selection).get_Address((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).ToString() == StringTable.Decode(363106))
           {
-            str = ((Range) ((_Application) ExcelHost.Application2).Selection).get_Address((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).ToString();
-            ++num1;
+            address = ((Range) ((_Application) ExcelHost.Application2).Selection).get_Address((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).ToString();
+            ++score;
           }
         }
         else if (StateHolder.AccessVersion == StringTable.Decode(17179)) {
           if (Convert.ToString((object) ((Range) ((_Application) ExcelHost.Application2).Selection).Value) == StringTable.Decode(352546) && ((Range) ((_Application) ExcelHost.Application2).Selection).get_Address((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).ToString() == StringTable.Decode(363115))
           {
-            str = ((Range) ((_Application) ExcelHost.Application2).Selection).get_Address((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).ToString();
-            ++num1;
+            address = ((Range) ((_Application) ExcelHost.Application2).Selection).get_Address((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).ToString();
+            ++score;
           }
         }
         else if (StateHolder.AccessVersion == StringTable.Decode(2012)) {
@@ -43,18 +43,18 @@ namespace Validation {
           // versions need an exact match.
           if (Convert.ToString((object) ((Range) ((_Application) ExcelHost.Application2).Selection).Value).Contains(StringTable.Decode(363124)) && ((Range) ((_Application) ExcelHost.Application2).Selection).get_Address((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).ToString() == StringTable.Decode(363106))
           {
-            str = ((Range) ((_Application) ExcelHost.Application2).Selection).get_Address((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).ToString();
-            ++num1;
+            address = ((Range) ((_Application) ExcelHost.Application2).Selection).get_Address((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).ToString();
+            ++score;
           }
         }
         else if (Convert.ToString((object) ((Range) ((_Application) ExcelHost.Application2).Selection).Value) == StringTable.Decode(354674) && ((Range) ((_Application) ExcelHost.Application2).Selection).get_Address((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).ToString() == StringTable.Decode(363106))
         {
-          str = ((Range) ((_Application) ExcelHost.Application2).Selection).get_Address((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).ToString();
-          ++num1;
+          address = ((Range) ((_Application) ExcelHost.Application2).Selection).get_Address((object) Missing.Value, (object) Missing.Value, XlReferenceStyle.xlA1, (object) Missing.Value, (object) Missing.Value).ToString();
+          ++score;
         }
         // The address of the selection is reported only when it passes. Otherwise the detail is an
         // empty string.
-        if (ResultReporter.Report(questionId, num1, str.ToString().Trim()))
+        if (ResultReporter.Report(questionId, score, address.ToString().Trim()))
           return 1;
       }
       return 0;
@@ -143,7 +143,7 @@ namespace Validation {
       {
         // Only the first worksheet is read; if it holds fewer than two scenarios, no name is read
         // and the score stays 0.
-        string str1 = ((Scenarios) ((_Worksheet) ((_Workbook) ExcelHost.ActiveWorkbook).Worksheets[(object) 1]).Scenarios((object) Missing.Value)).Count >= 2 ? ((Scenario) ((_Worksheet) ((_Workbook) ExcelHost.ActiveWorkbook).Worksheets[(object) 1]).Scenarios((object) 1)).Name.ToString().ToLower().Trim() : null;
+        string firstScenarioName = ((Scenarios) ((_Worksheet) ((_Workbook) ExcelHost.ActiveWorkbook).Worksheets[(object) 1]).Scenarios((object) Missing.Value)).Count >= 2 ? ((Scenario) ((_Worksheet) ((_Workbook) ExcelHost.ActiveWorkbook).Worksheets[(object) 1]).Scenarios((object) 1)).Name.ToString().ToLower().Trim() : null;
         // The name is lower-cased and trimmed before the lookup, so each accepted name must be
         // stored in lower case with no outer spaces, or it can never match.
         if (((IEnumerable<string>) new string[3]
@@ -151,15 +151,15 @@ namespace Validation {
           StringTable.Decode(363260),
           StringTable.Decode(363279),
           StringTable.Decode(363300)
-        }).Contains<string>(str1))
+        }).Contains<string>(firstScenarioName))
         {
-          string str2 = ((Scenario) ((_Worksheet) ((_Workbook) ExcelHost.ActiveWorkbook).Worksheets[(object) 1]).Scenarios((object) 2)).Name.ToString().ToLower().Trim();
+          string secondScenarioName = ((Scenario) ((_Worksheet) ((_Workbook) ExcelHost.ActiveWorkbook).Worksheets[(object) 1]).Scenarios((object) 2)).Name.ToString().ToLower().Trim();
           if (((IEnumerable<string>) new string[3]
           {
             StringTable.Decode(363325),
             StringTable.Decode(363348),
             StringTable.Decode(363371)
-          }).Contains<string>(str2))
+          }).Contains<string>(secondScenarioName))
           {
             // The score is counted again from zero here. If either scenario name is rejected, the
             // score stays 0 and the value checks are skipped.

@@ -139,7 +139,7 @@ namespace Validation
                 // confirmation prompt stops the run. The result of ExclusiveAccess is not used.
                 ExcelHost.Application2.DisplayAlerts = false;  //para o save não pedir permissões
                 ExcelHost.ActiveWorkbook.AcceptAllChanges();
-                bool O = ExcelHost.ActiveWorkbook.ExclusiveAccess();
+                bool exclusive = ExcelHost.ActiveWorkbook.ExclusiveAccess();
             }
             catch
             { }

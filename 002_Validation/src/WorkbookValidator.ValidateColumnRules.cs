@@ -92,26 +92,26 @@ namespace Validation
 					Range column = (Range)((Worksheet)ExcelHost.Application2.Sheets[sheetIndex]).Columns[3, Type.Missing];
 					FormatCondition formatCondition = (FormatCondition)column.FormatConditions[1];
 					FormatCondition formatCondition2 = (FormatCondition)column.FormatConditions[2];
-					string[] array = new string[3]
+					string[] redRuleFormulas = new string[3]
 					{
 						StringTable.Decode(417008),
 						StringTable.Decode(417023),
 						StringTable.Decode(417050) + CultureInfo.CurrentCulture.TextInfo.ListSeparator + StringTable.Decode(417067)
 					};
-					string[] array2 = new string[3]
+					string[] yellowRuleFormulas = new string[3]
 					{
 						StringTable.Decode(417080),
 						StringTable.Decode(417095),
 						StringTable.Decode(417050) + CultureInfo.CurrentCulture.TextInfo.ListSeparator + StringTable.Decode(417122)
 					};
-					if (array.Contains(normalize(formatCondition.Formula1)))
+					if (redRuleFormulas.Contains(normalize(formatCondition.Formula1)))
 					{
-						if ((double)formatCondition.Interior.Color == 255.0 && array2.Contains(normalize(formatCondition2.Formula1)) && (double)formatCondition2.Interior.Color == 65535.0)
+						if ((double)formatCondition.Interior.Color == 255.0 && yellowRuleFormulas.Contains(normalize(formatCondition2.Formula1)) && (double)formatCondition2.Interior.Color == 65535.0)
 						{
 							num++;
 						}
 					}
-					else if (array.Contains(normalize(formatCondition2.Formula1)) && (double)formatCondition2.Interior.Color == 255.0 && array2.Contains(normalize(formatCondition.Formula1)) && (double)formatCondition.Interior.Color == 65535.0)
+					else if (redRuleFormulas.Contains(normalize(formatCondition2.Formula1)) && (double)formatCondition2.Interior.Color == 255.0 && yellowRuleFormulas.Contains(normalize(formatCondition.Formula1)) && (double)formatCondition.Interior.Color == 65535.0)
 					{
 						num++;
 					}
@@ -123,26 +123,26 @@ namespace Validation
 					Range column = (Range)((Worksheet)ExcelHost.Application2.Sheets[sheetIndex]).Columns[3, Type.Missing];
 					FormatCondition formatCondition3 = (FormatCondition)column.FormatConditions[1];
 					FormatCondition formatCondition4 = (FormatCondition)column.FormatConditions[2];
-					string[] array3 = new string[3]
+					string[] redRuleFormulas = new string[3]
 					{
 						StringTable.Decode(417155),
 						StringTable.Decode(417170),
 						StringTable.Decode(417197) + CultureInfo.CurrentCulture.TextInfo.ListSeparator + StringTable.Decode(417067)
 					};
-					string[] array4 = new string[3]
+					string[] yellowRuleFormulas = new string[3]
 					{
 						StringTable.Decode(417214),
 						StringTable.Decode(417229),
 						StringTable.Decode(417197) + CultureInfo.CurrentCulture.TextInfo.ListSeparator + StringTable.Decode(417122)
 					};
-					if (array3.Contains(normalize(formatCondition3.Formula1)))
+					if (redRuleFormulas.Contains(normalize(formatCondition3.Formula1)))
 					{
-						if ((double)formatCondition3.Interior.Color == 255.0 && array4.Contains(normalize(formatCondition4.Formula1)) && (double)formatCondition4.Interior.Color == 65535.0)
+						if ((double)formatCondition3.Interior.Color == 255.0 && yellowRuleFormulas.Contains(normalize(formatCondition4.Formula1)) && (double)formatCondition4.Interior.Color == 65535.0)
 						{
 							num++;
 						}
 					}
-					else if (array3.Contains(normalize(formatCondition4.Formula1)) && (double)formatCondition4.Interior.Color == 255.0 && array4.Contains(normalize(formatCondition3.Formula1)) && (double)formatCondition3.Interior.Color == 65535.0)
+					else if (redRuleFormulas.Contains(normalize(formatCondition4.Formula1)) && (double)formatCondition4.Interior.Color == 255.0 && yellowRuleFormulas.Contains(normalize(formatCondition3.Formula1)) && (double)formatCondition3.Interior.Color == 65535.0)
 					{
 						num++;
 					}

@@ -67,7 +67,7 @@ namespace Validation
 			}
 			if (OpenWorkbook(ref ExcelHost.ActiveWorkbook, StateHolder.BasePath2 + StringTable.Decode(80699) + message + StringTable.Decode(80739) + MaintenanceRunner.Choose(ExtendedCheckOne || WorkbookValidator.ExtendedCheckTwo || (WorkbookValidator.ExtendedCheckThree || WorkbookValidator.ExtendedCheckFour), StringTable.Decode(2656), "")))
 			{
-				bool fg = PrepareWorkbook(ref ExcelHost.ActiveWorkbook);
+				bool prepared = PrepareWorkbook(ref ExcelHost.ActiveWorkbook);
 				score = 0;
 				ProcessTextReader.Content = StringTable.Decode(16172);
 				ProcessTextReader.lastDetail = StringTable.Decode(16172);
