@@ -308,8 +308,8 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        public dynamic HasFormula => Tri(c => c?.Formula != null);
-        public dynamic HasArray => Tri(c => c?.ArrayArea != null);
+        public dynamic HasFormula => AllOrMixed(c => c?.Formula != null);
+        public dynamic HasArray => AllOrMixed(c => c?.ArrayArea != null);
 
         public dynamic Text
         {
@@ -448,7 +448,7 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        private dynamic Tri(Func<Cell, bool> test)
+        private dynamic AllOrMixed(Func<Cell, bool> test)
         {
             bool any = false, all = true;
             foreach ((int r, int c) in Positions().Take(100000))
@@ -664,7 +664,7 @@ namespace Microsoft.Office.Interop.Excel
             get
             {
                 bool rows = Kind == RangeKind.Rows || (First.Col1 == 1 && First.Col2 == Addresses.MaxColumns);
-                return rows ? Tri2(RowNumbers, Sheet.HiddenRows) : Tri2(ColumnNumbers, Sheet.HiddenColumns);
+                return rows ? InSetOrMixed(RowNumbers, Sheet.HiddenRows) : InSetOrMixed(ColumnNumbers, Sheet.HiddenColumns);
             }
             set
             {
@@ -684,7 +684,7 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        private static dynamic Tri2(IEnumerable<int> numbers, HashSet<int> set)
+        private static dynamic InSetOrMixed(IEnumerable<int> numbers, HashSet<int> set)
         {
             List<bool> flags = numbers.Select(set.Contains).Distinct().ToList();
             return flags.Count == 1 ? (object)flags[0] : null;

@@ -40,7 +40,7 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>Adds an embedded chart.</summary>
         public Shape AddChart(object XlChartType = null, object Left = null, object Top = null, object Width = null, object Height = null)
         {
-            Shape shape = AddNew(MsoShapeType.msoChart, "Chart", Num(Left, 0), Num(Top, 0), Num(Width, 360), Num(Height, 216));
+            Shape shape = AddNew(MsoShapeType.msoChart, "Chart", NumberOr(Left, 0), NumberOr(Top, 0), NumberOr(Width, 360), NumberOr(Height, 216));
             shape.ChartObject = new ChartObject(shape);
             if (!IsMissing(XlChartType))
             {
@@ -75,7 +75,7 @@ namespace Microsoft.Office.Interop.Excel
             return shape;
         }
 
-        private static double Num(object value, double unset) => IsMissing(value) ? unset : Convert.ToDouble(value);
+        private static double NumberOr(object value, double unset) => IsMissing(value) ? unset : Convert.ToDouble(value);
     }
 
     public partial class Shape

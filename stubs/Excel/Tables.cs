@@ -65,10 +65,10 @@ namespace Microsoft.Office.Interop.Excel
         public AutoFilter AutoFilter { get; }
         public Sort Sort { get; } = new Sort();
 
-        private Area A => Range.First;
+        private Area Bounds => Range.First;
 
-        internal Range HeaderRowRange => new Range(Range.Sheet, A.Row1, A.Col1, A.Row1, A.Col2);
-        public Range TotalsRowRange => ShowTotals ? new Range(Range.Sheet, A.Row2, A.Col1, A.Row2, A.Col2) : null;
+        internal Range HeaderRowRange => new Range(Range.Sheet, Bounds.Row1, Bounds.Col1, Bounds.Row1, Bounds.Col2);
+        public Range TotalsRowRange => ShowTotals ? new Range(Range.Sheet, Bounds.Row2, Bounds.Col1, Bounds.Row2, Bounds.Col2) : null;
 
         /// <summary>Turning the totals row on adds a row below the table; turning it off takes it away.</summary>
         public bool ShowTotals
@@ -78,7 +78,7 @@ namespace Microsoft.Office.Interop.Excel
             {
                 if (value != showTotals)
                 {
-                    Range = new Range(Range.Sheet, A.Row1, A.Col1, A.Row2 + (value ? 1 : -1), A.Col2);
+                    Range = new Range(Range.Sheet, Bounds.Row1, Bounds.Col1, Bounds.Row2 + (value ? 1 : -1), Bounds.Col2);
                     showTotals = value;
                 }
             }
@@ -91,9 +91,9 @@ namespace Microsoft.Office.Interop.Excel
             get
             {
                 ListColumns list = new ListColumns();
-                for (int c = A.Col1; c <= A.Col2; c++)
+                for (int c = Bounds.Col1; c <= Bounds.Col2; c++)
                 {
-                    list.Items.Add(new ListColumn(this, c - A.Col1 + 1));
+                    list.Items.Add(new ListColumn(this, c - Bounds.Col1 + 1));
                 }
                 return list;
             }
