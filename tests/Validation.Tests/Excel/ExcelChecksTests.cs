@@ -10,14 +10,14 @@ namespace Validation.Tests
     // what was recorded on the entry being graded.
     public class ExcelChecksTests
     {
-        private static string S(int id) { return StringTable.Decode(id); }
+        private static string Decoded(int id) { return StringTable.Decode(id); }
 
         private static Workbook NewWorkbook(int accessVersion = 1986)
         {
             ExcelApp app = new ExcelApp();
             ExcelHost.Application2 = app;
             StateHolder.ResultIndex = 0;
-            StateHolder.AccessVersion = S(accessVersion);
+            StateHolder.AccessVersion = Decoded(accessVersion);
             StateHolder.ChartType = 0;
             Workbook book = app.Workbooks.Add();
             ExcelHost.ActiveWorkbook = book;
@@ -27,7 +27,7 @@ namespace Validation.Tests
         // A temp folder named by the id, set as the database path the checks open their files from.
         private static string DatabaseFolder(int id)
         {
-            string folder = Path.Combine(Path.GetTempPath(), S(id)) + Path.DirectorySeparatorChar;
+            string folder = Path.Combine(Path.GetTempPath(), Decoded(id)) + Path.DirectorySeparatorChar;
             Directory.CreateDirectory(folder);
             StateHolder.DatabasePath = folder;
             return folder;
@@ -57,10 +57,10 @@ namespace Validation.Tests
         public void CellContentComparedWithoutTheRemovedText()
         {
             Workbook book = NewWorkbook();
-            Sheet(book, 1).Cells[2, 3] = S(338688) + S(92920);
+            Sheet(book, 1).Cells[2, 3] = Decoded(338688) + Decoded(92920);
             AssertRecorded(Run(2431, 1), 1, "1");
 
-            Sheet(book, 1).Cells[2, 3] = S(338689);
+            Sheet(book, 1).Cells[2, 3] = Decoded(338689);
             AssertRecorded(Run(2431, 1), 0, "0");
         }
 
@@ -68,8 +68,8 @@ namespace Validation.Tests
         public void NumberFormatOfTheNamedRange()
         {
             Workbook book = NewWorkbook();
-            Range cells = Sheet(book, 1).get_Range(S(323824));
-            cells.NumberFormat = "0" + S(407556).ToUpper();
+            Range cells = Sheet(book, 1).get_Range(Decoded(323824));
+            cells.NumberFormat = "0" + Decoded(407556).ToUpper();
             AssertRecorded(Run(2225, 1), 1, "2");
 
             cells.NumberFormat = "0.00";
@@ -82,8 +82,8 @@ namespace Validation.Tests
             Workbook book = NewWorkbook();
             book.Worksheets.Add(After: Sheet(book, 1));
             book.Worksheets.Add(After: Sheet(book, 2));
-            Sheet(book, 2).Name = S(348564);
-            AssertRecorded(Run(2215, 1), 2, S(348564));
+            Sheet(book, 2).Name = Decoded(348564);
+            AssertRecorded(Run(2215, 1), 2, Decoded(348564));
 
             Sheet(book, 3).Delete();
             AssertRecorded(Run(2215, 1), 0, "");
@@ -105,9 +105,9 @@ namespace Validation.Tests
         {
             Workbook book = NewWorkbook();
             Worksheet data = Sheet(book, 1);
-            data.Cells[1, 1] = S(1);
-            data.Cells[1, 2] = S(2);
-            data.Cells[2, 1] = S(3);
+            data.Cells[1, 1] = Decoded(1);
+            data.Cells[1, 2] = Decoded(2);
+            data.Cells[2, 1] = Decoded(3);
             data.Cells[2, 2] = 4;
             Worksheet report = (Worksheet)book.Worksheets.Add(After: data);
             PivotTable pivot = book.PivotCaches().Create(XlPivotTableSourceType.xlDatabase, data.Name + "!R1C1:R2C2")
@@ -125,7 +125,7 @@ namespace Validation.Tests
             Worksheet sheet = Sheet(book, 1);
             for (int column = 1; column <= 7; column++)
             {
-                sheet.Cells[1, column] = S(column);
+                sheet.Cells[1, column] = Decoded(column);
             }
             sheet.Cells[2, 9] = "Yes";
             sheet.Cells[3, 9] = "N/A";
@@ -134,7 +134,7 @@ namespace Validation.Tests
             table.Range.AutoFilter(7, "NoSub");
             AssertRecorded(Run(2383, 1), 1, "24");
 
-            table.Range.AutoFilter(5, S(5));
+            table.Range.AutoFilter(5, Decoded(5));
             AssertRecorded(Run(2383, 1), 0, "23");
         }
 
@@ -142,11 +142,11 @@ namespace Validation.Tests
         public void StatusCellCountsOnlyOnceTheWorkbookIsSaved()
         {
             Workbook book = NewWorkbook();
-            Sheet(book, 1).Cells[13, 7] = S(424672);
-            book.SaveAs(Path.Combine(Path.GetTempPath(), S(13) + ".xlsx"));
-            AssertRecorded(Run(2322, 1), 1, S(424672));
+            Sheet(book, 1).Cells[13, 7] = Decoded(424672);
+            book.SaveAs(Path.Combine(Path.GetTempPath(), Decoded(13) + ".xlsx"));
+            AssertRecorded(Run(2322, 1), 1, Decoded(424672));
 
-            Sheet(book, 1).Cells[13, 7] = S(424672);
+            Sheet(book, 1).Cells[13, 7] = Decoded(424672);
             AssertRecorded(Run(2322, 1), 0, "");
         }
     
@@ -159,20 +159,20 @@ namespace Validation.Tests
             string folder = DatabaseFolder(368434);
             Workbook book = NewWorkbook();
             Microsoft.Vbe.Interop.CodeModule code = book.VBProject.VBComponents.Add().CodeModule;
-            code.AddFromString("Sub " + S(363836) + "()\r\n    " + S(368835) + "\r\nEnd Sub");
-            book.SaveAs(folder + S(80699) + S(368434));
+            code.AddFromString("Sub " + Decoded(363836) + "()\r\n    " + Decoded(368835) + "\r\nEnd Sub");
+            book.SaveAs(folder + Decoded(80699) + Decoded(368434));
             AssertRecorded(Run(2121, 40, 40), 7, "7");
 
             book = NewWorkbook();
             code = book.VBProject.VBComponents.Add().CodeModule;
-            code.AddFromString("Sub " + S(363836) + "()\r\nEnd Sub\r\nSub " + S(1) + "()\r\n    " + S(368835) + "\r\nEnd Sub");
-            book.SaveAs(folder + S(80699) + S(368434));
+            code.AddFromString("Sub " + Decoded(363836) + "()\r\nEnd Sub\r\nSub " + Decoded(1) + "()\r\n    " + Decoded(368835) + "\r\nEnd Sub");
+            book.SaveAs(folder + Decoded(80699) + Decoded(368434));
             AssertRecorded(Run(2121, 40, 40), 6, "6");
 
             book = NewWorkbook();
             code = book.VBProject.VBComponents.Add().CodeModule;
-            code.AddFromString("Sub " + S(1) + "()\r\nEnd Sub\r\nSub " + S(363836) + "()\r\n    " + S(368835) + "\r\nEnd Sub");
-            book.SaveAs(folder + S(80699) + S(368434));
+            code.AddFromString("Sub " + Decoded(1) + "()\r\nEnd Sub\r\nSub " + Decoded(363836) + "()\r\n    " + Decoded(368835) + "\r\nEnd Sub");
+            book.SaveAs(folder + Decoded(80699) + Decoded(368434));
             AssertRecorded(Run(2121, 40, 40), 7, "7");
         }
 
@@ -188,7 +188,7 @@ namespace Validation.Tests
             }
             AssertRecorded(Run(2001, 1), 1, "NORTHEASTSOUTHWESTCENTRALSOUTH");
 
-            Sheet(book, 1).Cells[9, 6] = S(1);
+            Sheet(book, 1).Cells[9, 6] = Decoded(1);
             AssertRecorded(Run(2001, 1), 0, "");
         }
 
@@ -242,20 +242,20 @@ namespace Validation.Tests
         {
             Workbook book = NewWorkbook();
             Worksheet sheet = Sheet(book, 1);
-            sheet.Cells[10, 2] = S(80350);
+            sheet.Cells[10, 2] = Decoded(80350);
             AssertRecorded(Run(2168, 1), 5, "15");
 
-            sheet.Cells[50, 1] = S(377025);
+            sheet.Cells[50, 1] = Decoded(377025);
             AssertRecorded(Run(2174, 1), 2, "10");
 
-            sheet.get_Range("A1", "C60").AutoFilter(1, S(1));
-            sheet.Cells[50, 1] = S(222125);
+            sheet.get_Range("A1", "C60").AutoFilter(1, Decoded(1));
+            sheet.Cells[50, 1] = Decoded(222125);
             AssertRecorded(Run(2173, 1), 1, "3");
 
-            sheet.Cells[50, 2] = S(377025);
-            sheet.Cells[50, 3] = S(135139);
-            sheet.Cells[51, 1] = S(341286);
-            sheet.Cells[51, 2] = S(394882);
+            sheet.Cells[50, 2] = Decoded(377025);
+            sheet.Cells[50, 3] = Decoded(135139);
+            sheet.Cells[51, 1] = Decoded(341286);
+            sheet.Cells[51, 2] = Decoded(394882);
             AssertRecorded(Run(2173, 1), 10, "30");
         }
 
@@ -307,7 +307,7 @@ namespace Validation.Tests
         [Fact]
         public void DocumentPropertiesOfTheSavedPackage()
         {
-            string folder = Path.Combine(Path.GetTempPath(), S(377077));
+            string folder = Path.Combine(Path.GetTempPath(), Decoded(377077));
             Directory.CreateDirectory(folder);
             StateHolder.OutputFolder = folder;
             Workbook book = NewWorkbook();
@@ -320,7 +320,7 @@ namespace Validation.Tests
             using (StreamWriter writer = new StreamWriter(zip.CreateEntry("docProps/app.xml").Open()))
             {
                 writer.Write("<Properties xmlns=\"http://schemas.openxmlformats.org/officeDocument/2006/extended-properties\" xmlns:vt=\"http://schemas.openxmlformats.org/officeDocument/2006/docPropsVTypes\">"
-                    + "<Template>MotoGP.xltx</Template><Manager>" + S(1) + "</Manager><Company>Airstar</Company></Properties>");
+                    + "<Template>MotoGP.xltx</Template><Manager>" + Decoded(1) + "</Manager><Company>Airstar</Company></Properties>");
             }
             AssertRecorded(Run(2127, 6), 6, "281274");
         }
@@ -331,17 +331,17 @@ namespace Validation.Tests
         {
             string folder = DatabaseFolder(346545);
             Workbook book = NewWorkbook();
-            Sheet(book, 1).Name = S(369604);
-            ((Worksheet)book.Worksheets.Add(After: Sheet(book, 1))).Name = S(273574);
-            ((Worksheet)book.Worksheets.Add(After: Sheet(book, 2))).Name = S(273559);
-            book.SaveAs(folder + S(346545));
+            Sheet(book, 1).Name = Decoded(369604);
+            ((Worksheet)book.Worksheets.Add(After: Sheet(book, 1))).Name = Decoded(273574);
+            ((Worksheet)book.Worksheets.Add(After: Sheet(book, 2))).Name = Decoded(273559);
+            book.SaveAs(folder + Decoded(346545));
             AssertRecorded(Run(2122, 1), 1, "1");
 
             book = NewWorkbook();
-            Sheet(book, 1).Name = S(273574);
-            ((Worksheet)book.Worksheets.Add(After: Sheet(book, 1))).Name = S(369604);
-            ((Worksheet)book.Worksheets.Add(After: Sheet(book, 2))).Name = S(273559);
-            book.SaveAs(folder + S(346545));
+            Sheet(book, 1).Name = Decoded(273574);
+            ((Worksheet)book.Worksheets.Add(After: Sheet(book, 1))).Name = Decoded(369604);
+            ((Worksheet)book.Worksheets.Add(After: Sheet(book, 2))).Name = Decoded(273559);
+            book.SaveAs(folder + Decoded(346545));
             AssertRecorded(Run(2122, 2), 2, "2");
         }
 
@@ -352,22 +352,22 @@ namespace Validation.Tests
         {
             string folder = DatabaseFolder(370213);
             Workbook book = NewWorkbook();
-            Sheet(book, 1).Name = S(370213);
+            Sheet(book, 1).Name = Decoded(370213);
             Sheet(book, 1).Shapes.AddChart(XlChartType.xlPie);
             Worksheet other = (Worksheet)book.Worksheets.Add(After: Sheet(book, 1));
             Chart combo = other.Shapes.AddChart(XlChartType.xlLine).Chart;
             object[] months = new object[14];
             for (int month = 0; month < 14; month++)
             {
-                months[month] = S(month);
+                months[month] = Decoded(month);
             }
-            months[1] = S(370934);
-            months[10] = S(370999);
+            months[1] = Decoded(370934);
+            months[10] = Decoded(370999);
             Series line = combo.SeriesCollection().NewSeries();
             line.XValues = months;
             Series columns = combo.SeriesCollection().NewSeries();
             columns.ChartType = XlChartType.xlColumnClustered;
-            book.SaveAs(folder + S(80699) + S(260444));
+            book.SaveAs(folder + Decoded(80699) + Decoded(260444));
             AssertRecorded(Run(2123, 4), 4, "4");
         }
 
@@ -381,16 +381,16 @@ namespace Validation.Tests
             int[,] criteria = { { 50, 1, 377025 }, { 50, 2, 394966 }, { 50, 3, 135139 }, { 51, 1, 394882 }, { 52, 1, 394981 }, { 51, 2, 395029 }, { 51, 3, 394955 }, { 52, 2, 395036 }, { 52, 3, 395043 } };
             for (int k = 0; k < 9; k++)
             {
-                sheet.Cells[criteria[k, 0], criteria[k, 1]] = S(criteria[k, 2]);
+                sheet.Cells[criteria[k, 0], criteria[k, 1]] = Decoded(criteria[k, 2]);
             }
             for (int column = 1; column <= 8; column++)
             {
-                sheet.Cells[1, column] = S(column);
-                sheet.Cells[9, column] = S(9);
-                sheet.Cells[26, column] = S(26);
-                sheet.Cells[29, column] = S(29);
-                sheet.Cells[60, column] = S(column);
-                sheet.Cells[61, column] = S(9);
+                sheet.Cells[1, column] = Decoded(column);
+                sheet.Cells[9, column] = Decoded(9);
+                sheet.Cells[26, column] = Decoded(26);
+                sheet.Cells[29, column] = Decoded(29);
+                sheet.Cells[60, column] = Decoded(column);
+                sheet.Cells[61, column] = Decoded(9);
             }
             AssertRecorded(Run(2174, 1), 77, "385");
 
@@ -430,22 +430,22 @@ namespace Validation.Tests
         {
             string folder = DatabaseFolder(36412);
             Workbook book = NewWorkbook();
-            Sheet(book, 1).Name = S(404727);
+            Sheet(book, 1).Name = Decoded(404727);
             Worksheet summary = (Worksheet)book.Worksheets.Add(After: Sheet(book, 1));
-            summary.Name = S(379438);
+            summary.Name = Decoded(379438);
             int[] cells = { 406161, 406166, 406175, 406180, 406199, 406204, 406213, 406218, 406237, 406242, 406251, 406256 };
             for (int k = 0; k < cells.Length; k += 2)
             {
-                summary.get_Range(S(cells[k])).Value = S(cells[k + 1]);
+                summary.get_Range(Decoded(cells[k])).Value = Decoded(cells[k + 1]);
             }
             Worksheet second = (Worksheet)book.Worksheets.Add(After: summary);
-            second.Name = S(406391);
-            book.SaveAs(folder + S(80699) + S(36412) + S(80739));
+            second.Name = Decoded(406391);
+            book.SaveAs(folder + Decoded(80699) + Decoded(36412) + Decoded(80739));
             Assert.Equal(1, ExcelHost.Run(2212));
 
-            second.get_Range(S(406430)).Value = S(406180);
-            second.get_Range(S(379105)).Value = S(406218);
-            second.get_Range(S(406435)).Value = S(406256);
+            second.get_Range(Decoded(406430)).Value = Decoded(406180);
+            second.get_Range(Decoded(379105)).Value = Decoded(406218);
+            second.get_Range(Decoded(406435)).Value = Decoded(406256);
             book.Save();
             Assert.Equal(2, ExcelHost.Run(2212));
         }
@@ -461,16 +461,16 @@ namespace Validation.Tests
             AssertRecorded(Run(2231, 1), 0, "56");
             AssertRecorded(Run(2272, 1), 0, "0");
 
-            sheet.Cells[2, 2] = S(1);
+            sheet.Cells[2, 2] = Decoded(1);
             AssertRecorded(Run(2273, 1), 236, "472");
 
-            sheet.get_Range(S(416947)).Value2 = S(1);
+            sheet.get_Range(Decoded(416947)).Value2 = Decoded(1);
             AssertRecorded(Run(2286, 1), 0, "0");
 
-            sheet.Name = S(416185);
+            sheet.Name = Decoded(416185);
             for (int row = 139; row <= 151; row++)
             {
-                book.Names.Add(S(27071) + row, sheet.get_Range("A" + row));
+                book.Names.Add(Decoded(27071) + row, sheet.get_Range("A" + row));
             }
             AssertRecorded(Run(2284, 1), 0, "0");
         }
@@ -503,9 +503,9 @@ namespace Validation.Tests
         public void NumberFormatInItsFirstForm()
         {
             Workbook book = NewWorkbook(17179);
-            Sheet(book, 1).Name = S(278457);
+            Sheet(book, 1).Name = Decoded(278457);
             string q = "\"";
-            Sheet(book, 1).get_Range(S(417419)).NumberFormat = q + S(417331) + q + S(417265) + q + S(417342) + q + S(417265) + q + S(393634) + q;
+            Sheet(book, 1).get_Range(Decoded(417419)).NumberFormat = q + Decoded(417331) + q + Decoded(417265) + q + Decoded(417342) + q + Decoded(417265) + q + Decoded(393634) + q;
             AssertRecorded(Run(2288, 1), 1, "3");
         }
 
@@ -515,17 +515,17 @@ namespace Validation.Tests
         {
             Workbook book = NewWorkbook();
             Worksheet sheet = Sheet(book, 1);
-            sheet.Name = S(323613);
+            sheet.Name = Decoded(323613);
             for (int row = 5; row <= 16; row++)
             {
                 double amount = row <= 10 ? 60000 : 40000;
-                sheet.get_Range(S(1707) + row).Value = amount;
-                sheet.get_Range(S(2038) + row).Value = amount * (row <= 10 ? 1.02 : 1.03);
-                sheet.get_Range(S(2038) + row).Formula = "=" + S(1707) + row + "*1.02";
+                sheet.get_Range(Decoded(1707) + row).Value = amount;
+                sheet.get_Range(Decoded(2038) + row).Value = amount * (row <= 10 ? 1.02 : 1.03);
+                sheet.get_Range(Decoded(2038) + row).Formula = "=" + Decoded(1707) + row + "*1.02";
             }
             AssertRecorded(Run(2289, 1), 1, "False");
 
-            sheet.get_Range(S(2038) + 16).Value = 1.0;
+            sheet.get_Range(Decoded(2038) + 16).Value = 1.0;
             AssertRecorded(Run(2289, 1), 0, "True");
         }
 
@@ -560,7 +560,7 @@ namespace Validation.Tests
             AssertRecorded(Run(2334, 1), 0, "77");
 
             book = NewWorkbook(17179);
-            string[] names = { S(350612), S(350696), S(350713), S(278457) };
+            string[] names = { Decoded(350612), Decoded(350696), Decoded(350713), Decoded(278457) };
             Sheet(book, 1).Name = names[0];
             for (int index = 2; index <= 4; index++)
             {
@@ -615,16 +615,16 @@ namespace Validation.Tests
         {
             string folder = DatabaseFolder(441250);
             NewWorkbook();
-            string path = folder + S(145648) + S(441250);
+            string path = folder + Decoded(145648) + Decoded(441250);
             File.WriteAllText(path, "");
             Microsoft.Office.Interop.Word.Application word = new Microsoft.Office.Interop.Word.Application();
             MissingArgs.WordApplication = word;
             Microsoft.Office.Interop.Word.Document document = word.Documents.Add();
-            document.Range().Text = string.Join(" ", System.Linq.Enumerable.Repeat(S(1), 150));
+            document.Range().Text = string.Join(" ", System.Linq.Enumerable.Repeat(Decoded(1), 150));
             document.SaveAs(path);
             document.Close();
             AssertRecorded(Run(2361, 1), 0, "42");
-            Assert.False(RegistryHelper.ValueExists(S(93165) + StateHolder.RegistryKeyName + S(93254), S(93281), StateHolder.UseSecureMode));
+            Assert.False(RegistryHelper.ValueExists(Decoded(93165) + StateHolder.RegistryKeyName + Decoded(93254), Decoded(93281), StateHolder.UseSecureMode));
         }
     }
 }
