@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Data;
 using System.Drawing;
-using pra = Microsoft.Office.Interop.Excel;
+using Excel = Microsoft.Office.Interop.Excel;
 using System.Windows.Forms;
 using System.Reflection;
 using Task = System.Threading.Tasks.Task;
@@ -38,10 +38,10 @@ namespace Validation
                         // the raw text.
                         if (ExtendedCheckOne)
                         {
-                            value = ((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Name;
+                            value = ((Excel.Worksheet)((Excel.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Name;
                             if (value.ToLower() == StringTable.Decode(364321))
                             {
-                                value = ((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[2, 2]).Value.ToString().ToLower();
+                                value = ((Excel.Range)((Excel.Worksheet)((Excel.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[2, 2]).Value.ToString().ToLower();
                                 if (value.Trim() == StringTable.Decode(364321))
                                 {
                                     matches = matches + 1;
@@ -50,10 +50,10 @@ namespace Validation
                         }
                         else if (ExtendedCheckTwo || ExtendedCheckThree || ExtendedCheckFour)
                         {
-                            value = ((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Name.ToLower();
+                            value = ((Excel.Worksheet)((Excel.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Name.ToLower();
                             if (value.Contains(StringTable.Decode(364350)))
                             {
-                                value = ((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[2, 2]).Value.ToString().Trim().ToLower();
+                                value = ((Excel.Range)((Excel.Worksheet)((Excel.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[2, 2]).Value.ToString().Trim().ToLower();
                                 // Under these flags the heading may hold either of two expected
                                 // texts, while the name must contain the first one.
                                 if (value.Contains(StringTable.Decode(364350)) || value.Contains(StringTable.Decode(364321)))
@@ -62,9 +62,9 @@ namespace Validation
                                 }
                             }
                         }
-                        else if (MaintenanceRunner.StrComp(((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Name, StringTable.Decode(364383), 1) == 0)
+                        else if (MaintenanceRunner.StrComp(((Excel.Worksheet)((Excel.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Name, StringTable.Decode(364383), 1) == 0)
                         {
-                            if (MaintenanceRunner.StrComp(((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[6, 12]).Value.ToString().Trim(), StringTable.Decode(364383), 1) == 0 || MaintenanceRunner.StrComp(((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[2, 2]).Value.ToString().Trim(), StringTable.Decode(364383), 1) == 0)
+                            if (MaintenanceRunner.StrComp(((Excel.Range)((Excel.Worksheet)((Excel.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[6, 12]).Value.ToString().Trim(), StringTable.Decode(364383), 1) == 0 || MaintenanceRunner.StrComp(((Excel.Range)((Excel.Worksheet)((Excel.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[2, 2]).Value.ToString().Trim(), StringTable.Decode(364383), 1) == 0)
                             {
                                 matches = matches + 1;
                             }
@@ -72,10 +72,10 @@ namespace Validation
                     }
                     else if (StateHolder.AccessVersion == StringTable.Decode(17179))
                     {
-                        value = ((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Name.ToLower();
+                        value = ((Excel.Worksheet)((Excel.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Name.ToLower();
                         if (value.Contains(StringTable.Decode(364416)))
                         {
-                            value = ((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[2, 2]).Value.ToString().Trim().ToLower();
+                            value = ((Excel.Range)((Excel.Worksheet)((Excel.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[2, 2]).Value.ToString().Trim().ToLower();
                             if (value.Contains(StringTable.Decode(364416)))
                             {
                                 matches = matches + 1;
@@ -84,10 +84,10 @@ namespace Validation
                     }
                     else if (StateHolder.AccessVersion == StringTable.Decode(2012))
                     {
-                        value = ((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Name.ToLower();
+                        value = ((Excel.Worksheet)((Excel.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Name.ToLower();
                         if (value.Contains(StringTable.Decode(364449)))
                         {
-                            value = ((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[2, 2]).Value.ToString().Trim().ToLower();
+                            value = ((Excel.Range)((Excel.Worksheet)((Excel.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[2, 2]).Value.ToString().Trim().ToLower();
                             if (value.Contains(StringTable.Decode(364449)))
                             {
                                 matches = matches + 1;
@@ -96,10 +96,10 @@ namespace Validation
                     }
                     else if (ExtendedCheckOne)
                     {
-                        value = ((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Name;
+                        value = ((Excel.Worksheet)((Excel.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Name;
                         if (value.ToLower() == StringTable.Decode(364462))
                         {
-                            value = ((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[2, 2]).Value.ToString().ToLower();
+                            value = ((Excel.Range)((Excel.Worksheet)((Excel.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[2, 2]).Value.ToString().ToLower();
                             if (value.Trim() == StringTable.Decode(364462))
                             {
                                 matches = matches + 1;
@@ -108,19 +108,19 @@ namespace Validation
                     }
                     else if (ExtendedCheckTwo || ExtendedCheckThree || ExtendedCheckFour)
                     {
-                        value = ((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Name.ToLower();
+                        value = ((Excel.Worksheet)((Excel.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Name.ToLower();
                         if (value.Contains(StringTable.Decode(364462)))
                         {
-                            value = ((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[2, 2]).Value.ToString().Trim().ToLower();
+                            value = ((Excel.Range)((Excel.Worksheet)((Excel.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[2, 2]).Value.ToString().Trim().ToLower();
                             if (value.Contains(StringTable.Decode(364462)))
                             {
                                 matches = matches + 1;
                             }
                         }
                     }
-                    else if (MaintenanceRunner.StrComp(((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Name, StringTable.Decode(364491), 1) == 0)
+                    else if (MaintenanceRunner.StrComp(((Excel.Worksheet)((Excel.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Name, StringTable.Decode(364491), 1) == 0)
                     {
-                        if (MaintenanceRunner.StrComp(((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[6, 12]).Value.ToString().Trim(), StringTable.Decode(364491), 1) == 0 || MaintenanceRunner.StrComp(((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[2, 2]).Value.ToString().Trim(), StringTable.Decode(364491), 1) == 0)
+                        if (MaintenanceRunner.StrComp(((Excel.Range)((Excel.Worksheet)((Excel.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[6, 12]).Value.ToString().Trim(), StringTable.Decode(364491), 1) == 0 || MaintenanceRunner.StrComp(((Excel.Range)((Excel.Worksheet)((Excel.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[2, 2]).Value.ToString().Trim(), StringTable.Decode(364491), 1) == 0)
                         {
                             matches = matches + 1;
                         }
@@ -134,9 +134,9 @@ namespace Validation
                 {
                     try
                     {
-                        if (MaintenanceRunner.StrComp(((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Name, StringTable.Decode(364491), 1) == 0)
+                        if (MaintenanceRunner.StrComp(((Excel.Worksheet)((Excel.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Name, StringTable.Decode(364491), 1) == 0)
                         {
-                            if (MaintenanceRunner.StrComp(((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[6, 12]).Value.ToString().Trim(), StringTable.Decode(364491), 1) == 0 || MaintenanceRunner.StrComp(((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[2, 2]).Value.ToString().Trim(), StringTable.Decode(364491), 1) == 0)
+                            if (MaintenanceRunner.StrComp(((Excel.Range)((Excel.Worksheet)((Excel.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[6, 12]).Value.ToString().Trim(), StringTable.Decode(364491), 1) == 0 || MaintenanceRunner.StrComp(((Excel.Range)((Excel.Worksheet)((Excel.Workbook)ExcelHost.Application2.Workbooks[1]).Sheets[1]).Cells[2, 2]).Value.ToString().Trim(), StringTable.Decode(364491), 1) == 0)
                             {
                                 matches = matches + 1;
                             }
@@ -179,34 +179,34 @@ namespace Validation
 
                     // An empty E3 gives a null Value, which reads as an empty string. Unlike the
                     // title check, this method has no catch.
-                    value = Convert.ToString((object)((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[3, 5]).Value);
+                    value = Convert.ToString((object)((Excel.Range)((Excel.Worksheet)((Excel.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[3, 5]).Value);
                     if (labels[StateHolder.AccessVersion].Equals(value))
                     {
                         // Border indexes 1 to 4 are cast from plain integers. Together with the
                         // two diagonal borders that follow, all six borders of the cell must have
                         // no line.
-                        if ((int)((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[3, 5]).Borders[(pra.XlBordersIndex)1].LineStyle == (int)pra.XlLineStyle.xlLineStyleNone)
+                        if ((int)((Excel.Range)((Excel.Worksheet)((Excel.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[3, 5]).Borders[(Excel.XlBordersIndex)1].LineStyle == (int)Excel.XlLineStyle.xlLineStyleNone)
                         {
-                            if ((int)((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[3, 5]).Borders[(pra.XlBordersIndex)2].LineStyle == (int)pra.XlLineStyle.xlLineStyleNone)
+                            if ((int)((Excel.Range)((Excel.Worksheet)((Excel.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[3, 5]).Borders[(Excel.XlBordersIndex)2].LineStyle == (int)Excel.XlLineStyle.xlLineStyleNone)
                             {
-                                if ((int)((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[3, 5]).Borders[(pra.XlBordersIndex)3].LineStyle == (int)pra.XlLineStyle.xlLineStyleNone)
+                                if ((int)((Excel.Range)((Excel.Worksheet)((Excel.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[3, 5]).Borders[(Excel.XlBordersIndex)3].LineStyle == (int)Excel.XlLineStyle.xlLineStyleNone)
                                 {
-                                    if ((int)((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[3, 5]).Borders[(pra.XlBordersIndex)4].LineStyle == (int)pra.XlLineStyle.xlLineStyleNone)
+                                    if ((int)((Excel.Range)((Excel.Worksheet)((Excel.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[3, 5]).Borders[(Excel.XlBordersIndex)4].LineStyle == (int)Excel.XlLineStyle.xlLineStyleNone)
                                     {
-                                        if ((int)((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[3, 5]).Borders[pra.XlBordersIndex.xlDiagonalDown].LineStyle == (int)pra.XlLineStyle.xlLineStyleNone)
+                                        if ((int)((Excel.Range)((Excel.Worksheet)((Excel.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[3, 5]).Borders[Excel.XlBordersIndex.xlDiagonalDown].LineStyle == (int)Excel.XlLineStyle.xlLineStyleNone)
                                         {
-                                            if ((int)((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[3, 5]).Borders[pra.XlBordersIndex.xlDiagonalUp].LineStyle == (int)pra.XlLineStyle.xlLineStyleNone)
+                                            if ((int)((Excel.Range)((Excel.Worksheet)((Excel.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[3, 5]).Borders[Excel.XlBordersIndex.xlDiagonalUp].LineStyle == (int)Excel.XlLineStyle.xlLineStyleNone)
                                             {
-                                                if ((int)((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[3, 5]).Interior.ColorIndex == (int)pra.XlColorIndex.xlColorIndexNone)
+                                                if ((int)((Excel.Range)((Excel.Worksheet)((Excel.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[3, 5]).Interior.ColorIndex == (int)Excel.XlColorIndex.xlColorIndexNone)
                                                 {
-                                                    if ((int)((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[3, 5]).Font.ColorIndex == (int)pra.XlColorIndex.xlColorIndexAutomatic)
+                                                    if ((int)((Excel.Range)((Excel.Worksheet)((Excel.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[3, 5]).Font.ColorIndex == (int)Excel.XlColorIndex.xlColorIndexAutomatic)
                                                     {
                                                         // Font.Bold is compared through its string form,
                                                         // lowercased on both sides, so the decoded text must
                                                         // be the boolean's ToString spelling.
-                                                        if (((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[3, 5]).Font.Bold.ToString().ToLower() == StringTable.Decode(22598).ToLower())
+                                                        if (((Excel.Range)((Excel.Worksheet)((Excel.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[3, 5]).Font.Bold.ToString().ToLower() == StringTable.Decode(22598).ToLower())
                                                         {
-                                                            if (((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[3, 5]).Font.Italic.ToString().ToLower() == StringTable.Decode(22598).ToLower())
+                                                            if (((Excel.Range)((Excel.Worksheet)((Excel.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[3, 5]).Font.Italic.ToString().ToLower() == StringTable.Decode(22598).ToLower())
                                                             {
                                                                 matches = matches + 1;
                                                             }
@@ -243,22 +243,22 @@ namespace Validation
             {
                 if (ExcelHost.ActiveWorkbook != null)
                 {
-                    ((pra.Worksheet)((pra.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Select(System.Type.Missing);
-                    ((pra.Worksheet)((pra.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Shapes.Item(1).Select(System.Type.Missing);
+                    ((Excel.Worksheet)((Excel.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Select(System.Type.Missing);
+                    ((Excel.Worksheet)((Excel.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Shapes.Item(1).Select(System.Type.Missing);
                     // The chart is reached through the window's ActiveChart, so the two Select
                     // calls before it must run first. Without a shape or a chart on the sheet,
                     // Item(1) or the chart access throws, and nothing catches it.
-                    pra.Chart chart = ExcelHost.Application2.Windows[1].ActiveChart;
-                    if (((pra.Series)((pra.Chart)chart).SeriesCollection(1)).ChartType != pra.XlChartType.xlColumnClustered)
+                    Excel.Chart chart = ExcelHost.Application2.Windows[1].ActiveChart;
+                    if (((Excel.Series)((Excel.Chart)chart).SeriesCollection(1)).ChartType != Excel.XlChartType.xlColumnClustered)
                     {
                         matches = matches + 1;
                         // Series 2 is checked only after series 1 passes, so matches ends at 0, 1
                         // or 2.
-                        if (((pra.Series)((pra.Chart)chart).SeriesCollection(2)).ChartType == pra.XlChartType.xlColumnClustered)
+                        if (((Excel.Series)((Excel.Chart)chart).SeriesCollection(2)).ChartType == Excel.XlChartType.xlColumnClustered)
                         {
                             // The reported value is the numeric XlChartType of series 2 when it
                             // passes, otherwise 0, whatever matches holds.
-                            chartType = (int)((pra.Series)((pra.Chart)chart).SeriesCollection(2)).ChartType;
+                            chartType = (int)((Excel.Series)((Excel.Chart)chart).SeriesCollection(2)).ChartType;
                             matches = matches + 1;
                         }
                     }
@@ -283,7 +283,7 @@ namespace Validation
             {
                 if (ExcelHost.ActiveWorkbook != null)
                 {
-                    pra.Comment comment = ((pra.Range)((pra.Worksheet)((pra.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[9, 11]).Comment;
+                    Excel.Comment comment = ((Excel.Range)((Excel.Worksheet)((Excel.Workbook)ExcelHost.ActiveWorkbook).Sheets[1]).Cells[9, 11]).Comment;
                     value = comment == null ? "" : comment.Text(System.Type.Missing, System.Type.Missing, System.Type.Missing).ToString();
                     // Strips newlines and two further decoded substrings, then trims and
                     // lowercases the result. Some variants check only whether the expected text is
