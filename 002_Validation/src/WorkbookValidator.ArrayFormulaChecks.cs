@@ -14,11 +14,11 @@ namespace Validation
         public static int CheckFormulaMatch(int taskIndex)
         {
             int score = 0;
-            Microsoft.Office.Interop.Excel.Worksheet wS4288 = (Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Worksheets[1];
-            Microsoft.Office.Interop.Excel.Range c4288r1c3 = (Microsoft.Office.Interop.Excel.Range)wS4288.Cells[2, 3];
-            Microsoft.Office.Interop.Excel.Range c4288r1c3Restore = (Microsoft.Office.Interop.Excel.Range)wS4288.Cells[14, 3];
+            Microsoft.Office.Interop.Excel.Worksheet sheet = (Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Worksheets[1];
+            Microsoft.Office.Interop.Excel.Range cellC2 = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[2, 3];
+            Microsoft.Office.Interop.Excel.Range cellC14 = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[14, 3];
 
-            if ((c4288r1c3.Formula.ToString() == c4288r1c3Restore.FormulaArray.ToString()) && ((c4288r1c3.Formula.ToString().StartsWith(StringTable.Decode(449550)))) && (c4288r1c3.Value.ToString() == StringTable.Decode(449613)) && (c4288r1c3Restore.Value.ToString() == StringTable.Decode(449642)))
+            if ((cellC2.Formula.ToString() == cellC14.FormulaArray.ToString()) && ((cellC2.Formula.ToString().StartsWith(StringTable.Decode(449550)))) && (cellC2.Value.ToString() == StringTable.Decode(449613)) && (cellC14.Value.ToString() == StringTable.Decode(449642)))
             {
                 score++;
             }
@@ -35,12 +35,12 @@ namespace Validation
         public static int CountStartingFormulas(int taskIndex)
         {
             int score = 0;
-            Microsoft.Office.Interop.Excel.Range c4288r2c15 = (Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Worksheets[1]).Cells[2, 15];
+            Microsoft.Office.Interop.Excel.Range cellO2 = (Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Worksheets[1]).Cells[2, 15];
 
             // Either of two normalized formula prefixes is accepted for O2; the value is checked
             // only after one of them matches.
-            if (((FormulaParser.Normalize(c4288r2c15.Formula.ToString()).StartsWith(StringTable.Decode(449663))) || (FormulaParser.Normalize(c4288r2c15.Formula.ToString()).StartsWith(StringTable.Decode(449748))))) {
-              if (c4288r2c15.Value.ToString().StartsWith(StringTable.Decode(449833))) {
+            if (((FormulaParser.Normalize(cellO2.Formula.ToString()).StartsWith(StringTable.Decode(449663))) || (FormulaParser.Normalize(cellO2.Formula.ToString()).StartsWith(StringTable.Decode(449748))))) {
+              if (cellO2.Value.ToString().StartsWith(StringTable.Decode(449833))) {
                 score++;
               }
             }

@@ -125,7 +125,7 @@ namespace Validation
             Microsoft.Office.Interop.Excel.Worksheet by = (Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1];
             Microsoft.Office.Interop.Excel.Range e = (Microsoft.Office.Interop.Excel.Range)by.Cells[9, 2];
             Microsoft.Office.Interop.Excel.Range k = (Microsoft.Office.Interop.Excel.Range)by.Cells[10, 2];
-            Microsoft.Office.Interop.Excel.Range ee = (Microsoft.Office.Interop.Excel.Range)by.Cells[11, 2];
+            Microsoft.Office.Interop.Excel.Range cellB11 = (Microsoft.Office.Interop.Excel.Range)by.Cells[11, 2];
 
             string q;
             string s;
@@ -133,7 +133,7 @@ namespace Validation
 
             q = e.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim();
             s = k.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim();
-            v = ee.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim();
+            v = cellB11.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim();
 
             if (q == "=TEXTJOIN(B2,1,B11,B15)" || q == "=TEXTJOIN(\"B2\",1,B11,B15)")
             {

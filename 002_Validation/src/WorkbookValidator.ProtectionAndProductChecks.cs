@@ -63,40 +63,40 @@ namespace Validation
 
 
 
-                        Range xoy = (Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).get_Range("D7",
+                        Range cellD7 = (Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).get_Range("D7",
                             Type.Missing);
-                        if (((String)xoy.FormulaR1C1).ToString().ToLower() == "=\"PASS\"".ToLower() || ((String)xoy.FormulaR1C1).ToString().ToLower() == "=\"FAIL\"".ToLower())
+                        if (((String)cellD7.FormulaR1C1).ToString().ToLower() == "=\"PASS\"".ToLower() || ((String)cellD7.FormulaR1C1).ToString().ToLower() == "=\"FAIL\"".ToLower())
                         {
 
                             passmarkvalue++;
 
                            
                         }
-                        else if (((String)xoy.FormulaR1C1).ToString().ToLower() == "=0".ToLower())
+                        else if (((String)cellD7.FormulaR1C1).ToString().ToLower() == "=0".ToLower())
                         {
                             passmarkvalue++;
 
                            
                         }
-                        else if (((String)xoy.FormulaR1C1).ToString().ToLower() == "=averageifs(daily!r'8:t'80,".ToLower())
+                        else if (((String)cellD7.FormulaR1C1).ToString().ToLower() == "=averageifs(daily!r'8:t'80,".ToLower())
                         {
                             passmarkvalue++;
 
                            
                         }
-                        else if (((String)xoy.FormulaR1C1).ToString().ToLower() == "=averageifs(daily!r'8:t'50,")
+                        else if (((String)cellD7.FormulaR1C1).ToString().ToLower() == "=averageifs(daily!r'8:t'50,")
                         {
                             passmarkvalue++;
 
                            
                         }
-                        else if (((String)xoy.FormulaR1C1).ToString().ToLower() == "=averageifs(daily!r'8:t'86,")
+                        else if (((String)cellD7.FormulaR1C1).ToString().ToLower() == "=averageifs(daily!r'8:t'86,")
                         {
                             passmarkvalue++;
 
                           
                         }
-                        else if (((String)xoy.FormulaR1C1).ToString().ToLower() == "=and(f8<bfodat_t,f10<bfodat_fail )")
+                        else if (((String)cellD7.FormulaR1C1).ToString().ToLower() == "=and(f8<bfodat_t,f10<bfodat_fail )")
                         {
                             passmarkvalue++;
 

@@ -488,31 +488,31 @@ namespace Validation
                     e = false;
                     // Item 19 passes when the sheet has no scenarios, or when it has some and none
                     // is the named median scenario for the current AccessVersion.
-                    Microsoft.Office.Interop.Excel.Scenarios scrnsrs = (Microsoft.Office.Interop.Excel.Scenarios)s.Scenarios(Missing.Value);
-                    if (scrnsrs.Count > 0)
+                    Microsoft.Office.Interop.Excel.Scenarios scenarios = (Microsoft.Office.Interop.Excel.Scenarios)s.Scenarios(Missing.Value);
+                    if (scenarios.Count > 0)
                     {
                         e = true;
-                        IEnumerator zyx = scrnsrs.GetEnumerator();
-                        while (zyx.MoveNext())
+                        IEnumerator scenarioEnumerator = scenarios.GetEnumerator();
+                        while (scenarioEnumerator.MoveNext())
                         {
-                            Microsoft.Office.Interop.Excel.Scenario scrnr;
-                            scrnr = (Microsoft.Office.Interop.Excel.Scenario)zyx.Current;
-                            if ((String.Compare(StateHolder.AccessVersion, "") == 0 && String.Compare(scrnr.Name, "Median Mix (10 races)") == 0) ||
-                                (String.Compare(StateHolder.AccessVersion, "_DEV") == 0 && String.Compare(scrnr.Name, "Median Mix (20 races)") == 0))
+                            Microsoft.Office.Interop.Excel.Scenario scenario;
+                            scenario = (Microsoft.Office.Interop.Excel.Scenario)scenarioEnumerator.Current;
+                            if ((String.Compare(StateHolder.AccessVersion, "") == 0 && String.Compare(scenario.Name, "Median Mix (10 races)") == 0) ||
+                                (String.Compare(StateHolder.AccessVersion, "_DEV") == 0 && String.Compare(scenario.Name, "Median Mix (20 races)") == 0))
                             {
                                 e = false;
                             }
-                            else if ((String.Compare(StateHolder.AccessVersion, "") == 0 && String.Compare(scrnr.Name, "Jordan Hale") == 0) ||
-                                (String.Compare(StateHolder.AccessVersion, "_DEV") == 0 && String.Compare(scrnr.Name, "Casey Morgan") == 0))
+                            else if ((String.Compare(StateHolder.AccessVersion, "") == 0 && String.Compare(scenario.Name, "Jordan Hale") == 0) ||
+                                (String.Compare(StateHolder.AccessVersion, "_DEV") == 0 && String.Compare(scenario.Name, "Casey Morgan") == 0))
                             {
                                 matchCount = matchCount + 1;
-                                if (!scrnr.Hidden)
+                                if (!scenario.Hidden)
                                 {
                                     matchCount = matchCount + 1;
                                 }
                                 // Values is indexed from 1 as returned by Interop, so GetValue(1)
                                 // through GetValue(4) read all four entries.
-                                Array values = (Array)scrnr.Values;
+                                Array values = (Array)scenario.Values;
                                 if (values.GetLength(0) == 4)
                                 {
                                     matchCount = matchCount + 1; 
@@ -533,7 +533,7 @@ namespace Validation
                                         matchCount = matchCount + 1;
                                     }
                                     // The changing cells must be B2, B3, B4 and B5 in that order.
-                                    g = scrnr.ChangingCells.Cells[1, Missing.Value];
+                                    g = scenario.ChangingCells.Cells[1, Missing.Value];
                                     if (g.Row == 2)
                                     {
                                         if (g.Column == 2)
@@ -541,7 +541,7 @@ namespace Validation
                                             matchCount = matchCount + 1; 
                                         }
                                     }
-                                    g = scrnr.ChangingCells.Cells[2, Missing.Value];
+                                    g = scenario.ChangingCells.Cells[2, Missing.Value];
                                     if (g.Row == 3)
                                     {
                                         if (g.Column == 2)
@@ -549,7 +549,7 @@ namespace Validation
                                             matchCount = matchCount + 1; 
                                         }
                                     }
-                                    g = scrnr.ChangingCells.Cells[3, Missing.Value];
+                                    g = scenario.ChangingCells.Cells[3, Missing.Value];
                                     if (g.Row == 4)
                                     {
                                         if (g.Column == 2)
@@ -557,7 +557,7 @@ namespace Validation
                                             matchCount = matchCount + 1; 
                                         }
                                     }
-                                    g = scrnr.ChangingCells.Cells[4, Missing.Value];
+                                    g = scenario.ChangingCells.Cells[4, Missing.Value];
                                     if (g.Row == 5)
                                     {
                                         if (g.Column == 2)
@@ -647,12 +647,12 @@ namespace Validation
                     // Item 23 requires a pivot table and at least two series on the first shape's
                     // chart; if either is absent the cast or index throws and the item is skipped.
                     Microsoft.Office.Interop.Excel.PivotTable f = (Microsoft.Office.Interop.Excel.PivotTable)s.PivotTables(1);
-                    Microsoft.Office.Interop.Excel.Chart z = s.Shapes.Item(1).Chart;
-                    Microsoft.Office.Interop.Excel.Series y = (Microsoft.Office.Interop.Excel.Series)z.SeriesCollection(1);
-                    Microsoft.Office.Interop.Excel.Series yx = (Microsoft.Office.Interop.Excel.Series)z.SeriesCollection(2);
+                    Microsoft.Office.Interop.Excel.Chart chart = s.Shapes.Item(1).Chart;
+                    Microsoft.Office.Interop.Excel.Series firstSeries = (Microsoft.Office.Interop.Excel.Series)chart.SeriesCollection(1);
+                    Microsoft.Office.Interop.Excel.Series secondSeries = (Microsoft.Office.Interop.Excel.Series)chart.SeriesCollection(2);
                     // Colours are compared after conversion to OLE form, the format the fill's RGB
                     // property returns.
-                    if (y.Format.Fill.ForeColor.RGB == System.Drawing.ColorTranslator.ToOle(Color.FromArgb(69, 169, 227)) || (y.Format.Fill.ForeColor.RGB == System.Drawing.ColorTranslator.ToOle(Color.FromArgb(241, 140, 85)) || y.Format.Fill.ForeColor.RGB == System.Drawing.ColorTranslator.ToOle(Color.FromArgb(0, 157, 217))))
+                    if (firstSeries.Format.Fill.ForeColor.RGB == System.Drawing.ColorTranslator.ToOle(Color.FromArgb(69, 169, 227)) || (firstSeries.Format.Fill.ForeColor.RGB == System.Drawing.ColorTranslator.ToOle(Color.FromArgb(241, 140, 85)) || firstSeries.Format.Fill.ForeColor.RGB == System.Drawing.ColorTranslator.ToOle(Color.FromArgb(0, 157, 217))))
                     {
                         d++; 
                         Diagnostics2.FindingRecorder.Record(questionId, 23, true);
@@ -661,24 +661,24 @@ namespace Validation
                 catch { }
                 try
                 {
-                    IEnumerator xyx = s.Shapes.GetEnumerator();
-                    while (xyx.MoveNext())
+                    IEnumerator chartShapeEnumerator = s.Shapes.GetEnumerator();
+                    while (chartShapeEnumerator.MoveNext())
                     {
-                        Microsoft.Office.Interop.Excel.Shape xxy;
-                        xxy = (Microsoft.Office.Interop.Excel.Shape)xyx.Current;
+                        Microsoft.Office.Interop.Excel.Shape chartShape;
+                        chartShape = (Microsoft.Office.Interop.Excel.Shape)chartShapeEnumerator.Current;
                         try
                         {
                             // HasChart is a tri-state where -1 means true; the first chart whose
                             // first series has a cubic polynomial trendline projected 2 periods
                             // forward awards item 24 once.
-                            if ((int)xxy.HasChart == -1)
+                            if ((int)chartShape.HasChart == -1)
                             {
-                                Microsoft.Office.Interop.Excel.Trendline xzy = (Microsoft.Office.Interop.Excel.Trendline)((Microsoft.Office.Interop.Excel.Series)xxy.Chart.SeriesCollection(1)).Trendlines(1);
-                                if (xzy.Type == Microsoft.Office.Interop.Excel.XlTrendlineType.xlPolynomial)
+                                Microsoft.Office.Interop.Excel.Trendline trendline = (Microsoft.Office.Interop.Excel.Trendline)((Microsoft.Office.Interop.Excel.Series)chartShape.Chart.SeriesCollection(1)).Trendlines(1);
+                                if (trendline.Type == Microsoft.Office.Interop.Excel.XlTrendlineType.xlPolynomial)
                                 {
-                                    if (xzy.Order == 3)
+                                    if (trendline.Order == 3)
                                     {
-                                        if (xzy.Forward2 == 2.00)
+                                        if (trendline.Forward2 == 2.00)
                                         {
                                             d++; 
                                             Diagnostics2.FindingRecorder.Record(questionId, 24, true);

@@ -62,7 +62,7 @@ namespace Validation
         public static int CheckHeaderFormula(int taskId)
         {
             int Data_grade = 0;
-            string valu = ((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[2, 9]).Formula.ToString().Replace(StringTable.Decode(92920),"")
+            string formula = ((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[2, 9]).Formula.ToString().Replace(StringTable.Decode(92920),"")
                 .Replace(StringTable.Decode(20656), "");
 
             // Each recognised version value has its own set of accepted formulas. Any version that
@@ -71,21 +71,21 @@ namespace Validation
             {
                 // Unlike the row check, this comparison is case-sensitive because the text is not
                 // upper-cased.
-                if (valu == StringTable.Decode(446350) || valu == StringTable.Decode(446441) || valu == StringTable.Decode(446530) || valu == StringTable.Decode(446621))
+                if (formula == StringTable.Decode(446350) || formula == StringTable.Decode(446441) || formula == StringTable.Decode(446530) || formula == StringTable.Decode(446621))
                 {
                     Data_grade++;
                 }
             }
             else if (StateHolder.AccessVersion == StringTable.Decode(17179))
             {
-                if (valu == StringTable.Decode(446710) || valu == StringTable.Decode(446801) || valu == StringTable.Decode(446890) || valu == StringTable.Decode(446981))
+                if (formula == StringTable.Decode(446710) || formula == StringTable.Decode(446801) || formula == StringTable.Decode(446890) || formula == StringTable.Decode(446981))
                 {
                     Data_grade++;
                 }
             }
             else
             {
-                if (valu == StringTable.Decode(447070) || valu == StringTable.Decode(447157) || valu == StringTable.Decode(447242) || valu == StringTable.Decode(447329))
+                if (formula == StringTable.Decode(447070) || formula == StringTable.Decode(447157) || formula == StringTable.Decode(447242) || formula == StringTable.Decode(447329))
                 {
                     Data_grade++;
                 }
@@ -106,24 +106,24 @@ namespace Validation
         public static int CheckSecondaryHeaderFormula(int taskId)
         {
             int Data_grade = 0;
-            string valu = ((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[2, 9]).Formula.ToString().Replace(StringTable.Decode(92920), "")
+            string formula = ((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[2, 9]).Formula.ToString().Replace(StringTable.Decode(92920), "")
                 .Replace(StringTable.Decode(20656), "");
 
             if (StateHolder.AccessVersion == StringTable.Decode(1986))
             {
-                if (valu == StringTable.Decode(447414) || valu == StringTable.Decode(447505) || valu == StringTable.Decode(447594) || valu == StringTable.Decode(447685))
+                if (formula == StringTable.Decode(447414) || formula == StringTable.Decode(447505) || formula == StringTable.Decode(447594) || formula == StringTable.Decode(447685))
                 {
                     Data_grade++;
                 }
             }
             else if (StateHolder.AccessVersion == StringTable.Decode(17179))
             {
-                if (valu == StringTable.Decode(447774) || valu == StringTable.Decode(447865) || valu == StringTable.Decode(447954) || valu == StringTable.Decode(448045))
+                if (formula == StringTable.Decode(447774) || formula == StringTable.Decode(447865) || formula == StringTable.Decode(447954) || formula == StringTable.Decode(448045))
                 {
                     Data_grade++;
                 }
             }
-            else if (valu == StringTable.Decode(448134) || valu == StringTable.Decode(448221) || valu == StringTable.Decode(448306) || valu == StringTable.Decode(448393))
+            else if (formula == StringTable.Decode(448134) || formula == StringTable.Decode(448221) || formula == StringTable.Decode(448306) || formula == StringTable.Decode(448393))
             {
                 Data_grade++;
 
