@@ -153,15 +153,15 @@ namespace Validation
                     {
                         for (k = 2; k <= 8; k++)
                         {
-                            Microsoft.Office.Interop.Excel.Range n1 = (Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[e, k];
+                            Microsoft.Office.Interop.Excel.Range cell = (Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[e, k];
                             // The partner cell is always eight columns to the right. Column B (2)
                             // pairs with J (10), and H (8) pairs with P (16).
-                            Microsoft.Office.Interop.Excel.Range n2 = (Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[e, k + 8];
+                            Microsoft.Office.Interop.Excel.Range partnerCell = (Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[e, k + 8];
 
                             // Rows 2–12 by columns B–H give 77 cell pairs with three checks each,
                             // so this loop adds at most 231. The row 13 loop below adds up to 7
                             // more, for a maximum of 238.
-                            if ((n1.Value ?? "").ToString() == (n2.Value ?? "").ToString())
+                            if ((cell.Value ?? "").ToString() == (partnerCell.Value ?? "").ToString())
                             {
                                 d = d + 1;
                             }
@@ -170,14 +170,14 @@ namespace Validation
                             // copied eight columns over therefore gives the same text as its
                             // source, unless it uses absolute references. The decoded token is
                             // removed from both sides before comparing.
-                            if (n1.FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "") == n2.FormulaR1C1.ToString().Replace(StringTable.Decode(20656), ""))
+                            if (cell.FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "") == partnerCell.FormulaR1C1.ToString().Replace(StringTable.Decode(20656), ""))
                             {
                                 d = d + 1;
                             }
 
                             // Fill colours are compared as text from Interior.Color, so both cells
                             // must report the same colour value.
-                            if (n1.Interior.Color.ToString() == n2.Interior.Color.ToString())
+                            if (cell.Interior.Color.ToString() == partnerCell.Interior.Color.ToString())
                             {
                                 d = d + 1;
                             }
@@ -267,61 +267,61 @@ namespace Validation
                     // adds one, so repeated entries are counted again.
                     for (e = 1; e <= 110; e++)
                     {
-                        Microsoft.Office.Interop.Excel.Range n1 = (Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[e, 2];
+                        Microsoft.Office.Interop.Excel.Range cell = (Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[e, 2];
 
                         // ChartType is tested before any version, so the value 10000 overrides the
                         // version choice. Only in that branch is the second match
                         // case-insensitive, because the cell text is lowercased first.
                         if (StateHolder.ChartType == 10000)
                         {
-                            if (n1.Value != null)
-                                if (n1.Value.ToString() == StringTable.Decode(346964))
+                            if (cell.Value != null)
+                                if (cell.Value.ToString() == StringTable.Decode(346964))
                                     d = d + 1;
 
-                            if (n1.Value != null)
-                                if (n1.Value.ToString().ToLower() == StringTable.Decode(350540))
+                            if (cell.Value != null)
+                                if (cell.Value.ToString().ToLower() == StringTable.Decode(350540))
                                     k = k + 1;
 
                         }
                         else if (StateHolder.AccessVersion == StringTable.Decode(1986))
                         {
-                            if (n1.Value != null)
-                                if (n1.Value.ToString() == StringTable.Decode(346949))
+                            if (cell.Value != null)
+                                if (cell.Value.ToString() == StringTable.Decode(346949))
                                     d = d + 1;
 
-                            if (n1.Value != null)
-                                if (n1.Value.ToString() == StringTable.Decode(350563))
+                            if (cell.Value != null)
+                                if (cell.Value.ToString() == StringTable.Decode(350563))
                                     k = k + 1;
 
                         }
                         else if (StateHolder.AccessVersion == StringTable.Decode(17179))
                         {
-                            if (n1.Value != null)
-                                if (n1.Value.ToString() == StringTable.Decode(350574))
+                            if (cell.Value != null)
+                                if (cell.Value.ToString() == StringTable.Decode(350574))
                                     d = d + 1;
 
-                            if (n1.Value != null)
-                                if (n1.Value.ToString() == StringTable.Decode(347101))
+                            if (cell.Value != null)
+                                if (cell.Value.ToString() == StringTable.Decode(347101))
                                     k = k + 1;
                         }
                         else if (StateHolder.AccessVersion == StringTable.Decode(2012))
                         {
-                            if (n1.Value != null)
-                                if (n1.Value.ToString() == StringTable.Decode(350585))
+                            if (cell.Value != null)
+                                if (cell.Value.ToString() == StringTable.Decode(350585))
                                     d = d + 1;
 
-                            if (n1.Value != null)
-                                if (n1.Value.ToString() == StringTable.Decode(350596))
+                            if (cell.Value != null)
+                                if (cell.Value.ToString() == StringTable.Decode(350596))
                                     k = k + 1;
                         }
                         else
                         {
-                            if (n1.Value != null)
-                                if (n1.Value.ToString() == StringTable.Decode(350563))
+                            if (cell.Value != null)
+                                if (cell.Value.ToString() == StringTable.Decode(350563))
                                     d = d + 1;
 
-                            if (n1.Value != null)
-                                if (n1.Value.ToString() == StringTable.Decode(350605))
+                            if (cell.Value != null)
+                                if (cell.Value.ToString() == StringTable.Decode(350605))
                                     k = k + 1;
                         }
                     }
