@@ -491,7 +491,7 @@ namespace Validation
                         {
                             // Without the package, one passing check earns the single point, and
                             // it is reported in the same way as above.
-                            if ( A.DocumentTaskCheck.IsTaskCompleted())
+                            if ( DocumentTaskCheck.IsTaskCompleted())
                             {
                                 score++;
 

@@ -9,7 +9,7 @@ using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using System.Windows.Automation;
 using Microsoft.CSharp.RuntimeBinder;
-namespace A {
+namespace Validation {
 	class DocumentTaskCheck {
 		public static bool IsTaskCompleted() {
 			object document = Validation.MissingArgs.ActiveDocument;
