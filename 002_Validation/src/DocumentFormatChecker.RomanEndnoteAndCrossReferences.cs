@@ -31,7 +31,7 @@ namespace Validation
         /// exactly one endnote whose text matches one of four accepted strings and whose numbering
         /// is uppercase Roman.
         /// </summary>
-        public static int ValidateEndnotes2(int taskId)
+        public static int ValidateRomanEndnote(int taskId)
         {
             int actRes = 0;
             if (MissingArgs.WordApplication.Documents.Count > 0)
@@ -145,7 +145,7 @@ namespace Validation
         /// how far the checks got: one footnote, its text, one endnote, its text, the unit before
         /// the reference, the unit before that, and uppercase Roman numbering.
         /// </summary>
-        public static int ValidateFootnotes3(int taskId)
+        public static int ValidateFootnoteAndRomanEndnote(int taskId)
         {
             int actRes = 0;
             if (MissingArgs.WordApplication.Documents.Count > 0)

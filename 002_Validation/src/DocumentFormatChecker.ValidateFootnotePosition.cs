@@ -10,7 +10,7 @@ namespace Validation
         /// open, when WordDocument is null, or when Report returns false. correctCount ends as
         /// either 0 or 1.
         /// </summary>
-        public static int ValidateFootnotes2(int taskIndex)
+        public static int ValidateFootnotePosition(int taskIndex)
         {
             String precedingText = String.Empty;
             int correctCount = 0;
@@ -31,7 +31,7 @@ namespace Validation
                                 // footnote. The count checks above guarantee that it exists.
                                 if (MissingArgs.ActiveDocument.Footnotes[1].Range.Text == StringTable.Decode(1491772))
                                 {
-                                    precedingText = ReadTextBeforeFootnote2();
+                                    precedingText = ReadTextBeforeFootnote();
 
                                     if (MaintenanceRunner.InStr(1, precedingText, StringTable.Decode(1492046), 1) > 0)
                                     {
@@ -53,7 +53,7 @@ namespace Validation
                             {
                                 if (MissingArgs.ActiveDocument.Footnotes[1].Range.Text.Contains(StringTable.Decode(1492028)))
                                 {
-                                    precedingText = ReadTextBeforeFootnote2();
+                                    precedingText = ReadTextBeforeFootnote();
                                     if (precedingText.Contains(StringTable.Decode(1492059)))
                                     {
                                         if (MissingArgs.ActiveDocument.Footnotes[1].Reference.Start >= 3130)
@@ -71,7 +71,7 @@ namespace Validation
                     {
                         if (MissingArgs.ActiveDocument.Footnotes[1].Range.Text.Contains(StringTable.Decode(1479148)))
                         {
-                            precedingText = ReadTextBeforeFootnote2();
+                            precedingText = ReadTextBeforeFootnote();
                             if (precedingText.Contains(StringTable.Decode(1492070)))
                             {
                                 if (MissingArgs.ActiveDocument.Footnotes[1].Reference.Start >= 498)
@@ -101,7 +101,7 @@ namespace Validation
         /// restarts at the mark and steps back 7 - index times with the default unit, so index 0
         /// holds the farthest unit and index 6 the one next to the mark.
         /// </summary>
-        private static string ReadTextBeforeFootnote2()
+        private static string ReadTextBeforeFootnote()
         {
             String[] Text = new String[7];
             for (int index = 0; index < Text.Length; index++)

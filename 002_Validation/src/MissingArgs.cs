@@ -74,17 +74,17 @@ namespace Validation
                     case 3:
                         return DocumentFormatChecker.ValidateEndnotes(entryId);
                     case 4:
-                        return DocumentFormatChecker.ValidateEndnotes2(entryId);
+                        return DocumentFormatChecker.ValidateRomanEndnote(entryId);
                     case 5:
                         return DocumentFormatChecker.ValidateCrossReferences(entryId);
                     case 6:
-                        return DocumentFormatChecker.ValidateFootnotes3(entryId);
+                        return DocumentFormatChecker.ValidateFootnoteAndRomanEndnote(entryId);
                     case 7:
                         return DocumentFormatChecker.ScoreWordDocument(entryId);
                     case 8:
                         return DocumentFormatChecker.ScoreVbaProject(entryId);
                     case 9:
-                        return DocumentFormatChecker.ValidateFootnotes2(entryId);
+                        return DocumentFormatChecker.ValidateFootnotePosition(entryId);
                     case 10:
                         return DocumentFormatChecker.CheckFormatting(entryId);
                     case 11:
