@@ -54,8 +54,8 @@ namespace Validation
                     {
                         // The second document's text is held once here to test for this variant's
                         // marker.
-                        string texte = MissingArgs.SecondDocument.Range().Text;
-                        if (texte.Contains(StringTable.Decode(1451886)))
+                        string documentText = MissingArgs.SecondDocument.Range().Text;
+                        if (documentText.Contains(StringTable.Decode(1451886)))
                         {
                             total++;
                             if (!MissingArgs.FirstDocument.Range().Text.Contains(StringTable.Decode(1451886)))
@@ -72,14 +72,14 @@ namespace Validation
                             // Reached only when the second document lacks its marker, so scoring
                             // here starts from the first document. The variable is then reused for
                             // the second document's text.
-                            texte = MissingArgs.FirstDocument.Range().Text;
-                            if (texte.Contains(StringTable.Decode(1084948)))
+                            documentText = MissingArgs.FirstDocument.Range().Text;
+                            if (documentText.Contains(StringTable.Decode(1084948)))
                             {
                                 total++;
-                                if (!texte.Contains(StringTable.Decode(1451993))) {
+                                if (!documentText.Contains(StringTable.Decode(1451993))) {
                                     total++;
-                                    texte = MissingArgs.SecondDocument.Range().Text;
-                                    if (!texte.Contains(StringTable.Decode(1451886)))
+                                    documentText = MissingArgs.SecondDocument.Range().Text;
+                                    if (!documentText.Contains(StringTable.Decode(1451886)))
                                     {
                                         total++;
                                     }

@@ -11,7 +11,7 @@ namespace Validation{
         /// </summary>
         public static int ValidateEndnote(int questionId)
         {
-            int p1 = 0;
+            int score = 0;
 
             //Check for opened document
             if (MissingArgs.WordApplication.Documents.Count > 0)
@@ -22,10 +22,10 @@ namespace Validation{
                     // check if the doc contains endnote
                     if (MissingArgs.ActiveDocument.Endnotes.Count == 1)
                     {
-                        // p1 is the progress score handed to Report, counting how many checks
+                        // score is the progress handed to Report, counting how many checks
                         // passed before the answer is reported; it is built step by step, so
                         // moving an increment changes every score reported after it.
-                        p1++;
+                        score++;
 
 
                         // The endnote text is lower-cased and trimmed before comparison, so the
@@ -42,23 +42,23 @@ namespace Validation{
                                 MissingArgs.ActiveDocument.Endnotes[
                                     1].Range.Text.Trim().ToLower().Replace("–", "").Replace("  ", " ") == "existing copy")
                         {
-                            p1++;
+                            score++;
 
                             // With CheckParagraphCode set, the paragraph holding the endnote
                             // reference is checked for one of two codes and the preceding-word
                             // checks below are skipped entirely.
                             if (StateHolder.CheckParagraphCode == true)
                             {
-                                string ii = MissingArgs.ActiveDocument
+                                string paragraphText = MissingArgs.ActiveDocument
                                     .Endnotes[1].Reference.Paragraphs[1].Range.Text;
-                                if (ii.Contains("/ IL18") || ii.Contains("IL/glo 0414/pcs"))
+                                if (paragraphText.Contains("/ IL18") || paragraphText.Contains("IL/glo 0414/pcs"))
                                 {
                                     // Matching a code adds 3, so this path reports a score of 5 (1
                                     // for the endnote count, 1 for its text, 3 for the code).
-                                    p1 += 3;
+                                    score += 3;
                                     //check font
                                     if (ResultReporter.Report(
-                                            questionId, p1, "Arial".ToLower()))
+                                            questionId, score, "Arial".ToLower()))
                                     {
                                         return 1;
                                     }
@@ -71,7 +71,7 @@ namespace Validation{
                                      MissingArgs.ActiveDocument.Endnotes[1]
                                          .Reference.Previous().Text == "EXISTS")
                             {
-                                p1++;
+                                score++;
                                 if (MissingArgs.ActiveDocument.Endnotes[1]
                                         .Reference.Previous().Previous().Text == "reference" ||
                                     MissingArgs.ActiveDocument.Endnotes[1]
@@ -79,7 +79,7 @@ namespace Validation{
                                     MissingArgs.ActiveDocument.Endnotes[1]
                                         .Reference.Previous().Previous().Text == "ANY")
                                 {
-                                    p1++;
+                                    score++;
                                     if (MissingArgs.ActiveDocument.Endnotes[1]
                                             .Reference.Previous().Previous().Previous().Text == "other" ||
                                         MissingArgs.ActiveDocument.Endnotes[1]
@@ -87,13 +87,13 @@ namespace Validation{
                                         MissingArgs.ActiveDocument.Endnotes[1]
                                             .Reference.Previous().Previous().Previous().Text == "EXECUTED")
                                     {
-                                        p1++;
+                                        score++;
                                         // The third word back is trimmed and sent as the answer,
                                         // so a trailing space in the document text does not change
                                         // the result; a full match reports a score of 5.
                                         if (ResultReporter
                                                 .Report(
-                                                    questionId, p1,
+                                                    questionId, score,
                                                     MissingArgs.ActiveDocument
                                                         .Endnotes[1]
                                                         .Reference.Previous().Previous().Previous().Text.ToString().Trim()))
@@ -116,13 +116,13 @@ namespace Validation{
         public static int RecoverPasswordDocument(int questionId)
         {
             string documentPath = "";
-            int p1 = 0;
+            int score = 0;
 
             // With chart type 10000 the document at MissingArgs.DocumentPath is opened afresh with
             // the password, rather than using an already open one.
             if (StateHolder.ChartType == 10000)
             {
-                p1++;
+                score++;
                 try
                 {
                     //Open the blank
@@ -139,14 +139,14 @@ namespace Validation{
                         {
                             //check if not write reserved
                             case false:
-                                p1++;
+                                score++;
                                 break;
                         }
                     }
 
                     //Check for expected answer
                     if (ResultReporter.Report(
-                            questionId, p1, "Open"))
+                            questionId, score, "Open"))
                     {
                         return 1;
                     }
@@ -167,11 +167,11 @@ namespace Validation{
                     //check if not write reserved
                     case false:
 
-                        p1++;
+                        score++;
 
                         if (MissingArgs.ActiveDocument.HasPassword)
                         {
-                            p1++;
+                            score++;
                             //password protected
                             documentPath =
                                 MissingArgs.ActiveDocument.FullName;
@@ -192,7 +192,7 @@ namespace Validation{
                                         .Open(
                                             documentPath, PasswordDocument: "notandy");
                                 if (ResultReporter.Report(
-                                        questionId, p1,
+                                        questionId, score,
                                         MissingArgs.WordApplication.Visible.ToString().Trim()))
                                 {
                                     return 1;
@@ -219,11 +219,11 @@ namespace Validation{
         public static int CheckWriteReservedDocument(int questionId)
         {
             string documentPath = "";
-            int p1 = 0;
+            int score = 0;
 
             if (StateHolder.ChartType == 10000)
             {
-                p1++;
+                score++;
                 try
                 {
                     //Open the blank
@@ -242,7 +242,7 @@ namespace Validation{
                             // password does not score here.
                             if (MissingArgs.ActiveDocument.HasPassword != true)
                             {
-                                p1++;
+                                score++;
                             }
 
                             break;
@@ -250,7 +250,7 @@ namespace Validation{
 
                     //Check for expected answer
                     if (ResultReporter.Report(
-                            questionId, p1, "Open"))
+                            questionId, score, "Open"))
                     {
                         return 1;
                     }
@@ -268,11 +268,11 @@ namespace Validation{
                     //check if read-only open
                     case true:
 
-                        p1++;
+                        score++;
 
                         if (MissingArgs.ActiveDocument.HasPassword != true)
                         {
-                            p1++;
+                            score++;
                             //not password protected
                             documentPath =
                                 MissingArgs.ActiveDocument.FullName;
@@ -290,7 +290,7 @@ namespace Validation{
                                             documentPath, PasswordDocument: "",
                                             WritePasswordDocument: "notandy");
                                 if (ResultReporter.Report(
-                                        questionId, p1,
+                                        questionId, score,
                                         MissingArgs.WordApplication.Visible.ToString().Trim()))
                                 {
                                     return 1;
@@ -313,11 +313,11 @@ namespace Validation{
                         if (MissingArgs.ActiveDocument.ProtectionType ==
                             WdProtectionType.wdAllowOnlyReading)
                         {
-                            p1++;
+                            score++;
                             MissingArgs.ActiveDocument.Unprotect("notandy");
-                            p1++;
+                            score++;
                             if (ResultReporter.Report(
-                                    questionId, p1, "Open"))
+                                    questionId, score, "Open"))
                             {
                                 return 1;
                             }
@@ -334,7 +334,7 @@ namespace Validation{
         public static int CheckActiveDocument(int questionId)
         {
             string documentPath = "";
-            int p1 = 0;
+            int score = 0;
 
             // The expected file depends on the mode; any mode other than the first two uses the
             // third copy.
@@ -364,7 +364,7 @@ namespace Validation{
 
             if (StateHolder.ChartType == 10000)
             {
-                p1++;
+                score++;
                 try
                 {
                     //Open the document
@@ -372,19 +372,19 @@ namespace Validation{
                         MissingArgs.WordApplication.Documents
                             .Open(
                                 documentPath);
-                    p1++;
+                    score++;
                     //Check if write reserved
                     if (MissingArgs.WordApplication.ActiveDocument
                             .WriteReserved != true)
                     {
-                        p1++;
+                        score++;
                         if (MissingArgs.WordApplication.ActiveDocument
                                 .HasPassword != true)
                         {
-                            p1++; //Check for expected answer
+                            score++; //Check for expected answer
 
                             if (ResultReporter.Report(
-                                    questionId, p1,
+                                    questionId, score,
                                     MissingArgs.WordApplication.Visible.ToString().Trim()))
                             {
                                 return 1;
@@ -399,23 +399,23 @@ namespace Validation{
             //Check for opened document
             else if (MissingArgs.WordApplication.Documents.Count == 1)
             {
-                p1++;
+                score++;
                 if (documentPath.ToLower() == MissingArgs.WordApplication
                         .ActiveDocument.FullName.ToLower())
                 {
-                    p1++;
+                    score++;
                     //Check if write reserved
                     if (MissingArgs.WordApplication.ActiveDocument
                             .WriteReserved != true)
                     {
-                        p1++;
+                        score++;
                         if (MissingArgs.WordApplication.ActiveDocument
                                 .HasPassword != true)
                         {
-                            p1++; //Check for expected answer
+                            score++; //Check for expected answer
 
                             if (ResultReporter.Report(
-                                    questionId, p1,
+                                    questionId, score,
                                     MissingArgs.WordApplication.Visible.ToString().Trim()))
                             {
                                 return 1;

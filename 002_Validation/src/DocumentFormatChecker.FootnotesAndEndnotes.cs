@@ -12,7 +12,7 @@ namespace Validation {
 		/// Report returned true, otherwise 0.
 		/// </summary>
 		public static int ValidateFootnotes(int taskNumber) {
-			int d = 0;
+			int score = 0;
 			if (MissingArgs.WordApplication.Documents.Count > 0) {
 				if (MissingArgs.ActiveDocument != null) {
 					if (MissingArgs.ActiveDocument.Footnotes.Count == 1) {
@@ -35,30 +35,30 @@ namespace Validation {
 										|| reference.Previous().Previous().Text == StringTable.Decode(1164923)
 										|| reference.Previous().Previous().Text == StringTable.Decode(1202176)
 										|| reference.Previous().Text == StringTable.Decode(1005)) {
-										d++;
-										d++;
-										d++;
+										score++;
+										score++;
+										score++;
 									}
 								}
 								else if (reference.Previous().Text == StringTable.Decode(20656)) {
 									if (reference.Previous().Previous().Text == StringTable.Decode(1005)
 										|| reference.Previous().Text == StringTable.Decode(3903)
 										|| reference.Previous().Previous().Text == StringTable.Decode(2127)) {
-										d++;
-										d++;
-										d++;
+										score++;
+										score++;
+										score++;
 									}
 								}
 								// Placement fallback: when no neighbour text matched, a reference
 								// starting strictly between character positions 100 and 200 still
 								// earns the 3 points, e.g. Start 150 passes and Start 100 or 200
 								// does not.
-								if (d == 0) {
+								if (score == 0) {
 									if (MissingArgs.ActiveDocument.Footnotes[1].Reference.Start > 100) {
 										if (MissingArgs.ActiveDocument.Footnotes[1].Reference.Start < 200) {
-											d++;
-											d++;
-											d++;
+											score++;
+											score++;
+											score++;
 										}
 									}
 								}
@@ -67,7 +67,7 @@ namespace Validation {
 					}
 					// Report runs even with a score of 0, whenever a document is open, with the
 					// footnote count passed as text.
-					if (ResultReporter.Report(taskNumber, d, MissingArgs.ActiveDocument.Footnotes.Count.ToString().Trim())) return 1;
+					if (ResultReporter.Report(taskNumber, score, MissingArgs.ActiveDocument.Footnotes.Count.ToString().Trim())) return 1;
 				}
 			}
 			return 0;
@@ -78,7 +78,7 @@ namespace Validation {
 		/// neighbour text.
 		/// </summary>
 		public static int ValidateEndnotes(int taskNumber) {
-			int d = 0;
+			int score = 0;
 			if (MissingArgs.WordApplication.Documents.Count > 0 && MissingArgs.ActiveDocument != null) {
 				if (MissingArgs.ActiveDocument.Footnotes.Count == 1) {
 					if (MissingArgs.ActiveDocument.Footnotes[1].Range.Text.ToLower().Contains(StringTable.Decode(1478955)) || MissingArgs.ActiveDocument.Footnotes[1].Range.Text.ToLower().Contains(StringTable.Decode(1443578)) || MissingArgs.ActiveDocument.Footnotes[1].Range.Text.ToLower().EndsWith(StringTable.Decode(1445559)) || MissingArgs.ActiveDocument.Footnotes[1].Range.Text.ToLower().Replace(StringTable.Decode(16484), "").Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1479131))) {
@@ -101,18 +101,18 @@ namespace Validation {
 										|| reference.Previous().Previous().Text == StringTable.Decode(3577)
 										|| reference.Previous().Previous().Text == StringTable.Decode(407527)
 										|| reference.Previous().Previous().Text == StringTable.Decode(27124)) {
-										d++;
-										d++;
-										d++;
-										d++;
-										d++;
+										score++;
+										score++;
+										score++;
+										score++;
+										score++;
 									}
 								}
 							}
 						}
 					}
 				}
-				if (ResultReporter.Report(taskNumber, d, MissingArgs.ActiveDocument.Endnotes.Count.ToString().Trim())) return 1;
+				if (ResultReporter.Report(taskNumber, score, MissingArgs.ActiveDocument.Endnotes.Count.ToString().Trim())) return 1;
 			}
 			return 0;
 		}

@@ -33,7 +33,7 @@ namespace Validation
         /// </summary>
         public static int ValidateRomanEndnote(int taskId)
         {
-            int actRes = 0;
+            int score = 0;
             if (MissingArgs.WordApplication.Documents.Count > 0)
             {
                 if (MissingArgs.ActiveDocument != null)
@@ -56,12 +56,12 @@ namespace Validation
                                 {
                                     if (MissingArgs.ActiveDocument.Endnotes.NumberStyle == Microsoft.Office.Interop.Word.WdNoteNumberStyle.wdNoteNumberStyleUppercaseRoman)
                                     {
-                                        actRes++;
-                                        actRes++;
-                                        actRes++;
-                                        actRes++;
-                                        actRes++;
-                                        actRes++;
+                                        score++;
+                                        score++;
+                                        score++;
+                                        score++;
+                                        score++;
+                                        score++;
                                     }
                                 }
                             }
@@ -83,12 +83,12 @@ namespace Validation
                                     // wrong style still scores 0.
                                     if (MissingArgs.ActiveDocument.Endnotes.NumberStyle == Microsoft.Office.Interop.Word.WdNoteNumberStyle.wdNoteNumberStyleUppercaseRoman)
                                     {
-                                        actRes++;
-                                        actRes++;
-                                        actRes++;
-                                        actRes++;
-                                        actRes++;
-                                        actRes++;
+                                        score++;
+                                        score++;
+                                        score++;
+                                        score++;
+                                        score++;
+                                        score++;
                                     }
                                 }
                             }
@@ -97,7 +97,7 @@ namespace Validation
                     // The endnote count is passed as the detail even when the score is 0. The
                     // method returns 1 only when the report succeeds; with no open document
                     // nothing is reported.
-                    if (ResultReporter.Report(taskId, actRes, MissingArgs.ActiveDocument.Endnotes.Count.ToString().Trim()))
+                    if (ResultReporter.Report(taskId, score, MissingArgs.ActiveDocument.Endnotes.Count.ToString().Trim()))
                         return 1;
                 }
             }
@@ -110,7 +110,7 @@ namespace Validation
         /// </summary>
         public static int ValidateCrossReferences(int taskId)
         {
-            int actRes = 0;
+            int score = 0;
             if (MissingArgs.WordApplication.Documents.Count > 0)
             {
                 if (MissingArgs.ActiveDocument != null)
@@ -121,19 +121,19 @@ namespace Validation
                         // first bookmark. With no bookmarks the GetValue call throws; the catch
                         // then returns 0 without reporting.
                         Array listForBookmarks = (Array)((Microsoft.Office.Interop.Word.Document)MissingArgs.ActiveDocument).GetCrossReferenceItems(Microsoft.Office.Interop.Word.WdReferenceType.wdRefTypeBookmark);
-                        var a2 = listForBookmarks.GetValue(1);
+                        var firstBookmark = listForBookmarks.GetValue(1);
                         // && binds tighter than ||, so there are two accepted pairs. The first
                         // pair takes its text either as written or in lowercase. The second pair
                         // requires the bookmark name itself inside the lowered paragraph.
-                        if (a2.ToString() == StringTable.Decode(671445) && (MissingArgs.ActiveDocument.Paragraphs[1].Range.Text.Contains(StringTable.Decode(1479371)) || MissingArgs.ActiveDocument.Paragraphs[1].Range.Text.ToLower().Contains(StringTable.Decode(1479388))) || a2.ToString() == StringTable.Decode(1479413) && MissingArgs.ActiveDocument.Paragraphs[1].Range.Text.ToLower().Contains(StringTable.Decode(1479413)))
-                            actRes++;
+                        if (firstBookmark.ToString() == StringTable.Decode(671445) && (MissingArgs.ActiveDocument.Paragraphs[1].Range.Text.Contains(StringTable.Decode(1479371)) || MissingArgs.ActiveDocument.Paragraphs[1].Range.Text.ToLower().Contains(StringTable.Decode(1479388))) || firstBookmark.ToString() == StringTable.Decode(1479413) && MissingArgs.ActiveDocument.Paragraphs[1].Range.Text.ToLower().Contains(StringTable.Decode(1479413)))
+                            score++;
                     }
                     catch
                     {
                         return 0;
                     }
                     // The detail sent is twice the score, so "0" or "2".
-                    if (ResultReporter.Report(taskId, actRes, (actRes + actRes).ToString().Trim()))
+                    if (ResultReporter.Report(taskId, score, (score + score).ToString().Trim()))
                         return 1;
                 }
             }
@@ -147,14 +147,14 @@ namespace Validation
         /// </summary>
         public static int ValidateFootnoteAndRomanEndnote(int taskId)
         {
-            int actRes = 0;
+            int score = 0;
             if (MissingArgs.WordApplication.Documents.Count > 0)
             {
                 if (MissingArgs.ActiveDocument != null)
                 {
                     if (MissingArgs.ActiveDocument.Footnotes.Count == 1)
                     {
-                        actRes++;
+                        score++;
                         // The last alternative removes two substrings from the lowered footnote
                         // text before matching, so inserted separators do not block the match.
                         if (MissingArgs.ActiveDocument.Footnotes[1].Range.Text.ToLower().Contains(StringTable.Decode(1478955))
@@ -162,10 +162,10 @@ namespace Validation
                             || MissingArgs.ActiveDocument.Footnotes[1].Range.Text.ToLower().Contains(StringTable.Decode(1445559))
                             || MissingArgs.ActiveDocument.Footnotes[1].Range.Text.ToLower().Replace(StringTable.Decode(16484), "").Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1479131)))
                         {
-                            actRes++;
+                            score++;
                             if (MissingArgs.ActiveDocument.Endnotes.Count == 1)
                             {
-                                actRes++;
+                                score++;
                                 // The first two alternatives compare lowered text; the rest are
                                 // case-sensitive.
                                 if (MissingArgs.ActiveDocument.Endnotes[1].Range.Text.ToLower().Contains(StringTable.Decode(1479424))
@@ -174,7 +174,7 @@ namespace Validation
                                     || MissingArgs.ActiveDocument.Endnotes[1].Range.Text.Contains(StringTable.Decode(1479514))
                                     || MissingArgs.ActiveDocument.Endnotes[1].Range.Text.Contains(StringTable.Decode(1479161)))
                                 {
-                                    actRes++;
+                                    score++;
                                     // One alternative appears twice in this list; a repeated entry
                                     // does not change the result.
                                     if (MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Text == StringTable.Decode(27212)
@@ -186,7 +186,7 @@ namespace Validation
                                         || MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Text == StringTable.Decode(1005)
                                         || MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Text == StringTable.Decode(3577))
                                     {
-                                        actRes++;
+                                        score++;
                                         if (MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Previous().Text == StringTable.Decode(38577)
                                             || MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Previous().Text == StringTable.Decode(3903)
                                             || MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Previous().Text == StringTable.Decode(27124)
@@ -196,9 +196,9 @@ namespace Validation
                                             || MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Previous().Text == StringTable.Decode(3577)
                                             || MissingArgs.ActiveDocument.Endnotes[1].Reference.Previous().Previous().Text == StringTable.Decode(407527))
                                         {
-                                            actRes++;
+                                            score++;
                                             if (MissingArgs.ActiveDocument.Endnotes.NumberStyle == Microsoft.Office.Interop.Word.WdNoteNumberStyle.wdNoteNumberStyleUppercaseRoman)
-                                                actRes++;
+                                                score++;
                                         }
                                     }
                                 }
@@ -206,7 +206,7 @@ namespace Validation
                         }
                     }
                     // The footnote count is reported as the detail, including when the score is 0.
-                    if (ResultReporter.Report(taskId, actRes, MissingArgs.ActiveDocument.Footnotes.Count.ToString().Trim()))
+                    if (ResultReporter.Report(taskId, score, MissingArgs.ActiveDocument.Footnotes.Count.ToString().Trim()))
                         return 1;
                 }
             }

@@ -20,7 +20,7 @@ namespace Validation
         {
             // Holds the score: 1 when the expected word is found with the required formatting,
             // otherwise 0. It stays 0 if no branch matches.
-            int d = 0;
+            int score = 0;
            
             if (MissingArgs.WordApplication.Documents.Count > 0)
             {
@@ -28,7 +28,7 @@ namespace Validation
                 // still reported below.
                 if (MissingArgs.ActiveDocument != null)
                 {
-                    d = 0;
+                    score = 0;
 
                     // Each version compares against its own expected word. The first matching
                     // version wins, and the final else handles every version not listed.
@@ -48,7 +48,7 @@ namespace Validation
                                 // and mixed bold text both give other values, so both fail.
                                 if (MissingArgs.ActiveDocument.Range().Words[MissingArgs.ActiveDocument.Range().Words.Count].Font.Bold == 0)
                                 {
-                                    d = 1;
+                                    score = 1;
                                 }
                             }
                         }
@@ -59,7 +59,7 @@ namespace Validation
                             {
                                 if (MissingArgs.ActiveDocument.Range().Words[MissingArgs.ActiveDocument.Range().Words.Count - 1].Font.Bold == 0)
                                 {
-                                    d = 1;
+                                    score = 1;
                                 }
                             }
                         }
@@ -70,7 +70,7 @@ namespace Validation
                             {
                                 if (MissingArgs.ActiveDocument.Range().Words[MissingArgs.ActiveDocument.Range().Words.Count - 2].Font.Bold == 0)
                                 {
-                                    d = 1;
+                                    score = 1;
                                 }
                             }
                         }
@@ -89,7 +89,7 @@ namespace Validation
                             {
                                 if (MissingArgs.ActiveDocument.Range().Words[MissingArgs.ActiveDocument.Range().Words.Count].Font.Bold == 0)
                                 {
-                                    d = 1;
+                                    score = 1;
                                 }
                             }
                         }
@@ -100,7 +100,7 @@ namespace Validation
                             {
                                 if (MissingArgs.ActiveDocument.Range().Words[MissingArgs.ActiveDocument.Range().Words.Count - 1].Font.Bold == 0)
                                 {
-                                    d = 1;
+                                    score = 1;
                                 }
                             }
                         }
@@ -111,7 +111,7 @@ namespace Validation
                             {
                                 if (MissingArgs.ActiveDocument.Range().Words[MissingArgs.ActiveDocument.Range().Words.Count - 2].Font.Bold == 0)
                                 {
-                                    d = 1;
+                                    score = 1;
                                 }
                             }
                         }
@@ -127,7 +127,7 @@ namespace Validation
                             {
                                 if (MissingArgs.ActiveDocument.Words[MissingArgs.ActiveDocument.Words.Count].Font.Bold == 0)
                                 {
-                                    d = 1;
+                                    score = 1;
                                 }
                             }
                         }
@@ -138,7 +138,7 @@ namespace Validation
                             {
                                 if (MissingArgs.ActiveDocument.Words[MissingArgs.ActiveDocument.Words.Count - 1].Font.Bold == 0)
                                 {
-                                    d = 1;
+                                    score = 1;
                                 }
                             }
                         }
@@ -149,7 +149,7 @@ namespace Validation
                             {
                                 if (MissingArgs.ActiveDocument.Words[MissingArgs.ActiveDocument.Words.Count - 2].Font.Bold == 0)
                                 {
-                                    d = 1;
+                                    score = 1;
                                 }
                             }
                         }
@@ -164,7 +164,7 @@ namespace Validation
                             {
                                 if (MissingArgs.ActiveDocument.Range().Words[MissingArgs.ActiveDocument.Range().Words.Count].Font.Bold == 0)
                                 {
-                                    d = 1;
+                                    score = 1;
                                 }
                             }
                         }
@@ -175,7 +175,7 @@ namespace Validation
                             {
                                 if (MissingArgs.ActiveDocument.Range().Words[MissingArgs.ActiveDocument.Range().Words.Count - 1].Font.Bold == 0)
                                 {
-                                    d = 1;
+                                    score = 1;
                                 }
                             }
                         }
@@ -186,7 +186,7 @@ namespace Validation
                             {
                                 if (MissingArgs.ActiveDocument.Range().Words[MissingArgs.ActiveDocument.Range().Words.Count - 2].Font.Bold == 0)
                                 {
-                                    d = 1;
+                                    score = 1;
                                 }
                             }
                         }
@@ -202,7 +202,7 @@ namespace Validation
                             {
                                 if (MissingArgs.ActiveDocument.Range().Words[MissingArgs.ActiveDocument.Range().Words.Count].Font.Bold == 0)
                                 {
-                                    d = 1;
+                                    score = 1;
                                 }
                             }
                         }
@@ -213,7 +213,7 @@ namespace Validation
                             {
                                 if (MissingArgs.ActiveDocument.Range().Words[MissingArgs.ActiveDocument.Range().Words.Count - 1].Font.Bold == 0)
                                 {
-                                    d = 1;
+                                    score = 1;
                                 }
                             }
                         }
@@ -224,7 +224,7 @@ namespace Validation
                             {
                                 if (MissingArgs.ActiveDocument.Range().Words[MissingArgs.ActiveDocument.Range().Words.Count - 2].Font.Bold == 0)
                                 {
-                                    d = 1;
+                                    score = 1;
                                 }
                             }
                         }
@@ -234,11 +234,11 @@ namespace Validation
 
                 }
 
-                // The detail string is built from the score and the open-document count. With d =
-                // 1 and one document it reads "34" + "1" + "1111111" + "4" = "34111111114". With d
+                // The detail string is built from the score and the open-document count. With score =
+                // 1 and one document it reads "34" + "1" + "1111111" + "4" = "34111111114". With score
                 // = 0 and one document it reads "00100000000". Only the middle digits change with
                 // the document count.
-                if (ResultReporter.Report(taskNumber, d, (d + d + d).ToString() + (((d + d + d + d).ToString() + ((MissingArgs.WordApplication.Documents.Count).ToString() + (d).ToString() + (d).ToString() + (d).ToString() + (d).ToString() + (d).ToString() + (d).ToString() + (d).ToString() + (d + d + d + d).ToString()).ToString()).ToString()).ToString().Trim()))
+                if (ResultReporter.Report(taskNumber, score, (score + score + score).ToString() + (((score + score + score + score).ToString() + ((MissingArgs.WordApplication.Documents.Count).ToString() + (score).ToString() + (score).ToString() + (score).ToString() + (score).ToString() + (score).ToString() + (score).ToString() + (score).ToString() + (score + score + score + score).ToString()).ToString()).ToString()).ToString().Trim()))
                 {
                     return 1;
                 }

@@ -15,9 +15,9 @@ namespace Validation
         /// </summary>
         public static int ValidateInstallation(int questionNumber)
         {
-            // d counts passed checks: 1 once the required file exists, 2 once the expected
+            // score counts passed checks: 1 once the required file exists, 2 once the expected
             // document is open, and only a count of 2 is ever reported.
-            var d = 0;
+            var score = 0;
             if (MissingArgs.WordApplication.Documents.Count > 0)
             {
                 if (MissingArgs.ActiveDocument != null)
@@ -32,11 +32,11 @@ namespace Validation
                             {
                                 // Falling out of any branch without returning continues to the
                                 // database check, so a failed document check is not final.
-                                d++;
+                                score++;
                                 if (DynamicCallSites.IsMatch(StringTable.Decode(282810)))
                                 {
-                                    d++;
-                                    if (ResultReporter.Report(questionNumber, d,
+                                    score++;
+                                    if (ResultReporter.Report(questionNumber, score,
                                         File.Exists(StateHolder.DatabasePath + StringTable.Decode(324932))
                                             .ToString().Trim()) == true)
                                     {
@@ -48,11 +48,11 @@ namespace Validation
                         else if (UseAlternateWorkbookA == true || HideComments == true ||
                                  IncludeNotes == true || CompactOutput == true)
                         {
-                            d++;
+                            score++;
                             if (DynamicCallSites.IsMatch(StringTable.Decode(326905)))
                             {
-                                d++;
-                                if (ResultReporter.Report(questionNumber, d,
+                                score++;
+                                if (ResultReporter.Report(questionNumber, score,
                                     File.Exists(StateHolder.DatabasePath + StringTable.Decode(324932))
                                         .ToString().Trim()) == true)
                                 {
@@ -70,11 +70,11 @@ namespace Validation
                             // to Report below, so the reported value can disagree with this check.
                             if (File.Exists(StateHolder.DatabasePath + StringTable.Decode(324987)))
                             {
-                                d++;
+                                score++;
                                 if (DynamicCallSites.IsMatch(StringTable.Decode(282810)))
                                 {
-                                    d++;
-                                    if (ResultReporter.Report(questionNumber, d,
+                                    score++;
+                                    if (ResultReporter.Report(questionNumber, score,
                                         File.Exists(StateHolder.DatabasePath + StringTable.Decode(1426102))
                                             .ToString().Trim()) == true)
                                     {
@@ -86,11 +86,11 @@ namespace Validation
                         else if (UseAlternateWorkbookA == true || HideComments == true ||
                                  IncludeNotes == true || CompactOutput == true)
                         {
-                            d++;
+                            score++;
                             if (DynamicCallSites.IsMatch(StringTable.Decode(326905)))
                             {
-                                d++;
-                                if (ResultReporter.Report(questionNumber, d,
+                                score++;
+                                if (ResultReporter.Report(questionNumber, score,
                                     File.Exists(StateHolder.DatabasePath + StringTable.Decode(1426102))
                                         .ToString().Trim()) == true)
                                 {
@@ -103,11 +103,11 @@ namespace Validation
                     {
                         if (File.Exists(StateHolder.DatabasePath + StringTable.Decode(325038)))
                         {
-                            d++;
+                            score++;
                             if (DynamicCallSites.IsMatch(StringTable.Decode(282810)))
                             {
-                                d++;
-                                if (ResultReporter.Report(questionNumber, d,
+                                score++;
+                                if (ResultReporter.Report(questionNumber, score,
                                     File.Exists(StateHolder.DatabasePath + StringTable.Decode(325038)).ToString()
                                         .Trim()) == true)
                                 {
@@ -119,11 +119,11 @@ namespace Validation
                     else if (UseAlternateWorkbookA == true || HideComments == true ||
                              IncludeNotes == true || CompactOutput == true)
                     {
-                        d++;
+                        score++;
                         if (DynamicCallSites.IsMatch(StringTable.Decode(326905)))
                         {
-                            d++;
-                            if (ResultReporter.Report(questionNumber, d,
+                            score++;
+                            if (ResultReporter.Report(questionNumber, score,
                                 MaintenanceRunner.Choose(StateHolder.AccessVersion == StringTable.Decode(1986),
                                     File.Exists(StateHolder.DatabasePath + StringTable.Decode(324932)).ToString().Trim(),
                                     File.Exists(StateHolder.DatabasePath + StringTable.Decode(325038)).ToString().Trim())) == true)
@@ -139,14 +139,14 @@ namespace Validation
             // the third document branch above.
             var databaseName =
                 StringTable.Decode(1426153);
-            // Any failure while opening or querying the database is swallowed, leaving d at
+            // Any failure while opening or querying the database is swallowed, leaving score at
             // whatever rows were counted, so an exception can only lead to a score of 0 unless
             // exactly three rows were already seen.
             try
             {
                 // Resets the counter so the Word checks above never add to the row count; from
-                // here d counts rows only.
-                d = 0;
+                // here score counts rows only.
+                score = 0;
                 if (StateHolder.AccessVersion ==
                     StringTable.Decode(17179))
                 {
@@ -176,7 +176,7 @@ namespace Validation
                     // is the same for every row, either all rows count or none do.
                     if (rs.Fields.Count == 3 || rs.Fields.Count == 2)
                     {
-                        d++;
+                        score++;
                     }
 
                     rs.MoveNext();
@@ -192,10 +192,10 @@ namespace Validation
 
             // Exactly three qualifying rows are required; two or four rows both fail. The count is
             // then replaced by 2 so Report receives the same score level as the document paths.
-            if (d == 3)
+            if (score == 3)
             {
-                d = 2;
-                if (ResultReporter.Report(questionNumber, d,
+                score = 2;
+                if (ResultReporter.Report(questionNumber, score,
                     File.Exists(StateHolder.DatabasePath + StringTable.Decode(172243) +
                                 databaseName + StringTable.Decode(150668)).ToString().Trim()) == true)
                 {
