@@ -17,29 +17,29 @@ namespace Validation
   public static int CountFormattingErrors(int questionId)
   {
    string errors="";
-   int e=0;
-   string k="";
-   string q="";
+   int score=0;
+   string openSuffix="";
+   string copySuffix="";
    if(StateHolder.AccessVersion==StringTable.Decode(1986))
    {
-    k=StringTable.Decode(260467);
-    q=StringTable.Decode(36412);
+    openSuffix=StringTable.Decode(260467);
+    copySuffix=StringTable.Decode(36412);
    }
    else if(StateHolder.AccessVersion==StringTable.Decode(17179))
    {
-    k=StringTable.Decode(1476739);
-    q=StringTable.Decode(36447);
+    openSuffix=StringTable.Decode(1476739);
+    copySuffix=StringTable.Decode(36447);
    }
    else
    {
-    k=StringTable.Decode(1476756);
-    q=StringTable.Decode(36430);
+    openSuffix=StringTable.Decode(1476756);
+    copySuffix=StringTable.Decode(36430);
    }
    string text="";
    MemoryCleaner.Refresh();
-   // The four flags add the same suffix to the file name; the version-specific name k is chosen
+   // The four flags add the same suffix to the file name; the version-specific name openSuffix is chosen
    // above.
-   if(OpenDocument(ref MissingArgs.ActiveDocument,StateHolder.DatabasePath+StringTable.Decode(172243)+k+MaintenanceRunner.Choose(UseAlternateWorkbookA||HideComments||IncludeNotes||CompactOutput,StringTable.Decode(367282),"")))
+   if(OpenDocument(ref MissingArgs.ActiveDocument,StateHolder.DatabasePath+StringTable.Decode(172243)+openSuffix+MaintenanceRunner.Choose(UseAlternateWorkbookA||HideComments||IncludeNotes||CompactOutput,StringTable.Decode(367282),"")))
    {
     try
     {
@@ -49,24 +49,24 @@ namespace Validation
      object save=StateHolder.DatabasePath+StringTable.Decode(1500561);
      ((Word._Document)doc0).SaveAs(save,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing);
      Word.Document doc1=MissingArgs.ActiveDocument;
-     save=StateHolder.DatabasePath+StringTable.Decode(172243)+q;
+     save=StateHolder.DatabasePath+StringTable.Decode(172243)+copySuffix;
      ((Word._Document)doc1).SaveAs(save,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing);
     }
     catch
     {
     }
-    bool fk = PrepareDocument(ref MissingArgs.ActiveDocument);
-    e=0;
+    bool prepared = PrepareDocument(ref MissingArgs.ActiveDocument);
+    score=0;
     errors="";
     try
     {
      // Any failure while reading paragraphs stops the scan, but the points counted so far are
      // kept.
-     foreach (Word.Paragraph p1 in ((Word._Document)MissingArgs.ActiveDocument).Paragraphs)
+     foreach (Word.Paragraph paragraph in ((Word._Document)MissingArgs.ActiveDocument).Paragraphs)
      {
       // Spaces are stripped and both sides are lowercased before comparing, so "My Title" matches
       // the expected text "mytitle".
-      text=MaintenanceRunner.Replace(MaintenanceRunner.CleanText(p1.Range.Text,false),MaintenanceRunner.Chr(32),"",1,-1,1);
+      text=MaintenanceRunner.Replace(MaintenanceRunner.CleanText(paragraph.Range.Text,false),MaintenanceRunner.Chr(32),"",1,-1,1);
       if(StateHolder.AccessVersion!=StringTable.Decode(17179))
       {
        // Each expected line is found by its text, and its criterion is marked as present before
@@ -74,9 +74,9 @@ namespace Validation
        if(text.ToLower()==StringTable.Decode(1125201).ToLower())
        {
         MaintenanceRunner.MarkPassed(1607,true,false);
-        if(((Word._ParagraphFormat)p1.Format).Alignment==Word.WdParagraphAlignment.wdAlignParagraphCenter)
+        if(((Word._ParagraphFormat)paragraph.Format).Alignment==Word.WdParagraphAlignment.wdAlignParagraphCenter)
         {
-         e+=1;
+         score+=1;
          MaintenanceRunner.MarkPassed(1606,true,false);
         }
         else
@@ -90,9 +90,9 @@ namespace Validation
        if(text.ToLower()==StringTable.Decode(1129344).ToLower())
        {
         MaintenanceRunner.MarkPassed(1607,true,false);
-        if(((Word._ParagraphFormat)p1.Format).Alignment==Word.WdParagraphAlignment.wdAlignParagraphCenter)
+        if(((Word._ParagraphFormat)paragraph.Format).Alignment==Word.WdParagraphAlignment.wdAlignParagraphCenter)
         {
-         e+=1;
+         score+=1;
          MaintenanceRunner.MarkPassed(1606,true,false);
         }
         else
@@ -108,9 +108,9 @@ namespace Validation
        if((text.ToLower()==StringTable.Decode(1127267).ToLower()&&StateHolder.AccessVersion==StringTable.Decode(1986))||text.ToLower()==StringTable.Decode(1127348).ToLower())
        {
         MaintenanceRunner.MarkPassed(1609,true,false);
-        if(((Word._ParagraphFormat)p1.Format).Alignment==Word.WdParagraphAlignment.wdAlignParagraphRight)
+        if(((Word._ParagraphFormat)paragraph.Format).Alignment==Word.WdParagraphAlignment.wdAlignParagraphRight)
         {
-         e+=1;
+         score+=1;
          MaintenanceRunner.MarkPassed(1608,true,false);
         }
         else
@@ -124,9 +124,9 @@ namespace Validation
        if(text.StartsWith(StringTable.Decode(1527176)))
        {
         MaintenanceRunner.MarkPassed(1609,true,false);
-        if(((Word._ParagraphFormat)p1.Format).Alignment==Word.WdParagraphAlignment.wdAlignParagraphRight)
+        if(((Word._ParagraphFormat)paragraph.Format).Alignment==Word.WdParagraphAlignment.wdAlignParagraphRight)
         {
-         e+=1;
+         score+=1;
          MaintenanceRunner.MarkPassed(1608,true,false);
         }
         else
@@ -142,9 +142,9 @@ namespace Validation
         if((text.ToLower()==StringTable.Decode(1127421).ToLower()&&StateHolder.AccessVersion==StringTable.Decode(1986))||text.ToLower()==StringTable.Decode(1127969).ToLower())
         {
          MaintenanceRunner.MarkPassed(1609,true,false);
-         if(((Word._ParagraphFormat)p1.Format).Alignment==Word.WdParagraphAlignment.wdAlignParagraphRight)
+         if(((Word._ParagraphFormat)paragraph.Format).Alignment==Word.WdParagraphAlignment.wdAlignParagraphRight)
          {
-          e+=1;
+          score+=1;
           MaintenanceRunner.MarkPassed(1608,true,false);
          }
          else
@@ -158,9 +158,9 @@ namespace Validation
         if(text.ToLower()==StringTable.Decode(1527322).ToLower())
         {
          MaintenanceRunner.MarkPassed(1609,true,false);
-         if(((Word._ParagraphFormat)p1.Format).Alignment==Word.WdParagraphAlignment.wdAlignParagraphRight)
+         if(((Word._ParagraphFormat)paragraph.Format).Alignment==Word.WdParagraphAlignment.wdAlignParagraphRight)
          {
-          e+=1;
+          score+=1;
           MaintenanceRunner.MarkPassed(1608,true,false);
          }
          else
@@ -174,9 +174,9 @@ namespace Validation
        if(text.ToLower()==StringTable.Decode(1128477).ToLower())
        {
         MaintenanceRunner.MarkPassed(1611,true,false);
-        if(((Word._ParagraphFormat)p1.Format).Alignment==Word.WdParagraphAlignment.wdAlignParagraphCenter)
+        if(((Word._ParagraphFormat)paragraph.Format).Alignment==Word.WdParagraphAlignment.wdAlignParagraphCenter)
         {
-         e+=1;
+         score+=1;
          MaintenanceRunner.MarkPassed(1610,true,false);
         }
         else
@@ -190,9 +190,9 @@ namespace Validation
        if(text.ToLower()==StringTable.Decode(1129537).ToLower())
        {
         MaintenanceRunner.MarkPassed(1611,true,false);
-        if(((Word._ParagraphFormat)p1.Format).Alignment==Word.WdParagraphAlignment.wdAlignParagraphCenter)
+        if(((Word._ParagraphFormat)paragraph.Format).Alignment==Word.WdParagraphAlignment.wdAlignParagraphCenter)
         {
-         e+=1;
+         score+=1;
          MaintenanceRunner.MarkPassed(1610,true,false);
         }
         else
@@ -208,12 +208,12 @@ namespace Validation
         // Outside version 17179 a match earns one point before the indent test and one more if it
         // passes; under 17179 both points depend on the indent. Either way the line is worth two
         // points.
-        e+=1;
+        score+=1;
         MaintenanceRunner.MarkPassed(1613,true,false);
         // FirstLineIndent is in points, so 30 means a first-line indent of at least 30 pt.
-        if(((Word._ParagraphFormat)p1.Format).FirstLineIndent>=30)
+        if(((Word._ParagraphFormat)paragraph.Format).FirstLineIndent>=30)
         {
-         e+=1;
+         score+=1;
          MaintenanceRunner.MarkPassed(1612,true,false);
         }
         else
@@ -227,9 +227,9 @@ namespace Validation
        if(text.ToLower()==StringTable.Decode(1129743).ToLower())
        {
         MaintenanceRunner.MarkPassed(1613,true,false);
-        if(((Word._ParagraphFormat)p1.Format).FirstLineIndent>=30)
+        if(((Word._ParagraphFormat)paragraph.Format).FirstLineIndent>=30)
         {
-         e+=2;
+         score+=2;
          MaintenanceRunner.MarkPassed(1612,true,false);
         }
         else
@@ -240,37 +240,37 @@ namespace Validation
       }
       if((text.ToLower()==StringTable.Decode(1129176).ToLower()&&StateHolder.AccessVersion==StringTable.Decode(1986))||(text.ToLower()==StringTable.Decode(1129261).ToLower())||(text.ToLower()==StringTable.Decode(1130063).ToLower()&&StateHolder.AccessVersion==StringTable.Decode(17179)))
       {
-       e+=1;
+       score+=1;
        MaintenanceRunner.MarkPassed(1614,true,false);
       }
       // Since && binds tighter than ||, the second text here counts under any version and only the
       // third needs version 17179; the same holds for the next three checks.
       if((text.ToLower()==StringTable.Decode(1130152).ToLower()&&StateHolder.AccessVersion==StringTable.Decode(1986))||(text.ToLower()==StringTable.Decode(1130203).ToLower()||text.ToLower()==StringTable.Decode(1130244).ToLower()&&StateHolder.AccessVersion==StringTable.Decode(17179)))
       {
-       e+=1;
+       score+=1;
        MaintenanceRunner.MarkPassed(1615,true,false);
       }
       if((text.ToLower()==StringTable.Decode(1130275).ToLower()&&StateHolder.AccessVersion==StringTable.Decode(1986))||(text.ToLower()==StringTable.Decode(1130324).ToLower()||text.ToLower()==StringTable.Decode(1130363).ToLower()&&StateHolder.AccessVersion==StringTable.Decode(17179)))
       {
-       e+=1;
+       score+=1;
        MaintenanceRunner.MarkPassed(1616,true,false);
       }
       if((text.ToLower()==StringTable.Decode(1130422).ToLower()&&StateHolder.AccessVersion==StringTable.Decode(1986))||(text.ToLower()==StringTable.Decode(1130517).ToLower()||text.ToLower()==StringTable.Decode(1130606).ToLower()&&StateHolder.AccessVersion==StringTable.Decode(17179)))
       {
-       e+=1;
+       score+=1;
        MaintenanceRunner.MarkPassed(1617,true,false);
       }
       if((text.ToLower()==StringTable.Decode(1130661).ToLower()&&StateHolder.AccessVersion==StringTable.Decode(1986))||(text.ToLower()==StringTable.Decode(1130710).ToLower()||text.ToLower()==StringTable.Decode(1130761).ToLower()&&StateHolder.AccessVersion==StringTable.Decode(17179)))
       {
-       e+=1;
+       score+=1;
        MaintenanceRunner.MarkPassed(1618,true,false);
       }
       if((text.ToLower()==StringTable.Decode(1130812).ToLower()&&StateHolder.AccessVersion==StringTable.Decode(1986))||(text.ToLower()==StringTable.Decode(1131254).ToLower()||text.ToLower()==StringTable.Decode(1131640).ToLower()&&StateHolder.AccessVersion==StringTable.Decode(17179)))
       {
        MaintenanceRunner.MarkPassed(1620,true,false);
-       if(((Word._ParagraphFormat)p1.Format).Alignment==Word.WdParagraphAlignment.wdAlignParagraphJustify)
+       if(((Word._ParagraphFormat)paragraph.Format).Alignment==Word.WdParagraphAlignment.wdAlignParagraphJustify)
        {
-        e+=1;
+        score+=1;
         MaintenanceRunner.MarkPassed(1619,true,false);
        }
        else
@@ -291,15 +291,15 @@ namespace Validation
     errors=MaintenanceRunner.FinalizeErrors(errors,ref MaintenanceRunner.SharedFlags);
    }
    // Opens another document, which the printing step below can use.
-   bool nq=OpenDocument(ref MissingArgs.ActiveDocument,StateHolder.DatabasePath+StringTable.Decode(1500512)+MaintenanceRunner.Choose(UseAlternateWorkbookA||HideComments||IncludeNotes||CompactOutput,StringTable.Decode(367282),""));
+   bool reopened=OpenDocument(ref MissingArgs.ActiveDocument,StateHolder.DatabasePath+StringTable.Decode(1500512)+MaintenanceRunner.Choose(UseAlternateWorkbookA||HideComments||IncludeNotes||CompactOutput,StringTable.Decode(367282),""));
    // A locked override forces the score to zero whatever the checks found.
    if(MissingArgs.Overrides.Locked)
    {
-    e=0;
+    score=0;
    }
    // Any score below the maximum for this entry finalizes the error text, even when no single
    // check added a message.
-   if(e!=DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore)
+   if(score!=DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore)
    {
     errors=MaintenanceRunner.FinalizeErrors(errors,ref MaintenanceRunner.SharedFlags);
    }
@@ -310,10 +310,10 @@ namespace Validation
     if(errors==""&&!MissingArgs.Overrides.Locked)
     {
      MaintenanceRunner.CloseOfficeSessions();
-     e=DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
-     if(ResultReporter.Report(questionId,e,e.ToString()+errors))
+     score=DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
+     if(ResultReporter.Report(questionId,score,score.ToString()+errors))
      {
-      return e;
+      return score;
      }
      else
      {
@@ -326,14 +326,14 @@ namespace Validation
      // The error text is finalized again before it is printed with the partial score.
      errors=MaintenanceRunner.FinalizeErrors(errors,ref MaintenanceRunner.SharedFlags);
      object application=MissingArgs.WordApplication,document=MissingArgs.ActiveDocument;
-     MaintenanceRunner.PrintDocument(ref application,ref document,errors,e,true,true);
+     MaintenanceRunner.PrintDocument(ref application,ref document,errors,score,true,true);
      MaintenanceRunner.CloseOfficeSessions();
-     return e;
+     return score;
     }
    }
    else
    {
-    return e;
+    return score;
    }
   }
  }
