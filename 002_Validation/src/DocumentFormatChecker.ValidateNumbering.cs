@@ -13,31 +13,31 @@ namespace Validation
         /// </summary>
         public static int ValidateNumbering(int taskId)
         {
-            string text = "";
-            int num;
-            int num2 = 0;
-            num = 0;
-            string text2 = "";
-            string text3 = "";
+            string errors = "";
+            int score;
+            int fontSize = 0;
+            score = 0;
+            string openSuffix = "";
+            string copySuffix = "";
             if (StateHolder.AccessVersion == StringTable.Decode(1986))
             {
-                text2 = StringTable.Decode(260467);
-                text3 = StringTable.Decode(36412);
+                openSuffix = StringTable.Decode(260467);
+                copySuffix = StringTable.Decode(36412);
             }
             else if (StateHolder.AccessVersion == StringTable.Decode(17179))
             {
-                text2 = StringTable.Decode(1476739);
-                text3 = StringTable.Decode(36447);
+                openSuffix = StringTable.Decode(1476739);
+                copySuffix = StringTable.Decode(36447);
             }
             else
             {
-                text2 = StringTable.Decode(1476756);
-                text3 = StringTable.Decode(36430);
+                openSuffix = StringTable.Decode(1476756);
+                copySuffix = StringTable.Decode(36430);
             }
             ProcessHelper.Initialize();
             // The first save-and-compare gates all the list checks. If it fails, no criterion is
             // scored and the remaining errors are filled in by CompleteErrors.
-            if (OpenDocument(ref MissingArgs.ActiveDocument, StateHolder.BasePath2 + StringTable.Decode(172243) + text2 + MaintenanceRunner.Choose(UseAlternateWorkbookA || HideComments || (IncludeNotes || CompactOutput), StringTable.Decode(367282), "")))
+            if (OpenDocument(ref MissingArgs.ActiveDocument, StateHolder.BasePath2 + StringTable.Decode(172243) + openSuffix + MaintenanceRunner.Choose(UseAlternateWorkbookA || HideComments || (IncludeNotes || CompactOutput), StringTable.Decode(367282), "")))
             {
                 // Saves two copies of the document before the lists are normalised. A save failure
                 // is swallowed so grading can continue.
@@ -64,7 +64,7 @@ namespace Validation
                     object obj16 = Missing.Value;
                     ((_Document)document).SaveAs(ref obj1, ref obj2, ref obj3, ref obj4, ref obj5, ref obj6, ref obj7, ref obj8, ref obj9, ref obj10, ref obj11, ref obj12, ref obj13, ref obj14, ref obj15, ref obj16);
                     Microsoft.Office.Interop.Word.Document document2 = MissingArgs.ActiveDocument;
-                    object obj17 = (object)(StateHolder.BasePath2 + StringTable.Decode(172243) + text3);
+                    object obj17 = (object)(StateHolder.BasePath2 + StringTable.Decode(172243) + copySuffix);
                     object obj18 = Missing.Value;
                     object obj19 = Missing.Value;
                     object obj20 = Missing.Value;
@@ -89,9 +89,9 @@ namespace Validation
                 // candidate's original list structure.
                 PrepareDocument(ref MissingArgs.ActiveDocument);
                 // Resets the score, error text and size buffer before any criterion is counted.
-                num = 0;
-                text = "";
-                num2 = 0;
+                score = 0;
+                errors = "";
+                fontSize = 0;
                 // Lists are 1-based in Word interop. Each later Lists[n] access is guarded by a
                 // Count check or by the try block.
                 if (((_Document)MissingArgs.ActiveDocument).Lists.Count >= 1)
@@ -105,22 +105,22 @@ namespace Validation
                     // numbering.
                     if ((((_Document)MissingArgs.ActiveDocument).Lists[1].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering || ((_Document)MissingArgs.ActiveDocument).Lists[1].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering) && (MaintenanceRunner.CleanText(((_Document)MissingArgs.ActiveDocument).Lists[1].Range.ListParagraphs[1].Range.Text.ToString(), false).ToLower() == StringTable.Decode(1527844).ToLower() && StateHolder.AccessVersion == StringTable.Decode(1986)) || ((((_Document)MissingArgs.ActiveDocument).Lists[1].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering || ((_Document)MissingArgs.ActiveDocument).Lists[1].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering) && ((_Document)MissingArgs.ActiveDocument).Lists[1].Range.ListParagraphs[1].Range.Text.ToString().Trim().ToLower() == StringTable.Decode(1527855).ToLower() || ((_Document)MissingArgs.ActiveDocument).Lists[1].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering && (((_Document)MissingArgs.ActiveDocument).Lists[1].Range.ListParagraphs[1].Range.Text.ToString().Trim().ToLower() == StringTable.Decode(1527855).ToLower() && StateHolder.AccessVersion == StringTable.Decode(17179))))
                     {
-                        ++num;
+                        ++score;
                         MaintenanceRunner.MarkPassed(1713, true, false);
                         // The item count is checked only when the type and label check passed.
                         // Otherwise both 1713 and 1712 are reported as failed.
                         if (((_Document)MissingArgs.ActiveDocument).Lists[1].ListParagraphs.Count == 12)
                         {
-                            ++num;
+                            ++score;
                             MaintenanceRunner.MarkPassed(1712, true, false);
                         }
                         else
-                            text += MaintenanceRunner.FailMessage(1712, false, false, -1);
+                            errors += MaintenanceRunner.FailMessage(1712, false, false, -1);
                     }
                     else
                     {
-                        text += MaintenanceRunner.FailMessage(1713, false, false, -1);
-                        text += MaintenanceRunner.FailMessage(1712, false, false, -1);
+                        errors += MaintenanceRunner.FailMessage(1713, false, false, -1);
+                        errors += MaintenanceRunner.FailMessage(1712, false, false, -1);
                     }
                     if (((_Document)MissingArgs.ActiveDocument).Lists.Count >= 2)
                     {
@@ -128,22 +128,22 @@ namespace Validation
                         // also accepted.
                         if (((_Document)MissingArgs.ActiveDocument).Lists[2].Range.ListFormat.ListType == WdListType.wdListBullet || StateHolder.ChartType == 10001 && ((_Document)MissingArgs.ActiveDocument).Lists[2].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering)
                         {
-                            ++num;
+                            ++score;
                             MaintenanceRunner.MarkPassed(1717, true, false);
                             // 4 bullet items are expected.
                             if (((_Document)MissingArgs.ActiveDocument).Lists[2].ListParagraphs.Count == 4)
                             {
-                                ++num;
+                                ++score;
                                 MaintenanceRunner.MarkPassed(1714, true, false);
                             }
                             else
-                                text += MaintenanceRunner.FailMessage(1714, false, false, -1);
+                                errors += MaintenanceRunner.FailMessage(1714, false, false, -1);
                             // The two accepted colour values are raw Word colour integers. The
                             // error message always names 16711680 as the expected colour, even
                             // when the other value would also pass.
                             if ((int)((_Font)((_Document)MissingArgs.ActiveDocument).Lists[2].Range.ListFormat.ListTemplate.ListLevels[1].Font).Color == 16711680 || (int)((_Font)((_Document)MissingArgs.ActiveDocument).Lists[2].Range.ListFormat.ListTemplate.ListLevels[1].Font).Color == 12611584)
                             {
-                                ++num;
+                                ++score;
                                 MaintenanceRunner.MarkPassed(1715, true, false);
                             }
                             else
@@ -151,16 +151,16 @@ namespace Validation
                                 // InsertWord fills the expected and actual colour names into the
                                 // message before GetErrorText reads it. Each colour error is
                                 // followed by a newline.
-                                string text4 = "";
+                                string colorMessage = "";
                                 MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), MaintenanceRunner.ColorName(16711680, false));
                                 MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), MaintenanceRunner.ColorName((int)((_Font)((_Document)MissingArgs.ActiveDocument).Lists[2].Range.ListFormat.ListTemplate.ListLevels[1].Font).Color, false));
-                                text4 = MaintenanceRunner.FailMessage(1715, true, false, -1);
-                                text = text + text4 + Environment.NewLine;
+                                colorMessage = MaintenanceRunner.FailMessage(1715, true, false, -1);
+                                errors = errors + colorMessage + Environment.NewLine;
                             }
                             // Exact comparison with 16.0. A fractional size such as 16.5 fails.
                             if ((double)((_Font)((_Document)MissingArgs.ActiveDocument).Lists[2].Range.ListFormat.ListTemplate.ListLevels[1].Font).Size == 16.0)
                             {
-                                ++num;
+                                ++score;
                                 MaintenanceRunner.MarkPassed(1716, true, false);
                             }
                             else
@@ -168,20 +168,20 @@ namespace Validation
                                 // Word reports a mixed or undefined size as a very large sentinel.
                                 // Any value at or above 999999 is shown as 10 so the message never
                                 // prints that sentinel.
-                                num2 = (int)((_Font)((_Document)MissingArgs.ActiveDocument).Lists[2].Range.ListFormat.ListTemplate.ListLevels[1].Font).Size;
-                                if (num2 >= 999999)
-                                    num2 = 10;
+                                fontSize = (int)((_Font)((_Document)MissingArgs.ActiveDocument).Lists[2].Range.ListFormat.ListTemplate.ListLevels[1].Font).Size;
+                                if (fontSize >= 999999)
+                                    fontSize = 10;
                                 // Only the actual size is inserted into the size message.
-                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), num2.ToString());
-                                text += MaintenanceRunner.FailMessage(1716, true, false, -1);
+                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), fontSize.ToString());
+                                errors += MaintenanceRunner.FailMessage(1716, true, false, -1);
                             }
                         }
                         else
                         {
-                            text += MaintenanceRunner.FailMessage(1717, false, false, -1);
-                            text += MaintenanceRunner.FailMessage(1716, false, false, -1);
-                            text += MaintenanceRunner.FailMessage(1715, false, false, -1);
-                            text += MaintenanceRunner.FailMessage(1714, false, false, -1);
+                            errors += MaintenanceRunner.FailMessage(1717, false, false, -1);
+                            errors += MaintenanceRunner.FailMessage(1716, false, false, -1);
+                            errors += MaintenanceRunner.FailMessage(1715, false, false, -1);
+                            errors += MaintenanceRunner.FailMessage(1714, false, false, -1);
                         }
                     }
                     // Exactly three lists means the outline was kept as one list with 7 items.
@@ -191,42 +191,42 @@ namespace Validation
                     {
                         if (((_Document)MissingArgs.ActiveDocument).Lists[3].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering || ((_Document)MissingArgs.ActiveDocument).Lists[3].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering)
                         {
-                            ++num;
+                            ++score;
                             MaintenanceRunner.MarkPassed(1721, true, false);
                             // The three-list layout expects 7 paragraphs in the single outline
                             // list.
                             if (((_Document)MissingArgs.ActiveDocument).Lists[3].ListParagraphs.Count == 7)
                             {
-                                ++num;
+                                ++score;
                                 MaintenanceRunner.MarkPassed(1720, true, false);
                                 // Item positions 1, 4 and 5 must be level 1, and positions 2 and 3
                                 // must be level 2. Items 6 and 7 are not checked.
                                 if (((_Document)MissingArgs.ActiveDocument).Lists[3].ListParagraphs[2].Range.ListFormat.ListLevelNumber == 2 && ((_Document)MissingArgs.ActiveDocument).Lists[3].ListParagraphs[3].Range.ListFormat.ListLevelNumber == 2 && (((_Document)MissingArgs.ActiveDocument).Lists[3].ListParagraphs[1].Range.ListFormat.ListLevelNumber == 1 && ((_Document)MissingArgs.ActiveDocument).Lists[3].ListParagraphs[4].Range.ListFormat.ListLevelNumber == 1) && ((_Document)MissingArgs.ActiveDocument).Lists[3].ListParagraphs[5].Range.ListFormat.ListLevelNumber == 1)
                                 {
-                                    ++num;
+                                    ++score;
                                     MaintenanceRunner.MarkPassed(1718, true, false);
                                 }
                                 else
-                                    text += MaintenanceRunner.FailMessage(1718, false, false, -1);
+                                    errors += MaintenanceRunner.FailMessage(1718, false, false, -1);
                                 // Level 1 must use uppercase letters and level 2 lowercase Roman
                                 // numerals.
                                 if (((_Document)MissingArgs.ActiveDocument).Lists[3].Range.ListFormat.ListTemplate.ListLevels[1].NumberStyle == WdListNumberStyle.wdListNumberStyleUppercaseLetter && ((_Document)MissingArgs.ActiveDocument).Lists[3].Range.ListFormat.ListTemplate.ListLevels[2].NumberStyle == WdListNumberStyle.wdListNumberStyleLowercaseRoman)
                                 {
-                                    ++num;
+                                    ++score;
                                     MaintenanceRunner.MarkPassed(1719, true, false);
                                 }
                                 else
-                                    text += MaintenanceRunner.FailMessage(1719, false, false, -1);
+                                    errors += MaintenanceRunner.FailMessage(1719, false, false, -1);
                             }
                             else
-                                text += MaintenanceRunner.FailMessage(1720, false, false, -1);
+                                errors += MaintenanceRunner.FailMessage(1720, false, false, -1);
                         }
                         else
                         {
-                            text += MaintenanceRunner.FailMessage(1721, false, false, -1);
-                            text += MaintenanceRunner.FailMessage(1720, false, false, -1);
-                            text += MaintenanceRunner.FailMessage(1719, false, false, -1);
-                            text += MaintenanceRunner.FailMessage(1718, false, false, -1);
+                            errors += MaintenanceRunner.FailMessage(1721, false, false, -1);
+                            errors += MaintenanceRunner.FailMessage(1720, false, false, -1);
+                            errors += MaintenanceRunner.FailMessage(1719, false, false, -1);
+                            errors += MaintenanceRunner.FailMessage(1718, false, false, -1);
                         }
                     }
                     else
@@ -239,7 +239,7 @@ namespace Validation
                         {
                             if (((_Document)MissingArgs.ActiveDocument).Lists[3].Range.ListFormat.ListType == WdListType.wdListOutlineNumbering || ((_Document)MissingArgs.ActiveDocument).Lists[3].Range.ListFormat.ListType == WdListType.wdListSimpleNumbering)
                             {
-                                ++num;
+                                ++score;
                                 MaintenanceRunner.MarkPassed(1721, true, false);
                                 // 5 top-level items plus 2 sub-items make up the same 7 entries as
                                 // the single-list layout.
@@ -247,88 +247,88 @@ namespace Validation
                                 {
                                     if (((_Document)MissingArgs.ActiveDocument).Lists[4].ListParagraphs.Count == 2)
                                     {
-                                        ++num;
+                                        ++score;
                                         MaintenanceRunner.MarkPassed(1720, true, false);
                                         if (((_Document)MissingArgs.ActiveDocument).Lists[3].ListParagraphs[2].Range.ListFormat.ListLevelNumber == 1 && ((_Document)MissingArgs.ActiveDocument).Lists[4].ListParagraphs[1].Range.ListFormat.ListLevelNumber == 2 && (((_Document)MissingArgs.ActiveDocument).Lists[4].ListParagraphs[2].Range.ListFormat.ListLevelNumber == 2 && ((_Document)MissingArgs.ActiveDocument).Lists[3].ListParagraphs[1].Range.ListFormat.ListLevelNumber == 1) && ((_Document)MissingArgs.ActiveDocument).Lists[3].ListParagraphs[4].Range.ListFormat.ListLevelNumber == 1)
                                         {
-                                            ++num;
+                                            ++score;
                                             MaintenanceRunner.MarkPassed(1718, true, false);
                                         }
                                         else
-                                            text += MaintenanceRunner.FailMessage(1718, false, false, -1);
+                                            errors += MaintenanceRunner.FailMessage(1718, false, false, -1);
                                         // When the outline is split, the number style is judged by
                                         // the rendered labels of lists 3 and 4 instead of the
                                         // template's level styles.
                                         if (((_Document)MissingArgs.ActiveDocument).Lists[4].Range.ListFormat.ListString.ToString() == StringTable.Decode(1527868) && ((_Document)MissingArgs.ActiveDocument).Lists[3].Range.ListFormat.ListString.ToString() == StringTable.Decode(1527873))
                                         {
-                                            ++num;
+                                            ++score;
                                             MaintenanceRunner.MarkPassed(1719, true, false);
                                         }
                                         else
-                                            text += MaintenanceRunner.FailMessage(1719, false, false, -1);
+                                            errors += MaintenanceRunner.FailMessage(1719, false, false, -1);
                                     }
                                     else
-                                        text += MaintenanceRunner.FailMessage(1720, false, false, -1);
+                                        errors += MaintenanceRunner.FailMessage(1720, false, false, -1);
                                 }
                                 else
-                                    text += MaintenanceRunner.FailMessage(1720, false, false, -1);
+                                    errors += MaintenanceRunner.FailMessage(1720, false, false, -1);
                             }
                         }
                         catch
                         {
-                            text += MaintenanceRunner.FailMessage(1721, false, false, -1);
-                            text += MaintenanceRunner.FailMessage(1720, false, false, -1);
-                            text += MaintenanceRunner.FailMessage(1719, false, false, -1);
-                            text += MaintenanceRunner.FailMessage(1718, false, false, -1);
+                            errors += MaintenanceRunner.FailMessage(1721, false, false, -1);
+                            errors += MaintenanceRunner.FailMessage(1720, false, false, -1);
+                            errors += MaintenanceRunner.FailMessage(1719, false, false, -1);
+                            errors += MaintenanceRunner.FailMessage(1718, false, false, -1);
                         }
                     }
                 }
                 else
                 {
-                    text += MaintenanceRunner.FailMessage(1722, false, false, -1);
-                    text += MaintenanceRunner.FailMessage(1721, false, false, -1);
-                    text += MaintenanceRunner.FailMessage(1720, false, false, -1);
-                    text += MaintenanceRunner.FailMessage(1719, false, false, -1);
-                    text += MaintenanceRunner.FailMessage(1718, false, false, -1);
-                    text += MaintenanceRunner.FailMessage(1717, false, false, -1);
-                    text += MaintenanceRunner.FailMessage(1716, false, false, -1);
-                    text += MaintenanceRunner.FailMessage(1715, false, false, -1);
-                    text += MaintenanceRunner.FailMessage(1714, false, false, -1);
-                    text += MaintenanceRunner.FailMessage(1713, false, false, -1);
-                    text += MaintenanceRunner.FailMessage(1712, false, false, -1);
+                    errors += MaintenanceRunner.FailMessage(1722, false, false, -1);
+                    errors += MaintenanceRunner.FailMessage(1721, false, false, -1);
+                    errors += MaintenanceRunner.FailMessage(1720, false, false, -1);
+                    errors += MaintenanceRunner.FailMessage(1719, false, false, -1);
+                    errors += MaintenanceRunner.FailMessage(1718, false, false, -1);
+                    errors += MaintenanceRunner.FailMessage(1717, false, false, -1);
+                    errors += MaintenanceRunner.FailMessage(1716, false, false, -1);
+                    errors += MaintenanceRunner.FailMessage(1715, false, false, -1);
+                    errors += MaintenanceRunner.FailMessage(1714, false, false, -1);
+                    errors += MaintenanceRunner.FailMessage(1713, false, false, -1);
+                    errors += MaintenanceRunner.FailMessage(1712, false, false, -1);
                 }
             }
             else
-                text = MaintenanceRunner.FinalizeErrors(text, ref MaintenanceRunner.SharedFlags);
+                errors = MaintenanceRunner.FinalizeErrors(errors, ref MaintenanceRunner.SharedFlags);
             // The result of this second comparison is not used below.
-            bool flag = OpenDocument(ref MissingArgs.ActiveDocument, StateHolder.BasePath2 + StringTable.Decode(1500512) + MaintenanceRunner.Choose(UseAlternateWorkbookA || HideComments || (IncludeNotes || CompactOutput), StringTable.Decode(367282), ""));
+            bool reopened = OpenDocument(ref MissingArgs.ActiveDocument, StateHolder.BasePath2 + StringTable.Decode(1500512) + MaintenanceRunner.Choose(UseAlternateWorkbookA || HideComments || (IncludeNotes || CompactOutput), StringTable.Decode(367282), ""));
             // A locked session scores 0 on every path.
             if (MissingArgs.Overrides.Locked)
-                num = 0;
+                score = 0;
             // Results are submitted or printed only for this kind of run or in batch mode.
             // Otherwise the raw score is returned without any report.
             if (StateHolder.Kind2 == StringTable.Decode(175247) || StateHolder.IsBatch)
             {
                 // A clean run submits the entry's maximum score instead of the counted points. If
                 // submission fails, 0 is returned.
-                if (text == "" && !MissingArgs.Overrides.Locked)
+                if (errors == "" && !MissingArgs.Overrides.Locked)
                 {
                     MaintenanceRunner.CloseOfficeSessions();
-                    num = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
-                    if (ResultReporter.Report(taskId, num, num.ToString() + text))
-                        return num;
+                    score = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
+                    if (ResultReporter.Report(taskId, score, score.ToString() + errors))
+                        return score;
                     return 0;
                 }
                 // Adds any outstanding criteria to the report before it is printed together with
                 // the partial score.
-                text = MaintenanceRunner.FinalizeErrors(text, ref MaintenanceRunner.SharedFlags);
-                object oNewRange1 = MissingArgs.WordApplication;
+                errors = MaintenanceRunner.FinalizeErrors(errors, ref MaintenanceRunner.SharedFlags);
+                object application = MissingArgs.WordApplication;
                 object doc = MissingArgs.ActiveDocument;
-                MaintenanceRunner.PrintDocument(ref oNewRange1, ref doc, text, num, true, true);
+                MaintenanceRunner.PrintDocument(ref application, ref doc, errors, score, true, true);
                 MaintenanceRunner.CloseOfficeSessions();
-                return num;
+                return score;
             }
-            return num;
+            return score;
         }
     }
 }
