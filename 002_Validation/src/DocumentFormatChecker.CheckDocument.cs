@@ -13,13 +13,13 @@ public partial class DocumentFormatChecker
     /// </summary>
     public static int CheckDocument(int questionNumber)
     {
-        int num = 0;
+        int score = 0;
         if (MissingArgs.WordApplication.Documents.Count > 0)
         {
             if (MissingArgs.ActiveDocument != null)
             {
                 Style style;
-                object obj2 = null;
+                object paragraphStyle = null;
                 // Any one of these four flags selects the wider branch, which accepts three
                 // spellings of each style name, file name and opening text; otherwise the narrower
                 // branch accepts two.
@@ -29,14 +29,14 @@ public partial class DocumentFormatChecker
                 {
                     try
                     {
-                        obj2 = MissingArgs.ActiveDocument.Paragraphs[1].Range.Style;
+                        paragraphStyle = MissingArgs.ActiveDocument.Paragraphs[1].Range.Style;
                     }
                     catch
                     {
                     }
-                    // If reading paragraph 1 threw, obj2 is still null and the cast yields null,
+                    // If reading paragraph 1 threw, paragraphStyle is still null and the cast yields null,
                     // so the NameLocal read below throws and the outer catch leaves the score at zero.
-                    style = (Style) obj2;
+                    style = (Style) paragraphStyle;
                     if ((style.NameLocal == StringTable.Decode(1416857)) || ((style.NameLocal == StringTable.Decode(728077)) || (style.NameLocal == StringTable.Decode(728096))))
                     {
                         // Which paragraph is checked depends on the version string: 9 or 4 here in
@@ -44,18 +44,18 @@ public partial class DocumentFormatChecker
                         // positions must match the document produced under that version.
                         if (StateHolder.AccessVersion == StringTable.Decode(36425))
                         {
-                            obj2 = MissingArgs.ActiveDocument.Paragraphs[9].Range.Style;
-                            style = (Style) obj2;
+                            paragraphStyle = MissingArgs.ActiveDocument.Paragraphs[9].Range.Style;
+                            style = (Style) paragraphStyle;
                         }
                         else if (StateHolder.AccessVersion == StringTable.Decode(17179))
                         {
-                            obj2 = MissingArgs.ActiveDocument.Paragraphs[3].Range.Style;
-                            style = (Style) obj2;
+                            paragraphStyle = MissingArgs.ActiveDocument.Paragraphs[3].Range.Style;
+                            style = (Style) paragraphStyle;
                         }
                         else
                         {
-                            obj2 = MissingArgs.ActiveDocument.Paragraphs[4].Range.Style;
-                            style = (Style) obj2;
+                            paragraphStyle = MissingArgs.ActiveDocument.Paragraphs[4].Range.Style;
+                            style = (Style) paragraphStyle;
                         }
                         if ((style.NameLocal == StringTable.Decode(679006)) || ((style.NameLocal == StringTable.Decode(679033)) || (style.NameLocal == StringTable.Decode(679052))))
                         {
@@ -64,18 +64,18 @@ public partial class DocumentFormatChecker
                             // check.
                             if (StateHolder.AccessVersion == StringTable.Decode(36425))
                             {
-                                obj2 = MissingArgs.ActiveDocument.Paragraphs[15].Range.Style;
-                                style = (Style) obj2;
+                                paragraphStyle = MissingArgs.ActiveDocument.Paragraphs[15].Range.Style;
+                                style = (Style) paragraphStyle;
                             }
                             else if (StateHolder.AccessVersion == StringTable.Decode(17179))
                             {
-                                obj2 = MissingArgs.ActiveDocument.Paragraphs[9].Range.Style;
-                                style = (Style) obj2;
+                                paragraphStyle = MissingArgs.ActiveDocument.Paragraphs[9].Range.Style;
+                                style = (Style) paragraphStyle;
                             }
                             else
                             {
-                                obj2 = MissingArgs.ActiveDocument.Paragraphs[13].Range.Style;
-                                style = (Style) obj2;
+                                paragraphStyle = MissingArgs.ActiveDocument.Paragraphs[13].Range.Style;
+                                style = (Style) paragraphStyle;
                             }
                             if ((style.NameLocal == StringTable.Decode(679006)) || ((style.NameLocal == StringTable.Decode(679033)) || (style.NameLocal == StringTable.Decode(679052))))
                             {
@@ -106,12 +106,12 @@ public partial class DocumentFormatChecker
                                                         // The name, the 16-character prefix of the first
                                                         // subdocument's text and the 10-character prefix of
                                                         // the second must all match for the point; any one
-                                                        // failing leaves num at 0.
+                                                        // failing leaves score at 0.
                                                         if ((MissingArgs.ActiveDocument.Subdocuments[2].Name.ToLower().Contains(StringTable.Decode(1463996).ToLower()) || (MissingArgs.ActiveDocument.Subdocuments[2].Name.ToLower().Contains(StringTable.Decode(1464027)) || MissingArgs.ActiveDocument.Subdocuments[2].Name.ToLower().Contains(StringTable.Decode(1464060)))) && ((MaintenanceRunner.Left(MissingArgs.ActiveDocument.Subdocuments[1].Range.Text, 0x10) == StringTable.Decode(1094047)) || (MissingArgs.ActiveDocument.Subdocuments[1].Range.Text.StartsWith(StringTable.Decode(1464107)) || MissingArgs.ActiveDocument.Subdocuments[1].Range.Text.StartsWith(StringTable.Decode(1464120)))) && ((MaintenanceRunner.Left(MissingArgs.ActiveDocument.Subdocuments[2].Range.Text, 10) == StringTable.Decode(1464133)) || (MissingArgs.ActiveDocument.Subdocuments[2].Range.Text.StartsWith(StringTable.Decode(318375)) || MissingArgs.ActiveDocument.Subdocuments[2].Range.Text.StartsWith(StringTable.Decode(1464154)))))
                                                         {
                                                             // At most one point is scored, since the two orders
                                                             // are exclusive branches of the same if.
-                                                            num++;
+                                                            score++;
                                                         }
                                                     }
                                                     else if ((MissingArgs.ActiveDocument.Subdocuments[1].Name.ToLower().Contains(StringTable.Decode(1463996).ToLower()) || (MissingArgs.ActiveDocument.Subdocuments[1].Name.ToLower().Contains(StringTable.Decode(1464027)) || MissingArgs.ActiveDocument.Subdocuments[1].Name.ToLower().Contains(StringTable.Decode(1464060)))))
@@ -122,7 +122,7 @@ public partial class DocumentFormatChecker
                                                             {
                                                                 if ((MaintenanceRunner.Left(MissingArgs.ActiveDocument.Subdocuments[1].Range.Text, 10) == StringTable.Decode(1464133)) || (MissingArgs.ActiveDocument.Subdocuments[1].Range.Text.StartsWith(StringTable.Decode(318375)) || MissingArgs.ActiveDocument.Subdocuments[1].Range.Text.StartsWith(StringTable.Decode(1464154))))
                                                                 {
-                                                                    num++;
+                                                                    score++;
                                                                 }
                                                             }
                                                         }
@@ -140,31 +140,31 @@ public partial class DocumentFormatChecker
                 {
                     // Unlike the wide branch, this read has no try/catch of its own, so a document
                     // with too few paragraphs throws here to the outer catch.
-                    obj2 = MissingArgs.ActiveDocument.Paragraphs[1].Range.Style;
-                    style = (Style) obj2;
+                    paragraphStyle = MissingArgs.ActiveDocument.Paragraphs[1].Range.Style;
+                    style = (Style) paragraphStyle;
                     if ((style.NameLocal == StringTable.Decode(1416857)) || (style.NameLocal == StringTable.Decode(728077)))
                     {
                         if (StateHolder.AccessVersion == StringTable.Decode(36425))
                         {
-                            obj2 = MissingArgs.ActiveDocument.Paragraphs[9].Range.Style;
-                            style = (Style) obj2;
+                            paragraphStyle = MissingArgs.ActiveDocument.Paragraphs[9].Range.Style;
+                            style = (Style) paragraphStyle;
                         }
                         else
                         {
-                            obj2 = MissingArgs.ActiveDocument.Paragraphs[4].Range.Style;
-                            style = (Style) obj2;
+                            paragraphStyle = MissingArgs.ActiveDocument.Paragraphs[4].Range.Style;
+                            style = (Style) paragraphStyle;
                         }
                         if ((style.NameLocal == StringTable.Decode(679006)) || (style.NameLocal == StringTable.Decode(679033)))
                         {
                             if (StateHolder.AccessVersion == StringTable.Decode(36425))
                             {
-                                obj2 = MissingArgs.ActiveDocument.Paragraphs[15].Range.Style;
-                                style = (Style) obj2;
+                                paragraphStyle = MissingArgs.ActiveDocument.Paragraphs[15].Range.Style;
+                                style = (Style) paragraphStyle;
                             }
                             else
                             {
-                                obj2 = MissingArgs.ActiveDocument.Paragraphs[13].Range.Style;
-                                style = (Style) obj2;
+                                paragraphStyle = MissingArgs.ActiveDocument.Paragraphs[13].Range.Style;
+                                style = (Style) paragraphStyle;
                             }
                             if ((style.NameLocal == StringTable.Decode(679006)) || (style.NameLocal == StringTable.Decode(679033)))
                             {
@@ -189,7 +189,7 @@ public partial class DocumentFormatChecker
                                                     {
                                                         if ((MissingArgs.ActiveDocument.Subdocuments[2].Name.ToLower().Contains(StringTable.Decode(1464587).ToLower()) || MissingArgs.ActiveDocument.Subdocuments[2].Name.ToLower().Contains(StringTable.Decode(1464616))) && ((MaintenanceRunner.Left(MissingArgs.ActiveDocument.Subdocuments[1].Range.Text, 0x10) == StringTable.Decode(1094047)) || MissingArgs.ActiveDocument.Subdocuments[1].Range.Text.StartsWith(StringTable.Decode(1464107))) && ((MaintenanceRunner.Left(MissingArgs.ActiveDocument.Subdocuments[2].Range.Text, 10) == StringTable.Decode(1464133)) || MissingArgs.ActiveDocument.Subdocuments[2].Range.Text.StartsWith(StringTable.Decode(318375))))
                                                         {
-                                                            num++;
+                                                            score++;
                                                         }
                                                     }
                                                     else if (MissingArgs.ActiveDocument.Subdocuments[1].Name.ToLower().Contains(StringTable.Decode(1464587).ToLower()) || MissingArgs.ActiveDocument.Subdocuments[1].Name.ToLower().Contains(StringTable.Decode(1464616)))
@@ -200,7 +200,7 @@ public partial class DocumentFormatChecker
                                                             {
                                                                 if ((MaintenanceRunner.Left(MissingArgs.ActiveDocument.Subdocuments[1].Range.Text, 10) == StringTable.Decode(1464133)) || MissingArgs.ActiveDocument.Subdocuments[1].Range.Text.StartsWith(StringTable.Decode(318375)))
                                                                 {
-                                                                    num++;
+                                                                    score++;
                                                                 }
                                                             }
                                                         }
@@ -237,7 +237,7 @@ public partial class DocumentFormatChecker
                 MemoryCleaner.Refresh();
                 // The third argument is the score plus 3 as text: a score of 0 gives "3" and a
                 // score of 1 gives "4".
-                if (ResultReporter.Report(questionNumber, num, (num + 3).ToString().Trim()))
+                if (ResultReporter.Report(questionNumber, score, (score + 3).ToString().Trim()))
                 {
                     return 1;
                 }
