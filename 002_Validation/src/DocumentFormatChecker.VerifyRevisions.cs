@@ -21,7 +21,7 @@ namespace Validation
         {
             //최종 판정을 위한 변수 선언 
             int score = 0; //컴퓨터가 판단한 점수 변수 
-            int jak = 0; //재단 작업 작업 횟수 
+            int detail = 0; //재단 작업 작업 횟수 
             // Missing.Value is passed by ref to Previous, Next and Range so Word uses its default
             // arguments; the same object serves every call, so none of these calls should be given
             // a real value through it.
@@ -37,7 +37,7 @@ namespace Validation
                 if (MissingArgs.ActiveDocument != ((object)null))
                 {
                     // The first AccessVersion branch scores one point per check passed and adds 2
-                    // to jak at the end of each of its two text chains.
+                    // to detail at the end of each of its two text chains.
                     if (StateHolder.AccessVersion == StringTable.Decode(1986))
                     {
                         if (StateHolder.UserId.StartsWith(StringTable.Decode(282810))
@@ -97,11 +97,11 @@ namespace Validation
                                                         {
                                                             score = score + 1;
 
-                                                            // The jak added here on passing the before-text
+                                                            // The detail added here on passing the before-text
                                                             // chain is 2 and stays even when the after-text
                                                             // chain below fails, but it is only reported once
                                                             // that chain passes too.
-                                                            jak = jak + 2;
+                                                            detail = detail + 2;
                                                         }
                                                     }
                                                 }
@@ -154,12 +154,12 @@ namespace Validation
                                                                 {
                                                                     score = score + 1;
 
-                                                                    jak = jak + 2;
+                                                                    detail = detail + 2;
 
-                                                                    // jak is 2 or 4 here, depending on whether the
+                                                                    // detail is 2 or 4 here, depending on whether the
                                                                     // before-text chain also passed; the score as built
                                                                     // up so far is sent unchanged.
-                                                                    if (ResultReporter.Report(questionNumber, score, jak.ToString().Trim()))
+                                                                    if (ResultReporter.Report(questionNumber, score, detail.ToString().Trim()))
                                                                     {
                                                                         return 1;
                                                                     }
@@ -331,10 +331,10 @@ namespace Validation
                                             && (score == 30 || score == 16))
                                         {
                                             // The bit-weight total is not what gets reported: a
-                                            // pass is always sent as score 15 with jak 4.
+                                            // pass is always sent as score 15 with detail 4.
                                             score = 15;
-                                            jak = 4;
-                                            if (ResultReporter.Report(questionNumber, score, jak.ToString().Trim()))
+                                            detail = 4;
+                                            if (ResultReporter.Report(questionNumber, score, detail.ToString().Trim()))
                                             {
                                                 return 1;
                                             }
@@ -390,8 +390,8 @@ namespace Validation
                                            && (score == 30 || score == 16))
                                         {
                                             score = 15;
-                                            jak = 4;
-                                            if (ResultReporter.Report(questionNumber, score, jak.ToString().Trim()))
+                                            detail = 4;
+                                            if (ResultReporter.Report(questionNumber, score, detail.ToString().Trim()))
                                             {
                                                 return 1;
                                             }
@@ -440,12 +440,12 @@ namespace Validation
                                                 // expected phrase apart.
                                                 if (((Word._Document)MissingArgs.ActiveDocument).Range(ref j, ref j).Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1443895)))
                                                 {
-                                                    jak = jak + 2;
+                                                    detail = detail + 2;
 
-                                                    // jak is already 2 here and is reported as jak + 2,
+                                                    // detail is already 2 here and is reported as detail + 2,
                                                     // which is 4, the same value the first mode sends on
                                                     // a full pass.
-                                                    if (ResultReporter.Report(questionNumber, score, (jak + 2).ToString().Trim()))
+                                                    if (ResultReporter.Report(questionNumber, score, (detail + 2).ToString().Trim()))
                                                     {
                                                         return 1;
                                                     }
@@ -467,9 +467,9 @@ namespace Validation
                                         score = score + 5;
                                         if (((Word._Document)MissingArgs.ActiveDocument).Range(ref j, ref j).Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1443895)))
                                         {
-                                            jak = jak + 2;
+                                            detail = detail + 2;
 
-                                            if (ResultReporter.Report(questionNumber, score, (jak + 2).ToString().Trim()))
+                                            if (ResultReporter.Report(questionNumber, score, (detail + 2).ToString().Trim()))
                                             {
                                                 return 1;
                                             }
@@ -500,24 +500,24 @@ namespace Validation
                                     bool Insert_Check = false;
                                     // The loop is 1-based to match Word's Revisions collection and
                                     // includes Count itself.
-                                    for (int miT = 1; miT <= ((Word._Document)MissingArgs.ActiveDocument).Revisions.Count; miT++)
+                                    for (int revisionIndex = 1; revisionIndex <= ((Word._Document)MissingArgs.ActiveDocument).Revisions.Count; revisionIndex++)
                                     {
 
                                         // Changes whose trimmed text is empty are skipped, so
                                         // blank insertions or deletions cannot set either flag.
-                                        if (((Word._Document)MissingArgs.ActiveDocument).Revisions[miT].Range.Text.Trim() != "")
+                                        if (((Word._Document)MissingArgs.ActiveDocument).Revisions[revisionIndex].Range.Text.Trim() != "")
                                         {
-                                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions[miT].Type == Word.WdRevisionType.wdRevisionDelete)
+                                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions[revisionIndex].Type == Word.WdRevisionType.wdRevisionDelete)
                                             {
-                                                if (((Word._Document)MissingArgs.ActiveDocument).Revisions[miT].Range.Text.Trim()
+                                                if (((Word._Document)MissingArgs.ActiveDocument).Revisions[revisionIndex].Range.Text.Trim()
                                                     == StringTable.Decode(1100546))
                                                 {
                                                     Delete_Check = true;
                                                 }
                                             }
-                                            else if (((Word._Document)MissingArgs.ActiveDocument).Revisions[miT].Type == Word.WdRevisionType.wdRevisionInsert)
+                                            else if (((Word._Document)MissingArgs.ActiveDocument).Revisions[revisionIndex].Type == Word.WdRevisionType.wdRevisionInsert)
                                             {
-                                                if (((Word._Document)MissingArgs.ActiveDocument).Revisions[miT].Range.Text.Trim()
+                                                if (((Word._Document)MissingArgs.ActiveDocument).Revisions[revisionIndex].Range.Text.Trim()
                                                     == StringTable.Decode(1244963))
                                                 {
                                                     Insert_Check = true;
@@ -539,9 +539,9 @@ namespace Validation
                                         if (((Word._Document)MissingArgs.ActiveDocument).Paragraphs[2].Range.Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1443895)) ||
                                             ((Word._Document)MissingArgs.ActiveDocument).Paragraphs[2].Range.Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1443930)))
                                         {
-                                            jak = jak + 2;
+                                            detail = detail + 2;
 
-                                            if (ResultReporter.Report(questionNumber, score, (jak + 2).ToString().Trim()))
+                                            if (ResultReporter.Report(questionNumber, score, (detail + 2).ToString().Trim()))
                                             {
                                                 return 1;
                                             }
@@ -582,9 +582,9 @@ namespace Validation
                                                 // paragraph 2.
                                                 if (((Word._Document)MissingArgs.ActiveDocument).Range(ref j, ref j).Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1443981)))
                                                 {
-                                                    jak = jak + 2;
+                                                    detail = detail + 2;
 
-                                                    if (ResultReporter.Report(questionNumber, score, (jak + 2).ToString().Trim()))
+                                                    if (ResultReporter.Report(questionNumber, score, (detail + 2).ToString().Trim()))
                                                     {
                                                         return 1;
                                                     }
@@ -609,9 +609,9 @@ namespace Validation
                                                 score = score + 5;
                                                 if (((Word._Document)MissingArgs.ActiveDocument).Range(ref j, ref j).Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1443981)))
                                                 {
-                                                    jak = jak + 2;
+                                                    detail = detail + 2;
 
-                                                    if (ResultReporter.Report(questionNumber, score, (jak + 2).ToString().Trim()))
+                                                    if (ResultReporter.Report(questionNumber, score, (detail + 2).ToString().Trim()))
                                                     {
                                                         return 1;
                                                     }
@@ -655,9 +655,9 @@ namespace Validation
                                             score = score + 5;
                                             if (((Word._Document)MissingArgs.ActiveDocument).Paragraphs[2].Range.Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1444030)))
                                             {
-                                                jak = jak + 2;
+                                                detail = detail + 2;
 
-                                                if (ResultReporter.Report(questionNumber, score, (jak + 2).ToString().Trim()))
+                                                if (ResultReporter.Report(questionNumber, score, (detail + 2).ToString().Trim()))
                                                 {
                                                     return 1;
                                                 }
@@ -681,9 +681,9 @@ namespace Validation
                                                     if (((Word._Document)MissingArgs.ActiveDocument).Paragraphs[2].Range.Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1444030))
                                                      || ((Word._Document)MissingArgs.ActiveDocument).Paragraphs[2].Range.Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1444087)))
                                                     {
-                                                        jak = jak + 2;
+                                                        detail = detail + 2;
 
-                                                        if (ResultReporter.Report(questionNumber, score, (jak + 2).ToString().Trim()))
+                                                        if (ResultReporter.Report(questionNumber, score, (detail + 2).ToString().Trim()))
                                                         {
                                                             return 1;
                                                         }
