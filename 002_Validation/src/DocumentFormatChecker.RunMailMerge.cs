@@ -12,11 +12,11 @@ namespace Validation
 		/// Returns 1 only when the result reporter accepts the outcome; every other path, including
 		/// any exception, falls through to the temporary-file cleanup and returns 0.
 		/// </summary>
-		public static int RunMailMerge(int fileIndex)
+		public static int RunMailMerge(int taskId)
 		{
 			int functionReturnValue = 0;
-			int mutfunctionreturnedvalue = 0;
-			int mutfunctionreturnedvaluebase = 0;
+			int recordCount = 0;
+			int reportedId = 0;
 			
 			// Nothing is checked unless Word has a document open and a mail merge document is set;
 			// otherwise only cleanup runs.
@@ -32,8 +32,8 @@ namespace Validation
 						{
 							// The reference file is needed for the text checks; without it the
 							// score stays 0.
-							bool userProfilefileExists = File.Exists(StateHolder.DatabasePath + StringTable.Decode(1459454));
-							if (userProfilefileExists)
+							bool referenceFileExists = File.Exists(StateHolder.DatabasePath + StringTable.Decode(1459454));
+							if (referenceFileExists)
 							{
 								MissingArgs.ReferenceDocument = ((Word._Application)MissingArgs.WordApplication).Documents.Open(StateHolder.DatabasePath + StringTable.Decode(1459454));
 								// The data source path is compared case-insensitively so a
@@ -41,11 +41,11 @@ namespace Validation
 								// database.
 								if (((Word._Document)MissingArgs.ActiveDocument).MailMerge.DataSource.Name.ToLower() == (StateHolder.DatabasePath + StringTable.Decode(1459481)).ToLower())
 								{
-									mutfunctionreturnedvalue = DynamicCallSites.CountRecords(StringTable.Decode(1459540), StringTable.Decode(118748) + StateHolder.DatabasePath + StringTable.Decode(1459708));
+									recordCount = DynamicCallSites.CountRecords(StringTable.Decode(1459540), StringTable.Decode(118748) + StateHolder.DatabasePath + StringTable.Decode(1459708));
 									// A count of 0 is treated as a failed or empty query and
 									// retried by opening the database in Access directly and
 									// walking the recordset; a real count of 1 skips the retry.
-									if (mutfunctionreturnedvalue == 0)
+									if (recordCount == 0)
 									{
 										try
 										{
@@ -55,18 +55,18 @@ namespace Validation
 											// fails.
 											DynamicCallSites3.StartApplication();
 											((Access._Application)DynamicCallSites3.Application2).OpenCurrentDatabase(StateHolder.DatabasePath + StringTable.Decode(1459825), false, "");
-											object mutrecordsaffected = default(object);
-											ADODB.Recordset mutrecordset = default(ADODB.Recordset);
-											mutrecordset = ((ADODB._Connection)((Access._Application)DynamicCallSites3.Application2).CurrentProject.Connection).Execute(StringTable.Decode(1459540), out mutrecordsaffected, -1);
+											object recordsAffected = default(object);
+											ADODB.Recordset recordset = default(ADODB.Recordset);
+											recordset = ((ADODB._Connection)((Access._Application)DynamicCallSites3.Application2).CurrentProject.Connection).Execute(StringTable.Decode(1459540), out recordsAffected, -1);
 											// Records are counted one by one because only a count
 											// of exactly 1 passes; zero or several records both
 											// fail.
-											while (!mutrecordset.EOF)
+											while (!recordset.EOF)
 											{
 												// This adds to the 0 left by the first count, so the
 												// total is the number of rows the query returned.
-												mutfunctionreturnedvalue = mutfunctionreturnedvalue + 1;
-												mutrecordset.MoveNext();
+												recordCount = recordCount + 1;
+												recordset.MoveNext();
 											}
 											((Access._Application)DynamicCallSites3.Application2).Quit(Access.AcQuitOption.acQuitSaveAll);
 										}
@@ -76,7 +76,7 @@ namespace Validation
 									}
 									// Exactly one record must be present before the document text
 									// is inspected.
-									if (mutfunctionreturnedvalue == 1)
+									if (recordCount == 1)
 									{
 										functionReturnValue = 0;
 										// Each search starts one past the previous match, so the
@@ -133,8 +133,8 @@ namespace Validation
 							MissingArgs.ReferenceDocument = ((Word._Application)MissingArgs.WordApplication).Documents.Open(StateHolder.DatabasePath + StringTable.Decode(1459884));
 							if (((Word._Document)MissingArgs.ActiveDocument).MailMerge.DataSource.Name.ToLower() == (StateHolder.DatabasePath + StringTable.Decode(324932)).ToLower())
 							{
-								mutfunctionreturnedvalue = DynamicCallSites.CountRecords(StringTable.Decode(1459540), StringTable.Decode(175842) + StateHolder.DatabasePath + StringTable.Decode(324932));
-								if (mutfunctionreturnedvalue == 1)
+								recordCount = DynamicCallSites.CountRecords(StringTable.Decode(1459540), StringTable.Decode(175842) + StateHolder.DatabasePath + StringTable.Decode(324932));
+								if (recordCount == 1)
 								{
 									functionReturnValue = 0;
 									functionReturnValue = MaintenanceRunner.InStr(1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(660954), 1);
@@ -179,26 +179,26 @@ namespace Validation
 						// four options are set, so the score stays 0.
 						if (UseAlternateWorkbookA || HideComments || IncludeNotes || CompactOutput)
 						{
-							bool userProfilefileExists = File.Exists(StateHolder.DatabasePath + StringTable.Decode(1459909));
-							if (userProfilefileExists)
+							bool referenceFileExists = File.Exists(StateHolder.DatabasePath + StringTable.Decode(1459909));
+							if (referenceFileExists)
 							{
 								MissingArgs.ReferenceDocument = ((Word._Application)MissingArgs.WordApplication).Documents.Open(StateHolder.DatabasePath + StringTable.Decode(1459909));
 								if (((Word._Document)MissingArgs.ActiveDocument).MailMerge.DataSource.Name.ToLower() == (StateHolder.DatabasePath + StringTable.Decode(1459930)).ToLower())
 								{
-									mutfunctionreturnedvalue = DynamicCallSites.CountRecords(StringTable.Decode(1459985), StringTable.Decode(118748) + StateHolder.DatabasePath + StringTable.Decode(1460159));
-									if (mutfunctionreturnedvalue == 0)
+									recordCount = DynamicCallSites.CountRecords(StringTable.Decode(1459985), StringTable.Decode(118748) + StateHolder.DatabasePath + StringTable.Decode(1460159));
+									if (recordCount == 0)
 									{
 										try
 										{
 											DynamicCallSites3.StartApplication();
 											((Access._Application)DynamicCallSites3.Application2).OpenCurrentDatabase(StateHolder.DatabasePath + StringTable.Decode(1459930), false, "");
-											object mutrecordsaffected = default(object);
-											ADODB.Recordset mutrecordset = default(ADODB.Recordset);
-											mutrecordset = ((ADODB._Connection)((Access._Application)DynamicCallSites3.Application2).CurrentProject.Connection).Execute(StringTable.Decode(1459985), out mutrecordsaffected, -1);
-											while (!mutrecordset.EOF)
+											object recordsAffected = default(object);
+											ADODB.Recordset recordset = default(ADODB.Recordset);
+											recordset = ((ADODB._Connection)((Access._Application)DynamicCallSites3.Application2).CurrentProject.Connection).Execute(StringTable.Decode(1459985), out recordsAffected, -1);
+											while (!recordset.EOF)
 											{
-												mutfunctionreturnedvalue = mutfunctionreturnedvalue + 1;
-												mutrecordset.MoveNext();
+												recordCount = recordCount + 1;
+												recordset.MoveNext();
 											}
 											((Access._Application)DynamicCallSites3.Application2).Quit(Access.AcQuitOption.acQuitSaveAll);
 										}
@@ -206,7 +206,7 @@ namespace Validation
 										{
 										}
 									}
-									if (mutfunctionreturnedvalue == 1)
+									if (recordCount == 1)
 									{
 										functionReturnValue = 0;
 										// These checks use the same seven-step ordered search as
@@ -255,22 +255,22 @@ namespace Validation
 							MissingArgs.ReferenceDocument = ((Word._Application)MissingArgs.WordApplication).Documents.Open(StateHolder.DatabasePath + StringTable.Decode(1460272));
 							if (((Word._Document)MissingArgs.ActiveDocument).MailMerge.DataSource.Name.ToLower() == (StateHolder.DatabasePath + StringTable.Decode(1459825)).ToLower())
 							{
-								mutfunctionreturnedvalue = DynamicCallSites.CountRecords(StringTable.Decode(1460295), StringTable.Decode(118748) + StateHolder.DatabasePath + StringTable.Decode(1460461));
+								recordCount = DynamicCallSites.CountRecords(StringTable.Decode(1460295), StringTable.Decode(118748) + StateHolder.DatabasePath + StringTable.Decode(1460461));
 								// Same fallback as above: a first count of 0 reopens this database
 								// in Access and counts the rows directly.
-								if (mutfunctionreturnedvalue == 0)
+								if (recordCount == 0)
 								{
 									try
 									{
 										DynamicCallSites3.StartApplication();
 										((Access._Application)DynamicCallSites3.Application2).OpenCurrentDatabase(StateHolder.DatabasePath + StringTable.Decode(1459825), false, "");
-										object mutrecordsaffected = default(object);
-										ADODB.Recordset mutrecordset = default(ADODB.Recordset);
-										mutrecordset = ((ADODB._Connection)((Access._Application)DynamicCallSites3.Application2).CurrentProject.Connection).Execute(StringTable.Decode(1460295), out mutrecordsaffected, -1);
-										while (!mutrecordset.EOF)
+										object recordsAffected = default(object);
+										ADODB.Recordset recordset = default(ADODB.Recordset);
+										recordset = ((ADODB._Connection)((Access._Application)DynamicCallSites3.Application2).CurrentProject.Connection).Execute(StringTable.Decode(1460295), out recordsAffected, -1);
+										while (!recordset.EOF)
 										{
-											mutfunctionreturnedvalue = mutfunctionreturnedvalue + 1;
-											mutrecordset.MoveNext();
+											recordCount = recordCount + 1;
+											recordset.MoveNext();
 										}
 										((Access._Application)DynamicCallSites3.Application2).Quit(Access.AcQuitOption.acQuitSaveAll);
 									}
@@ -278,7 +278,7 @@ namespace Validation
 									{
 									}
 								}
-								if (mutfunctionreturnedvalue == 1)
+								if (recordCount == 1)
 								{
 									functionReturnValue = 0;
 									functionReturnValue = MaintenanceRunner.InStr(1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661004), 1);
@@ -327,8 +327,8 @@ namespace Validation
 						// the two layouts cannot be mixed.
 						if (((Word._Document)MissingArgs.ActiveDocument).MailMerge.DataSource.Name.ToLower() == (StateHolder.DatabasePath + StringTable.Decode(325038)).ToLower())
 						{
-							mutfunctionreturnedvalue = DynamicCallSites.CountRecords(StringTable.Decode(1460295), StringTable.Decode(175842) + StateHolder.DatabasePath + StringTable.Decode(325038));
-							if (mutfunctionreturnedvalue == 1)
+							recordCount = DynamicCallSites.CountRecords(StringTable.Decode(1460295), StringTable.Decode(175842) + StateHolder.DatabasePath + StringTable.Decode(325038));
+							if (recordCount == 1)
 							{
 								functionReturnValue = 0;
 								functionReturnValue = MaintenanceRunner.InStr(1, ((Word._Document)MissingArgs.ReferenceDocument).Range().Text, StringTable.Decode(661004), 1);
@@ -366,13 +366,13 @@ namespace Validation
 							}
 						}
 					}
-					// The reporter receives the caller's file index together with the final score.
-					mutfunctionreturnedvaluebase = fileIndex;
-					mutfunctionreturnedvalue = functionReturnValue;
+					// The reporter receives the caller's task id together with the final score.
+					reportedId = taskId;
+					recordCount = functionReturnValue;
 					// The score passed is 10 when every check passed and otherwise whatever the
 					// last step left (0 or a non-positive search result); the third argument is
 					// that value plus 2 as text, so a pass reports "12".
-					if (ResultReporter.Report(mutfunctionreturnedvaluebase, mutfunctionreturnedvalue, (functionReturnValue + 2).ToString().Trim()))
+					if (ResultReporter.Report(reportedId, recordCount, (functionReturnValue + 2).ToString().Trim()))
 					{
 						// Returning here skips the trailing cleanup, which is safe on a pass only
 						// because that branch already deleted its reference file.
