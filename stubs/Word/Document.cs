@@ -85,9 +85,9 @@ namespace Microsoft.Office.Interop.Word
 
         private Range RangeOf(object start, object end)
         {
-            int s = start is int ? (int)start : 0;
-            int e = end is int ? (int)end : MainStory.Text.Length;
-            return new Range(MainStory, s, e);
+            int startIndex = start is int ? (int)start : 0;
+            int endIndex = end is int ? (int)end : MainStory.Text.Length;
+            return new Range(MainStory, startIndex, endIndex);
         }
 
         /// <summary>Names of the items a cross-reference of the type can point to, in a 1-based

@@ -56,12 +56,12 @@ namespace Microsoft.Office.Interop.Word
         {
             string text = document.MainStory.Text;
             List<int[]> bounds = new List<int[]>();
-            int s = 0;
+            int sectionStart = 0;
             for (int i = 0; i < text.Length; i++)
             {
-                if (text[i] == '\f') { bounds.Add(new[] { s, i + 1 }); s = i + 1; }
+                if (text[i] == '\f') { bounds.Add(new[] { sectionStart, i + 1 }); sectionStart = i + 1; }
             }
-            bounds.Add(new[] { s, text.Length });
+            bounds.Add(new[] { sectionStart, text.Length });
             while (items.Count < bounds.Count) items.Add(new Section(document));
             return bounds;
         }
@@ -528,12 +528,12 @@ namespace Microsoft.Office.Interop.Word
                 if (list == null) return "";
                 int level = Para.ListLevelNumber;
                 int number = 0;
-                foreach (int[] p in list.Bounds)
+                foreach (int[] itemBounds in list.Bounds)
                 {
-                    int l = story.PropsAt(p[1] - 1).Para.ListLevelNumber;
-                    if (l < level) number = 0;
-                    else if (l == level) number++;
-                    if (p[0] <= start && start < p[1]) break;
+                    int itemLevel = story.PropsAt(itemBounds[1] - 1).Para.ListLevelNumber;
+                    if (itemLevel < level) number = 0;
+                    else if (itemLevel == level) number++;
+                    if (itemBounds[0] <= start && start < itemBounds[1]) break;
                 }
                 ListLevel format = list.ListTemplate.ListLevels[level];
                 return format.NumberFormat.Replace("%" + level, Number(number, format.NumberStyle));

@@ -100,7 +100,7 @@ namespace Microsoft.Office.Interop.Word
             int i = 0;
             while (i < Text.Length)
             {
-                int s = i;
+                int wordStart = i;
                 char c = Text[i];
                 if (char.IsLetterOrDigit(c) || c == '_' || c == '\'')
                 {
@@ -109,11 +109,11 @@ namespace Microsoft.Office.Interop.Word
                 else
                 {
                     i++;
-                    if (c < ' ') { words.Add(new[] { s, i }); continue; }
-                    if (c == ' ') { while (i < Text.Length && Text[i] == ' ') i++; words.Add(new[] { s, i }); continue; }
+                    if (c < ' ') { words.Add(new[] { wordStart, i }); continue; }
+                    if (c == ' ') { while (i < Text.Length && Text[i] == ' ') i++; words.Add(new[] { wordStart, i }); continue; }
                 }
                 while (i < Text.Length && (Text[i] == ' ' || Text[i] == '\u00a0')) i++;
-                words.Add(new[] { s, i });
+                words.Add(new[] { wordStart, i });
             }
             return words;
         }
@@ -122,12 +122,12 @@ namespace Microsoft.Office.Interop.Word
         public List<int[]> Paragraphs()
         {
             List<int[]> paragraphs = new List<int[]>();
-            int s = 0;
+            int paragraphStart = 0;
             for (int i = 0; i < Text.Length; i++)
             {
-                if (Text[i] == '\r') { paragraphs.Add(new[] { s, i + 1 }); s = i + 1; }
+                if (Text[i] == '\r') { paragraphs.Add(new[] { paragraphStart, i + 1 }); paragraphStart = i + 1; }
             }
-            if (s < Text.Length) paragraphs.Add(new[] { s, Text.Length });
+            if (paragraphStart < Text.Length) paragraphs.Add(new[] { paragraphStart, Text.Length });
             return paragraphs;
         }
 
