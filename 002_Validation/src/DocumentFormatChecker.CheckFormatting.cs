@@ -14,7 +14,7 @@ public partial class DocumentFormatChecker
     {
       string errors = "";
       int score = 0;
-      int k;
+      int paragraphIndex;
       bool found;
       // Both suffixes depend on the mode. openSuffix selects the file to grade and copySuffix
       // names the copy saved afterwards.
@@ -44,8 +44,8 @@ public partial class DocumentFormatChecker
         try
         {
           Document document = MissingArgs.ActiveDocument;
-          object misValue = StateHolder.BasePath2 + StringTable.Decode(1500561);
-          object obj = Type.Missing;
+          object savedPath = StateHolder.BasePath2 + StringTable.Decode(1500561);
+          object fileFormat = Type.Missing;
           object missing1 = Type.Missing;
           object missing2 = Type.Missing;
           object missing3 = Type.Missing;
@@ -62,10 +62,10 @@ public partial class DocumentFormatChecker
           object missing14 = Type.Missing;
           // After SaveAs, the open document carries the new name. That is why the next lines take
           // the same ActiveDocument again and save it under a second name.
-          document.SaveAs(ref misValue, ref obj, ref missing1, ref missing2, ref missing3, ref missing4, ref missing5, ref missing6, ref missing7, ref missing8, ref missing9, ref missing10, ref missing11, ref missing12, ref missing13, ref missing14);
+          document.SaveAs(ref savedPath, ref fileFormat, ref missing1, ref missing2, ref missing3, ref missing4, ref missing5, ref missing6, ref missing7, ref missing8, ref missing9, ref missing10, ref missing11, ref missing12, ref missing13, ref missing14);
           Document copyDocument = MissingArgs.ActiveDocument;
-          object misValue1 = StateHolder.BasePath2 + StringTable.Decode(172243) + copySuffix;
-          object obj1 = Type.Missing;
+          object copyPath = StateHolder.BasePath2 + StringTable.Decode(172243) + copySuffix;
+          object copyFileFormat = Type.Missing;
           object missing15 = Type.Missing;
           object missing16 = Type.Missing;
           object missing17 = Type.Missing;
@@ -80,7 +80,7 @@ public partial class DocumentFormatChecker
           object missing26 = Type.Missing;
           object missing27 = Type.Missing;
           object missing28 = Type.Missing;
-          copyDocument.SaveAs(ref misValue1, ref obj1, ref missing15, ref missing16, ref missing17, ref missing18, ref missing19, ref missing20, ref missing21, ref missing22, ref missing23, ref missing24, ref missing25, ref missing26, ref missing27, ref missing28);
+          copyDocument.SaveAs(ref copyPath, ref copyFileFormat, ref missing15, ref missing16, ref missing17, ref missing18, ref missing19, ref missing20, ref missing21, ref missing22, ref missing23, ref missing24, ref missing25, ref missing26, ref missing27, ref missing28);
         }
         catch
         {
@@ -92,14 +92,14 @@ public partial class DocumentFormatChecker
         errors = "";
         string paragraphText = "";
         found = false;
-        // k is 1-based, like Word's Paragraphs collection. It is reused after the loop: when found
-        // is true, k still holds the matching paragraph because the loop breaks before
+        // paragraphIndex is 1-based, like Word's Paragraphs collection. It is reused after the loop: when found
+        // is true, paragraphIndex still holds the matching paragraph because the loop breaks before
         // incrementing. An empty document skips the loop, so found stays false.
-        for (k = 1; k <= ((_Document) MissingArgs.ActiveDocument).Paragraphs.Count; ++k)
+        for (paragraphIndex = 1; paragraphIndex <= ((_Document) MissingArgs.ActiveDocument).Paragraphs.Count; ++paragraphIndex)
         {
           // Text is cleaned and all spaces are removed, then compared without case. Differences
           // only in spacing or case still match.
-          paragraphText = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Text.ToString(), false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
+          paragraphText = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((_Document) MissingArgs.ActiveDocument).Paragraphs[paragraphIndex].Range.Text.ToString(), false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
           if (paragraphText.ToLower() == StringTable.Decode(1125201).ToLower())
           {
             found = true;
@@ -119,46 +119,46 @@ public partial class DocumentFormatChecker
           MaintenanceRunner.MarkPassed(1581, true, false);
           // Font properties on a range with mixed formatting return wdUndefined, so a word with
           // mixed fonts fails the name and size checks.
-          if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[1].Font).Name.ToString().ToLower() == StringTable.Decode(133709).ToLower())
+          if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[paragraphIndex].Range.Words[1].Font).Name.ToString().ToLower() == StringTable.Decode(133709).ToLower())
           {
             ++score;
             MaintenanceRunner.MarkPassed(1578, true, false);
           }
           else
           {
-            MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[1].Font).Name.ToString());
+            MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[paragraphIndex].Range.Words[1].Font).Name.ToString());
             errors += MaintenanceRunner.FailMessage(1578, true, false, -1);
           }
           if (StateHolder.AccessVersion != StringTable.Decode(17179))
           {
             // Size is compared exactly. 20.5 or a mixed size (wdUndefined) fails. This mode checks
             // the second word, while the other mode checks the first word against 48.
-            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[2].Font).Size == 20.0)
+            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[paragraphIndex].Range.Words[2].Font).Size == 20.0)
             {
               ++score;
               MaintenanceRunner.MarkPassed(1579, true, false);
             }
             else
             {
-              MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[2].Font).Size.ToString());
+              MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[paragraphIndex].Range.Words[2].Font).Size.ToString());
               errors += MaintenanceRunner.FailMessage(1579, true, false, -1);
             }
           }
-          else if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[1].Font).Size == 48.0)
+          else if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[paragraphIndex].Range.Words[1].Font).Size == 48.0)
           {
             ++score;
             MaintenanceRunner.MarkPassed(1579, true, false);
           }
           else
           {
-            MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[1].Font).Size.ToString());
+            MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[paragraphIndex].Range.Words[1].Font).Size.ToString());
             errors += MaintenanceRunner.FailMessage(1579, true, false, -1);
           }
           if (StateHolder.AccessVersion != StringTable.Decode(17179))
           {
             // Font.Color is a Word BGR value, and 16711680 (0xFF0000) is wdColorBlue. A second
             // colour value is also accepted.
-            if ((int) ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[3].Font).Color == 16711680 || (int) ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[3].Font).Color == 12611584)
+            if ((int) ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[paragraphIndex].Range.Words[3].Font).Color == 16711680 || (int) ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[paragraphIndex].Range.Words[3].Font).Color == 12611584)
             {
               ++score;
               MaintenanceRunner.MarkPassed(1580, true, false);
@@ -166,9 +166,9 @@ public partial class DocumentFormatChecker
             else
             {
               MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), MaintenanceRunner.ColorName(16711680, false));
-              MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), MaintenanceRunner.ColorName((int) ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[3].Font).Color, false));
-              string str = MaintenanceRunner.FailMessage(1580, true, false, -1);
-              errors = errors + str + Environment.NewLine;
+              MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), MaintenanceRunner.ColorName((int) ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[paragraphIndex].Range.Words[3].Font).Color, false));
+              string failMessage = MaintenanceRunner.FailMessage(1580, true, false, -1);
+              errors = errors + failMessage + Environment.NewLine;
             }
           }
           else if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[2].Range.Words[3].Font).ColorIndex == WdColorIndex.wdRed)
@@ -180,8 +180,8 @@ public partial class DocumentFormatChecker
           {
             MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), MaintenanceRunner.ColorName(-16776961, false));
             MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), MaintenanceRunner.ColorName((int) ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[2].Range.Words[3].Font).Color, false));
-            string str = MaintenanceRunner.FailMessage(1580, true, false, -1);
-            errors = errors + str + Environment.NewLine;
+            string failMessage = MaintenanceRunner.FailMessage(1580, true, false, -1);
+            errors = errors + failMessage + Environment.NewLine;
           }
         }
         else
@@ -194,9 +194,9 @@ public partial class DocumentFormatChecker
           errors += MaintenanceRunner.FailMessage(1578, false, false, -1);
         }
         found = false;
-        for (k = 1; k <= ((_Document) MissingArgs.ActiveDocument).Paragraphs.Count; ++k)
+        for (paragraphIndex = 1; paragraphIndex <= ((_Document) MissingArgs.ActiveDocument).Paragraphs.Count; ++paragraphIndex)
         {
-          paragraphText = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Text.ToString(), false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
+          paragraphText = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((_Document) MissingArgs.ActiveDocument).Paragraphs[paragraphIndex].Range.Text.ToString(), false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
           // && binds tighter than ||. The first text only counts in the first mode, the other two
           // texts count in any mode, and in the mode 17179 branch the condition is true for the
           // first paragraph. In that mode, found is true whenever the document has at least one
@@ -214,7 +214,7 @@ public partial class DocumentFormatChecker
           {
             // Bold is -1 when set, 0 when clear and wdUndefined when mixed. "!= 0" therefore also
             // passes a partly bold word.
-            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[1].Font).Bold != 0)
+            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[paragraphIndex].Range.Words[1].Font).Bold != 0)
             {
               ++score;
               MaintenanceRunner.MarkPassed(1582, true, false);
@@ -245,7 +245,7 @@ public partial class DocumentFormatChecker
             // Words[n] depends on Word's word splitting, where punctuation counts as its own word.
             // Changing the expected text shifts these positions. The paragraph must have at least
             // 16 words, because the index is not checked here.
-            if (((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[13].HighlightColorIndex == WdColorIndex.wdYellow || ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[16].HighlightColorIndex == WdColorIndex.wdYellow)
+            if (((_Document) MissingArgs.ActiveDocument).Paragraphs[paragraphIndex].Range.Words[13].HighlightColorIndex == WdColorIndex.wdYellow || ((_Document) MissingArgs.ActiveDocument).Paragraphs[paragraphIndex].Range.Words[16].HighlightColorIndex == WdColorIndex.wdYellow)
             {
               ++score;
               MaintenanceRunner.MarkPassed(1583, true, false);
@@ -279,9 +279,9 @@ public partial class DocumentFormatChecker
           errors += MaintenanceRunner.FailMessage(1582, false, false, -1);
         }
         found = false;
-        for (k = 1; k <= ((_Document) MissingArgs.ActiveDocument).Paragraphs.Count; ++k)
+        for (paragraphIndex = 1; paragraphIndex <= ((_Document) MissingArgs.ActiveDocument).Paragraphs.Count; ++paragraphIndex)
         {
-          paragraphText = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Text.ToString(), false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
+          paragraphText = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((_Document) MissingArgs.ActiveDocument).Paragraphs[paragraphIndex].Range.Text.ToString(), false), MaintenanceRunner.Chr(32), "", 1, -1, 1);
           // Same precedence as the earlier search. The first two texts require the first mode, the
           // third is accepted in any mode, and the mode 17179 branch matches the first paragraph.
           if ((paragraphText.ToLower() == StringTable.Decode(1126236).ToLower() || paragraphText.ToLower() == StringTable.Decode(1126530).ToLower()) && StateHolder.AccessVersion == StringTable.Decode(1986) || paragraphText.ToLower() == StringTable.Decode(1126824).ToLower() || StateHolder.AccessVersion == StringTable.Decode(17179))
@@ -295,7 +295,7 @@ public partial class DocumentFormatChecker
           MaintenanceRunner.MarkPassed(2500, true, false);
           if (StateHolder.AccessVersion != StringTable.Decode(17179))
           {
-            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[1].Font).Italic != 0)
+            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[paragraphIndex].Range.Words[1].Font).Italic != 0)
             {
               ++score;
               MaintenanceRunner.MarkPassed(1585, true, false);
@@ -323,7 +323,7 @@ public partial class DocumentFormatChecker
           {
             // When ChartType is 10001, this check passes regardless of the document. Words[10]
             // counts only in the first mode, while Words[8] counts in every mode except 17179.
-            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[10].Font).SmallCaps != 0 && StateHolder.AccessVersion == StringTable.Decode(1986) || ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[8].Font).SmallCaps != 0 || StateHolder.ChartType == 10001)
+            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[paragraphIndex].Range.Words[10].Font).SmallCaps != 0 && StateHolder.AccessVersion == StringTable.Decode(1986) || ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[paragraphIndex].Range.Words[8].Font).SmallCaps != 0 || StateHolder.ChartType == 10001)
             {
               ++score;
               MaintenanceRunner.MarkPassed(1586, true, false);
@@ -347,7 +347,7 @@ public partial class DocumentFormatChecker
           {
             // The subscript and superscript checks use adjacent words (27/28 and 28/29). Inserting
             // a word before them shifts both pairs.
-            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[27].Font).Subscript != 0 && StateHolder.AccessVersion == StringTable.Decode(1986) || ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[28].Font).Subscript != 0)
+            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[paragraphIndex].Range.Words[27].Font).Subscript != 0 && StateHolder.AccessVersion == StringTable.Decode(1986) || ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[paragraphIndex].Range.Words[28].Font).Subscript != 0)
             {
               ++score;
               MaintenanceRunner.MarkPassed(1587, true, false);
@@ -364,7 +364,7 @@ public partial class DocumentFormatChecker
             errors += MaintenanceRunner.FailMessage(1587, false, false, -1);
           if (StateHolder.AccessVersion != StringTable.Decode(17179))
           {
-            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[28].Font).Superscript != 0 && StateHolder.AccessVersion == StringTable.Decode(1986) || ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[29].Font).Superscript != 0)
+            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[paragraphIndex].Range.Words[28].Font).Superscript != 0 && StateHolder.AccessVersion == StringTable.Decode(1986) || ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[paragraphIndex].Range.Words[29].Font).Superscript != 0)
             {
               ++score;
               MaintenanceRunner.MarkPassed(1588, true, false);
@@ -383,7 +383,7 @@ public partial class DocumentFormatChecker
           {
             // Single and double underline are checked on consecutive words: 30/31 in the first
             // mode and 18/19 otherwise. Exact enum equality means any other underline style fails.
-            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[30].Font).Underline == WdUnderline.wdUnderlineSingle && StateHolder.AccessVersion == StringTable.Decode(1986) || ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[18].Font).Underline == WdUnderline.wdUnderlineSingle)
+            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[paragraphIndex].Range.Words[30].Font).Underline == WdUnderline.wdUnderlineSingle && StateHolder.AccessVersion == StringTable.Decode(1986) || ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[paragraphIndex].Range.Words[18].Font).Underline == WdUnderline.wdUnderlineSingle)
             {
               ++score;
               MaintenanceRunner.MarkPassed(1589, true, false);
@@ -402,7 +402,7 @@ public partial class DocumentFormatChecker
           {
             // As with small caps, ChartType 10001 passes the double-underline check
             // unconditionally.
-            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[31].Font).Underline == WdUnderline.wdUnderlineDouble && StateHolder.AccessVersion == StringTable.Decode(1986) || ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[k].Range.Words[19].Font).Underline == WdUnderline.wdUnderlineDouble || StateHolder.ChartType == 10001)
+            if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[paragraphIndex].Range.Words[31].Font).Underline == WdUnderline.wdUnderlineDouble && StateHolder.AccessVersion == StringTable.Decode(1986) || ((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[paragraphIndex].Range.Words[19].Font).Underline == WdUnderline.wdUnderlineDouble || StateHolder.ChartType == 10001)
             {
               ++score;
               MaintenanceRunner.MarkPassed(1590, true, false);
