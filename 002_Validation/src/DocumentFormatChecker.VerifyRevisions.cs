@@ -25,7 +25,7 @@ namespace Validation
             // Missing.Value is passed by ref to Previous, Next and Range so Word uses its default
             // arguments; the same object serves every call, so none of these calls should be given
             // a real value through it.
-            object j = Missing.Value;
+            object missing = Missing.Value;
             // Score restarts at zero on every call, so nothing carries over between questions.
             score = 0;
 
@@ -73,26 +73,26 @@ namespace Validation
                                             // further; the first unit before the change has to be
                                             // empty or null, and null is what Word gives when
                                             // there is nothing there.
-                                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous(ref j, ref j).Text == ""
-                                                || ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous(ref j, ref j).Text == null)
+                                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous(ref missing, ref missing).Text == ""
+                                                || ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous(ref missing, ref missing).Text == null)
                                             {
                                                 score = score + 1;
 
                                                 // Two units back the text may equal the expected
                                                 // string or be null; no trimming is done on this
                                                 // side, so the strings have to match exactly.
-                                                if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous(ref j, ref j).Previous(ref j, ref j).Text ==
+                                                if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous(ref missing, ref missing).Previous(ref missing, ref missing).Text ==
                                                     StringTable.Decode(20656)
-                                                    || ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous(ref j, ref j).Previous(ref j, ref j).Text == null)
+                                                    || ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous(ref missing, ref missing).Previous(ref missing, ref missing).Text == null)
                                                 {
                                                     score = score + 1;
 
-                                                    if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous(ref j, ref j).Previous(ref j, ref j).Previous(ref j, ref j).Text
+                                                    if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous(ref missing, ref missing).Previous(ref missing, ref missing).Previous(ref missing, ref missing).Text
                                                         == StringTable.Decode(1443868))
                                                     {
                                                         score = score + 1;
 
-                                                        if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous(ref j, ref j).Previous(ref j, ref j).Previous(ref j, ref j).Previous(ref j, ref j).Text
+                                                        if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous(ref missing, ref missing).Previous(ref missing, ref missing).Previous(ref missing, ref missing).Previous(ref missing, ref missing).Text
                                                             == StringTable.Decode(1443871))
                                                         {
                                                             score = score + 1;
@@ -112,16 +112,16 @@ namespace Validation
                                         // chain passed, so score can come out anywhere from 4 to
                                         // 15 here; only a fully passed after-text chain reports
                                         // anything.
-                                        if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j, ref j).Text == null)
+                                        if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref missing, ref missing).Text == null)
                                         {
                                             score = score + 1;
 
-                                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j, ref j).Next(ref j, ref j).Text ==
+                                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref missing, ref missing).Next(ref missing, ref missing).Text ==
                                                 StringTable.Decode(195622))
                                             {
                                                 score = score + 1;
 
-                                                if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Text ==
+                                                if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref missing, ref missing).Next(ref missing, ref missing).Next(ref missing, ref missing).Text ==
                                                     StringTable.Decode(195622))
                                                 {
                                                     score = score + 1;
@@ -129,18 +129,18 @@ namespace Validation
                                                     // At four units forward the text may match or be
                                                     // null; null covers the case where the document ends
                                                     // there.
-                                                    if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Text ==
+                                                    if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref missing, ref missing).Next(ref missing, ref missing).Next(ref missing, ref missing).Next(ref missing, ref missing).Text ==
                                                     StringTable.Decode(16461)
-                                                    || ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Text == null)
+                                                    || ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref missing, ref missing).Next(ref missing, ref missing).Next(ref missing, ref missing).Next(ref missing, ref missing).Text == null)
                                                     {
                                                         score = score + 1;
 
-                                                        if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Text ==
+                                                        if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref missing, ref missing).Next(ref missing, ref missing).Next(ref missing, ref missing).Next(ref missing, ref missing).Next(ref missing, ref missing).Text ==
                                                         StringTable.Decode(20656))
                                                         {
                                                             score = score + 1;
 
-                                                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Text ==
+                                                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref missing, ref missing).Next(ref missing, ref missing).Next(ref missing, ref missing).Next(ref missing, ref missing).Next(ref missing, ref missing).Next(ref missing, ref missing).Text ==
                                                             StringTable.Decode(1443874))
                                                             {
                                                                 score = score + 1;
@@ -149,7 +149,7 @@ namespace Validation
                                                                 // after-text chain plus the first four checks; score
                                                                 // then ranges from 11 to 15 depending on how far the
                                                                 // before-text chain got.
-                                                                if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Next(ref j, ref j).Text ==
+                                                                if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref missing, ref missing).Next(ref missing, ref missing).Next(ref missing, ref missing).Next(ref missing, ref missing).Next(ref missing, ref missing).Next(ref missing, ref missing).Next(ref missing, ref missing).Text ==
                                                                 StringTable.Decode(1443877))
                                                                 {
                                                                     score = score + 1;
@@ -199,10 +199,10 @@ namespace Validation
                                             // Unlike the first branch, every neighbour text is
                                             // trimmed here, so whitespace-only neighbours count as
                                             // empty.
-                                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous(ref j).Text.Trim() == ""
-                                                && ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous().Previous(ref j).Text.Trim() ==
+                                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous(ref missing).Text.Trim() == ""
+                                                && ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous().Previous(ref missing).Text.Trim() ==
                                                 StringTable.Decode(1443868)
-                                                 && ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous(ref j).Previous(ref j).Previous(ref j).Text.Trim() ==
+                                                 && ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous(ref missing).Previous(ref missing).Previous(ref missing).Text.Trim() ==
                                                  StringTable.Decode(1443871))
                                             {
                                                 // The scores in this branch are bit weights: 2 and 4
@@ -216,25 +216,25 @@ namespace Validation
                                             // the expected neighbour can sit one unit earlier or
                                             // later, which allows for an extra unit such as a
                                             // blank or a break next to the change.
-                                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j).Text.Trim() ==
+                                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref missing).Text.Trim() ==
                                                StringTable.Decode(16461) &&
-                                               ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j).Next(ref j).Text.Trim() ==
+                                               ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref missing).Next(ref missing).Text.Trim() ==
                                                StringTable.Decode(195622)
-                                                && ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                && ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref missing).Next(ref missing).Next(ref missing).Text.Trim() ==
                                                 StringTable.Decode(195622)
-                                                && ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                && ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref missing).Next(ref missing).Next(ref missing).Next(ref missing).Text.Trim() ==
                                              StringTable.Decode(16461)
-                                                  && (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                  && (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref missing).Next(ref missing).Next(ref missing).Next(ref missing).Next(ref missing).Text.Trim() ==
                                                    ""
-                                                  || ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                  || ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref missing).Next(ref missing).Next(ref missing).Next(ref missing).Next(ref missing).Text.Trim() ==
                                                   StringTable.Decode(1443874))
-                                                   && (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                   && (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref missing).Next(ref missing).Next(ref missing).Next(ref missing).Next(ref missing).Next(ref missing).Text.Trim() ==
                                                 StringTable.Decode(1443874)
-                                                  || ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                  || ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref missing).Next(ref missing).Next(ref missing).Next(ref missing).Next(ref missing).Next(ref missing).Text.Trim() ==
                                                 StringTable.Decode(1443877))
-                                                 && (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                 && (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref missing).Next(ref missing).Next(ref missing).Next(ref missing).Next(ref missing).Next(ref missing).Next(ref missing).Text.Trim() ==
                                                 StringTable.Decode(1443877)
-                                                  || ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                  || ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref missing).Next(ref missing).Next(ref missing).Next(ref missing).Next(ref missing).Next(ref missing).Next(ref missing).Text.Trim() ==
                                                 StringTable.Decode(1443880))
                                                 )
                                             {
@@ -250,10 +250,10 @@ namespace Validation
                                         if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Text.Trim()
                                            == StringTable.Decode(1443883))
                                         {
-                                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous(ref j).Text.Trim() == ""
-                                                && ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous().Previous(ref j).Text.Trim() ==
+                                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous(ref missing).Text.Trim() == ""
+                                                && ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous().Previous(ref missing).Text.Trim() ==
                                                 StringTable.Decode(1443868)
-                                                 && ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous(ref j).Previous(ref j).Previous(ref j).Text.Trim() ==
+                                                 && ((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Previous(ref missing).Previous(ref missing).Previous(ref missing).Text.Trim() ==
                                                  StringTable.Decode(1443871))
                                             {
                                                 score = score + 2;
@@ -261,17 +261,17 @@ namespace Validation
                                             // The alternatives in this condition read Revisions[2]
                                             // rather than Revisions[1], so they depend on the
                                             // second change's neighbours.
-                                            if ((((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j).Text.Trim() ==
+                                            if ((((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref missing).Text.Trim() ==
                                                ""
-                                               || ((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Next(ref j).Text.Trim() ==
+                                               || ((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Next(ref missing).Text.Trim() ==
                                                StringTable.Decode(1443874))
-                                                && (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j).Next(ref j).Text.Trim() ==
+                                                && (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref missing).Next(ref missing).Text.Trim() ==
                                                 StringTable.Decode(1443874)
-                                                || ((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Next(ref j).Next(ref j).Text.Trim() ==
+                                                || ((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Next(ref missing).Next(ref missing).Text.Trim() ==
                                                 StringTable.Decode(1443877))
-                                                 && (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                 && (((Word._Document)MissingArgs.ActiveDocument).Revisions[1].Range.Next(ref missing).Next(ref missing).Next(ref missing).Text.Trim() ==
                                                 StringTable.Decode(1443877)
-                                                || ((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                || ((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Next(ref missing).Next(ref missing).Next(ref missing).Text.Trim() ==
                                                   StringTable.Decode(1443880)))
                                             {
                                                 score = score + 4;
@@ -287,15 +287,15 @@ namespace Validation
                                         if (((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Text.Trim()
                                             == StringTable.Decode(1443883))
                                         {
-                                            if ((((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Previous(ref j).Text.Trim()
+                                            if ((((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Previous(ref missing).Text.Trim()
                                                     == ""
-                                                || ((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Previous(ref j).Text.Trim() ==
+                                                || ((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Previous(ref missing).Text.Trim() ==
                                                     StringTable.Decode(16172))
-                                                 && (((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Previous().Previous(ref j).Text.Trim() ==
+                                                 && (((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Previous().Previous(ref missing).Text.Trim() ==
                                                      StringTable.Decode(16172)
-                                                 || ((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Previous().Previous(ref j).Text.Trim() ==
+                                                 || ((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Previous().Previous(ref missing).Text.Trim() ==
                                                      StringTable.Decode(195622))
-                                                 && ((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Previous().Previous(ref j).Previous(ref j).Text.Trim() ==
+                                                 && ((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Previous().Previous(ref missing).Previous(ref missing).Text.Trim() ==
                                                      StringTable.Decode(195622))
                                             {
                                                 // A weight of 8 marks the text before the second
@@ -304,17 +304,17 @@ namespace Validation
                                                 score = score + 8;
                                             }
 
-                                            if ((((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Next(ref j).Text.Trim() ==
+                                            if ((((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Next(ref missing).Text.Trim() ==
                                                      ""
-                                                 || ((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Next(ref j).Text.Trim() ==
+                                                 || ((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Next(ref missing).Text.Trim() ==
                                                      StringTable.Decode(1443874))
-                                                 && (((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Next(ref j).Next(ref j).Text.Trim() ==
+                                                 && (((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Next(ref missing).Next(ref missing).Text.Trim() ==
                                                      StringTable.Decode(1443874)
-                                                 || ((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Next(ref j).Next(ref j).Text.Trim() ==
+                                                 || ((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Next(ref missing).Next(ref missing).Text.Trim() ==
                                                      StringTable.Decode(1443877))
-                                                 && (((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                 && (((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Next(ref missing).Next(ref missing).Next(ref missing).Text.Trim() ==
                                                      StringTable.Decode(1443877)
-                                                 || ((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                 || ((Word._Document)MissingArgs.ActiveDocument).Revisions[2].Range.Next(ref missing).Next(ref missing).Next(ref missing).Text.Trim() ==
                                                      StringTable.Decode(1443880)))
                                             {
                                                 score = score + 16;
@@ -348,31 +348,31 @@ namespace Validation
                                         if (((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Text.Trim()
                                             == StringTable.Decode(1245037))
                                         {
-                                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Previous(ref j).Text.Trim()
+                                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Previous(ref missing).Text.Trim()
                                                == ""
-                                               && ((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Previous().Previous(ref j).Text.Trim() ==
+                                               && ((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Previous().Previous(ref missing).Text.Trim() ==
                                                StringTable.Decode(16461)
-                                                && ((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Previous().Previous().Previous(ref j).Text.Trim() ==
+                                                && ((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Previous().Previous().Previous(ref missing).Text.Trim() ==
                                                 StringTable.Decode(195622)
-                                                 && ((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Previous().Previous().Previous().Previous(ref j).Text.Trim() ==
+                                                 && ((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Previous().Previous().Previous().Previous(ref missing).Text.Trim() ==
                                                 StringTable.Decode(195622))
                                             {
                                                 score = score + 8;
                                             }
 
-                                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Next(ref j).Text.Trim()
+                                            if (((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Next(ref missing).Text.Trim()
                                               == ""
-                                                && ((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Next(ref j).Next(ref j).Text.Trim() ==
+                                                && ((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Next(ref missing).Next(ref missing).Text.Trim() ==
                                                 StringTable.Decode(1443874)
-                                                 && ((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                 && ((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Next(ref missing).Next(ref missing).Next(ref missing).Text.Trim() ==
                                                 StringTable.Decode(1443877)
-                                                  && ((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                  && ((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Next(ref missing).Next(ref missing).Next(ref missing).Next(ref missing).Text.Trim() ==
                                                     StringTable.Decode(1443880)
-                                                  && ((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                  && ((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Next(ref missing).Next(ref missing).Next(ref missing).Next(ref missing).Next(ref missing).Text.Trim() ==
                                                     StringTable.Decode(1443892)
-                                                  && ((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                  && ((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Next(ref missing).Next(ref missing).Next(ref missing).Next(ref missing).Next(ref missing).Next(ref missing).Text.Trim() ==
                                                     StringTable.Decode(1443874)
-                                                  && ((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Next(ref j).Text.Trim() ==
+                                                  && ((Word._Document)MissingArgs.ActiveDocument).Revisions[3].Range.Next(ref missing).Next(ref missing).Next(ref missing).Next(ref missing).Next(ref missing).Next(ref missing).Next(ref missing).Text.Trim() ==
                                                     StringTable.Decode(1443868))
                                             {
                                                 // If the first change also scored 2 and 4 earlier,
@@ -438,7 +438,7 @@ namespace Validation
                                                 // document; the text has one string removed before
                                                 // the search, so that string cannot split the
                                                 // expected phrase apart.
-                                                if (((Word._Document)MissingArgs.ActiveDocument).Range(ref j, ref j).Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1443895)))
+                                                if (((Word._Document)MissingArgs.ActiveDocument).Range(ref missing, ref missing).Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1443895)))
                                                 {
                                                     detail = detail + 2;
 
@@ -465,7 +465,7 @@ namespace Validation
                                         )
                                     {
                                         score = score + 5;
-                                        if (((Word._Document)MissingArgs.ActiveDocument).Range(ref j, ref j).Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1443895)))
+                                        if (((Word._Document)MissingArgs.ActiveDocument).Range(ref missing, ref missing).Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1443895)))
                                         {
                                             detail = detail + 2;
 
@@ -580,7 +580,7 @@ namespace Validation
                                                 // Unlike the flag-based default branch below, this
                                                 // one searches the whole document text, not just
                                                 // paragraph 2.
-                                                if (((Word._Document)MissingArgs.ActiveDocument).Range(ref j, ref j).Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1443981)))
+                                                if (((Word._Document)MissingArgs.ActiveDocument).Range(ref missing, ref missing).Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1443981)))
                                                 {
                                                     detail = detail + 2;
 
@@ -607,7 +607,7 @@ namespace Validation
                                                 == StringTable.Decode(1245037))
                                             {
                                                 score = score + 5;
-                                                if (((Word._Document)MissingArgs.ActiveDocument).Range(ref j, ref j).Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1443981)))
+                                                if (((Word._Document)MissingArgs.ActiveDocument).Range(ref missing, ref missing).Text.Replace(StringTable.Decode(20656), "").Contains(StringTable.Decode(1443981)))
                                                 {
                                                     detail = detail + 2;
 
