@@ -224,15 +224,15 @@ public partial class DocumentFormatChecker
           }
           else
           {
-            bool flag = false;
+            bool wordFound = false;
             // Any bold word in paragraph 3 whose trimmed text equals the expected word passes. Its
             // position in the paragraph does not matter.
             for (int index = 1; index <= ((_Document) MissingArgs.ActiveDocument).Paragraphs[3].Range.Words.Count; ++index)
             {
               if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[3].Range.Words[index].Font).Bold != 0 && ((_Document) MissingArgs.ActiveDocument).Paragraphs[3].Range.Words[index].Text.Trim() == StringTable.Decode(1126212))
-                flag = true;
+                wordFound = true;
             }
-            if (flag)
+            if (wordFound)
             {
               ++score;
               MaintenanceRunner.MarkPassed(1582, true, false);
@@ -255,15 +255,15 @@ public partial class DocumentFormatChecker
           }
           else
           {
-            bool flag = false;
+            bool wordFound = false;
             for (int index = 1; index <= ((_Document) MissingArgs.ActiveDocument).Paragraphs[3].Range.Words.Count; ++index)
             {
               // Here the word is matched by text, so highlight is accepted wherever that word sits
               // in paragraph 3.
               if (((_Document) MissingArgs.ActiveDocument).Paragraphs[3].Range.Words[index].Text.Trim() == StringTable.Decode(1126223) && ((_Document) MissingArgs.ActiveDocument).Paragraphs[3].Range.Words[index].HighlightColorIndex == WdColorIndex.wdYellow)
-                flag = true;
+                wordFound = true;
             }
-            if (flag)
+            if (wordFound)
             {
               ++score;
               MaintenanceRunner.MarkPassed(1583, true, false);
@@ -305,13 +305,13 @@ public partial class DocumentFormatChecker
           }
           else
           {
-            bool flag = false;
+            bool wordFound = false;
             for (int index = 1; index <= ((_Document) MissingArgs.ActiveDocument).Paragraphs[3].Range.Words.Count; ++index)
             {
               if (((_Font) ((_Document) MissingArgs.ActiveDocument).Paragraphs[3].Range.Words[index].Font).Italic != 0 && ((_Document) MissingArgs.ActiveDocument).Paragraphs[3].Range.Words[index].Text.Trim() == StringTable.Decode(1127246))
-                flag = true;
+                wordFound = true;
             }
-            if (flag)
+            if (wordFound)
             {
               ++score;
               MaintenanceRunner.MarkPassed(1585, true, false);
@@ -457,9 +457,9 @@ public partial class DocumentFormatChecker
         // Any run with errors, or a locked one, goes to printing with the partial score and the
         // accumulated messages.
         errors = MaintenanceRunner.FinalizeErrors(errors, ref MaintenanceRunner.SharedFlags);
-        object oSafeArrayApp = MissingArgs.WordApplication;
-        object oSafeArrayWork = MissingArgs.ActiveDocument;
-        MaintenanceRunner.PrintDocument(ref oSafeArrayApp, ref oSafeArrayWork, errors, score, true, true);
+        object application = MissingArgs.WordApplication;
+        object activeDocument = MissingArgs.ActiveDocument;
+        MaintenanceRunner.PrintDocument(ref application, ref activeDocument, errors, score, true, true);
         // Office sessions are closed only after printing, because PrintDocument uses the open
         // application and document.
         MaintenanceRunner.CloseOfficeSessions();
