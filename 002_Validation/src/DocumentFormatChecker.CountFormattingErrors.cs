@@ -45,12 +45,10 @@ namespace Validation
     {
      // Saves the open document under two more names. A failed save is ignored and grading still
      // runs on the open document.
-     Word.Document doc0=MissingArgs.ActiveDocument;
      object save=StateHolder.DatabasePath+StringTable.Decode(1500561);
-     ((Word._Document)doc0).SaveAs(save,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing);
-     Word.Document doc1=MissingArgs.ActiveDocument;
+     ((Word._Document)MissingArgs.ActiveDocument).SaveAs(save,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing);
      save=StateHolder.DatabasePath+StringTable.Decode(172243)+copySuffix;
-     ((Word._Document)doc1).SaveAs(save,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing);
+     ((Word._Document)MissingArgs.ActiveDocument).SaveAs(save,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing,Type.Missing);
     }
     catch
     {
