@@ -27,7 +27,7 @@ namespace Validation
     {
         /// <summary>
         /// Scores tracked revisions in the active Word document for the task and reports the
-        /// result. Returns 1 only when ReportResult succeeds, otherwise 0, including when no
+        /// result. Returns 1 only when ResultReporter.Report succeeds, otherwise 0, including when no
         /// document is open.
         /// </summary>
         public static int ScoreWordDocument(int taskId)
@@ -138,7 +138,7 @@ namespace Validation
 
         /// <summary>
         /// Scans the code module of a VBA component in the matching project and adds a point when
-        /// the expected patterns are present. Returns 1 only if ReportResult succeeds.
+        /// the expected patterns are present. Returns 1 only if ResultReporter.Report succeeds.
         /// </summary>
         public static int ScoreVbaProject(int taskId)
         {

@@ -7,7 +7,7 @@ namespace Validation
     {
         /// <summary>
         /// Returns 1 only when the reporter accepts the result. It returns 0 when no document is
-        /// open, when WordDocument is null, or when Report returns false. correctCount ends as
+        /// open, when ActiveDocument is null, or when Report returns false. correctCount ends as
         /// either 0 or 1.
         /// </summary>
         public static int ValidateFootnotePosition(int taskIndex)

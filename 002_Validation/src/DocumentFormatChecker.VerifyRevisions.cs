@@ -32,7 +32,7 @@ namespace Validation
             // With no document open, nothing below runs and the method returns 0.
             if (MissingArgs.WordApplication.Documents.Count > 0)
             {
-                // WordDocument is cast to Word._Document on every access below, so it has to hold
+                // ActiveDocument is cast to Word._Document on every access below, so it has to hold
                 // a Word document object for any of the checks to run.
                 if (MissingArgs.ActiveDocument != ((object)null))
                 {
