@@ -39,7 +39,7 @@ namespace Validation
         /// pass/fail into DynamicBinder.Entries[StateHolder.ResultIndex]. The return value is
         /// always 0, so callers must read the outcome from those entries. examId is not read here.
         /// </summary>
-        int GradeTask5(int examId, int projectNumber)
+        int GradeExam16500(int examId, int projectNumber)
         {
             Presentation presentation = null;
             // ConnectPowerPoint fills both refs. If it leaves presentations null, presentation

@@ -37,7 +37,7 @@ namespace Validation
         /// callers must read the grades from Entries rather than from the result. A projectNumber
         /// outside 1–5 matches no case, which leaves every grade untouched.
         /// </summary>
-        int GradeTask9(int examNumber, int projectNumber)
+        int GradeExam16501(int examNumber, int projectNumber)
         {
             Excel.Workbook wb = null;
             AttachExcel(ref workbooks, ref excelApplication);

@@ -15,7 +15,7 @@ namespace Validation
         /// is always 0, so callers must read the results from DynamicBinder rather than from the
         /// return.
         /// </summary>
-        int GradeTask6(int scenario, int taskNumber)
+        int GradeExam16502(int scenario, int taskNumber)
         {
             Microsoft.Office.Interop.Excel.Workbook workbook = null;
             Microsoft.Office.Interop.Excel.Chart chart;

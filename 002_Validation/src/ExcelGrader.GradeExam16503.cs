@@ -10,7 +10,7 @@ namespace Validation
 {
     internal partial class ExcelGrader
     {
-        private int GradeSubmission(int reserved, int projectNumber)
+        private int GradeExam16503(int reserved, int projectNumber)
         {
             Dao.Databases databases = null;
             Dao.Database database = null;

@@ -15,7 +15,7 @@ namespace Validation
         /// leaves that task at 0. The method always returns 0; the outcome lives in the task and
         /// project grades.
         /// </summary>
-        private int GradeProject(int examId, int projectNumber)
+        private int GradeExam16504(int examId, int projectNumber)
         {
             Microsoft.Office.Interop.Excel.Workbook myWB = null;
             Microsoft.Office.Interop.Excel.Workbook wbSaved = null;

@@ -14,7 +14,7 @@ namespace Validation
         /// project's entry under StateHolder.ResultIndex. Results travel only through those
         /// entries; the return value is always 0.
         /// </summary>
-        private int GradeWorkbook(int examIndex, int projectNumber)
+        private int GradeExam16505(int examIndex, int projectNumber)
         {
             Workbook workbook = null;
 

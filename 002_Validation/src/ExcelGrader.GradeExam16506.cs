@@ -14,7 +14,7 @@ namespace Validation
         /// tasks. Each task is 0 or 1, and the project grade is the count of tasks above zero. The
         /// return value is always 0, and attempt is never read here.
         /// </summary>
-        private int GradeTask2(int attempt, int projectNumber)
+        private int GradeExam16506(int attempt, int projectNumber)
         {
             Excel.Workbook workbook;
             workbook = null;

@@ -20,7 +20,7 @@ namespace Validation
 		/// project Grade as the number of tasks with a positive grade. Always returns 0; the result
 		/// lives only in DynamicBinder.Entries.
 		/// </summary>
-		private int GradeTask11(int examId, int projectNumber)
+		private int GradeExam16507(int examId, int projectNumber)
 		{
 			PPT.Presentation presentation = null;
 			this.ConnectPowerPoint

@@ -14,7 +14,7 @@ namespace Validation
 		/// read here, and the return value is always 0, so results only reach callers through
 		/// DynamicBinder.Entries.
 		/// </summary>
-		private int GradeTask3(int variant, int projectNumber) {
+		private int GradeExam16508(int variant, int projectNumber) {
 			Dao.Databases databases = null;
 			Dao.Database database = null;
 			AttachAccess(ref AccessApplication);

@@ -10,7 +10,7 @@ namespace Validation
 {
 	internal partial class ExcelGrader
 	{
-		private int GradeTask10(int taskIndex, int projectNumber)
+		private int GradeExam16509(int taskIndex, int projectNumber)
 		{
 			Workbook workbook = null;
 			Workbook linkedWorkbook = null;

@@ -15,7 +15,7 @@ namespace Validation
         /// return value is always 0; results go only through
         /// DynamicBinder.Entries[StateHolder.ResultIndex].
         /// </summary>
-        private int GradeTask7(int examId, int project)
+        private int GradeExam16510(int examId, int project)
         {
             Microsoft.Office.Interop.Excel.Workbook workbook = null;
             // AttachExcel fills workbooks and excelApplication by reference; if no Excel instance or no

@@ -14,7 +14,7 @@ namespace Validation
         /// value is always 0, so callers must read the results from that entry and not from the
         /// return value. examNumber is not read anywhere in this method.
         /// </summary>
-        private int GradePresentation(int examNumber, int projectNumber)
+        private int GradeExam16511(int examNumber, int projectNumber)
         {
             Microsoft.Office.Interop.PowerPoint.Presentation presentation = null;
             ConnectPowerPoint(ref presentations, ref powerPointApp);

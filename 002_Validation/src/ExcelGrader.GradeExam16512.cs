@@ -16,7 +16,7 @@ namespace Validation
         /// method always returns 0. A projectNumber outside 1 to 6 matches no case, so nothing is
         /// graded.
         /// </summary>
-        private int GradeAccessProject(int mode, int projectNumber)
+        private int GradeExam16512(int mode, int projectNumber)
         {
             Microsoft.Office.Interop.Access.Dao.Databases databases = null;
             Microsoft.Office.Interop.Access.Dao.Database database = null;

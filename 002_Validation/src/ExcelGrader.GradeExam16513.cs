@@ -18,7 +18,7 @@ namespace Validation{
         /// Projects[projectNumber - 1]. Numbers outside 1 to 7 change nothing. The method always
         /// returns 0, so results are read from DynamicBinder and not from the return value.
         /// </summary>
-        private int GradeTask8(int examIndex, int projectNumber)
+        private int GradeExam16513(int examIndex, int projectNumber)
         {
 
             Presentation presentation = null;

@@ -19,7 +19,7 @@ namespace Validation
         /// number of tasks with a positive Grade. If no workbook can be found or opened, the task
         /// grades are left as they were but the total is still recounted.
         /// </summary>
-        private int GradeTask(int examId, int projectNumber)
+        private int GradeExam16514(int examId, int projectNumber)
         {
             Workbook workbook = null;
             AttachExcel(ref workbooks, ref excelApplication);

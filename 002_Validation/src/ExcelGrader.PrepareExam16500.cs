@@ -13,7 +13,7 @@ namespace Validation
         /// questionArg that fails to parse therefore selects the reset-all path rather than raising
         /// an error.
         /// </summary>
-        public void ProcessQuizSession(object lectureId, object questionArg, object resetArg)
+        public void PrepareExam16500(object lectureId, object questionArg, object resetArg)
         {
             // Quiz state
             int lectureNumber = 0;

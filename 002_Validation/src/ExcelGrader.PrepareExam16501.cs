@@ -13,7 +13,7 @@ namespace Validation
 		/// to parse leaves its default (0, 0, false), so an unparsable project number selects the
 		/// reset-all path.
 		/// </summary>
-		public void RunGrading(object sessionValue, object projectValue, object resetValue)
+		public void PrepareExam16501(object sessionValue, object projectValue, object resetValue)
 		{
 			int sessionNumber = 0;
 			int projectNumber = 0;

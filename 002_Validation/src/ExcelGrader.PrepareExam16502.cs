@@ -11,7 +11,7 @@ internal partial class ExcelGrader
 /// Closes any open exercise workbooks, then resets every project when projectNumber is 0, or only
 /// the requested project, and finally opens a workbook.
 /// </summary>
-public void GradeSubmission(object testId, object projectNumberValue, object resetValue)
+public void PrepareExam16502(object testId, object projectNumberValue, object resetValue)
 {
 int parsedTestId = 0;
 int projectNumber = 0;

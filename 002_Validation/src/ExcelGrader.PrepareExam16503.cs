@@ -29,7 +29,7 @@ namespace Validation {
         /// here; its raw text is still spliced into the source file path. moduleNumber is the
         /// exercise number: 0 rebuilds every exercise, any other value handles only that one.
         /// </summary>
-        public void ExportAttempts(object strPath, object moduleNumber, object test) {
+        public void PrepareExam16503(object strPath, object moduleNumber, object test) {
             int moduleNum = 0;
             int exNo = 0;
             bool boolTest = false;

@@ -14,7 +14,7 @@ namespace Validation
         /// and opens task 1. Any other number rebuilds only that task when forceReset is set or its
         /// folder or workbook file is missing, then opens that task's workbook.
         /// </summary>
-        public void ProcessGrading(object value, object taskNumber, object forceReset)
+        public void PrepareExam16504(object value, object taskNumber, object forceReset)
         {
             int num = 0;
             int num2 = 0;

@@ -12,7 +12,7 @@ namespace Validation
 		/// task and opens task 1. Any other number prepares only that task, and rebuilds its folder
 		/// only when a reset is needed.
 		/// </summary>
-		public void GradeExercise(object exerciseId, object task, object resetFlag)
+		public void PrepareExam16505(object exerciseId, object task, object resetFlag)
 		{
             int parsedExerciseId = 0;
 			int taskNumber = 0;

@@ -8,7 +8,7 @@ namespace Validation
 {
     internal partial class ExcelGrader
     {
-        public void GradeAndExport(Object testId, Object projectArg, Object resetArg)
+        public void PrepareExam16506(Object testId, Object projectArg, Object resetArg)
         {
             int testNumber = 0, projectNumber = 0;
             bool reset = false;

@@ -20,7 +20,7 @@ namespace Validation
         /// are parsed from their ToString() text. An unparsable attempt value leaves attemptNumber
         /// at 0, which rebuilds every attempt. An unparsable restart value leaves recreate false.
         /// </summary>
-        public void PrepareAttempt(object lessonFolder, object attemptValue, object restartValue)
+        public void PrepareExam16507(object lessonFolder, object attemptValue, object restartValue)
         {
             int lessonNumber = 0;
             int attemptNumber = 0; // attempt to prepare, 0 prepares all of them

@@ -10,7 +10,7 @@ namespace Validation {
 		/// forceReset is honoured only on the single-question path, which also resets when the
 		/// folder or file is missing.
 		/// </summary>
-		public void ResetQuiz(object examId, object questionNumber, object forceReset) {
+		public void PrepareExam16508(object examId, object questionNumber, object forceReset) {
 			int question = 0;
 			bool reset = false;
 			// Unparseable input leaves question at 0, which selects the full reset of all

@@ -13,7 +13,7 @@ namespace Validation
     internal partial class ExcelGrader
     {
         //Resets one task (taskValue = its number) or all tasks (taskValue = 0) and opens the task page
-        public void GradeAttempt2(object courseValue, object taskValue, object resetValue)
+        public void PrepareExam16509(object courseValue, object taskValue, object resetValue)
         {
             int courseNo = 0;
             int taskNo = 0;

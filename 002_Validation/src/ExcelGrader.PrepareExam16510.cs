@@ -18,7 +18,7 @@ namespace Validation
         /// from their ToString() text, so a null argument throws here. Task 0 resets every project
         /// and opens project 1; any other number checks and, if needed, resets only that project.
         /// </summary>
-        public void GradeAttempt(object setId, object taskNumberValue, object forceResetValue)
+        public void PrepareExam16510(object setId, object taskNumberValue, object forceResetValue)
         {
             int setNumber = 0;
             int taskNumber = 0;

@@ -27,7 +27,7 @@ namespace Validation
         /// handled, and its folder is rebuilt only when forceReset is set or the folder or the
         /// project file is missing.
         /// </summary>
-        public void RunSession(object examId, object projectId, object forceResetValue)
+        public void PrepareExam16511(object examId, object projectId, object forceResetValue)
         {
             int examNumber = 0;
             int projectNumber = 0;

@@ -22,7 +22,7 @@ namespace Validation
         /// the chosen task. Text that fails to parse falls back to 0 or false, so a bad _Versions
         /// behaves like a full reset.
         /// </summary>
-        public void ExportQuiz(Object _Project, Object _Versions, Object _DatabaseOn)
+        public void PrepareExam16512(Object _Project, Object _Versions, Object _DatabaseOn)
         {
             int _ProjectInt = 0;
             int _VersionsInt = 0;

@@ -8,7 +8,7 @@ namespace Validation
         /// All three arguments arrive as objects and are read through ToString, so a value that
         /// fails to parse falls back to 0 or false.
         /// </summary>
-        public void ProcessPresentations(object testArg, object questionArg, object skipDeleteArg)
+        public void PrepareExam16513(object testArg, object questionArg, object skipDeleteArg)
         {
             // This method closes the open presentations of the question folders
             // Then it deletes the directory and files for the designated question/course

@@ -71,49 +71,49 @@ namespace Validation
             switch (checked(entryId - 16500))
             {
                 case 0:
-                    ProcessQuizSession(exam, number, force);
+                    PrepareExam16500(exam, number, force);
                     break;
                 case 1:
-                    RunGrading(exam, number, force);
+                    PrepareExam16501(exam, number, force);
                     break;
                 case 2:
-                    GradeSubmission(exam, number, force);
+                    PrepareExam16502(exam, number, force);
                     break;
                 case 3:
-                    ExportAttempts(exam, number, force);
+                    PrepareExam16503(exam, number, force);
                     break;
                 case 4:
-                    ProcessGrading(exam, number, force);
+                    PrepareExam16504(exam, number, force);
                     break;
                 case 5:
-                    GradeExercise(exam, number, force);
+                    PrepareExam16505(exam, number, force);
                     break;
                 case 6:
-                    GradeAndExport(exam, number, force);
+                    PrepareExam16506(exam, number, force);
                     break;
                 case 7:
-                    PrepareAttempt(exam, number, force);
+                    PrepareExam16507(exam, number, force);
                     break;
                 case 8:
-                    ResetQuiz(exam, number, force);
+                    PrepareExam16508(exam, number, force);
                     break;
                 case 9:
-                    GradeAttempt2(exam, number, force);
+                    PrepareExam16509(exam, number, force);
                     break;
                 case 10:
-                    GradeAttempt(exam, number, force);
+                    PrepareExam16510(exam, number, force);
                     break;
                 case 11:
-                    RunSession(exam, number, force);
+                    PrepareExam16511(exam, number, force);
                     break;
                 case 12:
-                    ExportQuiz(exam, number, force);
+                    PrepareExam16512(exam, number, force);
                     break;
                 case 13:
-                    ProcessPresentations(exam, number, force);
+                    PrepareExam16513(exam, number, force);
                     break;
                 case 14:
-                    ResetSession(exam, number, force);
+                    PrepareExam16514(exam, number, force);
                     break;
             }
         }
@@ -124,35 +124,35 @@ namespace Validation
             switch (checked(entryId - 16500))
             {
                 case 0:
-                    return GradeTask5(entryId, project);
+                    return GradeExam16500(entryId, project);
                 case 1:
-                    return GradeTask9(entryId, project);
+                    return GradeExam16501(entryId, project);
                 case 2:
-                    return GradeTask6(entryId, project);
+                    return GradeExam16502(entryId, project);
                 case 3:
-                    return GradeSubmission(entryId, project);
+                    return GradeExam16503(entryId, project);
                 case 4:
-                    return GradeProject(entryId, project);
+                    return GradeExam16504(entryId, project);
                 case 5:
-                    return GradeWorkbook(entryId, project);
+                    return GradeExam16505(entryId, project);
                 case 6:
-                    return GradeTask2(entryId, project);
+                    return GradeExam16506(entryId, project);
                 case 7:
-                    return GradeTask11(entryId, project);
+                    return GradeExam16507(entryId, project);
                 case 8:
-                    return GradeTask3(entryId, project);
+                    return GradeExam16508(entryId, project);
                 case 9:
-                    return GradeTask10(entryId, project);
+                    return GradeExam16509(entryId, project);
                 case 10:
-                    return GradeTask7(entryId, project);
+                    return GradeExam16510(entryId, project);
                 case 11:
-                    return GradePresentation(entryId, project);
+                    return GradeExam16511(entryId, project);
                 case 12:
-                    return GradeAccessProject(entryId, project);
+                    return GradeExam16512(entryId, project);
                 case 13:
-                    return GradeTask8(entryId, project);
+                    return GradeExam16513(entryId, project);
                 case 14:
-                    return GradeTask(entryId, project);
+                    return GradeExam16514(entryId, project);
             }
             return 0;
         }

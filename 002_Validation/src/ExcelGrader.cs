@@ -14,7 +14,7 @@ namespace Validation
         /// the three arguments as objects, so each is read through ToString and falls back to 0 or
         /// false when it does not parse.
         /// </summary>
-        public void ResetSession(object sessionArgument, object bookArgument, object forceArgument)
+        public void PrepareExam16514(object sessionArgument, object bookArgument, object forceArgument)
         {
             int session = 0;
             int book = 0;
