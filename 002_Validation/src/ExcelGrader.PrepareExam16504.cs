@@ -16,9 +16,9 @@ namespace Validation
         /// </summary>
         public void PrepareExam16504(object value, object taskNumber, object forceReset)
         {
-            int num = 0;
-            int num2 = 0;
-            bool flag = false;
+            int examNumber = 0;
+            int task = 0;
+            bool force = false;
 
             Dictionary<string, string[]> fileCounts = new Dictionary<string, string[]>
             {
@@ -30,13 +30,13 @@ namespace Validation
 
             // A failed parse leaves the value at 0, so an unreadable taskNumber is handled as task
             // 0, the full reset, and an unreadable forceReset counts as false.
-            int.TryParse(value.ToString(), out num);
-            int.TryParse(taskNumber.ToString(), out num2);
-            bool.TryParse(forceReset.ToString(), out flag);
+            int.TryParse(value.ToString(), out examNumber);
+            int.TryParse(taskNumber.ToString(), out task);
+            bool.TryParse(forceReset.ToString(), out force);
 
             // The exam setting is written only for a full reset or task 2. The value key written
             // depends on StateHolder.AccessVersion.
-            if (num2 == 0 || num2 == 2)
+            if (task == 0 || task == 2)
             {
                 if (StateHolder.AccessVersion == StringTable.Decode(17179))
                 {
@@ -48,7 +48,7 @@ namespace Validation
                 }
             }
             // Host settings are reset only for a full reset or task 4.
-            if (num2 == 0 || num2 == 4)
+            if (task == 0 || task == 4)
             {
                 ExcelHost.ResetSettings(StateHolder.OfficeVersion);
             }
@@ -90,7 +90,7 @@ namespace Validation
 
             // Full reset. This branch clears every project and rebuilds all task folders before
             // anything is opened.
-            if (num2 == 0 && DynamicBinder.Entries[StateHolder.ResultIndex].Projects != null)
+            if (task == 0 && DynamicBinder.Entries[StateHolder.ResultIndex].Projects != null)
             {
                 DynamicBinder.PrepareFile(StringTable.Decode(754796), StateHolder.DatabasePath + StringTable.Decode(145648) + fileCounts[StateHolder.AccessVersion][2] + StringTable.Decode(375711), false, false, false, false);
                 // Index 0 and index 1 of the fileCounts entry name the old result files for tasks
@@ -170,18 +170,18 @@ namespace Validation
                 }
                 try
                 {
-                    // After a full reset, task 1 is always the one opened. num2 is reused as a
-                    // one-based task number, so index num2-1 points at project 0.
-                    num2 = 1;
-                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[num2 - 1].Attempted = true;
-                    string configFilename = StateHolder.DatabasePath + StringTable.Decode(714103) + num2 + StringTable.Decode(33990);
-                    if (DynamicBinder.Entries[StateHolder.ResultIndex].Projects[num2 - 1].Filename != "")
+                    // After a full reset, task 1 is always the one opened. task is reused as a
+                    // one-based task number, so index task-1 points at project 0.
+                    task = 1;
+                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Attempted = true;
+                    string configFilename = StateHolder.DatabasePath + StringTable.Decode(714103) + task + StringTable.Decode(33990);
+                    if (DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Filename != "")
                     {
-                        configFilename += DynamicBinder.Entries[StateHolder.ResultIndex].Projects[num2 - 1].Filename + StringTable.Decode(80728);
+                        configFilename += DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Filename + StringTable.Decode(80728);
                     }
                     else
                     {
-                        configFilename = configFilename + StringTable.Decode(36430) + num2 + StringTable.Decode(80728);
+                        configFilename = configFilename + StringTable.Decode(36430) + task + StringTable.Decode(80728);
                     }
                     OpenWorkbook(configFilename);
                 }
@@ -196,62 +196,62 @@ namespace Validation
             {
                 // A missing task folder or workbook forces a rebuild, even when forceReset is
                 // false.
-                flag |= !Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(714103) + num2);
-                string text2 = StateHolder.DatabasePath + StringTable.Decode(714103) + num2 + StringTable.Decode(33990);
-                // num2 is used here as a one-based index into Projects. A taskNumber that is
+                force |= !Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(714103) + task);
+                string bookPath = StateHolder.DatabasePath + StringTable.Decode(714103) + task + StringTable.Decode(33990);
+                // task is used here as a one-based index into Projects. A taskNumber that is
                 // negative or larger than the project count throws at this line.
-                if (DynamicBinder.Entries[StateHolder.ResultIndex].Projects[num2 - 1].Filename != "")
+                if (DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Filename != "")
                 {
-                    text2 += DynamicBinder.Entries[StateHolder.ResultIndex].Projects[num2 - 1].Filename + StringTable.Decode(80728);
+                    bookPath += DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Filename + StringTable.Decode(80728);
                 }
                 else
                 {
-                    text2 = text2 + StringTable.Decode(36430) + num2 + StringTable.Decode(80728);
+                    bookPath = bookPath + StringTable.Decode(36430) + task + StringTable.Decode(80728);
                 }
 
-                flag |= !File.Exists(text2);
+                force |= !File.Exists(bookPath);
                 // The task is marked attempted whether or not it is rebuilt.
-                DynamicBinder.Entries[StateHolder.ResultIndex].Projects[num2 - 1].Attempted = true;
-                if (flag)
+                DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Attempted = true;
+                if (force)
                 {
-                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[num2 - 1].Graded = false;
-                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[num2 - 1].UserAnswer = false;
-                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[num2 - 1].Grade = 0;
+                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Graded = false;
+                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].UserAnswer = false;
+                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Grade = 0;
                     Stopwatch stopwatch2;
-                    for (int l = 0; l < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[num2 - 1].Tasks.Count; l++)
+                    for (int l = 0; l < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Tasks.Count; l++)
                     {
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[num2 - 1].Tasks[l].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Tasks[l].Grade = 0;
                     }
-                    for (int m = 0; m < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[num2 - 1].Tasks.Count; m++)
+                    for (int m = 0; m < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Tasks.Count; m++)
                     {
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[num2 - 1].Tasks[m].Viewed = false;
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[num2 - 1].Tasks[m].Completed = false;
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[num2 - 1].Tasks[m].Review = false;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Tasks[m].Viewed = false;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Tasks[m].Completed = false;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Tasks[m].Review = false;
                     }
                     stopwatch2 = new Stopwatch();
                     stopwatch2.Start();
                     // Same 4-second delete retry as the full reset. Here the warning is shown
                     // inside the loop, so it can appear once for each failed attempt.
-                    while (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(714103) + num2) && stopwatch2.ElapsedMilliseconds < 4000)
+                    while (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(714103) + task) && stopwatch2.ElapsedMilliseconds < 4000)
                     {
                         try
                         {
-                            Directory.Delete(StateHolder.DatabasePath + StringTable.Decode(714103) + num2, recursive: true);
+                            Directory.Delete(StateHolder.DatabasePath + StringTable.Decode(714103) + task, recursive: true);
                             MaintenanceRunner.Wait(300);
                         }
                         catch
                         {
                         }
 
-                        if (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(714103) + num2))
+                        if (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(714103) + task))
                         {
-                            MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(714103) + num2, StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
+                            MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(714103) + task, StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
                         }
                     }
                     stopwatch2.Stop();
                     try
                     {
-                        Directory.CreateDirectory(StateHolder.DatabasePath + StringTable.Decode(714103) + num2);
+                        Directory.CreateDirectory(StateHolder.DatabasePath + StringTable.Decode(714103) + task);
                     }
                     catch
                     {
@@ -259,25 +259,25 @@ namespace Validation
 
                     // Only the result file that belongs to the rebuilt task is removed. Task 1
                     // uses index 0 and task 2 uses index 1.
-                    if (num2 == 1 && File.Exists(StateHolder.DatabasePath + StringTable.Decode(145648) + fileCounts[StateHolder.AccessVersion][0] + StringTable.Decode(737344)))
+                    if (task == 1 && File.Exists(StateHolder.DatabasePath + StringTable.Decode(145648) + fileCounts[StateHolder.AccessVersion][0] + StringTable.Decode(737344)))
                     {
                         File.Delete(StateHolder.DatabasePath + StringTable.Decode(145648) + fileCounts[StateHolder.AccessVersion][0] + StringTable.Decode(737344));
                     }
-                    if (num2 == 2 && File.Exists(StateHolder.DatabasePath + StringTable.Decode(145648) + fileCounts[StateHolder.AccessVersion][1] + StringTable.Decode(737727)))
+                    if (task == 2 && File.Exists(StateHolder.DatabasePath + StringTable.Decode(145648) + fileCounts[StateHolder.AccessVersion][1] + StringTable.Decode(737727)))
                     {
                         File.Delete(StateHolder.DatabasePath + StringTable.Decode(145648) + fileCounts[StateHolder.AccessVersion][1] + StringTable.Decode(737727));
                     }
                     // Task 4 alone copies the shared file again, the same one the full reset
                     // copies.
-                    if (num2 == 4)
+                    if (task == 4)
                     {
-                        bool flag3 = DynamicBinder.PrepareFile(StringTable.Decode(754796), StateHolder.DatabasePath + StringTable.Decode(145648) + fileCounts[StateHolder.AccessVersion][2] + StringTable.Decode(375711), false, false, false, false);
+                        bool copied = DynamicBinder.PrepareFile(StringTable.Decode(754796), StateHolder.DatabasePath + StringTable.Decode(145648) + fileCounts[StateHolder.AccessVersion][2] + StringTable.Decode(375711), false, false, false, false);
                     }
-                    bool b_Assigned2 = DynamicBinder.PrepareFile(StringTable.Decode(754849) + num2 + StringTable.Decode(80728), text2, false, false, false, false);
+                    bool b_Assigned2 = DynamicBinder.PrepareFile(StringTable.Decode(754849) + task + StringTable.Decode(80728), bookPath, false, false, false, false);
                 }
                 // Opened on every path through this branch. Without a rebuild, this is the
                 // candidate's existing workbook.
-                OpenWorkbook(text2);
+                OpenWorkbook(bookPath);
             }
         }
     }
