@@ -857,23 +857,23 @@ namespace Validation
                             DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 0;
                             try
                             {
-                                int i1 = 0, i2 = 0, i3 = 0, i4 = 0;
+                                int firstX = 0, secondX = 0, firstY = 0, secondY = 0;
                                 foreach (Microsoft.Office.Interop.PowerPoint.Shape s in presentation.Slides[targetData[StateHolder.AccessVersion][4]].Shapes)
                                 {
                                     if (s.Type == Microsoft.Office.Core.MsoShapeType.msoPicture || s.Name == StringTable.Decode(730897))
                                     {
-                                        if (i1 == 0)
+                                        if (firstX == 0)
                                         {
                                             // Centres are truncated to whole points. Example: left
-                                            // 100.6 and width 200 give 200. i1 == 0 marks "first
+                                            // 100.6 and width 200 give 200. firstX == 0 marks "first
                                             // picture not yet seen".
-                                            i1 = (int)(s.Left + (s.Width / 2));
-                                            i3 = (int)(s.Top + (s.Height / 2));
+                                            firstX = (int)(s.Left + (s.Width / 2));
+                                            firstY = (int)(s.Top + (s.Height / 2));
                                         }
                                         else
                                         {
-                                            i2 = (int)(s.Left + (s.Width / 2));
-                                            i4 = (int)(s.Top + (s.Height / 2));
+                                            secondX = (int)(s.Left + (s.Width / 2));
+                                            secondY = (int)(s.Top + (s.Height / 2));
                                             break;
                                         }
                                     }
@@ -881,7 +881,7 @@ namespace Validation
                                 }
                                 // The two pictures pass only if their truncated centres match in
                                 // both x and y.
-                                if (i1 == i2 && i3 == i4)
+                                if (firstX == secondX && firstY == secondY)
                                 {
                                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 1;
                                 }

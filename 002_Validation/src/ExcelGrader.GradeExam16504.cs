@@ -451,17 +451,17 @@ namespace Validation
                                 {
                                     // Row 1, columns 5 and 6, hold the headers of the imported
                                     // data. They are compared after trimming.
-                                    Microsoft.Office.Interop.Excel.Range a1 = ((Microsoft.Office.Interop.Excel.Range)(dataWS2.Cells[1, 5]));
-                                    Microsoft.Office.Interop.Excel.Range a2 = ((Microsoft.Office.Interop.Excel.Range)(dataWS2.Cells[1, 6]));
+                                    Microsoft.Office.Interop.Excel.Range cellE1 = ((Microsoft.Office.Interop.Excel.Range)(dataWS2.Cells[1, 5]));
+                                    Microsoft.Office.Interop.Excel.Range cellF1 = ((Microsoft.Office.Interop.Excel.Range)(dataWS2.Cells[1, 6]));
                                     // The imported sheet's used range must equal the same address
                                     // as the connection range, so extra cells outside the import
                                     // fail the task.
                                     if ((dataWS2.UsedRange.get_Address(Type.Missing, Type.Missing, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, Type.Missing, Type.Missing) 
                                                 == dataDict[StateHolder.AccessVersion][3].ToString()))
                                     {
-                                        if ((a1.get_Value(Type.Missing).ToString().Trim() == dataDict[StateHolder.AccessVersion][5].ToString()))
+                                        if ((cellE1.get_Value(Type.Missing).ToString().Trim() == dataDict[StateHolder.AccessVersion][5].ToString()))
                                         {
-                                            if ((a2.get_Value(Type.Missing).ToString().Trim() == dataDict[StateHolder.AccessVersion][6].ToString()))
+                                            if ((cellF1.get_Value(Type.Missing).ToString().Trim() == dataDict[StateHolder.AccessVersion][6].ToString()))
                                             {
                                                 DynamicBinder.Entries[StateHolder.ResultIndex].Projects[(projectNumber - 1)].Tasks[0].Grade = 1;
                                             }
@@ -1149,16 +1149,16 @@ namespace Validation
                         try
                         {
                             Microsoft.Office.Interop.Excel.Chart appc = ((Microsoft.Office.Interop.Excel.Chart)(dataWS3.Shapes.Item(1).Chart));
-                            Microsoft.Office.Interop.Excel.Series s1 = ((Microsoft.Office.Interop.Excel.Series)(appc.SeriesCollection(1)));
-                            Microsoft.Office.Interop.Excel.Series s2 = ((Microsoft.Office.Interop.Excel.Series)(appc.SeriesCollection(2)));
+                            Microsoft.Office.Interop.Excel.Series firstSeries = ((Microsoft.Office.Interop.Excel.Series)(appc.SeriesCollection(1)));
+                            Microsoft.Office.Interop.Excel.Series secondSeries = ((Microsoft.Office.Interop.Excel.Series)(appc.SeriesCollection(2)));
                             // The combo chart must have exactly two series: the first on the
                             // primary axis with the expected reference, and the second on the
                             // secondary axis with the expected name.
                             if (((((Microsoft.Office.Interop.Excel.SeriesCollection)(appc.SeriesCollection(Type.Missing))).Count == 2) 
-                                        && ((s1.AxisGroup == Microsoft.Office.Interop.Excel.XlAxisGroup.xlPrimary) 
-                                        && ((s2.AxisGroup == Microsoft.Office.Interop.Excel.XlAxisGroup.xlSecondary) 
-                                        && ((s2.Name == dataDict[StateHolder.AccessVersion][2].ToString()) 
-                                        && s1.Formula.ToString().Replace(StringTable.Decode(92920), StringTable.Decode(17239)).Contains(StringTable.Decode(738725)))))))
+                                        && ((firstSeries.AxisGroup == Microsoft.Office.Interop.Excel.XlAxisGroup.xlPrimary) 
+                                        && ((secondSeries.AxisGroup == Microsoft.Office.Interop.Excel.XlAxisGroup.xlSecondary) 
+                                        && ((secondSeries.Name == dataDict[StateHolder.AccessVersion][2].ToString()) 
+                                        && firstSeries.Formula.ToString().Replace(StringTable.Decode(92920), StringTable.Decode(17239)).Contains(StringTable.Decode(738725)))))))
                             {
                                 DynamicBinder.Entries[StateHolder.ResultIndex].Projects[(projectNumber - 1)].Tasks[5].Grade = 1;
                             }

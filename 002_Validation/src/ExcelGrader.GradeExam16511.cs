@@ -155,16 +155,16 @@ namespace Validation
                                 // the object[] compares with Equals against the stored strings.
                                 if (presentation.NotesMaster.Shapes.Count == 2)
                                 {
-                                    bool flag = false;
+                                    bool unlistedName = false;
                                     foreach (Microsoft.Office.Interop.PowerPoint.Shape item in presentation.NotesMaster.Shapes)
                                     {
                                         if (!dictionary[StateHolder.AccessVersion].Contains(item.Name))
                                         {
-                                            flag = true;
+                                            unlistedName = true;
                                             break;
                                         }
                                     }
-                                    if (!flag)
+                                    if (!unlistedName)
                                     {
                                         DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 1;
                                     }
@@ -293,16 +293,16 @@ namespace Validation
                             // One pass over all shapes on all slides sets five independent flags,
                             // which are later mapped onto tasks 2 to 4. This loop has no try
                             // around it, so a COM error here leaves the method.
-                            bool flag1 = false;
-                            bool flag2 = false;
-                            bool flag3 = false;
-                            bool flag4 = false;
-                            bool flag5 = false;
+                            bool textFound = false;
+                            bool freeformFound = false;
+                            bool trimmedTextFound = false;
+                            bool smartArtReversed = false;
+                            bool smartArtLayoutFound = false;
                             for (int i = 1; i <= presentation.Slides.Count; i++)
                             {
                                 foreach (Microsoft.Office.Interop.PowerPoint.Shape item in presentation.Slides[i].Shapes)
                                 {
-                                    if (!flag1)
+                                    if (!textFound)
                                     {
                                         if (item.HasTextFrame == Microsoft.Office.Core.MsoTriState.msoTrue)
                                         {
@@ -310,66 +310,66 @@ namespace Validation
                                             {
                                                 if (item.TextFrame.TextRange.Text.Equals(dictionary[StateHolder.AccessVersion][3].ToString()))
                                                 {
-                                                    flag1 = true;
+                                                    textFound = true;
                                                     // The continue means a shape that satisfies one
                                                     // check is not tested against the later ones. The
-                                                    // SmartArt reverse check (flag4) has no continue, so
-                                                    // one SmartArt shape can set both flag4 and flag5.
+                                                    // SmartArt reverse check (smartArtReversed) has no continue, so
+                                                    // one SmartArt shape can set both smartArtReversed and smartArtLayoutFound.
                                                     continue;
                                                 }
                                             }
                                         }
                                     }
-                                    if (!flag2)
+                                    if (!freeformFound)
                                     {
                                         if (item.Type == Microsoft.Office.Core.MsoShapeType.msoFreeform)
                                         {
                                             // A freeform counts only if it has exactly 8 nodes.
                                             if (item.Nodes.Count == 8)
                                             {
-                                                flag2 = true;
+                                                freeformFound = true;
                                                 continue;
                                             }
                                         }
                                     }
-                                    if (!flag3)
+                                    if (!trimmedTextFound)
                                     {
                                         if (item.HasTextFrame == Microsoft.Office.Core.MsoTriState.msoTrue)
                                         {
                                             if (item.TextFrame.HasText == Microsoft.Office.Core.MsoTriState.msoTrue)
                                             {
                                                 // This check trims the text before comparing, unlike
-                                                // the flag1 check, which compares the raw text.
+                                                // the textFound check, which compares the raw text.
                                                 if (item.TextFrame.TextRange.Text.Trim().Equals(dictionary[StateHolder.AccessVersion][4].ToString()))
                                                 {
-                                                    flag3 = true;
+                                                    trimmedTextFound = true;
                                                     continue;
                                                 }
                                             }
                                         }
                                     }
-                                    if (!flag4)
+                                    if (!smartArtReversed)
                                     {
                                         if (item.HasSmartArt == Microsoft.Office.Core.MsoTriState.msoTrue)
                                         {
                                             if (item.SmartArt.Reverse == Microsoft.Office.Core.MsoTriState.msoTrue)
                                             {
-                                                flag4 = true;
+                                                smartArtReversed = true;
                                             }
                                         }
                                     }
-                                    if (!flag5)
+                                    if (!smartArtLayoutFound)
                                     {
                                         if (item.HasSmartArt == Microsoft.Office.Core.MsoTriState.msoTrue)
                                         {
                                             if (item.SmartArt.Layout.Name == dictionary[StateHolder.AccessVersion][5].ToString())
                                             {
-                                                flag5 = true;
+                                                smartArtLayoutFound = true;
                                                 continue;
                                             }
                                         }
                                     }
-                                    if (flag1 && flag2 && flag3 && flag4 && flag5)
+                                    if (textFound && freeformFound && trimmedTextFound && smartArtReversed && smartArtLayoutFound)
                                     {
                                         break;
                                     }
@@ -377,21 +377,21 @@ namespace Validation
                                 // Grades are raised after each slide and never lowered here, so a
                                 // flag set on any slide is enough. Tasks 2 to 4 are not reset to 0
                                 // in this case.
-                                if (flag1 && flag2)
+                                if (textFound && freeformFound)
                                 {
                                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 1;
                                 }
-                                if (flag3 && flag5)
+                                if (trimmedTextFound && smartArtLayoutFound)
                                 {
                                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 1;
                                 }
-                                if (flag4)
+                                if (smartArtReversed)
                                 {
                                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[4].Grade = 1;
                                 }
                                 // Stops scanning slides once all five flags are found. The inner
                                 // break only leaves the current slide's shapes.
-                                if (flag1 && flag2 && flag3 && flag4 && flag5)
+                                if (textFound && freeformFound && trimmedTextFound && smartArtReversed && smartArtLayoutFound)
                                 {
                                     break;
                                 }
@@ -413,10 +413,10 @@ namespace Validation
                         dictionary.Add(StringTable.Decode(1986), new object[] { "" });
                         dictionary.Add(StringTable.Decode(36425), new object[] { "" });
                         dictionary.Add(StringTable.Decode(17179), new object[] { });
-                        // flag gates the package-XML checks below. It is set by either the slide 3
+                        // checkPackage gates the package-XML checks below. It is set by either the slide 3
                         // animation condition or the slide 5 chart condition; either one alone is
                         // enough.
-                        bool flag = false;
+                        bool checkPackage = false;
                         if (presentation != null)
                         {
                             var slide = presentation.Slides[2];
@@ -453,7 +453,7 @@ namespace Validation
                                     {
                                         if (shape.AnimationSettings.AdvanceMode == PpAdvanceMode.ppAdvanceOnTime)
                                         {
-                                            flag = true;
+                                            checkPackage = true;
                                         }
                                     }
                                 }
@@ -471,7 +471,7 @@ namespace Validation
                                             {
                                                 if (shape.AnimationSettings.AdvanceMode == PpAdvanceMode.ppAdvanceOnClick)
                                                 {
-                                                    flag = true;
+                                                    checkPackage = true;
                                                 }
                                             }
                                         }
@@ -503,7 +503,7 @@ namespace Validation
                                 {
                                 }
                             }
-                            if (flag)
+                            if (checkPackage)
                             {
                                 try
                                 {
@@ -609,7 +609,7 @@ namespace Validation
                         // with Convert.ToInt32. Elements [1] and [2] are version-specific strings.
                         dictionary.Add(StringTable.Decode(36425), new object[] { 7, StringTable.Decode(746999), StringTable.Decode(747024) });
                         dictionary.Add(StringTable.Decode(17179), new object[] { 7, StringTable.Decode(747079), StringTable.Decode(747106) });
-                        bool flag = false;
+                        bool checkPackage = false;
                         if (presentation != null)
                         {
                             DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[0].Grade = 0;
@@ -673,7 +673,7 @@ namespace Validation
                                     // below.
                                     if (presentation.Slides[3].Shapes[3].PictureFormat.ColorType == Microsoft.Office.Core.MsoPictureColorType.msoPictureAutomatic)
                                     {
-                                        flag = true;
+                                        checkPackage = true;
                                     }
                                 }
                             }
@@ -696,9 +696,9 @@ namespace Validation
                             {
                             }
                         }
-                        // This block sits outside the null check, but flag can only be true when a
+                        // This block sits outside the null check, but checkPackage can only be true when a
                         // presentation was found.
-                        if (flag)
+                        if (checkPackage)
                         {
                             try
                             {

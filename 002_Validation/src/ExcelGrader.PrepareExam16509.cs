@@ -192,17 +192,17 @@ namespace Validation
 
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNo - 1].Attempted = true;
 
-                    string s1 = StateHolder.DatabasePath + StringTable.Decode(714103) + taskNo.ToString() + StringTable.Decode(33990);
+                    string bookPath = StateHolder.DatabasePath + StringTable.Decode(714103) + taskNo.ToString() + StringTable.Decode(33990);
                     if (DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNo - 1].Filename != "")
                     {
-                        s1 += DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNo - 1].Filename + StringTable.Decode(80728);
+                        bookPath += DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNo - 1].Filename + StringTable.Decode(80728);
                     }
                     else
                     {
-                        s1 += StringTable.Decode(36430) + taskNo.ToString() + StringTable.Decode(80728);
+                        bookPath += StringTable.Decode(36430) + taskNo.ToString() + StringTable.Decode(80728);
                     }
 
-                    OpenWorkbook(s1);
+                    OpenWorkbook(bookPath);
 
                 }
                 catch

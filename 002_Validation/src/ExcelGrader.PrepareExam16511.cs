@@ -135,12 +135,12 @@ namespace Validation
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].UserAnswer = false;
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Attempted = false;
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Graded = false;
-                    for (int j2 = 0; j2 < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Tasks.Count; j2++)
+                    for (int j = 0; j < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Tasks.Count; j++)
                     {
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Tasks[j2].Grade = 0;
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Tasks[j2].Viewed = false;
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Tasks[j2].Completed = false;
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Tasks[j2].Review = false;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Tasks[j].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Tasks[j].Viewed = false;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Tasks[j].Completed = false;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Tasks[j].Review = false;
                     }
                     Stopwatch stopwatch = new Stopwatch();
                     stopwatch.Start();
