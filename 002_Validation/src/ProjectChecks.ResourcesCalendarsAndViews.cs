@@ -14,7 +14,7 @@ namespace Validation
         /// plus a fixed offset. Here 0 gives "61" and 1 gives "62". The method returns 1 only when
         /// Report returns true.
         /// </summary>
-        public static int ValidateResourceTypeOfFirstResource(int task361)
+        public static int ValidateResourceTypeOfFirstResource(int checkId)
         {
             // The key is StateHolder.AccessVersion. A value not listed here makes the indexer
             // throw KeyNotFoundException before anything is scored. Every entry maps to the same
@@ -36,13 +36,13 @@ namespace Validation
             if (project.Resources[func[StateHolder.AccessVersion]].Type == PjResourceTypes.pjResourceTypeMaterial)
                 eventResult++;
 
-            if (ResultReporter.Report(task361, eventResult, (eventResult + 61).ToString()))
+            if (ResultReporter.Report(checkId, eventResult, (eventResult + 61).ToString()))
                 return 1;
 
             return 0;
         }
 
-        public static int ValidateTask11ResourceType(int task361)
+        public static int ValidateTask11ResourceType(int checkId)
         {
             Dictionary<String, String> func = new System.Collections.Generic.Dictionary<string, string>();
             func.Add(/*Start of TRANSLATE*/(String)"Contoso 36 months" /*End of TRANSLATE*/, /*Start of TRANSLATE*/(String)"LabResource" /*End of TRANSLATE*/);
@@ -64,13 +64,13 @@ namespace Validation
                     eventResult++;
 
             // The offset is 27, so the reported code is "27" or "28".
-            if (ResultReporter.Report(task361, eventResult, (eventResult + 27).ToString()))
+            if (ResultReporter.Report(checkId, eventResult, (eventResult + 27).ToString()))
                 return 1;
 
             return 0;
         }
 
-        public static int ValidateTask11ResourceAssignment(int task361)
+        public static int ValidateTask11ResourceAssignment(int checkId)
         {
             Dictionary<String, String> func = new System.Collections.Generic.Dictionary<string, string>();
             func.Add(/*Start of TRANSLATE*/(String)"Contoso 36 months" /*End of TRANSLATE*/, /*Start of TRANSLATE*/(String)"Material Labor" /*End of TRANSLATE*/);
@@ -91,13 +91,13 @@ namespace Validation
                     eventResult++;
 
             // The offset is 35, so the reported code is "35" or "36".
-            if (ResultReporter.Report(task361, eventResult, (eventResult + 35).ToString()))
+            if (ResultReporter.Report(checkId, eventResult, (eventResult + 35).ToString()))
                 return 1;
 
             return 0;
         }
 
-        public static int CheckApril13StartWithoutOverallocation(int task361)
+        public static int CheckApril13StartWithoutOverallocation(int checkId)
         {
             int eventResult = 0;
 
@@ -118,13 +118,13 @@ namespace Validation
                     return 0;
             }
 
-            if (ResultReporter.Report(task361, eventResult, (eventResult + 26).ToString()))
+            if (ResultReporter.Report(checkId, eventResult, (eventResult + 26).ToString()))
                 return 1;
 
             return 0;
         }
 
-        public static int CheckScheduleConstraints(int task361)
+        public static int CheckScheduleConstraints(int checkId)
         {
             int eventResult = 0;
 
@@ -163,13 +163,13 @@ namespace Validation
             }
 
             // The offset is 3, so the reported code is "3" or "4".
-            if (ResultReporter.Report(task361, eventResult, (eventResult + 3).ToString()))
+            if (ResultReporter.Report(checkId, eventResult, (eventResult + 3).ToString()))
                 return 1;
 
             return 0;
         }
 
-        public static int CheckAllTasksHaveSameResource(int task361)
+        public static int CheckAllTasksHaveSameResource(int checkId)
         {
             Dictionary<String, String> func = new System.Collections.Generic.Dictionary<string, string>();
             func.Add(/*Start of TRANSLATE*/(String)"Contoso 36 months" /*End of TRANSLATE*/, /*Start of TRANSLATE*/(String)"LabResource" /*End of TRANSLATE*/);
@@ -192,13 +192,13 @@ namespace Validation
             // This is reached only when no task differs, so a pass always reports 1.
             eventResult++;
 
-            if (ResultReporter.Report(task361, eventResult, (eventResult + 89).ToString()))
+            if (ResultReporter.Report(checkId, eventResult, (eventResult + 89).ToString()))
                 return 1;
 
             return 0;
         }
 
-        public static int CompareTaskNamesToFile(int task361)
+        public static int CompareTaskNamesToFile(int checkId)
         {
             int eventResult = 0;
 
@@ -226,13 +226,13 @@ namespace Validation
             if (xmlTasks == nativeTasks)
                 eventResult++;
 
-            if (ResultReporter.Report(task361, eventResult, (eventResult + 90).ToString()))
+            if (ResultReporter.Report(checkId, eventResult, (eventResult + 90).ToString()))
                 return 1;
 
             return 0;
         }
 
-        public static int CheckProjectCalendarName(int task361)
+        public static int CheckProjectCalendarName(int checkId)
         {
             Dictionary<String, String> func = new System.Collections.Generic.Dictionary<string, string>();
             func.Add(/*Start of TRANSLATE*/(String)"Contoso 36 months" /*End of TRANSLATE*/, /*Start of TRANSLATE*/(String)"Lab calendar" /*End of TRANSLATE*/);
@@ -248,13 +248,13 @@ namespace Validation
             if (((_MSProject)ProjectApplicationHost.Application).ActiveProject.Calendar.Name == func[StateHolder.AccessVersion])
                 eventResult++;
 
-            if (ResultReporter.Report(task361, eventResult, (eventResult + 66).ToString()))
+            if (ResultReporter.Report(checkId, eventResult, (eventResult + 66).ToString()))
                 return 1;
 
             return 0;
         }
 
-        public static int CheckFinishDateIsToday(int task361)
+        public static int CheckFinishDateIsToday(int checkId)
         {
             int eventResult = 0;
 
@@ -272,13 +272,13 @@ namespace Validation
                             eventResult += 1;
             }
 
-            if (ResultReporter.Report(task361, eventResult, (eventResult + 98).ToString()))
+            if (ResultReporter.Report(checkId, eventResult, (eventResult + 98).ToString()))
                 return 1;
 
             return 0;
         }
 
-        public static int CheckCurrentView(int task361)
+        public static int CheckCurrentView(int checkId)
         {
             Dictionary<String, String> func = new System.Collections.Generic.Dictionary<string, string>();
             func.Add(/*Start of TRANSLATE*/(String)"Contoso 36 months" /*End of TRANSLATE*/, /*Start of TRANSLATE*/(String)"Tracking" /*End of TRANSLATE*/);
@@ -295,13 +295,13 @@ namespace Validation
             if (((_MSProject)ProjectApplicationHost.Application).ActiveProject.CurrentView == func[StateHolder.AccessVersion])
                 eventResult++;
 
-            if (ResultReporter.Report(task361, eventResult, (eventResult + 80).ToString()))
+            if (ResultReporter.Report(checkId, eventResult, (eventResult + 80).ToString()))
                 return 1;
 
             return 0;
         }
 
-        public static int CheckAndRestoreDefaultView(int task361)
+        public static int CheckAndRestoreDefaultView(int checkId)
         {
             Dictionary<String, String> func = new System.Collections.Generic.Dictionary<string, string>();
             func.Add(/*Start of TRANSLATE*/(String)"Contoso 36 months" /*End of TRANSLATE*/, /*Start of TRANSLATE*/(String)"Tracking" /*End of TRANSLATE*/);
@@ -330,13 +330,13 @@ namespace Validation
                 ((Microsoft.Office.Interop.MSProject._MSProject)ProjectApplicationHost.Application).DefaultView = ProcessTextReader.Content;
             }
 
-            if (ResultReporter.Report(task361, eventResult, (eventResult + 17).ToString()))
+            if (ResultReporter.Report(checkId, eventResult, (eventResult + 17).ToString()))
                 return 1;
 
             return 0;
         }
 
-        public static int CheckResourceBaseCalendar2(int task361)
+        public static int CheckResourceBaseCalendar2(int checkId)
         {
             // Each entry holds the resource name at index 0 and the expected base calendar name at
             // index 1.
@@ -355,13 +355,13 @@ namespace Validation
             if (((_MSProject)ProjectApplicationHost.Application).ActiveProject.Resources[func[StateHolder.AccessVersion][0]].Calendar.BaseCalendar.Name == func[StateHolder.AccessVersion][1].ToString())
                 eventResult++;
 
-            if (ResultReporter.Report(task361, eventResult, (eventResult + 39).ToString()))
+            if (ResultReporter.Report(checkId, eventResult, (eventResult + 39).ToString()))
                 return 1;
 
             return 0;
         }
 
-        public static int CheckProjectCalendarMatch(int task361)
+        public static int CheckProjectCalendarMatch(int checkId)
         {
             Dictionary<String, String> func = new System.Collections.Generic.Dictionary<string, string>();
             // The expected name is compared exactly as written here, against the project
@@ -380,7 +380,7 @@ namespace Validation
             if (((_MSProject)ProjectApplicationHost.Application).ActiveProject.Calendar.Name == func[StateHolder.AccessVersion])
                 eventResult++;
 
-            if (ResultReporter.Report(task361, eventResult, (eventResult + 12).ToString()))
+            if (ResultReporter.Report(checkId, eventResult, (eventResult + 12).ToString()))
                 return 1;
 
             return 0;
