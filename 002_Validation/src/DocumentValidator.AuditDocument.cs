@@ -13,14 +13,14 @@ namespace Validation
         /// </summary>
         public static int AuditDocument(int questionId)
         {
-            string d = "";
+            string workFolder = "";
             // The working folder is emptied and recreated on every call, so nothing left from an
             // earlier run is carried over.
-            d = StateHolder.OutputFolder + (StringTable.Decode(258113));
-            MaintenanceRunner.PrepareFolder(d);
+            workFolder = StateHolder.OutputFolder + (StringTable.Decode(258113));
+            MaintenanceRunner.PrepareFolder(workFolder);
             try
             {
-                MaintenanceRunner.DeleteFolder(d, false);
+                MaintenanceRunner.DeleteFolder(workFolder, false);
             }
             catch
             {
@@ -28,23 +28,23 @@ namespace Validation
                 // still created below and grading goes on.
                 try
                 {
-                    MaintenanceRunner.DeleteFolder(d, false);
+                    MaintenanceRunner.DeleteFolder(workFolder, false);
                 }
                 catch
                 {
                 }
             }
 
-            DirectoryInfo perm = System.IO.Directory.CreateDirectory(d);
-            Int32 nuPt = 0;
+            DirectoryInfo perm = System.IO.Directory.CreateDirectory(workFolder);
+            Int32 score = 0;
             string Messages="";
 
-            bool msk = false;
+            bool printFound = false;
 
             new AuditSession();
             // The counter and message list start at zero and empty here, because every later
             // result is added onto them.
-            Messages = ""; nuPt = 0;
+            Messages = ""; score = 0;
 
 
             #region Word
@@ -65,14 +65,14 @@ namespace Validation
                     else
                     {
 
-                        nuPt += 1;
+                        score += 1;
                         MaintenanceRunner.MarkPassed(4977, true, false);
                     }
 
                     // Word 2
                     if (((Word._Document)MissingArgs.ActiveDocument).Paragraphs[2].Range.Text.Contains(StringTable.Decode(271741)) && ((Word._Document)MissingArgs.ActiveDocument).Paragraphs[3].Range.Text.StartsWith(StringTable.Decode(271744)) || ((Word._Document)MissingArgs.ActiveDocument).Paragraphs[2].Range.Text.Contains(StringTable.Decode(271773)) || ((Word._Document)MissingArgs.ActiveDocument).Paragraphs[2].Range.Text.Contains(StringTable.Decode(271741)) && ((Word._Document)MissingArgs.ActiveDocument).Paragraphs[3].Range.Text.StartsWith(StringTable.Decode(271782)) || ((Word._Document)MissingArgs.ActiveDocument).Paragraphs[2].Range.Text.Contains(StringTable.Decode(271791)))
                     {
-                        nuPt += 1;
+                        score += 1;
                         MaintenanceRunner.MarkPassed(4978, true, false);
                     }
                     else
@@ -87,7 +87,7 @@ namespace Validation
                         if (((Word._Document)MissingArgs.ActiveDocument).Sections[1].Headers[Word.WdHeaderFooterIndex.wdHeaderFooterPrimary].Range.Text.StartsWith(StringTable.Decode(271802)) ||
                             ((Word._Document)MissingArgs.ActiveDocument).Sections[1].Headers[Word.WdHeaderFooterIndex.wdHeaderFooterPrimary].Range.Text.StartsWith(StringTable.Decode(271847)))
                         {
-                            nuPt += 1;
+                            score += 1;
                             MaintenanceRunner.MarkPassed(4979, true, false);
                         }
                         else
@@ -100,15 +100,15 @@ namespace Validation
 
                     //Word 4
 
-                    msk = false;
+                    printFound = false;
                     PrintJob.ResetState();
                     if (StateHolder.AccessVersion == StringTable.Decode(1986))
                     {
                         // The matched layout must also have exactly four columns.
                         if (PrintJob.Find((StringTable.Decode(271802)), (StringTable.Decode(271886)), "", "", "", "") && PrintJob.Config.ColumnCount == 4)
                         {
-                            nuPt += 1;
-                            msk = true;
+                            score += 1;
+                            printFound = true;
                             MaintenanceRunner.MarkPassed(4980, true, false);
                         }
                     }
@@ -117,13 +117,13 @@ namespace Validation
                     {
                         if (PrintJob.Find((StringTable.Decode(271847)), (StringTable.Decode(271909)), "", "", "", "") && PrintJob.Config.ColumnCount == 4)
                         {
-                            nuPt += 1;
-                            msk = true;
+                            score += 1;
+                            printFound = true;
                             MaintenanceRunner.MarkPassed(4980, true, false);
                         }
                     }
 
-                    if (!msk)
+                    if (!printFound)
                         Messages += MaintenanceRunner.FailMessage(4980, false, false, -1);
 
                 }
@@ -144,7 +144,7 @@ namespace Validation
                         // substring match, so anything containing the expected text passes.
                         if (((object)((Excel.Range)((Excel._Worksheet)((Excel._Workbook)ExcelHost.ActiveWorkbook).ActiveSheet).Cells[8, 4]).HorizontalAlignment).ToString().Contains(StringTable.Decode(271936)))
                         {
-                            nuPt += 1;
+                            score += 1;
                             MaintenanceRunner.MarkPassed(4981, true, false);
                         }
                         else
@@ -166,7 +166,7 @@ namespace Validation
                         if (((Excel.Range)((Excel._Worksheet)((Excel._Workbook)ExcelHost.ActiveWorkbook).ActiveSheet).Cells[1, 1]).MergeArea.Cells.Count == 8)
                             if (((object)((Excel.Range)((Excel._Worksheet)((Excel._Workbook)ExcelHost.ActiveWorkbook).ActiveSheet).Cells[1, 1]).MergeArea.HorizontalAlignment).ToString() == (StringTable.Decode(271945)))
                             {
-                                nuPt += 1;
+                                score += 1;
                                 MaintenanceRunner.MarkPassed(4982, true, false);
                             }
                             else
@@ -188,7 +188,7 @@ namespace Validation
                     {
                         if (((Excel._Worksheet)((Excel._Workbook)ExcelHost.ActiveWorkbook).ActiveSheet).PageSetup.PrintGridlines)
                         {
-                            nuPt += 1;
+                            score += 1;
                             MaintenanceRunner.MarkPassed(4983, true, false);
                         }
                         else
@@ -208,7 +208,7 @@ namespace Validation
                         // compared exactly.
                         if (((Excel._Worksheet)((Excel._Workbook)ExcelHost.ActiveWorkbook).ActiveSheet).PageSetup.LeftHeader == (StringTable.Decode(271956)) || ((Excel._Worksheet)((Excel._Workbook)ExcelHost.ActiveWorkbook).ActiveSheet).PageSetup.RightHeader == (StringTable.Decode(271956)) || ((Excel._Worksheet)((Excel._Workbook)ExcelHost.ActiveWorkbook).ActiveSheet).PageSetup.CenterHeader == (StringTable.Decode(271956)) || ((Excel._Worksheet)((Excel._Workbook)ExcelHost.ActiveWorkbook).ActiveSheet).PageSetup.LeftHeader == (StringTable.Decode(271983)) || ((Excel._Worksheet)((Excel._Workbook)ExcelHost.ActiveWorkbook).ActiveSheet).PageSetup.RightHeader == (StringTable.Decode(271983)) || ((Excel._Worksheet)((Excel._Workbook)ExcelHost.ActiveWorkbook).ActiveSheet).PageSetup.CenterHeader == (StringTable.Decode(271983)))
                         {
-                            nuPt += 1;
+                            score += 1;
                             MaintenanceRunner.MarkPassed(4984, true, false);
                         }
                         else
@@ -232,10 +232,10 @@ namespace Validation
                 if (Messages == "")
                 {
                     MaintenanceRunner.CloseOfficeSessions();
-                    nuPt = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
-                    if (ResultReporter.Report(questionId, nuPt, nuPt.ToString() + Messages))
+                    score = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
+                    if (ResultReporter.Report(questionId, score, score.ToString() + Messages))
                     {
-                        return nuPt;
+                        return score;
                     }
                     return 0;
                 }
@@ -246,10 +246,10 @@ namespace Validation
 
 
                 MaintenanceRunner.CloseOfficeSessions();
-                return nuPt;
+                return score;
             }
 
-            return nuPt;
+            return score;
         }
     }
 }

@@ -51,8 +51,8 @@ namespace Validation
             System.IO.Directory.CreateDirectory(workFolder);
             int score = 0;
             int k = 0;
-            int q = 0;
-            int s = 0;
+            int matchCount = 0;
+            int pictureCount = 0;
             string errors = "";
             bool isAlternate = false;
             // Alternate and Extended states share one set of file names and expected answers.
@@ -632,18 +632,18 @@ namespace Validation
                 int textSlide = 4;
 
                 MaintenanceRunner.MarkPassed(1338, true, false);
-                s = 0;
+                pictureCount = 0;
                 shapes = new PowerPoint.Shape[1];
                 k = 1;
                 while (k <= ((PowerPoint._Slide)((PowerPoint._Presentation)SlideColorizer.Presentation).Slides[pictureSlide]).Shapes.Count)
                 {
                     if (((PowerPoint._Slide)((PowerPoint._Presentation)SlideColorizer.Presentation).Slides[pictureSlide]).Shapes[k].Type == MsoShapeType.msoPicture)
                     {
-                        s++;
+                        pictureCount++;
                         // The array grows by one for each picture so that pictures sit at indices
-                        // 1..s. With two pictures the array has length 3 and an upper bound of 2.
-                        Array.Resize(ref shapes, s + System.Convert.ToInt32(1));
-                        shapes[s] = ((PowerPoint._Slide)((PowerPoint._Presentation)SlideColorizer.Presentation).Slides[pictureSlide]).Shapes[k];
+                        // 1..pictureCount. With two pictures the array has length 3 and an upper bound of 2.
+                        Array.Resize(ref shapes, pictureCount + 1);
+                        shapes[pictureCount] = ((PowerPoint._Slide)((PowerPoint._Presentation)SlideColorizer.Presentation).Slides[pictureSlide]).Shapes[k];
                     }
                     k++;
                 }
@@ -779,23 +779,23 @@ namespace Validation
                 MaintenanceRunner.MarkPassed(1341, true, false);
                 score++;
                 // ReadLines fills this array, and the loop below reads it starting at index 1.
-                DocumentValidator.ParsedLine[] csekil = new DocumentValidator.ParsedLine[1];
+                DocumentValidator.ParsedLine[] textLines = new DocumentValidator.ParsedLine[1];
                 if (System.IO.File.Exists(StateHolder.DatabasePath + StringTable.Decode(260336)))
                 {
                     MaintenanceRunner.TrackFile(Difficulty.FileKinds.Text, ref oType, StateHolder.DatabasePath + StringTable.Decode(260336));
                     MaintenanceRunner.MarkPassed(1340, true, false);
-                    ReadLines(StateHolder.DatabasePath + StringTable.Decode(260336), ref csekil);
+                    ReadLines(StateHolder.DatabasePath + StringTable.Decode(260336), ref textLines);
 
-                    q = 0;
+                    matchCount = 0;
 
                     k = 1;
-                    while (k <= csekil.GetUpperBound(0))
+                    while (k <= textLines.GetUpperBound(0))
                     {
                         // These lines assign Key and Kind to themselves. Only Note changes, with
                         // null turned into an empty string.
-                        csekil[k].Key = csekil[k].Key;
-                        csekil[k].Kind = csekil[k].Kind;
-                        csekil[k].Note = csekil[k].Note == null ? "" : csekil[k].Note;
+                        textLines[k].Key = textLines[k].Key;
+                        textLines[k].Kind = textLines[k].Kind;
+                        textLines[k].Note = textLines[k].Note == null ? "" : textLines[k].Note;
                         MemoryCleaner.Refresh();
 
                         if (isAlternate || isExtended)
@@ -806,44 +806,44 @@ namespace Validation
                             // its first six character codes match and its suffix matches. The
                             // six-code test and the suffix test must both hold for that second
                             // route.
-                            if (csekil[k].Text.ToLower() == StringTable.Decode(260387).ToLower() || (MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 1, 1)) == 234 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 2, 1)) == 169 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 3, 1)) == 161 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 4, 1)) == 158 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 5, 1)) == 169 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 6, 1)) == 158) && (MaintenanceRunner.Right(csekil[k].Text, 5).ToLower() == StringTable.Decode(178284).ToLower()))
+                            if (textLines[k].Text.ToLower() == StringTable.Decode(260387).ToLower() || (MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 1, 1)) == 234 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 2, 1)) == 169 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 3, 1)) == 161 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 4, 1)) == 158 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 5, 1)) == 169 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 6, 1)) == 158) && (MaintenanceRunner.Right(textLines[k].Text, 5).ToLower() == StringTable.Decode(178284).ToLower()))
                             {
-                                q++;
+                                matchCount++;
                             }
-                            if (csekil[k].Text.ToLower() == StringTable.Decode(260410).ToLower() || (MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 1, 1)) == 234 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 2, 1)) == 169 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 3, 1)) == 161 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 4, 1)) == 158 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 5, 1)) == 169 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 6, 1)) == 158) && MaintenanceRunner.Right(csekil[k].Text, 5).ToLower() == StringTable.Decode(260433).ToLower())
+                            if (textLines[k].Text.ToLower() == StringTable.Decode(260410).ToLower() || (MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 1, 1)) == 234 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 2, 1)) == 169 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 3, 1)) == 161 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 4, 1)) == 158 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 5, 1)) == 169 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 6, 1)) == 158) && MaintenanceRunner.Right(textLines[k].Text, 5).ToLower() == StringTable.Decode(260433).ToLower())
                             {
-                                q++;
+                                matchCount++;
                             }
-                            if (csekil[k].Text.ToLower() == StringTable.Decode(260444).ToLower() || (MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 1, 1)) == 234 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 2, 1)) == 169 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 3, 1)) == 161 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 4, 1)) == 158 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 5, 1)) == 169 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 6, 1)) == 158) && MaintenanceRunner.Right(csekil[k].Text, 5).ToLower() == StringTable.Decode(80728).ToLower())
+                            if (textLines[k].Text.ToLower() == StringTable.Decode(260444).ToLower() || (MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 1, 1)) == 234 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 2, 1)) == 169 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 3, 1)) == 161 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 4, 1)) == 158 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 5, 1)) == 169 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 6, 1)) == 158) && MaintenanceRunner.Right(textLines[k].Text, 5).ToLower() == StringTable.Decode(80728).ToLower())
                             {
-                                q++;
+                                matchCount++;
                             }
 
                         }
                         else
                         {
                             // The other states check a 4-character suffix instead of 5.
-                            if (csekil[k].Text.ToLower() == StringTable.Decode(260467).ToLower() || (MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 1, 1)) == 234 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 2, 1)) == 169 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 3, 1)) == 161 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 4, 1)) == 158 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 5, 1)) == 169 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 6, 1)) == 158) && MaintenanceRunner.Right(csekil[k].Text, 4).ToLower() == StringTable.Decode(178275).ToLower())
+                            if (textLines[k].Text.ToLower() == StringTable.Decode(260467).ToLower() || (MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 1, 1)) == 234 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 2, 1)) == 169 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 3, 1)) == 161 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 4, 1)) == 158 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 5, 1)) == 169 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 6, 1)) == 158) && MaintenanceRunner.Right(textLines[k].Text, 4).ToLower() == StringTable.Decode(178275).ToLower())
                             {
-                                q++;
+                                matchCount++;
                             }
 
-                            if (csekil[k].Text.ToLower() == StringTable.Decode(260488).ToLower() || (MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 1, 1)) == 234 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 2, 1)) == 169 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 3, 1)) == 161 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 4, 1)) == 158 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 5, 1)) == 169 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 6, 1)) == 158) && MaintenanceRunner.Right(csekil[k].Text, 4).ToLower() == StringTable.Decode(260509).ToLower())
+                            if (textLines[k].Text.ToLower() == StringTable.Decode(260488).ToLower() || (MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 1, 1)) == 234 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 2, 1)) == 169 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 3, 1)) == 161 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 4, 1)) == 158 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 5, 1)) == 169 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 6, 1)) == 158) && MaintenanceRunner.Right(textLines[k].Text, 4).ToLower() == StringTable.Decode(260509).ToLower())
                             {
-                                q++;
+                                matchCount++;
                             }
 
-                            if (csekil[k].Text.ToLower() == StringTable.Decode(260518).ToLower() || (MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 1, 1)) == 234 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 2, 1)) == 169 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 3, 1)) == 161 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 4, 1)) == 158 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 5, 1)) == 169 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(csekil[k].Text, 6, 1)) == 158) && MaintenanceRunner.Right(csekil[k].Text, 4).ToLower() == StringTable.Decode(80739).ToLower())
+                            if (textLines[k].Text.ToLower() == StringTable.Decode(260518).ToLower() || (MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 1, 1)) == 234 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 2, 1)) == 169 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 3, 1)) == 161 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 4, 1)) == 158 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 5, 1)) == 169 && MaintenanceRunner.Asc(MaintenanceRunner.Mid(textLines[k].Text, 6, 1)) == 158) && MaintenanceRunner.Right(textLines[k].Text, 4).ToLower() == StringTable.Decode(80739).ToLower())
                             {
-                                q++;
+                                matchCount++;
                             }
                         }
                         k++;
                     }
                     // Exactly three matches are needed to pass. A line that satisfies more than
-                    // one rule, or the same entry appearing twice, increases q more than once and
+                    // one rule, or the same entry appearing twice, increases matchCount more than once and
                     // can make the count miss 3.
-                    if (q == 3)
+                    if (matchCount == 3)
                     {
                         MaintenanceRunner.MarkPassed(1339, true, false);
                         score++;

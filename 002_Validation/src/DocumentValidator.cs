@@ -10,64 +10,64 @@ namespace Validation
     {
         /// <summary>
         /// Runs the exam checks for one task and returns the points earned. Each passed check
-        /// records its result code and adds one to e. Each failed check appends its message to s.
+        /// records its result code and adds one to score. Each failed check appends its message to errors.
         /// In batch mode, or for the matching Kind2, a run with no failures returns the entry's
         /// MaxScore if the report succeeds, and 0 otherwise.
         /// </summary>
         public static int ValidateDocuments(int taskNumber)
         {
-            var d = "";
-            d = StateHolder.OutputFolder + StringTable.Decode(258113);
-            MaintenanceRunner.PrepareFolder(d);
+            var workFolder = "";
+            workFolder = StateHolder.OutputFolder + StringTable.Decode(258113);
+            MaintenanceRunner.PrepareFolder(workFolder);
             // If the delete fails it is tried once more, and a second failure is ignored.
             // CreateDirectory below then works whether or not the folder still exists.
             try
             {
-                var eb = MaintenanceRunner.DeleteFolder(d, false);
+                var eb = MaintenanceRunner.DeleteFolder(workFolder, false);
             }
             catch
             {
                 try
                 {
-                    var ed = MaintenanceRunner.DeleteFolder(d, false);
+                    var ed = MaintenanceRunner.DeleteFolder(workFolder, false);
                 }
                 catch
                 {
                 }
             }
 
-            var ef = Directory.CreateDirectory(d);
-            var e = 0;
-            var k = 0;
-            var q = 0;
-            var s = "";
-            var v = false;
-            v = (StateHolder.State == Difficulty.PrinterStates.Alternate);
+            var ef = Directory.CreateDirectory(workFolder);
+            var score = 0;
+            var index = 0;
+            var mailCount = 0;
+            var errors = "";
+            var isAlternate = false;
+            isAlternate = (StateHolder.State == Difficulty.PrinterStates.Alternate);
             new AuditSession();
-            s = "";
-            var x = "";
-            e = 0;
+            errors = "";
+            var workbookPrefix = "";
+            score = 0;
             try
             {
                 // The workbook name prefix depends on AccessVersion and is reused for the disk
                 // fallback and the attachment match.
                 if (StateHolder.AccessVersion == StringTable.Decode(1986))
-                    x = StringTable.Decode(271381);
+                    workbookPrefix = StringTable.Decode(271381);
                 else if (StateHolder.AccessVersion == StringTable.Decode(36425))
-                    x = StringTable.Decode(271400);
+                    workbookPrefix = StringTable.Decode(271400);
                 else if (StateHolder.AccessVersion == StringTable.Decode(17179))
-                    x = StringTable.Decode(271421);
+                    workbookPrefix = StringTable.Decode(271421);
                 if (ExcelHost.ActiveWorkbook.Path ==
                     StateHolder.DatabasePath + StringTable.Decode(269696) &&
-                    ExcelHost.ActiveWorkbook.Name.StartsWith(x))
+                    ExcelHost.ActiveWorkbook.Name.StartsWith(workbookPrefix))
                 {
                     MaintenanceRunner.MarkPassed(4907, true);
                     MaintenanceRunner.MarkPassed(4908, true);
-                    e++;
+                    score++;
                 }
                 else
                 {
-                    s += MaintenanceRunner.FailMessage(4907);
+                    errors += MaintenanceRunner.FailMessage(4907);
                     // 4908 is credited whenever an Excel instance exists, even when the wrong
                     // workbook is open.
                     if (ExcelHost.Application2 != null)
@@ -77,35 +77,35 @@ namespace Validation
             catch
             {
                 if (File.Exists(StateHolder.DatabasePath
-                                + StringTable.Decode(80699) + x +
+                                + StringTable.Decode(80699) + workbookPrefix +
                                 StringTable.Decode(80728)))
                 {
                     MaintenanceRunner.MarkPassed(4907, true);
-                    e++;
+                    score++;
                     ExcelHost.StartApplication();
                     ExcelHost.ActiveWorkbook =
                         ExcelHost.Application2.Workbooks.Open(
                             StateHolder.DatabasePath +
-                            StringTable.Decode(80699) + x +
+                            StringTable.Decode(80699) + workbookPrefix +
                             StringTable.Decode(80728));
                 }
                 else if (File.Exists(StateHolder.DatabasePath
-                                + StringTable.Decode(80699) + x +
+                                + StringTable.Decode(80699) + workbookPrefix +
                                 StringTable.Decode(80739)))
                 {
                     MaintenanceRunner.MarkPassed(4907, true);
-                    e++;
+                    score++;
                     ExcelHost.StartApplication();
                     ExcelHost.ActiveWorkbook =
                         ExcelHost.Application2.Workbooks.Open(
                             StateHolder.DatabasePath +
-                            StringTable.Decode(80699) + x +
+                            StringTable.Decode(80699) + workbookPrefix +
                             StringTable.Decode(80739));
                 }
                 else
                 {
-                    s += MaintenanceRunner.FailMessage(4907);
-                    s += MaintenanceRunner.FailMessage(4908);
+                    errors += MaintenanceRunner.FailMessage(4907);
+                    errors += MaintenanceRunner.FailMessage(4908);
                 }
             }
 
@@ -122,11 +122,11 @@ namespace Validation
                             .Cells[3, 9]).Value == null)
                     {
                         MaintenanceRunner.MarkPassed(4905, true);
-                        e++;
+                        score++;
                     }
                     else
                     {
-                        s += MaintenanceRunner.FailMessage(4905);
+                        errors += MaintenanceRunner.FailMessage(4905);
                     }
 
                     // This try has an empty catch. If D3 cannot be read, 4906 gets no message and
@@ -137,12 +137,12 @@ namespace Validation
                                 .Cells[3, 4]).Value.ToString() ==
                             StringTable.Decode(271445))
                         {
-                            e++;
+                            score++;
                             MaintenanceRunner.MarkPassed(4906, true);
                         }
                         else
                         {
-                            s += MaintenanceRunner.FailMessage(4906);
+                            errors += MaintenanceRunner.FailMessage(4906);
                         }
                     }
                     catch
@@ -151,14 +151,14 @@ namespace Validation
                 }
                 else
                 {
-                    s += MaintenanceRunner.FailMessage(4905);
-                    s += MaintenanceRunner.FailMessage(4906);
+                    errors += MaintenanceRunner.FailMessage(4905);
+                    errors += MaintenanceRunner.FailMessage(4906);
                 }
             }
             catch
             {
-                s += MaintenanceRunner.FailMessage(4905);
-                s += MaintenanceRunner.FailMessage(4906);
+                errors += MaintenanceRunner.FailMessage(4905);
+                errors += MaintenanceRunner.FailMessage(4906);
             }
 
             try
@@ -172,7 +172,7 @@ namespace Validation
                         // the Alternate level, the colour is read through ColorIndex. Otherwise it
                         // is read through TextColor.RGB.
                         if (StateHolder.OfficeVersion ==
-                            StringTable.Decode(231070) | v)
+                            StringTable.Decode(231070) | isAlternate)
                         {
                             // Paragraphs is 1-based. A document with fewer than two paragraphs
                             // throws here. The catch then appends the 4910 message even though
@@ -184,11 +184,11 @@ namespace Validation
                                 StringTable.Decode(184384))
                             {
                                 MaintenanceRunner.MarkPassed(4909, true);
-                                e++;
+                                score++;
                             }
                             else
                             {
-                                s += MaintenanceRunner.FailMessage(4909);
+                                errors += MaintenanceRunner.FailMessage(4909);
                             }
                         }
                         else
@@ -201,45 +201,45 @@ namespace Validation
                                 StringTable.Decode(184384))
                             {
                                 MaintenanceRunner.MarkPassed(4909, true);
-                                e++;
+                                score++;
                             }
                             else
                             {
-                                s += MaintenanceRunner.FailMessage(4909);
+                                errors += MaintenanceRunner.FailMessage(4909);
                             }
                         }
                     }
                     catch
                     {
-                        s += MaintenanceRunner.FailMessage(4909);
-                        s += MaintenanceRunner.FailMessage(4910);
+                        errors += MaintenanceRunner.FailMessage(4909);
+                        errors += MaintenanceRunner.FailMessage(4910);
                     }
                 }
                 else
                 {
-                    s += MaintenanceRunner.FailMessage(4909);
-                    s += MaintenanceRunner.FailMessage(4910);
+                    errors += MaintenanceRunner.FailMessage(4909);
+                    errors += MaintenanceRunner.FailMessage(4910);
                 }
             }
             catch
             {
-                s += MaintenanceRunner.FailMessage(4909);
-                s += MaintenanceRunner.FailMessage(4910);
+                errors += MaintenanceRunner.FailMessage(4909);
+                errors += MaintenanceRunner.FailMessage(4910);
             }
 
             try
             {
-                var @as = false;
+                var attachmentFound = false;
                 // The folder is picked by fixed 1-based positions. If the store has fewer folders,
                 // this throws and both mail checks fail.
                 OutlookConfigurator.CurrentFolder =
                     OutlookConfigurator.NameSpace.Folders[1].Folders[10];
-                q = OutlookConfigurator.CurrentFolder.Items.Count;
-                k = 1;
-                for (; k <= q; k++)
+                mailCount = OutlookConfigurator.CurrentFolder.Items.Count;
+                index = 1;
+                for (; index <= mailCount; index++)
                 {
                     OutlookConfigurator.CurrentMailItem =
-                        OutlookConfigurator.CurrentFolder.Items[k] as MailItem;
+                        OutlookConfigurator.CurrentFolder.Items[index] as MailItem;
                     // Mails with other subjects are skipped. The first mail with a matching
                     // subject always ends the loop, whichever branch it takes.
                     if (!(OutlookConfigurator.CurrentMailItem.Subject ==
@@ -248,17 +248,17 @@ namespace Validation
                           StringTable.Decode(271479))) continue;
                     // A matching mail with no attachment throws here.
                     if (OutlookConfigurator.CurrentMailItem.Attachments[1].FileName
-                        .Contains(x + StringTable.Decode(80739)))
+                        .Contains(workbookPrefix + StringTable.Decode(80739)))
                     {
-                        @as = true;
+                        attachmentFound = true;
                         if (OutlookConfigurator.CurrentMailItem.Saved)
                         {
                             MaintenanceRunner.MarkPassed(4912, true);
-                            e++;
+                            score++;
                             break;
                         }
 
-                        s += MaintenanceRunner.FailMessage(4912);
+                        errors += MaintenanceRunner.FailMessage(4912);
                         break;
                     }
 
@@ -266,35 +266,35 @@ namespace Validation
                     if (StateHolder.AccessVersion !=
                         StringTable.Decode(36425)) break;
                     if (!OutlookConfigurator.CurrentMailItem.Attachments[2].FileName
-                        .Contains(x + StringTable.Decode(80739)))
+                        .Contains(workbookPrefix + StringTable.Decode(80739)))
                         break;
-                    @as = true;
+                    attachmentFound = true;
                     if (OutlookConfigurator.CurrentMailItem.Saved)
                     {
                         MaintenanceRunner.MarkPassed(4912, true);
-                        e++;
+                        score++;
                         break;
                     }
 
-                    s += MaintenanceRunner.FailMessage(4912);
+                    errors += MaintenanceRunner.FailMessage(4912);
                     break;
                 }
 
                 // 4911 credits finding the attachment, whether or not the mail was saved.
-                if (@as)
+                if (attachmentFound)
                 {
                     MaintenanceRunner.MarkPassed(4911, true);
-                    e++;
+                    score++;
                 }
                 else
                 {
-                    s += MaintenanceRunner.FailMessage(4911);
+                    errors += MaintenanceRunner.FailMessage(4911);
                 }
             }
             catch
             {
-                s += MaintenanceRunner.FailMessage(4912);
-                s += MaintenanceRunner.FailMessage(4911);
+                errors += MaintenanceRunner.FailMessage(4912);
+                errors += MaintenanceRunner.FailMessage(4911);
             }
 
             // Outside this mode the score is returned and the Office sessions are left open.
@@ -302,24 +302,24 @@ namespace Validation
                 StringTable.Decode(175247) ||
                 StateHolder.IsBatch)
             {
-                if (s == "")
+                if (errors == "")
                 {
                     MaintenanceRunner.CloseOfficeSessions();
-                    e = DynamicBinder.Entries[
+                    score = DynamicBinder.Entries[
                             StateHolder.ResultIndex].MaxScore;
                     return ResultReporter.Report(taskNumber,
-                        e, e + s)
-                        ? e
+                        score, score + errors)
+                        ? score
                         : 0;
                 }
 
-                s = MaintenanceRunner.FinalizeErrors(s,
+                errors = MaintenanceRunner.FinalizeErrors(errors,
                     ref MaintenanceRunner.SharedFlags);
                 MaintenanceRunner.CloseOfficeSessions();
-                return e;
+                return score;
             }
 
-            return e;
+            return score;
         }
     }
 }
