@@ -12,7 +12,7 @@ namespace Validation{
     internal partial class ExcelGrader {
 
         /// <summary>
-        /// Grades one practice project of exam 8 against the open presentation and writes each
+        /// Grades one practice project of exam 16513 against the open presentation and writes each
         /// task's pass flag and the project total into the results entry at
         /// StateHolder.ResultIndex. projectNumber is 1-based and selects both the switch case and
         /// Projects[projectNumber - 1]. Numbers outside 1 to 7 change nothing. The method always

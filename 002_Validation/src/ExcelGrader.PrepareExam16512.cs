@@ -17,20 +17,20 @@ namespace Validation
     partial class ExcelGrader
     {
         /// <summary>
-        /// Prepares the exam's work folders and opens a task file. _Project picks the resource set,
-        /// _Versions picks the task (0 means reset every task), and _DatabaseOn forces a reset of
-        /// the chosen task. Text that fails to parse falls back to 0 or false, so a bad _Versions
+        /// Prepares the exam's work folders and opens a task file. examId picks the resource set,
+        /// taskValue picks the task (0 means reset every task), and forceValue forces a reset of
+        /// the chosen task. Text that fails to parse falls back to 0 or false, so a bad taskValue
         /// behaves like a full reset.
         /// </summary>
-        public void PrepareExam16512(Object _Project, Object _Versions, Object _DatabaseOn)
+        public void PrepareExam16512(Object examId, Object taskValue, Object forceValue)
         {
-            int _ProjectInt = 0;
-            int _VersionsInt = 0;
-            Boolean _DatabaseOpen = false;
+            int examNumber = 0;
+            int task = 0;
+            Boolean force = false;
 
-            Int32.TryParse(_Project.ToString(), out _ProjectInt);
-            Int32.TryParse(_Versions.ToString(), out _VersionsInt);
-            Boolean.TryParse(_DatabaseOn.ToString(), out _DatabaseOpen);
+            Int32.TryParse(examId.ToString(), out examNumber);
+            Int32.TryParse(taskValue.ToString(), out task);
+            Boolean.TryParse(forceValue.ToString(), out force);
 
             AttachAccess(ref AccessApplication);
 
@@ -56,26 +56,26 @@ namespace Validation
             AccessApplication = (Microsoft.Office.Interop.Access.Application)Activator.CreateInstance(Type.GetTypeFromProgID(StringTable.Decode(227817), true));
 
             // A full reset is skipped when the entry has no project list. The else branch then
-            // indexes Projects[_VersionsInt - 1], and with _VersionsInt at 0 that is index -1.
-            if (_VersionsInt == 0 && DynamicBinder.Entries[StateHolder.ResultIndex].Projects != null)
+            // indexes Projects[task - 1], and with task at 0 that is index -1.
+            if (task == 0 && DynamicBinder.Entries[StateHolder.ResultIndex].Projects != null)
             {
-                int ai = 0;
+                int i = 0;
                 // Every task is cleared and its folder rebuilt. Folder numbers are one-based, so
-                // index ai maps to folder ai + 1.
-                while (ai < DynamicBinder.Entries[StateHolder.ResultIndex].Projects.Count)
+                // index i maps to folder i + 1.
+                while (i < DynamicBinder.Entries[StateHolder.ResultIndex].Projects.Count)
                 {
-                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[ai].Grade = 0;
-                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[ai].UserAnswer = false;
-                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[ai].Attempted = false;
-                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[ai].Graded = false;
-                    int aj = 0;
-                    while (aj < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[ai].Tasks.Count)
+                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Grade = 0;
+                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].UserAnswer = false;
+                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Attempted = false;
+                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Graded = false;
+                    int j = 0;
+                    while (j < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Tasks.Count)
                     {
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[ai].Tasks[aj].Grade = 0;
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[ai].Tasks[aj].Viewed = false;
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[ai].Tasks[aj].Completed = false;
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[ai].Tasks[aj].Review = false;
-                        aj = aj + 1;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Tasks[j].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Tasks[j].Viewed = false;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Tasks[j].Completed = false;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Tasks[j].Review = false;
+                        j = j + 1;
                     }
 
                     Stopwatch stopWatch2 = new Stopwatch();
@@ -83,11 +83,11 @@ namespace Validation
                     // Deletion is retried because files can stay locked for a moment after Access
                     // exits. The loop stops once the folder is gone or four seconds pass, with a
                     // 300 ms pause after each delete.
-                    while (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(732088) + (ai + 1)) && stopWatch2.ElapsedMilliseconds < 4000)
+                    while (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(732088) + (i + 1)) && stopWatch2.ElapsedMilliseconds < 4000)
                     {
                         try
                         {
-                            Directory.Delete(StateHolder.DatabasePath + StringTable.Decode(732088) + (ai + 1), true);
+                            Directory.Delete(StateHolder.DatabasePath + StringTable.Decode(732088) + (i + 1), true);
                             MaintenanceRunner.Wait(300);
                         }
                         catch { }
@@ -95,37 +95,37 @@ namespace Validation
                     stopWatch2.Stop();
                     // The folder is still there after the retries. The user is told which path
                     // failed, and preparation carries on over the old contents.
-                    if (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(732088) + (ai + 1)))
+                    if (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(732088) + (i + 1)))
                     {
-                        MessageBoxResult result = MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(732088) + (ai + 1), StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Error);
+                        MessageBoxResult result = MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(732088) + (i + 1), StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Error);
                     }
                     try
                     {
                         // This runs even when the delete failed. CreateDirectory does nothing for
                         // an existing folder, and any exception is swallowed.
-                        DirectoryInfo di = Directory.CreateDirectory(StateHolder.DatabasePath + StringTable.Decode(732088) + (ai + 1));
+                        DirectoryInfo di = Directory.CreateDirectory(StateHolder.DatabasePath + StringTable.Decode(732088) + (i + 1));
                     } catch { }
 
-                    string pp = StateHolder.DatabasePath + StringTable.Decode(732088) + (ai + 1) + StringTable.Decode(33990);
+                    string filePath = StateHolder.DatabasePath + StringTable.Decode(732088) + (i + 1) + StringTable.Decode(33990);
                     // An empty Filename falls back to a generated name that ends in the task
                     // number, such as the name for task 3 when Filename is blank.
-                    if (DynamicBinder.Entries[StateHolder.ResultIndex].Projects[ai].Filename != "")
+                    if (DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Filename != "")
                     {
-                        pp = pp + DynamicBinder.Entries[StateHolder.ResultIndex].Projects[ai].Filename + StringTable.Decode(115531);
+                        filePath = filePath + DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Filename + StringTable.Decode(115531);
                     }
                     else
                     {
-                        pp = pp + StringTable.Decode(36430) + (ai + 1) + StringTable.Decode(115531);
+                        filePath = filePath + StringTable.Decode(36430) + (i + 1) + StringTable.Decode(115531);
                     }
 
                     // Resource names combine the project value and the one-based task number, so
                     // the extracted file matches the chosen project.
-                    DynamicBinder.PrepareFile(StringTable.Decode(754671) + _Project.ToString() + StringTable.Decode(752290) + (ai + 1) + StringTable.Decode(115531), pp, false, false, false, false);
+                    DynamicBinder.PrepareFile(StringTable.Decode(754671) + examId.ToString() + StringTable.Decode(752290) + (i + 1) + StringTable.Decode(115531), filePath, false, false, false, false);
 
                     // Only task 3 gets the Access database. Which copy is extracted depends on
                     // StateHolder.AccessVersion, and a version matching neither value gets no
                     // database.
-                    if (ai + 1 == 3)
+                    if (i + 1 == 3)
                     {
                         if (StateHolder.AccessVersion == StringTable.Decode(36425))
                         {
@@ -138,114 +138,114 @@ namespace Validation
                     }
 
                     // Task 2 needs an extra resource extracted beside the task folders.
-                    if (ai + 1 == 2)
+                    if (i + 1 == 2)
                     {
                         bool aq = DynamicBinder.PrepareFile(StringTable.Decode(756943), StateHolder.DatabasePath + StringTable.Decode(756980), false, false, false, false);
                     }
-                    ai = ai + 1;
+                    i = i + 1;
                 }
                 try
                 {
                     // After a full reset the first task is marked attempted and opened.
-                    // _VersionsInt is reused here as task number 1.
-                    _VersionsInt = 1;
-                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[_VersionsInt - 1].Attempted = true;
-                    string an = StateHolder.DatabasePath + StringTable.Decode(732088);
-                    an = an + _VersionsInt.ToString();
-                    an = an + StringTable.Decode(33990);
+                    // task is reused here as task number 1.
+                    task = 1;
+                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Attempted = true;
+                    string databasePath = StateHolder.DatabasePath + StringTable.Decode(732088);
+                    databasePath = databasePath + task.ToString();
+                    databasePath = databasePath + StringTable.Decode(33990);
 
-                    if (DynamicBinder.Entries[StateHolder.ResultIndex].Projects[_VersionsInt - 1].Filename != "")
+                    if (DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Filename != "")
                     {
-                        an = an + DynamicBinder.Entries[StateHolder.ResultIndex].Projects[_VersionsInt - 1].Filename;
-                        an = an + StringTable.Decode(115531);
+                        databasePath = databasePath + DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Filename;
+                        databasePath = databasePath + StringTable.Decode(115531);
                     }
                     else
                     {
-                        an = an + StringTable.Decode(36430);
-                        an = an + _VersionsInt.ToString();
-                        an = an + StringTable.Decode(115531);
+                        databasePath = databasePath + StringTable.Decode(36430);
+                        databasePath = databasePath + task.ToString();
+                        databasePath = databasePath + StringTable.Decode(115531);
                     }
                      // The file is only launched if extraction produced it. Launch errors are
                      // swallowed.
-                     if (File.Exists(an))
+                     if (File.Exists(databasePath))
                      {
-                         OpenDatabase(an, "");
+                         OpenDatabase(databasePath, "");
                      }
                 }
                 catch { }
             }
             else
             {
-                string ao = StateHolder.DatabasePath + StringTable.Decode(732088);
-                ao = ao + _VersionsInt.ToString();
-                ao = ao + StringTable.Decode(33990);
+                string databasePath = StateHolder.DatabasePath + StringTable.Decode(732088);
+                databasePath = databasePath + task.ToString();
+                databasePath = databasePath + StringTable.Decode(33990);
 
-                if (DynamicBinder.Entries[StateHolder.ResultIndex].Projects[_VersionsInt - 1].Filename != "")
+                if (DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Filename != "")
                 {
-                    ao = ao + DynamicBinder.Entries[StateHolder.ResultIndex].Projects[_VersionsInt - 1].Filename;
-                    ao = ao + StringTable.Decode(115531);
+                    databasePath = databasePath + DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Filename;
+                    databasePath = databasePath + StringTable.Decode(115531);
                 }
                 else
                 {
-                    ao = ao + StringTable.Decode(36430);
-                    ao = ao + _VersionsInt.ToString();
-                    ao = ao + StringTable.Decode(115531);
+                    databasePath = databasePath + StringTable.Decode(36430);
+                    databasePath = databasePath + task.ToString();
+                    databasePath = databasePath + StringTable.Decode(115531);
                 }
                 // A reset is forced when the task's folder or file is missing, so the file always
                 // exists before launch unless extraction fails.
-                _DatabaseOpen = _DatabaseOpen || (!Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(732088) + _VersionsInt.ToString())) || !File.Exists(ao);
+                force = force || (!Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(732088) + task.ToString())) || !File.Exists(databasePath);
                 // The chosen task is marked attempted whether or not it is reset.
-                DynamicBinder.Entries[StateHolder.ResultIndex].Projects[_VersionsInt - 1].Attempted = true;
-                if (_DatabaseOpen)
+                DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Attempted = true;
+                if (force)
                 {
                     // This is a single-task reset: UserAnswer, Grade and Graded are cleared on
                     // this project only.
-                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[_VersionsInt - 1].UserAnswer = false;
-                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[_VersionsInt - 1].Grade = 0;
-                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[_VersionsInt - 1].Graded = false;
-                    int ap = 0;
-                    while (ap < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[_VersionsInt - 1].Tasks.Count)
+                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].UserAnswer = false;
+                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Grade = 0;
+                    DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Graded = false;
+                    int j = 0;
+                    while (j < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Tasks.Count)
                     {
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[_VersionsInt - 1].Tasks[ap].Grade = 0;
-                        ap = ap + 1;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Tasks[j].Grade = 0;
+                        j = j + 1;
                     }
-                    int aq = 0;
-                    while (aq < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[_VersionsInt - 1].Tasks.Count)
+                    int k = 0;
+                    while (k < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Tasks.Count)
                     {
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[_VersionsInt - 1].Tasks[aq].Viewed = false;
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[_VersionsInt - 1].Tasks[aq].Completed = false;
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[_VersionsInt - 1].Tasks[aq].Review = false;
-                        aq = aq + 1;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Tasks[k].Viewed = false;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Tasks[k].Completed = false;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Tasks[k].Review = false;
+                        k = k + 1;
                     }
 
                     // This uses the same bounded retry as the full reset: four seconds, with a 300
                     // ms pause after each delete.
                     Stopwatch stopWatch3 = new Stopwatch();
                     stopWatch3.Start();
-                    while (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(732088) + _VersionsInt.ToString()) && stopWatch3.ElapsedMilliseconds < 4000)
+                    while (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(732088) + task.ToString()) && stopWatch3.ElapsedMilliseconds < 4000)
                     {
                         try
                         {
-                            Directory.Delete(StateHolder.DatabasePath + StringTable.Decode(732088) + _VersionsInt.ToString(), true);
+                            Directory.Delete(StateHolder.DatabasePath + StringTable.Decode(732088) + task.ToString(), true);
                             MaintenanceRunner.Wait(300);
                         }
                         catch { }
                     }
                     stopWatch3.Stop();
-                    if (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(732088) + _VersionsInt.ToString()))
+                    if (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(732088) + task.ToString()))
                     {
-                        MessageBoxResult result = MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(732088) + _VersionsInt.ToString(), StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Error);
+                        MessageBoxResult result = MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(732088) + task.ToString(), StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Error);
                     }
 
                     try
                     {
-                        DirectoryInfo di = Directory.CreateDirectory(StateHolder.DatabasePath + StringTable.Decode(732088) + _VersionsInt.ToString());
+                        DirectoryInfo di = Directory.CreateDirectory(StateHolder.DatabasePath + StringTable.Decode(732088) + task.ToString());
                     } catch { }
 
                     // The == 0 checks cannot match here, since 0 only reaches this branch when
                     // Projects is null and the earlier index has already failed. In practice only
                     // task 3 gets the database.
-                    if (_VersionsInt == 3 || _VersionsInt == 0)
+                    if (task == 3 || task == 0)
                     {
                         if (StateHolder.AccessVersion == StringTable.Decode(36425))
                         {
@@ -258,22 +258,22 @@ namespace Validation
                     }
 
                     // Same as above: in practice only task 2 gets its extra resource.
-                    if (_VersionsInt == 2 || _VersionsInt == 0)
+                    if (task == 2 || task == 0)
                     {
                         bool au = DynamicBinder.PrepareFile(StringTable.Decode(756943), StateHolder.DatabasePath + StringTable.Decode(756980), false, false, false, false);
                     }
                     // The task file is extracted last, after its folder and its extra resources
                     // are in place.
-                    bool av = DynamicBinder.PrepareFile(StringTable.Decode(754671) + _Project.ToString() + StringTable.Decode(752290) + _VersionsInt + StringTable.Decode(115531), ao, false, false, false, false);
+                    bool av = DynamicBinder.PrepareFile(StringTable.Decode(754671) + examId.ToString() + StringTable.Decode(752290) + task + StringTable.Decode(115531), databasePath, false, false, false, false);
                 }
 
                 try
                 {
-                    // If _DatabaseOpen was false and the file existed, the file is opened as it
+                    // If force was false and the file existed, the file is opened as it
                     // is, keeping the user's earlier work.
-                    if (File.Exists(ao))
+                    if (File.Exists(databasePath))
                     {
-                        OpenDatabase(ao, "");
+                        OpenDatabase(databasePath, "");
                     }
                 }
                 catch { }
