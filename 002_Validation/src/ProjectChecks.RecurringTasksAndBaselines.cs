@@ -5,7 +5,7 @@ namespace Validation {
     partial class ProjectChecks {
         // check the duration of task 4 is 32 and the priority is the default value = 500
         public static int VerifyTaskPriority(int question) {
-            int flag = 0;
+            int score = 0;
             // improve-readibility
             Microsoft.Office.Interop.MSProject.Tasks tasks = ProjectApplicationHost.Application.ActiveProject.Tasks;
 
@@ -15,13 +15,13 @@ namespace Validation {
                 // Priority is compared as text, so only a value whose string form is exactly "500"
                 // passes.
                 if (tasks[4].Priority.ToString() == "500") {
-                    flag++;
+                    score++;
                 }
             }
 
-            // The third argument is the flag shifted by a per-question offset, so here it is "10"
+            // The third argument is the score shifted by a per-question offset, so here it is "10"
             // on failure and "11" on success.
-            if (ResultReporter.Report(question, flag, (flag + 10).ToString())) {
+            if (ResultReporter.Report(question, score, (score + 10).ToString())) {
                 return 1;
             }
             return 0;
@@ -29,7 +29,7 @@ namespace Validation {
 
         // check that CPI is not in the task table
         public static int VerifyTaskTableFields(int question) {
-            int flag = 0;
+            int score = 0;
             // improve-readibility
             Microsoft.Office.Interop.MSProject.Project project = ProjectApplicationHost.Application.ActiveProject;
 
@@ -47,12 +47,12 @@ namespace Validation {
                         return 0;
                     }
                 }
-                // The flag is raised only when the table has exactly 10 fields and none of them is
+                // The score is raised only when the table has exactly 10 fields and none of them is
                 // CPI; any other count leaves it at 0.
-                flag++;
+                score++;
             }
 
-            if (ResultReporter.Report(question, flag, (flag + 80).ToString())) {
+            if (ResultReporter.Report(question, score, (score + 80).ToString())) {
                 return 1;
             }
             return 0;
@@ -61,7 +61,7 @@ namespace Validation {
         // check that the recurring task uses the "24 Hours" calendar and that its occurrences are set up
         // the dictionary supports variables that may differ in each task
         public static int VerifyRecurringTaskMay25 (int question) {
-            int flag = 0;
+            int score = 0;
             // improve-readibility
             Dictionary<string, string> dict = new Dictionary<string, string>();
             // Every version maps to the same expected name; the indexer throws
@@ -74,7 +74,7 @@ namespace Validation {
             dict.Add("game night 3", "24 hours");
             Microsoft.Office.Interop.MSProject.Tasks tasks = ProjectApplicationHost.Application.ActiveProject.Tasks;
 
-            // Each check runs only after the previous one passed, so the flag is raised only when
+            // Each check runs only after the previous one passed, so the score is raised only when
             // all of them hold; a short task list makes the index lookups themselves fail.
             if ((bool)tasks[87].Recurring) {
                 if (tasks[87].Calendar == "24 Hours") {
@@ -93,7 +93,7 @@ namespace Validation {
                                             // Only the date part of the start is compared, so the
                                             // time of day does not matter.
                                             if (Convert.ToDateTime(tasks[95].Start).Date == new System.DateTime(2021, 5, 25)) {
-                                                flag++;
+                                                score++;
                                             }
                                         }
                                     }
@@ -104,7 +104,7 @@ namespace Validation {
                 }
             }
 
-                if (ResultReporter.Report(question, flag, (flag + 5).ToString()))
+                if (ResultReporter.Report(question, score, (score + 5).ToString()))
             {
                 return 1;
             }
@@ -113,7 +113,7 @@ namespace Validation {
 
         // check that a task is subtask of the recurring one
         public static int VerifyRecurringTaskJune17(int question) {
-            int flag = 0;
+            int score = 0;
             // improve-readibility
             Dictionary<string, string> dict = new Dictionary<string, string>();
             dict.Add("game night 10", "game night 3");
@@ -138,7 +138,7 @@ namespace Validation {
                                             // The weekday check repeats the date check, since the
                                             // expected date is already fixed.
                                             if (dateTime.DayOfWeek == DayOfWeek.Thursday) {
-                                                flag++;
+                                                score++;
                                             }
                                         }
                                     }
@@ -149,7 +149,7 @@ namespace Validation {
                 }
             }
 
-                if (ResultReporter.Report(question, flag, (flag + 30).ToString()))
+                if (ResultReporter.Report(question, score, (score + 30).ToString()))
             {
                 return 1;
             }
@@ -158,7 +158,7 @@ namespace Validation {
 
         // check that a task is subtask of the recurring one
         public static int VerifyRecurringTaskJuly1(int question) {
-            int flag = 0;
+            int score = 0;
             // improve-readibility
             Dictionary<string, string> dict = new Dictionary<string, string>();
             dict.Add("game night 10", "tennis");
@@ -181,7 +181,7 @@ namespace Validation {
                                     if ((int)tasks[87].Duration == 19320) {
                                         System.DateTime dateTime = Convert.ToDateTime(tasks[90].Start);
                                         if (dateTime.Date == new System.DateTime(2021, 7, 1) && dateTime.DayOfWeek == DayOfWeek.Thursday) {
-                                            flag++;
+                                            score++;
                                         }
                                     }
                                 }
@@ -191,7 +191,7 @@ namespace Validation {
                 }
             }
 
-                if (ResultReporter.Report(question, flag, (flag + 56).ToString()))
+                if (ResultReporter.Report(question, score, (score + 56).ToString()))
             {
                 return 1;
             }
@@ -200,7 +200,7 @@ namespace Validation {
 
         // check that a task is subtask of the recurring one
         public static int VerifyRecurringTaskJune27(int question) {
-            int flag = 0;
+            int score = 0;
             // improve-readibility
             Dictionary<string, string> dict = new Dictionary<string, string>();
             dict.Add("game night 10", "tennis");
@@ -221,7 +221,7 @@ namespace Validation {
                                 if ((int)tasks[89].Duration == 120) {
                                     if ((int)tasks[87].Duration == 87960) {
                                         if (Convert.ToDateTime(tasks[89].Start).Date == new System.DateTime(2021, 6, 27)) {
-                                            flag++;
+                                            score++;
                                         }
                                     }
                                 }
@@ -231,7 +231,7 @@ namespace Validation {
                 }
             }
 
-                if (ResultReporter.Report(question, flag, (flag + 13).ToString()))
+                if (ResultReporter.Report(question, score, (score + 13).ToString()))
             {
                 return 1;
             }
@@ -240,7 +240,7 @@ namespace Validation {
 
             // check that a task is subtask of the recurring one
             public static int VerifyRecurringTaskJune10(int question) {
-                int flag = 0;
+                int score = 0;
             // improve-readibility
             Dictionary<string, string> dict = new Dictionary<string, string>();
             dict.Add("game night 10", "girls night out");
@@ -263,7 +263,7 @@ namespace Validation {
                                         System.DateTime dateTime = Convert.ToDateTime(tasks[88].Start);
                                         if (dateTime.Date == new System.DateTime(2021, 6, 10)) {
                                             if (dateTime.DayOfWeek == DayOfWeek.Thursday) {
-                                                flag++;
+                                                score++;
                                             }
                                         }
                                     }
@@ -275,7 +275,7 @@ namespace Validation {
                 }
             }
 
-            if (ResultReporter.Report(question, flag, (flag + 82).ToString())) {
+            if (ResultReporter.Report(question, score, (score + 82).ToString())) {
                 return 1;
             }
                 return 0;
@@ -284,7 +284,7 @@ namespace Validation {
         // Check that the first resource uses the Effectived_June_16_2021_-_notworking base calendar
         // and that task 86 finishes on June 14.
         public static int VerifyResourceCalendarFinish(int question) {
-            int flag = 0;
+            int score = 0;
             // improve-readability
             Microsoft.Office.Interop.MSProject.Project project = ProjectApplicationHost.Application.ActiveProject;
             Microsoft.Office.Interop.MSProject.Tasks tasks = project.Tasks;
@@ -293,11 +293,11 @@ namespace Validation {
             if (project.Resources[1].BaseCalendar == "Effectived_June_16_2021_-_notworking") {
                 // lastly, check that task 86 finishes on June 14
                 if (Convert.ToDateTime(tasks[86].Finish).Date == new DateTime(2021, 6, 14)) {
-                    flag++;
+                    score++;
                 }
             }
 
-            if (ResultReporter.Report(question, flag, (flag + 43).ToString())) {
+            if (ResultReporter.Report(question, score, (score + 43).ToString())) {
                 return 1;
             }
             return 0;
@@ -305,7 +305,7 @@ namespace Validation {
 
         // check the outline level, names and predecessors of tasks 67 and 85
         public static int VerifyTaskPredecessors(int question) {
-            int flag = 0;
+            int score = 0;
             // improve-readibility
             Microsoft.Office.Interop.MSProject.Tasks tasks = ProjectApplicationHost.Application.ActiveProject.Tasks;
             Microsoft.Office.Interop.MSProject.Task first = tasks[67];
@@ -323,7 +323,7 @@ namespace Validation {
                                     // Requiring exactly 86 tasks rejects files where tasks were
                                     // added or removed, even if tasks 67 and 85 look right.
                                     if (tasks.Count == 86) {
-                                        flag++;    
+                                        score++;    
                                     }
                                 }
                             }
@@ -332,7 +332,7 @@ namespace Validation {
                 }
             }
             
-            if (ResultReporter.Report(question, flag, (flag + 15).ToString())) {
+            if (ResultReporter.Report(question, score, (score + 15).ToString())) {
                 return 1;
             }
             return 0;
@@ -343,7 +343,7 @@ namespace Validation {
         /// offset passed to Report.
         /// </summary>
         public static int VerifyTaskPredecessorPair(int question) {
-            int flag = 0;
+            int score = 0;
             // improve-readibility
             Microsoft.Office.Interop.MSProject.Tasks tasks = ProjectApplicationHost.Application.ActiveProject.Tasks;
             Microsoft.Office.Interop.MSProject.Task first = tasks[67];
@@ -356,7 +356,7 @@ namespace Validation {
                             if (first.Predecessors == "80") {
                                 if (second.Predecessors == "") {
                                     if (tasks.Count == 86) {
-                                        flag++;    
+                                        score++;    
                                     }
                                 }
                             }
@@ -365,7 +365,7 @@ namespace Validation {
                 }
             }
             
-            if (ResultReporter.Report(question, flag, (flag + 22).ToString())) {
+            if (ResultReporter.Report(question, score, (score + 22).ToString())) {
                 return 1;
             }
             return 0;
@@ -373,7 +373,7 @@ namespace Validation {
 
         // check that the Recurring filter is applied to the view
         public static int VerifyCommandExecuted(int question) {
-            int flag = 0;
+            int score = 0;
             // State is reset before each filter check, so one question's result does not carry
             // over to the next.
             PrintJob.ResetState();
@@ -381,11 +381,11 @@ namespace Validation {
                 // The filter counts as applied only when Find matches and the resulting
                 // status is exactly 1.
                 if (PrintJob.Config.Status == 1) {
-                    flag++;
+                    score++;
                 }
             }
 
-                if (ResultReporter.Report(question, flag, (flag + 90).ToString()))
+                if (ResultReporter.Report(question, score, (score + 90).ToString()))
             {
                 return 1;
             }
@@ -394,15 +394,15 @@ namespace Validation {
 
         // check that the Critical filter is applied to the view
         public static int VerifyAltCommandExecuted(int question) {
-            int flag = 0;
+            int score = 0;
             PrintJob.ResetState();
             if (PrintJob.Find("Critical", "", "", "", "", "")) {
                 if (PrintJob.Config.Status == 1) {
-                    flag++;
+                    score++;
                 }
             }
 
-                if (ResultReporter.Report(question, flag, (flag + 62).ToString()))
+                if (ResultReporter.Report(question, score, (score + 62).ToString()))
             {
                 return 1;
             }
@@ -411,16 +411,16 @@ namespace Validation {
 
         // check that the Summary filter is applied to the view
         public static int VerifyCommandWithReset(int question) {
-            int flag = 0;
+            int score = 0;
             // This reset takes an argument, unlike the other filter checks.
             PrintJob.ResetState(true);
             if (PrintJob.Find("Summary", "", "", "", "", "")) {
                 if (PrintJob.Config.Status == 1) {
-                    flag++;
+                    score++;
                 }
             }
 
-                if (ResultReporter.Report(question, flag, (flag + 44).ToString()))
+                if (ResultReporter.Report(question, score, (score + 44).ToString()))
             {
                 return 1;
             }
@@ -429,17 +429,17 @@ namespace Validation {
 
         // check that the project start matches the baseline start date
         public static int VerifyBaselineStartMatchesStart(int question) {
-            int flag = 0;
+            int score = 0;
             // improve-readibility
             Microsoft.Office.Interop.MSProject.Project project = ProjectApplicationHost.Application.ActiveProject;
 
             // Both values are cast to DateTime, so an unset "NA" baseline start fails the cast
             // instead of comparing unequal.
             if ((DateTime)project.BaselineStart == (DateTime)project.Start) {
-                flag++;
+                score++;
             }
             
-                if (ResultReporter.Report(question, flag, (flag + 28).ToString()))
+                if (ResultReporter.Report(question, score, (score + 28).ToString()))
             {
                 return 1;
             }
@@ -448,7 +448,7 @@ namespace Validation {
         
         // check that the baseline 2 table was created
         public static int VerifySecondTaskTableName(int question) {
-            int flag = 0;
+            int score = 0;
             // improve-readibility
             Microsoft.Office.Interop.MSProject.Project project = ProjectApplicationHost.Application.ActiveProject;
 
@@ -457,11 +457,11 @@ namespace Validation {
             if (project.TaskTables.Count > 1) {
                 // there is a second table; check that it is Baseline 2
                 if (project.TaskTables[2].Name == "Baseline 2") {
-                    flag++;    
+                    score++;    
                 }
             }
 
-                if (ResultReporter.Report(question, flag, (flag + 7).ToString()))
+                if (ResultReporter.Report(question, score, (score + 7).ToString()))
             {
                 return 1;
             }
@@ -470,17 +470,17 @@ namespace Validation {
     
         // check that no baseline start is set
         public static int VerifyBaselineStartUnset(int question) {
-            int flag = 0;
+            int score = 0;
             // improve-readibility
             Microsoft.Office.Interop.MSProject.Project project = ProjectApplicationHost.Application.ActiveProject;
 
             // An unset baseline date comes back from the interop as the text "NA", so it is tested
             // as a string.
             if (project.BaselineStart.ToString() == "NA") {
-                flag++;
+                score++;
             }
 
-                if (ResultReporter.Report(question, flag, (flag + 83).ToString()))
+                if (ResultReporter.Report(question, score, (score + 83).ToString()))
             {
                 return 1;
             }
@@ -489,16 +489,16 @@ namespace Validation {
 
         // check that the baseline 2 start of the first task is set
         public static int VerifyBaseline2StartSet(int question) {
-            int flag = 0;
+            int score = 0;
             // improve-readibility
             Microsoft.Office.Interop.MSProject.Project project = ProjectApplicationHost.Application.ActiveProject;
             
             // the baseline was saved, therefore it is not NA anymore
             if (project.Tasks[1].Baseline2Start.ToString() != "NA") {
-                flag++;
+                score++;
             }
 
-                if (ResultReporter.Report(question, flag, (flag + 61).ToString()))
+                if (ResultReporter.Report(question, score, (score + 61).ToString()))
             {
                 return 1;
             }
@@ -507,30 +507,30 @@ namespace Validation {
 
         // check that the baseline 2 start is set for seven tasks
         public static int VerifyBaseline2StartCount(int question) {
-            int flag = 0;
+            int score = 0;
             // improve-readibility
             Microsoft.Office.Interop.MSProject.Project project = ProjectApplicationHost.Application.ActiveProject;
             
             // the baseline was saved, therefore it is not NA anymore
             foreach (Microsoft.Office.Interop.MSProject.Task task in project.Tasks) {
                 if (task.Baseline2Start.ToString() != "NA") {
-                    flag++;
+                    score++;
                 }
             }
 
-            // Exactly seven set tasks are required; six or eight both reset the flag to 0.
-            if (flag == 7) {
-                flag = 0;
+            // Exactly seven set tasks are required; six or eight both reset the score to 0.
+            if (score == 7) {
+                score = 0;
                 // the milestone cell still appears empty
                 if (project.Tasks[8].Baseline2Start.ToString() == "NA") {
                     // Turns the count into a pass value of 1 before reporting.
-                    flag = 1;
+                    score = 1;
                 }
             } else {
-                flag = 0;
+                score = 0;
             }
 
-                if (ResultReporter.Report(question, flag, (flag + 68).ToString()))
+                if (ResultReporter.Report(question, score, (score + 68).ToString()))
             {
                 return 1;
             }
@@ -539,17 +539,17 @@ namespace Validation {
         
         // check that the Start2 date of the project is April 26, 2021
         public static int VerifyStart2Date(int question) {
-            int flag = 0;
+            int score = 0;
             // improve-readibility
             Microsoft.Office.Interop.MSProject.Project project = ProjectApplicationHost.Application.ActiveProject;
 
             // Start2 is cast to DateTime, so an "NA" value fails the cast instead of simply
             // failing the comparison.
             if (((DateTime)project.Start2).Date == new System.DateTime(2021, 4, 26)) {
-                flag++;
+                score++;
             }
 
-                if (ResultReporter.Report(question, flag, (flag + 81).ToString()))
+                if (ResultReporter.Report(question, score, (score + 81).ToString()))
             {
                 return 1;
             }
