@@ -8,7 +8,7 @@ namespace Validation
 {
     partial class DynamicCallSites2
     {
-        public static int RunFormCheck2
+        public static int CheckBoundControlVisibility
 
              (
 

@@ -13,7 +13,7 @@ namespace Validation
         /// matches. Returns 1 only when a score was reported and the reporter accepted it. Returns
         /// 0 when there is no application instance or the report is refused.
         /// </summary>
-        public static int RunFormChecks2(int questionNumber)
+        public static int CheckFormControlProperties(int questionNumber)
         {
             // The locals are reset again before use further down, so these initial values only
             // matter if the application check fails.

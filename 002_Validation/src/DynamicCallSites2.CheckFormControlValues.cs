@@ -7,7 +7,7 @@ namespace Validation
 {
 	internal partial class DynamicCallSites2
 	{
-		public static int RunFormChecks(int checkId)
+		public static int CheckFormControlValues(int checkId)
 		{
 			int points = 0;
 			int passed = 0;

@@ -8,7 +8,7 @@ namespace Validation {
         /// late-bound lookups, and scores 1 if the text matches the expected value, otherwise 0.
         /// Returns 1 only when the application is present and the reporter accepts the result.
         /// </summary>
-        public static int RunFormCheck4(int taskNumber) {
+        public static int CheckFormPropertyText(int taskNumber) {
             int d = default(int);
             // Maps the Access version key to a pair: index 0 is the form name, index 1 is the key
             // used by the inner indexer. Each version reads a different form or key.

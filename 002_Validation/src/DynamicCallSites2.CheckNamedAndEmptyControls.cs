@@ -10,7 +10,7 @@ namespace Validation {
 		/// Returns 1 only when an open Access application exists and the report call succeeds;
 		/// otherwise 0.
 		/// </summary>
-		public static int RunChecks(int taskId)
+		public static int CheckNamedAndEmptyControls(int taskId)
 		{
 			int d = 0;
 			int e = 0;

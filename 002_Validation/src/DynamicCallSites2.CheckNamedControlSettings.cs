@@ -11,7 +11,7 @@ namespace Validation
         /// Returns 1 only when an application exists and the reporter accepts the result; otherwise
         /// 0. A missing version key throws KeyNotFoundException.
         /// </summary>
-        public static int RunFormCheck3(int checkId)
+        public static int CheckNamedControlSettings(int checkId)
         {
             int d = 0, e = 0, k = 0;
             Dictionary<string, string[]> q = new Dictionary<string, string[]>();

@@ -7,7 +7,7 @@ namespace Validation
 {
     partial class DynamicCallSites2
     {
-        public static int RunFormCheck(int questionNumber)
+        public static int CheckOpenFormItemValues(int questionNumber)
         {
             int points = 0;
             int correct = 0;

@@ -8,7 +8,7 @@ namespace Validation {
         /// Returns 1 only when the application is open and the reporter accepts the result;
         /// otherwise 0. The score passed on is 0 or 1.
         /// </summary>
-        public static int CountMatchingFields(int questionNumber) {
+        public static int CheckSqlAnswer(int questionNumber) {
             string d = "";
             int e = 0;
             if (DynamicCallSites3.Application2 != null) {

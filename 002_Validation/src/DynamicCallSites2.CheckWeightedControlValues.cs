@@ -7,7 +7,7 @@ namespace Validation
 {
     partial class DynamicCallSites2
     {
-        public static int TryUnlockForm(int questionNumber)
+        public static int CheckWeightedControlValues(int questionNumber)
         {
             int index = 0, matches = 0, score = 0;
             Dictionary<string, object[]> formsByVersion = new Dictionary<string, object[]>();

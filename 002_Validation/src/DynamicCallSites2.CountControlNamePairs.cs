@@ -7,7 +7,7 @@ internal partial class DynamicCallSites2
 /// Counts how many of two control-name pairs exist on one form chosen by Access version, returning
 /// that count (0, 1 or 2) only when the reported check accepts; every other path returns 0.
 /// </summary>
-public static int CountSearchHits(int taskId)
+public static int CountControlNamePairs(int taskId)
 {
 
         string controlName = "";

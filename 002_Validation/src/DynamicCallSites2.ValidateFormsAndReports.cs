@@ -25,7 +25,7 @@ namespace Validation
         /// stops the run. The two AccessVersion branches hold the same checks with different object
         /// names and measurements.
         /// </summary>
-        public static int Validate(int taskIndex)
+        public static int ValidateFormsAndReports(int taskIndex)
         {
             bool printVerified = false;
             int matches = 0;

@@ -4,7 +4,7 @@ using ADODB;
 namespace Validation {
     internal partial class DynamicCallSites2 {
 
-        public static int ValidateDatabase2( int taskIndex ) {
+        public static int ValidateQueryAnswers( int taskIndex ) {
             string errors = "";
             int passCount = 0;
             string sql = "";

@@ -10,7 +10,7 @@ namespace Validation
 		/// failed one appends its message to errors. A score is returned or reported only through
 		/// the branch at 1323; everything else returns 0.
 		/// </summary>
-		public static int AuditDatabase2(int questionId)
+		public static int ValidateTableBySimilarName(int questionId)
 		{
 			ADODB.Recordset recordset = null;
 			string errors = "";

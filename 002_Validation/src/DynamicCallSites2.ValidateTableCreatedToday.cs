@@ -11,7 +11,7 @@ namespace Validation
         /// messages and submission succeeds. Findings are recorded through MaintenanceRunner, and
         /// failures are added to messages.
         /// </summary>
-        public static int ValidateTables2(int checkId)
+        public static int ValidateTableCreatedToday(int checkId)
         {
             Recordset recordset = null;
             string messages = "";

@@ -16,8 +16,9 @@ namespace Validation
         public static Microsoft.Office.Interop.Access.Application Application2;
 
         /// <summary>
-        /// Values the table and form checks share. ResetCountOnFail is set by AuditDatabase2 from
-        /// the entered data and read by the later table checks when they finish their score.
+        /// Values the table and form checks share. ResetCountOnFail is set by
+        /// ValidateTableBySimilarName from the entered data and read by the later table checks when
+        /// they finish their score.
         /// </summary>
         public static class ConfigConstants
         {
@@ -57,10 +58,9 @@ namespace Validation
         }
 
         /// <summary>
-        /// Grades Access entry entryId: ids 3000 to 3050 map in file order onto the checks of
-        /// Decl_6.pas.cs, DynamicCallSites2.cs, DynamicCallSites2.2.cs to DynamicCallSites2.42.cs
-        /// and Form_Stash.cs.cs, each called with the entry id. With no instance held it first
-        /// attaches to a running Access. An unknown id, or a check that throws, returns 0.
+        /// Grades Access entry entryId: ids 3000 to 3050 map onto the checks of DynamicCallSites2
+        /// listed below, each called with the entry id. With no instance held it first attaches to
+        /// a running Access. An unknown id, or a check that throws, returns 0.
         /// </summary>
         public static int Run(int entryId)
         {
@@ -79,7 +79,7 @@ namespace Validation
                 switch (checked(entryId - 3000))
                 {
                     case 0:
-                        return DynamicCallSites2.RunFormChecks(entryId);
+                        return DynamicCallSites2.CheckFormControlValues(entryId);
                     case 1:
                         return DynamicCallSites2.ValidateSchema(entryId);
                     case 2:
@@ -107,11 +107,11 @@ namespace Validation
                     case 13:
                         return DynamicCallSites2.UpgradeDatabase(entryId);
                     case 14:
-                        return DynamicCallSites2.Validate(entryId);
+                        return DynamicCallSites2.ValidateFormsAndReports(entryId);
                     case 15:
-                        return DynamicCallSites2.AuditDatabase2(entryId);
+                        return DynamicCallSites2.ValidateTableBySimilarName(entryId);
                     case 16:
-                        return DynamicCallSites2.ValidateTables2(entryId);
+                        return DynamicCallSites2.ValidateTableCreatedToday(entryId);
                     case 17:
                         return DynamicCallSites2.ValidateTables(entryId);
                     case 18:
@@ -119,7 +119,7 @@ namespace Validation
                     case 19:
                         return DynamicCallSites2.ValidateTableFields(entryId);
                     case 20:
-                        return DynamicCallSites2.ValidateDatabase2(entryId);
+                        return DynamicCallSites2.ValidateQueryAnswers(entryId);
                     case 21:
                         return DynamicCallSites2.RunTableMaintenance(entryId);
                     case 22:
@@ -127,21 +127,21 @@ namespace Validation
                     case 23:
                         return DynamicCallSites2.ValidateTableIndexes(entryId);
                     case 24:
-                        return DynamicCallSites2.CountSearchHits(entryId);
+                        return DynamicCallSites2.CountControlNamePairs(entryId);
                     case 25:
                         return DynamicCallSites2.ValidateOpenForms(entryId);
                     case 26:
-                        return DynamicCallSites2.CountMatchingFields(entryId);
+                        return DynamicCallSites2.CheckSqlAnswer(entryId);
                     case 27:
                         return DynamicCallSites2.VerifyFormAccess(entryId);
                     case 28:
-                        return DynamicCallSites2.RunFormCheck(entryId);
+                        return DynamicCallSites2.CheckOpenFormItemValues(entryId);
                     case 29:
                         return DynamicCallSites2.RunReportCheck(entryId);
                     case 30:
-                        return DynamicCallSites2.RunFormChecks2(entryId);
+                        return DynamicCallSites2.CheckFormControlProperties(entryId);
                     case 31:
-                        return DynamicCallSites2.RunFormCheck4(entryId);
+                        return DynamicCallSites2.CheckFormPropertyText(entryId);
                     case 32:
                         return DynamicCallSites2.OpenReportAndCheck(entryId);
                     case 33:
@@ -149,9 +149,9 @@ namespace Validation
                     case 34:
                         return DynamicCallSites2.OpenMappedForm(entryId);
                     case 35:
-                        return DynamicCallSites2.RunChecks(entryId);
+                        return DynamicCallSites2.CheckNamedAndEmptyControls(entryId);
                     case 36:
-                        return DynamicCallSites2.RunFormCheck3(entryId);
+                        return DynamicCallSites2.CheckNamedControlSettings(entryId);
                     case 37:
                         return DynamicCallSites2.ScanFormControls(entryId);
                     case 38:
@@ -165,7 +165,7 @@ namespace Validation
                     case 42:
                         return DynamicCallSites2.OpenFormAndReport(entryId);
                     case 43:
-                        return DynamicCallSites2.RunFormCheck2(entryId);
+                        return DynamicCallSites2.CheckBoundControlVisibility(entryId);
                     case 44:
                         return DynamicCallSites2.CheckReport(entryId);
                     case 45:
@@ -173,7 +173,7 @@ namespace Validation
                     case 46:
                         return DynamicCallSites2.OpenFormChecked(entryId);
                     case 47:
-                        return DynamicCallSites2.TryUnlockForm(entryId);
+                        return DynamicCallSites2.CheckWeightedControlValues(entryId);
                     case 48:
                         return DynamicCallSites2.OpenAndCheckForm(entryId);
                     case 49:

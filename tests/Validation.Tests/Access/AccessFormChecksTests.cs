@@ -10,7 +10,7 @@ namespace Validation.Tests
     // reach late-bound by hidden names are put on the stand-in's objects under those names.
     public class AccessFormChecksTests
     {
-        // RunFormChecks reads Forms[form].Controls[name].<value>.<text>() for seven controls.
+        // CheckFormControlValues reads Forms[form].Controls[name].<value>.<text>() for seven controls.
         private static Application ControlValuesApplication(string fifthValue)
         {
             Application application = Start(3000, S(36425), new Database());
@@ -93,9 +93,10 @@ namespace Validation.Tests
             Assert.Equal("9684", Entry.Result);
         }
 
-        // RunFormCheck2 looks for a control bound to the version's field whose visibility is the
-        // expected one, and reads the field's value from the form's table. A label, which has no
-        // control source, makes the scan in form view fail, so the controls are read in design view.
+        // CheckBoundControlVisibility looks for a control bound to the version's field whose
+        // visibility is the expected one, and reads the field's value from the form's table. A label,
+        // which has no control source, makes the scan in form view fail, so the controls are read in
+        // design view.
         private static void BoundControlForm(string visibility)
         {
             Database database = new Database();
