@@ -9,7 +9,7 @@ namespace Validation
         /// Returns 1 as soon as the second accepted form matches, before checkCnt runs; otherwise
         /// returns whatever checkCnt decides, or 0 when no Access application is attached.
         /// </summary>
-        public static int ValidateQuery(int cfedfcfa03c9d69c23e2d727b360cf005)
+        public static int ValidateQuery(int questionId)
         {
             // Counts matches of the first accepted form only; a match of the second form never
             // increments it and instead returns 1 at once.
@@ -114,7 +114,7 @@ namespace Validation
                 }
                 // The third argument is built from the application name twice followed by the
                 // count, for example the name repeated and then 1, trimmed of outer spaces.
-                if (ResultReporter.Report(cfedfcfa03c9d69c23e2d727b360cf005, num, (((Microsoft.Office.Interop.Access._Application)((Microsoft.Office.Interop.Access._Application)(DynamicCallSites3.Application2))).Name + ((Microsoft.Office.Interop.Access._Application)((Microsoft.Office.Interop.Access._Application)(DynamicCallSites3.Application2))).Name + num.ToString()).ToString().Trim()))
+                if (ResultReporter.Report(questionId, num, (((Microsoft.Office.Interop.Access._Application)((Microsoft.Office.Interop.Access._Application)(DynamicCallSites3.Application2))).Name + ((Microsoft.Office.Interop.Access._Application)((Microsoft.Office.Interop.Access._Application)(DynamicCallSites3.Application2))).Name + num.ToString()).ToString().Trim()))
                 {
                     return 1;
                 }
@@ -126,7 +126,7 @@ namespace Validation
         /// Passes a count of 1 to checkCnt only when the table has exactly two indexes and the
         /// named one is unique; otherwise the count stays 0.
         /// </summary>
-        public static int ValidateTableIndexes(int cfedfcfa03c9d69c23e2d727b360cf005)
+        public static int ValidateTableIndexes(int questionId)
         {
             string desc = "";
             int num = 0;
@@ -194,7 +194,7 @@ namespace Validation
                 }
                 // The third argument repeats num and desc; with num 1 and desc "True" it is
                 // "3TrueTrue1True", and with num 0 it is "00".
-                if (ResultReporter.Report(cfedfcfa03c9d69c23e2d727b360cf005, num, ((num + num + num).ToString() + desc + desc + num.ToString() + desc).ToString().Trim()))
+                if (ResultReporter.Report(questionId, num, ((num + num + num).ToString() + desc + desc + num.ToString() + desc).ToString().Trim()))
                 {
                     return 1;
                 }

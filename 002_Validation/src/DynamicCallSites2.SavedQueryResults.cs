@@ -14,7 +14,7 @@ namespace Validation
         /// returns 1 only when that application exists and ResultReporter.t4uWriteRecentStudyHis
         /// reports success. Otherwise it returns 0, including after every check has been run.
         /// </summary>
-        public static int RunPrimaryValidation(int libparam)
+        public static int RunPrimaryValidation(int questionId)
         {
             int num = 0;
             ADODB.Connection connection = null;
@@ -89,7 +89,7 @@ namespace Validation
                 }
                 // Builds the result code from the counts. For example, with num2=6 and num=1,
                 // 6*7+1*4 = 46, then three "6" are appended, giving "46666".
-                if (ResultReporter.Report(libparam, num, ((num2 + num2 + num2 + num2 + num + num + num + num + num2 + num2 + num2).ToString() + num2.ToString() + num2.ToString() + num2.ToString()).Trim()))
+                if (ResultReporter.Report(questionId, num, ((num2 + num2 + num2 + num2 + num + num + num + num + num2 + num2 + num2).ToString() + num2.ToString() + num2.ToString() + num2.ToString()).Trim()))
                 {
                     return 1;
                 }
@@ -101,7 +101,7 @@ namespace Validation
         /// Same flow as RunPrimaryValidation, with a third name slot (index 2) used in the SQL text
         /// and the query name at index 3.
         /// </summary>
-        public static int RunSecondaryValidation(int libparam)
+        public static int RunSecondaryValidation(int questionId)
         {
             int num = 0;
             int num3 = 0;
@@ -155,7 +155,7 @@ namespace Validation
 
                 // For example, with num=1 and num3=5: 5+10 = 15, then "5", four "1" and five "5"
                 // follow, giving "155111155555".
-                if (ResultReporter.Report(libparam, num, ((num + num + num + num + num + num3 + num3).ToString() + num3.ToString() + num.ToString() + num.ToString() + num.ToString() + num.ToString() + num3.ToString() + num3.ToString() + num3.ToString() + num3.ToString() + num3.ToString()).Trim()))
+                if (ResultReporter.Report(questionId, num, ((num + num + num + num + num + num3 + num3).ToString() + num3.ToString() + num.ToString() + num.ToString() + num.ToString() + num.ToString() + num3.ToString() + num3.ToString() + num3.ToString() + num3.ToString() + num3.ToString()).Trim()))
                 {
                     return 1;
                 }
@@ -167,7 +167,7 @@ namespace Validation
         /// Runs version-specific checks, then always ends the named processes and deletes the file
         /// next to the database, before reporting.
         /// </summary>
-        public static int RunCleanupValidation(int libparam)
+        public static int RunCleanupValidation(int questionId)
         {
             int num = 0;
             int num3 = 0;
@@ -297,7 +297,7 @@ namespace Validation
                     }
                 }
                 // With all checks passing (num3=7, num=1), the code is "777111".
-                if (ResultReporter.Report(libparam, num, (num3.ToString() + num3.ToString() + num3.ToString() + num.ToString() + num.ToString() + num.ToString()).Trim()))
+                if (ResultReporter.Report(questionId, num, (num3.ToString() + num3.ToString() + num3.ToString() + num.ToString() + num.ToString() + num.ToString()).Trim()))
                 {
                     return 1;
                 }

@@ -30,7 +30,7 @@ namespace Validation
 
             public static string AlternateValue;
 
-            public static string c20d3163453abc4f3908647049236992e;
+            public static string RecordSourcePart;
 
             public static string CheckYear;
 
