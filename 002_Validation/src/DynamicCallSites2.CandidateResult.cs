@@ -5,7 +5,7 @@ namespace Validation
 		/// <summary>
 		/// Mutable struct: copies made by assignment share the Tags and Codes arrays.
 		/// </summary>
-		public struct CallSiteCacheItem
+		public struct CandidateResult
 		{
 			public string Title;
 

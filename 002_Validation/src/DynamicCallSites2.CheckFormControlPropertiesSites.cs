@@ -6,7 +6,7 @@ namespace Validation
     internal partial class DynamicCallSites2
     {
         /// <summary>
-        /// Call sites of DynamicCallSites2.23.cs, built on first use and reused:
+        /// Call sites of CheckFormControlProperties, built on first use and reused:
         /// one field a member read, index, operator or call, typed as its Create call gives it.
         /// </summary>
         private static class CallSiteCache31

@@ -31,64 +31,64 @@ namespace Validation {
                 DynamicCallSites3.Application2.DoCmd.OpenForm(e[StateHolder.AccessVersion][0], Microsoft.Office.Interop.Access.AcFormView.acPreview, System.Type.Missing, System.Type.Missing, Microsoft.Office.Interop.Access.AcFormOpenDataMode.acFormPropertySettings, Microsoft.Office.Interop.Access.AcWindowMode.acWindowNormal, System.Type.Missing);
                 // Each call site is built once, the first time this runs, and kept in the shared
                 // cache so later calls skip the binder setup. The binder context is this class.
-                if ((CallSiteCache39.OuterMemberSite == null)) {
-                    CallSiteCache39.OuterMemberSite = System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags.None, StringTable.Decode(196133), typeof(DynamicCallSites2), new Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo[] {
+                if ((CheckFormPropertyTextSites.OuterMemberSite == null)) {
+                    CheckFormPropertyTextSites.OuterMemberSite = System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags.None, StringTable.Decode(196133), typeof(DynamicCallSites2), new Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo[] {
                                 Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo.Create(Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfoFlags.None, null)}));
                 }
-                System.Func<System.Runtime.CompilerServices.CallSite, object, object> er = CallSiteCache39.OuterMemberSite.Target;
-                System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, object>> es = CallSiteCache39.OuterMemberSite;
-                if ((CallSiteCache39.MemberSite == null)) {
-                    CallSiteCache39.MemberSite = System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags.None, StringTable.Decode(196156), typeof(DynamicCallSites2), new Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo[] {
+                System.Func<System.Runtime.CompilerServices.CallSite, object, object> er = CheckFormPropertyTextSites.OuterMemberSite.Target;
+                System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, object>> es = CheckFormPropertyTextSites.OuterMemberSite;
+                if ((CheckFormPropertyTextSites.MemberSite == null)) {
+                    CheckFormPropertyTextSites.MemberSite = System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags.None, StringTable.Decode(196156), typeof(DynamicCallSites2), new Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo[] {
                                 Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo.Create(Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfoFlags.None, null)}));
                 }
-                System.Func<System.Runtime.CompilerServices.CallSite, object, object> fb = CallSiteCache39.MemberSite.Target;
-                System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, object>> fc = CallSiteCache39.MemberSite;
-                if ((CallSiteCache39.NameIndexSite == null)) {
+                System.Func<System.Runtime.CompilerServices.CallSite, object, object> fb = CheckFormPropertyTextSites.MemberSite.Target;
+                System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, object>> fc = CheckFormPropertyTextSites.MemberSite;
+                if ((CheckFormPropertyTextSites.NameIndexSite == null)) {
                     // UseCompileTimeType binds the index argument by its static type (object
                     // here), not by its runtime type.
-                    CallSiteCache39.NameIndexSite = System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetIndex(Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags.None, typeof(DynamicCallSites2), new Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo[] {
+                    CheckFormPropertyTextSites.NameIndexSite = System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetIndex(Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags.None, typeof(DynamicCallSites2), new Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo[] {
                                 Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo.Create(Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfoFlags.None, null), 
                                 Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo.Create(Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfoFlags.UseCompileTimeType, null)}));
                 }
-                System.Func<System.Runtime.CompilerServices.CallSite, object, object, object> fh = CallSiteCache39.NameIndexSite.Target;
-                System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, object, object>> fi = CallSiteCache39.NameIndexSite;
-                if ((CallSiteCache39.IndexedMemberSite == null)) {
+                System.Func<System.Runtime.CompilerServices.CallSite, object, object, object> fh = CheckFormPropertyTextSites.NameIndexSite.Target;
+                System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, object, object>> fi = CheckFormPropertyTextSites.NameIndexSite;
+                if ((CheckFormPropertyTextSites.IndexedMemberSite == null)) {
                     // ResultIndexed marks that the member read is indexed straight away, as the
                     // next call site does.
-                    CallSiteCache39.IndexedMemberSite = System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags.ResultIndexed, StringTable.Decode(182892), typeof(DynamicCallSites2), new Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo[] {
+                    CheckFormPropertyTextSites.IndexedMemberSite = System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags.ResultIndexed, StringTable.Decode(182892), typeof(DynamicCallSites2), new Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo[] {
                                 Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo.Create(Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfoFlags.None, null)}));
                 }
-                System.Func<System.Runtime.CompilerServices.CallSite, object, object> fo = CallSiteCache39.IndexedMemberSite.Target;
-                System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, object>> fp = CallSiteCache39.IndexedMemberSite;
-                if ((CallSiteCache39.ZeroIndexSite == null)) {
-                    CallSiteCache39.ZeroIndexSite = System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetIndex(Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags.None, typeof(DynamicCallSites2), new Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo[] {
+                System.Func<System.Runtime.CompilerServices.CallSite, object, object> fo = CheckFormPropertyTextSites.IndexedMemberSite.Target;
+                System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, object>> fp = CheckFormPropertyTextSites.IndexedMemberSite;
+                if ((CheckFormPropertyTextSites.ZeroIndexSite == null)) {
+                    CheckFormPropertyTextSites.ZeroIndexSite = System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetIndex(Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags.None, typeof(DynamicCallSites2), new Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo[] {
                                 Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo.Create(Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfoFlags.None, null), 
                                 Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo.Create(Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfoFlags.UseCompileTimeType, null)}));
                 }
-                System.Func<System.Runtime.CompilerServices.CallSite, object, object, object> gb = CallSiteCache39.ZeroIndexSite.Target;
-                System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, object, object>> gc = CallSiteCache39.ZeroIndexSite;
-                if ((CallSiteCache39.CollectionSite == null)) {
-                    CallSiteCache39.CollectionSite = System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags.ResultIndexed, StringTable.Decode(20856), typeof(DynamicCallSites2), new Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo[] {
+                System.Func<System.Runtime.CompilerServices.CallSite, object, object, object> gb = CheckFormPropertyTextSites.ZeroIndexSite.Target;
+                System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, object, object>> gc = CheckFormPropertyTextSites.ZeroIndexSite;
+                if ((CheckFormPropertyTextSites.CollectionSite == null)) {
+                    CheckFormPropertyTextSites.CollectionSite = System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags.ResultIndexed, StringTable.Decode(20856), typeof(DynamicCallSites2), new Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo[] {
                                 Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo.Create(Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfoFlags.None, null)}));
                 }
-                System.Func<System.Runtime.CompilerServices.CallSite, object, object> gm = CallSiteCache39.CollectionSite.Target;
-                System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, object>> gn = CallSiteCache39.CollectionSite;
-                if ((CallSiteCache39.FormIndexSite == null)) {
-                    CallSiteCache39.FormIndexSite = System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetIndex(Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags.None, typeof(DynamicCallSites2), new Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo[] {
+                System.Func<System.Runtime.CompilerServices.CallSite, object, object> gm = CheckFormPropertyTextSites.CollectionSite.Target;
+                System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, object>> gn = CheckFormPropertyTextSites.CollectionSite;
+                if ((CheckFormPropertyTextSites.FormIndexSite == null)) {
+                    CheckFormPropertyTextSites.FormIndexSite = System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetIndex(Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags.None, typeof(DynamicCallSites2), new Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo[] {
                                 Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo.Create(Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfoFlags.None, null), 
                                 Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo.Create(Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfoFlags.UseCompileTimeType, null)}));
                 }
-                System.Func<System.Runtime.CompilerServices.CallSite, object, object, object> gp = CallSiteCache39.FormIndexSite.Target;
-                System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, object, object>> gq = CallSiteCache39.FormIndexSite;
-                if ((CallSiteCache39.FormsSite == null)) {
-                    CallSiteCache39.FormsSite = System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags.ResultIndexed, StringTable.Decode(182909), typeof(DynamicCallSites2), new Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo[] {
+                System.Func<System.Runtime.CompilerServices.CallSite, object, object, object> gp = CheckFormPropertyTextSites.FormIndexSite.Target;
+                System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, object, object>> gq = CheckFormPropertyTextSites.FormIndexSite;
+                if ((CheckFormPropertyTextSites.FormsSite == null)) {
+                    CheckFormPropertyTextSites.FormsSite = System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, object>>.Create(Microsoft.CSharp.RuntimeBinder.Binder.GetMember(Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags.ResultIndexed, StringTable.Decode(182909), typeof(DynamicCallSites2), new Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo[] {
                                 Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo.Create(Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfoFlags.None, null)}));
                 }
                 // Evaluated innermost first: the forms collection of the application, the form by
                 // name, then a chain of member reads and indexers (index 0, then the control key
                 // from the table), and the outermost member read is turned to text. If any step
                 // returns null, ToString throws and nothing is reported.
-                if (((er(es, fb(fc, fh(fi, fo(fp, gb(gc, gm(gn, gp(gq, CallSiteCache39.FormsSite.Target(CallSiteCache39.FormsSite, DynamicCallSites3.Application2), e[StateHolder.AccessVersion][0])), 0)), e[StateHolder.AccessVersion][1])))).ToString() == StringTable.Decode(16461))) {
+                if (((er(es, fb(fc, fh(fi, fo(fp, gb(gc, gm(gn, gp(gq, CheckFormPropertyTextSites.FormsSite.Target(CheckFormPropertyTextSites.FormsSite, DynamicCallSites3.Application2), e[StateHolder.AccessVersion][0])), 0)), e[StateHolder.AccessVersion][1])))).ToString() == StringTable.Decode(16461))) {
                     // d is only ever 0 or 1, since there is a single check.
                     d = (d + 1);
                 }

@@ -6,10 +6,10 @@ namespace Validation
     internal partial class DynamicCallSites2
     {
         /// <summary>
-        /// Call sites of DynamicCallSites2.24.cs, built on first use and reused:
+        /// Call sites of CheckFormPropertyText, built on first use and reused:
         /// one field a member read, index, operator or call, typed as its Create call gives it.
         /// </summary>
-        private static class CallSiteCache39
+        private static class CheckFormPropertyTextSites
         {
             public static CallSite<Func<CallSite, object, object>> CollectionSite;
 

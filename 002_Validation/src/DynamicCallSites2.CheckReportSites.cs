@@ -6,10 +6,10 @@ namespace Validation
     internal partial class DynamicCallSites2
     {
         /// <summary>
-        /// Call sites of DynamicCallSites2.37.cs, built on first use and reused:
+        /// Call sites of CheckReport, built on first use and reused:
         /// one field a member read, index, operator or call, typed as its Create call gives it.
         /// </summary>
-        private static class CallSiteCache21
+        private static class CheckReportSites
         {
             public static CallSite<Func<CallSite, object, object>> Site01;
 

@@ -150,14 +150,14 @@ namespace Validation
         /// Orders the graded items by the member named memberName (highest first when descending),
         /// so items[0] holds the best result; items that tie keep their order.
         /// </summary>
-        private static void MergeResults(ref CallSiteCacheItem[] items, string memberName, bool descending)
+        private static void MergeResults(ref CandidateResult[] items, string memberName, bool descending)
         {
-            FieldInfo member = typeof(CallSiteCacheItem).GetField(memberName, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
+            FieldInfo member = typeof(CandidateResult).GetField(memberName, BindingFlags.Public | BindingFlags.Instance | BindingFlags.IgnoreCase);
             if (member == null)
             {
                 throw new ArgumentException("The result items have no member " + memberName + ".", "memberName");
             }
-            Func<CallSiteCacheItem, object> key = item => member.GetValue(item);
+            Func<CandidateResult, object> key = item => member.GetValue(item);
             items = (descending ? items.OrderByDescending(key) : items.OrderBy(key)).ToArray();
         }
 

@@ -23,35 +23,35 @@ namespace Validation
 				object application = DynamicCallSites3.Application2;
 				// Each step of this chain is a separate dynamic member access, so a missing object
 				// at any level throws at run time rather than failing to compile.
-				object value = CallSiteCache35.GetMember(ref CallSiteCache35.FirstRootSite, application, 184035, false);
-				value = CallSiteCache35.GetMember(ref CallSiteCache35.FirstParentSite, value, 202785, false);
-				value = CallSiteCache35.GetMember(ref CallSiteCache35.FirstCollectionSite, value, 20856, true);
+				object value = OpenFormAndReportSites.GetMember(ref OpenFormAndReportSites.FirstRootSite, application, 184035, false);
+				value = OpenFormAndReportSites.GetMember(ref OpenFormAndReportSites.FirstParentSite, value, 202785, false);
+				value = OpenFormAndReportSites.GetMember(ref OpenFormAndReportSites.FirstCollectionSite, value, 20856, true);
 				// Index 1 is passed as an object and bound at run time, so whether it counts from
 				// 0 or 1 depends on the collection it lands on.
-				value = CallSiteCache35.GetIndex(ref CallSiteCache35.FirstItemSite, value, 1);
-				value = CallSiteCache35.GetMember(ref CallSiteCache35.FirstChildSite, value, 182892, false);
-				value = CallSiteCache35.GetMember(ref CallSiteCache35.FirstValueSite, value, 93794, false);
+				value = OpenFormAndReportSites.GetIndex(ref OpenFormAndReportSites.FirstItemSite, value, 1);
+				value = OpenFormAndReportSites.GetMember(ref OpenFormAndReportSites.FirstChildSite, value, 182892, false);
+				value = OpenFormAndReportSites.GetMember(ref OpenFormAndReportSites.FirstValueSite, value, 93794, false);
 				// The first chain only gates the check: unless its value equals 1, num stays 0 and
 				// the question is still reported, scoring zero.
-				if (CallSiteCache35.IsTrue(ref CallSiteCache35.FirstTestSite, CallSiteCache35.IsEqualTo(ref CallSiteCache35.FirstEqualSite, value, 1)))
+				if (OpenFormAndReportSites.IsTrue(ref OpenFormAndReportSites.FirstTestSite, OpenFormAndReportSites.IsEqualTo(ref OpenFormAndReportSites.FirstEqualSite, value, 1)))
 				{
 					// The second chain walks the same path from the application again but uses its
 					// own call sites, because the final members differ and each site caches
 					// binding for one member only.
-					object control = CallSiteCache35.GetMember(ref CallSiteCache35.SecondRootSite, application, 184035, false);
-					control = CallSiteCache35.GetMember(ref CallSiteCache35.SecondParentSite, control, 202785, false);
-					control = CallSiteCache35.GetMember(ref CallSiteCache35.SecondCollectionSite, control, 20856, true);
-					control = CallSiteCache35.GetIndex(ref CallSiteCache35.SecondItemSite, control, 1);
-					control = CallSiteCache35.GetMember(ref CallSiteCache35.SecondChildCollectionSite, control, 182892, true);
+					object control = OpenFormAndReportSites.GetMember(ref OpenFormAndReportSites.SecondRootSite, application, 184035, false);
+					control = OpenFormAndReportSites.GetMember(ref OpenFormAndReportSites.SecondParentSite, control, 202785, false);
+					control = OpenFormAndReportSites.GetMember(ref OpenFormAndReportSites.SecondCollectionSite, control, 20856, true);
+					control = OpenFormAndReportSites.GetIndex(ref OpenFormAndReportSites.SecondItemSite, control, 1);
+					control = OpenFormAndReportSites.GetMember(ref OpenFormAndReportSites.SecondChildCollectionSite, control, 182892, true);
 					// Index 0 here follows a member read with the indexed-result flag, so it picks
 					// an element of that collection.
-					control = CallSiteCache35.GetIndex(ref CallSiteCache35.SecondChildSite, control, 0);
-					control = CallSiteCache35.GetMember(ref CallSiteCache35.SecondValueSite, control, 116207, false);
-					control = CallSiteCache35.InvokeMember(ref CallSiteCache35.SecondInvokeSite, control, 182977);
+					control = OpenFormAndReportSites.GetIndex(ref OpenFormAndReportSites.SecondChildSite, control, 0);
+					control = OpenFormAndReportSites.GetMember(ref OpenFormAndReportSites.SecondValueSite, control, 116207, false);
+					control = OpenFormAndReportSites.InvokeMember(ref OpenFormAndReportSites.SecondInvokeSite, control, 182977);
 					// The check method is found on MaintenanceRunner by name at run time; a result
 					// of 0 counts as a pass.
-					object checkResult = CallSiteCache35.InvokeStatic(ref CallSiteCache35.CheckSite, typeof(MaintenanceRunner), 203859, control, StringTable.Decode(204276), 1);
-					if (CallSiteCache35.IsTrue(ref CallSiteCache35.SecondTestSite, CallSiteCache35.IsEqualTo(ref CallSiteCache35.SecondEqualSite, checkResult, 0)))
+					object checkResult = OpenFormAndReportSites.InvokeStatic(ref OpenFormAndReportSites.CheckSite, typeof(MaintenanceRunner), 203859, control, StringTable.Decode(204276), 1);
+					if (OpenFormAndReportSites.IsTrue(ref OpenFormAndReportSites.SecondTestSite, OpenFormAndReportSites.IsEqualTo(ref OpenFormAndReportSites.SecondEqualSite, checkResult, 0)))
 					{
 						// num can reach at most 1, so the score is always 0 or 1.
 						num++;
@@ -71,7 +71,7 @@ namespace Validation
 		/// Lazily built call sites, one field per expression, so each binds once and is reused on
 		/// later calls.
 		/// </summary>
-		private static class CallSiteCache35
+		private static class OpenFormAndReportSites
 		{
 			public static CallSite<Func<CallSite, object, object>> FirstRootSite;
 			public static CallSite<Func<CallSite, object, object>> FirstParentSite;

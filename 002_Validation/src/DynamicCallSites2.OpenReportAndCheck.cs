@@ -50,45 +50,45 @@ namespace Validation
                 // IsWithinPropertyCount on every pass, so an empty collection runs no iterations.
                 while (IsWithinPropertyCount(app, index))
                 {
-                    object propertyName = ReadMember(ref CallSiteCache16.GetMemberSite1, CSharpBinderFlags.None, 182920,
-                        ReadIndex(ref CallSiteCache16.GetIndexSite1,
-                            ReadMember(ref CallSiteCache16.GetMemberSite2, CSharpBinderFlags.ResultIndexed, 182892,
-                                ReadIndex(ref CallSiteCache16.GetIndexSite2,
-                                    ReadMember(ref CallSiteCache16.GetMemberSite3, CSharpBinderFlags.ResultIndexed, 20856,
-                                        ReadIndex(ref CallSiteCache16.GetIndexSite3,
-                                            ReadMember(ref CallSiteCache16.GetMemberSite4, CSharpBinderFlags.ResultIndexed, 183007, app), 0)), 6)), index));
+                    object propertyName = ReadMember(ref OpenReportAndCheckSites.GetMemberSite1, CSharpBinderFlags.None, 182920,
+                        ReadIndex(ref OpenReportAndCheckSites.GetIndexSite1,
+                            ReadMember(ref OpenReportAndCheckSites.GetMemberSite2, CSharpBinderFlags.ResultIndexed, 182892,
+                                ReadIndex(ref OpenReportAndCheckSites.GetIndexSite2,
+                                    ReadMember(ref OpenReportAndCheckSites.GetMemberSite3, CSharpBinderFlags.ResultIndexed, 20856,
+                                        ReadIndex(ref OpenReportAndCheckSites.GetIndexSite3,
+                                            ReadMember(ref OpenReportAndCheckSites.GetMemberSite4, CSharpBinderFlags.ResultIndexed, 183007, app), 0)), 6)), index));
 
                     // The property name is converted to string before an ordinary string
                     // comparison. Only the property with the expected name is examined further.
                     if (global::Validation.DynamicCallSites.ConvertToString(propertyName, StringTable.Decode(195925)) == StringTable.Decode(57663))
                     {
-                        object firstProperty = ReadIndex(ref CallSiteCache16.GetIndexSite4,
-                            ReadMember(ref CallSiteCache16.GetMemberSite6, CSharpBinderFlags.ResultIndexed, 182892,
-                                ReadIndex(ref CallSiteCache16.GetIndexSite5,
-                                    ReadMember(ref CallSiteCache16.GetMemberSite7, CSharpBinderFlags.ResultIndexed, 20856,
-                                        ReadIndex(ref CallSiteCache16.GetIndexSite6,
-                                            ReadMember(ref CallSiteCache16.GetMemberSite8, CSharpBinderFlags.ResultIndexed, 183007, app), 0)), 6)), index);
+                        object firstProperty = ReadIndex(ref OpenReportAndCheckSites.GetIndexSite4,
+                            ReadMember(ref OpenReportAndCheckSites.GetMemberSite6, CSharpBinderFlags.ResultIndexed, 182892,
+                                ReadIndex(ref OpenReportAndCheckSites.GetIndexSite5,
+                                    ReadMember(ref OpenReportAndCheckSites.GetMemberSite7, CSharpBinderFlags.ResultIndexed, 20856,
+                                        ReadIndex(ref OpenReportAndCheckSites.GetIndexSite6,
+                                            ReadMember(ref OpenReportAndCheckSites.GetMemberSite8, CSharpBinderFlags.ResultIndexed, 183007, app), 0)), 6)), index);
                         // The value is read through the property object, followed by two chained
                         // member calls. The final result is what gets compared with the version's
                         // expected values.
-                        object firstValue = CallMember(ref CallSiteCache16.InvokeSite1, 192349,
-                            CallMember(ref CallSiteCache16.InvokeSite2, 182977,
-                                ReadMember(ref CallSiteCache16.GetMemberSite5, CSharpBinderFlags.None, 116290, firstProperty)));
+                        object firstValue = CallMember(ref OpenReportAndCheckSites.InvokeSite1, 192349,
+                            CallMember(ref OpenReportAndCheckSites.InvokeSite2, 182977,
+                                ReadMember(ref OpenReportAndCheckSites.GetMemberSite5, CSharpBinderFlags.None, 116290, firstProperty)));
 
-                        if (IsTrue(ref CallSiteCache16.IsTrueSite1, AreEqual(ref CallSiteCache16.EqualSite1, firstValue, settings[StateHolder.AccessVersion][1], false)))
+                        if (IsTrue(ref OpenReportAndCheckSites.IsTrueSite1, AreEqual(ref OpenReportAndCheckSites.EqualSite1, firstValue, settings[StateHolder.AccessVersion][1], false)))
                         {
-                            object firstProperty2 = ReadIndex(ref CallSiteCache16.GetIndexSite7,
-                                ReadMember(ref CallSiteCache16.GetMemberSite10, CSharpBinderFlags.ResultIndexed, 182892,
-                                    ReadIndex(ref CallSiteCache16.GetIndexSite8,
-                                        ReadMember(ref CallSiteCache16.GetMemberSite11, CSharpBinderFlags.ResultIndexed, 20856,
-                                            ReadIndex(ref CallSiteCache16.GetIndexSite9,
-                                                ReadMember(ref CallSiteCache16.GetMemberSite12, CSharpBinderFlags.ResultIndexed, 183007, app), 0)), 6)), index);
+                            object firstProperty2 = ReadIndex(ref OpenReportAndCheckSites.GetIndexSite7,
+                                ReadMember(ref OpenReportAndCheckSites.GetMemberSite10, CSharpBinderFlags.ResultIndexed, 182892,
+                                    ReadIndex(ref OpenReportAndCheckSites.GetIndexSite8,
+                                        ReadMember(ref OpenReportAndCheckSites.GetMemberSite11, CSharpBinderFlags.ResultIndexed, 20856,
+                                            ReadIndex(ref OpenReportAndCheckSites.GetIndexSite9,
+                                                ReadMember(ref OpenReportAndCheckSites.GetMemberSite12, CSharpBinderFlags.ResultIndexed, 183007, app), 0)), 6)), index);
                             // The second check reads a different member of the same property. It
                             // must equal a fixed decoded string before the match counts.
-                            object firstFlag = CallMember(ref CallSiteCache16.InvokeSite3, 182977,
-                                ReadMember(ref CallSiteCache16.GetMemberSite9, CSharpBinderFlags.None, 47747, firstProperty2));
+                            object firstFlag = CallMember(ref OpenReportAndCheckSites.InvokeSite3, 182977,
+                                ReadMember(ref OpenReportAndCheckSites.GetMemberSite9, CSharpBinderFlags.None, 47747, firstProperty2));
 
-                            if (IsTrue(ref CallSiteCache16.IsTrueSite2, AreEqual(ref CallSiteCache16.EqualSite2, firstFlag, StringTable.Decode(196541), true)))
+                            if (IsTrue(ref OpenReportAndCheckSites.IsTrueSite2, AreEqual(ref OpenReportAndCheckSites.EqualSite2, firstFlag, StringTable.Decode(196541), true)))
                             {
                                 matches++;
                                 // Stop at the first property that passes both checks. This keeps
@@ -98,28 +98,28 @@ namespace Validation
                         }
                         else
                         {
-                            object secondProperty = ReadIndex(ref CallSiteCache16.GetIndexSite10,
-                                ReadMember(ref CallSiteCache16.GetMemberSite14, CSharpBinderFlags.ResultIndexed, 182892,
-                                    ReadIndex(ref CallSiteCache16.GetIndexSite11,
-                                        ReadMember(ref CallSiteCache16.GetMemberSite15, CSharpBinderFlags.ResultIndexed, 20856,
-                                            ReadIndex(ref CallSiteCache16.GetIndexSite12,
-                                                ReadMember(ref CallSiteCache16.GetMemberSite16, CSharpBinderFlags.ResultIndexed, 183007, app), 0)), 6)), index);
-                            object secondValue = CallMember(ref CallSiteCache16.InvokeSite4, 192349,
-                                CallMember(ref CallSiteCache16.InvokeSite5, 182977,
-                                    ReadMember(ref CallSiteCache16.GetMemberSite13, CSharpBinderFlags.None, 116290, secondProperty)));
+                            object secondProperty = ReadIndex(ref OpenReportAndCheckSites.GetIndexSite10,
+                                ReadMember(ref OpenReportAndCheckSites.GetMemberSite14, CSharpBinderFlags.ResultIndexed, 182892,
+                                    ReadIndex(ref OpenReportAndCheckSites.GetIndexSite11,
+                                        ReadMember(ref OpenReportAndCheckSites.GetMemberSite15, CSharpBinderFlags.ResultIndexed, 20856,
+                                            ReadIndex(ref OpenReportAndCheckSites.GetIndexSite12,
+                                                ReadMember(ref OpenReportAndCheckSites.GetMemberSite16, CSharpBinderFlags.ResultIndexed, 183007, app), 0)), 6)), index);
+                            object secondValue = CallMember(ref OpenReportAndCheckSites.InvokeSite4, 192349,
+                                CallMember(ref OpenReportAndCheckSites.InvokeSite5, 182977,
+                                    ReadMember(ref OpenReportAndCheckSites.GetMemberSite13, CSharpBinderFlags.None, 116290, secondProperty)));
 
-                            if (IsTrue(ref CallSiteCache16.IsTrueSite3, AreEqual(ref CallSiteCache16.EqualSite3, secondValue, settings[StateHolder.AccessVersion][2], false)))
+                            if (IsTrue(ref OpenReportAndCheckSites.IsTrueSite3, AreEqual(ref OpenReportAndCheckSites.EqualSite3, secondValue, settings[StateHolder.AccessVersion][2], false)))
                             {
-                                object secondProperty2 = ReadIndex(ref CallSiteCache16.GetIndexSite13,
-                                    ReadMember(ref CallSiteCache16.GetMemberSite18, CSharpBinderFlags.ResultIndexed, 182892,
-                                        ReadIndex(ref CallSiteCache16.GetIndexSite14,
-                                            ReadMember(ref CallSiteCache16.GetMemberSite19, CSharpBinderFlags.ResultIndexed, 20856,
-                                                ReadIndex(ref CallSiteCache16.GetIndexSite15,
-                                                    ReadMember(ref CallSiteCache16.GetMemberSite20, CSharpBinderFlags.ResultIndexed, 183007, app), 0)), 6)), index);
-                                object secondFlag = CallMember(ref CallSiteCache16.InvokeSite6, 182977,
-                                    ReadMember(ref CallSiteCache16.GetMemberSite17, CSharpBinderFlags.None, 47747, secondProperty2));
+                                object secondProperty2 = ReadIndex(ref OpenReportAndCheckSites.GetIndexSite13,
+                                    ReadMember(ref OpenReportAndCheckSites.GetMemberSite18, CSharpBinderFlags.ResultIndexed, 182892,
+                                        ReadIndex(ref OpenReportAndCheckSites.GetIndexSite14,
+                                            ReadMember(ref OpenReportAndCheckSites.GetMemberSite19, CSharpBinderFlags.ResultIndexed, 20856,
+                                                ReadIndex(ref OpenReportAndCheckSites.GetIndexSite15,
+                                                    ReadMember(ref OpenReportAndCheckSites.GetMemberSite20, CSharpBinderFlags.ResultIndexed, 183007, app), 0)), 6)), index);
+                                object secondFlag = CallMember(ref OpenReportAndCheckSites.InvokeSite6, 182977,
+                                    ReadMember(ref OpenReportAndCheckSites.GetMemberSite17, CSharpBinderFlags.None, 47747, secondProperty2));
 
-                                if (IsTrue(ref CallSiteCache16.IsTrueSite4, AreEqual(ref CallSiteCache16.EqualSite4, secondFlag, StringTable.Decode(196541), true)))
+                                if (IsTrue(ref OpenReportAndCheckSites.IsTrueSite4, AreEqual(ref OpenReportAndCheckSites.EqualSite4, secondFlag, StringTable.Decode(196541), true)))
                                 {
                                     matches++;
                                     break;
@@ -167,18 +167,18 @@ namespace Validation
         /// </summary>
         private static bool IsWithinPropertyCount(object app, int index)
         {
-            object count = ReadMember(ref CallSiteCache16.GetMemberSite21, CSharpBinderFlags.None, 93794,
-                ReadMember(ref CallSiteCache16.GetMemberSite22, CSharpBinderFlags.None, 182892,
-                    ReadIndex(ref CallSiteCache16.GetIndexSite16,
-                        ReadMember(ref CallSiteCache16.GetMemberSite23, CSharpBinderFlags.ResultIndexed, 20856,
-                            ReadIndex(ref CallSiteCache16.GetIndexSite17,
-                                ReadMember(ref CallSiteCache16.GetMemberSite24, CSharpBinderFlags.ResultIndexed, 183007, app), 0)), 6)));
+            object count = ReadMember(ref OpenReportAndCheckSites.GetMemberSite21, CSharpBinderFlags.None, 93794,
+                ReadMember(ref OpenReportAndCheckSites.GetMemberSite22, CSharpBinderFlags.None, 182892,
+                    ReadIndex(ref OpenReportAndCheckSites.GetIndexSite16,
+                        ReadMember(ref OpenReportAndCheckSites.GetMemberSite23, CSharpBinderFlags.ResultIndexed, 20856,
+                            ReadIndex(ref OpenReportAndCheckSites.GetIndexSite17,
+                                ReadMember(ref OpenReportAndCheckSites.GetMemberSite24, CSharpBinderFlags.ResultIndexed, 183007, app), 0)), 6)));
 
             // The operator sites are created once on first use and then reused for every later
             // call, which avoids rebinding on each loop pass.
-            if (CallSiteCache16.SubtractSite == null)
+            if (OpenReportAndCheckSites.SubtractSite == null)
             {
-                CallSiteCache16.SubtractSite = CallSite<Func<CallSite, object, int, object>>.Create(Binder.BinaryOperation(CSharpBinderFlags.None, ExpressionType.Subtract, typeof(DynamicCallSites2), new CSharpArgumentInfo[]
+                OpenReportAndCheckSites.SubtractSite = CallSite<Func<CallSite, object, int, object>>.Create(Binder.BinaryOperation(CSharpBinderFlags.None, ExpressionType.Subtract, typeof(DynamicCallSites2), new CSharpArgumentInfo[]
                 {
                     CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
                     CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.Constant, null)
@@ -186,19 +186,19 @@ namespace Validation
             }
             // count - 1 is the last valid index. For a count of 0 it is -1, so the <= test fails
             // at index 0.
-            object lastIndex = CallSiteCache16.SubtractSite.Target(CallSiteCache16.SubtractSite, count, 1);
+            object lastIndex = OpenReportAndCheckSites.SubtractSite.Target(OpenReportAndCheckSites.SubtractSite, count, 1);
 
-            if (CallSiteCache16.LessOrEqualSite == null)
+            if (OpenReportAndCheckSites.LessOrEqualSite == null)
             {
-                CallSiteCache16.LessOrEqualSite = CallSite<Func<CallSite, int, object, object>>.Create(Binder.BinaryOperation(CSharpBinderFlags.None, ExpressionType.LessThanOrEqual, typeof(DynamicCallSites2), new CSharpArgumentInfo[]
+                OpenReportAndCheckSites.LessOrEqualSite = CallSite<Func<CallSite, int, object, object>>.Create(Binder.BinaryOperation(CSharpBinderFlags.None, ExpressionType.LessThanOrEqual, typeof(DynamicCallSites2), new CSharpArgumentInfo[]
                 {
                     CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null),
                     CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
                 }));
             }
-            object comparison = CallSiteCache16.LessOrEqualSite.Target(CallSiteCache16.LessOrEqualSite, index, lastIndex);
+            object comparison = OpenReportAndCheckSites.LessOrEqualSite.Target(OpenReportAndCheckSites.LessOrEqualSite, index, lastIndex);
 
-            return IsTrue(ref CallSiteCache16.IsTrueSite5, comparison);
+            return IsTrue(ref OpenReportAndCheckSites.IsTrueSite5, comparison);
         }
 
         /// <summary>

@@ -6,10 +6,10 @@ namespace Validation
     internal partial class DynamicCallSites2
     {
         /// <summary>
-        /// Call sites of DynamicCallSites2.25.cs, built on first use and reused:
+        /// Call sites of OpenReportAndCheck, built on first use and reused:
         /// one field a member read, index, operator or call, typed as its Create call gives it.
         /// </summary>
-        private static class CallSiteCache16
+        private static class OpenReportAndCheckSites
         {
             public static CallSite<Func<CallSite, object, string, object>> EqualSite1;
 

@@ -25,7 +25,7 @@ namespace Validation
 			int rowCount = 0;
 			string query = "";
 			int itemIndex = 0;
-			DynamicCallSites2.CallSiteCacheItem[] items = new DynamicCallSites2.CallSiteCacheItem[1];
+			DynamicCallSites2.CandidateResult[] items = new DynamicCallSites2.CandidateResult[1];
 			bool found = false;
 			object recordsAffected = null;
 			string fieldName = "";
@@ -104,7 +104,7 @@ namespace Validation
 										// -1, so after the first match the array keeps length 1
 										// and item 0 is filled. From then on each match grows the
 										// array by one.
-										Array.Resize<DynamicCallSites2.CallSiteCacheItem>(ref items, itemIndex + 1);
+										Array.Resize<DynamicCallSites2.CandidateResult>(ref items, itemIndex + 1);
 										Array.Resize<string>(ref items[itemIndex].Tags, 1);
 										// Every item starts from a copy of the shared flags, so a
 										// step marked on one item's Codes is not marked on the others.
@@ -162,7 +162,7 @@ namespace Validation
 						report += MaintenanceRunner.FailMessage(2442, false, false, -1);
 					}
 					itemIndex = -1;
-					items = new DynamicCallSites2.CallSiteCacheItem[1];
+					items = new DynamicCallSites2.CandidateResult[1];
 					index = 0;
 					while (index <= Validation.DynamicCallSites3.Application2.CurrentDb().TableDefs.Count - 1)
 					{
@@ -173,7 +173,7 @@ namespace Validation
 							if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[index].Attributes == 0)
 							{
 								itemIndex++;
-								Array.Resize<DynamicCallSites2.CallSiteCacheItem>(ref items, itemIndex + 1);
+								Array.Resize<DynamicCallSites2.CandidateResult>(ref items, itemIndex + 1);
 								Array.Resize<string>(ref items[itemIndex].Tags, 1);
 								items[itemIndex].Codes = (int[])MaintenanceRunner.SharedFlags.Clone();
 								items[itemIndex].Level = itemIndex;

@@ -31,204 +31,204 @@ namespace Validation
                     ((Microsoft.Office.Interop.Access._Application)global::Validation.DynamicCallSites3.Application2).DoCmd.OpenForm((object)StringTable.Decode(203364), Microsoft.Office.Interop.Access.AcFormView.acDesign, Type.Missing, Type.Missing, Microsoft.Office.Interop.Access.AcFormOpenDataMode.acFormPropertySettings, Microsoft.Office.Interop.Access.AcWindowMode.acWindowNormal, Type.Missing); ((Microsoft.Office.Interop.Access._Application)global::Validation.DynamicCallSites3.Application2).DoCmd.OpenForm((object)StringTable.Decode(203364), Microsoft.Office.Interop.Access.AcFormView.acNormal, Type.Missing, Type.Missing, Microsoft.Office.Interop.Access.AcFormOpenDataMode.acFormPropertySettings, Microsoft.Office.Interop.Access.AcWindowMode.acWindowNormal, Type.Missing);
 
                     // Each dynamic call site is built only the first time it is reached and is
-                    // then kept in a static field of CallSiteCache7. Later calls reuse it, so the
+                    // then kept in a static field of ValidateFormStateSites. Later calls reuse it, so the
                     // binding cost is paid once per process.
-                    if (CallSiteCache7.IsTrueSite1 == null)
+                    if (ValidateFormStateSites.IsTrueSite1 == null)
                     {
-                        CallSiteCache7.IsTrueSite1 = CallSite<Func<CallSite, object, bool>>.Create(Binder.UnaryOperation(CSharpBinderFlags.None, ExpressionType.IsTrue, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                        ValidateFormStateSites.IsTrueSite1 = CallSite<Func<CallSite, object, bool>>.Create(Binder.UnaryOperation(CSharpBinderFlags.None, ExpressionType.IsTrue, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                     }
-                    if (CallSiteCache7.EqualSite1 == null)
+                    if (ValidateFormStateSites.EqualSite1 == null)
                     {
-                        CallSiteCache7.EqualSite1 = CallSite<Func<CallSite, object, string, object>>.Create(Binder.BinaryOperation(CSharpBinderFlags.None, ExpressionType.Equal, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.Constant, null) }));
+                        ValidateFormStateSites.EqualSite1 = CallSite<Func<CallSite, object, string, object>>.Create(Binder.BinaryOperation(CSharpBinderFlags.None, ExpressionType.Equal, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.Constant, null) }));
                     }
-                    if (CallSiteCache7.InvokeSite1 == null)
+                    if (ValidateFormStateSites.InvokeSite1 == null)
                     {
-                        CallSiteCache7.InvokeSite1 = CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, StringTable.Decode(182977), null, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                        ValidateFormStateSites.InvokeSite1 = CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, StringTable.Decode(182977), null, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                     }
-                    if (CallSiteCache7.MemberSite1A == null)
+                    if (ValidateFormStateSites.MemberSite1A == null)
                     {
-                        CallSiteCache7.MemberSite1A = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(134116), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                        ValidateFormStateSites.MemberSite1A = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(134116), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                     }
-                    if (CallSiteCache7.MemberSite1B == null)
+                    if (ValidateFormStateSites.MemberSite1B == null)
                     {
-                        CallSiteCache7.MemberSite1B = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(202785), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                        ValidateFormStateSites.MemberSite1B = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(202785), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                     }
-                    if (CallSiteCache7.MemberSite1C == null)
+                    if (ValidateFormStateSites.MemberSite1C == null)
                     {
-                        CallSiteCache7.MemberSite1C = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(184035), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                        ValidateFormStateSites.MemberSite1C = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(184035), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                     }
 
                     // First check: a member reached through the application is invoked and
                     // compared by name with the form opened above. The IsTrue site turns the
                     // dynamic equality result into a bool.
-                    if (CallSiteCache7.IsTrueSite1.Target(CallSiteCache7.IsTrueSite1, CallSiteCache7.EqualSite1.Target(CallSiteCache7.EqualSite1, CallSiteCache7.InvokeSite1.Target(CallSiteCache7.InvokeSite1, CallSiteCache7.MemberSite1A.Target(CallSiteCache7.MemberSite1A, CallSiteCache7.MemberSite1B.Target(CallSiteCache7.MemberSite1B, CallSiteCache7.MemberSite1C.Target(CallSiteCache7.MemberSite1C, (object)global::Validation.DynamicCallSites3.Application2)))), StringTable.Decode(203364))) == true)
+                    if (ValidateFormStateSites.IsTrueSite1.Target(ValidateFormStateSites.IsTrueSite1, ValidateFormStateSites.EqualSite1.Target(ValidateFormStateSites.EqualSite1, ValidateFormStateSites.InvokeSite1.Target(ValidateFormStateSites.InvokeSite1, ValidateFormStateSites.MemberSite1A.Target(ValidateFormStateSites.MemberSite1A, ValidateFormStateSites.MemberSite1B.Target(ValidateFormStateSites.MemberSite1B, ValidateFormStateSites.MemberSite1C.Target(ValidateFormStateSites.MemberSite1C, (object)global::Validation.DynamicCallSites3.Application2)))), StringTable.Decode(203364))) == true)
                     {
 
-                        if (CallSiteCache7.IsTrueSite2 == null)
+                        if (ValidateFormStateSites.IsTrueSite2 == null)
                         {
-                            CallSiteCache7.IsTrueSite2 = CallSite<Func<CallSite, object, bool>>.Create(Binder.UnaryOperation(CSharpBinderFlags.None, ExpressionType.IsTrue, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                            ValidateFormStateSites.IsTrueSite2 = CallSite<Func<CallSite, object, bool>>.Create(Binder.UnaryOperation(CSharpBinderFlags.None, ExpressionType.IsTrue, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                         }
-                        if (CallSiteCache7.EqualSite2 == null)
+                        if (ValidateFormStateSites.EqualSite2 == null)
                         {
-                            CallSiteCache7.EqualSite2 = CallSite<Func<CallSite, object, string, object>>.Create(Binder.BinaryOperation(CSharpBinderFlags.None, ExpressionType.Equal, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.Constant, null) }));
+                            ValidateFormStateSites.EqualSite2 = CallSite<Func<CallSite, object, string, object>>.Create(Binder.BinaryOperation(CSharpBinderFlags.None, ExpressionType.Equal, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.Constant, null) }));
                         }
-                        if (CallSiteCache7.InvokeSite2 == null)
+                        if (ValidateFormStateSites.InvokeSite2 == null)
                         {
-                            CallSiteCache7.InvokeSite2 = CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, StringTable.Decode(182977), null, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                            ValidateFormStateSites.InvokeSite2 = CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, StringTable.Decode(182977), null, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                         }
-                        if (CallSiteCache7.MemberSite2A == null)
+                        if (ValidateFormStateSites.MemberSite2A == null)
                         {
-                            CallSiteCache7.MemberSite2A = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(192041), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                            ValidateFormStateSites.MemberSite2A = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(192041), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                         }
-                        if (CallSiteCache7.MemberSite2B == null)
+                        if (ValidateFormStateSites.MemberSite2B == null)
                         {
-                            CallSiteCache7.MemberSite2B = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(202785), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                            ValidateFormStateSites.MemberSite2B = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(202785), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                         }
-                        if (CallSiteCache7.MemberSite2C == null)
+                        if (ValidateFormStateSites.MemberSite2C == null)
                         {
-                            CallSiteCache7.MemberSite2C = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(184035), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                            ValidateFormStateSites.MemberSite2C = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(184035), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                         }
 
                         // Second check: the same comparison against the form name, reached through
                         // a different member chain. Both checks must pass before any property is
                         // examined.
-                        if (CallSiteCache7.IsTrueSite2.Target(CallSiteCache7.IsTrueSite2, CallSiteCache7.EqualSite2.Target(CallSiteCache7.EqualSite2, CallSiteCache7.InvokeSite2.Target(CallSiteCache7.InvokeSite2, CallSiteCache7.MemberSite2A.Target(CallSiteCache7.MemberSite2A, CallSiteCache7.MemberSite2B.Target(CallSiteCache7.MemberSite2B, CallSiteCache7.MemberSite2C.Target(CallSiteCache7.MemberSite2C, (object)global::Validation.DynamicCallSites3.Application2)))), StringTable.Decode(203364))) == true)
+                        if (ValidateFormStateSites.IsTrueSite2.Target(ValidateFormStateSites.IsTrueSite2, ValidateFormStateSites.EqualSite2.Target(ValidateFormStateSites.EqualSite2, ValidateFormStateSites.InvokeSite2.Target(ValidateFormStateSites.InvokeSite2, ValidateFormStateSites.MemberSite2A.Target(ValidateFormStateSites.MemberSite2A, ValidateFormStateSites.MemberSite2B.Target(ValidateFormStateSites.MemberSite2B, ValidateFormStateSites.MemberSite2C.Target(ValidateFormStateSites.MemberSite2C, (object)global::Validation.DynamicCallSites3.Application2)))), StringTable.Decode(203364))) == true)
                         {
 
-                            if (CallSiteCache7.IsTrueSite3 == null)
+                            if (ValidateFormStateSites.IsTrueSite3 == null)
                             {
-                                CallSiteCache7.IsTrueSite3 = CallSite<Func<CallSite, object, bool>>.Create(Binder.UnaryOperation(CSharpBinderFlags.None, ExpressionType.IsTrue, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                                ValidateFormStateSites.IsTrueSite3 = CallSite<Func<CallSite, object, bool>>.Create(Binder.UnaryOperation(CSharpBinderFlags.None, ExpressionType.IsTrue, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                             }
-                            if (CallSiteCache7.EqualSite3 == null)
+                            if (ValidateFormStateSites.EqualSite3 == null)
                             {
-                                CallSiteCache7.EqualSite3 = CallSite<Func<CallSite, object, bool, object>>.Create(Binder.BinaryOperation(CSharpBinderFlags.None, ExpressionType.Equal, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.Constant, null) }));
+                                ValidateFormStateSites.EqualSite3 = CallSite<Func<CallSite, object, bool, object>>.Create(Binder.BinaryOperation(CSharpBinderFlags.None, ExpressionType.Equal, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.Constant, null) }));
                             }
-                            if (CallSiteCache7.MemberSite3A == null)
+                            if (ValidateFormStateSites.MemberSite3A == null)
                             {
-                                CallSiteCache7.MemberSite3A = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(203379), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                                ValidateFormStateSites.MemberSite3A = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(203379), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                             }
-                            if (CallSiteCache7.MemberSite3B == null)
+                            if (ValidateFormStateSites.MemberSite3B == null)
                             {
-                                CallSiteCache7.MemberSite3B = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(202785), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                                ValidateFormStateSites.MemberSite3B = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(202785), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                             }
-                            if (CallSiteCache7.MemberSite3C == null)
+                            if (ValidateFormStateSites.MemberSite3C == null)
                             {
-                                CallSiteCache7.MemberSite3C = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(184035), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                                ValidateFormStateSites.MemberSite3C = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(184035), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                             }
 
                             // A form-level property must equal false. If the dynamic result is not
                             // a bool, the equality site decides the outcome at run time.
-                            if (CallSiteCache7.IsTrueSite3.Target(CallSiteCache7.IsTrueSite3, CallSiteCache7.EqualSite3.Target(CallSiteCache7.EqualSite3, CallSiteCache7.MemberSite3A.Target(CallSiteCache7.MemberSite3A, CallSiteCache7.MemberSite3B.Target(CallSiteCache7.MemberSite3B, CallSiteCache7.MemberSite3C.Target(CallSiteCache7.MemberSite3C, (object)global::Validation.DynamicCallSites3.Application2))), false)) == true)
+                            if (ValidateFormStateSites.IsTrueSite3.Target(ValidateFormStateSites.IsTrueSite3, ValidateFormStateSites.EqualSite3.Target(ValidateFormStateSites.EqualSite3, ValidateFormStateSites.MemberSite3A.Target(ValidateFormStateSites.MemberSite3A, ValidateFormStateSites.MemberSite3B.Target(ValidateFormStateSites.MemberSite3B, ValidateFormStateSites.MemberSite3C.Target(ValidateFormStateSites.MemberSite3C, (object)global::Validation.DynamicCallSites3.Application2))), false)) == true)
                             {
 
-                                if (CallSiteCache7.IsTrueSite4 == null)
+                                if (ValidateFormStateSites.IsTrueSite4 == null)
                                 {
-                                    CallSiteCache7.IsTrueSite4 = CallSite<Func<CallSite, object, bool>>.Create(Binder.UnaryOperation(CSharpBinderFlags.None, ExpressionType.IsTrue, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                                    ValidateFormStateSites.IsTrueSite4 = CallSite<Func<CallSite, object, bool>>.Create(Binder.UnaryOperation(CSharpBinderFlags.None, ExpressionType.IsTrue, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                                 }
-                                if (CallSiteCache7.EqualSite4 == null)
+                                if (ValidateFormStateSites.EqualSite4 == null)
                                 {
-                                    CallSiteCache7.EqualSite4 = CallSite<Func<CallSite, object, bool, object>>.Create(Binder.BinaryOperation(CSharpBinderFlags.None, ExpressionType.Equal, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.Constant, null) }));
+                                    ValidateFormStateSites.EqualSite4 = CallSite<Func<CallSite, object, bool, object>>.Create(Binder.BinaryOperation(CSharpBinderFlags.None, ExpressionType.Equal, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.Constant, null) }));
                                 }
-                                if (CallSiteCache7.MemberSite4A == null)
+                                if (ValidateFormStateSites.MemberSite4A == null)
                                 {
-                                    CallSiteCache7.MemberSite4A = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(203406), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                                    ValidateFormStateSites.MemberSite4A = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(203406), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                                 }
-                                if (CallSiteCache7.MemberSite4B == null)
+                                if (ValidateFormStateSites.MemberSite4B == null)
                                 {
-                                    CallSiteCache7.MemberSite4B = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(202785), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                                    ValidateFormStateSites.MemberSite4B = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(202785), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                                 }
-                                if (CallSiteCache7.MemberSite4C == null)
+                                if (ValidateFormStateSites.MemberSite4C == null)
                                 {
-                                    CallSiteCache7.MemberSite4C = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(184035), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                                    ValidateFormStateSites.MemberSite4C = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(184035), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                                 }
 
                                 // A second form-level property must equal true.
-                                if (CallSiteCache7.IsTrueSite4.Target(CallSiteCache7.IsTrueSite4, CallSiteCache7.EqualSite4.Target(CallSiteCache7.EqualSite4, CallSiteCache7.MemberSite4A.Target(CallSiteCache7.MemberSite4A, CallSiteCache7.MemberSite4B.Target(CallSiteCache7.MemberSite4B, CallSiteCache7.MemberSite4C.Target(CallSiteCache7.MemberSite4C, (object)global::Validation.DynamicCallSites3.Application2))), true)) == true)
+                                if (ValidateFormStateSites.IsTrueSite4.Target(ValidateFormStateSites.IsTrueSite4, ValidateFormStateSites.EqualSite4.Target(ValidateFormStateSites.EqualSite4, ValidateFormStateSites.MemberSite4A.Target(ValidateFormStateSites.MemberSite4A, ValidateFormStateSites.MemberSite4B.Target(ValidateFormStateSites.MemberSite4B, ValidateFormStateSites.MemberSite4C.Target(ValidateFormStateSites.MemberSite4C, (object)global::Validation.DynamicCallSites3.Application2))), true)) == true)
                                 {
 
-                                    if (CallSiteCache7.IsTrueSite5 == null)
+                                    if (ValidateFormStateSites.IsTrueSite5 == null)
                                     {
-                                        CallSiteCache7.IsTrueSite5 = CallSite<Func<CallSite, object, bool>>.Create(Binder.UnaryOperation(CSharpBinderFlags.None, ExpressionType.IsTrue, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                                        ValidateFormStateSites.IsTrueSite5 = CallSite<Func<CallSite, object, bool>>.Create(Binder.UnaryOperation(CSharpBinderFlags.None, ExpressionType.IsTrue, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                                     }
-                                    if (CallSiteCache7.EqualSite5 == null)
+                                    if (ValidateFormStateSites.EqualSite5 == null)
                                     {
-                                        CallSiteCache7.EqualSite5 = CallSite<Func<CallSite, object, int, object>>.Create(Binder.BinaryOperation(CSharpBinderFlags.None, ExpressionType.Equal, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.Constant, null) }));
+                                        ValidateFormStateSites.EqualSite5 = CallSite<Func<CallSite, object, int, object>>.Create(Binder.BinaryOperation(CSharpBinderFlags.None, ExpressionType.Equal, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.Constant, null) }));
                                     }
-                                    if (CallSiteCache7.MemberSite5A == null)
+                                    if (ValidateFormStateSites.MemberSite5A == null)
                                     {
-                                        CallSiteCache7.MemberSite5A = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(196133), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                                        ValidateFormStateSites.MemberSite5A = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(196133), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                                     }
-                                    if (CallSiteCache7.MemberSite5B == null)
+                                    if (ValidateFormStateSites.MemberSite5B == null)
                                     {
-                                        CallSiteCache7.MemberSite5B = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(202785), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                                        ValidateFormStateSites.MemberSite5B = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(202785), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                                     }
-                                    if (CallSiteCache7.MemberSite5C == null)
+                                    if (ValidateFormStateSites.MemberSite5C == null)
                                     {
-                                        CallSiteCache7.MemberSite5C = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(184035), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                                        ValidateFormStateSites.MemberSite5C = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(184035), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                                     }
 
                                     // A property must equal the integer 4.
-                                    if (CallSiteCache7.IsTrueSite5.Target(CallSiteCache7.IsTrueSite5, CallSiteCache7.EqualSite5.Target(CallSiteCache7.EqualSite5, CallSiteCache7.MemberSite5A.Target(CallSiteCache7.MemberSite5A, CallSiteCache7.MemberSite5B.Target(CallSiteCache7.MemberSite5B, CallSiteCache7.MemberSite5C.Target(CallSiteCache7.MemberSite5C, (object)global::Validation.DynamicCallSites3.Application2))), 4)) == true)
+                                    if (ValidateFormStateSites.IsTrueSite5.Target(ValidateFormStateSites.IsTrueSite5, ValidateFormStateSites.EqualSite5.Target(ValidateFormStateSites.EqualSite5, ValidateFormStateSites.MemberSite5A.Target(ValidateFormStateSites.MemberSite5A, ValidateFormStateSites.MemberSite5B.Target(ValidateFormStateSites.MemberSite5B, ValidateFormStateSites.MemberSite5C.Target(ValidateFormStateSites.MemberSite5C, (object)global::Validation.DynamicCallSites3.Application2))), 4)) == true)
                                     {
 
-                                        if (CallSiteCache7.IsTrueSite6 == null)
+                                        if (ValidateFormStateSites.IsTrueSite6 == null)
                                         {
-                                            CallSiteCache7.IsTrueSite6 = CallSite<Func<CallSite, object, bool>>.Create(Binder.UnaryOperation(CSharpBinderFlags.None, ExpressionType.IsTrue, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                                            ValidateFormStateSites.IsTrueSite6 = CallSite<Func<CallSite, object, bool>>.Create(Binder.UnaryOperation(CSharpBinderFlags.None, ExpressionType.IsTrue, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                                         }
-                                        if (CallSiteCache7.EqualSite6 == null)
+                                        if (ValidateFormStateSites.EqualSite6 == null)
                                         {
-                                            CallSiteCache7.EqualSite6 = CallSite<Func<CallSite, object, int, object>>.Create(Binder.BinaryOperation(CSharpBinderFlags.None, ExpressionType.Equal, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.Constant, null) }));
+                                            ValidateFormStateSites.EqualSite6 = CallSite<Func<CallSite, object, int, object>>.Create(Binder.BinaryOperation(CSharpBinderFlags.None, ExpressionType.Equal, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.Constant, null) }));
                                         }
-                                        if (CallSiteCache7.MemberSite6A == null)
+                                        if (ValidateFormStateSites.MemberSite6A == null)
                                         {
-                                            CallSiteCache7.MemberSite6A = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(93794), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                                            ValidateFormStateSites.MemberSite6A = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(93794), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                                         }
-                                        if (CallSiteCache7.MemberSite6B == null)
+                                        if (ValidateFormStateSites.MemberSite6B == null)
                                         {
-                                            CallSiteCache7.MemberSite6B = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(182892), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                                            ValidateFormStateSites.MemberSite6B = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(182892), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                                         }
-                                        if (CallSiteCache7.MemberSite6C == null)
+                                        if (ValidateFormStateSites.MemberSite6C == null)
                                         {
-                                            CallSiteCache7.MemberSite6C = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(202785), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                                            ValidateFormStateSites.MemberSite6C = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(202785), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                                         }
-                                        if (CallSiteCache7.MemberSite6D == null)
+                                        if (ValidateFormStateSites.MemberSite6D == null)
                                         {
-                                            CallSiteCache7.MemberSite6D = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(184035), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                                            ValidateFormStateSites.MemberSite6D = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(184035), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                                         }
 
                                         // The form must hold exactly 6 items in the collection
                                         // that is counted here. The loop below walks that same
                                         // collection.
-                                        if (CallSiteCache7.IsTrueSite6.Target(CallSiteCache7.IsTrueSite6, CallSiteCache7.EqualSite6.Target(CallSiteCache7.EqualSite6, CallSiteCache7.MemberSite6A.Target(CallSiteCache7.MemberSite6A, CallSiteCache7.MemberSite6B.Target(CallSiteCache7.MemberSite6B, CallSiteCache7.MemberSite6C.Target(CallSiteCache7.MemberSite6C, CallSiteCache7.MemberSite6D.Target(CallSiteCache7.MemberSite6D, (object)global::Validation.DynamicCallSites3.Application2)))), 6)) == true)
+                                        if (ValidateFormStateSites.IsTrueSite6.Target(ValidateFormStateSites.IsTrueSite6, ValidateFormStateSites.EqualSite6.Target(ValidateFormStateSites.EqualSite6, ValidateFormStateSites.MemberSite6A.Target(ValidateFormStateSites.MemberSite6A, ValidateFormStateSites.MemberSite6B.Target(ValidateFormStateSites.MemberSite6B, ValidateFormStateSites.MemberSite6C.Target(ValidateFormStateSites.MemberSite6C, ValidateFormStateSites.MemberSite6D.Target(ValidateFormStateSites.MemberSite6D, (object)global::Validation.DynamicCallSites3.Application2)))), 6)) == true)
                                         {
 
-                                            if (CallSiteCache7.LoopTestSite == null)
+                                            if (ValidateFormStateSites.LoopTestSite == null)
                                             {
-                                                CallSiteCache7.LoopTestSite = CallSite<Func<CallSite, object, bool>>.Create(Binder.UnaryOperation(CSharpBinderFlags.None, ExpressionType.IsTrue, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                                                ValidateFormStateSites.LoopTestSite = CallSite<Func<CallSite, object, bool>>.Create(Binder.UnaryOperation(CSharpBinderFlags.None, ExpressionType.IsTrue, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                                             }
-                                            if (CallSiteCache7.LessOrEqualSite == null)
+                                            if (ValidateFormStateSites.LessOrEqualSite == null)
                                             {
-                                                CallSiteCache7.LessOrEqualSite = CallSite<Func<CallSite, int, object, object>>.Create(Binder.BinaryOperation(CSharpBinderFlags.None, ExpressionType.LessThanOrEqual, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                                                ValidateFormStateSites.LessOrEqualSite = CallSite<Func<CallSite, int, object, object>>.Create(Binder.BinaryOperation(CSharpBinderFlags.None, ExpressionType.LessThanOrEqual, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                                             }
-                                            if (CallSiteCache7.SubtractSite == null)
+                                            if (ValidateFormStateSites.SubtractSite == null)
                                             {
-                                                CallSiteCache7.SubtractSite = CallSite<Func<CallSite, object, int, object>>.Create(Binder.BinaryOperation(CSharpBinderFlags.None, ExpressionType.Subtract, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.Constant, null) }));
+                                                ValidateFormStateSites.SubtractSite = CallSite<Func<CallSite, object, int, object>>.Create(Binder.BinaryOperation(CSharpBinderFlags.None, ExpressionType.Subtract, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.Constant, null) }));
                                             }
-                                            if (CallSiteCache7.LoopMemberSiteA == null)
+                                            if (ValidateFormStateSites.LoopMemberSiteA == null)
                                             {
-                                                CallSiteCache7.LoopMemberSiteA = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(93794), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                                                ValidateFormStateSites.LoopMemberSiteA = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(93794), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                                             }
-                                            if (CallSiteCache7.LoopMemberSiteB == null)
+                                            if (ValidateFormStateSites.LoopMemberSiteB == null)
                                             {
-                                                CallSiteCache7.LoopMemberSiteB = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(182892), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                                                ValidateFormStateSites.LoopMemberSiteB = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(182892), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                                             }
-                                            if (CallSiteCache7.LoopMemberSiteC == null)
+                                            if (ValidateFormStateSites.LoopMemberSiteC == null)
                                             {
-                                                CallSiteCache7.LoopMemberSiteC = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(202785), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                                                ValidateFormStateSites.LoopMemberSiteC = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(202785), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                                             }
-                                            if (CallSiteCache7.LoopMemberSiteD == null)
+                                            if (ValidateFormStateSites.LoopMemberSiteD == null)
                                             {
-                                                CallSiteCache7.LoopMemberSiteD = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(184035), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                                                ValidateFormStateSites.LoopMemberSiteD = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(184035), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                                             }
 
                                             {
@@ -239,7 +239,7 @@ namespace Validation
                                                 // because it tests d <= count - 1. With 6 items, d
                                                 // takes the values 0 to 5. An empty collection gives
                                                 // -1, so the body never runs.
-                                                for (d = 0; CallSiteCache7.LoopTestSite.Target(CallSiteCache7.LoopTestSite, CallSiteCache7.LessOrEqualSite.Target(CallSiteCache7.LessOrEqualSite, d, CallSiteCache7.SubtractSite.Target(CallSiteCache7.SubtractSite, CallSiteCache7.LoopMemberSiteA.Target(CallSiteCache7.LoopMemberSiteA, CallSiteCache7.LoopMemberSiteB.Target(CallSiteCache7.LoopMemberSiteB, CallSiteCache7.LoopMemberSiteC.Target(CallSiteCache7.LoopMemberSiteC, CallSiteCache7.LoopMemberSiteD.Target(CallSiteCache7.LoopMemberSiteD, (object)global::Validation.DynamicCallSites3.Application2)))), 1))); d = d + 1)
+                                                for (d = 0; ValidateFormStateSites.LoopTestSite.Target(ValidateFormStateSites.LoopTestSite, ValidateFormStateSites.LessOrEqualSite.Target(ValidateFormStateSites.LessOrEqualSite, d, ValidateFormStateSites.SubtractSite.Target(ValidateFormStateSites.SubtractSite, ValidateFormStateSites.LoopMemberSiteA.Target(ValidateFormStateSites.LoopMemberSiteA, ValidateFormStateSites.LoopMemberSiteB.Target(ValidateFormStateSites.LoopMemberSiteB, ValidateFormStateSites.LoopMemberSiteC.Target(ValidateFormStateSites.LoopMemberSiteC, ValidateFormStateSites.LoopMemberSiteD.Target(ValidateFormStateSites.LoopMemberSiteD, (object)global::Validation.DynamicCallSites3.Application2)))), 1))); d = d + 1)
                                                 {
                                                     {
                                                         // If reading one item throws, that item is skipped
@@ -247,30 +247,30 @@ namespace Validation
                                                         // still checked.
                                                         try
                                                         {
-                                                            if (CallSiteCache7.ItemMemberSiteA == null)
+                                                            if (ValidateFormStateSites.ItemMemberSiteA == null)
                                                             {
-                                                                CallSiteCache7.ItemMemberSiteA = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(134116), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                                                                ValidateFormStateSites.ItemMemberSiteA = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(134116), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                                                             }
-                                                            if (CallSiteCache7.ItemIndexSite == null)
+                                                            if (ValidateFormStateSites.ItemIndexSite == null)
                                                             {
-                                                                CallSiteCache7.ItemIndexSite = CallSite<Func<CallSite, object, object, object>>.Create(Binder.GetIndex(CSharpBinderFlags.None, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null) }));
+                                                                ValidateFormStateSites.ItemIndexSite = CallSite<Func<CallSite, object, object, object>>.Create(Binder.GetIndex(CSharpBinderFlags.None, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null) }));
                                                             }
-                                                            if (CallSiteCache7.ItemMemberSiteB == null)
+                                                            if (ValidateFormStateSites.ItemMemberSiteB == null)
                                                             {
-                                                                CallSiteCache7.ItemMemberSiteB = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.ResultIndexed, StringTable.Decode(182892), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                                                                ValidateFormStateSites.ItemMemberSiteB = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.ResultIndexed, StringTable.Decode(182892), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                                                             }
-                                                            if (CallSiteCache7.ItemMemberSiteC == null)
+                                                            if (ValidateFormStateSites.ItemMemberSiteC == null)
                                                             {
-                                                                CallSiteCache7.ItemMemberSiteC = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(202785), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                                                                ValidateFormStateSites.ItemMemberSiteC = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(202785), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                                                             }
-                                                            if (CallSiteCache7.ItemMemberSiteD == null)
+                                                            if (ValidateFormStateSites.ItemMemberSiteD == null)
                                                             {
-                                                                CallSiteCache7.ItemMemberSiteD = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(184035), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+                                                                ValidateFormStateSites.ItemMemberSiteD = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(184035), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                                                             }
 
                                                             // The item's name is read at index d and turned into
                                                             // a string for the name comparisons.
-                                                            string sp = CallSiteCache7.ItemMemberSiteA.Target(CallSiteCache7.ItemMemberSiteA, CallSiteCache7.ItemIndexSite.Target(CallSiteCache7.ItemIndexSite, CallSiteCache7.ItemMemberSiteB.Target(CallSiteCache7.ItemMemberSiteB, CallSiteCache7.ItemMemberSiteC.Target(CallSiteCache7.ItemMemberSiteC, CallSiteCache7.ItemMemberSiteD.Target(CallSiteCache7.ItemMemberSiteD, (object)global::Validation.DynamicCallSites3.Application2))), (object)d)).ToString();
+                                                            string sp = ValidateFormStateSites.ItemMemberSiteA.Target(ValidateFormStateSites.ItemMemberSiteA, ValidateFormStateSites.ItemIndexSite.Target(ValidateFormStateSites.ItemIndexSite, ValidateFormStateSites.ItemMemberSiteB.Target(ValidateFormStateSites.ItemMemberSiteB, ValidateFormStateSites.ItemMemberSiteC.Target(ValidateFormStateSites.ItemMemberSiteC, ValidateFormStateSites.ItemMemberSiteD.Target(ValidateFormStateSites.ItemMemberSiteD, (object)global::Validation.DynamicCallSites3.Application2))), (object)d)).ToString();
 
                                                             // Each expected name adds a distinct power of two:
                                                             // 2, 8 and 16. The third argument is passed as 1 to

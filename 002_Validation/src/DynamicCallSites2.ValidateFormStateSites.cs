@@ -6,10 +6,10 @@ namespace Validation
     internal partial class DynamicCallSites2
     {
         /// <summary>
-        /// Call sites of Form_Stash.cs.cs, built on first use and reused:
+        /// Call sites of ValidateFormState, built on first use and reused:
         /// one field a member read, index, operator or call, typed as its Create call gives it.
         /// </summary>
-        private static class CallSiteCache7
+        private static class ValidateFormStateSites
         {
             public static CallSite<Func<CallSite, object, string, object>> EqualSite1;
 

@@ -32,7 +32,7 @@ namespace Validation
             string[] columnParts = null;
             bool columnMatch = false;
             string tableName = "";
-            DynamicCallSites2.CallSiteCacheItem[] items = new DynamicCallSites2.CallSiteCacheItem[1];
+            DynamicCallSites2.CandidateResult[] items = new DynamicCallSites2.CandidateResult[1];
             string databasePath = StateHolder.DatabasePath + StringTable.Decode(115500) + databaseFileName + StringTable.Decode(1005) + (IsAuditMode == true || IsCompactMode == true || IsRepairMode == true || IsLegacyFormat == true ? StringTable.Decode(172839) : StringTable.Decode(172850));
             bool file_mmmia = OpenDatabase(databasePath);
             MemoryCleaner.Refresh();
