@@ -12,7 +12,7 @@ namespace Validation
 
              (
 
-             int ac010
+             int questionId
 
              )
 
@@ -49,11 +49,11 @@ namespace Validation
                             {
                                 y = 0;
                                 r = 0;
-                                object vu1 = null;
+                                object recordsAffected = null;
                                 dbl = ((Microsoft.Office.Interop.Access.Application)DynamicCallSites3.Application2).CurrentProject.Connection;
                                 // The form name and field from the table are concatenated into the
                                 // query text.
-                                rs = dbl.Execute(StringTable.Decode(151546) + filenum[StateHolder.AccessVersion][0] + StringTable.Decode(151575) + filenum[StateHolder.AccessVersion][1] + StringTable.Decode(101625), out vu1, -1);
+                                rs = dbl.Execute(StringTable.Decode(151546) + filenum[StateHolder.AccessVersion][0] + StringTable.Decode(151575) + filenum[StateHolder.AccessVersion][1] + StringTable.Decode(101625), out recordsAffected, -1);
                                 if (!rs.EOF)
                                 {
                                     r += 1;
@@ -99,8 +99,8 @@ namespace Validation
                             {
                                 if (DynamicCallSites.GetPropertyValue(ctl.Properties, StringTable.Decode(116290)).Equals(filenum[StateHolder.AccessVersion][1]))
                                 {
-                                    var vcc = DynamicCallSites.GetPropertyValue(ctl.Properties, StringTable.Decode(206785)).ToString().ToLower();
-                                    if (!(vcc.Equals(StringTable.Decode(22618))))
+                                    var visibility = DynamicCallSites.GetPropertyValue(ctl.Properties, StringTable.Decode(206785)).ToString().ToLower();
+                                    if (!(visibility.Equals(StringTable.Decode(22618))))
                                     {
                                         // As in the normal-view path, a control whose visibility
                                         // does not match is skipped without querying the table.
@@ -108,9 +108,9 @@ namespace Validation
                                     }
                                     y = 0;
                                     r = 0;
-                                    object vu2 = null;
+                                    object recordsAffected = null;
                                     dbl = ((Microsoft.Office.Interop.Access.Application)DynamicCallSites3.Application2).CurrentProject.Connection;
-                                    rs = dbl.Execute(StringTable.Decode(151546) + filenum[StateHolder.AccessVersion][0] + StringTable.Decode(151575) + filenum[StateHolder.AccessVersion][1] + StringTable.Decode(101625), out vu2, -1);
+                                    rs = dbl.Execute(StringTable.Decode(151546) + filenum[StateHolder.AccessVersion][0] + StringTable.Decode(151575) + filenum[StateHolder.AccessVersion][1] + StringTable.Decode(101625), out recordsAffected, -1);
                                     if (!rs.EOF)
                                     {
                                         r += 1;
@@ -143,7 +143,7 @@ namespace Validation
                 // The score passed on is y, and the string is built from y and r. After a match
                 // both are 2, giving "12" + "2" + "2" + "2" + "6" + "12" = "12222612". With no
                 // match both stay 0, giving "000000".
-                if (ResultReporter.Report((ac010), (y), ((r + r + r + r + r + y).ToString() + y.ToString() + r.ToString() + r.ToString() + (y + y + y).ToString() + (r + r + y + r + r + y + r).ToString()).Trim()))
+                if (ResultReporter.Report((questionId), (y), ((r + r + r + r + r + y).ToString() + y.ToString() + r.ToString() + r.ToString() + (y + y + y).ToString() + (r + r + y + r + r + y + r).ToString()).Trim()))
                 {
                     // 1 is returned only when the reporter accepts the result. Every other path
                     // returns 0.

@@ -34,13 +34,13 @@ namespace Validation
             string tableName = "";
             DynamicCallSites2.CandidateResult[] items = new DynamicCallSites2.CandidateResult[1];
             string databasePath = StateHolder.DatabasePath + StringTable.Decode(115500) + databaseFileName + StringTable.Decode(1005) + (IsAuditMode == true || IsCompactMode == true || IsRepairMode == true || IsLegacyFormat == true ? StringTable.Decode(172839) : StringTable.Decode(172850));
-            bool file_mmmia = OpenDatabase(databasePath);
+            OpenDatabase(databasePath);
             MemoryCleaner.Refresh();
             if (DynamicCallSites3.Application2.Visible)
             {
                 if (DynamicCallSites3.Application2.CurrentProject.FullName.ToLower() == (StateHolder.DatabasePath + StringTable.Decode(115500) + databaseFileName + StringTable.Decode(150668)).ToLower() || DynamicCallSites3.Application2.CurrentProject.FullName.ToLower() == (StateHolder.DatabasePath + StringTable.Decode(115500) + databaseFileName + StringTable.Decode(115531)).ToLower())
                 {
-                    bool file_mmmia2 = AttachApplication(ref DynamicCallSites3.Application2);
+                    AttachApplication(ref DynamicCallSites3.Application2);
                     score = 0;
                     fieldIndex = 0;
                     boundColumn = 0;
@@ -48,12 +48,12 @@ namespace Validation
                     columnMatch = false;
                     tableName = "";
                     tableName = StringTable.Decode(175621);
-                    bool haveerr = false;
+                    bool tableMissing = false;
                     try
                     {
                         // The field count is read first only to prove the table exists; if the
                         // first name fails, the second decoded name is tried, and if both fail
-                        // haveerr makes the whole field check fail.
+                        // tableMissing makes the whole field check fail.
                         fieldIndex = DynamicCallSites3.Application2.CurrentDb().TableDefs[tableName].Fields.Count;
                     }
                     catch
@@ -65,24 +65,24 @@ namespace Validation
                         }
                         catch
                         {
-                            haveerr = true;
+                            tableMissing = true;
                         }
                     }
-                    if (haveerr == false)
+                    if (tableMissing == false)
                     {
-                        int file_mmmia3 = MaintenanceRunner.MarkPassed(2445, true, true);
+                        MaintenanceRunner.MarkPassed(2445, true, true);
 
                         // Exactly five fields earns one point; any other count adds the step
                         // message to errors but the per-field checks still run.
                         if (fieldIndex == 5)
                         {
-                            int file_mmmia4 = MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), tableName);
-                            int file_mmmia5 = MaintenanceRunner.MarkPassed(2418, true, false);
+                            MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), tableName);
+                            MaintenanceRunner.MarkPassed(2418, true, false);
                             score++;
                         }
                         else
                         {
-                            int file_mmmia6 = MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), tableName);
+                            MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), tableName);
                             errors = errors + MaintenanceRunner.FailMessage(2418, true, false, -1);
                         }
                         // itemIndex starts at -1 so the first qualifying field lands in slot 0; it
@@ -103,7 +103,7 @@ namespace Validation
                                     {
                                         if (DynamicCallSites3.Application2.CurrentDb().TableDefs[tableName].Fields[fieldIndex].Name.ToString() != StringTable.Decode(175767))
                                         {
-                                            int file_mmmia7 = MaintenanceRunner.MarkPassed(2425, true, false);
+                                            MaintenanceRunner.MarkPassed(2425, true, false);
 
                                             itemIndex++;
                                             // The array grows by one per graded field, so
@@ -133,37 +133,37 @@ namespace Validation
                                                 // the second the table name; this order repeats
                                                 // before every check so the message built next
                                                 // refers to the right field.
-                                                int file_mmmia8 = MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
-                                                int file_mmmia9 = MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
-                                                int file_mmmia10 = MaintenanceRunner.MarkPassed(2419, ref items[itemIndex].Codes, true);
+                                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
+                                                MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
+                                                MaintenanceRunner.MarkPassed(2419, ref items[itemIndex].Codes, true);
                                             }
                                             else
                                             {
-                                                string file_mmmiaivv = "";
-                                                int file_mmmia11 = MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
-                                                int file_mmmia12 = MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
-                                                file_mmmiaivv = MaintenanceRunner.FailMessage(2419, true, true, currentItem);
+                                                string message = "";
+                                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
+                                                MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
+                                                message = MaintenanceRunner.FailMessage(2419, true, true, currentItem);
                                                 // A failed check adds its message both to Tags and
                                                 // to Title, one line each; Title is what later goes
                                                 // into errors.
-                                                AppendMessage(ref items[itemIndex].Tags, file_mmmiaivv);
-                                                items[itemIndex].Title = items[itemIndex].Title + file_mmmiaivv + System.Environment.NewLine;
+                                                AppendMessage(ref items[itemIndex].Tags, message);
+                                                items[itemIndex].Title = items[itemIndex].Title + message + System.Environment.NewLine;
                                             }
                                             if (DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Properties[StringTable.Decode(45178)].Value.ToString() == StringTable.Decode(38012))
                                             {
-                                                int file_mmmia13 = MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
-                                                int file_mmmia14 = MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
-                                                int file_mmmia15 = MaintenanceRunner.MarkPassed(2420, ref items[itemIndex].Codes, true);
+                                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
+                                                MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
+                                                MaintenanceRunner.MarkPassed(2420, ref items[itemIndex].Codes, true);
                                                 items[itemIndex].Rating = items[itemIndex].Rating + 1;
                                             }
                                             else
                                             {
-                                                string file_mmmiaivv = "";
-                                                int file_mmmia16 = MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
-                                                int file_mmmia17 = MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
-                                                file_mmmiaivv = MaintenanceRunner.FailMessage(2420, true, true, currentItem);
-                                                AppendMessage(ref items[itemIndex].Tags, file_mmmiaivv);
-                                                items[itemIndex].Title = items[itemIndex].Title + file_mmmiaivv + System.Environment.NewLine;
+                                                string message = "";
+                                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
+                                                MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
+                                                message = MaintenanceRunner.FailMessage(2420, true, true, currentItem);
+                                                AppendMessage(ref items[itemIndex].Tags, message);
+                                                items[itemIndex].Title = items[itemIndex].Title + message + System.Environment.NewLine;
                                             }
                                             // The row source must contain all three decoded
                                             // substrings; InStr returns a position from 1 up, so >
@@ -172,19 +172,19 @@ namespace Validation
                                                 && MaintenanceRunner.InStr(1, DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Properties[StringTable.Decode(44327)].Value.ToString(), StringTable.Decode(175799), 1) > 0
                                                 && MaintenanceRunner.InStr(1, DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Properties[StringTable.Decode(44327)].Value.ToString(), StringTable.Decode(175814), 1) > 0)
                                             {
-                                                int file_mmmia18 = MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
-                                                int file_mmmia19 = MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
-                                                int file_mmmia20 = MaintenanceRunner.MarkPassed(2421, ref items[itemIndex].Codes, true);
+                                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
+                                                MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
+                                                MaintenanceRunner.MarkPassed(2421, ref items[itemIndex].Codes, true);
                                                 items[itemIndex].Rating = items[itemIndex].Rating + 1;
                                             }
                                             else
                                             {
-                                                string file_mmmiaivv = "";
-                                                int file_mmmia21 = MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
-                                                int file_mmmia22 = MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
-                                                file_mmmiaivv = MaintenanceRunner.FailMessage(2421, true, true, currentItem);
-                                                AppendMessage(ref items[itemIndex].Tags, file_mmmiaivv);
-                                                items[itemIndex].Title = items[itemIndex].Title + file_mmmiaivv + System.Environment.NewLine;
+                                                string message = "";
+                                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
+                                                MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
+                                                message = MaintenanceRunner.FailMessage(2421, true, true, currentItem);
+                                                AppendMessage(ref items[itemIndex].Tags, message);
+                                                items[itemIndex].Title = items[itemIndex].Title + message + System.Environment.NewLine;
                                             }
                                             // Reading the bound column, row source and column
                                             // widths can throw when a field has no lookup
@@ -230,37 +230,37 @@ namespace Validation
                                                 // outside the loop and would otherwise carry over to
                                                 // the next field.
                                                 columnMatch = false;
-                                                int file_mmmia23 = MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
-                                                int file_mmmia24 = MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
-                                                int file_mmmia25 = MaintenanceRunner.MarkPassed(2422, ref items[itemIndex].Codes, true);
+                                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
+                                                MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
+                                                MaintenanceRunner.MarkPassed(2422, ref items[itemIndex].Codes, true);
                                                 items[itemIndex].Rating = items[itemIndex].Rating + 1;
                                             }
                                             else
                                             {
-                                                string file_mmmiaivv = "";
-                                                int file_mmmia26 = MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
-                                                int file_mmmia27 = MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
-                                                file_mmmiaivv = MaintenanceRunner.FailMessage(2422, true, true, currentItem);
-                                                AppendMessage(ref items[itemIndex].Tags, file_mmmiaivv);
-                                                items[itemIndex].Title = items[itemIndex].Title + file_mmmiaivv + System.Environment.NewLine;
+                                                string message = "";
+                                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
+                                                MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
+                                                message = MaintenanceRunner.FailMessage(2422, true, true, currentItem);
+                                                AppendMessage(ref items[itemIndex].Tags, message);
+                                                items[itemIndex].Title = items[itemIndex].Title + message + System.Environment.NewLine;
                                             }
                                             // DAO type codes 2 (Byte) and 10 (Text) both pass the
                                             // data type check.
                                             if (DynamicCallSites3.Application2.CurrentDb().TableDefs[tableName].Fields[fieldIndex].Type == 2 || DynamicCallSites3.Application2.CurrentDb().TableDefs[tableName].Fields[fieldIndex].Type == 10)
                                             {
-                                                int file_mmmia28 = MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
-                                                int file_mmmia29 = MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
-                                                int file_mmmia30 = MaintenanceRunner.MarkPassed(2423, ref items[itemIndex].Codes, true);
+                                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
+                                                MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
+                                                MaintenanceRunner.MarkPassed(2423, ref items[itemIndex].Codes, true);
                                                 items[itemIndex].Rating = items[itemIndex].Rating + 1;
                                             }
                                             else
                                             {
-                                                string file_mmmiaivv = "";
-                                                int file_mmmia31 = MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
-                                                int file_mmmia32 = MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
-                                                file_mmmiaivv = MaintenanceRunner.FailMessage(2423, true, true, currentItem);
-                                                AppendMessage(ref items[itemIndex].Tags, file_mmmiaivv);
-                                                items[itemIndex].Title = items[itemIndex].Title + file_mmmiaivv + System.Environment.NewLine;
+                                                string message = "";
+                                                MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Name.ToString());
+                                                MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);
+                                                message = MaintenanceRunner.FailMessage(2423, true, true, currentItem);
+                                                AppendMessage(ref items[itemIndex].Tags, message);
+                                                items[itemIndex].Title = items[itemIndex].Title + message + System.Environment.NewLine;
                                             }
                                         }
                                     }
@@ -271,7 +271,7 @@ namespace Validation
                         // step 2424's message goes straight into errors.
                         if (itemIndex >= 0)
                         {
-                            int file_mmmia33 = MaintenanceRunner.MarkPassed(2425, true, true);
+                            MaintenanceRunner.MarkPassed(2425, true, true);
                             // After MergeResults, items[0] holds the combined result, so its
                             // Title, Rating and Level are used below.
                             MergeResults(ref items, StringTable.Decode(175829), true);
@@ -288,12 +288,12 @@ namespace Validation
                             errors = errors + items[0].Title;
                             // The merged Rating is cast to int and added to the table-count point.
                             score = score + (int)items[0].Rating;
-                            int file_mmmia34 = MaintenanceRunner.CommitResult(items[0].Level);
+                            MaintenanceRunner.CommitResult(items[0].Level);
                             MaintenanceRunner.FailMessage(2424, false, false, -1);
                         }
                         else
                         {
-                            int file_mmmia35 = MaintenanceRunner.MarkPassed(2425, true, true);
+                            MaintenanceRunner.MarkPassed(2425, true, true);
                             errors = errors + MaintenanceRunner.FailMessage(2424, false, false, -1);
                         }
                     }
