@@ -11,7 +11,7 @@ namespace Validation
     {
         /// <summary>
         /// All Interop calls go through this cast of the shared application object, so restarting
-        /// the application at line 47 is picked up without storing a new reference.
+        /// the application (StartApplication) is picked up without storing a new reference.
         /// </summary>
         private static Access._Application AccessApp
         {

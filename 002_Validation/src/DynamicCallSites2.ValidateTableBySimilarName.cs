@@ -8,7 +8,7 @@ namespace Validation
 		/// <summary>
 		/// Grades the table task for questionId. Each passed check is marked and counted, and each
 		/// failed one appends its message to errors. A score is returned or reported only through
-		/// the branch at 1323; everything else returns 0.
+		/// the reporting branch at the end; everything else returns 0.
 		/// </summary>
 		public static int ValidateTableBySimilarName(int questionId)
 		{
@@ -58,7 +58,7 @@ namespace Validation
 			{
 				// Checks run only when the open project's full path matches one of two expected
 				// file names in the version folder, compared after ToLower. Otherwise errors are
-				// composed at 1316 and no check runs.
+				// composed at the end and no check runs.
 				if (Validation.DynamicCallSites3.Application2.CurrentProject.FullName.ToLower() == string.Concat(new string[]
 				{
 					StateHolder.DatabasePath,
@@ -81,7 +81,7 @@ namespace Validation
 					index = 0;
 					// First pass: an exact, case-insensitive name match against two accepted names
 					// per Access version. break keeps the first match in TableDefs order, and
-					// tableName takes the database's own casing, which 157 later compares exactly.
+					// tableName takes the database's own casing, which a later check compares exactly.
 					while (index <= Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs.Count - 1)
 					{
 						if (StringTable.Decode(36425) == StateHolder.AccessVersion)
@@ -147,7 +147,7 @@ namespace Validation
 						}
 						// With no hits, slot 0 still holds a default NamedValue, whose Name is
 						// null rather than empty. So this test passes, the single-slot branch
-						// copies null into tableName, and the null check at 150 turns it back into
+						// copies null into tableName, and the null check below turns it back into
 						// "".
 						if (candidates[0].Name != "")
 						{
@@ -178,7 +178,7 @@ namespace Validation
 							tableName = "";
 						}
 					}
-					// Needed after the fuzzy search, which can assign a null Name (see 124).
+					// Needed after the fuzzy search, which can assign a null Name (see above).
 					// Without it the != "" test below would treat null as a found table and index
 					// TableDefs with null.
 					if (tableName == null)
@@ -932,7 +932,7 @@ namespace Validation
 									// marker is reused here as a flag after serving as the
 									// table-search counter and best score. Resetting it matters: a
 									// leftover nonzero value would suppress the 611 failure
-									// message at 1170. It becomes 1 only when the two-part route
+									// message further down. It becomes 1 only when the two-part route
 									// earns 610.
 									marker = 0;
 									if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(44327)].Value != null && Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(44327)].Value.ToString() != "")
@@ -980,7 +980,7 @@ namespace Validation
 												// 0 and 2 are joined and rowParts[1] is checked. In
 												// both cases rowParts must have exactly two items.
 												// This route only sets lookupValid; it is scored
-												// once at 1163 and never touches 610.
+												// once further down and never touches 610.
 												if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45178)].Value.ToString() == StringTable.Decode(38012))
 												{
 													if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45150)].Value.ToString() == StringTable.Decode(16461))
@@ -1263,7 +1263,7 @@ namespace Validation
 							// Reached when neither lookup route set lookupValid and marker is
 							// still 0. The two-part route can call MarkCheck(611, true) and still
 							// end here if it missed 610, because only 610 sets marker. If the
-							// reset at 863 was never reached, marker keeps what the table search
+							// reset above was never reached, marker keeps what the table search
 							// left. That is 1 after a single fuzzy candidate, or the best score
 							// after several, and either value skips this message.
 							errors += MaintenanceRunner.FailMessage(611, false, false, -1);
@@ -1437,7 +1437,7 @@ namespace Validation
 				}
 				// ResetCountOnFail is shared state and is not cleared on entry. When neither data
 				// branch ran, a value left from an earlier call still zeroes the count here and
-				// blocks the full-marks path at 1325.
+				// blocks the full-marks path below.
 				if (Validation.DynamicCallSites3.ConfigConstants.ResetCountOnFail)
 				{
 					score = 0;
