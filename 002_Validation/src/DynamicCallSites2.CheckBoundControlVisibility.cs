@@ -35,10 +35,10 @@ namespace Validation
             {
                 try
                 {
-                    ((Microsoft.Office.Interop.Access.Application)DynamicCallSites3.Application2).DoCmd.OpenForm(filenum[StateHolder.AccessVersion][0],
+                    DynamicCallSites3.Application2.DoCmd.OpenForm(filenum[StateHolder.AccessVersion][0],
                     AcFormView.acNormal, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
                     // Count - 1 because the loop bound below is inclusive.
-                    n = ((Microsoft.Office.Interop.Access.Application)DynamicCallSites3.Application2).Forms[filenum[StateHolder.AccessVersion][0]].Controls.Count - 1;
+                    n = DynamicCallSites3.Application2.Forms[filenum[StateHolder.AccessVersion][0]].Controls.Count - 1;
                     for (k = 0; k <= n; k++)
                     {
                         // Read through dynamic because ControlSource and Visible are not members
@@ -50,7 +50,7 @@ namespace Validation
                                 y = 0;
                                 r = 0;
                                 object recordsAffected = null;
-                                dbl = ((Microsoft.Office.Interop.Access.Application)DynamicCallSites3.Application2).CurrentProject.Connection;
+                                dbl = DynamicCallSites3.Application2.CurrentProject.Connection;
                                 // The form name and field from the table are concatenated into the
                                 // query text.
                                 rs = dbl.Execute(StringTable.Decode(151546) + filenum[StateHolder.AccessVersion][0] + StringTable.Decode(151575) + filenum[StateHolder.AccessVersion][1] + StringTable.Decode(101625), out recordsAffected, -1);
@@ -85,7 +85,7 @@ namespace Validation
                 }
                 catch
                 {
-                    ((Microsoft.Office.Interop.Access.Application)DynamicCallSites3.Application2).DoCmd.OpenForm(filenum[StateHolder.AccessVersion][0],
+                    DynamicCallSites3.Application2.DoCmd.OpenForm(filenum[StateHolder.AccessVersion][0],
                     AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
                     try
                     {
@@ -109,7 +109,7 @@ namespace Validation
                                     y = 0;
                                     r = 0;
                                     object recordsAffected = null;
-                                    dbl = ((Microsoft.Office.Interop.Access.Application)DynamicCallSites3.Application2).CurrentProject.Connection;
+                                    dbl = DynamicCallSites3.Application2.CurrentProject.Connection;
                                     rs = dbl.Execute(StringTable.Decode(151546) + filenum[StateHolder.AccessVersion][0] + StringTable.Decode(151575) + filenum[StateHolder.AccessVersion][1] + StringTable.Decode(101625), out recordsAffected, -1);
                                     if (!rs.EOF)
                                     {

@@ -18,7 +18,7 @@ namespace Validation
             formsByVersion.Add(StringTable.Decode(17179), new object[] { StringTable.Decode(38407), 10908 });
             if ((object)DynamicCallSites3.Application2 != null)
             {
-                ((Microsoft.Office.Interop.Access.Application)DynamicCallSites3.Application2).DoCmd.OpenForm(formsByVersion[StateHolder.AccessVersion][0]);
+                DynamicCallSites3.Application2.DoCmd.OpenForm(formsByVersion[StateHolder.AccessVersion][0]);
                 score = 0;
                 // The control count is fetched again through late-bound calls on every pass;
                 // controls are addressed by zero-based index up to count - 1, so a form with no
