@@ -24,28 +24,28 @@ namespace Validation
             int r = 0;
             int y = 0;
 
-            Dictionary<string, string[]> filenum = new Dictionary<string, string[]>();
+            Dictionary<string, string[]> formSettings = new Dictionary<string, string[]>();
             // Each entry is keyed by StateHolder.AccessVersion. Its array holds the form name [0],
             // the bound field [1], the record field to read [2] and the expected value [3].
-            filenum.Add(StringTable.Decode(1986), new string[] { StringTable.Decode(38365), StringTable.Decode(122647), StringTable.Decode(71054), StringTable.Decode(206738) });
-            filenum.Add(StringTable.Decode(36425), new string[] { StringTable.Decode(38319), StringTable.Decode(129013), StringTable.Decode(71182), StringTable.Decode(206751) });
-            filenum.Add(StringTable.Decode(17179), new string[] { StringTable.Decode(38407), StringTable.Decode(206764), StringTable.Decode(71334), StringTable.Decode(206751) });
+            formSettings.Add(StringTable.Decode(1986), new string[] { StringTable.Decode(38365), StringTable.Decode(122647), StringTable.Decode(71054), StringTable.Decode(206738) });
+            formSettings.Add(StringTable.Decode(36425), new string[] { StringTable.Decode(38319), StringTable.Decode(129013), StringTable.Decode(71182), StringTable.Decode(206751) });
+            formSettings.Add(StringTable.Decode(17179), new string[] { StringTable.Decode(38407), StringTable.Decode(206764), StringTable.Decode(71334), StringTable.Decode(206751) });
 
             if ((object)DynamicCallSites3.Application2 != null)
             {
                 try
                 {
-                    DynamicCallSites3.Application2.DoCmd.OpenForm(filenum[StateHolder.AccessVersion][0],
+                    DynamicCallSites3.Application2.DoCmd.OpenForm(formSettings[StateHolder.AccessVersion][0],
                     AcFormView.acNormal, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
                     // Count - 1 because the loop bound below is inclusive.
-                    n = DynamicCallSites3.Application2.Forms[filenum[StateHolder.AccessVersion][0]].Controls.Count - 1;
+                    n = DynamicCallSites3.Application2.Forms[formSettings[StateHolder.AccessVersion][0]].Controls.Count - 1;
                     for (k = 0; k <= n; k++)
                     {
                         // Read through dynamic because ControlSource and Visible are not members
                         // of the base Control interface.
-                        if (((dynamic)DynamicCallSites3.Application2).Forms[filenum[StateHolder.AccessVersion][0]].Controls[k].ControlSource.ToString().Equals(filenum[StateHolder.AccessVersion][1]))
+                        if (((dynamic)DynamicCallSites3.Application2).Forms[formSettings[StateHolder.AccessVersion][0]].Controls[k].ControlSource.ToString().Equals(formSettings[StateHolder.AccessVersion][1]))
                         {
-                            if (((dynamic)DynamicCallSites3.Application2).Forms[filenum[StateHolder.AccessVersion][0]].Controls[k].Visible.ToString().ToLower().Equals(StringTable.Decode(22618)))
+                            if (((dynamic)DynamicCallSites3.Application2).Forms[formSettings[StateHolder.AccessVersion][0]].Controls[k].Visible.ToString().ToLower().Equals(StringTable.Decode(22618)))
                             {
                                 y = 0;
                                 r = 0;
@@ -53,11 +53,11 @@ namespace Validation
                                 dbl = DynamicCallSites3.Application2.CurrentProject.Connection;
                                 // The form name and field from the table are concatenated into the
                                 // query text.
-                                rs = dbl.Execute(StringTable.Decode(151546) + filenum[StateHolder.AccessVersion][0] + StringTable.Decode(151575) + filenum[StateHolder.AccessVersion][1] + StringTable.Decode(101625), out recordsAffected, -1);
+                                rs = dbl.Execute(StringTable.Decode(151546) + formSettings[StateHolder.AccessVersion][0] + StringTable.Decode(151575) + formSettings[StateHolder.AccessVersion][1] + StringTable.Decode(101625), out recordsAffected, -1);
                                 if (!rs.EOF)
                                 {
                                     r += 1;
-                                    if (((object)rs.Fields[filenum[StateHolder.AccessVersion][2]].Value).ToString().Equals(filenum[StateHolder.AccessVersion][3]))
+                                    if (((object)rs.Fields[formSettings[StateHolder.AccessVersion][2]].Value).ToString().Equals(formSettings[StateHolder.AccessVersion][3]))
                                     {
                                         y += 1;
                                     }
@@ -85,19 +85,19 @@ namespace Validation
                 }
                 catch
                 {
-                    DynamicCallSites3.Application2.DoCmd.OpenForm(filenum[StateHolder.AccessVersion][0],
+                    DynamicCallSites3.Application2.DoCmd.OpenForm(formSettings[StateHolder.AccessVersion][0],
                     AcFormView.acDesign, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
                     try
                     {
                         // Design view exposes control properties through the Properties collection
                         // when the normal-view scan threw.
-                        foreach (Microsoft.Office.Interop.Access.Control ctl in ((dynamic)DynamicCallSites3.Application2).Forms[filenum[StateHolder.AccessVersion][0]].Controls)
+                        foreach (Microsoft.Office.Interop.Access.Control ctl in ((dynamic)DynamicCallSites3.Application2).Forms[formSettings[StateHolder.AccessVersion][0]].Controls)
                         {
                             // This per-control catch skips controls whose property lookup or
                             // comparison throws, so the scan continues with the next control.
                             try
                             {
-                                if (DynamicCallSites.GetPropertyValue(ctl.Properties, StringTable.Decode(116290)).Equals(filenum[StateHolder.AccessVersion][1]))
+                                if (DynamicCallSites.GetPropertyValue(ctl.Properties, StringTable.Decode(116290)).Equals(formSettings[StateHolder.AccessVersion][1]))
                                 {
                                     var visibility = DynamicCallSites.GetPropertyValue(ctl.Properties, StringTable.Decode(206785)).ToString().ToLower();
                                     if (!(visibility.Equals(StringTable.Decode(22618))))
@@ -110,11 +110,11 @@ namespace Validation
                                     r = 0;
                                     object recordsAffected = null;
                                     dbl = DynamicCallSites3.Application2.CurrentProject.Connection;
-                                    rs = dbl.Execute(StringTable.Decode(151546) + filenum[StateHolder.AccessVersion][0] + StringTable.Decode(151575) + filenum[StateHolder.AccessVersion][1] + StringTable.Decode(101625), out recordsAffected, -1);
+                                    rs = dbl.Execute(StringTable.Decode(151546) + formSettings[StateHolder.AccessVersion][0] + StringTable.Decode(151575) + formSettings[StateHolder.AccessVersion][1] + StringTable.Decode(101625), out recordsAffected, -1);
                                     if (!rs.EOF)
                                     {
                                         r += 1;
-                                        if (((object)rs.Fields[filenum[StateHolder.AccessVersion][2]].Value).ToString().Equals(filenum[StateHolder.AccessVersion][3]))
+                                        if (((object)rs.Fields[formSettings[StateHolder.AccessVersion][2]].Value).ToString().Equals(formSettings[StateHolder.AccessVersion][3]))
                                         {
                                             y += 1;
                                         }

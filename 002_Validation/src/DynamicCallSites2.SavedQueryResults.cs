@@ -53,12 +53,12 @@ namespace Validation
                     num2++;
                 }
 
-                object outrs = null;
+                object recordsAffected = null;
               
                 connection = DynamicCallSites3.Application2.CurrentProject.Connection;
                 // Reading Fields[...].Value takes the first row. If the query returns no rows,
                 // ADODB raises an error here rather than failing the check.
-                ADODB.Recordset recordset = connection.Execute(StringTable.Decode(101419) + dictionary[StateHolder.AccessVersion][1] + StringTable.Decode(101442) + dictionary[StateHolder.AccessVersion][0], out outrs);
+                ADODB.Recordset recordset = connection.Execute(StringTable.Decode(101419) + dictionary[StateHolder.AccessVersion][1] + StringTable.Decode(101442) + dictionary[StateHolder.AccessVersion][0], out recordsAffected);
                 
                 // double.Parse uses the current culture. The value passes within ±0.001 of 19, so
                 // 19.0005 counts and 19.002 does not.
@@ -69,7 +69,7 @@ namespace Validation
                 recordset.Close();
                 
 
-                ADODB.Recordset recordset2 = connection.Execute(StringTable.Decode(100925) + dictionary[StateHolder.AccessVersion][0] + StringTable.Decode(100910) + dictionary[StateHolder.AccessVersion][1] + StringTable.Decode(101608) + dictionary[StateHolder.AccessVersion][1] + StringTable.Decode(101625), out outrs);
+                ADODB.Recordset recordset2 = connection.Execute(StringTable.Decode(100925) + dictionary[StateHolder.AccessVersion][0] + StringTable.Decode(100910) + dictionary[StateHolder.AccessVersion][1] + StringTable.Decode(101608) + dictionary[StateHolder.AccessVersion][1] + StringTable.Decode(101625), out recordsAffected);
                
                 // The check compares text, so it depends on how the provider's value converts with
                 // ToString.
@@ -136,9 +136,9 @@ namespace Validation
                 {
                     num3++;
                 }
-                object outrs = null;
+                object recordsAffected = null;
                 ADODB.Connection connection2 = DynamicCallSites3.Application2.CurrentProject.Connection;
-                ADODB.Recordset recordset2 = connection2.Execute(StringTable.Decode(101419) + dictionary[StateHolder.AccessVersion][1] + StringTable.Decode(101442) + dictionary[StateHolder.AccessVersion][0], out outrs);
+                ADODB.Recordset recordset2 = connection2.Execute(StringTable.Decode(101419) + dictionary[StateHolder.AccessVersion][1] + StringTable.Decode(101442) + dictionary[StateHolder.AccessVersion][0], out recordsAffected);
                 // The tolerance here is ±0.0001 around 39.18640.
                 if (Math.Abs(double.Parse(recordset2.Fields[StringTable.Decode(100989)].Value.ToString()) - 39.18640) < 0.0001)
                 {
@@ -207,15 +207,15 @@ namespace Validation
                         num3++;
                     }
 
-                    object outrs = null;
+                    object recordsAffected = null;
                     ADODB.Connection connection = DynamicCallSites3.Application2.CurrentProject.Connection;
-                    ADODB.Recordset recordset = connection.Execute(StringTable.Decode(102316), out outrs);
+                    ADODB.Recordset recordset = connection.Execute(StringTable.Decode(102316), out recordsAffected);
                     if (((object)recordset.Fields[StringTable.Decode(100989)].Value).ToString() == StringTable.Decode(102423))
                     {
                         num3++;
                     }
                     recordset.Close();
-                    ADODB.Recordset recordset2 = connection.Execute(StringTable.Decode(102428), out outrs);
+                    ADODB.Recordset recordset2 = connection.Execute(StringTable.Decode(102428), out recordsAffected);
                     if (((object)recordset2.Fields[StringTable.Decode(100989)].Value).ToString() == StringTable.Decode(102574))
                     {
                         num3++;
@@ -255,15 +255,15 @@ namespace Validation
                     {
                         num3++;
                     }
-                    object outrs = null;
+                    object recordsAffected = null;
                     ADODB.Connection connection = DynamicCallSites3.Application2.CurrentProject.Connection;
-                    ADODB.Recordset recordset = connection.Execute(StringTable.Decode(102951), out outrs);
+                    ADODB.Recordset recordset = connection.Execute(StringTable.Decode(102951), out recordsAffected);
                     if (((object)recordset.Fields[StringTable.Decode(100989)].Value).ToString() == StringTable.Decode(102423))
                     {
                         num3++;
                     }
                     recordset.Close();
-                    ADODB.Recordset recordset2 = connection.Execute(StringTable.Decode(103058), out outrs);
+                    ADODB.Recordset recordset2 = connection.Execute(StringTable.Decode(103058), out recordsAffected);
                     if (((object)recordset2.Fields[StringTable.Decode(100989)].Value).ToString() == StringTable.Decode(102574))
                     {
                         num3++;
