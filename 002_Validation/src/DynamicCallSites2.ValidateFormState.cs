@@ -270,22 +270,22 @@ namespace Validation
 
                                                             // The item's name is read at index d and turned into
                                                             // a string for the name comparisons.
-                                                            string sp = ValidateFormStateSites.ItemMemberSiteA.Target(ValidateFormStateSites.ItemMemberSiteA, ValidateFormStateSites.ItemIndexSite.Target(ValidateFormStateSites.ItemIndexSite, ValidateFormStateSites.ItemMemberSiteB.Target(ValidateFormStateSites.ItemMemberSiteB, ValidateFormStateSites.ItemMemberSiteC.Target(ValidateFormStateSites.ItemMemberSiteC, ValidateFormStateSites.ItemMemberSiteD.Target(ValidateFormStateSites.ItemMemberSiteD, (object)global::Validation.DynamicCallSites3.Application2))), (object)d)).ToString();
+                                                            string itemName = ValidateFormStateSites.ItemMemberSiteA.Target(ValidateFormStateSites.ItemMemberSiteA, ValidateFormStateSites.ItemIndexSite.Target(ValidateFormStateSites.ItemIndexSite, ValidateFormStateSites.ItemMemberSiteB.Target(ValidateFormStateSites.ItemMemberSiteB, ValidateFormStateSites.ItemMemberSiteC.Target(ValidateFormStateSites.ItemMemberSiteC, ValidateFormStateSites.ItemMemberSiteD.Target(ValidateFormStateSites.ItemMemberSiteD, (object)global::Validation.DynamicCallSites3.Application2))), (object)d)).ToString();
 
                                                             // Each expected name adds a distinct power of two:
                                                             // 2, 8 and 16. The third argument is passed as 1 to
                                                             // CompareText on every comparison.
-                                                            if (MaintenanceRunner.StrComp(sp, StringTable.Decode(73248), 1) == 0)
+                                                            if (MaintenanceRunner.StrComp(itemName, StringTable.Decode(73248), 1) == 0)
                                                             {
                                                                 k = k + 2;
                                                             }
 
-                                                            if (MaintenanceRunner.StrComp(sp, StringTable.Decode(156612), 1) == 0)
+                                                            if (MaintenanceRunner.StrComp(itemName, StringTable.Decode(156612), 1) == 0)
                                                             {
                                                                 k = k + 8;
                                                             }
 
-                                                            if (MaintenanceRunner.StrComp(sp, StringTable.Decode(70813), 1) == 0)
+                                                            if (MaintenanceRunner.StrComp(itemName, StringTable.Decode(70813), 1) == 0)
                                                             {
                                                                 k = k + 16;
                                                             }
