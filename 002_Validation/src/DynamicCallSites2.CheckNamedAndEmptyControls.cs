@@ -41,11 +41,11 @@ namespace Validation {
 
 				// The form is looked up again on every call rather than cached, so each check
 				// reads the currently open form.
-				Func<object> form = () => GetDynamicIndex(GetDynamicMember28(DynamicCallSites3.Application2, formsMember, true), q[StateHolder.AccessVersion][0]);
-				Func<int, dynamic> namedValue = i => InvokeDynamicMember28(GetDynamicMember28(GetDynamicIndex(GetDynamicMember28(form(), controlsMember, true), q[StateHolder.AccessVersion][i]), valueMember, false), convertMethod);
-				Func<int, object> detailControl = i => GetDynamicIndex(GetDynamicMember28(GetDynamicIndex(GetDynamicMember28(form(), sectionMember, true), 0), controlsMember, true), i);
-				Func<int, dynamic> controlKey = i => InvokeDynamicMember28(GetDynamicMember28(detailControl(i), keyMember, false), convertMethod);
-				Func<int, dynamic> controlValue = i => InvokeDynamicMember28(GetDynamicMember28(detailControl(i), valueMember, false), convertMethod);
+				Func<object> form = () => GetDynamicIndex(GetDynamicMemberForNamedAndEmptyControls(DynamicCallSites3.Application2, formsMember, true), q[StateHolder.AccessVersion][0]);
+				Func<int, dynamic> namedValue = i => InvokeDynamicMemberForNamedAndEmptyControls(GetDynamicMemberForNamedAndEmptyControls(GetDynamicIndex(GetDynamicMemberForNamedAndEmptyControls(form(), controlsMember, true), q[StateHolder.AccessVersion][i]), valueMember, false), convertMethod);
+				Func<int, object> detailControl = i => GetDynamicIndex(GetDynamicMemberForNamedAndEmptyControls(GetDynamicIndex(GetDynamicMemberForNamedAndEmptyControls(form(), sectionMember, true), 0), controlsMember, true), i);
+				Func<int, dynamic> controlKey = i => InvokeDynamicMemberForNamedAndEmptyControls(GetDynamicMemberForNamedAndEmptyControls(detailControl(i), keyMember, false), convertMethod);
+				Func<int, dynamic> controlValue = i => InvokeDynamicMemberForNamedAndEmptyControls(GetDynamicMemberForNamedAndEmptyControls(detailControl(i), valueMember, false), convertMethod);
 
 				if (namedValue(1) == q[StateHolder.AccessVersion][1]) { e++; }
 				if (namedValue(2) == q[StateHolder.AccessVersion][2]) { e++; }
@@ -54,7 +54,7 @@ namespace Validation {
 				k = 0;
 				// The upper bound is re-evaluated each pass; with zero controls the loop does not
 				// run.
-				for (d = 0; d <= (dynamic)GetDynamicMember28(GetDynamicMember28(GetDynamicIndex(GetDynamicMember28(form(), sectionMember, true), 0), controlsMember, false), countMember, false) - 1; d++)
+				for (d = 0; d <= (dynamic)GetDynamicMemberForNamedAndEmptyControls(GetDynamicMemberForNamedAndEmptyControls(GetDynamicIndex(GetDynamicMemberForNamedAndEmptyControls(form(), sectionMember, true), 0), controlsMember, false), countMember, false) - 1; d++)
 				{
 					try
 					{
@@ -90,7 +90,7 @@ namespace Validation {
 			return 0;
 		}
 
-		private static object GetDynamicMember28(object target, string name, bool indexed)
+		private static object GetDynamicMemberForNamedAndEmptyControls(object target, string name, bool indexed)
 		{
 			CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(indexed ? CSharpBinderFlags.ResultIndexed : CSharpBinderFlags.None, name, typeof(DynamicCallSites2), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
 			return site.Target(site, target);
@@ -101,7 +101,7 @@ namespace Validation {
 			return ((dynamic)target)[index];
 		}
 
-		private static dynamic InvokeDynamicMember28(object target, string name)
+		private static dynamic InvokeDynamicMemberForNamedAndEmptyControls(object target, string name)
 		{
 			CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(DynamicCallSites2), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
 			return site.Target(site, target);

@@ -26,14 +26,14 @@ namespace Validation
                 // controls plus any further matching controls.
                 e = 1;
                 ((Microsoft.Office.Interop.Access._Application)DynamicCallSites3.Application2).DoCmd.OpenForm(q[StateHolder.AccessVersion][0], Microsoft.Office.Interop.Access.AcFormView.acNormal, Type.Missing, Type.Missing, Microsoft.Office.Interop.Access.AcFormOpenDataMode.acFormPropertySettings, Microsoft.Office.Interop.Access.AcWindowMode.acWindowNormal, Type.Missing);
-                if ((dynamic)InvokeMember3(GetMember3(NamedControl3(q[StateHolder.AccessVersion][0], q[StateHolder.AccessVersion][1]), StringTable.Decode(116290), false), StringTable.Decode(182977)) == q[StateHolder.AccessVersion][1]) e++;
-                if ((dynamic)InvokeMember3(GetMember3(NamedControl3(q[StateHolder.AccessVersion][0], q[StateHolder.AccessVersion][2]), StringTable.Decode(116290), false), StringTable.Decode(182977)) == q[StateHolder.AccessVersion][2]) e++;
-                if ((dynamic)InvokeMember3(GetMember3(NamedControl3(q[StateHolder.AccessVersion][0], q[StateHolder.AccessVersion][3]), StringTable.Decode(116290), false), StringTable.Decode(182977)) == q[StateHolder.AccessVersion][3]) e++;
+                if ((dynamic)InvokeMemberForNamedControlSettings(GetMemberForNamedControlSettings(NamedControl(q[StateHolder.AccessVersion][0], q[StateHolder.AccessVersion][1]), StringTable.Decode(116290), false), StringTable.Decode(182977)) == q[StateHolder.AccessVersion][1]) e++;
+                if ((dynamic)InvokeMemberForNamedControlSettings(GetMemberForNamedControlSettings(NamedControl(q[StateHolder.AccessVersion][0], q[StateHolder.AccessVersion][2]), StringTable.Decode(116290), false), StringTable.Decode(182977)) == q[StateHolder.AccessVersion][2]) e++;
+                if ((dynamic)InvokeMemberForNamedControlSettings(GetMemberForNamedControlSettings(NamedControl(q[StateHolder.AccessVersion][0], q[StateHolder.AccessVersion][3]), StringTable.Decode(116290), false), StringTable.Decode(182977)) == q[StateHolder.AccessVersion][3]) e++;
                 k = 0;
                 d = 0;
                 // Loops over every index of the controls collection in the form's first section,
                 // re-reading the count each pass; an empty section runs zero times.
-                while (d <= (dynamic)GetMember3(GetMember3(((dynamic)GetMember3(OpenedForm3(q[StateHolder.AccessVersion][0]), StringTable.Decode(20856), true))[0], StringTable.Decode(182892), false), StringTable.Decode(93794), false) - 1)
+                while (d <= (dynamic)GetMemberForNamedControlSettings(GetMemberForNamedControlSettings(((dynamic)GetMemberForNamedControlSettings(OpenedForm(q[StateHolder.AccessVersion][0]), StringTable.Decode(20856), true))[0], StringTable.Decode(182892), false), StringTable.Decode(93794), false) - 1)
                 {
                     try
                     {
@@ -42,17 +42,17 @@ namespace Validation
                         k++;
                         // Only controls other than the three named ones are tested further; each
                         // is compared by one member's value against all three names.
-                        if ((dynamic)InvokeMember3(GetMember3(FormControl3(q[StateHolder.AccessVersion][0], d), StringTable.Decode(134116), false), StringTable.Decode(182977)) != q[StateHolder.AccessVersion][1]
-                            && (dynamic)InvokeMember3(GetMember3(FormControl3(q[StateHolder.AccessVersion][0], d), StringTable.Decode(134116), false), StringTable.Decode(182977)) != q[StateHolder.AccessVersion][2]
-                            && (dynamic)InvokeMember3(GetMember3(FormControl3(q[StateHolder.AccessVersion][0], d), StringTable.Decode(134116), false), StringTable.Decode(182977)) != q[StateHolder.AccessVersion][3])
+                        if ((dynamic)InvokeMemberForNamedControlSettings(GetMemberForNamedControlSettings(FormControl(q[StateHolder.AccessVersion][0], d), StringTable.Decode(134116), false), StringTable.Decode(182977)) != q[StateHolder.AccessVersion][1]
+                            && (dynamic)InvokeMemberForNamedControlSettings(GetMemberForNamedControlSettings(FormControl(q[StateHolder.AccessVersion][0], d), StringTable.Decode(134116), false), StringTable.Decode(182977)) != q[StateHolder.AccessVersion][2]
+                            && (dynamic)InvokeMemberForNamedControlSettings(GetMemberForNamedControlSettings(FormControl(q[StateHolder.AccessVersion][0], d), StringTable.Decode(134116), false), StringTable.Decode(182977)) != q[StateHolder.AccessVersion][3])
                         {
-                            if ((dynamic)InvokeMember3(InvokeMember3(GetMember3(FormControl3(q[StateHolder.AccessVersion][0], d), StringTable.Decode(116290), false), StringTable.Decode(182977)), StringTable.Decode(192349)) == q[StateHolder.AccessVersion][4])
+                            if ((dynamic)InvokeMemberForNamedControlSettings(InvokeMemberForNamedControlSettings(GetMemberForNamedControlSettings(FormControl(q[StateHolder.AccessVersion][0], d), StringTable.Decode(116290), false), StringTable.Decode(182977)), StringTable.Decode(192349)) == q[StateHolder.AccessVersion][4])
                             {
-                                if ((dynamic)InvokeMember3(InvokeMember3(GetMember3(FormControl3(q[StateHolder.AccessVersion][0], d), StringTable.Decode(134116), false), StringTable.Decode(182977)), StringTable.Decode(192349)) != q[StateHolder.AccessVersion][5])
+                                if ((dynamic)InvokeMemberForNamedControlSettings(InvokeMemberForNamedControlSettings(GetMemberForNamedControlSettings(FormControl(q[StateHolder.AccessVersion][0], d), StringTable.Decode(134116), false), StringTable.Decode(182977)), StringTable.Decode(192349)) != q[StateHolder.AccessVersion][5])
                                 {
-                                    if ((dynamic)InvokeMember3(GetMember3(FormControl3(q[StateHolder.AccessVersion][0], d), StringTable.Decode(47747), false), StringTable.Decode(182977)) == StringTable.Decode(196541))
+                                    if ((dynamic)InvokeMemberForNamedControlSettings(GetMemberForNamedControlSettings(FormControl(q[StateHolder.AccessVersion][0], d), StringTable.Decode(47747), false), StringTable.Decode(182977)) == StringTable.Decode(196541))
                                     {
-                                        if ((dynamic)InvokeMember3(GetMember3(FormControl3(q[StateHolder.AccessVersion][0], d), StringTable.Decode(38041), false), StringTable.Decode(182977)) == StringTable.Decode(38012)) { e++; }
+                                        if ((dynamic)InvokeMemberForNamedControlSettings(GetMemberForNamedControlSettings(FormControl(q[StateHolder.AccessVersion][0], d), StringTable.Decode(38041), false), StringTable.Decode(182977)) == StringTable.Decode(38012)) { e++; }
                                     }
                                 }
                             }
@@ -71,34 +71,34 @@ namespace Validation
             return 0;
         }
 
-        private static object OpenedForm3(string formName)
+        private static object OpenedForm(string formName)
         {
-            object forms = GetMember3((object)DynamicCallSites3.Application2, StringTable.Decode(182909), true);
+            object forms = GetMemberForNamedControlSettings((object)DynamicCallSites3.Application2, StringTable.Decode(182909), true);
             return ((dynamic)forms)[formName];
         }
 
-        private static object NamedControl3(string formName, string controlName)
+        private static object NamedControl(string formName, string controlName)
         {
-            return ((dynamic)GetMember3(OpenedForm3(formName), StringTable.Decode(182892), true))[controlName];
+            return ((dynamic)GetMemberForNamedControlSettings(OpenedForm(formName), StringTable.Decode(182892), true))[controlName];
         }
 
-        private static object FormControl3(string formName, int index)
+        private static object FormControl(string formName, int index)
         {
             // Only section 0 is searched, so controls in other sections are never counted.
-            object section = ((dynamic)GetMember3(OpenedForm3(formName), StringTable.Decode(20856), true))[0];
-            return ((dynamic)GetMember3(section, StringTable.Decode(182892), true))[index];
+            object section = ((dynamic)GetMemberForNamedControlSettings(OpenedForm(formName), StringTable.Decode(20856), true))[0];
+            return ((dynamic)GetMemberForNamedControlSettings(section, StringTable.Decode(182892), true))[index];
         }
 
         /// <summary>
         /// A fresh call site is built on every call, so no binding is cached between calls.
         /// </summary>
-        private static object GetMember3(object target, string name, bool indexed)
+        private static object GetMemberForNamedControlSettings(object target, string name, bool indexed)
         {
             CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(indexed ? CSharpBinderFlags.ResultIndexed : CSharpBinderFlags.None, name, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
             return site.Target(site, target);
         }
 
-        private static object InvokeMember3(object target, string name)
+        private static object InvokeMemberForNamedControlSettings(object target, string name)
         {
             CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
             return site.Target(site, target);

@@ -66,30 +66,30 @@ namespace Validation
         {
             // ResultIndexed tells the binder the result is indexed immediately afterwards, as in
             // forms[formName].
-            dynamic forms = GetMember40((object)DynamicCallSites3.Application2, StringTable.Decode(182909), true);
+            dynamic forms = GetMemberForWeightedControlValues((object)DynamicCallSites3.Application2, StringTable.Decode(182909), true);
             return forms[formName];
         }
 
         private static object GetControl(object formName, int index)
         {
-            dynamic controls = GetMember40(GetForm(formName), StringTable.Decode(182892), true);
+            dynamic controls = GetMemberForWeightedControlValues(GetForm(formName), StringTable.Decode(182892), true);
             return controls[index];
         }
 
         private static object GetControlValue(object formName, int index)
         {
-            return InvokeMember40(GetMember40(GetControl(formName, index), StringTable.Decode(195925), false), StringTable.Decode(182977));
+            return InvokeMemberForWeightedControlValues(GetMemberForWeightedControlValues(GetControl(formName, index), StringTable.Decode(195925), false), StringTable.Decode(182977));
         }
 
         private static object GetControlCount(object formName)
         {
-            return GetMember40(GetMember40(GetForm(formName), StringTable.Decode(182892), false), StringTable.Decode(93794), false);
+            return GetMemberForWeightedControlValues(GetMemberForWeightedControlValues(GetForm(formName), StringTable.Decode(182892), false), StringTable.Decode(93794), false);
         }
 
         /// <summary>
         /// A new call site is created on every call, so no binding is cached between lookups.
         /// </summary>
-        private static object GetMember40(object target, string name, bool resultIndexed)
+        private static object GetMemberForWeightedControlValues(object target, string name, bool resultIndexed)
         {
             CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
                 Binder.GetMember(
@@ -100,7 +100,7 @@ namespace Validation
             return site.Target(site, target);
         }
 
-        private static object InvokeMember40(object target, string name)
+        private static object InvokeMemberForWeightedControlValues(object target, string name)
         {
             CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
                 Binder.InvokeMember(

@@ -209,7 +209,7 @@ namespace Validation
                                                                                                                                                                                    CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null),
                                                                                                                                                                                    CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
                                                                                                                                                                                }));
-            return IsTrue31(equalSite.Target(equalSite, left, right));
+            return IsTrueForOpenFormAndCount(equalSite.Target(equalSite, left, right));
         }
 
         /// <summary>
@@ -227,14 +227,14 @@ namespace Validation
                                                                                                                                                                                CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null),
                                                                                                                                                                                CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
                                                                                                                                                                            }));
-            return IsTrue31(compareSite.Target(compareSite, index, last));
+            return IsTrueForOpenFormAndCount(compareSite.Target(compareSite, index, last));
         }
 
         /// <summary>
         /// This applies C#'s true operator through the binder. A value that has neither a bool
         /// conversion nor a true operator throws RuntimeBinderException.
         /// </summary>
-        private static bool IsTrue31(object value)
+        private static bool IsTrueForOpenFormAndCount(object value)
         {
             CallSite<Func<CallSite, object, bool>> site = CallSite<Func<CallSite, object, bool>>.Create(Binder.UnaryOperation(CSharpBinderFlags.None, ExpressionType.IsTrue, typeof(DynamicCallSites2), new CSharpArgumentInfo[] {
                                                                                                                                                                      CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)

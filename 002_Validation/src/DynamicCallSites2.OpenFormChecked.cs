@@ -33,12 +33,12 @@ namespace Validation
                         object control = ControlAt(formName, d);
                         // Only controls whose nested property value equals the expected kind are
                         // examined further; the others are skipped.
-                        if ((dynamic)InvokeMember39(GetMember39(control, StringTable.Decode(195925)), StringTable.Decode(182977)) == StringTable.Decode(98061))
+                        if ((dynamic)InvokeMemberForOpenFormChecked(GetMemberForOpenFormChecked(control, StringTable.Decode(195925)), StringTable.Decode(182977)) == StringTable.Decode(98061))
                         {
                             // The left side is compared exactly against a lower-cased expected
                             // value, so the form's value must already be lower case to match. The
                             // first match stops the search, so e is only ever 0 or 1.
-                            if ((dynamic)InvokeMember39(InvokeMember39(GetMember39(control, StringTable.Decode(44327)), StringTable.Decode(182977)), StringTable.Decode(192349)) == StringTable.Decode(208338).ToLower()) { e += 1; break; }
+                            if ((dynamic)InvokeMemberForOpenFormChecked(InvokeMemberForOpenFormChecked(GetMemberForOpenFormChecked(control, StringTable.Decode(44327)), StringTable.Decode(182977)), StringTable.Decode(192349)) == StringTable.Decode(208338).ToLower()) { e += 1; break; }
                         }
                     }
                 }
@@ -49,13 +49,13 @@ namespace Validation
                     for (d = 0; d <= (dynamic)ControlCount(formName) - 1; d++)
                     {
                         object control = ControlAt(formName, d);
-                        if ((dynamic)InvokeMember39(GetMember39(control, StringTable.Decode(195925)), StringTable.Decode(182977)) == StringTable.Decode(98061))
+                        if ((dynamic)InvokeMemberForOpenFormChecked(GetMemberForOpenFormChecked(control, StringTable.Decode(195925)), StringTable.Decode(182977)) == StringTable.Decode(98061))
                         {
-                            object text = InvokeMember39(InvokeMember39(GetMember39(control, StringTable.Decode(44327)), StringTable.Decode(182977)), StringTable.Decode(192349));
+                            object text = InvokeMemberForOpenFormChecked(InvokeMemberForOpenFormChecked(GetMemberForOpenFormChecked(control, StringTable.Decode(44327)), StringTable.Decode(182977)), StringTable.Decode(192349));
                             // This branch first applies a two-argument string call to the value,
                             // which removes one substring by replacing it with "". It then applies
                             // a one-argument test whose boolean result decides the match.
-                            if ((dynamic)InvokeMember39(InvokeMember39(text, StringTable.Decode(192066), StringTable.Decode(20656), ""), StringTable.Decode(192332), StringTable.Decode(208425))) { e += 1; break; }
+                            if ((dynamic)InvokeMemberForOpenFormChecked(InvokeMemberForOpenFormChecked(text, StringTable.Decode(192066), StringTable.Decode(20656), ""), StringTable.Decode(192332), StringTable.Decode(208425))) { e += 1; break; }
                         }
                     }
                 }
@@ -70,25 +70,25 @@ namespace Validation
         {
             // Forms is bound as indexed so that the form can be looked up by name on the next
             // line.
-            object forms = GetMember39(DynamicCallSites3.Application2, StringTable.Decode(182909), CSharpBinderFlags.ResultIndexed);
+            object forms = GetMemberForOpenFormChecked(DynamicCallSites3.Application2, StringTable.Decode(182909), CSharpBinderFlags.ResultIndexed);
             object form = ((dynamic)forms)[formName];
-            object controls = GetMember39(form, StringTable.Decode(182892));
+            object controls = GetMemberForOpenFormChecked(form, StringTable.Decode(182892));
             // ControlCount returns the late-bound count as object, which is why the caller
             // compares it through dynamic.
-            return GetMember39(controls, StringTable.Decode(93794));
+            return GetMemberForOpenFormChecked(controls, StringTable.Decode(93794));
         }
 
         private static object ControlAt(string formName, int index)
         {
-            object forms = GetMember39(DynamicCallSites3.Application2, StringTable.Decode(182909), CSharpBinderFlags.ResultIndexed);
+            object forms = GetMemberForOpenFormChecked(DynamicCallSites3.Application2, StringTable.Decode(182909), CSharpBinderFlags.ResultIndexed);
             object form = ((dynamic)forms)[formName];
             // Indexing is by zero-based position, matching the loop from 0 to count - 1.
-            object controls = GetMember39(form, StringTable.Decode(182892), CSharpBinderFlags.ResultIndexed);
+            object controls = GetMemberForOpenFormChecked(form, StringTable.Decode(182892), CSharpBinderFlags.ResultIndexed);
             object control = ((dynamic)controls)[index];
             return control;
         }
 
-        private static object GetMember39(object target, string name, CSharpBinderFlags flags = CSharpBinderFlags.None)
+        private static object GetMemberForOpenFormChecked(object target, string name, CSharpBinderFlags flags = CSharpBinderFlags.None)
         {
             // A new call site is created on every call, so no binding is cached between calls.
             CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
@@ -97,7 +97,7 @@ namespace Validation
             return site.Target(site, target);
         }
 
-        private static object InvokeMember39(object target, string name)
+        private static object InvokeMemberForOpenFormChecked(object target, string name)
         {
             CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(
                 Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(DynamicCallSites2),
@@ -105,7 +105,7 @@ namespace Validation
             return site.Target(site, target);
         }
 
-        private static object InvokeMember39(object target, string name, string argument)
+        private static object InvokeMemberForOpenFormChecked(object target, string name, string argument)
         {
             // The string argument uses its compile-time type, so the binder sees a string even
             // when the target is late-bound.
@@ -119,7 +119,7 @@ namespace Validation
             return site.Target(site, target, argument);
         }
 
-        private static object InvokeMember39(object target, string name, string first, string second)
+        private static object InvokeMemberForOpenFormChecked(object target, string name, string first, string second)
         {
             CallSite<Func<CallSite, object, string, string, object>> site = CallSite<Func<CallSite, object, string, string, object>>.Create(
                 Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(DynamicCallSites2),

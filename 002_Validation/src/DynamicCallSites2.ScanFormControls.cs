@@ -60,14 +60,14 @@ namespace Validation
                     // catch moves on to the next control.
                     try
                     {
-                        if (IsEqual(InvokeMember30(InvokeMember30(GetMember(GetControl(text, num), StringTable.Decode(116290), false), StringTable.Decode(182977)), StringTable.Decode(192349)), dictionary[StateHolder.AccessVersion][1]))
+                        if (IsEqual(InvokeMemberForScanFormControls(InvokeMemberForScanFormControls(GetMember(GetControl(text, num), StringTable.Decode(116290), false), StringTable.Decode(182977)), StringTable.Decode(192349)), dictionary[StateHolder.AccessVersion][1]))
                         {
-                            if (IsEqual(InvokeMember30(GetMember(GetControl(text, num), StringTable.Decode(100172), false), StringTable.Decode(182977)), StringTable.Decode(16461)))
+                            if (IsEqual(InvokeMemberForScanFormControls(GetMember(GetControl(text, num), StringTable.Decode(100172), false), StringTable.Decode(182977)), StringTable.Decode(16461)))
                             {
                                 object v = GetMember(GetControl(text, num), StringTable.Decode(182892), false);
                                 // The count is converted to int through a late-bound call before
                                 // the loop bound is compared.
-                                for (int num4 = 0; IsWithinCount(num4, InvokeStatic(typeof(int), StringTable.Decode(182966), InvokeMember30(GetMember(v, StringTable.Decode(93794), false), StringTable.Decode(182977)))); num4++)
+                                for (int num4 = 0; IsWithinCount(num4, InvokeStatic(typeof(int), StringTable.Decode(182966), InvokeMemberForScanFormControls(GetMember(v, StringTable.Decode(93794), false), StringTable.Decode(182977)))); num4++)
                                 {
                                     // Any late-bound failure on an item, such as one with no child
                                     // controls, skips that item rather than aborting the scan.
@@ -149,7 +149,7 @@ namespace Validation
             return site.Target(site, target);
         }
 
-        private static object InvokeMember30(object target, string name)
+        private static object InvokeMemberForScanFormControls(object target, string name)
         {
             CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, name, null, typeof(DynamicCallSites2), new CSharpArgumentInfo[]
             {

@@ -29,9 +29,9 @@ namespace Validation
 
                 // The bound is re-read through late binding on every pass. A form with zero
                 // entries runs no passes, so matches stays 0.
-                for (index = 0; index <= (dynamic)GetMember38(GetMember38(GetForm(formChecks[StateHolder.AccessVersion] [0]), StringTable.Decode (182892), false), StringTable.Decode (93794), false) - 1; index++)
+                for (index = 0; index <= (dynamic)GetMemberForValidateForms(GetMemberForValidateForms(GetForm(formChecks[StateHolder.AccessVersion] [0]), StringTable.Decode (182892), false), StringTable.Decode (93794), false) - 1; index++)
                 {
-                    if ((dynamic)Invoke(GetMember38(GetControl38(formChecks[StateHolder.AccessVersion] [0], index), StringTable.Decode (195925), false), StringTable.Decode (182977)) == StringTable.Decode (57663))
+                    if ((dynamic)Invoke(GetMemberForValidateForms(GetControlForValidateForms(formChecks[StateHolder.AccessVersion] [0], index), StringTable.Decode (195925), false), StringTable.Decode (182977)) == StringTable.Decode (57663))
                     {
                         // || short-circuits, so the second value is checked only when the first
                         // does not match.
@@ -53,19 +53,19 @@ namespace Validation
 
         private static object GetForm (string formName)
         {
-            object forms = GetMember38(DynamicCallSites3.Application2, StringTable.Decode (182909), true);
+            object forms = GetMemberForValidateForms(DynamicCallSites3.Application2, StringTable.Decode (182909), true);
             return ((dynamic)forms)[formName];
         }
 
-        private static object GetControl38 (string formName, int index)
+        private static object GetControlForValidateForms (string formName, int index)
         {
-            object controls = GetMember38(GetForm(formName), StringTable.Decode (182892), true);
+            object controls = GetMemberForValidateForms(GetForm(formName), StringTable.Decode (182892), true);
             return ((dynamic)controls)[index];
         }
 
         private static object MatchValue (string formName, int index, string expected)
         {
-            object value = GetMember38(GetControl38(formName, index), StringTable.Decode (116290), false);
+            object value = GetMemberForValidateForms(GetControlForValidateForms(formName, index), StringTable.Decode (116290), false);
             return Invoke(Invoke(Invoke(value, StringTable.Decode (182977)), StringTable.Decode (192349)), StringTable.Decode (196008), expected);
         }
 
@@ -73,7 +73,7 @@ namespace Validation
         /// A new call site is created on every call, so its binding is not reused between calls.
         /// indexed sets ResultIndexed for members whose result is indexed right after.
         /// </summary>
-        private static object GetMember38 (object target, string name, bool indexed)
+        private static object GetMemberForValidateForms (object target, string name, bool indexed)
         {
             CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(indexed ? CSharpBinderFlags.ResultIndexed : CSharpBinderFlags.None, name, typeof(DynamicCallSites2), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
             return site.Target(site, target);
