@@ -6,9 +6,8 @@ namespace Validation
         public static string ProgId;
 
         /// <summary>
-        /// Runs the CAD drawing check for an entry of AppType 17 or 19: ids 9000 to 9066, one a check, in the
-        /// order of their files (A/ced80d1014c950b1a79acfabcdc2b3e3d.cs, Class7.cs, SequenceChecker*.cs, the
-        /// root ced80d1014c950b1a79acfabcdc2b3e3d.cs) and each called with the entry id. The checks read the
+        /// Runs the CAD drawing check for an entry of AppType 17 or 19: ids 9000 to 9066, one a check
+        /// (ItemCountCheck, then the SequenceChecker checks), each called with the entry id. The checks read the
         /// running CAD program from StateHolder.Keys.Input (its drawing is the member they read into
         /// ItemValue): the one held, or else the running one (Marshal.GetActiveObject of ProgId); an id with
         /// no check gives 0.
@@ -28,7 +27,7 @@ namespace Validation
             switch (checked(entryId - 9000))
             {
                 case 0:
-                    return A.ced80d1014c950b1a79acfabcdc2b3e3d.c9cee9f3f67154efcce7ee82f56bc59bd(entryId);
+                    return ItemCountCheck.VerifyItemCounts(entryId);
                 case 1:
                     return SequenceChecker.ValidateRecord3(entryId);
                 case 2:

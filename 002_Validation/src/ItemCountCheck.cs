@@ -2,15 +2,15 @@ using System;
 using System.Runtime.CompilerServices;
 using Microsoft.CSharp.RuntimeBinder;
 
-namespace A
+namespace Validation
 {
-    internal static partial class ced80d1014c950b1a79acfabcdc2b3e3d
+    internal static partial class ItemCountCheck
     {
         /// <summary>
         /// Returns 1 only when the scoring call accepts the result; it returns 0 when that call
         /// refuses or when the object checked first is null. The pass count d ends as 0 or 1.
         /// </summary>
-        public static int c9cee9f3f67154efcce7ee82f56bc59bd(int itemId)
+        public static int VerifyItemCounts(int itemId)
         {
             string firstValue = Validation.StateHolder.Keys.Input != null ? (dynamic)GetLateBoundMember(Validation.StateHolder.Keys.Input, Validation.StringTable.Decode(279759)) : null;
             string secondValue = Validation.StateHolder.Keys.Input != null ? (dynamic)GetLateBoundMember(Validation.StateHolder.Keys.Input, Validation.StringTable.Decode(117171)) : null;
@@ -55,19 +55,19 @@ namespace A
         private static object GetLateBoundMember(object target, string memberName)
         {
             // A new call site is built on every call, so the member name is bound again each time.
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, memberName, typeof(ced80d1014c950b1a79acfabcdc2b3e3d), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, memberName, typeof(ItemCountCheck), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
             return site.Target(site, target);
         }
 
         private static object InvokeLateBoundMember(object target, string memberName)
         {
-            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, memberName, null, typeof(ced80d1014c950b1a79acfabcdc2b3e3d), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
+            CallSite<Func<CallSite, object, object>> site = CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, memberName, null, typeof(ItemCountCheck), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
             return site.Target(site, target);
         }
 
         private static object InvokeLateBoundMember(object target, string memberName, object argument)
         {
-            CallSite<Func<CallSite, object, object, object>> site = CallSite<Func<CallSite, object, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, memberName, null, typeof(ced80d1014c950b1a79acfabcdc2b3e3d), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null) }));
+            CallSite<Func<CallSite, object, object, object>> site = CallSite<Func<CallSite, object, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, memberName, null, typeof(ItemCountCheck), new[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null), CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null) }));
             return site.Target(site, target, argument);
         }
     }
