@@ -8,17 +8,17 @@ namespace Validation
     {
         /// <summary>
         /// Returns 1 only when the scoring call accepts the result; it returns 0 when that call
-        /// refuses or when the object checked first is null. The pass count d ends as 0 or 1.
+        /// refuses or when the object checked first is null. The score ends as 0 or 1.
         /// </summary>
         public static int VerifyItemCounts(int itemId)
         {
             string firstValue = Validation.StateHolder.Keys.Input != null ? (dynamic)GetLateBoundMember(Validation.StateHolder.Keys.Input, Validation.StringTable.Decode(279759)) : null;
             string secondValue = Validation.StateHolder.Keys.Input != null ? (dynamic)GetLateBoundMember(Validation.StateHolder.Keys.Input, Validation.StringTable.Decode(117171)) : null;
-            int d = 0;
-            string e = "";
+            int score = 0;
+            string answer = "";
             if ((dynamic)Validation.StateHolder.Keys.Input != null)
             {
-                // Each later condition is tested only after this one holds, so d stays 0 if any
+                // Each later condition is tested only after this one holds, so score stays 0 if any
                 // earlier step fails. A null anywhere in the chain makes the binder throw rather
                 // than return 0.
                 if ((dynamic)GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(Validation.StateHolder.Keys.ItemValue, Validation.StringTable.Decode(283537)), Validation.StringTable.Decode(228717), 3), Validation.StringTable.Decode(93794)) == 4)
@@ -29,21 +29,21 @@ namespace Validation
                     {
                         if ((dynamic)GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(Validation.StateHolder.Keys.ItemValue, Validation.StringTable.Decode(283537)), Validation.StringTable.Decode(228717), 3), Validation.StringTable.Decode(93794)) == 10)
                         {
-                            // The detail text is read before the final check, so e can be set even
-                            // when d stays 0.
-                            e = (dynamic)InvokeLateBoundMember(GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(Validation.StateHolder.Keys.ItemValue, Validation.StringTable.Decode(283537)), Validation.StringTable.Decode(228717), 3), Validation.StringTable.Decode(93794)), Validation.StringTable.Decode(182977));
+                            // The detail text is read before the final check, so answer can be set even
+                            // when score stays 0.
+                            answer = (dynamic)InvokeLateBoundMember(GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(Validation.StateHolder.Keys.ItemValue, Validation.StringTable.Decode(283537)), Validation.StringTable.Decode(228717), 3), Validation.StringTable.Decode(93794)), Validation.StringTable.Decode(182977));
                             if ((dynamic)GetLateBoundMember(GetLateBoundMember(Validation.StateHolder.Keys.ItemValue, Validation.StringTable.Decode(279774)), Validation.StringTable.Decode(93794)) == 10)
                             {
-                                d++;
+                                score++;
                             }
                         }
                     }
                 }
 
-                // The detail text is six times d, then nine more copies of d with e placed between
-                // some of them. For example, d = 1 gives "6" + e + "1" + e + "1" + e + "111" + e +
-                // "11" + e + "11".
-                if (Validation.ResultReporter.Report((itemId), (d), ((d + d + d + d + d + d).ToString() + e + d.ToString() + e + d.ToString() + e.ToString() + d.ToString() + d.ToString() + d.ToString() + e + d.ToString() + d.ToString() + e + d.ToString() + d.ToString()).ToString()))
+                // The detail text is six times score, then nine more copies of score with answer placed between
+                // some of them. For example, score = 1 gives "6" + answer + "1" + answer + "1" + answer + "111" + answer +
+                // "11" + answer + "11".
+                if (Validation.ResultReporter.Report((itemId), (score), ((score + score + score + score + score + score).ToString() + answer + score.ToString() + answer + score.ToString() + answer.ToString() + score.ToString() + score.ToString() + score.ToString() + answer + score.ToString() + score.ToString() + answer + score.ToString() + score.ToString()).ToString()))
                 {
                     return 1;
                 }

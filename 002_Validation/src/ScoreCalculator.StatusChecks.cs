@@ -17,12 +17,12 @@ namespace Validation
     internal partial class ScoreCalculator
     {
         /// <summary>
-        /// Scores one question as all-or-nothing: d becomes 1 only when all four elements match one
+        /// Scores one question as all-or-nothing: score becomes 1 only when all four elements match one
         /// of their accepted texts. Returns 1 only when the result recorder accepts the outcome.
         /// </summary>
         public static int ValidateBasicStatus(int questionId)
         {
-            int d = 0;
+            int score = 0;
             ScriptHost.ApiResponse row;
             // Each check reopens the saved file from the output folder and selects the same sheet,
             // so it does not rely on state left by another check.
@@ -30,7 +30,7 @@ namespace Validation
             GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
             row = ScriptHost.FindElement(ScriptHost.Document2, 0, StringTable.Decode(323837));
             // Each element is checked only after the previous one matched, so the first mismatch
-            // leaves d at 0.
+            // leaves score at 0.
             if (row.Text.ToLower() == StringTable.Decode(1104101).ToLower() ||
                          row.Text.ToLower() == StringTable.Decode(1061953) ||
                          row.Text.ToLower() == StringTable.Decode(1061970))
@@ -51,16 +51,16 @@ namespace Validation
                                      row.Text.ToLower() == StringTable.Decode(1104165) ||
                                      row.Text.ToLower() == StringTable.Decode(1104214))
                         {
-                            d += 1;
+                            score += 1;
                         }
                     }
                 }
             }
-            // The answer code is built from multiples of d, so it depends on the outcome: with d =
-            // 1 it reads "64781533", and with d = 0 it is eight zeros, "00000000".
-            if (ResultReporter.Report(questionId, d, string.Concat((d + d + d + d + d + d).ToString(), (d + d + d + d).ToString(), (d + d + d + d + d + d + d).ToString(),
-                                         (d + d + d + d + d + d + d + d).ToString(), d.ToString(), (d + d + d + d + d).ToString(),
-                                         (d + d + d).ToString(), (d + d + d).ToString())
+            // The answer code is built from multiples of score, so it depends on the outcome: with score =
+            // 1 it reads "64781533", and with score = 0 it is eight zeros, "00000000".
+            if (ResultReporter.Report(questionId, score, string.Concat((score + score + score + score + score + score).ToString(), (score + score + score + score).ToString(), (score + score + score + score + score + score + score).ToString(),
+                                         (score + score + score + score + score + score + score + score).ToString(), score.ToString(), (score + score + score + score + score).ToString(),
+                                         (score + score + score).ToString(), (score + score + score).ToString())
                            .Trim()))
             {
                 return 1;
@@ -77,7 +77,7 @@ namespace Validation
         /// </summary>
         public static int ValidateExtendedStatus(int questionId)
         {
-            int d = 0;
+            int score = 0;
             ScriptHost.ApiResponse row;
             DynamicCallSites.OpenDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
             GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
@@ -100,15 +100,15 @@ namespace Validation
                         if (MaintenanceRunner.InStr(1, row.Text, StringTable.Decode(1104325), 1) > 0 ||
               row.Text.Contains(StringTable.Decode(1104334)))
                         {
-                            d += 1;
+                            score += 1;
                         }
                     }
                 }
             }
-            // This answer code uses different multiples from the basic check. With d = 1 the parts
+            // This answer code uses different multiples from the basic check. With score = 1 the parts
             // are 2, 4, 2, 10, 6, 8, 3 and 5, giving "242106835". The 10 makes this code one digit
             // longer.
-            if (ResultReporter.Report(questionId, d, string.Concat((d + d).ToString(), (d + d + d + d).ToString(), (d + d).ToString(), (d + d + d + d + d + d + d + d + d + d).ToString(), (d + d + d + d + d + d).ToString(), (d + d + d + d + d + d + d + d).ToString(), (d + d + d).ToString(), (d + d + d + d + d).ToString())
+            if (ResultReporter.Report(questionId, score, string.Concat((score + score).ToString(), (score + score + score + score).ToString(), (score + score).ToString(), (score + score + score + score + score + score + score + score + score + score).ToString(), (score + score + score + score + score + score).ToString(), (score + score + score + score + score + score + score + score).ToString(), (score + score + score).ToString(), (score + score + score + score + score).ToString())
                            .Trim()))
             {
                 return 1;

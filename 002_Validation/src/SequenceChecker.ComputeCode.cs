@@ -12,9 +12,9 @@ namespace Validation
             // These reads happen before the null check below, so each one skips a null input.
             string inputName = input != null ? (string)GetDynamicMember(input, StringTable.Decode(279759)) : null;
             string inputTitle = input != null ? (string)GetDynamicMember(input, StringTable.Decode(117171)) : null;
-            int d = 0;
-            string e = "";
-            double[] k = null;
+            int score = 0;
+            string answer = "";
+            double[] point = null;
             object q = null;
             object s = null;
             if (input != null)
@@ -23,7 +23,7 @@ namespace Validation
                 object item = StateHolder.Keys.ItemValue;
                 dynamic itemCount = GetDynamicMember(GetDynamicMember(item, StringTable.Decode(279774)), StringTable.Decode(93794));
                 // Exactly one item is accepted; zero or several items skip every check and report
-                // with d still 0.
+                // with score still 0.
                 if (itemCount == 1)
                 {
                     object firstEntry = CallDynamicMember(GetDynamicMember(item, StringTable.Decode(279774)), StringTable.Decode(228717), 0);
@@ -58,20 +58,20 @@ namespace Validation
                                                 if (Math.Abs(x[2] - 195.95123189035) < 0.02)
                                                 {
                                                     object measuredEntry = CallDynamicMember(GetDynamicMember(item, StringTable.Decode(279774)), StringTable.Decode(228717), 0);
-                                                    k = (double[])GetDynamicMember(measuredEntry, StringTable.Decode(280248));
+                                                    point = (double[])GetDynamicMember(measuredEntry, StringTable.Decode(280248));
                                                     // The measured values use a tolerance of 0.002, ten
                                                     // times tighter than the 0.02 used for position and
                                                     // orientation.
-                                                    if (Math.Abs(k[0] - 55.0392491429641) < 0.002
-                                                        && Math.Abs(k[1] - -195.468472875507) < 0.002)
+                                                    if (Math.Abs(point[0] - 55.0392491429641) < 0.002
+                                                        && Math.Abs(point[1] - -195.468472875507) < 0.002)
                                                     {
-                                                        if (Math.Abs(k[2] - 97.9756159451751) < 0.002)
+                                                        if (Math.Abs(point[2] - 97.9756159451751) < 0.002)
                                                         {
                                                             // The integer cast truncates toward zero, so only
                                                             // the whole part of the first measured value goes
                                                             // into the code.
-                                                            e = ((int)k[0]).ToString();
-                                                            d = (d + 1);
+                                                            answer = ((int)point[0]).ToString();
+                                                            score = (score + 1);
                                                         }
                                                     }
                                                 }
@@ -83,14 +83,14 @@ namespace Validation
                         }
                     }
                 }
-                // The submitted string joins twenty parts: (d + d) first, then d or e in a fixed
-                // pattern. On a pass d is 1 and e is the whole part of k[0], so 55.039 gives "2",
+                // The submitted string joins twenty parts: (score + score) first, then score or answer in a fixed
+                // pattern. On a pass score is 1 and answer is the whole part of point[0], so 55.039 gives "2",
                 // "55", "1"... and a fail gives "0" followed by zeros and empty strings. The
                 // grader's expected answer depends on this exact order.
-                if (ResultReporter.Report(questionNumber, d, string.Concat(new string[]
+                if (ResultReporter.Report(questionNumber, score, string.Concat(new string[]
                     {
-                        (d + d).ToString(), e, d.ToString(), d.ToString(), d.ToString(), d.ToString(), e, d.ToString(), e.ToString(), d.ToString(),
-                        d.ToString(), e, d.ToString(), d.ToString(), e, d.ToString(), d.ToString(), d.ToString(), d.ToString(), e
+                        (score + score).ToString(), answer, score.ToString(), score.ToString(), score.ToString(), score.ToString(), answer, score.ToString(), answer.ToString(), score.ToString(),
+                        score.ToString(), answer, score.ToString(), score.ToString(), answer, score.ToString(), score.ToString(), score.ToString(), score.ToString(), answer
                     }).ToString()))
                 {
                     return 1;

@@ -8,15 +8,15 @@ namespace Validation
     {
         /// <summary>
         /// Grades one layout task and returns 1 only when the input is present and the score is
-        /// accepted by ResultReporter.Submit; otherwise 0. The score d is 0 or 1.
+        /// accepted by ResultReporter.Submit; otherwise 0. The score is 0 or 1.
         /// </summary>
         public static int EvaluateSheetLayout(int questionIndex)
         {
             string ej = StateHolder.Keys.Input != null ? GetDynamicMember(StateHolder.Keys.Input, 279759) : null;
             string ey = StateHolder.Keys.Input != null ? GetDynamicMember(StateHolder.Keys.Input, 117171) : null;
-            int d = 0;
-            string e = "";
-            double[] k = null;
+            int score = 0;
+            string answer = "";
+            double[] point = null;
             if (StateHolder.Keys.Input != null)
             {
                 StateHolder.Keys.ItemValue = GetDynamicMember(StateHolder.Keys.Input, 279143);
@@ -28,26 +28,26 @@ namespace Validation
                     {
                         // The array is indexed up to 17, so it must hold at least 18 values or the
                         // checks throw IndexOutOfRangeException.
-                        k = (double[])GetDynamicMember(InvokeDynamicMember(GetDynamicMember(StateHolder.Keys.ItemValue, 279774), 228717, 0), 283347);
+                        point = (double[])GetDynamicMember(InvokeDynamicMember(GetDynamicMember(StateHolder.Keys.ItemValue, 279774), 228717, 0), 283347);
                         // Each geometric check allows a tolerance of 0.2 either side, so 500.15
                         // passes and 500.25 fails.
-                        if ((Math.Abs(k[0] - 500) < 0.2) && (Math.Abs(k[1] - 380) < 0.2))
+                        if ((Math.Abs(point[0] - 500) < 0.2) && (Math.Abs(point[1] - 380) < 0.2))
                         {
-                            if (Math.Abs(k[2] - 0) < 0.2)
+                            if (Math.Abs(point[2] - 0) < 0.2)
                             {
-                                // e is set only once the first three values match, so it stays
+                                // answer is set only once the first three values match, so it stays
                                 // empty when grading stops earlier; here it becomes "380".
-                                e = ((int)k[1]).ToString();
-                                if ((Math.Abs(k[15] - 1460) < 0.2) && (Math.Abs(k[16] - 380) < 0.2))
+                                answer = ((int)point[1]).ToString();
+                                if ((Math.Abs(point[15] - 1460) < 0.2) && (Math.Abs(point[16] - 380) < 0.2))
                                 {
-                                    if (Math.Abs(k[17] - 770) < 0.2)
+                                    if (Math.Abs(point[17] - 770) < 0.2)
                                     {
                                         if (GetDynamicMember(InvokeDynamicMember(GetDynamicMember(StateHolder.Keys.ItemValue, 279774), 228717, 0), 284140) == 12
                                             && GetDynamicMember(InvokeDynamicMember(GetDynamicMember(StateHolder.Keys.ItemValue, 279774), 228717, 0), 284167) == 8)
                                         {
                                             // Both further settings must match together for the
                                             // single point; one correct setting scores nothing.
-                                            d++;
+                                            score++;
                                         }
                                     }
                                 }
@@ -55,9 +55,9 @@ namespace Validation
                         }
                     }
                 }
-                // The code string is built from d and e, so with d = 1 and e = "380" it starts
+                // The code string is built from score and answer, so with score = 1 and answer = "380" it starts
                 // "33801113801".
-                if (ResultReporter.Report(questionIndex, d, (d + d + d).ToString() + e + d.ToString() + d.ToString() + d.ToString() + e + d.ToString() + e.ToString() + d.ToString() + d.ToString() + e + e + e + d.ToString() + d.ToString() + d.ToString() + d.ToString() + d.ToString()))
+                if (ResultReporter.Report(questionIndex, score, (score + score + score).ToString() + answer + score.ToString() + score.ToString() + score.ToString() + answer + score.ToString() + answer.ToString() + score.ToString() + score.ToString() + answer + answer + answer + score.ToString() + score.ToString() + score.ToString() + score.ToString() + score.ToString()))
                 {
                     return 1;
                 }

@@ -8,7 +8,7 @@ namespace Validation
     {
         /// <summary>
         /// Grades one task and returns 1 only when an input record exists and the reporter accepts
-        /// the result, otherwise 0. The score d is 0 or 1 and rises only when every nested check
+        /// the result, otherwise 0. The score is 0 or 1 and rises only when every nested check
         /// passes.
         /// </summary>
         public static int RunScreenCheck(int checkId)
@@ -17,9 +17,9 @@ namespace Validation
             // missing member on a present input still fails at the binder.
             string firstText = StateHolder.Keys.Input != null ? (dynamic)BindGetMember(StateHolder.Keys.Input, StringTable.Decode(279759)) : null;
             string secondText = StateHolder.Keys.Input != null ? (dynamic)BindGetMember(StateHolder.Keys.Input, StringTable.Decode(117171)) : null;
-            int d = 0;
-            string e = "";
-            double[] k = null;
+            int score = 0;
+            string answer = "";
+            double[] point = null;
             dynamic input = StateHolder.Keys.Input;
             if (input != null)
             {
@@ -37,25 +37,25 @@ namespace Validation
                     {
                         if ((dynamic)BindInvokeMember(BindGetMember(BindInvokeMember(BindGetMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0), StringTable.Decode(279839)), StringTable.Decode(192349)) == StringTable.Decode(284445).ToLower())
                         {
-                            k = (double[])(dynamic)BindGetMember(BindInvokeMember(BindGetMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0), StringTable.Decode(284032));
+                            point = (double[])(dynamic)BindGetMember(BindInvokeMember(BindGetMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0), StringTable.Decode(284032));
                             // Each position and size must lie within 0.2 of its expected value:
                             // 250, 720 and 0 here, then 475 for the third element of the second
                             // array.
-                            if (System.Math.Abs(k[0] - 250d) < 0.2)
+                            if (System.Math.Abs(point[0] - 250d) < 0.2)
                             {
-                                if (System.Math.Abs(k[1] - 720d) < 0.2
-                                        && System.Math.Abs(k[2] - 0d) < 0.2)
+                                if (System.Math.Abs(point[1] - 720d) < 0.2
+                                        && System.Math.Abs(point[2] - 0d) < 0.2)
                                 {
-                                    // e keeps the integer part of the first coordinate, for
+                                    // answer keeps the integer part of the first coordinate, for
                                     // example 250.1 becomes "250", and it is set even when the
                                     // later checks fail.
-                                    e = ((int)(k[0])).ToString();
+                                    answer = ((int)(point[0])).ToString();
                                     if (System.Math.Abs(DynamicCallSites.ToDouble(BindInvokeMember(BindGetMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0)) - 6.50623838558446e+09) < 0.2)
                                     {
-                                        k = (double[])(dynamic)BindGetMember(BindInvokeMember(BindGetMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0), StringTable.Decode(280248));
-                                        if (System.Math.Abs(k[2] - 475d) < 0.2)
+                                        point = (double[])(dynamic)BindGetMember(BindInvokeMember(BindGetMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0), StringTable.Decode(280248));
+                                        if (System.Math.Abs(point[2] - 475d) < 0.2)
                                         {
-                                            d = (d + 1);
+                                            score = (score + 1);
                                         }
                                     }
                                 }
@@ -63,9 +63,9 @@ namespace Validation
                         }
                     }
                 }
-                // The detail string mixes d and e in a fixed order, and the reporter receives it
+                // The detail string mixes score and answer in a fixed order, and the reporter receives it
                 // with the score.
-                if (ResultReporter.Report(checkId, d, (d + d + d + e + d + d + d + d + e + e + d + e + d + d + d + d + d + e + d + d).ToString()))
+                if (ResultReporter.Report(checkId, score, (score + score + score + answer + score + score + score + score + answer + answer + score + answer + score + score + score + score + score + answer + score + score).ToString()))
                 {
                     return 1;
                 }

@@ -6,8 +6,8 @@ using Microsoft.CSharp.RuntimeBinder;
 namespace Validation {
     internal static partial class SequenceChecker {
         public static int Validate12(int attempt) {
-            int d = 0;
-            string e = "";
+            int score = 0;
+            string answer = "";
             // A null input returns 0 without calling ResultReporter, so nothing is reported for
             // that attempt.
             if (Validate12Sites.IsTrue(Validate12Sites.NotEqual((object)StateHolder.Keys.Input, null))) {
@@ -17,29 +17,29 @@ namespace Validation {
                 Validate12Sites.ToText(Validate12Sites.Get((object)StateHolder.Keys.Input, 279759));
                 Validate12Sites.ToText(Validate12Sites.Get((object)StateHolder.Keys.Input, 117171));
                 StateHolder.Keys.ItemValue = Validate12Sites.Get((object)StateHolder.Keys.Input, 279143);
-                // Exactly two entries are required. Any other count leaves d at 0 and e empty, but
+                // Exactly two entries are required. Any other count leaves score at 0 and answer empty, but
                 // the result is still reported.
                 if (Validate12Sites.IsTrue(Validate12Sites.Equal(Validate12Sites.Get(Validate12Sites.Get((object)StateHolder.Keys.ItemValue, 279774), 93794), 2))) {
-                    // e is derived from the entry count times 4, so it is only computed when the
+                    // answer is derived from the entry count times 4, so it is only computed when the
                     // count is 2 (2 * 4 = 8).
-                    e = Validate12Sites.ToText(Validate12Sites.Call(Validate12Sites.Multiply(Validate12Sites.Get(Validate12Sites.Get((object)StateHolder.Keys.ItemValue, 279774), 93794), 4), 182977));
+                    answer = Validate12Sites.ToText(Validate12Sites.Call(Validate12Sites.Multiply(Validate12Sites.Get(Validate12Sites.Get((object)StateHolder.Keys.ItemValue, 279774), 93794), 4), 182977));
                     // The reference figures may appear in either order. This checks entry 0
                     // against the first figure and entry 1 against the second.
                     if (Validate12Sites.ItemMatches(0, 1450983.32593518) && Validate12Sites.ItemMatches(1, 806022.883542259)) {
-                        d++;
+                        score++;
                     }
-                    // The swapped order is tried only if the direct order failed, so d never
+                    // The swapped order is tried only if the direct order failed, so score never
                     // exceeds 1.
-                    if (d <= 0) {
+                    if (score <= 0) {
                         if (Validate12Sites.ItemMatches(1, 1450983.32593518) && Validate12Sites.ItemMatches(0, 806022.883542259)) {
-                            d++;
+                            score++;
                         }
                     }
                 }
-                // The verification code is built from d and e. With d = 1 it starts with "3", with
-                // d = 0 it starts with "0", and e is empty unless the count check passed.
+                // The verification code is built from score and answer. With score = 1 it starts with "3", with
+                // score = 0 it starts with "0", and answer is empty unless the count check passed.
                 // Reordering this array changes every code issued.
-                if (ResultReporter.Report(attempt, d, string.Concat(new string[] { (d + d + d).ToString(), e, d.ToString(), d.ToString(), d.ToString(), e, d.ToString(), e.ToString(), d.ToString(), d.ToString(), e, d.ToString(), e, d.ToString(), d.ToString(), d.ToString(), d.ToString(), d.ToString() }))) {
+                if (ResultReporter.Report(attempt, score, string.Concat(new string[] { (score + score + score).ToString(), answer, score.ToString(), score.ToString(), score.ToString(), answer, score.ToString(), answer.ToString(), score.ToString(), score.ToString(), answer, score.ToString(), answer, score.ToString(), score.ToString(), score.ToString(), score.ToString(), score.ToString() }))) {
                     return 1;
                 }
             }

@@ -10,8 +10,8 @@ namespace Validation
         {
             string firstText = StateHolder.Keys.Input != null ? ReadMemberByName(StateHolder.Keys.Input, StringTable.Decode(279759)) : null;
             string secondText = StateHolder.Keys.Input != null ? ReadMemberByName(StateHolder.Keys.Input, StringTable.Decode(117171)) : null;
-            int d = 0;
-            string e = "";
+            int score = 0;
+            string answer = "";
             if (StateHolder.Keys.Input != null)
             {
                 StateHolder.Keys.ItemValue = ReadMemberByName(StateHolder.Keys.Input, StringTable.Decode(279143));
@@ -29,25 +29,25 @@ namespace Validation
                             {
                                 if (InvokeMemberByName(InvokeMemberByName(StateHolder.Keys.ItemValue, StringTable.Decode(279917), StringTable.Decode(279940)), StringTable.Decode(182977)) == StringTable.Decode(38012))
                                 {
-                                    // d only ever moves from 0 to 1, so the score is 0 or 1 and e
+                                    // score only ever moves from 0 to 1, so the score is 0 or 1 and answer
                                     // is "" or "7".
-                                    d++;
-                                    e = (d + d + d + d + d + d + d).ToString();
+                                    score++;
+                                    answer = (score + score + score + score + score + score + score).ToString();
                                 }
                             }
                         }
                     }
                 }
 
-                // The code string follows from d alone. For d = 1 it is "27177111711111111711";
-                // for d = 0 every e is empty, leaving fifteen "0" characters.
-                if (ResultReporter.Report(code, d, string.Concat(new string[]
+                // The code string follows from score alone. For score = 1 it is "27177111711111111711";
+                // for score = 0 every answer is empty, leaving fifteen "0" characters.
+                if (ResultReporter.Report(code, score, string.Concat(new string[]
                 {
-                    (d + d).ToString(), e, d.ToString(), e, e,
-                    d.ToString(), d.ToString(), d.ToString(), e.ToString(),
-                    d.ToString(), d.ToString(), d.ToString(), d.ToString(),
-                    d.ToString(), d.ToString(), d.ToString(), d.ToString(),
-                    e, d.ToString(), d.ToString()
+                    (score + score).ToString(), answer, score.ToString(), answer, answer,
+                    score.ToString(), score.ToString(), score.ToString(), answer.ToString(),
+                    score.ToString(), score.ToString(), score.ToString(), score.ToString(),
+                    score.ToString(), score.ToString(), score.ToString(), score.ToString(),
+                    answer, score.ToString(), score.ToString()
                 }).ToString()))
                 {
                     // Returns 1 only when the input is non-null and the reporter accepts the

@@ -10,8 +10,8 @@ namespace Validation
         {
             string firstText = StateHolder.Keys.Input == null ? null : (string)GetMember(StateHolder.Keys.Input, StringTable.Decode(279759));
             string secondText = StateHolder.Keys.Input == null ? null : (string)GetMember(StateHolder.Keys.Input, StringTable.Decode(117171));
-            int d = 0;
-            string e = "";
+            int score = 0;
+            string answer = "";
             object firstPoint = null;
             object secondPoint = null;
             dynamic input = StateHolder.Keys.Input;
@@ -23,7 +23,7 @@ namespace Validation
                 // after this method returns.
                 record.ItemValue = GetMember(StateHolder.Keys.Input, StringTable.Decode(279143));
                 // The selection must contain exactly one element. Zero or several elements skip
-                // every check, leaving d at 0.
+                // every check, leaving score at 0.
                 if (GetMember(GetMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(93794)) == 1)
                 {
                     dynamic element = InvokeMember(GetMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), (object)0);
@@ -53,8 +53,8 @@ namespace Validation
                                     {
                                         // The (int) cast truncates toward zero, so 1233.0315
                                         // becomes 1233.
-                                        e = ((int)secondCoords[0]).ToString();
-                                        d++;
+                                        answer = ((int)secondCoords[0]).ToString();
+                                        score++;
                                     }
                                 }
                             }
@@ -62,18 +62,18 @@ namespace Validation
                     }
                 }
 
-                // On success d is 1 and e holds the truncated x of the second point, so with the
+                // On success score is 1 and answer holds the truncated x of the second point, so with the
                 // expected 1233.03 the code is sixteen "1"s with "1233" inserted at five fixed
-                // places. On any failure it is sixteen "0"s, because e stays empty.
+                // places. On any failure it is sixteen "0"s, because answer stays empty.
                 string code = string.Concat(new string[]
                 {
-                    d.ToString(), e, d.ToString(), d.ToString(), d.ToString(), d.ToString(), e,
-                    d.ToString(), d.ToString(), e.ToString(), d.ToString(), d.ToString(), d.ToString(),
-                    e, e, d.ToString(), d.ToString(), d.ToString(), d.ToString(), d.ToString(), d.ToString()
+                    score.ToString(), answer, score.ToString(), score.ToString(), score.ToString(), score.ToString(), answer,
+                    score.ToString(), score.ToString(), answer.ToString(), score.ToString(), score.ToString(), score.ToString(),
+                    answer, answer, score.ToString(), score.ToString(), score.ToString(), score.ToString(), score.ToString(), score.ToString()
                 });
-                // Report is called even when every check failed. It receives d = 0 and the
+                // Report is called even when every check failed. It receives score = 0 and the
                 // all-zero code.
-                if (ResultReporter.Report(expected, d, code))
+                if (ResultReporter.Report(expected, score, code))
                 {
                     // 1 is returned only when the reporter accepts the result.
                     return 1;

@@ -8,9 +8,9 @@ namespace Validation
 	{
 		public static int ValidateRecord3(int questionId)
 		{
-			int d = 0;
-			string e = "";
-			double[] k = null;
+			int score = 0;
+			string answer = "";
+			double[] point = null;
 			// With no input object, nothing is reported and the method returns 0.
 			if ((dynamic)StateHolder.Keys.Input != null)
 			{
@@ -19,7 +19,7 @@ namespace Validation
 				Record record = StateHolder.Keys;
 				record.ItemValue = DynamicMembers.Get(StateHolder.Keys.Input, StringTable.Decode(279143));
 				// Only a collection holding exactly one item is scored. Any other count skips the
-				// checks but still reports d = 0.
+				// checks but still reports score = 0.
 				if ((dynamic)DynamicMembers.Get(DynamicMembers.Get(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(93794)) == 1)
 				{
 					object firstItem = DynamicMembers.Invoke(DynamicMembers.Get(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0);
@@ -29,24 +29,24 @@ namespace Validation
 						if ((dynamic)DynamicMembers.Invoke(DynamicMembers.Get(secondLookup, StringTable.Decode(279839)), StringTable.Decode(192349)) == StringTable.Decode(280095).ToLower())
 						{
 							object thirdLookup = DynamicMembers.Invoke(DynamicMembers.Get(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0);
-							// Indexing k assumes at least three elements. The cast throws if the
+							// Indexing point assumes at least three elements. The cast throws if the
 							// member is not a double array.
-							k = (double[])(dynamic)DynamicMembers.Get(thirdLookup, StringTable.Decode(284032));
+							point = (double[])(dynamic)DynamicMembers.Get(thirdLookup, StringTable.Decode(284032));
 							// Each coordinate must fall within 0.2 of its target. The checks are
 							// nested, so a later one runs only if the earlier ones pass.
-							if (Math.Abs(k[0] - 300d) < 0.2)
+							if (Math.Abs(point[0] - 300d) < 0.2)
 							{
-								if (Math.Abs(k[1] - 900d) < 0.2)
+								if (Math.Abs(point[1] - 900d) < 0.2)
 								{
-									if (Math.Abs(k[2] - 0d) < 0.2)
+									if (Math.Abs(point[2] - 0d) < 0.2)
 									{
 										// The cast truncates toward zero, so 300.1 gives "300" but
 										// 299.9 gives "299". Both are within tolerance.
-										e = ((int)k[0]).ToString();
+										answer = ((int)point[0]).ToString();
 										object fourthLookup = DynamicMembers.Invoke(DynamicMembers.Get(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0);
 										if (Math.Abs(DynamicCallSites.ToDouble(fourthLookup) - 7.15273754963646e+08) < 0.2)
 										{
-											d++;
+											score++;
 										}
 									}
 								}
@@ -54,10 +54,10 @@ namespace Validation
 						}
 					}
 				}
-				// The score is 1 only when every nested check passes, otherwise 0. With d = 1 and
-				// e = "300", the summary starts "7", "300", "1", "300"; with d = 0, e stays empty
+				// The score is 1 only when every nested check passes, otherwise 0. With score = 1 and
+				// answer = "300", the summary starts "7", "300", "1", "300"; with score = 0, answer stays empty
 				// and every count reads "0".
-				if (ResultReporter.Report(questionId, d, string.Concat(new string[] { (d + d + d + d + d + d + d).ToString(), e, d.ToString(), e, d.ToString(), e, d.ToString(), d.ToString(), d.ToString(), d.ToString(), e, d.ToString(), d.ToString(), d.ToString() })))
+				if (ResultReporter.Report(questionId, score, string.Concat(new string[] { (score + score + score + score + score + score + score).ToString(), answer, score.ToString(), answer, score.ToString(), answer, score.ToString(), score.ToString(), score.ToString(), score.ToString(), answer, score.ToString(), score.ToString(), score.ToString() })))
 				{
 					return 1;
 				}

@@ -8,7 +8,7 @@ namespace Validation
     {
         /// <summary>
         /// Scores one exam step: returns 1 only when the input record exists and
-        /// ResultReporter.Report accepts the score for stepNumber, otherwise 0. The score d is at
+        /// ResultReporter.Report accepts the score for stepNumber, otherwise 0. The score is at
         /// most 1.
         /// </summary>
         public static int Verify10(int stepNumber)
@@ -44,37 +44,37 @@ namespace Validation
             // Both reads are skipped when StateHolder.Keys.Input is null.
             string ej = StateHolder.Keys.Input == null ? null : (string)(dynamic)readMember((object)StateHolder.Keys.Input, StringTable.Decode(279759));
             string str = StateHolder.Keys.Input == null ? null : (string)(dynamic)readMember((object)StateHolder.Keys.Input, StringTable.Decode(117171));
-            int d = 0;
-            string e = "";
-            double[] k = null;
+            int score = 0;
+            string answer = "";
+            double[] point = null;
             if (StateHolder.Keys.Input != null)
             {
                 Record fx = StateHolder.Keys;
                 fx.ItemValue = readMember((object)StateHolder.Keys.Input, StringTable.Decode(279143));
-                // Requires exactly one item; zero or several leave d at 0.
+                // Requires exactly one item; zero or several leave score at 0.
                 if ((dynamic)readMember(readMember((object)StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(93794)) == 1)
                 {
                     if ((dynamic)invokeMember(readMember(invokeMemberWith(readMember((object)StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0), StringTable.Decode(279795)), StringTable.Decode(192349)) == StringTable.Decode(279816).ToLower())
                     {
                         if ((dynamic)invokeMember(readMember(invokeMemberWith(readMember((object)StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0), StringTable.Decode(279839)), StringTable.Decode(192349)) == StringTable.Decode(284445).ToLower())
                         {
-                            k = (double[])(dynamic)readMember(invokeMemberWith(readMember((object)StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0), StringTable.Decode(284032));
+                            point = (double[])(dynamic)readMember(invokeMemberWith(readMember((object)StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0), StringTable.Decode(284032));
                             // Each expected figure is matched within 0.2, so -21.1 passes for the
                             // first value but -21.5 does not.
-                            if (Math.Abs(k[0] - -21.2848592028296) < 0.2)
+                            if (Math.Abs(point[0] - -21.2848592028296) < 0.2)
                             {
-                                // Indexing k[2] requires the array to hold at least three values.
-                                if (Math.Abs(k[1] - 1347.35342130322) < 0.2 && Math.Abs(k[2] - 0) < 0.2)
+                                // Indexing point[2] requires the array to hold at least three values.
+                                if (Math.Abs(point[1] - 1347.35342130322) < 0.2 && Math.Abs(point[2] - 0) < 0.2)
                                 {
                                     // The cast truncates toward zero, so -21.28 gives "-21".
-                                    e = ((int)k[0]).ToString();
+                                    answer = ((int)point[0]).ToString();
                                     if (MaintenanceRunner.InStr(1, GetLabel(1), StringTable.Decode(284435), 1) > 0)
                                     {
                                         // The first item converted to a number must be within 0.2
                                         // of 1270477105.26755.
                                         if (Math.Abs(DynamicCallSites.ToDouble(invokeMemberWith(readMember((object)StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0)) - 1.27047710526755E+09) < 0.2)
                                         {
-                                            d++;
+                                            score++;
                                         }
                                     }
                                 }
@@ -84,7 +84,7 @@ namespace Validation
                 }
                 // The report string repeats the score and the truncated first value in a fixed
                 // order; changing that order changes what is reported.
-                if (ResultReporter.Report(stepNumber, d, (d + d + d).ToString() + e + d + d + d + d + e + e + d + e + e + d + d + d + d + e + d + d))
+                if (ResultReporter.Report(stepNumber, score, (score + score + score).ToString() + answer + score + score + score + score + answer + answer + score + answer + answer + score + score + score + score + answer + score + score))
                 {
                     return 1;
                 }
