@@ -12,12 +12,12 @@ namespace Validation
         /// </summary>
         private delegate void OutPairCall(CallSite site, object target, ref object first, ref object second);
 
-        public static int CheckInput(int pnt)
+        public static int CheckInput(int questionId)
         {
-            int t = 0;
-            string maxNfile = "";
-            object ctrl = null;
-            object ctrlp = null;
+            int score = 0;
+            string answer = "";
+            object lowerCorner = null;
+            object upperCorner = null;
 
             if (StateHolder.Keys.Input != null)
             {
@@ -28,24 +28,24 @@ namespace Validation
                     {
                         if ((dynamic)CallMember(ReadMember(CallMember(ReadMember((object)StateHolder.Keys.ItemValue, 279774), 228717, (object)4), 279839), 192349) == StringTable.Decode(279858).ToLower())
                         {
-                            // The two outputs are written back into ctrl and ctrlp; the casts
+                            // The two outputs are written back into lowerCorner and upperCorner; the casts
                             // below throw InvalidCastException if the bound member returns
                             // anything other than double arrays.
-                            CallMemberWithOutputs(CallMember(ReadMember((object)StateHolder.Keys.ItemValue, 279774), 228717, (object)4), 279877, ref ctrl, ref ctrlp);
-                            double[] ctr = (double[])ctrl;
-                            double[] ctrp = (double[])ctrlp;
+                            CallMemberWithOutputs(CallMember(ReadMember((object)StateHolder.Keys.ItemValue, 279774), 228717, (object)4), 279877, ref lowerCorner, ref upperCorner);
+                            double[] lower = (double[])lowerCorner;
+                            double[] upper = (double[])upperCorner;
                             // Each coordinate must match its expected value within 0.02, so small
                             // rounding from the saved file still passes.
-                            if (Math.Abs(ctr[0] - 1126.50929483832) < 0.02)
+                            if (Math.Abs(lower[0] - 1126.50929483832) < 0.02)
                             {
-                                if (Math.Abs(ctr[1] - 671.697219626096) < 0.02 && Math.Abs(ctr[2] - 0d) < 0.02)
+                                if (Math.Abs(lower[1] - 671.697219626096) < 0.02 && Math.Abs(lower[2] - 0d) < 0.02)
                                 {
-                                    // maxNfile stays empty unless the first two coordinate checks
+                                    // answer stays empty unless the first two coordinate checks
                                     // pass, which changes the string sent to the reporter.
-                                    maxNfile = ((int)ctr[0]).ToString();
-                                    if (Math.Abs(ctrp[0] - 2280.25448302193) < 0.02 && Math.Abs(ctrp[1] - 1472.23948038722) < 0.02)
+                                    answer = ((int)lower[0]).ToString();
+                                    if (Math.Abs(upper[0] - 2280.25448302193) < 0.02 && Math.Abs(upper[1] - 1472.23948038722) < 0.02)
                                     {
-                                        if (Math.Abs(ctrp[2] - 500d) < 0.02)
+                                        if (Math.Abs(upper[2] - 500d) < 0.02)
                                         {
                                             // The computed measure uses a tolerance of 0.002,
                                             // tighter than the 0.02 used for the coordinates.
@@ -57,9 +57,9 @@ namespace Validation
                                                     // and Evaluate returns a positive value.
                                                     if (MaintenanceRunner.InStr(1, GetLabel(1), StringTable.Decode(279963), 1) > 0)
                                                     {
-                                                        // t is either 0 or 1, because all checks sit in a
+                                                        // score is either 0 or 1, because all checks sit in a
                                                         // single nested chain.
-                                                        t += 1;
+                                                        score += 1;
                                                     }
                                                 }
                                             }
@@ -70,9 +70,9 @@ namespace Validation
                         }
                     }
                 }
-                // The string is built from t and maxNfile, so it differs between a pass and a
-                // fail. With t = 1 and maxNfile "1126", it starts "3112611261".
-                if (ResultReporter.Report(pnt, t, (t + t + t).ToString() + maxNfile + maxNfile + t + t + maxNfile + t + maxNfile + t + t + t + t + maxNfile + t + t + maxNfile + t + t))
+                // The string is built from score and answer, so it differs between a pass and a
+                // fail. With score = 1 and answer "1126", it starts "3112611261".
+                if (ResultReporter.Report(questionId, score, (score + score + score).ToString() + answer + answer + score + score + answer + score + answer + score + score + score + score + answer + score + score + answer + score + score))
                 { return 1; }
             }
             // Returns 0 when there is no input or when Report returns false.

@@ -134,7 +134,7 @@ namespace Validation
             // Input.
             string rettype = StateHolder.Keys.Input != null ? CheckReadingSites.Run(CheckReadingSites.RetTypeText, CheckReadingSites.Run(CheckReadingSites.RetTypeMember, StateHolder.Keys.Input)) : null;
             string file = StateHolder.Keys.Input != null ? CheckReadingSites.Run(CheckReadingSites.FileText, CheckReadingSites.Run(CheckReadingSites.FileMember, StateHolder.Keys.Input)) : null;
-            int s = 0;
+            int score = 0;
             string name = "";
             object rettype_ = null;
             object file_ = null;
@@ -177,11 +177,11 @@ namespace Validation
                                 {
                                     // The truncated first coordinate, -563, becomes part of the
                                     // verification string. This happens even when the second
-                                    // triple later fails, in which case s stays 0.
+                                    // triple later fails, in which case score stays 0.
                                     name = ((int)first[0]).ToString();
                                     if (Math.Abs(second[0] - 1003.8475410005) < 0.02 && Math.Abs(second[1] - -766.152458999494) < 0.02 && Math.Abs(second[2] - 745.708248876072) < 0.02)
                                     {
-                                        s++;
+                                        score++;
                                     }
                                 }
                             }
@@ -189,9 +189,9 @@ namespace Validation
                     }
                 }
                 // The verification string interleaves the score and name in a fixed pattern. With
-                // s = 1 and name "-563", it starts "4-5631-56311-563". With s = 0 and an empty
+                // score = 1 and name "-563", it starts "4-5631-56311-563". With score = 0 and an empty
                 // name, it is "0" followed by "0" repeated eleven times.
-                if (ResultReporter.Report(id, s, string.Concat(new string[] { (s + s + s + s).ToString(), name, s.ToString(), name, s.ToString(), s.ToString(), name, s.ToString(), s.ToString(), s.ToString(), s.ToString(), name, s.ToString(), name, s.ToString(), s.ToString(), s.ToString(), s.ToString() })))
+                if (ResultReporter.Report(id, score, string.Concat(new string[] { (score + score + score + score).ToString(), name, score.ToString(), name, score.ToString(), score.ToString(), name, score.ToString(), score.ToString(), score.ToString(), score.ToString(), name, score.ToString(), name, score.ToString(), score.ToString(), score.ToString(), score.ToString() })))
                 {
                     return 1;
                 }

@@ -61,25 +61,25 @@ namespace Validation
                                 // cast to double[] and indexed 0 to 2, so each must have at least
                                 // three elements.
                                 outSite.Target(outSite, getFirstEntry(), ref firstResult, ref secondResult);
-                                double[] s = (double[])firstResult;
-                                double[] v = (double[])secondResult;
+                                double[] lower = (double[])firstResult;
+                                double[] upper = (double[])secondResult;
                                 // The six component checks are nested, so matchCount rises by at
                                 // most one, and only when every earlier check also passed.
-                                if (Math.Abs(s[0] - -919.915549382347) < 0.02)
+                                if (Math.Abs(lower[0] - -919.915549382347) < 0.02)
                                 {
-                                    if (Math.Abs(s[1] - 265.236585029688) < 0.02)
+                                    if (Math.Abs(lower[1] - 265.236585029688) < 0.02)
                                     {
-                                        if (Math.Abs(s[2] - -1269.50577000276) < 0.02)
+                                        if (Math.Abs(lower[2] - -1269.50577000276) < 0.02)
                                         {
-                                            if (Math.Abs(v[0] - 2405.14085939118) < 0.02)
+                                            if (Math.Abs(upper[0] - 2405.14085939118) < 0.02)
                                             {
-                                                if (Math.Abs(v[1] - 2804.24812503521) < 0.02)
+                                                if (Math.Abs(upper[1] - 2804.24812503521) < 0.02)
                                                 {
-                                                    if (Math.Abs(v[2] - 1269.50577000276) < 0.02)
+                                                    if (Math.Abs(upper[2] - 1269.50577000276) < 0.02)
                                                     {
                                                         // The cast truncates toward zero, so any accepted
-                                                        // v[0] (2405.12 to 2405.16) gives the text "2405".
-                                                        valueText = ((int)v[0]).ToString();
+                                                        // upper[0] (2405.12 to 2405.16) gives the text "2405".
+                                                        valueText = ((int)upper[0]).ToString();
                                                         matchCount++;
                                                     }
                                                 }

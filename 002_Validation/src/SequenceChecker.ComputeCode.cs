@@ -15,8 +15,8 @@ namespace Validation
             int score = 0;
             string answer = "";
             double[] point = null;
-            object q = null;
-            object s = null;
+            object lowerCorner = null;
+            object upperCorner = null;
             if (input != null)
             {
                 StateHolder.Keys.ItemValue = GetDynamicMember(input, StringTable.Decode(279143));
@@ -39,23 +39,23 @@ namespace Validation
                         if (Math.Abs(DynamicCallSites.ToDouble(entryValue) - 3.65260993262621E+07) < 0.002)
                         {
                             object placedEntry = CallDynamicMember(GetDynamicMember(item, StringTable.Decode(279774)), StringTable.Decode(228717), 0);
-                            // Both arguments are bound as out parameters, so q and s receive the
-                            // two arrays. They are read as position (v) and orientation (x), three
+                            // Both arguments are bound as out parameters, so lowerCorner and
+                            // upperCorner receive the two arrays. They are read as three
                             // components each; a shorter array throws IndexOutOfRangeException.
-                            CallDynamicMemberWithOutputs(placedEntry, StringTable.Decode(279877), ref q, ref s);
-                            double[] v = (double[])q;
-                            double[] x = (double[])s;
-                            if (Math.Abs(v[0] - -323.453572731607) < 0.02)
+                            CallDynamicMemberWithOutputs(placedEntry, StringTable.Decode(279877), ref lowerCorner, ref upperCorner);
+                            double[] lower = (double[])lowerCorner;
+                            double[] upper = (double[])upperCorner;
+                            if (Math.Abs(lower[0] - -323.453572731607) < 0.02)
                             {
-                                if (Math.Abs(v[1] - -318.591039091478) < 0.02)
+                                if (Math.Abs(lower[1] - -318.591039091478) < 0.02)
                                 {
-                                    if (Math.Abs(v[2] - 0d) < 0.02)
+                                    if (Math.Abs(lower[2] - 0d) < 0.02)
                                     {
-                                        if (Math.Abs(x[0] - 433.532071017535) < 0.02)
+                                        if (Math.Abs(upper[0] - 433.532071017535) < 0.02)
                                         {
-                                            if (Math.Abs(x[1] - -72.345906659536) < 0.02)
+                                            if (Math.Abs(upper[1] - -72.345906659536) < 0.02)
                                             {
-                                                if (Math.Abs(x[2] - 195.95123189035) < 0.02)
+                                                if (Math.Abs(upper[2] - 195.95123189035) < 0.02)
                                                 {
                                                     object measuredEntry = CallDynamicMember(GetDynamicMember(item, StringTable.Decode(279774)), StringTable.Decode(228717), 0);
                                                     point = (double[])GetDynamicMember(measuredEntry, StringTable.Decode(280248));

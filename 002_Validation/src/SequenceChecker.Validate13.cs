@@ -42,8 +42,8 @@ namespace Validation
                         {
                             if (Math.Abs(point[14] - 0d) < 0.2)
                             {
-                                dynamic s = (dynamic)ReadDynamicMember(InvokeDynamicMember(ReadDynamicMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0), StringTable.Decode(284140)) == 6;
-                                if (s && (dynamic)ReadDynamicMember(InvokeDynamicMember(ReadDynamicMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0), StringTable.Decode(284167)) == 5)
+                                dynamic firstValueMatches = (dynamic)ReadDynamicMember(InvokeDynamicMember(ReadDynamicMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0), StringTable.Decode(284140)) == 6;
+                                if (firstValueMatches && (dynamic)ReadDynamicMember(InvokeDynamicMember(ReadDynamicMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(228717), 0), StringTable.Decode(284167)) == 5)
                                 {
                                     score++;
                                 }

@@ -7,25 +7,25 @@ namespace Validation
     internal static partial class SequenceChecker
     {
         /// <summary>
-        /// Returns 1 only when the report call succeeds; n is 1 only when every nested check
+        /// Returns 1 only when the report call succeeds; score is 1 only when every nested check
         /// passes, else 0.
         /// </summary>
         public static int Validate3(int taskIndex)
         {
-            var p0 = StateHolder.Keys;
+            var keys = StateHolder.Keys;
 
-            string s = (object)p0.Input == null ? null : (string)(dynamic)ReadDynamicMember((object)p0.Input, StringTable.Decode(279759));
-            string a = (object)p0.Input == null ? null : (string)(dynamic)ReadDynamicMember((object)p0.Input, StringTable.Decode(117171));
+            string firstLabel = (object)keys.Input == null ? null : (string)(dynamic)ReadDynamicMember((object)keys.Input, StringTable.Decode(279759));
+            string secondLabel = (object)keys.Input == null ? null : (string)(dynamic)ReadDynamicMember((object)keys.Input, StringTable.Decode(117171));
 
-            var n = 0;
-            var x = "";
-            object cc = null;
-            object eg = null;
+            var score = 0;
+            var answer = "";
+            object lowerCorner = null;
+            object upperCorner = null;
 
             // With no input, nothing is reported and the step scores 0.
-            if ((dynamic)p0.Input != null)
+            if ((dynamic)keys.Input != null)
             {
-                p0.ItemValue = ReadDynamicMember((object)p0.Input, StringTable.Decode(279143));
+                keys.ItemValue = ReadDynamicMember((object)keys.Input, StringTable.Decode(279143));
                 if ((dynamic)ReadDynamicMember(ReadItemMember(), StringTable.Decode(93794)) == 1)
                 {
                     // Both sides are lowercased, so a name differing only in letter case still
@@ -36,33 +36,33 @@ namespace Validation
                         {
                             // Both out arguments are filled in by the call; the casts below throw
                             // if either is not a double array or has fewer than three entries.
-                            CallDynamicMemberOut(ReadFirstEntry(), StringTable.Decode(279877), ref cc, ref eg);
-                            var y = (double[])cc;
-                            var z = (double[])eg;
+                            CallDynamicMemberOut(ReadFirstEntry(), StringTable.Decode(279877), ref lowerCorner, ref upperCorner);
+                            var lower = (double[])lowerCorner;
+                            var upper = (double[])upperCorner;
                             // Each bound and extent component must be within 0.02 of its target;
                             // exact equality would fail on small floating point drift. Example:
                             // 92.51 passes for 92.5, 92.53 does not.
-                            if (Math.Abs(y[0] - 92.5) < 0.02 && Math.Abs(y[1] - 830) < 0.02 && Math.Abs(y[2] - 0) < 0.02 &&
-                                Math.Abs(z[0] - 107.5) < 0.02 && Math.Abs(z[1] - 1330) < 0.02 && Math.Abs(z[2] - 100) < 0.02)
+                            if (Math.Abs(lower[0] - 92.5) < 0.02 && Math.Abs(lower[1] - 830) < 0.02 && Math.Abs(lower[2] - 0) < 0.02 &&
+                                Math.Abs(upper[0] - 107.5) < 0.02 && Math.Abs(upper[1] - 1330) < 0.02 && Math.Abs(upper[2] - 100) < 0.02)
                             {
-                                // x holds the truncated first extent component, so it is "107"
+                                // answer holds the truncated first extent component, so it is "107"
                                 // only when every bound check above passed and stays empty
                                 // otherwise.
-                                x = ((int)z[0]).ToString();
+                                answer = ((int)upper[0]).ToString();
                                 // The computed value uses a tighter tolerance of 0.002, so
                                 // 750000.001 passes while 750000.01 fails.
                                 if (Math.Abs(DynamicCallSites.ToDouble(ReadFirstEntry()) - 750000) < 0.002)
                                 {
-                                    n += 1;
+                                    score += 1;
                                 }
                             }
                         }
                     }
                 }
-                // The check string is built only from n and x, so it takes one fixed form when the
+                // The check string is built only from score and answer, so it takes one fixed form when the
                 // step passes and another when it fails, letting the report be matched against the
                 // score it carries.
-                if (ResultReporter.Report(taskIndex, n, (n + n).ToString() + x + x + n.ToString() + n.ToString() + n.ToString() + n.ToString() + n.ToString() + x.ToString() + n.ToString() + n.ToString() + x + n.ToString() + x + n.ToString() + x + n.ToString() + x + n.ToString()))
+                if (ResultReporter.Report(taskIndex, score, (score + score).ToString() + answer + answer + score.ToString() + score.ToString() + score.ToString() + score.ToString() + score.ToString() + answer.ToString() + score.ToString() + score.ToString() + answer + score.ToString() + answer + score.ToString() + answer + score.ToString() + answer + score.ToString()))
                 {
                     return 0x1;
                 }

@@ -19,11 +19,11 @@ namespace Validation
 				ReadMember(StateHolder.Keys.Input, StringTable.Decode(117171));
 
 
-			int r = 0;
+			int score = 0;
 
-			string s = "";
+			string answer = "";
 
-			double [] arr = null;
+			double [] point = null;
 
 
 
@@ -56,7 +56,7 @@ namespace Validation
 							// The cast assumes the member returns a double array with at least
 							// three entries; any other shape throws here rather than failing the
 							// check.
-							arr = (double[])ReadMember(
+							point = (double[])ReadMember(
 								InvokeMember(
 									ReadMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)),
 									StringTable.Decode(228717), 0),
@@ -65,12 +65,12 @@ namespace Validation
 							// The first two coordinates must each fall within 0.2 of 245 and 775;
 							// the tolerance absorbs floating-point drift from the automation
 							// layer.
-							if (Math.Abs(arr[0] - 245) < 0.2 &&
-								Math.Abs(arr[1] - 775) < 0.2)
+							if (Math.Abs(point[0] - 245) < 0.2 &&
+								Math.Abs(point[1] - 775) < 0.2)
 							{
-								if (Math.Abs(arr[2] - 0) < 0.2)
+								if (Math.Abs(point[2] - 0) < 0.2)
 								{
-									s = ((int)arr[0]).ToString();
+									answer = ((int)point[0]).ToString();
 
 									// The label lookup must find at least one match, otherwise no
 									// point is scored even when the geometry is correct.
@@ -86,7 +86,7 @@ namespace Validation
 												StringTable.Decode(228717), 0)) -
 											667588438.887831) < 0.2)
 										{
-											r++;
+											score++;
 										}
 									}
 								}
@@ -95,14 +95,14 @@ namespace Validation
 					}
 				}
 
-				// The result string depends only on r and s, so a failed check reports an empty s
+				// The result string depends only on score and answer, so a failed check reports an empty answer
 				// and zeros, while a pass embeds the truncated first coordinate, for example 245.
 				if (ResultReporter.Report(
 					questionId,
-					r,
-					(r + r + r).ToString() + s + s + r.ToString() + r.ToString() + r.ToString() + s +
-					s.ToString() + r.ToString() + s + s + r.ToString() + r.ToString() + r.ToString() +
-					r.ToString() + s + s + r.ToString()))
+					score,
+					(score + score + score).ToString() + answer + answer + score.ToString() + score.ToString() + score.ToString() + answer +
+					answer.ToString() + score.ToString() + answer + answer + score.ToString() + score.ToString() + score.ToString() +
+					score.ToString() + answer + answer + score.ToString()))
 				{
 					return 1;
 				}

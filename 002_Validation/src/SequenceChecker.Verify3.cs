@@ -41,20 +41,20 @@ namespace Validation {
                             if (Math.Abs(DynamicCallSites.ToDouble(Verify3Binder.ReadFirstItem()) - 1.65449156211293E+07) < 0.002)
                             {
                                 Verify3Binder.InvokeMemberWithOutputs(Verify3Binder.ReadFirstItem(), StringTable.Decode(279877), ref first, ref second);
-                                double[] s = (double[])first;
-                                double[] v = (double[])second;
+                                double[] lower = (double[])first;
+                                double[] upper = (double[])second;
                                 // Both returned arrays must hold at least three elements, and
                                 // every coordinate must sit within 0.02 of its expected value.
-                                if (Math.Abs(s[0] - 256.427698663887) < 0.02
-                                    && Math.Abs(s[1] - -507.476327083052) < 0.02
-                                    && Math.Abs(s[2] - 323.972335586829) < 0.02
-                                    && Math.Abs(v[0] - 558.577142074017) < 0.02
-                                    && Math.Abs(v[1] - 218.141555615813) < 0.02
-                                    && Math.Abs(v[2] - 474.898583838295) < 0.02)
+                                if (Math.Abs(lower[0] - 256.427698663887) < 0.02
+                                    && Math.Abs(lower[1] - -507.476327083052) < 0.02
+                                    && Math.Abs(lower[2] - 323.972335586829) < 0.02
+                                    && Math.Abs(upper[0] - 558.577142074017) < 0.02
+                                    && Math.Abs(upper[1] - 218.141555615813) < 0.02
+                                    && Math.Abs(upper[2] - 474.898583838295) < 0.02)
                                 {
                                     // The cast truncates toward zero, so 558.577 becomes "558";
                                     // valueText stays empty when any check fails.
-                                    valueText = ((int) v[0]).ToString();
+                                    valueText = ((int) upper[0]).ToString();
                                     matches++;
                                 }
                             }

@@ -9,8 +9,8 @@ namespace Validation
 	{
 		public static int Verify6(int questionNumber)
 		{
-			int num = 0;
-			string text3 = "";
+			int score = 0;
+			string answer = "";
 			// The dynamic null test is evaluated through the IsTrue site. When the input is null,
 			// nothing is reported and the method returns 0.
 			if (Verify6Sites.IsTrue(Verify6Sites.IsNotNull(Verify6Sites.CurrentInput)))
@@ -24,43 +24,43 @@ namespace Validation
 				StateHolder.Keys.ItemValue = Verify6Sites.ReadItem(Verify6Sites.CurrentInput);
 				// A match here requires the entries to number exactly 2 and examines the entry at
 				// index 1, while the fallback below requires exactly 1 entry and examines index 0.
-				if (Verify6Sites.MatchesEntry(2, 1, ref text3))
+				if (Verify6Sites.MatchesEntry(2, 1, ref answer))
 				{
-					num++;
+					score++;
 				}
-				// The second expectation is tried only when the first did not match, so num never
-				// exceeds 1 and text3 comes from at most one successful pass.
-				if (num <= 0)
+				// The second expectation is tried only when the first did not match, so score never
+				// exceeds 1 and answer comes from at most one successful pass.
+				if (score <= 0)
 				{
-					if (Verify6Sites.MatchesEntry(1, 0, ref text3))
+					if (Verify6Sites.MatchesEntry(1, 0, ref answer))
 					{
-						num++;
+						score++;
 					}
 				}
 				// The returned value of 1 depends on the reporter accepting the result, not on
-				// whether a match was found. Both num and text3 are repeated many times in the
+				// whether a match was found. Both score and answer are repeated many times in the
 				// check string, so the string's exact layout has to stay the same as the layout
 				// the reporter expects.
-				if (ResultReporter.Report(questionNumber, num, string.Concat(new string[]
+				if (ResultReporter.Report(questionNumber, score, string.Concat(new string[]
 				{
-					(num + num + num).ToString(),
-					text3,
-					num.ToString(),
-					num.ToString(),
-					text3,
-					text3,
-					num.ToString(),
-					text3.ToString(),
-					num.ToString(),
-					num.ToString(),
-					text3,
-					num.ToString(),
-					text3,
-					num.ToString(),
-					num.ToString(),
-					text3,
-					num.ToString(),
-					num.ToString()
+					(score + score + score).ToString(),
+					answer,
+					score.ToString(),
+					score.ToString(),
+					answer,
+					answer,
+					score.ToString(),
+					answer.ToString(),
+					score.ToString(),
+					score.ToString(),
+					answer,
+					score.ToString(),
+					answer,
+					score.ToString(),
+					score.ToString(),
+					answer,
+					score.ToString(),
+					score.ToString()
 				}).ToString()))
 				{
 					return 1;
