@@ -17,8 +17,7 @@ namespace Validation
             object second = null;
             if (IsTrue(Compare<object>(ExpressionType.NotEqual, StateHolder.Keys.Input, null, CSharpArgumentInfoFlags.Constant)))
             {
-                Record record = StateHolder.Keys;
-                record.ItemValue = ReadMember(StateHolder.Keys.Input, 279143);
+                StateHolder.Keys.ItemValue = ReadMember(StateHolder.Keys.Input, 279143);
                 if (IsTrue(Compare(ExpressionType.Equal, ReadMember(ReadMember(StateHolder.Keys.ItemValue, 279774), 93794), 2, CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.Constant)))
                 {
                     if (MatchesReference((object)1, ref resultText, ref first, ref second))

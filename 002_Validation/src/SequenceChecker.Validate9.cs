@@ -29,8 +29,7 @@ namespace Validation
 
 			if (StateHolder.Keys.Input != null)
 			{
-				Record record = StateHolder.Keys;
-				record.ItemValue = ReadMember(StateHolder.Keys.Input, StringTable.Decode(279143));
+				StateHolder.Keys.ItemValue = ReadMember(StateHolder.Keys.Input, StringTable.Decode(279143));
 
 				// Every later check reads item 0, so it only runs when exactly one element exists.
 				if (ReadMember(

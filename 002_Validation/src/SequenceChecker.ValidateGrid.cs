@@ -19,8 +19,7 @@ namespace Validation
             {
                 sourcePath = GetDynamicMember(StateHolder.Keys.Input, StringTable.Decode(279759));
                 sourceName = GetDynamicMember(StateHolder.Keys.Input, StringTable.Decode(117171));
-                Record record = StateHolder.Keys;
-                record.ItemValue = GetDynamicMember(StateHolder.Keys.Input, StringTable.Decode(279143));
+                StateHolder.Keys.ItemValue = GetDynamicMember(StateHolder.Keys.Input, StringTable.Decode(279143));
 
                 // Grading goes on only when there is exactly one entry; zero or several leave the
                 // score at 0.

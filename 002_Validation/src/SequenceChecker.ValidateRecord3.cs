@@ -16,8 +16,7 @@ namespace Validation
 			{
 				string inputLabel = (string)(dynamic)DynamicMembers.Get(StateHolder.Keys.Input, StringTable.Decode(279759));
 				string inputText = (string)(dynamic)DynamicMembers.Get(StateHolder.Keys.Input, StringTable.Decode(117171));
-				Record record = StateHolder.Keys;
-				record.ItemValue = DynamicMembers.Get(StateHolder.Keys.Input, StringTable.Decode(279143));
+				StateHolder.Keys.ItemValue = DynamicMembers.Get(StateHolder.Keys.Input, StringTable.Decode(279143));
 				// Only a collection holding exactly one item is scored. Any other count skips the
 				// checks but still reports score = 0.
 				if ((dynamic)DynamicMembers.Get(DynamicMembers.Get(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(93794)) == 1)

@@ -15,8 +15,7 @@ namespace Validation
             double[] array = null;
             if (input != null)
             {
-                Record record = StateHolder.Keys;
-                record.ItemValue = GetMember(input, StringTable.Decode(279143));
+                StateHolder.Keys.ItemValue = GetMember(input, StringTable.Decode(279143));
                 object item = StateHolder.Keys.ItemValue;
                 // Grading goes on only when the component holds exactly one element; zero or
                 // several leave the score at 0.

@@ -17,8 +17,7 @@ namespace Validation
             // When input is null, nothing is reported and the method returns 0.
             if (input != null)
             {
-                Record record = StateHolder.Keys;
-                record.ItemValue = Sequence4Sites.Get(input, 279143);
+                StateHolder.Keys.ItemValue = Sequence4Sites.Get(input, 279143);
                 // Exactly three items are required. Any other count skips all checks, but the
                 // result is still reported with passed = 0.
                 if (Sequence4Sites.Get(Sequence4Sites.Get(StateHolder.Keys.ItemValue, 279774), 93794) == 3)

@@ -18,8 +18,7 @@ namespace Validation
             // from an input that is set.
             if (StateHolder.Keys.Input != null)
             {
-                Record record = StateHolder.Keys;
-                record.ItemValue = ReadNamedMember(StateHolder.Keys.Input, 279143);
+                StateHolder.Keys.ItemValue = ReadNamedMember(StateHolder.Keys.Input, 279143);
                 // The member count must be exactly 1; any other count, including zero, leaves
                 // found at 0 and the step fails.
                 if (ReadNamedMember(ReadNamedMember(StateHolder.Keys.ItemValue, 279774), 93794) == 1)

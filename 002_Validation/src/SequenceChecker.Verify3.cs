@@ -20,8 +20,7 @@ namespace Validation {
             object second = null;
             if (StateHolder.Keys.Input != null)
             {
-                Record record = StateHolder.Keys;
-                record.ItemValue = Verify3Binder.GetMember(StateHolder.Keys.Input, StringTable.Decode(279143));
+                StateHolder.Keys.ItemValue = Verify3Binder.GetMember(StateHolder.Keys.Input, StringTable.Decode(279143));
 
                 dynamic count = Verify3Binder.GetMember(Verify3Binder.GetMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(93794));
                 // Exactly two items are required; any other count skips every later check, leaving

@@ -19,8 +19,7 @@ namespace Validation
             // When no input document is open, nothing is reported and the method returns 0.
             if (input != null)
             {
-                Record record = StateHolder.Keys;
-                record.ItemValue = ReadLateBoundMember(StateHolder.Keys.Input, StringTable.Decode(279143));
+                StateHolder.Keys.ItemValue = ReadLateBoundMember(StateHolder.Keys.Input, StringTable.Decode(279143));
 
                 // The count must be exactly 1. Any other count, including 0, skips all later
                 // checks but still reports.
