@@ -15,16 +15,16 @@ namespace Validation
     public static int CheckStateOne(int questionId)
     {
       int index = 0;
-      object obj = (object) null;
+      object element = (object) null;
       DynamicCallSites.OpenDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
       object mainWindow = GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
       // The element name is kept in shared static state because the next line builds the lookup
       // expression from it.
       ProcessTextReader.Content = GetProperty(ScriptHost.Document2, StringTable.Decode(969349)).ToString();
-      obj = GetProperty(ScriptHost.Document2, StringTable.Decode(969472) + ProcessTextReader.Content + StringTable.Decode(16030));
+      element = GetProperty(ScriptHost.Document2, StringTable.Decode(969472) + ProcessTextReader.Content + StringTable.Decode(16030));
       // The comparison ignores case because both sides are lowered; any one of the four accepted
       // values sets index to 1.
-      if (GetProperty(obj, StringTable.Decode(969529)).ToString().ToLower() == StringTable.Decode(969554).ToLower() || GetProperty(obj, StringTable.Decode(969529)).ToString().ToLower() == StringTable.Decode(969587).ToLower() || GetProperty(obj, StringTable.Decode(969529)).ToString().ToLower() == StringTable.Decode(969620).ToLower() || GetProperty(obj, StringTable.Decode(969529)).ToString().ToLower() == StringTable.Decode(969653).ToLower())
+      if (GetProperty(element, StringTable.Decode(969529)).ToString().ToLower() == StringTable.Decode(969554).ToLower() || GetProperty(element, StringTable.Decode(969529)).ToString().ToLower() == StringTable.Decode(969587).ToLower() || GetProperty(element, StringTable.Decode(969529)).ToString().ToLower() == StringTable.Decode(969620).ToLower() || GetProperty(element, StringTable.Decode(969529)).ToString().ToLower() == StringTable.Decode(969653).ToLower())
         ++index;
       // The code string comes from index: at 1 it is "29324633", at 0 every digit is zero
       // ("00000000"). Report's boolean becomes 1 or 0.
@@ -34,13 +34,13 @@ namespace Validation
     public static int CheckStateTwo(int questionId)
     {
       int index = 0;
-      object obj = (object) null;
+      object element = (object) null;
       DynamicCallSites.OpenDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
       object mainWindow = GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
       ProcessTextReader.Content = GetProperty(ScriptHost.Document2, StringTable.Decode(969722)).ToString();
-      obj = GetProperty(ScriptHost.Document2, StringTable.Decode(969472) + ProcessTextReader.Content + StringTable.Decode(16030));
+      element = GetProperty(ScriptHost.Document2, StringTable.Decode(969472) + ProcessTextReader.Content + StringTable.Decode(16030));
       // Only two accepted values here; any other value leaves index at 0.
-      if (GetProperty(obj, StringTable.Decode(969529)).ToString().ToLower() == StringTable.Decode(969841).ToLower() || GetProperty(obj, StringTable.Decode(969529)).ToString().ToLower() == StringTable.Decode(346345).ToLower())
+      if (GetProperty(element, StringTable.Decode(969529)).ToString().ToLower() == StringTable.Decode(969841).ToLower() || GetProperty(element, StringTable.Decode(969529)).ToString().ToLower() == StringTable.Decode(346345).ToLower())
         ++index;
       // With index 1 this yields "12321324"; with 0 it yields "00000000".
       return ResultReporter.Report(questionId, index, (index.ToString() + (index + index).ToString() + (index + index + index).ToString() + (index + index).ToString() + index.ToString() + (index + index + index).ToString() + (index + index).ToString() + (index + index + index + index).ToString()).Trim()) ? 1 : 0;

@@ -84,10 +84,10 @@ namespace Validation
             row = ScriptHost.FindElement(ScriptHost.Document2, 0, StringTable.Decode(1099382));
             // The element's font colour must equal one of these two values exactly. Any other
             // colour fails the check even when the text matches.
-            int[] k = new int[2] { 128, 6711039 };
+            int[] allowedColors = new int[2] { 128, 6711039 };
             if (row.Text.ToLower() == StringTable.Decode(1104247).ToLower())
             {
-                if (k.Contains(row.Font.Color))
+                if (allowedColors.Contains(row.Font.Color))
                 {
                     row = ScriptHost.FindElement(ScriptHost.Document2, 0, StringTable.Decode(371869));
                     if (row.Text.ToLower() == StringTable.Decode(1104118).ToLower() ||

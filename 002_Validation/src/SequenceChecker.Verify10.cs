@@ -42,8 +42,8 @@ namespace Validation
             };
 
             // Both reads are skipped when StateHolder.Keys.Input is null.
-            string ej = StateHolder.Keys.Input == null ? null : (string)(dynamic)readMember((object)StateHolder.Keys.Input, StringTable.Decode(279759));
-            string str = StateHolder.Keys.Input == null ? null : (string)(dynamic)readMember((object)StateHolder.Keys.Input, StringTable.Decode(117171));
+            string firstLabel = StateHolder.Keys.Input == null ? null : (string)(dynamic)readMember((object)StateHolder.Keys.Input, StringTable.Decode(279759));
+            string secondLabel = StateHolder.Keys.Input == null ? null : (string)(dynamic)readMember((object)StateHolder.Keys.Input, StringTable.Decode(117171));
             int score = 0;
             string answer = "";
             double[] point = null;
