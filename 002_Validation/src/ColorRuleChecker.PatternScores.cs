@@ -6,16 +6,16 @@ namespace Validation
     {
         /// <summary>
         /// Scores the first task as all or nothing. Every nested check for the installed version
-        /// must hold, so num ends as 0 or 1. If the version matches no branch, num stays 0 and the
+        /// must hold, so score ends as 0 or 1. If the version matches no branch, score stays 0 and the
         /// task is reported as failed.
         /// </summary>
         public static int ScoreFirstPattern(int taskIndex)
         {
-            int num = 0;
+            int score = 0;
             // Each task reopens the same output document before reading properties. The properties
             // are then read from ScriptHost.Document2.
             DynamicCallSites.OpenDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
-            object n = GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
+            object ignored = GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
             string Ac = "";
             if (StateHolder.AccessVersion == StringTable.Decode(36425))
             {
@@ -32,7 +32,7 @@ namespace Validation
                             // exception propagates out of this method.
                             if (int.Parse(GetProperty(ScriptHost.Document2, StringTable.Decode(949667)).ToString()) == 6)
                             {
-                                num++;
+                                score++;
                             }
                         }
                     }
@@ -55,7 +55,7 @@ namespace Validation
                                 if (GetProperty(ScriptHost.Document2, StringTable.Decode(949837)).ToString().ToLower() ==
                                     StringTable.Decode(950009).ToLower())
                                 {
-                                    num++;
+                                    score++;
                                 }
                             }
                         }
@@ -80,20 +80,20 @@ namespace Validation
                                 // enough.
                                 if (Ac.Contains(StringTable.Decode(950024)) || Ac.Contains(StringTable.Decode(950043)) || Ac.Contains(StringTable.Decode(662534)))
                                 {
-                                    num++;
+                                    score++;
                                 }
                             }
                         }
                     }
                 }
             }
-            // The third argument is built only from multiples of num, so it takes just two forms.
-            // With num 0 every part is "0", giving "00000000"; with num 1 the parts 8, 5, 5, 4, 2,
+            // The third argument is built only from multiples of score, so it takes just two forms.
+            // With score 0 every part is "0", giving "00000000"; with score 1 the parts 8, 5, 5, 4, 2,
             // 3, 2, 9 give "85542329".
-            if (ResultReporter.Report(taskIndex, num, (num + num + num + num + num + num + num + num).ToString() + (num + num + num + num + num).ToString() + (num + num + num + num + num).ToString() + (num + num + num + num).ToString() + (num + num).ToString() + (num + num + num).ToString() + (num + num).ToString() + (num + num + num + num + num + num + num + num + num).ToString()))
+            if (ResultReporter.Report(taskIndex, score, (score + score + score + score + score + score + score + score).ToString() + (score + score + score + score + score).ToString() + (score + score + score + score + score).ToString() + (score + score + score + score).ToString() + (score + score).ToString() + (score + score + score).ToString() + (score + score).ToString() + (score + score + score + score + score + score + score + score + score).ToString()))
             {
                 // Returns 1 only when the recorder accepts the result. A failed record returns 0
-                // even when num is 1.
+                // even when score is 1.
                 return 1;
             }
             return 0;
@@ -104,9 +104,9 @@ namespace Validation
         /// </summary>
         public static int ScoreSecondPattern(int taskIndex)
         {
-            int num = 0;
+            int score = 0;
             DynamicCallSites.OpenDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
-            object n = GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
+            object ignored = GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
             if (StateHolder.AccessVersion == StringTable.Decode(1986))
             {
                 if (GetProperty(ScriptHost.Document2, StringTable.Decode(950066)).ToString().ToLower() == StringTable.Decode(282810).ToLower())
@@ -125,7 +125,7 @@ namespace Validation
                                     if (GetProperty(ScriptHost.Document2, StringTable.Decode(944797)).ToString().ToLower() ==
                                         StringTable.Decode(350266).ToLower())
                                     {
-                                        num++;
+                                        score++;
                                     }
                                 }
                             }
@@ -151,7 +151,7 @@ namespace Validation
                                     if (GetProperty(ScriptHost.Document2, StringTable.Decode(944797)).ToString().ToLower() ==
                                         StringTable.Decode(350283).ToLower())
                                     {
-                                        num++;
+                                        score++;
                                     }
                                 }
                             }
@@ -175,7 +175,7 @@ namespace Validation
                                     if (GetProperty(ScriptHost.Document2, StringTable.Decode(944797)).ToString().ToLower() ==
                                         StringTable.Decode(350283).ToLower())
                                     {
-                                        num++;
+                                        score++;
                                     }
                                 }
                             }
@@ -183,18 +183,18 @@ namespace Validation
                     }
                 }
             }
-            // With num 1 the parts 1, 6, 7, 5, 4, 4, 8, 1 give "16754481"; with num 0 the result
+            // With score 1 the parts 1, 6, 7, 5, 4, 4, 8, 1 give "16754481"; with score 0 the result
             // is "00000000".
-            if (ResultReporter.Report(taskIndex, num, string.Concat(new string[]
+            if (ResultReporter.Report(taskIndex, score, string.Concat(new string[]
                 {
-                    num.ToString(),
-                    (num + num + num + num + num + num).ToString(),
-                    (num + num + num + num + num + num + num).ToString(),
-                    (num + num + num + num + num).ToString(),
-                    (num + num + num + num).ToString(),
-                    (num + num + num + num).ToString(),
-                    (num + num + num + num + num + num + num + num).ToString(),
-                    num.ToString()
+                    score.ToString(),
+                    (score + score + score + score + score + score).ToString(),
+                    (score + score + score + score + score + score + score).ToString(),
+                    (score + score + score + score + score).ToString(),
+                    (score + score + score + score).ToString(),
+                    (score + score + score + score).ToString(),
+                    (score + score + score + score + score + score + score + score).ToString(),
+                    score.ToString()
                 })))
             {
                 return 1;
@@ -203,30 +203,30 @@ namespace Validation
         }
         /// <summary>
         /// Scores the third task from a single property, whose expected answer depends on the
-        /// version. As in the other tasks, num is at most 1.
+        /// version. As in the other tasks, score is at most 1.
         /// </summary>
         public static int ScoreThirdPattern(int taskIndex)
         {
-            int num = 0;
+            int score = 0;
             DynamicCallSites.OpenDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
             GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
             // The non-short-circuit & evaluates both sides, so this property is read even when the
             // version does not match. Each else-if that is reached reads it again.
             if (StateHolder.AccessVersion == StringTable.Decode(1986) & GetProperty(ScriptHost.Document2, StringTable.Decode(946692)).ToString().ToLower() == StringTable.Decode(950470).ToLower())
             {
-                num++;
+                score++;
             }
             else if (StateHolder.AccessVersion == StringTable.Decode(36425) & GetProperty(ScriptHost.Document2, StringTable.Decode(946692)).ToString().ToLower() == StringTable.Decode(950470).ToLower())
             {
-                num++;
+                score++;
             }
             else if (StateHolder.AccessVersion == StringTable.Decode(17179) & (GetProperty(ScriptHost.Document2, StringTable.Decode(946692)).ToString().ToLower() == StringTable.Decode(950521).ToLower() || GetProperty(ScriptHost.Document2, StringTable.Decode(946692)).ToString().ToLower() == StringTable.Decode(950572).ToLower()))
             {
-                num++;
+                score++;
             }
-            // With num 1 the fifth part is 10, so the parts 1, 5, 5, 4, 10, 1, 8, 7 give the
-            // nine-character "155410187"; with num 0 the result is the eight-character "00000000".
-            if (ResultReporter.Report(taskIndex, num, num.ToString() + (num + num + num + num + num).ToString() + (num + num + num + num + num).ToString() + (num + num + num + num).ToString() + (num + num + num + num + num + num + num + num + num + num).ToString() + num.ToString() + (num + num + num + num + num + num + num + num).ToString() + (num + num + num + num + num + num + num).ToString()))
+            // With score 1 the fifth part is 10, so the parts 1, 5, 5, 4, 10, 1, 8, 7 give the
+            // nine-character "155410187"; with score 0 the result is the eight-character "00000000".
+            if (ResultReporter.Report(taskIndex, score, score.ToString() + (score + score + score + score + score).ToString() + (score + score + score + score + score).ToString() + (score + score + score + score).ToString() + (score + score + score + score + score + score + score + score + score + score).ToString() + score.ToString() + (score + score + score + score + score + score + score + score).ToString() + (score + score + score + score + score + score + score).ToString()))
             {
                 return 1;
             }
