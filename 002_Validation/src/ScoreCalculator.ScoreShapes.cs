@@ -36,12 +36,12 @@ namespace Validation
             int scoreLine = 0;
             // Folder that receives the unpacked document. The XML read further down is loaded from
             // this path.
-            string resOtvet = StateHolder.OutputFolder +
+            string extractFolder = StateHolder.OutputFolder +
                              StringTable.Decode(812350);
 
             // The folder is prepared before the document is saved and extracted into it. The later
             // File.Exists test relies on what Extract writes here.
-            MaintenanceRunner.PrepareFolder(resOtvet);
+            MaintenanceRunner.PrepareFolder(extractFolder);
 
 
             // The returned value is never used afterwards.
@@ -81,15 +81,15 @@ namespace Validation
                 if (typeShape.ToLower() ==
                                                     StringTable.Decode(1062128).ToLower())
                 {
-                    // drawPict, drawFont and ll are read from the same shape index with different
-                    // suffixes. ll must parse as an int, otherwise the exception escapes the
+                    // drawPict, drawFont and size are read from the same shape index with different
+                    // suffixes. size must parse as an int, otherwise the exception escapes the
                     // method.
                     string drawPict = GetProperty(ScriptHost.Document2,
                         StringTable.Decode(1062087) + ind + StringTable.Decode(1062189)).ToString();
                     string drawFont = GetProperty(ScriptHost.Document2,
                         StringTable.Decode(1062087) + ind + StringTable.Decode(1062220)).ToString();
 
-                    int ll = int.Parse(GetProperty(ScriptHost.Document2,
+                    int size = int.Parse(GetProperty(ScriptHost.Document2,
                         StringTable.Decode(1062087) + ind + StringTable.Decode(1062247)).ToString());
 
                     // The three blocks below are independent ifs, not else-ifs. A single shape can
@@ -99,9 +99,9 @@ namespace Validation
                     if (drawPict == "" && drawFont == "")
                     {
                         scoreLine = scoreLine + 1;
-                        // Size tolerance: ll must lie within 1 of 101 or of 76. The strict < 2
+                        // Size tolerance: size must lie within 1 of 101 or of 76. The strict < 2
                         // accepts 100 to 102 and 75 to 77, and rejects 99 or 103.
-                        if (Math.Abs(ll - 101)<2 || Math.Abs(ll - 76) < 2)
+                        if (Math.Abs(size - 101)<2 || Math.Abs(size - 76) < 2)
                         { scoreLine = scoreLine + 1; }
                     }
                     // Matching is by substring on the lower-cased value, so a value that contains
@@ -115,7 +115,7 @@ namespace Validation
                             drawFont.ToLower().Contains(StringTable.Decode(1062324)))
                         {
                             scoreLine = scoreLine + 1;
-                            if (Math.Abs(ll - 101) < 2 || Math.Abs(ll - 76) < 2)
+                            if (Math.Abs(size - 101) < 2 || Math.Abs(size - 76) < 2)
                             { scoreLine = scoreLine + 1; }                            
                         }
                     }
@@ -133,7 +133,7 @@ namespace Validation
                         // isLeft flips for the rest of the method once any shape meets this
                         // branch. Later shapes cannot reset it.
                         isLeft = true;
-                        if (Math.Abs(ll - 101) < 2 || Math.Abs(ll - 76) < 2)
+                        if (Math.Abs(size - 101) < 2 || Math.Abs(size - 76) < 2)
                         { scoreLine = scoreLine + 1; }
                     }
 
@@ -212,15 +212,15 @@ namespace Validation
             System.Threading.Thread.Sleep(1500);           
 
 
-            // Extraction reads the file under DatabasePath and writes into resOtvet. If it fails,
+            // Extraction reads the file under DatabasePath and writes into extractFolder. If it fails,
             // every XML-based point is skipped and only the shape-property points count.
             if (DynamicCallSites.ExtractPackage(StateHolder.DatabasePath +
                                 PathParts.Separator + 
-                                StringTable.Decode(1062398), resOtvet))
+                                StringTable.Decode(1062398), extractFolder))
             {
                 // The whole geometry stage, including the swap and the angle and distance checks,
                 // runs only when this file exists after extraction.
-                if (File.Exists(resOtvet + StringTable.Decode(812561)))
+                if (File.Exists(extractFolder + StringTable.Decode(812561)))
                 {
                     // Clearing XmlResolver stops Load from fetching external DTDs or entities
                     // referenced by the document.
@@ -231,7 +231,7 @@ namespace Validation
                     // 0. The geometry after the catch still runs.
                     try
                     {
-                        res_document.Load(resOtvet + StringTable.Decode(812561));
+                        res_document.Load(extractFolder + StringTable.Decode(812561));
 
                         // The first match is taken as the frame and the second, if present, as the
                         // picture. Document order decides which is which.
