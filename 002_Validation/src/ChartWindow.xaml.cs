@@ -6,7 +6,7 @@ using System.Windows.Threading;
 
 namespace Validation;
 /// <summary>
-/// Logika interakce pro Tips.xaml
+/// Logika interakce pro ChartWindow.xaml
 /// </summary>
 public partial class ChartWindow
 {
