@@ -59,7 +59,7 @@ Standard = 983040,
 All = 983103
 }
 
-internal delegate void PageVisitor(cf975d4a0dde3c949b11d325c90959cce page);
+internal delegate void PageVisitor(VisitedPage page);
 
 [Flags]
 
