@@ -14,38 +14,38 @@ namespace Validation {
 				StateHolder.Texts = new IndexedStrings();
 			}
 
-			string d = StateHolder.LocalRootPath +StringTable.Decode (  1674140)+ dirName + StringTable.Decode (  311946);
+			string cachePath = StateHolder.LocalRootPath +StringTable.Decode (  1674140)+ dirName + StringTable.Decode (  311946);
 
-			string e = "";
+			string cachedMd5 = "";
 
-			string en = RegistryHelper.ReadValue (StringTable.Decode (  253436) + StateHolder.RegistrySubKey , StringTable.Decode (  1674140)+ dirName + StringTable.Decode (  1674151));
+			string lastCheck = RegistryHelper.ReadValue (StringTable.Decode (  253436) + StateHolder.RegistrySubKey , StringTable.Decode (  1674140)+ dirName + StringTable.Decode (  1674151));
 
 			// あるバージョンまで[update_date]の更新日付の比較をしていたはずだが、
 			// しかし、[update_date]の日付比較での更新の対処が止められている可能性がある。
 			// ここでは、[update_date]を[今日 - 2日]で初期化
 
-			DateTime k = DateTime.Today.Subtract(new TimeSpan(2,0,0,0,0));
+			DateTime checkDate = DateTime.Today.Subtract(new TimeSpan(2,0,0,0,0));
 
-			string[] q = en.Split(new string[] { StringTable.Decode (  133017)}, StringSplitOptions.None);
+			string[] dateParts = lastCheck.Split(new string[] { StringTable.Decode (  133017)}, StringSplitOptions.None);
 
 			// Only a stored value splitting into exactly three parts replaces the default of two
 			// days ago, so a missing or malformed entry always forces a server check.
-			if (q.GetUpperBound(0) == 2) {
-				k = new DateTime(int.Parse(q[0]), int.Parse(q[1]), int.Parse(q[2]), 0,0,0);
+			if (dateParts.GetUpperBound(0) == 2) {
+				checkDate = new DateTime(int.Parse(dateParts[0]), int.Parse(dateParts[1]), int.Parse(dateParts[2]), 0,0,0);
 			}
 
-			string s = RegistryHelper.ReadValue (StringTable.Decode (  253436) + StateHolder.RegistrySubKey, StringTable.Decode (  1674140)+ dirName + StringTable.Decode (  1674162));
+			string storedMd5 = RegistryHelper.ReadValue (StringTable.Decode (  253436) + StateHolder.RegistrySubKey, StringTable.Decode (  1674140)+ dirName + StringTable.Decode (  1674162));
 
 			// The stored checksum is sent only if it is 32 characters and the cached file exists,
 			// so a lost file makes the server treat the client as having nothing.
-			if (s.Length == 32) {
-				if (File.Exists(d)) {
-					e = s;
+			if (storedMd5.Length == 32) {
+				if (File.Exists(cachePath)) {
+					cachedMd5 = storedMd5;
 				}
 			}
 
-			XmlDocument xml_doc0 = new XmlDocument();
-			xml_doc0.XmlResolver = null;
+			XmlDocument catalogDocument = new XmlDocument();
+			catalogDocument.XmlResolver = null;
 
 			StateHolder.CurrentDirName = dirName;
 
@@ -55,9 +55,9 @@ namespace Validation {
 
 				// The cache is read without contacting the server only when today's check is
 				// already recorded and a checksum is known.
-				if (k == DateTime.Today) {
-					if (e != "" ) {
-						xml_doc0.Load(d);
+				if (checkDate == DateTime.Today) {
+					if (cachedMd5 != "" ) {
+						catalogDocument.Load(cachePath);
 						use_local = true;
 					}
 				}
@@ -65,29 +65,29 @@ namespace Validation {
 
 			if (!use_local) {
 
-				string txt = BillingService.DownloadXml (dirName, e);
+				string txt = BillingService.DownloadXml (dirName, cachedMd5);
 
 				// テキストが空の場合（更新されていない場合）は、サーバ側からXMLファイルが取得できなかったか、ローカルXMLファイルの[md5]が合致していない。
 				if (txt != "") {
-					xml_doc0.LoadXml(txt);
-					XmlNode xml_node9 = xml_doc0.SelectSingleNode(StringTable.Decode (  1674171));
-					if ( xml_node9 == null) {
+					catalogDocument.LoadXml(txt);
+					XmlNode md5Node = catalogDocument.SelectSingleNode(StringTable.Decode (  1674171));
+					if ( md5Node == null) {
 						return false;
 					}
-					string c_o = xml_node9.InnerText;
+					string serverMd5 = md5Node.InnerText;
 
 					// サーバXMLの[md5]がローカルXMLの[md5]と合致していない場合、XMLの読み込み段階で問題あり、[md5]再設定が必要
-					if (c_o != e) {
-						RegistryHelper.WriteValue (StringTable.Decode (  253436) + StateHolder.RegistrySubKey, StringTable.Decode (  1674140)+ dirName + StringTable.Decode (  1674162), c_o, false);
-						StreamWriter writer22 = new StreamWriter(StateHolder.LocalRootPath + StringTable.Decode (  1674140)+ dirName + StringTable.Decode (  311946));
-						writer22.WriteLine(txt);
-						writer22.Close();
+					if (serverMd5 != cachedMd5) {
+						RegistryHelper.WriteValue (StringTable.Decode (  253436) + StateHolder.RegistrySubKey, StringTable.Decode (  1674140)+ dirName + StringTable.Decode (  1674162), serverMd5, false);
+						StreamWriter writer = new StreamWriter(StateHolder.LocalRootPath + StringTable.Decode (  1674140)+ dirName + StringTable.Decode (  311946));
+						writer.WriteLine(txt);
+						writer.Close();
 					} else {
-						xml_doc0.Load(d);
+						catalogDocument.Load(cachePath);
 					}
 
 				 }else {
-					xml_doc0.Load(d);
+					catalogDocument.Load(cachePath);
 				 }
 
 				// The check date is recorded even when the cached copy was reused, so the next
@@ -95,26 +95,26 @@ namespace Validation {
 				RegistryHelper.WriteValue (StringTable.Decode (  253436) + StateHolder.RegistrySubKey, StringTable.Decode (  1674140)+ dirName + StringTable.Decode (  1674151),  DateTime.Now.ToString(StringTable.Decode (  1669680)), false);
 			}
 
-			XmlNode xml_node = xml_doc0.SelectSingleNode( StringTable.Decode (  1323536));
-			if (xml_node == null ) {
+			XmlNode textsNode = catalogDocument.SelectSingleNode( StringTable.Decode (  1323536));
+			if (textsNode == null ) {
 				return false;
 			}
 
 
-			int int_ = 0;
-			string str_ = "";
+			int textId = 0;
+			string text = "";
 
 			// Texts are replaced as a whole, so entries absent from the new catalog do not
 			// survive.
 			StateHolder.Texts = new IndexedStrings();
 
-			for (int j = 0; j < xml_node.ChildNodes.Count; j++) {
-				XmlNode xml_node1 = xml_node.ChildNodes[j];
-				int_ = Convert.ToInt32(xml_node1.Attributes[StringTable.Decode (  319607)].Value.ToString());
-				str_ = xml_node1.InnerText;
-				StateHolder.Texts[int_] = str_;
+			for (int j = 0; j < textsNode.ChildNodes.Count; j++) {
+				XmlNode textNode = textsNode.ChildNodes[j];
+				textId = Convert.ToInt32(textNode.Attributes[StringTable.Decode (  319607)].Value.ToString());
+				text = textNode.InnerText;
+				StateHolder.Texts[textId] = text;
 				if ( StateHolder.TextReplacement.Enabled) {
-					StateHolder.Texts[int_] = StateHolder.Texts[int_].Replace( StringTable.Decode (  92486), StateHolder.TextReplacement.Value);
+					StateHolder.Texts[textId] = StateHolder.Texts[textId].Replace( StringTable.Decode (  92486), StateHolder.TextReplacement.Value);
 				}
 			}
 
