@@ -16,12 +16,12 @@ namespace Validation
             // StateHolder.Texts keeps its previous contents.
             if (Difficulty.Current2 == Difficulty.HostModeKind.Open2)
             {
-                MySql.Data.MySqlClient.MySqlDataReader d = null;
-                var q = QueryRunner.ExecuteReader(StringTable.Decode(1696602), ref d, StringTable.Decode(1696742), true, true);
+                MySql.Data.MySqlClient.MySqlDataReader reader = null;
+                QueryRunner.ExecuteReader(StringTable.Decode(1696602), ref reader, StringTable.Decode(1696742), true, true);
 
-                var s = d.Read();
-                d.GetInt32(StringTable.Decode(114482));
-                d.Close();
+                reader.Read();
+                reader.GetInt32(StringTable.Decode(114482));
+                reader.Close();
 
                 StateHolder.Texts = new IndexedStrings();
 
@@ -30,9 +30,9 @@ namespace Validation
                 if (string.IsNullOrEmpty(columnName) || !columnName.All(ch => char.IsLetterOrDigit(ch) || ch == '_'))
                     return;
 
-                var @do = QueryRunner.ExecuteReader(StringTable.Decode(1696829) + columnName + StringTable.Decode(1696852), ref d, StringTable.Decode(1696919), true, true);
-                while (d.Read()) StateHolder.Texts[d.GetInt32(StringTable.Decode(26957))] = d.GetString(columnName);
-                d.Close();
+                QueryRunner.ExecuteReader(StringTable.Decode(1696829) + columnName + StringTable.Decode(1696852), ref reader, StringTable.Decode(1696919), true, true);
+                while (reader.Read()) StateHolder.Texts[reader.GetInt32(StringTable.Decode(26957))] = reader.GetString(columnName);
+                reader.Close();
             }
         }
     }
