@@ -10,8 +10,8 @@ namespace Validation;
 /// </summary>
 public partial class ChartWindow
 {
-    private SolidColorBrush _SolidColorBrush;
-    private string sTips1 = string.Empty;
+    private SolidColorBrush savedMenuBrush;
+    private string chartPath = string.Empty;
     private bool bMain = true;
     private bool bButtonClick;
     // Models.Navigate sets these from the chart's item record; its title is shown as the window's.
@@ -28,38 +28,38 @@ public partial class ChartWindow
     public ChartWindow() : this(StateHolder.LocalRootPath + StringTable.Decode(1342077))
     {
     }
-    public ChartWindow(string sTips1, bool bMain = true)
+    public ChartWindow(string chartPath, bool bMain = true)
     {
         InitializeComponent();
         if (bMain)
         {
             // Keep the menu panel's current brush so closing can put it back; any earlier tint is
             // lost if this is skipped.
-            _SolidColorBrush = AppWindows.Document2.mpTranspTVMenu300.Background as SolidColorBrush;
+            savedMenuBrush = AppWindows.Document2.mpTranspTVMenu300.Background as SolidColorBrush;
             AppWindows.Document2.mpTranspTVMenu300.Background = new SolidColorBrush(Color.FromArgb(255, 229, 105, 9));
         }
-        this.sTips1 = sTips1;
+        this.chartPath = chartPath;
         this.bMain = bMain;
         Title = StateHolder.Texts[575];
-        BusyScope.BusyToken state = BillingService.CheckForUpdates(true, false);
+        BillingService.CheckForUpdates(true, false);
     }
-    public async void RenderChartAsync(string sTips1)
+    public async void RenderChartAsync(string chartPath)
     {
         string text = "";
-        string imgSource = StringTable.Decode(1721260) + sTips1 + StringTable.Decode(1722806);
+        string imgSource = StringTable.Decode(1721260) + chartPath + StringTable.Decode(1722806);
         // Width is the grid width less 20, capped at 1850, and height is 0.65 of it. Example: a
         // 1020-wide grid gives 1000 by 650.
-        int num = Math.Min((int)ChartGrid.ActualWidth - 20, 1850);
-        int num2 = (int)((double)num * 0.65);
+        int chartWidth = Math.Min((int)ChartGrid.ActualWidth - 20, 1850);
+        int chartHeight = (int)((double)chartWidth * 0.65);
         // If the height leaves under 100 spare in the grid, height is cut to fit and width is
         // recomputed from the same 0.65 ratio. Example: a 600-high grid gives 500 by about 769.
-        if (num2 > (int)ChartGrid.ActualHeight - 100)
+        if (chartHeight > (int)ChartGrid.ActualHeight - 100)
         {
-            num2 = (int)ChartGrid.ActualHeight - 100;
-            num = (int)((double)num2 / 0.65);
+            chartHeight = (int)ChartGrid.ActualHeight - 100;
+            chartWidth = (int)((double)chartHeight / 0.65);
         }
-        bool dark = MaintenanceRunner.IsSystemDarkMode();
-        text = StringTable.Decode(1722839) + imgSource + StringTable.Decode(1722570) + num + StringTable.Decode(1722589) + num2 + StringTable.Decode(1722610);
+        MaintenanceRunner.IsSystemDarkMode();
+        text = StringTable.Decode(1722839) + imgSource + StringTable.Decode(1722570) + chartWidth + StringTable.Decode(1722589) + chartHeight + StringTable.Decode(1722610);
         ChartBrowser.Margin = new Thickness(0.0, 40.0, 0.0, 0.0);
         ChartBrowser.NavigateToString(text);
     }
@@ -75,14 +75,14 @@ public partial class ChartWindow
         Width = AppWindows.Document2.mpMsgBox.ActualWidth;
         Height = AppWindows.Document2.mpMsgBox.ActualHeight;
         MemoryCleaner.Refresh();
-        RenderChartAsync(sTips1);
+        RenderChartAsync(chartPath);
         base.Visibility = Visibility.Visible;
         UpdateLayout();
         MemoryCleaner.Refresh();
     }
     private async void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
     {
-        bool darkMode = MaintenanceRunner.IsSystemDarkMode(MaintenanceRunner.ServiceCode.None);
+        MaintenanceRunner.IsSystemDarkMode(MaintenanceRunner.ServiceCode.None);
         if (bMain)
         {
             AppWindows.Document2.mpMsgBox.Content = null;
@@ -121,10 +121,10 @@ public partial class ChartWindow
         if (bMain)
         {
             // Put back the brush saved in the constructor; only done when bMain was set there.
-            AppWindows.Document2.mpTranspTVMenu300.Background = _SolidColorBrush;
+            AppWindows.Document2.mpTranspTVMenu300.Background = savedMenuBrush;
             AppWindows.Document2.Focus();
         }
-        BusyScope.BusyToken state = BillingService.CheckForUpdates(false, true);
+        BillingService.CheckForUpdates(false, true);
     }
     private void WB_Navigating(object sender, System.Windows.Navigation.NavigatingCancelEventArgs e)
     {
