@@ -19,7 +19,7 @@ namespace Validation
     /// </summary>
     public partial class TicketWindow : Window
     {
-        Storyboard _myStoryboard1;
+        Storyboard closeStoryboard;
         Point _origin;
 
         public int CurrentStep = 1;
@@ -209,7 +209,7 @@ namespace Validation
         private void GetHourClick(object sender, RoutedEventArgs e)
         {
             PopupContent.Children.Clear();
-            List<StateHolder.PRODUCT> Xproducts = new List<StateHolder.PRODUCT>();
+            List<StateHolder.PRODUCT> eligibleProducts = new List<StateHolder.PRODUCT>();
             // Topmost is turned off so the picker window opened below can appear above this
             // always-on-top window.
             Topmost = false;
@@ -217,33 +217,33 @@ namespace Validation
             {
                 if (product.DefaultForeas != 100)
                 {
-                    Xproducts.Add(product);
+                    eligibleProducts.Add(product);
                 }
             }
 
-            if (Xproducts.Count > 1)
+            if (eligibleProducts.Count > 1)
             {
-                ProductPickerWindow enterLicenseKey = new ProductPickerWindow(Xproducts);
-                enterLicenseKey.ShowDialog();
+                ProductPickerWindow productPicker = new ProductPickerWindow(eligibleProducts);
+                productPicker.ShowDialog();
                 // An empty SelectedName means the picker closed without a choice, so nothing is
                 // redeemed.
-                if (enterLicenseKey.SelectedName == "")
+                if (productPicker.SelectedName == "")
                 {
                     PopupGrid.Visibility = System.Windows.Visibility.Collapsed;
                     return;
                 }
                 else
                 {
-                    string productIdAndOption1 = enterLicenseKey.SelectedName.Replace(StringTable.Decode(323903), "");
+                    string productAndSubscription = productPicker.SelectedName.Replace(StringTable.Decode(323903), "");
                     // SelectedName is the name the picker gives the chosen option: Decode(323903),
                     // the product id, Decode(133017), the subscription id. Without the prefix it
                     // splits on Decode(133017) into the product id and the subscription id.
-                    string optionResult1 = StateHolder.ApiClient.RedeemPoints(RewardsAccount.RedeemMethod.Direct, int.Parse(productIdAndOption1.Split(new string[] { StringTable.Decode(133017) }, StringSplitOptions.RemoveEmptyEntries)[0]), int.Parse(productIdAndOption1.Split(new string[] { StringTable.Decode(133017) }, StringSplitOptions.RemoveEmptyEntries)[1]));
+                    StateHolder.ApiClient.RedeemPoints(RewardsAccount.RedeemMethod.Direct, int.Parse(productAndSubscription.Split(new string[] { StringTable.Decode(133017) }, StringSplitOptions.RemoveEmptyEntries)[0]), int.Parse(productAndSubscription.Split(new string[] { StringTable.Decode(133017) }, StringSplitOptions.RemoveEmptyEntries)[1]));
                 }
             }
-            else if (Xproducts.Count == 1)
+            else if (eligibleProducts.Count == 1)
             {
-                string optionResult1 = StateHolder.ApiClient.RedeemPoints(RewardsAccount.RedeemMethod.Direct, Xproducts[0].ProductID, Xproducts[0].SubscriptionID);
+                StateHolder.ApiClient.RedeemPoints(RewardsAccount.RedeemMethod.Direct, eligibleProducts[0].ProductID, eligibleProducts[0].SubscriptionID);
             }
             else
             {
@@ -362,18 +362,18 @@ namespace Validation
             }
 
             // Closing is animated in two stages. The height shrinks to 30 over half a second; then
-            // myclose moves the window and shrinks its width; then myclose2 closes it.
-            _myStoryboard1 = new Storyboard();
+            // MoveToCornerAndShrink moves the window and shrinks its width; then CloseAfterAnimation closes it.
+            closeStoryboard = new Storyboard();
 
             DoubleAnimation heightAnimation1 = new DoubleAnimation(30, TimeSpan.FromSeconds(.5));
-            _myStoryboard1.Children.Add(heightAnimation1);
+            closeStoryboard.Children.Add(heightAnimation1);
             // The target is found by this window's name, RootWindow, in the namescope passed to
             // Begin(this).
             Storyboard.SetTargetName(heightAnimation1, this.Name);
             Storyboard.SetTargetProperty(heightAnimation1, new PropertyPath(Window.HeightProperty));
 
-            _myStoryboard1.Completed += new EventHandler(myclose);
-            _myStoryboard1.Begin(this);
+            closeStoryboard.Completed += new EventHandler(MoveToCornerAndShrink);
+            closeStoryboard.Begin(this);
         }
 
         /// <summary>
@@ -473,21 +473,21 @@ namespace Validation
                 Clipboard.SetText(secondMessage);
             }
 
-            Button closeRefillWindow = new Button();
+            Button dismissButton = new Button();
             // An empty buttonText falls back to Texts[954].
             if (buttonText != "")
-                closeRefillWindow.Content = buttonText;
+                dismissButton.Content = buttonText;
             else
-                closeRefillWindow.Content = StateHolder.Texts[954];
-            closeRefillWindow.FontSize = 30;
-            closeRefillWindow.FontFamily = new FontFamily(new Uri("pack://application:,,,/Fonts/Metropolis-ExtraBold.otf"), "./#Metropolis ExtraBold");
-            closeRefillWindow.FontWeight = FontWeights.Bold;
-            closeRefillWindow.Width = 200;
-            closeRefillWindow.Padding = new Thickness(15);
-            closeRefillWindow.Click += promptClose;
-            closeRefillWindow.Margin = new Thickness(40);
-            closeRefillWindow.BorderThickness = new Thickness(0);
-            int newestIndex3 = PopupContent.Children.Add(closeRefillWindow);
+                dismissButton.Content = StateHolder.Texts[954];
+            dismissButton.FontSize = 30;
+            dismissButton.FontFamily = new FontFamily(new Uri("pack://application:,,,/Fonts/Metropolis-ExtraBold.otf"), "./#Metropolis ExtraBold");
+            dismissButton.FontWeight = FontWeights.Bold;
+            dismissButton.Width = 200;
+            dismissButton.Padding = new Thickness(15);
+            dismissButton.Click += promptClose;
+            dismissButton.Margin = new Thickness(40);
+            dismissButton.BorderThickness = new Thickness(0);
+            PopupContent.Children.Add(dismissButton);
 
             PopupGrid.Visibility = System.Windows.Visibility.Visible;
         }
@@ -510,7 +510,7 @@ namespace Validation
             }
             catch
             {
-                MessageBoxResult res = MessageBox.Show("The web page could not be opened.", StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Error);
+                MessageBox.Show("The web page could not be opened.", StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
 
@@ -527,7 +527,7 @@ namespace Validation
             }
             catch
             {
-                MessageBoxResult res = MessageBox.Show("The web page could not be opened.", StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Error);
+                MessageBox.Show("The web page could not be opened.", StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
 
@@ -550,39 +550,39 @@ namespace Validation
             messageOne.FontSize = 30;
             messageOne.Margin = new Thickness(30);
             PopupContent.Children.Clear();
-            int newestIndex1 = PopupContent.Children.Add(messageOne);
-            StackPanel yesPant = new StackPanel();
-            yesPant.Margin = new Thickness(40);
-            yesPant.Orientation = Orientation.Horizontal;
-            yesPant.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-            yesPant.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+            PopupContent.Children.Add(messageOne);
+            StackPanel buttonPanel = new StackPanel();
+            buttonPanel.Margin = new Thickness(40);
+            buttonPanel.Orientation = Orientation.Horizontal;
+            buttonPanel.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+            buttonPanel.VerticalAlignment = System.Windows.VerticalAlignment.Center;
 
-            Button closeRefillWindow2 = new Button();
-            closeRefillWindow2.MinWidth = 200;
-            closeRefillWindow2.FontSize = 30;
-            closeRefillWindow2.FontFamily = new FontFamily(new Uri("pack://application:,,,/Fonts/Metropolis-ExtraBold.otf"), "./#Metropolis ExtraBold");
-            closeRefillWindow2.FontWeight = FontWeights.Bold;
-            closeRefillWindow2.Padding = new Thickness(15);
-            closeRefillWindow2.Content = StateHolder.Texts[1081];
+            Button confirmButton = new Button();
+            confirmButton.MinWidth = 200;
+            confirmButton.FontSize = 30;
+            confirmButton.FontFamily = new FontFamily(new Uri("pack://application:,,,/Fonts/Metropolis-ExtraBold.otf"), "./#Metropolis ExtraBold");
+            confirmButton.FontWeight = FontWeights.Bold;
+            confirmButton.Padding = new Thickness(15);
+            confirmButton.Content = StateHolder.Texts[1081];
             // The confirm handler must take down the popup itself. GetHourClick collapses it, and
             // the coupon handlers replace its content through LoadInfoMessage.
-            closeRefillWindow2.Click += clickee;
-            closeRefillWindow2.Margin = new Thickness(40);
-            closeRefillWindow2.BorderThickness = new Thickness(0);
-            yesPant.Children.Add(closeRefillWindow2);
+            confirmButton.Click += clickee;
+            confirmButton.Margin = new Thickness(40);
+            confirmButton.BorderThickness = new Thickness(0);
+            buttonPanel.Children.Add(confirmButton);
 
-            Button closeRefillWindow = new Button();
-            closeRefillWindow.Content = StateHolder.Texts[1082];
-            closeRefillWindow.FontSize = 30;
-            closeRefillWindow.FontFamily = new FontFamily(new Uri("pack://application:,,,/Fonts/Metropolis-ExtraBold.otf"), "./#Metropolis ExtraBold");
-            closeRefillWindow.FontWeight = FontWeights.Bold;
-            closeRefillWindow.MinWidth = 200;
-            closeRefillWindow.Padding = new Thickness(15);
-            closeRefillWindow.Click += promptClose;
-            closeRefillWindow.Margin = new Thickness(40);
-            closeRefillWindow.BorderThickness = new Thickness(0);
-            int newestIndex3 = yesPant.Children.Add(closeRefillWindow);
-            PopupContent.Children.Add(yesPant);
+            Button cancelButton = new Button();
+            cancelButton.Content = StateHolder.Texts[1082];
+            cancelButton.FontSize = 30;
+            cancelButton.FontFamily = new FontFamily(new Uri("pack://application:,,,/Fonts/Metropolis-ExtraBold.otf"), "./#Metropolis ExtraBold");
+            cancelButton.FontWeight = FontWeights.Bold;
+            cancelButton.MinWidth = 200;
+            cancelButton.Padding = new Thickness(15);
+            cancelButton.Click += promptClose;
+            cancelButton.Margin = new Thickness(40);
+            cancelButton.BorderThickness = new Thickness(0);
+            buttonPanel.Children.Add(cancelButton);
+            PopupContent.Children.Add(buttonPanel);
             PopupGrid.Visibility = System.Windows.Visibility.Visible;
         }
 
@@ -597,29 +597,29 @@ namespace Validation
         /// the width shrinks to 0. For example, an origin of (100, 200) ends at Left 100 and Top
         /// 250.
         /// </summary>
-        private void myclose(object sender, EventArgs e)
+        private void MoveToCornerAndShrink(object sender, EventArgs e)
         {
-            DoubleAnimation ani3 = new DoubleAnimation(_origin.X, TimeSpan.FromSeconds(.5));
-            _myStoryboard1 = new Storyboard();
-            _myStoryboard1.Children.Add(ani3);
-            Storyboard.SetTargetName(ani3, this.Name);
-            Storyboard.SetTargetProperty(ani3, new PropertyPath(Window.LeftProperty));
+            DoubleAnimation leftAnimation = new DoubleAnimation(_origin.X, TimeSpan.FromSeconds(.5));
+            closeStoryboard = new Storyboard();
+            closeStoryboard.Children.Add(leftAnimation);
+            Storyboard.SetTargetName(leftAnimation, this.Name);
+            Storyboard.SetTargetProperty(leftAnimation, new PropertyPath(Window.LeftProperty));
 
-            DoubleAnimation ani2 = new DoubleAnimation(_origin.Y + 50, TimeSpan.FromSeconds(.5));
-            _myStoryboard1.Children.Add(ani2);
-            Storyboard.SetTargetName(ani2, this.Name);
-            Storyboard.SetTargetProperty(ani2, new PropertyPath(Window.TopProperty));
+            DoubleAnimation topAnimation = new DoubleAnimation(_origin.Y + 50, TimeSpan.FromSeconds(.5));
+            closeStoryboard.Children.Add(topAnimation);
+            Storyboard.SetTargetName(topAnimation, this.Name);
+            Storyboard.SetTargetProperty(topAnimation, new PropertyPath(Window.TopProperty));
 
-            DoubleAnimation ani1 = new DoubleAnimation(0, TimeSpan.FromSeconds(.5));
-            _myStoryboard1.Children.Add(ani1);
-            Storyboard.SetTargetName(ani1, this.Name);
-            Storyboard.SetTargetProperty(ani1, new PropertyPath(Window.WidthProperty));
+            DoubleAnimation widthAnimation = new DoubleAnimation(0, TimeSpan.FromSeconds(.5));
+            closeStoryboard.Children.Add(widthAnimation);
+            Storyboard.SetTargetName(widthAnimation, this.Name);
+            Storyboard.SetTargetProperty(widthAnimation, new PropertyPath(Window.WidthProperty));
 
-            _myStoryboard1.Completed += new EventHandler(myclose2);
-            _myStoryboard1.Begin(this);
+            closeStoryboard.Completed += new EventHandler(CloseAfterAnimation);
+            closeStoryboard.Begin(this);
         }
 
-        private void myclose2(object sender, EventArgs e)
+        private void CloseAfterAnimation(object sender, EventArgs e)
         {
             Close();
         }
@@ -664,23 +664,23 @@ namespace Validation
         private void Sbutton_MouseDown(object sender, MouseButtonEventArgs e)
         {
             // "Step2Border" becomes "2".
-            string numbah = (sender as Border).Name.Replace("Border", "").Replace("Step", "");
-            StepThrough(int.Parse(numbah));
+            string stepName = (sender as Border).Name.Replace("Border", "").Replace("Step", "");
+            StepThrough(int.Parse(stepName));
         }
 
         private void SbuttonEnter(object sender, MouseEventArgs e)
         {
             (sender as Border).BorderThickness = new Thickness(1);
             // "Step2Border" becomes "Step2", which finds "Step2Shadow".
-            string numbah = (sender as Border).Name.Replace("Border", "");
-            (StepGrid.FindName(numbah + "Shadow") as DropShadowEffect).Opacity = 0;
+            string stepName = (sender as Border).Name.Replace("Border", "");
+            (StepGrid.FindName(stepName + "Shadow") as DropShadowEffect).Opacity = 0;
         }
 
         private void SbuttonLeave(object sender, MouseEventArgs e)
         {
             (sender as Border).BorderThickness = new Thickness(0);
-            string numbah = (sender as Border).Name.Replace("Border", "");
-            (StepGrid.FindName(numbah + "Shadow") as DropShadowEffect).Opacity = .8;
+            string stepName = (sender as Border).Name.Replace("Border", "");
+            (StepGrid.FindName(stepName + "Shadow") as DropShadowEffect).Opacity = .8;
         }
 
         private void History_Click(object sender, MouseButtonEventArgs e)
@@ -695,84 +695,84 @@ namespace Validation
             MemoryCleaner.Refresh();
             this.UpdateLayout();
 
-            StackPanel InfoMessage12 = new StackPanel();
-            InfoMessage12.Orientation = Orientation.Horizontal;
-            InfoMessage12.Margin = new Thickness(15, 5, 15, 5);
-            InfoMessage12.Height = 30;
+            StackPanel headerRow = new StackPanel();
+            headerRow.Orientation = Orientation.Horizontal;
+            headerRow.Margin = new Thickness(15, 5, 15, 5);
+            headerRow.Height = 30;
 
-            TextBlock ClassMessage12 = new TextBlock();
-            ClassMessage12.Text = StateHolder.Texts[1087];
+            TextBlock dateHeader = new TextBlock();
+            dateHeader.Text = StateHolder.Texts[1087];
             // The header widths of 150 and 100 match the row cells below so the columns line up.
             // The third column is 700 wide here and 750 in the rows.
-            ClassMessage12.Width = 150;
-            ClassMessage12.Padding = new Thickness(5);
-            ClassMessage12.FontSize = 20;
-            ClassMessage12.FontFamily = new FontFamily(new Uri("pack://application:,,,/Fonts/Metropolis-ExtraBold.otf"), "./#Metropolis ExtraBold"); ;
-            ClassMessage12.FontWeight = FontWeights.Bold;
-            int newestIndex2 = InfoMessage12.Children.Add(ClassMessage12);
+            dateHeader.Width = 150;
+            dateHeader.Padding = new Thickness(5);
+            dateHeader.FontSize = 20;
+            dateHeader.FontFamily = new FontFamily(new Uri("pack://application:,,,/Fonts/Metropolis-ExtraBold.otf"), "./#Metropolis ExtraBold"); ;
+            dateHeader.FontWeight = FontWeights.Bold;
+            headerRow.Children.Add(dateHeader);
 
-            TextBlock ClassMessage = new TextBlock();
-            ClassMessage.Text = StateHolder.Texts[1097];
-            ClassMessage.Width = 100;
-            ClassMessage.TextAlignment = TextAlignment.Right;
-            ClassMessage.Padding = new Thickness(5, 5, 10, 5);
-            ClassMessage.FontSize = 20;
-            ClassMessage.FontFamily = new FontFamily(new Uri("pack://application:,,,/Fonts/Metropolis-ExtraBold.otf"), "./#Metropolis ExtraBold"); ;
-            ClassMessage.FontWeight = FontWeights.Bold;
-            InfoMessage12.Children.Add(ClassMessage);
+            TextBlock pointsHeader = new TextBlock();
+            pointsHeader.Text = StateHolder.Texts[1097];
+            pointsHeader.Width = 100;
+            pointsHeader.TextAlignment = TextAlignment.Right;
+            pointsHeader.Padding = new Thickness(5, 5, 10, 5);
+            pointsHeader.FontSize = 20;
+            pointsHeader.FontFamily = new FontFamily(new Uri("pack://application:,,,/Fonts/Metropolis-ExtraBold.otf"), "./#Metropolis ExtraBold"); ;
+            pointsHeader.FontWeight = FontWeights.Bold;
+            headerRow.Children.Add(pointsHeader);
 
-            TextBlock Culture = new TextBlock();
-            Culture.Text = StateHolder.Texts[727];
-            Culture.Width = 700;
-            Culture.Padding = new Thickness(5);
-            Culture.FontSize = 20;
-            Culture.FontFamily = new FontFamily(new Uri("pack://application:,,,/Fonts/Metropolis-ExtraBold.otf"), "./#Metropolis ExtraBold"); ;
-            Culture.FontWeight = FontWeights.Bold;
-            int newestIndex = InfoMessage12.Children.Add(Culture);
+            TextBlock descriptionHeader = new TextBlock();
+            descriptionHeader.Text = StateHolder.Texts[727];
+            descriptionHeader.Width = 700;
+            descriptionHeader.Padding = new Thickness(5);
+            descriptionHeader.FontSize = 20;
+            descriptionHeader.FontFamily = new FontFamily(new Uri("pack://application:,,,/Fonts/Metropolis-ExtraBold.otf"), "./#Metropolis ExtraBold"); ;
+            descriptionHeader.FontWeight = FontWeights.Bold;
+            headerRow.Children.Add(descriptionHeader);
 
-            int newestIndex3 = PopupContent.Children.Add(InfoMessage12);
+            PopupContent.Children.Add(headerRow);
 
-            ScrollViewer sv = new ScrollViewer();
-            sv.VerticalScrollBarVisibility = ScrollBarVisibility.Auto;
-            sv.Height = 400;
-            sv.Margin = new Thickness(15, 5, 15, 5);
+            ScrollViewer historyScroller = new ScrollViewer();
+            historyScroller.VerticalScrollBarVisibility = ScrollBarVisibility.Auto;
+            historyScroller.Height = 400;
+            historyScroller.Margin = new Thickness(15, 5, 15, 5);
 
-            StackPanel stacki = new StackPanel();
-            stacki.Orientation = Orientation.Vertical;
+            StackPanel historyRows = new StackPanel();
+            historyRows.Orientation = Orientation.Vertical;
 
             // Rows appear in the reverse of HistoryByDate's order. Each value needs at least four
             // entries: [0], [1] and [2] fill the three columns, and [3] is a color string.
             // ColorConverter throws on a string it cannot parse.
             foreach (var item in StateHolder.ApiClient.HistoryByDate.AsEnumerable().Reverse())
             {
-                StackPanel InfoMessage1 = new StackPanel();
-                InfoMessage1.Orientation = Orientation.Horizontal;
-                InfoMessage1.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString(item.Value[3]));
+                StackPanel row = new StackPanel();
+                row.Orientation = Orientation.Horizontal;
+                row.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString(item.Value[3]));
 
-                TextBlock ClassMessage1 = new TextBlock();
-                ClassMessage1.Text = item.Value[0];
-                ClassMessage1.Width = 150;
-                ClassMessage1.Padding = new Thickness(5);
+                TextBlock dateCell = new TextBlock();
+                dateCell.Text = item.Value[0];
+                dateCell.Width = 150;
+                dateCell.Padding = new Thickness(5);
 
-                TextBlock ClassMessage2 = new TextBlock();
-                ClassMessage2.Text = item.Value[1];
-                ClassMessage2.Width = 100;
-                ClassMessage2.TextAlignment = TextAlignment.Right;
-                ClassMessage2.Padding = new Thickness(5, 5, 10, 5);
+                TextBlock pointsCell = new TextBlock();
+                pointsCell.Text = item.Value[1];
+                pointsCell.Width = 100;
+                pointsCell.TextAlignment = TextAlignment.Right;
+                pointsCell.Padding = new Thickness(5, 5, 10, 5);
 
-                TextBlock ClassMessage3 = new TextBlock();
-                ClassMessage3.Text = item.Value[2];
-                ClassMessage3.Width = 750;
-                ClassMessage3.Padding = new Thickness(5);
+                TextBlock descriptionCell = new TextBlock();
+                descriptionCell.Text = item.Value[2];
+                descriptionCell.Width = 750;
+                descriptionCell.Padding = new Thickness(5);
 
-                InfoMessage1.Children.Add(ClassMessage1);
-                InfoMessage1.Children.Add(ClassMessage2);
-                int newestIndex4 = InfoMessage1.Children.Add(ClassMessage3);
-                int newestIndex5 = stacki.Children.Add(InfoMessage1);
+                row.Children.Add(dateCell);
+                row.Children.Add(pointsCell);
+                row.Children.Add(descriptionCell);
+                historyRows.Children.Add(row);
             }
 
-            sv.Content = stacki;
-            int newestIndex7 = PopupContent.Children.Add(sv);
+            historyScroller.Content = historyRows;
+            PopupContent.Children.Add(historyScroller);
 
             MemoryCleaner.Refresh();
             this.UpdateLayout();
@@ -787,7 +787,7 @@ namespace Validation
             closeHistoryWindow.Click += promptClose;
             closeHistoryWindow.Margin = new Thickness(15);
             closeHistoryWindow.BorderThickness = new Thickness(0);
-            int newestIndex6 = PopupContent.Children.Add(closeHistoryWindow);
+            PopupContent.Children.Add(closeHistoryWindow);
 
             PopupGrid.Visibility = System.Windows.Visibility.Visible;
         }
@@ -802,7 +802,7 @@ namespace Validation
             }
             catch
             {
-                MessageBoxResult result = MessageBox.Show("The web page could not be opened.", StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Error);
+                MessageBox.Show("The web page could not be opened.", StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
 
@@ -928,7 +928,7 @@ namespace Validation
             }
             catch
             {
-                MessageBoxResult result = MessageBox.Show("The web page could not be opened.", StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Error);
+                MessageBox.Show("The web page could not be opened.", StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Error);
             }
         }
     }
