@@ -10,8 +10,8 @@ namespace Validation
         /// <summary>
         /// Option code passed as dwOption to UrlMkSetSessionOption; it is not a WPF setting.
         /// </summary>
-        private const int cSaveWebBrowserState = 0x10000001;
-        private bool cSavingRating;
+        private const int URLMON_OPTION_USERAGENT = 0x10000001;
+        private bool savingRating;
 
         /// <summary>
         /// Ansi marshalling sends one byte per character, so passing the string's Length as the
@@ -34,7 +34,7 @@ namespace Validation
             }
             // Must run before Navigate so the session option is already in place when the first
             // request for the form goes out.
-            var currentColorScheme = ApplyColorSchemeUserAgent();
+            ApplyColorSchemeUserAgent();
             var userAgents = new List<string>
             {
                 "6537176f98c6d74b7d108692d02c35c15",
@@ -49,17 +49,17 @@ namespace Validation
         {
             var currentColorScheme = "";
 
-            var iCorrectedColorScheme = new Dictionary<string, string>();
-            iCorrectedColorScheme.Add("e26020", "av");
-            iCorrectedColorScheme.Add("6d4cb4", "ae");
-            iCorrectedColorScheme.Add("01b0f0", "aa");
-            iCorrectedColorScheme.Add("088c08", "ba");
-            iCorrectedColorScheme.Add("742669", "at");
-            iCorrectedColorScheme.Add("bb337b", "ab");
-            iCorrectedColorScheme.Add("ff0000", "au");
-            iCorrectedColorScheme.Add("ff9800", "as");
-            iCorrectedColorScheme.Add("808080", "af");
-            iCorrectedColorScheme.Add("2172bb", "af");
+            var colorSchemeCodes = new Dictionary<string, string>();
+            colorSchemeCodes.Add("e26020", "av");
+            colorSchemeCodes.Add("6d4cb4", "ae");
+            colorSchemeCodes.Add("01b0f0", "aa");
+            colorSchemeCodes.Add("088c08", "ba");
+            colorSchemeCodes.Add("742669", "at");
+            colorSchemeCodes.Add("bb337b", "ab");
+            colorSchemeCodes.Add("ff0000", "au");
+            colorSchemeCodes.Add("ff9800", "as");
+            colorSchemeCodes.Add("808080", "af");
+            colorSchemeCodes.Add("2172bb", "af");
 
             // If LanguageCode has no "-", Substring(0, -1) throws; the empty catch then returns
             // whatever was set so far and skips the session option.
@@ -79,9 +79,9 @@ namespace Validation
 
                 if (outlookColor == CommonLib.cColorNotSet)
                 {
-                    if (iCorrectedColorScheme.ContainsKey(((int)StateHolder.CurrentMode).ToString() + "_" + StateHolder.LanguageCode.Substring(0, StateHolder.LanguageCode.IndexOf("-"))))
+                    if (colorSchemeCodes.ContainsKey(((int)StateHolder.CurrentMode).ToString() + "_" + StateHolder.LanguageCode.Substring(0, StateHolder.LanguageCode.IndexOf("-"))))
                     {
-                        currentColorScheme = iCorrectedColorScheme[((int)StateHolder.CurrentMode).ToString() + "_" + StateHolder.LanguageCode.Substring(0, StateHolder.LanguageCode.IndexOf("-"))];
+                        currentColorScheme = colorSchemeCodes[((int)StateHolder.CurrentMode).ToString() + "_" + StateHolder.LanguageCode.Substring(0, StateHolder.LanguageCode.IndexOf("-"))];
                     }
 
                     currentColorScheme = string.Format(currentColorScheme, (MaintenanceRunner.IsLegacyMode() ? " Legacy" : ""));
@@ -97,21 +97,21 @@ namespace Validation
                     // case-sensitive.
                     outlookColor = outlookColor.ToLower();
 
-                    if (iCorrectedColorScheme.ContainsKey(outlookColor))
+                    if (colorSchemeCodes.ContainsKey(outlookColor))
                     {
-                        currentColorScheme = iCorrectedColorScheme[outlookColor];
+                        currentColorScheme = colorSchemeCodes[outlookColor];
                     }
                     else
                     {
-                        if (iCorrectedColorScheme.ContainsKey(((int)StateHolder.CurrentMode).ToString() + "_" + StateHolder.LanguageCode.Substring(0, StateHolder.LanguageCode.IndexOf("-"))))
+                        if (colorSchemeCodes.ContainsKey(((int)StateHolder.CurrentMode).ToString() + "_" + StateHolder.LanguageCode.Substring(0, StateHolder.LanguageCode.IndexOf("-"))))
                         {
-                            currentColorScheme = iCorrectedColorScheme[((int)StateHolder.CurrentMode).ToString() + "_" + StateHolder.LanguageCode.Substring(0, StateHolder.LanguageCode.IndexOf("-"))];
+                            currentColorScheme = colorSchemeCodes[((int)StateHolder.CurrentMode).ToString() + "_" + StateHolder.LanguageCode.Substring(0, StateHolder.LanguageCode.IndexOf("-"))];
                         }
                         currentColorScheme = string.Format(currentColorScheme, (MaintenanceRunner.IsLegacyMode() ? " Legacy" : ""));
                     }
                 }
 
-                int rc = UrlMkSetSessionOption(cSaveWebBrowserState, currentColorScheme, currentColorScheme.Length, 0);
+                UrlMkSetSessionOption(URLMON_OPTION_USERAGENT, currentColorScheme, currentColorScheme.Length, 0);
             }
             catch
             {
@@ -169,12 +169,12 @@ namespace Validation
         {
             // Guards against a second script call arriving while a save is in progress, so the
             // rating is submitted only once.
-            if (cSavingRating)
+            if (savingRating)
             {
                 return;
             }
 
-            cSavingRating = true;
+            savingRating = true;
             // Each step has its own catch, so a failed submission still clears the browser and
             // returns to the previous page, and the flag is always reset.
             try
@@ -201,28 +201,28 @@ namespace Validation
             {
             }
 
-            cSavingRating = false;
+            savingRating = false;
         }
 
         [ComVisible(true)]
         [System.Security.Permissions.PermissionSetAttribute(System.Security.Permissions.SecurityAction.Demand, Name = "FullTrust")]
         public class ScriptBridge
         {
-            private dynamic cOwner;
+            private dynamic owner;
             public ScriptBridge(object owner)
             {
-                cOwner = owner;
+                this.owner = owner;
             }
 
             public void SaveRating(int rating)
             {
                 try
                 {
-                    if (cOwner != null)
+                    if (owner != null)
                     {
                         // The dynamic call reaches the page's private SaveRating, and the catch
                         // keeps script-side failures from surfacing.
-                        cOwner.SaveRating(rating);
+                        owner.SaveRating(rating);
                     }
                 }
                 catch
