@@ -300,29 +300,29 @@ namespace Validation
                 StateHolder.TestType = Difficulty.TEST_TYPES.RANDOM;
             }
 
-            XmlNode qst = xmlNode.SelectSingleNode(StringTable.Decode(311655));
-            if (qst == null)
+            XmlNode sectionsNode = xmlNode.SelectSingleNode(StringTable.Decode(311655));
+            if (sectionsNode == null)
             {
                 CloseWaitWindow(true);
-                MessageBoxResult ak = MessageBox.Show(StateHolder.Texts[757], StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
+                MessageBox.Show(StateHolder.Texts[757], StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
                 return false;
             }
 
             int totalQuestions = 0;
             // Sections are filled field by field on each element without being constructed. The
             // array length is the number of child nodes under the questions node.
-            testgeneralInfo.Sections = new BusyScope.AnswerItem[qst.ChildNodes.Count];
-            for (int idx = 0; idx < qst.ChildNodes.Count; idx++)
+            testgeneralInfo.Sections = new BusyScope.AnswerItem[sectionsNode.ChildNodes.Count];
+            for (int idx = 0; idx < sectionsNode.ChildNodes.Count; idx++)
             {
-                testgeneralInfo.Sections[idx].Id = int.Parse(qst.ChildNodes[idx].SelectSingleNode(StringTable.Decode(1686599)).InnerText);
-                testgeneralInfo.Sections[idx].Repeated = convertFromStringTest(int.Parse(qst.ChildNodes[idx].SelectSingleNode(StringTable.Decode(1356880)).InnerText));
-                testgeneralInfo.Sections[idx].Version = qst.ChildNodes[idx].SelectSingleNode(StringTable.Decode(1686612)).InnerText;
+                testgeneralInfo.Sections[idx].Id = int.Parse(sectionsNode.ChildNodes[idx].SelectSingleNode(StringTable.Decode(1686599)).InnerText);
+                testgeneralInfo.Sections[idx].Repeated = convertFromStringTest(int.Parse(sectionsNode.ChildNodes[idx].SelectSingleNode(StringTable.Decode(1356880)).InnerText));
+                testgeneralInfo.Sections[idx].Version = sectionsNode.ChildNodes[idx].SelectSingleNode(StringTable.Decode(1686612)).InnerText;
 
                 // Get the total of questions by Section
-                XmlNode temp = qst.ChildNodes[idx].SelectSingleNode(StringTable.Decode(1323665));
+                XmlNode sectionQuestions = sectionsNode.ChildNodes[idx].SelectSingleNode(StringTable.Decode(1323665));
                 // Every section must have the question-list node, or this throws. The loop only
                 // sums counts. For example, sections with 3 and 4 questions give 7.
-                totalQuestions += temp.ChildNodes.Count;
+                totalQuestions += sectionQuestions.ChildNodes.Count;
             }
 
             // Both arrays are sized from the summed count. The second pass then indexes them by
@@ -337,9 +337,9 @@ namespace Validation
                 testgeneralInfo.Sections[0].Id = 99;
             }
 
-            for (int idx = 0; idx < qst.ChildNodes.Count; idx++)
+            for (int idx = 0; idx < sectionsNode.ChildNodes.Count; idx++)
             {
-                XmlNode questions = qst.ChildNodes[idx].SelectSingleNode(StringTable.Decode(1323665));
+                XmlNode questions = sectionsNode.ChildNodes[idx].SelectSingleNode(StringTable.Decode(1323665));
                 for (int x = 0; x < questions.ChildNodes.Count; x++)
                 {
                     // totalQuestions is reused here as the question's position read from the XML
@@ -388,7 +388,7 @@ namespace Validation
             if (!daysLoaded)
             {
                 CloseWaitWindow(true);
-                MessageBoxResult bul = MessageBox.Show(StateHolder.Texts[757], StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
+                MessageBox.Show(StateHolder.Texts[757], StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
                 return false;
             }
 
@@ -406,7 +406,7 @@ namespace Validation
                 if (StateHolder.QuestionList.Length == 0)
                 {
                     CloseWaitWindow(true);
-                    MessageBoxResult bv = MessageBox.Show(StateHolder.Texts[757], StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
+                    MessageBox.Show(StateHolder.Texts[757], StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
                     return false;
                 }
 
@@ -421,7 +421,7 @@ namespace Validation
                 if (array_days_per_week.Length == 0)
                 {
                     CloseWaitWindow(true);
-                    MessageBoxResult bw = MessageBox.Show(StateHolder.Texts[757], StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
+                    MessageBox.Show(StateHolder.Texts[757], StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
                     return false;
                 }
 
@@ -456,7 +456,7 @@ namespace Validation
             if (!ApplyTestMode(StateHolder.CurrentSections, ref testgeneralInfo.QuestionOrder, StateHolder.TestType == Difficulty.TEST_TYPES.WRONG || StateHolder.TestType == Difficulty.TEST_TYPES.MYLIST))
             {
                 CloseWaitWindow(true);
-                MessageBoxResult bx = MessageBox.Show(StateHolder.Texts[757], StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
+                MessageBox.Show(StateHolder.Texts[757], StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
                 return false;
             }
 
@@ -472,7 +472,7 @@ namespace Validation
             if (!PrepareTestSession(testgeneralInfo.Sections, ref testgeneralInfo.QuestionOrder, ref testgeneralInfo.Questions, StateHolder.TestId, StateHolder.WeekId, StateHolder.MetricId, StateHolder.RoleColumn, StateHolder.AccessVersion))
             {
                 CloseWaitWindow(true);
-                MessageBoxResult by = MessageBox.Show(StateHolder.Texts[757], StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
+                MessageBox.Show(StateHolder.Texts[757], StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
                 return false;
             }
 
