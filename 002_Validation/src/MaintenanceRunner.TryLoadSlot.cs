@@ -37,39 +37,39 @@ namespace Validation
                 return false;
             }
             bool ok = ParseBool(xmlNode.SelectSingleNode(StringTable.Decode(315823)).InnerText);
-            string innerText = xmlNode.SelectSingleNode(StringTable.Decode(315838)).InnerText;
+            string errorText = xmlNode.SelectSingleNode(StringTable.Decode(315838)).InnerText;
             // A false status with empty error text does not stop here and falls through to read
             // the entry as if it had succeeded.
-            if (!ok && innerText.Length > 0)
+            if (!ok && errorText.Length > 0)
             {
-                errorMessage = innerText;
+                errorMessage = errorText;
                 return false;
             }
-            System.Xml.XmlNode xmlNode2 = xmlNode.SelectSingleNode(StringTable.Decode(1632606));
-            StateHolder.CurrentEntry.Id = System.Convert.ToInt32(xmlNode2.SelectSingleNode(StringTable.Decode(26957)).InnerText);
-            StateHolder.CurrentEntry.Title = xmlNode2.SelectSingleNode(StringTable.Decode(1323778)).InnerText;
+            System.Xml.XmlNode entryNode = xmlNode.SelectSingleNode(StringTable.Decode(1632606));
+            StateHolder.CurrentEntry.Id = System.Convert.ToInt32(entryNode.SelectSingleNode(StringTable.Decode(26957)).InnerText);
+            StateHolder.CurrentEntry.Title = entryNode.SelectSingleNode(StringTable.Decode(1323778)).InnerText;
             StateHolder.CurrentEntry.Score = 0;
             StateHolder.CurrentEntry.Elapsed = 0;
             StateHolder.CurrentEntry.Items = new BusyScope.SavedItem[0];
             StateHolder.CurrentEntry.Blocks = new BusyScope.SavedPoint[0];
             StateHolder.CurrentEntry.IsNew = true;
-            StateHolder.CurrentEntry.Language = xmlNode2.SelectSingleNode(StringTable.Decode(1348744)).InnerText;
+            StateHolder.CurrentEntry.Language = entryNode.SelectSingleNode(StringTable.Decode(1348744)).InnerText;
             StateHolder.CurrentEntry.Duration = 0d;
-            StateHolder.CurrentEntry.Shuffle = ParseBool(xmlNode2.SelectSingleNode(StringTable.Decode(1632621)).InnerText);
-            StateHolder.CurrentEntry.ShowAnswers = ParseBool(xmlNode2.SelectSingleNode(StringTable.Decode(1632656)).InnerText);
-            StateHolder.CurrentEntry.Level = (Difficulty.QuizLevel)System.Convert.ToInt32(xmlNode2.SelectSingleNode(StringTable.Decode(1632685)).InnerText);
-            StateHolder.CurrentEntry.AllowBack = ParseBool(xmlNode2.SelectSingleNode(StringTable.Decode(1632710)).InnerText);
-            StateHolder.CurrentEntry.ShowScore = ParseBool(xmlNode2.SelectSingleNode(StringTable.Decode(1632777)).InnerText);
-            StateHolder.CurrentEntry.AllowReview = ParseBool(xmlNode2.SelectSingleNode(StringTable.Decode(1632842)).InnerText);
-            StateHolder.CurrentEntry.TimeLimit = System.Convert.ToInt32(xmlNode2.SelectSingleNode(StringTable.Decode(1632905)).InnerText);
-            System.Xml.XmlNode xmlNode3 = xmlNode2.SelectSingleNode(StringTable.Decode(311702));
+            StateHolder.CurrentEntry.Shuffle = ParseBool(entryNode.SelectSingleNode(StringTable.Decode(1632621)).InnerText);
+            StateHolder.CurrentEntry.ShowAnswers = ParseBool(entryNode.SelectSingleNode(StringTable.Decode(1632656)).InnerText);
+            StateHolder.CurrentEntry.Level = (Difficulty.QuizLevel)System.Convert.ToInt32(entryNode.SelectSingleNode(StringTable.Decode(1632685)).InnerText);
+            StateHolder.CurrentEntry.AllowBack = ParseBool(entryNode.SelectSingleNode(StringTable.Decode(1632710)).InnerText);
+            StateHolder.CurrentEntry.ShowScore = ParseBool(entryNode.SelectSingleNode(StringTable.Decode(1632777)).InnerText);
+            StateHolder.CurrentEntry.AllowReview = ParseBool(entryNode.SelectSingleNode(StringTable.Decode(1632842)).InnerText);
+            StateHolder.CurrentEntry.TimeLimit = System.Convert.ToInt32(entryNode.SelectSingleNode(StringTable.Decode(1632905)).InnerText);
+            System.Xml.XmlNode itemsNode = entryNode.SelectSingleNode(StringTable.Decode(311702));
             // The item array is sized from ChildNodes, which counts every child node, not only
             // elements.
-            StateHolder.CurrentEntry.Items = new BusyScope.SavedItem[xmlNode3.ChildNodes.Count];
-            for (int i = 0; i < xmlNode3.ChildNodes.Count; i++)
+            StateHolder.CurrentEntry.Items = new BusyScope.SavedItem[itemsNode.ChildNodes.Count];
+            for (int i = 0; i < itemsNode.ChildNodes.Count; i++)
             {
-                StateHolder.CurrentEntry.Items[i].Id = System.Convert.ToInt32(xmlNode3.ChildNodes[i].SelectSingleNode(StringTable.Decode(1356820)).InnerText);
-                StateHolder.CurrentEntry.Items[i].QuestionCount = System.Convert.ToInt32(xmlNode3.ChildNodes[i].SelectSingleNode(StringTable.Decode(310119)).InnerText);
+                StateHolder.CurrentEntry.Items[i].Id = System.Convert.ToInt32(itemsNode.ChildNodes[i].SelectSingleNode(StringTable.Decode(1356820)).InnerText);
+                StateHolder.CurrentEntry.Items[i].QuestionCount = System.Convert.ToInt32(itemsNode.ChildNodes[i].SelectSingleNode(StringTable.Decode(310119)).InnerText);
                 StateHolder.CurrentEntry.Items[i].Tags = new BusyScope.SavedTag[0];
                 StateHolder.CurrentEntry.Items[i].IsLoaded = false;
                 StateHolder.CurrentEntry.Items[i].IsVisible = true;
