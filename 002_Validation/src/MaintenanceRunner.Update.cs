@@ -21,12 +21,12 @@ namespace Validation
       {
       }
       Downloader downloader = new Downloader();
-      bool flag = false;
+      bool downloaded = false;
       string updaterName = StringTable.Decode(1673415);
       string exeName = new FileInfo(MemoryCleaner.AppLocation).Name;
       if (StateHolder.prod.IsSSL)
         exeName = StateHolder.prod.Protocol.ToLower() + StringTable.Decode(35006);
-      Version version1 = (Version) null;
+      Version latestVersion = (Version) null;
       if (StateHolder.version == "")
         return false;
       string[] source = new string[1]
@@ -38,51 +38,51 @@ namespace Validation
         source = StateHolder.version.Split('_');
         if (source.Length < 1)
           return false;
-        version1 = new Version(source[0]);
+        latestVersion = new Version(source[0]);
       }
       catch
       {
         return false;
       }
-      if (version1 == (Version) null)
+      if (latestVersion == (Version) null)
         return false;
-      string str = null;
+      string requiredVersion = null;
       if (RequestOptions.XorVersion == BusyScope.VersionPolicy.Default)
-        str = RequestOptions.XorVersion1;
+        requiredVersion = RequestOptions.XorVersion1;
       else if (RequestOptions.XorVersion == BusyScope.VersionPolicy.Fixed)
-        str = RequestOptions.XorVersion1;
+        requiredVersion = RequestOptions.XorVersion1;
       else if (RequestOptions.XorVersion == BusyScope.VersionPolicy.Minimum)
       {
-        if (MemoryCleaner.AppVersion.CompareTo(version1) >= 0)
+        if (MemoryCleaner.AppVersion.CompareTo(latestVersion) >= 0)
           return true;
       }
       else if (StateHolder.products[StateHolder.productIndex].XorVersion == BusyScope.VersionPolicy.Default)
-        str = StateHolder.products[StateHolder.productIndex].XorVersion1;
+        requiredVersion = StateHolder.products[StateHolder.productIndex].XorVersion1;
       else if (StateHolder.products[StateHolder.productIndex].XorVersion == BusyScope.VersionPolicy.Fixed)
-        str = StateHolder.products[StateHolder.productIndex].XorVersion1;
+        requiredVersion = StateHolder.products[StateHolder.productIndex].XorVersion1;
       else if (StateHolder.products[StateHolder.productIndex].XorVersion == BusyScope.VersionPolicy.Minimum)
       {
-        if (MemoryCleaner.AppVersion.CompareTo(version1) >= 0)
+        if (MemoryCleaner.AppVersion.CompareTo(latestVersion) >= 0)
           return true;
       }
-      else if (MemoryCleaner.AppVersion.CompareTo(version1) >= 0)
+      else if (MemoryCleaner.AppVersion.CompareTo(latestVersion) >= 0)
         return true;
-      if (!string.IsNullOrEmpty(str))
+      if (!string.IsNullOrEmpty(requiredVersion))
       {
-        Version version2 = (Version) null;
+        Version parsedRequiredVersion = (Version) null;
         try
         {
-          version2 = new Version(str);
+          parsedRequiredVersion = new Version(requiredVersion);
         }
         catch
         {
           return false;
         }
-        if (MemoryCleaner.AppVersion.CompareTo(version2) == 0)
+        if (MemoryCleaner.AppVersion.CompareTo(parsedRequiredVersion) == 0)
           return true;
-        if (version2 == (Version) null)
+        if (parsedRequiredVersion == (Version) null)
           return false;
-        source[0] = str;
+        source[0] = requiredVersion;
       }
       MessageBox.Show((Window) MainWindowAccess.Instance, StateHolder.Texts[719].Replace(StringTable.Decode(1358857), Environment.NewLine), StateHolder.Texts[564], MessageBoxButton.OK, MessageBoxImage.Asterisk);
       PrepareUpdater(updaterName);
@@ -94,8 +94,8 @@ namespace Validation
         format = string.Format(StringTable.Decode(1673438) + source[0] + StringTable.Decode(1673489), StateHolder.prod.IsSSL ? (object) (StateHolder.prod.Protocol.ToLower() + StringTable.Decode(35090)) : (object) "");
       if (!downloader.Connect(GetServerAddress(format)))
         return false;
-      string json = Encoding.UTF8.GetString(downloader.SendRequest(true, format, "", ref flag));
-      ELBERA_UPDATE_INFO testuUpdateInfo = new JavaScriptSerializer().Deserialize<ELBERA_UPDATE_INFO>(json);
+      string json = Encoding.UTF8.GetString(downloader.SendRequest(true, format, "", ref downloaded));
+      ELBERA_UPDATE_INFO updateInfo = new JavaScriptSerializer().Deserialize<ELBERA_UPDATE_INFO>(json);
       if (System.IO.File.Exists(StateHolder.root_path + updaterName))
       {
         try
@@ -116,11 +116,11 @@ namespace Validation
         StateHolder.Checks.FilesMove2(StateHolder.app_path + StringTable.Decode(33990) + updaterName, StateHolder.root_path + updaterName);
         StateHolder.Checks.PathExists(StateHolder.root_path + updaterName);
       }
-      if (IsInAppFolder(testuUpdateInfo.NameExe) && System.IO.File.Exists(StateHolder.app_path + testuUpdateInfo.NameExe))
+      if (IsInAppFolder(updateInfo.NameExe) && System.IO.File.Exists(StateHolder.app_path + updateInfo.NameExe))
       {
         try
         {
-          System.IO.File.Delete(StateHolder.app_path + testuUpdateInfo.NameExe);
+          System.IO.File.Delete(StateHolder.app_path + updateInfo.NameExe);
         }
         catch
         {
@@ -130,9 +130,9 @@ namespace Validation
       }
       Write2(StateHolder.Texts[564], true, -1d);
       StateHolder.localState.IsChangedFromTestToProd = true;
-      StateHolder.localState.LocalFileSize = (int) testuUpdateInfo.SizeZip;
+      StateHolder.localState.LocalFileSize = (int) updateInfo.SizeZip;
       byte[] data = new byte[0];
-      flag = false;
+      downloaded = false;
       if (ProxySettings.bInternetUpdate)
       {
         string url = StringTable.Decode(35169) + ProxySettings.serBmeSql + StringTable.Decode(314427) + ProxySettings.SessionRef.ToString() + StringTable.Decode(1673533) + source[0] + StringTable.Decode(1673568);
@@ -140,16 +140,16 @@ namespace Validation
           url = string.Format(url, (object) StringTable.Decode(1673514));
         else
           url = string.Format(url, (object) (StateHolder.prod.IsSSL ? StateHolder.prod.Protocol.ToLower() + StringTable.Decode(35090) : ""), (object) (StateHolder.prod.IsSSL ? StateHolder.prod.Protocol.ToLower() : StringTable.Decode(115618)));
-        data = downloader.SendRequest(false, url, "", ref flag);
+        data = downloader.SendRequest(false, url, "", ref downloaded);
       }
-      if (!flag)
+      if (!downloaded)
       {
         string url = "";
         try
         {
           string template = StringTable.Decode(1673438) + source[0] + StringTable.Decode(1673568);
           url = !StateHolder.bXDenabled ? string.Format(template, (object) (StateHolder.prod.IsSSL ? StateHolder.prod.Protocol.ToLower() + StringTable.Decode(35090) : ""), (object) (StateHolder.prod.IsSSL ? StateHolder.prod.Protocol.ToLower() : StringTable.Decode(115618))) : string.Format(template, (object) StringTable.Decode(1673514));
-          data = downloader.SendRequest(true, url, "", ref flag);
+          data = downloader.SendRequest(true, url, "", ref downloaded);
           ProxySettings.bInternetUpdate = false;
         }
         catch
@@ -157,10 +157,10 @@ namespace Validation
           ProxySettings.bInternetUpdate = false;
         }
       }
-      byte[] numArray = (byte[]) null;
+      byte[] exeBytes = (byte[]) null;
       try
       {
-        numArray = UnzipBytes(data);
+        exeBytes = UnzipBytes(data);
       }
       catch (Exception ex)
       {
@@ -169,8 +169,8 @@ namespace Validation
         return false;
       }
       using (BinaryWriter binaryWriter = new BinaryWriter((Stream) System.IO.File.Open(StateHolder.app_path + exeName, FileMode.Create)))
-        binaryWriter.Write(numArray);
-      if (string.Compare(GetHash(System.IO.File.ReadAllBytes(StateHolder.app_path + exeName)), testuUpdateInfo.MD5Exe, true) != 0)
+        binaryWriter.Write(exeBytes);
+      if (string.Compare(GetHash(System.IO.File.ReadAllBytes(StateHolder.app_path + exeName)), updateInfo.MD5Exe, true) != 0)
       {
         MessageBox.Show((Window) MainWindowAccess.Instance, StateHolder.Texts[79].Replace(StringTable.Decode(1324637), exeName) + Environment.NewLine + StateHolder.Texts[565], StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
         return false;
@@ -238,12 +238,9 @@ namespace Validation
         FileName = StateHolder.root_path + updaterName
       };
       startInfo.Arguments = StringTable.Decode(1673792) + target + StringTable.Decode(22459);
-      ProcessStartInfo processStartInfo1 = startInfo;
-      processStartInfo1.Arguments = processStartInfo1.Arguments + StringTable.Decode(1673807) + exeName + StringTable.Decode(22459);
-      ProcessStartInfo processStartInfo2 = startInfo;
-      processStartInfo2.Arguments = processStartInfo2.Arguments + StringTable.Decode(1673822) + RequestOptions.loadProfile + StringTable.Decode(22459);
-      ProcessStartInfo processStartInfo3 = startInfo;
-      processStartInfo3.Arguments = processStartInfo3.Arguments + StringTable.Decode(1673833) + RequestOptions.uniqueUserName;
+      startInfo.Arguments = startInfo.Arguments + StringTable.Decode(1673807) + exeName + StringTable.Decode(22459);
+      startInfo.Arguments = startInfo.Arguments + StringTable.Decode(1673822) + RequestOptions.loadProfile + StringTable.Decode(22459);
+      startInfo.Arguments = startInfo.Arguments + StringTable.Decode(1673833) + RequestOptions.uniqueUserName;
       Process.Start(startInfo);
       SendReport(StringTable.Decode(1673842), StringTable.Decode(1673893));
       return true;
