@@ -19,7 +19,7 @@ namespace Validation {
         /// previousAnswers the stored results merged into the loaded questions, and both are passed
         /// by ref because they are reordered or filled in here.
         /// </summary>
-        public static bool PrepareTestSession(BusyScope.AnswerItem[] answers, ref BusyScope.SavedItem[] savedItems, ref DynamicBinder.Answer[] previousAnswers, int rangeStart, int rangeEnd, int optionA, int optionB, string caption) {
+        public static bool PrepareTestSession(BusyScope.AnswerItem[] answers, ref BusyScope.SavedItem[] savedItems, ref DynamicBinder.Answer[] previousAnswers, int level, int software, int unit, int foreas, string language) {
             // The stopwatch sets a minimum display time for the progress page; the wait loop near
             // the end holds the page until four seconds have passed since this point.
             Stopwatch stopwatch = new Stopwatch();
@@ -81,7 +81,7 @@ namespace Validation {
             }
             OutlookConfigurator.IsConfigured = false;
             OutlookConfigurator.Status = OutlookConfigurator.ConfigStatus.Pending;
-            SetTestRange(rangeStart, rangeEnd);
+            SetLevelAndSoftware(level, software);
             BillingService.ResetCounters();
             // Test types not listed here leave TestTitle at its previous value.
             switch (StateHolder.TestType) {

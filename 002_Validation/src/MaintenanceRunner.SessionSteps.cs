@@ -26,10 +26,10 @@ namespace Validation
         }
 
         /// <summary>Keeps the level and software the session is prepared for.</summary>
-        private static void SetTestRange(int rangeStart, int rangeEnd)
+        private static void SetLevelAndSoftware(int level, int software)
         {
-            StateHolder.Level = rangeStart;
-            StateHolder.Software = rangeEnd;
+            StateHolder.Level = level;
+            StateHolder.Software = software;
         }
 
         /// <summary>
