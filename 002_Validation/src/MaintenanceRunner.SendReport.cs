@@ -94,8 +94,7 @@ namespace Validation
                     valueSeparator,
                     null
                 };
-                string[] osPartsRef = osParts;
-                osPartsRef[4] = Environment.OSVersion.Version.ToString();
+                osParts[4] = Environment.OSVersion.Version.ToString();
                 report = string.Concat(osParts);
                 string[] programParts = [report, lineSeparator, StringTable.Decode(1683191), valueSeparator, string.Join(StringTable.Decode(202138), StateHolder.InstalledPrograms)];
                 report = string.Concat(programParts);
@@ -117,8 +116,7 @@ namespace Validation
                     valueSeparator,
                     null
                 };
-                string[] decimalPartsRef = decimalParts;
-                decimalPartsRef[4] = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+                decimalParts[4] = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
                 report = string.Concat(decimalParts);
                 report = report + lineSeparator + StringTable.Decode(1683454) + valueSeparator + CultureInfo.CurrentCulture.TextInfo.ListSeparator;
                 // The log count is optional. A failure reading it drops only this one field.
@@ -265,12 +263,11 @@ namespace Validation
                 downloader = new Downloader();
                 try
                 {
-                    Downloader client = downloader;
                     bool hidden = false;
                     // The upload failing or timing out, with 10 as the last argument, is
                     // swallowed. The response is not inspected.
                     string url = StateHolder.ServerUrl + StringTable.Decode(1686383);
-                    string response = client.Post(hidden, url, StringTable.Decode(1143431) + encrypted, null, false, "", 0, null, false, "", false, 10);
+                    downloader.Post(hidden, url, StringTable.Decode(1143431) + encrypted, null, false, "", 0, null, false, "", false, 10);
                 }
                 catch { }
                 // The second post is sent only for a positive ExamId and a non-empty note. With
@@ -288,8 +285,7 @@ namespace Validation
                     {
                         // The same Downloader instance is reused for the result notice and posts
                         // to a different endpoint with the same key and prefix as the report.
-                        Downloader secondClient = downloader;
-                        secondClient.Post(verberg: false, StateHolder.ServerUrl + StringTable.Decode(1686430), StringTable.Decode(1143431) + encrypted, null, false, "", 0, null, false, "", false, 10);
+                        downloader.Post(verberg: false, StateHolder.ServerUrl + StringTable.Decode(1686430), StringTable.Decode(1143431) + encrypted, null, false, "", 0, null, false, "", false, 10);
                     }
                     catch { }
                 }
@@ -321,7 +317,7 @@ namespace Validation
             {
                 // The release runs after the windows are closed, so the handle taken from the main
                 // window may already be destroyed. Any error here is ignored.
-                bool released = WindowNative.ReleaseWindow(new WindowInteropHelper((System.Windows.Window)MainWindowAccess.Instance).Handle);
+                WindowNative.ReleaseWindow(new WindowInteropHelper((System.Windows.Window)MainWindowAccess.Instance).Handle);
             }
             catch { }
             // The 500 ms pause gives the cleanup time to take effect before the process ends.
