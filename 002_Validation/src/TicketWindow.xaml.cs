@@ -436,38 +436,38 @@ namespace Validation
                 preserveCouponMessage.Margin = new Thickness(20, 20, 20, 10);
                 PopupContent.Children.Add(preserveCouponMessage);
 
-                TextBlock copyMessageReference = new TextBlock();
-                copyMessageReference.Text = StateHolder.Texts[1088];
-                copyMessageReference.TextDecorations = TextDecorations.Underline;
-                copyMessageReference.Cursor = Cursors.Hand;
-                copyMessageReference.TextAlignment = TextAlignment.Center;
-                copyMessageReference.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                copyMessageReference.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                copyMessageReference.TextWrapping = TextWrapping.Wrap;
-                copyMessageReference.FontFamily = new FontFamily(new Uri("pack://application:,,,/Fonts/Metropolis-ExtraBold.otf"), "./#Metropolis ExtraBold"); ;
-                copyMessageReference.FontWeight = FontWeights.Bold;
-                copyMessageReference.FontSize = 20;
-                copyMessageReference.Margin = new Thickness(20, 10, 20, 20);
-                copyMessageReference.MouseDown += visit_coupons;
+                TextBlock couponsLink = new TextBlock();
+                couponsLink.Text = StateHolder.Texts[1088];
+                couponsLink.TextDecorations = TextDecorations.Underline;
+                couponsLink.Cursor = Cursors.Hand;
+                couponsLink.TextAlignment = TextAlignment.Center;
+                couponsLink.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                couponsLink.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                couponsLink.TextWrapping = TextWrapping.Wrap;
+                couponsLink.FontFamily = new FontFamily(new Uri("pack://application:,,,/Fonts/Metropolis-ExtraBold.otf"), "./#Metropolis ExtraBold"); ;
+                couponsLink.FontWeight = FontWeights.Bold;
+                couponsLink.FontSize = 20;
+                couponsLink.Margin = new Thickness(20, 10, 20, 20);
+                couponsLink.MouseDown += visit_coupons;
 
-                PopupContent.Children.Add(copyMessageReference);
+                PopupContent.Children.Add(couponsLink);
 
-                TextBlock couponMessage2 = new TextBlock();
-                couponMessage2.Text = StateHolder.Texts[1090];
-                couponMessage2.TextAlignment = TextAlignment.Center;
-                couponMessage2.TextDecorations = TextDecorations.Underline;
-                couponMessage2.Foreground = new SolidColorBrush(Colors.DeepSkyBlue);
-                couponMessage2.Cursor = Cursors.Hand;
-                couponMessage2.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
-                couponMessage2.VerticalAlignment = System.Windows.VerticalAlignment.Center;
-                couponMessage2.TextWrapping = TextWrapping.Wrap;
-                couponMessage2.FontFamily = new FontFamily(new Uri("pack://application:,,,/Fonts/Metropolis-ExtraBold.otf"), "./#Metropolis ExtraBold");
-                couponMessage2.FontWeight = FontWeights.Bold;
-                couponMessage2.FontSize = 30;
-                couponMessage2.Margin = new Thickness(20);
-                couponMessage2.MouseDown += visit_store;
+                TextBlock storeLinkText = new TextBlock();
+                storeLinkText.Text = StateHolder.Texts[1090];
+                storeLinkText.TextAlignment = TextAlignment.Center;
+                storeLinkText.TextDecorations = TextDecorations.Underline;
+                storeLinkText.Foreground = new SolidColorBrush(Colors.DeepSkyBlue);
+                storeLinkText.Cursor = Cursors.Hand;
+                storeLinkText.HorizontalAlignment = System.Windows.HorizontalAlignment.Center;
+                storeLinkText.VerticalAlignment = System.Windows.VerticalAlignment.Center;
+                storeLinkText.TextWrapping = TextWrapping.Wrap;
+                storeLinkText.FontFamily = new FontFamily(new Uri("pack://application:,,,/Fonts/Metropolis-ExtraBold.otf"), "./#Metropolis ExtraBold");
+                storeLinkText.FontWeight = FontWeights.Bold;
+                storeLinkText.FontSize = 30;
+                storeLinkText.Margin = new Thickness(20);
+                storeLinkText.MouseDown += visit_store;
 
-                PopupContent.Children.Add(couponMessage2);
+                PopupContent.Children.Add(storeLinkText);
 
                 // This overwrites whatever the clipboard held before.
                 Clipboard.SetText(secondMessage);
