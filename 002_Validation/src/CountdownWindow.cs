@@ -26,7 +26,7 @@ namespace Validation
             // One-second interval on the dispatcher thread, so ticks may update the TextBlocks
             // directly.
             countdownTimer.Interval = new TimeSpan(0, 0, 1);
-            countdownTimer.Tick += new EventHandler(Trm_Tick);
+            countdownTimer.Tick += new EventHandler(CountdownTimer_Tick);
             countdownTimer.Start();
         }
 
@@ -34,7 +34,7 @@ namespace Validation
         {
             Close();
         }
-        private void Trm_Tick(object sender, EventArgs e)
+        private void CountdownTimer_Tick(object sender, EventArgs e)
         {
             secondsLeft--;
             CountdownText.Text
