@@ -42,8 +42,8 @@ namespace Validation
 					radioButton.Margin = new Thickness(10.0);
 					StackPanel stackPanel = new StackPanel();
 					stackPanel.Orientation = Orientation.Horizontal;
-					TextBlock element = new TextBlock(new Run(product.ProductTitle));
-					stackPanel.Children.Add(element);
+					TextBlock productTitle = new TextBlock(new Run(product.ProductTitle));
+					stackPanel.Children.Add(productTitle);
 					Image image = new Image();
 					// The flag image path is built from the product's language, so each language
 					// needs a matching image.
