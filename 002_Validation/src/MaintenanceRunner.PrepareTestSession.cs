@@ -311,14 +311,14 @@ namespace Validation {
                         variantList = SelectVariantNode(root, (int)StateHolder.Kind, 1668449);
                     } else if (SelectVariantNode(root, (int)StateHolder.Action2, 1668449) != null && ScriptHost.Mode == ScriptHost.HostKind.Ready && StateHolder.Action2 != 0) {
                         variantList = SelectVariantNode(root, (int)StateHolder.Action2, 1668449);
-                    } else if (SelectVariantNode(root, (int)StateHolder.ExtraMode1, 1668449) != null && StateHolder.ExtraMode1 != 0) {
-                        variantList = SelectVariantNode(root, (int)StateHolder.ExtraMode1, 1668449);
-                    } else if (SelectVariantNode(root, (int)StateHolder.ExtraMode2, 1668449) != null && StateHolder.ExtraMode2 != 0) {
-                        variantList = SelectVariantNode(root, (int)StateHolder.ExtraMode2, 1668449);
-                    } else if (SelectVariantNode(root, (int)StateHolder.ExtraMode3, 1668449) != null && StateHolder.ExtraMode3 != 0) {
-                        variantList = SelectVariantNode(root, (int)StateHolder.ExtraMode3, 1668449);
-                    } else if (SelectVariantNode(root, (int)StateHolder.ExtraMode4, 1668449) != null && StateHolder.ExtraMode4 != 0) {
-                        variantList = SelectVariantNode(root, (int)StateHolder.ExtraMode4, 1668449);
+                    } else if (SelectVariantNode(root, StateHolder.ExtraMode1, 1668449) != null && StateHolder.ExtraMode1 != 0) {
+                        variantList = SelectVariantNode(root, StateHolder.ExtraMode1, 1668449);
+                    } else if (SelectVariantNode(root, StateHolder.ExtraMode2, 1668449) != null && StateHolder.ExtraMode2 != 0) {
+                        variantList = SelectVariantNode(root, StateHolder.ExtraMode2, 1668449);
+                    } else if (SelectVariantNode(root, StateHolder.ExtraMode3, 1668449) != null && StateHolder.ExtraMode3 != 0) {
+                        variantList = SelectVariantNode(root, StateHolder.ExtraMode3, 1668449);
+                    } else if (SelectVariantNode(root, StateHolder.ExtraMode4, 1668449) != null && StateHolder.ExtraMode4 != 0) {
+                        variantList = SelectVariantNode(root, StateHolder.ExtraMode4, 1668449);
                     } else if (SelectVariantNode(root, (int)StateHolder.ModeForType26, 1668449) != null && StateHolder.ModeForType26 != 0) {
                         variantList = SelectVariantNode(root, (int)StateHolder.ModeForType26, 1668449);
                     } else if (SelectVariantNode(root, (int)StateHolder.ModeForType9, 1668449) != null && StateHolder.ExcelMode == Difficulty.ExcelKind.Primary && StateHolder.ModeForType9 != 0) {
@@ -669,14 +669,14 @@ namespace Validation {
                         fileList = SelectVariantNode(root, (int)StateHolder.Kind, 1668557);
                     } else if (SelectVariantNode(root, (int)StateHolder.Action2, 1668557) != null && StateHolder.Action2 != 0 && ScriptHost.Mode == ScriptHost.HostKind.Ready) {
                         fileList = SelectVariantNode(root, (int)StateHolder.Action2, 1668557);
-                    } else if (SelectVariantNode(root, (int)StateHolder.ExtraMode1, 1668557) != null && StateHolder.ExtraMode1 != 0) {
-                        fileList = SelectVariantNode(root, (int)StateHolder.ExtraMode1, 1668557);
-                    } else if (SelectVariantNode(root, (int)StateHolder.ExtraMode2, 1668557) != null && StateHolder.ExtraMode2 != 0) {
-                        fileList = SelectVariantNode(root, (int)StateHolder.ExtraMode2, 1668557);
-                    } else if (SelectVariantNode(root, (int)StateHolder.ExtraMode3, 1668557) != null && StateHolder.ExtraMode3 != 0) {
-                        fileList = SelectVariantNode(root, (int)StateHolder.ExtraMode3, 1668557);
-                    } else if (SelectVariantNode(root, (int)StateHolder.ExtraMode4, 1668557) != null && StateHolder.ExtraMode4 != 0) {
-                        fileList = SelectVariantNode(root, (int)StateHolder.ExtraMode4, 1668557);
+                    } else if (SelectVariantNode(root, StateHolder.ExtraMode1, 1668557) != null && StateHolder.ExtraMode1 != 0) {
+                        fileList = SelectVariantNode(root, StateHolder.ExtraMode1, 1668557);
+                    } else if (SelectVariantNode(root, StateHolder.ExtraMode2, 1668557) != null && StateHolder.ExtraMode2 != 0) {
+                        fileList = SelectVariantNode(root, StateHolder.ExtraMode2, 1668557);
+                    } else if (SelectVariantNode(root, StateHolder.ExtraMode3, 1668557) != null && StateHolder.ExtraMode3 != 0) {
+                        fileList = SelectVariantNode(root, StateHolder.ExtraMode3, 1668557);
+                    } else if (SelectVariantNode(root, StateHolder.ExtraMode4, 1668557) != null && StateHolder.ExtraMode4 != 0) {
+                        fileList = SelectVariantNode(root, StateHolder.ExtraMode4, 1668557);
                     } else if (SelectVariantNode(root, (int)StateHolder.ModeForType26, 1668557) != null && StateHolder.ModeForType26 != 0) {
                         fileList = SelectVariantNode(root, (int)StateHolder.ModeForType26, 1668557);
                     } else if (SelectVariantNode(root, (int)StateHolder.ModeForType9, 1668557) != null && StateHolder.ModeForType9 != 0 && StateHolder.ExcelMode == Difficulty.ExcelKind.Primary) {
