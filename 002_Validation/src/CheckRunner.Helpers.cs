@@ -16,8 +16,8 @@ namespace Validation
         }
 
         /// <summary>
-        /// Grades entry entryId with its check: the contact checks of RunCheck keep their ids
-        /// 7571-7577; the other checks are 7501 + their place in file order. An id with no check
+        /// Grades entry entryId with its check: the history and document checks of RunCheck keep
+        /// their ids 7571-7577; the other checks are 7501 + their case below. An id with no check
         /// returns 0.
         /// </summary>
         public static int Dispatch(int entryId)

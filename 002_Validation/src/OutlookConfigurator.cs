@@ -21,8 +21,8 @@ namespace Validation
         public static ConfigStatus Status;
 
         /// <summary>
-        /// Grades entry entryId with the InboxVerifier check it stands for (5000 + its place in
-        /// file order). Outlook is attached to when it runs and no application is set yet, and the
+        /// Grades entry entryId with the InboxVerifier check it stands for (5000 + its case
+        /// below). Outlook is attached to when it runs and no application is set yet, and the
         /// checks read the namespace of the application set. An id with no check returns 0.
         /// </summary>
         public static int Run(int entryId)
