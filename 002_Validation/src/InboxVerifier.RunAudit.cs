@@ -16,9 +16,9 @@ namespace Validation
         /// <summary>
         /// Check the mail waiting in the outbox
         /// </summary>
-        /// <param name="estep">Execution Step</param>
+        /// <param name="questionId">The id the result is reported under</param>
         /// <returns>1 --> Success, 0 --> Failure</returns>
-        public static int RunAudit(int estep)
+        public static int RunAudit(int questionId)
         {
 
             string oemail = "";
@@ -26,10 +26,10 @@ namespace Validation
             int s = 0;
             int check = 0;
             int temp = 0;
-            string ttos = "";
-            int ccount = 0;
-            int tocount = 0;
-            int ccccc = 0;
+            string toAddresses = "";
+            int toMatches = 0;
+            int bccCount = 0;
+            int ccCount = 0;
 
             if (OutlookConfigurator.Application2 != null)
             {
@@ -65,7 +65,7 @@ namespace Validation
                                 //Check for the no attachement
                                 if (OutlookConfigurator.CurrentMailItem.Attachments.Count == 0) check++;
                                 PrepareCurrentMail();
-                                ccount = 0; ccccc = 0; tocount = 0;
+                                toMatches = 0; ccCount = 0; bccCount = 0;
                                 // The recipient point needs exactly two recipients, but the two
                                 // address checks after this block run for any count.
                                 if (OutlookConfigurator.CurrentMailItem.Recipients.Count == 2)
@@ -78,35 +78,35 @@ namespace Validation
                                                 // The address is normalised before matching, so the
                                                 // fragment tests below are case-insensitive.
                                                 oemail = MaintenanceRunner.Replace(OutlookConfigurator.CurrentMailItem.Recipients[j].Address, StringTable.Decode(32127), "", 1, -1, 1).Trim().ToLower();
-                                                // ttos collects every To address text and is never
+                                                // toAddresses collects every To address text and is never
                                                 // reset between items. The later fragment checks
                                                 // look at that collected text.
-                                                ttos += oemail;
-                                                if (MaintenanceRunner.InStr(1, oemail, StringTable.Decode(178644), 1) > 0) ccount++;
+                                                toAddresses += oemail;
+                                                if (MaintenanceRunner.InStr(1, oemail, StringTable.Decode(178644), 1) > 0) toMatches++;
                                                 oemail = MaintenanceRunner.Replace(OutlookConfigurator.CurrentMailItem.Recipients[j].Address, StringTable.Decode(32127), "", 1, -1, 1).Trim().ToLower();
-                                                ttos += oemail;
-                                                if (MaintenanceRunner.InStr(1, oemail, StringTable.Decode(651102), 1) > 0) ccount++;
+                                                toAddresses += oemail;
+                                                if (MaintenanceRunner.InStr(1, oemail, StringTable.Decode(651102), 1) > 0) toMatches++;
                                                 break;
                                             case (int)OlMailRecipientType.olCC:
-                                                ccccc++;
+                                                ccCount++;
                                                 break;
                                             case (int)OlMailRecipientType.olBCC:
-                                                tocount++;
+                                                bccCount++;
                                                 break;
                                             default:
                                                 break;
                                         }
 
                                     }
-                                    // Each To address can raise ccount once per fragment it
+                                    // Each To address can raise toMatches once per fragment it
                                     // contains. The point is given only for two matches with no CC
                                     // or BCC recipients.
-                                    if (ccount == 2 && ccccc == 0 && tocount == 0) check++;
+                                    if (toMatches == 2 && ccCount == 0 && bccCount == 0) check++;
                                 }
                                 // Each expected fragment found anywhere in the To text earns its
                                 // own point, separate from the recipient rule.
-                                if (MaintenanceRunner.InStr(1, ttos, StringTable.Decode(178644), 1) > 0) check++;
-                                if (MaintenanceRunner.InStr(1, ttos, StringTable.Decode(651102), 1) > 0) check++;
+                                if (MaintenanceRunner.InStr(1, toAddresses, StringTable.Decode(178644), 1) > 0) check++;
+                                if (MaintenanceRunner.InStr(1, toAddresses, StringTable.Decode(651102), 1) > 0) check++;
 
                                 // Get the message body text
                                 oemail = MaintenanceRunner.Replace(MaintenanceRunner.Replace(OutlookConfigurator.CurrentMailItem.Body, System.Environment.NewLine, "", 1, -1, 1), ((char)(160)).ToString(), "", 1, -1, 1).Trim().ToLower();
@@ -169,7 +169,7 @@ namespace Validation
                                 //Check for the no attachement
                                 if (OutlookConfigurator.CurrentMailItem.Attachments.Count == 0) check++;
                                 PrepareCurrentMail();
-                                ccount = 0; ccccc = 0; tocount = 0;
+                                toMatches = 0; ccCount = 0; bccCount = 0;
                                 if (OutlookConfigurator.CurrentMailItem.Recipients.Count == 2)
                                 {
                                     for (int j = 1; j <= OutlookConfigurator.CurrentMailItem.Recipients.Count; j++)
@@ -178,27 +178,27 @@ namespace Validation
                                         {
                                             case (int)OlMailRecipientType.olTo:
                                                 oemail = MaintenanceRunner.Replace(OutlookConfigurator.CurrentMailItem.Recipients[j].Address, StringTable.Decode(32127), "", 1, -1, 1).Trim().ToLower();
-                                                ttos += oemail;
-                                                if (MaintenanceRunner.InStr(1, oemail, StringTable.Decode(178644), 1) > 0) ccount++;
+                                                toAddresses += oemail;
+                                                if (MaintenanceRunner.InStr(1, oemail, StringTable.Decode(178644), 1) > 0) toMatches++;
                                                 oemail = MaintenanceRunner.Replace(OutlookConfigurator.CurrentMailItem.Recipients[j].Address, StringTable.Decode(32127), "", 1, -1, 1).Trim().ToLower();
-                                                ttos += oemail;
-                                                if (MaintenanceRunner.InStr(1, oemail, StringTable.Decode(651102), 1) > 0) ccount++;
+                                                toAddresses += oemail;
+                                                if (MaintenanceRunner.InStr(1, oemail, StringTable.Decode(651102), 1) > 0) toMatches++;
                                                 break;
                                             case (int)OlMailRecipientType.olCC:
-                                                ccccc++;
+                                                ccCount++;
                                                 break;
                                             case (int)OlMailRecipientType.olBCC:
-                                                tocount++;
+                                                bccCount++;
                                                 break;
                                             default:
                                                 break;
                                         }
 
                                     }
-                                    if (ccount == 2 && ccccc == 0 && tocount == 0) check++;
+                                    if (toMatches == 2 && ccCount == 0 && bccCount == 0) check++;
                                 }
-                                if (MaintenanceRunner.InStr(1, ttos, StringTable.Decode(178644), 1) > 0) check++;
-                                if (MaintenanceRunner.InStr(1, ttos, StringTable.Decode(651102), 1) > 0) check++;
+                                if (MaintenanceRunner.InStr(1, toAddresses, StringTable.Decode(178644), 1) > 0) check++;
+                                if (MaintenanceRunner.InStr(1, toAddresses, StringTable.Decode(651102), 1) > 0) check++;
 
                                 // Get the message body text
                                 oemail = MaintenanceRunner.Replace(MaintenanceRunner.Replace(OutlookConfigurator.CurrentMailItem.Body, System.Environment.NewLine, "", 1, -1, 1), ((char)(160)).ToString(), "", 1, -1, 1).Trim().ToLower();
@@ -257,7 +257,7 @@ namespace Validation
                                 //Check for the no attachement
                                 if (OutlookConfigurator.CurrentMailItem.Attachments.Count == 0) check++;
                                 PrepareCurrentMail();
-                                ccount = 0; ccccc = 0; tocount = 0;
+                                toMatches = 0; ccCount = 0; bccCount = 0;
                                 if (OutlookConfigurator.CurrentMailItem.Recipients.Count == 2)
                                 {
                                     for (int j = 1; j <= OutlookConfigurator.CurrentMailItem.Recipients.Count; j++)
@@ -266,27 +266,27 @@ namespace Validation
                                         {
                                             case (int)OlMailRecipientType.olTo:
                                                 oemail = MaintenanceRunner.Replace(OutlookConfigurator.CurrentMailItem.Recipients[j].Address, StringTable.Decode(32127), "", 1, -1, 1).Trim().ToLower();
-                                                ttos += oemail;
-                                                if (MaintenanceRunner.InStr(1, oemail, StringTable.Decode(178644), 1) > 0) ccount++;
+                                                toAddresses += oemail;
+                                                if (MaintenanceRunner.InStr(1, oemail, StringTable.Decode(178644), 1) > 0) toMatches++;
                                                 oemail = MaintenanceRunner.Replace(OutlookConfigurator.CurrentMailItem.Recipients[j].Address, StringTable.Decode(32127), "", 1, -1, 1).Trim().ToLower();
-                                                ttos += oemail;
-                                                if (MaintenanceRunner.InStr(1, oemail, StringTable.Decode(651102), 1) > 0) ccount++;
+                                                toAddresses += oemail;
+                                                if (MaintenanceRunner.InStr(1, oemail, StringTable.Decode(651102), 1) > 0) toMatches++;
                                                 break;
                                             case (int)OlMailRecipientType.olCC:
-                                                ccccc++;
+                                                ccCount++;
                                                 break;
                                             case (int)OlMailRecipientType.olBCC:
-                                                tocount++;
+                                                bccCount++;
                                                 break;
                                             default:
                                                 break;
                                         }
 
                                     }
-                                    if (ccount == 2 && ccccc == 0 && tocount == 0) check++;
+                                    if (toMatches == 2 && ccCount == 0 && bccCount == 0) check++;
                                 }
-                                if (MaintenanceRunner.InStr(1, ttos, StringTable.Decode(178644), 1) > 0) check++;
-                                if (MaintenanceRunner.InStr(1, ttos, StringTable.Decode(651102), 1) > 0) check++;
+                                if (MaintenanceRunner.InStr(1, toAddresses, StringTable.Decode(178644), 1) > 0) check++;
+                                if (MaintenanceRunner.InStr(1, toAddresses, StringTable.Decode(651102), 1) > 0) check++;
 
                                 // Get the message body text
                                 oemail = MaintenanceRunner.Replace(MaintenanceRunner.Replace(OutlookConfigurator.CurrentMailItem.Body, System.Environment.NewLine, "", 1, -1, 1), ((char)(160)).ToString(), "", 1, -1, 1).Trim().ToLower();
@@ -335,7 +335,7 @@ namespace Validation
                 // The step result is written on both pass and fail. The method returns 1 only when
                 // the reporter accepts the update, so a failed write reads as 0 even when the mail
                 // passed.
-                return (ResultReporter.Report(estep, s, string.Concat(scores).Trim()) ? 1 : 0);
+                return (ResultReporter.Report(questionId, s, string.Concat(scores).Trim()) ? 1 : 0);
             }
             else
             {
