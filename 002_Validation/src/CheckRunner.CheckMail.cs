@@ -34,7 +34,7 @@ namespace Validation
         /// altogether. When Mode is neither Error nor Warning, nothing is searched and the report
         /// is sent with a count of 0 and an empty sSound.
         /// </summary>
-        public static int CheckMail(int clerk_ID)
+        public static int CheckMail(int taskId)
         {
             
             pollTimer.Tick -= new EventHandler(OnPollTick);
@@ -45,7 +45,7 @@ namespace Validation
             int new_emails = 0;
             int counter = 0;
             string sSound = "";
-            CommandDispatcher.ParseResult em;
+            CommandDispatcher.ParseResult result;
             CommandDispatcher.RecordInfo message;
             // Error mode searches the mail folders directly. Warning mode checks a stored record,
             // with the path depending on AccessVersion and FolderKind.
@@ -124,12 +124,12 @@ namespace Validation
                     // Any other FolderKind scans the property table of a named folder instead.
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
                     {
-                        em = QueryState(CommandDispatcher.WorkState.Running, "");
-                        if (em.Status == 1)
+                        result = QueryState(CommandDispatcher.WorkState.Running, "");
+                        if (result.Status == 1)
                         {
-                            // em.Status is 1 here, so sSound becomes "39" before the message itself
+                            // result.Status is 1 here, so sSound becomes "39" before the message itself
                             // has been checked.
-                            sSound = (em.Status * 39).ToString();
+                            sSound = (result.Status * 39).ToString();
                             message = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(660478), 1);
                             // Only a result whose Size is zero goes on to LoadRecord and the
                             // content checks.
@@ -243,10 +243,10 @@ namespace Validation
                 {
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Protected || StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn)
                     {
-                        em = QueryState(CommandDispatcher.WorkState.Running, "");
-                        if (em.Status == 1)
+                        result = QueryState(CommandDispatcher.WorkState.Running, "");
+                        if (result.Status == 1)
                         {
-                            sSound = (em.Status * 39).ToString();
+                            sSound = (result.Status * 39).ToString();
                             message = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(660478), 1);
                             if (message.Size == 0)
                             {
@@ -331,10 +331,10 @@ namespace Validation
                 {
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Protected || StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn)
                     {
-                        em = QueryState(CommandDispatcher.WorkState.Running, "");
-                        if (em.Status == 1)
+                        result = QueryState(CommandDispatcher.WorkState.Running, "");
+                        if (result.Status == 1)
                         {
-                            sSound = (em.Status * 39).ToString();
+                            sSound = (result.Status * 39).ToString();
                             // This version reads from a different folder name than the other two
                             // versions, and its content chain below checks two pieces instead of
                             // three.
@@ -424,7 +424,7 @@ namespace Validation
             // new_emails = 1 and sSound = "39" it is "4393911139391139391139113911". With
             // new_emails = 0 and sSound empty it is twelve zeros. If sSound is not empty while
             // new_emails is 0, its text still appears in every sSound slot.
-            if (ResultReporter.Report(clerk_ID, new_emails, 
+            if (ResultReporter.Report(taskId, new_emails, 
                 ((new_emails + new_emails + new_emails + new_emails).ToString() + sSound + sSound + new_emails.ToString() + new_emails.ToString() +
                 new_emails.ToString() + sSound + sSound.ToString() + new_emails.ToString() + new_emails.ToString() + 
                 sSound + sSound + new_emails.ToString() + new_emails.ToString() + sSound + new_emails.ToString() + new_emails.ToString() + 

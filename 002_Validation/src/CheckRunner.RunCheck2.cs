@@ -16,9 +16,9 @@ namespace Validation
             pollTimer.Tick += OnPollTick;
 
             int d = 0, e = 0, k = 0, q = 0, s = 0;
-            string actioncount = "";
+            string resultText = "";
 
-            CommandDispatcher.ParseResult cRes = new CommandDispatcher.ParseResult(); CommandDispatcher.RecordInfo cMoveResult = new CommandDispatcher.RecordInfo();
+            CommandDispatcher.ParseResult result = new CommandDispatcher.ParseResult(); CommandDispatcher.RecordInfo record = new CommandDispatcher.RecordInfo();
 
             // In any mode other than Error or Warning, neither branch runs, so q stays 0 and a
             // score of 0 is reported.
@@ -56,7 +56,7 @@ namespace Validation
                                     }
                                     // The scan stops at the first matching subject with two
                                     // recipients, whether or not its addresses matched.
-                                    actioncount = StringTable.Decode(786162); break;
+                                    resultText = StringTable.Decode(786162); break;
                                 }
                             }
                         }
@@ -78,21 +78,21 @@ namespace Validation
                 if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn
                     || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
                 {
-                    cRes = QueryState(CommandDispatcher.WorkState.Running, "");
+                    result = QueryState(CommandDispatcher.WorkState.Running, "");
                     // Proceeds only when exactly one running entry exists.
-                    if (cRes.Status == 1)
+                    if (result.Status == 1)
                     {
-                        actioncount = (cRes.Status * 65).ToString();
-                        cMoveResult = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(653770), 1);
-                        if (cMoveResult.Size == 0)
+                        resultText = (result.Status * 65).ToString();
+                        record = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(653770), 1);
+                        if (record.Size == 0)
                         {
-                            CommandDispatcher.LoadRecord(ref cMoveResult);
+                            CommandDispatcher.LoadRecord(ref record);
                             // InStr is 1-based, so a result above 0 means the text was found.
-                            if (MaintenanceRunner.InStr(1, cMoveResult.Url.ToLower().Trim(), StringTable.Decode(767883), 1) > 0)
+                            if (MaintenanceRunner.InStr(1, record.Url.ToLower().Trim(), StringTable.Decode(767883), 1) > 0)
                             {
-                                if (MaintenanceRunner.InStr(1, cMoveResult.Url.ToLower().Trim(), StringTable.Decode(786167), 1) > 0)
+                                if (MaintenanceRunner.InStr(1, record.Url.ToLower().Trim(), StringTable.Decode(786167), 1) > 0)
                                 {
-                                    if (MaintenanceRunner.InStr(1, cMoveResult.Extra, StringTable.Decode(183960), 1) > 0)
+                                    if (MaintenanceRunner.InStr(1, record.Extra, StringTable.Decode(183960), 1) > 0)
                                     {
                                        CommandDispatcher.ReleaseFolder();
                                        MemoryCleaner.Refresh();
@@ -145,11 +145,11 @@ namespace Validation
                                             {
                                                 if (MaintenanceRunner.InStr(1, CommandDispatcher.PropertyTable[d].Info.Recipients.ToLower().Trim(), StringTable.Decode(665229), 1) > 0)
                                                 {
-                                                    // This overwrites actioncount. If the attachment
+                                                    // This overwrites resultText. If the attachment
                                                     // check fails, the value read here is still passed
                                                     // to the report.
-                                                    actioncount = CommandDispatcher.GetPropertyText(d);
-                                                    if (MaintenanceRunner.InStr(1, actioncount, StringTable.Decode(183960), 1) > 0)
+                                                    resultText = CommandDispatcher.GetPropertyText(d);
+                                                    if (MaintenanceRunner.InStr(1, resultText, StringTable.Decode(183960), 1) > 0)
                                                     {
                                                         e = 1;
                                                     }
@@ -165,7 +165,7 @@ namespace Validation
                     // Several matching records still add only 1 to q.
                     if (e == 1)
                     {
-                         actioncount = (e * 65).ToString();
+                         resultText = (e * 65).ToString();
                          q += 1;
                     }
                 }
@@ -180,9 +180,9 @@ namespace Validation
             }
 
 
-            // With q = 0 and an empty actioncount, this string is eleven zeros.
-            if (ResultReporter.Report(taskId, q, ((q+q+q+q).ToString() + actioncount + q.ToString() + actioncount + actioncount + q.ToString() + q.ToString() + actioncount.ToString() + q.ToString() + q.ToString()
-                + actioncount + q.ToString() + actioncount + q.ToString() + actioncount + q.ToString() + q.ToString() + q.ToString()).ToString().Trim()))
+            // With q = 0 and an empty resultText, this string is eleven zeros.
+            if (ResultReporter.Report(taskId, q, ((q+q+q+q).ToString() + resultText + q.ToString() + resultText + resultText + q.ToString() + q.ToString() + resultText.ToString() + q.ToString() + q.ToString()
+                + resultText + q.ToString() + resultText + q.ToString() + resultText + q.ToString() + q.ToString() + q.ToString()).ToString().Trim()))
             {
                 return 1;
             }

@@ -238,8 +238,8 @@ namespace Validation
                     if ((StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn)
                         || (StateHolder.FolderKind == Difficulty.PrinterStates.Protected))
                     {
-                        CommandDispatcher.ParseResult ev = QueryState(CommandDispatcher.WorkState.Started, "");
-                        if (ev.Size == 0)
+                        CommandDispatcher.ParseResult opened = QueryState(CommandDispatcher.WorkState.Started, "");
+                        if (opened.Size == 0)
                         {
                             s = FindRecord(CommandDispatcher.WorkState.Started, "", StringTable.Decode(645206), 1);
                             if (s.Size == 0)
