@@ -12,13 +12,13 @@ namespace Validation
         /// </summary>
         public static int RunLastNameEmailCheck(int questionNumber)
         {
-            int I = 0;
-            int J = 0;
-            int imp = 0;
+            int itemIndex = 0;
+            int matchCount = 0;
+            int score = 0;
             if (OutlookConfigurator.Application2 != null) 
             {
-                // J counts the matching contacts for this call and starts from zero each time.
-                J = 0;
+                // matchCount counts the matching contacts for this call and starts from zero each time.
+                matchCount = 0;
 
                 // Outlook is opened before the folder is fetched because GetDefaultFolder goes
                 // through OutlookConfigurator.NameSpace.
@@ -27,15 +27,15 @@ namespace Validation
                 OutlookConfigurator.CurrentFolder = OutlookConfigurator.NameSpace.GetDefaultFolder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderContacts);
 
                 // Outlook collections are 1-based, so the loop runs from 1 to Count inclusive. An
-                // empty folder runs no passes, leaves J at 0 and scores zero.
-                for (I = 1; I <= OutlookConfigurator.CurrentFolder.Items.Count; I++)
+                // empty folder runs no passes, leaves matchCount at 0 and scores zero.
+                for (itemIndex = 1; itemIndex <= OutlookConfigurator.CurrentFolder.Items.Count; itemIndex++)
                 {
                     // Each item is checked on its own. If the cast to ContactItem fails for a
                     // non-contact item, or a field is null and ToLower throws, the catch skips
                     // that item and the loop goes on to the next.
                     try
                     {
-                        OutlookConfigurator.CurrentContact = (Microsoft.Office.Interop.Outlook.ContactItem)OutlookConfigurator.CurrentFolder.Items[I];
+                        OutlookConfigurator.CurrentContact = (Microsoft.Office.Interop.Outlook.ContactItem)OutlookConfigurator.CurrentFolder.Items[itemIndex];
 
                         // The expected last name depends on StateHolder.AccessVersion. A contact
                         // only passes when its name matches the value set for the current mode,
@@ -47,7 +47,7 @@ namespace Validation
                             if ((OutlookConfigurator.CurrentContact.Email1Address.ToLower() == StringTable.Decode(645517).ToLower()))
                             {if ((OutlookConfigurator.CurrentContact.FirstName.ToLower() == StringTable.Decode(660916).ToLower() && StateHolder.AccessVersion == StringTable.Decode(1986)) || (OutlookConfigurator.CurrentContact.FirstName.ToLower() == StringTable.Decode(660935).ToLower() && StateHolder.AccessVersion == StringTable.Decode(36425)) || (OutlookConfigurator.CurrentContact.FirstName.ToLower() == StringTable.Decode(660935).ToLower() && StateHolder.AccessVersion == StringTable.Decode(17179)))
                                 {
-                                    J = J + 1;
+                                    matchCount = matchCount + 1;
                                 }
                                     }
                         }
@@ -57,15 +57,15 @@ namespace Validation
                     }
                 }
 
-                // A point is given only when exactly one contact matches. A duplicate entry (J=2)
+                // A point is given only when exactly one contact matches. A duplicate entry (matchCount=2)
                 // scores zero, just as no entry does.
-                if (J == 1)
-                    imp = imp + 1;
+                if (matchCount == 1)
+                    score = score + 1;
 
-                // The answer code joins eight numbers built from imp and J, so it changes with the
-                // result. With exactly one match (J=1, imp=1) it reads "688624109". With no match
-                // it reads "00000000". With two matches (J=2, imp=0) it reads "60000000".
-                if (ResultReporter.Report(questionNumber, imp, string.Concat(new string[] { (imp + imp + imp + J + J + J).ToString(), (imp + imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp).ToString(), (imp + imp).ToString(), (imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp + imp + imp + imp).ToString() }).ToString().Trim())) return 1;
+                // The answer code joins eight numbers built from score and matchCount, so it changes with the
+                // result. With exactly one match (matchCount=1, score=1) it reads "688624109". With no match
+                // it reads "00000000". With two matches (matchCount=2, score=0) it reads "60000000".
+                if (ResultReporter.Report(questionNumber, score, string.Concat(new string[] { (score + score + score + matchCount + matchCount + matchCount).ToString(), (score + score + score + score + score + score + score + score).ToString(), (score + score + score + score + score + score + score + score).ToString(), (score + score + score + score + score + score).ToString(), (score + score).ToString(), (score + score + score + score).ToString(), (score + score + score + score + score + score + score + score + score + score).ToString(), (score + score + score + score + score + score + score + score + score).ToString() }).ToString().Trim())) return 1;
             }
             return 0;
         }
@@ -77,22 +77,22 @@ namespace Validation
         /// </summary>
         public static int RunLastNamePhoneCheck(int questionNumber)
         {
-            int I = 0;
-            int J = 0;
-            int imp = 0;
+            int itemIndex = 0;
+            int matchCount = 0;
+            int score = 0;
             if (OutlookConfigurator.Application2 != null) 
             {
-                J = 0;
+                matchCount = 0;
 
                 ConnectOutlook();
 
                 OutlookConfigurator.CurrentFolder = OutlookConfigurator.NameSpace.GetDefaultFolder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderContacts);
 
-                for (I = 1; I <= OutlookConfigurator.CurrentFolder.Items.Count; I++)
+                for (itemIndex = 1; itemIndex <= OutlookConfigurator.CurrentFolder.Items.Count; itemIndex++)
                 {
                     try
                     {
-                        OutlookConfigurator.CurrentContact = (Microsoft.Office.Interop.Outlook.ContactItem)OutlookConfigurator.CurrentFolder.Items[I];
+                        OutlookConfigurator.CurrentContact = (Microsoft.Office.Interop.Outlook.ContactItem)OutlookConfigurator.CurrentFolder.Items[itemIndex];
 
                         if((OutlookConfigurator.CurrentContact.LastName.ToLower() == StringTable.Decode(660954).ToLower() && StateHolder.AccessVersion == StringTable.Decode(1986)) || (OutlookConfigurator.CurrentContact.LastName.ToLower() == StringTable.Decode(660979).ToLower() && StateHolder.AccessVersion == StringTable.Decode(36425)) || (OutlookConfigurator.CurrentContact.LastName.ToLower() == StringTable.Decode(661004).ToLower() && StateHolder.AccessVersion == StringTable.Decode(17179)))
                         {
@@ -108,7 +108,7 @@ namespace Validation
                                         // the stored value.
                                         if ((OutlookConfigurator.CurrentContact.BusinessTelephoneNumber.ToLower() == StringTable.Decode(175165).ToLower()) || (OutlookConfigurator.CurrentContact.BusinessTelephoneNumber.Equals(StringTable.Decode(661074))) || (OutlookConfigurator.CurrentContact.BusinessTelephoneNumber.Replace(StringTable.Decode(20656), "").Equals(StringTable.Decode(661103))))
                                         {
-                                            J = J + 1;
+                                            matchCount = matchCount + 1;
                                         }
                                     }
                                 }
@@ -120,12 +120,12 @@ namespace Validation
                     }
                 }
 
-                if (J == 1)
-                    imp = imp + 1;
+                if (matchCount == 1)
+                    score = score + 1;
 
-                // Unlike the other checks, some of these eight numbers add J to imp. For one match
+                // Unlike the other checks, some of these eight numbers add matchCount to score. For one match
                 // this gives "1010771029112", and for no match "00000000".
-                if (ResultReporter.Report(questionNumber, imp, string.Concat(new string[] { (imp + imp + imp + imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + J + J + J).ToString(), (imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp + imp + J + J + J + J + imp + imp).ToString(), (imp + imp).ToString() }).ToString().Trim())) return 1;
+                if (ResultReporter.Report(questionNumber, score, string.Concat(new string[] { (score + score + score + score + score + score + score + score + score + score).ToString(), (score + score + score + score + score + score + score + score + score + score).ToString(), (score + score + score + score + score + score + score).ToString(), (score + score + score + score + score + score + score).ToString(), (score + score + score + score + matchCount + matchCount + matchCount).ToString(), (score + score + score + score + score + score).ToString(), (score + score + score + score + score + score + score + matchCount + matchCount + matchCount + matchCount + score + score).ToString(), (score + score).ToString() }).ToString().Trim())) return 1;
             }
             return 0;
         }
@@ -136,29 +136,29 @@ namespace Validation
         /// </summary>
         public static int RunEmailOnlyCheck(int questionNumber)
         {
-            int I = 0;
-            int J = 0;
-            int imp = 0;
+            int itemIndex = 0;
+            int matchCount = 0;
+            int score = 0;
             if (OutlookConfigurator.Application2 != null) 
             {
-                J = 0;
+                matchCount = 0;
 
                 ConnectOutlook();
 
                 OutlookConfigurator.CurrentFolder = OutlookConfigurator.NameSpace.GetDefaultFolder(Microsoft.Office.Interop.Outlook.OlDefaultFolders.olFolderContacts);
 
-                for (I = 1; I <= OutlookConfigurator.CurrentFolder.Items.Count; I++)
+                for (itemIndex = 1; itemIndex <= OutlookConfigurator.CurrentFolder.Items.Count; itemIndex++)
                 {
                     try
                     {
-                        OutlookConfigurator.CurrentContact = (Microsoft.Office.Interop.Outlook.ContactItem)OutlookConfigurator.CurrentFolder.Items[I];
+                        OutlookConfigurator.CurrentContact = (Microsoft.Office.Interop.Outlook.ContactItem)OutlookConfigurator.CurrentFolder.Items[itemIndex];
 
                         if((OutlookConfigurator.CurrentContact.LastName.ToLower() == StringTable.Decode(661134).ToLower() && StateHolder.AccessVersion == StringTable.Decode(1986)) || (OutlookConfigurator.CurrentContact.LastName.ToLower() == StringTable.Decode(661155).ToLower() && StateHolder.AccessVersion == StringTable.Decode(36425)) || (OutlookConfigurator.CurrentContact.LastName.ToLower() == StringTable.Decode(661155).ToLower() && StateHolder.AccessVersion == StringTable.Decode(17179)))
                         {
                             if ((OutlookConfigurator.CurrentContact.FirstName.ToLower() == StringTable.Decode(661176).ToLower() && StateHolder.AccessVersion == StringTable.Decode(1986)) || (OutlookConfigurator.CurrentContact.FirstName.ToLower() == StringTable.Decode(661187).ToLower() && StateHolder.AccessVersion == StringTable.Decode(36425)) || (OutlookConfigurator.CurrentContact.FirstName.ToLower() == StringTable.Decode(661187).ToLower() && StateHolder.AccessVersion == StringTable.Decode(17179)))
                             {if ((OutlookConfigurator.CurrentContact.Email1Address.ToLower() == StringTable.Decode(661198).ToLower()))
                                 {
-                                    J = J + 1;
+                                    matchCount = matchCount + 1;
                                 }
                                     }
                         }
@@ -168,12 +168,12 @@ namespace Validation
                     }
                 }
 
-                if (J == 1)
-                    imp = imp + 1;
+                if (matchCount == 1)
+                    score = score + 1;
 
-                // The third part is imp on its own. For one match the code reads "1391849445", and
+                // The third part is score on its own. For one match the code reads "1391849445", and
                 // for no match "00000000".
-                if (ResultReporter.Report(questionNumber, imp, string.Concat(new string[] { (J + J + J + J + imp + imp + imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp + imp + imp + imp).ToString(), imp.ToString(), (imp + imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp).ToString() }).ToString().Trim())) return 1;
+                if (ResultReporter.Report(questionNumber, score, string.Concat(new string[] { (matchCount + matchCount + matchCount + matchCount + score + score + score + score + score + score + score + score + score).ToString(), (score + score + score + score + score + score + score + score + score).ToString(), score.ToString(), (score + score + score + score + score + score + score + score).ToString(), (score + score + score + score).ToString(), (score + score + score + score + score + score + score + score + score).ToString(), (score + score + score + score).ToString(), (score + score + score + score + score).ToString() }).ToString().Trim())) return 1;
             }
             return 0;
         }
@@ -184,12 +184,12 @@ namespace Validation
         /// </summary>
         public static int RunFaxPhoneCheck(int questionNumber)
         {
-            int I = 0;
-            int J = 0;
-            int imp = 0;
+            int itemIndex = 0;
+            int matchCount = 0;
+            int score = 0;
             if (OutlookConfigurator.Application2 != null) 
             {
-                J = 0;
+                matchCount = 0;
 
                 ConnectOutlook();
 
@@ -206,11 +206,11 @@ namespace Validation
                     MaintenanceRunner.Wait(1000);
                 }
 
-                for (I = 1; I <= OutlookConfigurator.CurrentFolder.Items.Count; I++)
+                for (itemIndex = 1; itemIndex <= OutlookConfigurator.CurrentFolder.Items.Count; itemIndex++)
                 {
                     try
                     {
-                        OutlookConfigurator.CurrentContact = (Microsoft.Office.Interop.Outlook.ContactItem)OutlookConfigurator.CurrentFolder.Items[I];
+                        OutlookConfigurator.CurrentContact = (Microsoft.Office.Interop.Outlook.ContactItem)OutlookConfigurator.CurrentFolder.Items[itemIndex];
 
                         if ((StateHolder.AccessVersion == StringTable.Decode(1986) && OutlookConfigurator.CurrentContact.LastName.ToLower() == StringTable.Decode(661235).ToLower()) || (StateHolder.AccessVersion == StringTable.Decode(36425) && OutlookConfigurator.CurrentContact.LastName.ToLower() == StringTable.Decode(661252).ToLower()) || (StateHolder.AccessVersion == StringTable.Decode(17179) && OutlookConfigurator.CurrentContact.LastName.ToLower() == StringTable.Decode(651040).ToLower()))
                         {
@@ -229,7 +229,7 @@ namespace Validation
                                             // with the substring removed.
                                             if ((OutlookConfigurator.CurrentContact.BusinessFaxNumber.ToLower() == StringTable.Decode(174690).ToLower()) || (OutlookConfigurator.CurrentContact.BusinessFaxNumber.Equals(StringTable.Decode(661322))) || (OutlookConfigurator.CurrentContact.BusinessFaxNumber.Replace(StringTable.Decode(20656), "").Equals(StringTable.Decode(661351))))
                                             {
-                                                J = J + 1;
+                                                matchCount = matchCount + 1;
                                             }
                                         }
                                     }
@@ -242,11 +242,11 @@ namespace Validation
                     }
                 }
 
-                if (J == 1)
-                    imp = imp + 1;
+                if (matchCount == 1)
+                    score = score + 1;
 
                 // For one match this gives "8613668663", and for no match "00000000".
-                if (ResultReporter.Report(questionNumber, imp, string.Concat(new string[] { (imp + imp + imp + imp + imp + imp + imp + J).ToString(), (imp + imp + J + J + J + J).ToString(), (imp + imp + J + J + J + J + imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp + imp + imp + imp).ToString(), (imp + imp + imp).ToString() }).ToString().Trim())) return 1;
+                if (ResultReporter.Report(questionNumber, score, string.Concat(new string[] { (score + score + score + score + score + score + score + matchCount).ToString(), (score + score + matchCount + matchCount + matchCount + matchCount).ToString(), (score + score + matchCount + matchCount + matchCount + matchCount + score + score + score + score + score + score + score).ToString(), (score + score + score + score + score + score).ToString(), (score + score + score + score + score + score).ToString(), (score + score + score + score + score + score + score + score).ToString(), (score + score + score + score + score + score).ToString(), (score + score + score).ToString() }).ToString().Trim())) return 1;
             }
             return 0;
         }

@@ -15,9 +15,9 @@ internal partial class InboxVerifier
         int q = 0;
         int s = 0;
         int v = 0;
-        int x = 0;
-        int as_ = 0;
-        int by = 0;
+        int toMatches = 0;
+        int ccCount = 0;
+        int bccCount = 0;
         
         if (OutlookConfigurator.Application2 != null)
         {
@@ -64,11 +64,11 @@ internal partial class InboxVerifier
 
                             // The counters are reset for this message so that counts from an
                             // earlier pass cannot add to them.
-                            x = 0;
-                            as_ = 0;
-                            by = 0;
+                            toMatches = 0;
+                            ccCount = 0;
+                            bccCount = 0;
                             // Only a single recipient is accepted. That one recipient's address
-                            // and name must both contain the expected text to reach x == 2, so a
+                            // and name must both contain the expected text to reach toMatches == 2, so a
                             // match on only one of them scores nothing here.
                             if (OutlookConfigurator.CurrentMailItem.Recipients.Count == 1) {
                                 for (k = 1; k <= OutlookConfigurator.CurrentMailItem.Recipients.Count; k++) {
@@ -80,18 +80,18 @@ internal partial class InboxVerifier
                                             // match.
                                             d = MaintenanceRunner.Replace(OutlookConfigurator.CurrentMailItem.Recipients[k].Address, StringTable.Decode(32127), "", 1, -1, 1).Trim().ToLower();
                                             if (MaintenanceRunner.InStr(1, d, StringTable.Decode(653867), 1) > 0) {
-                                                x = x + 1;
+                                                toMatches = toMatches + 1;
                                             }
                                             d = MaintenanceRunner.Replace(OutlookConfigurator.CurrentMailItem.Recipients[k].Name, StringTable.Decode(32127), "", 1, -1, 1).Trim().ToLower();
                                             if (MaintenanceRunner.InStr(1, d, StringTable.Decode(653914), 1) > 0) {
-                                                x = x + 1;
+                                                toMatches = toMatches + 1;
                                             }
                                         break;
                                         case (int) OlMailRecipientType.olCC:
-                                            as_ = as_ + 1;
+                                            ccCount = ccCount + 1;
                                         break;
                                         case (int) OlMailRecipientType.olBCC:
-                                            by = by + 1;
+                                            bccCount = bccCount + 1;
                                         break;
                                         default:
                                         break;
@@ -99,9 +99,9 @@ internal partial class InboxVerifier
                                 }
 
                                 // The recipient point needs the To address and name to match and
-                                // no CC or BCC. With Recipients.Count fixed at 1, x == 2 is enough
+                                // no CC or BCC. With Recipients.Count fixed at 1, toMatches == 2 is enough
                                 // to meet the whole rule.
-                                if (x == 2 && as_ == 0 && by == 0) {
+                                if (toMatches == 2 && ccCount == 0 && bccCount == 0) {
                                     q++ ;
                                 }
                             }
@@ -150,37 +150,37 @@ internal partial class InboxVerifier
 
                             PrepareCurrentMail();
 
-                            x = 0;
-                            as_ = 0;
-                            by = 0;
+                            toMatches = 0;
+                            ccCount = 0;
+                            bccCount = 0;
                             if (OutlookConfigurator.CurrentMailItem.Recipients.Count == 1) {
                                 for (k = 1; k <= OutlookConfigurator.CurrentMailItem.Recipients.Count; k++) {
                                     switch (OutlookConfigurator.CurrentMailItem.Recipients[k].Type) {
                                         case (int) OlMailRecipientType.olTo:
                                             d = MaintenanceRunner.Replace(OutlookConfigurator.CurrentMailItem.Recipients[k].Address, StringTable.Decode(32127), "", 1, -1, 1).Trim().ToLower();
                                             if (MaintenanceRunner.InStr(1, d, StringTable.Decode(653867), 1) > 0) {
-                                                x = x + 1;
+                                                toMatches = toMatches + 1;
                                             }
                                             d = MaintenanceRunner.Replace(OutlookConfigurator.CurrentMailItem.Recipients[k].Name, StringTable.Decode(32127), "", 1, -1, 1).Trim().ToLower();
                                             // This variant and the third check the name against
                                             // StringTable.Decode(441051), not against the text
                                             // used in the first variant.
                                             if (MaintenanceRunner.InStr(1, d, StringTable.Decode(441051), 1) > 0) {
-                                                x = x + 1;
+                                                toMatches = toMatches + 1;
                                             }
                                         break;
                                         case (int) OlMailRecipientType.olCC:
-                                            as_ = as_ + 1;
+                                            ccCount = ccCount + 1;
                                         break;
                                         case (int) OlMailRecipientType.olBCC:
-                                            by = by + 1;
+                                            bccCount = bccCount + 1;
                                         break;
                                         default:
                                         break;
                                     }
                                 }
 
-                                if (x == 2 && as_ == 0 && by == 0) {
+                                if (toMatches == 2 && ccCount == 0 && bccCount == 0) {
                                     q++ ;
                                 }
                             }
@@ -218,34 +218,34 @@ internal partial class InboxVerifier
 
                             PrepareCurrentMail();
 
-                            x = 0;
-                            as_ = 0;
-                            by = 0;
+                            toMatches = 0;
+                            ccCount = 0;
+                            bccCount = 0;
                             if (OutlookConfigurator.CurrentMailItem.Recipients.Count == 1) {
                                 for (k = 1; k <= OutlookConfigurator.CurrentMailItem.Recipients.Count; k++) {
                                     switch (OutlookConfigurator.CurrentMailItem.Recipients[k].Type) {
                                         case (int) OlMailRecipientType.olTo:
                                             d = MaintenanceRunner.Replace(OutlookConfigurator.CurrentMailItem.Recipients[k].Address, StringTable.Decode(32127), "", 1, -1, 1).Trim().ToLower();
                                             if (MaintenanceRunner.InStr(1, d, StringTable.Decode(653867), 1) > 0) {
-                                                x = x + 1;
+                                                toMatches = toMatches + 1;
                                             }
                                             d = MaintenanceRunner.Replace(OutlookConfigurator.CurrentMailItem.Recipients[k].Name, StringTable.Decode(32127), "", 1, -1, 1).Trim().ToLower();
                                             if (MaintenanceRunner.InStr(1, d, StringTable.Decode(441051), 1) > 0) {
-                                                x = x + 1;
+                                                toMatches = toMatches + 1;
                                             }
                                         break;
                                         case (int) OlMailRecipientType.olCC:
-                                            as_ = as_ + 1;
+                                            ccCount = ccCount + 1;
                                         break;
                                         case (int) OlMailRecipientType.olBCC:
-                                            by = by + 1;
+                                            bccCount = bccCount + 1;
                                         break;
                                         default:
                                         break;
                                     }
                                 }
 
-                                if (x == 2 && as_ == 0 && by == 0) {
+                                if (toMatches == 2 && ccCount == 0 && bccCount == 0) {
                                     q++ ;
                                 }
                             }
