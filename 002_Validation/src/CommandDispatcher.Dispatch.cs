@@ -1212,7 +1212,7 @@ namespace Validation {
                         startParts[3] = StringTable.Decode(686873);
                         d = StartTime.Second;
                         startParts[4] = d.ToString(StringTable.Decode(323769));
-                        string text = string.Concat(startParts);
+                        string startText = string.Concat(startParts);
                         string[] endParts = new string[5];
                         d = EndTime.Hour;
                         endParts[0] = d.ToString(StringTable.Decode(323769));
@@ -1222,13 +1222,13 @@ namespace Validation {
                         endParts[3] = StringTable.Decode(314427);
                         d = EndTime.Second;
                         endParts[4] = d.ToString(StringTable.Decode(323769));
-                        string text2 = string.Concat(endParts);
-                        // TakeLeft keeps only the first five characters of each time text, and
+                        string endText = string.Concat(endParts);
+                        // Left keeps only the first five characters of each time text, and
                         // both values are stored in that shortened form.
-                        text = MaintenanceRunner.Left(text, 5);
-                        text2 = MaintenanceRunner.Left(text2, 5);
-                        AppWindows.Document2.Store(StringTable.Decode(175424), MaintenanceRunner.CleanText(text));
-                        AppWindows.Document2.Store(StringTable.Decode(175447), MaintenanceRunner.CleanText(text2));
+                        startText = MaintenanceRunner.Left(startText, 5);
+                        endText = MaintenanceRunner.Left(endText, 5);
+                        AppWindows.Document2.Store(StringTable.Decode(175424), MaintenanceRunner.CleanText(startText));
+                        AppWindows.Document2.Store(StringTable.Decode(175447), MaintenanceRunner.CleanText(endText));
                         SearchLog.OpenTask(3, true, true);
                     }
                     else
@@ -1251,33 +1251,33 @@ namespace Validation {
                         // fetched and the entry added. The view is then opened again with the
                         // other flags at the end.
                         SearchLog.OpenTask(3, false, true);
-                        string item = SearchLog.GetItem(StringTable.Decode(790113));
-                        string[] array = new string[2];
+                        string folder = SearchLog.GetItem(StringTable.Decode(790113));
+                        string[] attendees = new string[2];
                         // Only three version strings add an entry. Any other version adds nothing,
                         // but the task is still opened below.
                         if (StateHolder.AccessVersion == StringTable.Decode(1986))
                         {
-                            array[0] = StringTable.Decode(790160);
-                            array[1] = StringTable.Decode(790456);
+                            attendees[0] = StringTable.Decode(790160);
+                            attendees[1] = StringTable.Decode(790456);
                             // The -2 and 70 arguments are the same in every entry this method
                             // creates. Only the texts vary by version.
-                            SearchLog.AddEntry(item, StringTable.Decode(671372), StartTime, EndTime, StringTable.Decode(788337), StringTable.Decode(788370), StringTable.Decode(790736), StringTable.Decode(790755), -2, array, null, 70);
+                            SearchLog.AddEntry(folder, StringTable.Decode(671372), StartTime, EndTime, StringTable.Decode(788337), StringTable.Decode(788370), StringTable.Decode(790736), StringTable.Decode(790755), -2, attendees, null, 70);
                         }
                         else
                         {
                             if (StateHolder.AccessVersion == StringTable.Decode(36425))
                             {
-                                array[0] = StringTable.Decode(790782);
-                                array[1] = StringTable.Decode(791080);
-                                SearchLog.AddEntry(item, StringTable.Decode(671391), StartTime, EndTime, StringTable.Decode(788451), StringTable.Decode(788474), StringTable.Decode(790736), StringTable.Decode(791360), -2, array, null, 70);
+                                attendees[0] = StringTable.Decode(790782);
+                                attendees[1] = StringTable.Decode(791080);
+                                SearchLog.AddEntry(folder, StringTable.Decode(671391), StartTime, EndTime, StringTable.Decode(788451), StringTable.Decode(788474), StringTable.Decode(790736), StringTable.Decode(791360), -2, attendees, null, 70);
                             }
                             else
                             {
                                 if (StateHolder.AccessVersion == StringTable.Decode(17179))
                                 {
-                                    array[0] = StringTable.Decode(790782);
-                                    array[1] = StringTable.Decode(791080);
-                                    SearchLog.AddEntry(item, StringTable.Decode(549294), StartTime, EndTime, StringTable.Decode(788519), StringTable.Decode(788536), StringTable.Decode(791387), StringTable.Decode(791406), -2, array, null, 70);
+                                    attendees[0] = StringTable.Decode(790782);
+                                    attendees[1] = StringTable.Decode(791080);
+                                    SearchLog.AddEntry(folder, StringTable.Decode(549294), StartTime, EndTime, StringTable.Decode(788519), StringTable.Decode(788536), StringTable.Decode(791387), StringTable.Decode(791406), -2, attendees, null, 70);
                                 }
                             }
                         }
@@ -1300,29 +1300,29 @@ namespace Validation {
                         StartTime = StartTime.AddMinutes(180.0);
                         EndTime = StartTime.AddMinutes(60.0);
                         SearchLog.OpenTask(3, false, true);
-                        string item2 = SearchLog.GetItem(StringTable.Decode(790113));
-                        string[] array2 = new string[2];
+                        string folder = SearchLog.GetItem(StringTable.Decode(790113));
+                        string[] attendees = new string[2];
                         if (StateHolder.AccessVersion == StringTable.Decode(1986))
                         {
-                            array2[0] = StringTable.Decode(790160);
-                            array2[1] = StringTable.Decode(790456);
-                            SearchLog.AddEntry(item2, StringTable.Decode(671372), StartTime, EndTime, StringTable.Decode(788337), StringTable.Decode(788370), StringTable.Decode(790736), StringTable.Decode(790755), -2, array2, null, 70);
+                            attendees[0] = StringTable.Decode(790160);
+                            attendees[1] = StringTable.Decode(790456);
+                            SearchLog.AddEntry(folder, StringTable.Decode(671372), StartTime, EndTime, StringTable.Decode(788337), StringTable.Decode(788370), StringTable.Decode(790736), StringTable.Decode(790755), -2, attendees, null, 70);
                         }
                         else
                         {
                             if (StateHolder.AccessVersion == StringTable.Decode(36425))
                             {
-                                array2[0] = StringTable.Decode(790782);
-                                array2[1] = StringTable.Decode(791080);
-                                SearchLog.AddEntry(item2, StringTable.Decode(671391), StartTime, EndTime, StringTable.Decode(788451), StringTable.Decode(788474), StringTable.Decode(790736), StringTable.Decode(791360), -2, array2, null, 70);
+                                attendees[0] = StringTable.Decode(790782);
+                                attendees[1] = StringTable.Decode(791080);
+                                SearchLog.AddEntry(folder, StringTable.Decode(671391), StartTime, EndTime, StringTable.Decode(788451), StringTable.Decode(788474), StringTable.Decode(790736), StringTable.Decode(791360), -2, attendees, null, 70);
                             }
                             else
                             {
                                 if (StateHolder.AccessVersion == StringTable.Decode(17179))
                                 {
-                                    array2[0] = StringTable.Decode(790782);
-                                    array2[1] = StringTable.Decode(791080);
-                                    SearchLog.AddEntry(item2, StringTable.Decode(549294), StartTime, EndTime, StringTable.Decode(788519), StringTable.Decode(788536), StringTable.Decode(791387), StringTable.Decode(791406), -2, array2, null, 70);
+                                    attendees[0] = StringTable.Decode(790782);
+                                    attendees[1] = StringTable.Decode(791080);
+                                    SearchLog.AddEntry(folder, StringTable.Decode(549294), StartTime, EndTime, StringTable.Decode(788519), StringTable.Decode(788536), StringTable.Decode(791387), StringTable.Decode(791406), -2, attendees, null, 70);
                                 }
                             }
                         }
@@ -1342,30 +1342,30 @@ namespace Validation {
                         StartTime = new System.DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day, System.DateTime.Now.Hour, 0, 0);
                         StartTime = StartTime.AddMinutes(90.0);
                         EndTime = StartTime.AddMinutes(50.0);
-                        string[] startParts2 = new string[5];
+                        string[] startParts = new string[5];
                         d = StartTime.Hour;
-                        startParts2[0] = d.ToString(StringTable.Decode(323769));
-                        startParts2[1] = StringTable.Decode(314427);
+                        startParts[0] = d.ToString(StringTable.Decode(323769));
+                        startParts[1] = StringTable.Decode(314427);
                         d = StartTime.Minute;
-                        startParts2[2] = d.ToString(StringTable.Decode(323769));
-                        startParts2[3] = StringTable.Decode(686873);
+                        startParts[2] = d.ToString(StringTable.Decode(323769));
+                        startParts[3] = StringTable.Decode(686873);
                         d = StartTime.Second;
-                        startParts2[4] = d.ToString(StringTable.Decode(323769));
-                        string text3 = string.Concat(startParts2);
-                        string[] endParts2 = new string[5];
+                        startParts[4] = d.ToString(StringTable.Decode(323769));
+                        string startText = string.Concat(startParts);
+                        string[] endParts = new string[5];
                         d = EndTime.Hour;
-                        endParts2[0] = d.ToString(StringTable.Decode(323769));
-                        endParts2[1] = StringTable.Decode(314427);
+                        endParts[0] = d.ToString(StringTable.Decode(323769));
+                        endParts[1] = StringTable.Decode(314427);
                         d = EndTime.Minute;
-                        endParts2[2] = d.ToString(StringTable.Decode(323769));
-                        endParts2[3] = StringTable.Decode(314427);
+                        endParts[2] = d.ToString(StringTable.Decode(323769));
+                        endParts[3] = StringTable.Decode(314427);
                         d = EndTime.Second;
-                        endParts2[4] = d.ToString(StringTable.Decode(323769));
-                        string text4 = string.Concat(endParts2);
-                        text3 = MaintenanceRunner.Left(text3, 5);
-                        text4 = MaintenanceRunner.Left(text4, 5);
-                        AppWindows.Document2.Store(StringTable.Decode(175424), MaintenanceRunner.CleanText(text3));
-                        AppWindows.Document2.Store(StringTable.Decode(175447), MaintenanceRunner.CleanText(text4));
+                        endParts[4] = d.ToString(StringTable.Decode(323769));
+                        string endText = string.Concat(endParts);
+                        startText = MaintenanceRunner.Left(startText, 5);
+                        endText = MaintenanceRunner.Left(endText, 5);
+                        AppWindows.Document2.Store(StringTable.Decode(175424), MaintenanceRunner.CleanText(startText));
+                        AppWindows.Document2.Store(StringTable.Decode(175447), MaintenanceRunner.CleanText(endText));
                         SearchLog.OpenTask(3, true, true);
                     }
                     else
@@ -1384,29 +1384,29 @@ namespace Validation {
                         StartTime = StartTime.AddMinutes(190.0);
                         EndTime = StartTime.AddMinutes(60.0);
                         SearchLog.OpenTask(3, false, true);
-                        string item3 = SearchLog.GetItem(StringTable.Decode(790113));
-                        string[] array3 = new string[2];
+                        string folder = SearchLog.GetItem(StringTable.Decode(790113));
+                        string[] attendees = new string[2];
                         if (StateHolder.AccessVersion == StringTable.Decode(1986))
                         {
-                            array3[0] = StringTable.Decode(790160);
-                            array3[1] = StringTable.Decode(790456);
-                            SearchLog.AddEntry(item3, StringTable.Decode(671372), StartTime, EndTime, StringTable.Decode(788337), StringTable.Decode(788370), StringTable.Decode(790736), StringTable.Decode(790755), -2, array3, null, 70);
+                            attendees[0] = StringTable.Decode(790160);
+                            attendees[1] = StringTable.Decode(790456);
+                            SearchLog.AddEntry(folder, StringTable.Decode(671372), StartTime, EndTime, StringTable.Decode(788337), StringTable.Decode(788370), StringTable.Decode(790736), StringTable.Decode(790755), -2, attendees, null, 70);
                         }
                         else
                         {
                             if (StateHolder.AccessVersion == StringTable.Decode(36425))
                             {
-                                array3[0] = StringTable.Decode(790782);
-                                array3[1] = StringTable.Decode(791080);
-                                SearchLog.AddEntry(item3, StringTable.Decode(671391), StartTime, EndTime, StringTable.Decode(788451), StringTable.Decode(788474), StringTable.Decode(790736), StringTable.Decode(791360), -2, array3, null, 70);
+                                attendees[0] = StringTable.Decode(790782);
+                                attendees[1] = StringTable.Decode(791080);
+                                SearchLog.AddEntry(folder, StringTable.Decode(671391), StartTime, EndTime, StringTable.Decode(788451), StringTable.Decode(788474), StringTable.Decode(790736), StringTable.Decode(791360), -2, attendees, null, 70);
                             }
                             else
                             {
                                 if (StateHolder.AccessVersion == StringTable.Decode(17179))
                                 {
-                                    array3[0] = StringTable.Decode(790782);
-                                    array3[1] = StringTable.Decode(791080);
-                                    SearchLog.AddEntry(item3, StringTable.Decode(549294), StartTime, EndTime, StringTable.Decode(788519), StringTable.Decode(788536), StringTable.Decode(791387), StringTable.Decode(791406), -2, array3, null, 70);
+                                    attendees[0] = StringTable.Decode(790782);
+                                    attendees[1] = StringTable.Decode(791080);
+                                    SearchLog.AddEntry(folder, StringTable.Decode(549294), StartTime, EndTime, StringTable.Decode(788519), StringTable.Decode(788536), StringTable.Decode(791387), StringTable.Decode(791406), -2, attendees, null, 70);
                                 }
                             }
                         }
@@ -1427,32 +1427,32 @@ namespace Validation {
                         StartTime = StartTime.AddMinutes(190.0);
                         EndTime = StartTime.AddMinutes(50.0);
                         SearchLog.OpenTask(3, false, true);
-                        string item4 = SearchLog.GetItem(StringTable.Decode(790113));
-                        string[] array4 = new string[2];
+                        string folder = SearchLog.GetItem(StringTable.Decode(790113));
+                        string[] attendees = new string[2];
                         if (StateHolder.AccessVersion == StringTable.Decode(1986))
                         {
-                            array4[0] = StringTable.Decode(790160);
-                            array4[1] = StringTable.Decode(790456);
-                            SearchLog.AddEntry(item4, StringTable.Decode(791433), StartTime, EndTime, StringTable.Decode(788337), StringTable.Decode(788370), StringTable.Decode(790736), StringTable.Decode(790755), -2, array4, null, 70);
+                            attendees[0] = StringTable.Decode(790160);
+                            attendees[1] = StringTable.Decode(790456);
+                            SearchLog.AddEntry(folder, StringTable.Decode(791433), StartTime, EndTime, StringTable.Decode(788337), StringTable.Decode(788370), StringTable.Decode(790736), StringTable.Decode(790755), -2, attendees, null, 70);
                         }
                         else
                         {
                             if (StateHolder.AccessVersion == StringTable.Decode(36425))
                             {
-                                array4[0] = StringTable.Decode(790782);
-                                array4[1] = StringTable.Decode(791080);
-                                SearchLog.AddEntry(item4, StringTable.Decode(671391), StartTime, EndTime, StringTable.Decode(788451), StringTable.Decode(788474), StringTable.Decode(790736), StringTable.Decode(791360), -2, array4, null, 70);
+                                attendees[0] = StringTable.Decode(790782);
+                                attendees[1] = StringTable.Decode(791080);
+                                SearchLog.AddEntry(folder, StringTable.Decode(671391), StartTime, EndTime, StringTable.Decode(788451), StringTable.Decode(788474), StringTable.Decode(790736), StringTable.Decode(791360), -2, attendees, null, 70);
                             }
                             else
                             {
                                 if (StateHolder.AccessVersion == StringTable.Decode(17179))
                                 {
-                                    array4[0] = StringTable.Decode(790782);
-                                    array4[1] = StringTable.Decode(791080);
+                                    attendees[0] = StringTable.Decode(790782);
+                                    attendees[1] = StringTable.Decode(791080);
                                     // For this version the same text is passed both as the subject
                                     // and in the fifth argument position, unlike in the other
                                     // versions.
-                                    SearchLog.AddEntry(item4, StringTable.Decode(791490), StartTime, EndTime, StringTable.Decode(788519), StringTable.Decode(791490), StringTable.Decode(791387), StringTable.Decode(791406), -2, array4, null, 70);
+                                    SearchLog.AddEntry(folder, StringTable.Decode(791490), StartTime, EndTime, StringTable.Decode(788519), StringTable.Decode(791490), StringTable.Decode(791387), StringTable.Decode(791406), -2, attendees, null, 70);
                                 }
                             }
                         }
@@ -1473,34 +1473,34 @@ namespace Validation {
                         StartTime = StartTime.AddMinutes(90.0);
                         EndTime = StartTime.AddMinutes(50.0);
                         SearchLog.OpenTask(3, false, true);
-                        string item5 = SearchLog.GetItem(StringTable.Decode(790113));
-                        string[] array5 = new string[2];
+                        string folder = SearchLog.GetItem(StringTable.Decode(790113));
+                        string[] attendees = new string[2];
                         // This is the only calendar task that passes a second array. The others
                         // pass null in its place.
-                        string[] array6 = new string[2];
-                        array6[0] = StringTable.Decode(791535);
-                        array6[1] = StringTable.Decode(791592);
+                        string[] optionalAttendees = new string[2];
+                        optionalAttendees[0] = StringTable.Decode(791535);
+                        optionalAttendees[1] = StringTable.Decode(791592);
                         if (StateHolder.AccessVersion == StringTable.Decode(1986))
                         {
-                            array5[0] = StringTable.Decode(790160);
-                            array5[1] = StringTable.Decode(790456);
-                            SearchLog.AddEntry(item5, StringTable.Decode(671372), StartTime, EndTime, StringTable.Decode(788337), StringTable.Decode(788370), StringTable.Decode(790736), StringTable.Decode(790755), -2, array5, array6, 70);
+                            attendees[0] = StringTable.Decode(790160);
+                            attendees[1] = StringTable.Decode(790456);
+                            SearchLog.AddEntry(folder, StringTable.Decode(671372), StartTime, EndTime, StringTable.Decode(788337), StringTable.Decode(788370), StringTable.Decode(790736), StringTable.Decode(790755), -2, attendees, optionalAttendees, 70);
                         }
                         else
                         {
                             if (StateHolder.AccessVersion == StringTable.Decode(36425))
                             {
-                                array5[0] = StringTable.Decode(790782);
-                                array5[1] = StringTable.Decode(791080);
-                                SearchLog.AddEntry(item5, StringTable.Decode(671391), StartTime, EndTime, StringTable.Decode(788451), StringTable.Decode(788474), StringTable.Decode(790736), StringTable.Decode(791360), -2, array5, array6, 70);
+                                attendees[0] = StringTable.Decode(790782);
+                                attendees[1] = StringTable.Decode(791080);
+                                SearchLog.AddEntry(folder, StringTable.Decode(671391), StartTime, EndTime, StringTable.Decode(788451), StringTable.Decode(788474), StringTable.Decode(790736), StringTable.Decode(791360), -2, attendees, optionalAttendees, 70);
                             }
                             else
                             {
                                 if (StateHolder.AccessVersion == StringTable.Decode(17179))
                                 {
-                                    array5[0] = StringTable.Decode(790782);
-                                    array5[1] = StringTable.Decode(791080);
-                                    SearchLog.AddEntry(item5, StringTable.Decode(549294), StartTime, EndTime, StringTable.Decode(788519), StringTable.Decode(788536), StringTable.Decode(791387), StringTable.Decode(791406), -2, array5, array6, 70);
+                                    attendees[0] = StringTable.Decode(790782);
+                                    attendees[1] = StringTable.Decode(791080);
+                                    SearchLog.AddEntry(folder, StringTable.Decode(549294), StartTime, EndTime, StringTable.Decode(788519), StringTable.Decode(788536), StringTable.Decode(791387), StringTable.Decode(791406), -2, attendees, optionalAttendees, 70);
                                 }
                             }
                         }
