@@ -82,15 +82,15 @@ namespace Validation
                 {
                     if (StateHolder.Variant == Difficulty.PrinterStates.First)
                     {
-                        var x = new ItemPropertyReader();
-                        q = x.Open(StringTable.Decode(778558), false);
+                        var reader = new ItemPropertyReader();
+                        q = reader.Open(StringTable.Decode(778558), false);
                         // A result of 0 means "not found", so the second item name is tried only
                         // then. A positive value is the handle used for the property reads below.
-                        if (q == 0) q = x.Open(StringTable.Decode(778591), false);
+                        if (q == 0) q = reader.Open(StringTable.Decode(778591), false);
                         if (q > 0)
                         {
-                            s = x.GetProperty(q, StringTable.Decode(327271));
-                            v = x.GetProperty(q, StringTable.Decode(644631));
+                            s = reader.GetProperty(q, StringTable.Decode(327271));
+                            v = reader.GetProperty(q, StringTable.Decode(644631));
                             // Both properties must match before k is incremented, and each
                             // comparison lowercases both sides. A single match scores nothing.
                             if (s.ToLower() == StringTable.Decode(779447).ToLower())
@@ -101,13 +101,13 @@ namespace Validation
                     else
                     if (StateHolder.Variant == Difficulty.PrinterStates.Second)
                     {
-                        var a = new ItemPropertyReader();
-                        q = a.Open(StringTable.Decode(778558), false);
-                        if (q == 0) q = a.Open(StringTable.Decode(778591), false);
+                        var reader = new ItemPropertyReader();
+                        q = reader.Open(StringTable.Decode(778558), false);
+                        if (q == 0) q = reader.Open(StringTable.Decode(778591), false);
                         if (q > 0)
                         {
-                            s = a.GetProperty(q, StringTable.Decode(327271));
-                            v = a.GetProperty(q, StringTable.Decode(644631));
+                            s = reader.GetProperty(q, StringTable.Decode(327271));
+                            v = reader.GetProperty(q, StringTable.Decode(644631));
                             if (s.ToLower() == StringTable.Decode(779603).ToLower())
                                 if (v.ToLower() == StringTable.Decode(779704).ToLower())
                                     k++;
@@ -117,13 +117,13 @@ namespace Validation
                     {
                         // This fallback covers every variant other than First and Second, and it
                         // expects the same values as the Second variant.
-                        var he = new ItemPropertyReader();
-                        q = he.Open(StringTable.Decode(778558), false);
-                        if (q == 0) q = he.Open(StringTable.Decode(778591), false);
+                        var reader = new ItemPropertyReader();
+                        q = reader.Open(StringTable.Decode(778558), false);
+                        if (q == 0) q = reader.Open(StringTable.Decode(778591), false);
                         if (q > 0)
                         {
-                            s = he.GetProperty(q, StringTable.Decode(327271));
-                            v = he.GetProperty(q, StringTable.Decode(644631));
+                            s = reader.GetProperty(q, StringTable.Decode(327271));
+                            v = reader.GetProperty(q, StringTable.Decode(644631));
                             if (s.ToLower() == StringTable.Decode(779603).ToLower())
                                 if (v.ToLower() == StringTable.Decode(779704).ToLower())
                                     k++;
@@ -136,12 +136,12 @@ namespace Validation
                     // This access version looks up only the second item name, with no fallback.
                     if (StateHolder.Variant == Difficulty.PrinterStates.First)
                     {
-                        var be = new ItemPropertyReader();
-                        q = be.Open(StringTable.Decode(778591), false);
+                        var reader = new ItemPropertyReader();
+                        q = reader.Open(StringTable.Decode(778591), false);
                         if (q > 0)
                         {
-                            s = be.GetProperty(q, StringTable.Decode(327271));
-                            v = be.GetProperty(q, StringTable.Decode(644631));
+                            s = reader.GetProperty(q, StringTable.Decode(327271));
+                            v = reader.GetProperty(q, StringTable.Decode(644631));
                             if (s.ToLower() == StringTable.Decode(779721).ToLower())
                                 if (v.ToLower() == StringTable.Decode(779552).ToLower())
                                     k++;
@@ -150,12 +150,12 @@ namespace Validation
                     else
                     if (StateHolder.Variant == Difficulty.PrinterStates.Second)
                     {
-                        var de = new ItemPropertyReader();
-                        q = de.Open(StringTable.Decode(778591), false);
+                        var reader = new ItemPropertyReader();
+                        q = reader.Open(StringTable.Decode(778591), false);
                         if (q > 0)
                         {
-                            s = de.GetProperty(q, StringTable.Decode(327271));
-                            v = de.GetProperty(q, StringTable.Decode(644631));
+                            s = reader.GetProperty(q, StringTable.Decode(327271));
+                            v = reader.GetProperty(q, StringTable.Decode(644631));
                             if (s.ToLower() == StringTable.Decode(779822).ToLower())
                                 if (v.ToLower() == StringTable.Decode(779704).ToLower())
                                     k++;
@@ -163,12 +163,12 @@ namespace Validation
                     }
                     else
                     {
-                        var df = new ItemPropertyReader();
-                        q = df.Open(StringTable.Decode(778591), false);
+                        var reader = new ItemPropertyReader();
+                        q = reader.Open(StringTable.Decode(778591), false);
                         if (q > 0)
                         {
-                            s = df.GetProperty(q, StringTable.Decode(327271));
-                            v = df.GetProperty(q, StringTable.Decode(644631));
+                            s = reader.GetProperty(q, StringTable.Decode(327271));
+                            v = reader.GetProperty(q, StringTable.Decode(644631));
                             if (s.ToLower() == StringTable.Decode(779822).ToLower())
                                 if (v.ToLower() == StringTable.Decode(779704).ToLower())
                                     k++;
@@ -182,12 +182,12 @@ namespace Validation
                     // expected first value.
                     if (StateHolder.Variant == Difficulty.PrinterStates.First)
                     {
-                        var f = new ItemPropertyReader();
-                        q = f.Open(StringTable.Decode(778974), false);
+                        var reader = new ItemPropertyReader();
+                        q = reader.Open(StringTable.Decode(778974), false);
                         if (q > 0)
                         {
-                            s = f.GetProperty(q, StringTable.Decode(327271));
-                            v = f.GetProperty(q, StringTable.Decode(644631));
+                            s = reader.GetProperty(q, StringTable.Decode(327271));
+                            v = reader.GetProperty(q, StringTable.Decode(644631));
                             if (s.ToLower() == StringTable.Decode(779915).ToLower())
                                 if (v.ToLower() == StringTable.Decode(779552).ToLower())
                                     k++;
@@ -196,12 +196,12 @@ namespace Validation
                     else
                     if (StateHolder.Variant == Difficulty.PrinterStates.Second)
                     {
-                        var ee = new ItemPropertyReader();
-                        q = ee.Open(StringTable.Decode(778974), false);
+                        var reader = new ItemPropertyReader();
+                        q = reader.Open(StringTable.Decode(778974), false);
                         if (q > 0)
                         {
-                            s = ee.GetProperty(q, StringTable.Decode(327271));
-                            v = ee.GetProperty(q, StringTable.Decode(644631));
+                            s = reader.GetProperty(q, StringTable.Decode(327271));
+                            v = reader.GetProperty(q, StringTable.Decode(644631));
                             if (s.ToLower() == StringTable.Decode(780030).ToLower())
                                 if (v.ToLower() == StringTable.Decode(779704).ToLower())
                                     k++;
@@ -209,12 +209,12 @@ namespace Validation
                     }
                     else
                     {
-                        var p = new ItemPropertyReader();
-                        q = p.Open(StringTable.Decode(778974), false);
+                        var reader = new ItemPropertyReader();
+                        q = reader.Open(StringTable.Decode(778974), false);
                         if (q > 0)
                         {
-                            s = p.GetProperty(q, StringTable.Decode(327271));
-                            v = p.GetProperty(q, StringTable.Decode(644631));
+                            s = reader.GetProperty(q, StringTable.Decode(327271));
+                            v = reader.GetProperty(q, StringTable.Decode(644631));
                             if (s.ToLower() == StringTable.Decode(780137).ToLower())
                                 if (v.ToLower() == StringTable.Decode(779704).ToLower())
                                     k++;
