@@ -21,11 +21,11 @@ namespace Validation
             string result = "";
 
 
-            CommandDispatcher.ParseResult dto;
-            dto = default(CommandDispatcher.ParseResult);
+            CommandDispatcher.ParseResult folderState;
+            folderState = default(CommandDispatcher.ParseResult);
 
-            CommandDispatcher.RecordInfo dto_1;
-            dto_1 = default(CommandDispatcher.RecordInfo);
+            CommandDispatcher.RecordInfo record;
+            record = default(CommandDispatcher.RecordInfo);
 
 
 
@@ -128,42 +128,42 @@ namespace Validation
                     // folder kind is checked through the property table of a named folder instead.
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
                     {
-                        dto = QueryState(CommandDispatcher.WorkState.Running, StringTable.Decode(255681));
+                        folderState = QueryState(CommandDispatcher.WorkState.Running, StringTable.Decode(255681));
                         // Exactly one message must be found. Zero or several skips the whole
                         // check. Once one is found, result becomes "27" (1 * 27) even if the later
                         // checks fail.
-                        if (dto.Status == 1)
+                        if (folderState.Status == 1)
                         {
-                            result = (dto.Status * 27).ToString();
+                            result = (folderState.Status * 27).ToString();
                             // A Size other than 0 means this lookup gave no usable record, so a
                             // second key is tried. Details are loaded only when one of the two
                             // lookups ends with Size 0.
-                            dto_1 = FindRecord(CommandDispatcher.WorkState.Running, StringTable.Decode(255681), StringTable.Decode(313353), 1);
-                            if (dto_1.Size != 0)
+                            record = FindRecord(CommandDispatcher.WorkState.Running, StringTable.Decode(255681), StringTable.Decode(313353), 1);
+                            if (record.Size != 0)
                             {
-                                dto_1 = FindRecord(CommandDispatcher.WorkState.Running, StringTable.Decode(255681), StringTable.Decode(36447), 1);
+                                record = FindRecord(CommandDispatcher.WorkState.Running, StringTable.Decode(255681), StringTable.Decode(36447), 1);
                             }
-                            if (dto_1.Size == 0)
+                            if (record.Size == 0)
                             {
-                                CommandDispatcher.LoadRecord(ref dto_1);
+                                CommandDispatcher.LoadRecord(ref record);
                                 // InStr takes a start of 1 and returns a 1-based position, so any
                                 // value above 0 counts as found.
-                                if (MaintenanceRunner.InStr(1, dto_1.Extra, StringTable.Decode(665305), 1) > 0)
+                                if (MaintenanceRunner.InStr(1, record.Extra, StringTable.Decode(665305), 1) > 0)
                                 {
-                                    if (MaintenanceRunner.InStr(1, dto_1.Url, StringTable.Decode(665264), 1) > 0)
+                                    if (MaintenanceRunner.InStr(1, record.Url, StringTable.Decode(665264), 1) > 0)
                                     {
                                         // Url is tested twice: raw for one text, then lower-cased
                                         // and trimmed for another. That second expected text must
                                         // therefore be lower case to match.
-                                        if (MaintenanceRunner.InStr(1, dto_1.Url.ToLower().Trim(), StringTable.Decode(765985), 1) > 0)
+                                        if (MaintenanceRunner.InStr(1, record.Url.ToLower().Trim(), StringTable.Decode(765985), 1) > 0)
                                         {
-                                            if (MaintenanceRunner.InStr(1, dto_1.Token, StringTable.Decode(665437), 1) > 0)
+                                            if (MaintenanceRunner.InStr(1, record.Token, StringTable.Decode(665437), 1) > 0)
                                             {
                                                 // Token follows the same pattern as Url: one raw
                                                 // test, then one lower-cased and trimmed test.
-                                                if (MaintenanceRunner.InStr(1, dto_1.Token.ToLower().Trim(), StringTable.Decode(765850), 1) > 0)
+                                                if (MaintenanceRunner.InStr(1, record.Token.ToLower().Trim(), StringTable.Decode(765850), 1) > 0)
                                                 {
-                                                    if (dto_1.Category == StringTable.Decode(255681))
+                                                    if (record.Category == StringTable.Decode(255681))
                                                     {
                                                         // On success the folder is released and memory
                                                         // refreshed here. The shared block after the mode
@@ -249,31 +249,31 @@ namespace Validation
 
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Protected || StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn)
                     {
-                        dto = QueryState(CommandDispatcher.WorkState.Running, StringTable.Decode(255681));
-                        if (dto.Status == 1)
+                        folderState = QueryState(CommandDispatcher.WorkState.Running, StringTable.Decode(255681));
+                        if (folderState.Status == 1)
                         {
-                            result = (dto.Status * 27).ToString();
-                            dto_1 = FindRecord(CommandDispatcher.WorkState.Running, StringTable.Decode(255681), StringTable.Decode(313353), 1);
-                            if (dto_1.Size != 0)
+                            result = (folderState.Status * 27).ToString();
+                            record = FindRecord(CommandDispatcher.WorkState.Running, StringTable.Decode(255681), StringTable.Decode(313353), 1);
+                            if (record.Size != 0)
                             {
-                                dto_1 = FindRecord(CommandDispatcher.WorkState.Running, StringTable.Decode(255681), StringTable.Decode(36447), 1);
+                                record = FindRecord(CommandDispatcher.WorkState.Running, StringTable.Decode(255681), StringTable.Decode(36447), 1);
                             }
-                            if (dto_1.Size == 0)
+                            if (record.Size == 0)
                             {
-                                CommandDispatcher.LoadRecord(ref dto_1);
+                                CommandDispatcher.LoadRecord(ref record);
                                 // This branch differs from the one above only in the decoded texts
                                 // expected in Extra, Url and Token.
-                                if (MaintenanceRunner.InStr(1, dto_1.Extra, StringTable.Decode(665400), 1) > 0)
+                                if (MaintenanceRunner.InStr(1, record.Extra, StringTable.Decode(665400), 1) > 0)
                                 {
-                                    if (MaintenanceRunner.InStr(1, dto_1.Url, StringTable.Decode(651369), 1) > 0)
+                                    if (MaintenanceRunner.InStr(1, record.Url, StringTable.Decode(651369), 1) > 0)
                                     {
-                                        if (MaintenanceRunner.InStr(1, dto_1.Url.ToLower().Trim(), StringTable.Decode(765985), 1) > 0)
+                                        if (MaintenanceRunner.InStr(1, record.Url.ToLower().Trim(), StringTable.Decode(765985), 1) > 0)
                                         {
-                                            if (MaintenanceRunner.InStr(1, dto_1.Token, StringTable.Decode(441051), 1) > 0)
+                                            if (MaintenanceRunner.InStr(1, record.Token, StringTable.Decode(441051), 1) > 0)
                                             {
-                                                if (MaintenanceRunner.InStr(1, dto_1.Token.ToLower().Trim(), StringTable.Decode(765850), 1) > 0)
+                                                if (MaintenanceRunner.InStr(1, record.Token.ToLower().Trim(), StringTable.Decode(765850), 1) > 0)
                                                 {
-                                                    if (dto_1.Category == StringTable.Decode(255681))
+                                                    if (record.Category == StringTable.Decode(255681))
                                                     {
                                                         CommandDispatcher.ReleaseFolder();
                                                         MemoryCleaner.Refresh();
@@ -341,29 +341,29 @@ namespace Validation
                 {
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Protected || StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn)
                     {
-                        dto = QueryState(CommandDispatcher.WorkState.Running, StringTable.Decode(255681));
-                        if (dto.Status == 1)
+                        folderState = QueryState(CommandDispatcher.WorkState.Running, StringTable.Decode(255681));
+                        if (folderState.Status == 1)
                         {
-                            result = (dto.Status * 27).ToString();
-                            dto_1 = FindRecord(CommandDispatcher.WorkState.Running, StringTable.Decode(255681), StringTable.Decode(313353), 1);
-                            if (dto_1.Size != 0)
+                            result = (folderState.Status * 27).ToString();
+                            record = FindRecord(CommandDispatcher.WorkState.Running, StringTable.Decode(255681), StringTable.Decode(313353), 1);
+                            if (record.Size != 0)
                             {
-                                dto_1 = FindRecord(CommandDispatcher.WorkState.Running, StringTable.Decode(255681), StringTable.Decode(36447), 1);
+                                record = FindRecord(CommandDispatcher.WorkState.Running, StringTable.Decode(255681), StringTable.Decode(36447), 1);
                             }
-                            if (dto_1.Size == 0)
+                            if (record.Size == 0)
                             {
-                                CommandDispatcher.LoadRecord(ref dto_1);
-                                if (MaintenanceRunner.InStr(1, dto_1.Extra, StringTable.Decode(769341), 1) > 0)
+                                CommandDispatcher.LoadRecord(ref record);
+                                if (MaintenanceRunner.InStr(1, record.Extra, StringTable.Decode(769341), 1) > 0)
                                 {
-                                    if (MaintenanceRunner.InStr(1, dto_1.Url, StringTable.Decode(651369), 1) > 0)
+                                    if (MaintenanceRunner.InStr(1, record.Url, StringTable.Decode(651369), 1) > 0)
                                     {
-                                        if (MaintenanceRunner.InStr(1, dto_1.Url.ToLower().Trim(), StringTable.Decode(765985), 1) > 0)
+                                        if (MaintenanceRunner.InStr(1, record.Url.ToLower().Trim(), StringTable.Decode(765985), 1) > 0)
                                         {
-                                            if (MaintenanceRunner.InStr(1, dto_1.Token, StringTable.Decode(441051), 1) > 0)
+                                            if (MaintenanceRunner.InStr(1, record.Token, StringTable.Decode(441051), 1) > 0)
                                             {
-                                                if (MaintenanceRunner.InStr(1, dto_1.Token.ToLower().Trim(), StringTable.Decode(765850), 1) > 0)
+                                                if (MaintenanceRunner.InStr(1, record.Token.ToLower().Trim(), StringTable.Decode(765850), 1) > 0)
                                                 {
-                                                    if (dto_1.Category == StringTable.Decode(255681))
+                                                    if (record.Category == StringTable.Decode(255681))
                                                     {
                                                         CommandDispatcher.ReleaseFolder();
                                                         MemoryCleaner.Refresh();
