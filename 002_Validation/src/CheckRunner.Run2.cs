@@ -21,7 +21,7 @@ namespace Validation
         /// returns 0 without sending anything. Modes other than Error and Warning send outcome 0
         /// with an empty _grade.
         /// </summary>
-        public static int Run2(int _courseid)
+        public static int Run2(int taskId)
         {
             pollTimer.Tick -= new EventHandler(OnPollTick);
             pollTimer.Tick += new EventHandler(OnPollTick);
@@ -35,8 +35,8 @@ namespace Validation
             int sel = 0;
             int folder = 0;
             string _grade = "";
-            CommandDispatcher.ParseResult _mlogin = new CommandDispatcher.ParseResult();
-            CommandDispatcher.RecordInfo _mt = new CommandDispatcher.RecordInfo();
+            CommandDispatcher.ParseResult folderState = new CommandDispatcher.ParseResult();
+            CommandDispatcher.RecordInfo record = new CommandDispatcher.RecordInfo();
             // Cleared on every call so that a fragment chosen by an earlier run cannot carry into
             // this one.
             ProcessTextReader.Content = "";
@@ -167,35 +167,35 @@ namespace Validation
                 {
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
                     {
-                        _mlogin = QueryState(CommandDispatcher.WorkState.Running, "");
-                        if (_mlogin.Status == 1)
+                        folderState = QueryState(CommandDispatcher.WorkState.Running, "");
+                        if (folderState.Status == 1)
                         {
-                            // _grade becomes "25" (1 * 25) as soon as the login check passes, even
+                            // _grade becomes "25" (1 * 25) as soon as the folder check passes, even
                             // if the record checks below fail. In that case outcome stays 0 while
                             // the score string still carries "25".
-                            _grade = (_mlogin.Status * 25).ToString();
-                            _mt = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(654340), 1);
-                            if (_mt.Size == 0)
+                            _grade = (folderState.Status * 25).ToString();
+                            record = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(654340), 1);
+                            if (record.Size == 0)
                             {
-                                // CloseRecord takes _mt by ref, and Extra and Url are read after
-                                // it, so they hold whatever the call leaves in _mt.
-                                CommandDispatcher.CloseRecord(ref _mt);
+                                // CloseRecord takes record by ref, and Extra and Url are read after
+                                // it, so they hold whatever the call leaves in record.
+                                CommandDispatcher.CloseRecord(ref record);
                                 // The Content fragment chosen at the top of this mode must also
                                 // appear in the record. That selection therefore has to stay ahead
                                 // of this check.
-                                if ((MaintenanceRunner.InStr(1, _mt.Extra, StringTable.Decode(654459), 1) > 0 || MaintenanceRunner.InStr(1, _mt.Extra, StringTable.Decode(655470), 1) > 0) && MaintenanceRunner.InStr(1, _mt.Extra, ProcessTextReader.Content, 1) > 0)
+                                if ((MaintenanceRunner.InStr(1, record.Extra, StringTable.Decode(654459), 1) > 0 || MaintenanceRunner.InStr(1, record.Extra, StringTable.Decode(655470), 1) > 0) && MaintenanceRunner.InStr(1, record.Extra, ProcessTextReader.Content, 1) > 0)
                                 {
-                                    if (MaintenanceRunner.InStr(1, _mt.Extra, StringTable.Decode(771372), 1) > 0)
+                                    if (MaintenanceRunner.InStr(1, record.Extra, StringTable.Decode(771372), 1) > 0)
                                     {
                                         // Either fragment is enough: one is sought in the
                                         // lowercased, trimmed Extra, the other in Extra as stored.
-                                        if (MaintenanceRunner.InStr(1, _mt.Extra.ToLower().Trim(), StringTable.Decode(765985), 1) > 0 || MaintenanceRunner.InStr(1, _mt.Extra, StringTable.Decode(651369), 1) > 0)
+                                        if (MaintenanceRunner.InStr(1, record.Extra.ToLower().Trim(), StringTable.Decode(765985), 1) > 0 || MaintenanceRunner.InStr(1, record.Extra, StringTable.Decode(651369), 1) > 0)
                                         {
-                                            if (MaintenanceRunner.InStr(1, _mt.Extra, StringTable.Decode(771427), 1) > 0)
+                                            if (MaintenanceRunner.InStr(1, record.Extra, StringTable.Decode(771427), 1) > 0)
                                             {
-                                                if (MaintenanceRunner.InStr(1, _mt.Url.ToLower().Trim(), StringTable.Decode(771486), 1) > 0)
+                                                if (MaintenanceRunner.InStr(1, record.Url.ToLower().Trim(), StringTable.Decode(771486), 1) > 0)
                                                 {
-                                                    if (MaintenanceRunner.InStr(1, _mt.Url.ToLower().Trim(), StringTable.Decode(772253), 1) > 0)
+                                                    if (MaintenanceRunner.InStr(1, record.Url.ToLower().Trim(), StringTable.Decode(772253), 1) > 0)
                                                     {
                                                         // On a pass the folder is released here and again by
                                                         // the block at the end of this mode. That final
@@ -311,27 +311,27 @@ namespace Validation
 
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
                     {
-                        _mlogin = QueryState(CommandDispatcher.WorkState.Running, "");
-                        if (_mlogin.Status == 1)
+                        folderState = QueryState(CommandDispatcher.WorkState.Running, "");
+                        if (folderState.Status == 1)
                         {
-                            _grade = (_mlogin.Status * 25).ToString();
-                            _mt = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(655145), 1);
-                            if (_mt.Size == 0)
+                            _grade = (folderState.Status * 25).ToString();
+                            record = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(655145), 1);
+                            if (record.Size == 0)
                             {
-                                CommandDispatcher.CloseRecord(ref _mt);
-                                if (MaintenanceRunner.InStr(1, _mt.Extra, StringTable.Decode(655180), 1) > 0)
+                                CommandDispatcher.CloseRecord(ref record);
+                                if (MaintenanceRunner.InStr(1, record.Extra, StringTable.Decode(655180), 1) > 0)
                                 {
-                                    if (MaintenanceRunner.InStr(1, _mt.Extra, ProcessTextReader.Content, 1) > 0)
+                                    if (MaintenanceRunner.InStr(1, record.Extra, ProcessTextReader.Content, 1) > 0)
                                     {
-                                        if (MaintenanceRunner.InStr(1, _mt.Extra, StringTable.Decode(654933), 1) > 0)
+                                        if (MaintenanceRunner.InStr(1, record.Extra, StringTable.Decode(654933), 1) > 0)
                                         {
-                                            if (MaintenanceRunner.InStr(1, _mt.Extra.ToLower().Trim(), StringTable.Decode(765985), 1) > 0 || MaintenanceRunner.InStr(1, _mt.Extra, StringTable.Decode(651369), 1) > 0)
+                                            if (MaintenanceRunner.InStr(1, record.Extra.ToLower().Trim(), StringTable.Decode(765985), 1) > 0 || MaintenanceRunner.InStr(1, record.Extra, StringTable.Decode(651369), 1) > 0)
                                             {
-                                                if (MaintenanceRunner.InStr(1, _mt.Extra, StringTable.Decode(772014), 1) > 0)
+                                                if (MaintenanceRunner.InStr(1, record.Extra, StringTable.Decode(772014), 1) > 0)
                                                 {
-                                                    if (MaintenanceRunner.InStr(1, _mt.Url.ToLower().Trim(), StringTable.Decode(771486), 1) > 0)
+                                                    if (MaintenanceRunner.InStr(1, record.Url.ToLower().Trim(), StringTable.Decode(771486), 1) > 0)
                                                     {
-                                                        if (MaintenanceRunner.InStr(1, _mt.Url.ToLower().Trim(), StringTable.Decode(772253), 1) > 0)
+                                                        if (MaintenanceRunner.InStr(1, record.Url.ToLower().Trim(), StringTable.Decode(772253), 1) > 0)
                                                         {
                                                             CommandDispatcher.ReleaseFolder();
                                                             MemoryCleaner.Refresh();
@@ -425,27 +425,27 @@ namespace Validation
                 {
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
                     {
-                        _mlogin = QueryState(CommandDispatcher.WorkState.Running, "");
-                        if (_mlogin.Status == 1)
+                        folderState = QueryState(CommandDispatcher.WorkState.Running, "");
+                        if (folderState.Status == 1)
                         {
-                            _grade = (_mlogin.Status * 25).ToString();
-                            _mt = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(772120), 1);
-                            if (_mt.Size == 0)
+                            _grade = (folderState.Status * 25).ToString();
+                            record = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(772120), 1);
+                            if (record.Size == 0)
                             {
-                                CommandDispatcher.CloseRecord(ref _mt);
-                                if (MaintenanceRunner.InStr(1, _mt.Extra, StringTable.Decode(655027), 1) > 0)
+                                CommandDispatcher.CloseRecord(ref record);
+                                if (MaintenanceRunner.InStr(1, record.Extra, StringTable.Decode(655027), 1) > 0)
                                 {
-                                    if (MaintenanceRunner.InStr(1, _mt.Extra, ProcessTextReader.Content, 1) > 0)
+                                    if (MaintenanceRunner.InStr(1, record.Extra, ProcessTextReader.Content, 1) > 0)
                                     {
-                                        if (MaintenanceRunner.InStr(1, _mt.Extra, StringTable.Decode(772155), 1) > 0)
+                                        if (MaintenanceRunner.InStr(1, record.Extra, StringTable.Decode(772155), 1) > 0)
                                         {
-                                            if (MaintenanceRunner.InStr(1, _mt.Extra.ToLower().Trim(), StringTable.Decode(765985), 1) > 0 || MaintenanceRunner.InStr(1, _mt.Extra, StringTable.Decode(651369), 1) > 0)
+                                            if (MaintenanceRunner.InStr(1, record.Extra.ToLower().Trim(), StringTable.Decode(765985), 1) > 0 || MaintenanceRunner.InStr(1, record.Extra, StringTable.Decode(651369), 1) > 0)
                                             {
-                                                if (MaintenanceRunner.InStr(1, _mt.Extra, StringTable.Decode(772596), 1) > 0)
+                                                if (MaintenanceRunner.InStr(1, record.Extra, StringTable.Decode(772596), 1) > 0)
                                                 {
-                                                    if (MaintenanceRunner.InStr(1, _mt.Url.ToLower().Trim(), StringTable.Decode(765985), 1) > 0)
+                                                    if (MaintenanceRunner.InStr(1, record.Url.ToLower().Trim(), StringTable.Decode(765985), 1) > 0)
                                                     {
-                                                        if (MaintenanceRunner.InStr(1, _mt.Url.ToLower().Trim(), StringTable.Decode(772253), 1) > 0)
+                                                        if (MaintenanceRunner.InStr(1, record.Url.ToLower().Trim(), StringTable.Decode(772253), 1) > 0)
                                                         {
                                                             CommandDispatcher.ReleaseFolder();
                                                             MemoryCleaner.Refresh();
@@ -529,7 +529,7 @@ namespace Validation
             // "3252511251125111251125125111" (28 characters). For outcome 0 and _grade "25" it is
             // "0252500250025000250025025000". Changing the order or count of parts changes what
             // the grading service receives.
-            if (ResultReporter.Report(_courseid, outcome, ((outcome + outcome + outcome).ToString() + _grade + _grade + outcome.ToString() + outcome.ToString() + _grade + outcome.ToString() + outcome.ToString() + _grade.ToString() + outcome.ToString() + outcome.ToString() + outcome.ToString() + _grade + outcome.ToString() + outcome.ToString() + _grade + outcome.ToString() + _grade + outcome.ToString() + outcome.ToString() + outcome.ToString()).ToString().Trim()) == true)
+            if (ResultReporter.Report(taskId, outcome, ((outcome + outcome + outcome).ToString() + _grade + _grade + outcome.ToString() + outcome.ToString() + _grade + outcome.ToString() + outcome.ToString() + _grade.ToString() + outcome.ToString() + outcome.ToString() + outcome.ToString() + _grade + outcome.ToString() + outcome.ToString() + _grade + outcome.ToString() + _grade + outcome.ToString() + outcome.ToString() + outcome.ToString()).ToString().Trim()) == true)
             {
                 return 1;
             }
