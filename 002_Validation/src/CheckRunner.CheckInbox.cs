@@ -198,8 +198,7 @@ namespace Validation
                 {
                     if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
                     {
-                        CommandDispatcher.ParseResult opened = QueryState(CommandDispatcher.WorkState.Started, "");
-                        if (opened.Size == 0)
+                        if (QueryState(CommandDispatcher.WorkState.Started, "").Size == 0)
                         {
                             record = FindRecord(CommandDispatcher.WorkState.Started, "", StringTable.Decode(765958), 1);
                             if (record.Size == 0 && record.Id == 1)

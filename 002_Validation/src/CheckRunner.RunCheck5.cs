@@ -238,8 +238,7 @@ namespace Validation
                     if ((StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn)
                         || (StateHolder.FolderKind == Difficulty.PrinterStates.Protected))
                     {
-                        CommandDispatcher.ParseResult opened = QueryState(CommandDispatcher.WorkState.Started, "");
-                        if (opened.Size == 0)
+                        if (QueryState(CommandDispatcher.WorkState.Started, "").Size == 0)
                         {
                             s = FindRecord(CommandDispatcher.WorkState.Started, "", StringTable.Decode(645206), 1);
                             if (s.Size == 0)

@@ -1627,8 +1627,7 @@ namespace Validation {
                         // culture's date format.
                         StartTime = new System.DateTime(System.DateTime.Now.Year, System.DateTime.Now.Month, System.DateTime.Now.Day, 0, 0, 0);
                         StartTime = StartTime.AddDays(90.0);
-                        string toShortDateString = StartTime.ToShortDateString();
-                        AppWindows.Document2.Store(StringTable.Decode(175424), MaintenanceRunner.CleanText(toShortDateString));
+                        AppWindows.Document2.Store(StringTable.Decode(175424), MaintenanceRunner.CleanText(StartTime.ToShortDateString()));
                         SearchLog.OpenTask(3, true, true);
                     }
                     else

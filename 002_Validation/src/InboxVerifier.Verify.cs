@@ -102,8 +102,7 @@ namespace Validation
 
                     // Line breaks and non-breaking spaces are removed so the expected text matches
                     // however the editor wrapped or spaced it.
-                    string body = MaintenanceRunner.Replace(mail.Body, Environment.NewLine, "", 1, -1, 1);
-                    text = MaintenanceRunner.Replace(body, "\u00A0", "", 1, -1, 1).Trim().ToLower();
+                    text = MaintenanceRunner.Replace(MaintenanceRunner.Replace(mail.Body, Environment.NewLine, "", 1, -1, 1), "\u00A0", "", 1, -1, 1).Trim().ToLower();
 
                     // Only one version branch can add a point; an AccessVersion matching none of
                     // them leaves passed at most 3.
