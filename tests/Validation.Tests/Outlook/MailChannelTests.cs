@@ -69,7 +69,7 @@ namespace Validation.Tests
             return file;
         }
 
-        private static string Q(int id)
+        private static string Quoted(int id)
         {
             return "\"" + StringTable.Decode(id) + "\"";
         }
@@ -79,8 +79,8 @@ namespace Validation.Tests
         {
             StateHolder.Mode = Difficulty.ExcelKind.Error;
             string data = Write(StringTable.Decode(765667),
-                "{\"Folders\":[{\"Name\":" + Q(1) + ",\"Items\":[{\"Subject\":" + Q(2) + ",\"Marked\":true}]}," +
-                "{\"Name\":" + Q(3) + ",\"Items\":[{\"Subject\":" + Q(4) + ",\"Marked\":false}]}]}");
+                "{\"Folders\":[{\"Name\":" + Quoted(1) + ",\"Items\":[{\"Subject\":" + Quoted(2) + ",\"Marked\":true}]}," +
+                "{\"Name\":" + Quoted(3) + ",\"Items\":[{\"Subject\":" + Quoted(4) + ",\"Marked\":false}]}]}");
             AssertRecorded(Grade(7511, "RunFallbackStep"), 1, "8");
 
             File.WriteAllText(data, File.ReadAllText(data).Replace("false", "true"));
@@ -92,9 +92,9 @@ namespace Validation.Tests
         {
             // A first mail with no CC recipient is passed over; the correct one after it counts.
             StateHolder.Mode = Difficulty.ExcelKind.Error;
-            string mail = "{\"Subject\":" + Q(768462) + ",\"To\":[{\"Address\":" + Q(652972) + "}],\"Body\":" + Q(768487);
-            Write(StringTable.Decode(765667), "{\"Folders\":[{\"Name\":" + Q(766183) + ",\"Items\":[" +
-                mail + ",\"CC\":[]}," + mail + ",\"CC\":[{\"Address\":" + Q(653005) + "}]}]}]}");
+            string mail = "{\"Subject\":" + Quoted(768462) + ",\"To\":[{\"Address\":" + Quoted(652972) + "}],\"Body\":" + Quoted(768487);
+            Write(StringTable.Decode(765667), "{\"Folders\":[{\"Name\":" + Quoted(766183) + ",\"Items\":[" +
+                mail + ",\"CC\":[]}," + mail + ",\"CC\":[{\"Address\":" + Quoted(653005) + "}]}]}]}");
             AssertRecorded(Grade(7515, "RunFallbackStep"), 1, "4s385771s385771s385771s38577111s38577s385771s38577111");
         }
 
@@ -117,11 +117,11 @@ namespace Validation.Tests
         {
             StateHolder.Mode = Difficulty.ExcelKind.Warning;
             StateHolder.FolderKind = Difficulty.PrinterStates.Withdrawn;
-            Write(Path.Combine("Started", "1.json"), "{\"Subject\":" + Q(5) + ",\"Id\":0}");
-            string item = Write(Path.Combine("Started", "2.json"), "{\"Subject\":" + Q(645125) + ",\"Id\":1}");
+            Write(Path.Combine("Started", "1.json"), "{\"Subject\":" + Quoted(5) + ",\"Id\":0}");
+            string item = Write(Path.Combine("Started", "2.json"), "{\"Subject\":" + Quoted(645125) + ",\"Id\":1}");
             AssertRecorded(Grade(7512, "RunPatchStep"), 1, "1812222112");
 
-            File.WriteAllText(item, "{\"Subject\":" + Q(645125) + ",\"Id\":0}");
+            File.WriteAllText(item, "{\"Subject\":" + Quoted(645125) + ",\"Id\":0}");
             AssertRecorded(Grade(7512, "RunPatchStep"), 0, "000000000");
         }
 
@@ -133,16 +133,16 @@ namespace Validation.Tests
             string key = StringTable.Decode(778558);
             try
             {
-                using (RegistryKey k = Registry.CurrentUser.CreateSubKey(key))
+                using (RegistryKey subKey = Registry.CurrentUser.CreateSubKey(key))
                 {
-                    k.SetValue(StringTable.Decode(327271), StringTable.Decode(778616).ToUpperInvariant());
+                    subKey.SetValue(StringTable.Decode(327271), StringTable.Decode(778616).ToUpperInvariant());
                 }
                 AssertRecorded(Grade(7503, "RunPatchStep"), 1, "8");
 
                 // The value the Secondary suite expects is wrong for Primary.
-                using (RegistryKey k = Registry.CurrentUser.CreateSubKey(key))
+                using (RegistryKey subKey = Registry.CurrentUser.CreateSubKey(key))
                 {
-                    k.SetValue(StringTable.Decode(327271), StringTable.Decode(778713));
+                    subKey.SetValue(StringTable.Decode(327271), StringTable.Decode(778713));
                 }
                 AssertRecorded(Grade(7503, "RunPatchStep"), 0, "0");
             }
@@ -157,7 +157,7 @@ namespace Validation.Tests
         {
             StateHolder.Kind = Difficulty.ExcelKind.Browser;
             string data = Write(StringTable.Decode(765667),
-                "{\"History\":{\"Pages\":[{\"Title\":" + Q(1) + "},{\"Title\":\"x" + StringTable.Decode(667848) + "\",\"Status\":\" " + StringTable.Decode(660877) + "\"}]}}");
+                "{\"History\":{\"Pages\":[{\"Title\":" + Quoted(1) + "},{\"Title\":\"x" + StringTable.Decode(667848) + "\",\"Status\":\" " + StringTable.Decode(660877) + "\"}]}}");
             AssertRecorded(Grade(7571, "RunFallbackStep"), 1, "13");
 
             File.WriteAllText(data, "{}");
@@ -184,9 +184,9 @@ namespace Validation.Tests
             StateHolder.Kind = Difficulty.ExcelKind.Office;
             StateHolder.State = Difficulty.PrinterStates.Stored;
             string saved = Write(StringTable.Decode(782663),
-                "{\r\n" + StringTable.Decode(782761) + ": " + Q(661134) + ",\r\n" +
-                StringTable.Decode(782545) + ": " + Q(661176) + ",\r\n" +
-                StringTable.Decode(782408) + ": " + Q(661198) + "\r\n}");
+                "{\r\n" + StringTable.Decode(782761) + ": " + Quoted(661134) + ",\r\n" +
+                StringTable.Decode(782545) + ": " + Quoted(661176) + ",\r\n" +
+                StringTable.Decode(782408) + ": " + Quoted(661198) + "\r\n}");
             AssertRecorded(Grade(7574, "RunPatchStep"), 1, "13");
 
             File.WriteAllText(saved, File.ReadAllText(saved).Replace(StringTable.Decode(661198), StringTable.Decode(1)));
@@ -199,7 +199,7 @@ namespace Validation.Tests
             StateHolder.Kind = Difficulty.ExcelKind.Office;
             StateHolder.State = Difficulty.PrinterStates.Stored;
             StateHolder.AccessVersion = StringTable.Decode(17179);
-            Write(StringTable.Decode(783326), "{\r\n" + StringTable.Decode(782408) + ": " + Q(660877) + "\r\n}");
+            Write(StringTable.Decode(783326), "{\r\n" + StringTable.Decode(782408) + ": " + Quoted(660877) + "\r\n}");
             AssertRecorded(Grade(7571, "RunPatchStep"), 1, "13");
         }
 
