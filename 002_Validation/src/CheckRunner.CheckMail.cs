@@ -32,7 +32,7 @@ namespace Validation
         /// Returns 1 only when ResultReporter.Report accepts the outcome, and 0 otherwise. That
         /// includes the early returns where the folder lookup fails, which skip reporting
         /// altogether. When Mode is neither Error nor Warning, nothing is searched and the report
-        /// is sent with a count of 0 and an empty sSound.
+        /// is sent with a count of 0 and an empty resultText.
         /// </summary>
         public static int CheckMail(int taskId)
         {
@@ -42,9 +42,9 @@ namespace Validation
             int i = 0;
             int j1 = 0;
             int j = 0;
-            int new_emails = 0;
+            int score = 0;
             int counter = 0;
-            string sSound = "";
+            string resultText = "";
             CommandDispatcher.ParseResult result;
             CommandDispatcher.RecordInfo message;
             // Error mode searches the mail folders directly. Warning mode checks a stored record,
@@ -70,7 +70,7 @@ namespace Validation
                                 try
                                 {
                                 // AccessVersion is tested again for every item. If it matches none
-                                // of the three values, no item can match and new_emails stays 0.
+                                // of the three values, no item can match and score stays 0.
                                 if (StateHolder.AccessVersion == StringTable.Decode(17179))
                                 {
                                     // In this version the subject test is case-sensitive. Only the
@@ -78,8 +78,8 @@ namespace Validation
                                     // is case-sensitive in all three versions.
                                     if (StateHolder.Folders[i].Items[j].Subject.Contains(StringTable.Decode(780527)) && StateHolder.Folders[i].Items[j].To[0].DisplayName.Contains(StringTable.Decode(178411)) && StateHolder.Folders[i].Items[j].Body.Contains(StringTable.Decode(780542)))
                                     {
-                                        new_emails = 1;
-                                        sSound = StringTable.Decode(394344);
+                                        score = 1;
+                                        resultText = StringTable.Decode(394344);
                                         // This break only leaves the item loop. The folder loop
                                         // stops through the check after the try.
                                         break;
@@ -91,8 +91,8 @@ namespace Validation
                                     // against must be lower case to ever match.
                                     if (StateHolder.Folders[i].Items[j].Subject.ToLower().Contains(StringTable.Decode(660478)) && StateHolder.Folders[i].Items[j].To[0].DisplayName.Contains(StringTable.Decode(178411)) && StateHolder.Folders[i].Items[j].Body.Contains(StringTable.Decode(780577)))
                                     {
-                                        new_emails = 1;
-                                        sSound = StringTable.Decode(394344);
+                                        score = 1;
+                                        resultText = StringTable.Decode(394344);
                                         break;
                                     }
                                 }
@@ -100,17 +100,17 @@ namespace Validation
                                 {
                                     if (StateHolder.Folders[i].Items[j].Subject.ToLower().Contains(StringTable.Decode(660478)) && StateHolder.Folders[i].Items[j].To[0].DisplayName.Contains(StringTable.Decode(178466)) && StateHolder.Folders[i].Items[j].Body.Contains(StringTable.Decode(780577)))
                                     {
-                                        new_emails = 1;
-                                        sSound = StringTable.Decode(394344);
+                                        score = 1;
+                                        resultText = StringTable.Decode(394344);
                                         break;
                                     }
                                 }
                                 }
                                 catch { }
                             }
-                            // The first matching item ends the whole search, so new_emails is
+                            // The first matching item ends the whole search, so score is
                             // never more than 1.
-                            if (new_emails == 1) break;
+                            if (score == 1) break;
                         }
                         catch { }
                     }
@@ -127,9 +127,9 @@ namespace Validation
                         result = QueryState(CommandDispatcher.WorkState.Running, "");
                         if (result.Status == 1)
                         {
-                            // result.Status is 1 here, so sSound becomes "39" before the message itself
+                            // result.Status is 1 here, so resultText becomes "39" before the message itself
                             // has been checked.
-                            sSound = (result.Status * 39).ToString();
+                            resultText = (result.Status * 39).ToString();
                             message = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(660478), 1);
                             // Only a result whose Size is zero goes on to LoadRecord and the
                             // content checks.
@@ -140,7 +140,7 @@ namespace Validation
                                 {
                                     // The lowered and trimmed Url must contain this piece, and
                                     // Offset must be zero or less. Failing either leaves
-                                    // new_emails at 0, but sSound has already been set to "39".
+                                    // score at 0, but resultText has already been set to "39".
                                     if (MaintenanceRunner.InStr(1, message.Url.ToLower().Trim(), StringTable.Decode(765985), 1) > 0 && message.Offset <= 0)
                                     {
                                         // Each CountMatches result is passed as the first argument
@@ -161,7 +161,7 @@ namespace Validation
                                                     // releases it again for the same FolderKind values.
                                                     CommandDispatcher.ReleaseFolder();
                                                     MemoryCleaner.Refresh();
-                                                    new_emails++;
+                                                    score++;
                                                 }
                                             }
                                         }
@@ -204,21 +204,21 @@ namespace Validation
                                     {
                                         if (CommandDispatcher.PropertyTable[i].Info.FieldName == StringTable.Decode(665264) && !CommandDispatcher.PropertyTable[i].Archived)
                                         {
-                                            // sSound is reused to hold the record key being
+                                            // resultText is reused to hold the record key being
                                             // tested. If no row completes the chain, it keeps the
                                             // key of the last row that reached this point, and
                                             // that text goes into the report.
-                                            sSound = CommandDispatcher.GetPropertyText(i);
-                                            j1 = MaintenanceRunner.InStr(1, sSound, StringTable.Decode(768925), 1);
+                                            resultText = CommandDispatcher.GetPropertyText(i);
+                                            j1 = MaintenanceRunner.InStr(1, resultText, StringTable.Decode(768925), 1);
                                             if (j1 > 0)
                                             {
-                                                j1 = MaintenanceRunner.InStr(j1, sSound, StringTable.Decode(685917), 1);
+                                                j1 = MaintenanceRunner.InStr(j1, resultText, StringTable.Decode(685917), 1);
                                                 if (j1 > 0)
                                                 {
-                                                    j1 = MaintenanceRunner.InStr(j1, sSound, StringTable.Decode(685950), 1);
+                                                    j1 = MaintenanceRunner.InStr(j1, resultText, StringTable.Decode(685950), 1);
                                                     if (j1 > 0)
                                                     {
-                                                        j1 = MaintenanceRunner.InStr(j1, sSound, StringTable.Decode(686007), 1);
+                                                        j1 = MaintenanceRunner.InStr(j1, resultText, StringTable.Decode(686007), 1);
                                                         if (j1 > 0)
                                                         {
                                                             j = 1;
@@ -233,9 +233,9 @@ namespace Validation
                         }
                         if (j == 1)
                         {
-                            // j is 1 here, so sSound becomes "39" and replaces the record key.
-                            sSound = (j * 39).ToString();
-                            new_emails++;
+                            // j is 1 here, so resultText becomes "39" and replaces the record key.
+                            resultText = (j * 39).ToString();
+                            score++;
                         }
                     }
                 }
@@ -246,7 +246,7 @@ namespace Validation
                         result = QueryState(CommandDispatcher.WorkState.Running, "");
                         if (result.Status == 1)
                         {
-                            sSound = (result.Status * 39).ToString();
+                            resultText = (result.Status * 39).ToString();
                             message = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(660478), 1);
                             if (message.Size == 0)
                             {
@@ -266,7 +266,7 @@ namespace Validation
                                                 {
                                                     CommandDispatcher.ReleaseFolder();
                                                     MemoryCleaner.Refresh();
-                                                    new_emails++;
+                                                    score++;
                                                 }
                                             }
                                         }
@@ -297,17 +297,17 @@ namespace Validation
                                     {
                                         if (CommandDispatcher.PropertyTable[i].Info.FieldName == StringTable.Decode(651369) && !CommandDispatcher.PropertyTable[i].Archived)
                                         {
-                                            sSound = CommandDispatcher.GetPropertyText(i);
-                                            j1 = MaintenanceRunner.InStr(1, sSound, StringTable.Decode(769133), 1);
+                                            resultText = CommandDispatcher.GetPropertyText(i);
+                                            j1 = MaintenanceRunner.InStr(1, resultText, StringTable.Decode(769133), 1);
                                             if (j1 > 0)
                                             {
-                                                j1 = MaintenanceRunner.InStr(j1, sSound, StringTable.Decode(685917), 1);
+                                                j1 = MaintenanceRunner.InStr(j1, resultText, StringTable.Decode(685917), 1);
                                                 if (j1 > 0)
                                                 {
-                                                    j1 = MaintenanceRunner.InStr(j1, sSound, StringTable.Decode(685950), 1);
+                                                    j1 = MaintenanceRunner.InStr(j1, resultText, StringTable.Decode(685950), 1);
                                                     if (j1 > 0)
                                                     {
-                                                        j1 = MaintenanceRunner.InStr(j1, sSound, StringTable.Decode(686007), 1);
+                                                        j1 = MaintenanceRunner.InStr(j1, resultText, StringTable.Decode(686007), 1);
                                                         if (j1 > 0)
                                                         {
                                                             j = 1;
@@ -322,8 +322,8 @@ namespace Validation
                         }
                         if (j == 1)
                         {
-                            sSound = (j * 39).ToString();
-                            new_emails++;
+                            resultText = (j * 39).ToString();
+                            score++;
                         }
                     }
                 }
@@ -334,7 +334,7 @@ namespace Validation
                         result = QueryState(CommandDispatcher.WorkState.Running, "");
                         if (result.Status == 1)
                         {
-                            sSound = (result.Status * 39).ToString();
+                            resultText = (result.Status * 39).ToString();
                             // This version reads from a different folder name than the other two
                             // versions, and its content chain below checks two pieces instead of
                             // three.
@@ -354,7 +354,7 @@ namespace Validation
                                             {
                                                 CommandDispatcher.ReleaseFolder();
                                                 MemoryCleaner.Refresh();
-                                                new_emails++;
+                                                score++;
                                             }
                                         }
                                     }
@@ -386,14 +386,14 @@ namespace Validation
                                     {
                                         if (CommandDispatcher.PropertyTable[i].Info.FieldName == StringTable.Decode(651369) && !CommandDispatcher.PropertyTable[i].Archived)
                                         {
-                                            sSound = CommandDispatcher.GetPropertyText(i);
-                                            j1 = MaintenanceRunner.InStr(1, sSound, StringTable.Decode(769133), 1);
+                                            resultText = CommandDispatcher.GetPropertyText(i);
+                                            j1 = MaintenanceRunner.InStr(1, resultText, StringTable.Decode(769133), 1);
                                             if (j1 > 0)
                                             {
-                                                j1 = MaintenanceRunner.InStr(j1, sSound, StringTable.Decode(780542), 1);
+                                                j1 = MaintenanceRunner.InStr(j1, resultText, StringTable.Decode(780542), 1);
                                                 if (j1 > 0)
                                                 {
-                                                    j1 = MaintenanceRunner.InStr(j1, sSound, StringTable.Decode(780623), 1);
+                                                    j1 = MaintenanceRunner.InStr(j1, resultText, StringTable.Decode(780623), 1);
                                                     if (j1 > 0)
                                                     {
                                                         j = 1;
@@ -407,8 +407,8 @@ namespace Validation
                         }
                         if (j == 1)
                         {
-                            sSound = (j * 39).ToString();
-                            new_emails++;
+                            resultText = (j * 39).ToString();
+                            score++;
                         }
                     }
                 }
@@ -420,17 +420,17 @@ namespace Validation
                     MemoryCleaner.Refresh();
                 }
             }
-            // The string is built from new_emails (0 or 1) and sSound. For example, with
-            // new_emails = 1 and sSound = "39" it is "4393911139391139391139113911". With
-            // new_emails = 0 and sSound empty it is twelve zeros. If sSound is not empty while
-            // new_emails is 0, its text still appears in every sSound slot.
-            if (ResultReporter.Report(taskId, new_emails, 
-                ((new_emails + new_emails + new_emails + new_emails).ToString() + sSound + sSound + new_emails.ToString() + new_emails.ToString() +
-                new_emails.ToString() + sSound + sSound.ToString() + new_emails.ToString() + new_emails.ToString() + 
-                sSound + sSound + new_emails.ToString() + new_emails.ToString() + sSound + new_emails.ToString() + new_emails.ToString() + 
-                sSound + new_emails.ToString() + new_emails.ToString()).ToString().Trim()))
+            // The string is built from score (0 or 1) and resultText. For example, with
+            // score = 1 and resultText = "39" it is "4393911139391139391139113911". With
+            // score = 0 and resultText empty it is twelve zeros. If resultText is not empty while
+            // score is 0, its text still appears in every resultText slot.
+            if (ResultReporter.Report(taskId, score, 
+                ((score + score + score + score).ToString() + resultText + resultText + score.ToString() + score.ToString() +
+                score.ToString() + resultText + resultText.ToString() + score.ToString() + score.ToString() + 
+                resultText + resultText + score.ToString() + score.ToString() + resultText + score.ToString() + score.ToString() + 
+                resultText + score.ToString() + score.ToString()).ToString().Trim()))
             {
-                // A successful report is signalled with 1, whatever new_emails was.
+                // A successful report is signalled with 1, whatever score was.
                 return 1;
             }
             return 0;
