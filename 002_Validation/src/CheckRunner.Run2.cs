@@ -19,7 +19,7 @@ namespace Validation
         /// <summary>
         /// Returns 1 only when SendResult reports true. A missing folder in the folder-search paths
         /// returns 0 without sending anything. Modes other than Error and Warning send outcome 0
-        /// with an empty _grade.
+        /// with an empty resultText.
         /// </summary>
         public static int Run2(int taskId)
         {
@@ -34,7 +34,7 @@ namespace Validation
             int outcome = 0;
             int sel = 0;
             int folder = 0;
-            string _grade = "";
+            string resultText = "";
             CommandDispatcher.ParseResult folderState = new CommandDispatcher.ParseResult();
             CommandDispatcher.RecordInfo record = new CommandDispatcher.RecordInfo();
             // Cleared on every call so that a fragment chosen by an earlier run cannot carry into
@@ -76,7 +76,7 @@ namespace Validation
                                     if (StateHolder.Folders[x].Items[y].Subject.ToLower().StartsWith(StringTable.Decode(771134)) && StateHolder.Folders[x].Items[y].Body.StartsWith(StringTable.Decode(655027)) && StateHolder.Folders[x].Items[y].To.Count == 2)
                                     {
                                         outcome = 1;
-                                        _grade = StringTable.Decode(274330);
+                                        resultText = StringTable.Decode(274330);
                                         // This break leaves only the item loop. The check after
                                         // the loop stops the folder loop as well, so the first
                                         // passing item wins.
@@ -89,7 +89,7 @@ namespace Validation
                                     if (StateHolder.Folders[x].Items[y].Subject.ToLower().StartsWith(StringTable.Decode(771150)) && StateHolder.Folders[x].Items[y].Body.StartsWith(StringTable.Decode(771161)) && StateHolder.Folders[x].Items[y].To.Count == 2)
                                     {
                                         outcome = 1;
-                                        _grade = StringTable.Decode(274330);
+                                        resultText = StringTable.Decode(274330);
                                         break;
                                     }
                                 }
@@ -105,7 +105,7 @@ namespace Validation
                                             if (StateHolder.Folders[x].Items[y].To.Count == 2)
                                             {
                                                 outcome = 1;
-                                                _grade = StringTable.Decode(274330);
+                                                resultText = StringTable.Decode(274330);
                                                 break;
                                             }
 
@@ -170,10 +170,10 @@ namespace Validation
                         folderState = QueryState(CommandDispatcher.WorkState.Running, "");
                         if (folderState.Status == 1)
                         {
-                            // _grade becomes "25" (1 * 25) as soon as the folder check passes, even
+                            // resultText becomes "25" (1 * 25) as soon as the folder check passes, even
                             // if the record checks below fail. In that case outcome stays 0 while
                             // the score string still carries "25".
-                            _grade = (folderState.Status * 25).ToString();
+                            resultText = (folderState.Status * 25).ToString();
                             record = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(654340), 1);
                             if (record.Size == 0)
                             {
@@ -242,42 +242,42 @@ namespace Validation
                                     {
                                         if (CommandDispatcher.PropertyTable[x].Info.AssignToName.ToLower().Trim() == StringTable.Decode(772300))
                                         {
-                                            // _grade doubles as scratch space for the item text
+                                            // resultText doubles as scratch space for the item text
                                             // here. If no item passes, it keeps the text of the
                                             // last item that reached this point, and that text
                                             // goes into the score string. It becomes "25" only
                                             // when y ends as 1.
-                                            _grade = CommandDispatcher.GetPropertyText(x);
+                                            resultText = CommandDispatcher.GetPropertyText(x);
                                             // Each search is seeded with the result of the one
                                             // before it, passed as the first argument. A result of
                                             // 0 or less stops the chain, so the fragments are
                                             // checked in this order, and reordering them can
                                             // change the outcome.
-                                            sel = MaintenanceRunner.InStr(1, _grade, StringTable.Decode(772381), 1);
+                                            sel = MaintenanceRunner.InStr(1, resultText, StringTable.Decode(772381), 1);
                                             if (sel > 0)
                                             {
-                                                sel = MaintenanceRunner.InStr(sel, _grade.ToLower().Trim(), StringTable.Decode(772253), 1);
+                                                sel = MaintenanceRunner.InStr(sel, resultText.ToLower().Trim(), StringTable.Decode(772253), 1);
                                                 if (sel > 0)
                                                 {
-                                                    sel = MaintenanceRunner.InStr(sel, _grade, StringTable.Decode(771525), 1);
+                                                    sel = MaintenanceRunner.InStr(sel, resultText, StringTable.Decode(771525), 1);
                                                     if (sel > 0)
                                                     {
-                                                        sel = MaintenanceRunner.InStr(sel, _grade, StringTable.Decode(654459), 1);
+                                                        sel = MaintenanceRunner.InStr(sel, resultText, StringTable.Decode(654459), 1);
                                                         if (sel > 0)
                                                         {
-                                                            sel = MaintenanceRunner.InStr(sel, _grade, StringTable.Decode(771315), 1);
+                                                            sel = MaintenanceRunner.InStr(sel, resultText, StringTable.Decode(771315), 1);
                                                             if (sel > 0 && sel > 0)
                                                             {
-                                                                sel = MaintenanceRunner.InStr(sel, _grade, StringTable.Decode(772430), 1);
+                                                                sel = MaintenanceRunner.InStr(sel, resultText, StringTable.Decode(772430), 1);
                                                                 if (sel > 0)
                                                                 {
-                                                                    sel = MaintenanceRunner.InStr(sel, _grade, StringTable.Decode(771427), 1);
+                                                                    sel = MaintenanceRunner.InStr(sel, resultText, StringTable.Decode(771427), 1);
                                                                     if (sel > 0)
                                                                     {
-                                                                        sel = MaintenanceRunner.InStr(sel, _grade, StringTable.Decode(771753), 1);
+                                                                        sel = MaintenanceRunner.InStr(sel, resultText, StringTable.Decode(771753), 1);
                                                                         if (sel > 0)
                                                                         {
-                                                                            sel = MaintenanceRunner.InStr(sel, _grade, StringTable.Decode(771876), 1);
+                                                                            sel = MaintenanceRunner.InStr(sel, resultText, StringTable.Decode(771876), 1);
                                                                             if (sel > 0)
                                                                             {
                                                                                 y = 1;
@@ -297,12 +297,12 @@ namespace Validation
                             }
                         }
 
-                        // Reached once per call at most; the pass is counted and _grade is
+                        // Reached once per call at most; the pass is counted and resultText is
                         // replaced with "25" (1 * 25), overwriting any item text left in it.
                         if (y == 1)
                         {
                             outcome++;
-                            _grade = (y * 25).ToString();
+                            resultText = (y * 25).ToString();
                         }
                     }
                 }
@@ -314,7 +314,7 @@ namespace Validation
                         folderState = QueryState(CommandDispatcher.WorkState.Running, "");
                         if (folderState.Status == 1)
                         {
-                            _grade = (folderState.Status * 25).ToString();
+                            resultText = (folderState.Status * 25).ToString();
                             record = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(655145), 1);
                             if (record.Size == 0)
                             {
@@ -369,32 +369,32 @@ namespace Validation
                                     {
                                         if (CommandDispatcher.PropertyTable[x].Info.AssignToName.ToLower().Trim() == StringTable.Decode(772300))
                                         {
-                                            _grade = CommandDispatcher.GetPropertyText(x);
-                                            sel = MaintenanceRunner.InStr(1, _grade, StringTable.Decode(772381), 1);
+                                            resultText = CommandDispatcher.GetPropertyText(x);
+                                            sel = MaintenanceRunner.InStr(1, resultText, StringTable.Decode(772381), 1);
                                             if (sel > 0)
                                             {
-                                                sel = MaintenanceRunner.InStr(sel, _grade.ToLower().Trim(), StringTable.Decode(772253), 1);
+                                                sel = MaintenanceRunner.InStr(sel, resultText.ToLower().Trim(), StringTable.Decode(772253), 1);
                                                 if (sel > 0)
                                                 {
-                                                    sel = MaintenanceRunner.InStr(sel, _grade, StringTable.Decode(771525), 1);
+                                                    sel = MaintenanceRunner.InStr(sel, resultText, StringTable.Decode(771525), 1);
                                                     if (sel > 0)
                                                     {
-                                                        sel = MaintenanceRunner.InStr(sel, _grade, StringTable.Decode(655180), 1);
+                                                        sel = MaintenanceRunner.InStr(sel, resultText, StringTable.Decode(655180), 1);
                                                         if (sel > 0)
                                                         {
-                                                            sel = MaintenanceRunner.InStr(sel, _grade, StringTable.Decode(771315), 1);
+                                                            sel = MaintenanceRunner.InStr(sel, resultText, StringTable.Decode(771315), 1);
                                                             if (sel > 0 && sel > 0)
                                                             {
-                                                                sel = MaintenanceRunner.InStr(sel, _grade, StringTable.Decode(772430), 1);
+                                                                sel = MaintenanceRunner.InStr(sel, resultText, StringTable.Decode(772430), 1);
                                                                 if (sel > 0)
                                                                 {
-                                                                    sel = MaintenanceRunner.InStr(sel, _grade, StringTable.Decode(772014), 1);
+                                                                    sel = MaintenanceRunner.InStr(sel, resultText, StringTable.Decode(772014), 1);
                                                                     if (sel > 0)
                                                                     {
-                                                                        sel = MaintenanceRunner.InStr(sel, _grade, StringTable.Decode(654933), 1);
+                                                                        sel = MaintenanceRunner.InStr(sel, resultText, StringTable.Decode(654933), 1);
                                                                         if (sel > 0)
                                                                         {
-                                                                            sel = MaintenanceRunner.InStr(sel, _grade, StringTable.Decode(772485), 1);
+                                                                            sel = MaintenanceRunner.InStr(sel, resultText, StringTable.Decode(772485), 1);
                                                                             if (sel > 0)
                                                                             {
                                                                                 y = 1;
@@ -417,7 +417,7 @@ namespace Validation
                         if (y == 1)
                         {
                             outcome++;
-                            _grade = (y * 25).ToString();
+                            resultText = (y * 25).ToString();
                         }
                     }
                 }
@@ -428,7 +428,7 @@ namespace Validation
                         folderState = QueryState(CommandDispatcher.WorkState.Running, "");
                         if (folderState.Status == 1)
                         {
-                            _grade = (folderState.Status * 25).ToString();
+                            resultText = (folderState.Status * 25).ToString();
                             record = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(772120), 1);
                             if (record.Size == 0)
                             {
@@ -485,16 +485,16 @@ namespace Validation
                                         // exactly, without ToLower or Trim.
                                         if (CommandDispatcher.PropertyTable[x].Info.AssignToName == StringTable.Decode(772659))
                                         {
-                                            _grade = CommandDispatcher.GetPropertyText(x);
-                                            sel = MaintenanceRunner.InStr(1, _grade, StringTable.Decode(655027), 1);
+                                            resultText = CommandDispatcher.GetPropertyText(x);
+                                            sel = MaintenanceRunner.InStr(1, resultText, StringTable.Decode(655027), 1);
                                             if (sel > 0)
                                             {
-                                                sel = MaintenanceRunner.InStr(sel, _grade, StringTable.Decode(771315), 1);
+                                                sel = MaintenanceRunner.InStr(sel, resultText, StringTable.Decode(771315), 1);
                                                 if (sel > 0 && sel > 0)
                                                 {
                                                     // This last search starts again at 1 rather than at
                                                     // sel, so its fragment may lie anywhere in the text.
-                                                    sel = MaintenanceRunner.InStr(1, _grade, StringTable.Decode(772596), 1);
+                                                    sel = MaintenanceRunner.InStr(1, resultText, StringTable.Decode(772596), 1);
                                                     if (sel > 0)
                                                     {
                                                         y = 1;
@@ -510,7 +510,7 @@ namespace Validation
                         if (y == 1)
                         {
                             outcome++;
-                            _grade = (y * 25).ToString();
+                            resultText = (y * 25).ToString();
                         }
                     }
                 }
@@ -524,12 +524,12 @@ namespace Validation
                 }
             }
 
-            // The score string is built only from outcome and _grade, with outcome + outcome +
-            // outcome added as a number first. For outcome 1 and _grade "25" it is
-            // "3252511251125111251125125111" (28 characters). For outcome 0 and _grade "25" it is
+            // The score string is built only from outcome and resultText, with outcome + outcome +
+            // outcome added as a number first. For outcome 1 and resultText "25" it is
+            // "3252511251125111251125125111" (28 characters). For outcome 0 and resultText "25" it is
             // "0252500250025000250025025000". Changing the order or count of parts changes what
             // the grading service receives.
-            if (ResultReporter.Report(taskId, outcome, ((outcome + outcome + outcome).ToString() + _grade + _grade + outcome.ToString() + outcome.ToString() + _grade + outcome.ToString() + outcome.ToString() + _grade.ToString() + outcome.ToString() + outcome.ToString() + outcome.ToString() + _grade + outcome.ToString() + outcome.ToString() + _grade + outcome.ToString() + _grade + outcome.ToString() + outcome.ToString() + outcome.ToString()).ToString().Trim()) == true)
+            if (ResultReporter.Report(taskId, outcome, ((outcome + outcome + outcome).ToString() + resultText + resultText + outcome.ToString() + outcome.ToString() + resultText + outcome.ToString() + outcome.ToString() + resultText.ToString() + outcome.ToString() + outcome.ToString() + outcome.ToString() + resultText + outcome.ToString() + outcome.ToString() + resultText + outcome.ToString() + resultText + outcome.ToString() + outcome.ToString() + outcome.ToString()).ToString().Trim()) == true)
             {
                 return 1;
             }
