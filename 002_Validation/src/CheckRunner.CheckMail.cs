@@ -40,7 +40,7 @@ namespace Validation
             pollTimer.Tick -= new EventHandler(OnPollTick);
             pollTimer.Tick += new EventHandler(OnPollTick);
             int i = 0;
-            int j1 = 0;
+            int position = 0;
             int j = 0;
             int score = 0;
             int counter = 0;
@@ -147,14 +147,14 @@ namespace Validation
                                         // of the next call. Any result of zero or less stops the
                                         // chain, so all pieces must match before the attempt
                                         // counts.
-                                        j1 = MaintenanceRunner.InStr(1, message.Extra, StringTable.Decode(685917), 1);
-                                        if (j1 > 0)
+                                        position = MaintenanceRunner.InStr(1, message.Extra, StringTable.Decode(685917), 1);
+                                        if (position > 0)
                                         {
-                                            j1 = MaintenanceRunner.InStr(j1, message.Extra, StringTable.Decode(685950), 1);
-                                            if (j1 > 0)
+                                            position = MaintenanceRunner.InStr(position, message.Extra, StringTable.Decode(685950), 1);
+                                            if (position > 0)
                                             {
-                                                j1 = MaintenanceRunner.InStr(j1, message.Extra, StringTable.Decode(686007), 1);
-                                                if (j1 > 0)
+                                                position = MaintenanceRunner.InStr(position, message.Extra, StringTable.Decode(686007), 1);
+                                                if (position > 0)
                                                 {
                                                     // The folder is released as soon as the match is
                                                     // confirmed. The block after the version branches
@@ -209,17 +209,17 @@ namespace Validation
                                             // key of the last row that reached this point, and
                                             // that text goes into the report.
                                             resultText = CommandDispatcher.GetPropertyText(i);
-                                            j1 = MaintenanceRunner.InStr(1, resultText, StringTable.Decode(768925), 1);
-                                            if (j1 > 0)
+                                            position = MaintenanceRunner.InStr(1, resultText, StringTable.Decode(768925), 1);
+                                            if (position > 0)
                                             {
-                                                j1 = MaintenanceRunner.InStr(j1, resultText, StringTable.Decode(685917), 1);
-                                                if (j1 > 0)
+                                                position = MaintenanceRunner.InStr(position, resultText, StringTable.Decode(685917), 1);
+                                                if (position > 0)
                                                 {
-                                                    j1 = MaintenanceRunner.InStr(j1, resultText, StringTable.Decode(685950), 1);
-                                                    if (j1 > 0)
+                                                    position = MaintenanceRunner.InStr(position, resultText, StringTable.Decode(685950), 1);
+                                                    if (position > 0)
                                                     {
-                                                        j1 = MaintenanceRunner.InStr(j1, resultText, StringTable.Decode(686007), 1);
-                                                        if (j1 > 0)
+                                                        position = MaintenanceRunner.InStr(position, resultText, StringTable.Decode(686007), 1);
+                                                        if (position > 0)
                                                         {
                                                             j = 1;
                                                         }
@@ -255,14 +255,14 @@ namespace Validation
                                 {
                                     if (MaintenanceRunner.InStr(1, message.Url.ToLower().Trim(), StringTable.Decode(765985), 1) > 0 && message.Offset <= 0)
                                     {
-                                        j1 = MaintenanceRunner.InStr(1, message.Extra, StringTable.Decode(685917), 1);
-                                        if (j1 > 0)
+                                        position = MaintenanceRunner.InStr(1, message.Extra, StringTable.Decode(685917), 1);
+                                        if (position > 0)
                                         {
-                                            j1 = MaintenanceRunner.InStr(j1, message.Extra, StringTable.Decode(685950), 1);
-                                            if (j1 > 0)
+                                            position = MaintenanceRunner.InStr(position, message.Extra, StringTable.Decode(685950), 1);
+                                            if (position > 0)
                                             {
-                                                j1 = MaintenanceRunner.InStr(j1, message.Extra, StringTable.Decode(686007), 1);
-                                                if (j1 > 0)
+                                                position = MaintenanceRunner.InStr(position, message.Extra, StringTable.Decode(686007), 1);
+                                                if (position > 0)
                                                 {
                                                     CommandDispatcher.ReleaseFolder();
                                                     MemoryCleaner.Refresh();
@@ -298,17 +298,17 @@ namespace Validation
                                         if (CommandDispatcher.PropertyTable[i].Info.FieldName == StringTable.Decode(651369) && !CommandDispatcher.PropertyTable[i].Archived)
                                         {
                                             resultText = CommandDispatcher.GetPropertyText(i);
-                                            j1 = MaintenanceRunner.InStr(1, resultText, StringTable.Decode(769133), 1);
-                                            if (j1 > 0)
+                                            position = MaintenanceRunner.InStr(1, resultText, StringTable.Decode(769133), 1);
+                                            if (position > 0)
                                             {
-                                                j1 = MaintenanceRunner.InStr(j1, resultText, StringTable.Decode(685917), 1);
-                                                if (j1 > 0)
+                                                position = MaintenanceRunner.InStr(position, resultText, StringTable.Decode(685917), 1);
+                                                if (position > 0)
                                                 {
-                                                    j1 = MaintenanceRunner.InStr(j1, resultText, StringTable.Decode(685950), 1);
-                                                    if (j1 > 0)
+                                                    position = MaintenanceRunner.InStr(position, resultText, StringTable.Decode(685950), 1);
+                                                    if (position > 0)
                                                     {
-                                                        j1 = MaintenanceRunner.InStr(j1, resultText, StringTable.Decode(686007), 1);
-                                                        if (j1 > 0)
+                                                        position = MaintenanceRunner.InStr(position, resultText, StringTable.Decode(686007), 1);
+                                                        if (position > 0)
                                                         {
                                                             j = 1;
                                                         }
@@ -346,11 +346,11 @@ namespace Validation
                                 {
                                     if (MaintenanceRunner.InStr(1, message.Url.ToLower().Trim(), StringTable.Decode(765985), 1) > 0 && message.Offset <= 0)
                                     {
-                                        j1 = MaintenanceRunner.InStr(1, message.Extra, StringTable.Decode(780542), 1);
-                                        if (j1 > 0)
+                                        position = MaintenanceRunner.InStr(1, message.Extra, StringTable.Decode(780542), 1);
+                                        if (position > 0)
                                         {
-                                            j1 = MaintenanceRunner.InStr(j1, message.Extra, StringTable.Decode(780623), 1);
-                                            if (j1 > 0)
+                                            position = MaintenanceRunner.InStr(position, message.Extra, StringTable.Decode(780623), 1);
+                                            if (position > 0)
                                             {
                                                 CommandDispatcher.ReleaseFolder();
                                                 MemoryCleaner.Refresh();
@@ -387,14 +387,14 @@ namespace Validation
                                         if (CommandDispatcher.PropertyTable[i].Info.FieldName == StringTable.Decode(651369) && !CommandDispatcher.PropertyTable[i].Archived)
                                         {
                                             resultText = CommandDispatcher.GetPropertyText(i);
-                                            j1 = MaintenanceRunner.InStr(1, resultText, StringTable.Decode(769133), 1);
-                                            if (j1 > 0)
+                                            position = MaintenanceRunner.InStr(1, resultText, StringTable.Decode(769133), 1);
+                                            if (position > 0)
                                             {
-                                                j1 = MaintenanceRunner.InStr(j1, resultText, StringTable.Decode(780542), 1);
-                                                if (j1 > 0)
+                                                position = MaintenanceRunner.InStr(position, resultText, StringTable.Decode(780542), 1);
+                                                if (position > 0)
                                                 {
-                                                    j1 = MaintenanceRunner.InStr(j1, resultText, StringTable.Decode(780623), 1);
-                                                    if (j1 > 0)
+                                                    position = MaintenanceRunner.InStr(position, resultText, StringTable.Decode(780623), 1);
+                                                    if (position > 0)
                                                     {
                                                         j = 1;
                                                     }
