@@ -32,7 +32,7 @@ namespace Validation
             // outcome ends as 0 or 1. Each mode sets or increments it at most once per call, and
             // only one version branch runs.
             int outcome = 0;
-            int sel = 0;
+            int position = 0;
             int folder = 0;
             string resultText = "";
             CommandDispatcher.ParseResult folderState = new CommandDispatcher.ParseResult();
@@ -253,32 +253,32 @@ namespace Validation
                                             // 0 or less stops the chain, so the fragments are
                                             // checked in this order, and reordering them can
                                             // change the outcome.
-                                            sel = MaintenanceRunner.InStr(1, resultText, StringTable.Decode(772381), 1);
-                                            if (sel > 0)
+                                            position = MaintenanceRunner.InStr(1, resultText, StringTable.Decode(772381), 1);
+                                            if (position > 0)
                                             {
-                                                sel = MaintenanceRunner.InStr(sel, resultText.ToLower().Trim(), StringTable.Decode(772253), 1);
-                                                if (sel > 0)
+                                                position = MaintenanceRunner.InStr(position, resultText.ToLower().Trim(), StringTable.Decode(772253), 1);
+                                                if (position > 0)
                                                 {
-                                                    sel = MaintenanceRunner.InStr(sel, resultText, StringTable.Decode(771525), 1);
-                                                    if (sel > 0)
+                                                    position = MaintenanceRunner.InStr(position, resultText, StringTable.Decode(771525), 1);
+                                                    if (position > 0)
                                                     {
-                                                        sel = MaintenanceRunner.InStr(sel, resultText, StringTable.Decode(654459), 1);
-                                                        if (sel > 0)
+                                                        position = MaintenanceRunner.InStr(position, resultText, StringTable.Decode(654459), 1);
+                                                        if (position > 0)
                                                         {
-                                                            sel = MaintenanceRunner.InStr(sel, resultText, StringTable.Decode(771315), 1);
-                                                            if (sel > 0 && sel > 0)
+                                                            position = MaintenanceRunner.InStr(position, resultText, StringTable.Decode(771315), 1);
+                                                            if (position > 0 && position > 0)
                                                             {
-                                                                sel = MaintenanceRunner.InStr(sel, resultText, StringTable.Decode(772430), 1);
-                                                                if (sel > 0)
+                                                                position = MaintenanceRunner.InStr(position, resultText, StringTable.Decode(772430), 1);
+                                                                if (position > 0)
                                                                 {
-                                                                    sel = MaintenanceRunner.InStr(sel, resultText, StringTable.Decode(771427), 1);
-                                                                    if (sel > 0)
+                                                                    position = MaintenanceRunner.InStr(position, resultText, StringTable.Decode(771427), 1);
+                                                                    if (position > 0)
                                                                     {
-                                                                        sel = MaintenanceRunner.InStr(sel, resultText, StringTable.Decode(771753), 1);
-                                                                        if (sel > 0)
+                                                                        position = MaintenanceRunner.InStr(position, resultText, StringTable.Decode(771753), 1);
+                                                                        if (position > 0)
                                                                         {
-                                                                            sel = MaintenanceRunner.InStr(sel, resultText, StringTable.Decode(771876), 1);
-                                                                            if (sel > 0)
+                                                                            position = MaintenanceRunner.InStr(position, resultText, StringTable.Decode(771876), 1);
+                                                                            if (position > 0)
                                                                             {
                                                                                 y = 1;
                                                                             }
@@ -370,32 +370,32 @@ namespace Validation
                                         if (CommandDispatcher.PropertyTable[x].Info.AssignToName.ToLower().Trim() == StringTable.Decode(772300))
                                         {
                                             resultText = CommandDispatcher.GetPropertyText(x);
-                                            sel = MaintenanceRunner.InStr(1, resultText, StringTable.Decode(772381), 1);
-                                            if (sel > 0)
+                                            position = MaintenanceRunner.InStr(1, resultText, StringTable.Decode(772381), 1);
+                                            if (position > 0)
                                             {
-                                                sel = MaintenanceRunner.InStr(sel, resultText.ToLower().Trim(), StringTable.Decode(772253), 1);
-                                                if (sel > 0)
+                                                position = MaintenanceRunner.InStr(position, resultText.ToLower().Trim(), StringTable.Decode(772253), 1);
+                                                if (position > 0)
                                                 {
-                                                    sel = MaintenanceRunner.InStr(sel, resultText, StringTable.Decode(771525), 1);
-                                                    if (sel > 0)
+                                                    position = MaintenanceRunner.InStr(position, resultText, StringTable.Decode(771525), 1);
+                                                    if (position > 0)
                                                     {
-                                                        sel = MaintenanceRunner.InStr(sel, resultText, StringTable.Decode(655180), 1);
-                                                        if (sel > 0)
+                                                        position = MaintenanceRunner.InStr(position, resultText, StringTable.Decode(655180), 1);
+                                                        if (position > 0)
                                                         {
-                                                            sel = MaintenanceRunner.InStr(sel, resultText, StringTable.Decode(771315), 1);
-                                                            if (sel > 0 && sel > 0)
+                                                            position = MaintenanceRunner.InStr(position, resultText, StringTable.Decode(771315), 1);
+                                                            if (position > 0 && position > 0)
                                                             {
-                                                                sel = MaintenanceRunner.InStr(sel, resultText, StringTable.Decode(772430), 1);
-                                                                if (sel > 0)
+                                                                position = MaintenanceRunner.InStr(position, resultText, StringTable.Decode(772430), 1);
+                                                                if (position > 0)
                                                                 {
-                                                                    sel = MaintenanceRunner.InStr(sel, resultText, StringTable.Decode(772014), 1);
-                                                                    if (sel > 0)
+                                                                    position = MaintenanceRunner.InStr(position, resultText, StringTable.Decode(772014), 1);
+                                                                    if (position > 0)
                                                                     {
-                                                                        sel = MaintenanceRunner.InStr(sel, resultText, StringTable.Decode(654933), 1);
-                                                                        if (sel > 0)
+                                                                        position = MaintenanceRunner.InStr(position, resultText, StringTable.Decode(654933), 1);
+                                                                        if (position > 0)
                                                                         {
-                                                                            sel = MaintenanceRunner.InStr(sel, resultText, StringTable.Decode(772485), 1);
-                                                                            if (sel > 0)
+                                                                            position = MaintenanceRunner.InStr(position, resultText, StringTable.Decode(772485), 1);
+                                                                            if (position > 0)
                                                                             {
                                                                                 y = 1;
                                                                             }
@@ -486,16 +486,16 @@ namespace Validation
                                         if (CommandDispatcher.PropertyTable[x].Info.AssignToName == StringTable.Decode(772659))
                                         {
                                             resultText = CommandDispatcher.GetPropertyText(x);
-                                            sel = MaintenanceRunner.InStr(1, resultText, StringTable.Decode(655027), 1);
-                                            if (sel > 0)
+                                            position = MaintenanceRunner.InStr(1, resultText, StringTable.Decode(655027), 1);
+                                            if (position > 0)
                                             {
-                                                sel = MaintenanceRunner.InStr(sel, resultText, StringTable.Decode(771315), 1);
-                                                if (sel > 0 && sel > 0)
+                                                position = MaintenanceRunner.InStr(position, resultText, StringTable.Decode(771315), 1);
+                                                if (position > 0 && position > 0)
                                                 {
                                                     // This last search starts again at 1 rather than at
-                                                    // sel, so its fragment may lie anywhere in the text.
-                                                    sel = MaintenanceRunner.InStr(1, resultText, StringTable.Decode(772596), 1);
-                                                    if (sel > 0)
+                                                    // position, so its fragment may lie anywhere in the text.
+                                                    position = MaintenanceRunner.InStr(1, resultText, StringTable.Decode(772596), 1);
+                                                    if (position > 0)
                                                     {
                                                         y = 1;
                                                     }
