@@ -62,15 +62,15 @@ namespace Validation
                     case 7:
                         return InboxVerifier.Verify(5007);
                     case 8:
-                        return InboxVerifier.VerifyInbox(5008);
+                        return InboxVerifier.VerifyOutbox(5008);
                     case 9:
-                        return InboxVerifier.ScoreInbox(5009);
+                        return InboxVerifier.ScoreOutbox(5009);
                     case 10:
                         return InboxVerifier.RunAudit(5010);
                     case 11:
-                        return InboxVerifier.ValidateInboxMails(5011);
+                        return InboxVerifier.ValidateOutboxMails(5011);
                     case 12:
-                        return InboxVerifier.ScoreInbox2(5012);
+                        return InboxVerifier.ScoreOutboxThreeRecipients(5012);
                     case 13:
                         return InboxVerifier.ValidateOutbox(5013);
                     case 14:

@@ -6,7 +6,7 @@ namespace Validation {
     /// Returns 1 only when the reporter accepts the result. Returns 0 when Outlook is not
     /// available, the Outbox does not hold exactly one item, or the reporter declines.
     /// </summary>
-    public static int VerifyInbox(int questionIndex) {
+    public static int VerifyOutbox(int questionIndex) {
       string text = "";
       int index = 0;
       int recipientIndex = 0;

@@ -25,7 +25,7 @@ namespace Validation
         /// Up to three points are gathered from the one mail: no attachments, a correct single To
         /// recipient, and the expected body phrases. Only the full three give a score of 1.
         /// </summary>
-        public static int ScoreInbox(int taskId)
+        public static int ScoreOutbox(int taskId)
         {
             string text="";int itemIndex=0;int recipientIndex=0;int points=0;int score=0;int position=0;int toCount=0;int ccCount=0;int bccCount=0;
             {

@@ -14,7 +14,7 @@ namespace Validation
 		/// returns 0 when no mail application is connected, when the outbox count is not one, or
 		/// when saving fails. A failed grade still saves a result and returns 1.
 		/// </summary>
-		public static int ValidateInboxMails(int questionId)
+		public static int ValidateOutboxMails(int questionId)
 		{
 			string text = "";
 			int itemIndex = 0;

@@ -11,7 +11,7 @@ namespace Validation
 		/// exactly one item, or the report is rejected. A failed check still reaches the report
 		/// with passed = 0.
 		/// </summary>
-		public static int ScoreInbox2(int questionId)
+		public static int ScoreOutboxThreeRecipients(int questionId)
 		{
 			// These locals live across the whole item loop. allAddresses in particular is never
 			// reset per item, which only holds because the outbox count is forced to 1 below.
