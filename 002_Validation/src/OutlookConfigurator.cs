@@ -60,7 +60,7 @@ namespace Validation
                     case 6:
                         return InboxVerifier.CheckDistListPresence(5006);
                     case 7:
-                        return InboxVerifier.Verify(5007);
+                        return InboxVerifier.VerifyReadReceiptMail(5007);
                     case 8:
                         return InboxVerifier.VerifyOutbox(5008);
                     case 9:

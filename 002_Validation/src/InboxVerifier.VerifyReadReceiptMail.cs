@@ -9,7 +9,7 @@ namespace Validation
         /// Returns 1 only when the result was reported; returns 0 with no report when Outlook is
         /// absent or the Outbox count is wrong.
         /// </summary>
-        public static int Verify(int taskId)
+        public static int VerifyReadReceiptMail(int taskId)
         {
             string text = "";
             int passed = 0;
