@@ -4,8 +4,7 @@ namespace Validation
     {
         /// <summary>
         /// Runs the check of an entry of AppType 54, a document of the scripted host graded by ColorRuleChecker:
-        /// ids 11100 to 11110, one a check, in the order of the ColorRuleChecker files, each called with the
-        /// entry id. The checks read ScriptHost.Document2, Primary and Cache, those held or else taken from the
+        /// ids 11100 to 11110, one a check, each called with the entry id. The checks read ScriptHost.Document2, Primary and Cache, those held or else taken from the
         /// running host (ScriptHost.TakeRunning); an id with no check gives 0.
         /// </summary>
         public static int Dispatch(int entryId)

@@ -4,9 +4,8 @@ namespace Validation
     {
         /// <summary>
         /// Runs the check of an entry of AppType 92, a task across several Office documents (AppType 92
-        /// takes Word's version setting) graded by DocumentValidator: ids 11300 to 11303, one a check, in
-        /// the order of the DocumentValidator files, each called with the entry id; an id with no check
-        /// gives 0.
+        /// takes Word's version setting) graded by DocumentValidator: ids 11300 to 11303, one a check, each
+        /// called with the entry id; an id with no check gives 0.
         /// </summary>
         public static int Run(int entryId)
         {

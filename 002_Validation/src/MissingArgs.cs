@@ -54,7 +54,7 @@ namespace Validation
         }
 
         /// <summary>
-        /// Runs the Word check for entryId (base 1000, checks in file order) against the Word
+        /// Runs the Word check for entryId (base 1000, one id a check) against the Word
         /// instance already held, or else the running one, or a new one, and returns its result; an
         /// unknown id or a failed check gives 0.
         /// </summary>

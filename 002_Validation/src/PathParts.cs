@@ -9,8 +9,7 @@ namespace Validation
 
         /// <summary>
         /// Runs the check of an entry of AppType 53, a document of the scripted host graded by ScoreCalculator:
-        /// ids 11000 to 11012, one a check, in the order of the ScoreCalculator files, each called with the
-        /// entry id. The checks read ScriptHost.Document2 and ScriptHost.Primary, those held or else taken from
+        /// ids 11000 to 11012, one a check, each called with the entry id. The checks read ScriptHost.Document2 and ScriptHost.Primary, those held or else taken from
         /// the running host (ScriptHost.TakeRunning); an id with no check gives 0.
         /// </summary>
         public static int Run(int entryId)
