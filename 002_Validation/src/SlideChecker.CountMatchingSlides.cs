@@ -5,15 +5,15 @@ namespace Validation
 
     internal partial class SlideChecker {
         /// <summary>
-        /// Grades slide 2 of the candidate's presentation and reports the result. num becomes 1
-        /// only when both placeholders carry the expected title and button texts. num2 holds the
+        /// Grades slide 2 of the candidate's presentation and reports the result. score becomes 1
+        /// only when both placeholders carry the expected title and button texts. shapeCount holds the
         /// shape count. Returns 1 when the reporter accepts the result, otherwise 0.
         /// </summary>
         public static int CountMatchingSlides(int TestID)
         {
             const int TestIDTwo = 10000;
-            int num = 0;
-            int num2 = 0;
+            int score = 0;
+            int shapeCount = 0;
             // Without an open presentation or a reference presentation, nothing is logged and 0 is
             // returned.
             if (SlideColorizer.PowerPointApp.Presentations.Count > 0 && SlideColorizer.PowerPointPresentationCheck != null) {
@@ -24,14 +24,14 @@ namespace Validation
                     // shapes.
                     if (SlideColorizer.PowerPointPresentation.Slides[2].Shapes.Count == 2 || (SlideColorizer.PowerPointPresentation.Slides[2].Shapes.Count == 3 && StateHolder.AccessVersion != StringTable.Decode(1986) && StateHolder.AccessVersion != StringTable.Decode(17179)))
                     {
-                        num2 = SlideColorizer.PowerPointPresentation.Slides[2].Shapes.Count;
+                        shapeCount = SlideColorizer.PowerPointPresentation.Slides[2].Shapes.Count;
                         // If any check flag is set and the version is not one of the two named
-                        // ones, num2 counts one more than the shapes actually on the slide.
+                        // ones, shapeCount counts one more than the shapes actually on the slide.
                         if (ShadowCheckEnabled || SlideCheckEnabled || ShapeCheckEnabled || ExportCheckEnabled)
                         {
                             if (StateHolder.AccessVersion != StringTable.Decode(1986) && StateHolder.AccessVersion != StringTable.Decode(17179))
                             {
-                                num2++;
+                                shapeCount++;
                             }
                         }
                         // Shapes and Slides are 1-based PowerPoint collections. Index 2 exists
@@ -44,7 +44,7 @@ namespace Validation
                             || (SlideColorizer.PowerPointPresentation.Slides[2].Shapes[2].TextFrame.TextRange.Text.ToString().Trim().ToLower() == StringTable.Decode(1171767).Trim().ToLower() ||
                             (SlideColorizer.PowerPointPresentation.Slides[2].Shapes[2].TextFrame.TextRange.Text.ToString().Trim().ToLower() == StringTable.Decode(1171818).Trim().ToLower() && StateHolder.AccessVersion == StringTable.Decode(17179)))))
                         {
-                            num++;
+                            score++;
                         }
                     }
                 }
@@ -54,12 +54,12 @@ namespace Validation
                     // reference's slide 2 is graded instead.
                     if (SlideColorizer.PowerPointPresentationCheck.Slides.Count == 2 && SlideColorizer.PowerPointPresentation.Slides.Count == 13 && (SlideColorizer.PowerPointPresentationCheck.Slides[2].Shapes.Count == 2 || SlideColorizer.PowerPointPresentationCheck.Slides[2].Shapes.Count == 3))
                     {
-                        num2 = SlideColorizer.PowerPointPresentationCheck.Slides[2].Shapes.Count;
+                        shapeCount = SlideColorizer.PowerPointPresentationCheck.Slides[2].Shapes.Count;
                         if (ShadowCheckEnabled || SlideCheckEnabled || ShapeCheckEnabled || ExportCheckEnabled)
                         {
                             if (StateHolder.AccessVersion != StringTable.Decode(1986) && StateHolder.AccessVersion != StringTable.Decode(17179))
                             {
-                                num2++;
+                                shapeCount++;
                             }
                         }
                         if (SlideColorizer.PowerPointPresentationCheck.Slides[2].Shapes[1].Type == Microsoft.Office.Core.MsoShapeType.msoPlaceholder
@@ -69,17 +69,17 @@ namespace Validation
                         || (SlideColorizer.PowerPointPresentationCheck.Slides[2].Shapes[2].TextFrame.TextRange.Text.ToString().Trim().ToLower() == StringTable.Decode(1171767).Trim().ToLower() ||
                         (SlideColorizer.PowerPointPresentationCheck.Slides[2].Shapes[2].TextFrame.TextRange.Text.ToString().Trim().ToLower() == StringTable.Decode(1171818).Trim().ToLower() && StateHolder.AccessVersion == StringTable.Decode(17179)))))
                         {
-                            num++;
+                            score++;
                         }
                     }
                     else if (SlideColorizer.PowerPointPresentationCheck.Slides.Count == 13 && SlideColorizer.PowerPointPresentation.Slides.Count == 2 && (SlideColorizer.PowerPointPresentation.Slides[2].Shapes.Count == 2 || SlideColorizer.PowerPointPresentation.Slides[2].Shapes.Count == 3))
                     {
-                        num2 = SlideColorizer.PowerPointPresentation.Slides[2].Shapes.Count;
+                        shapeCount = SlideColorizer.PowerPointPresentation.Slides[2].Shapes.Count;
                         if (ShadowCheckEnabled || SlideCheckEnabled || ShapeCheckEnabled || ExportCheckEnabled)
                         {
                             if (StateHolder.AccessVersion != StringTable.Decode(1986) && StateHolder.AccessVersion != StringTable.Decode(17179))
                             {
-                                num2++;
+                                shapeCount++;
                             }
                         }
                         if (SlideColorizer.PowerPointPresentation.Slides[2].Shapes[1].Type == Microsoft.Office.Core.MsoShapeType.msoPlaceholder
@@ -89,13 +89,13 @@ namespace Validation
                         || (SlideColorizer.PowerPointPresentation.Slides[2].Shapes[2].TextFrame.TextRange.Text.ToString().Trim().ToLower() == StringTable.Decode(1171767).Trim().ToLower() ||
                         (SlideColorizer.PowerPointPresentation.Slides[2].Shapes[2].TextFrame.TextRange.Text.ToString().Trim().ToLower() == StringTable.Decode(1171818).Trim().ToLower() && StateHolder.AccessVersion == StringTable.Decode(17179)))))
                         {
-                            num++;
+                            score++;
                         }
                     }
                 }
-                // The reported string is 2*num + 4*num2. For example, num = 1 and num2 = 3 give
+                // The reported string is 2*score + 4*shapeCount. For example, score = 1 and shapeCount = 3 give
                 // "14". The method returns 1 only when the reporter accepts it.
-                if (ResultReporter.Report(TestID, num, (num + num2 + num2 + num2 + num2 + num).ToString().Trim()))
+                if (ResultReporter.Report(TestID, score, (score + shapeCount + shapeCount + shapeCount + shapeCount + score).ToString().Trim()))
                 {
                     return 1;
                 }

@@ -7,17 +7,17 @@ namespace Validation
     {
         public static ColorState State;
 
-        public static int ApplyColorToSlide(int IDText1, ref Microsoft.Office.Interop.PowerPoint.Presentation PPT4UFile)
+        public static int ApplyColorToSlide(int taskId, ref Microsoft.Office.Interop.PowerPoint.Presentation PPT4UFile)
         {
 
-            int SwitchON = 0;
-            Random MyRandom = new Random();
+            int colour = 0;
+            Random random = new Random();
 
             // Gives 1 to 10. Cases 3635 and 3637 overwrite it with 1 to 3.
-            SwitchON = MyRandom.Next(10) + 1;
+            colour = random.Next(10) + 1;
 
 
-            switch (IDText1)
+            switch (taskId)
             {
 
 
@@ -25,9 +25,9 @@ namespace Validation
                     State.IsApplied = true;
                     State.IsPending = false;
 
-                    SwitchON = MyRandom.Next(3) + 1;
+                    colour = random.Next(3) + 1;
 
-                    State.Color = SwitchON;
+                    State.Color = colour;
                     State.Position = 0;
                     break;
 
@@ -49,9 +49,9 @@ namespace Validation
                                 ) {
                                 // The value written here is the same random 1 to 10 that is
                                 // returned.
-                                PPT4UFile.Slides[3].Shapes[SlideShapesLoop].TextFrame.TextRange.Font.Color.RGB = SwitchON;
+                                PPT4UFile.Slides[3].Shapes[SlideShapesLoop].TextFrame.TextRange.Font.Color.RGB = colour;
 
-                                State.Color = SwitchON;
+                                State.Color = colour;
                                 State.IsPending = false;
                                 State.IsApplied = true;
 
@@ -72,15 +72,15 @@ namespace Validation
                     State.IsApplied = true;
                     State.IsPending = false;
 
-                    SwitchON = MyRandom.Next(3) + 1;
-                    State.Color = SwitchON;
+                    colour = random.Next(3) + 1;
+                    State.Color = colour;
                     State.Position = 0;
                     break;
 
             }
 
             // Any other ID leaves State untouched and still returns the 1 to 10 value.
-            return SwitchON;
+            return colour;
         }
 
         public struct ColorState
