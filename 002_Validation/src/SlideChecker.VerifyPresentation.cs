@@ -15,20 +15,20 @@ namespace Validation
         /// </summary>
         public static int VerifyPresentation(int taskNumber)
         {
-            String d = "";
+            String extractFolder = "";
 
             // The working folder is released, deleted and recreated on every call so that
             // extraction starts in an empty folder; failures of the delete or create are ignored.
-            d = StateHolder.OutputFolder + StringTable.Decode(258113);
-            MaintenanceRunner.PrepareFolder(d);
+            extractFolder = StateHolder.OutputFolder + StringTable.Decode(258113);
+            MaintenanceRunner.PrepareFolder(extractFolder);
 
-            try { System.IO.Directory.Delete(d, true); } catch { };
-            try { System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(d); } catch { };
+            try { System.IO.Directory.Delete(extractFolder, true); } catch { };
+            try { System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(extractFolder); } catch { };
 
-            int i = 0;
+            int score = 0;
             int j = 0;
-            int h = 0;
-            int g = 0;
+            int assistantCount = 0;
+            int ordinaryCount = 0;
 
             if (SlideColorizer.PowerPointApp.Presentations.Count > 0)
             {
@@ -45,8 +45,8 @@ namespace Validation
                             {
                                 if (SlideColorizer.Presentation.Slides[1].Shapes[2].SmartArt.Nodes[1].Nodes.Count == 3)
                                 {
-                                    i = 0;
-                                    h = 0;
+                                    score = 0;
+                                    assistantCount = 0;
 
                                     // Sub-items that are neither default nor assistant count
                                     // toward neither total, so they make the test below fail.
@@ -54,29 +54,29 @@ namespace Validation
                                     {
                                         if (SlideColorizer.Presentation.Slides[1].Shapes[2].SmartArt.Nodes[1].Nodes[j].Type == Microsoft.Office.Core.MsoSmartArtNodeType.msoSmartArtNodeTypeDefault)
                                         {
-                                            i++;
+                                            score++;
                                         }
 
                                         if (SlideColorizer.Presentation.Slides[1].Shapes[2].SmartArt.Nodes[1].Nodes[j].Type == Microsoft.Office.Core.MsoSmartArtNodeType.msoSmartArtNodeTypeAssistant)
                                         {
-                                            h++;
+                                            assistantCount++;
                                         }
                                     }
                                 }
 
                                 // Turns the counts into the passing value 6 only for exactly two
-                                // default and one assistant sub-item. With no match i stays 0, or
+                                // default and one assistant sub-item. With no match score stays 0, or
                                 // holds however many default nodes were counted, and that smaller
                                 // value is still reported below.
-                                if (i == 2 && h == 1)
+                                if (score == 2 && assistantCount == 1)
                                 {
-                                    i = 6;
+                                    score = 6;
                                 }
 
                                 // Unlike the file-based branches, this report is made even when
-                                // the check failed. The last argument is five times i, so "30" for
+                                // the check failed. The last argument is five times score, so "30" for
                                 // a pass and "0" when nothing matched.
-                                if (ResultReporter.Report(taskNumber, i, (i + i + i + i + i).ToString().Trim()) == true)
+                                if (ResultReporter.Report(taskNumber, score, (score + score + score + score + score).ToString().Trim()) == true)
                                 {
                                     return 1;
                                 }
@@ -89,7 +89,7 @@ namespace Validation
                             // file is no longer held open. FullName is captured before Close
                             // because the object cannot be queried afterwards.
                             SlideColorizer.Presentation.Save();
-                            String b = SlideColorizer.Presentation.FullName;
+                            String fullName = SlideColorizer.Presentation.FullName;
                             SlideColorizer.Presentation.Close();
                             SlideColorizer.PowerPointApp.Quit();
                             // Waits a second and refreshes memory after Quit before the file is
@@ -99,29 +99,29 @@ namespace Validation
 
                             // Continues only when extraction succeeds and the first entry of
                             // Batch.Parts holds exactly one file; otherwise nothing is reported.
-                            if (DynamicCallSites.ExtractPackage(b, d) == true && DynamicCallSites.Batch.Entries[1].FileCount == 1)
+                            if (DynamicCallSites.ExtractPackage(fullName, extractFolder) == true && DynamicCallSites.Batch.Entries[1].FileCount == 1)
                             {
-                                if (DynamicCallSites.TryLoad(d + StringTable.Decode(1170960) + DynamicCallSites.Batch.Entries[1].Files[1].Name) == true)
+                                if (DynamicCallSites.TryLoad(extractFolder + StringTable.Decode(1170960) + DynamicCallSites.Batch.Entries[1].Files[1].Name) == true)
                                 {
-                                    i = 0;
-                                    h = 0;
-                                    g = 0;
+                                    score = 0;
+                                    assistantCount = 0;
+                                    ordinaryCount = 0;
 
                                     // The file check compares the heading case-insensitively and
                                     // by containment, while the live check above requires exact
                                     // equality.
                                     if (DynamicCallSites.Error.Child.Text.ToLower().Contains(StringTable.Decode(441051).ToLower()) == true)
                                     {
-                                        i = i + 2;
+                                        score = score + 2;
                                     }
 
                                     if (DynamicCallSites.Error.Child.Child.Count == 3)
                                     {
-                                        i = i + 4;
+                                        score = score + 4;
                                     }
 
                                     // Counts every sub-item, not just the first three, so a
-                                    // heading with extra children still fails through g even
+                                    // heading with extra children still fails through ordinaryCount even
                                     // before the count check is considered.
                                     for (j = 1; j <= DynamicCallSites.Error.Child.Child.Count; j++)
                                     {
@@ -131,23 +131,23 @@ namespace Validation
 
                                         if (DynamicCallSites.Error.Child.Child.IsAssistant == true)
                                         {
-                                            h++;
+                                            assistantCount++;
                                         }
                                         else
                                         {
-                                            g++;
+                                            ordinaryCount++;
                                         }
                                     }
 
                                     // A pass needs the heading match (2) and exactly three
                                     // sub-items (4) together, plus one assistant and two ordinary
                                     // nodes.
-                                    if (i == 6 && h == 1 && g == 2)
+                                    if (score == 6 && assistantCount == 1 && ordinaryCount == 2)
                                     {
-                                        // The last argument is 3g + 4i; for a pass with g = 2 and
-                                        // i = 6 that is "30", the same string the live check
+                                        // The last argument is 3 ordinaryCount + 4 score; for a pass with ordinaryCount = 2 and
+                                        // score = 6 that is "30", the same string the live check
                                         // sends.
-                                        if (ResultReporter.Report(taskNumber, i, (g + g + g + i + i + i + i).ToString().Trim()) == true)
+                                        if (ResultReporter.Report(taskNumber, score, (ordinaryCount + ordinaryCount + ordinaryCount + score + score + score + score).ToString().Trim()) == true)
                                         {
                                             return 1;
                                         }
@@ -159,19 +159,19 @@ namespace Validation
                     else
                     {
                         SlideColorizer.Presentation.Save();
-                        String c = SlideColorizer.Presentation.FullName;
+                        String fullName = SlideColorizer.Presentation.FullName;
                         SlideColorizer.Presentation.Close();
                         SlideColorizer.PowerPointApp.Quit();
                         System.Threading.Thread.Sleep(1000);
                         MemoryCleaner.Refresh();
 
-                        if (DynamicCallSites.ExtractPackage(c, d) == true && DynamicCallSites.Batch.Entries[1].FileCount == 1)
+                        if (DynamicCallSites.ExtractPackage(fullName, extractFolder) == true && DynamicCallSites.Batch.Entries[1].FileCount == 1)
                         {
-                            if (DynamicCallSites.TryLoad(d + StringTable.Decode(1170960) + DynamicCallSites.Batch.Entries[1].Files[1].Name) == true)
+                            if (DynamicCallSites.TryLoad(extractFolder + StringTable.Decode(1170960) + DynamicCallSites.Batch.Entries[1].Files[1].Name) == true)
                             {
-                                i = 0;
-                                h = 0;
-                                g = 0;
+                                score = 0;
+                                assistantCount = 0;
+                                ordinaryCount = 0;
 
                                 // Which heading text is accepted depends on
                                 // StateHolder.AccessVersion; the scoring rules that follow are
@@ -180,12 +180,12 @@ namespace Validation
                                 {
                                     if (DynamicCallSites.Error.Child.Text.ToLower().Contains(StringTable.Decode(651145).ToLower()) == true)
                                     {
-                                        i = i + 2;
+                                        score = score + 2;
                                     }
 
                                     if (DynamicCallSites.Error.Child.Child.Count == 3)
                                     {
-                                        i = i + 4;
+                                        score = score + 4;
                                     }
 
                                     for (j = 1; j <= DynamicCallSites.Error.Child.Child.Count; j++)
@@ -194,17 +194,17 @@ namespace Validation
 
                                         if (DynamicCallSites.Error.Child.Child.IsAssistant == true)
                                         {
-                                            h++;
+                                            assistantCount++;
                                         }
                                         else
                                         {
-                                            g++;
+                                            ordinaryCount++;
                                         }
                                     }
 
-                                    if (i == 6 && h == 1 && g == 2)
+                                    if (score == 6 && assistantCount == 1 && ordinaryCount == 2)
                                     {
-                                        if (ResultReporter.Report(taskNumber, i, (g + g + g + i + i + i + i).ToString().Trim()) == true)
+                                        if (ResultReporter.Report(taskNumber, score, (ordinaryCount + ordinaryCount + ordinaryCount + score + score + score + score).ToString().Trim()) == true)
                                         {
                                             return 1;
                                         }
@@ -217,12 +217,12 @@ namespace Validation
                                     // surrounding whitespace is trimmed.
                                     if (DynamicCallSites.Error.Child.Text.ToLower().Contains(StringTable.Decode(1176379).ToLower()) == true || DynamicCallSites.Error.Child.Text.ToLower().Contains(StringTable.Decode(1176480).ToLower()) == true || DynamicCallSites.Error.Child.Text.ToLower().Replace(StringTable.Decode(20656), "").Trim().Contains(StringTable.Decode(1176515)) == true)
                                     {
-                                        i = i + 2;
+                                        score = score + 2;
                                     }
 
                                     if (DynamicCallSites.Error.Child.Child.Count == 3)
                                     {
-                                        i = i + 4;
+                                        score = score + 4;
                                     }
 
                                     for (j = 1; j <= DynamicCallSites.Error.Child.Child.Count; j++)
@@ -231,17 +231,17 @@ namespace Validation
 
                                         if (DynamicCallSites.Error.Child.Child.IsAssistant == true)
                                         {
-                                            h++;
+                                            assistantCount++;
                                         }
                                         else
                                         {
-                                            g++;
+                                            ordinaryCount++;
                                         }
                                     }
 
-                                    if (i == 6 && h == 1 && g == 2)
+                                    if (score == 6 && assistantCount == 1 && ordinaryCount == 2)
                                     {
-                                        if (ResultReporter.Report(taskNumber, i, (g + g + g + i + i + i + i).ToString().Trim()) == true)
+                                        if (ResultReporter.Report(taskNumber, score, (ordinaryCount + ordinaryCount + ordinaryCount + score + score + score + score).ToString().Trim()) == true)
                                         {
                                             return 1;
                                         }
