@@ -17,21 +17,21 @@ namespace Validation {
     /// falls through to the final return of 0.
     /// </summary>
     public static int ValidateDiagram(int taskId) {
-      var d = "";
+      var extractFolder = "";
       // The working folder under the output folder is released, deleted and recreated, so files
       // unpacked by an earlier run never mix with this one; failures of either step are swallowed.
-      d = StateHolder.OutputFolder +
+      extractFolder = StateHolder.OutputFolder +
           StringTable.Decode(
             258113);
-      MaintenanceRunner.PrepareFolder(d);
+      MaintenanceRunner.PrepareFolder(extractFolder);
       try {
-        Directory.Delete(d, true);
+        Directory.Delete(extractFolder, true);
       }catch {}
       try{
-        var aq = Directory.CreateDirectory(d);
+        Directory.CreateDirectory(extractFolder);
       }catch{}
-	  var e = 0;
-      int k;
+	  var score = 0;
+      int detailValue;
       if (((Application) SlideColorizer.PowerPointApp).Presentations.Count>0) {
         if (
           SlideColorizer.ActivePresentation !=null) {
@@ -159,57 +159,55 @@ namespace Validation {
                                   // any neighbour or its text is missing; the catch then leaves
                                   // the score unreported and the method falls through.
                                   try {
-                                    var jb = ((_Slide) ((_Presentation)
+                                    var nextOfSecond = ((_Slide) ((_Presentation)
                                       SlideColorizer.
                                        ActivePresentation)
                                       .
                                        Slides[1]).Shapes[2]
                                       .Diagram.Nodes[2].NextNode().TextShape.
                                       TextFrame.TextRange.Text;
-                                    var jl = ((_Slide) ((_Presentation)
+                                    var nextOfThird = ((_Slide) ((_Presentation)
                                       SlideColorizer.
                                        ActivePresentation)
                                       .
                                        Slides[1]).Shapes[2]
                                       .Diagram.Nodes[3].NextNode().TextShape.
                                       TextFrame.TextRange.Text;
-                                    var jv = ((_Slide) ((_Presentation)
+                                    var nextOfFourth = ((_Slide) ((_Presentation)
                                       SlideColorizer.
                                        ActivePresentation)
                                       .
                                        Slides[1]).Shapes[2]
                                       .Diagram.Nodes[4].NextNode().TextShape.
                                       TextFrame.TextRange.Text;
-                                    var jq = ((_Slide) ((_Presentation)
+                                    var previousOfFifth = ((_Slide) ((_Presentation)
                                       SlideColorizer.
                                        ActivePresentation)
                                       .
                                        Slides[1]).Shapes[2]
                                       .Diagram.Nodes[5].PrevNode().TextShape.
                                       TextFrame.TextRange.Text;
-                                    var km = ((_Slide) ((_Presentation)
+                                    var previousOfFourth = ((_Slide) ((_Presentation)
                                       SlideColorizer.
                                        ActivePresentation)
                                       .
                                        Slides[1]).Shapes[2]
                                       .Diagram.Nodes[4].PrevNode().TextShape.
                                       TextFrame.TextRange.Text;
-                                    var kq = ((_Slide) ((_Presentation)
+                                    var previousOfThird = ((_Slide) ((_Presentation)
                                       SlideColorizer.
                                        ActivePresentation)
                                       .
                                        Slides[1]).Shapes[2]
                                       .Diagram.Nodes[3].PrevNode().TextShape.
                                       TextFrame.TextRange.Text;
-                                    // The score passed as text is four times e, so a pass reports
+                                    // The detail passed as text is four times score, so a pass reports
                                     // "4".
-                                    e = 1;
-                                    int kv = taskId;
-                                    int kw = e;
-                                    k = e + e + e + e;
+                                    score = 1;
+                                    detailValue = score + score + score + score;
                                     if (ResultReporter.
-                                      Report(kv, kw,
-                                        k.ToString().Trim()))
+                                      Report(taskId, score,
+                                        detailValue.ToString().Trim()))
                                     {
                                       return 1;
                                     }
@@ -224,7 +222,7 @@ namespace Validation {
            .Save();
 
 
-          var kj = ((_Presentation)
+          var fullName = ((_Presentation)
             SlideColorizer.ActivePresentation)
            .FullName;
 
@@ -243,14 +241,14 @@ namespace Validation {
           // name.
           Thread.Sleep(1000);
           MemoryCleaner.Refresh();
-          if (DynamicCallSites.ExtractPackage(kj,
-            d) && DynamicCallSites.
+          if (DynamicCallSites.ExtractPackage(fullName,
+            extractFolder) && DynamicCallSites.
              Batch.Entries[
                 1]
            .Kind == 1) {
             // A first entry that fails to load gives 0 at once, without a report.
             if (
-              DynamicCallSites.LoadXmlDocument(d +
+              DynamicCallSites.LoadXmlDocument(extractFolder +
                 StringTable.Decode(
                   1170960) +
                 DynamicCallSites.
@@ -260,15 +258,15 @@ namespace Validation {
                .Name) is null)
             {
               return 0; }
-            if (DynamicCallSites.TryLoad(d +
+            if (DynamicCallSites.TryLoad(extractFolder +
               StringTable.Decode(1170960) +
               DynamicCallSites.Batch.
                Entries[1]
                .Files[1].Name))
             {
-              // e is reset and counts the two markup conditions; both must hold before the score
+              // score is reset and counts the two markup conditions; both must hold before the score
               // is reported.
-              e = 0;
+              score = 0;
               DynamicCallSites.Error.Index =
                 1;
               if (DynamicCallSites.Error.
@@ -281,23 +279,23 @@ namespace Validation {
                  .Text ==
                 StringTable.Decode(
                   1170987)) {
-                e++; }
+                score++; }
               // The parent of the matched node must be at level 4.
               if (
                 DynamicCallSites.Error.
                  Child.Child.
                  Count ==
                 4) {
-                e++; }
-              if (e == 2) {
-	            // e is set back to 1 so the report uses the same value and "4" score as the chart
+                score++; }
+              if (score == 2) {
+	            // score is set back to 1 so the report uses the same value and "4" score as the chart
 	            // path.
-	            e = 1;
+	            score = 1;
 
                 if (ResultReporter.
                   Report(
-                    taskId, e,
-                    (e + e + e + e).ToString().Trim())) {
+                    taskId, score,
+                    (score + score + score + score).ToString().Trim())) {
                   return 1;}
               }}}}}
       return 0;
