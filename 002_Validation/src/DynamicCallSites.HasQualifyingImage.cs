@@ -14,21 +14,21 @@ namespace Validation
         /// </summary>
         public static bool HasQualifyingImage()
         {
-            object d = MissingArgs.ActiveDocument;
+            object document = MissingArgs.ActiveDocument;
             try
             {
                 if (StateHolder.AccessVersion == StringTable.Decode(1986))
                 {
-                    if ((dynamic)ReadDynamicMember(ReadDynamicMember(d, StringTable.Decode(327280)), StringTable.Decode(93794)) == 1)
+                    if ((dynamic)ReadDynamicMember(ReadDynamicMember(document, StringTable.Decode(327280)), StringTable.Decode(93794)) == 1)
                     {
                         // Collections reached through late binding are also 1-based here, so [1]
                         // is the only item after the count check above.
-                        object firstItem = ((dynamic)ReadDynamicMember(d, StringTable.Decode(327280), CSharpBinderFlags.ResultIndexed))[1];
+                        object firstItem = ((dynamic)ReadDynamicMember(document, StringTable.Decode(327280), CSharpBinderFlags.ResultIndexed))[1];
                         if ((dynamic)ReadDynamicMember(firstItem, StringTable.Decode(20172)) >= 150)
                         {
                             // This branch reads position (2, 2), while the other two read (1, 2);
                             // the expected text is lower-cased before the call.
-                            if ((dynamic)CallDynamicMember(ReadNestedValue(d, 2, 2), StringTable.Decode(192332), StringTable.Decode(331048).ToLower()))
+                            if ((dynamic)CallDynamicMember(ReadNestedValue(document, 2, 2), StringTable.Decode(192332), StringTable.Decode(331048).ToLower()))
                             {
                                 return true;
                             }
@@ -43,7 +43,7 @@ namespace Validation
                     {
                         // The Word branch reads position (1, 2) and compares against a string that
                         // is not lower-cased, unlike the other two branches.
-                        if ((dynamic)CallDynamicMember(ReadNestedValue(d, 1, 2), StringTable.Decode(192332), StringTable.Decode(331067)))
+                        if ((dynamic)CallDynamicMember(ReadNestedValue(document, 1, 2), StringTable.Decode(192332), StringTable.Decode(331067)))
                         {
                             return true;
                         }
@@ -51,12 +51,12 @@ namespace Validation
                 }
                 else
                 {
-                    if ((dynamic)ReadDynamicMember(ReadDynamicMember(d, StringTable.Decode(327280)), StringTable.Decode(93794)) == 1)
+                    if ((dynamic)ReadDynamicMember(ReadDynamicMember(document, StringTable.Decode(327280)), StringTable.Decode(93794)) == 1)
                     {
-                        object firstItem = ((dynamic)ReadDynamicMember(d, StringTable.Decode(327280), CSharpBinderFlags.ResultIndexed))[1];
+                        object firstItem = ((dynamic)ReadDynamicMember(document, StringTable.Decode(327280), CSharpBinderFlags.ResultIndexed))[1];
                         if ((dynamic)ReadDynamicMember(firstItem, StringTable.Decode(20172)) >= 150)
                         {
-                            if ((dynamic)CallDynamicMember(ReadNestedValue(d, 1, 2), StringTable.Decode(192332), StringTable.Decode(331080).ToLower()))
+                            if ((dynamic)CallDynamicMember(ReadNestedValue(document, 1, 2), StringTable.Decode(192332), StringTable.Decode(331080).ToLower()))
                             {
                                 return true;
                             }
