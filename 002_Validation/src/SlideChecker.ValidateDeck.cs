@@ -29,65 +29,63 @@ namespace Validation
 
 
         /// <summary>
-        /// Grades the submitted deck for one task. Each passed check adds one to e and is marked by
-        /// its check number. Each failed check appends its failure text to v. The checks for a
+        /// Grades the submitted deck for one task. Each passed check adds one to score and is marked by
+        /// its check number. Each failed check appends its failure text to failures. The checks for a
         /// slide run only when the deck has at least that many slides.
         /// </summary>
         public static int ValidateDeck(int taskNumber)
         {
-            string d = "";
+            string extractFolder = "";
             // Empties the working folder by deleting it and recreating it. Errors are swallowed,
             // so a folder that is missing or locked does not stop grading.
-            d = StateHolder.OutputFolder + StringTable.Decode(258113);
-            MaintenanceRunner.PrepareFolder(d);
+            extractFolder = StateHolder.OutputFolder + StringTable.Decode(258113);
+            MaintenanceRunner.PrepareFolder(extractFolder);
             try
             {
-                Directory.Delete(d, true);
+                Directory.Delete(extractFolder, true);
             }
             catch
             {
             }
             try
             {
-                DirectoryInfo zip = Directory.CreateDirectory(d);
+                Directory.CreateDirectory(extractFolder);
             }
             catch
             {
             }
-            int e = 0;
+            int score = 0;
             int k = 0;
-            int q = 0;
-            int s = 0;
-            string v = "";
+            int matchCount = 0;
+            int lastPosition = 0;
+            string failures = "";
             string x = "";
             int ie = 0;
-            bool by = false;
+            bool markersInOrder = false;
             Microsoft.Office.Interop.PowerPoint.Shape ba = null;
             Microsoft.Office.Interop.PowerPoint.Shape[] dp = new Microsoft.Office.Interop.PowerPoint.Shape[1];
-            bool eb = false;
-            e = 0;
-            v = "";
+            bool designFailed = false;
+            score = 0;
+            failures = "";
             x = "";
             SlideColorizer.Presentation = null;
             SlideColorizer.Presentation = null;
 
-            ref var em = ref SlideColorizer.Presentation;
-            string en = StateHolder.DatabasePath, eo = StringTable.Decode(1183598);
             // The path suffix is appended only when one of the four check flags is set.
-            bool ep = ShadowCheckEnabled || SlideCheckEnabled || ShapeCheckEnabled || ExportCheckEnabled, er = OpenPresentation(ref em, en + eo + MaintenanceRunner.Choose(ep, StringTable.Decode(367282), "").ToString());
-            PowerPoint.Application xx = SlideColorizer.PowerPointApp;
+            OpenPresentation(ref SlideColorizer.Presentation, StateHolder.DatabasePath + StringTable.Decode(1183598) + MaintenanceRunner.Choose(ShadowCheckEnabled || SlideCheckEnabled || ShapeCheckEnabled || ExportCheckEnabled, StringTable.Decode(367282), "").ToString());
+            PowerPoint.Application application = SlideColorizer.PowerPointApp;
             // Reuses a presentation already open in PowerPoint when its full name matches one of
             // the expected paths. Names are lowercased so path case does not matter. The
             // collection is 1-based.
-            if (xx != null) if (xx.Presentations.Count > 0)
-                    for (k = 1; k <= xx.Presentations.Count; k++)
+            if (application != null) if (application.Presentations.Count > 0)
+                    for (k = 1; k <= application.Presentations.Count; k++)
                     {
-                        if (xx.Presentations[k].FullName.ToLower() == (StateHolder.DatabasePath + StringTable.Decode(1183659)).ToLower() || xx.Presentations[k].FullName.ToLower() == (StateHolder.DatabasePath + StringTable.Decode(1183598)).ToLower()
-                            || xx.Presentations[k].FullName.ToLower() == StringTable.Decode(1183722).ToLower() || xx.Presentations[k].FullName.ToLower() == (StateHolder.DatabasePath + StringTable.Decode(1183745)).ToLower()
-                            || xx.Presentations[k].FullName.ToLower() == (StateHolder.DatabasePath + StringTable.Decode(1183598)).ToLower())
+                        if (application.Presentations[k].FullName.ToLower() == (StateHolder.DatabasePath + StringTable.Decode(1183659)).ToLower() || application.Presentations[k].FullName.ToLower() == (StateHolder.DatabasePath + StringTable.Decode(1183598)).ToLower()
+                            || application.Presentations[k].FullName.ToLower() == StringTable.Decode(1183722).ToLower() || application.Presentations[k].FullName.ToLower() == (StateHolder.DatabasePath + StringTable.Decode(1183745)).ToLower()
+                            || application.Presentations[k].FullName.ToLower() == (StateHolder.DatabasePath + StringTable.Decode(1183598)).ToLower())
                         {
 
-                            SlideColorizer.Presentation = xx.Presentations[k];
+                            SlideColorizer.Presentation = application.Presentations[k];
                             break;
                         }
                     }
@@ -112,13 +110,13 @@ namespace Validation
                 if (SlideColorizer.Presentation.Slides.Count == 8)
                 {
                     MaintenanceRunner.MarkPassed(2838, true);
-                    e++;
+                    score++;
                 }
                 else
                 {
-                    v = v + MaintenanceRunner.FailMessage(2838, false);
+                    failures = failures + MaintenanceRunner.FailMessage(2838, false);
                 }
-                eb = false;
+                designFailed = false;
                 // In Classic state the template name must match as a whole. Otherwise every
                 // slide's design name must contain one of three texts.
                 if (StateHolder.CurrentState == Difficulty.PrinterStates.Classic)
@@ -126,11 +124,11 @@ namespace Validation
                     if (SlideColorizer.Presentation.TemplateName.ToString().ToLower() == StringTable.Decode(1183804).ToLower())
                     {
                         MaintenanceRunner.MarkPassed(2839, true);
-                        e++;
+                        score++;
                     }
                     else
                     {
-                        v = v + MaintenanceRunner.FailMessage(2839, false);
+                        failures = failures + MaintenanceRunner.FailMessage(2839, false);
                     }
                 }
                 else
@@ -149,17 +147,17 @@ namespace Validation
                                     MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), k.ToString());
                                     // Each failing slide adds its own failure text, while the
                                     // design check is scored at most once.
-                                    v = v + MaintenanceRunner.FailMessage(2839, true);
-                                    eb = true;
+                                    failures = failures + MaintenanceRunner.FailMessage(2839, true);
+                                    designFailed = true;
                                 }
                             }
                         }
                     }
                     // The design is scored only when no slide failed.
-                    if (!eb)
+                    if (!designFailed)
                     {
                         MaintenanceRunner.MarkPassed(2839, true);
-                        e++;
+                        score++;
                     }
                 }
                 // seite 1
@@ -196,16 +194,16 @@ namespace Validation
                             if (x.ToLower() == StringTable.Decode(1183819).ToLower())
                             {
                                 MaintenanceRunner.MarkPassed(2840, true);
-                                e++;
+                                score++;
                             }
                             else
                             {
-                                v = v + MaintenanceRunner.FailMessage(2840, false);
+                                failures = failures + MaintenanceRunner.FailMessage(2840, false);
                             }
                         }
                         else
                         {
-                            v = v + MaintenanceRunner.FailMessage(2841, false);
+                            failures = failures + MaintenanceRunner.FailMessage(2841, false);
                         }
                     }
                     if (MaintenanceRunner.UpperBound(dp) > 1)
@@ -218,16 +216,16 @@ namespace Validation
                             if (x.ToLower() == StringTable.Decode(1183828).ToLower())
                             {
                                 MaintenanceRunner.MarkPassed(2842, true);
-                                e++;
+                                score++;
                             }
                             else
                             {
-                                v = v + MaintenanceRunner.FailMessage(2842, false);
+                                failures = failures + MaintenanceRunner.FailMessage(2842, false);
                             }
                         }
                         else
                         {
-                            v = v + MaintenanceRunner.FailMessage(2843, false);
+                            failures = failures + MaintenanceRunner.FailMessage(2843, false);
 
                         }
                     }
@@ -258,16 +256,16 @@ namespace Validation
                             if (x.ToLower() == StringTable.Decode(1183865).ToLower())
                             {
                                 MaintenanceRunner.MarkPassed(2847, true);
-                                e++;
+                                score++;
                             }
                             else
                             {
-                                v = v + MaintenanceRunner.FailMessage(2847, false);
+                                failures = failures + MaintenanceRunner.FailMessage(2847, false);
                             }
                         }
                         else
                         {
-                            v = v + MaintenanceRunner.FailMessage(2848, false);
+                            failures = failures + MaintenanceRunner.FailMessage(2848, false);
 
                         }
                     }
@@ -284,16 +282,16 @@ namespace Validation
                             if (x.ToLower() == StringTable.Decode(1183880).ToLower())
                             {
                                 MaintenanceRunner.MarkPassed(2849, true);
-                                e++;
+                                score++;
                             }
                             else
                             {
-                                v = v + MaintenanceRunner.FailMessage(2849, false);
+                                failures = failures + MaintenanceRunner.FailMessage(2849, false);
                             }
                         }
                         else
                         {
-                            v = v + MaintenanceRunner.FailMessage(2850, false);
+                            failures = failures + MaintenanceRunner.FailMessage(2850, false);
 
                         }
                     }
@@ -325,16 +323,16 @@ namespace Validation
                             if ((x.ToLower() == StringTable.Decode(1184784).ToLower() || x.ToLower() == StringTable.Decode(1184784).ToLower()))
                             {
                                 MaintenanceRunner.MarkPassed(2851, true);
-                                e++;
+                                score++;
                             }
                             else
                             {
-                                v = v + MaintenanceRunner.FailMessage(2851, false);
+                                failures = failures + MaintenanceRunner.FailMessage(2851, false);
                             }
                         }
                         else
                         {
-                            v = v + MaintenanceRunner.FailMessage(2852, false);
+                            failures = failures + MaintenanceRunner.FailMessage(2852, false);
 
                         }
                     }
@@ -350,16 +348,16 @@ namespace Validation
                             if ((x.ToLower() == StringTable.Decode(1184813).ToLower()))
                             {
                                 MaintenanceRunner.MarkPassed(2853, true);
-                                e++;
+                                score++;
                             }
                             else
                             {
-                                v = v + MaintenanceRunner.FailMessage(2853, false);
+                                failures = failures + MaintenanceRunner.FailMessage(2853, false);
                             }
                         }
                         else
                         {
-                            v = v + MaintenanceRunner.FailMessage(2854, false);
+                            failures = failures + MaintenanceRunner.FailMessage(2854, false);
 
                         }
                     }
@@ -389,16 +387,16 @@ namespace Validation
                             if ((x.ToLower() == StringTable.Decode(1185097).ToLower() || x.ToLower() == StringTable.Decode(1185136).ToLower()))
                             {
                                 MaintenanceRunner.MarkPassed(2858, true);
-                                e++;
+                                score++;
                             }
                             else
                             {
-                                v = v + MaintenanceRunner.FailMessage(2858, false);
+                                failures = failures + MaintenanceRunner.FailMessage(2858, false);
                             }
                         }
                         else
                         {
-                            v = v + MaintenanceRunner.FailMessage(2859, false);
+                            failures = failures + MaintenanceRunner.FailMessage(2859, false);
 
                         }
                     }
@@ -419,7 +417,7 @@ namespace Validation
                             // picture formatting throw here and are skipped.
                             try
                             {
-                                var d9 = SlideColorizer.Presentation.Slides[4].Shapes[k].PictureFormat.ColorType;
+                                var colorType = SlideColorizer.Presentation.Slides[4].Shapes[k].PictureFormat.ColorType;
                                 ie = ie + 1;
                                 Array.Resize(ref dp, ie + 1);
                                 dp[ie] = SlideColorizer.Presentation.Slides[4].Shapes[k];
@@ -431,7 +429,7 @@ namespace Validation
                     }
 
 
-                    var ec = new Microsoft.Office.Interop.PowerPoint.Shape[3];
+                    var lastPictures = new Microsoft.Office.Interop.PowerPoint.Shape[3];
                     if (MaintenanceRunner.UpperBound(dp) > 0)
                     {
                         // At least one picture was found on slide 4. The exact count is checked
@@ -444,19 +442,19 @@ namespace Validation
                         if (MaintenanceRunner.UpperBound(dp) == 4)
                         {
                             MaintenanceRunner.MarkPassed(2863, true);
-                            e++;
-                            ec[1] = dp[3];
-                            ec[2] = dp[4];
-                            SortShapes(ref ec, StringTable.Decode(26715), false);
+                            score++;
+                            lastPictures[1] = dp[3];
+                            lastPictures[2] = dp[4];
+                            SortShapes(ref lastPictures, StringTable.Decode(26715), false);
                         }
                         else
                         {
-                            v = v + MaintenanceRunner.FailMessage(2863, false);
+                            failures = failures + MaintenanceRunner.FailMessage(2863, false);
                         }
                     }
                     else
                     {
-                        v = v + MaintenanceRunner.FailMessage(2864, false);
+                        failures = failures + MaintenanceRunner.FailMessage(2864, false);
                     }
                 }
                 // ENDE Seite 4
@@ -484,16 +482,16 @@ namespace Validation
                             if (x.ToLower() == StringTable.Decode(1185175).ToLower())
                             {
                                 MaintenanceRunner.MarkPassed(2865, true);
-                                e++;
+                                score++;
                             }
                             else
                             {
-                                v = v + MaintenanceRunner.FailMessage(2865, false);
+                                failures = failures + MaintenanceRunner.FailMessage(2865, false);
                             }
                         }
                         else
                         {
-                            v = v + MaintenanceRunner.FailMessage(2865, false);
+                            failures = failures + MaintenanceRunner.FailMessage(2865, false);
 
                         }
                     }
@@ -512,7 +510,7 @@ namespace Validation
                         {
                             try
                             {
-                                var qn = SlideColorizer.Presentation.Slides[5].Shapes[k].PictureFormat.ColorType;
+                                var colorType = SlideColorizer.Presentation.Slides[5].Shapes[k].PictureFormat.ColorType;
                                 ie = ie + 1;
                                 Array.Resize(ref dp, ie + 1);
                                 dp[ie] = SlideColorizer.Presentation.Slides[5].Shapes[k];
@@ -526,24 +524,24 @@ namespace Validation
                     {
                         MaintenanceRunner.MarkPassed(2871, true);
                         SortShapes(ref dp, StringTable.Decode(26715), false);
-                        var ed = new Microsoft.Office.Interop.PowerPoint.Shape[3];
+                        var firstPictures = new Microsoft.Office.Interop.PowerPoint.Shape[3];
                         // Slide 5 also needs exactly four pictures.
                         if (MaintenanceRunner.UpperBound(dp) == 4)
                         {
                             MaintenanceRunner.MarkPassed(2870, true);
-                            e++;
-                            ed[1] = dp[1];
-                            ed[2] = dp[2];
-                            SortShapes(ref ed, StringTable.Decode(26632), false);
+                            score++;
+                            firstPictures[1] = dp[1];
+                            firstPictures[2] = dp[2];
+                            SortShapes(ref firstPictures, StringTable.Decode(26632), false);
                         }
                         else
                         {
-                            v = v + MaintenanceRunner.FailMessage(2870, false);
+                            failures = failures + MaintenanceRunner.FailMessage(2870, false);
                         }
                     }
                     else
                     {
-                        v = v + MaintenanceRunner.FailMessage(2871, false);
+                        failures = failures + MaintenanceRunner.FailMessage(2871, false);
                     }
                 }
 
@@ -572,16 +570,16 @@ namespace Validation
                             if ((x.ToLower() == StringTable.Decode(1185212).ToLower()))
                             {
                                 MaintenanceRunner.MarkPassed(2872, true);
-                                e++;
+                                score++;
                             }
                             else
                             {
-                                v = v + MaintenanceRunner.FailMessage(2872, false);
+                                failures = failures + MaintenanceRunner.FailMessage(2872, false);
                             }
                         }
                         else
                         {
-                            v = v + MaintenanceRunner.FailMessage(2873, false);
+                            failures = failures + MaintenanceRunner.FailMessage(2873, false);
                         }
                     }
                     //		Video
@@ -605,33 +603,33 @@ namespace Validation
                             if (ba.MediaType == Microsoft.Office.Interop.PowerPoint.PpMediaType.ppMediaTypeMovie)
                             {
                                 MaintenanceRunner.MarkPassed(2875, true);
-                                e++;
+                                score++;
                                 // The linked source must be the expected file under DatabasePath,
                                 // compared case-insensitively. This is scored only after the
                                 // movie-type check has passed.
                                 if (ba.LinkFormat.SourceFullName.ToString().ToLower() == (StateHolder.DatabasePath + StringTable.Decode(1185223)).ToLower())
                                 {
                                     MaintenanceRunner.MarkPassed(2874, true);
-                                    e++;
+                                    score++;
                                 }
                                 else
                                 {
-                                    v = v + MaintenanceRunner.FailMessage(2874, false);
+                                    failures = failures + MaintenanceRunner.FailMessage(2874, false);
                                 }
                             }
                             else
                             {
-                                v = v + MaintenanceRunner.FailMessage(2875, false);
+                                failures = failures + MaintenanceRunner.FailMessage(2875, false);
                             }
                         }
                         catch
                         {
-                            v = v + MaintenanceRunner.FailMessage(2875, false);
+                            failures = failures + MaintenanceRunner.FailMessage(2875, false);
                         }
                     }
                     else
                     {
-                        v = v + MaintenanceRunner.FailMessage(2876, false);
+                        failures = failures + MaintenanceRunner.FailMessage(2876, false);
                     }
                 }
                 //Ende┌Seite 6
@@ -659,16 +657,16 @@ namespace Validation
                             if (x.ToLower() == StringTable.Decode(1185288).ToLower())
                             {
                                 MaintenanceRunner.MarkPassed(2882, true);
-                                e++;
+                                score++;
                             }
                             else
                             {
-                                v = v + MaintenanceRunner.FailMessage(2882, false);
+                                failures = failures + MaintenanceRunner.FailMessage(2882, false);
                             }
                         }
                         else
                         {
-                            v = v + MaintenanceRunner.FailMessage(2883, false);
+                            failures = failures + MaintenanceRunner.FailMessage(2883, false);
                         }
                     }
                     //		Diagramm
@@ -696,7 +694,7 @@ namespace Validation
                         }
                         try
                         {
-                            q = int.Parse(MaintenanceRunner.GetProperty(SlideColorizer.Presentation.Slides[7].Shapes[k].OLEFormat.Object, StringTable.Decode(323386)).ToString());
+                            matchCount = int.Parse(MaintenanceRunner.GetProperty(SlideColorizer.Presentation.Slides[7].Shapes[k].OLEFormat.Object, StringTable.Decode(323386)).ToString());
                             ba = SlideColorizer.Presentation.Slides[7].Shapes[k];
                             break;
 
@@ -710,7 +708,7 @@ namespace Validation
                         MaintenanceRunner.MarkPassed(2137, true);
 
 
-                        PowerPoint.Chart cc = null;
+                        PowerPoint.Chart chart = null;
                         // When any of the four check flags is set, the slide and shape are
                         // selected and memory is refreshed before the Chart is read. Otherwise the
                         // chart comes from the OLE object, read differently in Classic state.
@@ -719,29 +717,29 @@ namespace Validation
                             SlideColorizer.Presentation.Slides[7].Select();
                             ba.Select(MsoTriState.msoTrue);
                             MemoryCleaner.Refresh();
-                            cc = ba.Chart;
+                            chart = ba.Chart;
                         }
                         else
                         {
                             if (StateHolder.CurrentState == Difficulty.PrinterStates.Classic)
                             {
-                                cc = (PowerPoint.Chart)MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185341));
+                                chart = (PowerPoint.Chart)MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185341));
 
                             }
                             else
                             {
-                                cc = (PowerPoint.Chart)ba.OLEFormat.Object;
+                                chart = (PowerPoint.Chart)ba.OLEFormat.Object;
 
                             }
                         }
-                        if (cc.ChartType == XlChartType.xlColumnClustered)
+                        if (chart.ChartType == XlChartType.xlColumnClustered)
                         {
                             MaintenanceRunner.MarkPassed(2884, true);
-                            e++;
+                            score++;
                         }
                         else
                         {
-                            v = v + MaintenanceRunner.FailMessage(2884, false);
+                            failures = failures + MaintenanceRunner.FailMessage(2884, false);
                         }
                         if (ShadowCheckEnabled || SlideCheckEnabled || ShapeCheckEnabled || ExportCheckEnabled)
                         {
@@ -765,56 +763,56 @@ namespace Validation
                             // into the working folder. The chart file is read only when slide 7
                             // holds exactly one chart, so ambiguous slides skip the XML
                             // comparison.
-                            if (DynamicCallSites.ExtractPackage(StateHolder.DatabasePath + StringTable.Decode(1185360), d) == true)
+                            if (DynamicCallSites.ExtractPackage(StateHolder.DatabasePath + StringTable.Decode(1185360), extractFolder) == true)
                             {
                                 if (DynamicCallSites.Batch.Entries[7].FileCount == 1)
                                 {
-                                    MSXML.DOMDocument jb = DynamicCallSites.LoadXmlDocument(d + StringTable.Decode(1156725) + DynamicCallSites.Batch.Entries[7].Files[1].Name);
-                                    q = 0;
-                                    // q counts how many of the seven chart attributes match their
-                                    // expected values. The data check passes only when q reaches
+                                    MSXML.DOMDocument chartDocument = DynamicCallSites.LoadXmlDocument(extractFolder + StringTable.Decode(1156725) + DynamicCallSites.Batch.Entries[7].Files[1].Name);
+                                    matchCount = 0;
+                                    // matchCount counts how many of the seven chart attributes match their
+                                    // expected values. The data check passes only when matchCount reaches
                                     // exactly 7 and the ordered marker search also succeeded.
-                                    var kd = DynamicCallSites.FindNode(jb, StringTable.Decode(371208), StringTable.Decode(371293), StringTable.Decode(1156977), StringTable.Decode(360770), StringTable.Decode(16172));
-                                    if (DynamicCallSites.GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16172)), StringTable.Decode(1157490)) == StringTable.Decode(118619)) q++;
-                                    if (DynamicCallSites.GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16461)), StringTable.Decode(1157490)) == StringTable.Decode(37246)) q++;
-                                    if (DynamicCallSites.GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(38012)), StringTable.Decode(1157490)) == StringTable.Decode(37275)) q++;
-                                    if (DynamicCallSites.GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(37978)), StringTable.Decode(1157490)) == StringTable.Decode(37158)) q++;
-                                    if (DynamicCallSites.GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(38577)), StringTable.Decode(1157490)) == StringTable.Decode(37586)) q++;
-                                    if (DynamicCallSites.GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(70787)), StringTable.Decode(1157490)) == StringTable.Decode(357144)) q++;
-                                    if (DynamicCallSites.GetAttributeValue(DynamicCallSites.FindChildNode(kd, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(192754)), StringTable.Decode(1157490)) == StringTable.Decode(37453)) q++;
-                                    by = false;
-                                    ProcessTextReader.Content = MaintenanceRunner.ReadAllText(d + StringTable.Decode(1156725) + DynamicCallSites.Batch.Entries[7].Files[1].Name);
+                                    var chartNode = DynamicCallSites.FindNode(chartDocument, StringTable.Decode(371208), StringTable.Decode(371293), StringTable.Decode(1156977), StringTable.Decode(360770), StringTable.Decode(16172));
+                                    if (DynamicCallSites.GetAttributeValue(DynamicCallSites.FindChildNode(chartNode, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16172)), StringTable.Decode(1157490)) == StringTable.Decode(118619)) matchCount++;
+                                    if (DynamicCallSites.GetAttributeValue(DynamicCallSites.FindChildNode(chartNode, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(16461)), StringTable.Decode(1157490)) == StringTable.Decode(37246)) matchCount++;
+                                    if (DynamicCallSites.GetAttributeValue(DynamicCallSites.FindChildNode(chartNode, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(38012)), StringTable.Decode(1157490)) == StringTable.Decode(37275)) matchCount++;
+                                    if (DynamicCallSites.GetAttributeValue(DynamicCallSites.FindChildNode(chartNode, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(37978)), StringTable.Decode(1157490)) == StringTable.Decode(37158)) matchCount++;
+                                    if (DynamicCallSites.GetAttributeValue(DynamicCallSites.FindChildNode(chartNode, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(38577)), StringTable.Decode(1157490)) == StringTable.Decode(37586)) matchCount++;
+                                    if (DynamicCallSites.GetAttributeValue(DynamicCallSites.FindChildNode(chartNode, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(70787)), StringTable.Decode(1157490)) == StringTable.Decode(357144)) matchCount++;
+                                    if (DynamicCallSites.GetAttributeValue(DynamicCallSites.FindChildNode(chartNode, StringTable.Decode(1157423), StringTable.Decode(1157474), StringTable.Decode(1157483), StringTable.Decode(192754)), StringTable.Decode(1157490)) == StringTable.Decode(37453)) matchCount++;
+                                    markersInOrder = false;
+                                    ProcessTextReader.Content = MaintenanceRunner.ReadAllText(extractFolder + StringTable.Decode(1156725) + DynamicCallSites.Batch.Entries[7].Files[1].Name);
                                     // Looks for seven markers in the raw chart file, in order.
                                     // Each search starts at the previous hit, and the next marker
-                                    // counts only if it lies strictly after it (ef > s). by
+                                    // counts only if it lies strictly after it (markerPosition > lastPosition). markersInOrder
                                     // becomes true only when all seven are found in sequence, so a
                                     // missing or misplaced marker stops the chain.
-                                    int ef = MaintenanceRunner.InStr(1, ProcessTextReader.Content, StringTable.Decode(1185415), 1);
-                                    if (ef > 0)
+                                    int markerPosition = MaintenanceRunner.InStr(1, ProcessTextReader.Content, StringTable.Decode(1185415), 1);
+                                    if (markerPosition > 0)
                                     {
-                                        s = ef;
-                                        ef = MaintenanceRunner.InStr(s, ProcessTextReader.Content, StringTable.Decode(1185446), 1);
-                                        if (ef > s)
+                                        lastPosition = markerPosition;
+                                        markerPosition = MaintenanceRunner.InStr(lastPosition, ProcessTextReader.Content, StringTable.Decode(1185446), 1);
+                                        if (markerPosition > lastPosition)
                                         {
-                                            s = ef;
-                                            ef = MaintenanceRunner.InStr(s, ProcessTextReader.Content, StringTable.Decode(1185477), 1);
-                                            if (ef > s)
+                                            lastPosition = markerPosition;
+                                            markerPosition = MaintenanceRunner.InStr(lastPosition, ProcessTextReader.Content, StringTable.Decode(1185477), 1);
+                                            if (markerPosition > lastPosition)
                                             {
-                                                s = ef;
-                                                ef = MaintenanceRunner.InStr(s, ProcessTextReader.Content, StringTable.Decode(1185508), 1);
-                                                if (ef > s)
+                                                lastPosition = markerPosition;
+                                                markerPosition = MaintenanceRunner.InStr(lastPosition, ProcessTextReader.Content, StringTable.Decode(1185508), 1);
+                                                if (markerPosition > lastPosition)
                                                 {
-                                                    s = ef;
-                                                    ef = MaintenanceRunner.InStr(s, ProcessTextReader.Content, StringTable.Decode(1185539), 1);
-                                                    if (ef > s)
+                                                    lastPosition = markerPosition;
+                                                    markerPosition = MaintenanceRunner.InStr(lastPosition, ProcessTextReader.Content, StringTable.Decode(1185539), 1);
+                                                    if (markerPosition > lastPosition)
                                                     {
-                                                        s = ef;
-                                                        ef = MaintenanceRunner.InStr(s, ProcessTextReader.Content, StringTable.Decode(1185570), 1);
-                                                        if (ef > s)
+                                                        lastPosition = markerPosition;
+                                                        markerPosition = MaintenanceRunner.InStr(lastPosition, ProcessTextReader.Content, StringTable.Decode(1185570), 1);
+                                                        if (markerPosition > lastPosition)
                                                         {
-                                                            s = ef;
-                                                            ef = MaintenanceRunner.InStr(s, ProcessTextReader.Content, StringTable.Decode(1185601), 1);
-                                                            if (ef > s) by = true;
+                                                            lastPosition = markerPosition;
+                                                            markerPosition = MaintenanceRunner.InStr(lastPosition, ProcessTextReader.Content, StringTable.Decode(1185601), 1);
+                                                            if (markerPosition > lastPosition) markersInOrder = true;
                                                         }
                                                     }
                                                 }
@@ -825,14 +823,14 @@ namespace Validation
                             }
                             // Both conditions are needed: all seven attribute matches in the XML,
                             // and the ordered markers in the raw text.
-                            if (q == 7 && by != false)
+                            if (matchCount == 7 && markersInOrder != false)
                             {
                                 MaintenanceRunner.MarkPassed(2885, true);
-                                e++;
+                                score++;
                             }
                             else
                             {
-                                v = v + MaintenanceRunner.FailMessage(2885, false);
+                                failures = failures + MaintenanceRunner.FailMessage(2885, false);
                             }
                         }
                         else
@@ -862,13 +860,13 @@ namespace Validation
                                 // ToString lets a missing value add nothing instead of throwing.
                                 for (k = 0; k <= 2; k++)
                                 {
-                                    x = x + MaintenanceRunner.GetProperty(cc.Application, StringTable.Decode(1185933) + k.ToString() + StringTable.Decode(16030))?.ToString();
-                                    x = x + MaintenanceRunner.GetProperty(cc.Application, StringTable.Decode(1185968) + k.ToString() + StringTable.Decode(16030))?.ToString();
-                                    x = x + MaintenanceRunner.GetProperty(cc.Application, StringTable.Decode(1186003) + k.ToString() + StringTable.Decode(16030))?.ToString();
-                                    x = x + MaintenanceRunner.GetProperty(cc.Application, StringTable.Decode(1186038) + k.ToString() + StringTable.Decode(16030))?.ToString();
-                                    x = x + MaintenanceRunner.GetProperty(cc.Application, StringTable.Decode(1186073) + k.ToString() + StringTable.Decode(16030))?.ToString();
-                                    x = x + MaintenanceRunner.GetProperty(cc.Application, StringTable.Decode(1186108) + k.ToString() + StringTable.Decode(16030))?.ToString();
-                                    x = x + MaintenanceRunner.GetProperty(cc.Application, StringTable.Decode(1186143) + k.ToString() + StringTable.Decode(16030))?.ToString();
+                                    x = x + MaintenanceRunner.GetProperty(chart.Application, StringTable.Decode(1185933) + k.ToString() + StringTable.Decode(16030))?.ToString();
+                                    x = x + MaintenanceRunner.GetProperty(chart.Application, StringTable.Decode(1185968) + k.ToString() + StringTable.Decode(16030))?.ToString();
+                                    x = x + MaintenanceRunner.GetProperty(chart.Application, StringTable.Decode(1186003) + k.ToString() + StringTable.Decode(16030))?.ToString();
+                                    x = x + MaintenanceRunner.GetProperty(chart.Application, StringTable.Decode(1186038) + k.ToString() + StringTable.Decode(16030))?.ToString();
+                                    x = x + MaintenanceRunner.GetProperty(chart.Application, StringTable.Decode(1186073) + k.ToString() + StringTable.Decode(16030))?.ToString();
+                                    x = x + MaintenanceRunner.GetProperty(chart.Application, StringTable.Decode(1186108) + k.ToString() + StringTable.Decode(16030))?.ToString();
+                                    x = x + MaintenanceRunner.GetProperty(chart.Application, StringTable.Decode(1186143) + k.ToString() + StringTable.Decode(16030))?.ToString();
                                 }
                                 // An empty result means the application route gave no data, so the
                                 // OLE object is read instead, using rows 1 to 3 as in Classic
@@ -892,11 +890,11 @@ namespace Validation
                                 if (x.ToLower() == StringTable.Decode(1186178).ToLower() || x.ToLower() == StringTable.Decode(1186275).ToLower())
                                 {
                                     MaintenanceRunner.MarkPassed(2885, true);
-                                    e++;
+                                    score++;
                                 }
                                 else
                                 {
-                                    v = v + MaintenanceRunner.FailMessage(2885, false);
+                                    failures = failures + MaintenanceRunner.FailMessage(2885, false);
                                 }
                             }
                             else
@@ -906,29 +904,29 @@ namespace Validation
                                 if ((x.ToLower() == StringTable.Decode(1186338).ToLower()) || (x.ToLower() == StringTable.Decode(1186275).ToLower()) || (x.ToLower() == StringTable.Decode(1186178).ToLower()))
                                 {
                                     MaintenanceRunner.MarkPassed(2885, true);
-                                    e++;
+                                    score++;
                                 }
                                 else
                                 {
-                                    v = v + MaintenanceRunner.FailMessage(2885, false);
+                                    failures = failures + MaintenanceRunner.FailMessage(2885, false);
                                 }
                             }
                         }
                         // The primary value axis must have a minimum of exactly 1000 and a maximum
                         // of exactly 1900. Both must match.
-                        if (((PowerPoint.Axis)cc.Axes(PowerPoint.XlAxisType.xlValue, Microsoft.Office.Interop.PowerPoint.XlAxisGroup.xlPrimary)).MinimumScale == 1000 && ((PowerPoint.Axis)cc.Axes(PowerPoint.XlAxisType.xlValue, Microsoft.Office.Interop.PowerPoint.XlAxisGroup.xlPrimary)).MaximumScale == 1900)
+                        if (((PowerPoint.Axis)chart.Axes(PowerPoint.XlAxisType.xlValue, Microsoft.Office.Interop.PowerPoint.XlAxisGroup.xlPrimary)).MinimumScale == 1000 && ((PowerPoint.Axis)chart.Axes(PowerPoint.XlAxisType.xlValue, Microsoft.Office.Interop.PowerPoint.XlAxisGroup.xlPrimary)).MaximumScale == 1900)
                         {
                             MaintenanceRunner.MarkPassed(2886, true);
-                            e++;
+                            score++;
                         }
                         else
                         {
-                            v = v + MaintenanceRunner.FailMessage(2886, false);
+                            failures = failures + MaintenanceRunner.FailMessage(2886, false);
                         }
                     }
                     else
                     {
-                        v = v + MaintenanceRunner.FailMessage(2887, false);
+                        failures = failures + MaintenanceRunner.FailMessage(2887, false);
                     }
                 }
                 // Seite 8
@@ -955,45 +953,45 @@ namespace Validation
                             if (x.ToLower() == StringTable.Decode(1186508).ToLower())
                             {
                                 MaintenanceRunner.MarkPassed(2888, true);
-                                e++;
+                                score++;
                             }
                             else
                             {
-                                v = v + MaintenanceRunner.FailMessage(2888, false);
+                                failures = failures + MaintenanceRunner.FailMessage(2888, false);
                             }
                         }
                         else
                         {
-                            v = v + MaintenanceRunner.FailMessage(2889, false);
+                            failures = failures + MaintenanceRunner.FailMessage(2889, false);
                         }
                     }
                     // The master graphics on slide 8 must be hidden.
                     if (SlideColorizer.Presentation.Slides[8].DisplayMasterShapes == MsoTriState.msoFalse)
                     {
                         MaintenanceRunner.MarkPassed(2890, true);
-                        e++;
+                        score++;
                     }
                     else
                     {
-                        v = v + MaintenanceRunner.FailMessage(2890, false);
+                        failures = failures + MaintenanceRunner.FailMessage(2890, false);
                     }
                 }
                 // The looping check runs regardless of how many slides the deck has.
                 if (SlideColorizer.Presentation.SlideShowSettings.LoopUntilStopped == MsoTriState.msoTrue)
                 {
                     MaintenanceRunner.MarkPassed(2891, true);
-                    e++;
+                    score++;
                 }
                 else
                 {
-                    v = v + MaintenanceRunner.FailMessage(2891, false);
+                    failures = failures + MaintenanceRunner.FailMessage(2891, false);
                 }
             }
             else
             {
                 // The deck could not be found or opened, so only the open failure is reported and
                 // no other check runs.
-                v = v + MaintenanceRunner.FailMessage(2142, false);
+                failures = failures + MaintenanceRunner.FailMessage(2142, false);
             }
             // Office sessions are closed before results are reported.
             MaintenanceRunner.CloseOfficeSessions();
@@ -1002,19 +1000,19 @@ namespace Validation
             // instead.
             if (StateHolder.AccessVersion == StringTable.Decode(175247) || StateHolder.IsBatch)
             {
-                if (v == "" && SlideColorizer.State.IsCancelled == false)
+                if (failures == "" && SlideColorizer.State.IsCancelled == false)
                 {
-                    e = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
-                    if (ResultReporter.Report(taskNumber, e, e.ToString() + v) == true) return e; else return 0;
+                    score = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
+                    if (ResultReporter.Report(taskNumber, score, score.ToString() + failures) == true) return score; else return 0;
                 }
                 else
                 {
                     // Otherwise the collected failure texts are formatted for reporting.
-                    v = MaintenanceRunner.FinalizeErrors(v, ref MaintenanceRunner.SharedFlags);
+                    failures = MaintenanceRunner.FinalizeErrors(failures, ref MaintenanceRunner.SharedFlags);
                 }
             }
             // Outside the submit path, returns the number of checks passed.
-            return e;
+            return score;
 
 
 
