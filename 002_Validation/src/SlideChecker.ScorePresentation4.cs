@@ -27,7 +27,7 @@ namespace Validation
         {
 
             // q is the running score and s the accumulated failure notes. count is the per-slide
-            // progress marker read by each slide's catch. b, d, k, num and t are scratch values
+            // progress marker read by each slide's catch. found, d, k, num and t are scratch values
             // reused by several checks, so each check sets them before use.
             int q = 0;
             int count = 0;
@@ -38,25 +38,25 @@ namespace Validation
 
             string s = "";
 
-            bool b = false;
+            bool found = false;
             string d = "";
-            Microsoft.Office.Interop.PowerPoint.Shape AutoShape69 = null;
+            Microsoft.Office.Interop.PowerPoint.Shape foundShape = null;
             // shapes is always used 1-based. Slot 0 stays empty and each match is appended with
             // Array.Resize, so after n matches the upper bound is n. A fresh one-slot array
             // therefore means "nothing collected".
             Microsoft.Office.Interop.PowerPoint.Shape[] shapes = new Microsoft.Office.Interop.PowerPoint.Shape[1];
 
-            string tp4 = "";
+            string versionPart = "";
 
-            // tp4 is part of the exercise file name and depends on AccessVersion. For any other
+            // versionPart is part of the exercise file name and depends on AccessVersion. For any other
             // AccessVersion value it stays empty, and the name is built without it.
             if (StateHolder.AccessVersion == StringTable.Decode(1986))
             {
-                tp4 = StringTable.Decode(1179244);
+                versionPart = StringTable.Decode(1179244);
             }
             else if (StateHolder.AccessVersion == StringTable.Decode(36425))
             {
-                tp4 = StringTable.Decode(1179259);
+                versionPart = StringTable.Decode(1179259);
             }
             q = 0;
             s = "";
@@ -74,13 +74,13 @@ namespace Validation
             // The first attempt goes through OpenPresentation, using a name suffix that depends on
             // the four flags. The field is cleared first, so the null test below sees only what
             // this call produced.
-            OpenPresentation(ref SlideColorizer.FirstPresentation, StateHolder.DatabasePath + StringTable.Decode(756431) + tp4 + StringTable.Decode(260509) + MaintenanceRunner.Choose(ShadowCheckEnabled || SlideCheckEnabled || (ShapeCheckEnabled || ExportCheckEnabled), StringTable.Decode(367282), ""));
+            OpenPresentation(ref SlideColorizer.FirstPresentation, StateHolder.DatabasePath + StringTable.Decode(756431) + versionPart + StringTable.Decode(260509) + MaintenanceRunner.Choose(ShadowCheckEnabled || SlideCheckEnabled || (ShapeCheckEnabled || ExportCheckEnabled), StringTable.Decode(367282), ""));
             if (SlideColorizer.FirstPresentation == null)
             {
                 // First fallback: the same name without the flag-dependent suffix, opened in
                 // PowerPoint launched through LaunchPowerPointByProgId. PowerPointApp is cleared
                 // just before the null test, so the launch always happens on this path.
-                if (System.IO.File.Exists((string)(StateHolder.DatabasePath + StringTable.Decode(756431) + tp4 + StringTable.Decode(260509))))
+                if (System.IO.File.Exists((string)(StateHolder.DatabasePath + StringTable.Decode(756431) + versionPart + StringTable.Decode(260509))))
                 {
                     SlideColorizer.PowerPointApp = null;
                     if (SlideColorizer.PowerPointApp == null)
@@ -88,21 +88,21 @@ namespace Validation
                         SlideColorizer.LaunchPowerPointByProgId();
                     }
                     // Open arguments: not read-only, not untitled, with a window.
-                    SlideColorizer.FirstPresentation = SlideColorizer.PowerPointApp.Presentations.Open(StateHolder.DatabasePath + StringTable.Decode(756431) + tp4 + StringTable.Decode(260509), MsoTriState.msoFalse, MsoTriState.msoFalse, MsoTriState.msoTrue);
+                    SlideColorizer.FirstPresentation = SlideColorizer.PowerPointApp.Presentations.Open(StateHolder.DatabasePath + StringTable.Decode(756431) + versionPart + StringTable.Decode(260509), MsoTriState.msoFalse, MsoTriState.msoFalse, MsoTriState.msoTrue);
                 }
             }
             if (SlideColorizer.FirstPresentation == null)
             {
                 // Second fallback: an alternative file name, opened the same way. If this file is
                 // missing too, FirstPresentation stays null and only 2508 fails.
-                if (System.IO.File.Exists((string)(StateHolder.DatabasePath + StringTable.Decode(756431) + tp4 + StringTable.Decode(260433))))
+                if (System.IO.File.Exists((string)(StateHolder.DatabasePath + StringTable.Decode(756431) + versionPart + StringTable.Decode(260433))))
                 {
                     SlideColorizer.PowerPointApp = null;
                     if (SlideColorizer.PowerPointApp == null)
                     {
                         SlideColorizer.LaunchPowerPointByProgId();
                     }
-                    SlideColorizer.FirstPresentation = SlideColorizer.PowerPointApp.Presentations.Open(StateHolder.DatabasePath + StringTable.Decode(756431) + tp4 + StringTable.Decode(260433), MsoTriState.msoFalse, MsoTriState.msoFalse, MsoTriState.msoTrue);
+                    SlideColorizer.FirstPresentation = SlideColorizer.PowerPointApp.Presentations.Open(StateHolder.DatabasePath + StringTable.Decode(756431) + versionPart + StringTable.Decode(260433), MsoTriState.msoFalse, MsoTriState.msoFalse, MsoTriState.msoTrue);
                 }
             }
 
@@ -245,10 +245,10 @@ namespace Validation
                                         }
                                     }
                                 }
-                                // b becomes true if any shape on slide 1 still has the target size
+                                // found becomes true if any shape on slide 1 still has the target size
                                 // after flattening. Checks 969 to 971 are scored only when it
                                 // does; otherwise only 973 fails and those three get no note.
-                                b = false;
+                                found = false;
                                 num = SlideColorizer.FirstPresentation.Slides[1].Shapes.Count;
                                 {
                                     int i = 1;
@@ -258,12 +258,12 @@ namespace Validation
                                         {
                                             if (System.Math.Abs(SlideColorizer.FirstPresentation.Slides[1].Shapes[i].Height - 128.375F) < 0.2F)
                                             {
-                                                b = true;
+                                                found = true;
                                             }
                                         }
                                     }
                                 }
-                                if (b)
+                                if (found)
                                 {
                                     // In this method, three-argument MarkPassed calls are never
                                     // followed by a point. They record structural checks such as
@@ -445,36 +445,36 @@ namespace Validation
                                 if (SlideColorizer.FirstPresentation.Slides[1].Design.Name.ToString().Contains(StringTable.Decode(1181176)) || SlideColorizer.FirstPresentation.Slides[1].Design.Name.ToString().Contains(StringTable.Decode(1181221)) || (SlideColorizer.FirstPresentation.Slides[1].Design.Name.ToString().Contains(StringTable.Decode(1181234)) || SlideColorizer.FirstPresentation.Slides[1].Design.Name.ToString().Contains(StringTable.Decode(1179404))))
                                 {
                                     MarkPassed(1039, true, true);
-                                    b = false;
+                                    found = false;
                                     // The master scan depends on AccessVersion. For one value it
                                     // walks every design's SlideMaster; for the other it walks
                                     // TitleMaster, falling back to SlideMaster. For any other
-                                    // value no master is scanned, b stays false and 978 passes.
+                                    // value no master is scanned, found stays false and 978 passes.
                                     if (StateHolder.AccessVersion == StringTable.Decode(1986))
                                     {
-                                        for (int gu = 1; gu <= SlideColorizer.FirstPresentation.Designs.Count; gu++)
+                                        for (int designIndex = 1; designIndex <= SlideColorizer.FirstPresentation.Designs.Count; designIndex++)
                                         {
                                             // This name test reads slide 1's design on every pass,
-                                            // not design gu, so either every design is scanned or
+                                            // not design designIndex, so either every design is scanned or
                                             // none is.
                                             if (SlideColorizer.FirstPresentation.Slides[1].Design.Name.ToString().Contains(StringTable.Decode(1181176)) || (SlideColorizer.FirstPresentation.Slides[1].Design.Name.ToString().Contains(StringTable.Decode(1181221)) || SlideColorizer.FirstPresentation.Slides[1].Design.Name.ToString().Contains(StringTable.Decode(1181234))))
                                             {
                                                 if (ShadowCheckEnabled || SlideCheckEnabled || ShapeCheckEnabled || ExportCheckEnabled)
                                                 {
-                                                    for (int c = 1; c <= SlideColorizer.FirstPresentation.Designs[gu].SlideMaster.Shapes.Count; c++)
+                                                    for (int c = 1; c <= SlideColorizer.FirstPresentation.Designs[designIndex].SlideMaster.Shapes.Count; c++)
                                                     {
                                                         try
                                                         {
-                                                            // b is set when a master shape is about 60.25 by
+                                                            // found is set when a master shape is about 60.25 by
                                                             // 15.375 points, within 2 points each way (for
                                                             // example, widths strictly between 58.25 and 62.25).
                                                             // Check 978 passes only when no scanned master holds
                                                             // such a shape, and it is worth two points.
-                                                            if (System.Math.Abs(SlideColorizer.FirstPresentation.Designs[gu].SlideMaster.Shapes[c].Width - 60.25F) < 2)
+                                                            if (System.Math.Abs(SlideColorizer.FirstPresentation.Designs[designIndex].SlideMaster.Shapes[c].Width - 60.25F) < 2)
                                                             {
-                                                                if (System.Math.Abs(SlideColorizer.FirstPresentation.Designs[gu].SlideMaster.Shapes[c].Height - 15.375F) < 2)
+                                                                if (System.Math.Abs(SlideColorizer.FirstPresentation.Designs[designIndex].SlideMaster.Shapes[c].Height - 15.375F) < 2)
                                                                 {
-                                                                    b = true;
+                                                                    found = true;
                                                                 }
                                                             }
                                                         }
@@ -489,15 +489,15 @@ namespace Validation
                                                 }
                                                 else
                                                 {
-                                                    for (int c = 1; c <= SlideColorizer.FirstPresentation.Designs[gu].SlideMaster.Shapes.Count; c++)
+                                                    for (int c = 1; c <= SlideColorizer.FirstPresentation.Designs[designIndex].SlideMaster.Shapes.Count; c++)
                                                     {
                                                         try
                                                         {
-                                                            if (System.Math.Abs(SlideColorizer.FirstPresentation.Designs[gu].SlideMaster.Shapes[c].Width - 60.25F) < 2)
+                                                            if (System.Math.Abs(SlideColorizer.FirstPresentation.Designs[designIndex].SlideMaster.Shapes[c].Width - 60.25F) < 2)
                                                             {
-                                                                if (System.Math.Abs(SlideColorizer.FirstPresentation.Designs[gu].SlideMaster.Shapes[c].Height - 15.375F) < 2)
+                                                                if (System.Math.Abs(SlideColorizer.FirstPresentation.Designs[designIndex].SlideMaster.Shapes[c].Height - 15.375F) < 2)
                                                                 {
-                                                                    b = true;
+                                                                    found = true;
                                                                 }
                                                             }
                                                         }
@@ -528,8 +528,8 @@ namespace Validation
                                                 }
                                                 if (ShadowCheckEnabled || SlideCheckEnabled || ShapeCheckEnabled || ExportCheckEnabled)
                                                 {
-                                                    int to = SlideColorizer.FirstPresentation.Designs[i].TitleMaster.Shapes.Count;
-                                                    for (int c = 1; c <= to; c++)
+                                                    int masterShapeCount = SlideColorizer.FirstPresentation.Designs[i].TitleMaster.Shapes.Count;
+                                                    for (int c = 1; c <= masterShapeCount; c++)
                                                     {
                                                         try
                                                         {
@@ -537,7 +537,7 @@ namespace Validation
                                                             {
                                                                 if (System.Math.Abs(SlideColorizer.FirstPresentation.Designs[i].TitleMaster.Shapes[c].Height - 15.375F) < 2)
                                                                 {
-                                                                    b = true;
+                                                                    found = true;
                                                                 }
                                                             }
                                                         }
@@ -562,7 +562,7 @@ namespace Validation
                                                                 {
                                                                     if (System.Math.Abs(SlideColorizer.FirstPresentation.Designs[i].TitleMaster.Shapes[c].Height - 15.375F) < 2)
                                                                     {
-                                                                        b = true;
+                                                                        found = true;
                                                                     }
                                                                 }
                                                             }
@@ -582,7 +582,7 @@ namespace Validation
                                                                 {
                                                                     if (System.Math.Abs(SlideColorizer.FirstPresentation.Designs[i].SlideMaster.Shapes[c].Height - 15.375F) < 2)
                                                                     {
-                                                                        b = true;
+                                                                        found = true;
                                                                     }
                                                                 }
                                                             }
@@ -597,7 +597,7 @@ namespace Validation
                                         }
                                     }
 
-                                    if (!b)
+                                    if (!found)
                                     {
                                         MarkPassed(978, true);
                                         q = q + 1;
@@ -730,7 +730,7 @@ namespace Validation
                                         {
                                             s = s + FailMessage(981, false);
                                         }
-                                        b = false;
+                                        found = false;
                                         // The entry effect of the second text is compared as a raw
                                         // integer against two values. The timeline must also hold
                                         // more than two effects: the first must end with dim or no
@@ -745,12 +745,12 @@ namespace Validation
                                                 {
                                                     if (SlideColorizer.FirstPresentation.Slides[2].TimeLine.MainSequence[2].EffectInformation.AfterEffect == Microsoft.Office.Interop.PowerPoint.MsoAnimAfterEffect.msoAnimAfterEffectNone)
                                                     {
-                                                        b = true;
+                                                        found = true;
                                                     }
                                                 }
                                             }
                                         }
-                                        if (b)
+                                        if (found)
                                         {
                                             MarkPassed(982, true);
                                             q = q + 1;
@@ -769,7 +769,7 @@ namespace Validation
                                         s = s + FailMessage(983, false);
                                     }
                                     count = count + 1;
-                                    AutoShape69 = null;
+                                    foundShape = null;
                                     {
                                         int i = 1;
                                         // The loop does not stop at the first match. When several
@@ -779,18 +779,18 @@ namespace Validation
                                         {
                                             if (SlideColorizer.FirstPresentation.Slides[2].Shapes[i].AutoShapeType == MsoAutoShapeType.msoShapeActionButtonForwardorNext)
                                             {
-                                                AutoShape69 = SlideColorizer.FirstPresentation.Slides[2].Shapes[i];
+                                                foundShape = SlideColorizer.FirstPresentation.Slides[2].Shapes[i];
                                             }
                                         }
                                     }
-                                    if (AutoShape69 != null)
+                                    if (foundShape != null)
                                     {
                                         MarkPassed(985, true);
                                         q = q + 1;
                                         // The button's presence alone earns 985 and one point. Its
                                         // click action's SubAddress must also match the expected
                                         // target, ignoring case, for 984.
-                                        if (AutoShape69.ActionSettings[Microsoft.Office.Interop.PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.SubAddress.ToString().ToLower() == StringTable.Decode(1181480).ToLower())
+                                        if (foundShape.ActionSettings[Microsoft.Office.Interop.PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.SubAddress.ToString().ToLower() == StringTable.Decode(1181480).ToLower())
                                         {
                                             MarkPassed(984, true);
                                             q = q + 1;
@@ -931,7 +931,7 @@ namespace Validation
                                         s = s + FailMessage(988, false);
                                     }
                                     count = count + 1;
-                                    AutoShape69 = null;
+                                    foundShape = null;
                                     {
                                         int i = 1;
                                         for (; i <= SlideColorizer.FirstPresentation.Slides[3].Shapes.Count; i++)
@@ -944,19 +944,19 @@ namespace Validation
                                             {
                                                 if (SlideColorizer.FirstPresentation.Slides[3].Shapes[i].Type == Microsoft.Office.Core.MsoShapeType.msoEmbeddedOLEObject)
                                                 {
-                                                    AutoShape69 = SlideColorizer.FirstPresentation.Slides[3].Shapes[i];
+                                                    foundShape = SlideColorizer.FirstPresentation.Slides[3].Shapes[i];
                                                     break;
                                                 }
                                             }
                                             else if ((int)SlideColorizer.FirstPresentation.Slides[3].Shapes[i].HasChart == (int)MsoTriState.msoTrue)
                                             {
-                                                AutoShape69 = SlideColorizer.FirstPresentation.Slides[3].Shapes[i];
+                                                foundShape = SlideColorizer.FirstPresentation.Slides[3].Shapes[i];
                                                 break;
 
                                             }
                                         }
                                     }
-                                    if (AutoShape69 != null)
+                                    if (foundShape != null)
                                     {
                                         Microsoft.Office.Interop.PowerPoint.Chart chartPP = null;
                                         Microsoft.Office.Interop.Excel._Application Excel = null;
@@ -964,7 +964,7 @@ namespace Validation
                                         Microsoft.Office.Interop.Excel.Chart chartExcel = null;
 
                                         MarkPassed(999, true);
-                                        b = false;
+                                        found = false;
                                         // With a flag set, the shape itself is cast to a
                                         // PowerPoint Chart. If that cast fails, the shape is
                                         // copied through the clipboard into a new Excel workbook
@@ -976,7 +976,7 @@ namespace Validation
                                             chartExcel = null;
                                             try
                                             {
-                                                chartPP = (Microsoft.Office.Interop.PowerPoint.Chart)AutoShape69;
+                                                chartPP = (Microsoft.Office.Interop.PowerPoint.Chart)foundShape;
                                             }
                                             catch
                                             {
@@ -986,7 +986,7 @@ namespace Validation
 
                                                 try
                                                 {
-                                                    AutoShape69.Copy();
+                                                    foundShape.Copy();
                                                     workSheet.Paste();
 
                                                     chartExcel = workSheet.Shapes.Item(1).Chart;
@@ -1016,14 +1016,14 @@ namespace Validation
                                                 // object. If that cast fails, CheckOleChart inspects
                                                 // the object itself. It receives s and q by
                                                 // reference, so it adds its own notes and points.
-                                                // Its result in b decides whether the six default
+                                                // Its result in found decides whether the six default
                                                 // failure notes below are added.
-                                                chartPP = (Microsoft.Office.Interop.PowerPoint.Chart)AutoShape69.OLEFormat.Object;
+                                                chartPP = (Microsoft.Office.Interop.PowerPoint.Chart)foundShape.OLEFormat.Object;
                                             }
                                             catch
                                             {
-                                                b = false;
-                                                b = DynamicCallSites.CheckCriteria989To994(AutoShape69.OLEFormat.Object, ref s, ref q);
+                                                found = false;
+                                                found = DynamicCallSites.CheckCriteria989To994(foundShape.OLEFormat.Object, ref s, ref q);
 
                                             }
                                         }
@@ -1209,7 +1209,7 @@ namespace Validation
                                                 }
                                             }
                                         }
-                                        else if (!b)
+                                        else if (!found)
                                         {
                                             s = s + FailMessage(989, false);
                                             s = s + FailMessage(990, false);
@@ -1238,7 +1238,7 @@ namespace Validation
                                         // the hint names the effect that mode expects.
                                         if (ShadowCheckEnabled || SlideCheckEnabled || ShapeCheckEnabled || ExportCheckEnabled)
                                         {
-                                            if ((int)AutoShape69.AnimationSettings.EntryEffect == (int)Microsoft.Office.Interop.PowerPoint.PpEntryEffect.ppEffectCut || (int)AutoShape69.AnimationSettings.EntryEffect == (int)Microsoft.Office.Interop.PowerPoint.PpEntryEffect.ppEffectBlindsHorizontal)
+                                            if ((int)foundShape.AnimationSettings.EntryEffect == (int)Microsoft.Office.Interop.PowerPoint.PpEntryEffect.ppEffectCut || (int)foundShape.AnimationSettings.EntryEffect == (int)Microsoft.Office.Interop.PowerPoint.PpEntryEffect.ppEffectBlindsHorizontal)
                                             {
                                                 MarkPassed(996, true);
                                                 q = q + 1;
@@ -1249,7 +1249,7 @@ namespace Validation
                                                 s = s + FailMessage(996, true);
                                             }
                                         }
-                                        else if ((int)AutoShape69.AnimationSettings.EntryEffect == (int)Microsoft.Office.Interop.PowerPoint.PpEntryEffect.ppEffectBlindsHorizontal)
+                                        else if ((int)foundShape.AnimationSettings.EntryEffect == (int)Microsoft.Office.Interop.PowerPoint.PpEntryEffect.ppEffectBlindsHorizontal)
                                         {
                                             MarkPassed(996, true);
                                             q = q + 1;
@@ -1640,8 +1640,8 @@ namespace Validation
                                                 s = s + FailMessage(1011, false);
                                             }
                                         }
-                                        AutoShape69 = null;
-                                        FindShape(ref SlideColorizer.FirstPresentation, ref AutoShape69, StringTable.Decode(1182141));
+                                        foundShape = null;
+                                        FindShape(ref SlideColorizer.FirstPresentation, ref foundShape, StringTable.Decode(1182141));
                                     }
                                     else
                                     {
@@ -1651,7 +1651,7 @@ namespace Validation
 
                                     num = 0;
                                     k = 0;
-                                    int bo = 0;
+                                    int forbiddenNameCount = 0;
                                     {
                                         int i = 1;
                                         for (; i <= SlideColorizer.FirstPresentation.Slides[4].Shapes.Count; i++)
@@ -1659,7 +1659,7 @@ namespace Validation
                                             // Shape names are lowered and matched exactly. num
                                             // counts shapes with either of two names, and 1014
                                             // needs exactly four of them for two points; on
-                                            // failure the hint shows the count found. bo counts a
+                                            // failure the hint shows the count found. forbiddenNameCount counts a
                                             // name that must be absent for 1013. k counts a name
                                             // that must appear at least once for 1015.
                                             d = DynamicCallSites.GetShapeName(SlideColorizer.FirstPresentation.Slides[4].Shapes[i]).ToLower();
@@ -1673,7 +1673,7 @@ namespace Validation
                                             }
                                             if (d == StringTable.Decode(331900).ToLower())
                                             {
-                                                bo = bo + 1;
+                                                forbiddenNameCount = forbiddenNameCount + 1;
                                             }
                                             if (d == StringTable.Decode(331743).ToLower())
                                             {
@@ -1681,7 +1681,7 @@ namespace Validation
                                             }
                                         }
                                     }
-                                    if (bo == 0)
+                                    if (forbiddenNameCount == 0)
                                     {
                                         MarkPassed(1013, true, true);
                                     }
