@@ -81,7 +81,7 @@ namespace Validation
                             // FullName is read before Close because the presentation object cannot
                             // be queried after closing.
                             SlideColorizer.FirstPresentation.Save();
-                            string st = SlideColorizer.FirstPresentation.FullName;
+                            string fullName = SlideColorizer.FirstPresentation.FullName;
                             SlideColorizer.FirstPresentation.Close();
                             SlideColorizer.PowerPointApp.Quit();
                             SlideColorizer.FirstPresentation = null;
@@ -91,7 +91,7 @@ namespace Validation
                             System.Threading.Thread.Sleep(1000);
                             MemoryCleaner.Refresh();
 
-                            if (DynamicCallSites.ExtractPackage(st, root))
+                            if (DynamicCallSites.ExtractPackage(fullName, root))
                             {
                                 if (DynamicCallSites.Batch.Entries[1].Kind == 1)
                                 {
@@ -136,14 +136,14 @@ namespace Validation
                     else
                     {
                         SlideColorizer.FirstPresentation.Save();
-                        string st = SlideColorizer.FirstPresentation.FullName;
+                        string fullName = SlideColorizer.FirstPresentation.FullName;
                         SlideColorizer.FirstPresentation.Close();
                         SlideColorizer.PowerPointApp.Quit();
                         SlideColorizer.FirstPresentation = null;
                         SlideColorizer.FirstPresentation = null;
                         System.Threading.Thread.Sleep(1000);
                         MemoryCleaner.Refresh();
-                        if (DynamicCallSites.ExtractPackage(st, root))
+                        if (DynamicCallSites.ExtractPackage(fullName, root))
                         {
                             if (DynamicCallSites.Batch.Entries[1].Kind == 1)
                             {
@@ -260,13 +260,13 @@ namespace Validation
                         {
 
                             SlideColorizer.FirstPresentation.Save();
-                            string st = SlideColorizer.FirstPresentation.FullName;
+                            string fullName = SlideColorizer.FirstPresentation.FullName;
                             SlideColorizer.FirstPresentation.Close();
                             SlideColorizer.PowerPointApp.Quit();
                             System.Threading.Thread.Sleep(1000);
                             MemoryCleaner.Refresh();
 
-                            if (DynamicCallSites.ExtractPackage(st, root))
+                            if (DynamicCallSites.ExtractPackage(fullName, root))
                             {
                                 if (DynamicCallSites.Batch.Entries[1].Kind == 1)
                                 {
@@ -319,13 +319,13 @@ namespace Validation
                     {
 
                         SlideColorizer.FirstPresentation.Save();
-                        string st = SlideColorizer.FirstPresentation.FullName;
+                        string fullName = SlideColorizer.FirstPresentation.FullName;
                         SlideColorizer.FirstPresentation.Close();
                         SlideColorizer.PowerPointApp.Quit();
                         System.Threading.Thread.Sleep(1000);
                         MemoryCleaner.Refresh();
 
-                        if (DynamicCallSites.ExtractPackage(st, root))
+                        if (DynamicCallSites.ExtractPackage(fullName, root))
                         {
                             if (DynamicCallSites.Batch.Entries[1].Kind == 1)
                             {
