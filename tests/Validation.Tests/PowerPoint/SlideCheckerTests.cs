@@ -133,24 +133,24 @@ namespace Validation.Tests
         [Fact]
         public void SmartArt_with_four_default_nodes_under_the_top_text_scores_two()
         {
-            var d = MsoSmartArtNodeType.msoSmartArtNodeTypeDefault;
-            SmartArtDeck(StringTable.Decode(651369), d, d, d, d);
+            var defaultType = MsoSmartArtNodeType.msoSmartArtNodeTypeDefault;
+            SmartArtDeck(StringTable.Decode(651369), defaultType, defaultType, defaultType, defaultType);
             AssertRecorded(Run(4010, 1), 2, "32");
         }
 
         [Fact]
         public void SmartArt_with_an_assistant_among_four_nodes_scores_four()
         {
-            var d = MsoSmartArtNodeType.msoSmartArtNodeTypeDefault;
-            SmartArtDeck(StringTable.Decode(651369), d, MsoSmartArtNodeType.msoSmartArtNodeTypeAssistant, d, d);
+            var defaultType = MsoSmartArtNodeType.msoSmartArtNodeTypeDefault;
+            SmartArtDeck(StringTable.Decode(651369), defaultType, MsoSmartArtNodeType.msoSmartArtNodeTypeAssistant, defaultType, defaultType);
             AssertRecorded(Run(4010, 1), 4, "64");
         }
 
         [Fact]
         public void SmartArt_with_another_top_text_scores_zero()
         {
-            var d = MsoSmartArtNodeType.msoSmartArtNodeTypeDefault;
-            SmartArtDeck(StringTable.Decode(660793), d, d, d, d);
+            var defaultType = MsoSmartArtNodeType.msoSmartArtNodeTypeDefault;
+            SmartArtDeck(StringTable.Decode(660793), defaultType, defaultType, defaultType, defaultType);
             AssertRecorded(Run(4010, 1), 0, "0");
         }
 
