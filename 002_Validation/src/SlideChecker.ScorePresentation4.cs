@@ -80,7 +80,7 @@ namespace Validation
                 // First fallback: the same name without the flag-dependent suffix, opened in
                 // PowerPoint launched through LaunchPowerPointByProgId. PowerPointApp is cleared
                 // just before the null test, so the launch always happens on this path.
-                if (System.IO.File.Exists((string)(StateHolder.DatabasePath + StringTable.Decode(756431) + versionPart + StringTable.Decode(260509))))
+                if (System.IO.File.Exists(StateHolder.DatabasePath + StringTable.Decode(756431) + versionPart + StringTable.Decode(260509)))
                 {
                     SlideColorizer.PowerPointApp = null;
                     if (SlideColorizer.PowerPointApp == null)
@@ -95,7 +95,7 @@ namespace Validation
             {
                 // Second fallback: an alternative file name, opened the same way. If this file is
                 // missing too, FirstPresentation stays null and only 2508 fails.
-                if (System.IO.File.Exists((string)(StateHolder.DatabasePath + StringTable.Decode(756431) + versionPart + StringTable.Decode(260433))))
+                if (System.IO.File.Exists(StateHolder.DatabasePath + StringTable.Decode(756431) + versionPart + StringTable.Decode(260433)))
                 {
                     SlideColorizer.PowerPointApp = null;
                     if (SlideColorizer.PowerPointApp == null)
