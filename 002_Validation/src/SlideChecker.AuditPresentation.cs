@@ -58,8 +58,8 @@ namespace Validation
 				score++;
 				Diagnostics2.FindingRecorder.Record(testId, 1, true);
 
-				// MsoTriState true is -1, so Saved == -1 means there are no unsaved changes.
-				if ((int)((PowerPoint._Presentation)SlideColorizer.Presentation).Saved == -1)
+				// Saved is msoTrue when there are no unsaved changes.
+				if (((PowerPoint._Presentation)SlideColorizer.Presentation).Saved == Office.MsoTriState.msoTrue)
 				{
 					score++;
 					Diagnostics2.FindingRecorder.Record(testId, 28, true);
@@ -210,9 +210,7 @@ namespace Validation
 						{
 							try
 							{
-								// -1 is MsoTriState true here, as in every other (int) == -1 test
-								// below.
-								if ((int)((PowerPoint._Slide)slide).HeadersFooters.SlideNumber.Visible == -1)
+								if (((PowerPoint._Slide)slide).HeadersFooters.SlideNumber.Visible == Office.MsoTriState.msoTrue)
 								{
 									slideNumberCount++;
 								}
@@ -222,7 +220,7 @@ namespace Validation
 
 							try
 							{
-								if ((int)((PowerPoint._Slide)slide).HeadersFooters.Footer.Visible == -1)
+								if (((PowerPoint._Slide)slide).HeadersFooters.Footer.Visible == Office.MsoTriState.msoTrue)
 								{
 									if (((PowerPoint._Slide)slide).HeadersFooters.Footer.Text.ToLower() == StringTable.Decode(1192803) || ((PowerPoint._Slide)slide).HeadersFooters.Footer.Text.ToLower() == StringTable.Decode(1192854))
 									{
@@ -235,7 +233,7 @@ namespace Validation
 
 							try
 							{
-								if ((int)((PowerPoint._Slide)slide).HasNotesPage == -1)
+								if (((PowerPoint._Slide)slide).HasNotesPage == Office.MsoTriState.msoTrue)
 								{
 									// The notes text is read from the second shape on the notes
 									// page, which is where the body text sits. The text is
@@ -290,7 +288,7 @@ namespace Validation
 								{
 									// The entry effect is compared as a raw number, not as a named
 									// enum member.
-									if ((int)((PowerPoint._Slide)slide).Shapes[(object)1].AnimationSettings.EntryEffect == 257)
+									if (((PowerPoint._Slide)slide).Shapes[(object)1].AnimationSettings.EntryEffect == PowerPoint.PpEntryEffect.ppEffectCut)
 									{
 										if (((PowerPoint._Slide)slide).Shapes[(object)1].AnimationSettings.TextUnitEffect == PowerPoint.PpTextUnitEffect.ppAnimateByCharacter)
 										{
@@ -350,7 +348,7 @@ namespace Validation
 
 							try
 							{
-								if ((int)((PowerPoint._Slide)slide).HeadersFooters.SlideNumber.Visible == -1)
+								if (((PowerPoint._Slide)slide).HeadersFooters.SlideNumber.Visible == Office.MsoTriState.msoTrue)
 								{
 									slideNumberCount++;
 								}
@@ -360,7 +358,7 @@ namespace Validation
 
 							try
 							{
-								if ((int)((PowerPoint._Slide)slide).HeadersFooters.Footer.Visible == -1)
+								if (((PowerPoint._Slide)slide).HeadersFooters.Footer.Visible == Office.MsoTriState.msoTrue)
 								{
 									if (((PowerPoint._Slide)slide).HeadersFooters.Footer.Text.ToLower() == StringTable.Decode(1192803) || ((PowerPoint._Slide)slide).HeadersFooters.Footer.Text.ToLower() == StringTable.Decode(1192854))
 									{
@@ -375,7 +373,7 @@ namespace Validation
 							{
 								if (((PowerPoint._Slide)slide).Shapes[(object)1].TextFrame.TextRange.Text.ToLower() == StringTable.Decode(1193001) || ((PowerPoint._Slide)slide).Shapes[(object)1].TextFrame.TextRange.Text.ToLower() == StringTable.Decode(1193056))
 								{
-									if ((int)((PowerPoint._Slide)slide).Shapes[(object)2].HasSmartArt == -1)
+									if (((PowerPoint._Slide)slide).Shapes[(object)2].HasSmartArt == Office.MsoTriState.msoTrue)
 									{
 										if (((PowerPoint._Slide)slide).Shapes[(object)2].SmartArt.Layout.Name == StringTable.Decode(1154882) || ((PowerPoint._Slide)slide).Shapes[(object)2].SmartArt.Layout.Name == StringTable.Decode(1154907))
 										{
@@ -451,7 +449,7 @@ namespace Validation
 
 							try
 							{
-								if ((int)((PowerPoint._Slide)slide).HeadersFooters.SlideNumber.Visible == -1)
+								if (((PowerPoint._Slide)slide).HeadersFooters.SlideNumber.Visible == Office.MsoTriState.msoTrue)
 								{
 									slideNumberCount++;
 								}
@@ -461,7 +459,7 @@ namespace Validation
 
 							try
 							{
-								if ((int)((PowerPoint._Slide)slide).HeadersFooters.Footer.Visible == -1)
+								if (((PowerPoint._Slide)slide).HeadersFooters.Footer.Visible == Office.MsoTriState.msoTrue)
 								{
 									if (((PowerPoint._Slide)slide).HeadersFooters.Footer.Text.ToLower() == StringTable.Decode(1192803) || ((PowerPoint._Slide)slide).HeadersFooters.Footer.Text.ToLower() == StringTable.Decode(1192854))
 									{
@@ -591,7 +589,7 @@ namespace Validation
 
 								try
 								{
-									if ((int)firstStar.TextFrame.TextRange.Font.Bold == -1)
+									if (firstStar.TextFrame.TextRange.Font.Bold == Office.MsoTriState.msoTrue)
 									{
 										// 16777215 is 0xFFFFFF, which is white in RGB. The outline
 										// passes if either its fore or back colour is white.
@@ -601,7 +599,7 @@ namespace Validation
 											{
 												// If secondStar is null this line throws, and the
 												// catch skips the item. So item 20 needs both stars.
-												if ((int)secondStar.TextFrame.TextRange.Font.Bold == -1)
+												if (secondStar.TextFrame.TextRange.Font.Bold == Office.MsoTriState.msoTrue)
 												{
 													if (secondStar.Line.BackColor.RGB == 16777215 || secondStar.Line.ForeColor.RGB == 16777215)
 													{
@@ -631,7 +629,7 @@ namespace Validation
 										{
 											if (((PowerPoint._Slide)slide).TimeLine.MainSequence[1].Timing.TriggerType == PowerPoint.MsoAnimTriggerType.msoAnimTriggerWithPrevious)
 											{
-												if ((int)((PowerPoint._Slide)slide).TimeLine.MainSequence[1].Timing.AutoReverse == -1)
+												if (((PowerPoint._Slide)slide).TimeLine.MainSequence[1].Timing.AutoReverse == Office.MsoTriState.msoTrue)
 												{
 													if ((int)((PowerPoint._Slide)slide).TimeLine.MainSequence[2].EffectType == 131)
 													{
@@ -639,7 +637,7 @@ namespace Validation
 														{
 															if (((PowerPoint._Slide)slide).TimeLine.MainSequence[2].Timing.TriggerType == PowerPoint.MsoAnimTriggerType.msoAnimTriggerWithPrevious)
 															{
-																if ((int)((PowerPoint._Slide)slide).TimeLine.MainSequence[2].Timing.AutoReverse == -1)
+																if (((PowerPoint._Slide)slide).TimeLine.MainSequence[2].Timing.AutoReverse == Office.MsoTriState.msoTrue)
 																{
 																	score++;
 																	Diagnostics2.FindingRecorder.Record(testId, 21, true);
@@ -680,7 +678,7 @@ namespace Validation
 
 							try
 							{
-								if ((int)((PowerPoint._Slide)slide).HeadersFooters.SlideNumber.Visible == -1)
+								if (((PowerPoint._Slide)slide).HeadersFooters.SlideNumber.Visible == Office.MsoTriState.msoTrue)
 								{
 									slideNumberCount++;
 								}
@@ -690,7 +688,7 @@ namespace Validation
 
 							try
 							{
-								if ((int)((PowerPoint._Slide)slide).HeadersFooters.Footer.Visible == -1)
+								if (((PowerPoint._Slide)slide).HeadersFooters.Footer.Visible == Office.MsoTriState.msoTrue)
 								{
 									if (((PowerPoint._Slide)slide).HeadersFooters.Footer.Text.ToLower() == StringTable.Decode(1192803) || ((PowerPoint._Slide)slide).HeadersFooters.Footer.Text.ToLower() == StringTable.Decode(1192854))
 									{
@@ -849,7 +847,7 @@ namespace Validation
 
 				try
 				{
-					if ((int)((PowerPoint._Master)slideMaster).HeadersFooters.Footer.Visible == -1)
+					if (((PowerPoint._Master)slideMaster).HeadersFooters.Footer.Visible == Office.MsoTriState.msoTrue)
 					{
 						// The master footer only counts when every slide also showed a matching
 						// footer, which footerCount tracks in the loop.
@@ -868,7 +866,7 @@ namespace Validation
 
 				try
 				{
-					if ((int)((PowerPoint._Master)slideMaster).HeadersFooters.SlideNumber.Visible == -1)
+					if (((PowerPoint._Master)slideMaster).HeadersFooters.SlideNumber.Visible == Office.MsoTriState.msoTrue)
 					{
 						if (slideNumberCount == ((PowerPoint._Presentation)SlideColorizer.Presentation).Slides.Count)
 						{
@@ -885,7 +883,7 @@ namespace Validation
 
 			try
 			{
-				if ((int)((PowerPoint._Presentation)SlideColorizer.Presentation).SnapToGrid == -1)
+				if (((PowerPoint._Presentation)SlideColorizer.Presentation).SnapToGrid == Office.MsoTriState.msoTrue)
 				{
 					score++;
 					Diagnostics2.FindingRecorder.Record(testId, 25, true);
