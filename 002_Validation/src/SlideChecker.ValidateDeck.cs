@@ -62,7 +62,7 @@ namespace Validation
             string x = "";
             int ie = 0;
             bool markersInOrder = false;
-            Microsoft.Office.Interop.PowerPoint.Shape ba = null;
+            Microsoft.Office.Interop.PowerPoint.Shape targetShape = null;
             Microsoft.Office.Interop.PowerPoint.Shape[] dp = new Microsoft.Office.Interop.PowerPoint.Shape[1];
             bool designFailed = false;
             score = 0;
@@ -583,31 +583,31 @@ namespace Validation
                         }
                     }
                     //		Video
-                    ba = null;
+                    targetShape = null;
                     for (k = 1; k <= SlideColorizer.Presentation.Slides[6].Shapes.Count; k++)
                     {
                         // Only the first media shape on slide 6 is examined.
                         if (SlideColorizer.Presentation.Slides[6].Shapes[k].Type == Microsoft.Office.Core.MsoShapeType.msoMedia)
                         {
-                            ba = SlideColorizer.Presentation.Slides[6].Shapes[k];
+                            targetShape = SlideColorizer.Presentation.Slides[6].Shapes[k];
                             break;
                         }
                     }
-                    if (!(ba == null))
+                    if (!(targetShape == null))
                     {
                         MaintenanceRunner.MarkPassed(2876, true);
                         // Reading MediaType or LinkFormat can throw, for example on a media shape
                         // that is not linked. That case is reported as a failure of check 2875.
                         try
                         {
-                            if (ba.MediaType == Microsoft.Office.Interop.PowerPoint.PpMediaType.ppMediaTypeMovie)
+                            if (targetShape.MediaType == Microsoft.Office.Interop.PowerPoint.PpMediaType.ppMediaTypeMovie)
                             {
                                 MaintenanceRunner.MarkPassed(2875, true);
                                 score++;
                                 // The linked source must be the expected file under DatabasePath,
                                 // compared case-insensitively. This is scored only after the
                                 // movie-type check has passed.
-                                if (ba.LinkFormat.SourceFullName.ToString().ToLower() == (StateHolder.DatabasePath + StringTable.Decode(1185223)).ToLower())
+                                if (targetShape.LinkFormat.SourceFullName.ToString().ToLower() == (StateHolder.DatabasePath + StringTable.Decode(1185223)).ToLower())
                                 {
                                     MaintenanceRunner.MarkPassed(2874, true);
                                     score++;
@@ -671,7 +671,7 @@ namespace Validation
                     }
                     //		Diagramm
 
-                    ba = null;
+                    targetShape = null;
                     // Takes the first shape on slide 7 that is an embedded OLE object, or has a
                     // chart. It also takes a shape whose OLE object exposes the named property as
                     // an integer. Shapes without an OLE object throw in the try block and are
@@ -680,14 +680,14 @@ namespace Validation
                     {
                         if (SlideColorizer.Presentation.Slides[7].Shapes[k].Type == MsoShapeType.msoEmbeddedOLEObject)
                         {
-                            ba = SlideColorizer.Presentation.Slides[7].Shapes[k];
+                            targetShape = SlideColorizer.Presentation.Slides[7].Shapes[k];
                             break;
                         }
                         else
                         {
                             if (SlideColorizer.Presentation.Slides[7].Shapes[k].HasChart == MsoTriState.msoTrue)
                             {
-                                ba = SlideColorizer.Presentation.Slides[7].Shapes[k];
+                                targetShape = SlideColorizer.Presentation.Slides[7].Shapes[k];
                                 break;
 
                             }
@@ -695,7 +695,7 @@ namespace Validation
                         try
                         {
                             matchCount = int.Parse(MaintenanceRunner.GetProperty(SlideColorizer.Presentation.Slides[7].Shapes[k].OLEFormat.Object, StringTable.Decode(323386)).ToString());
-                            ba = SlideColorizer.Presentation.Slides[7].Shapes[k];
+                            targetShape = SlideColorizer.Presentation.Slides[7].Shapes[k];
                             break;
 
                         }
@@ -703,7 +703,7 @@ namespace Validation
                         {
                         }
                     }
-                    if (!(ba == null))
+                    if (!(targetShape == null))
                     {
                         MaintenanceRunner.MarkPassed(2137, true);
 
@@ -715,20 +715,20 @@ namespace Validation
                         if (ShadowCheckEnabled || SlideCheckEnabled || ShapeCheckEnabled || ExportCheckEnabled)
                         {
                             SlideColorizer.Presentation.Slides[7].Select();
-                            ba.Select(MsoTriState.msoTrue);
+                            targetShape.Select(MsoTriState.msoTrue);
                             MemoryCleaner.Refresh();
-                            chart = ba.Chart;
+                            chart = targetShape.Chart;
                         }
                         else
                         {
                             if (StateHolder.CurrentState == Difficulty.PrinterStates.Classic)
                             {
-                                chart = (PowerPoint.Chart)MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185341));
+                                chart = (PowerPoint.Chart)MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185341));
 
                             }
                             else
                             {
-                                chart = (PowerPoint.Chart)ba.OLEFormat.Object;
+                                chart = (PowerPoint.Chart)targetShape.OLEFormat.Object;
 
                             }
                         }
@@ -844,13 +844,13 @@ namespace Validation
                             {
                                 for (k = 1; k <= 3; k++)
                                 {
-                                    x = x + MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185632) + k.ToString() + StringTable.Decode(16030)).ToString();
-                                    x = x + MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185675) + k.ToString() + StringTable.Decode(16030)).ToString();
-                                    x = x + MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185718) + k.ToString() + StringTable.Decode(16030)).ToString();
-                                    x = x + MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185761) + k.ToString() + StringTable.Decode(16030)).ToString();
-                                    x = x + MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185804) + k.ToString() + StringTable.Decode(16030)).ToString();
-                                    x = x + MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185847) + k.ToString() + StringTable.Decode(16030)).ToString();
-                                    x = x + MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185890) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                    x = x + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185632) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                    x = x + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185675) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                    x = x + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185718) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                    x = x + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185761) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                    x = x + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185804) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                    x = x + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185847) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                    x = x + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185890) + k.ToString() + StringTable.Decode(16030)).ToString();
                                 }
                             }
                             else
@@ -875,13 +875,13 @@ namespace Validation
                                 {
                                     for (k = 1; k <= 3; k++)
                                     {
-                                        x = x + MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185632) + k.ToString() + StringTable.Decode(16030)).ToString();
-                                        x = x + MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185675) + k.ToString() + StringTable.Decode(16030)).ToString();
-                                        x = x + MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185718) + k.ToString() + StringTable.Decode(16030)).ToString();
-                                        x = x + MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185761) + k.ToString() + StringTable.Decode(16030)).ToString();
-                                        x = x + MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185804) + k.ToString() + StringTable.Decode(16030)).ToString();
-                                        x = x + MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185847) + k.ToString() + StringTable.Decode(16030)).ToString();
-                                        x = x + MaintenanceRunner.GetProperty(ba.OLEFormat.Object, StringTable.Decode(1185890) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                        x = x + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185632) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                        x = x + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185675) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                        x = x + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185718) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                        x = x + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185761) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                        x = x + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185804) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                        x = x + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185847) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                        x = x + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185890) + k.ToString() + StringTable.Decode(16030)).ToString();
                                     }
                                 }
                             }
