@@ -16,7 +16,7 @@ namespace Validation
         public static string SessionId = "";
 
         /// <summary>
-        /// Runs the PowerPoint check of entry entryId (4000 onwards, the checks in file order) and
+        /// Runs the PowerPoint check of entry entryId (4000 onwards, each id fixed to its check below) and
         /// returns what it returns. PowerPoint is the instance already held, or else the running
         /// one; its active presentation fills the presentation holders that are still empty, and its
         /// other open presentation the reference one. An id with no check, or a check that throws,
@@ -58,9 +58,9 @@ namespace Validation
                     case 4:
                         return SlideChecker.RunValidation(4004);
                     case 5:
-                        return SlideChecker.ValidateDiagram(4005);
+                        return SlideChecker.ValidateOrgChartFourChildren(4005);
                     case 6:
-                        return SlideChecker.ValidateDiagram2(4006);
+                        return SlideChecker.ValidateOrgChartThreeChildren(4006);
                     case 7:
                         return SlideChecker.EvaluatePresentation(4007);
                     case 8:
@@ -76,7 +76,7 @@ namespace Validation
                     case 13:
                         return SlideChecker.CheckSmartArt(4013);
                     case 14:
-                        return SlideChecker.ValidateDeck2(4014);
+                        return SlideChecker.ValidateThreeSlideDeck(4014);
                     case 15:
                         return SlideChecker.Score(4015);
                     case 16:

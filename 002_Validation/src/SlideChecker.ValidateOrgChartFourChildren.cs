@@ -16,7 +16,7 @@ namespace Validation {
     /// Returns 1 only when a score was reported; every failed check, caught error or failed report
     /// falls through to the final return of 0.
     /// </summary>
-    public static int ValidateDiagram(int taskId) {
+    public static int ValidateOrgChartFourChildren(int taskId) {
       var extractFolder = "";
       // The working folder under the output folder is released, deleted and recreated, so files
       // unpacked by an earlier run never mix with this one; failures of either step are swallowed.

@@ -11,7 +11,7 @@ namespace Validation {
         /// when no presentation is open or the report is refused. Score is 0 or 1, since every path
         /// increments it at most once.
         /// </summary>
-        public static int ValidateDeck2(int questionId) {
+        public static int ValidateThreeSlideDeck(int questionId) {
             int score = 0;
             string lastShapeName = "";
             if (((PowerPoint._Application)SlideColorizer.PowerPointApp).Presentations.Count > 0) {

@@ -23,7 +23,7 @@ namespace Validation
         /// only when ResultReporter.Report accepts a pass, otherwise 0. Any failed structural check
         /// just falls through to the final return 0 without raising.
         /// </summary>
-        public static int ValidateDiagram2(int questionNumber)
+        public static int ValidateOrgChartThreeChildren(int questionNumber)
         {
             string outputPath = "";
 
