@@ -24,7 +24,7 @@ namespace Validation
             //Crear carpeta
             try
             {
-                System.IO.DirectoryInfo directoryInfo = System.IO.Directory.CreateDirectory(folderPath);
+                System.IO.Directory.CreateDirectory(folderPath);
             }
             catch { }
             // These totals are reset again before the unpacked-file checks, so the SmartArt path

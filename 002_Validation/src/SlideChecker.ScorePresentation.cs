@@ -894,7 +894,7 @@ public static int ScorePresentation(int questionId)
 
                 try
                 {
-                    System.IO.DirectoryInfo dir = System.IO.Directory.CreateDirectory(target);
+                    System.IO.Directory.CreateDirectory(target);
                 }
                 catch
                 {

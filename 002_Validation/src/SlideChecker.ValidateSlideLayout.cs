@@ -26,7 +26,7 @@ namespace Validation
 
             try
             {
-                DirectoryInfo createdDirectory = Directory.CreateDirectory(extractFolder);
+                Directory.CreateDirectory(extractFolder);
             }
             catch
             {

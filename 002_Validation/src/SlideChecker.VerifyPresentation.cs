@@ -23,7 +23,7 @@ namespace Validation
             MaintenanceRunner.PrepareFolder(extractFolder);
 
             try { System.IO.Directory.Delete(extractFolder, true); } catch { };
-            try { System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(extractFolder); } catch { };
+            try { System.IO.Directory.CreateDirectory(extractFolder); } catch { };
 
             int score = 0;
             int j = 0;

@@ -24,7 +24,7 @@ namespace Validation
             // swallowed so a missing or locked folder does not stop the check.
             try { System.IO.Directory.Delete(root, true); }
             catch { }
-            try { System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(root); }
+            try { System.IO.Directory.CreateDirectory(root); }
             catch { }
             int score = 0;
             int i = 0;

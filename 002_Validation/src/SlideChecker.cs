@@ -33,7 +33,7 @@ namespace Validation
             catch { }
             try
             {
-                System.IO.DirectoryInfo di = System.IO.Directory.CreateDirectory(workFolder);
+                System.IO.Directory.CreateDirectory(workFolder);
             }
             catch { }
 
