@@ -59,7 +59,7 @@ namespace Validation
             int matchCount = 0;
             int lastPosition = 0;
             string failures = "";
-            string x = "";
+            string text = "";
             int ie = 0;
             bool markersInOrder = false;
             Microsoft.Office.Interop.PowerPoint.Shape targetShape = null;
@@ -67,7 +67,7 @@ namespace Validation
             bool designFailed = false;
             score = 0;
             failures = "";
-            x = "";
+            text = "";
             SlideColorizer.Presentation = null;
             SlideColorizer.Presentation = null;
 
@@ -190,8 +190,8 @@ namespace Validation
                             // All spaces are removed and both sides are lowercased before
                             // comparing, so spacing and case are ignored. For example, "My  Title"
                             // and "mytitle" match.
-                            x = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
-                            if (x.ToLower() == StringTable.Decode(1183819).ToLower())
+                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
+                            if (text.ToLower() == StringTable.Decode(1183819).ToLower())
                             {
                                 MaintenanceRunner.MarkPassed(2840, true);
                                 score++;
@@ -212,8 +212,8 @@ namespace Validation
                         if (dp[2].HasTextFrame == MsoTriState.msoTrue)
                         {
                             MaintenanceRunner.MarkPassed(2843, true, true);
-                            x = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[2].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
-                            if (x.ToLower() == StringTable.Decode(1183828).ToLower())
+                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[2].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
+                            if (text.ToLower() == StringTable.Decode(1183828).ToLower())
                             {
                                 MaintenanceRunner.MarkPassed(2842, true);
                                 score++;
@@ -252,8 +252,8 @@ namespace Validation
                         if (dp[1].HasTextFrame == MsoTriState.msoTrue)
                         {
                             MaintenanceRunner.MarkPassed(2848, true);
-                            x = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
-                            if (x.ToLower() == StringTable.Decode(1183865).ToLower())
+                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
+                            if (text.ToLower() == StringTable.Decode(1183865).ToLower())
                             {
                                 MaintenanceRunner.MarkPassed(2847, true);
                                 score++;
@@ -275,11 +275,11 @@ namespace Validation
                         if (dp[2].HasTextFrame == MsoTriState.msoTrue)
                         {
                             MaintenanceRunner.MarkPassed(2850, true);
-                            x = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[2].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
+                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[2].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
                             // The double-quote character is replaced before comparing, so
                             // typographic variations of the quote match the expected text.
-                            x = MaintenanceRunner.Replace(x, MaintenanceRunner.Chr(34), StringTable.Decode(32127), 1);
-                            if (x.ToLower() == StringTable.Decode(1183880).ToLower())
+                            text = MaintenanceRunner.Replace(text, MaintenanceRunner.Chr(34), StringTable.Decode(32127), 1);
+                            if (text.ToLower() == StringTable.Decode(1183880).ToLower())
                             {
                                 MaintenanceRunner.MarkPassed(2849, true);
                                 score++;
@@ -319,8 +319,8 @@ namespace Validation
                         if (dp[1].HasTextFrame == MsoTriState.msoTrue)
                         {
                             MaintenanceRunner.MarkPassed(2852, true);
-                            x = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
-                            if ((x.ToLower() == StringTable.Decode(1184784).ToLower() || x.ToLower() == StringTable.Decode(1184784).ToLower()))
+                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
+                            if ((text.ToLower() == StringTable.Decode(1184784).ToLower() || text.ToLower() == StringTable.Decode(1184784).ToLower()))
                             {
                                 MaintenanceRunner.MarkPassed(2851, true);
                                 score++;
@@ -344,8 +344,8 @@ namespace Validation
                             MaintenanceRunner.MarkPassed(2854, true);
                             // This text is cleaned with the flag set to true, unlike the other
                             // titles, which pass false.
-                            x = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[2].TextFrame.TextRange.Text, true), MaintenanceRunner.Chr(32), "");
-                            if ((x.ToLower() == StringTable.Decode(1184813).ToLower()))
+                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[2].TextFrame.TextRange.Text, true), MaintenanceRunner.Chr(32), "");
+                            if ((text.ToLower() == StringTable.Decode(1184813).ToLower()))
                             {
                                 MaintenanceRunner.MarkPassed(2853, true);
                                 score++;
@@ -383,8 +383,8 @@ namespace Validation
                         if (dp[1].HasTextFrame == MsoTriState.msoTrue)
                         {
                             MaintenanceRunner.MarkPassed(2859, true);
-                            x = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
-                            if ((x.ToLower() == StringTable.Decode(1185097).ToLower() || x.ToLower() == StringTable.Decode(1185136).ToLower()))
+                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
+                            if ((text.ToLower() == StringTable.Decode(1185097).ToLower() || text.ToLower() == StringTable.Decode(1185136).ToLower()))
                             {
                                 MaintenanceRunner.MarkPassed(2858, true);
                                 score++;
@@ -478,8 +478,8 @@ namespace Validation
                         if (dp[1].HasTextFrame == MsoTriState.msoTrue)
                         {
                             MaintenanceRunner.MarkPassed(2866, true);
-                            x = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
-                            if (x.ToLower() == StringTable.Decode(1185175).ToLower())
+                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
+                            if (text.ToLower() == StringTable.Decode(1185175).ToLower())
                             {
                                 MaintenanceRunner.MarkPassed(2865, true);
                                 score++;
@@ -566,8 +566,8 @@ namespace Validation
                         if (dp[1].HasTextFrame == MsoTriState.msoTrue)
                         {
                             MaintenanceRunner.MarkPassed(2873, true);
-                            x = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
-                            if ((x.ToLower() == StringTable.Decode(1185212).ToLower()))
+                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
+                            if ((text.ToLower() == StringTable.Decode(1185212).ToLower()))
                             {
                                 MaintenanceRunner.MarkPassed(2872, true);
                                 score++;
@@ -653,8 +653,8 @@ namespace Validation
                         if (dp[1].HasTextFrame == MsoTriState.msoTrue)
                         {
                             MaintenanceRunner.MarkPassed(2883, true);
-                            x = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
-                            if (x.ToLower() == StringTable.Decode(1185288).ToLower())
+                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
+                            if (text.ToLower() == StringTable.Decode(1185288).ToLower())
                             {
                                 MaintenanceRunner.MarkPassed(2882, true);
                                 score++;
@@ -839,18 +839,18 @@ namespace Validation
                             // three rows, 21 values joined with no separator. The whole string is
                             // compared to the expected text at once, so one wrong cell fails the
                             // check.
-                            x = "";
+                            text = "";
                             if (StateHolder.CurrentState == Difficulty.PrinterStates.Classic)
                             {
                                 for (k = 1; k <= 3; k++)
                                 {
-                                    x = x + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185632) + k.ToString() + StringTable.Decode(16030)).ToString();
-                                    x = x + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185675) + k.ToString() + StringTable.Decode(16030)).ToString();
-                                    x = x + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185718) + k.ToString() + StringTable.Decode(16030)).ToString();
-                                    x = x + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185761) + k.ToString() + StringTable.Decode(16030)).ToString();
-                                    x = x + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185804) + k.ToString() + StringTable.Decode(16030)).ToString();
-                                    x = x + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185847) + k.ToString() + StringTable.Decode(16030)).ToString();
-                                    x = x + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185890) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                    text = text + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185632) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                    text = text + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185675) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                    text = text + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185718) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                    text = text + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185761) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                    text = text + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185804) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                    text = text + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185847) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                    text = text + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185890) + k.ToString() + StringTable.Decode(16030)).ToString();
                                 }
                             }
                             else
@@ -860,34 +860,34 @@ namespace Validation
                                 // ToString lets a missing value add nothing instead of throwing.
                                 for (k = 0; k <= 2; k++)
                                 {
-                                    x = x + MaintenanceRunner.GetProperty(chart.Application, StringTable.Decode(1185933) + k.ToString() + StringTable.Decode(16030))?.ToString();
-                                    x = x + MaintenanceRunner.GetProperty(chart.Application, StringTable.Decode(1185968) + k.ToString() + StringTable.Decode(16030))?.ToString();
-                                    x = x + MaintenanceRunner.GetProperty(chart.Application, StringTable.Decode(1186003) + k.ToString() + StringTable.Decode(16030))?.ToString();
-                                    x = x + MaintenanceRunner.GetProperty(chart.Application, StringTable.Decode(1186038) + k.ToString() + StringTable.Decode(16030))?.ToString();
-                                    x = x + MaintenanceRunner.GetProperty(chart.Application, StringTable.Decode(1186073) + k.ToString() + StringTable.Decode(16030))?.ToString();
-                                    x = x + MaintenanceRunner.GetProperty(chart.Application, StringTable.Decode(1186108) + k.ToString() + StringTable.Decode(16030))?.ToString();
-                                    x = x + MaintenanceRunner.GetProperty(chart.Application, StringTable.Decode(1186143) + k.ToString() + StringTable.Decode(16030))?.ToString();
+                                    text = text + MaintenanceRunner.GetProperty(chart.Application, StringTable.Decode(1185933) + k.ToString() + StringTable.Decode(16030))?.ToString();
+                                    text = text + MaintenanceRunner.GetProperty(chart.Application, StringTable.Decode(1185968) + k.ToString() + StringTable.Decode(16030))?.ToString();
+                                    text = text + MaintenanceRunner.GetProperty(chart.Application, StringTable.Decode(1186003) + k.ToString() + StringTable.Decode(16030))?.ToString();
+                                    text = text + MaintenanceRunner.GetProperty(chart.Application, StringTable.Decode(1186038) + k.ToString() + StringTable.Decode(16030))?.ToString();
+                                    text = text + MaintenanceRunner.GetProperty(chart.Application, StringTable.Decode(1186073) + k.ToString() + StringTable.Decode(16030))?.ToString();
+                                    text = text + MaintenanceRunner.GetProperty(chart.Application, StringTable.Decode(1186108) + k.ToString() + StringTable.Decode(16030))?.ToString();
+                                    text = text + MaintenanceRunner.GetProperty(chart.Application, StringTable.Decode(1186143) + k.ToString() + StringTable.Decode(16030))?.ToString();
                                 }
                                 // An empty result means the application route gave no data, so the
                                 // OLE object is read instead, using rows 1 to 3 as in Classic
                                 // state.
-                                if (x == "")
+                                if (text == "")
                                 {
                                     for (k = 1; k <= 3; k++)
                                     {
-                                        x = x + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185632) + k.ToString() + StringTable.Decode(16030)).ToString();
-                                        x = x + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185675) + k.ToString() + StringTable.Decode(16030)).ToString();
-                                        x = x + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185718) + k.ToString() + StringTable.Decode(16030)).ToString();
-                                        x = x + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185761) + k.ToString() + StringTable.Decode(16030)).ToString();
-                                        x = x + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185804) + k.ToString() + StringTable.Decode(16030)).ToString();
-                                        x = x + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185847) + k.ToString() + StringTable.Decode(16030)).ToString();
-                                        x = x + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185890) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                        text = text + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185632) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                        text = text + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185675) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                        text = text + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185718) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                        text = text + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185761) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                        text = text + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185804) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                        text = text + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185847) + k.ToString() + StringTable.Decode(16030)).ToString();
+                                        text = text + MaintenanceRunner.GetProperty(targetShape.OLEFormat.Object, StringTable.Decode(1185890) + k.ToString() + StringTable.Decode(16030)).ToString();
                                     }
                                 }
                             }
                             if (StateHolder.CurrentState == Difficulty.PrinterStates.Classic)
                             {
-                                if (x.ToLower() == StringTable.Decode(1186178).ToLower() || x.ToLower() == StringTable.Decode(1186275).ToLower())
+                                if (text.ToLower() == StringTable.Decode(1186178).ToLower() || text.ToLower() == StringTable.Decode(1186275).ToLower())
                                 {
                                     MaintenanceRunner.MarkPassed(2885, true);
                                     score++;
@@ -901,7 +901,7 @@ namespace Validation
                             {
                                 // Outside Classic state three different concatenations are
                                 // accepted. Classic accepts two of them.
-                                if ((x.ToLower() == StringTable.Decode(1186338).ToLower()) || (x.ToLower() == StringTable.Decode(1186275).ToLower()) || (x.ToLower() == StringTable.Decode(1186178).ToLower()))
+                                if ((text.ToLower() == StringTable.Decode(1186338).ToLower()) || (text.ToLower() == StringTable.Decode(1186275).ToLower()) || (text.ToLower() == StringTable.Decode(1186178).ToLower()))
                                 {
                                     MaintenanceRunner.MarkPassed(2885, true);
                                     score++;
@@ -949,8 +949,8 @@ namespace Validation
                         if (dp[1].HasTextFrame == MsoTriState.msoTrue)
                         {
                             MaintenanceRunner.MarkPassed(2889, true);
-                            x = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
-                            if (x.ToLower() == StringTable.Decode(1186508).ToLower())
+                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
+                            if (text.ToLower() == StringTable.Decode(1186508).ToLower())
                             {
                                 MaintenanceRunner.MarkPassed(2888, true);
                                 score++;
