@@ -223,21 +223,21 @@ public delegate bool WindowEnumProc(int hwnd, int lParam);
 [Guid("00000016-0000-0000-C000-000000000046")]
 [InterfaceType(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIUnknown)]
 
-public interface IHandleTable
+public interface IMessageFilter
 {
 /// <summary>
 /// Slot order of these three methods must stay as is, because a COM interface is called by
 /// position; with this IID the runtime treats the type as the standard COM message filter.
 /// </summary>
 [MethodImpl(MethodImplOptions.PreserveSig)]
-int Acquire(
+int HandleInComingCall(
 int callType, System.IntPtr caller, 
 int tickCount, System.IntPtr interfaceInfo);
 [MethodImpl(MethodImplOptions.PreserveSig)]
-int Release(System.IntPtr callee, 
+int RetryRejectedCall(System.IntPtr callee, 
 int tickCount, int rejectType);
 [MethodImpl(MethodImplOptions.PreserveSig)]
-int Query(System.IntPtr callee, 
+int MessagePending(System.IntPtr callee, 
 int tickCount, int pendingType);
 }
 
