@@ -94,17 +94,17 @@ namespace Validation
                     // The first path segment, lower-cased, chooses the archive pair, and the entry
                     // inside it is looked up under that segment plus the full relative path.
                     string tempDir = files[fileIndex].Split(new char[] { Path.DirectorySeparatorChar })[0].ToLower();
-                    string pp = tempDir + Path.DirectorySeparatorChar + files[fileIndex];
+                    string entryName = tempDir + Path.DirectorySeparatorChar + files[fileIndex];
                     using (ArchiveReader reader = new ArchiveReader(
                         StateHolder.ArchiveRootPath + Path.DirectorySeparatorChar + tempDir + StringTable.Decode(16487) + StateHolder.AccessVersion + StringTable.Decode(315961),
                         StateHolder.ArchiveRootPath + Path.DirectorySeparatorChar + tempDir + StringTable.Decode(16487) + StateHolder.AccessVersion + StringTable.Decode(315968)))
                     {
-                        Guid g = Guid.Empty;
+                        Guid entryId = Guid.Empty;
                         // A missing entry is reported and skipped, so it never reaches
                         // controlFiles.
-                        if (!reader.TryFindEntry(pp, ref g))
+                        if (!reader.TryFindEntry(entryName, ref entryId))
                         {
-                            MessageBoxResult resultx4u = MessageBox.Show(StateHolder.Texts[186] + files[fileIndex], StateHolder.Texts[105], MessageBoxButton.OK, MessageBoxImage.Warning);
+                            MessageBox.Show(StateHolder.Texts[186] + files[fileIndex], StateHolder.Texts[105], MessageBoxButton.OK, MessageBoxImage.Warning);
                             continue;
                         }
                         string fileName = Path.GetFileName(files[fileIndex]);
@@ -152,9 +152,9 @@ namespace Validation
                         }
                         if (!File.Exists(targetPath) || !MaintenanceRunner.IsFileLocked(new System.IO.FileInfo(targetPath)))
                         {
-                            if (!reader.ExtractEntry(pp, g, targetPath))
+                            if (!reader.ExtractEntry(entryName, entryId, targetPath))
                             {
-                                MessageBoxResult resultx4u = MessageBox.Show(StateHolder.Texts[104] + files[fileIndex], StateHolder.Texts[105], MessageBoxButton.OK, MessageBoxImage.Warning);
+                                MessageBox.Show(StateHolder.Texts[104] + files[fileIndex], StateHolder.Texts[105], MessageBoxButton.OK, MessageBoxImage.Warning);
                             }
                         }
                         // The target path is listed even when extraction failed or was skipped
@@ -195,21 +195,21 @@ namespace Validation
                 {
 
                     Process p = Process.Start(new ProcessStartInfo(StringTable.Decode(1322325) + controlFiles[0] + StringTable.Decode(1322390)));
-                    bool sx = AppWindows.Document2.Topmost;
+                    bool wasTopmost = AppWindows.Document2.Topmost;
                     // Topmost is turned off so the notice can appear above the started program,
                     // and it is restored afterwards.
                     AppWindows.Document2.Topmost = false;
                     System.Windows.MessageBoxResult result = System.Windows.MessageBox.Show(AppWindows.Document2, StateHolder.Texts[964], StateHolder.Texts[1], System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Information);
-                    AppWindows.Document2.Topmost = sx;
+                    AppWindows.Document2.Topmost = wasTopmost;
                     return;
                 }
                 else if ((StateHolder.ShowInlineViewer && controlFiles[0].Contains(StringTable.Decode(1322288))) || (StateHolder.ShowExternalViewer && controlFiles[0].Contains(StringTable.Decode(316016))))
                 {
                     // The buttons stay disabled in this branch as well; the window is handed both
                     // the bounds and the full file list.
-                    ResultWindow jw = new ResultWindow(controlFiles, true);
-                    jw.StartValue = startValue;
-                    jw.EndValue = endValue;
+                    ResultWindow resultWindow = new ResultWindow(controlFiles, true);
+                    resultWindow.StartValue = startValue;
+                    resultWindow.EndValue = endValue;
                 }
                 else
                 {

@@ -204,8 +204,8 @@ namespace Validation
                     }
                     if (StateHolder.ExternalWindowHandle > 0)
                     {
-                        int g = NativeMethods.ShowWindow(StateHolder.ExternalWindowHandle, 5);
-                        int h = NativeMethods.ShowWindow(StateHolder.ExternalWindowHandle, 3);
+                        NativeMethods.ShowWindow(StateHolder.ExternalWindowHandle, 5);
+                        NativeMethods.ShowWindow(StateHolder.ExternalWindowHandle, 3);
                     }
                     if (StateHolder.SecondWindowHandle > 0)
                     {
@@ -224,8 +224,8 @@ namespace Validation
                             // still shown.
                             try
                             {
-                                int g = NativeMethods.ShowWindow(TestHost.Instance.Editors.Item(i).Hwnd, 5);
-                                int h = NativeMethods.ShowWindow(TestHost.Instance.Editors.Item(i).Hwnd, 3);
+                                NativeMethods.ShowWindow(TestHost.Instance.Editors.Item(i).Hwnd, 5);
+                                NativeMethods.ShowWindow(TestHost.Instance.Editors.Item(i).Hwnd, 3);
                             }
                             catch
                             {

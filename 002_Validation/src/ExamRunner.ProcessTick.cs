@@ -84,10 +84,10 @@ namespace Validation
                     // answers still get filled in.
                     for (int i = 1; i < 50; i++)
                     {
-                        bool r1 = new Random().NextDouble() > StateHolder.AutoFailRate;
+                        bool passed = new Random().NextDouble() > StateHolder.AutoFailRate;
                         try
                         {
-                            Diagnostics2.FindingRecorder.Record(DynamicBinder.Entries[StateHolder.ResultIndex].Id, i, r1);
+                            Diagnostics2.FindingRecorder.Record(DynamicBinder.Entries[StateHolder.ResultIndex].Id, i, passed);
                         }
                         catch
                         {
