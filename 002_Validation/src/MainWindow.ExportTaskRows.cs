@@ -23,8 +23,8 @@ namespace Validation
 		/// </summary>
 		private bool ExportTaskRows(int taskNumber)
 		{
-			string d = this.sectionTitles[this.currentSection][0];
-			MainWindow.ProjectData e = this.currentProject;
+			string sectionTitle = this.sectionTitles[this.currentSection][0];
+			MainWindow.ProjectData project = this.currentProject;
 			// The kind of the exercise opened (Open_in_CSAP_Interaction sets it on the first entry)
 			// is kept: ProgressCalculator.ProcessEntry dispatches the new record by it.
 			int appType = DynamicBinder.Entries != null && DynamicBinder.Entries.Length > 0 ? DynamicBinder.Entries[0].AppType : 0;
@@ -37,41 +37,41 @@ namespace Validation
 			StateHolder.ResultIndex = 0;
 			DynamicBinder.Entries[0].AppType = appType;
 			DynamicBinder.Entries[0].TaskNumber = taskNumber;
-			DynamicBinder.Entries[0].UserId = e.UserId;
-			DynamicBinder.Entries[0].ExamId = e.ExamId;
-			DynamicBinder.Entries[0].ExamTitle = e.ExamTitle;
-			DynamicBinder.Entries[0].ExamCode = e.ExamCode;
-			DynamicBinder.Entries[0].Language = e.Language;
-			DynamicBinder.Entries[0].Version = e.Version;
-			DynamicBinder.Entries[0].StartTime = e.StartTime;
-			DynamicBinder.Entries[0].Duration = e.Duration;
-			DynamicBinder.Entries[0].TimeLimit = e.TimeLimit;
-			DynamicBinder.Entries[0].Mode = e.Mode;
-			DynamicBinder.Entries[0].Level = e.Level;
-			DynamicBinder.Entries[0].Category = e.Category;
-			DynamicBinder.Entries[0].FilePath = e.FilePath;
-			DynamicBinder.Entries[0].FolderPath = e.FolderPath;
+			DynamicBinder.Entries[0].UserId = project.UserId;
+			DynamicBinder.Entries[0].ExamId = project.ExamId;
+			DynamicBinder.Entries[0].ExamTitle = project.ExamTitle;
+			DynamicBinder.Entries[0].ExamCode = project.ExamCode;
+			DynamicBinder.Entries[0].Language = project.Language;
+			DynamicBinder.Entries[0].Version = project.Version;
+			DynamicBinder.Entries[0].StartTime = project.StartTime;
+			DynamicBinder.Entries[0].Duration = project.Duration;
+			DynamicBinder.Entries[0].TimeLimit = project.TimeLimit;
+			DynamicBinder.Entries[0].Mode = project.Mode;
+			DynamicBinder.Entries[0].Level = project.Level;
+			DynamicBinder.Entries[0].Category = project.Category;
+			DynamicBinder.Entries[0].FilePath = project.FilePath;
+			DynamicBinder.Entries[0].FolderPath = project.FolderPath;
 			// Counter order is fixed: correct, wrong, skipped, marked, total; readers index by
 			// position.
 			DynamicBinder.Entries[0].Counters = new int[]
 			{
-				e.CorrectCount,
-				e.WrongCount,
-				e.SkippedCount,
-				e.MarkedCount,
-				e.TotalCount
+				project.CorrectCount,
+				project.WrongCount,
+				project.SkippedCount,
+				project.MarkedCount,
+				project.TotalCount
 			};
-			DynamicBinder.Entries[0].ScoreMode = e.ScoreMode;
-			DynamicBinder.Entries[0].PassScore = e.PassScore;
-			DynamicBinder.Entries[0].AttemptNumber = e.AttemptNumber;
-			DynamicBinder.Entries[0].SessionId = e.SessionId;
-			DynamicBinder.Entries[0].ShowHints = Convert.ToInt32(e.ShowHints);
-			DynamicBinder.Entries[0].ShuffleTasks = Convert.ToInt32(e.ShuffleTasks);
-			DynamicBinder.Entries[0].TrainingMode = Convert.ToInt32(e.TrainingMode);
-			DynamicBinder.Entries[0].Comment = e.Comment;
+			DynamicBinder.Entries[0].ScoreMode = project.ScoreMode;
+			DynamicBinder.Entries[0].PassScore = project.PassScore;
+			DynamicBinder.Entries[0].AttemptNumber = project.AttemptNumber;
+			DynamicBinder.Entries[0].SessionId = project.SessionId;
+			DynamicBinder.Entries[0].ShowHints = Convert.ToInt32(project.ShowHints);
+			DynamicBinder.Entries[0].ShuffleTasks = Convert.ToInt32(project.ShuffleTasks);
+			DynamicBinder.Entries[0].TrainingMode = Convert.ToInt32(project.TrainingMode);
+			DynamicBinder.Entries[0].Comment = project.Comment;
 			DynamicBinder.Entries[0].IncludeHidden = this.includeHiddenTasks;
-			DynamicBinder.Entries[0].ApplicationType = Convert.ToInt32(e.ApplicationType);
-			DynamicBinder.Entries[0].ProjectJson = e.ProjectJson;
+			DynamicBinder.Entries[0].ApplicationType = Convert.ToInt32(project.ApplicationType);
+			DynamicBinder.Entries[0].ProjectJson = project.ProjectJson;
 			// ApplicationType 3 is the project-planning exam, the only type whose ProjectJson
 			// holds task trees.
 			if (DynamicBinder.Entries[0].ApplicationType == 3)
@@ -79,7 +79,7 @@ namespace Validation
 				// Throws if ProjectJson is not valid JSON; a null task list under any project
 				// throws at the inner loop.
 				DynamicBinder.Entries[0].Projects = new JavaScriptSerializer().Deserialize<List<DynamicBinder.MOS2016_PROJECT>>(DynamicBinder.Entries[0].ProjectJson);
-				string text = "";
+				string trees = "";
 				using (List<DynamicBinder.MOS2016_PROJECT>.Enumerator enumerator = DynamicBinder.Entries[0].Projects.GetEnumerator())
 				{
 					while (enumerator.MoveNext())
@@ -89,27 +89,27 @@ namespace Validation
 							while (enumerator2.MoveNext())
 							{
 								DynamicBinder.MOS2016_TASK task = enumerator2.Current;
-								text = text + task.Tree.ToString() + StringTable.Decode(202138);
+								trees = trees + task.Tree.ToString() + StringTable.Decode(202138);
 							}
 						}
 					}
 				}
-				string s = BillingService.Encode(text);
+				string s = BillingService.Encode(trees);
 				// TreeLinks is parsed from the same ProjectJson as Projects, not from the joined
 				// tree text.
 				DynamicBinder.Entries[0].Tree = new JavaScriptSerializer().Deserialize<List<DynamicBinder.TREE_CHILD_PARENT>>(DynamicBinder.Entries[0].ProjectJson);
 			}
-			DynamicBinder.Entries[0].ResultPath = e.ResultPath;
+			DynamicBinder.Entries[0].ResultPath = project.ResultPath;
 			DynamicBinder.Entries[0].IsActive = true;
-			DynamicBinder.Entries[0].Description = e.Description;
+			DynamicBinder.Entries[0].Description = project.Description;
 			// Starts empty so a failed or empty query leaves TaskNames as a zero-length array, not
 			// null.
 			DynamicBinder.Entries[0].TaskNames = new string[0];
 			DataTable dataTable = new DataTable();
 			Dictionary<string, Object> dictionary = new Dictionary<string, Object>();
-			// The section title d is spliced into the query text several times, so the query
+			// The section title is spliced into the query text several times, so the query
 			// depends on its exact characters.
-			bool conn_opened = QueryRunner.ExecuteQuery(StringTable.Decode(1621800) + d + StringTable.Decode(1623863) + d + StringTable.Decode(1622086) + d + StringTable.Decode(1622211) + d + StringTable.Decode(1622377) + taskNumber.ToString() + StringTable.Decode(1622394) + d + StringTable.Decode(1623936) + d + StringTable.Decode(1622728), ref dataTable, out dictionary, StringTable.Decode(1617550), true, true);
+			bool conn_opened = QueryRunner.ExecuteQuery(StringTable.Decode(1621800) + sectionTitle + StringTable.Decode(1623863) + sectionTitle + StringTable.Decode(1622086) + sectionTitle + StringTable.Decode(1622211) + sectionTitle + StringTable.Decode(1622377) + taskNumber.ToString() + StringTable.Decode(1622394) + sectionTitle + StringTable.Decode(1623936) + sectionTitle + StringTable.Decode(1622728), ref dataTable, out dictionary, StringTable.Decode(1617550), true, true);
 			try
 			{
 				for (int i = 0; i < dataTable.Rows.Count; i++)
@@ -117,12 +117,12 @@ namespace Validation
 					// Columns are found by name through the index map the query returns, not by
 					// fixed position.
 					string text2 = (string)dataTable.Rows[i].ItemArray.GetValue((int)dictionary[StringTable.Decode(1618837)]);
-					string a = (string)dataTable.Rows[i].ItemArray.GetValue((int)dictionary[StringTable.Decode(1617238)]);
-					int num = DynamicBinder.Entries[0].TaskNames.Length;
-					num++;
+					string taskName = (string)dataTable.Rows[i].ItemArray.GetValue((int)dictionary[StringTable.Decode(1617238)]);
+					int count = DynamicBinder.Entries[0].TaskNames.Length;
+					count++;
 					// Grows by one per row; with n rows this copies the array n times.
-					Array.Resize<string>(ref DynamicBinder.Entries[0].TaskNames, num);
-					DynamicBinder.Entries[0].TaskNames[num - 1] = a;
+					Array.Resize<string>(ref DynamicBinder.Entries[0].TaskNames, count);
+					DynamicBinder.Entries[0].TaskNames[count - 1] = taskName;
 				}
 			}
 			catch

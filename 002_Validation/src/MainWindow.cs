@@ -29,8 +29,8 @@ namespace Validation
                 }
             }
 
-            System.Diagnostics.Stopwatch q = new System.Diagnostics.Stopwatch();
-            q.Start();
+            System.Diagnostics.Stopwatch watch = new System.Diagnostics.Stopwatch();
+            watch.Start();
 
             string[] cache_folders = { StateHolder.LocalRootPath+StringTable.Decode(1333595), StateHolder.LocalRootPath + StringTable.Decode(255883) };
             foreach (string folder in cache_folders)
@@ -58,8 +58,8 @@ namespace Validation
             ActionButton.IsEnabled = false;
             int iFileType = GetFileType();
 
-            Console.WriteLine(StringTable.Decode(1619857) + q.ElapsedMilliseconds.ToString());
-            q.Restart();
+            Console.WriteLine(StringTable.Decode(1619857) + watch.ElapsedMilliseconds.ToString());
+            watch.Restart();
 
             if (ModeCheckBox.IsChecked == true && currentProject.Mode == 0 && SecondaryCheckBox.IsChecked != true)
             {
@@ -96,14 +96,14 @@ namespace Validation
                             // The filter on the name string picks which files count as answer
                             // files.
                             DateTime newest = new DateTime(2000, 1, 1, 1, 1, 1);
-                            string xmlf = "";
-                            for (int xmli = 0; xmli < xml_files.Length; xmli++) { if (File.GetCreationTime(xml_files[xmli]) > newest) { if (xml_files[xmli].Contains(StringTable.Decode(1620116))) { newest = File.GetCreationTime(xml_files[xmli]); xmlf = xml_files[xmli]; } } }
+                            string newestXmlFile = "";
+                            for (int index = 0; index < xml_files.Length; index++) { if (File.GetCreationTime(xml_files[index]) > newest) { if (xml_files[index].Contains(StringTable.Decode(1620116))) { newest = File.GetCreationTime(xml_files[index]); newestXmlFile = xml_files[index]; } } }
 
-                            if (xmlf != "")
+                            if (newestXmlFile != "")
                             { 
                                 // Converts to KB. Values of 1024 or more are shown in MB; for
                                 // example 2,097,152 bytes gives 2048 KB, which is shown as 2 MB.
-                                float file_size = MaintenanceRunner.GetFileSize(xmlf) / 1024.0f;
+                                float file_size = MaintenanceRunner.GetFileSize(newestXmlFile) / 1024.0f;
                                 string reformatted_file_size = "";
                                 if (file_size >= 1024.0d)
                                 {
@@ -115,9 +115,9 @@ namespace Validation
                                     reformatted_file_size = String.Format(StringTable.Decode(1354212), file_size) + StringTable.Decode(1620130);
                                 }
 
-                                if (MessageBox.Show(StringTable.Decode(1620135) + savedRevision.ToString() + StringTable.Decode(1620256) + xmlf + StringTable.Decode(1620283) + savedRevision.ToString() + StringTable.Decode(1620449) + reformatted_file_size + StringTable.Decode(16030), StringTable.Decode(1619816), MessageBoxButton.YesNo) == MessageBoxResult.Yes)
+                                if (MessageBox.Show(StringTable.Decode(1620135) + savedRevision.ToString() + StringTable.Decode(1620256) + newestXmlFile + StringTable.Decode(1620283) + savedRevision.ToString() + StringTable.Decode(1620449) + reformatted_file_size + StringTable.Decode(16030), StringTable.Decode(1619816), MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                                 {
-                                    File.Move(xmlf, PathTextBox.Text + StringTable.Decode(33990) + savedRevision.ToString() + StringTable.Decode(1322288));
+                                    File.Move(newestXmlFile, PathTextBox.Text + StringTable.Decode(33990) + savedRevision.ToString() + StringTable.Decode(1322288));
                                 }
                             }
 
@@ -128,8 +128,8 @@ namespace Validation
                     }
                 }
 
-                Console.WriteLine(StringTable.Decode(1620500) + q.ElapsedMilliseconds.ToString());
-                q.Restart();
+                Console.WriteLine(StringTable.Decode(1620500) + watch.ElapsedMilliseconds.ToString());
+                watch.Restart();
             }
 
             // Each COM reference is released and its field nulled independently. A failure on one
@@ -158,8 +158,8 @@ namespace Validation
             catch { }
             ProgressCalculator.ComApplication = null;
 
-            Console.WriteLine(StringTable.Decode(1620553) + q.ElapsedMilliseconds.ToString());
-            q.Restart();
+            Console.WriteLine(StringTable.Decode(1620553) + watch.ElapsedMilliseconds.ToString());
+            watch.Restart();
 
             openedRevision = RevisionCode;
             if (InteractionCheckBox.IsChecked == true)
@@ -189,8 +189,8 @@ namespace Validation
                 }
             }
 
-            Console.WriteLine(StringTable.Decode(1620588) + q.ElapsedMilliseconds.ToString());
-            q.Restart();
+            Console.WriteLine(StringTable.Decode(1620588) + watch.ElapsedMilliseconds.ToString());
+            watch.Restart();
 
             if (sessionConfirmed != true)
             {
@@ -260,8 +260,8 @@ namespace Validation
                     }
                 }
 
-                Console.WriteLine(StringTable.Decode(1621222)+ q.ElapsedMilliseconds.ToString());
-                q.Restart();
+                Console.WriteLine(StringTable.Decode(1621222)+ watch.ElapsedMilliseconds.ToString());
+                watch.Restart();
             }
 
             // Recorded before the exercise opens, so the next click treats this revision as the
@@ -275,13 +275,13 @@ namespace Validation
                 MaintenanceRunner.CloseOfficeSessions();
             }
 
-            Console.WriteLine(StringTable.Decode(1621275) + q.ElapsedMilliseconds.ToString());
-            q.Restart();
+            Console.WriteLine(StringTable.Decode(1621275) + watch.ElapsedMilliseconds.ToString());
+            watch.Restart();
 
             bool CurrentFileExists = ExportTaskRows(RevisionCode);
 
-            Console.WriteLine(StringTable.Decode(1621316) + q.ElapsedMilliseconds.ToString());
-            q.Restart();
+            Console.WriteLine(StringTable.Decode(1621316) + watch.ElapsedMilliseconds.ToString());
+            watch.Restart();
 
             if (includeHiddenTasks && printJobsRun==false)
             {
@@ -301,8 +301,8 @@ namespace Validation
                     }
                 }
 
-                Console.WriteLine(StringTable.Decode(1621453) + q.ElapsedMilliseconds.ToString());
-                q.Restart();
+                Console.WriteLine(StringTable.Decode(1621453) + watch.ElapsedMilliseconds.ToString());
+                watch.Restart();
             }
             
             if (TestHost.Instance == null)
@@ -328,8 +328,8 @@ namespace Validation
                 MaintenanceRunner.Wait(100);
             }
 
-            Console.WriteLine(StringTable.Decode(1621506) + q.ElapsedMilliseconds.ToString());
-            q.Restart();
+            Console.WriteLine(StringTable.Decode(1621506) + watch.ElapsedMilliseconds.ToString());
+            watch.Restart();
 
             // The check (ExamRunner.ProcessTick) reads the task's time and stops the session's
             // stopwatch: the task's time starts here as RunTest starts it, and the session's
@@ -340,8 +340,8 @@ namespace Validation
             testStarted = true;
             TestHost.Instance.Open_in_CSAP_Interaction(0);
 
-            Console.WriteLine(StringTable.Decode(1621569) + q.ElapsedMilliseconds.ToString());
-            q.Restart();
+            Console.WriteLine(StringTable.Decode(1621569) + watch.ElapsedMilliseconds.ToString());
+            watch.Restart();
 
             // testStarted is set to true just above and nothing between clears it, so this branch
             // is never taken. If it ran, it would call this handler again recursively after moving
@@ -383,7 +383,7 @@ namespace Validation
                 {
                    // ShowWindow with 1 shows the window normally and 3 maximises it. The short
                    // wait between the calls lets the first one take effect before the second.
-                   int v = NativeMethods.ShowWindow(StateHolder.ToolWindowHandle, 1);
+                   NativeMethods.ShowWindow(StateHolder.ToolWindowHandle, 1);
                     MaintenanceRunner.Wait(50);
                    NativeMethods.ShowWindow(StateHolder.ToolWindowHandle, 3);
                 }
@@ -391,7 +391,7 @@ namespace Validation
                 {
                     NativeMethods.ShowWindow(StateHolder.EditorWindowHandle, 1);
                     MaintenanceRunner.Wait(50);
-                    int v = NativeMethods.ShowWindow(StateHolder.EditorWindowHandle, 3);
+                    NativeMethods.ShowWindow(StateHolder.EditorWindowHandle, 3);
                 }
                 else if (new string[] { StringTable.Decode(1621674), StringTable.Decode(1621683), StringTable.Decode(1621692), StringTable.Decode(1621701), StringTable.Decode(1621710), StringTable.Decode(1621719), StringTable.Decode(1621728), StringTable.Decode(1621737), StringTable.Decode(1621746), StringTable.Decode(1621755), StringTable.Decode(1621764), StringTable.Decode(1621773), StringTable.Decode(1621782), StringTable.Decode(1621791) }.Contains(ModelTextBox.Text))
                 {
@@ -400,9 +400,9 @@ namespace Validation
                     System.Diagnostics.Process[] matlabprocs = System.Diagnostics.Process.GetProcessesByName(StringTable.Decode(1143658));
                     if (matlabprocs.Length > 0)
                     {
-                        int v = NativeMethods.ShowWindow((int)matlabprocs[0].MainWindowHandle, 6);
+                        NativeMethods.ShowWindow((int)matlabprocs[0].MainWindowHandle, 6);
                         MemoryCleaner.Refresh();
-                        int v2 = NativeMethods.ShowWindow((int)matlabprocs[0].MainWindowHandle, 3);
+                        NativeMethods.ShowWindow((int)matlabprocs[0].MainWindowHandle, 3);
                     }
                 }
                 else if (MissingArgs.WordApplication != null)
@@ -448,9 +448,9 @@ namespace Validation
                         // with ShowWindow instead. The 200 ms pause is longer than the other
                         // branches use.
                         int accessHwnd = DynamicCallSites3.Application2.hWndAccessApp();
-                        int v = NativeMethods.ShowWindow(accessHwnd, 6);
+                        NativeMethods.ShowWindow(accessHwnd, 6);
                         MaintenanceRunner.Wait(200);
-                        int v2 = NativeMethods.ShowWindow(accessHwnd, 3);
+                        NativeMethods.ShowWindow(accessHwnd, 3);
                     }
                     catch { }
                 }
