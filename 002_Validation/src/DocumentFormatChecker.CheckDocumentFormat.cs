@@ -202,7 +202,7 @@ namespace Validation
                             {
                                 string feedback = "";
                                 // The first AddDetail call records the expected value and the
-                                // second records the actual one. FailureText is then called with
+                                // second records the actual one. FailMessage is then called with
                                 // its second argument set to true, which appears to pull these
                                 // details into the text.
                                 MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), MaintenanceRunner.ColorName(26367, false));

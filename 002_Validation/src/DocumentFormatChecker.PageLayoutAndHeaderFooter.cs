@@ -141,7 +141,7 @@ namespace Validation
             else
             {
                 // When the document cannot be opened, no checks run, the score stays 0 and the
-                // failure text comes from BuildErrorText.
+                // failure text comes from FinalizeErrors.
                 failures = MaintenanceRunner.FinalizeErrors(failures, ref MaintenanceRunner.SharedFlags);
             }
             // The other document is reopened on every path, including after an open failure,
@@ -167,7 +167,7 @@ namespace Validation
                     }
                     return 0;
                 }
-                // Failures are sent through BuildErrorText before printing. On the open-failure
+                // Failures are sent through FinalizeErrors before printing. On the open-failure
                 // path this runs a second time on text it already built.
                 failures = MaintenanceRunner.FinalizeErrors(failures, ref MaintenanceRunner.SharedFlags);
                 object application = MissingArgs.WordApplication;

@@ -36,7 +36,7 @@ namespace Validation
             }
             ProcessHelper.Initialize();
             // The first save-and-compare gates all the list checks. If it fails, no criterion is
-            // scored and the remaining errors are filled in by CompleteErrors.
+            // scored and the remaining errors are filled in by FinalizeErrors.
             if (OpenDocument(ref MissingArgs.ActiveDocument, StateHolder.BasePath2 + StringTable.Decode(172243) + openSuffix + MaintenanceRunner.Choose(UseAlternateWorkbookA || HideComments || (IncludeNotes || CompactOutput), StringTable.Decode(367282), "")))
             {
                 // Saves two copies of the document before the lists are normalised. A save failure
@@ -148,8 +148,8 @@ namespace Validation
                             }
                             else
                             {
-                                // InsertWord fills the expected and actual colour names into the
-                                // message before GetErrorText reads it. Each colour error is
+                                // AddDetail fills the expected and actual colour names into the
+                                // message before FailMessage reads it. Each colour error is
                                 // followed by a newline.
                                 string colorMessage = "";
                                 MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), MaintenanceRunner.ColorName(16711680, false));
