@@ -46,7 +46,7 @@ namespace Validation
                     Word.Document workingDocument = MissingArgs.ActiveDocument;
                     // This saves the document back under the path it was opened from, so later
                     // edits and checks apply to the submitted file again. The opened path also has
-                    // the optional trailing part from line 23, which this path leaves off.
+                    // the optional trailing part of the first OpenDocument call, which this path leaves off.
                     arg16 = StateHolder.DatabasePath + StringTable.Decode(172243) + MaintenanceRunner.Choose(StateHolder.AccessVersion == StringTable.Decode(1986), StringTable.Decode(260467), fileSuffix);
                     arg15 = Type.Missing;
                     arg14 = Type.Missing;
@@ -719,7 +719,7 @@ namespace Validation
                 message = MaintenanceRunner.FinalizeErrors(message, ref MaintenanceRunner.SharedFlags);
             }
             // The opened path is built from a different string than the submission file, with the
-            // same optional trailing part as line 23. The result is not used.
+            // same optional trailing part as the first OpenDocument call. The result is not used.
             bool reopened = OpenDocument(ref MissingArgs.ActiveDocument, StateHolder.DatabasePath + StringTable.Decode(1500512) + MaintenanceRunner.Choose(UseAlternateWorkbookA || HideComments || (IncludeNotes || CompactOutput), StringTable.Decode(367282), ""));
             // A locked state cancels any points earned above.
             if (MissingArgs.Overrides.Locked)
