@@ -44,43 +44,43 @@ namespace Validation
                 try
                 {
                     Microsoft.Office.Interop.Word.Document document = MissingArgs.ActiveDocument;
-                    object obj1 = (object)(StateHolder.BasePath2 + StringTable.Decode(1500561));
+                    object savedPath = (object)(StateHolder.BasePath2 + StringTable.Decode(1500561));
                     // Every optional SaveAs argument is passed as Missing.Value so Word uses its
                     // defaults. Interop needs each one by ref.
-                    object obj2 = Missing.Value;
-                    object obj3 = Missing.Value;
-                    object obj4 = Missing.Value;
-                    object obj5 = Missing.Value;
-                    object obj6 = Missing.Value;
-                    object obj7 = Missing.Value;
-                    object obj8 = Missing.Value;
-                    object obj9 = Missing.Value;
-                    object obj10 = Missing.Value;
-                    object obj11 = Missing.Value;
-                    object obj12 = Missing.Value;
-                    object obj13 = Missing.Value;
-                    object obj14 = Missing.Value;
-                    object obj15 = Missing.Value;
-                    object obj16 = Missing.Value;
-                    ((_Document)document).SaveAs(ref obj1, ref obj2, ref obj3, ref obj4, ref obj5, ref obj6, ref obj7, ref obj8, ref obj9, ref obj10, ref obj11, ref obj12, ref obj13, ref obj14, ref obj15, ref obj16);
-                    Microsoft.Office.Interop.Word.Document document2 = MissingArgs.ActiveDocument;
-                    object obj17 = (object)(StateHolder.BasePath2 + StringTable.Decode(172243) + copySuffix);
-                    object obj18 = Missing.Value;
-                    object obj19 = Missing.Value;
-                    object obj20 = Missing.Value;
-                    object obj21 = Missing.Value;
-                    object obj22 = Missing.Value;
-                    object obj23 = Missing.Value;
-                    object obj24 = Missing.Value;
-                    object obj25 = Missing.Value;
-                    object obj26 = Missing.Value;
-                    object obj27 = Missing.Value;
-                    object obj28 = Missing.Value;
-                    object obj29 = Missing.Value;
-                    object obj30 = Missing.Value;
-                    object obj31 = Missing.Value;
-                    object obj32 = Missing.Value;
-                    ((_Document)document2).SaveAs(ref obj17, ref obj18, ref obj19, ref obj20, ref obj21, ref obj22, ref obj23, ref obj24, ref obj25, ref obj26, ref obj27, ref obj28, ref obj29, ref obj30, ref obj31, ref obj32);
+                    object fileFormat = Missing.Value;
+                    object lockComments = Missing.Value;
+                    object password = Missing.Value;
+                    object addToRecentFiles = Missing.Value;
+                    object writePassword = Missing.Value;
+                    object readOnlyRecommended = Missing.Value;
+                    object embedTrueTypeFonts = Missing.Value;
+                    object saveNativePictureFormat = Missing.Value;
+                    object saveFormsData = Missing.Value;
+                    object saveAsAOCELetter = Missing.Value;
+                    object encoding = Missing.Value;
+                    object insertLineBreaks = Missing.Value;
+                    object allowSubstitutions = Missing.Value;
+                    object lineEnding = Missing.Value;
+                    object addBiDiMarks = Missing.Value;
+                    ((_Document)document).SaveAs(ref savedPath, ref fileFormat, ref lockComments, ref password, ref addToRecentFiles, ref writePassword, ref readOnlyRecommended, ref embedTrueTypeFonts, ref saveNativePictureFormat, ref saveFormsData, ref saveAsAOCELetter, ref encoding, ref insertLineBreaks, ref allowSubstitutions, ref lineEnding, ref addBiDiMarks);
+                    Microsoft.Office.Interop.Word.Document copyDocument = MissingArgs.ActiveDocument;
+                    object copyPath = (object)(StateHolder.BasePath2 + StringTable.Decode(172243) + copySuffix);
+                    object copyFileFormat = Missing.Value;
+                    object copyLockComments = Missing.Value;
+                    object copyPassword = Missing.Value;
+                    object copyAddToRecentFiles = Missing.Value;
+                    object copyWritePassword = Missing.Value;
+                    object copyReadOnlyRecommended = Missing.Value;
+                    object copyEmbedTrueTypeFonts = Missing.Value;
+                    object copySaveNativePictureFormat = Missing.Value;
+                    object copySaveFormsData = Missing.Value;
+                    object copySaveAsAOCELetter = Missing.Value;
+                    object copyEncoding = Missing.Value;
+                    object copyInsertLineBreaks = Missing.Value;
+                    object copyAllowSubstitutions = Missing.Value;
+                    object copyLineEnding = Missing.Value;
+                    object copyAddBiDiMarks = Missing.Value;
+                    ((_Document)copyDocument).SaveAs(ref copyPath, ref copyFileFormat, ref copyLockComments, ref copyPassword, ref copyAddToRecentFiles, ref copyWritePassword, ref copyReadOnlyRecommended, ref copyEmbedTrueTypeFonts, ref copySaveNativePictureFormat, ref copySaveFormsData, ref copySaveAsAOCELetter, ref copyEncoding, ref copyInsertLineBreaks, ref copyAllowSubstitutions, ref copyLineEnding, ref copyAddBiDiMarks);
                 }
                 catch
                 {
