@@ -19,17 +19,17 @@ namespace Validation
     internal partial class CheckRunner
     {
 /// <summary>
-/// Returns 1 only when ResultReporter.Report accepts the result, and 0 otherwise. k ends as the
+/// Returns 1 only when ResultReporter.Report accepts the result, and 0 otherwise. score ends as the
 /// task score, 0 or 1.
 /// </summary>
 public static int CheckMail7(int taskId)
 {
   pollTimer.Tick -= new EventHandler(OnPollTick);
   pollTimer.Tick += new EventHandler(OnPollTick);
-  int d, e, k = 0, q = 0;
-  string s = "";
-  Validation.CommandDispatcher.ParseResult v;  v = default(Validation.CommandDispatcher.ParseResult);
-  Validation.CommandDispatcher.RecordInfo x;  x = default(Validation.CommandDispatcher.RecordInfo);
+  int d, e, score = 0, folderIndex = 0;
+  string resultText = "";
+  Validation.CommandDispatcher.ParseResult folderState;  folderState = default(Validation.CommandDispatcher.ParseResult);
+  Validation.CommandDispatcher.RecordInfo record;  record = default(Validation.CommandDispatcher.RecordInfo);
   // In Error mode the client's open folders are scanned. In Warning mode a mail store is read
   // through CommandDispatcher instead.
   if (Validation.StateHolder.Mode == (Validation.Difficulty.ExcelKind.Error))
@@ -52,7 +52,7 @@ public static int CheckMail7(int taskId)
         }
       }
       // An exception from any item, such as an empty recipient list at To[0], skips that item.
-      // The scan then goes on with the next item, and k keeps its value.
+      // The scan then goes on with the next item, and score keeps its value.
       try
       {
         e = 0;
@@ -86,9 +86,9 @@ public static int CheckMail7(int taskId)
             {
               continue;
             }
-            k = 1;
-            s = Validation.StringTable.Decode(192754);
-            // Leaves the item loop; the check on k then also leaves the folder loop.
+            score = 1;
+            resultText = Validation.StringTable.Decode(192754);
+            // Leaves the item loop; the check on score then also leaves the folder loop.
             break;
           }
           if (Validation.StateHolder.AccessVersion == 
@@ -113,8 +113,8 @@ public static int CheckMail7(int taskId)
             {
               continue;
             }
-            k = 1;
-            s = Validation.StringTable.Decode(192754);
+            score = 1;
+            resultText = Validation.StringTable.Decode(192754);
             break;
           }
 
@@ -132,8 +132,8 @@ public static int CheckMail7(int taskId)
                   if ((Validation.StateHolder.Folders[d].Items[e].Attachments[0].Name.ToLower()) 
                     == (Validation.StringTable.Decode(523364)))
                   {
-                    k = 1;
-                    s = Validation.StringTable.Decode(192754);
+                    score = 1;
+                    resultText = Validation.StringTable.Decode(192754);
                     break;
                   }
                 }
@@ -147,7 +147,7 @@ public static int CheckMail7(int taskId)
         }
 
         // Stops at the first folder that holds a matching message.
-        if (k == 1)
+        if (score == 1)
           break;
       }
       catch
@@ -163,46 +163,46 @@ public static int CheckMail7(int taskId)
       || (Validation.StateHolder.FolderKind == 
       (Validation.Difficulty.PrinterStates.Protected)))
     {
-      v = QueryState(
+      folderState = QueryState(
         Validation.CommandDispatcher.WorkState.Running, "");
-      if (v.Status == 1)
+      if (folderState.Status == 1)
       {
-        // Status 1 gives s = "6". The report string below is built from it.
-        s = (v.Status * 6).ToString();
+        // Status 1 gives resultText = "6". The report string below is built from it.
+        resultText = (folderState.Status * 6).ToString();
 
         if (Validation.StateHolder.AccessVersion == 
           (Validation.StringTable.Decode(17179)))
         {
-          x = FindRecord(
+          record = FindRecord(
             Validation.CommandDispatcher.WorkState.Running, "",
             Validation.StringTable.Decode(116349), 1);
         }
         else
         {
-          x = FindRecord(
+          record = FindRecord(
             Validation.CommandDispatcher.WorkState.Running, "",
             Validation.StringTable.Decode(28612), 1);
         }
-        if (x.Size == 0)
+        if (record.Size == 0)
         {
-          Validation.CommandDispatcher.LoadRecord(ref x);
+          Validation.CommandDispatcher.LoadRecord(ref record);
 
           // The message must have this URL and exactly one attachment.
-          if (((x.Url.ToLower().Trim()) == (Validation.StringTable.Decode(768001)))
-            && (x.Offset == 1))
+          if (((record.Url.ToLower().Trim()) == (Validation.StringTable.Decode(768001)))
+            && (record.Offset == 1))
           {
-            if (Validation.MaintenanceRunner.InStr(1, x.Tags[0],
+            if (Validation.MaintenanceRunner.InStr(1, record.Tags[0],
               Validation.StringTable.Decode(523364), 1) > 0)
             {
               // Either of the two texts in the first tag is enough.
-              if ((Validation.MaintenanceRunner.InStr(1, x.Tags[0],
+              if ((Validation.MaintenanceRunner.InStr(1, record.Tags[0],
                 Validation.StringTable.Decode(768765), 1) > 0)
-                || Validation.MaintenanceRunner.InStr(1, x.Tags[0],
+                || Validation.MaintenanceRunner.InStr(1, record.Tags[0],
                 Validation.StringTable.Decode(16022), 1) > 0)
               {
                 Validation.CommandDispatcher.ReleaseFolder();
                 Validation.MemoryCleaner.Refresh();
-                k++;
+                score++;
               }
             }
           }
@@ -219,25 +219,25 @@ public static int CheckMail7(int taskId)
 
       if (Validation.StateHolder.AccessVersion == (Validation.StringTable.Decode(1986)))
       {
-        q = Validation.CommandDispatcher.FindFolder(Validation.StringTable.Decode(645326));
+        folderIndex = Validation.CommandDispatcher.FindFolder(Validation.StringTable.Decode(645326));
       }
       else if (Validation.StateHolder.AccessVersion == (
         Validation.StringTable.Decode(36425)))
       {
-        q = Validation.CommandDispatcher.FindFolder(Validation.StringTable.Decode(645347));
+        folderIndex = Validation.CommandDispatcher.FindFolder(Validation.StringTable.Decode(645347));
       }
       else if (Validation.StateHolder.AccessVersion == (
         Validation.StringTable.Decode(17179)))
       {
-        q = Validation.CommandDispatcher.FindFolder(Validation.StringTable.Decode(645360));
+        folderIndex = Validation.CommandDispatcher.FindFolder(Validation.StringTable.Decode(645360));
       }
       // If the folder is not found, the method returns here and no result is reported.
-      if (q == -1)
+      if (folderIndex == -1)
       {
         return 0;
       }
       e = 0;
-      Validation.CommandDispatcher.SelectFolder(Validation.CommandDispatcher.FolderList[q].Id);
+      Validation.CommandDispatcher.SelectFolder(Validation.CommandDispatcher.FolderList[folderIndex].Id);
       d = 1;
       // Rows are read from index 1 up to and including GetUpperBound(0).
       while (d <= Validation.CommandDispatcher.PropertyTable.GetUpperBound(0))
@@ -255,23 +255,23 @@ public static int CheckMail7(int taskId)
               if (Validation.CommandDispatcher.PropertyTable[d].Info.Recipient.ToLower().Trim() ==
                 Validation.StringTable.Decode(652972))
               {
-                // s is overwritten for every candidate row. It becomes "6" below only if a row
+                // resultText is overwritten for every candidate row. It becomes "6" below only if a row
                 // passed.
-                s = Validation.CommandDispatcher.GetPropertyText(d);
+                resultText = Validation.CommandDispatcher.GetPropertyText(d);
                 if (Validation.CommandDispatcher.PropertyTable[d].HasAttachment)
                 {
-                  if (Validation.MaintenanceRunner.InStr(1, s,
+                  if (Validation.MaintenanceRunner.InStr(1, resultText,
                      Validation.StringTable.Decode(768772), 1) > 0)
                   {
-                    if (Validation.MaintenanceRunner.InStr(1, s,
+                    if (Validation.MaintenanceRunner.InStr(1, resultText,
                      Validation.StringTable.Decode(768811), 1) > 0)
                     {
-                      if (Validation.MaintenanceRunner.InStr(1, s,
+                      if (Validation.MaintenanceRunner.InStr(1, resultText,
                      Validation.StringTable.Decode(768824), 1) > 0)
                       {
                         // All four texts must appear in the message text. Once any row sets e,
                         // later rows cannot clear it.
-                        if (Validation.MaintenanceRunner.InStr(1, s,
+                        if (Validation.MaintenanceRunner.InStr(1, resultText,
                      Validation.StringTable.Decode(768843), 1) > 0)
                         {
                           e = 1;
@@ -289,8 +289,8 @@ public static int CheckMail7(int taskId)
       }
       if (e == 1)
       {
-        s = (e * 6).ToString();
-        k++;
+        resultText = (e * 6).ToString();
+        score++;
       }
 
     }
@@ -306,10 +306,10 @@ public static int CheckMail7(int taskId)
     }
   }
 
-  // With k = 1 and s = "6" the string is "461616116161116111". With k = 0 and s empty it is twelve
+  // With score = 1 and resultText = "6" the string is "461616116161116111". With score = 0 and resultText empty it is twelve
   // zeros.
-  if (Validation.ResultReporter.Report(taskId, k, 
-    ((k + k + k + k).ToString()+s + k.ToString()+s + k.ToString()+s.ToString() + k.ToString() + k.ToString() + s + k.ToString() + s + k.ToString() + k.ToString() + k.ToString() + s + k.ToString() + k.ToString() + k.ToString()).ToString().Trim()))
+  if (Validation.ResultReporter.Report(taskId, score, 
+    ((score + score + score + score).ToString()+resultText + score.ToString()+resultText + score.ToString()+resultText.ToString() + score.ToString() + score.ToString() + resultText + score.ToString() + resultText + score.ToString() + score.ToString() + score.ToString() + resultText + score.ToString() + score.ToString() + score.ToString()).ToString().Trim()))
   {
     return 1;
   }
