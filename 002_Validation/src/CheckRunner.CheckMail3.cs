@@ -44,22 +44,22 @@ namespace Validation
         /// <summary>
         /// Scores one e-mail task and reports it under taskId. Returns 1 only when
         /// ResultReporter.Report returns true, and 0 otherwise. Every path through the method
-        /// leaves k at 0 or 1, because the branches that raise it never both run.
+        /// leaves score at 0 or 1, because the branches that raise it never both run.
         /// </summary>
         public static int CheckMail3(int taskId)
         {
             pollTimer.Tick -= new EventHandler(OnPollTick);
             pollTimer.Tick += new EventHandler(OnPollTick);
 
-            // k is the score that gets reported. In the folder-scan branches, e marks whether a
-            // matching entry was found. s is folded into the reported text.
-            int d, e = 0, k = 0, q;
-            String s = "";
-            CommandDispatcher.ParseResult v = new CommandDispatcher.ParseResult();
-            CommandDispatcher.RecordInfo x = new CommandDispatcher.RecordInfo();
+            // score is what gets reported. In the folder-scan branches, e marks whether a
+            // matching entry was found. resultText is folded into the reported text.
+            int d, e = 0, score = 0, folderIndex;
+            String resultText = "";
+            CommandDispatcher.ParseResult folderState = new CommandDispatcher.ParseResult();
+            CommandDispatcher.RecordInfo record = new CommandDispatcher.RecordInfo();
 
             // Error mode looks at sent or received items. Warning mode looks at a stored rule or
-            // at entries in a folder table. Any other mode skips both and reports k = 0.
+            // at entries in a folder table. Any other mode skips both and reports score = 0.
             if (StateHolder.Mode == Difficulty.ExcelKind.Error)
             {
                 SearchLog.Clear();
@@ -73,14 +73,14 @@ namespace Validation
                         try
                         {
                             // The item count is read again on every pass. A match breaks out of
-                            // this loop with k = 1.
+                            // this loop with score = 1.
                             for (e = 0; e < Enumerable.Count(StateHolder.Folders[d].Items); e++)
                             {
                                 try
                                 {
                                 // The expected subject and body depend on AccessVersion, while the
                                 // To and CC checks are the same for every version. A version that
-                                // matches none of the three leaves k at 0.
+                                // matches none of the three leaves score at 0.
                                 if (StateHolder.AccessVersion == StringTable.Decode(17179))
                                 {
                                     // Subject and body use case-sensitive Contains. The addresses
@@ -90,8 +90,8 @@ namespace Validation
                                     {
                                         continue;
                                     }
-                                    k = 1;
-                                    s = StringTable.Decode(38577);
+                                    score = 1;
+                                    resultText = StringTable.Decode(38577);
                                     break;
                                 }
                                 else
@@ -102,8 +102,8 @@ namespace Validation
                                         {
                                             continue;
                                         }
-                                        k = 1;
-                                        s = StringTable.Decode(38577);
+                                        score = 1;
+                                        resultText = StringTable.Decode(38577);
                                         break;
                                     }
                                     else
@@ -118,8 +118,8 @@ namespace Validation
                                                     {
                                                         if (StateHolder.Folders[d].Items[e].Body.Contains(StringTable.Decode(768487)))
                                                         {
-                                                            k = 1;
-                                                            s = StringTable.Decode(38577);
+                                                            score = 1;
+                                                            resultText = StringTable.Decode(38577);
                                                             break;
                                                         }
                                                     }
@@ -135,7 +135,7 @@ namespace Validation
                             }
                             // Once one folder yields a match, the remaining folders are not
                             // scanned.
-                            if (k == 1)
+                            if (score == 1)
                             {
                                 break;
                             }
@@ -154,44 +154,44 @@ namespace Validation
                     // kind scans the folder table further down.
                     if ((StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn) || (StateHolder.FolderKind == Difficulty.PrinterStates.Protected))
                     {
-                        v = QueryState(CommandDispatcher.WorkState.Running, "");
-                        // The check continues only when QueryState returns exactly one entry. s
+                        folderState = QueryState(CommandDispatcher.WorkState.Running, "");
+                        // The check continues only when QueryState returns exactly one entry. resultText
                         // then becomes "4", which is 1 * 4.
-                        if (v.Status == 1)
+                        if (folderState.Status == 1)
                         {
-                            s = (v.Status * 4).ToString();
+                            resultText = (folderState.Status * 4).ToString();
                             // Three subjects are tried in turn. A Size of -1 moves on to the next
                             // subject, and only a Size of 0 goes on to the detail checks.
-                            x = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(768540), 1);
-                            if (x.Size == -1)
+                            record = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(768540), 1);
+                            if (record.Size == -1)
                             {
-                                x = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(653221), 1);
+                                record = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(653221), 1);
                             }
-                            if (x.Size == -1)
+                            if (record.Size == -1)
                             {
-                                x = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(768589), 1);
+                                record = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(768589), 1);
                             }
-                            if (x.Size == 0)
+                            if (record.Size == 0)
                             {
-                                CommandDispatcher.LoadRecord(ref x);
+                                CommandDispatcher.LoadRecord(ref record);
                                 // The Url matches if either its raw form or the form returned by
                                 // DecodeUrl equals the expected text after lowering and trimming.
-                                if ((x.Url.ToLower().Trim() == StringTable.Decode(768001)) || (MaintenanceRunner.DecodeUrl(x.Url, false).ToLower().Trim() == StringTable.Decode(768001)))
+                                if ((record.Url.ToLower().Trim() == StringTable.Decode(768001)) || (MaintenanceRunner.DecodeUrl(record.Url, false).ToLower().Trim() == StringTable.Decode(768001)))
                                 {
-                                    if (x.Token.ToLower().Trim() == StringTable.Decode(768038))
+                                    if (record.Token.ToLower().Trim() == StringTable.Decode(768038))
                                     {
-                                        if (MaintenanceRunner.InStr(1, x.Extra, StringTable.Decode(653368), 1) > 0)
+                                        if (MaintenanceRunner.InStr(1, record.Extra, StringTable.Decode(653368), 1) > 0)
                                         {
                                             // The record must also have an empty Category before
                                             // it counts.
-                                            if (x.Category == "")
+                                            if (record.Category == "")
                                             {
                                                 // On a match the folder is released here. The
                                                 // release at the end of Warning mode runs as well,
                                                 // so it happens twice on success.
                                                 CommandDispatcher.ReleaseFolder();
                                                 MemoryCleaner.Refresh();
-                                                k++;
+                                                score++;
                                             }
                                         }
                                     }
@@ -206,17 +206,17 @@ namespace Validation
                         CommandDispatcher.ReleaseFolder();
                         MemoryCleaner.Refresh();
                         CommandDispatcher.ResetCursor();
-                        q = CommandDispatcher.FindFolder(StringTable.Decode(645326));
+                        folderIndex = CommandDispatcher.FindFolder(StringTable.Decode(645326));
                         // If the folder is not found, the method returns 0 at once, and
                         // ResultReporter.Report is never called for this task.
-                        if (q == -1)
+                        if (folderIndex == -1)
                         {
                             return 0;
                         }
                         // The initializer resets e and calls SelectFolder once before the scan.
                         // Rows run from index 1 up to and including the upper bound, so row 0 is
                         // never checked.
-                        for (e = 0, CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[q].Id), d = 1; d <= CommandDispatcher.PropertyTable.GetUpperBound(0); d++)
+                        for (e = 0, CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[folderIndex].Id), d = 1; d <= CommandDispatcher.PropertyTable.GetUpperBound(0); d++)
                         {
                             if (CommandDispatcher.PropertyTable[d].Info.Kind == StringTable.Decode(766140))
                             {
@@ -231,16 +231,16 @@ namespace Validation
                                         {
                                             // The body is lowered and trimmed once, and the three
                                             // InStr checks all run against that single string.
-                                            s = CommandDispatcher.GetPropertyText(d).ToLower().Trim();
+                                            resultText = CommandDispatcher.GetPropertyText(d).ToLower().Trim();
                                             // The first phrase must appear somewhere in the body.
-                                            if (MaintenanceRunner.InStr(1, s, StringTable.Decode(768081), 1) > 0)
+                                            if (MaintenanceRunner.InStr(1, resultText, StringTable.Decode(768081), 1) > 0)
                                             {
                                                 // The second phrase must not appear directly after a
                                                 // line break. The same phrase elsewhere on a line
                                                 // does not fail the check.
-                                                if (MaintenanceRunner.InStr(1, s, Environment.NewLine + StringTable.Decode(768132), 1) == 0)
+                                                if (MaintenanceRunner.InStr(1, resultText, Environment.NewLine + StringTable.Decode(768132), 1) == 0)
                                                 {
-                                                    if (MaintenanceRunner.InStr(1, s, StringTable.Decode(653368), 1) > 0)
+                                                    if (MaintenanceRunner.InStr(1, resultText, StringTable.Decode(653368), 1) > 0)
                                                     {
                                                         // The loop does not break, so e stays 1 once any row
                                                         // has matched, whatever later rows contain.
@@ -261,25 +261,25 @@ namespace Validation
                     {
                         if ((StateHolder.FolderKind == Difficulty.PrinterStates.Protected) || (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn))
                         {
-                            v = QueryState(CommandDispatcher.WorkState.Running, "");
-                            if (v.Status == 1)
+                            folderState = QueryState(CommandDispatcher.WorkState.Running, "");
+                            if (folderState.Status == 1)
                             {
-                                s = (v.Status * 4).ToString();
-                                x = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(653268), 1);
-                                if (x.Size == 0)
+                                resultText = (folderState.Status * 4).ToString();
+                                record = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(653268), 1);
+                                if (record.Size == 0)
                                 {
-                                    CommandDispatcher.LoadRecord(ref x);
-                                    if ((x.Url.ToLower().Trim() == StringTable.Decode(768001)) || (MaintenanceRunner.DecodeUrl(x.Url, false).ToLower().Trim() == StringTable.Decode(768001)))
+                                    CommandDispatcher.LoadRecord(ref record);
+                                    if ((record.Url.ToLower().Trim() == StringTable.Decode(768001)) || (MaintenanceRunner.DecodeUrl(record.Url, false).ToLower().Trim() == StringTable.Decode(768001)))
                                     {
-                                        if (x.Token.ToLower().Trim() == StringTable.Decode(768038))
+                                        if (record.Token.ToLower().Trim() == StringTable.Decode(768038))
                                         {
                                             // The body text this version expects must appear in
                                             // Extra, and Category must be empty.
-                                            if ((MaintenanceRunner.InStr(1, x.Extra, StringTable.Decode(768403), 1) > 0) && (x.Category == ""))
+                                            if ((MaintenanceRunner.InStr(1, record.Extra, StringTable.Decode(768403), 1) > 0) && (record.Category == ""))
                                             {
                                                 CommandDispatcher.ReleaseFolder();
                                                 MemoryCleaner.Refresh();
-                                                k++;
+                                                score++;
                                             }
                                         }
                                     }
@@ -291,12 +291,12 @@ namespace Validation
                             CommandDispatcher.ReleaseFolder();
                             MemoryCleaner.Refresh();
                             CommandDispatcher.ResetCursor();
-                            q = CommandDispatcher.FindFolder(StringTable.Decode(645347));
-                            if (q == -1)
+                            folderIndex = CommandDispatcher.FindFolder(StringTable.Decode(645347));
+                            if (folderIndex == -1)
                             {
                                 return 0;
                             }
-                            for (e = 0, CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[q].Id), d = 1; d <= CommandDispatcher.PropertyTable.GetUpperBound(0); d++)
+                            for (e = 0, CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[folderIndex].Id), d = 1; d <= CommandDispatcher.PropertyTable.GetUpperBound(0); d++)
                             {
                                 if (CommandDispatcher.PropertyTable[d].Info.Kind == StringTable.Decode(766140))
                                 {
@@ -308,12 +308,12 @@ namespace Validation
                                         {
                                             if (CommandDispatcher.PropertyTable[d].Info.Recipient.ToLower().Trim() == StringTable.Decode(652972))
                                             {
-                                                s = CommandDispatcher.GetPropertyText(d).ToLower().Trim();
-                                                if (MaintenanceRunner.InStr(1, s, StringTable.Decode(768081), 1) > 0)
+                                                resultText = CommandDispatcher.GetPropertyText(d).ToLower().Trim();
+                                                if (MaintenanceRunner.InStr(1, resultText, StringTable.Decode(768081), 1) > 0)
                                                 {
-                                                    if (MaintenanceRunner.InStr(1, s, Environment.NewLine + StringTable.Decode(768132), 1) == 0)
+                                                    if (MaintenanceRunner.InStr(1, resultText, Environment.NewLine + StringTable.Decode(768132), 1) == 0)
                                                     {
-                                                        if (MaintenanceRunner.InStr(1, s, StringTable.Decode(768403), 1) > 0)
+                                                        if (MaintenanceRunner.InStr(1, resultText, StringTable.Decode(768403), 1) > 0)
                                                         {
                                                             e = 1;
                                                         }
@@ -332,26 +332,26 @@ namespace Validation
                         {
                             if ((StateHolder.FolderKind == Difficulty.PrinterStates.Protected) || (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn))
                             {
-                                v = QueryState(CommandDispatcher.WorkState.Running, "");
-                                if (v.Status == 1)
+                                folderState = QueryState(CommandDispatcher.WorkState.Running, "");
+                                if (folderState.Status == 1)
                                 {
-                                    s = (v.Status * 4).ToString();
-                                    x = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(653305), 1);
-                                    if (x.Size == 0)
+                                    resultText = (folderState.Status * 4).ToString();
+                                    record = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(653305), 1);
+                                    if (record.Size == 0)
                                     {
-                                        CommandDispatcher.LoadRecord(ref x);
-                                        if ((x.Url.ToLower().Trim() == StringTable.Decode(768001)) || (MaintenanceRunner.DecodeUrl(x.Url, false).ToLower().Trim() == StringTable.Decode(768001)))
+                                        CommandDispatcher.LoadRecord(ref record);
+                                        if ((record.Url.ToLower().Trim() == StringTable.Decode(768001)) || (MaintenanceRunner.DecodeUrl(record.Url, false).ToLower().Trim() == StringTable.Decode(768001)))
                                         {
-                                            if (x.Token.ToLower().Trim() == StringTable.Decode(768038))
+                                            if (record.Token.ToLower().Trim() == StringTable.Decode(768038))
                                             {
                                                 // The expected text for this version differs from
                                                 // the other two, while the Url and Token checks stay
                                                 // the same.
-                                                if ((MaintenanceRunner.InStr(1, x.Extra, StringTable.Decode(768638), 1) > 0) && (x.Category == ""))
+                                                if ((MaintenanceRunner.InStr(1, record.Extra, StringTable.Decode(768638), 1) > 0) && (record.Category == ""))
                                                 {
                                                     CommandDispatcher.ReleaseFolder();
                                                     MemoryCleaner.Refresh();
-                                                    k++;
+                                                    score++;
                                                 }
                                             }
                                         }
@@ -363,12 +363,12 @@ namespace Validation
                                 CommandDispatcher.ReleaseFolder();
                                 MemoryCleaner.Refresh();
                                 CommandDispatcher.ResetCursor();
-                                q = CommandDispatcher.FindFolder(StringTable.Decode(645360));
-                                if (q == -1)
+                                folderIndex = CommandDispatcher.FindFolder(StringTable.Decode(645360));
+                                if (folderIndex == -1)
                                 {
                                     return 0;
                                 }
-                                for (e = 0, CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[q].Id), d = 1; d <= CommandDispatcher.PropertyTable.GetUpperBound(0); d++)
+                                for (e = 0, CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[folderIndex].Id), d = 1; d <= CommandDispatcher.PropertyTable.GetUpperBound(0); d++)
                                 {
                                     if (CommandDispatcher.PropertyTable[d].Info.Kind == StringTable.Decode(766140))
                                     {
@@ -378,12 +378,12 @@ namespace Validation
                                             {
                                                 if (CommandDispatcher.PropertyTable[d].Info.Recipient.ToLower().Trim() == StringTable.Decode(652972))
                                                 {
-                                                    s = CommandDispatcher.GetPropertyText(d).ToLower().Trim();
-                                                    if (MaintenanceRunner.InStr(1, s, StringTable.Decode(768081), 1) > 0)
+                                                    resultText = CommandDispatcher.GetPropertyText(d).ToLower().Trim();
+                                                    if (MaintenanceRunner.InStr(1, resultText, StringTable.Decode(768081), 1) > 0)
                                                     {
-                                                        if (MaintenanceRunner.InStr(1, s, Environment.NewLine + StringTable.Decode(768132), 1) == 0)
+                                                        if (MaintenanceRunner.InStr(1, resultText, Environment.NewLine + StringTable.Decode(768132), 1) == 0)
                                                         {
-                                                            if (MaintenanceRunner.InStr(1, s, StringTable.Decode(768638), 1) > 0)
+                                                            if (MaintenanceRunner.InStr(1, resultText, StringTable.Decode(768638), 1) > 0)
                                                             {
                                                                 e = 1;
                                                             }
@@ -398,12 +398,12 @@ namespace Validation
                         }
                     }
                 }
-                // A folder-table match adds 1 to k and sets s to "4", which is 1 * 4. The record
+                // A folder-table match adds 1 to score and sets resultText to "4", which is 1 * 4. The record
                 // branch has already set both before it gets here.
                 if (e == 1)
                 {
-                    k++;
-                    s = (e * 4).ToString();
+                    score++;
+                    resultText = (e * 4).ToString();
                 }
                 // For these folder kinds the folder is released whether or not a match was found.
                 if ((StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn) || (StateHolder.FolderKind == Difficulty.PrinterStates.Protected))
@@ -412,10 +412,10 @@ namespace Validation
                     MemoryCleaner.Refresh();
                 }
             }
-            // The reported text is k * 4 followed by an interleaving of k and s. For example, with
-            // k = 1 and s = "4" it is "441414141114414111". With k = 0 and s empty it is eleven
+            // The reported text is score * 4 followed by an interleaving of score and resultText. For example, with
+            // score = 1 and resultText = "4" it is "441414141114414111". With score = 0 and resultText empty it is eleven
             // zeros.
-            if (ResultReporter.Report(taskId, k, ((k + k + k + k).ToString() + s + k.ToString() + s + k.ToString() + s.ToString() + k.ToString() + s + k.ToString() + k.ToString() + k.ToString() + s + s + k.ToString() + s + k.ToString() + k.ToString() + k.ToString()).ToString().Trim()))
+            if (ResultReporter.Report(taskId, score, ((score + score + score + score).ToString() + resultText + score.ToString() + resultText + score.ToString() + resultText.ToString() + score.ToString() + resultText + score.ToString() + score.ToString() + score.ToString() + resultText + resultText + score.ToString() + resultText + score.ToString() + score.ToString() + score.ToString()).ToString().Trim()))
             {
                 return 1;
             }
