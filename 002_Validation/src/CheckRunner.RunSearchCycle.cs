@@ -18,12 +18,12 @@ namespace Validation
         {
             pollTimer.Tick -= new System.EventHandler(OnPollTick);
             pollTimer.Tick += new System.EventHandler(OnPollTick);
-            // k is the pass flag and only ever ends as 0 or 1, because each mode sets or
-            // increments it at most once from 0. s is the text joined into the report. d and e are
+            // score is the pass flag and only ever ends as 0 or 1, because each mode sets or
+            // increments it at most once from 0. resultText is the text joined into the report. d and e are
             // reused: as loop indexes, and later e is the found flag.
-            int d = 0; int e = 0; int k = 0; int q = 0; string s = "";
-            CommandDispatcher.ParseResult v = new CommandDispatcher.ParseResult();
-            CommandDispatcher.RecordInfo x = new CommandDispatcher.RecordInfo();
+            int d = 0; int e = 0; int score = 0; int folderIndex = 0; string resultText = "";
+            CommandDispatcher.ParseResult folderState = new CommandDispatcher.ParseResult();
+            CommandDispatcher.RecordInfo record = new CommandDispatcher.RecordInfo();
 
             //Test4U이메일
             if (StateHolder.Mode == Difficulty.ExcelKind.Error)
@@ -45,7 +45,7 @@ namespace Validation
                     }
 
                     // An exception on any item, such as a message with no recipient when To[0] is
-                    // read, skips that item only. The scan moves on to the next item, and k keeps
+                    // read, skips that item only. The scan moves on to the next item, and score keeps
                     // its value.
                     try
                     {
@@ -62,9 +62,9 @@ namespace Validation
                                 //제목, 받는사람, 내용으로 판단
                                 if (StateHolder.Folders[d].Items[e].Subject.Contains(StringTable.Decode(36447)) && StateHolder.Folders[d].Items[e].To[0].DisplayName.Contains(StringTable.Decode(178411)) && StateHolder.Folders[d].Items[e].Body.Contains(StringTable.Decode(769341)))
                                 {
-                                    k = 1;
-                                    s = StringTable.Decode(274340);
-                                    // This break leaves only the item loop. The k == 1 check below
+                                    score = 1;
+                                    resultText = StringTable.Decode(274340);
+                                    // This break leaves only the item loop. The score == 1 check below
                                     // is what stops the folder loop.
                                     break;
                                 }
@@ -77,8 +77,8 @@ namespace Validation
                                 //제목, 받는사람, 내용으로 판단
                                 if (StateHolder.Folders[d].Items[e].Subject.Contains(StringTable.Decode(36447)) && StateHolder.Folders[d].Items[e].To[0].DisplayName.Contains(StringTable.Decode(178411)) && StateHolder.Folders[d].Items[e].Body.Contains(StringTable.Decode(786206)))
                                 {
-                                    k = 1;
-                                    s = StringTable.Decode(274340);
+                                    score = 1;
+                                    resultText = StringTable.Decode(274340);
                                     break;
                                 }
                             }
@@ -94,8 +94,8 @@ namespace Validation
                                     {
                                         if (StateHolder.Folders[d].Items[e].Body.Contains(StringTable.Decode(665305)))
                                         {
-                                            k = 1;
-                                            s = StringTable.Decode(274340);
+                                            score = 1;
+                                            resultText = StringTable.Decode(274340);
                                             break;
                                         }
                                     }
@@ -108,7 +108,7 @@ namespace Validation
                         }
                         // Stops at the first matching message, so the second folder is scanned
                         // only when the first has no match.
-                        if (k == 1)
+                        if (score == 1)
                         {
                             break;
                         }
@@ -135,34 +135,34 @@ namespace Validation
                         // and FindRecord. Every other state walks PropertyTable in a named folder.
                         if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
                         {
-                            v = QueryState(CommandDispatcher.WorkState.Running, "");
-                            if (v.Status == 1)
+                            folderState = QueryState(CommandDispatcher.WorkState.Running, "");
+                            if (folderState.Status == 1)
                             {
-                                // Result is 1 here, so s is always "59".
-                                s = (v.Status * 59).ToString();
-                                x = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(313353), 1);
+                                // Result is 1 here, so resultText is always "59".
+                                resultText = (folderState.Status * 59).ToString();
+                                record = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(313353), 1);
                                 // The record is loaded and tested only when FindRecord returns a
                                 // zero Size.
-                                if (x.Size == 0)
+                                if (record.Size == 0)
                                 {
-                                    CommandDispatcher.LoadRecord(ref x);
+                                    CommandDispatcher.LoadRecord(ref record);
 
                                     // A position above 0 counts as a match. The start position and
                                     // compare mode are passed as 1.
-                                    if (MaintenanceRunner.InStr(1, x.Url, StringTable.Decode(665264), 1) > 0)
+                                    if (MaintenanceRunner.InStr(1, record.Url, StringTable.Decode(665264), 1) > 0)
                                     {
                                         // Only this test trims and lowercases Url, so its decoded
                                         // key must be lowercase to ever match.
-                                        if (MaintenanceRunner.InStr(1, x.Url.ToLower().Trim(), StringTable.Decode(765985), 1) > 0)
+                                        if (MaintenanceRunner.InStr(1, record.Url.ToLower().Trim(), StringTable.Decode(765985), 1) > 0)
                                         {
-                                            if (MaintenanceRunner.InStr(1, x.Extra, StringTable.Decode(665305), 1) > 0)
+                                            if (MaintenanceRunner.InStr(1, record.Extra, StringTable.Decode(665305), 1) > 0)
                                             {
                                                 // On a match the folder is released here. The
                                                 // release after the three cases also runs for these
                                                 // states, so it runs again.
                                                 CommandDispatcher.ReleaseFolder();
                                                 MemoryCleaner.Refresh();
-                                                k = k + 1;
+                                                score = score + 1;
                                             }
                                         }
                                     }
@@ -178,15 +178,15 @@ namespace Validation
                             MemoryCleaner.Refresh();
 
                             CommandDispatcher.ResetCursor();
-                            q = CommandDispatcher.FindFolder(StringTable.Decode(645326));
+                            folderIndex = CommandDispatcher.FindFolder(StringTable.Decode(645326));
                             // A missing folder returns 0 at once, before Report is called.
-                            if (q == -1)
+                            if (folderIndex == -1)
                             {
                                 return 0;
                             }
                             // e restarts at 0 and from here marks whether any header matched.
                             e = 0;
-                            CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[q].Id);
+                            CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[folderIndex].Id);
 
                             // PropertyTable is read from index 1 through GetUpperBound inclusive,
                             // so entry 0 is never examined.
@@ -200,11 +200,11 @@ namespace Validation
                                         {
                                             if (CommandDispatcher.PropertyTable[d].Info.Recipient == StringTable.Decode(665264))
                                             {
-                                                // The loop does not break, so s ends as the text of
+                                                // The loop does not break, so resultText ends as the text of
                                                 // the last header that matched on all four fields.
                                                 // Once e is 1 it stays 1.
-                                                s = CommandDispatcher.GetPropertyText(d);
-                                                if (MaintenanceRunner.InStr(1, s, StringTable.Decode(665305), 1) > 0)
+                                                resultText = CommandDispatcher.GetPropertyText(d);
+                                                if (MaintenanceRunner.InStr(1, resultText, StringTable.Decode(665305), 1) > 0)
                                                 {
                                                     e = 1;
                                                 }
@@ -216,10 +216,10 @@ namespace Validation
 
                             if (e == 1)
                             {
-                                // On a match s becomes "59". With no match, s keeps the last text
+                                // On a match resultText becomes "59". With no match, resultText keeps the last text
                                 // read above, and that text goes into the report.
-                                s = (e * 59).ToString();
-                                k = k + 1;
+                                resultText = (e * 59).ToString();
+                                score = score + 1;
                             }
                         }
                     }
@@ -232,24 +232,24 @@ namespace Validation
                         // recipient and body keys.
                         if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
                         {
-                            v = QueryState(CommandDispatcher.WorkState.Running, "");
-                            if (v.Status == 1)
+                            folderState = QueryState(CommandDispatcher.WorkState.Running, "");
+                            if (folderState.Status == 1)
                             {
-                                s = (v.Status * 59).ToString();
-                                x = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(36447), 1);
-                                if (x.Size == 0)
+                                resultText = (folderState.Status * 59).ToString();
+                                record = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(36447), 1);
+                                if (record.Size == 0)
                                 {
-                                    CommandDispatcher.LoadRecord(ref x);
+                                    CommandDispatcher.LoadRecord(ref record);
 
-                                    if (MaintenanceRunner.InStr(1, x.Url, StringTable.Decode(651369), 1) > 0)
+                                    if (MaintenanceRunner.InStr(1, record.Url, StringTable.Decode(651369), 1) > 0)
                                     {
-                                        if (MaintenanceRunner.InStr(1, x.Url.ToLower().Trim(), StringTable.Decode(765985), 1) > 0)
+                                        if (MaintenanceRunner.InStr(1, record.Url.ToLower().Trim(), StringTable.Decode(765985), 1) > 0)
                                         {
-                                            if (MaintenanceRunner.InStr(1, x.Extra, StringTable.Decode(786225), 1) > 0)
+                                            if (MaintenanceRunner.InStr(1, record.Extra, StringTable.Decode(786225), 1) > 0)
                                             {
                                                 CommandDispatcher.ReleaseFolder();
                                                 MemoryCleaner.Refresh();
-                                                k = k + 1;
+                                                score = score + 1;
                                             }
                                         }
                                     }
@@ -263,13 +263,13 @@ namespace Validation
                             MemoryCleaner.Refresh();
 
                             CommandDispatcher.ResetCursor();
-                            q = CommandDispatcher.FindFolder(StringTable.Decode(645347));
-                            if (q == -1)
+                            folderIndex = CommandDispatcher.FindFolder(StringTable.Decode(645347));
+                            if (folderIndex == -1)
                             {
                                 return 0;
                             }
                             e = 0;
-                            CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[q].Id);
+                            CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[folderIndex].Id);
 
                             for (d = 1; d <= CommandDispatcher.PropertyTable.GetUpperBound(0); d++)
                             {
@@ -281,8 +281,8 @@ namespace Validation
                                         {
                                             if (CommandDispatcher.PropertyTable[d].Info.Recipient == StringTable.Decode(651369))
                                             {
-                                                s = CommandDispatcher.GetPropertyText(d);
-                                                if (MaintenanceRunner.InStr(1, s, StringTable.Decode(786225), 1) > 0)
+                                                resultText = CommandDispatcher.GetPropertyText(d);
+                                                if (MaintenanceRunner.InStr(1, resultText, StringTable.Decode(786225), 1) > 0)
                                                 {
                                                     e = 1;
                                                 }
@@ -294,8 +294,8 @@ namespace Validation
 
                             if (e == 1)
                             {
-                                s = (e * 59).ToString();
-                                k = k + 1;
+                                resultText = (e * 59).ToString();
+                                score = score + 1;
                             }
                         }
                     }
@@ -307,24 +307,24 @@ namespace Validation
                         // Same flow again, with this case's body key.
                         if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
                         {
-                            v = QueryState(CommandDispatcher.WorkState.Running, "");
-                            if (v.Status == 1)
+                            folderState = QueryState(CommandDispatcher.WorkState.Running, "");
+                            if (folderState.Status == 1)
                             {
-                                s = (v.Status * 59).ToString();
-                                x = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(36447), 1);
-                                if (x.Size == 0)
+                                resultText = (folderState.Status * 59).ToString();
+                                record = FindRecord(CommandDispatcher.WorkState.Running, "", StringTable.Decode(36447), 1);
+                                if (record.Size == 0)
                                 {
-                                    CommandDispatcher.LoadRecord(ref x);
+                                    CommandDispatcher.LoadRecord(ref record);
 
-                                    if (MaintenanceRunner.InStr(1, x.Url, StringTable.Decode(651369), 1) > 0)
+                                    if (MaintenanceRunner.InStr(1, record.Url, StringTable.Decode(651369), 1) > 0)
                                     {
-                                        if (MaintenanceRunner.InStr(1, x.Url.ToLower().Trim(), StringTable.Decode(765985), 1) > 0)
+                                        if (MaintenanceRunner.InStr(1, record.Url.ToLower().Trim(), StringTable.Decode(765985), 1) > 0)
                                         {
-                                            if (MaintenanceRunner.InStr(1, x.Extra, StringTable.Decode(769341), 1) > 0)
+                                            if (MaintenanceRunner.InStr(1, record.Extra, StringTable.Decode(769341), 1) > 0)
                                             {
                                                 CommandDispatcher.ReleaseFolder();
                                                 MemoryCleaner.Refresh();
-                                                k = k + 1;
+                                                score = score + 1;
                                             }
                                         }
                                     }
@@ -338,13 +338,13 @@ namespace Validation
                             MemoryCleaner.Refresh();
 
                             CommandDispatcher.ResetCursor();
-                            q = CommandDispatcher.FindFolder(StringTable.Decode(645360));
-                            if (q == -1)
+                            folderIndex = CommandDispatcher.FindFolder(StringTable.Decode(645360));
+                            if (folderIndex == -1)
                             {
                                 return 0;
                             }
                             e = 0;
-                            CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[q].Id);
+                            CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[folderIndex].Id);
 
                             for (d = 1; d <= CommandDispatcher.PropertyTable.GetUpperBound(0); d++)
                             {
@@ -356,8 +356,8 @@ namespace Validation
                                         {
                                             if (CommandDispatcher.PropertyTable[d].Info.Recipient == StringTable.Decode(651369))
                                             {
-                                                s = CommandDispatcher.GetPropertyText(d);
-                                                if (MaintenanceRunner.InStr(1, s, StringTable.Decode(769341), 1) > 0)
+                                                resultText = CommandDispatcher.GetPropertyText(d);
+                                                if (MaintenanceRunner.InStr(1, resultText, StringTable.Decode(769341), 1) > 0)
                                                 {
                                                     e = 1;
                                                 }
@@ -369,8 +369,8 @@ namespace Validation
 
                             if (e == 1)
                             {
-                                s = (e * 59).ToString();
-                                k = k + 1;
+                                resultText = (e * 59).ToString();
+                                score = score + 1;
                             }
                         }
                     }
@@ -384,10 +384,10 @@ namespace Validation
                 }
             }
           
-            // The report joins "k+k", k eleven times and s eight times. With k = 1 and s = "59"
-            // this gives "2595911591115911595959115911", 28 characters. With k = 0 and s = "" it
+            // The report joins "score+score", score eleven times and resultText eight times. With score = 1 and resultText = "59"
+            // this gives "2595911591115911595959115911", 28 characters. With score = 0 and resultText = "" it
             // gives twelve zeros.
-            if (ResultReporter.Report(checkId, k, ((k+k).ToString() + s + s + k.ToString() + k.ToString() + s + k.ToString() + k.ToString() + k.ToString() + s.ToString() + k.ToString() + k.ToString() + s + s + s + k.ToString() + k.ToString() + s + k.ToString() + k.ToString()).ToString().Trim()))
+            if (ResultReporter.Report(checkId, score, ((score+score).ToString() + resultText + resultText + score.ToString() + score.ToString() + resultText + score.ToString() + score.ToString() + score.ToString() + resultText.ToString() + score.ToString() + score.ToString() + resultText + resultText + resultText + score.ToString() + score.ToString() + resultText + score.ToString() + score.ToString()).ToString().Trim()))
             {
                 return 1;
             }
