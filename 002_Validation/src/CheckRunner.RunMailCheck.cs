@@ -8,7 +8,7 @@ namespace Validation
     internal partial class CheckRunner
     {
         /// <summary>
-        /// Returns 1 only when ResultReporter.Report accepts the result; k is the score passed to
+        /// Returns 1 only when ResultReporter.Report accepts the result; score is what is passed to
         /// it, either 0 or 1.
         /// </summary>
         public static int RunMailCheck(int taskId)
@@ -17,12 +17,12 @@ namespace Validation
             pollTimer.Tick += OnPollTick;
             int d = 0;
             int e = 0;
-            int k = 0;
-            int q = 0;
-            string s = "";
-            CommandDispatcher.ParseResult v = default(CommandDispatcher.ParseResult);
-            CommandDispatcher.RecordInfo x = default(CommandDispatcher.RecordInfo);
-            // Any other Mode skips both checks, so k = 0 and s = "" are still reported.
+            int score = 0;
+            int folderIndex = 0;
+            string resultText = "";
+            CommandDispatcher.ParseResult folderState = default(CommandDispatcher.ParseResult);
+            CommandDispatcher.RecordInfo record = default(CommandDispatcher.RecordInfo);
+            // Any other Mode skips both checks, so score = 0 and resultText = "" are still reported.
             if (StateHolder.Mode == Difficulty.ExcelKind.Error)
             {
                 SearchLog.Add(StringTable.Decode(765667));
@@ -44,10 +44,10 @@ namespace Validation
                                 {
                                     if (StateHolder.Folders[d].Items[e].Body.Contains(StringTable.Decode(183960)))
                                     {
-                                        k = 1;
-                                        // On a match, s holds the number of messages in that
+                                        score = 1;
+                                        // On a match, resultText holds the number of messages in that
                                         // folder.
-                                        s = StateHolder.Folders[d].Items.Length.ToString();
+                                        resultText = StateHolder.Folders[d].Items.Length.ToString();
                                         // This leaves only the message loop; the break below then
                                         // ends the folder loop, so only the first folder whose
                                         // name matches is searched.
@@ -69,23 +69,23 @@ namespace Validation
             {
                 if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn || StateHolder.FolderKind == Difficulty.PrinterStates.Protected)
                 {
-                    v = QueryState(CommandDispatcher.WorkState.Completed, "");
-                    if (v.Status == 3)
+                    folderState = QueryState(CommandDispatcher.WorkState.Completed, "");
+                    if (folderState.Status == 3)
                     {
-                        s = v.Status.ToString();
-                        x = FindRecord(CommandDispatcher.WorkState.Completed, "", StringTable.Decode(653770), 1);
-                        if (x.Size == 0)
+                        resultText = folderState.Status.ToString();
+                        record = FindRecord(CommandDispatcher.WorkState.Completed, "", StringTable.Decode(653770), 1);
+                        if (record.Size == 0)
                         {
-                            CommandDispatcher.LoadRecord(ref x);
+                            CommandDispatcher.LoadRecord(ref record);
                             // The recipient matches either as the raw Url or as the cleaned Url
                             // wrapped in double quotes, compared case-insensitively.
-                            if (x.Url.ToLower().Trim() == StringTable.Decode(767883) || MaintenanceRunner.CleanText(x.Url, false).ToLower().ToLower().Trim() == (MaintenanceRunner.Chr(34) + StringTable.Decode(652897) + '"'.ToString()).ToLower())
+                            if (record.Url.ToLower().Trim() == StringTable.Decode(767883) || MaintenanceRunner.CleanText(record.Url, false).ToLower().ToLower().Trim() == (MaintenanceRunner.Chr(34) + StringTable.Decode(652897) + '"'.ToString()).ToLower())
                             {
-                                if (MaintenanceRunner.InStr(1, x.Extra, StringTable.Decode(183960), 1) > 0)
+                                if (MaintenanceRunner.InStr(1, record.Extra, StringTable.Decode(183960), 1) > 0)
                                 {
                                     CommandDispatcher.ReleaseFolder();
                                     MemoryCleaner.Refresh();
-                                    k++;
+                                    score++;
                                 }
                             }
                         }
@@ -96,25 +96,25 @@ namespace Validation
                     CommandDispatcher.ReleaseFolder();
                     MemoryCleaner.Refresh();
                     CommandDispatcher.ResetCursor();
-                    // When AccessVersion matches none of these, q stays 0 and the folder at index
+                    // When AccessVersion matches none of these, folderIndex stays 0 and the folder at index
                     // 0 is used.
                     if (StateHolder.AccessVersion == StringTable.Decode(1986))
                     {
-                        q = CommandDispatcher.FindFolder(StringTable.Decode(766123));
+                        folderIndex = CommandDispatcher.FindFolder(StringTable.Decode(766123));
                     }
                     else if (StateHolder.AccessVersion == StringTable.Decode(36425))
                     {
-                        q = CommandDispatcher.FindFolder(StringTable.Decode(766153));
+                        folderIndex = CommandDispatcher.FindFolder(StringTable.Decode(766153));
                     }
                     else if (StateHolder.AccessVersion == StringTable.Decode(17179))
                     {
-                        q = CommandDispatcher.FindFolder(StringTable.Decode(766166));
+                        folderIndex = CommandDispatcher.FindFolder(StringTable.Decode(766166));
                     }
                     // -1 means the folder was not found, and the method returns without reporting
                     // anything.
-                    if (q == -1) return 0;
+                    if (folderIndex == -1) return 0;
                     e = 0;
-                    CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[q].Id);
+                    CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[folderIndex].Id);
                     // Index 0 of PropertyTable is skipped, and the upper bound is included.
                     for (d = 1; d <= CommandDispatcher.PropertyTable.GetUpperBound(0); d++)
                     {
@@ -124,11 +124,11 @@ namespace Validation
                             {
                                 if (CommandDispatcher.PropertyTable[d].Info.Value.ToLower().Trim() == StringTable.Decode(652897))
                                 {
-                                    // s is overwritten for every property that matches. If none
+                                    // resultText is overwritten for every property that matches. If none
                                     // contains the body text, the last one still goes into the
                                     // report string.
-                                    s = CommandDispatcher.GetPropertyText(d);
-                                    if (MaintenanceRunner.InStr(1, s, StringTable.Decode(183960), 1) > 0)
+                                    resultText = CommandDispatcher.GetPropertyText(d);
+                                    if (MaintenanceRunner.InStr(1, resultText, StringTable.Decode(183960), 1) > 0)
                                     {
                                         e = 1;
                                     }
@@ -138,8 +138,8 @@ namespace Validation
                     }
                     if (e == 1)
                     {
-                        s = (e * 3).ToString();
-                        k++;
+                        resultText = (e * 3).ToString();
+                        score++;
                     }
                 }
                 if (StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn ||
@@ -149,9 +149,9 @@ namespace Validation
                     MemoryCleaner.Refresh();
                 }
             }
-            // For k = 1 and s = "3" this gives "23111313113111313111". For k = 0 and s = "" it
+            // For score = 1 and resultText = "3" this gives "23111313113111313111". For score = 0 and resultText = "" it
             // gives fourteen zeros.
-            if (ResultReporter.Report(taskId, k, ((k + k).ToString() + s + k.ToString() + k.ToString() + k.ToString() + s + k.ToString() + s.ToString() + k.ToString() + k.ToString() + s + k.ToString() + k.ToString() + k.ToString() + s + k.ToString() + s + k.ToString() + k.ToString() + k.ToString()).ToString().Trim()))
+            if (ResultReporter.Report(taskId, score, ((score + score).ToString() + resultText + score.ToString() + score.ToString() + score.ToString() + resultText + score.ToString() + resultText.ToString() + score.ToString() + score.ToString() + resultText + score.ToString() + score.ToString() + score.ToString() + resultText + score.ToString() + resultText + score.ToString() + score.ToString() + score.ToString()).ToString().Trim()))
             {
                 return 1;
             }
