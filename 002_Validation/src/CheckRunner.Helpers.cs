@@ -63,7 +63,7 @@ namespace Validation
                     case 15:
                         return CheckMail2(7516);
                     case 16:
-                        return CheckMail7(7517);
+                        return CheckMailAttachment(7517);
                     case 17:
                         return RunMailCheck(7518);
                     case 18:

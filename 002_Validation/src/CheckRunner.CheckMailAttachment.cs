@@ -22,7 +22,7 @@ namespace Validation
 /// Returns 1 only when ResultReporter.Report accepts the result, and 0 otherwise. score ends as the
 /// task score, 0 or 1.
 /// </summary>
-public static int CheckMail7(int taskId)
+public static int CheckMailAttachment(int taskId)
 {
   pollTimer.Tick -= new EventHandler(OnPollTick);
   pollTimer.Tick += new EventHandler(OnPollTick);
