@@ -14,11 +14,11 @@ namespace Validation
         {
             pollTimer.Tick -= new EventHandler(OnPollTick);
             pollTimer.Tick += new EventHandler(OnPollTick);
-            // Each mode branch increments d at most once, so d is only 0 or 1 at submit time.
-            int d = 0;
-            int e = 0;
-            int k = 0;
-            CommandDispatcher.ParseResult q = default(CommandDispatcher.ParseResult);
+            // Each mode branch increments score at most once, so score is only 0 or 1 at submit time.
+            int score = 0;
+            int parentIndex = 0;
+            int subfolderIndex = 0;
+            CommandDispatcher.ParseResult folderState = default(CommandDispatcher.ParseResult);
             if (StateHolder.Mode == Difficulty.ExcelKind.Error)
             {
                 SearchLog.Clear();
@@ -27,15 +27,15 @@ namespace Validation
                 // exist.
                 if (StateHolder.AccessVersion == StringTable.Decode(17179) && StateHolder.Folders.Length == 6 && StateHolder.Folders[4].Path.Contains(StringTable.Decode(651009)))
                 {
-                    d++;
+                    score++;
                 }
                 else if (StateHolder.AccessVersion == StringTable.Decode(36425) && StateHolder.Folders.Length == 6 && StateHolder.Folders[4].Path == StringTable.Decode(650986))
                 {
-                    d++;
+                    score++;
                 }
                 else if (StateHolder.AccessVersion == StringTable.Decode(1986) && StateHolder.Folders.Length == 6 && StateHolder.Folders[4].Path == StringTable.Decode(650986))
                 {
-                    d++;
+                    score++;
                 }
             }
             else if (StateHolder.Mode == Difficulty.ExcelKind.Warning)
@@ -44,31 +44,31 @@ namespace Validation
                 {
                     if (StateHolder.AccessVersion == StringTable.Decode(1986))
                     {
-                        q = QueryState(CommandDispatcher.WorkState.Started, StringTable.Decode(317753));
+                        folderState = QueryState(CommandDispatcher.WorkState.Started, StringTable.Decode(317753));
                     }
                     else if (StateHolder.AccessVersion == StringTable.Decode(36425))
                     {
-                        q = QueryState(CommandDispatcher.WorkState.Started, StringTable.Decode(651546));
+                        folderState = QueryState(CommandDispatcher.WorkState.Started, StringTable.Decode(651546));
                     }
                     else if (StateHolder.AccessVersion == StringTable.Decode(17179))
                     {
-                        q = QueryState(CommandDispatcher.WorkState.Started, StringTable.Decode(651565));
+                        folderState = QueryState(CommandDispatcher.WorkState.Started, StringTable.Decode(651565));
                     }
                     // The second lookup runs only when the first returns status -1, and the task
                     // passes only if the second returns 0.
-                    if (q.Status == -1)
+                    if (folderState.Status == -1)
                     {
                         if (StateHolder.AccessVersion == StringTable.Decode(17179))
                         {
-                            q = QueryState(CommandDispatcher.WorkState.Started, StringTable.Decode(651009));
+                            folderState = QueryState(CommandDispatcher.WorkState.Started, StringTable.Decode(651009));
                         }
                         else
                         {
-                            q = QueryState(CommandDispatcher.WorkState.Started, StringTable.Decode(650986));
+                            folderState = QueryState(CommandDispatcher.WorkState.Started, StringTable.Decode(650986));
                         }
-                        if (q.Status == 0)
+                        if (folderState.Status == 0)
                         {
-                            d++;
+                            score++;
                         }
                     }
                     CommandDispatcher.ReleaseFolder();
@@ -83,45 +83,45 @@ namespace Validation
                     CommandDispatcher.ResetCursor();
                     if (StateHolder.AccessVersion == StringTable.Decode(1986))
                     {
-                        e = CommandDispatcher.FindFolder(StringTable.Decode(765766));
+                        parentIndex = CommandDispatcher.FindFolder(StringTable.Decode(765766));
                     }
                     else if (StateHolder.AccessVersion == StringTable.Decode(36425))
                     {
-                        e = CommandDispatcher.FindFolder(StringTable.Decode(765789));
+                        parentIndex = CommandDispatcher.FindFolder(StringTable.Decode(765789));
                     }
                     else if (StateHolder.AccessVersion == StringTable.Decode(17179))
                     {
-                        e = CommandDispatcher.FindFolder(StringTable.Decode(765800));
+                        parentIndex = CommandDispatcher.FindFolder(StringTable.Decode(765800));
                     }
                     // A missing folder returns 0 at once, so no result is submitted for this task.
-                    if (e == -1)
+                    if (parentIndex == -1)
                     {
                         return 0;
                     }
                     if (StateHolder.AccessVersion == StringTable.Decode(17179))
                     {
-                        k = CommandDispatcher.FindFolder(StringTable.Decode(651009));
+                        subfolderIndex = CommandDispatcher.FindFolder(StringTable.Decode(651009));
                     }
                     else
                     {
-                        k = CommandDispatcher.FindFolder(StringTable.Decode(650986));
+                        subfolderIndex = CommandDispatcher.FindFolder(StringTable.Decode(650986));
                     }
-                    if (k == -1)
+                    if (subfolderIndex == -1)
                     {
                         return 0;
                     }
                     // Both folders existing is not enough: the second must sit directly under the
                     // first.
-                    if (CommandDispatcher.FolderList[e].Id != CommandDispatcher.FolderList[k].ParentId)
+                    if (CommandDispatcher.FolderList[parentIndex].Id != CommandDispatcher.FolderList[subfolderIndex].ParentId)
                     {
                         return 0;
                     }
-                    d++;
+                    score++;
                 }
             }
-            // The check string is six times d followed by nine copies of d, so d = 1 gives
-            // "6111111111" and d = 0 gives "0000000000".
-            if (ResultReporter.Report(taskId, d, ((d + d + d + d + d + d).ToString() + d.ToString() + d.ToString() + d.ToString() + d.ToString() + d.ToString() + d.ToString() + d.ToString() + d.ToString() + d.ToString()).ToString().Trim()))
+            // The check string is six times score followed by nine copies of score, so score = 1 gives
+            // "6111111111" and score = 0 gives "0000000000".
+            if (ResultReporter.Report(taskId, score, ((score + score + score + score + score + score).ToString() + score.ToString() + score.ToString() + score.ToString() + score.ToString() + score.ToString() + score.ToString() + score.ToString() + score.ToString() + score.ToString()).ToString().Trim()))
             {
                 return 1;
             }
