@@ -10,7 +10,7 @@ namespace Validation
         private static DispatcherTimer pollTimer;
         /// <summary>
         /// Scores one task from the state left behind. Error mode inspects the marked items in
-        /// Folders[1]; Warning mode inspects a folder's properties. Any other Mode reports k=0.
+        /// Folders[1]; Warning mode inspects a folder's properties. Any other Mode reports score=0.
         /// </summary>
         public static int RunCheck5(int taskId)
         {
@@ -20,27 +20,27 @@ namespace Validation
             pollTimer.Tick += new EventHandler(OnPollTick);
             int d = 0;
             int e = 0;
-            int k = 0;
-            int q = 0;
-            CommandDispatcher.ParseResult s = default(CommandDispatcher.ParseResult);
+            int score = 0;
+            int folderIndex = 0;
+            CommandDispatcher.ParseResult folderState = default(CommandDispatcher.ParseResult);
             if (StateHolder.Mode == Difficulty.ExcelKind.Error)
             {
                 SearchLog.Clear();
                 SearchLog.Add(StringTable.Decode(765667));
-                bool v = false;
+                bool markedFound = false;
                 for (d = 0; d <= (StateHolder.Folders[1].Items.Length - 1); d++)
                 {
                     if (StateHolder.Folders[1].Items[d].Marked)
                     {
-                        v = true;
+                        markedFound = true;
                         break;
                     }
                 }
                 // Credit is given only when no item is marked, which includes an empty Items
                 // array.
-                if (v == false)
+                if (markedFound == false)
                 {
-                    k++;
+                    score++;
                 }
             }
             else if (StateHolder.Mode == Difficulty.ExcelKind.Warning)
@@ -48,14 +48,14 @@ namespace Validation
                 if ((StateHolder.FolderKind == Difficulty.PrinterStates.Withdrawn)
                     || (StateHolder.FolderKind == Difficulty.PrinterStates.Protected))
                 {
-                    s = QueryState(CommandDispatcher.WorkState.Started, "");
+                    folderState = QueryState(CommandDispatcher.WorkState.Started, "");
                     // Credit requires both a zero Size and zero Errors from QueryState. Only then
                     // is the folder released here.
-                    if (s.Size == 0 && s.Errors == 0)
+                    if (folderState.Size == 0 && folderState.Errors == 0)
                     {
                         CommandDispatcher.ReleaseFolder();
                         MemoryCleaner.Refresh();
-                        k++;
+                        score++;
                     }
                 }
                 else
@@ -65,30 +65,30 @@ namespace Validation
 
                     CommandDispatcher.ResetCursor();
 
-                    // If AccessVersion matches none of the three strings, q stays 0 and folder
+                    // If AccessVersion matches none of the three strings, folderIndex stays 0 and folder
                     // entry 0 is selected.
                     if (StateHolder.AccessVersion == StringTable.Decode(1986))
                     {
-                        q = CommandDispatcher.FindFolder(StringTable.Decode(765766));
+                        folderIndex = CommandDispatcher.FindFolder(StringTable.Decode(765766));
                     }
                     else if (StateHolder.AccessVersion == StringTable.Decode(36425))
                     {
-                        q = CommandDispatcher.FindFolder(StringTable.Decode(765789));
+                        folderIndex = CommandDispatcher.FindFolder(StringTable.Decode(765789));
                     }
                     else if (StateHolder.AccessVersion == StringTable.Decode(17179))
                     {
-                        q = CommandDispatcher.FindFolder(StringTable.Decode(765800));
+                        folderIndex = CommandDispatcher.FindFolder(StringTable.Decode(765800));
                     }
 
                     // When the folder is not found, the method returns before Report is called, so
                     // nothing is reported for this task.
-                    if (q == -1)
+                    if (folderIndex == -1)
                     {
                         return 0;
                     }
                     e = 0;
-                    k = 0;
-                    CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[q].Id);
+                    score = 0;
+                    CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[folderIndex].Id);
                     // Index 0 of PropertyTable is skipped, and GetUpperBound is inclusive, so the
                     // last entry is checked.
                     for (d = 1; d <= CommandDispatcher.PropertyTable.GetUpperBound(0); d++)
@@ -101,7 +101,7 @@ namespace Validation
                     // Credit is given only when no property is left visible.
                     if (e == 0)
                     {
-                        k++;
+                        score++;
                     }
                 }
                 // For these folder kinds the folder is released again after scoring, whatever the
@@ -113,9 +113,9 @@ namespace Validation
                     MemoryCleaner.Refresh();
                 }
             }
-            // The check code is 8k as text, so it is "0" with no credit and "8" with credit. The
+            // The check code is 8 * score as text, so it is "0" with no credit and "8" with credit. The
             // method returns 1 only when Report returns true.
-            if (ResultReporter.Report(taskId, k, (k + k + k + k + k + k + k + k).ToString().Trim()) == true)
+            if (ResultReporter.Report(taskId, score, (score + score + score + score + score + score + score + score).ToString().Trim()) == true)
             {
                 return 1;
             }
