@@ -188,14 +188,14 @@ namespace Validation
                         CommandDispatcher.ReleaseFolder();
                         MemoryCleaner.Refresh();
                         CommandDispatcher.ResetCursor();
-                        int k = CommandDispatcher.FindFolder(StringTable.Decode(645326));
+                        int folderIndex = CommandDispatcher.FindFolder(StringTable.Decode(645326));
                         // A missing folder returns before ResultReporter.Report is called, so no
                         // result code is sent for the task.
-                        if (k == -1)
+                        if (folderIndex == -1)
                         {
                             return 0;
                         }
-                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[k].Id);
+                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[folderIndex].Id);
                         // The index starts at 1 and runs up to GetUpperBound(0) inclusive, so the
                         // table is read as 1-based and entry 0 is never examined.
                         for (j = 1; j <= CommandDispatcher.PropertyTable.GetUpperBound(0); j++)
@@ -292,12 +292,12 @@ namespace Validation
                         CommandDispatcher.ReleaseFolder();
                         MemoryCleaner.Refresh();
                         CommandDispatcher.ResetCursor();
-                        int k = CommandDispatcher.FindFolder(StringTable.Decode(645347));
-                        if (k == -1)
+                        int folderIndex = CommandDispatcher.FindFolder(StringTable.Decode(645347));
+                        if (folderIndex == -1)
                         {
                             return 0;
                         }
-                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[k].Id);
+                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[folderIndex].Id);
                         for (j = 1; j <= CommandDispatcher.PropertyTable.GetUpperBound(0); j++)
                         {
                             if (CommandDispatcher.PropertyTable[j].Info.Kind == StringTable.Decode(766140))
@@ -382,12 +382,12 @@ namespace Validation
                         CommandDispatcher.ReleaseFolder();
                         MemoryCleaner.Refresh();
                         CommandDispatcher.ResetCursor();
-                        int k = CommandDispatcher.FindFolder(StringTable.Decode(645360));
-                        if (k == -1)
+                        int folderIndex = CommandDispatcher.FindFolder(StringTable.Decode(645360));
+                        if (folderIndex == -1)
                         {
                             return 0;
                         }
-                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[k].Id);
+                        CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[folderIndex].Id);
                         for (j = 1; j <= CommandDispatcher.PropertyTable.GetUpperBound(0); j++)
                         {
                             if (CommandDispatcher.PropertyTable[j].Info.Kind == StringTable.Decode(766140))
