@@ -15,16 +15,16 @@ namespace Validation
             pollTimer.Tick -= OnPollTick;
             pollTimer.Tick += OnPollTick;
 
-            int d = 0, e = 0, k = 0, q = 0, s = 0;
+            int d = 0, e = 0, recipientIndex = 0, score = 0, folderIndex = 0;
             string resultText = "";
 
             CommandDispatcher.ParseResult result = new CommandDispatcher.ParseResult(); CommandDispatcher.RecordInfo record = new CommandDispatcher.RecordInfo();
 
-            // In any mode other than Error or Warning, neither branch runs, so q stays 0 and a
+            // In any mode other than Error or Warning, neither branch runs, so score stays 0 and a
             // score of 0 is reported.
             if (StateHolder.Mode == Difficulty.ExcelKind.Error)
             {
-                q = 0;
+                score = 0;
                 SearchLog.Clear();
                 SearchLog.Add(StringTable.Decode(765667));
 
@@ -45,14 +45,14 @@ namespace Validation
                                 // Only mails with exactly two recipients are examined.
                                 if (StateHolder.Folders[d].Items[e].To.Count == 2)
                                 {
-                                    for (k = 0; k <= 2 - 1; k++)
+                                    for (recipientIndex = 0; recipientIndex <= 2 - 1; recipientIndex++)
                                     {
                                         // Each recipient matching either address adds one, so a
-                                        // mail whose two recipients both match brings q to 2.
-                                        if (!(StateHolder.Folders[d].Items[e].To[k].Address.ToLower().Trim() == StringTable.Decode(652897)
-                        || StateHolder.Folders[d].Items[e].To[k].Address.ToLower().Trim() == StringTable.Decode(665229))) continue;
+                                        // mail whose two recipients both match brings score to 2.
+                                        if (!(StateHolder.Folders[d].Items[e].To[recipientIndex].Address.ToLower().Trim() == StringTable.Decode(652897)
+                        || StateHolder.Folders[d].Items[e].To[recipientIndex].Address.ToLower().Trim() == StringTable.Decode(665229))) continue;
 
-                                        q += 1;
+                                        score += 1;
                                     }
                                     // The scan stops at the first matching subject with two
                                     // recipients, whether or not its addresses matched.
@@ -60,11 +60,11 @@ namespace Validation
                                 }
                             }
                         }
-                        if (q > 0)
+                        if (score > 0)
                         {
                             // Turns the recipient count into a score. Two matches give 1, and one
                             // match gives 0 and still ends the folder loop.
-                            if (q == 2) q = 1; else q = 0;
+                            if (score == 2) score = 1; else score = 0;
                             break;
                         }
                     }
@@ -96,7 +96,7 @@ namespace Validation
                                     {
                                        CommandDispatcher.ReleaseFolder();
                                        MemoryCleaner.Refresh();
-                                       q += 1;
+                                       score += 1;
                                     }
                                 }
                             }
@@ -109,27 +109,27 @@ namespace Validation
                    MemoryCleaner.Refresh();
 
                    CommandDispatcher.ResetCursor();
-                    // Any other version leaves s at 0, so the first folder in FolderList is
+                    // Any other version leaves folderIndex at 0, so the first folder in FolderList is
                     // selected.
                     if (StateHolder.AccessVersion == StringTable.Decode(1986))
                     {
-                        s = CommandDispatcher.FindFolder(StringTable.Decode(645326));
+                        folderIndex = CommandDispatcher.FindFolder(StringTable.Decode(645326));
                     }
                     else if (StateHolder.AccessVersion == StringTable.Decode(36425))
                     {
-                        s = CommandDispatcher.FindFolder(StringTable.Decode(645347));
+                        folderIndex = CommandDispatcher.FindFolder(StringTable.Decode(645347));
                     }
                     else if (StateHolder.AccessVersion == StringTable.Decode(17179))
                     {
-                        s = CommandDispatcher.FindFolder(StringTable.Decode(645360));
+                        folderIndex = CommandDispatcher.FindFolder(StringTable.Decode(645360));
                     }
 
-                    if (s == -1)
+                    if (folderIndex == -1)
                     {
                         return 0;
                     }
 
-                    e = 0; CommandDispatcher.SelectFolder((CommandDispatcher.FolderList[s].Id));
+                    e = 0; CommandDispatcher.SelectFolder((CommandDispatcher.FolderList[folderIndex].Id));
                     {
                         {
                             // Index 0 is skipped. GetUpperBound is inclusive.
@@ -162,11 +162,11 @@ namespace Validation
                         }
                     }
 
-                    // Several matching records still add only 1 to q.
+                    // Several matching records still add only 1 to score.
                     if (e == 1)
                     {
                          resultText = (e * 65).ToString();
-                         q += 1;
+                         score += 1;
                     }
                 }
 
@@ -180,9 +180,9 @@ namespace Validation
             }
 
 
-            // With q = 0 and an empty resultText, this string is eleven zeros.
-            if (ResultReporter.Report(taskId, q, ((q+q+q+q).ToString() + resultText + q.ToString() + resultText + resultText + q.ToString() + q.ToString() + resultText.ToString() + q.ToString() + q.ToString()
-                + resultText + q.ToString() + resultText + q.ToString() + resultText + q.ToString() + q.ToString() + q.ToString()).ToString().Trim()))
+            // With score = 0 and an empty resultText, this string is eleven zeros.
+            if (ResultReporter.Report(taskId, score, ((score+score+score+score).ToString() + resultText + score.ToString() + resultText + resultText + score.ToString() + score.ToString() + resultText.ToString() + score.ToString() + score.ToString()
+                + resultText + score.ToString() + resultText + score.ToString() + resultText + score.ToString() + score.ToString() + score.ToString()).ToString().Trim()))
             {
                 return 1;
             }
