@@ -286,8 +286,6 @@ namespace Validation
 							{
 								if (((PowerPoint._Slide)slide).Shapes[(object)1].AnimationSettings.AdvanceMode == PowerPoint.PpAdvanceMode.ppAdvanceOnTime)
 								{
-									// The entry effect is compared as a raw number, not as a named
-									// enum member.
 									if (((PowerPoint._Slide)slide).Shapes[(object)1].AnimationSettings.EntryEffect == PowerPoint.PpEntryEffect.ppEffectCut)
 									{
 										if (((PowerPoint._Slide)slide).Shapes[(object)1].AnimationSettings.TextUnitEffect == PowerPoint.PpTextUnitEffect.ppAnimateByCharacter)
