@@ -11,7 +11,7 @@ namespace Validation
         /// </summary>
         public static int CountMatchingSlides(int TestID)
         {
-            const int TestIDTwo = 10000;
+            const int FallbackChartType = 10000;
             int score = 0;
             int shapeCount = 0;
             // Without an open presentation or a reference presentation, nothing is logged and 0 is
@@ -48,7 +48,7 @@ namespace Validation
                         }
                     }
                 }
-                else if (StateHolder.ChartType == TestIDTwo)
+                else if (StateHolder.ChartType == FallbackChartType)
                 {
                     // The reference file has two slides and the candidate has thirteen, so the
                     // reference's slide 2 is graded instead.
