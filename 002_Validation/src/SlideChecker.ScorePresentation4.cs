@@ -27,11 +27,11 @@ namespace Validation
         {
 
             // q is the running score and s the accumulated failure notes. count is the per-slide
-            // progress marker read by each slide's catch. found, d, k, num and t are scratch values
+            // progress marker read by each slide's catch. found, d, k and num are scratch values
             // reused by several checks, so each check sets them before use.
             int q = 0;
             int count = 0;
-            int t = 0;
+            int targetWidthCount = 0;
             int num = 0;
             int k = 0;
             int part = 0;
@@ -270,7 +270,7 @@ namespace Validation
                                     // 973, 977, 1013 and 1022, while the scored checks use two
                                     // arguments.
                                     MarkPassed(973, true, true);
-                                    t = 0;
+                                    targetWidthCount = 0;
                                     k = 0;
                                     num = SlideColorizer.FirstPresentation.Slides[1].Shapes.Count;
                                     {
@@ -288,14 +288,14 @@ namespace Validation
                                                 }
                                             }
                                             // The fill colour is compared as a raw RGB integer.
-                                            // Among shapes with that fill, t counts those of the
+                                            // Among shapes with that fill, targetWidthCount counts those of the
                                             // target width, and check 971 needs exactly one: zero,
                                             // two or more all fail.
                                             if (SlideColorizer.FirstPresentation.Slides[1].Shapes[i].Fill.ForeColor.RGB == 65535)
                                             {
                                                 if (System.Math.Abs(SlideColorizer.FirstPresentation.Slides[1].Shapes[i].Width - 139.875F) < 0.2F)
                                                 {
-                                                    t = t + 1;
+                                                    targetWidthCount = targetWidthCount + 1;
                                                 }
                                                 if (System.Math.Abs(SlideColorizer.FirstPresentation.Slides[1].Shapes[i].Width - 139.875F) < 0.2F)
                                                 {
@@ -340,11 +340,11 @@ namespace Validation
                                     {
                                         s = s + FailMessage(970, false);
                                     }
-                                    if (t == 0)
+                                    if (targetWidthCount == 0)
                                     {
                                         s = s + FailMessage(971, false);
                                     }
-                                    else if (t == 1)
+                                    else if (targetWidthCount == 1)
                                     {
                                         MarkPassed(971, true);
                                         q = q + 1;
