@@ -1013,7 +1013,7 @@ namespace Validation
                                             try
                                             {
                                                 // Without flags, the chart is taken from the OLE
-                                                // object. If that cast fails, CheckOleChart inspects
+                                                // object. If that cast fails, CheckCriteria989To994 inspects
                                                 // the object itself. It receives s and q by
                                                 // reference, so it adds its own notes and points.
                                                 // Its result in found decides whether the six default
