@@ -26,10 +26,10 @@ namespace Validation
         public static int ScorePresentation4(int questionIndex)
         {
 
-            // q is the running score and s the accumulated failure notes. count is the per-slide
+            // score is the running total and s the accumulated failure notes. count is the per-slide
             // progress marker read by each slide's catch. found, d, k and num are scratch values
             // reused by several checks, so each check sets them before use.
-            int q = 0;
+            int score = 0;
             int count = 0;
             int targetWidthCount = 0;
             int num = 0;
@@ -58,7 +58,7 @@ namespace Validation
             {
                 versionPart = StringTable.Decode(1179259);
             }
-            q = 0;
+            score = 0;
             s = "";
             d = "";
             try
@@ -130,8 +130,8 @@ namespace Validation
                         if (SlideColorizer.FirstPresentation.Slides.Count == 5)
                         {
                             MarkPassed(967, true);
-                            q = q + 1;
-                            q = q + 1;
+                            score = score + 1;
+                            score = score + 1;
 
                         }
                         else
@@ -187,8 +187,8 @@ namespace Validation
                                 if (d.ToLower() == StringTable.Decode(1179333).ToLower() || d.Contains(StringTable.Decode(1179362)))
                                 {
                                     MarkPassed(968, true);
-                                    q = q + 1;
-                                    q = q + 1;
+                                    score = score + 1;
+                                    score = score + 1;
                                 }
                                 else
                                 {
@@ -311,8 +311,8 @@ namespace Validation
                                                         if (SlideColorizer.FirstPresentation.Slides[1].Shapes[i].Left >= 484.75F)
                                                         {
                                                             MarkPassed(969, true);
-                                                            q = q + 1;
-                                                            q = q + 1;
+                                                            score = score + 1;
+                                                            score = score + 1;
                                                             continue;
                                                         }
                                                     }
@@ -321,8 +321,8 @@ namespace Validation
                                                         if (SlideColorizer.FirstPresentation.Slides[1].Shapes[i].Left >= 545.75F)
                                                         {
                                                             MarkPassed(969, true);
-                                                            q = q + 1;
-                                                            q = q + 1;
+                                                            score = score + 1;
+                                                            score = score + 1;
                                                             continue;
                                                         }
                                                     }
@@ -334,7 +334,7 @@ namespace Validation
                                     if (k == 0)
                                     {
                                         MarkPassed(970, true);
-                                        q = q + 1;
+                                        score = score + 1;
                                     }
                                     else
                                     {
@@ -347,8 +347,8 @@ namespace Validation
                                     else if (targetWidthCount == 1)
                                     {
                                         MarkPassed(971, true);
-                                        q = q + 1;
-                                        q = q + 1;
+                                        score = score + 1;
+                                        score = score + 1;
                                     }
                                     else
                                     {
@@ -600,8 +600,8 @@ namespace Validation
                                     if (!found)
                                     {
                                         MarkPassed(978, true);
-                                        q = q + 1;
-                                        q = q + 1;
+                                        score = score + 1;
+                                        score = score + 1;
                                     }
                                     else
                                     {
@@ -710,7 +710,7 @@ namespace Validation
                                         if (d.ToLower() == StringTable.Decode(1181243).ToLower() || (d.ToLower() == StringTable.Decode(1181266).ToLower() || d.ToLower().Equals(StringTable.Decode(1181289))))
                                         {
                                             MarkPassed(980, true);
-                                            q = q + 1;
+                                            score = score + 1;
                                         }
                                         else
                                         {
@@ -724,7 +724,7 @@ namespace Validation
                                         if (d.ToLower() == StringTable.Decode(1181306).ToLower() || d.ToLower().Contains(StringTable.Decode(1181429)))
                                         {
                                             MarkPassed(981, true);
-                                            q = q + 1;
+                                            score = score + 1;
                                         }
                                         else
                                         {
@@ -753,7 +753,7 @@ namespace Validation
                                         if (found)
                                         {
                                             MarkPassed(982, true);
-                                            q = q + 1;
+                                            score = score + 1;
                                         }
                                         else
                                         {
@@ -786,14 +786,14 @@ namespace Validation
                                     if (foundShape != null)
                                     {
                                         MarkPassed(985, true);
-                                        q = q + 1;
+                                        score = score + 1;
                                         // The button's presence alone earns 985 and one point. Its
                                         // click action's SubAddress must also match the expected
                                         // target, ignoring case, for 984.
                                         if (foundShape.ActionSettings[Microsoft.Office.Interop.PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.SubAddress.ToString().ToLower() == StringTable.Decode(1181480).ToLower())
                                         {
                                             MarkPassed(984, true);
-                                            q = q + 1;
+                                            score = score + 1;
                                         }
                                         else
                                         {
@@ -817,7 +817,7 @@ namespace Validation
                                         if (SlideColorizer.FirstPresentation.Slides[2].Design.Name.ToString().ToLower() == StringTable.Decode(1179397) || SlideColorizer.FirstPresentation.Slides[2].Design.Name.ToString().ToLower() == StringTable.Decode(1179388) || (SlideColorizer.FirstPresentation.Slides[2].Design.Name.ToString().ToLower().Contains(StringTable.Decode(1179404))))
                                         {
                                             MarkPassed(986, true);
-                                            q = q + 1;
+                                            score = score + 1;
                                         }
                                         else
                                         {
@@ -829,7 +829,7 @@ namespace Validation
                                         if (SlideColorizer.FirstPresentation.Slides[2].Design.Name.ToString().ToLower() == StringTable.Decode(1179397) || SlideColorizer.FirstPresentation.Slides[2].Design.Name.ToString().ToLower() == StringTable.Decode(1179388))
                                         {
                                             MarkPassed(986, true);
-                                            q = q + 1;
+                                            score = score + 1;
                                         }
                                         else
                                         {
@@ -842,7 +842,7 @@ namespace Validation
                                         if (SlideColorizer.FirstPresentation.Slides[2].Design.Name.ToLower() == StringTable.Decode(1181501) || SlideColorizer.FirstPresentation.Slides[2].Design.Name.ToLower() == StringTable.Decode(675510))
                                         {
                                             MarkPassed(986, true);
-                                            q = q + 1;
+                                            score = score + 1;
                                         }
                                         else
                                         {
@@ -913,13 +913,13 @@ namespace Validation
                                     if (shapes.GetUpperBound(0) == 1)
                                     {
                                         MarkPassed(988, true);
-                                        q = q + 1;
+                                        score = score + 1;
                                         d = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[1].TextFrame.TextRange.Text.ToString(), false), Environment.NewLine, "", 1, -1, 1);
                                         d = MaintenanceRunner.Replace(d, MaintenanceRunner.Chr(32), "", 1, -1, 1);
                                         if (d.ToLower() == StringTable.Decode(1181540).ToLower() || d.Contains(StringTable.Decode(1153258)))
                                         {
                                             MarkPassed(987, true);
-                                            q = q + 1;
+                                            score = score + 1;
                                         }
                                         else
                                         {
@@ -1014,7 +1014,7 @@ namespace Validation
                                             {
                                                 // Without flags, the chart is taken from the OLE
                                                 // object. If that cast fails, CheckCriteria989To994 inspects
-                                                // the object itself. It receives s and q by
+                                                // the object itself. It receives s and score by
                                                 // reference, so it adds its own notes and points.
                                                 // Its result in found decides whether the six default
                                                 // failure notes below are added.
@@ -1023,7 +1023,7 @@ namespace Validation
                                             catch
                                             {
                                                 found = false;
-                                                found = DynamicCallSites.CheckCriteria989To994(foundShape.OLEFormat.Object, ref s, ref q);
+                                                found = DynamicCallSites.CheckCriteria989To994(foundShape.OLEFormat.Object, ref s, ref score);
 
                                             }
                                         }
@@ -1038,7 +1038,7 @@ namespace Validation
                                             if (((Microsoft.Office.Interop.PowerPoint.SeriesCollection)chartPP.SeriesCollection()).Count == 2)
                                             {
                                                 MarkPassed(989, true);
-                                                q = q + 1;
+                                                score = score + 1;
                                             }
                                             else
                                             {
@@ -1047,7 +1047,7 @@ namespace Validation
                                             if (((Microsoft.Office.Interop.PowerPoint.Series)chartPP.SeriesCollection(1)).ChartType == Microsoft.Office.Core.XlChartType.xlColumnClustered)
                                             {
                                                 MarkPassed(990, true);
-                                                q = q + 1;
+                                                score = score + 1;
                                             }
                                             else
                                             {
@@ -1056,7 +1056,7 @@ namespace Validation
                                             if (((Microsoft.Office.Interop.PowerPoint.Series)chartPP.SeriesCollection(2)).ChartType == Microsoft.Office.Core.XlChartType.xlLineMarkers)
                                             {
                                                 MarkPassed(991, true);
-                                                q = q + 1;
+                                                score = score + 1;
                                             }
                                             else
                                             {
@@ -1065,7 +1065,7 @@ namespace Validation
                                             if (chartPP.HasTitle)
                                             {
                                                 MarkPassed(992, true);
-                                                q = q + 1;
+                                                score = score + 1;
                                             }
                                             else
                                             {
@@ -1074,7 +1074,7 @@ namespace Validation
                                             if (chartPP.HasLegend)
                                             {
                                                 MarkPassed(993, true);
-                                                q = q + 1;
+                                                score = score + 1;
                                             }
                                             else
                                             {
@@ -1091,7 +1091,7 @@ namespace Validation
                                                     if (((Microsoft.Office.Interop.PowerPoint.Axis)chartPP.Axes(Microsoft.Office.Interop.PowerPoint.XlAxisType.xlValue, Microsoft.Office.Interop.PowerPoint.XlAxisGroup.xlPrimary)).AxisTitle.Caption.ToString().ToLower() == StringTable.Decode(323441) || ((Microsoft.Office.Interop.PowerPoint.Axis)chartPP.Axes(Microsoft.Office.Interop.PowerPoint.XlAxisType.xlValue, Microsoft.Office.Interop.PowerPoint.XlAxisGroup.xlPrimary)).AxisTitle.Caption.ToString().ToLower() == StringTable.Decode(415909))
                                                     {
                                                         MarkPassed(994, true);
-                                                        q = q + 1;
+                                                        score = score + 1;
                                                     }
                                                     else
                                                     {
@@ -1110,7 +1110,7 @@ namespace Validation
                                                     if (((Microsoft.Office.Interop.PowerPoint.Axis)chartPP.Axes(Microsoft.Office.Interop.PowerPoint.XlAxisType.xlValue, Microsoft.Office.Interop.PowerPoint.XlAxisGroup.xlPrimary)).AxisTitle.Caption.ToString().ToLower() == StringTable.Decode(323441) || ((Microsoft.Office.Interop.PowerPoint.Axis)chartPP.Axes(Microsoft.Office.Interop.PowerPoint.XlAxisType.xlValue, Microsoft.Office.Interop.PowerPoint.XlAxisGroup.xlPrimary)).AxisTitle.Caption.ToString().ToLower() == StringTable.Decode(415909))
                                                     {
                                                         MarkPassed(994, true);
-                                                        q = q + 1;
+                                                        score = score + 1;
                                                     }
                                                     else
                                                     {
@@ -1128,7 +1128,7 @@ namespace Validation
                                             if (((Microsoft.Office.Interop.Excel.SeriesCollection)chartExcel.SeriesCollection()).Count == 2)
                                             {
                                                 MarkPassed(989, true);
-                                                q = q + 1;
+                                                score = score + 1;
                                             }
                                             else
                                             {
@@ -1137,7 +1137,7 @@ namespace Validation
                                             if (((Microsoft.Office.Interop.Excel.Series)chartExcel.SeriesCollection(1)).ChartType == Microsoft.Office.Interop.Excel.XlChartType.xlColumnClustered)
                                             {
                                                 MarkPassed(990, true);
-                                                q = q + 1;
+                                                score = score + 1;
                                             }
                                             else
                                             {
@@ -1146,7 +1146,7 @@ namespace Validation
                                             if (((Microsoft.Office.Interop.Excel.Series)chartExcel.SeriesCollection(2)).ChartType == Microsoft.Office.Interop.Excel.XlChartType.xlLineMarkers)
                                             {
                                                 MarkPassed(991, true);
-                                                q = q + 1;
+                                                score = score + 1;
                                             }
                                             else
                                             {
@@ -1155,7 +1155,7 @@ namespace Validation
                                             if (chartExcel.HasTitle)
                                             {
                                                 MarkPassed(992, true);
-                                                q = q + 1;
+                                                score = score + 1;
                                             }
                                             else
                                             {
@@ -1164,7 +1164,7 @@ namespace Validation
                                             if (chartExcel.HasLegend)
                                             {
                                                 MarkPassed(993, true);
-                                                q = q + 1;
+                                                score = score + 1;
                                             }
                                             else
                                             {
@@ -1177,7 +1177,7 @@ namespace Validation
                                                     if (((Microsoft.Office.Interop.Excel.Axis)chartExcel.Axes(Microsoft.Office.Interop.Excel.XlAxisType.xlValue, Microsoft.Office.Interop.Excel.XlAxisGroup.xlPrimary)).AxisTitle.Caption.ToString().ToLower() == StringTable.Decode(323441) || ((Microsoft.Office.Interop.Excel.Axis)chartExcel.Axes(Microsoft.Office.Interop.Excel.XlAxisType.xlValue, Microsoft.Office.Interop.Excel.XlAxisGroup.xlPrimary)).AxisTitle.Caption.ToString().ToLower() == StringTable.Decode(415909))
                                                     {
                                                         MarkPassed(994, true);
-                                                        q = q + 1;
+                                                        score = score + 1;
                                                     }
                                                     else
                                                     {
@@ -1196,7 +1196,7 @@ namespace Validation
                                                     if (((Microsoft.Office.Interop.Excel.Axis)chartExcel.Axes(Microsoft.Office.Interop.Excel.XlAxisType.xlValue, Microsoft.Office.Interop.Excel.XlAxisGroup.xlPrimary)).AxisTitle.Caption.ToString().ToLower() == StringTable.Decode(323441) || ((Microsoft.Office.Interop.Excel.Axis)chartExcel.Axes(Microsoft.Office.Interop.Excel.XlAxisType.xlValue, Microsoft.Office.Interop.Excel.XlAxisGroup.xlPrimary)).AxisTitle.Caption.ToString().ToLower() == StringTable.Decode(415909))
                                                     {
                                                         MarkPassed(994, true);
-                                                        q = q + 1;
+                                                        score = score + 1;
                                                     }
                                                     else
                                                     {
@@ -1241,7 +1241,7 @@ namespace Validation
                                             if ((int)foundShape.AnimationSettings.EntryEffect == (int)Microsoft.Office.Interop.PowerPoint.PpEntryEffect.ppEffectCut || (int)foundShape.AnimationSettings.EntryEffect == (int)Microsoft.Office.Interop.PowerPoint.PpEntryEffect.ppEffectBlindsHorizontal)
                                             {
                                                 MarkPassed(996, true);
-                                                q = q + 1;
+                                                score = score + 1;
                                             }
                                             else
                                             {
@@ -1252,7 +1252,7 @@ namespace Validation
                                         else if ((int)foundShape.AnimationSettings.EntryEffect == (int)Microsoft.Office.Interop.PowerPoint.PpEntryEffect.ppEffectBlindsHorizontal)
                                         {
                                             MarkPassed(996, true);
-                                            q = q + 1;
+                                            score = score + 1;
                                         }
                                         else
                                         {
@@ -1268,7 +1268,7 @@ namespace Validation
                                             if (SlideColorizer.FirstPresentation.Slides[3].TimeLine.MainSequence[1].EffectType == Microsoft.Office.Interop.PowerPoint.MsoAnimEffect.msoAnimEffectBlinds || SlideColorizer.FirstPresentation.Slides[3].TimeLine.MainSequence[1].EffectInformation.BuildByLevelEffect == Microsoft.Office.Interop.PowerPoint.MsoAnimateByLevel.msoAnimateChartBySeries)
                                             {
                                                 MarkPassed(997, true);
-                                                q = q + 1;
+                                                score = score + 1;
                                             }
                                             else
                                             {
@@ -1320,7 +1320,7 @@ namespace Validation
                                             if (shapes[1].ActionSettings[Microsoft.Office.Interop.PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.SubAddress.ToString().ToLower() == StringTable.Decode(1181605).ToLower())
                                             {
                                                 MarkPassed(1000, true);
-                                                q = q + 1;
+                                                score = score + 1;
                                             }
                                             else
                                             {
@@ -1330,7 +1330,7 @@ namespace Validation
                                         else if (shapes[1].ActionSettings[Microsoft.Office.Interop.PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.SubAddress.ToString().ToLower() == StringTable.Decode(1181480).ToLower())
                                         {
                                             MarkPassed(1001, true);
-                                            q = q + 1;
+                                            score = score + 1;
                                         }
                                         else
                                         {
@@ -1343,7 +1343,7 @@ namespace Validation
                                                 if (shapes[2].ActionSettings[Microsoft.Office.Interop.PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.SubAddress.ToString().ToLower() == StringTable.Decode(1181480).ToLower())
                                                 {
                                                     MarkPassed(1001, true);
-                                                    q = q + 1;
+                                                    score = score + 1;
                                                 }
                                                 else
                                                 {
@@ -1353,7 +1353,7 @@ namespace Validation
                                             else if (shapes[2].ActionSettings[Microsoft.Office.Interop.PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.SubAddress.ToString().ToLower() == StringTable.Decode(1181605).ToLower())
                                             {
                                                 MarkPassed(1000, true);
-                                                q = q + 1;
+                                                score = score + 1;
                                             }
                                             else
                                             {
@@ -1372,7 +1372,7 @@ namespace Validation
                                         if (SlideColorizer.FirstPresentation.Slides[3].Design.Name.ToString().ToLower() == StringTable.Decode(1179397) || SlideColorizer.FirstPresentation.Slides[3].Design.Name.ToString().ToLower().Contains(StringTable.Decode(1179404)) || SlideColorizer.FirstPresentation.Slides[3].Design.Name.ToString().ToLower() == StringTable.Decode(1179388))
                                         {
                                             MarkPassed(1003, true);
-                                            q = q + 1;
+                                            score = score + 1;
                                         }
                                         else
                                         {
@@ -1384,7 +1384,7 @@ namespace Validation
                                         if (SlideColorizer.FirstPresentation.Slides[3].Design.Name.ToString().ToLower() == StringTable.Decode(1179397) || SlideColorizer.FirstPresentation.Slides[3].Design.Name.ToString().ToLower() == StringTable.Decode(1179388))
                                         {
                                             MarkPassed(1003, true);
-                                            q = q + 1;
+                                            score = score + 1;
                                         }
                                         else
                                         {
@@ -1397,7 +1397,7 @@ namespace Validation
                                         if (SlideColorizer.FirstPresentation.Slides[3].Design.Name.ToString().ToLower() == StringTable.Decode(1181626).ToLower() || SlideColorizer.FirstPresentation.Slides[3].Design.Name == StringTable.Decode(1181221))
                                         {
                                             MarkPassed(1003, true);
-                                            q = q + 1;
+                                            score = score + 1;
                                         }
                                         else
                                         {
@@ -1478,7 +1478,7 @@ namespace Validation
                                     if (shapes[1].TextFrame.TextRange.Text.ToString().ToLower() == StringTable.Decode(1181665).ToLower() || shapes[1].TextFrame.TextRange.Text.ToString().Contains(StringTable.Decode(1181710)))
                                     {
                                         MarkPassed(1004, true);
-                                        q = q + 1;
+                                        score = score + 1;
                                     }
                                     else
                                     {
@@ -1489,7 +1489,7 @@ namespace Validation
                                         if (SlideColorizer.FirstPresentation.Slides[4].Design.Name.ToString().ToLower() == StringTable.Decode(1179397) || SlideColorizer.FirstPresentation.Slides[4].Design.Name.ToString().ToLower().Contains(StringTable.Decode(1179404)) || SlideColorizer.FirstPresentation.Slides[4].Design.Name.ToString().ToLower() == StringTable.Decode(1179388))
                                         {
                                             MarkPassed(1005, true);
-                                            q = q + 1;
+                                            score = score + 1;
                                         }
                                         else
                                         {
@@ -1501,7 +1501,7 @@ namespace Validation
                                         if (SlideColorizer.FirstPresentation.Slides[4].Design.Name.ToString().ToLower() == StringTable.Decode(1179397) || SlideColorizer.FirstPresentation.Slides[4].Design.Name.ToString().ToLower() == StringTable.Decode(1179388))
                                         {
                                             MarkPassed(1005, true);
-                                            q = q + 1;
+                                            score = score + 1;
                                         }
                                         else
                                         {
@@ -1514,7 +1514,7 @@ namespace Validation
                                         if (SlideColorizer.FirstPresentation.Slides[4].Design.Name.ToString().ToLower() == StringTable.Decode(1181626).ToLower() || SlideColorizer.FirstPresentation.Slides[4].Design.Name.ToString() == StringTable.Decode(1181221))
                                         {
                                             MarkPassed(1005, true);
-                                            q = q + 1;
+                                            score = score + 1;
                                         }
                                         else
                                         {
@@ -1555,7 +1555,7 @@ namespace Validation
                                         if (MaintenanceRunner.UpperBound(shapes) == 5)
                                         {
                                             MarkPassed(1006, true);
-                                            q = q + 1;
+                                            score = score + 1;
                                         }
                                         else
                                         {
@@ -1567,13 +1567,13 @@ namespace Validation
                                         // 11 points in this block, counting 1006.
                                         if (MaintenanceRunner.UpperBound(shapes) >= 1)
                                         {
-                                            q = q + 1;
+                                            score = score + 1;
                                             d = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[1].TextFrame.TextRange.Text.ToString(), false), Environment.NewLine, "", 1, -1, 1);
                                             d = MaintenanceRunner.Replace(d, MaintenanceRunner.Chr(32), "", 1, -1, 1);
                                             if (d.ToLower() == StringTable.Decode(1181725).ToLower() || d.Contains(StringTable.Decode(1182082)))
                                             {
                                                 MarkPassed(1007, true);
-                                                q = q + 1;
+                                                score = score + 1;
                                             }
                                             else
                                             {
@@ -1582,13 +1582,13 @@ namespace Validation
                                         }
                                         if (MaintenanceRunner.UpperBound(shapes) >= 2)
                                         {
-                                            q = q + 1;
+                                            score = score + 1;
                                             d = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[2].TextFrame.TextRange.Text.ToString(), false), Environment.NewLine, "", 1, -1, 1);
                                             d = MaintenanceRunner.Replace(d, MaintenanceRunner.Chr(32), "", 1, -1, 1);
                                             if (d.ToLower() == StringTable.Decode(1181762).ToLower() || d.Contains(StringTable.Decode(1182093)))
                                             {
                                                 MarkPassed(1008, true);
-                                                q = q + 1;
+                                                score = score + 1;
                                             }
                                             else
                                             {
@@ -1597,13 +1597,13 @@ namespace Validation
                                         }
                                         if (MaintenanceRunner.UpperBound(shapes) >= 3)
                                         {
-                                            q = q + 1;
+                                            score = score + 1;
                                             d = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[3].TextFrame.TextRange.Text.ToString(), false), Environment.NewLine, "", 1, -1, 1);
                                             d = MaintenanceRunner.Replace(d, MaintenanceRunner.Chr(32), "", 1, -1, 1);
                                             if (d.ToLower() == StringTable.Decode(1181795).ToLower() || d.Contains(StringTable.Decode(1182106)))
                                             {
                                                 MarkPassed(1009, true);
-                                                q = q + 1;
+                                                score = score + 1;
                                             }
                                             else
                                             {
@@ -1612,13 +1612,13 @@ namespace Validation
                                         }
                                         if (MaintenanceRunner.UpperBound(shapes) >= 4)
                                         {
-                                            q = q + 1;
+                                            score = score + 1;
                                             d = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[4].TextFrame.TextRange.Text.ToString(), false), Environment.NewLine, "", 1, -1, 1);
                                             d = MaintenanceRunner.Replace(d, MaintenanceRunner.Chr(32), "", 1, -1, 1);
                                             if (d.ToLower() == StringTable.Decode(1181848).ToLower() || d.Contains(StringTable.Decode(1182113)))
                                             {
                                                 MarkPassed(1010, true);
-                                                q = q + 1;
+                                                score = score + 1;
                                             }
                                             else
                                             {
@@ -1627,13 +1627,13 @@ namespace Validation
                                         }
                                         if (MaintenanceRunner.UpperBound(shapes) >= 5)
                                         {
-                                            q = q + 1;
+                                            score = score + 1;
                                             d = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[5].TextFrame.TextRange.Text, false), Environment.NewLine, "", 1, -1, 1);
                                             d = MaintenanceRunner.Replace(d, MaintenanceRunner.Chr(32), "", 1, -1, 1);
                                             if (d.ToLower() == StringTable.Decode(1181871).ToLower() || d.Contains(StringTable.Decode(1182124)))
                                             {
                                                 MarkPassed(1011, true);
-                                                q = q + 1;
+                                                score = score + 1;
                                             }
                                             else
                                             {
@@ -1692,8 +1692,8 @@ namespace Validation
                                     if (num == 4)
                                     {
                                         MarkPassed(1014, true);
-                                        q = q + 1;
-                                        q = q + 1;
+                                        score = score + 1;
+                                        score = score + 1;
                                     }
                                     else
                                     {
@@ -1703,7 +1703,7 @@ namespace Validation
                                     if (k > 0)
                                     {
                                         MarkPassed(1015, true);
-                                        q = q + 1;
+                                        score = score + 1;
                                     }
                                     else
                                     {
@@ -1735,7 +1735,7 @@ namespace Validation
                                             if (shapes[1].ActionSettings[Microsoft.Office.Interop.PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.SubAddress.ToString().ToLower() == StringTable.Decode(1181605).ToLower())
                                             {
                                                 MarkPassed(1016, true);
-                                                q = q + 1;
+                                                score = score + 1;
                                             }
                                             else
                                             {
@@ -1745,7 +1745,7 @@ namespace Validation
                                         else if (shapes[1].ActionSettings[Microsoft.Office.Interop.PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.SubAddress.ToString().ToLower() == StringTable.Decode(1181480).ToLower())
                                         {
                                             MarkPassed(1017, true);
-                                            q = q + 1;
+                                            score = score + 1;
                                         }
                                         else
                                         {
@@ -1758,7 +1758,7 @@ namespace Validation
                                                 if (shapes[2].ActionSettings[Microsoft.Office.Interop.PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.SubAddress.ToString().ToLower() == StringTable.Decode(1181480).ToLower())
                                                 {
                                                     MarkPassed(1017, true);
-                                                    q = q + 1;
+                                                    score = score + 1;
                                                 }
                                                 else
                                                 {
@@ -1768,7 +1768,7 @@ namespace Validation
                                             else if (shapes[2].ActionSettings[Microsoft.Office.Interop.PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.SubAddress.ToString().ToLower() == StringTable.Decode(1181605).ToLower())
                                             {
                                                 MarkPassed(1016, true);
-                                                q = q + 1;
+                                                score = score + 1;
                                             }
                                             else
                                             {
@@ -1862,7 +1862,7 @@ namespace Validation
                                 if (shapes[1].TextFrame.TextRange.Text.ToLower() == StringTable.Decode(230406).ToLower() || shapes[1].TextFrame.TextRange.Text == StringTable.Decode(230423))
                                 {
                                     MarkPassed(1019, true);
-                                    q = q + 1;
+                                    score = score + 1;
                                 }
                                 else
                                 {
@@ -1873,7 +1873,7 @@ namespace Validation
                                     if (SlideColorizer.FirstPresentation.Slides[5].Design.Name.ToString().ToLower().Contains(StringTable.Decode(1179404)) || SlideColorizer.FirstPresentation.Slides[5].Design.Name.ToString().ToLower() == StringTable.Decode(1179397) || SlideColorizer.FirstPresentation.Slides[5].Design.Name.ToString().ToLower() == StringTable.Decode(1179388))
                                     {
                                         MarkPassed(1020, true);
-                                        q = q + 1;
+                                        score = score + 1;
                                     }
                                     else
                                     {
@@ -1885,7 +1885,7 @@ namespace Validation
                                     if (SlideColorizer.FirstPresentation.Slides[5].Design.Name.ToString().ToLower() == StringTable.Decode(1179397) || SlideColorizer.FirstPresentation.Slides[5].Design.Name.ToString().ToLower() == StringTable.Decode(1179388))
                                     {
                                         MarkPassed(1020, true);
-                                        q = q + 1;
+                                        score = score + 1;
                                     }
                                     else
                                     {
@@ -1897,7 +1897,7 @@ namespace Validation
                                     if (SlideColorizer.FirstPresentation.Slides[5].Design.Name.ToString().ToLower() == StringTable.Decode(1181626).ToLower() || SlideColorizer.FirstPresentation.Slides[5].Design.Name.ToString() == StringTable.Decode(1181221))
                                     {
                                         MarkPassed(1020, true);
-                                        q = q + 1;
+                                        score = score + 1;
                                     }
                                     else
                                     {
@@ -1940,7 +1940,7 @@ namespace Validation
                                             if (shapes[1].LinkFormat.SourceFullName.ToString().ToLower() == (StateHolder.DatabasePath + StringTable.Decode(1182161)).ToLower() || shapes[1].LinkFormat.SourceFullName.ToString().ToLower() == (StateHolder.DatabasePath + StringTable.Decode(1182288)).ToLower() || shapes[1].LinkFormat.SourceFullName.ToString().ToLower() == (StateHolder.DatabasePath + StringTable.Decode(1182418)).ToLower() || shapes[1].LinkFormat.SourceFullName.ToString().ToLower() == (StateHolder.DatabasePath + StringTable.Decode(1182521)).ToLower())
                                             {
                                                 MarkPassed(1021, true);
-                                                q = q + 1;
+                                                score = score + 1;
                                             }
                                             else
                                             {
@@ -2022,7 +2022,7 @@ namespace Validation
                                 if (MaintenanceRunner.UpperBound(shapes) == 2)
                                 {
                                     MarkPassed(1023, true);
-                                    q = q + 1;
+                                    score = score + 1;
                                 }
                                 else
                                 {
@@ -2062,7 +2062,7 @@ namespace Validation
                                         if (shapes[1].ActionSettings[Microsoft.Office.Interop.PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.SubAddress.ToString().ToLower() == StringTable.Decode(1181605).ToLower())
                                         {
                                             MarkPassed(1024, true);
-                                            q = q + 1;
+                                            score = score + 1;
                                         }
                                         else
                                         {
@@ -2072,7 +2072,7 @@ namespace Validation
                                     else if (shapes[1].ActionSettings[Microsoft.Office.Interop.PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.SubAddress.ToString().ToLower() == StringTable.Decode(1182626).ToLower())
                                     {
                                         MarkPassed(1025, true);
-                                        q = q + 1;
+                                        score = score + 1;
                                     }
                                     else
                                     {
@@ -2085,7 +2085,7 @@ namespace Validation
                                             if (shapes[2].ActionSettings[Microsoft.Office.Interop.PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.SubAddress.ToString().ToLower() == StringTable.Decode(1182626).ToLower())
                                             {
                                                 MarkPassed(1025, true);
-                                                q = q + 1;
+                                                score = score + 1;
                                             }
                                             else
                                             {
@@ -2095,7 +2095,7 @@ namespace Validation
                                         else if (shapes[2].ActionSettings[Microsoft.Office.Interop.PowerPoint.PpMouseActivation.ppMouseClick].Hyperlink.SubAddress.ToString().ToLower() == StringTable.Decode(1181605).ToLower())
                                         {
                                             MarkPassed(1024, true);
-                                            q = q + 1;
+                                            score = score + 1;
                                         }
                                         else
                                         {
@@ -2115,7 +2115,7 @@ namespace Validation
                 {
                     // Any exception that no slide section catches ends all grading here. This
                     // includes exceptions from SaveCopyAs and anything on slide 5. The notes
-                    // gathered so far are finalized, and q keeps the points already counted.
+                    // gathered so far are finalized, and score keeps the points already counted.
                     s = MaintenanceRunner.FinalizeErrors(s, ref MaintenanceRunner.SharedFlags);
                 }
             }
@@ -2136,7 +2136,7 @@ namespace Validation
             // the submit path below.
             if (SlideColorizer.State.IsCancelled)
             {
-                q = 0;
+                score = 0;
             }
             try
             {
@@ -2157,11 +2157,11 @@ namespace Validation
                 if (s == "" && !SlideColorizer.State.IsCancelled)
                 {
                     MaintenanceRunner.CloseOfficeSessions();
-                    q = DynamicBinder.Entries[StateHolder.ResultIndex].Score;
+                    score = DynamicBinder.Entries[StateHolder.ResultIndex].Score;
                     // With s empty, the submitted text is the score alone, for example "12".
-                    if (ResultReporter.Report(questionIndex, q, q.ToString() + s))
+                    if (ResultReporter.Report(questionIndex, score, score.ToString() + s))
                     {
-                        return q;
+                        return score;
                     }
                     return 0;
                 }
@@ -2175,14 +2175,14 @@ namespace Validation
                 // locals first.
                 object A_8 = SlideColorizer.PowerPointApp;
                 object A_9 = SlideColorizer.FirstPresentation;
-                MaintenanceRunner.PrintDocument(ref A_8, ref A_9, s, q, true, true);
+                MaintenanceRunner.PrintDocument(ref A_8, ref A_9, s, score, true, true);
                 MaintenanceRunner.CloseOfficeSessions();
             }
             // Every path that does not return above ends here and returns the points counted in
             // this method, which is 0 if the run was cancelled.
             s = MaintenanceRunner.FinalizeErrors(s, ref MaintenanceRunner.SharedFlags);
             MaintenanceRunner.CloseOfficeSessions();
-            return q;
+            return score;
         }
 
     }
