@@ -60,10 +60,10 @@ namespace Validation
             int lastPosition = 0;
             string failures = "";
             string text = "";
-            int ie = 0;
+            int shapeCount = 0;
             bool markersInOrder = false;
             Microsoft.Office.Interop.PowerPoint.Shape targetShape = null;
-            Microsoft.Office.Interop.PowerPoint.Shape[] dp = new Microsoft.Office.Interop.PowerPoint.Shape[1];
+            Microsoft.Office.Interop.PowerPoint.Shape[] shapes = new Microsoft.Office.Interop.PowerPoint.Shape[1];
             bool designFailed = false;
             score = 0;
             failures = "";
@@ -163,34 +163,34 @@ namespace Validation
                 // seite 1
                 if (SlideColorizer.Presentation.Slides.Count >= 1)
                 {
-                    // Slot 0 stays empty so that shapes sit at 1 to ie, matching the 1-based
-                    // PowerPoint collections. UBound(dp) > 0 therefore means at least one text
+                    // Slot 0 stays empty so that shapes sit at 1 to shapeCount, matching the 1-based
+                    // PowerPoint collections. UBound(shapes) > 0 therefore means at least one text
                     // shape was found; three text shapes give an upper bound of 3.
-                    dp = new Microsoft.Office.Interop.PowerPoint.Shape[1];
-                    ie = 0;
+                    shapes = new Microsoft.Office.Interop.PowerPoint.Shape[1];
+                    shapeCount = 0;
                     for (k = 1; k <= SlideColorizer.Presentation.Slides[1].Shapes.Count; k++)
                     {
                         if (SlideColorizer.Presentation.Slides[1].Shapes[k].HasTextFrame == MsoTriState.msoTrue)
                         {
-                            ie += 1;
-                            Array.Resize(ref dp, ie + 1);
-                            dp[ie] = SlideColorizer.Presentation.Slides[1].Shapes[k];
+                            shapeCount += 1;
+                            Array.Resize(ref shapes, shapeCount + 1);
+                            shapes[shapeCount] = SlideColorizer.Presentation.Slides[1].Shapes[k];
                         }
                     }
 
-                    if (MaintenanceRunner.UpperBound(dp) > 0)
+                    if (MaintenanceRunner.UpperBound(shapes) > 0)
                     {
-                        // After sorting by the decoded key, dp[1] is checked as the first text and
-                        // dp[2] as the second. Which shape counts as first depends entirely on
+                        // After sorting by the decoded key, shapes[1] is checked as the first text and
+                        // shapes[2] as the second. Which shape counts as first depends entirely on
                         // this sort.
-                        SortShapes(ref dp, StringTable.Decode(26715), false);
-                        if (dp[1].HasTextFrame == MsoTriState.msoTrue)
+                        SortShapes(ref shapes, StringTable.Decode(26715), false);
+                        if (shapes[1].HasTextFrame == MsoTriState.msoTrue)
                         {
                             MaintenanceRunner.MarkPassed(2841, true, true);
                             // All spaces are removed and both sides are lowercased before
                             // comparing, so spacing and case are ignored. For example, "My  Title"
                             // and "mytitle" match.
-                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
+                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
                             if (text.ToLower() == StringTable.Decode(1183819).ToLower())
                             {
                                 MaintenanceRunner.MarkPassed(2840, true);
@@ -206,13 +206,13 @@ namespace Validation
                             failures = failures + MaintenanceRunner.FailMessage(2841, false);
                         }
                     }
-                    if (MaintenanceRunner.UpperBound(dp) > 1)
+                    if (MaintenanceRunner.UpperBound(shapes) > 1)
                     {
 
-                        if (dp[2].HasTextFrame == MsoTriState.msoTrue)
+                        if (shapes[2].HasTextFrame == MsoTriState.msoTrue)
                         {
                             MaintenanceRunner.MarkPassed(2843, true, true);
-                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[2].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
+                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[2].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
                             if (text.ToLower() == StringTable.Decode(1183828).ToLower())
                             {
                                 MaintenanceRunner.MarkPassed(2842, true);
@@ -234,25 +234,25 @@ namespace Validation
                 // seite 2
                 if (SlideColorizer.Presentation.Slides.Count >= 2)
                 {
-                    dp = new Microsoft.Office.Interop.PowerPoint.Shape[1];
-                    ie = 0;
+                    shapes = new Microsoft.Office.Interop.PowerPoint.Shape[1];
+                    shapeCount = 0;
                     for (k = 1; k <= SlideColorizer.Presentation.Slides[2].Shapes.Count; k++)
                     {
                         if (SlideColorizer.Presentation.Slides[2].Shapes[k].HasTextFrame == MsoTriState.msoTrue)
                         {
-                            ie += 1;
-                            Array.Resize(ref dp, ie + 1);
-                            dp[ie] = SlideColorizer.Presentation.Slides[2].Shapes[k];
+                            shapeCount += 1;
+                            Array.Resize(ref shapes, shapeCount + 1);
+                            shapes[shapeCount] = SlideColorizer.Presentation.Slides[2].Shapes[k];
                         }
                     }
 
-                    if (MaintenanceRunner.UpperBound(dp) > 0)
+                    if (MaintenanceRunner.UpperBound(shapes) > 0)
                     {
-                        SortShapes(ref dp, StringTable.Decode(26715), false);
-                        if (dp[1].HasTextFrame == MsoTriState.msoTrue)
+                        SortShapes(ref shapes, StringTable.Decode(26715), false);
+                        if (shapes[1].HasTextFrame == MsoTriState.msoTrue)
                         {
                             MaintenanceRunner.MarkPassed(2848, true);
-                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
+                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
                             if (text.ToLower() == StringTable.Decode(1183865).ToLower())
                             {
                                 MaintenanceRunner.MarkPassed(2847, true);
@@ -269,13 +269,13 @@ namespace Validation
 
                         }
                     }
-                    if (MaintenanceRunner.UpperBound(dp) > 1)
+                    if (MaintenanceRunner.UpperBound(shapes) > 1)
                     {
 
-                        if (dp[2].HasTextFrame == MsoTriState.msoTrue)
+                        if (shapes[2].HasTextFrame == MsoTriState.msoTrue)
                         {
                             MaintenanceRunner.MarkPassed(2850, true);
-                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[2].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
+                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[2].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
                             // The double-quote character is replaced before comparing, so
                             // typographic variations of the quote match the expected text.
                             text = MaintenanceRunner.Replace(text, MaintenanceRunner.Chr(34), StringTable.Decode(32127), 1);
@@ -301,25 +301,25 @@ namespace Validation
                 // seite 3
                 if (SlideColorizer.Presentation.Slides.Count >= 3)
                 {
-                    dp = new Microsoft.Office.Interop.PowerPoint.Shape[1];
-                    ie = 0;
+                    shapes = new Microsoft.Office.Interop.PowerPoint.Shape[1];
+                    shapeCount = 0;
                     for (k = 1; k <= SlideColorizer.Presentation.Slides[3].Shapes.Count; k++)
                     {
                         if (SlideColorizer.Presentation.Slides[3].Shapes[k].HasTextFrame == MsoTriState.msoTrue)
                         {
-                            ie += 1;
-                            Array.Resize(ref dp, ie + 1);
-                            dp[ie] = SlideColorizer.Presentation.Slides[3].Shapes[k];
+                            shapeCount += 1;
+                            Array.Resize(ref shapes, shapeCount + 1);
+                            shapes[shapeCount] = SlideColorizer.Presentation.Slides[3].Shapes[k];
                         }
                     }
 
-                    if (MaintenanceRunner.UpperBound(dp) > 0)
+                    if (MaintenanceRunner.UpperBound(shapes) > 0)
                     {
-                        SortShapes(ref dp, StringTable.Decode(26715), false);
-                        if (dp[1].HasTextFrame == MsoTriState.msoTrue)
+                        SortShapes(ref shapes, StringTable.Decode(26715), false);
+                        if (shapes[1].HasTextFrame == MsoTriState.msoTrue)
                         {
                             MaintenanceRunner.MarkPassed(2852, true);
-                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
+                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
                             if ((text.ToLower() == StringTable.Decode(1184784).ToLower() || text.ToLower() == StringTable.Decode(1184784).ToLower()))
                             {
                                 MaintenanceRunner.MarkPassed(2851, true);
@@ -336,15 +336,15 @@ namespace Validation
 
                         }
                     }
-                    if (MaintenanceRunner.UpperBound(dp) > 1)
+                    if (MaintenanceRunner.UpperBound(shapes) > 1)
                     {
 
-                        if (dp[2].HasTextFrame == MsoTriState.msoTrue)
+                        if (shapes[2].HasTextFrame == MsoTriState.msoTrue)
                         {
                             MaintenanceRunner.MarkPassed(2854, true);
                             // This text is cleaned with the flag set to true, unlike the other
                             // titles, which pass false.
-                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[2].TextFrame.TextRange.Text, true), MaintenanceRunner.Chr(32), "");
+                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[2].TextFrame.TextRange.Text, true), MaintenanceRunner.Chr(32), "");
                             if ((text.ToLower() == StringTable.Decode(1184813).ToLower()))
                             {
                                 MaintenanceRunner.MarkPassed(2853, true);
@@ -366,24 +366,24 @@ namespace Validation
                 // seite 4
                 if (SlideColorizer.Presentation.Slides.Count >= 4)
                 {
-                    dp = new Microsoft.Office.Interop.PowerPoint.Shape[1];
-                    ie = 0;
+                    shapes = new Microsoft.Office.Interop.PowerPoint.Shape[1];
+                    shapeCount = 0;
                     for (k = 1; k <= SlideColorizer.Presentation.Slides[4].Shapes.Count; k++)
                     {
                         if (SlideColorizer.Presentation.Slides[4].Shapes[k].HasTextFrame == MsoTriState.msoTrue)
                         {
-                            ie += 1;
-                            Array.Resize(ref dp, ie + 1);
-                            dp[ie] = SlideColorizer.Presentation.Slides[4].Shapes[k];
+                            shapeCount += 1;
+                            Array.Resize(ref shapes, shapeCount + 1);
+                            shapes[shapeCount] = SlideColorizer.Presentation.Slides[4].Shapes[k];
                         }
                     }
-                    if (MaintenanceRunner.UpperBound(dp) > 0)
+                    if (MaintenanceRunner.UpperBound(shapes) > 0)
                     {
-                        SortShapes(ref dp, StringTable.Decode(26715), false);
-                        if (dp[1].HasTextFrame == MsoTriState.msoTrue)
+                        SortShapes(ref shapes, StringTable.Decode(26715), false);
+                        if (shapes[1].HasTextFrame == MsoTriState.msoTrue)
                         {
                             MaintenanceRunner.MarkPassed(2859, true);
-                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
+                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
                             if ((text.ToLower() == StringTable.Decode(1185097).ToLower() || text.ToLower() == StringTable.Decode(1185136).ToLower()))
                             {
                                 MaintenanceRunner.MarkPassed(2858, true);
@@ -400,15 +400,15 @@ namespace Validation
 
                         }
                     }
-                    dp = new Microsoft.Office.Interop.PowerPoint.Shape[1];
-                    ie = 0;
+                    shapes = new Microsoft.Office.Interop.PowerPoint.Shape[1];
+                    shapeCount = 0;
                     for (k = 1; k <= SlideColorizer.Presentation.Slides[4].Shapes.Count; k++)
                     {
                         if (SlideColorizer.Presentation.Slides[4].Shapes[k].Type == MsoShapeType.msoPicture)
                         {
-                            ie += 1;
-                            Array.Resize(ref dp, ie + 1);
-                            dp[ie] = SlideColorizer.Presentation.Slides[4].Shapes[k];
+                            shapeCount += 1;
+                            Array.Resize(ref shapes, shapeCount + 1);
+                            shapes[shapeCount] = SlideColorizer.Presentation.Slides[4].Shapes[k];
                         }
                         else
                         {
@@ -418,9 +418,9 @@ namespace Validation
                             try
                             {
                                 var colorType = SlideColorizer.Presentation.Slides[4].Shapes[k].PictureFormat.ColorType;
-                                ie = ie + 1;
-                                Array.Resize(ref dp, ie + 1);
-                                dp[ie] = SlideColorizer.Presentation.Slides[4].Shapes[k];
+                                shapeCount = shapeCount + 1;
+                                Array.Resize(ref shapes, shapeCount + 1);
+                                shapes[shapeCount] = SlideColorizer.Presentation.Slides[4].Shapes[k];
                             }
                             catch
                             {
@@ -430,21 +430,21 @@ namespace Validation
 
 
                     var lastPictures = new Microsoft.Office.Interop.PowerPoint.Shape[3];
-                    if (MaintenanceRunner.UpperBound(dp) > 0)
+                    if (MaintenanceRunner.UpperBound(shapes) > 0)
                     {
                         // At least one picture was found on slide 4. The exact count is checked
                         // next.
                         MaintenanceRunner.MarkPassed(2864, true);
-                        SortShapes(ref dp, StringTable.Decode(26632), false);
+                        SortShapes(ref shapes, StringTable.Decode(26632), false);
                         // UBound of 4 means exactly four pictures, since slot 0 is never filled.
                         // For example, four pictures give an array of length 5 and an upper bound
                         // of 4.
-                        if (MaintenanceRunner.UpperBound(dp) == 4)
+                        if (MaintenanceRunner.UpperBound(shapes) == 4)
                         {
                             MaintenanceRunner.MarkPassed(2863, true);
                             score++;
-                            lastPictures[1] = dp[3];
-                            lastPictures[2] = dp[4];
+                            lastPictures[1] = shapes[3];
+                            lastPictures[2] = shapes[4];
                             SortShapes(ref lastPictures, StringTable.Decode(26715), false);
                         }
                         else
@@ -461,24 +461,24 @@ namespace Validation
                 // seite 5
                 if (SlideColorizer.Presentation.Slides.Count >= 5)
                 {
-                    dp = new Microsoft.Office.Interop.PowerPoint.Shape[1];
-                    ie = 0;
+                    shapes = new Microsoft.Office.Interop.PowerPoint.Shape[1];
+                    shapeCount = 0;
                     for (k = 1; k <= SlideColorizer.Presentation.Slides[5].Shapes.Count; k++)
                     {
                         if (SlideColorizer.Presentation.Slides[5].Shapes[k].HasTextFrame == MsoTriState.msoTrue)
                         {
-                            ie += 1;
-                            Array.Resize(ref dp, ie + 1);
-                            dp[ie] = SlideColorizer.Presentation.Slides[5].Shapes[k];
+                            shapeCount += 1;
+                            Array.Resize(ref shapes, shapeCount + 1);
+                            shapes[shapeCount] = SlideColorizer.Presentation.Slides[5].Shapes[k];
                         }
                     }
-                    if (MaintenanceRunner.UpperBound(dp) > 0)
+                    if (MaintenanceRunner.UpperBound(shapes) > 0)
                     {
-                        SortShapes(ref dp, StringTable.Decode(26715), false);
-                        if (dp[1].HasTextFrame == MsoTriState.msoTrue)
+                        SortShapes(ref shapes, StringTable.Decode(26715), false);
+                        if (shapes[1].HasTextFrame == MsoTriState.msoTrue)
                         {
                             MaintenanceRunner.MarkPassed(2866, true);
-                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
+                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
                             if (text.ToLower() == StringTable.Decode(1185175).ToLower())
                             {
                                 MaintenanceRunner.MarkPassed(2865, true);
@@ -496,42 +496,42 @@ namespace Validation
                         }
                     }
                     //			'Bild
-                    dp = new Microsoft.Office.Interop.PowerPoint.Shape[1];
-                    ie = 0;
+                    shapes = new Microsoft.Office.Interop.PowerPoint.Shape[1];
+                    shapeCount = 0;
                     for (k = 1; k <= SlideColorizer.Presentation.Slides[5].Shapes.Count; k++)
                     {
                         if (SlideColorizer.Presentation.Slides[5].Shapes[k].Type == MsoShapeType.msoPicture)
                         {
-                            ie += 1;
-                            Array.Resize(ref dp, ie + 1);
-                            dp[ie] = SlideColorizer.Presentation.Slides[5].Shapes[k];
+                            shapeCount += 1;
+                            Array.Resize(ref shapes, shapeCount + 1);
+                            shapes[shapeCount] = SlideColorizer.Presentation.Slides[5].Shapes[k];
                         }
                         else
                         {
                             try
                             {
                                 var colorType = SlideColorizer.Presentation.Slides[5].Shapes[k].PictureFormat.ColorType;
-                                ie = ie + 1;
-                                Array.Resize(ref dp, ie + 1);
-                                dp[ie] = SlideColorizer.Presentation.Slides[5].Shapes[k];
+                                shapeCount = shapeCount + 1;
+                                Array.Resize(ref shapes, shapeCount + 1);
+                                shapes[shapeCount] = SlideColorizer.Presentation.Slides[5].Shapes[k];
                             }
                             catch
                             {
                             }
                         }
                     }
-                    if (MaintenanceRunner.UpperBound(dp) > 0)
+                    if (MaintenanceRunner.UpperBound(shapes) > 0)
                     {
                         MaintenanceRunner.MarkPassed(2871, true);
-                        SortShapes(ref dp, StringTable.Decode(26715), false);
+                        SortShapes(ref shapes, StringTable.Decode(26715), false);
                         var firstPictures = new Microsoft.Office.Interop.PowerPoint.Shape[3];
                         // Slide 5 also needs exactly four pictures.
-                        if (MaintenanceRunner.UpperBound(dp) == 4)
+                        if (MaintenanceRunner.UpperBound(shapes) == 4)
                         {
                             MaintenanceRunner.MarkPassed(2870, true);
                             score++;
-                            firstPictures[1] = dp[1];
-                            firstPictures[2] = dp[2];
+                            firstPictures[1] = shapes[1];
+                            firstPictures[2] = shapes[2];
                             SortShapes(ref firstPictures, StringTable.Decode(26632), false);
                         }
                         else
@@ -549,24 +549,24 @@ namespace Validation
                 // seite 6
                 if (SlideColorizer.Presentation.Slides.Count >= 6)
                 {
-                    dp = new Microsoft.Office.Interop.PowerPoint.Shape[1];
-                    ie = 0;
+                    shapes = new Microsoft.Office.Interop.PowerPoint.Shape[1];
+                    shapeCount = 0;
                     for (k = 1; k <= SlideColorizer.Presentation.Slides[6].Shapes.Count; k++)
                     {
                         if (SlideColorizer.Presentation.Slides[6].Shapes[k].HasTextFrame == MsoTriState.msoTrue)
                         {
-                            ie += 1;
-                            Array.Resize(ref dp, ie + 1);
-                            dp[ie] = SlideColorizer.Presentation.Slides[6].Shapes[k];
+                            shapeCount += 1;
+                            Array.Resize(ref shapes, shapeCount + 1);
+                            shapes[shapeCount] = SlideColorizer.Presentation.Slides[6].Shapes[k];
                         }
                     }
-                    if (MaintenanceRunner.UpperBound(dp) > 0)
+                    if (MaintenanceRunner.UpperBound(shapes) > 0)
                     {
-                        SortShapes(ref dp, StringTable.Decode(26715), false);
-                        if (dp[1].HasTextFrame == MsoTriState.msoTrue)
+                        SortShapes(ref shapes, StringTable.Decode(26715), false);
+                        if (shapes[1].HasTextFrame == MsoTriState.msoTrue)
                         {
                             MaintenanceRunner.MarkPassed(2873, true);
-                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
+                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
                             if ((text.ToLower() == StringTable.Decode(1185212).ToLower()))
                             {
                                 MaintenanceRunner.MarkPassed(2872, true);
@@ -636,24 +636,24 @@ namespace Validation
                 // seite 7
                 if (SlideColorizer.Presentation.Slides.Count >= 7)
                 {
-                    dp = new Microsoft.Office.Interop.PowerPoint.Shape[1];
-                    ie = 0;
+                    shapes = new Microsoft.Office.Interop.PowerPoint.Shape[1];
+                    shapeCount = 0;
                     for (k = 1; k <= SlideColorizer.Presentation.Slides[7].Shapes.Count; k++)
                     {
                         if (SlideColorizer.Presentation.Slides[7].Shapes[k].HasTextFrame == MsoTriState.msoTrue)
                         {
-                            ie += 1;
-                            Array.Resize(ref dp, ie + 1);
-                            dp[ie] = SlideColorizer.Presentation.Slides[7].Shapes[k];
+                            shapeCount += 1;
+                            Array.Resize(ref shapes, shapeCount + 1);
+                            shapes[shapeCount] = SlideColorizer.Presentation.Slides[7].Shapes[k];
                         }
                     }
-                    if (MaintenanceRunner.UpperBound(dp) > 0)
+                    if (MaintenanceRunner.UpperBound(shapes) > 0)
                     {
-                        SortShapes(ref dp, StringTable.Decode(26715), false);
-                        if (dp[1].HasTextFrame == MsoTriState.msoTrue)
+                        SortShapes(ref shapes, StringTable.Decode(26715), false);
+                        if (shapes[1].HasTextFrame == MsoTriState.msoTrue)
                         {
                             MaintenanceRunner.MarkPassed(2883, true);
-                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
+                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
                             if (text.ToLower() == StringTable.Decode(1185288).ToLower())
                             {
                                 MaintenanceRunner.MarkPassed(2882, true);
@@ -932,24 +932,24 @@ namespace Validation
                 // Seite 8
                 if (SlideColorizer.Presentation.Slides.Count >= 8)
                 {
-                    dp = new Microsoft.Office.Interop.PowerPoint.Shape[1];
-                    ie = 0;
+                    shapes = new Microsoft.Office.Interop.PowerPoint.Shape[1];
+                    shapeCount = 0;
                     for (k = 1; k <= SlideColorizer.Presentation.Slides[8].Shapes.Count; k++)
                     {
                         if (SlideColorizer.Presentation.Slides[8].Shapes[k].HasTextFrame == MsoTriState.msoTrue)
                         {
-                            ie += 1;
-                            Array.Resize(ref dp, ie + 1);
-                            dp[ie] = SlideColorizer.Presentation.Slides[8].Shapes[k];
+                            shapeCount += 1;
+                            Array.Resize(ref shapes, shapeCount + 1);
+                            shapes[shapeCount] = SlideColorizer.Presentation.Slides[8].Shapes[k];
                         }
                     }
-                    if (MaintenanceRunner.UpperBound(dp) > 0)
+                    if (MaintenanceRunner.UpperBound(shapes) > 0)
                     {
-                        SortShapes(ref dp, StringTable.Decode(26715), false);
-                        if (dp[1].HasTextFrame == MsoTriState.msoTrue)
+                        SortShapes(ref shapes, StringTable.Decode(26715), false);
+                        if (shapes[1].HasTextFrame == MsoTriState.msoTrue)
                         {
                             MaintenanceRunner.MarkPassed(2889, true);
-                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(dp[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
+                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[1].TextFrame.TextRange.Text.ToString(), false), MaintenanceRunner.Chr(32), "");
                             if (text.ToLower() == StringTable.Decode(1186508).ToLower())
                             {
                                 MaintenanceRunner.MarkPassed(2888, true);
