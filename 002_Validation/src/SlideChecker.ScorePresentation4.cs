@@ -2173,9 +2173,9 @@ namespace Validation
                 // PrintDocument takes its Office objects as ref object parameters. A ref argument
                 // must be a variable of exactly that type, so the values are copied into object
                 // locals first.
-                object A_8 = SlideColorizer.PowerPointApp;
-                object A_9 = SlideColorizer.FirstPresentation;
-                MaintenanceRunner.PrintDocument(ref A_8, ref A_9, s, score, true, true);
+                object application = SlideColorizer.PowerPointApp;
+                object presentation = SlideColorizer.FirstPresentation;
+                MaintenanceRunner.PrintDocument(ref application, ref presentation, s, score, true, true);
                 MaintenanceRunner.CloseOfficeSessions();
             }
             // Every path that does not return above ends here and returns the points counted in
