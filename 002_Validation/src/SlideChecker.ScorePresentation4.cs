@@ -27,7 +27,7 @@ namespace Validation
         {
 
             // score is the running total and s the accumulated failure notes. count is the per-slide
-            // progress marker read by each slide's catch. found, d, k and num are scratch values
+            // progress marker read by each slide's catch. found, text, k and num are scratch values
             // reused by several checks, so each check sets them before use.
             int score = 0;
             int count = 0;
@@ -39,7 +39,7 @@ namespace Validation
             string s = "";
 
             bool found = false;
-            string d = "";
+            string text = "";
             Microsoft.Office.Interop.PowerPoint.Shape foundShape = null;
             // shapes is always used 1-based. Slot 0 stays empty and each match is appended with
             // Array.Resize, so after n matches the upper bound is n. A fresh one-slot array
@@ -60,7 +60,7 @@ namespace Validation
             }
             score = 0;
             s = "";
-            d = "";
+            text = "";
             try
             {
                 // Whatever FirstPresentation still holds is saved before the field is replaced. A
@@ -148,26 +148,26 @@ namespace Validation
                             {
 
                                 // With any flag set, the background passes only when slide 1 has a
-                                // textured fill, in which case d is set to the expected name. With
+                                // textured fill, in which case text is set to the expected name. With
                                 // no flag set, the texture name is read instead, and the test
                                 // after this block compares it.
                                 if (ShadowCheckEnabled || SlideCheckEnabled || ShapeCheckEnabled || ExportCheckEnabled)
                                 {
-                                    d = "";
+                                    text = "";
                                     if (SlideColorizer.FirstPresentation.Slides[1].Background.Fill.Type == MsoFillType.msoFillTextured)
                                     {
-                                        d = StringTable.Decode(1179333);
+                                        text = StringTable.Decode(1179333);
                                     }
                                 }
                                 else
                                 {
-                                    d = "";
+                                    text = "";
 
-                                    d = "";
+                                    text = "";
                                     // These writes detach slide 1 from the master background and
                                     // make its fill visible and opaque, before the texture name is
                                     // read. They change the open presentation, not the copy saved
-                                    // above. If the read throws, d stays empty and 968 fails.
+                                    // above. If the read throws, text stays empty and 968 fails.
                                     SlideColorizer.FirstPresentation.Slides[1].FollowMasterBackground = MsoTriState.msoFalse;
                                     SlideColorizer.FirstPresentation.Slides[1].DisplayMasterShapes = MsoTriState.msoFalse;
                                     SlideColorizer.FirstPresentation.Slides[1].Background.Fill.Visible = MsoTriState.msoTrue;
@@ -175,16 +175,16 @@ namespace Validation
                                     SlideColorizer.FirstPresentation.Slides[1].Background.Fill.Transparency = 0;
                                     try
                                     {
-                                        d = SlideColorizer.FirstPresentation.Slides[1].Background.Fill.TextureName.ToString().ToLower();
-                                        d = SlideColorizer.FirstPresentation.Slides[1].Background.Fill.TextureName.ToString().ToLower();
+                                        text = SlideColorizer.FirstPresentation.Slides[1].Background.Fill.TextureName.ToString().ToLower();
+                                        text = SlideColorizer.FirstPresentation.Slides[1].Background.Fill.TextureName.ToString().ToLower();
                                     }
                                     catch
                                     {
                                     }
                                 }
-                                // The background passes when d equals the expected name ignoring
+                                // The background passes when text equals the expected name ignoring
                                 // case, or contains a second accepted fragment.
-                                if (d.ToLower() == StringTable.Decode(1179333).ToLower() || d.Contains(StringTable.Decode(1179362)))
+                                if (text.ToLower() == StringTable.Decode(1179333).ToLower() || text.Contains(StringTable.Decode(1179362)))
                                 {
                                     MarkPassed(968, true);
                                     score = score + 1;
@@ -403,9 +403,9 @@ namespace Validation
                                     // Texts are compared after removing line breaks and ordinary
                                     // spaces (character 32), with the slide text lowered. A title
                                     // typed over two lines or with extra spaces still matches.
-                                    d = MaintenanceRunner.Replace(shapes[1].TextFrame.TextRange.Text.ToString(), Environment.NewLine, "", 1, -1, 1);
-                                    d = MaintenanceRunner.Replace(d, MaintenanceRunner.Chr(32), "", 1, -1, 1);
-                                    if (d.ToLower() == StringTable.Decode(1180931).ToLower() || d.ToLower() == StringTable.Decode(1180962))
+                                    text = MaintenanceRunner.Replace(shapes[1].TextFrame.TextRange.Text.ToString(), Environment.NewLine, "", 1, -1, 1);
+                                    text = MaintenanceRunner.Replace(text, MaintenanceRunner.Chr(32), "", 1, -1, 1);
+                                    if (text.ToLower() == StringTable.Decode(1180931).ToLower() || text.ToLower() == StringTable.Decode(1180962))
                                     {
                                         MarkPassed(974, true, true);
                                     }
@@ -413,9 +413,9 @@ namespace Validation
                                     {
                                         s = s + FailMessage(974, false);
                                     }
-                                    d = MaintenanceRunner.Replace(shapes[2].TextFrame.TextRange.Text.ToString(), Environment.NewLine, "", 1, -1, 1);
-                                    d = MaintenanceRunner.Replace(d, MaintenanceRunner.Chr(32), "", 1, -1, 1);
-                                    if (d.ToLower() == StringTable.Decode(1180991).ToLower() || d.ToLower().Contains(StringTable.Decode(1181078)))
+                                    text = MaintenanceRunner.Replace(shapes[2].TextFrame.TextRange.Text.ToString(), Environment.NewLine, "", 1, -1, 1);
+                                    text = MaintenanceRunner.Replace(text, MaintenanceRunner.Chr(32), "", 1, -1, 1);
+                                    if (text.ToLower() == StringTable.Decode(1180991).ToLower() || text.ToLower().Contains(StringTable.Decode(1181078)))
                                     {
                                         MarkPassed(975, true, true);
                                     }
@@ -423,9 +423,9 @@ namespace Validation
                                     {
                                         s = s + FailMessage(975, false);
                                     }
-                                    d = MaintenanceRunner.Replace(shapes[3].TextFrame.TextRange.Text.ToString(), Environment.NewLine, "", 1, -1, 1);
-                                    d = MaintenanceRunner.Replace(d, MaintenanceRunner.Chr(32), "", 1, -1, 1);
-                                    if (d.ToLower() == StringTable.Decode(1181097).ToLower() || d.Contains(StringTable.Decode(1179727)))
+                                    text = MaintenanceRunner.Replace(shapes[3].TextFrame.TextRange.Text.ToString(), Environment.NewLine, "", 1, -1, 1);
+                                    text = MaintenanceRunner.Replace(text, MaintenanceRunner.Chr(32), "", 1, -1, 1);
+                                    if (text.ToLower() == StringTable.Decode(1181097).ToLower() || text.Contains(StringTable.Decode(1179727)))
                                     {
                                         MarkPassed(976, true, true);
                                     }
@@ -705,9 +705,9 @@ namespace Validation
                                     {
                                         MarkPassed(983, true);
                                         SortShapes(ref shapes, StringTable.Decode(26715));
-                                        d = MaintenanceRunner.Replace(shapes[1].TextFrame.TextRange.Text.ToString(), Environment.NewLine, "", 1, -1, 1);
-                                        d = MaintenanceRunner.Replace(d, MaintenanceRunner.Chr(32), "", 1, -1, 1);
-                                        if (d.ToLower() == StringTable.Decode(1181243).ToLower() || (d.ToLower() == StringTable.Decode(1181266).ToLower() || d.ToLower().Equals(StringTable.Decode(1181289))))
+                                        text = MaintenanceRunner.Replace(shapes[1].TextFrame.TextRange.Text.ToString(), Environment.NewLine, "", 1, -1, 1);
+                                        text = MaintenanceRunner.Replace(text, MaintenanceRunner.Chr(32), "", 1, -1, 1);
+                                        if (text.ToLower() == StringTable.Decode(1181243).ToLower() || (text.ToLower() == StringTable.Decode(1181266).ToLower() || text.ToLower().Equals(StringTable.Decode(1181289))))
                                         {
                                             MarkPassed(980, true);
                                             score = score + 1;
@@ -719,9 +719,9 @@ namespace Validation
                                         // The second text goes through NormalizeText before spaces
                                         // and line breaks are stripped; the first text above does
                                         // not.
-                                        d = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[2].TextFrame.TextRange.Text.ToString(), false), Environment.NewLine, "", 1, -1, 1);
-                                        d = MaintenanceRunner.Replace(d, MaintenanceRunner.Chr(32), "", 1, -1, 1);
-                                        if (d.ToLower() == StringTable.Decode(1181306).ToLower() || d.ToLower().Contains(StringTable.Decode(1181429)))
+                                        text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[2].TextFrame.TextRange.Text.ToString(), false), Environment.NewLine, "", 1, -1, 1);
+                                        text = MaintenanceRunner.Replace(text, MaintenanceRunner.Chr(32), "", 1, -1, 1);
+                                        if (text.ToLower() == StringTable.Decode(1181306).ToLower() || text.ToLower().Contains(StringTable.Decode(1181429)))
                                         {
                                             MarkPassed(981, true);
                                             score = score + 1;
@@ -914,9 +914,9 @@ namespace Validation
                                     {
                                         MarkPassed(988, true);
                                         score = score + 1;
-                                        d = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[1].TextFrame.TextRange.Text.ToString(), false), Environment.NewLine, "", 1, -1, 1);
-                                        d = MaintenanceRunner.Replace(d, MaintenanceRunner.Chr(32), "", 1, -1, 1);
-                                        if (d.ToLower() == StringTable.Decode(1181540).ToLower() || d.Contains(StringTable.Decode(1153258)))
+                                        text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[1].TextFrame.TextRange.Text.ToString(), false), Environment.NewLine, "", 1, -1, 1);
+                                        text = MaintenanceRunner.Replace(text, MaintenanceRunner.Chr(32), "", 1, -1, 1);
+                                        if (text.ToLower() == StringTable.Decode(1181540).ToLower() || text.Contains(StringTable.Decode(1153258)))
                                         {
                                             MarkPassed(987, true);
                                             score = score + 1;
@@ -1568,9 +1568,9 @@ namespace Validation
                                         if (MaintenanceRunner.UpperBound(shapes) >= 1)
                                         {
                                             score = score + 1;
-                                            d = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[1].TextFrame.TextRange.Text.ToString(), false), Environment.NewLine, "", 1, -1, 1);
-                                            d = MaintenanceRunner.Replace(d, MaintenanceRunner.Chr(32), "", 1, -1, 1);
-                                            if (d.ToLower() == StringTable.Decode(1181725).ToLower() || d.Contains(StringTable.Decode(1182082)))
+                                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[1].TextFrame.TextRange.Text.ToString(), false), Environment.NewLine, "", 1, -1, 1);
+                                            text = MaintenanceRunner.Replace(text, MaintenanceRunner.Chr(32), "", 1, -1, 1);
+                                            if (text.ToLower() == StringTable.Decode(1181725).ToLower() || text.Contains(StringTable.Decode(1182082)))
                                             {
                                                 MarkPassed(1007, true);
                                                 score = score + 1;
@@ -1583,9 +1583,9 @@ namespace Validation
                                         if (MaintenanceRunner.UpperBound(shapes) >= 2)
                                         {
                                             score = score + 1;
-                                            d = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[2].TextFrame.TextRange.Text.ToString(), false), Environment.NewLine, "", 1, -1, 1);
-                                            d = MaintenanceRunner.Replace(d, MaintenanceRunner.Chr(32), "", 1, -1, 1);
-                                            if (d.ToLower() == StringTable.Decode(1181762).ToLower() || d.Contains(StringTable.Decode(1182093)))
+                                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[2].TextFrame.TextRange.Text.ToString(), false), Environment.NewLine, "", 1, -1, 1);
+                                            text = MaintenanceRunner.Replace(text, MaintenanceRunner.Chr(32), "", 1, -1, 1);
+                                            if (text.ToLower() == StringTable.Decode(1181762).ToLower() || text.Contains(StringTable.Decode(1182093)))
                                             {
                                                 MarkPassed(1008, true);
                                                 score = score + 1;
@@ -1598,9 +1598,9 @@ namespace Validation
                                         if (MaintenanceRunner.UpperBound(shapes) >= 3)
                                         {
                                             score = score + 1;
-                                            d = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[3].TextFrame.TextRange.Text.ToString(), false), Environment.NewLine, "", 1, -1, 1);
-                                            d = MaintenanceRunner.Replace(d, MaintenanceRunner.Chr(32), "", 1, -1, 1);
-                                            if (d.ToLower() == StringTable.Decode(1181795).ToLower() || d.Contains(StringTable.Decode(1182106)))
+                                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[3].TextFrame.TextRange.Text.ToString(), false), Environment.NewLine, "", 1, -1, 1);
+                                            text = MaintenanceRunner.Replace(text, MaintenanceRunner.Chr(32), "", 1, -1, 1);
+                                            if (text.ToLower() == StringTable.Decode(1181795).ToLower() || text.Contains(StringTable.Decode(1182106)))
                                             {
                                                 MarkPassed(1009, true);
                                                 score = score + 1;
@@ -1613,9 +1613,9 @@ namespace Validation
                                         if (MaintenanceRunner.UpperBound(shapes) >= 4)
                                         {
                                             score = score + 1;
-                                            d = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[4].TextFrame.TextRange.Text.ToString(), false), Environment.NewLine, "", 1, -1, 1);
-                                            d = MaintenanceRunner.Replace(d, MaintenanceRunner.Chr(32), "", 1, -1, 1);
-                                            if (d.ToLower() == StringTable.Decode(1181848).ToLower() || d.Contains(StringTable.Decode(1182113)))
+                                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[4].TextFrame.TextRange.Text.ToString(), false), Environment.NewLine, "", 1, -1, 1);
+                                            text = MaintenanceRunner.Replace(text, MaintenanceRunner.Chr(32), "", 1, -1, 1);
+                                            if (text.ToLower() == StringTable.Decode(1181848).ToLower() || text.Contains(StringTable.Decode(1182113)))
                                             {
                                                 MarkPassed(1010, true);
                                                 score = score + 1;
@@ -1628,9 +1628,9 @@ namespace Validation
                                         if (MaintenanceRunner.UpperBound(shapes) >= 5)
                                         {
                                             score = score + 1;
-                                            d = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[5].TextFrame.TextRange.Text, false), Environment.NewLine, "", 1, -1, 1);
-                                            d = MaintenanceRunner.Replace(d, MaintenanceRunner.Chr(32), "", 1, -1, 1);
-                                            if (d.ToLower() == StringTable.Decode(1181871).ToLower() || d.Contains(StringTable.Decode(1182124)))
+                                            text = MaintenanceRunner.Replace(MaintenanceRunner.CleanText(shapes[5].TextFrame.TextRange.Text, false), Environment.NewLine, "", 1, -1, 1);
+                                            text = MaintenanceRunner.Replace(text, MaintenanceRunner.Chr(32), "", 1, -1, 1);
+                                            if (text.ToLower() == StringTable.Decode(1181871).ToLower() || text.Contains(StringTable.Decode(1182124)))
                                             {
                                                 MarkPassed(1011, true);
                                                 score = score + 1;
@@ -1662,20 +1662,20 @@ namespace Validation
                                             // failure the hint shows the count found. forbiddenNameCount counts a
                                             // name that must be absent for 1013. k counts a name
                                             // that must appear at least once for 1015.
-                                            d = DynamicCallSites.GetShapeName(SlideColorizer.FirstPresentation.Slides[4].Shapes[i]).ToLower();
-                                            if (d == StringTable.Decode(1182150).ToLower())
+                                            text = DynamicCallSites.GetShapeName(SlideColorizer.FirstPresentation.Slides[4].Shapes[i]).ToLower();
+                                            if (text == StringTable.Decode(1182150).ToLower())
                                             {
                                                 num = num + 1;
                                             }
-                                            if (d == StringTable.Decode(331598).ToLower())
+                                            if (text == StringTable.Decode(331598).ToLower())
                                             {
                                                 num = num + 1;
                                             }
-                                            if (d == StringTable.Decode(331900).ToLower())
+                                            if (text == StringTable.Decode(331900).ToLower())
                                             {
                                                 forbiddenNameCount = forbiddenNameCount + 1;
                                             }
-                                            if (d == StringTable.Decode(331743).ToLower())
+                                            if (text == StringTable.Decode(331743).ToLower())
                                             {
                                                 k = k + 1;
                                             }
