@@ -26,7 +26,7 @@ namespace Validation
             Excel._Worksheet oSheet;
             int i = 0;
             String failures = "";
-            bool allMatch = false;
+            bool matched = false;
 
             ExcelHost.ActiveWorkbook = null;
             string basePath = StateHolder.BasePath2;
@@ -48,8 +48,8 @@ namespace Validation
                     MaintenanceRunner.MarkPassed(2334, true, false);
                     retval++;
                     oSheet = (Excel._Worksheet)((Excel._Application)ExcelHost.Application2).Workbooks[1].Worksheets[StringTable.Decode(379407)];
-                    allMatch = false;
-                    // Nested comparisons: the first mismatch ends the chain and leaves allMatch false.
+                    matched = false;
+                    // Nested comparisons: the first mismatch ends the chain and leaves matched false.
                     // ToString() is called on each cell value directly, so a blank cell will throw
                     // here rather than count as a mismatch. These comparisons are case-sensitive,
                     // unlike the ones in ValidateSheetHeaders.
@@ -67,7 +67,7 @@ namespace Validation
                                         {
                                             if (oSheet.get_Range(StringTable.Decode(407293), Type.Missing).get_Value(Type.Missing).ToString() == StringTable.Decode(406256))
                                             {
-                                                allMatch = true;
+                                                matched = true;
                                             }
                                         }
                                     }
@@ -75,7 +75,7 @@ namespace Validation
                             }
                         }
                     }
-                    if (allMatch)
+                    if (matched)
                     {
                         MaintenanceRunner.MarkPassed(2333, true, false);
                         retval++;
@@ -148,14 +148,14 @@ namespace Validation
                         failures += MaintenanceRunner.FailMessage(2338, false, false, -1);
                     }
 
-                    allMatch = false;
+                    matched = false;
                     // Only the first scenario whose name contains the text is examined, because
                     // both branches break. InStr with compare mode 1 matches case-insensitively.
                     for (i = 1; i <= ((Excel.Scenarios)oSheet.Scenarios(Type.Missing)).Count; i++)
                     {
                         if (MaintenanceRunner.InStr(1, ((Excel.Scenario)oSheet.Scenarios(i)).Name.ToString(), StringTable.Decode(406056), 1) > 0)
                         {
-                            allMatch = true;
+                            matched = true;
                             // A match here adds a point but writes no pass line and does not mark
                             // the scenario. This differs from the second and third loops.
                             if (((Excel.Scenario)oSheet.Scenarios(i)).ChangingCells.Formula.ToString() == StringTable.Decode(406082))
@@ -170,10 +170,10 @@ namespace Validation
                             break;
                         }
                     }
-                    // allMatch means a scenario with a matching name exists, regardless of its changing
+                    // matched means a scenario with a matching name exists, regardless of its changing
                     // cells. One scenario can therefore earn up to two points: one at 147 and one
                     // at 158.
-                    if (allMatch)
+                    if (matched)
                     {
                         MaintenanceRunner.MarkPassed(2340, true, false);
                         retval++;
@@ -183,12 +183,12 @@ namespace Validation
                         failures += MaintenanceRunner.FailMessage(2340, false, false, -1);
                     }
 
-                    allMatch = false;
+                    matched = false;
                     for (i = 1; i <= ((Excel.Scenarios)oSheet.Scenarios(Type.Missing)).Count; i++)
                     {
                         if (MaintenanceRunner.InStr(1, ((Excel.Scenario)oSheet.Scenarios(i)).Name.ToString(), StringTable.Decode(406091), 1) > 0)
                         {
-                            allMatch = true;
+                            matched = true;
                             // All three scenarios are compared against the same changing-cells
                             // formula.
                             if (((Excel.Scenario)oSheet.Scenarios(i)).ChangingCells.Formula.ToString() == StringTable.Decode(406082))
@@ -203,7 +203,7 @@ namespace Validation
                             break;
                         }
                     }
-                    if (allMatch)
+                    if (matched)
                     {
                         MaintenanceRunner.MarkPassed(2341, true, false);
                         retval++;
@@ -213,12 +213,12 @@ namespace Validation
                         failures += MaintenanceRunner.FailMessage(2341, false, false, -1);
                     }
 
-                    allMatch = false;
+                    matched = false;
                     for (i = 1; i <= ((Excel.Scenarios)oSheet.Scenarios(Type.Missing)).Count; i++)
                     {
                         if (MaintenanceRunner.InStr(1, ((Excel.Scenario)oSheet.Scenarios(i)).Name.ToString(), StringTable.Decode(406126), 1) > 0)
                         {
-                            allMatch = true;
+                            matched = true;
                             if (((Excel.Scenario)oSheet.Scenarios(i)).ChangingCells.Formula.ToString() == StringTable.Decode(406082))
                             {
                                 MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), ((Excel.Scenario)oSheet.Scenarios(i)).Name.ToString());
@@ -231,7 +231,7 @@ namespace Validation
                             break;
                         }
                     }
-                    if (allMatch)
+                    if (matched)
                     {
                         MaintenanceRunner.MarkPassed(2342, true, false);
                         retval++;
@@ -301,7 +301,7 @@ namespace Validation
             String failures = "";
             string numberFormat = "";
             Excel._Worksheet oSheet = null;
-            bool allMatch = false;
+            bool matched = false;
 
             ExcelHost.ActiveWorkbook = null;
             string basePath = StateHolder.BasePath2;
@@ -331,11 +331,11 @@ namespace Validation
                         {
                             if (oSheet.get_Range(StringTable.Decode(327494), Type.Missing).get_Value(Type.Missing).ToString().ToLower() == StringTable.Decode(407311).ToLower())
                             {
-                                allMatch = true;
+                                matched = true;
                             }
                         }
                     }
-                    if (allMatch)
+                    if (matched)
                     {
                         MaintenanceRunner.MarkPassed(2356, true, false);
                         retval++;
@@ -345,7 +345,7 @@ namespace Validation
                         failures += MaintenanceRunner.FailMessage(2356, false, false, -1);
                     }
 
-                    allMatch = false;
+                    matched = false;
                     // All six cells must match before items 2357 and 2358 pass together. Any one
                     // mismatch records both as failed.
                     if (oSheet.get_Range(StringTable.Decode(324217), Type.Missing).get_Value(Type.Missing).ToString().ToLower() == StringTable.Decode(406440).ToLower())
@@ -360,14 +360,14 @@ namespace Validation
                                     {
                                         if (oSheet.get_Range(StringTable.Decode(407356), Type.Missing).get_Value(Type.Missing).ToString().ToLower() == StringTable.Decode(407363).ToLower())
                                         {
-                                            allMatch = true;
+                                            matched = true;
                                         }
                                     }
                                 }
                             }
                         }
                     }
-                    if (allMatch)
+                    if (matched)
                     {
                         MaintenanceRunner.MarkPassed(2357, true, false);
                         MaintenanceRunner.MarkPassed(2358, true, false);
