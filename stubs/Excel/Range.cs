@@ -308,8 +308,8 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        public dynamic HasFormula => AllOrMixed(c => c?.Formula != null);
-        public dynamic HasArray => AllOrMixed(c => c?.ArrayArea != null);
+        public dynamic HasFormula => AllNoneOrMixed(c => c?.Formula != null);
+        public dynamic HasArray => AllNoneOrMixed(c => c?.ArrayArea != null);
 
         public dynamic Text
         {
@@ -448,7 +448,7 @@ namespace Microsoft.Office.Interop.Excel
             }
         }
 
-        private dynamic AllOrMixed(Func<Cell, bool> test)
+        private dynamic AllNoneOrMixed(Func<Cell, bool> test)
         {
             bool any = false, all = true;
             foreach ((int r, int c) in Positions().Take(100000))
