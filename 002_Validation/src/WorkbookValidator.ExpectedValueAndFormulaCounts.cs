@@ -148,10 +148,10 @@ namespace Validation
         /// 20, with a ceiling of 60.
         /// </summary>
         public static int CountFormulaMatches2(int taskNumber) {
-            int d = 0;
+            int score = 0;
             int e = 0;
             if (ExcelHost.Application2.Workbooks.Count > 0 && ExcelHost.ActiveWorkbook != null) {
-                d = 0;
+                score = 0;
                 for (e = 2; e <= 21; e++) {
                     // One decoded fragment is removed from both the cell formula and the expected
                     // pattern before comparing, so formulas that differ only by that fragment
@@ -159,23 +159,23 @@ namespace Validation
                     // to its own row, for example row 5 expects the prefix, then "5", then the
                     // suffix.
                     if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[e, 4]).Formula.ToString().Replace(StringTable.Decode(20656), "").StartsWith(StringTable.Decode(359771).Replace(StringTable.Decode(20656), "") + e.ToString() + StringTable.Decode(359792).Replace(StringTable.Decode(20656), ""))) {
-                        d++;
+                        score++;
                     }
                     // Same prefix as the previous test but a different suffix, which lets a second
                     // accepted formula form score as well.
                     if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[e, 4]).Formula.ToString().Replace(StringTable.Decode(20656), "").StartsWith(StringTable.Decode(359771).Replace(StringTable.Decode(20656), "") + e.ToString() + StringTable.Decode(359813).Replace(StringTable.Decode(20656), ""))) {
-                        d++;
+                        score++;
                     }
                     // Unlike the two StartsWith tests this one requires an exact match, and its
                     // final decoded piece is not stripped of the fragment, while the cell formula
                     // is, so that piece must already lack it to ever match.
                     if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[e, 4]).Formula.ToString().Replace(StringTable.Decode(20656), "").Equals(StringTable.Decode(359838).Replace(StringTable.Decode(20656), "") + e.ToString() + StringTable.Decode(359857))) {
-                        d++;
+                        score++;
                     }
                 }
                 // The result is reported the same way as in CountExpectedValues, with three times
                 // the count as the third argument, for example 20 matches give "60".
-                if (ResultReporter.Report(taskNumber, d, (d + d + d).ToString().Trim())) {
+                if (ResultReporter.Report(taskNumber, score, (score + score + score).ToString().Trim())) {
                     return 1;
                 }
             }

@@ -164,17 +164,17 @@ namespace Validation
 		/// </summary>
 		public static int CompareWithTemplateSheet(int questionId)
 		{
-			int d = 0;
+			int score = 0;
 			int row = 0;
 			int column = 0;
 			string sheetName = "";
 			if (ExcelHost.Application2.Workbooks.Count > 0 && ExcelHost.ActiveWorkbook != null)
 			{
 				sheetName = ((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Name;
-				// If the name rule fails, the loop is skipped and d = 0 is still reported.
+				// If the name rule fails, the loop is skipped and score = 0 is still reported.
 				if (!((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[2]).Name.Contains(sheetName) && ((Microsoft.Office.Interop.Excel._Worksheet)ExcelHost.ActiveWorkbook.Sheets[3]).Name.Contains(sheetName))
 				{
-					d = 0;
+					score = 0;
 					row = 1;
 					checked
 					{
@@ -195,10 +195,10 @@ namespace Validation
 							}
 						}
 					}
-					d++;
+					score++;
 				}
 				// The first sheet's name is the label sent with the score.
-				if (ResultReporter.Report(questionId, d, sheetName.ToString().Trim()))
+				if (ResultReporter.Report(questionId, score, sheetName.ToString().Trim()))
 				{
 					return 1;
 				}

@@ -11,7 +11,7 @@ namespace Validation
 
         public static int ValidateHeaderRows(int taskIndex)
         {
-            int d = 0;
+            int score = 0;
             string e = "";
 
             if ( ExcelHost.Application2.Workbooks.Count > 0)
@@ -67,7 +67,7 @@ namespace Validation
                                         {
                                             if ((((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[17, 3]).Value ?? "").ToString() == StringTable.Decode(350298))
                                             {
-                                                d = d + 1;
+                                                score = score + 1;
                                             }
                                         }
                                     }
@@ -89,7 +89,7 @@ namespace Validation
                                         {
                                             if ((((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[17, 3]).Value ?? "").ToString() == StringTable.Decode(350298))
                                             {
-                                                d = d + 1;
+                                                score = score + 1;
                                             }
                                         }
                                     }
@@ -111,7 +111,7 @@ namespace Validation
                                         {
                                             if ((((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[17, 3]).Value ?? "").ToString() == StringTable.Decode(350298))
                                             {
-                                                d = d + 1;
+                                                score = score + 1;
                                             }
                                         }
                                     }
@@ -121,10 +121,10 @@ namespace Validation
                     }
 
 
-                    // d is 0 or 1 here, so the text passed on is "0" or "4". Returns 1 only when
+                    // score is 0 or 1 here, so the text passed on is "0" or "4". Returns 1 only when
                     // ResultReporter.Report returns true. Otherwise, and when no workbook is open,
                     // it returns 0.
-                    if (ResultReporter.Report(taskIndex, d, (d + d + d + d).ToString().Trim()))
+                    if (ResultReporter.Report(taskIndex, score, (score + score + score + score).ToString().Trim()))
                     {
                         return (1);
                     }
@@ -137,7 +137,7 @@ namespace Validation
 
         public static int CompareColumnPairs(int taskIndex)
         {
-            int d = 0;
+            int score = 0;
             int e = 0;
             int k = 0;
 
@@ -147,7 +147,7 @@ namespace Validation
             {
                 if (ExcelHost.ActiveWorkbook != null)
                 {
-                    d = 0;
+                    score = 0;
 
                     for (e = 2; e <= 12; e++)
                     {
@@ -163,7 +163,7 @@ namespace Validation
                             // more, for a maximum of 238.
                             if ((cell.Value ?? "").ToString() == (partnerCell.Value ?? "").ToString())
                             {
-                                d = d + 1;
+                                score = score + 1;
                             }
 
                             // R1C1 notation writes references as offsets from the cell. A formula
@@ -172,14 +172,14 @@ namespace Validation
                             // removed from both sides before comparing.
                             if (cell.FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "") == partnerCell.FormulaR1C1.ToString().Replace(StringTable.Decode(20656), ""))
                             {
-                                d = d + 1;
+                                score = score + 1;
                             }
 
                             // Fill colours are compared as text from Interior.Color, so both cells
                             // must report the same colour value.
                             if (cell.Interior.Color.ToString() == partnerCell.Interior.Color.ToString())
                             {
-                                d = d + 1;
+                                score = score + 1;
                             }
                         }
                     }
@@ -193,7 +193,7 @@ namespace Validation
                         System.Object selected = ((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[13, k + 8]).Select();
                         if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[13, k + 8]).Value == null)
                         {
-                            d = d + 1;
+                            score = score + 1;
                         }
                     }
                     // This sets the setting on the shared Excel application, not just for this
@@ -201,7 +201,7 @@ namespace Validation
                     ExcelHost.Application2.DisplayAlerts = false;
 
                     // The text passed on is twice the score, for example 238 gives "476".
-                    if (ResultReporter.Report(taskIndex, d, (d + d).ToString().Trim()))
+                    if (ResultReporter.Report(taskIndex, score, (score + score).ToString().Trim()))
                     {
                         return (1);
                     }
@@ -214,7 +214,7 @@ namespace Validation
 
         public static int CountLeadingFilledCells(int taskIndex)
         {
-            int d = 0;
+            int score = 0;
             int e = 0;
 
 
@@ -233,11 +233,11 @@ namespace Validation
                         {
                             break;
                         }
-                        d = d + 1;
+                        score = score + 1;
                     }
 
                     // The text passed on is twice the count of empty cells.
-                    if (ResultReporter.Report(taskIndex, d, (d + d).ToString().Trim()))
+                    if (ResultReporter.Report(taskIndex, score, (score + score).ToString().Trim()))
                     {
                         return (1);
                     }
@@ -250,7 +250,7 @@ namespace Validation
 
         public static int CountRowsByCategory(int taskIndex)
         {
-            int d = 0;
+            int score = 0;
             int e = 0;
             int k = 0;
 
@@ -260,7 +260,7 @@ namespace Validation
             {
                 if (ExcelHost.ActiveWorkbook != null)
                 {
-                    d = 0;
+                    score = 0;
                     k = 0;
 
                     // This scans B1:B110 only. Blank cells are skipped, and each matching cell
@@ -276,7 +276,7 @@ namespace Validation
                         {
                             if (cell.Value != null)
                                 if (cell.Value.ToString() == StringTable.Decode(346964))
-                                    d = d + 1;
+                                    score = score + 1;
 
                             if (cell.Value != null)
                                 if (cell.Value.ToString().ToLower() == StringTable.Decode(350540))
@@ -287,7 +287,7 @@ namespace Validation
                         {
                             if (cell.Value != null)
                                 if (cell.Value.ToString() == StringTable.Decode(346949))
-                                    d = d + 1;
+                                    score = score + 1;
 
                             if (cell.Value != null)
                                 if (cell.Value.ToString() == StringTable.Decode(350563))
@@ -298,7 +298,7 @@ namespace Validation
                         {
                             if (cell.Value != null)
                                 if (cell.Value.ToString() == StringTable.Decode(350574))
-                                    d = d + 1;
+                                    score = score + 1;
 
                             if (cell.Value != null)
                                 if (cell.Value.ToString() == StringTable.Decode(347101))
@@ -308,7 +308,7 @@ namespace Validation
                         {
                             if (cell.Value != null)
                                 if (cell.Value.ToString() == StringTable.Decode(350585))
-                                    d = d + 1;
+                                    score = score + 1;
 
                             if (cell.Value != null)
                                 if (cell.Value.ToString() == StringTable.Decode(350596))
@@ -318,7 +318,7 @@ namespace Validation
                         {
                             if (cell.Value != null)
                                 if (cell.Value.ToString() == StringTable.Decode(350563))
-                                    d = d + 1;
+                                    score = score + 1;
 
                             if (cell.Value != null)
                                 if (cell.Value.ToString() == StringTable.Decode(350605))
@@ -326,8 +326,8 @@ namespace Validation
                         }
                     }
 
-                    // Both counts go to the report, d as the score and k as the text.
-                    if (ResultReporter.Report(taskIndex, d, k.ToString().Trim()))
+                    // Both counts go to the report, score as the score and k as the text.
+                    if (ResultReporter.Report(taskIndex, score, k.ToString().Trim()))
                     {
                         return (1);
                     }
@@ -341,7 +341,7 @@ namespace Validation
         public static int CheckSheetNames(int taskIndex)
         {
 
-            int d = 0;
+            int score = 0;
             string e = "";
             if (ExcelHost.Application2.Workbooks.Count > 0)
 
@@ -350,7 +350,7 @@ namespace Validation
 
                 {
                     // The names are only checked when the workbook has exactly two sheets. With
-                    // any other count, d stays 0 and e stays empty.
+                    // any other count, score stays 0 and e stays empty.
                     if (((Microsoft.Office.Interop.Excel.Workbook)ExcelHost.ActiveWorkbook).Sheets.Count == 2)
 
                     {
@@ -370,7 +370,7 @@ namespace Validation
                                 {
 
                                     e = ((Microsoft.Office.Interop.Excel.Worksheet)((Microsoft.Office.Interop.Excel.Workbook)ExcelHost.ActiveWorkbook).Sheets[2]).Name;
-                                    d = d + 1;
+                                    score = score + 1;
 
                                 }
 
@@ -394,7 +394,7 @@ namespace Validation
 
                                     e = StringTable.Decode(350671);
 
-                                    d = d + 1;
+                                    score = score + 1;
 
                                 }
 
@@ -416,7 +416,7 @@ namespace Validation
 
                                     e = ((Microsoft.Office.Interop.Excel.Worksheet)((Microsoft.Office.Interop.Excel.Workbook)ExcelHost.ActiveWorkbook).Sheets[2]).Name;
 
-                                    d = d + 1;
+                                    score = score + 1;
 
                                 }
 
@@ -426,8 +426,8 @@ namespace Validation
 
                     }
 
-                    // d is 0 or 1. e is an empty string unless both names matched.
-                    if (ResultReporter.Report(taskIndex, d, e.ToString().Trim()))
+                    // score is 0 or 1. e is an empty string unless both names matched.
+                    if (ResultReporter.Report(taskIndex, score, e.ToString().Trim()))
 
                     {
 

@@ -11,7 +11,7 @@ namespace Validation
         /// </summary>
         public static int CheckCellPairVariantA(int questionId)
         {
-            int d = 0;
+            int score = 0;
 
             // Interop collections are 1-based, so Sheets[1] is the first sheet. Cells takes (row,
             // column), so [9, 2] is B9 and [10, 2] is B10.
@@ -28,21 +28,21 @@ namespace Validation
             {
                 if (k.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim().Replace("=HYPERLINK(", "(").Replace("B12),B12", "B12&D12").Replace("B16),B16", "B16&D16") == "(B2&B12&D12&B16&D16)")
                 {
-                    d++;
+                    score++;
                 }
             }
             else if (e.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim().Replace("=HYPERLINK(", "(").Replace("B13),B13", "B13&D13").Replace("B15),B15", "B15&D15") == "(B2&B13&D13&B15&D15)")
             {
                 if (k.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim().Replace("=HYPERLINK(", "(").Replace("B14),B14", "B14&D14").Replace("B16),B16", "B16&D16") == "(B2&B14&D14&B16&D16)")
                 {
-                    d++;
+                    score++;
                 }
             }
 
             // The return value reports whether saving the result succeeded, not whether the answer
             // was right. A score of 0 is still saved, and the call returns 1 if that save
             // succeeds.
-            if (ResultReporter.Report(questionId, d, d.ToString().Trim()))
+            if (ResultReporter.Report(questionId, score, score.ToString().Trim()))
             {
                 return 1;
             }
@@ -57,7 +57,7 @@ namespace Validation
         /// </summary>
         public static int CheckCellPairVariantB(int questionId)
         {
-            int d = 0;
+            int score = 0;
 
             Microsoft.Office.Interop.Excel.Worksheet s = (Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1];
             Microsoft.Office.Interop.Excel.Range e = (Microsoft.Office.Interop.Excel.Range)s.Cells[9, 2];
@@ -67,18 +67,18 @@ namespace Validation
             {
                 if (k.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim().Replace("=HYPERLINK(", "(").Replace("B12),B12", "B12&C12").Replace("B16),B16", "B16&C16") == "(B2&B12&C12&B16&C16)")
                 {
-                    d++;
+                    score++;
                 }
             }
             else if (e.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim().Replace("=HYPERLINK(", "(").Replace("B13),B13", "B13&C13").Replace("B15),B15", "B15&C15") == "(B2&B13&C13&B15&C15)")
             {
                 if (k.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim().Replace("=HYPERLINK(", "(").Replace("B14),B14", "B14&C14").Replace("B16),B16", "B16&C16") == "(B2&B14&C14&B16&C16)")
                 {
-                    d++;
+                    score++;
                 }
             }
 
-            if (ResultReporter.Report(questionId, d, d.ToString().Trim()))
+            if (ResultReporter.Report(questionId, score, score.ToString().Trim()))
             {
                 return 1;
             }
@@ -93,7 +93,7 @@ namespace Validation
         /// </summary>
         public static int CheckCellPairVariantC(int questionId)
         {
-            int d = 0;
+            int score = 0;
             Microsoft.Office.Interop.Excel.Worksheet s = (Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1];
             Microsoft.Office.Interop.Excel.Range e = (Microsoft.Office.Interop.Excel.Range)s.Cells[9, 2];
             Microsoft.Office.Interop.Excel.Range k = (Microsoft.Office.Interop.Excel.Range)s.Cells[10, 2];
@@ -102,11 +102,11 @@ namespace Validation
             {
                 if (k.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() == "=B2&B12&B16" || k.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() == "=\"B2\"&\"B12\"&\"B16\"")
                 {
-                    d++;
+                    score++;
                 }
             }
 
-            if (ResultReporter.Report(questionId, d, d.ToString().Trim()))
+            if (ResultReporter.Report(questionId, score, score.ToString().Trim()))
             {
                 return 1;
             }
@@ -120,7 +120,7 @@ namespace Validation
         /// </summary>
         public static int CheckCellTripleWithFlags(int questionId)
         {
-            int d = 0;
+            int score = 0;
 
             Microsoft.Office.Interop.Excel.Worksheet by = (Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1];
             Microsoft.Office.Interop.Excel.Range e = (Microsoft.Office.Interop.Excel.Range)by.Cells[9, 2];
@@ -141,13 +141,13 @@ namespace Validation
                 // true, the point is given on the B9 match alone, and s and v are not examined.
                 if (bypassFirstCheck == true || ExtendedCheckOne == true || (s == @"=TEXTJOIN(B2,1,D11,D15)" || s == @"=TEXTJOIN(""B2"",1,D11,D15)") && (v == @"=TEXTJOIN(B2,1,B11,C11,""Z#"",D11,B15,C15,""Z#"",D15)" || v == @"=TEXTJOIN(""B2"",1,B11,C11,""Z#"",D11,B15,C15,""Z#"",D15)"))
                 {
-                    d++;
+                    score++;
                 }
             }
 
 
 
-            if (ResultReporter.Report(questionId, d, d.ToString().Trim()))
+            if (ResultReporter.Report(questionId, score, score.ToString().Trim()))
             {
                 return 1;
             }
@@ -161,14 +161,14 @@ namespace Validation
         /// </summary>
         public static int CheckCellC15Value(int questionId)
         {
-            int d = 0;
+            int score = 0;
 
             if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[15, 3]).Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() == "=HYPERLINK(\"Z#\")")
             {
-                d++;
+                score++;
             }
 
-            if (ResultReporter.Report(questionId, d, d.ToString().Trim()))
+            if (ResultReporter.Report(questionId, score, score.ToString().Trim()))
             {
                 return 1;
             }
@@ -182,14 +182,14 @@ namespace Validation
         /// </summary>
         public static int CheckCellC15Alternate(int questionId)
         {
-            int d = 0;
+            int score = 0;
 
             if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[15, 3]).Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() == "=HYPERLINK(\"Z@\")")
             {
-                d++;
+                score++;
             }
 
-            if (ResultReporter.Report(questionId, d, d.ToString().Trim()))
+            if (ResultReporter.Report(questionId, score, score.ToString().Trim()))
             {
                 return 1;
             }
@@ -205,7 +205,7 @@ namespace Validation
         /// </summary>
         public static int CheckRowsTwoToFourA(int questionId)
         {
-            int d = 0;
+            int score = 0;
             // b starts true, so it ends true only if no row in 2..4 fails.
             bool b = true;
             for (int k = 2; k <= 4; k++)
@@ -218,10 +218,10 @@ namespace Validation
             }
             if (b)
             {
-                d++;
+                score++;
             }
 
-            if (ResultReporter.Report(questionId, d, d.ToString().Trim()))
+            if (ResultReporter.Report(questionId, score, score.ToString().Trim()))
             {
                 return 1;
             }
@@ -235,7 +235,7 @@ namespace Validation
         /// </summary>
         public static int CheckRowsTwoToFourB(int questionId)
         {
-            int d = 0;
+            int score = 0;
             bool b = true;
             for (int k = 2; k <= 4; k++)
             {
@@ -247,10 +247,10 @@ namespace Validation
             }
             if (b)
             {
-                d++;
+                score++;
             }
 
-            if (ResultReporter.Report(questionId, d, d.ToString().Trim()))
+            if (ResultReporter.Report(questionId, score, score.ToString().Trim()))
             {
                 return 1;
             }
@@ -264,7 +264,7 @@ namespace Validation
         /// </summary>
         public static int CheckRowsTwoToFourC(int questionId)
         {
-            int d = 0;
+            int score = 0;
             bool b = true;
             for (int k = 2; k <= 4; k++)
             {
@@ -276,10 +276,10 @@ namespace Validation
             }
             if (b)
             {
-                d++;
+                score++;
             }
 
-            if (ResultReporter.Report(questionId, d, d.ToString().Trim()))
+            if (ResultReporter.Report(questionId, score, score.ToString().Trim()))
             {
                 return 1;
             }
@@ -293,7 +293,7 @@ namespace Validation
         /// </summary>
         public static int CheckRowsTwoToFourD(int questionId)
         {
-            int d = 0;
+            int score = 0;
             bool b = true;
             for (int k = 2; k <= 4; k++)
             {
@@ -305,10 +305,10 @@ namespace Validation
             }
             if (b)
             {
-                d++;
+                score++;
             }
 
-            if (ResultReporter.Report(questionId, d, d.ToString().Trim()))
+            if (ResultReporter.Report(questionId, score, score.ToString().Trim()))
             {
                 return 1;
             }
@@ -322,7 +322,7 @@ namespace Validation
         /// </summary>
         public static int CheckRowsTwoToFourE(int questionId)
         {
-            int d = 0;
+            int score = 0;
             bool b = true;
             for (int k = 2; k <= 4; k++)
             {
@@ -334,10 +334,10 @@ namespace Validation
             }
             if (b)
             {
-                d++;
+                score++;
             }
 
-            if (ResultReporter.Report(questionId, d, d.ToString().Trim()))
+            if (ResultReporter.Report(questionId, score, score.ToString().Trim()))
             {
                 return 1;
             }
@@ -352,7 +352,7 @@ namespace Validation
         /// </summary>
         public static int CheckRowsTwoToFourAlternate(int questionId)
         {
-            int d = 0;
+            int score = 0;
             bool b = true;
             for (int k = 2; k <= 4; k++)
             {
@@ -372,10 +372,10 @@ namespace Validation
             }
             if (b)
             {
-                d++;
+                score++;
             }
 
-            if (ResultReporter.Report(questionId, d, d.ToString().Trim()))
+            if (ResultReporter.Report(questionId, score, score.ToString().Trim()))
             {
                 return 1;
             }
@@ -389,7 +389,7 @@ namespace Validation
         /// </summary>
         public static int CheckRowsTwoToFourF(int questionId)
         {
-            int d = 0;
+            int score = 0;
             bool b = true;
             for (int k = 2; k <= 4; k++)
             {
@@ -401,10 +401,10 @@ namespace Validation
             }
             if (b)
             {
-                d++;
+                score++;
             }
 
-            if (ResultReporter.Report(questionId, d, d.ToString().Trim()))
+            if (ResultReporter.Report(questionId, score, score.ToString().Trim()))
             {
                 return 1;
             }

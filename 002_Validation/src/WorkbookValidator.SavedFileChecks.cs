@@ -11,7 +11,7 @@ namespace Validation
         /// </summary>
         public static int CheckSheetFiles(int checkId)
         {
-            int d = 0;
+            int score = 0;
 
             // With no workbook open there is nothing to inspect, so the question scores 0 without
             // reporting.
@@ -30,31 +30,31 @@ namespace Validation
                     // comparison. A missing sheet name makes the Sheets lookup throw rather than
                     // score 0.
                     if (((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(323613)]).Range[StringTable.Decode(416455)].FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "") == StringTable.Decode(416462).Replace(StringTable.Decode(20656), "") && ((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(323613)]).Range[StringTable.Decode(416503)].FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "") == StringTable.Decode(416462).Replace(StringTable.Decode(20656), "") && System.IO.File.Exists(StateHolder.DatabasePath + StringTable.Decode(416510)))
-                        d++;
+                        score++;
                 }
                 else if (((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(323613)]).Range[StringTable.Decode(416455)].FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "") == StringTable.Decode(416462).Replace(StringTable.Decode(20656), "") && ((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(323613)]).Range[StringTable.Decode(416503)].FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "") == StringTable.Decode(416462).Replace(StringTable.Decode(20656), "") && System.IO.File.Exists(StateHolder.DatabasePath + StringTable.Decode(416565)))
-                    d++;
+                    score++;
             }
             else if (StateHolder.AccessVersion == StringTable.Decode(17179))
             {
                 if (ExtendedCheckOne || ExtendedCheckTwo || ExtendedCheckThree || ExtendedCheckFour)
                 {
                     if (((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(151609)]).Range[StringTable.Decode(416455)].FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "") == StringTable.Decode(416462).Replace(StringTable.Decode(20656), "") && ((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(151609)]).Range[StringTable.Decode(416503)].FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "") == StringTable.Decode(416462).Replace(StringTable.Decode(20656), "") && System.IO.File.Exists(StateHolder.DatabasePath + StringTable.Decode(416618)))
-                        d++;
+                        score++;
                 }
                 else if (((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(151609)]).Range[StringTable.Decode(416455)].FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "") == StringTable.Decode(416462).Replace(StringTable.Decode(20656), "") && ((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(151609)]).Range[StringTable.Decode(416503)].FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "") == StringTable.Decode(416462).Replace(StringTable.Decode(20656), "") && System.IO.File.Exists(StateHolder.DatabasePath + StringTable.Decode(416673)))
-                    d++;
+                    score++;
             }
             else if (ExtendedCheckOne || ExtendedCheckTwo || ExtendedCheckThree || ExtendedCheckFour)
             {
                 if (((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(230423)]).Range[StringTable.Decode(416455)].FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "") == StringTable.Decode(416462).Replace(StringTable.Decode(20656), "") && ((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(230423)]).Range[StringTable.Decode(416503)].FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "") == StringTable.Decode(416462).Replace(StringTable.Decode(20656), "") && System.IO.File.Exists(StateHolder.DatabasePath + StringTable.Decode(416726)))
-                    d++;
+                    score++;
             }
             else if (((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(230423)]).Range[StringTable.Decode(416455)].FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "") == StringTable.Decode(416462).Replace(StringTable.Decode(20656), "") && ((Excel.Worksheet)ExcelHost.Application2.Sheets[StringTable.Decode(230423)]).Range[StringTable.Decode(416503)].FormulaR1C1.ToString().Replace(StringTable.Decode(20656), "") == StringTable.Decode(416462).Replace(StringTable.Decode(20656), "") && System.IO.File.Exists(StateHolder.DatabasePath + StringTable.Decode(416779)))
-                d++;
+                score++;
             // The third argument is three times the score as text, so a pass reports "3" and a
             // fail "0".
-            if (ResultReporter.Report(checkId, d, (d + d + d).ToString().Trim()))
+            if (ResultReporter.Report(checkId, score, (score + score + score).ToString().Trim()))
                 return 1;
 
             return 0;
@@ -69,7 +69,7 @@ namespace Validation
         /// </summary>
         public static int CheckTableFiles(int checkId)
         {
-            int d = 0;
+            int score = 0;
 
             // e is the 1-based sheet index, as Excel's Sheets collection is indexed from 1.
             int e = 0;
@@ -96,7 +96,7 @@ namespace Validation
                             {
                                 if (System.IO.File.Exists(StateHolder.DatabasePath + StringTable.Decode(416847)))
                                 {
-                                    d++;
+                                    score++;
                                     break;
                                 }
                             }
@@ -104,7 +104,7 @@ namespace Validation
                             // 1.
                             if (System.IO.File.Exists(StateHolder.DatabasePath + StringTable.Decode(416898)))
                             {
-                                d++;
+                                score++;
                                 break;
                             }
                         }
@@ -115,13 +115,13 @@ namespace Validation
                         {
                             if (System.IO.File.Exists(StateHolder.DatabasePath + StringTable.Decode(416847)))
                             {
-                                d++;
+                                score++;
                                 break;
                             }
                         }
                         if (System.IO.File.Exists(StateHolder.DatabasePath + StringTable.Decode(416898)))
                         {
-                            d++;
+                            score++;
                             break;
                         }
                     }
@@ -141,13 +141,13 @@ namespace Validation
                         {
                             if (System.IO.File.Exists(StateHolder.DatabasePath + StringTable.Decode(416847)))
                             {
-                                d++;
+                                score++;
                                 break;
                             }
                         }
                         if (System.IO.File.Exists(StateHolder.DatabasePath + StringTable.Decode(416961)))
                         {
-                            d++;
+                            score++;
                             break;
                         }
                     }
@@ -155,7 +155,7 @@ namespace Validation
                 }
             }
             // Unlike CheckSheetFiles, the score itself is reported as text, giving "1" or "0".
-            if (ResultReporter.Report(checkId, d, d.ToString().Trim()))
+            if (ResultReporter.Report(checkId, score, score.ToString().Trim()))
                 return 1;
 
             return 0;

@@ -6,7 +6,7 @@ namespace Validation
     {
         public static int ValidateSheet(int taskId)
         {
-            int d = 0;
+            int score = 0;
             string e = "";
             // With no open or active workbook, nothing is reported and 0 is returned.
             if (ExcelHost.Application2.Workbooks.Count > 0 && ExcelHost.ActiveWorkbook != null)
@@ -26,7 +26,7 @@ namespace Validation
                             {
                                 if (((Microsoft.Office.Interop.Excel.Range)k.Cells[9, 11]).Formula.ToString() == "Recover Data on the SRX Option Diskette")
                                 {
-                                    d = d + 1;
+                                    score = score + 1;
                                 }
                             }
                         }
@@ -34,7 +34,7 @@ namespace Validation
                 }
                 // The reported text is the first cell's formula, sent even when it does not match.
                 // Returns 1 only if the reporter accepts the result.
-                if (ResultReporter.Report(taskId, d, e.ToString().Trim()))
+                if (ResultReporter.Report(taskId, score, e.ToString().Trim()))
                 {
                     return 1;
                 }
@@ -43,7 +43,7 @@ namespace Validation
         }
         public static int UnprotectAndMark(int taskId)
         {
-            int d = 0;
+            int score = 0;
             string e = "";
             if (ExcelHost.Application2.Workbooks.Count > 0 && ExcelHost.ActiveWorkbook != null)
             {
@@ -64,14 +64,14 @@ namespace Validation
                             {
                                 ((Microsoft.Office.Interop.Excel.Worksheet)(ExcelHost.ActiveWorkbook.Sheets[1])).Unprotect(StringTable.Decode(360873));
                                 ((Microsoft.Office.Interop.Excel.Worksheet)(ExcelHost.ActiveWorkbook.Sheets[1])).Cells[1, 1] = "Die SDG-Übungen wurden absolviert.";
-                                d = d + 1;
+                                score = score + 1;
                             }
                             catch { }
                         }
                     }
                 }
                 // Reports on every open-workbook run, even when no score was earned.
-                if (ResultReporter.Report(taskId, d, e.ToString().Trim()))
+                if (ResultReporter.Report(taskId, score, e.ToString().Trim()))
                 {
                     return 1;
                 }

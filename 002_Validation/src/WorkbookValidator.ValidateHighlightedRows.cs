@@ -21,7 +21,7 @@ namespace Validation {
         /// </summary>
         public static int ValidateHighlightedRows(int taskNumber)
 {
-            int d = 0;
+            int score = 0;
             int e = 0;
             int k = 0;
             Excel.Worksheet q = null;
@@ -32,10 +32,10 @@ namespace Validation {
             {
                 if (ExcelHost.ActiveWorkbook != null)
                 {
-                    d = 0;
+                    score = 0;
                     q = (Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet;
                     // Counts rows that had exactly three rules and were examined. It is compared
-                    // with d afterwards to tell whether every examined row passed.
+                    // with score afterwards to tell whether every examined row passed.
                     int v = 0;
                     
                     
@@ -49,7 +49,7 @@ namespace Validation {
                             for (e = 1; e <= 100; e += random.Next(5, 10))
                             {
                                 // Rows without exactly three rules are skipped. They do not stop
-                                // the scan and do not count toward v or d.
+                                // the scan and do not count toward v or score.
                                 if (q.Cells[e, 1].FormatConditions.Count == 3)
                                 {
                                     // Flags are reset per row, so a rule found on an earlier row
@@ -121,13 +121,13 @@ namespace Validation {
                                         }
                                     }
                                     // v is incremented before the pass check. When a row fails, v
-                                    // ends as d + 1, so a failing row always rules out the full
+                                    // ends as score + 1, so a failing row always rules out the full
                                     // score.
                                     v++;
 
                                     if (s[1] && s[2] && s[3])
                                     {
-                                        d++;
+                                        score++;
                                     }
                                     else
                                     {
@@ -203,13 +203,13 @@ namespace Validation {
 
                                         }
                                     }
-                                    // Same as above: counting before the check makes v exceed d by
+                                    // Same as above: counting before the check makes v exceed score by
                                     // one after a failure.
                                     v++;
 
                                     if (s[1] && s[2] && s[3])
                                     {
-                                        d++;
+                                        score++;
                                     }
                                     else
                                     {
@@ -223,19 +223,19 @@ namespace Validation {
 
                     // Full marks are given only if at least one row was examined and none failed.
                     // For example, 4 matching rows of 4 examined gives 100, while rows 1 to 3
-                    // passing and row 4 failing leaves v = 4 and d = 3, so 3 is reported. With no
-                    // row carrying three rules, d stays 0.
-                    if (d > 0)
+                    // passing and row 4 failing leaves v = 4 and score = 3, so 3 is reported. With no
+                    // row carrying three rules, score stays 0.
+                    if (score > 0)
                     {
-                        if (v == d)
+                        if (v == score)
                         {
-                            d = 100;
+                            score = 100;
                         }
                     }
 
                     // The detail string is twice the score, for example "200" for full marks or
                     // "6" for a score of 3.
-                    if (ResultReporter.Report(taskNumber, d, (d + d).ToString().Trim()))
+                    if (ResultReporter.Report(taskNumber, score, (score + score).ToString().Trim()))
                     {
                         return 1;
                     }

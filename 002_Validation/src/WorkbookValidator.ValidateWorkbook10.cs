@@ -17,7 +17,7 @@ namespace Validation
             catch { }
             try { Directory.CreateDirectory(tempFolder); }
             catch { }
-            int d = 0;
+            int score = 0;
             int matchCount = 0;
             string failures = "";
             Worksheet sheet = null;
@@ -35,7 +35,7 @@ namespace Validation
             if (OpenWorkbook(ref workbook, basePath + fileName + MaintenanceRunner.Choose(useAlternate, StringTable.Decode(2656), StringTable.Decode(87362))))
             {
                 PrepareWorkbook(ref workbook);
-                d = 0;
+                score = 0;
                 // Both reader texts are reset before the checks, so no earlier task's content
                 // carries over.
                 ProcessTextReader.Content = StringTable.Decode(16172);
@@ -63,7 +63,7 @@ namespace Validation
                             {
                                 MaintenanceRunner.MarkPassed(2369, true, false);
                                 MaintenanceRunner.MarkPassed(2368, true, false);
-                                d++;
+                                score++;
                             }
                             else { failures += MaintenanceRunner.FailMessage(2369, false, false); }
                         }
@@ -83,7 +83,7 @@ namespace Validation
                             {
                                 MaintenanceRunner.MarkPassed(2372, true, true);
                                 MaintenanceRunner.MarkPassed(2371, true, false);
-                                d++;
+                                score++;
                             }
                             else { failures += MaintenanceRunner.FailMessage(2372, false, false); }
                         }
@@ -104,7 +104,7 @@ namespace Validation
                             {
                                 MaintenanceRunner.MarkPassed(2375, true, false);
                                 MaintenanceRunner.MarkPassed(2374, true, false);
-                                d++;
+                                score++;
                             }
                             else { failures += MaintenanceRunner.FailMessage(2375, false, false); }
                         }
@@ -121,7 +121,7 @@ namespace Validation
                         MaintenanceRunner.MarkPassed(2378, true, false);
                         if (sheet.get_Range(StringTable.Decode(404593)).Value.ToString() == StringTable.Decode(350298))
                         {
-                            MaintenanceRunner.MarkPassed(2377, true, false); d++;
+                            MaintenanceRunner.MarkPassed(2377, true, false); score++;
                         }
                         else { failures += MaintenanceRunner.FailMessage(2377, false, false); }
                     }
@@ -139,7 +139,7 @@ namespace Validation
                             if (sheet.get_Range(StringTable.Decode(407499)).Value.Equals(new DateTime(2004, 7, 3)))
                             {
                                 MaintenanceRunner.MarkPassed(2379, true, false);
-                                d++;
+                                score++;
                             }
                             else { failures += MaintenanceRunner.FailMessage(2379, false, false); }
                         }
@@ -159,7 +159,7 @@ namespace Validation
                             if (sheet.get_Range(StringTable.Decode(407513)).Value.Equals(new DateTime(2004, 12, 13)))
                             {
                                 MaintenanceRunner.MarkPassed(2382, true, false);
-                                d++;
+                                score++;
                             }
                             else { failures += MaintenanceRunner.FailMessage(2382, false, false); }
                         }
@@ -206,7 +206,7 @@ namespace Validation
                     if (columnsOk)
                     {
                         MaintenanceRunner.MarkPassed(2754, true, false);
-                        d++;
+                        score++;
                     }
                     else { failures += MaintenanceRunner.FailMessage(2754, false, false); }
                 }
@@ -219,7 +219,7 @@ namespace Validation
 
             // SuppressScore zeroes the count of passed checks before the mode test. It also blocks
             // the full-score branch below.
-            if (ExcelHost.RunOptions.PerformanceMode) d = 0;
+            if (ExcelHost.RunOptions.PerformanceMode) score = 0;
             if (StateHolder.Kind2 == StringTable.Decode(175247) || StateHolder.IsBatch)
             {
                 if (failures == "" && !ExcelHost.RunOptions.PerformanceMode)
@@ -227,20 +227,20 @@ namespace Validation
                     // With no failures, the per-check count is replaced by the entry's MaxScore.
                     // The score is therefore all-or-nothing here, and the detail text becomes that
                     // score followed by an empty failure string.
-                    d = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
+                    score = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
                     // The score is returned only if the report is accepted. Otherwise the result
                     // is 0.
-                    if (ResultReporter.Report(questionId, d, d + failures))
+                    if (ResultReporter.Report(questionId, score, score + failures))
                     {
-                        return d;
+                        return score;
                     }
                     return 0;
                 }
                 else
                 {
-                    // With failures, the partial count d is returned without being reported.
+                    // With failures, the partial count score is returned without being reported.
                     failures = MaintenanceRunner.FinalizeErrors(failures, ref MaintenanceRunner.SharedFlags);
-                    return d;
+                    return score;
                 }
             }
             // In any other run mode the result is always 0, whatever was checked.
@@ -250,22 +250,22 @@ namespace Validation
         /// <summary>
         /// Reads the first sheet of ExcelHost.ActiveWorkbook, so a workbook must already be
         /// assigned there. The lowercased number format only has to contain one of two fragments,
-        /// which means d ends as 0 or 1.
+        /// which means score ends as 0 or 1.
         /// </summary>
         public static int CheckNumberFormat(int questionId)
         {
-            int d = 0;
+            int score = 0;
             if (((Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).get_Range(StringTable.Decode(323824)).NumberFormat.ToString().ToLower().Contains(StringTable.Decode(407539)))
             {
-                d++;
+                score++;
             }
             else if (((Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).get_Range(StringTable.Decode(323824)).NumberFormat.ToString().ToLower().Contains(StringTable.Decode(407556)))
             {
-                d++;
+                score++;
             }
-            // The detail text is d doubled, so it is "2" on a pass and "0" otherwise. The method
+            // The detail text is score doubled, so it is "2" on a pass and "0" otherwise. The method
             // returns 1 whenever the report is accepted, even when the format check failed.
-            if (ResultReporter.Report(questionId, d, (d + d).ToString().Trim())) { return 1; }
+            if (ResultReporter.Report(questionId, score, (score + score).ToString().Trim())) { return 1; }
             return 0;
         }
     }

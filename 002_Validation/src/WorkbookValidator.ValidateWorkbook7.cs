@@ -9,8 +9,8 @@ namespace Validation
     {
         public static int ValidateWorkbook7(int taskIndex)
         {
-            // d counts passed checks, so its maximum is eight.
-            int d = 0;
+            // score counts passed checks, so its maximum is eight.
+            int score = 0;
             string text = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             text += StringTable.Decode(339851);
             MaintenanceRunner.PrepareFolder(text);
@@ -69,7 +69,7 @@ namespace Validation
             // This is cleared before reopening, so a failed open leaves no stale workbook
             // reference.
             ExcelHost.ActiveWorkbook = null;
-            // If the workbook cannot be opened, no check runs and d stays 0.
+            // If the workbook cannot be opened, no check runs and score stays 0.
             if (OpenWorkbook(
                     ref ExcelHost.ActiveWorkbook,
                     StateHolder.BasePath2 +
@@ -83,7 +83,7 @@ namespace Validation
                     ))
             {
                 bool prepared = PrepareWorkbook(ref ExcelHost.ActiveWorkbook);
-                d = 0;
+                score = 0;
                 ProcessTextReader.Content = StringTable.Decode(16172);
                 failures = "";
                 ProcessTextReader.lastDetail = StringTable.Decode(16172);
@@ -173,7 +173,7 @@ namespace Validation
                 if (num == 9)
                 {
                     MaintenanceRunner.MarkPassed(547, true, false);
-                    d++;
+                    score++;
                 }
                 else
                 {
@@ -187,7 +187,7 @@ namespace Validation
                 if (ruleCount == 3)
                 {
                     MaintenanceRunner.MarkPassed(548, true, false);
-                    d++;
+                    score++;
                 }
                 else
                 {
@@ -290,7 +290,7 @@ namespace Validation
                 if (firstRangeRule)
                 {
                     MaintenanceRunner.MarkPassed(550, true, false);
-                    d++;
+                    score++;
                 }
                 else
                 {
@@ -300,7 +300,7 @@ namespace Validation
                 if (firstRangeColour)
                 {
                     MaintenanceRunner.MarkPassed(549, true, false);
-                    d++;
+                    score++;
                 }
                 else
                 {
@@ -310,7 +310,7 @@ namespace Validation
                 if (secondRangeRule)
                 {
                     MaintenanceRunner.MarkPassed(551, true, false);
-                    d++;
+                    score++;
                 }
                 else
                 {
@@ -321,7 +321,7 @@ namespace Validation
                 if (secondRangeColour)
                 {
                     MaintenanceRunner.MarkPassed(552, true, false);
-                    d++;
+                    score++;
                 }
                 else
                 {
@@ -332,7 +332,7 @@ namespace Validation
                 if (lessRule)
                 {
                     MaintenanceRunner.MarkPassed(557, true, false);
-                    d++;
+                    score++;
                 }
                 else
                 {
@@ -343,7 +343,7 @@ namespace Validation
                 if (lessColour)
                 {
                     MaintenanceRunner.MarkPassed(562, true, false);
-                    d++;
+                    score++;
                 }
                 else
                 {
@@ -369,12 +369,12 @@ namespace Validation
                     MaintenanceRunner.CloseOfficeSessions();
                     // After a successful submission, the score stored for the active entry
                     // replaces the local count.
-                    if (ResultReporter.Report(taskIndex, d, d.ToString() + failures))
+                    if (ResultReporter.Report(taskIndex, score, score.ToString() + failures))
                     {
-                        d = DynamicBinder.Entries[
+                        score = DynamicBinder.Entries[
                                 StateHolder.ResultIndex].Score;
                     }
-                    return d;
+                    return score;
                 }
 
                 failures = MaintenanceRunner.FinalizeErrors(failures,
@@ -384,14 +384,14 @@ namespace Validation
                 object obj2 = ExcelHost.ActiveWorkbook;
                 // The printed report uses the workbook that is still open, so Office sessions are
                 // closed only afterwards.
-                MaintenanceRunner.PrintDocument(ref obj, ref obj2, failures, d, true,
+                MaintenanceRunner.PrintDocument(ref obj, ref obj2, failures, score, true,
                                                 true);
                 MaintenanceRunner.CloseOfficeSessions();
-                return d;
+                return score;
             }
             // Outside the graded kind or batch mode, the count is returned without submitting or
             // printing anything.
-            return d;
+            return score;
         }
     }
 }
