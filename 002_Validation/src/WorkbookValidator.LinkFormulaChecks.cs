@@ -15,25 +15,25 @@ namespace Validation
 
             // Interop collections are 1-based, so Sheets[1] is the first sheet. Cells takes (row,
             // column), so [9, 2] is B9 and [10, 2] is B10.
-            Microsoft.Office.Interop.Excel.Worksheet v = (Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1];
-            Microsoft.Office.Interop.Excel.Range e = (Microsoft.Office.Interop.Excel.Range)v.Cells[9, 2];
-            Microsoft.Office.Interop.Excel.Range k = (Microsoft.Office.Interop.Excel.Range)v.Cells[10, 2];
+            Microsoft.Office.Interop.Excel.Worksheet sheet = (Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1];
+            Microsoft.Office.Interop.Excel.Range cellB9 = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[9, 2];
+            Microsoft.Office.Interop.Excel.Range cellB10 = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[10, 2];
 
             // The formula is upper-cased before "=HYPERLINK(" is replaced, because that
             // replacement only matches upper case. Quotes and apostrophes are stripped first, so
             // quoted and unquoted references compare alike. The "B11),B11" to "B11&D11" rewrites
             // fold the link's closing argument into one &-chain, so the whole cell is compared
             // against the single string "(B2&B11&D11&B15&D15)".
-            if (e.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim().Replace("=HYPERLINK(", "(").Replace("B11),B11", "B11&D11").Replace("B15),B15", "B15&D15") == "(B2&B11&D11&B15&D15)")
+            if (cellB9.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim().Replace("=HYPERLINK(", "(").Replace("B11),B11", "B11&D11").Replace("B15),B15", "B15&D15") == "(B2&B11&D11&B15&D15)")
             {
-                if (k.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim().Replace("=HYPERLINK(", "(").Replace("B12),B12", "B12&D12").Replace("B16),B16", "B16&D16") == "(B2&B12&D12&B16&D16)")
+                if (cellB10.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim().Replace("=HYPERLINK(", "(").Replace("B12),B12", "B12&D12").Replace("B16),B16", "B16&D16") == "(B2&B12&D12&B16&D16)")
                 {
                     score++;
                 }
             }
-            else if (e.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim().Replace("=HYPERLINK(", "(").Replace("B13),B13", "B13&D13").Replace("B15),B15", "B15&D15") == "(B2&B13&D13&B15&D15)")
+            else if (cellB9.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim().Replace("=HYPERLINK(", "(").Replace("B13),B13", "B13&D13").Replace("B15),B15", "B15&D15") == "(B2&B13&D13&B15&D15)")
             {
-                if (k.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim().Replace("=HYPERLINK(", "(").Replace("B14),B14", "B14&D14").Replace("B16),B16", "B16&D16") == "(B2&B14&D14&B16&D16)")
+                if (cellB10.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim().Replace("=HYPERLINK(", "(").Replace("B14),B14", "B14&D14").Replace("B16),B16", "B16&D16") == "(B2&B14&D14&B16&D16)")
                 {
                     score++;
                 }
@@ -59,20 +59,20 @@ namespace Validation
         {
             int score = 0;
 
-            Microsoft.Office.Interop.Excel.Worksheet s = (Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1];
-            Microsoft.Office.Interop.Excel.Range e = (Microsoft.Office.Interop.Excel.Range)s.Cells[9, 2];
-            Microsoft.Office.Interop.Excel.Range k = (Microsoft.Office.Interop.Excel.Range)s.Cells[10, 2];
+            Microsoft.Office.Interop.Excel.Worksheet sheet = (Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1];
+            Microsoft.Office.Interop.Excel.Range cellB9 = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[9, 2];
+            Microsoft.Office.Interop.Excel.Range cellB10 = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[10, 2];
 
-            if (e.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim().Replace("=HYPERLINK(", "(").Replace("B11),B11", "B11&C11").Replace("B15),B15", "B15&C15") == "(B2&B11&C11&B15&C15)")
+            if (cellB9.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim().Replace("=HYPERLINK(", "(").Replace("B11),B11", "B11&C11").Replace("B15),B15", "B15&C15") == "(B2&B11&C11&B15&C15)")
             {
-                if (k.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim().Replace("=HYPERLINK(", "(").Replace("B12),B12", "B12&C12").Replace("B16),B16", "B16&C16") == "(B2&B12&C12&B16&C16)")
+                if (cellB10.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim().Replace("=HYPERLINK(", "(").Replace("B12),B12", "B12&C12").Replace("B16),B16", "B16&C16") == "(B2&B12&C12&B16&C16)")
                 {
                     score++;
                 }
             }
-            else if (e.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim().Replace("=HYPERLINK(", "(").Replace("B13),B13", "B13&C13").Replace("B15),B15", "B15&C15") == "(B2&B13&C13&B15&C15)")
+            else if (cellB9.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim().Replace("=HYPERLINK(", "(").Replace("B13),B13", "B13&C13").Replace("B15),B15", "B15&C15") == "(B2&B13&C13&B15&C15)")
             {
-                if (k.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim().Replace("=HYPERLINK(", "(").Replace("B14),B14", "B14&C14").Replace("B16),B16", "B16&C16") == "(B2&B14&C14&B16&C16)")
+                if (cellB10.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim().Replace("=HYPERLINK(", "(").Replace("B14),B14", "B14&C14").Replace("B16),B16", "B16&C16") == "(B2&B14&C14&B16&C16)")
                 {
                     score++;
                 }
@@ -94,13 +94,13 @@ namespace Validation
         public static int CheckCellPairVariantC(int questionId)
         {
             int score = 0;
-            Microsoft.Office.Interop.Excel.Worksheet s = (Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1];
-            Microsoft.Office.Interop.Excel.Range e = (Microsoft.Office.Interop.Excel.Range)s.Cells[9, 2];
-            Microsoft.Office.Interop.Excel.Range k = (Microsoft.Office.Interop.Excel.Range)s.Cells[10, 2];
+            Microsoft.Office.Interop.Excel.Worksheet sheet = (Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1];
+            Microsoft.Office.Interop.Excel.Range cellB9 = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[9, 2];
+            Microsoft.Office.Interop.Excel.Range cellB10 = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[10, 2];
 
-            if (e.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() == "=B2&B11&B15" || e.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() == "=\"B2\"&\"B11\"&\"B15\"")
+            if (cellB9.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() == "=B2&B11&B15" || cellB9.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() == "=\"B2\"&\"B11\"&\"B15\"")
             {
-                if (k.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() == "=B2&B12&B16" || k.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() == "=\"B2\"&\"B12\"&\"B16\"")
+                if (cellB10.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() == "=B2&B12&B16" || cellB10.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() == "=\"B2\"&\"B12\"&\"B16\"")
                 {
                     score++;
                 }
@@ -122,24 +122,24 @@ namespace Validation
         {
             int score = 0;
 
-            Microsoft.Office.Interop.Excel.Worksheet by = (Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1];
-            Microsoft.Office.Interop.Excel.Range e = (Microsoft.Office.Interop.Excel.Range)by.Cells[9, 2];
-            Microsoft.Office.Interop.Excel.Range k = (Microsoft.Office.Interop.Excel.Range)by.Cells[10, 2];
-            Microsoft.Office.Interop.Excel.Range cellB11 = (Microsoft.Office.Interop.Excel.Range)by.Cells[11, 2];
+            Microsoft.Office.Interop.Excel.Worksheet sheet = (Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1];
+            Microsoft.Office.Interop.Excel.Range cellB9 = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[9, 2];
+            Microsoft.Office.Interop.Excel.Range cellB10 = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[10, 2];
+            Microsoft.Office.Interop.Excel.Range cellB11 = (Microsoft.Office.Interop.Excel.Range)sheet.Cells[11, 2];
 
-            string q;
-            string s;
-            string v;
+            string formulaB9;
+            string formulaB10;
+            string formulaB11;
 
-            q = e.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim();
-            s = k.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim();
-            v = cellB11.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim();
+            formulaB9 = cellB9.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim();
+            formulaB10 = cellB10.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim();
+            formulaB11 = cellB11.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim();
 
-            if (q == "=TEXTJOIN(B2,1,B11,B15)" || q == "=TEXTJOIN(\"B2\",1,B11,B15)")
+            if (formulaB9 == "=TEXTJOIN(B2,1,B11,B15)" || formulaB9 == "=TEXTJOIN(\"B2\",1,B11,B15)")
             {
                 // && binds tighter than ||. So if either bypassFirstCheck or ExtendedCheckOne is
-                // true, the point is given on the B9 match alone, and s and v are not examined.
-                if (bypassFirstCheck == true || ExtendedCheckOne == true || (s == @"=TEXTJOIN(B2,1,D11,D15)" || s == @"=TEXTJOIN(""B2"",1,D11,D15)") && (v == @"=TEXTJOIN(B2,1,B11,C11,""Z#"",D11,B15,C15,""Z#"",D15)" || v == @"=TEXTJOIN(""B2"",1,B11,C11,""Z#"",D11,B15,C15,""Z#"",D15)"))
+                // true, the point is given on the B9 match alone, and formulaB10 and formulaB11 are not examined.
+                if (bypassFirstCheck == true || ExtendedCheckOne == true || (formulaB10 == @"=TEXTJOIN(B2,1,D11,D15)" || formulaB10 == @"=TEXTJOIN(""B2"",1,D11,D15)") && (formulaB11 == @"=TEXTJOIN(B2,1,B11,C11,""Z#"",D11,B15,C15,""Z#"",D15)" || formulaB11 == @"=TEXTJOIN(""B2"",1,B11,C11,""Z#"",D11,B15,C15,""Z#"",D15)"))
                 {
                     score++;
                 }
