@@ -138,8 +138,8 @@ namespace Validation
         public static int CompareColumnPairs(int taskIndex)
         {
             int score = 0;
-            int e = 0;
-            int k = 0;
+            int row = 0;
+            int column = 0;
 
 
 
@@ -149,14 +149,14 @@ namespace Validation
                 {
                     score = 0;
 
-                    for (e = 2; e <= 12; e++)
+                    for (row = 2; row <= 12; row++)
                     {
-                        for (k = 2; k <= 8; k++)
+                        for (column = 2; column <= 8; column++)
                         {
-                            Microsoft.Office.Interop.Excel.Range cell = (Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[e, k];
+                            Microsoft.Office.Interop.Excel.Range cell = (Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[row, column];
                             // The partner cell is always eight columns to the right. Column B (2)
                             // pairs with J (10), and H (8) pairs with P (16).
-                            Microsoft.Office.Interop.Excel.Range partnerCell = (Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[e, k + 8];
+                            Microsoft.Office.Interop.Excel.Range partnerCell = (Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[row, column + 8];
 
                             // Rows 2–12 by columns B–H give 77 cell pairs with three checks each,
                             // so this loop adds at most 231. The row 13 loop below adds up to 7
@@ -186,12 +186,12 @@ namespace Validation
 
                     // This scores the row 13 cells J–P that have no value, at one point each and
                     // at most 7. It does not check anything in row 13 of B–H.
-                    for (k = 2; k <= 8; k++)
+                    for (column = 2; column <= 8; column++)
                     {
                         // Each cell is selected in turn, so the active selection ends on P13. The
                         // return value of Select is not used.
-                        System.Object selected = ((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[13, k + 8]).Select();
-                        if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[13, k + 8]).Value == null)
+                        System.Object selected = ((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[13, column + 8]).Select();
+                        if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[13, column + 8]).Value == null)
                         {
                             score = score + 1;
                         }
@@ -215,7 +215,7 @@ namespace Validation
         public static int CountLeadingFilledCells(int taskIndex)
         {
             int score = 0;
-            int e = 0;
+            int column = 0;
 
 
 
@@ -227,9 +227,9 @@ namespace Validation
                     // This counts empty cells in row 8 from column B onward. It stops at the first
                     // cell that has a value, so the count is 0 to 9. With B8 filled the result is
                     // 0, and with B8–D8 empty and E8 filled it is 3.
-                    for (e = 2; e <= 10; e++)
+                    for (column = 2; column <= 10; column++)
                     {
-                        if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[8, e]).Value != null)
+                        if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[8, column]).Value != null)
                         {
                             break;
                         }
@@ -251,7 +251,7 @@ namespace Validation
         public static int CountRowsByCategory(int taskIndex)
         {
             int score = 0;
-            int e = 0;
+            int row = 0;
             int k = 0;
 
 
@@ -265,9 +265,9 @@ namespace Validation
 
                     // This scans B1:B110 only. Blank cells are skipped, and each matching cell
                     // adds one, so repeated entries are counted again.
-                    for (e = 1; e <= 110; e++)
+                    for (row = 1; row <= 110; row++)
                     {
-                        Microsoft.Office.Interop.Excel.Range cell = (Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[e, 2];
+                        Microsoft.Office.Interop.Excel.Range cell = (Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[row, 2];
 
                         // ChartType is tested before any version, so the value 10000 overrides the
                         // version choice. Only in that branch is the second match

@@ -7,24 +7,24 @@ namespace Validation
         public static int ValidateSheet(int taskId)
         {
             int score = 0;
-            string e = "";
+            string detail = "";
             // With no open or active workbook, nothing is reported and 0 is returned.
             if (ExcelHost.Application2.Workbooks.Count > 0 && ExcelHost.ActiveWorkbook != null)
             {
-                var k = (Microsoft.Office.Interop.Excel.Worksheet)(ExcelHost.ActiveWorkbook.Sheets[1]);
-                e = ((Microsoft.Office.Interop.Excel.Range)k.Cells[5, 11]).Formula.ToString();
+                var sheet = (Microsoft.Office.Interop.Excel.Worksheet)(ExcelHost.ActiveWorkbook.Sheets[1]);
+                detail = ((Microsoft.Office.Interop.Excel.Range)sheet.Cells[5, 11]).Formula.ToString();
                 // All five cells must match exactly and case-sensitively, including the trailing
                 // space expected in row 6. Any mismatch leaves the score at 0, and no partial
                 // credit is given.
-                if (e == "Disables certain Data Protection Features")
+                if (detail == "Disables certain Data Protection Features")
                 {
-                    if (((Microsoft.Office.Interop.Excel.Range)k.Cells[6, 11]).Formula.ToString() == "Data Protection Administrator ")
+                    if (((Microsoft.Office.Interop.Excel.Range)sheet.Cells[6, 11]).Formula.ToString() == "Data Protection Administrator ")
                     {
-                        if (((Microsoft.Office.Interop.Excel.Range)k.Cells[7, 11]).Formula.ToString() == "Does not require actual recovery of data")
+                        if (((Microsoft.Office.Interop.Excel.Range)sheet.Cells[7, 11]).Formula.ToString() == "Does not require actual recovery of data")
                         {
-                            if (((Microsoft.Office.Interop.Excel.Range)k.Cells[8, 11]).Formula.ToString() == "Backups will not complete successfully, use with caution")
+                            if (((Microsoft.Office.Interop.Excel.Range)sheet.Cells[8, 11]).Formula.ToString() == "Backups will not complete successfully, use with caution")
                             {
-                                if (((Microsoft.Office.Interop.Excel.Range)k.Cells[9, 11]).Formula.ToString() == "Recover Data on the SRX Option Diskette")
+                                if (((Microsoft.Office.Interop.Excel.Range)sheet.Cells[9, 11]).Formula.ToString() == "Recover Data on the SRX Option Diskette")
                                 {
                                     score = score + 1;
                                 }
@@ -34,7 +34,7 @@ namespace Validation
                 }
                 // The reported text is the first cell's formula, sent even when it does not match.
                 // Returns 1 only if the reporter accepts the result.
-                if (ResultReporter.Report(taskId, score, e.ToString().Trim()))
+                if (ResultReporter.Report(taskId, score, detail.ToString().Trim()))
                 {
                     return 1;
                 }
@@ -44,14 +44,14 @@ namespace Validation
         public static int UnprotectAndMark(int taskId)
         {
             int score = 0;
-            string e = "";
+            string detail = "";
             if (ExcelHost.Application2.Workbooks.Count > 0 && ExcelHost.ActiveWorkbook != null)
             {
                 if (((Microsoft.Office.Interop.Excel.Worksheet)(ExcelHost.ActiveWorkbook.Sheets[1])).ProtectContents == true)
                 {
                     // The note sent to the reporter stays empty unless the first sheet is
                     // protected.
-                    e = ((Microsoft.Office.Interop.Excel.Worksheet)(ExcelHost.ActiveWorkbook.Sheets[1])).ProtectContents.ToString();
+                    detail = ((Microsoft.Office.Interop.Excel.Worksheet)(ExcelHost.ActiveWorkbook.Sheets[1])).ProtectContents.ToString();
                     if (((Microsoft.Office.Interop.Excel.Worksheet)(ExcelHost.ActiveWorkbook.Sheets[2])).ProtectContents == false)
                     {
                         try
@@ -71,7 +71,7 @@ namespace Validation
                     }
                 }
                 // Reports on every open-workbook run, even when no score was earned.
-                if (ResultReporter.Report(taskId, score, e.ToString().Trim()))
+                if (ResultReporter.Report(taskId, score, detail.ToString().Trim()))
                 {
                     return 1;
                 }
