@@ -206,17 +206,17 @@ namespace Validation
         public static int CheckRowsTwoToFourA(int questionId)
         {
             int score = 0;
-            // b starts true, so it ends true only if no row in 2..4 fails.
-            bool b = true;
+            // allRowsMatch starts true, so it ends true only if no row in 2..4 fails.
+            bool allRowsMatch = true;
             for (int k = 2; k <= 4; k++)
             {
                 if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[k, 2]).Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() != @"=HYPERLINK(""#SHEET1!D" + k.ToString() + @""")")
                 {
-                    b = false;
+                    allRowsMatch = false;
                     break;
                 }
             }
-            if (b)
+            if (allRowsMatch)
             {
                 score++;
             }
@@ -236,16 +236,16 @@ namespace Validation
         public static int CheckRowsTwoToFourB(int questionId)
         {
             int score = 0;
-            bool b = true;
+            bool allRowsMatch = true;
             for (int k = 2; k <= 4; k++)
             {
                 if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[k, 2]).Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() != @"=HYPERLINK(""#SHEET1!E" + k.ToString() + @""")")
                 {
-                    b = false;
+                    allRowsMatch = false;
                     break;
                 }
             }
-            if (b)
+            if (allRowsMatch)
             {
                 score++;
             }
@@ -265,16 +265,16 @@ namespace Validation
         public static int CheckRowsTwoToFourC(int questionId)
         {
             int score = 0;
-            bool b = true;
+            bool allRowsMatch = true;
             for (int k = 2; k <= 4; k++)
             {
                 if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[k, 2]).Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() != @"=HYPERLINK(""#SHEET1!F" + k.ToString() + @""")")
                 {
-                    b = false;
+                    allRowsMatch = false;
                     break;
                 }
             }
-            if (b)
+            if (allRowsMatch)
             {
                 score++;
             }
@@ -294,16 +294,16 @@ namespace Validation
         public static int CheckRowsTwoToFourD(int questionId)
         {
             int score = 0;
-            bool b = true;
+            bool allRowsMatch = true;
             for (int k = 2; k <= 4; k++)
             {
                 if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[k, 2]).Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() != @"=HYPERLINK(""#SHEET1!G" + k.ToString() + @""")")
                 {
-                    b = false;
+                    allRowsMatch = false;
                     break;
                 }
             }
-            if (b)
+            if (allRowsMatch)
             {
                 score++;
             }
@@ -323,16 +323,16 @@ namespace Validation
         public static int CheckRowsTwoToFourE(int questionId)
         {
             int score = 0;
-            bool b = true;
+            bool allRowsMatch = true;
             for (int k = 2; k <= 4; k++)
             {
                 if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[k, 2]).Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() != @"=HYPERLINK(""#SHEET1!H" + k.ToString() + @""")")
                 {
-                    b = false;
+                    allRowsMatch = false;
                     break;
                 }
             }
-            if (b)
+            if (allRowsMatch)
             {
                 score++;
             }
@@ -353,24 +353,24 @@ namespace Validation
         public static int CheckRowsTwoToFourAlternate(int questionId)
         {
             int score = 0;
-            bool b = true;
+            bool allRowsMatch = true;
             for (int k = 2; k <= 4; k++)
             {
                 // The range is held in a local because its formula is read twice, once for each
                 // accepted form.
-                Microsoft.Office.Interop.Excel.Range l = (Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[k, 2];
-                if (l.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() != @"=HYPERLINK(""#SHEET1!I" + k.ToString() + @""")")
+                Microsoft.Office.Interop.Excel.Range cell = (Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[k, 2];
+                if (cell.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() != @"=HYPERLINK(""#SHEET1!I" + k.ToString() + @""")")
                 {
                     // A row fails only when it matches neither the one-argument form nor the TRUE
                     // form.
-                    if (l.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() != @"=HYPERLINK(""#SHEET1!I" + k.ToString() + @""",TRUE)")
+                    if (cell.Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() != @"=HYPERLINK(""#SHEET1!I" + k.ToString() + @""",TRUE)")
                     {
-                        b = false;
+                        allRowsMatch = false;
                         break;
                     }
                 }
             }
-            if (b)
+            if (allRowsMatch)
             {
                 score++;
             }
@@ -390,16 +390,16 @@ namespace Validation
         public static int CheckRowsTwoToFourF(int questionId)
         {
             int score = 0;
-            bool b = true;
+            bool allRowsMatch = true;
             for (int k = 2; k <= 4; k++)
             {
                 if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[k, 2]).Formula.ToString().ToUpper().Replace("\"", "").Replace("'", "").Trim() != @"=HYPERLINK(""#SHEET1!J" + k.ToString() + @""")")
                 {
-                    b = false;
+                    allRowsMatch = false;
                     break;
                 }
             }
-            if (b)
+            if (allRowsMatch)
             {
                 score++;
             }
