@@ -26,16 +26,16 @@ namespace Validation
                     // otherwise the first sheet by index is read.
                     if (StateHolder.AccessVersion == "AC2007")
                     {
-                        Range x = (Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets["Trip"]).get_Range("D7",
+                        Range cellD7 = (Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets["Trip"]).get_Range("D7",
                             Type.Missing);
-                        if (((String)x.FormulaR1C1).ToString().ToLower() == "=\"AB\"".ToLower() || ((String)x.FormulaR1C1).ToString().ToLower() == "=\"AB\"".ToLower())
+                        if (((String)cellD7.FormulaR1C1).ToString().ToLower() == "=\"AB\"".ToLower() || ((String)cellD7.FormulaR1C1).ToString().ToLower() == "=\"AB\"".ToLower())
                         {
 
                             passmarkvalue++;
 
                           
                         }
-                        else if (((String)x.FormulaR1C1).ToString().ToLower() == "=0".ToLower() || ((String)x.FormulaR1C1).ToString().ToLower() == "=0".ToLower())
+                        else if (((String)cellD7.FormulaR1C1).ToString().ToLower() == "=0".ToLower() || ((String)cellD7.FormulaR1C1).ToString().ToLower() == "=0".ToLower())
                         {
 
 
@@ -43,14 +43,14 @@ namespace Validation
 
                            
                         }
-                        else if (((String)x.FormulaR1C1).ToString().ToLower() == "=AVERAGEIFS(Daily!R'&T29:T'&38,".ToLower() ||
-                                             ((String)x.FormulaR1C1).ToString().ToLower() == " = AVERAGEIFS(Daily!R'&T29:T'&38,".ToLower())
+                        else if (((String)cellD7.FormulaR1C1).ToString().ToLower() == "=AVERAGEIFS(Daily!R'&T29:T'&38,".ToLower() ||
+                                             ((String)cellD7.FormulaR1C1).ToString().ToLower() == " = AVERAGEIFS(Daily!R'&T29:T'&38,".ToLower())
                         {
                             passmarkvalue++;
 
                          
                         }
-                        else if (((String)x.FormulaR1C1).ToString().ToLower() == "=OR(F29<BfoDat,F38=2)")
+                        else if (((String)cellD7.FormulaR1C1).ToString().ToLower() == "=OR(F29<BfoDat,F38=2)")
                         {
                             passmarkvalue++;
 
