@@ -149,27 +149,27 @@ namespace Validation
         /// </summary>
         public static int CountFormulaMatches2(int taskNumber) {
             int score = 0;
-            int e = 0;
+            int row = 0;
             if (ExcelHost.Application2.Workbooks.Count > 0 && ExcelHost.ActiveWorkbook != null) {
                 score = 0;
-                for (e = 2; e <= 21; e++) {
+                for (row = 2; row <= 21; row++) {
                     // One decoded fragment is removed from both the cell formula and the expected
                     // pattern before comparing, so formulas that differ only by that fragment
                     // still match. The row number is spliced into the pattern, tying each formula
                     // to its own row, for example row 5 expects the prefix, then "5", then the
                     // suffix.
-                    if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[e, 4]).Formula.ToString().Replace(StringTable.Decode(20656), "").StartsWith(StringTable.Decode(359771).Replace(StringTable.Decode(20656), "") + e.ToString() + StringTable.Decode(359792).Replace(StringTable.Decode(20656), ""))) {
+                    if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[row, 4]).Formula.ToString().Replace(StringTable.Decode(20656), "").StartsWith(StringTable.Decode(359771).Replace(StringTable.Decode(20656), "") + row.ToString() + StringTable.Decode(359792).Replace(StringTable.Decode(20656), ""))) {
                         score++;
                     }
                     // Same prefix as the previous test but a different suffix, which lets a second
                     // accepted formula form score as well.
-                    if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[e, 4]).Formula.ToString().Replace(StringTable.Decode(20656), "").StartsWith(StringTable.Decode(359771).Replace(StringTable.Decode(20656), "") + e.ToString() + StringTable.Decode(359813).Replace(StringTable.Decode(20656), ""))) {
+                    if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[row, 4]).Formula.ToString().Replace(StringTable.Decode(20656), "").StartsWith(StringTable.Decode(359771).Replace(StringTable.Decode(20656), "") + row.ToString() + StringTable.Decode(359813).Replace(StringTable.Decode(20656), ""))) {
                         score++;
                     }
                     // Unlike the two StartsWith tests this one requires an exact match, and its
                     // final decoded piece is not stripped of the fragment, while the cell formula
                     // is, so that piece must already lack it to ever match.
-                    if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[e, 4]).Formula.ToString().Replace(StringTable.Decode(20656), "").Equals(StringTable.Decode(359838).Replace(StringTable.Decode(20656), "") + e.ToString() + StringTable.Decode(359857))) {
+                    if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[row, 4]).Formula.ToString().Replace(StringTable.Decode(20656), "").Equals(StringTable.Decode(359838).Replace(StringTable.Decode(20656), "") + row.ToString() + StringTable.Decode(359857))) {
                         score++;
                     }
                 }
