@@ -171,8 +171,8 @@ namespace Validation
                         }
                     }
                     // matched means a scenario with a matching name exists, regardless of its changing
-                    // cells. One scenario can therefore earn up to two points: one at 147 and one
-                    // at 158.
+                    // cells. One scenario can therefore earn up to two points: one in the loop above and
+                    // one just below.
                     if (matched)
                     {
                         MaintenanceRunner.MarkPassed(2340, true, false);
