@@ -8,14 +8,14 @@ namespace Validation
     {
         public static int ValidateInput3(int number)
         {
-            string d = StateHolder.Keys.Input != null ? (string)GetNamedMember(StateHolder.Keys.Input, StringTable.Decode(279759)) : null;
-            string ex = StateHolder.Keys.Input != null ? (string)GetNamedMember(StateHolder.Keys.Input, StringTable.Decode(117171)) : null;
+            string firstText = StateHolder.Keys.Input != null ? (string)GetNamedMember(StateHolder.Keys.Input, StringTable.Decode(279759)) : null;
+            string secondText = StateHolder.Keys.Input != null ? (string)GetNamedMember(StateHolder.Keys.Input, StringTable.Decode(117171)) : null;
 
-            int e = 0, k = 0;
-            string q = "";
-            double[] s = null;
+            int index = 0, score = 0;
+            string answer = "";
+            double[] points = null;
 
-            // When Input is null nothing is reported and 0 is returned; d and ex are read from
+            // When Input is null nothing is reported and 0 is returned; firstText and secondText are read from
             // Input only when it is set.
             if (StateHolder.Keys.Input != null)
             {
@@ -23,56 +23,56 @@ namespace Validation
                 record.ItemValue = GetNamedMember(StateHolder.Keys.Input, StringTable.Decode(279143));
 
                 // Only proceeds when the collection's count equals exactly 3; any other count
-                // leaves k at 0 and q empty, though a report is still made.
+                // leaves score at 0 and answer empty, though a report is still made.
                 if ((dynamic)GetNamedMember(GetNamedMember(record.ItemValue, StringTable.Decode(279774)), StringTable.Decode(93794)) == 3)
                 {
-                    // q holds the count converted by the invoked member, and is repeated several
+                    // answer holds the count converted by the invoked member, and is repeated several
                     // times in the summary string below.
-                    q = (string)InvokeNamedMember(GetNamedMember(GetNamedMember(record.ItemValue, StringTable.Decode(279774)), StringTable.Decode(93794)), StringTable.Decode(182977));
+                    answer = (string)InvokeNamedMember(GetNamedMember(GetNamedMember(record.ItemValue, StringTable.Decode(279774)), StringTable.Decode(93794)), StringTable.Decode(182977));
 
-                    // Characters 1 to 4 of the lowercased value d (Mid is 1-based) select between
+                    // Characters 1 to 4 of the lowercased value firstText (Mid is 1-based) select between
                     // the two grading branches; the branches differ in which end points are
                     // accepted and in how the object type is checked.
-                    if (MaintenanceRunner.Mid(d.ToLower(), 1, 4) == StringTable.Decode(284200) ||
-                        MaintenanceRunner.Mid(d.ToLower(), 1, 4) == StringTable.Decode(281292))
+                    if (MaintenanceRunner.Mid(firstText.ToLower(), 1, 4) == StringTable.Decode(284200) ||
+                        MaintenanceRunner.Mid(firstText.ToLower(), 1, 4) == StringTable.Decode(281292))
                     {
-                        e = 0;
+                        index = 0;
                         // Loop bound is count - 1 inclusive, so every index from 0 to count - 1 is
                         // visited; with the count fixed at 3 that is indices 0, 1 and 2.
-                        while (e <= (dynamic)GetNamedMember(GetNamedMember(record.ItemValue, StringTable.Decode(279774)), StringTable.Decode(93794)) - 1)
+                        while (index <= (dynamic)GetNamedMember(GetNamedMember(record.ItemValue, StringTable.Decode(279774)), StringTable.Decode(93794)) - 1)
                         {
                             // The name comparison lowercases only the expected side, so the
                             // invoked member on the candidate's name must already yield lowercase
                             // text for a match.
-                            if ((dynamic)InvokeNamedMember(GetNamedMember(GetEntryAt(record.ItemValue, e), StringTable.Decode(279795)), StringTable.Decode(192349)) == StringTable.Decode(284209).ToLower() ||
-                                (dynamic)InvokeNamedMember(GetNamedMember(GetEntryAt(record.ItemValue, e), StringTable.Decode(279795)), StringTable.Decode(192349)) == StringTable.Decode(284240).ToLower())
+                            if ((dynamic)InvokeNamedMember(GetNamedMember(GetEntryAt(record.ItemValue, index), StringTable.Decode(279795)), StringTable.Decode(192349)) == StringTable.Decode(284209).ToLower() ||
+                                (dynamic)InvokeNamedMember(GetNamedMember(GetEntryAt(record.ItemValue, index), StringTable.Decode(279795)), StringTable.Decode(192349)) == StringTable.Decode(284240).ToLower())
                             {
-                                // s must hold at least 111 values, since indices 0-2 and 108-110
+                                // points must hold at least 111 values, since indices 0-2 and 108-110
                                 // are read; a shorter array throws IndexOutOfRangeException.
-                                s = (double[])GetNamedMember(GetEntryAt(record.ItemValue, e), StringTable.Decode(283347));
+                                points = (double[])GetNamedMember(GetEntryAt(record.ItemValue, index), StringTable.Decode(283347));
 
                                 // Start point check: each coordinate must be within 0.2 of the
-                                // expected value, for example s[0] in the open range 131.805 to
+                                // expected value, for example points[0] in the open range 131.805 to
                                 // 132.205.
-                                if (Math.Abs(s[0] - 132.004835837783) < 0.2 &&
-                                    Math.Abs(s[1] - 209.209332794561) < 0.2 &&
-                                    Math.Abs(s[2] - 44.6292528963747) < 0.2)
+                                if (Math.Abs(points[0] - 132.004835837783) < 0.2 &&
+                                    Math.Abs(points[1] - 209.209332794561) < 0.2 &&
+                                    Math.Abs(points[2] - 44.6292528963747) < 0.2)
                                 {
                                     // Accepts three end points differing in y (209.21 or 134.21)
-                                    // and in the sign of z; s[108] must always be near 160.30.
-                                    if ((Math.Abs(s[108] - 160.298648422164) < 0.2 &&
-                                        Math.Abs(s[109] - 209.209332794561) < 0.2 &&
-                                        Math.Abs(s[110] - 60.9646932083681) < 0.2) ||
-                                        (Math.Abs(s[108] - 160.298648422164) < 0.2 &&
-                                        Math.Abs(s[109] - 134.209332794561) < 0.2 &&
-                                        Math.Abs(s[110] - 60.9646932083681) < 0.2) ||
-                                        (Math.Abs(s[108] - 160.298648422164) < 0.2 &&
-                                        Math.Abs(s[109] - 134.209332794561) < 0.2 &&
-                                        Math.Abs(s[110] - -60.9646932083681) < 0.2))
+                                    // and in the sign of z; points[108] must always be near 160.30.
+                                    if ((Math.Abs(points[108] - 160.298648422164) < 0.2 &&
+                                        Math.Abs(points[109] - 209.209332794561) < 0.2 &&
+                                        Math.Abs(points[110] - 60.9646932083681) < 0.2) ||
+                                        (Math.Abs(points[108] - 160.298648422164) < 0.2 &&
+                                        Math.Abs(points[109] - 134.209332794561) < 0.2 &&
+                                        Math.Abs(points[110] - 60.9646932083681) < 0.2) ||
+                                        (Math.Abs(points[108] - 160.298648422164) < 0.2 &&
+                                        Math.Abs(points[109] - 134.209332794561) < 0.2 &&
+                                        Math.Abs(points[110] - -60.9646932083681) < 0.2))
                                     {
                                         // Type code 56 is required here; the other branch instead
                                         // checks two members for 9 and 7.
-                                        if (DynamicCallSites.ToInt(GetEntryAt(record.ItemValue, e)) == 56)
+                                        if (DynamicCallSites.ToInt(GetEntryAt(record.ItemValue, index)) == 56)
                                         {
                                             // Spaces are removed from label 1 before searching, so
                                             // label text matches regardless of spacing; InStr
@@ -82,11 +82,11 @@ namespace Validation
                                                 StringTable.Decode(284265),
                                                 1) > 0)
                                             {
-                                                // k can grow once per matching object, and a single
+                                                // score can grow once per matching object, and a single
                                                 // object whose start point matches both sign
-                                                // variants is impossible because s[2] cannot be near
+                                                // variants is impossible because points[2] cannot be near
                                                 // +44.63 and -44.63 at once.
-                                                k = k + 1;
+                                                score = score + 1;
                                             }
                                         }
                                     }
@@ -94,118 +94,118 @@ namespace Validation
 
                                 // Mirror of the block above with the start z sign flipped, so both
                                 // orientations score.
-                                if (Math.Abs(s[0] - 132.004835837783) < 0.2 &&
-                                    Math.Abs(s[1] - 209.209332794561) < 0.2 &&
-                                    Math.Abs(s[2] - -44.6292528963747) < 0.2)
+                                if (Math.Abs(points[0] - 132.004835837783) < 0.2 &&
+                                    Math.Abs(points[1] - 209.209332794561) < 0.2 &&
+                                    Math.Abs(points[2] - -44.6292528963747) < 0.2)
                                 {
-                                    if ((Math.Abs(s[108] - 160.298648422164) < 0.2 &&
-                                        Math.Abs(s[109] - 209.209332794561) < 0.2 &&
-                                        Math.Abs(s[110] - 60.9646932083681) < 0.2) ||
-                                        (Math.Abs(s[108] - 160.298648422164) < 0.2 &&
-                                        Math.Abs(s[109] - 134.209332794561) < 0.2 &&
-                                        Math.Abs(s[110] - 60.9646932083681) < 0.2) ||
-                                        (Math.Abs(s[108] - 160.298648422164) < 0.2 &&
-                                        Math.Abs(s[109] - 134.209332794561) < 0.2 &&
-                                        Math.Abs(s[110] - -60.9646932083681) < 0.2))
+                                    if ((Math.Abs(points[108] - 160.298648422164) < 0.2 &&
+                                        Math.Abs(points[109] - 209.209332794561) < 0.2 &&
+                                        Math.Abs(points[110] - 60.9646932083681) < 0.2) ||
+                                        (Math.Abs(points[108] - 160.298648422164) < 0.2 &&
+                                        Math.Abs(points[109] - 134.209332794561) < 0.2 &&
+                                        Math.Abs(points[110] - 60.9646932083681) < 0.2) ||
+                                        (Math.Abs(points[108] - 160.298648422164) < 0.2 &&
+                                        Math.Abs(points[109] - 134.209332794561) < 0.2 &&
+                                        Math.Abs(points[110] - -60.9646932083681) < 0.2))
                                     {
-                                        if (DynamicCallSites.ToInt(GetEntryAt(record.ItemValue, e)) == 56)
+                                        if (DynamicCallSites.ToInt(GetEntryAt(record.ItemValue, index)) == 56)
                                         {
                                             if (MaintenanceRunner.InStr(1,
                                                 MaintenanceRunner.Replace(GetLabel(1), " ", "", 1, -1, 1),
                                                 StringTable.Decode(284265),
                                                 1) > 0)
                                             {
-                                                k = k + 1;
+                                                score = score + 1;
                                             }
                                         }
                                     }
                                 }
                             }
 
-                            e = e + 1;
+                            index = index + 1;
                         }
                     }
                     else
                     {
-                        e = 0;
-                        while (e <= (dynamic)GetNamedMember(GetNamedMember(record.ItemValue, StringTable.Decode(279774)), StringTable.Decode(93794)) - 1)
+                        index = 0;
+                        while (index <= (dynamic)GetNamedMember(GetNamedMember(record.ItemValue, StringTable.Decode(279774)), StringTable.Decode(93794)) - 1)
                         {
-                            if ((dynamic)InvokeNamedMember(GetNamedMember(GetEntryAt(record.ItemValue, e), StringTable.Decode(279795)), StringTable.Decode(192349)) == StringTable.Decode(284209).ToLower() ||
-                                (dynamic)InvokeNamedMember(GetNamedMember(GetEntryAt(record.ItemValue, e), StringTable.Decode(279795)), StringTable.Decode(192349)) == StringTable.Decode(284240).ToLower())
+                            if ((dynamic)InvokeNamedMember(GetNamedMember(GetEntryAt(record.ItemValue, index), StringTable.Decode(279795)), StringTable.Decode(192349)) == StringTable.Decode(284209).ToLower() ||
+                                (dynamic)InvokeNamedMember(GetNamedMember(GetEntryAt(record.ItemValue, index), StringTable.Decode(279795)), StringTable.Decode(192349)) == StringTable.Decode(284240).ToLower())
                             {
-                                s = (double[])GetNamedMember(GetEntryAt(record.ItemValue, e), StringTable.Decode(283347));
+                                points = (double[])GetNamedMember(GetEntryAt(record.ItemValue, index), StringTable.Decode(283347));
 
-                                if (Math.Abs(s[0] - 132.004835837783) < 0.2 &&
-                                    Math.Abs(s[1] - 209.209332794561) < 0.2 &&
-                                    Math.Abs(s[2] - 44.6292528963747) < 0.2)
+                                if (Math.Abs(points[0] - 132.004835837783) < 0.2 &&
+                                    Math.Abs(points[1] - 209.209332794561) < 0.2 &&
+                                    Math.Abs(points[2] - 44.6292528963747) < 0.2)
                                 {
                                     // This branch accepts only two end points, unlike the three in
                                     // the first branch, and the pairing with start sign differs
                                     // between the two blocks.
-                                    if ((Math.Abs(s[108] - 160.298648422164) < 0.2 &&
-                                        Math.Abs(s[109] - 209.209332794561) < 0.2 &&
-                                        Math.Abs(s[110] - -60.9646932083681) < 0.2) ||
-                                        (Math.Abs(s[108] - 160.298648422164) < 0.2 &&
-                                        Math.Abs(s[109] - 134.209332794561) < 0.2 &&
-                                        Math.Abs(s[110] - 60.9646932083681) < 0.2))
+                                    if ((Math.Abs(points[108] - 160.298648422164) < 0.2 &&
+                                        Math.Abs(points[109] - 209.209332794561) < 0.2 &&
+                                        Math.Abs(points[110] - -60.9646932083681) < 0.2) ||
+                                        (Math.Abs(points[108] - 160.298648422164) < 0.2 &&
+                                        Math.Abs(points[109] - 134.209332794561) < 0.2 &&
+                                        Math.Abs(points[110] - 60.9646932083681) < 0.2))
                                     {
-                                        if ((dynamic)GetNamedMember(GetEntryAt(record.ItemValue, e), StringTable.Decode(284282)) == 9 &&
-                                            (dynamic)GetNamedMember(GetEntryAt(record.ItemValue, e), StringTable.Decode(284307)) == 7)
+                                        if ((dynamic)GetNamedMember(GetEntryAt(record.ItemValue, index), StringTable.Decode(284282)) == 9 &&
+                                            (dynamic)GetNamedMember(GetEntryAt(record.ItemValue, index), StringTable.Decode(284307)) == 7)
                                         {
                                             if (MaintenanceRunner.InStr(1,
                                                 MaintenanceRunner.Replace(GetLabel(1), " ", "", 1, -1, 1),
                                                 StringTable.Decode(284265),
                                                 1) > 0)
                                             {
-                                                k = k + 1;
+                                                score = score + 1;
                                             }
                                         }
                                     }
                                 }
 
-                                if (Math.Abs(s[0] - 132.004835837783) < 0.2 &&
-                                    Math.Abs(s[1] - 209.209332794561) < 0.2 &&
-                                    Math.Abs(s[2] - -44.6292528963747) < 0.2)
+                                if (Math.Abs(points[0] - 132.004835837783) < 0.2 &&
+                                    Math.Abs(points[1] - 209.209332794561) < 0.2 &&
+                                    Math.Abs(points[2] - -44.6292528963747) < 0.2)
                                 {
-                                    if ((Math.Abs(s[108] - 160.298648422164) < 0.2 &&
-                                        Math.Abs(s[109] - 209.209332794561) < 0.2 &&
-                                        Math.Abs(s[110] - 60.9646932083681) < 0.2) ||
-                                        (Math.Abs(s[108] - 160.298648422164) < 0.2 &&
-                                        Math.Abs(s[109] - 134.209332794561) < 0.2 &&
-                                        Math.Abs(s[110] - 60.9646932083681) < 0.2))
+                                    if ((Math.Abs(points[108] - 160.298648422164) < 0.2 &&
+                                        Math.Abs(points[109] - 209.209332794561) < 0.2 &&
+                                        Math.Abs(points[110] - 60.9646932083681) < 0.2) ||
+                                        (Math.Abs(points[108] - 160.298648422164) < 0.2 &&
+                                        Math.Abs(points[109] - 134.209332794561) < 0.2 &&
+                                        Math.Abs(points[110] - 60.9646932083681) < 0.2))
                                     {
-                                        if ((dynamic)GetNamedMember(GetEntryAt(record.ItemValue, e), StringTable.Decode(284282)) == 9 &&
-                                            (dynamic)GetNamedMember(GetEntryAt(record.ItemValue, e), StringTable.Decode(284307)) == 7)
+                                        if ((dynamic)GetNamedMember(GetEntryAt(record.ItemValue, index), StringTable.Decode(284282)) == 9 &&
+                                            (dynamic)GetNamedMember(GetEntryAt(record.ItemValue, index), StringTable.Decode(284307)) == 7)
                                         {
                                             if (MaintenanceRunner.InStr(1,
                                                 MaintenanceRunner.Replace(GetLabel(1), " ", "", 1, -1, 1),
                                                 StringTable.Decode(284265),
                                                 1) > 0)
                                             {
-                                                k = k + 1;
+                                                score = score + 1;
                                             }
                                         }
                                     }
                                 }
                             }
 
-                            e = e + 1;
+                            index = index + 1;
                         }
                     }
                 }
 
-                // Report receives number and k, plus a summary string built from k and q; for
-                // example with k = 1 and q = "3" it begins "2333" because (k + k) is added
+                // Report receives number and score, plus a summary string built from score and answer; for
+                // example with score = 1 and answer = "3" it begins "2333" because (score + score) is added
                 // numerically before the string concatenation starts.
                 if (ResultReporter.Report(
-                    number, k,
-                    (k + k).ToString() + q + q + q +
-                    k + k +
-                    q +
-                    k + q +
-                    k + k + k + k + q +
-                    k + k + q +
-                    k + k))
+                    number, score,
+                    (score + score).ToString() + answer + answer + answer +
+                    score + score +
+                    answer +
+                    score + answer +
+                    score + score + score + score + answer +
+                    score + score + answer +
+                    score + score))
                 {
                     // Returns 1 only when a report was made and Report returned true; otherwise
                     // the method falls through to 0.
