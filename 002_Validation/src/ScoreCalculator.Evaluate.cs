@@ -10,7 +10,7 @@ namespace Validation
         /// <summary>
         /// Grades one task in two passes and returns the score. The first pass reads the open
         /// document through automation. The second reads the saved file's unpacked XML. Failure
-        /// texts build up in s, and s being empty at the end is the only way to earn the full
+        /// texts build up in errors, and errors being empty at the end is the only way to earn the full
         /// score.
         /// </summary>
         public static int Evaluate(int taskId)
@@ -19,7 +19,7 @@ namespace Validation
             int shapeIndex = 0;
             int attrIndex = 0;
             int score = 0;
-            string s = "";
+            string errors = "";
             object[] args = null;
             string filepath = string.Concat(StateHolder.OutputFolder, StringTable.Decode(812350));
             MaintenanceRunner.PrepareFolder(filepath);
@@ -42,7 +42,7 @@ namespace Validation
             }
             else
             {
-                s += MaintenanceRunner.FailMessage(1747, false, false, -1);
+                errors += MaintenanceRunner.FailMessage(1747, false, false, -1);
             }
             for (index = 0; index < itemCount; index++)
             {
@@ -68,7 +68,7 @@ namespace Validation
                         }
                         else
                         {
-                            s += MaintenanceRunner.FailMessage(4350, false, false, -1);
+                            errors += MaintenanceRunner.FailMessage(4350, false, false, -1);
                         }
                     }
                     // An empty first text with a keyword in the second text scores 4355 and then
@@ -87,7 +87,7 @@ namespace Validation
                             }
                             else
                             {
-                                s += MaintenanceRunner.FailMessage(4354, false, false, -1);
+                                errors += MaintenanceRunner.FailMessage(4354, false, false, -1);
                             }
                         }
                     }
@@ -112,7 +112,7 @@ namespace Validation
                         }
                         else
                         {
-                            s += MaintenanceRunner.FailMessage(4354, false, false, -1);
+                            errors += MaintenanceRunner.FailMessage(4354, false, false, -1);
                         }
                     }
                 }
@@ -144,7 +144,7 @@ namespace Validation
                         }
                         // This failure message is requested with true as the second argument,
                         // unlike the other failures.
-                        s += MaintenanceRunner.FailMessage(4356, true, false, -1);
+                        errors += MaintenanceRunner.FailMessage(4356, true, false, -1);
                     }
                 }
                 else if (kind.ToLower() == StringTable.Decode(1026348).ToLower())
@@ -196,7 +196,7 @@ namespace Validation
                         message = MaintenanceRunner.FailMessage(4352, true, false, -1);
                         // Only this message is followed by a newline. The other messages are
                         // appended as returned.
-                        s = string.Concat(s, message, Environment.NewLine);
+                        errors = string.Concat(errors, message, Environment.NewLine);
                     }
                 }
             }
@@ -204,11 +204,11 @@ namespace Validation
             // would repeat them for each item.
             if (!emptyItemFound)
             {
-                s += MaintenanceRunner.FailMessage(4351, false, false, -1);
+                errors += MaintenanceRunner.FailMessage(4351, false, false, -1);
             }
             if (!keywordItemFound)
             {
-                s += MaintenanceRunner.FailMessage(4355, false, false, -1);
+                errors += MaintenanceRunner.FailMessage(4355, false, false, -1);
             }
             float firstX1 = 0f;
             float firstY1 = 0f;
@@ -553,14 +553,14 @@ namespace Validation
                         }
                         if (!markerFound)
                         {
-                            s += MaintenanceRunner.FailMessage(4353, false, false, -1);
+                            errors += MaintenanceRunner.FailMessage(4353, false, false, -1);
                         }
                         // Layering rule: a flagged shape must not sit above the frame. The test
                         // pairs each flag with the other shape's order. A failure adds the 4351
                         // message without taking a point back.
                         if ((secondFlagged && firstOrder > frameOrder) || (firstFlagged && secondOrder > frameOrder))
                         {
-                            s += MaintenanceRunner.FailMessage(4351, false, false, -1);
+                            errors += MaintenanceRunner.FailMessage(4351, false, false, -1);
                         }
                         // Only validates that the first other-kind element's position attributes
                         // parse. If none exists, shapes[0] throws into the catch.
@@ -608,7 +608,7 @@ namespace Validation
                         }
                         else if (!otherMarkerFound)
                         {
-                            s += MaintenanceRunner.FailMessage(4357, false, false, -1);
+                            errors += MaintenanceRunner.FailMessage(4357, false, false, -1);
                         }
                     }
                     catch
@@ -649,7 +649,7 @@ namespace Validation
                             }
                             else
                             {
-                                s += MaintenanceRunner.FailMessage(4351, false, false, -1);
+                                errors += MaintenanceRunner.FailMessage(4351, false, false, -1);
                             }
                         }
                         else if (firstX2 > 0f && firstX2 < frameLeft && firstY2 > 0f && firstY2 < frameTop && firstX1 > frameLeft && firstY1 > frameTop)
@@ -658,7 +658,7 @@ namespace Validation
                         }
                         else
                         {
-                            s += MaintenanceRunner.FailMessage(4351, false, false, -1);
+                            errors += MaintenanceRunner.FailMessage(4351, false, false, -1);
                         }
                     }
                     else if (keywordInFirst)
@@ -671,7 +671,7 @@ namespace Validation
                             }
                             else
                             {
-                                s += MaintenanceRunner.FailMessage(4351, false, false, -1);
+                                errors += MaintenanceRunner.FailMessage(4351, false, false, -1);
                             }
                         }
                         else if (firstX2 > 0f && firstX2 < frameLeft && firstY2 > 0f && firstY2 < frameTop && firstX1 > frameLeft && firstY1 > frameTop)
@@ -680,7 +680,7 @@ namespace Validation
                         }
                         else
                         {
-                            s += MaintenanceRunner.FailMessage(4351, false, false, -1);
+                            errors += MaintenanceRunner.FailMessage(4351, false, false, -1);
                         }
                     }
                     // The second shape's start must lie before two thirds of the frame's width and
@@ -697,7 +697,7 @@ namespace Validation
                         }
                         else
                         {
-                            s += MaintenanceRunner.FailMessage(4355, false, false, -1);
+                            errors += MaintenanceRunner.FailMessage(4355, false, false, -1);
                         }
                     }
                     else if (keywordInFirst)
@@ -709,7 +709,7 @@ namespace Validation
                         }
                         else
                         {
-                            s += MaintenanceRunner.FailMessage(4358, false, false, -1);
+                            errors += MaintenanceRunner.FailMessage(4358, false, false, -1);
                         }
                     }
                     // The point for 4358 is given only here. The reversed-direction failure above
@@ -729,7 +729,7 @@ namespace Validation
                     }
                     else
                     {
-                        s += MaintenanceRunner.FailMessage(4359, false, false, -1);
+                        errors += MaintenanceRunner.FailMessage(4359, false, false, -1);
                     }
                     // Builds a line from the first shape's coordinates. The slope divides by
                     // firstX1 plus the x span, so this is a division by zero in double when both
@@ -754,7 +754,7 @@ namespace Validation
                     }
                     else
                     {
-                        s += MaintenanceRunner.FailMessage(4359, false, false, -1);
+                        errors += MaintenanceRunner.FailMessage(4359, false, false, -1);
                     }
                 }
             }
@@ -764,11 +764,11 @@ namespace Validation
             {
                 // With no failures and no lock, the computed score is replaced by the entry's
                 // maximum. A failed submit returns 0.
-                if (s == "" && !MissingArgs.Overrides.Locked)
+                if (errors == "" && !MissingArgs.Overrides.Locked)
                 {
                     MaintenanceRunner.CloseOfficeSessions();
                     score = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
-                    if (ResultReporter.Report(taskId, score, string.Concat(score.ToString(), s)))
+                    if (ResultReporter.Report(taskId, score, string.Concat(score.ToString(), errors)))
                     {
                         return score;
                     }
@@ -776,7 +776,7 @@ namespace Validation
                 }
                 // On failure, the host is closed and quit, the saved file is reopened, and the
                 // feedback is printed against it with the partial score.
-                s = MaintenanceRunner.FinalizeErrors(s, ref MaintenanceRunner.SharedFlags);
+                errors = MaintenanceRunner.FinalizeErrors(errors, ref MaintenanceRunner.SharedFlags);
                 ScriptHost.CloseDocument();
                 ScriptHost.QuitApplication();
                 // Gives the quitting host time to exit before the same file is opened again.
@@ -787,7 +787,7 @@ namespace Validation
                 // ScriptHost.Document2 itself.
                 object reopened = ScriptHost.Document2;
                 object reopenedCopy = ScriptHost.Document2;
-                MaintenanceRunner.PrintDocument(ref reopened, ref reopenedCopy, s, score, true, true);
+                MaintenanceRunner.PrintDocument(ref reopened, ref reopenedCopy, errors, score, true, true);
                 MaintenanceRunner.CloseOfficeSessions();
                 return score;
             }
