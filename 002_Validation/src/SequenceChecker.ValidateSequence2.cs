@@ -23,17 +23,17 @@ namespace Validation
             string documentName = StateHolder.Keys.Input != null ? GetMember(StateHolder.Keys.Input, 279759) : null;
             string documentTitle = StateHolder.Keys.Input != null ? GetMember(StateHolder.Keys.Input, 117171) : null;
 
-            int ret = 0;
-            String retStr = "";
-            object positionOut = null;
-            object colorOut = null;
+            int score = 0;
+            String answer = "";
+            object lowerCorner = null;
+            object upperCorner = null;
 
             dynamic input = StateHolder.Keys.Input;
             if (input != null)
             {
                 Record temp = StateHolder.Keys;
                 temp.ItemValue = GetMember(StateHolder.Keys.Input, 279143);
-                // Grading needs exactly one item; zero or several leave ret at 0, but a result is
+                // Grading needs exactly one item; zero or several leave score at 0, but a result is
                 // still reported.
                 if (GetMember(GetMember(StateHolder.Keys.ItemValue, 279774), 93794) == 1)
                 {
@@ -42,43 +42,43 @@ namespace Validation
                     {
                         // Both readings come back through out parameters, so they are bound with
                         // IsOut and read after the call.
-                        InvokeWithOutputs(InvokeMember(GetMember(StateHolder.Keys.ItemValue, 279774), 228717, 0), 279877, ref positionOut, ref colorOut);
+                        InvokeWithOutputs(InvokeMember(GetMember(StateHolder.Keys.ItemValue, 279774), 228717, 0), 279877, ref lowerCorner, ref upperCorner);
                         // The casts assume the call filled both outputs with at least three
                         // doubles; anything else throws here.
-                        double[] xVar = (double[])positionOut;
-                        double[] yVar = (double[])colorOut;
+                        double[] lower = (double[])lowerCorner;
+                        double[] upper = (double[])upperCorner;
 
-                        double edX = 463.592590535386d;
-                        double edY = 107.047018575534d;
-                        double edZ = 231.677102125607d;
+                        double upperX = 463.592590535386d;
+                        double upperY = 107.047018575534d;
+                        double upperZ = 231.677102125607d;
 
-                        double bhX = 242.438748798767d;
-                        double bhY = -110.1353688922d;
-                        double bhZ = 0.0d;
+                        double lowerX = 242.438748798767d;
+                        double lowerY = -110.1353688922d;
+                        double lowerZ = 0.0d;
 
                         // Each coordinate must lie within 0.02 of its target, and any single miss
-                        // leaves ret at 0.
-                        if (Math.Abs(bhX - xVar[0]) < 0.02)
+                        // leaves score at 0.
+                        if (Math.Abs(lowerX - lower[0]) < 0.02)
                         {
-                            if (Math.Abs(bhY - (xVar[1])) < 0.02)
+                            if (Math.Abs(lowerY - (lower[1])) < 0.02)
                             {
-                                if (Math.Abs(bhZ - (xVar[2])) < 0.02)
+                                if (Math.Abs(lowerZ - (lower[2])) < 0.02)
                                 {
-                                    if (Math.Abs(edX - yVar[0]) < 0.02)
+                                    if (Math.Abs(upperX - upper[0]) < 0.02)
                                     {
-                                        if (Math.Abs(edY - (yVar[1])) < 0.02)
+                                        if (Math.Abs(upperY - (upper[1])) < 0.02)
                                         {
-                                            if (Math.Abs(edZ - (yVar[2])) < 0.02)
+                                            if (Math.Abs(upperZ - (upper[2])) < 0.02)
                                             {
-                                                // retStr gets the truncated first colour reading, so
-                                                // 463.59 becomes "463".
-                                                retStr = ((int)yVar[0]).ToString();
-                                                double expectedBlue = 2000647.74862387d;
+                                                // answer gets the truncated first coordinate of the
+                                                // upper corner, so 463.59 becomes "463".
+                                                answer = ((int)upper[0]).ToString();
+                                                double expectedValue = 2000647.74862387d;
                                                 // The computed value needs a tighter tolerance of
-                                                // 0.002, and only passing it raises ret to 1.
-                                                if (Math.Abs(DynamicCallSites.ToDouble((object)InvokeMember(GetMember(StateHolder.Keys.ItemValue, 279774), 228717, 0)) - expectedBlue) < 0.002)
+                                                // 0.002, and only passing it raises score to 1.
+                                                if (Math.Abs(DynamicCallSites.ToDouble((object)InvokeMember(GetMember(StateHolder.Keys.ItemValue, 279774), 228717, 0)) - expectedValue) < 0.002)
                                                 {
-                                                    ret++;
+                                                    score++;
                                                 }
                                             }
                                         }
@@ -89,9 +89,9 @@ namespace Validation
                     }
                 }
 
-                // The report text is built from ret and retStr, so changing either changes what
+                // The report text is built from score and answer, so changing either changes what
                 // the reporter receives.
-                if (ResultReporter.Report(sequenceId, ret, (("" + ret.ToString()) + retStr) + (ret.ToString() + ret.ToString() + ret.ToString() + ret.ToString() + retStr + ret.ToString() + ret.ToString() + retStr.ToString() + ret.ToString() + retStr + ret.ToString() + ret.ToString() + retStr + ret.ToString() + ret.ToString() + ret.ToString() + ret.ToString() + ret.ToString() + retStr)))
+                if (ResultReporter.Report(sequenceId, score, (("" + score.ToString()) + answer) + (score.ToString() + score.ToString() + score.ToString() + score.ToString() + answer + score.ToString() + score.ToString() + answer.ToString() + score.ToString() + answer + score.ToString() + score.ToString() + answer + score.ToString() + score.ToString() + score.ToString() + score.ToString() + score.ToString() + answer)))
                 {
                     return 1;
                 }
