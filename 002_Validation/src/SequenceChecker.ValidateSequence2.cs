@@ -31,8 +31,7 @@ namespace Validation
             dynamic input = StateHolder.Keys.Input;
             if (input != null)
             {
-                Record temp = StateHolder.Keys;
-                temp.ItemValue = GetMember(StateHolder.Keys.Input, 279143);
+                StateHolder.Keys.ItemValue = GetMember(StateHolder.Keys.Input, 279143);
                 // Grading needs exactly one item; zero or several leave score at 0, but a result is
                 // still reported.
                 if (GetMember(GetMember(StateHolder.Keys.ItemValue, 279774), 93794) == 1)
