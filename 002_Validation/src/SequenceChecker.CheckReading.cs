@@ -142,10 +142,9 @@ namespace Validation
             // IsTrue turns that result into a bool.
             if (CheckReadingSites.Run(CheckReadingSites.InputIsTrue, CheckReadingSites.Run(CheckReadingSites.InputNotNull, StateHolder.Keys.Input, null)))
             {
-                Record vmethod = StateHolder.Keys;
                 // The item is stored in the shared StateHolder.Keys record, and every later read
                 // goes through StateHolder.Keys.ItemValue rather than a local.
-                vmethod.ItemValue = CheckReadingSites.Run(CheckReadingSites.ItemMember, StateHolder.Keys.Input);
+                StateHolder.Keys.ItemValue = CheckReadingSites.Run(CheckReadingSites.ItemMember, StateHolder.Keys.Input);
                 object count = CheckReadingSites.Run(CheckReadingSites.CountMember, CheckReadingSites.Run(CheckReadingSites.ListForCount, StateHolder.Keys.ItemValue));
                 // The selection must hold exactly two entries. Any other count skips every check
                 // but still reports a score of 0.

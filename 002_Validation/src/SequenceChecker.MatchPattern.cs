@@ -29,10 +29,9 @@ namespace Validation
             // With no input, nothing is reported and 0 is returned.
             if ((dynamic)StateHolder.Keys.Input != null)
             {
-                Record keys = StateHolder.Keys;
                 // FirstEntry and Deviation read ItemValue from this shared record, so it must be
                 // assigned before them.
-                keys.ItemValue = GetMember(StateHolder.Keys.Input, 279143);
+                StateHolder.Keys.ItemValue = GetMember(StateHolder.Keys.Input, 279143);
                 // The step goes on only when this nested value equals exactly 1. Otherwise count
                 // stays 0 but the result is still reported.
                 if ((dynamic)GetMember(GetMember(StateHolder.Keys.ItemValue, 279774), 93794) == 1)

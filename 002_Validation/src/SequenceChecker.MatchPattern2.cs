@@ -19,8 +19,7 @@ namespace Validation {
             // A null input skips the row walk and the report entirely, so nothing is reported for
             // this step.
             if (input != null) {
-                Record keys = StateHolder.Keys;
-                keys.ItemValue = GetDynamicMember(StateHolder.Keys.Input, StringTable.Decode(279143));
+                StateHolder.Keys.ItemValue = GetDynamicMember(StateHolder.Keys.Input, StringTable.Decode(279143));
                 InvokeDynamicAction(StateHolder.Keys.ItemValue, StringTable.Decode(279374), string.Concat(StringTable.Decode(281331), MaintenanceRunner.Chr(13)));
                 rowIndex = 0;
                 // The row count is read again on every pass. With no rows the loop body never runs

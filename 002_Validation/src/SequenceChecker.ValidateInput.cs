@@ -26,8 +26,7 @@ namespace Validation
 			{
 				ConvertInputToString(ReadInputMember(StateHolder.Keys.Input, 279759));
 				ConvertInputToString(ReadInputMember(StateHolder.Keys.Input, 117171));
-				Record current = StateHolder.Keys;
-				current.ItemValue = ReadInputMember(StateHolder.Keys.Input, 279143);
+				StateHolder.Keys.ItemValue = ReadInputMember(StateHolder.Keys.Input, 279143);
 				object itemCount = ReadInputMember(ReadInputMember(StateHolder.Keys.ItemValue, 279774), 93794);
 				// The count must equal exactly 4. Any other count skips the kind and pair checks
 				// but still reports zero matches.

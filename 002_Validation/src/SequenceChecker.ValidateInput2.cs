@@ -15,8 +15,7 @@ namespace Validation
             // When the recorded input is null, nothing is reported and the method returns 0.
             if ((dynamic)StateHolder.Keys.Input != null)
             {
-                Record keys = StateHolder.Keys;
-                keys.ItemValue = ReadMember(StateHolder.Keys.Input, StringTable.Decode(279143));
+                StateHolder.Keys.ItemValue = ReadMember(StateHolder.Keys.Input, StringTable.Decode(279143));
                 // The text and number checks run only when the collection holds exactly one entry;
                 // zero or several entries leave matches at 0.
                 if ((dynamic)ReadMember(ReadMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(93794)) == 1)

@@ -19,8 +19,7 @@ namespace Validation
             double[] coordinates = null;
             if ((dynamic)StateHolder.Keys.Input != null)
             {
-                Record current = StateHolder.Keys;
-                current.ItemValue = ReadDynamicMember((object)StateHolder.Keys.Input, StringTable.Decode(279143));
+                StateHolder.Keys.ItemValue = ReadDynamicMember((object)StateHolder.Keys.Input, StringTable.Decode(279143));
                 if ((dynamic)ReadDynamicMember(ReadDynamicMember((object)StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(93794)) == 1)
                 {
                     // The type name is compared against two decoded strings after lowering only

@@ -16,8 +16,7 @@ namespace Validation
             // With no input, nothing is reported and the result is 0.
             if (StateHolder.Keys.Input != null)
             {
-                Record keys = StateHolder.Keys;
-                keys.ItemValue = GetDynamicMember((object)StateHolder.Keys.Input, StringTable.Decode(279143));
+                StateHolder.Keys.ItemValue = GetDynamicMember((object)StateHolder.Keys.Input, StringTable.Decode(279143));
                 if (GetDynamicMember((object)GetDynamicMember((object)StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(93794)) == 3)
                 {
                     // Runs only when the collection holds exactly three objects, so index 2 is

@@ -49,8 +49,7 @@ namespace Validation
             double[] point = null;
             if (StateHolder.Keys.Input != null)
             {
-                Record fx = StateHolder.Keys;
-                fx.ItemValue = readMember((object)StateHolder.Keys.Input, StringTable.Decode(279143));
+                StateHolder.Keys.ItemValue = readMember((object)StateHolder.Keys.Input, StringTable.Decode(279143));
                 // Requires exactly one item; zero or several leave score at 0.
                 if ((dynamic)readMember(readMember((object)StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(93794)) == 1)
                 {

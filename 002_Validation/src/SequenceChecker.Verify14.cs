@@ -18,8 +18,7 @@ namespace Validation
             // With no input object nothing is reported and the result is 0.
             if ((dynamic)StateHolder.Keys.Input != null)
             {
-                Record keys = StateHolder.Keys;
-                keys.ItemValue = ReadMember14(StateHolder.Keys.Input, StringTable.Decode(279143));
+                StateHolder.Keys.ItemValue = ReadMember14(StateHolder.Keys.Input, StringTable.Decode(279143));
                 // Proceeds only when the collection holds exactly one item; zero or several items
                 // leave matches at 0 and still report.
                 if ((dynamic)ReadMember14(ReadMember14(StateHolder.Keys.ItemValue, StringTable.Decode(283935)), StringTable.Decode(93794)) == 1)

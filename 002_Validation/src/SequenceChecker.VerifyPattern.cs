@@ -17,8 +17,7 @@ namespace Validation
             // The text reads above are skipped for a null input, so a null input reaches this
             // test and returns 0.
             if ((dynamic)StateHolder.Keys.Input != null) {
-                Record keys = StateHolder.Keys;
-                keys.ItemValue = ReadDynamicMember((object)StateHolder.Keys.Input, StringTable.Decode(279143));
+                StateHolder.Keys.ItemValue = ReadDynamicMember((object)StateHolder.Keys.Input, StringTable.Decode(279143));
                 if ((dynamic)ReadDynamicMember(ReadDynamicMember((object)StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(93794)) == 2) {
                     // The name is compared against the lower-cased expected text, so the value
                     // returned by the invoked member must already be lower case to match.
