@@ -12,8 +12,8 @@ namespace Validation
         /// </summary>
         public static int EvaluateSheetLayout(int questionIndex)
         {
-            string ej = StateHolder.Keys.Input != null ? GetDynamicMember(StateHolder.Keys.Input, 279759) : null;
-            string ey = StateHolder.Keys.Input != null ? GetDynamicMember(StateHolder.Keys.Input, 117171) : null;
+            string firstText = StateHolder.Keys.Input != null ? GetDynamicMember(StateHolder.Keys.Input, 279759) : null;
+            string secondText = StateHolder.Keys.Input != null ? GetDynamicMember(StateHolder.Keys.Input, 117171) : null;
             int score = 0;
             string answer = "";
             double[] point = null;

@@ -17,15 +17,15 @@ namespace Validation
             if (app != null)
             {
                 StateHolder.Keys.ItemValue = app.app;
-                dynamic wd = StateHolder.Keys.ItemValue;
-                if (wd.Charts.Count == 3)
+                dynamic itemValue = StateHolder.Keys.ItemValue;
+                if (itemValue.Charts.Count == 3)
                 {
-                    dynamic ser = wd.Charts.SeriesCollection(2);
-                    if (ser.name.ToLower() == StringTable.Decode(280914).ToLower())
+                    dynamic series = itemValue.Charts.SeriesCollection(2);
+                    if (series.name.ToLower() == StringTable.Decode(280914).ToLower())
                     {
                         object xvalues = null;
                         object yvalues = null;
-                        ser.GetData(out xvalues, out yvalues);
+                        series.GetData(out xvalues, out yvalues);
                         double[] x = (double[])xvalues;
                         double[] y = (double[])yvalues;
                         // Each point must lie within 0.02 of its expected value; reading x[2]
