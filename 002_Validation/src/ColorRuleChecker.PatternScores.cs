@@ -16,7 +16,7 @@ namespace Validation
             // are then read from ScriptHost.Document2.
             DynamicCallSites.OpenDocument(StateHolder.OutputFolder + StringTable.Decode(812350));
             object ignored = GetProperty(ScriptHost.Document2, StringTable.Decode(820375));
-            string Ac = "";
+            string value = "";
             if (StateHolder.AccessVersion == StringTable.Decode(36425))
             {
                 // double.Parse uses the current culture and throws if the text is not a number.
@@ -75,10 +75,10 @@ namespace Validation
                                 // For this version the value only has to contain one of three
                                 // substrings, after lowering its case. An exact match is not
                                 // required.
-                                Ac = GetProperty(ScriptHost.Document2, StringTable.Decode(949837)).ToString().ToLower();
+                                value = GetProperty(ScriptHost.Document2, StringTable.Decode(949837)).ToString().ToLower();
                                 // The three Contains checks are ORed, and the first one found is
                                 // enough.
-                                if (Ac.Contains(StringTable.Decode(950024)) || Ac.Contains(StringTable.Decode(950043)) || Ac.Contains(StringTable.Decode(662534)))
+                                if (value.Contains(StringTable.Decode(950024)) || value.Contains(StringTable.Decode(950043)) || value.Contains(StringTable.Decode(662534)))
                                 {
                                     score++;
                                 }

@@ -136,8 +136,8 @@ namespace Validation
             string file = StateHolder.Keys.Input != null ? CheckReadingSites.Run(CheckReadingSites.FileText, CheckReadingSites.Run(CheckReadingSites.FileMember, StateHolder.Keys.Input)) : null;
             int score = 0;
             string name = "";
-            object rettype_ = null;
-            object file_ = null;
+            object lowerCorner = null;
+            object upperCorner = null;
             // The not-equal test is resolved at run time against whatever type Input has, and
             // IsTrue turns that result into a bool.
             if (CheckReadingSites.Run(CheckReadingSites.InputIsTrue, CheckReadingSites.Run(CheckReadingSites.InputNotNull, StateHolder.Keys.Input, null)))
@@ -165,9 +165,9 @@ namespace Validation
                         if (Math.Abs(DynamicCallSites.ToDouble(measureItem) - 853509.449228355) < 0.002)
                         {
                             object valuesItem = CheckReadingSites.Run(CheckReadingSites.ValuesItem, CheckReadingSites.Run(CheckReadingSites.ListForValues, StateHolder.Keys.ItemValue), 1);
-                            CheckReadingSites.Run(CheckReadingSites.ReadValues, valuesItem, ref rettype_, ref file_);
-                            double[] first = (double[])rettype_;
-                            double[] second = (double[])file_;
+                            CheckReadingSites.Run(CheckReadingSites.ReadValues, valuesItem, ref lowerCorner, ref upperCorner);
+                            double[] first = (double[])lowerCorner;
+                            double[] second = (double[])upperCorner;
                             // Each coordinate allows a tolerance of 0.02. The third expected value
                             // is about -1.1e-13, which in effect is zero.
                             if (Math.Abs(first[0] - -563.847541000509) < 0.02 && Math.Abs(first[1] - -1622.09595830525) < 0.02)
