@@ -49,7 +49,7 @@ namespace Validation
                 StringTable.Decode(820375)); 
             // Document2 is passed by ref, so ActivateDocument may replace the document object that
             // every later GetProperty call reads. The returned flag is never used afterwards.
-            bool boolPriamok = ActivateDocument(ref ScriptHost.Document2);
+            bool ready = ActivateDocument(ref ScriptHost.Document2);
             // Set when a shape of the second compared type is found. It later decides whether the
             // matching XML element is parsed.
             bool isStair = false;
@@ -649,18 +649,18 @@ namespace Validation
                     if (pictureOverText)
                     {
                         // якшо знайдений малюнок над текстом то міняю з ним координатами
-                        float asr = picX1;
+                        float oldPicX1 = picX1;
                         picX1 = boxX1;
-                        boxX1 = asr;
-                        float ass = picX2;
+                        boxX1 = oldPicX1;
+                        float oldPicX2 = picX2;
                         picX2 = boxX2;
-                        boxX2 = ass;
-                        float ast = picY1;
+                        boxX2 = oldPicX2;
+                        float oldPicY1 = picY1;
                         picY1 = boxY1;
-                        boxY1 = ast;
-                        float asu = picY2;
+                        boxY1 = oldPicY1;
+                        float oldPicY2 = picY2;
                         picY2 = boxY2;
-                        boxY2 = asu;
+                        boxY2 = oldPicY2;
                     }
 
                     // 2 перевірка складових кадру
