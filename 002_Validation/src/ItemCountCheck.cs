@@ -12,27 +12,27 @@ namespace Validation
         /// </summary>
         public static int VerifyItemCounts(int itemId)
         {
-            string firstValue = Validation.StateHolder.Keys.Input != null ? (dynamic)GetLateBoundMember(Validation.StateHolder.Keys.Input, Validation.StringTable.Decode(279759)) : null;
-            string secondValue = Validation.StateHolder.Keys.Input != null ? (dynamic)GetLateBoundMember(Validation.StateHolder.Keys.Input, Validation.StringTable.Decode(117171)) : null;
+            string firstValue = StateHolder.Keys.Input != null ? (dynamic)GetLateBoundMember(StateHolder.Keys.Input, StringTable.Decode(279759)) : null;
+            string secondValue = StateHolder.Keys.Input != null ? (dynamic)GetLateBoundMember(StateHolder.Keys.Input, StringTable.Decode(117171)) : null;
             int score = 0;
             string answer = "";
-            if ((dynamic)Validation.StateHolder.Keys.Input != null)
+            if ((dynamic)StateHolder.Keys.Input != null)
             {
                 // Each later condition is tested only after this one holds, so score stays 0 if any
                 // earlier step fails. A null anywhere in the chain makes the binder throw rather
                 // than return 0.
-                if ((dynamic)GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(Validation.StateHolder.Keys.ItemValue, Validation.StringTable.Decode(283537)), Validation.StringTable.Decode(228717), 3), Validation.StringTable.Decode(93794)) == 4)
+                if ((dynamic)GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(StateHolder.Keys.ItemValue, StringTable.Decode(283537)), StringTable.Decode(228717), 3), StringTable.Decode(93794)) == 4)
                 {
                     // Only the expected text is lower-cased, so the value read here must already
                     // be lower-case to match.
-                    if ((dynamic)InvokeLateBoundMember(GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(Validation.StateHolder.Keys.ItemValue, Validation.StringTable.Decode(283537)), Validation.StringTable.Decode(228717), 3), Validation.StringTable.Decode(134116)), Validation.StringTable.Decode(192349)) == Validation.StringTable.Decode(285713).ToLower())
+                    if ((dynamic)InvokeLateBoundMember(GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(StateHolder.Keys.ItemValue, StringTable.Decode(283537)), StringTable.Decode(228717), 3), StringTable.Decode(134116)), StringTable.Decode(192349)) == StringTable.Decode(285713).ToLower())
                     {
-                        if ((dynamic)GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(Validation.StateHolder.Keys.ItemValue, Validation.StringTable.Decode(283537)), Validation.StringTable.Decode(228717), 3), Validation.StringTable.Decode(93794)) == 10)
+                        if ((dynamic)GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(StateHolder.Keys.ItemValue, StringTable.Decode(283537)), StringTable.Decode(228717), 3), StringTable.Decode(93794)) == 10)
                         {
                             // The detail text is read before the final check, so answer can be set even
                             // when score stays 0.
-                            answer = (dynamic)InvokeLateBoundMember(GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(Validation.StateHolder.Keys.ItemValue, Validation.StringTable.Decode(283537)), Validation.StringTable.Decode(228717), 3), Validation.StringTable.Decode(93794)), Validation.StringTable.Decode(182977));
-                            if ((dynamic)GetLateBoundMember(GetLateBoundMember(Validation.StateHolder.Keys.ItemValue, Validation.StringTable.Decode(279774)), Validation.StringTable.Decode(93794)) == 10)
+                            answer = (dynamic)InvokeLateBoundMember(GetLateBoundMember(InvokeLateBoundMember(GetLateBoundMember(StateHolder.Keys.ItemValue, StringTable.Decode(283537)), StringTable.Decode(228717), 3), StringTable.Decode(93794)), StringTable.Decode(182977));
+                            if ((dynamic)GetLateBoundMember(GetLateBoundMember(StateHolder.Keys.ItemValue, StringTable.Decode(279774)), StringTable.Decode(93794)) == 10)
                             {
                                 score++;
                             }
@@ -43,7 +43,7 @@ namespace Validation
                 // The detail text is six times score, then nine more copies of score with answer placed between
                 // some of them. For example, score = 1 gives "6" + answer + "1" + answer + "1" + answer + "111" + answer +
                 // "11" + answer + "11".
-                if (Validation.ResultReporter.Report((itemId), (score), ((score + score + score + score + score + score).ToString() + answer + score.ToString() + answer + score.ToString() + answer.ToString() + score.ToString() + score.ToString() + score.ToString() + answer + score.ToString() + score.ToString() + answer + score.ToString() + score.ToString()).ToString()))
+                if (ResultReporter.Report((itemId), (score), ((score + score + score + score + score + score).ToString() + answer + score.ToString() + answer + score.ToString() + answer.ToString() + score.ToString() + score.ToString() + score.ToString() + answer + score.ToString() + score.ToString() + answer + score.ToString() + score.ToString()).ToString()))
                 {
                     return 1;
                 }
