@@ -664,8 +664,8 @@ namespace Validation
         private void Sbutton_MouseDown(object sender, MouseButtonEventArgs e)
         {
             // "Step2Border" becomes "2".
-            string stepName = (sender as Border).Name.Replace("Border", "").Replace("Step", "");
-            StepThrough(int.Parse(stepName));
+            string stepNumber = (sender as Border).Name.Replace("Border", "").Replace("Step", "");
+            StepThrough(int.Parse(stepNumber));
         }
 
         private void SbuttonEnter(object sender, MouseEventArgs e)
