@@ -52,7 +52,7 @@ namespace Validation
                 {
                     // Status text and background shutdown come before the report so the user sees
                     // progress while the slow data collection and network calls run.
-                    ShowMessage(StateHolder.StatusTexts.ClosingMessage, verberg: false);
+                    ShowMessage(StateHolder.StatusTexts.ClosingMessage, hide: false);
                     BackgroundTasks.StopAll();
                     // A logger is created here only when none exists and the run is neither demo
                     // nor offline, so the log entry count further down can still be reported.

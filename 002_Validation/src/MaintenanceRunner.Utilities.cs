@@ -34,11 +34,11 @@ namespace Validation
         public static double ProgressStep;
 
         /// <summary>
-        /// Shows a message as the status line; verberg (hide) clears it instead.
+        /// Shows a message as the status line; hide clears it instead.
         /// </summary>
-        public static void ShowMessage(string text, bool verberg)
+        public static void ShowMessage(string text, bool hide)
         {
-            StateHolder.StatusText = verberg ? "" : text;
+            StateHolder.StatusText = hide ? "" : text;
         }
 
         /// <summary>
