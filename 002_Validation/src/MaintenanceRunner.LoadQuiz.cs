@@ -285,7 +285,7 @@ namespace Validation
             if (StateHolder.TestId < 0 || StateHolder.WeekId < 0 || StateHolder.MetricId < 0 || StateHolder.RoleColumn < 0 || StateHolder.SubscriptionId <= 0)
             {
                 CloseWaitWindow(true);
-                MessageBoxResult aws = MessageBox.Show(StateHolder.Texts[757], StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
+                MessageBox.Show(StateHolder.Texts[757], StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
                 return false;
             }
 
