@@ -122,28 +122,28 @@ namespace Validation {
 		   }
 
 			// An empty question array sends an empty record string.
-			string impd_json = "";
-			string jsonS = "";
+			string records = "";
+			string record = "";
 			for (int index = 0; index < questions.Length; index++ )
 			{
-				jsonS = "";
+				record = "";
 				// Each record holds id, result, time, bathmoi, user_bathmoi and the edumode flag
 				// in that order, all joined by the same separator; the server reads them by
 				// position, so the order must not change.
-				jsonS += questions[index].id.ToString() + StringTable.Decode(202138);
-				jsonS += questions[index].result.ToString() + StringTable.Decode(202138);
-				jsonS += questions[index].time.ToString() + StringTable.Decode(202138);
-				jsonS += questions[index].bathmoi.ToString() + StringTable.Decode(202138);
-				jsonS += questions[index].user_bathmoi.ToString() + StringTable.Decode(202138);
+				record += questions[index].id.ToString() + StringTable.Decode(202138);
+				record += questions[index].result.ToString() + StringTable.Decode(202138);
+				record += questions[index].time.ToString() + StringTable.Decode(202138);
+				record += questions[index].bathmoi.ToString() + StringTable.Decode(202138);
+				record += questions[index].user_bathmoi.ToString() + StringTable.Decode(202138);
 				// edumode is sent as one of two fixed tokens rather than as the bool's text.
-				if (questions[index].edumode) jsonS += StringTable.Decode(115860); else jsonS += StringTable.Decode(16172);
+				if (questions[index].edumode) record += StringTable.Decode(115860); else record += StringTable.Decode(16172);
 				
 				// The record separator goes only between records, never before the first or after
 				// the last: three questions give three records joined by two separators.
-				if (impd_json.Length > 0) impd_json += StringTable.Decode(1354186);
-				impd_json += jsonS;
+				if (records.Length > 0) records += StringTable.Decode(1354186);
+				records += record;
 			};
-			json_REQUEST.AddParameter(StringTable.Decode(1323743), impd_json);
+			json_REQUEST.AddParameter(StringTable.Decode(1323743), records);
 			json_REQUEST.AddParameter(StringTable.Decode(1344859), StateHolder.SessionId);
 			ExamWebClient client=new ExamWebClient();
 			System.Xml.XmlDocument response = client.SendRequest(StringTable.Decode(1153123),
@@ -168,43 +168,43 @@ namespace Validation {
 					StateHolder.Profiles[StateHolder.SelectedProfileIndex].ProfileKey);
 		   }
 
-			string impd_json = "";
-			string jsonS = "";
+			string records = "";
+			string record = "";
 			int userPoints = 0;
 			int totalPoints = 0;
 			for (int index = 0; index < questions.Length; index++ )
 			{
-				jsonS = "";
-				jsonS += questions[index].id.ToString() + StringTable.Decode(202138);
-				jsonS += questions[index].result.ToString() + StringTable.Decode(202138);
-				jsonS += questions[index].time.ToString() + StringTable.Decode(202138);
-				jsonS += questions[index].bathmoi.ToString() + StringTable.Decode(202138);
-				jsonS += questions[index].user_bathmoi.ToString() + StringTable.Decode(202138);
-				if (questions[index].edumode) jsonS += StringTable.Decode(115860); else jsonS += StringTable.Decode(16172);
+				record = "";
+				record += questions[index].id.ToString() + StringTable.Decode(202138);
+				record += questions[index].result.ToString() + StringTable.Decode(202138);
+				record += questions[index].time.ToString() + StringTable.Decode(202138);
+				record += questions[index].bathmoi.ToString() + StringTable.Decode(202138);
+				record += questions[index].user_bathmoi.ToString() + StringTable.Decode(202138);
+				if (questions[index].edumode) record += StringTable.Decode(115860); else record += StringTable.Decode(16172);
 				
 				// Both totals are summed in the same loop as the records, so the percentage always
 				// covers exactly the questions that were sent.
 				userPoints += questions[index].user_bathmoi;
 				totalPoints += questions[index].bathmoi;
-				if (impd_json.Length > 0) impd_json += StringTable.Decode(1354186);
-				impd_json += jsonS;
+				if (records.Length > 0) records += StringTable.Decode(1354186);
+				records += record;
 			};
-			string result_id = StringTable.Decode(16172);
+			string scorePercent = StringTable.Decode(16172);
 			// A zero total keeps the default value and also guards the division; with no
 			// questions, or only questions worth zero marks, no percentage is computed.
 			if (totalPoints > 0) {
 				// Multiplying by 100.0 first makes the division floating point: 7 of 9 marks gives
 				// 77.77..., where integer division would give 0 before scaling.
-				result_id = string.Format(StringTable.Decode(1354212), 
+				scorePercent = string.Format(StringTable.Decode(1354212), 
 					(userPoints * 100.0 / totalPoints));
 				// The formatted percentage has one substring replaced by another before sending,
 				// so the value the server receives does not depend on that character from the
 				// format output alone.
-				result_id = result_id.Replace(StringTable.Decode(33192), StringTable.Decode(1005));
+				scorePercent = scorePercent.Replace(StringTable.Decode(33192), StringTable.Decode(1005));
 			}
-			json_REQUEST.AddParameter(StringTable.Decode(1323743), impd_json);
+			json_REQUEST.AddParameter(StringTable.Decode(1323743), records);
 			json_REQUEST.AddParameter(StringTable.Decode(1354229), StateHolder.CurrentExam.ExamId);
-			json_REQUEST.AddParameter(StringTable.Decode(1354236), result_id);
+			json_REQUEST.AddParameter(StringTable.Decode(1354236), scorePercent);
 			json_REQUEST.AddParameter(StringTable.Decode(1344859), StateHolder.SessionId);
 			ExamWebClient client=new ExamWebClient();
 			System.Xml.XmlDocument response = client.SendRequest(StringTable.Decode(1153123),
@@ -229,34 +229,34 @@ namespace Validation {
 					StateHolder.Profiles[StateHolder.SelectedProfileIndex].ProfileKey);
 		   }
 
-			string impd_json = "";
-			string jsonS = "";
+			string records = "";
+			string record = "";
 			int userPoints = 0;
 			int totalPoints = 0;
 			for (int index = 0; index < questions.Length; index++ )
 			{
-				jsonS = "";
-				jsonS += questions[index].id.ToString()+ StringTable.Decode(202138);
-				jsonS += questions[index].result.ToString()+ StringTable.Decode(202138);
-				jsonS += questions[index].time.ToString()+ StringTable.Decode(202138);
-				jsonS += questions[index].bathmoi.ToString()+ StringTable.Decode(202138);
-				jsonS += questions[index].user_bathmoi.ToString()+ StringTable.Decode(202138);
-				if (questions[index].edumode) jsonS += StringTable.Decode(115860); else jsonS += StringTable.Decode(16172);
+				record = "";
+				record += questions[index].id.ToString()+ StringTable.Decode(202138);
+				record += questions[index].result.ToString()+ StringTable.Decode(202138);
+				record += questions[index].time.ToString()+ StringTable.Decode(202138);
+				record += questions[index].bathmoi.ToString()+ StringTable.Decode(202138);
+				record += questions[index].user_bathmoi.ToString()+ StringTable.Decode(202138);
+				if (questions[index].edumode) record += StringTable.Decode(115860); else record += StringTable.Decode(16172);
 				
 				userPoints += questions[index].user_bathmoi;
 				totalPoints += questions[index].bathmoi;
-				if (impd_json.Length > 0)
-					impd_json += StringTable.Decode(1354186);
-				impd_json += jsonS;
+				if (records.Length > 0)
+					records += StringTable.Decode(1354186);
+				records += record;
 			};
-			string result_id = StringTable.Decode(16172);
+			string scorePercent = StringTable.Decode(16172);
 			if (totalPoints > 0) {
-				result_id = string.Format(StringTable.Decode(1354212), 
+				scorePercent = string.Format(StringTable.Decode(1354212), 
 					userPoints * 100.0 / totalPoints);
-				result_id = result_id.Replace(StringTable.Decode(33192), StringTable.Decode(1005));
+				scorePercent = scorePercent.Replace(StringTable.Decode(33192), StringTable.Decode(1005));
 			}
-			json_REQUEST.AddParameter(StringTable.Decode(1323743), impd_json);
-			json_REQUEST.AddParameter(StringTable.Decode(1323767),result_id);
+			json_REQUEST.AddParameter(StringTable.Decode(1323743), records);
+			json_REQUEST.AddParameter(StringTable.Decode(1323767),scorePercent);
 
 			// These values are read from StateHolder at the moment of sending, so they must be set
 			// before this call.
