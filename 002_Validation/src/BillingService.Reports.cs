@@ -94,7 +94,7 @@ namespace Validation
                                     Array.Resize(ref seriesData.Flags, seriesData.Flags.GetUpperBound(0) + 2);
                                     // The flag arrives as a number and is turned into an integer,
                                     // then into a boolean.
-                                    if (MaintenanceRunner.convertFromStringTest(MaintenanceRunner.ToInt(tableNode.ChildNodes[i].SelectSingleNode("IsTextual").InnerText)))
+                                    if (MaintenanceRunner.IsNonZero(MaintenanceRunner.ToInt(tableNode.ChildNodes[i].SelectSingleNode("IsTextual").InnerText)))
                                     {
                                         seriesData.Flags[seriesData.Flags.GetUpperBound(0)] = true;
                                     }

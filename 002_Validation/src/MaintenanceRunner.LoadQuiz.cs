@@ -60,14 +60,14 @@ namespace Validation
             testgeneralInfo.Validated = false;
             if (xmlNode.SelectSingleNode(StringTable.Decode(1355363)) != null)
             {
-                testgeneralInfo.Validated = convertFromStringTest(int.Parse(xmlNode.SelectSingleNode(StringTable.Decode(1355363)).InnerText));
+                testgeneralInfo.Validated = IsNonZero(int.Parse(xmlNode.SelectSingleNode(StringTable.Decode(1355363)).InnerText));
             }
 
             // Es printable es un campo opcional 0 = false, 1 = true
             testgeneralInfo.Printable = true;
             if (xmlNode.SelectSingleNode(StringTable.Decode(1355405)) != null)
             {
-                testgeneralInfo.Printable = convertFromStringTest(int.Parse(xmlNode.SelectSingleNode(StringTable.Decode(1355405)).InnerText));
+                testgeneralInfo.Printable = IsNonZero(int.Parse(xmlNode.SelectSingleNode(StringTable.Decode(1355405)).InnerText));
             }
 
             // The printable flag defaults to true, unlike the other optional flags, which default
@@ -77,7 +77,7 @@ namespace Validation
             testgeneralInfo.ShowTotalQuestions = false;
             if (xmlNode.SelectSingleNode(StringTable.Decode(1355426)) != null)
             {
-                testgeneralInfo.ShowTotalQuestions = convertFromStringTest(int.Parse(xmlNode.SelectSingleNode(StringTable.Decode(1355426)).InnerText));
+                testgeneralInfo.ShowTotalQuestions = IsNonZero(int.Parse(xmlNode.SelectSingleNode(StringTable.Decode(1355426)).InnerText));
             }
 
             RequestOptions.QuizOptions.ShowTotalQuestions = testgeneralInfo.ShowTotalQuestions;
@@ -143,20 +143,20 @@ namespace Validation
             testgeneralInfo.WrongMode = false;
             if (xmlNode.SelectSingleNode(StringTable.Decode(1686557)) != null)
             {
-                testgeneralInfo.WrongMode = convertFromStringTest(int.Parse(xmlNode.SelectSingleNode(StringTable.Decode(1686557)).InnerText));
+                testgeneralInfo.WrongMode = IsNonZero(int.Parse(xmlNode.SelectSingleNode(StringTable.Decode(1686557)).InnerText));
             }
 
             // Es randomSequence es opcional y representa si el ordenamiento de las preguntas debe ser aleatorio. 0 = false, 1 = true
             testgeneralInfo.RandomSequence = false;
             if (xmlNode.SelectSingleNode(StringTable.Decode(1355515)) != null)
             {
-                testgeneralInfo.RandomSequence = convertFromStringTest(int.Parse(xmlNode.SelectSingleNode(StringTable.Decode(1355515)).InnerText));
+                testgeneralInfo.RandomSequence = IsNonZero(int.Parse(xmlNode.SelectSingleNode(StringTable.Decode(1355515)).InnerText));
             }
 
             testgeneralInfo.WrongMode = false;
             if (xmlNode.SelectSingleNode(StringTable.Decode(1686557)) != null)
             {
-                testgeneralInfo.WrongMode = convertFromStringTest(int.Parse(xmlNode.SelectSingleNode(StringTable.Decode(1686557)).InnerText));
+                testgeneralInfo.WrongMode = IsNonZero(int.Parse(xmlNode.SelectSingleNode(StringTable.Decode(1686557)).InnerText));
             }
 
             // Es currenttakingtestattempt es opcional y es la diferencia entre el numero de intentos permitidos por el sistema y el numero de intentos realizados por el usuario
@@ -315,7 +315,7 @@ namespace Validation
             for (int idx = 0; idx < sectionsNode.ChildNodes.Count; idx++)
             {
                 testgeneralInfo.Sections[idx].Id = int.Parse(sectionsNode.ChildNodes[idx].SelectSingleNode(StringTable.Decode(1686599)).InnerText);
-                testgeneralInfo.Sections[idx].Repeated = convertFromStringTest(int.Parse(sectionsNode.ChildNodes[idx].SelectSingleNode(StringTable.Decode(1356880)).InnerText));
+                testgeneralInfo.Sections[idx].Repeated = IsNonZero(int.Parse(sectionsNode.ChildNodes[idx].SelectSingleNode(StringTable.Decode(1356880)).InnerText));
                 testgeneralInfo.Sections[idx].Version = sectionsNode.ChildNodes[idx].SelectSingleNode(StringTable.Decode(1686612)).InnerText;
 
                 // Get the total of questions by Section
@@ -355,10 +355,10 @@ namespace Validation
                     testgeneralInfo.Questions[totalQuestions].Level = int.Parse(questions.ChildNodes[x].SelectSingleNode(StringTable.Decode(1360451)).InnerText);
                     testgeneralInfo.Questions[totalQuestions].Score = int.Parse(questions.ChildNodes[x].SelectSingleNode(StringTable.Decode(307900)).InnerText);
                     testgeneralInfo.Questions[totalQuestions].Weight = int.Parse(questions.ChildNodes[x].SelectSingleNode(StringTable.Decode(1360426)).InnerText);
-                    testgeneralInfo.Questions[totalQuestions].IsRequired = convertFromStringTest(int.Parse(questions.ChildNodes[x].SelectSingleNode(StringTable.Decode(307958)).InnerText));
-                    testgeneralInfo.Questions[totalQuestions].ShuffleOptions = convertFromStringTest(int.Parse(questions.ChildNodes[x].SelectSingleNode(StringTable.Decode(1686636)).InnerText));
-                    testgeneralInfo.Questions[totalQuestions].AllowSkip = convertFromStringTest(int.Parse(questions.ChildNodes[x].SelectSingleNode(StringTable.Decode(1686651)).InnerText));
-                    testgeneralInfo.Questions[totalQuestions].MarkedForReview = convertFromStringTest(int.Parse(questions.ChildNodes[x].SelectSingleNode(StringTable.Decode(1686672)).InnerText));
+                    testgeneralInfo.Questions[totalQuestions].IsRequired = IsNonZero(int.Parse(questions.ChildNodes[x].SelectSingleNode(StringTable.Decode(307958)).InnerText));
+                    testgeneralInfo.Questions[totalQuestions].ShuffleOptions = IsNonZero(int.Parse(questions.ChildNodes[x].SelectSingleNode(StringTable.Decode(1686636)).InnerText));
+                    testgeneralInfo.Questions[totalQuestions].AllowSkip = IsNonZero(int.Parse(questions.ChildNodes[x].SelectSingleNode(StringTable.Decode(1686651)).InnerText));
+                    testgeneralInfo.Questions[totalQuestions].MarkedForReview = IsNonZero(int.Parse(questions.ChildNodes[x].SelectSingleNode(StringTable.Decode(1686672)).InnerText));
                     // Position is the same index used to store the question, so the order rebuilt
                     // later maps back to these slots.
                     testgeneralInfo.Questions[totalQuestions].Position = totalQuestions;

@@ -130,7 +130,7 @@ namespace Validation
         }
 
         /// <summary>0 is false, any other number true (test set-up flags).</summary>
-        public static bool convertFromStringTest(int value)
+        public static bool IsNonZero(int value)
         {
             return value != 0;
         }
