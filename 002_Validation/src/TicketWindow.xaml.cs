@@ -532,10 +532,10 @@ namespace Validation
         }
 
         /// <summary>
-        /// Builds a confirm/cancel popup from fresh buttons each time, so clickee is attached once
+        /// Builds a confirm/cancel popup from fresh buttons each time, so onConfirm is attached once
         /// per prompt and never piles up across prompts. Cancel only clears and hides the popup.
         /// </summary>
-        private void DisclaimerPrompt(string firstMessage, RoutedEventHandler clickee)
+        private void DisclaimerPrompt(string firstMessage, RoutedEventHandler onConfirm)
         {
             HistoryPanel.Visibility = System.Windows.Visibility.Collapsed;
 
@@ -566,7 +566,7 @@ namespace Validation
             confirmButton.Content = StateHolder.Texts[1081];
             // The confirm handler must take down the popup itself. GetHourClick collapses it, and
             // the coupon handlers replace its content through LoadInfoMessage.
-            confirmButton.Click += clickee;
+            confirmButton.Click += onConfirm;
             confirmButton.Margin = new Thickness(40);
             confirmButton.BorderThickness = new Thickness(0);
             buttonPanel.Children.Add(confirmButton);
