@@ -35,14 +35,14 @@ namespace Validation
             // Must run before Navigate so the session option is already in place when the first
             // request for the form goes out.
             ApplyColorSchemeUserAgent();
-            var userAgents = new List<string>
+            var extraHeaders = new List<string>
             {
                 "6537176f98c6d74b7d108692d02c35c15",
                 "5ca8b882013681b1730d96aaf68551fc3",
             };
             // Empty target frame and null post data make this a plain GET; the fourth argument
             // holds extra request headers, which must be separated by CRLF.
-            Browser.Navigate(StateHolder.WebBaseUrl + StateHolder.RatingPath, string.Empty, null, string.Join("\r\n", userAgents));
+            Browser.Navigate(StateHolder.WebBaseUrl + StateHolder.RatingPath, string.Empty, null, string.Join("\r\n", extraHeaders));
         }
 
         private string ApplyColorSchemeUserAgent()
