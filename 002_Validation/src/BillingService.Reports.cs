@@ -369,14 +369,14 @@ namespace Validation
 
 
         /// <summary>
-        /// name_as is sent both as the handler method and as the JobFacto parameter, so the two
+        /// method is sent both as the handler method and as the JobFacto parameter, so the two
         /// always match.
         /// </summary>
-        public static string RequestReport(string name_as, int cut_off_c, int cut_off_a, bool csvir)
+        public static string RequestReport(string method, int cut_off_c, int cut_off_a, bool csvir)
         {
-            JSON_REQUEST jSON_REQUEST = new JSON_REQUEST("RDSUpload.ashx", name_as);
+            JSON_REQUEST jSON_REQUEST = new JSON_REQUEST("RDSUpload.ashx", method);
             jSON_REQUEST.AddParameter("Target", RequestOptions.Target);
-            jSON_REQUEST.AddParameter("JobFacto", name_as);
+            jSON_REQUEST.AddParameter("JobFacto", method);
             jSON_REQUEST.AddParameter("SubnOrdCount", cut_off_c);
             jSON_REQUEST.AddParameter("SubnOrdAmount", cut_off_a);
             // The component list goes out as one comma-joined string. An empty list sends an empty
