@@ -13,7 +13,7 @@ namespace Validation
         internal static bool LoadSeries(int factId, ref Models.SeriesData seriesData)
         {
             string[] fact;
-            int total_lng = 0;
+            int totalLength = 0;
             int groupIndex;
             int groupKey;
             int itemIndex;
@@ -33,7 +33,7 @@ namespace Validation
                 Array.Resize(ref seriesData.Names, 1);
                 Array.Resize(ref seriesData.Counts, 1);
                 Array.Resize(ref seriesData.Flags, 1);
-                // TotalLength is cleared here so a failed load never leaves the previous record's
+                // Total is cleared here so a failed load never leaves the previous record's
                 // total behind.
                 seriesData.Kind = factId;
                 seriesData.Total = 0;
@@ -88,7 +88,7 @@ namespace Validation
                                     seriesData.Names[seriesData.Names.GetUpperBound(0)] = tableNode.ChildNodes[i].SelectSingleNode("Value").InnerText;
                                     // This is the sum of all value lengths. For example, "ab" and
                                     // "cde" give 5.
-                                    total_lng += seriesData.Names[seriesData.Names.GetUpperBound(0)].Length;
+                                    totalLength += seriesData.Names[seriesData.Names.GetUpperBound(0)].Length;
                                     Array.Resize(ref seriesData.Counts, seriesData.Counts.GetUpperBound(0) + 2);
                                     seriesData.Counts[seriesData.Counts.GetUpperBound(0)] = MaintenanceRunner.ToInt(tableNode.ChildNodes[i].SelectSingleNode("TF_rid").InnerText);
                                     Array.Resize(ref seriesData.Flags, seriesData.Flags.GetUpperBound(0) + 2);
@@ -109,7 +109,7 @@ namespace Validation
                     // This block runs even when the layers node was missing. In that case only the
                     // placeholder slot exists, Groups gets one entry and the method still returns
                     // true.
-                    seriesData.Total = total_lng;
+                    seriesData.Total = totalLength;
                     // Groups gets one entry per array slot, including placeholder slot 0, so group
                     // indexes line up with Values indexes.
                     Array.Resize(ref seriesData.Sections, seriesData.Amounts.GetUpperBound(0) + 1);
