@@ -28,7 +28,7 @@ namespace Validation
             ProcessHelper.Initialize();
             if (Difficulty.Current2 == Difficulty.HostModeKind.Waiting && !DynamicBinder.Entries[entryIndex].IsReady)
             {
-                MaintenanceRunner.Write2(StateHolder.Texts[101], false, -1);
+                MaintenanceRunner.ShowProgress(StateHolder.Texts[101], false, -1);
                 // This loop has no timeout: it polls every 50 ms until the entry reports ready.
                 while (!DynamicBinder.Entries[entryIndex].IsReady)
                 {

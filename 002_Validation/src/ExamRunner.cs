@@ -143,7 +143,7 @@ namespace Validation {
                     }
 
                     if (!DynamicBinder.Entries[StateHolder.ResultIndex].IsLoaded) {
-                        MaintenanceRunner.Write2(StateHolder.Texts[100], false, -1.0);
+                        MaintenanceRunner.ShowProgress(StateHolder.Texts[100], false, -1.0);
                         // Busy-waits on the calling thread, polling every 10 ms until the entry is
                         // loaded. MemoryCleaner.Refresh is called on each pass. There is no
                         // timeout, so this loops for as long as IsLoaded stays false.

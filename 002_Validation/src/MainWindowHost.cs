@@ -7,7 +7,7 @@ namespace Validation
 {
     /// <summary>
     /// The page the main window shows while a session is prepared: the status line and the
-    /// progress over the preparation steps, both taken from what MaintenanceRunner.Write2 shows.
+    /// progress over the preparation steps, both taken from what MaintenanceRunner.ShowProgress shows.
     /// </summary>
     public class MainWindowHost : Page
     {

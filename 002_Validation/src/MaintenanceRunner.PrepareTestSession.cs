@@ -34,7 +34,7 @@ namespace Validation {
                 // so a failure here can return false without undoing any state.
                 MainWindowHost.Reset(true);
                 MainWindowHost.Instance.SetStatus("");
-                // The progress page counts eleven steps; each Write2 call below passes the step
+                // The progress page counts eleven steps; each ShowProgress call below passes the step
                 // value and then increments it, so adding or removing a status line changes the
                 // shown progress.
                 MainWindowHost.Instance.SetStepCount(11d);
@@ -157,12 +157,12 @@ namespace Validation {
                     RequestOptions.QuizOptions.TimeLimit = 0;
                 }
             }
-            Write2(StateHolder.Texts[499], false, step++);
+            ShowProgress(StateHolder.Texts[499], false, step++);
             CloseOfficeSessions();
-            Write2(StateHolder.Texts[500], false, step++);
+            ShowProgress(StateHolder.Texts[500], false, step++);
             CloseOpenDocuments();
-            Write2(StateHolder.Texts[501], false, step++);
-            Write2(StateHolder.Texts[502], false, step++);
+            ShowProgress(StateHolder.Texts[501], false, step++);
+            ShowProgress(StateHolder.Texts[502], false, step++);
             // Review and resumed sessions keep the remaining time they already had; only a new
             // session resets it and, in exam mode, seeds it from the configured limit.
             if (!StateHolder.IsReview && !StateHolder.IsResumed) {
@@ -171,7 +171,7 @@ namespace Validation {
                     StateHolder.TimeLimitSeconds = RequestOptions.QuizOptions.TimeLimit;
                 }
             }
-            Write2(StateHolder.Texts[174], false, step++);
+            ShowProgress(StateHolder.Texts[174], false, step++);
             DynamicBinder.Entries = new DynamicBinder.Answer[savedItems.Length];
             // The questions as the question window reads them when the test begins (ExamRunner.Launch).
             StateHolder.Questions = savedItems.Select(item => new StateHolder.QUESTION()).ToArray();
@@ -200,7 +200,7 @@ namespace Validation {
                     }
                 }
             }
-            Write2(StateHolder.Texts[173], false, step++);
+            ShowProgress(StateHolder.Texts[173], false, step++);
             for (i = 0; i < savedItems.Length; i++) {
                 DynamicBinder.Entries[i] = new DynamicBinder.Answer();
                 // A question with no saved files is marked as new.
@@ -802,12 +802,12 @@ namespace Validation {
             if (StateHolder.TestType == Difficulty.TEST_TYPES.BENCHMARK) {
                 StateHolder.TimeLimitSeconds = 90 * DynamicBinder.Entries.Length;
             }
-            Write2(StateHolder.Texts[159], false, step++);
+            ShowProgress(StateHolder.Texts[159], false, step++);
             if (!StateHolder.SkipPrinting && !StateHolder.IsEmbedded) {
                 bool printed = false;
                 PrintJob.RunPrintJobs(ref printed);
             }
-            Write2(StateHolder.Texts[162], false, step++);
+            ShowProgress(StateHolder.Texts[162], false, step++);
             needsLicenseCheck = false;
             LicenseChecker.IsRequired = false;
             // One question that needs a licence check is enough to run it for the whole session.
@@ -903,13 +903,13 @@ namespace Validation {
             if (StateHolder.Elevation == Difficulty.ElevationLevel.Primary) {
                 PrepareAccess(false);
             }
-            Write2(StateHolder.Texts[161], false, step++);
+            ShowProgress(StateHolder.Texts[161], false, step++);
             MemoryCleaner.Refresh();
             // For resumed format-3 questions, saved project state is restored only when the data
             // file's size and hash both match the saved record. Any read, decrypt or parse error
             // leaves that answer without restored projects.
             if (StateHolder.IsResumed) {
-                Write2(StringTable.Decode(1668806), false, step++);
+                ShowProgress(StringTable.Decode(1668806), false, step++);
                 MemoryCleaner.Refresh();
                 for (j = 0; j < DynamicBinder.Entries.Length; j++) {
                     if (DynamicBinder.Entries[j].Format == 3) {
@@ -946,7 +946,7 @@ namespace Validation {
                     }
                 }
             }
-            Write2(StringTable.Decode(1668849), false, step++);
+            ShowProgress(StringTable.Decode(1668849), false, step++);
             // Stored results are copied onto the loaded question with the same id, stopping at the
             // first match. Projects are cloned so that editing the session does not change the
             // saved answer.
@@ -977,7 +977,7 @@ namespace Validation {
             // The saved order is applied before ExamRunner prepares its own order.
             ApplySavedOrder(ref savedItems);
             ExamRunner.PrepareOrder(ref savedItems);
-            Write2(StateHolder.Texts[160], false, step++);
+            ShowProgress(StateHolder.Texts[160], false, step++);
             showWarning = false;
             // The warning is skipped entirely when a display override is present, and it is never
             // shown for unlimited-time sessions.

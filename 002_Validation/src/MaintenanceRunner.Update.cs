@@ -128,7 +128,7 @@ namespace Validation
           return false;
         }
       }
-      Write2(StateHolder.Texts[564], true, -1d);
+      ShowProgress(StateHolder.Texts[564], true, -1d);
       StateHolder.localState.IsChangedFromTestToProd = true;
       StateHolder.localState.LocalFileSize = (int) updateInfo.SizeZip;
       byte[] data = new byte[0];

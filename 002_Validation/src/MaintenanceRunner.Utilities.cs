@@ -17,7 +17,7 @@ namespace Validation
         /// Shows a status line (StateHolder.StatusText) and, when step is not negative, the
         /// progress step of the preparation page. asBusy keeps the text as the pending text too.
         /// </summary>
-        public static void Write2(string text, bool asBusy, double step)
+        public static void ShowProgress(string text, bool asBusy, double step)
         {
             StateHolder.StatusText = text;
             if (asBusy)
@@ -30,7 +30,7 @@ namespace Validation
             }
         }
 
-        /// <summary>The last progress step shown by Write2.</summary>
+        /// <summary>The last progress step shown by ShowProgress.</summary>
         public static double ProgressStep;
 
         /// <summary>
