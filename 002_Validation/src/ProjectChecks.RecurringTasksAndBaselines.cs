@@ -6,7 +6,6 @@ namespace Validation {
         // check the duration of task 4 is 32 and the priority is the default value = 500
         public static int VerifyTaskPriority(int question) {
             int score = 0;
-            // improve-readibility
             Microsoft.Office.Interop.MSProject.Tasks tasks = ProjectApplicationHost.Application.ActiveProject.Tasks;
 
             // Durations from the interop are in minutes, so 1920 is 32 hours (1920 / 60); the cast
@@ -30,7 +29,6 @@ namespace Validation {
         // check that CPI is not in the task table
         public static int VerifyTaskTableFields(int question) {
             int score = 0;
-            // improve-readibility
             Microsoft.Office.Interop.MSProject.Project project = ProjectApplicationHost.Application.ActiveProject;
 
             // the table contains 10 fields, none of them CPI
@@ -62,7 +60,6 @@ namespace Validation {
         // the dictionary supports variables that may differ in each task
         public static int VerifyRecurringTaskMay25 (int question) {
             int score = 0;
-            // improve-readibility
             Dictionary<string, string> dict = new Dictionary<string, string>();
             // Every version maps to the same expected name; the indexer throws
             // KeyNotFoundException if StateHolder.AccessVersion is not one of these keys.
@@ -114,7 +111,6 @@ namespace Validation {
         // check that a task is subtask of the recurring one
         public static int VerifyRecurringTaskJune17(int question) {
             int score = 0;
-            // improve-readibility
             Dictionary<string, string> dict = new Dictionary<string, string>();
             dict.Add("game night 10", "game night 3");
             dict.Add("game night 8", "game night 3");
@@ -159,7 +155,6 @@ namespace Validation {
         // check that a task is subtask of the recurring one
         public static int VerifyRecurringTaskJuly1(int question) {
             int score = 0;
-            // improve-readibility
             Dictionary<string, string> dict = new Dictionary<string, string>();
             dict.Add("game night 10", "tennis");
             dict.Add("game night 8", "tennis");
@@ -201,7 +196,6 @@ namespace Validation {
         // check that a task is subtask of the recurring one
         public static int VerifyRecurringTaskJune27(int question) {
             int score = 0;
-            // improve-readibility
             Dictionary<string, string> dict = new Dictionary<string, string>();
             dict.Add("game night 10", "tennis");
             dict.Add("game night 8", "tennis");
@@ -241,7 +235,6 @@ namespace Validation {
             // check that a task is subtask of the recurring one
             public static int VerifyRecurringTaskJune10(int question) {
                 int score = 0;
-            // improve-readibility
             Dictionary<string, string> dict = new Dictionary<string, string>();
             dict.Add("game night 10", "girls night out");
             dict.Add("game night 8", "girls night out");
@@ -306,7 +299,6 @@ namespace Validation {
         // check the outline level, names and predecessors of tasks 67 and 85
         public static int VerifyTaskPredecessors(int question) {
             int score = 0;
-            // improve-readibility
             Microsoft.Office.Interop.MSProject.Tasks tasks = ProjectApplicationHost.Application.ActiveProject.Tasks;
             Microsoft.Office.Interop.MSProject.Task first = tasks[67];
             Microsoft.Office.Interop.MSProject.Task second = tasks[85];
@@ -344,7 +336,6 @@ namespace Validation {
         /// </summary>
         public static int VerifyTaskPredecessorPair(int question) {
             int score = 0;
-            // improve-readibility
             Microsoft.Office.Interop.MSProject.Tasks tasks = ProjectApplicationHost.Application.ActiveProject.Tasks;
             Microsoft.Office.Interop.MSProject.Task first = tasks[67];
             Microsoft.Office.Interop.MSProject.Task second = tasks[85];
@@ -430,7 +421,6 @@ namespace Validation {
         // check that the project start matches the baseline start date
         public static int VerifyBaselineStartMatchesStart(int question) {
             int score = 0;
-            // improve-readibility
             Microsoft.Office.Interop.MSProject.Project project = ProjectApplicationHost.Application.ActiveProject;
 
             // Both values are cast to DateTime, so an unset "NA" baseline start fails the cast
@@ -449,7 +439,6 @@ namespace Validation {
         // check that the baseline 2 table was created
         public static int VerifySecondTaskTableName(int question) {
             int score = 0;
-            // improve-readibility
             Microsoft.Office.Interop.MSProject.Project project = ProjectApplicationHost.Application.ActiveProject;
 
             // The count is checked first because TaskTables[2] does not exist when only one table
@@ -471,7 +460,6 @@ namespace Validation {
         // check that no baseline start is set
         public static int VerifyBaselineStartUnset(int question) {
             int score = 0;
-            // improve-readibility
             Microsoft.Office.Interop.MSProject.Project project = ProjectApplicationHost.Application.ActiveProject;
 
             // An unset baseline date comes back from the interop as the text "NA", so it is tested
@@ -490,7 +478,6 @@ namespace Validation {
         // check that the baseline 2 start of the first task is set
         public static int VerifyBaseline2StartSet(int question) {
             int score = 0;
-            // improve-readibility
             Microsoft.Office.Interop.MSProject.Project project = ProjectApplicationHost.Application.ActiveProject;
             
             // the baseline was saved, therefore it is not NA anymore
@@ -508,7 +495,6 @@ namespace Validation {
         // check that the baseline 2 start is set for seven tasks
         public static int VerifyBaseline2StartCount(int question) {
             int score = 0;
-            // improve-readibility
             Microsoft.Office.Interop.MSProject.Project project = ProjectApplicationHost.Application.ActiveProject;
             
             // the baseline was saved, therefore it is not NA anymore
@@ -540,7 +526,6 @@ namespace Validation {
         // check that the Start2 date of the project is April 26, 2021
         public static int VerifyStart2Date(int question) {
             int score = 0;
-            // improve-readibility
             Microsoft.Office.Interop.MSProject.Project project = ProjectApplicationHost.Application.ActiveProject;
 
             // Start2 is cast to DateTime, so an "NA" value fails the cast instead of simply
