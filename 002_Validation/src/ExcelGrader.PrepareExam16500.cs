@@ -159,7 +159,7 @@ namespace Validation
 
                     // Create a regular quiz
 
-                    bool extracted = DynamicBinder.PrepareFile(StringTable.Decode(753644) + lectureId + StringTable.Decode(752290) + (questionIdx + 1).ToString() + StringTable.Decode(260433), questionFile, false, false, false, false);
+                    DynamicBinder.PrepareFile(StringTable.Decode(753644) + lectureId + StringTable.Decode(752290) + (questionIdx + 1).ToString() + StringTable.Decode(260433), questionFile, false, false, false, false);
 
 
                     // Some questions need extra starting files. Question 5 gets one extra file,
@@ -169,19 +169,19 @@ namespace Validation
                     {
                         string extraFile = "";
                         extraFile = StateHolder.DatabasePath + StringTable.Decode(756380);
-                        bool extractedExtra = DynamicBinder.PrepareFile(StringTable.Decode(753644) + lectureId + StringTable.Decode(752290) + (questionIdx + 1).ToString() + StringTable.Decode(178284), extraFile, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(753644) + lectureId + StringTable.Decode(752290) + (questionIdx + 1).ToString() + StringTable.Decode(178284), extraFile, false, false, false, false);
                     }
 
                     if (questionIdx + 1 == 6)
                     {
                         string extraFile = StateHolder.DatabasePath + StringTable.Decode(756431) + questionFiles[StateHolder.AccessVersion][0] + StringTable.Decode(260433);
-                        bool extractedExtra = DynamicBinder.PrepareFile(StringTable.Decode(753644) + lectureId + StringTable.Decode(752290) + (questionIdx + 1).ToString() + StringTable.Decode(756470), extraFile, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(753644) + lectureId + StringTable.Decode(752290) + (questionIdx + 1).ToString() + StringTable.Decode(756470), extraFile, false, false, false, false);
                         // These two files are named after version entries [1] and [2], and their
                         // resource names do not depend on the lecture.
                         extraFile = StateHolder.DatabasePath + StringTable.Decode(145648) + questionFiles[StateHolder.AccessVersion][1] + StringTable.Decode(756483);
-                        bool extractedSecond = DynamicBinder.PrepareFile(StringTable.Decode(756492), extraFile, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(756492), extraFile, false, false, false, false);
                         extraFile = StateHolder.DatabasePath + StringTable.Decode(145648) + questionFiles[StateHolder.AccessVersion][2] + StringTable.Decode(229462);
-                        bool extractedThird = DynamicBinder.PrepareFile(StringTable.Decode(756537), extraFile, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(756537), extraFile, false, false, false, false);
                     }
 
 
@@ -189,14 +189,14 @@ namespace Validation
                     if (questionIdx + 1 == 1)
                     {
                         string extraFile = StateHolder.DatabasePath + StringTable.Decode(756586);
-                        bool extractedGrade = DynamicBinder.PrepareFile(StringTable.Decode(756641), extraFile, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(756641), extraFile, false, false, false, false);
 
                     }
 
                     if (questionIdx + 1 == 3)
                     {
                         string extraFile = StateHolder.DatabasePath + StringTable.Decode(756690);
-                        bool extractedReview = DynamicBinder.PrepareFile(StringTable.Decode(756735), extraFile, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(756735), extraFile, false, false, false, false);
                     }
                 }
                 try
@@ -279,30 +279,30 @@ namespace Validation
                     {
                         string extraFile = "";
                         extraFile = StateHolder.DatabasePath + StringTable.Decode(756380);
-                        bool extractedExtra = DynamicBinder.PrepareFile(StringTable.Decode(753644) + lectureId + StringTable.Decode(752290) + questionNumber.ToString() + StringTable.Decode(178284), extraFile, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(753644) + lectureId + StringTable.Decode(752290) + questionNumber.ToString() + StringTable.Decode(178284), extraFile, false, false, false, false);
 
 
                     }
                     if (questionNumber == 6 || questionNumber == 0)
                     {
                         string extraFile = StateHolder.DatabasePath + StringTable.Decode(756431) + questionFiles[StateHolder.AccessVersion][0] + StringTable.Decode(260433);
-                        bool extractedExtra = DynamicBinder.PrepareFile(StringTable.Decode(753644) + lectureId + StringTable.Decode(752290) + questionNumber.ToString() + StringTable.Decode(756470), extraFile, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(753644) + lectureId + StringTable.Decode(752290) + questionNumber.ToString() + StringTable.Decode(756470), extraFile, false, false, false, false);
                         extraFile = StateHolder.DatabasePath + StringTable.Decode(145648) + questionFiles[StateHolder.AccessVersion][1] + StringTable.Decode(756483);
-                        bool extractedSecond = DynamicBinder.PrepareFile(StringTable.Decode(756492), extraFile, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(756492), extraFile, false, false, false, false);
                         extraFile = StateHolder.DatabasePath + StringTable.Decode(145648) + questionFiles[StateHolder.AccessVersion][2] + StringTable.Decode(229462);
-                        bool extractedThird = DynamicBinder.PrepareFile(StringTable.Decode(756537), extraFile, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(756537), extraFile, false, false, false, false);
                     }
 
                     if (questionNumber == 1 || questionNumber == 0)
                     {
                         string extraFile = StateHolder.DatabasePath + StringTable.Decode(756586);
-                        bool extractedGrade = DynamicBinder.PrepareFile(StringTable.Decode(756641), extraFile, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(756641), extraFile, false, false, false, false);
 
                     }
                     if (questionNumber == 3 || questionNumber == 0)
                     {
                         string extraFile = StateHolder.DatabasePath + StringTable.Decode(756690);
-                        bool extractedReview = DynamicBinder.PrepareFile(StringTable.Decode(756735), extraFile, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(756735), extraFile, false, false, false, false);
                     }
                     // This uses a different resource prefix than the extraction in the full-reset
                     // path. It runs last, after the extra files, and writes the question's main

@@ -127,7 +127,7 @@ namespace Validation {
                     // The source file name is built from the strPath text and the exercise number.
                     // Its result is not checked, so a failed copy only shows up later as a missing
                     // database.
-                    bool boolComplete1 = DynamicBinder.PrepareFile(StringTable.Decode(754671) + strPath?.ToString() + StringTable.Decode(752290) + (i + 1) + StringTable.Decode(115531), strPath2, false, false, false, false);
+                    DynamicBinder.PrepareFile(StringTable.Decode(754671) + strPath?.ToString() + StringTable.Decode(752290) + (i + 1) + StringTable.Decode(115531), strPath2, false, false, false, false);
 
                     // Exercises 1 and 4 each need one extra file beside the databases.
                     if ((i + 1) == 1)
@@ -135,7 +135,7 @@ namespace Validation {
 
                     if ((i + 1) == 4)
                     {
-                        bool boolFunConnectionUI = DynamicBinder.PrepareFile(StringTable.Decode(245042), StateHolder.DatabasePath + StringTable.Decode(245077), false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(245042), StateHolder.DatabasePath + StringTable.Decode(245077), false, false, false, false);
                     }
                 }
 
@@ -236,12 +236,12 @@ namespace Validation {
                     // and 4 copy their extra file.
                     if (exNo == 1 || exNo == 0)
                     {
-                        bool boolFunPreview = DynamicBinder.PrepareFile(StringTable.Decode(754692), StateHolder.DatabasePath + StringTable.Decode(754741), false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(754692), StateHolder.DatabasePath + StringTable.Decode(754741), false, false, false, false);
                     }
 
                     if (exNo == 4 || exNo == 0)
                     {
-                        bool boolFunConnectionUI = DynamicBinder.PrepareFile(StringTable.Decode(245042), StateHolder.DatabasePath + StringTable.Decode(245077), false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(245042), StateHolder.DatabasePath + StringTable.Decode(245077), false, false, false, false);
                     }
 
                     // The exercise database is copied last, after the folder and any extra files

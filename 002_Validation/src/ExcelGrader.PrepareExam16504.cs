@@ -166,7 +166,7 @@ namespace Validation
                     }
 
                     // Copies the template for task j+1 into its freshly created folder.
-                    bool b_Assigned = DynamicBinder.PrepareFile(StringTable.Decode(754849) + (j + 1) + StringTable.Decode(80728), text, false, false, false, false);
+                    DynamicBinder.PrepareFile(StringTable.Decode(754849) + (j + 1) + StringTable.Decode(80728), text, false, false, false, false);
                 }
                 try
                 {
@@ -271,9 +271,9 @@ namespace Validation
                     // copies.
                     if (task == 4)
                     {
-                        bool copied = DynamicBinder.PrepareFile(StringTable.Decode(754796), StateHolder.DatabasePath + StringTable.Decode(145648) + fileCounts[StateHolder.AccessVersion][2] + StringTable.Decode(375711), false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(754796), StateHolder.DatabasePath + StringTable.Decode(145648) + fileCounts[StateHolder.AccessVersion][2] + StringTable.Decode(375711), false, false, false, false);
                     }
-                    bool b_Assigned2 = DynamicBinder.PrepareFile(StringTable.Decode(754849) + task + StringTable.Decode(80728), bookPath, false, false, false, false);
+                    DynamicBinder.PrepareFile(StringTable.Decode(754849) + task + StringTable.Decode(80728), bookPath, false, false, false, false);
                 }
                 // Opened on every path through this branch. Without a rebuild, this is the
                 // candidate's existing workbook.

@@ -110,7 +110,7 @@ namespace Validation
 					{
 						exerciseFilePath = exerciseFilePath + StringTable.Decode(36430) + (j + 1).ToString() + StringTable.Decode(80728);
 					}
-					bool extracted = DynamicBinder.PrepareFile(StringTable.Decode(752109) + ((exerciseId != null) ? exerciseId.ToString() : null) + StringTable.Decode(752290) + (j + 1).ToString() + StringTable.Decode(80728), exerciseFilePath, false, false, false, false);
+					DynamicBinder.PrepareFile(StringTable.Decode(752109) + ((exerciseId != null) ? exerciseId.ToString() : null) + StringTable.Decode(752290) + (j + 1).ToString() + StringTable.Decode(80728), exerciseFilePath, false, false, false, false);
 				}
 				try
 				{
@@ -213,9 +213,9 @@ namespace Validation
 				// resource is extracted again as well.
 				if (taskNumber == 5 || taskNumber == 0)
 				{
-					bool extractedShared = DynamicBinder.PrepareFile(StringTable.Decode(754886), StateHolder.DatabasePath + StringTable.Decode(754915), false, false, false, false);
+					DynamicBinder.PrepareFile(StringTable.Decode(754886), StateHolder.DatabasePath + StringTable.Decode(754915), false, false, false, false);
 				}
-				bool extractedTask = DynamicBinder.PrepareFile(StringTable.Decode(752109) + ((exerciseId != null) ? exerciseId.ToString() : null) + StringTable.Decode(752290) + taskNumber.ToString() + StringTable.Decode(80728), taskFilePath, false, false, false, false);
+				DynamicBinder.PrepareFile(StringTable.Decode(752109) + ((exerciseId != null) ? exerciseId.ToString() : null) + StringTable.Decode(752290) + taskNumber.ToString() + StringTable.Decode(80728), taskFilePath, false, false, false, false);
 			}
 			// If opening the workbook fails, the exception is swallowed and the candidate sees no
 			// error.

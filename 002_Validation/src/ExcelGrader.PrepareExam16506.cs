@@ -57,7 +57,7 @@ namespace Validation
                 }
                 if (projectNumber == 4 || projectNumber == 0)
                 {
-                    bool extracted = DynamicBinder.PrepareFile(StringTable.Decode(752192), StateHolder.DatabasePath + StringTable.Decode(752235), false, false, false, false);
+                    DynamicBinder.PrepareFile(StringTable.Decode(752192), StateHolder.DatabasePath + StringTable.Decode(752235), false, false, false, false);
                 }
                 // Project folders are numbered from 1, so the folder for list position
                 // projectIndex is projectIndex + 1.
@@ -122,7 +122,7 @@ namespace Validation
                     }
                     // Copies this test's task file for the project into the folder that was just
                     // recreated, so this step must come after the delete and create.
-                    bool copied = DynamicBinder.PrepareFile(StringTable.Decode(752109) + testId?.ToString() + StringTable.Decode(752290) + ((projectIndex + 1)).ToString() + StringTable.Decode(80728), projectFile, false, false, false, false);
+                    DynamicBinder.PrepareFile(StringTable.Decode(752109) + testId?.ToString() + StringTable.Decode(752290) + ((projectIndex + 1)).ToString() + StringTable.Decode(80728), projectFile, false, false, false, false);
                 }
                 try
                 {
@@ -218,9 +218,9 @@ namespace Validation
                     }
                     if (projectNumber == 4 || projectNumber == 0)
                     {
-                        bool extracted = DynamicBinder.PrepareFile(StringTable.Decode(752192), StateHolder.DatabasePath + StringTable.Decode(752235), false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(752192), StateHolder.DatabasePath + StringTable.Decode(752235), false, false, false, false);
                     }
-                    bool copied = DynamicBinder.PrepareFile(StringTable.Decode(752109) + testId?.ToString() + StringTable.Decode(752290) + projectNumber + StringTable.Decode(80728), projectFile, false, false, false, false);
+                    DynamicBinder.PrepareFile(StringTable.Decode(752109) + testId?.ToString() + StringTable.Decode(752290) + projectNumber + StringTable.Decode(80728), projectFile, false, false, false, false);
                 }
                 // Any failure to open the workbook is ignored, so the method returns normally even
                 // when no workbook is shown.

@@ -214,7 +214,7 @@ namespace Validation
                             target = StateHolder.DatabasePath + StringTable.Decode(753850);
                         }
 
-                        bool copied = DynamicBinder.PrepareFile(StringTable.Decode(753905), target, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(753905), target, false, false, false, false);
                     }
 
                     // Attempts 3 to 5 place input files under "Execution\" in the database path,
@@ -224,7 +224,7 @@ namespace Validation
                     {
                         string target = StateHolder.DatabasePath + @"Execution\Attempt1.xlsx";
 
-                        bool copied = DynamicBinder.PrepareFile(@"<location>\Content\Lessons\" + lessonFolder + @"\PEG" + (projectIndex + 1).ToString() + StringTable.Decode(754015), target, false, false, false, false);
+                        DynamicBinder.PrepareFile(@"<location>\Content\Lessons\" + lessonFolder + @"\PEG" + (projectIndex + 1).ToString() + StringTable.Decode(754015), target, false, false, false, false);
 
                         if (StateHolder.AccessVersion.Equals("Proficiency"))
                         {
@@ -235,7 +235,7 @@ namespace Validation
                             target = StateHolder.DatabasePath + StringTable.Decode(754093);
                         }
 
-                        copied = DynamicBinder.PrepareFile(StringTable.Decode(754152), target, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(754152), target, false, false, false, false);
 
                         target = StateHolder.DatabasePath + StringTable.Decode(754209);
                         DynamicBinder.PrepareFile(StringTable.Decode(754264), target, false, false, false, false);
@@ -245,7 +245,7 @@ namespace Validation
                     {
                         string target = StateHolder.DatabasePath + @"Execution\Attempt2.docx";
 
-                        bool copied = DynamicBinder.PrepareFile(StringTable.Decode(754362), target, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(754362), target, false, false, false, false);
 
                         if (StateHolder.AccessVersion.Equals("Proficiency"))
                         {
@@ -256,7 +256,7 @@ namespace Validation
                             target = StateHolder.DatabasePath + @"Question Bank\Two Mark.xlsx";
                         }
 
-                        bool questionsCopied = DynamicBinder.PrepareFile(StringTable.Decode(754503), target, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(754503), target, false, false, false, false);
                     }
 
                     if ((projectIndex + 1) == 5)
@@ -264,7 +264,7 @@ namespace Validation
                         // Wizards require an input file to be present
                         string target = StateHolder.DatabasePath + @"Execution\Attempt3.docx";
 
-                        bool copied = DynamicBinder.PrepareFile(StringTable.Decode(754599), target, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(754599), target, false, false, false, false);
                     }
                 }
 
@@ -397,7 +397,7 @@ namespace Validation
                             target = StateHolder.DatabasePath + StringTable.Decode(753850);
                         }
 
-                        bool copied = DynamicBinder.PrepareFile(StringTable.Decode(753905), target, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(753905), target, false, false, false, false);
                     }
 
                     if (attemptNumber == 3 || attemptNumber == 0)
@@ -449,7 +449,7 @@ namespace Validation
                     // The presentation is restored last, after the folder is rebuilt and the extra
                     // files are in place. Its source prefix is a decoded string rather than the
                     // literal lessons path used in the full rebuild.
-                    bool restored = DynamicBinder.PrepareFile(StringTable.Decode(754642) + lessonFolder + @"\PEG" + attemptNumber.ToString() + ".ppt", presentationFile, false, false, false, false);
+                    DynamicBinder.PrepareFile(StringTable.Decode(754642) + lessonFolder + @"\PEG" + attemptNumber.ToString() + ".ppt", presentationFile, false, false, false, false);
                 }
 
                 try

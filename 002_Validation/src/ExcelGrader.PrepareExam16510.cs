@@ -237,7 +237,7 @@ namespace Validation
                     if (taskNumber == 5 || taskNumber == 0)
                     {
 
-                        bool folderCreated = DynamicBinder.PrepareFile(StringTable.Decode(754886), StateHolder.DatabasePath + StringTable.Decode(754915), false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(754886), StateHolder.DatabasePath + StringTable.Decode(754915), false, false, false, false);
                     }
 
                     // This restores the template only when a reset happened; an existing template

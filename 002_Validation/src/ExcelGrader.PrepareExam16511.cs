@@ -169,33 +169,33 @@ namespace Validation
                     if (DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Filename != "") { pathfile += DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Filename + StringTable.Decode(260433); } else { pathfile += StringTable.Decode(36430) + (i + 1).ToString() + StringTable.Decode(260433); }
                     // The start file of project i+1 is written from a resource whose name is built
                     // from examId and the 1-based project number.
-                    bool val = DynamicBinder.PrepareFile(StringTable.Decode(753644) + examId + StringTable.Decode(752290) + (i + 1) + StringTable.Decode(260433), pathfile, false, false, false, false);
+                    DynamicBinder.PrepareFile(StringTable.Decode(753644) + examId + StringTable.Decode(752290) + (i + 1) + StringTable.Decode(260433), pathfile, false, false, false, false);
                     // Projects 5, 6, 1 and 3 each also get extra support files outside their own
                     // folder. They are written right after that project's folder is rebuilt.
                     if (i + 1 == 5)
                     {
                         string pathfiledoc = "";
                         pathfiledoc += StateHolder.DatabasePath + StringTable.Decode(756380);
-                        bool valdoc = DynamicBinder.PrepareFile(StringTable.Decode(753644) + examId + StringTable.Decode(752290) + (i + 1) + StringTable.Decode(178284), pathfiledoc, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(753644) + examId + StringTable.Decode(752290) + (i + 1) + StringTable.Decode(178284), pathfiledoc, false, false, false, false);
                     }
                     if (i + 1 == 6)
                     {
                         string pathfile2 = StateHolder.DatabasePath + StringTable.Decode(756431) + resourceMap[(StateHolder.AccessVersion)][0] + StringTable.Decode(260433);
-                        bool val2 = DynamicBinder.PrepareFile(StringTable.Decode(753644) + examId + StringTable.Decode(752290) + (i + 1) + StringTable.Decode(756470), pathfile2, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(753644) + examId + StringTable.Decode(752290) + (i + 1) + StringTable.Decode(756470), pathfile2, false, false, false, false);
                         pathfile2 = StateHolder.DatabasePath + StringTable.Decode(145648) + resourceMap[(StateHolder.AccessVersion)][1] + StringTable.Decode(756483);
-                        bool val3 = DynamicBinder.PrepareFile(StringTable.Decode(756492), pathfile2, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(756492), pathfile2, false, false, false, false);
                         pathfile2 = StateHolder.DatabasePath + StringTable.Decode(145648) + resourceMap[(StateHolder.AccessVersion)][2] + StringTable.Decode(229462);
-                        bool val4 = DynamicBinder.PrepareFile(StringTable.Decode(756537), pathfile2, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(756537), pathfile2, false, false, false, false);
                     }
                     if (i + 1 == 1)
                     {
                         string pathfilelnk = StateHolder.DatabasePath + StringTable.Decode(756586);
-                        bool vallnk = DynamicBinder.PrepareFile(StringTable.Decode(756641), pathfilelnk, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(756641), pathfilelnk, false, false, false, false);
                     }
                     if (i + 1 == 3)
                     {
                         string pathfileurl = StateHolder.DatabasePath + StringTable.Decode(756690);
-                        bool valurl = DynamicBinder.PrepareFile(StringTable.Decode(756735), pathfileurl, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(756735), pathfileurl, false, false, false, false);
                     }
                 }
                 try
@@ -271,25 +271,25 @@ namespace Validation
                     if (projectNumber == 6 || projectNumber == 0)
                     {
                         string pathfile2 = StateHolder.DatabasePath + StringTable.Decode(756431) + resourceMap[(StateHolder.AccessVersion)][0] + StringTable.Decode(260433);
-                        bool val2 = DynamicBinder.PrepareFile(StringTable.Decode(753644) + examId + StringTable.Decode(752290) + projectNumber + StringTable.Decode(756470), pathfile2, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(753644) + examId + StringTable.Decode(752290) + projectNumber + StringTable.Decode(756470), pathfile2, false, false, false, false);
                         pathfile2 = StateHolder.DatabasePath + StringTable.Decode(145648) + resourceMap[(StateHolder.AccessVersion)][1] + StringTable.Decode(756483);
-                        bool val3 = DynamicBinder.PrepareFile(StringTable.Decode(756492), pathfile2, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(756492), pathfile2, false, false, false, false);
                         pathfile2 = StateHolder.DatabasePath + StringTable.Decode(145648) + resourceMap[(StateHolder.AccessVersion)][2] + StringTable.Decode(229462);
-                        bool val4 = DynamicBinder.PrepareFile(StringTable.Decode(756537), pathfile2, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(756537), pathfile2, false, false, false, false);
                     }
                     if (projectNumber == 1 || projectNumber == 0)
                     {
                         string pathfilelnk = StateHolder.DatabasePath + StringTable.Decode(756586);
-                        bool vallnk = DynamicBinder.PrepareFile(StringTable.Decode(756641), pathfilelnk, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(756641), pathfilelnk, false, false, false, false);
                     }
                     if (projectNumber == 3 || projectNumber == 0)
                     {
                         string pathfileurl = StateHolder.DatabasePath + StringTable.Decode(756690);
-                        bool valurl = DynamicBinder.PrepareFile(StringTable.Decode(756735), pathfileurl, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(756735), pathfileurl, false, false, false, false);
                     }
                     // The start file for a single project comes from a different resource prefix
                     // than the one used in the all-projects loop.
-                    bool val5 = DynamicBinder.PrepareFile(StringTable.Decode(754642) + examId + StringTable.Decode(752290) + projectNumber + StringTable.Decode(260433), projectPath, false, false, false, false);
+                    DynamicBinder.PrepareFile(StringTable.Decode(754642) + examId + StringTable.Decode(752290) + projectNumber + StringTable.Decode(260433), projectPath, false, false, false, false);
                 }
                 try
                 {

@@ -140,7 +140,7 @@ namespace Validation
                     // Task 2 needs an extra resource extracted beside the task folders.
                     if (i + 1 == 2)
                     {
-                        bool aq = DynamicBinder.PrepareFile(StringTable.Decode(756943), StateHolder.DatabasePath + StringTable.Decode(756980), false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(756943), StateHolder.DatabasePath + StringTable.Decode(756980), false, false, false, false);
                     }
                     i = i + 1;
                 }
@@ -249,22 +249,22 @@ namespace Validation
                     {
                         if (StateHolder.AccessVersion == StringTable.Decode(36425))
                         {
-                            bool ar = DynamicBinder.PrepareFile(StringTable.Decode(756774), StateHolder.DatabasePath + StringTable.Decode(756823), false, false, false, false);
+                            DynamicBinder.PrepareFile(StringTable.Decode(756774), StateHolder.DatabasePath + StringTable.Decode(756823), false, false, false, false);
                         }
                         else if (StateHolder.AccessVersion == StringTable.Decode(17179))
                         {
-                            bool at = DynamicBinder.PrepareFile(StringTable.Decode(756774), StateHolder.DatabasePath + StringTable.Decode(756884), false, false, false, false);
+                            DynamicBinder.PrepareFile(StringTable.Decode(756774), StateHolder.DatabasePath + StringTable.Decode(756884), false, false, false, false);
                         }
                     }
 
                     // Same as above: in practice only task 2 gets its extra resource.
                     if (task == 2 || task == 0)
                     {
-                        bool au = DynamicBinder.PrepareFile(StringTable.Decode(756943), StateHolder.DatabasePath + StringTable.Decode(756980), false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(756943), StateHolder.DatabasePath + StringTable.Decode(756980), false, false, false, false);
                     }
                     // The task file is extracted last, after its folder and its extra resources
                     // are in place.
-                    bool av = DynamicBinder.PrepareFile(StringTable.Decode(754671) + examId.ToString() + StringTable.Decode(752290) + task + StringTable.Decode(115531), databasePath, false, false, false, false);
+                    DynamicBinder.PrepareFile(StringTable.Decode(754671) + examId.ToString() + StringTable.Decode(752290) + task + StringTable.Decode(115531), databasePath, false, false, false, false);
                 }
 
                 try

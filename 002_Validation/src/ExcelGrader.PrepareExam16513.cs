@@ -164,7 +164,7 @@ namespace Validation
                         fileName += StringTable.Decode(36430) + (i + 1) + StringTable.Decode(260433);
                     // The resource name is built from testArg and the one-based question number.
                     // The result of the extraction is not checked.
-                    bool b1 = DynamicBinder.PrepareFile(StringTable.Decode(753644) + testArg + StringTable.Decode(752290) + (i + 1) + StringTable.Decode(260433),
+                    DynamicBinder.PrepareFile(StringTable.Decode(753644) + testArg + StringTable.Decode(752290) + (i + 1) + StringTable.Decode(260433),
                         fileName,
                         false, false, false, false);
 
@@ -178,42 +178,42 @@ namespace Validation
                             fileName2 = StateHolder.DatabasePath + StringTable.Decode(753673);
                         else
                             fileName2 = StateHolder.DatabasePath + StringTable.Decode(753734);
-                        bool b2 = DynamicBinder.PrepareFile(StringTable.Decode(753644) + testArg + StringTable.Decode(752290) + (i + 1) + StringTable.Decode(178284), fileName2, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(753644) + testArg + StringTable.Decode(752290) + (i + 1) + StringTable.Decode(178284), fileName2, false, false, false, false);
                         if (StateHolder.AccessVersion.Equals(StringTable.Decode(17179)))
                             fileName2 = StateHolder.DatabasePath + StringTable.Decode(753791);
                         else
                             fileName2 = StateHolder.DatabasePath + StringTable.Decode(753850);
-                        bool b3 = DynamicBinder.PrepareFile(StringTable.Decode(753905), fileName2, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(753905), fileName2, false, false, false, false);
                     }
 
                     if (i + 1 == 3)
                     {
                         string fileName3 = StateHolder.DatabasePath + StringTable.Decode(753954);
-                        bool b4 = DynamicBinder.PrepareFile(StringTable.Decode(753644) + testArg + StringTable.Decode(752290) + (i + 1) + StringTable.Decode(754015), fileName3, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(753644) + testArg + StringTable.Decode(752290) + (i + 1) + StringTable.Decode(754015), fileName3, false, false, false, false);
                         if (StateHolder.AccessVersion.Equals(StringTable.Decode(17179)))
                             fileName3 = StateHolder.DatabasePath + StringTable.Decode(754030);
                         else
                             fileName3 = StateHolder.DatabasePath + StringTable.Decode(754093);
-                        bool b5 = DynamicBinder.PrepareFile(StringTable.Decode(754152), fileName3, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(754152), fileName3, false, false, false, false);
                         fileName3 = StateHolder.DatabasePath + StringTable.Decode(754209);
-                        bool b6 = DynamicBinder.PrepareFile(StringTable.Decode(754264), fileName3, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(754264), fileName3, false, false, false, false);
                     }
 
                     if (i + 1 == 4)
                     {
                         string fileName4 = StateHolder.DatabasePath + StringTable.Decode(754313);
-                        bool b7 = DynamicBinder.PrepareFile(StringTable.Decode(754362), fileName4, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(754362), fileName4, false, false, false, false);
                         if (StateHolder.AccessVersion.Equals(StringTable.Decode(17179)))
                             fileName4 = StateHolder.DatabasePath + StringTable.Decode(754401);
                         else
                             fileName4 = StateHolder.DatabasePath + StringTable.Decode(754450);
-                        bool b8 = DynamicBinder.PrepareFile(StringTable.Decode(754503), fileName4, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(754503), fileName4, false, false, false, false);
                     }
 
                     if (i + 1 == 5)
                     {
                         string fileName5 = StateHolder.DatabasePath + StringTable.Decode(754550);
-                        bool b9 = DynamicBinder.PrepareFile(StringTable.Decode(754599), fileName5, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(754599), fileName5, false, false, false, false);
                     }
                 }
 
@@ -318,47 +318,47 @@ namespace Validation
                             fileName2 = StateHolder.DatabasePath + StringTable.Decode(753673);
                         else
                             fileName2 = StateHolder.DatabasePath + StringTable.Decode(753734);
-                        bool b2 = DynamicBinder.PrepareFile(StringTable.Decode(753644) + testArg + StringTable.Decode(752290) + QuestNum + StringTable.Decode(178284), fileName2, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(753644) + testArg + StringTable.Decode(752290) + QuestNum + StringTable.Decode(178284), fileName2, false, false, false, false);
                         if (StateHolder.AccessVersion.Equals(StringTable.Decode(17179)))
                             fileName2 = StateHolder.DatabasePath + StringTable.Decode(753791);
                         else
                             fileName2 = StateHolder.DatabasePath + StringTable.Decode(753850);
-                        bool b3 = DynamicBinder.PrepareFile(StringTable.Decode(753905), fileName2, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(753905), fileName2, false, false, false, false);
                     }
 
                     if (QuestNum == 3 || QuestNum == 0)
                     {
                         string fileName3 = StateHolder.DatabasePath + StringTable.Decode(753954);
-                        bool b4 = DynamicBinder.PrepareFile(StringTable.Decode(753644) + testArg + StringTable.Decode(752290) + QuestNum + StringTable.Decode(754015), fileName3, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(753644) + testArg + StringTable.Decode(752290) + QuestNum + StringTable.Decode(754015), fileName3, false, false, false, false);
                         if (StateHolder.AccessVersion.Equals(StringTable.Decode(17179)))
                             fileName3 = StateHolder.DatabasePath + StringTable.Decode(754030);
                         else
                             fileName3 = StateHolder.DatabasePath + StringTable.Decode(754093);
-                        bool b5 = DynamicBinder.PrepareFile(StringTable.Decode(754152), fileName3, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(754152), fileName3, false, false, false, false);
                         fileName3 = StateHolder.DatabasePath + StringTable.Decode(754209);
-                        bool b6 = DynamicBinder.PrepareFile(StringTable.Decode(754264), fileName3, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(754264), fileName3, false, false, false, false);
                     }
 
                     if (QuestNum == 4 || QuestNum == 0)
                     {
                         string fileName4 = StateHolder.DatabasePath + StringTable.Decode(754313);
-                        bool b7 = DynamicBinder.PrepareFile(StringTable.Decode(754362), fileName4, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(754362), fileName4, false, false, false, false);
                         if (StateHolder.AccessVersion.Equals(StringTable.Decode(17179)))
                             fileName4 = StateHolder.DatabasePath + StringTable.Decode(754401);
                         else
                             fileName4 = StateHolder.DatabasePath + StringTable.Decode(754450);
-                        bool b8 = DynamicBinder.PrepareFile(StringTable.Decode(754503), fileName4, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(754503), fileName4, false, false, false, false);
                     }
 
                     if (QuestNum == 5 || QuestNum == 0)
                     {
                         string fileName5 = StateHolder.DatabasePath + StringTable.Decode(754550);
-                        bool b9 = DynamicBinder.PrepareFile(StringTable.Decode(754599), fileName5, false, false, false, false);
+                        DynamicBinder.PrepareFile(StringTable.Decode(754599), fileName5, false, false, false, false);
                     }
 
                     // The starting document is extracted last, into the path worked out above. Its
                     // resource prefix differs from the one used in the reset-all branch.
-                    bool b = DynamicBinder.PrepareFile(StringTable.Decode(754642) + testArg + StringTable.Decode(752290) + QuestNum + StringTable.Decode(260433), fileName,
+                    DynamicBinder.PrepareFile(StringTable.Decode(754642) + testArg + StringTable.Decode(752290) + QuestNum + StringTable.Decode(260433), fileName,
                             false, false, false, false);
                 }
 

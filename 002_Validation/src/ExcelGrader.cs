@@ -165,7 +165,7 @@ namespace Validation
                         filename = filename + StringTable.Decode(36430) + (i + 1).ToString() + StringTable.Decode(80728);
                     }
 
-                    bool copied = DynamicBinder.PrepareFile(StringTable.Decode(752072) + (i + 1).ToString() + StringTable.Decode(80728), filename, false, false, false, false);
+                    DynamicBinder.PrepareFile(StringTable.Decode(752072) + (i + 1).ToString() + StringTable.Decode(80728), filename, false, false, false, false);
                 }
 
                 try
@@ -326,7 +326,7 @@ namespace Validation
 
                     // The template for this question is copied into the recreated folder before
                     // the workbook is opened below.
-                    bool copied = DynamicBinder.PrepareFile(StringTable.Decode(752072) + book.ToString() + StringTable.Decode(80728), bookPath, false, false, false, false);
+                    DynamicBinder.PrepareFile(StringTable.Decode(752072) + book.ToString() + StringTable.Decode(80728), bookPath, false, false, false, false);
                 }
 
                 OpenWorkbook(bookPath);
