@@ -35,7 +35,7 @@ namespace Validation
                 }
             }
 
-            DirectoryInfo perm = System.IO.Directory.CreateDirectory(workFolder);
+            System.IO.Directory.CreateDirectory(workFolder);
             Int32 score = 0;
             string Messages="";
 

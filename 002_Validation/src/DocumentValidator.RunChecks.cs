@@ -38,13 +38,13 @@ namespace Validation
             // Directory.CreateDirectory below then succeeds even if the old folder is still there.
             try
             {
-                Boolean ev = MaintenanceRunner.DeleteFolder(workFolder, false);
+                MaintenanceRunner.DeleteFolder(workFolder, false);
             }
             catch
             {
                 try
                 {
-                    Boolean ex = MaintenanceRunner.DeleteFolder(workFolder, false);
+                    MaintenanceRunner.DeleteFolder(workFolder, false);
                 }
                 catch { }
             }
@@ -65,7 +65,7 @@ namespace Validation
             PowerPoint.Shape[] shapes = new PowerPoint.Shape[1];
             bool found = false;
             AuditSession cErrors = new AuditSession();
-            // bControlResult, cErrors, isAlternate's default and ev/ex are assigned but never read
+            // bControlResult, cErrors and isAlternate's default are assigned but never read
             // after this point in this method.
             bool[] bControlResult = new bool[7];
             string message = "";
@@ -979,7 +979,7 @@ namespace Validation
 
             if (System.IO.Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(260998)))
             {
-                Boolean cff_sil = MaintenanceRunner.DeleteFolder(StateHolder.DatabasePath + StringTable.Decode(260998), false);
+                MaintenanceRunner.DeleteFolder(StateHolder.DatabasePath + StringTable.Decode(260998), false);
             }
 
             // An aborted run scores zero, even though individual checks may already have been

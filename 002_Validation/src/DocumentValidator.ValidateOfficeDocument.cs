@@ -18,7 +18,7 @@ namespace Validation
                 try { var deleted = MaintenanceRunner.DeleteFolder(resultFolder, false); }
                 catch { }
             }
-            DirectoryInfo folderInfo = Directory.CreateDirectory(resultFolder);
+            Directory.CreateDirectory(resultFolder);
             int score = 0;
             string failures = "";
             bool isFirstState = false;

@@ -23,20 +23,20 @@ namespace Validation
             // CreateDirectory below then works whether or not the folder still exists.
             try
             {
-                var eb = MaintenanceRunner.DeleteFolder(workFolder, false);
+                MaintenanceRunner.DeleteFolder(workFolder, false);
             }
             catch
             {
                 try
                 {
-                    var ed = MaintenanceRunner.DeleteFolder(workFolder, false);
+                    MaintenanceRunner.DeleteFolder(workFolder, false);
                 }
                 catch
                 {
                 }
             }
 
-            var ef = Directory.CreateDirectory(workFolder);
+            Directory.CreateDirectory(workFolder);
             var score = 0;
             var index = 0;
             var mailCount = 0;

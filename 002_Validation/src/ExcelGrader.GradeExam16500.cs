@@ -554,7 +554,7 @@ namespace Validation
                                     // earlier run cannot satisfy the XML checks. A failure to
                                     // delete is ignored because CreateDirectory follows.
                                     try { Directory.Delete(ctempPath, true); } catch { }
-                                    DirectoryInfo di = Directory.CreateDirectory(ctempPath);
+                                    Directory.CreateDirectory(ctempPath);
                                     // The save runs again so the zip on disk reflects the current
                                     // state before it is extracted.
                                     presentation.Save();

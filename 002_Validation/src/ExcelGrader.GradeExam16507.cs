@@ -890,7 +890,7 @@ namespace Validation
 								Directory.Delete(extractFolder, true);
 							}
 							catch { }
-							DirectoryInfo createdDirectory = Directory.CreateDirectory(extractFolder);
+							Directory.CreateDirectory(extractFolder);
 							// Saves again so the file on disk, which is unzipped next, holds the
 							// current state of the presentation.
 							presentation.Save();

@@ -1012,7 +1012,7 @@ namespace Validation{
                                 }
                                 catch { }
 
-                                DirectoryInfo folderInfo = Directory.CreateDirectory(extractFolder);
+                                Directory.CreateDirectory(extractFolder);
 
                                 presentation.Save();
 

@@ -140,7 +140,7 @@ namespace Validation
                     // Alert about unsuccessful delete
                     if (System.IO.Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(753589) + (questionIdx + 1).ToString()))
                     {
-                        System.Windows.MessageBoxResult result = System.Windows.MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(753589) + (questionIdx + 1).ToString(), StateHolder.Texts[1], System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
+                        System.Windows.MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(753589) + (questionIdx + 1).ToString(), StateHolder.Texts[1], System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
                     }
                     try
                     {
@@ -265,7 +265,7 @@ namespace Validation
                     deleteTimer.Stop();
                     if (System.IO.Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(753589) + questionNumber.ToString()))
                     {
-                        System.Windows.MessageBoxResult result = System.Windows.MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(753589) + questionNumber.ToString(), StateHolder.Texts[1], System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
+                        System.Windows.MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(753589) + questionNumber.ToString(), StateHolder.Texts[1], System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
 
                     }
                     try

@@ -105,7 +105,7 @@ namespace Validation {
                     // into it anyway.
                     if (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(732088) + (i + 1)))
                     {
-                        MessageBoxResult csMESR = System.Windows.MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(732088) + (i + 1),
+                        System.Windows.MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(732088) + (i + 1),
                         StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
                     }
 
@@ -220,7 +220,7 @@ namespace Validation {
                         // limit.
                         if (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(732088) + exNo))
                         {
-                            MessageBoxResult csMESR = System.Windows.MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(732088) + exNo,
+                            System.Windows.MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(732088) + exNo,
                                                     StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
                         }
                     }

@@ -93,7 +93,7 @@ namespace Validation
 					}
 					try
 					{
-						DirectoryInfo directoryInfo = Directory.CreateDirectory(StateHolder.DatabasePath + StringTable.Decode(714103) + (j + 1).ToString());
+						Directory.CreateDirectory(StateHolder.DatabasePath + StringTable.Decode(714103) + (j + 1).ToString());
 					}
 					catch
 					{
@@ -188,7 +188,7 @@ namespace Validation
 				stopwatch2.Stop();
 				try
 				{
-					DirectoryInfo directoryInfo = Directory.CreateDirectory(StateHolder.DatabasePath + StringTable.Decode(714103) + taskNumber.ToString());
+					Directory.CreateDirectory(StateHolder.DatabasePath + StringTable.Decode(714103) + taskNumber.ToString());
 				}
 				catch
 				{

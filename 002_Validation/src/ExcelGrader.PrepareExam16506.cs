@@ -97,13 +97,13 @@ namespace Validation
                     // Preparation then carries on with the folder that is left.
                     if (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(714103) + ((projectIndex + 1)).ToString()))
                     {
-                        MessageBoxResult result = System.Windows.MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(714103) + ((projectIndex + 1)).ToString(), StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
+                        System.Windows.MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(714103) + ((projectIndex + 1)).ToString(), StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
                     }
                     // Errors here are ignored, so a folder that cannot be created only shows up
                     // later, when the copy below fails.
                     try
                     {
-                        DirectoryInfo createdDirectory = System.IO.Directory.CreateDirectory(StateHolder.DatabasePath + StringTable.Decode(714103) + ((projectIndex + 1)).ToString());
+                        System.IO.Directory.CreateDirectory(StateHolder.DatabasePath + StringTable.Decode(714103) + ((projectIndex + 1)).ToString());
                     }
                     catch
                     {
@@ -200,7 +200,7 @@ namespace Validation
                     }
                     try
                     {
-                        System.IO.DirectoryInfo createdDirectory = System.IO.Directory.CreateDirectory(StateHolder.DatabasePath + StringTable.Decode(714103) + projectNumber);
+                        System.IO.Directory.CreateDirectory(StateHolder.DatabasePath + StringTable.Decode(714103) + projectNumber);
                     }
                     catch
                     {

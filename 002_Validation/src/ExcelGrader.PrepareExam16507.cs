@@ -163,7 +163,7 @@ namespace Validation
                     // Create the attempt folder
                     try
                     {
-                        DirectoryInfo attemptFolder = Directory.CreateDirectory(StateHolder.DatabasePath + "Attempt" + (projectIndex + 1).ToString());
+                        Directory.CreateDirectory(StateHolder.DatabasePath + "Attempt" + (projectIndex + 1).ToString());
                     }
                     catch
                     {

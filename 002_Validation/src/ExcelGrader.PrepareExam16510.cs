@@ -100,7 +100,7 @@ namespace Validation
                     // then continues over the existing folder.
                     if (System.IO.Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(714103) + (projectIndex + 1).ToString()))
                     {
-                        MessageBoxResult deleteResult = MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(714103) + (projectIndex + 1).ToString(), StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Error);
+                        MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(714103) + (projectIndex + 1).ToString(), StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Error);
                     }
                     try
                     {
@@ -209,7 +209,7 @@ namespace Validation
 
                     try
                     {
-                        System.IO.DirectoryInfo directoryInfo = System.IO.Directory.CreateDirectory(StateHolder.DatabasePath + StringTable.Decode(714103) + taskNumber.ToString());
+                        System.IO.Directory.CreateDirectory(StateHolder.DatabasePath + StringTable.Decode(714103) + taskNumber.ToString());
                     }
                     catch
                     {

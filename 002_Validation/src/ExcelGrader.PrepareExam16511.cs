@@ -257,7 +257,7 @@ namespace Validation
                     stopwatch.Stop();
                     try
                     {
-                        DirectoryInfo directoryinfo = Directory.CreateDirectory(StateHolder.DatabasePath + StringTable.Decode(753589) + projectNumber.ToString());
+                        Directory.CreateDirectory(StateHolder.DatabasePath + StringTable.Decode(753589) + projectNumber.ToString());
                     }
                     catch { }
                     // projectNumber is never 0 in this branch, so only the check against the

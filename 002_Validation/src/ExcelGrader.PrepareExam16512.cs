@@ -97,13 +97,13 @@ namespace Validation
                     // failed, and preparation carries on over the old contents.
                     if (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(732088) + (i + 1)))
                     {
-                        MessageBoxResult result = MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(732088) + (i + 1), StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Error);
+                        MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(732088) + (i + 1), StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Error);
                     }
                     try
                     {
                         // This runs even when the delete failed. CreateDirectory does nothing for
                         // an existing folder, and any exception is swallowed.
-                        DirectoryInfo di = Directory.CreateDirectory(StateHolder.DatabasePath + StringTable.Decode(732088) + (i + 1));
+                        Directory.CreateDirectory(StateHolder.DatabasePath + StringTable.Decode(732088) + (i + 1));
                     } catch { }
 
                     string filePath = StateHolder.DatabasePath + StringTable.Decode(732088) + (i + 1) + StringTable.Decode(33990);
@@ -234,12 +234,12 @@ namespace Validation
                     stopWatch3.Stop();
                     if (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(732088) + task.ToString()))
                     {
-                        MessageBoxResult result = MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(732088) + task.ToString(), StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Error);
+                        MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(732088) + task.ToString(), StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Error);
                     }
 
                     try
                     {
-                        DirectoryInfo di = Directory.CreateDirectory(StateHolder.DatabasePath + StringTable.Decode(732088) + task.ToString());
+                        Directory.CreateDirectory(StateHolder.DatabasePath + StringTable.Decode(732088) + task.ToString());
                     } catch { }
 
                     // The == 0 checks cannot match here, since 0 only reaches this branch when

@@ -140,7 +140,7 @@ namespace Validation
                     // could not be removed, and the template is still copied over what remains.
                     if (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(714103) + (i + 1).ToString()))
                     {
-                        MessageBoxResult result = MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(714103) + (i + 1).ToString(), StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
+                        MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(714103) + (i + 1).ToString(), StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
                     }
 
                     try
@@ -278,7 +278,7 @@ namespace Validation
 
                         if (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(714103) + book.ToString()))
                         {
-                            MessageBoxResult result = MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(714103) + book.ToString(), StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
+                            MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(714103) + book.ToString(), StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
                         }
                     }
 
