@@ -448,7 +448,7 @@ namespace Validation
 
                 // Check 1328 is marked before any cell is read. Unlike the Word section, this
                 // block has no try/catch, so a COM error here propagates out of RunChecks.
-                Boolean cekle = WorkbookValidator.PrepareWorkbook(ref ActiveWorkbook);
+                WorkbookValidator.PrepareWorkbook(ref ActiveWorkbook);
 
                 MaintenanceRunner.MarkPassed(1328, true, false);
 
@@ -958,7 +958,7 @@ namespace Validation
                 {
                     try
                     {
-                        Boolean cfe_bloke_sil = MaintenanceRunner.CloseProcess(StringTable.Decode(260960));
+                        MaintenanceRunner.CloseProcess(StringTable.Decode(260960));
 
                     }
                     catch { }

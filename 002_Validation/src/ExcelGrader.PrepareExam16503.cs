@@ -33,8 +33,8 @@ namespace Validation {
             int moduleNum = 0;
             int exNo = 0;
             bool boolTest = false;
-            bool boolP = Int32.TryParse(strPath.ToString(), out moduleNum);
-            bool boolR = Int32.TryParse(moduleNumber.ToString(), out exNo);
+            Int32.TryParse(strPath.ToString(), out moduleNum);
+            Int32.TryParse(moduleNumber.ToString(), out exNo);
             // A value that fails to parse leaves boolTest false, so an existing work folder is
             // kept rather than rebuilt.
             Boolean.TryParse(test.ToString(), out boolTest);
@@ -43,8 +43,6 @@ namespace Validation {
 
             Stopwatch stopWatch = new Stopwatch();
             stopWatch.Start();
-
-            bool boolResult;
 
             // Quit can throw while Access is busy, so it is retried for up to 5 seconds. If it
             // never succeeds, execution continues with the old instance still assigned.
@@ -61,7 +59,7 @@ namespace Validation {
 
             // A fresh Access instance is always created here, even after the old one fails to
             // quit.
-            boolResult = MaintenanceRunner.CloseProcess(StringTable.Decode(114134));
+            MaintenanceRunner.CloseProcess(StringTable.Decode(114134));
 
             AccessApplication = (Application)Activator.CreateInstance(Type.GetTypeFromProgID(StringTable.Decode(227817), true));
 

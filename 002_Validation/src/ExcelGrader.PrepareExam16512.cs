@@ -52,7 +52,7 @@ namespace Validation
 
             // Any instance still alive after the quit loop is ended at process level, so a fresh
             // instance starts with no leftover locks on the work folders.
-            bool ba = MaintenanceRunner.CloseProcess(StringTable.Decode(114134));
+            MaintenanceRunner.CloseProcess(StringTable.Decode(114134));
             AccessApplication = (Microsoft.Office.Interop.Access.Application)Activator.CreateInstance(Type.GetTypeFromProgID(StringTable.Decode(227817), true));
 
             // A full reset is skipped when the entry has no project list. The else branch then
