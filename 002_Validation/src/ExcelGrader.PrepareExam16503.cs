@@ -25,15 +25,15 @@ using System.Diagnostics;
 namespace Validation {
     internal partial class ExcelGrader {
         /// <summary>
-        /// Resets and reopens Access exercises. strPath parses into moduleNum, which is never read
+        /// Resets and reopens Access exercises. examId parses into examNumber, which is never read
         /// here; its raw text is still spliced into the source file path. moduleNumber is the
         /// exercise number: 0 rebuilds every exercise, any other value handles only that one.
         /// </summary>
-        public void PrepareExam16503(object strPath, object moduleNumber, object test) {
-            int moduleNum = 0;
+        public void PrepareExam16503(object examId, object moduleNumber, object test) {
+            int examNumber = 0;
             int exNo = 0;
             bool boolTest = false;
-            Int32.TryParse(strPath.ToString(), out moduleNum);
+            Int32.TryParse(examId.ToString(), out examNumber);
             Int32.TryParse(moduleNumber.ToString(), out exNo);
             // A value that fails to parse leaves boolTest false, so an existing work folder is
             // kept rather than rebuilt.
@@ -115,17 +115,17 @@ namespace Validation {
 
                     // Work folders are numbered from 1, so project index i maps to folder i + 1. A
                     // blank Filename falls back to a fixed stem plus that number.
-                    string strPath2 = StateHolder.DatabasePath + StringTable.Decode(732088) + (i + 1) + StringTable.Decode(33990);
+                    string filePath = StateHolder.DatabasePath + StringTable.Decode(732088) + (i + 1) + StringTable.Decode(33990);
 
                     if (DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Filename != "")
-                        strPath2 = strPath2 + DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Filename + StringTable.Decode(115531);
+                        filePath = filePath + DynamicBinder.Entries[StateHolder.ResultIndex].Projects[i].Filename + StringTable.Decode(115531);
                     else
-                        strPath2 = strPath2 + StringTable.Decode(36430) + (i + 1) + StringTable.Decode(115531);
+                        filePath = filePath + StringTable.Decode(36430) + (i + 1) + StringTable.Decode(115531);
 
-                    // The source file name is built from the strPath text and the exercise number.
+                    // The source file name is built from the examId text and the exercise number.
                     // Its result is not checked, so a failed copy only shows up later as a missing
                     // database.
-                    DynamicBinder.PrepareFile(StringTable.Decode(754671) + strPath?.ToString() + StringTable.Decode(752290) + (i + 1) + StringTable.Decode(115531), strPath2, false, false, false, false);
+                    DynamicBinder.PrepareFile(StringTable.Decode(754671) + examId?.ToString() + StringTable.Decode(752290) + (i + 1) + StringTable.Decode(115531), filePath, false, false, false, false);
 
                     // Exercises 1 and 4 each need one extra file beside the databases.
                     if ((i + 1) == 1)
@@ -244,7 +244,7 @@ namespace Validation {
 
                     // The exercise database is copied last, after the folder and any extra files
                     // exist.
-                    DynamicBinder.PrepareFile(StringTable.Decode(754671) + strPath?.ToString() + StringTable.Decode(752290) + exNo + StringTable.Decode(115531), accessPath, false, false, false, false);
+                    DynamicBinder.PrepareFile(StringTable.Decode(754671) + examId?.ToString() + StringTable.Decode(752290) + exNo + StringTable.Decode(115531), accessPath, false, false, false, false);
                 }
                 
                 try
