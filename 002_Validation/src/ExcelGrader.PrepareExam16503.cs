@@ -29,15 +29,15 @@ namespace Validation {
         /// here; its raw text is still spliced into the source file path. moduleNumber is the
         /// exercise number: 0 rebuilds every exercise, any other value handles only that one.
         /// </summary>
-        public void PrepareExam16503(object examId, object moduleNumber, object test) {
+        public void PrepareExam16503(object examId, object moduleNumber, object forceValue) {
             int examNumber = 0;
             int exNo = 0;
-            bool boolTest = false;
+            bool force = false;
             Int32.TryParse(examId.ToString(), out examNumber);
             Int32.TryParse(moduleNumber.ToString(), out exNo);
-            // A value that fails to parse leaves boolTest false, so an existing work folder is
+            // A value that fails to parse leaves force false, so an existing work folder is
             // kept rather than rebuilt.
-            Boolean.TryParse(test.ToString(), out boolTest);
+            Boolean.TryParse(forceValue.ToString(), out force);
 
             AttachAccess(ref AccessApplication);
 
@@ -161,10 +161,10 @@ namespace Validation {
             }
             else
             {
-                // A missing folder or database forces a rebuild even when test was false, so a
+                // A missing folder or database forces a rebuild even when forceValue was false, so a
                 // first run always gets fresh files.
                 if (!Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(732088) + exNo))
-                    boolTest = true;
+                    force = true;
 
                 string accessPath = StateHolder.DatabasePath + StringTable.Decode(732088) + exNo + StringTable.Decode(33990);
 
@@ -175,12 +175,12 @@ namespace Validation {
                     accessPath = accessPath + StringTable.Decode(36430) + exNo + StringTable.Decode(115531);
 
                 if (!System.IO.File.Exists(accessPath))
-                    boolTest = true;
+                    force = true;
 
                 // The project is marked attempted whether or not its files are rebuilt.
                 DynamicBinder.Entries[StateHolder.ResultIndex].Projects[exNo - 1].Attempted = true;
 
-                if (boolTest)
+                if (force)
                 {
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[exNo - 1].UserAnswer = false;
 

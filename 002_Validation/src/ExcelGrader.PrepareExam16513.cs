@@ -8,7 +8,7 @@ namespace Validation
         /// All three arguments arrive as objects and are read through ToString, so a value that
         /// fails to parse falls back to 0 or false.
         /// </summary>
-        public void PrepareExam16513(object testArg, object questionArg, object skipDeleteArg)
+        public void PrepareExam16513(object testArg, object questionArg, object forceArg)
         {
             // This method closes the open presentations of the question folders
             // Then it deletes the directory and files for the designated question/course
@@ -16,13 +16,13 @@ namespace Validation
 
             int TestNum = 0;
             int QuestNum = 0;
-            bool SkipDelete = false;
+            bool force = false;
 
             int.TryParse(testArg.ToString(), out TestNum);
             // A question argument that is not an integer leaves QuestNum at 0, which selects the
             // reset-all branch below.
-            bool parsedQuestion = int.TryParse(questionArg.ToString(), out QuestNum);
-            bool parsedSkipDelete = bool.TryParse(skipDeleteArg.ToString(), out SkipDelete);
+            int.TryParse(questionArg.ToString(), out QuestNum);
+            bool.TryParse(forceArg.ToString(), out force);
 
             // Both fields are filled by reference. When no running PowerPoint application is
             // found, a new instance is created from its ProgID.
@@ -241,9 +241,9 @@ namespace Validation
             }
             else
             {
-                // Forcing SkipDelete to true when the folder or the starting document is missing
+                // Forcing force to true when the folder or the starting document is missing
                 // means the rebuild below runs whenever the question's files are incomplete.
-                SkipDelete |= !System.IO.Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(753589) + QuestNum);
+                force |= !System.IO.Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(753589) + QuestNum);
                 string fileName = StateHolder.DatabasePath + StringTable.Decode(753589) + QuestNum + StringTable.Decode(33990);
                 // QuestNum is used as a one-based index. A value outside 1 to Count throws here,
                 // and this line is outside any try block.
@@ -251,13 +251,13 @@ namespace Validation
                     fileName += DynamicBinder.Entries[StateHolder.ResultIndex].Projects[QuestNum - 1].Filename + StringTable.Decode(260433);
                 else
                     fileName += StringTable.Decode(36430) + QuestNum + StringTable.Decode(260433);
-                SkipDelete |= !System.IO.File.Exists(fileName);
+                force |= !System.IO.File.Exists(fileName);
                 // Attempted is set whether or not the folder is rebuilt.
                 DynamicBinder.Entries[StateHolder.ResultIndex].Projects[QuestNum - 1].Attempted = true;
 
-                // The folder is rebuilt only when SkipDelete is true. Otherwise the existing files
+                // The folder is rebuilt only when force is true. Otherwise the existing files
                 // are kept, and the presentation is opened as it is further down.
-                if (SkipDelete)
+                if (force)
                 {
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[QuestNum - 1].UserAnswer = false;
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[QuestNum - 1].Grade = 0;
