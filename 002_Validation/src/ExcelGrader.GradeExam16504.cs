@@ -171,11 +171,11 @@ namespace Validation
                             // collection leaves the flag false.
                             foreach (object item in myWB.ServerViewableItems)
                             {
-                                Microsoft.Office.Interop.Excel.ListObject lo = (item as Microsoft.Office.Interop.Excel.ListObject);
-                                Microsoft.Office.Interop.Excel.Name ns = (item as Microsoft.Office.Interop.Excel.Name);
-                                if ((lo != null))
+                                Microsoft.Office.Interop.Excel.ListObject listObject = (item as Microsoft.Office.Interop.Excel.ListObject);
+                                Microsoft.Office.Interop.Excel.Name definedName = (item as Microsoft.Office.Interop.Excel.Name);
+                                if ((listObject != null))
                                 {
-                                    if ((lo.Name == dataDict[StateHolder.AccessVersion][2].ToString()))
+                                    if ((listObject.Name == dataDict[StateHolder.AccessVersion][2].ToString()))
                                     {
                                         qright = true;
                                     }
@@ -187,17 +187,17 @@ namespace Validation
                                 }
                                 // A matching name skips to the next item, so the mismatch test
                                 // below runs only for names that differ.
-                                if ((ns != null))
+                                if ((definedName != null))
                                 {
-                                    if ((ns.Name == dataDict[StateHolder.AccessVersion][2].ToString()))
+                                    if ((definedName.Name == dataDict[StateHolder.AccessVersion][2].ToString()))
                                     {
                                         qright = true;
                                         continue;
                                     }
                                 }
-                                if ((ns != null))
+                                if ((definedName != null))
                                 {
-                                    if ((ns.Name != dataDict[StateHolder.AccessVersion][2].ToString()))
+                                    if ((definedName.Name != dataDict[StateHolder.AccessVersion][2].ToString()))
                                     {
                                         qright = false;
                                         break;
@@ -219,12 +219,12 @@ namespace Validation
                             // Rows 5 through 24 of column 4 must each have an icon-set rule first,
                             // using the three-flags set. Any cell without that first rule, or with
                             // another set, fails the whole task.
-                            for (int x = 5; (x <= 24); x++)
+                            for (int row = 5; (row <= 24); row++)
                             {
-                                Microsoft.Office.Interop.Excel.Range cc = ((Microsoft.Office.Interop.Excel.Range)(pivWS.Cells[x, 4]));
+                                Microsoft.Office.Interop.Excel.Range cell = ((Microsoft.Office.Interop.Excel.Range)(pivWS.Cells[row, 4]));
                                 try
                                 {
-                                    if ((((Microsoft.Office.Interop.Excel.IconSet)((Microsoft.Office.Interop.Excel.IconSetCondition)(cc.FormatConditions[1])).IconSet).ID 
+                                    if ((((Microsoft.Office.Interop.Excel.IconSet)((Microsoft.Office.Interop.Excel.IconSetCondition)(cell.FormatConditions[1])).IconSet).ID 
                                                 != Microsoft.Office.Interop.Excel.XlIconSet.xl3Flags))
                                     {
                                         formatr = false;
@@ -267,12 +267,12 @@ namespace Validation
                             // Row 35, columns 2 to 13, must all start with the expected prefix and
                             // end with one of two accepted endings. The grade is reset to 1 after
                             // each passing cell, so it ends at 1 only if all twelve cells pass.
-                            for (int x = 2; (x <= 13); x++)
+                            for (int column = 2; (column <= 13); column++)
                             {
-                                Microsoft.Office.Interop.Excel.Range cel = ((Microsoft.Office.Interop.Excel.Range)(dataWS.Cells[35, x]));
-                                if ((!(cel.Formula).ToString().StartsWith(StringTable.Decode(737355)) 
-                                            || (!(cel.Formula).ToString().EndsWith(StringTable.Decode(737374)) 
-                                            && !(cel.Formula).ToString().EndsWith(StringTable.Decode(737383)))))
+                                Microsoft.Office.Interop.Excel.Range cell = ((Microsoft.Office.Interop.Excel.Range)(dataWS.Cells[35, column]));
+                                if ((!(cell.Formula).ToString().StartsWith(StringTable.Decode(737355)) 
+                                            || (!(cell.Formula).ToString().EndsWith(StringTable.Decode(737374)) 
+                                            && !(cell.Formula).ToString().EndsWith(StringTable.Decode(737383)))))
                                 {
                                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[(projectNumber - 1)].Tasks[3].Grade = 0;
                                     break;
@@ -289,20 +289,20 @@ namespace Validation
                             // The formula text is normalised by stripping tokens before the prefix
                             // tests, so spacing or quoting differences in the candidate's entry do
                             // not fail the check.
-                            string q = ((Microsoft.Office.Interop.Excel.Range)(dataWS.Cells[18, 15])).Formula.ToString().Replace(StringTable.Decode(737388), StringTable.Decode(690));
-                            if (q.StartsWith(StringTable.Decode(737403)))
+                            string formula = ((Microsoft.Office.Interop.Excel.Range)(dataWS.Cells[18, 15])).Formula.ToString().Replace(StringTable.Decode(737388), StringTable.Decode(690));
+                            if (formula.StartsWith(StringTable.Decode(737403)))
                             {
-                                q = q.Replace(StringTable.Decode(737403), StringTable.Decode(690));
-                                if ((q.StartsWith(StringTable.Decode(737418)) 
-                                            || q.StartsWith(StringTable.Decode(737437))))
+                                formula = formula.Replace(StringTable.Decode(737403), StringTable.Decode(690));
+                                if ((formula.StartsWith(StringTable.Decode(737418)) 
+                                            || formula.StartsWith(StringTable.Decode(737437))))
                                 {
-                                    q = q.Replace(StringTable.Decode(737437), StringTable.Decode(690)).Replace(StringTable.Decode(737418), StringTable.Decode(690));
+                                    formula = formula.Replace(StringTable.Decode(737437), StringTable.Decode(690)).Replace(StringTable.Decode(737418), StringTable.Decode(690));
                                     // Drops the last two characters of the formula text, removes
                                     // one more token, then splits on the separator with empty
                                     // entries removed. The test below reads the next-to-last
                                     // operand, so fewer than two operands throws and leaves the
                                     // task at 0.
-                                    string[] operands = q.Substring(0, (q.Length - 2)).Replace(StringTable.Decode(737488), StringTable.Decode(690)).Split(new string[] {
+                                    string[] operands = formula.Substring(0, (formula.Length - 2)).Replace(StringTable.Decode(737488), StringTable.Decode(690)).Split(new string[] {
                                                 StringTable.Decode(33192)
                                             }, System.StringSplitOptions.RemoveEmptyEntries);
                                     if ((operands[(operands.Length - 2)] == StringTable.Decode(737501)))
@@ -311,7 +311,7 @@ namespace Validation
                                         // operand's prefix and a required fragment, and one with
                                         // an exact first operand and exactly three operands.
                                         if ((operands[0].StartsWith(StringTable.Decode(428151)) 
-                                                    && q.Contains(StringTable.Decode(737512))))
+                                                    && formula.Contains(StringTable.Decode(737512))))
                                         {
                                             DynamicBinder.Entries[StateHolder.ResultIndex].Projects[(projectNumber - 1)].Tasks[4].Grade = 1;
                                         }
@@ -336,10 +336,10 @@ namespace Validation
                             // Only the first series of the first shape's chart is checked. Its
                             // first trendline must be exponential and forecast forward by exactly
                             // 5 periods.
-                            Microsoft.Office.Interop.Excel.Series s = ((Microsoft.Office.Interop.Excel.Series)(((Microsoft.Office.Interop.Excel.Chart)(dataWS.Shapes.Item(1).Chart)).SeriesCollection(1)));
-                            if ((((Microsoft.Office.Interop.Excel.Trendline)(s.Trendlines(1))).Type == Microsoft.Office.Interop.Excel.XlTrendlineType.xlExponential))
+                            Microsoft.Office.Interop.Excel.Series series = ((Microsoft.Office.Interop.Excel.Series)(((Microsoft.Office.Interop.Excel.Chart)(dataWS.Shapes.Item(1).Chart)).SeriesCollection(1)));
+                            if ((((Microsoft.Office.Interop.Excel.Trendline)(series.Trendlines(1))).Type == Microsoft.Office.Interop.Excel.XlTrendlineType.xlExponential))
                             {
-                                if ((((Microsoft.Office.Interop.Excel.Trendline)(s.Trendlines(1))).Forward2 == 5))
+                                if ((((Microsoft.Office.Interop.Excel.Trendline)(series.Trendlines(1))).Forward2 == 5))
                                 {
                                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[(projectNumber - 1)].Tasks[5].Grade = 1;
                                 }
@@ -712,15 +712,15 @@ namespace Validation
                         DynamicBinder.Entries[StateHolder.ResultIndex].Projects[(projectNumber - 1)].Tasks[2].Grade = 0;
                         try
                         {
-                            Microsoft.Office.Interop.Excel.FormatCondition dmin = ((Microsoft.Office.Interop.Excel.FormatCondition)(((Microsoft.Office.Interop.Excel.Range)(pivWS.Cells[49, 8])).FormatConditions[1]));
+                            Microsoft.Office.Interop.Excel.FormatCondition condition = ((Microsoft.Office.Interop.Excel.FormatCondition)(((Microsoft.Office.Interop.Excel.Range)(pivWS.Cells[49, 8])).FormatConditions[1]));
                             pivWS.Activate();
                             MemoryCleaner.Refresh();
                             // Rule 1 on the cell must have the expected Formula1 and the expected
                             // font colour text. The sheet is activated first so that the colour
                             // reads reliably.
-                            if ((dmin.Formula1.ToString() == dataDict[StateHolder.AccessVersion][6].ToString()))
+                            if ((condition.Formula1.ToString() == dataDict[StateHolder.AccessVersion][6].ToString()))
                             {
-                                if ((dmin.Font.Color.ToString() == StringTable.Decode(279416)))
+                                if ((condition.Font.Color.ToString() == StringTable.Decode(279416)))
                                 {
                                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[(projectNumber - 1)].Tasks[2].Grade = 1;
                                 }
@@ -736,8 +736,8 @@ namespace Validation
                             // column 4. For example, a value of 10 compares row 12 against the
                             // value in row 24, column 9. A non-numeric value makes Convert throw,
                             // and the task stays 0.
-                            int r = (System.Convert.ToInt32(((Microsoft.Office.Interop.Excel.Range)(dataWS1.Cells[24, 7])).get_Value(Type.Missing).ToString()) + 2);
-                            if ((((Microsoft.Office.Interop.Excel.Range)(dataWS1.Cells[r, 4])).get_Value(Type.Missing).ToString() 
+                            int row = (System.Convert.ToInt32(((Microsoft.Office.Interop.Excel.Range)(dataWS1.Cells[24, 7])).get_Value(Type.Missing).ToString()) + 2);
+                            if ((((Microsoft.Office.Interop.Excel.Range)(dataWS1.Cells[row, 4])).get_Value(Type.Missing).ToString() 
                                         == ((Microsoft.Office.Interop.Excel.Range)(dataWS1.Cells[24, 9])).get_Value(Type.Missing).ToString()))
                             {
                                 if (((((Microsoft.Office.Interop.Excel.Range)(dataWS1.Cells[24, 8])).Formula).ToString().Contains(dataDict[StateHolder.AccessVersion][7].ToString()) 
@@ -755,11 +755,11 @@ namespace Validation
                         try
                         {
                             Microsoft.Office.Interop.Excel.Range pivRange = ((Microsoft.Office.Interop.Excel.Range)(pivWS.Cells[3, 13]));
-                            string f = ((pivRange.Formula).ToString().Replace(StringTable.Decode(92920), StringTable.Decode(690)));
+                            string formula = ((pivRange.Formula).ToString().Replace(StringTable.Decode(92920), StringTable.Decode(690)));
                             // Either the version-specific prefix or a fixed alternative is
                             // accepted, after one token is stripped from the formula.
-                            if ((f.StartsWith(dataDict[StateHolder.AccessVersion][8].ToString()) 
-                                        || f.StartsWith(StringTable.Decode(738378))))
+                            if ((formula.StartsWith(dataDict[StateHolder.AccessVersion][8].ToString()) 
+                                        || formula.StartsWith(StringTable.Decode(738378))))
                             {
                                 DynamicBinder.Entries[StateHolder.ResultIndex].Projects[(projectNumber - 1)].Tasks[4].Grade = 1;
                             }
