@@ -85,22 +85,22 @@ namespace Validation
             // file is looked for under WorkingFiles\OpenCase_<n>.
             if (wb == null)
             {
-                string ffb = StateHolder.DatabasePath + "\\WorkingFiles\\OpenCase_" + projectNumber.ToString() + "\\";
+                string bookPath = StateHolder.DatabasePath + "\\WorkingFiles\\OpenCase_" + projectNumber.ToString() + "\\";
 
                 // The recorded Filename is preferred. When it is an empty string, the default name
                 // is used instead, for example Case_3.xlsx for project 3.
                 if (Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Filename != "")
                 {
-                    ffb = ffb + Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Filename + ".xlsx";
+                    bookPath = bookPath + Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Filename + ".xlsx";
                 }
                 else
                 {
-                    ffb = ffb + "Case_" + projectNumber.ToString() + ".xlsx";
+                    bookPath = bookPath + "Case_" + projectNumber.ToString() + ".xlsx";
                 }
 
                 // wb can still be null after this call. Each case checks for null before grading,
                 // but it resets and totals the grades even when wb is null.
-                wb = OpenWorkbook(ffb);
+                wb = OpenWorkbook(bookPath);
             }
 
             // Each case adds several expected-value arrays keyed by name. The one actually used is
@@ -488,10 +488,10 @@ namespace Validation
                             // row 15, columns 7 and 8.
                             if (fltWs.ListObjects[1].ListColumns.Count >= 6)
                             {
-                                int k = fltWs.ListObjects[1].ListColumns.Count;
-                                if(fltWs.Cells[15, k - 1].Formula.ToString() == expected[StateHolder.AccessVersion][5].ToString())
+                                int columnCount = fltWs.ListObjects[1].ListColumns.Count;
+                                if(fltWs.Cells[15, columnCount - 1].Formula.ToString() == expected[StateHolder.AccessVersion][5].ToString())
                                 {
-                                    if (fltWs.Cells[15, k].Formula.ToString() == expected[StateHolder.AccessVersion][6].ToString())
+                                    if (fltWs.Cells[15, columnCount].Formula.ToString() == expected[StateHolder.AccessVersion][6].ToString())
                                     {
                                         Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[4].Grade = 1;
                                     }
@@ -677,8 +677,8 @@ namespace Validation
                             // G24 holds a number that is used as a row offset. For example, a
                             // value of 5 makes the code read D7 and compare it with I24. A
                             // non-integer value in G24 throws, and the task stays at 0.
-                            int a = int.Parse(ws2.Cells[24, 7].Value.ToString()) + 2;
-                            if (ws2.Cells[a, 4].Value.ToString() == ws2.Cells[24, 9].Value.ToString() )
+                            int row = int.Parse(ws2.Cells[24, 7].Value.ToString()) + 2;
+                            if (ws2.Cells[row, 4].Value.ToString() == ws2.Cells[24, 9].Value.ToString() )
                             {
                                 if (ws2.Cells[24, 8].Formula.ToString().Contains(expected[StateHolder.AccessVersion][8].ToString()))
                                 {
