@@ -808,8 +808,8 @@ namespace Validation
                             {
                                 // The boxed int goes straight to the Slides indexer, which accepts
                                 // object.
-                                string sf = presentation.Slides[targetData[StateHolder.AccessVersion][0]].Shapes[1].TextFrame.TextRange.Text;
-                                if (sf == targetData[StateHolder.AccessVersion][1].ToString())
+                                string firstShapeText = presentation.Slides[targetData[StateHolder.AccessVersion][0]].Shapes[1].TextFrame.TextRange.Text;
+                                if (firstShapeText == targetData[StateHolder.AccessVersion][1].ToString())
                                 {
                                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[0].Grade = 1;
                                 }
@@ -1096,10 +1096,10 @@ namespace Validation
                                     // Each slide's second shape is read. The first chart found
                                     // decides the task, and any slide with fewer than two shapes
                                     // throws and ends the check.
-                                    Microsoft.Office.Interop.PowerPoint.Shape c = s.Shapes[2];
-                                    if (c.HasChart == Microsoft.Office.Core.MsoTriState.msoTrue)
+                                    Microsoft.Office.Interop.PowerPoint.Shape shape = s.Shapes[2];
+                                    if (shape.HasChart == Microsoft.Office.Core.MsoTriState.msoTrue)
                                     {
-                                        if (c.Chart.ChartType != Microsoft.Office.Core.XlChartType.xl3DBarClustered)
+                                        if (shape.Chart.ChartType != Microsoft.Office.Core.XlChartType.xl3DBarClustered)
                                         {
                                             break;
                                         }
