@@ -218,15 +218,15 @@ namespace Validation
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].UserAnswer = false;
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Grade = 0;
                     Stopwatch stopwatch2;
-                    for (int l = 0; l < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Tasks.Count; l++)
+                    for (int k = 0; k < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Tasks.Count; k++)
                     {
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Tasks[l].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Tasks[k].Grade = 0;
                     }
-                    for (int m = 0; m < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Tasks.Count; m++)
+                    for (int k = 0; k < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Tasks.Count; k++)
                     {
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Tasks[m].Viewed = false;
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Tasks[m].Completed = false;
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Tasks[m].Review = false;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Tasks[k].Viewed = false;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Tasks[k].Completed = false;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[task - 1].Tasks[k].Review = false;
                     }
                     stopwatch2 = new Stopwatch();
                     stopwatch2.Start();

@@ -35,19 +35,19 @@ namespace Validation {
 			AccessApplication = (Application)Activator.CreateInstance(Type.GetTypeFromProgID(StringTable.Decode(227817), true));
 			var projects = DynamicBinder.Entries[StateHolder.ResultIndex].Projects;
 			if (question == 0 && projects != null) {
-				for (int s = 0; s < projects.Count; s++) {
-					var project = projects[s];
+				for (int i = 0; i < projects.Count; i++) {
+					var project = projects[i];
 					project.Grade = 0;
 					project.UserAnswer = false;
 					project.Attempted = false;
 					project.Graded = false;
-					for (int t = 0; t < project.Tasks.Count; t++) {
-						project.Tasks[t].Grade = 0;
-						project.Tasks[t].Viewed = false;
-						project.Tasks[t].Completed = false;
-						project.Tasks[t].Review = false;
+					for (int j = 0; j < project.Tasks.Count; j++) {
+						project.Tasks[j].Grade = 0;
+						project.Tasks[j].Viewed = false;
+						project.Tasks[j].Completed = false;
+						project.Tasks[j].Review = false;
 					}
-					string folder = string.Concat(StateHolder.DatabasePath, StringTable.Decode(732088), (s + 1).ToString());
+					string folder = string.Concat(StateHolder.DatabasePath, StringTable.Decode(732088), (i + 1).ToString());
 					Stopwatch deleteTimer = new Stopwatch();
 					deleteTimer.Start();
 					// Deletion is retried for up to 4 seconds because files may still be locked
@@ -76,15 +76,15 @@ namespace Validation {
 					if (project.Filename != "") {
 						file = string.Concat(file, project.Filename, StringTable.Decode(115531));
 					} else {
-						file = string.Concat(file, StringTable.Decode(36430), (s + 1).ToString(), StringTable.Decode(115531));
+						file = string.Concat(file, StringTable.Decode(36430), (i + 1).ToString(), StringTable.Decode(115531));
 					}
-					DynamicBinder.PrepareFile(string.Concat(new string[] { StringTable.Decode(754671), examId != null ? examId.ToString() : null, StringTable.Decode(752290), (s + 1).ToString(), StringTable.Decode(115531) }), file, false, false, false, false);
+					DynamicBinder.PrepareFile(string.Concat(new string[] { StringTable.Decode(754671), examId != null ? examId.ToString() : null, StringTable.Decode(752290), (i + 1).ToString(), StringTable.Decode(115531) }), file, false, false, false, false);
 					// Questions 1 and 4 each need an extra shared file at the database root
 					// besides their own starter file.
-					if (s + 1 == 1) {
+					if (i + 1 == 1) {
 						DynamicBinder.PrepareFile(StringTable.Decode(754692), string.Concat(StateHolder.DatabasePath, StringTable.Decode(754741)), false, false, false, false);
 					}
-					if (s + 1 == 4) {
+					if (i + 1 == 4) {
 						DynamicBinder.PrepareFile(StringTable.Decode(245042), string.Concat(StateHolder.DatabasePath, StringTable.Decode(245077)), false, false, false, false);
 					}
 				}
@@ -124,13 +124,13 @@ namespace Validation {
 					project.UserAnswer = false;
 					project.Grade = 0;
 					project.Graded = false;
-					for (int t = 0; t < project.Tasks.Count; t++) {
-						project.Tasks[t].Grade = 0;
+					for (int j = 0; j < project.Tasks.Count; j++) {
+						project.Tasks[j].Grade = 0;
 					}
-					for (int t = 0; t < project.Tasks.Count; t++) {
-						project.Tasks[t].Viewed = false;
-						project.Tasks[t].Completed = false;
-						project.Tasks[t].Review = false;
+					for (int j = 0; j < project.Tasks.Count; j++) {
+						project.Tasks[j].Viewed = false;
+						project.Tasks[j].Completed = false;
+						project.Tasks[j].Review = false;
 					}
 					Stopwatch deleteTimer = new Stopwatch();
 					deleteTimer.Start();

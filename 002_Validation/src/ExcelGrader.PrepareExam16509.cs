@@ -65,8 +65,8 @@ namespace Validation
             }
 
             #region Cleanup
-            int p = 0;
-            while (p < DynamicBinder.Entries[StateHolder.ResultIndex].Projects.Count)
+            int i = 0;
+            while (i < DynamicBinder.Entries[StateHolder.ResultIndex].Projects.Count)
             {
                 if (workbooks != null)
                 {
@@ -74,11 +74,11 @@ namespace Validation
                     {
                         foreach (Excel.Workbook theWorkbook in workbooks)
                         {
-                            // For each project number p + 1, any open workbook whose path contains
+                            // For each project number i + 1, any open workbook whose path contains
                             // that number or the third file of the current course is closed
                             // without saving. This keeps the files free so they can be deleted or
                             // overwritten below.
-                            if (theWorkbook.FullName.Contains(StringTable.Decode(714074) + (p + 1).ToString()) || theWorkbook.FullName.Contains(QuestionFileandAnswerFileDictionary[StateHolder.AccessVersion][2]))
+                            if (theWorkbook.FullName.Contains(StringTable.Decode(714074) + (i + 1).ToString()) || theWorkbook.FullName.Contains(QuestionFileandAnswerFileDictionary[StateHolder.AccessVersion][2]))
                             {
                                 ((Excel._Workbook)theWorkbook).Close(false);
                                 // The pause after each close gives the workbook time to release
@@ -88,7 +88,7 @@ namespace Validation
                         }
                     }
                 }
-                p++;
+                i++;
 
             }
             #endregion cleanup
@@ -116,14 +116,14 @@ namespace Validation
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[objnum].UserAnswer = false;
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[objnum].Attempted = false;
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[objnum].Graded = false;
-                    int t = 0;
-                    while (t < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[objnum].Tasks.Count)
+                    int j = 0;
+                    while (j < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[objnum].Tasks.Count)
                     {
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[objnum].Tasks[t].Grade = 0;
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[objnum].Tasks[t].Viewed = false;
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[objnum].Tasks[t].Completed = false;
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[objnum].Tasks[t].Review = false;
-                        t++;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[objnum].Tasks[j].Grade = 0;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[objnum].Tasks[j].Viewed = false;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[objnum].Tasks[j].Completed = false;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[objnum].Tasks[j].Review = false;
+                        j++;
                     }
                     System.Diagnostics.Stopwatch timer = new System.Diagnostics.Stopwatch();
                     timer.Start();
@@ -237,21 +237,21 @@ namespace Validation
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNo - 1].Graded = false;
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNo - 1].UserAnswer = false;
                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNo - 1].Grade = 0;
-                    int g = 0;
+                    int j = 0;
                     // Grades are cleared in one pass and the view, completion and review flags in
                     // a second. Together they match the full-reset clearing for this one project.
-                    while (g < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNo - 1].Tasks.Count)
+                    while (j < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNo - 1].Tasks.Count)
                     {
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNo - 1].Tasks[g].Grade = 0;
-                        g++;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNo - 1].Tasks[j].Grade = 0;
+                        j++;
                     }
-                    int t = 0;
-                    while (t < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNo - 1].Tasks.Count)
+                    int k = 0;
+                    while (k < DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNo - 1].Tasks.Count)
                     {
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNo - 1].Tasks[t].Viewed = false;
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNo - 1].Tasks[t].Completed = false;
-                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNo - 1].Tasks[t].Review = false;
-                        t++;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNo - 1].Tasks[k].Viewed = false;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNo - 1].Tasks[k].Completed = false;
+                        DynamicBinder.Entries[StateHolder.ResultIndex].Projects[taskNo - 1].Tasks[k].Review = false;
+                        k++;
                     }
 
                     System.Diagnostics.Stopwatch timer = new System.Diagnostics.Stopwatch();
