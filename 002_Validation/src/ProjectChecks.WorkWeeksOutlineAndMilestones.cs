@@ -14,7 +14,7 @@ namespace Validation
        /// </summary>
        public static int ValidateWorkweekShiftStarts(int questionId)
         {
-            int exceptionExistID = 0;
+            int score = 0;
             Project activeProject = ProjectApplicationHost.Application.ActiveProject;
 
             Calendar calendar = activeProject.Calendar;
@@ -40,11 +40,11 @@ namespace Validation
             // is right.
             if (workWeekCount == 5)
             {
-                exceptionExistID++;
+                score++;
             }
             // The code reported is the fixed offset plus 0 or 1, so 8 means fail and 9 means pass.
             // Every check below follows this pattern with its own offset.
-            if (ResultReporter.Report(questionId, exceptionExistID, (exceptionExistID + 8).ToString()))
+            if (ResultReporter.Report(questionId, score, (score + 8).ToString()))
             {
                 return 1;
             }
@@ -67,7 +67,7 @@ namespace Validation
             calendarTestNames.Add("fr", "Vendor Close");
             calendarTestNames.Add("zh-CN", "Vendor Close");
 #endregion
-            int exceptionExistID = 0;
+            int score = 0;
             Project activeProject = ProjectApplicationHost.Application.ActiveProject;
 
             Calendar calendar = activeProject.Calendar;
@@ -84,10 +84,10 @@ namespace Validation
                 // several days fails.
                 if (startDate.Date == DateTime.Now.AddDays(1).Date && endDate.Date == DateTime.Now.AddDays(1).Date)
                 {
-                    exceptionExistID++;
+                    score++;
                 }
             }
-            if (ResultReporter.Report(questionId, exceptionExistID, (exceptionExistID + 17).ToString()))
+            if (ResultReporter.Report(questionId, score, (score + 17).ToString()))
             {
                 return 1;
             }
@@ -111,7 +111,7 @@ namespace Validation
             calendarTestNames.Add("fr","Vendor Holiday");
             calendarTestNames.Add("zh-CN", "Vendor Holiday");
 #endregion
-            int exceptionExistID = 0;
+            int score = 0;
             Project activeProject = ProjectApplicationHost.Application.ActiveProject;
 
             Calendar calendar = activeProject.Calendar;
@@ -123,7 +123,7 @@ namespace Validation
                     // This compares the weekday's own Name, not the name of any exception.
                     if (item.Name == calendarTestNames[StateHolder.AccessVersion])
                     {
-                        exceptionExistID++;
+                        score++;
                     }
                 }
                 if (item.Working)
@@ -135,7 +135,7 @@ namespace Validation
             {
                 return 0;
             }
-            if (ResultReporter.Report(questionId, exceptionExistID, (exceptionExistID + 83).ToString()))
+            if (ResultReporter.Report(questionId, score, (score + 83).ToString()))
             {
                 return 1;
             }
@@ -159,7 +159,7 @@ namespace Validation
             calendarTestNames.Add("fr","Weekday Work Week");
             calendarTestNames.Add("zh-CN", "Weekday Work Week");
 #endregion
-            int exceptionExistID = 0;
+            int score = 0;
             Project activeProject = ProjectApplicationHost.Application.ActiveProject;
 
             Calendar calendar = activeProject.Calendar;
@@ -177,9 +177,9 @@ namespace Validation
             }
             if (workWeekCount == 5)
             {
-                exceptionExistID++;
+                score++;
             }
-            if (ResultReporter.Report(questionId, exceptionExistID, (exceptionExistID + 86).ToString()))
+            if (ResultReporter.Report(questionId, score, (score + 86).ToString()))
             {
                 return 1;
             }
@@ -203,7 +203,7 @@ namespace Validation
             taskTestNames.Add("fr","Reaction");
             taskTestNames.Add("zh-CN", "Reaction");
 #endregion
-            int exceptionExistID = 0;
+            int score = 0;
             Project activeProject = ProjectApplicationHost.Application.ActiveProject;
 
             Tasks taskCollection = activeProject.Tasks;
@@ -211,10 +211,10 @@ namespace Validation
             {
                 if (taskCollection[18].Name == taskTestNames[StateHolder.AccessVersion])
                 {
-                    exceptionExistID++;
+                    score++;
                 }
             }
-            if (ResultReporter.Report(questionId, exceptionExistID, (exceptionExistID + 26).ToString()))
+            if (ResultReporter.Report(questionId, score, (score + 26).ToString()))
             {
                 return 1;
             }
@@ -227,12 +227,12 @@ namespace Validation
         /// </summary>
         public static int CheckProjectSummaryTaskDisplayed(int questionId)
         {
-            int exceptionExistID = 0;
+            int score = 0;
             if(ProjectApplicationHost.Application.ActiveProject.DisplayProjectSummaryTask)
             {
-                exceptionExistID++;
+                score++;
             }
-            if (ResultReporter.Report(questionId, exceptionExistID, (exceptionExistID + 58).ToString()))
+            if (ResultReporter.Report(questionId, score, (score + 58).ToString()))
             {
                 return 1;
             }
@@ -245,7 +245,7 @@ namespace Validation
         /// </summary>
         public static int CheckOutlineStructure(int questionId)
         {
-            int exceptionExistID = 0;
+            int score = 0;
             Project activeProject = ProjectApplicationHost.Application.ActiveProject;
 
             Tasks taskCollection = activeProject.Tasks;
@@ -255,11 +255,11 @@ namespace Validation
                 {
                     if(taskCollection[43].OutlineLevel == 2)
                     {
-                        exceptionExistID++;
+                        score++;
                     }
                 }
             }
-            if (ResultReporter.Report(questionId, exceptionExistID, (exceptionExistID + 94).ToString()))
+            if (ResultReporter.Report(questionId, score, (score + 94).ToString()))
             {
                 return 1;
             }
@@ -282,7 +282,7 @@ namespace Validation
             taskTestNames.Add("fr", "response");
             taskTestNames.Add("zh-CN", "response");
 #endregion
-            int exceptionExistID = 0;
+            int score = 0;
             Project activeProject = ProjectApplicationHost.Application.ActiveProject;
 
             Tasks taskCollection = activeProject.Tasks;
@@ -294,11 +294,11 @@ namespace Validation
                     // already lower case for that reason.
                     if(!taskCollection[42].Name.ToLower().Contains(taskTestNames[StateHolder.AccessVersion]))
                     {
-                        exceptionExistID++;
+                        score++;
                     }
                 }
             }
-            if (ResultReporter.Report(questionId, exceptionExistID, (exceptionExistID + 55).ToString()))
+            if (ResultReporter.Report(questionId, score, (score + 55).ToString()))
             {
                 return 1;
             }
@@ -311,7 +311,7 @@ namespace Validation
         /// </summary>
         public static int CheckInactiveSubtask(int questionId)
         {
-            int exceptionExistID = 0;
+            int score = 0;
             Project activeProject = ProjectApplicationHost.Application.ActiveProject;
 
             Tasks taskCollection = activeProject.Tasks;
@@ -322,11 +322,11 @@ namespace Validation
                     // Active is read as an object and cast to bool.
                     if (!(bool)taskCollection[42].Active)
                     {
-                        exceptionExistID++;
+                        score++;
                     }
                 }
             }
-            if (ResultReporter.Report(questionId, exceptionExistID, (exceptionExistID + 71).ToString()))
+            if (ResultReporter.Report(questionId, score, (score + 71).ToString()))
             {
                 return 1;
             }
@@ -350,7 +350,7 @@ namespace Validation
             taskTestNames.Add("fr", "Task 1");
             taskTestNames.Add("zh-CN", "Task 1");
 #endregion
-            int exceptionExistID = 0;
+            int score = 0;
             Project activeProject = ProjectApplicationHost.Application.ActiveProject;
 
             Tasks taskCollection = activeProject.Tasks;
@@ -368,7 +368,7 @@ namespace Validation
                                 {
                                     if (taskCollection[42].Name.ToLower() == taskTestNames[StateHolder.AccessVersion].ToLower())
                                     {
-                                        exceptionExistID++;
+                                        score++;
                                     }
                                 }
                             }
@@ -376,7 +376,7 @@ namespace Validation
                     }
                 }
             }
-            if (ResultReporter.Report(questionId, exceptionExistID, (exceptionExistID + 65).ToString()))
+            if (ResultReporter.Report(questionId, score, (score + 65).ToString()))
             {
                 return 1;
             }
@@ -391,7 +391,7 @@ namespace Validation
         /// </summary>
         public static int CheckTaskDurationAndChildren(int questionId)
         {
-            int exceptionExistID = 0;
+            int score = 0;
             Project activeProject = ProjectApplicationHost.Application.ActiveProject;
 
             Tasks taskCollection = activeProject.Tasks;
@@ -401,11 +401,11 @@ namespace Validation
                 {
                     if(taskCollection[5].OutlineChildren.Count==4)
                     {
-                        exceptionExistID++;
+                        score++;
                     }
                 }
             }
-            if (ResultReporter.Report(questionId, exceptionExistID, (exceptionExistID + 90).ToString()))
+            if (ResultReporter.Report(questionId, score, (score + 90).ToString()))
             {
                 return 1;
             }
@@ -418,7 +418,7 @@ namespace Validation
         /// </summary>
         public static int CheckAlternateTaskDuration(int questionId)
         {
-            int exceptionExistID = 0;
+            int score = 0;
             Project activeProject = ProjectApplicationHost.Application.ActiveProject;
 
 
@@ -429,11 +429,11 @@ namespace Validation
                 {
                     if (taskCollection[5].OutlineChildren.Count == 4)
                     {
-                        exceptionExistID++;
+                        score++;
                     }
                 }
             }
-            if (ResultReporter.Report(questionId, exceptionExistID, (exceptionExistID + 98).ToString()))
+            if (ResultReporter.Report(questionId, score, (score + 98).ToString()))
             {
                 return 1;
             }
@@ -457,7 +457,7 @@ namespace Validation
             taskTestNames.Add("fr", "action");
             taskTestNames.Add("zh-CN", "action");
 #endregion
-            int exceptionExistID = 0;
+            int score = 0;
             Project activeProject = ProjectApplicationHost.Application.ActiveProject;
 
             Tasks taskCollection = activeProject.Tasks;
@@ -467,10 +467,10 @@ namespace Validation
             {
                 if(taskCollection[62].Name.ToLower() == taskTestNames[StateHolder.AccessVersion])
                 {
-                    exceptionExistID++;
+                    score++;
                 }
             }
-            if (ResultReporter.Report(questionId, exceptionExistID, (exceptionExistID + 96).ToString()))
+            if (ResultReporter.Report(questionId, score, (score + 96).ToString()))
             {
                 return 1;
             }
@@ -492,7 +492,7 @@ namespace Validation
             taskTestNames.Add("fr", "action");
             taskTestNames.Add("zh-CN", "action");
 #endregion
-            int exceptionExistID = 0;
+            int score = 0;
             Project activeProject = ProjectApplicationHost.Application.ActiveProject;
 
             Tasks taskCollection = activeProject.Tasks;
@@ -500,10 +500,10 @@ namespace Validation
             {
                 if (taskCollection[61].Name.ToLower() == taskTestNames[StateHolder.AccessVersion])
                 {
-                    exceptionExistID++;
+                    score++;
                 }
             }
-            if (ResultReporter.Report(questionId, exceptionExistID, (exceptionExistID + 7).ToString()))
+            if (ResultReporter.Report(questionId, score, (score + 7).ToString()))
             {
                 return 1;
             }
