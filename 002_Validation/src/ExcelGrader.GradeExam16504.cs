@@ -476,15 +476,15 @@ namespace Validation
                         DynamicBinder.Entries[StateHolder.ResultIndex].Projects[(projectNumber - 1)].Tasks[1].Grade = 0;
                         try
                         {
-                            Microsoft.Office.Interop.Excel.Range topr = ((Microsoft.Office.Interop.Excel.Range)(dataWS1.Cells[3, 10]));
-                            string tstr = (topr.Formula).ToString();
-                            if (tstr.StartsWith(StringTable.Decode(737697)))
+                            Microsoft.Office.Interop.Excel.Range cellJ3 = ((Microsoft.Office.Interop.Excel.Range)(dataWS1.Cells[3, 10]));
+                            string formula = (cellJ3.Formula).ToString();
+                            if (formula.StartsWith(StringTable.Decode(737697)))
                             {
                                 // Strips fixed tokens and splits on two separators. The result
                                 // must have exactly five parts and contain both required
                                 // arguments, and the displayed value must start with the expected
                                 // text.
-                                string[] toparts = tstr.Replace(StringTable.Decode(737697), StringTable.Decode(690)).Replace(StringTable.Decode(100197), StringTable.Decode(690)).Replace(StringTable.Decode(22459), StringTable.Decode(690)).Split(new string[] {
+                                string[] toparts = formula.Replace(StringTable.Decode(737697), StringTable.Decode(690)).Replace(StringTable.Decode(100197), StringTable.Decode(690)).Replace(StringTable.Decode(22459), StringTable.Decode(690)).Split(new string[] {
                                                 StringTable.Decode(33192), 
                                                 StringTable.Decode(16030)
                                             }, System.StringSplitOptions.RemoveEmptyEntries);
@@ -493,7 +493,7 @@ namespace Validation
                                     if ((toparts.Contains(StringTable.Decode(16461)) 
                                                 && toparts.Contains(StringTable.Decode(353045))))
                                     {
-                                        if (topr.get_Value(Type.Missing).ToString().StartsWith(StringTable.Decode(737722)))
+                                        if (cellJ3.get_Value(Type.Missing).ToString().StartsWith(StringTable.Decode(737722)))
                                         {
                                             DynamicBinder.Entries[StateHolder.ResultIndex].Projects[(projectNumber - 1)].Tasks[1].Grade = 1;
                                         }
@@ -510,12 +510,12 @@ namespace Validation
                             // The sheet is activated and memory is refreshed before the rule's
                             // font colour is read. The grade needs rank 5 and the exact colour
                             // value as text.
-                            Microsoft.Office.Interop.Excel.Top10 top1fc = ((Microsoft.Office.Interop.Excel.Top10)(((Microsoft.Office.Interop.Excel.Range)(dataWS1.Cells[49, 4])).FormatConditions[1]));
+                            Microsoft.Office.Interop.Excel.Top10 top10Condition = ((Microsoft.Office.Interop.Excel.Top10)(((Microsoft.Office.Interop.Excel.Range)(dataWS1.Cells[49, 4])).FormatConditions[1]));
                             dataWS1.Activate();
                             MemoryCleaner.Refresh();
-                            if ((top1fc.Rank == 5))
+                            if ((top10Condition.Rank == 5))
                             {
-                                if ((top1fc.Font.Color).ToString() == StringTable.Decode(441237))
+                                if ((top10Condition.Font.Color).ToString() == StringTable.Decode(441237))
                                 {
                                     DynamicBinder.Entries[StateHolder.ResultIndex].Projects[(projectNumber - 1)].Tasks[2].Grade = 1;
                                 }
@@ -946,16 +946,16 @@ namespace Validation
                         DynamicBinder.Entries[StateHolder.ResultIndex].Projects[(projectNumber - 1)].Tasks[3].Grade = 0;
                         try
                         {
-                            Microsoft.Office.Interop.Excel.PivotTable pivt = ((Microsoft.Office.Interop.Excel.PivotTable)(pivWS.PivotTables(1)));
-                            if ((pivt.Slicers.Count == 1))
+                            Microsoft.Office.Interop.Excel.PivotTable pivotTable = ((Microsoft.Office.Interop.Excel.PivotTable)(pivWS.PivotTables(1)));
+                            if ((pivotTable.Slicers.Count == 1))
                             {
-                                if ((pivt.Slicers[1].SlicerCache.SourceName == dataDict[StateHolder.AccessVersion][5].ToString()))
+                                if ((pivotTable.Slicers[1].SlicerCache.SourceName == dataDict[StateHolder.AccessVersion][5].ToString()))
                                 {
                                     // The slicer must show exactly 11 items, and the eleventh must
                                     // not contain the excluded item's name.
-                                    if ((pivt.Slicers[1].SlicerCache.VisibleSlicerItems.Count == 11))
+                                    if ((pivotTable.Slicers[1].SlicerCache.VisibleSlicerItems.Count == 11))
                                     {
-                                        if (!(pivt.Slicers[1].SlicerCache.VisibleSlicerItems[11].Name.Contains(dataDict[StateHolder.AccessVersion][6].ToString())))
+                                        if (!(pivotTable.Slicers[1].SlicerCache.VisibleSlicerItems[11].Name.Contains(dataDict[StateHolder.AccessVersion][6].ToString())))
                                         {
                                             DynamicBinder.Entries[StateHolder.ResultIndex].Projects[(projectNumber - 1)].Tasks[3].Grade = 1;
                                         }
