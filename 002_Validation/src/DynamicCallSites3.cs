@@ -30,7 +30,11 @@ namespace Validation
 
             public static string AlternateValue;
 
-            public static string RecordSourcePart;
+            /// <summary>
+            /// Never assigned, so null, which string.Concat reads as "": the record-source patterns
+            /// of ValidateAccessForm that embed it are their decoded pieces alone.
+            /// </summary>
+            public static string UnsetRecordSourcePart;
 
             public static string CheckYear;
 
