@@ -122,7 +122,7 @@ namespace Validation
                 }
 
                 // The detail string is 3 * matches + count3: one match gives "4", two matches give
-                // "6", none gives "0". Returns 1 only when ReportResult accepts the result;
+                // "6", none gives "0". Returns 1 only when ResultReporter.Report accepts the result;
                 // otherwise, and whenever Application2 is null, the method returns 0.
                 if (ResultReporter.Report(number, count3, (matches + matches + matches + count3).ToString().Trim()) == true)
                 {

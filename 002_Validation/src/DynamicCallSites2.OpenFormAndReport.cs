@@ -10,7 +10,7 @@ namespace Validation
 		/// <summary>
 		/// Scores one question by opening a form in the candidate's database and checking a control
 		/// on it through late-bound calls. Returns 1 only when a database is open and
-		/// ResultReporter.ReportResult accepts the result; otherwise 0.
+		/// ResultReporter.Report accepts the result; otherwise 0.
 		/// </summary>
 		public static int OpenFormAndReport(int questionNumber)
 		{

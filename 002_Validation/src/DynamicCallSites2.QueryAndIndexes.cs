@@ -6,8 +6,8 @@ namespace Validation
     internal partial class DynamicCallSites2
     {
         /// <summary>
-        /// Returns 1 as soon as the second accepted form matches, before checkCnt runs; otherwise
-        /// returns whatever checkCnt decides, or 0 when no Access application is attached.
+        /// Returns 1 as soon as the second accepted form matches, before Report runs; otherwise
+        /// returns whatever Report decides, or 0 when no Access application is attached.
         /// </summary>
         public static int ValidateQuery(int questionId)
         {
@@ -19,7 +19,7 @@ namespace Validation
             if ((object)DynamicCallSites3.Application2 != null)
             {
                 // Each branch uses its own query name and expected text for the detected Access
-                // version; an unmatched version skips all checks, so checkCnt sees a count of 0.
+                // version; an unmatched version skips all checks, so Report sees a count of 0.
                 if (StateHolder.AccessVersion == StringTable.Decode(1986))
                 {
                     // The query is closed with save first, so the learner's unsaved edits reach
@@ -50,7 +50,7 @@ namespace Validation
                         desc = desc + StringTable.Decode(179308).ToString() + Environment.NewLine;
                         if (SqlMatches(((Microsoft.Office.Interop.Access.Dao._QueryDef)((Microsoft.Office.Interop.Access._Application)(DynamicCallSites3.Application2)).DBEngine.Workspaces[0].Databases[0].QueryDefs[StringTable.Decode(178725).ToString()]).SQL, desc))
                         {
-                            // This early return bypasses checkCnt, so the scorer is not called for
+                            // This early return bypasses Report, so the scorer is not called for
                             // a second-form match.
                             return 1;
                         }
@@ -123,7 +123,7 @@ namespace Validation
         }
 
         /// <summary>
-        /// Passes a count of 1 to checkCnt only when the table has exactly two indexes and the
+        /// Passes a count of 1 to Report only when the table has exactly two indexes and the
         /// named one is unique; otherwise the count stays 0.
         /// </summary>
         public static int ValidateTableIndexes(int questionId)

@@ -11,7 +11,7 @@ namespace Validation
     {
         /// <summary>
         /// Scores one exercise against the database open in DynamicCallSites3.Application2 and
-        /// returns 1 only when that application exists and ResultReporter.t4uWriteRecentStudyHis
+        /// returns 1 only when that application exists and ResultReporter.Report
         /// reports success. Otherwise it returns 0, including after every check has been run.
         /// </summary>
         public static int RunPrimaryValidation(int questionId)

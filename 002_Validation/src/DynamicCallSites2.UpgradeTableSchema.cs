@@ -144,7 +144,7 @@ namespace Validation
                 return k;
             }
 
-            // When ResultCountsAsFail is set, any points counted so far are dropped before the
+            // When ResetCountOnFail is set, any points counted so far are dropped before the
             // result is reported, so the count stays at zero.
             if (k > 0 && DynamicCallSites3.ConfigConstants.ResetCountOnFail) k = 0;
             MaintenanceRunner.CloseOfficeSessions();

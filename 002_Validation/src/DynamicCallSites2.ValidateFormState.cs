@@ -274,7 +274,7 @@ namespace Validation
 
                                                             // Each expected name adds a distinct power of two:
                                                             // 2, 8 and 16. The third argument is passed as 1 to
-                                                            // CompareText on every comparison.
+                                                            // StrComp on every comparison.
                                                             if (MaintenanceRunner.StrComp(itemName, StringTable.Decode(73248), 1) == 0)
                                                             {
                                                                 k = k + 2;

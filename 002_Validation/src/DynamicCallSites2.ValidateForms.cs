@@ -45,7 +45,7 @@ namespace Validation
                 }
 
                 // The third argument is built from the application name and the match count. Any
-                // change to it changes what ReportResult receives.
+                // change to it changes what ResultReporter.Report receives.
                 if (ResultReporter.Report(itemId, matches, (DynamicCallSites3.Application2.Name + matches.ToString() + DynamicCallSites3.Application2.Name + DynamicCallSites3.Application2.Name + matches.ToString() + matches.ToString() + matches.ToString() + DynamicCallSites3.Application2.Name + DynamicCallSites3.Application2.Name + matches.ToString() + matches.ToString()).ToString().Trim())) return 1;
             }
             return 0;

@@ -81,7 +81,7 @@ namespace Validation {
             recordset = connection.Execute(sql, out recordsAffected, -1);
             if (recordset.EOF == false)
             {
-                // The ToNumber result must equal exactly 45 for this check to score, so any other
+                // The ToInt result must equal exactly 45 for this check to score, so any other
                 // value, including one the conversion falls back to, fails it.
                 if (MaintenanceRunner.ToInt( recordset.Fields[StringTable.Decode( 1724 )].Value.ToString() ) == 45)
                 {
@@ -144,7 +144,7 @@ namespace Validation {
                     }
                     return 0;
                 }
-                // When errors exist, they are passed through ProcessErrors before the method
+                // When errors exist, they are passed through FinalizeErrors before the method
                 // returns the raw passCount.
                 errors = MaintenanceRunner.FinalizeErrors( errors, ref MaintenanceRunner.SharedFlags );
                 MaintenanceRunner.CloseOfficeSessions();

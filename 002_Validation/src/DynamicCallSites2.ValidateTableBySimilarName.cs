@@ -1261,7 +1261,7 @@ namespace Validation
 						else if (marker == 0)
 						{
 							// Reached when neither lookup route set lookupValid and marker is
-							// still 0. The two-part route can call MarkCheck(611, true) and still
+							// still 0. The two-part route can call MarkPassed(611, true, ...) and still
 							// end here if it missed 610, because only 610 sets marker. If the
 							// reset above was never reached, marker keeps what the table search
 							// left. That is 1 after a single fuzzy candidate, or the best score

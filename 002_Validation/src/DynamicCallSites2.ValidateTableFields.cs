@@ -119,7 +119,7 @@ namespace Validation
                                             items[itemIndex].Level = itemIndex;
 
                                             // currentItem keeps the item number handed to
-                                            // GetStepMessage, so each failure message names the
+                                            // FailMessage, so each failure message names the
                                             // field it belongs to.
                                             int currentItem = itemIndex;
                                             // The property compare lowercases both sides, so case
@@ -129,7 +129,7 @@ namespace Validation
                                             if (DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldIndex].Properties[StringTable.Decode(96972)].Value.ToString().ToLower() == StringTable.Decode(155889).ToLower())
                                             {
                                                 items[itemIndex].Rating = items[itemIndex].Rating + 1;
-                                                // The first SetContext call sets the field name and
+                                                // The first AddDetail call sets the field name and
                                                 // the second the table name; this order repeats
                                                 // before every check so the message built next
                                                 // refers to the right field.

@@ -10,7 +10,7 @@ namespace Validation
     {
         /// <summary>
         /// Scores one schema task and hands the points to ResultReporter. Returns 1 only when a
-        /// database application is attached and ReportResult accepts the result; in every other
+        /// database application is attached and ResultReporter.Report accepts the result; in every other
         /// case it returns 0 and nothing is reported.
         /// </summary>
         public static int ValidateSchema(int taskNumber)
