@@ -20,68 +20,68 @@ namespace Validation
 			int @as = 0;
 			int by = 0;
 			string de = "";
-			string @do = "";
-			string eb = "";
-			string ec = "";
-			string ed = "";
-			int ee = 0;
-			int ef = 0;
-			int eg = 0;
-			int eh = 0;
-			bool ei = false;
-			object ej = null;
-			bool ek = false;
-			bool el = false;
-			string[] em = null;
-			string en = "";
-			string eo = "";
-			string ep = "";
+			string keyField = "";
+			string firstNumberField = "";
+			string secondNumberField = "";
+			string dateField = "";
+			int keyFieldFound = 0;
+			int firstNumberFound = 0;
+			int secondNumberFound = 0;
+			int dateFieldFound = 0;
+			bool candidateFound = false;
+			object recordsAffected = null;
+			bool primaryKeyFound = false;
+			bool fieldCheckFailed = false;
+			string[] assignedFields = null;
+			string databasePath = "";
+			string firstExcludedTable = "";
+			string secondExcludedTable = "";
 			// The database file name and the two excluded table names depend on the configured
-			// Access version; with an unknown version en holds only the extension added below.
+			// Access version; with an unknown version databasePath holds only the extension added below.
 			if (StateHolder.AccessVersion == StringTable.Decode(1986))
 			{
-				en = StateHolder.DatabasePath + StringTable.Decode(175252);
-				eo = StringTable.Decode(141781);
-				ep = StringTable.Decode(175510);
+				databasePath = StateHolder.DatabasePath + StringTable.Decode(175252);
+				firstExcludedTable = StringTable.Decode(141781);
+				secondExcludedTable = StringTable.Decode(175510);
 			}
 			else if (StateHolder.AccessVersion == StringTable.Decode(36425))
 			{
-				en = StateHolder.DatabasePath + StringTable.Decode(175295);
-				eo = StringTable.Decode(141852);
-				ep = StringTable.Decode(175527);
+				databasePath = StateHolder.DatabasePath + StringTable.Decode(175295);
+				firstExcludedTable = StringTable.Decode(141852);
+				secondExcludedTable = StringTable.Decode(175527);
 			}
 			else if (StateHolder.AccessVersion == StringTable.Decode(17179))
 			{
-				en = StateHolder.DatabasePath + StringTable.Decode(175359);
-				eo = StringTable.Decode(175542);
-				ep = StringTable.Decode(175398);
+				databasePath = StateHolder.DatabasePath + StringTable.Decode(175359);
+				firstExcludedTable = StringTable.Decode(175542);
+				secondExcludedTable = StringTable.Decode(175398);
 			}
 			// These modes select a different file suffix than the normal run.
 			if (IsCompactMode || IsRepairMode || IsLegacyFormat || IsAuditMode)
 			{
-				en += StringTable.Decode(115531);
+				databasePath += StringTable.Decode(115531);
 			}
 			else
 			{
-				en += StringTable.Decode(150668);
+				databasePath += StringTable.Decode(150668);
 			}
 			// Lowercased so it can be compared with the lowercased path of the open project.
-			en = en.ToLower();
-			bool fp = OpenDatabase(en);
+			databasePath = databasePath.ToLower();
+			OpenDatabase(databasePath);
 			MemoryCleaner.Refresh();
 			// Grading only runs when Access is visible and the open project is the expected file;
 			// otherwise accumulated errors are reported instead.
 			if (Validation.DynamicCallSites3.Application2.Visible)
 			{
-				if (Validation.DynamicCallSites3.Application2.CurrentProject.FullName.ToLower() == en)
+				if (Validation.DynamicCallSites3.Application2.CurrentProject.FullName.ToLower() == databasePath)
 				{
 					v = 0;
 					k = 0;
 					s = 0;
 					e = "";
 					x = "";
-					int eq = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs.Count;
-					for (k = 0; k < eq; k++)
+					int tableOrIndexCount = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs.Count;
+					for (k = 0; k < tableOrIndexCount; k++)
 					{
 						// Only tables created on the reference date (all three date parts equal)
 						// are candidates; older tables in the database are ignored.
@@ -91,15 +91,15 @@ namespace Validation
 							{
 								if ((MaintenanceRunner.GetYear(Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].DateCreated.ToString()) == MaintenanceRunner.GetYear(MaintenanceRunner.CurrentDate().ToString())))
 								{
-									// The two tables named in eo and ep are excluded from grading
+									// The two tables named in firstExcludedTable and secondExcludedTable are excluded from grading
 									// even when created on the reference date.
-									if ((Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Name != eo))
+									if ((Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Name != firstExcludedTable))
 									{
-										if ((Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Name != ep))
+										if ((Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Name != secondExcludedTable))
 										{
 											// Set once any candidate table is found; if it stays
 											// false the whole task scores zero.
-											ei = true;
+											candidateFound = true;
 											de = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Name;
 											// A candidate table must have three or four fields;
 											// other counts only produce the field-count failure
@@ -108,72 +108,72 @@ namespace Validation
 											{
 												MaintenanceRunner.MarkPassed(677, true, true);
 												v++;
-												int es = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields.Count;
-												for (q = 0; q < es; q++)
+												int fieldOrIndexCount = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields.Count;
+												for (q = 0; q < fieldOrIndexCount; q++)
 												{
 													// Type 4 fields that lead a primary index become the
-													// key field; the first is recorded in @do and added
-													// to em so the later checks skip it.
+													// key field; the first is recorded in keyField and added
+													// to assignedFields so the later checks skip it.
 													if ((Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields[q].Type == 4))
 													{
 														if ((Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Indexes.Count > 0))
 														{
-															int et = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Indexes.Count;
-															for (s = 0; s < et; s++)
+															int indexCount = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Indexes.Count;
+															for (s = 0; s < indexCount; s++)
 															{
 																if ((Validation.DynamicCallSites.GetIndexFieldName(Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Indexes[s], 0) == Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields[q].Name.ToString()))
 																{
 																	if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Indexes[s].Primary)
 																	{
-																		if (!ContainsName(em, Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields[q].Name.ToString(), true))
+																		if (!ContainsName(assignedFields, Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields[q].Name.ToString(), true))
 																		{
-																			@do = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields[q].Name;
-																			bool ld = AddName(ref em, @do);
-																			ek = true;
+																			keyField = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields[q].Name;
+																			AddName(ref assignedFields, keyField);
+																			primaryKeyFound = true;
 																			break;
 																		}
 																	}
 																}
 															}
-															if (ek)
+															if (primaryKeyFound)
 															{
-																ee = 1;
+																keyFieldFound = 1;
 															}
 														}
 													}
-													// The remaining type 4 fields fill eb first, then
-													// ec; em keeps a name from being assigned twice.
+													// The remaining type 4 fields fill firstNumberField first, then
+													// secondNumberField; assignedFields keeps a name from being assigned twice.
 													if ((Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields[q].Type == 4))
 													{
-														if (!ContainsName(em, Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields[q].Name, true))
+														if (!ContainsName(assignedFields, Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields[q].Name, true))
 														{
-															if (eb == "")
+															if (firstNumberField == "")
 															{
-																eb = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields[q].Name;
-																bool ma = AddName(ref em, eb);
-																ef = 1;
+																firstNumberField = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields[q].Name;
+																AddName(ref assignedFields, firstNumberField);
+																firstNumberFound = 1;
 															}
 														}
 													}
 													if ((Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields[q].Type == 4))
 													{
-														if (!ContainsName(em, Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields[q].Name, true))
+														if (!ContainsName(assignedFields, Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields[q].Name, true))
 														{
-															if (eb != "")
+															if (firstNumberField != "")
 															{
-																ec = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields[q].Name;
-																bool nc = AddName(ref em, ec);
-																eg = 1;
+																secondNumberField = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields[q].Name;
+																AddName(ref assignedFields, secondNumberField);
+																secondNumberFound = 1;
 															}
 														}
 													}
 													if ((Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields[q].Type == 8))
 													{
-														if (!ContainsName(em, Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields[q].Name, true))
+														if (!ContainsName(assignedFields, Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields[q].Name, true))
 														{
-															ed = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields[q].Name;
-															eh = 1;
-															AddName(ref em, ed);
+															dateField = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields[q].Name;
+															dateFieldFound = 1;
+															AddName(ref assignedFields, dateField);
 														}
 													}
 													// Fallback so the failure messages below can name
@@ -181,51 +181,51 @@ namespace Validation
 													// did not match.
 													if ((q == 1))
 													{
-														if (eb == "")
+														if (firstNumberField == "")
 														{
-															eb = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields[q].Name;
+															firstNumberField = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields[q].Name;
 														}
 													}
 													if ((q == 2))
 													{
-														if (ec == "")
+														if (secondNumberField == "")
 														{
-															ec = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields[q].Name;
+															secondNumberField = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields[q].Name;
 														}
 													}
 													if ((q == 3))
 													{
-														if (ed == "")
+														if (dateField == "")
 														{
-															ed = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields[q].Name;
+															dateField = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields[q].Name;
 														}
 													}
 												}
-												if ((ee == 1))
+												if ((keyFieldFound == 1))
 												{
 													v++;
 												}
 												else
 												{
-													MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), @do);
+													MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), keyField);
 													MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), de);
-													el = true;
+													fieldCheckFailed = true;
 													e += MaintenanceRunner.FailMessage(670, true, false, -1);
 												}
-												if ((ef == 1))
+												if ((firstNumberFound == 1))
 												{
 													v++;
 												}
 												else
 												{
-													MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), eb);
+													MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), firstNumberField);
 													MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), de);
-													el = true;
+													fieldCheckFailed = true;
 													e += MaintenanceRunner.FailMessage(670, true, false, -1);
 												}
 												// A three-field table has no second number field, so
 												// that check passes on the field count alone.
-												if ((eg == 1) && (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields.Count == 4))
+												if ((secondNumberFound == 1) && (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[k].Fields.Count == 4))
 												{
 													v++;
 												}
@@ -235,30 +235,30 @@ namespace Validation
 												}
 												else
 												{
-													MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), ec);
+													MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), secondNumberField);
 													MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), de);
-													el = true;
+													fieldCheckFailed = true;
 													e += MaintenanceRunner.FailMessage(670, true, false, -1);
 												}
-												if ((eh == 1))
+												if ((dateFieldFound == 1))
 												{
 													v++;
 												}
 												else
 												{
-													MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), ed);
+													MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), dateField);
 													MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), de);
-													el = true;
+													fieldCheckFailed = true;
 													e += MaintenanceRunner.FailMessage(670, true, false, -1);
 												}
 												// From here the table is addressed by its name in de
 												// rather than by index k.
-												eq = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[de].Indexes.Count;
-												for (s = 0; s < eq; s++)
+												tableOrIndexCount = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[de].Indexes.Count;
+												for (s = 0; s < tableOrIndexCount; s++)
 												{
 													if ((GetMemberValue(Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[de].Indexes[s].Fields, StringTable.Decode(93794)).ToString() == StringTable.Decode(16461)))
 													{
-														if (!((Validation.DynamicCallSites.GetIndexFieldName(Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[de].Indexes[s], 0) == eb) || (Validation.DynamicCallSites.GetIndexFieldName(Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[de].Indexes[s], 0) == @do)))
+														if (!((Validation.DynamicCallSites.GetIndexFieldName(Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[de].Indexes[s], 0) == firstNumberField) || (Validation.DynamicCallSites.GetIndexFieldName(Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[de].Indexes[s], 0) == keyField)))
 														{
 															continue;
 														}
@@ -268,7 +268,7 @@ namespace Validation
 														}
 													}
 												}
-												if (!el)
+												if (!fieldCheckFailed)
 												{
 													MaintenanceRunner.MarkPassed(670, true, true);
 												}
@@ -278,33 +278,33 @@ namespace Validation
 												MaintenanceRunner.MarkPassed(674, true, false);
 												v++;
 												by = 0;
-												es = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[de].Indexes.Count;
-												for (s = 0; s < es; s++)
+												fieldOrIndexCount = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[de].Indexes.Count;
+												for (s = 0; s < fieldOrIndexCount; s++)
 												{
 													if ((GetMemberValue(Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[de].Indexes[s].Fields, StringTable.Decode(93794)).ToString() == StringTable.Decode(37978)))
 													{
-														int eu = int.Parse(GetMemberValue(Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[de].Indexes[s].Fields, StringTable.Decode(93794)).ToString());
+														int indexFieldCount = int.Parse(GetMemberValue(Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[de].Indexes[s].Fields, StringTable.Decode(93794)).ToString());
 														// Walks every field of the index, so a field in
 														// several unique indexes counts more than once and
 														// can push by past 3.
-														for (q = 0; q < eu; q++)
+														for (q = 0; q < indexFieldCount; q++)
 														{
-															string tc = Validation.DynamicCallSites.GetIndexFieldName(Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[de].Indexes[s], q);
-															if ((tc == eb))
+															string indexFieldName = Validation.DynamicCallSites.GetIndexFieldName(Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[de].Indexes[s], q);
+															if ((indexFieldName == firstNumberField))
 															{
 																if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[de].Indexes[s].Unique)
 																{
 																	by++;
 																}
 															}
-															if ((tc == ec))
+															if ((indexFieldName == secondNumberField))
 															{
 																if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[de].Indexes[s].Unique)
 																{
 																	by++;
 																}
 															}
-															if ((tc == ed))
+															if ((indexFieldName == dateField))
 															{
 																if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[de].Indexes[s].Unique)
 																{
@@ -327,18 +327,18 @@ namespace Validation
 												// Reads every row of the candidate table through the
 												// project's ADO connection; q is reused as the hit
 												// counter.
-												d = Validation.DynamicCallSites3.Application2.CurrentProject.Connection.Execute(StringTable.Decode(175470) + de + StringTable.Decode(38086), out ej);
+												d = Validation.DynamicCallSites3.Application2.CurrentProject.Connection.Execute(StringTable.Decode(175470) + de + StringTable.Decode(38086), out recordsAffected);
 												q = 0;
 												while (!d.EOF)
 												{
 													// Rows are only checked when all three field names
 													// are known; otherwise q stays 0 and the record
 													// check fails.
-													if ((eb != ""))
+													if ((firstNumberField != ""))
 													{
-														if ((ec != ""))
+														if ((secondNumberField != ""))
 														{
-															if ((ed != ""))
+															if ((dateField != ""))
 															{
 																try
 																{
@@ -346,7 +346,7 @@ namespace Validation
 																	// DateTime.Parse throws on a non-date value or a
 																	// null field; a throw just means no hit for that
 																	// field.
-																	if ((d.Fields[eb].Value.ToString() == StringTable.Decode(16461) || (d.Fields[eb].Value.ToString() == StringTable.Decode(38577) || System.DateTime.Parse(d.Fields[eb].Value.ToString()) == System.DateTime.Parse(Validation.DynamicCallSites3.ConfigConstants.CheckYear))))
+																	if ((d.Fields[firstNumberField].Value.ToString() == StringTable.Decode(16461) || (d.Fields[firstNumberField].Value.ToString() == StringTable.Decode(38577) || System.DateTime.Parse(d.Fields[firstNumberField].Value.ToString()) == System.DateTime.Parse(Validation.DynamicCallSites3.ConfigConstants.CheckYear))))
 																	{
 																		q++;
 																	}
@@ -356,7 +356,7 @@ namespace Validation
 																}
 																try
 																{
-																	if ((d.Fields[ec].Value.ToString() == StringTable.Decode(16461) || (d.Fields[ec].Value.ToString() == StringTable.Decode(38577) || System.DateTime.Parse(d.Fields[ec].Value.ToString()) == System.DateTime.Parse(Validation.DynamicCallSites3.ConfigConstants.CheckYear))))
+																	if ((d.Fields[secondNumberField].Value.ToString() == StringTable.Decode(16461) || (d.Fields[secondNumberField].Value.ToString() == StringTable.Decode(38577) || System.DateTime.Parse(d.Fields[secondNumberField].Value.ToString()) == System.DateTime.Parse(Validation.DynamicCallSites3.ConfigConstants.CheckYear))))
 																	{
 																		q++;
 																	}
@@ -366,7 +366,7 @@ namespace Validation
 																}
 																try
 																{
-																	if ((d.Fields[ed].Value.ToString() == StringTable.Decode(16461) || (d.Fields[ed].Value.ToString() == StringTable.Decode(38577) || System.DateTime.Parse(d.Fields[ed].Value.ToString()) == System.DateTime.Parse(Validation.DynamicCallSites3.ConfigConstants.CheckYear))))
+																	if ((d.Fields[dateField].Value.ToString() == StringTable.Decode(16461) || (d.Fields[dateField].Value.ToString() == StringTable.Decode(38577) || System.DateTime.Parse(d.Fields[dateField].Value.ToString()) == System.DateTime.Parse(Validation.DynamicCallSites3.ConfigConstants.CheckYear))))
 																	{
 																		q++;
 																	}
@@ -376,7 +376,7 @@ namespace Validation
 																}
 																try
 																{
-																	if ((d.Fields[eb].Value.ToString() == StringTable.Decode(16461) || (d.Fields[eb].Value.ToString() == StringTable.Decode(38012) || System.DateTime.Parse(d.Fields[eb].Value.ToString()) == System.DateTime.Parse(Validation.DynamicCallSites3.ConfigConstants.CheckDate))))
+																	if ((d.Fields[firstNumberField].Value.ToString() == StringTable.Decode(16461) || (d.Fields[firstNumberField].Value.ToString() == StringTable.Decode(38012) || System.DateTime.Parse(d.Fields[firstNumberField].Value.ToString()) == System.DateTime.Parse(Validation.DynamicCallSites3.ConfigConstants.CheckDate))))
 																	{
 																		q++;
 																	}
@@ -386,7 +386,7 @@ namespace Validation
 																}
 																try
 																{
-																	if ((d.Fields[ec].Value.ToString() == StringTable.Decode(16461) || (d.Fields[ec].Value.ToString() == StringTable.Decode(38012) || System.DateTime.Parse(d.Fields[ec].Value.ToString()) == System.DateTime.Parse(Validation.DynamicCallSites3.ConfigConstants.CheckDate))))
+																	if ((d.Fields[secondNumberField].Value.ToString() == StringTable.Decode(16461) || (d.Fields[secondNumberField].Value.ToString() == StringTable.Decode(38012) || System.DateTime.Parse(d.Fields[secondNumberField].Value.ToString()) == System.DateTime.Parse(Validation.DynamicCallSites3.ConfigConstants.CheckDate))))
 																	{
 																		q++;
 																	}
@@ -396,7 +396,7 @@ namespace Validation
 																}
 																try
 																{
-																	if ((d.Fields[ed].Value.ToString() == StringTable.Decode(16461) || (d.Fields[ed].Value.ToString() == StringTable.Decode(38012) || System.DateTime.Parse(d.Fields[ed].Value.ToString()) == System.DateTime.Parse(Validation.DynamicCallSites3.ConfigConstants.CheckDate))))
+																	if ((d.Fields[dateField].Value.ToString() == StringTable.Decode(16461) || (d.Fields[dateField].Value.ToString() == StringTable.Decode(38012) || System.DateTime.Parse(d.Fields[dateField].Value.ToString()) == System.DateTime.Parse(Validation.DynamicCallSites3.ConfigConstants.CheckDate))))
 																	{
 																		q++;
 																	}
@@ -424,16 +424,16 @@ namespace Validation
 													MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), de);
 													e += MaintenanceRunner.FailMessage(676, true, false, -1);
 												}
-												ek = false;
-												ee = 0;
-												ef = 0;
-												eg = 0;
-												eh = 0;
+												primaryKeyFound = false;
+												keyFieldFound = 0;
+												firstNumberFound = 0;
+												secondNumberFound = 0;
+												dateFieldFound = 0;
 												de = "";
-												@do = "";
-												eb = "";
-												ec = "";
-												ed = "";
+												keyField = "";
+												firstNumberField = "";
+												secondNumberField = "";
+												dateField = "";
 												// Keeps the score and messages of the best-scoring
 												// table so far; with ">=", a later table with an
 												// equal score replaces an earlier one.
@@ -466,7 +466,7 @@ namespace Validation
 					// The reported result is the best candidate table's score and messages.
 					v = @as;
 					e = x;
-					if (!ei)
+					if (!candidateFound)
 					{
 						e += MaintenanceRunner.FailMessage(678, false, false, -1);
 						v = 0;
