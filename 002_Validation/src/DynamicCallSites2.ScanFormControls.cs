@@ -16,9 +16,9 @@ namespace Validation
         /// </summary>
         public static int ScanFormControls(int questionId)
         {
-            int num = 0;
-            int num2 = 0;
-            int num3 = 0;
+            int controlIndex = 0;
+            int matches = 0;
+            int score = 0;
             // Each entry maps a version key to four values in fixed order: form name, expected
             // control type, and the expected values for the two option items.
             Dictionary<string, string[]> dictionary = new Dictionary<string, string[]>();
@@ -46,28 +46,28 @@ namespace Validation
             // Without an application instance nothing is graded or saved and the method returns 0.
             if ((object)Validation.DynamicCallSites3.Application2 != null)
             {
-                num3 = 0;
-                num2 = 0;
+                score = 0;
+                matches = 0;
                 // The version key must be one of the three added above; any other value throws
                 // KeyNotFoundException before the form is opened.
-                string text = dictionary[StateHolder.AccessVersion][0];
-                ((_Application)Validation.DynamicCallSites3.Application2).DoCmd.OpenForm(text, AcFormView.acNormal, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
+                string formName = dictionary[StateHolder.AccessVersion][0];
+                ((_Application)Validation.DynamicCallSites3.Application2).DoCmd.OpenForm(formName, AcFormView.acNormal, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
                 // The bound is re-read from the open form on every pass, so each iteration walks
                 // the forms collection again.
-                for (num = 0; IsWithinCount(num, GetMember(GetMember(GetSection(text), StringTable.Decode(182892), false), StringTable.Decode(93794), false)); num++)
+                for (controlIndex = 0; IsWithinCount(controlIndex, GetMember(GetMember(GetSection(formName), StringTable.Decode(182892), false), StringTable.Decode(93794), false)); controlIndex++)
                 {
                     // A control lacking one of the probed members throws during binding; the empty
                     // catch moves on to the next control.
                     try
                     {
-                        if (IsEqual(InvokeMemberForScanFormControls(InvokeMemberForScanFormControls(GetMember(GetControl(text, num), StringTable.Decode(116290), false), StringTable.Decode(182977)), StringTable.Decode(192349)), dictionary[StateHolder.AccessVersion][1]))
+                        if (IsEqual(InvokeMemberForScanFormControls(InvokeMemberForScanFormControls(GetMember(GetControl(formName, controlIndex), StringTable.Decode(116290), false), StringTable.Decode(182977)), StringTable.Decode(192349)), dictionary[StateHolder.AccessVersion][1]))
                         {
-                            if (IsEqual(InvokeMemberForScanFormControls(GetMember(GetControl(text, num), StringTable.Decode(100172), false), StringTable.Decode(182977)), StringTable.Decode(16461)))
+                            if (IsEqual(InvokeMemberForScanFormControls(GetMember(GetControl(formName, controlIndex), StringTable.Decode(100172), false), StringTable.Decode(182977)), StringTable.Decode(16461)))
                             {
-                                object v = GetMember(GetControl(text, num), StringTable.Decode(182892), false);
+                                object items = GetMember(GetControl(formName, controlIndex), StringTable.Decode(182892), false);
                                 // The count is converted to int through a late-bound call before
                                 // the loop bound is compared.
-                                for (int num4 = 0; IsWithinCount(num4, InvokeStatic(typeof(int), StringTable.Decode(182966), InvokeMemberForScanFormControls(GetMember(v, StringTable.Decode(93794), false), StringTable.Decode(182977)))); num4++)
+                                for (int itemIndex = 0; IsWithinCount(itemIndex, InvokeStatic(typeof(int), StringTable.Decode(182966), InvokeMemberForScanFormControls(GetMember(items, StringTable.Decode(93794), false), StringTable.Decode(182977)))); itemIndex++)
                                 {
                                     // Any late-bound failure on an item, such as one with no child
                                     // controls, skips that item rather than aborting the scan.
@@ -77,18 +77,18 @@ namespace Validation
                                         // the expected value; since matches are counted across all
                                         // qualifying groups, two groups each matching once also
                                         // reach a count of 2.
-                                        if (GetProperty(Validation.DynamicCallSites.GetItem(v, num4), StringTable.Decode(198087)).ToString() == StringTable.Decode(16461))
+                                        if (GetProperty(Validation.DynamicCallSites.GetItem(items, itemIndex), StringTable.Decode(198087)).ToString() == StringTable.Decode(16461))
                                         {
-                                            if (GetProperty(Validation.DynamicCallSites.GetItem(GetProperty(Validation.DynamicCallSites.GetItem(v, num4), StringTable.Decode(182892)), 0), StringTable.Decode(116207)).ToString() == dictionary[StateHolder.AccessVersion][2])
+                                            if (GetProperty(Validation.DynamicCallSites.GetItem(GetProperty(Validation.DynamicCallSites.GetItem(items, itemIndex), StringTable.Decode(182892)), 0), StringTable.Decode(116207)).ToString() == dictionary[StateHolder.AccessVersion][2])
                                             {
-                                                num2++;
+                                                matches++;
                                             }
                                         }
-                                        if (GetProperty(Validation.DynamicCallSites.GetItem(v, num4), StringTable.Decode(198087)).ToString() == StringTable.Decode(38012))
+                                        if (GetProperty(Validation.DynamicCallSites.GetItem(items, itemIndex), StringTable.Decode(198087)).ToString() == StringTable.Decode(38012))
                                         {
-                                            if (GetProperty(Validation.DynamicCallSites.GetItem(GetProperty(Validation.DynamicCallSites.GetItem(v, num4), StringTable.Decode(182892)), 0), StringTable.Decode(116207)).ToString() == dictionary[StateHolder.AccessVersion][3])
+                                            if (GetProperty(Validation.DynamicCallSites.GetItem(GetProperty(Validation.DynamicCallSites.GetItem(items, itemIndex), StringTable.Decode(182892)), 0), StringTable.Decode(116207)).ToString() == dictionary[StateHolder.AccessVersion][3])
                                             {
-                                                num2++;
+                                                matches++;
                                             }
                                         }
                                     }
@@ -105,14 +105,14 @@ namespace Validation
                 }
                 // Both option checks must have matched to award points; a single match leaves the
                 // score at 0.
-                if (num2 == 2)
+                if (matches == 2)
                 {
-                    num3 = num2 + 4;
+                    score = matches + 4;
                 }
                 // The score passed is 6 only when both checks matched, else 0; the result text is
-                // num2 + num2 + num3, e.g. "10" when both matched (2 + 2 + 6), "2" for one match,
+                // matches + matches + score, e.g. "10" when both matched (2 + 2 + 6), "2" for one match,
                 // "0" for none.
-                if (ResultReporter.Report(questionId, num3, (num2 + num2 + num3).ToString().Trim()))
+                if (ResultReporter.Report(questionId, score, (matches + matches + score).ToString().Trim()))
                 {
                     return 1;
                 }
