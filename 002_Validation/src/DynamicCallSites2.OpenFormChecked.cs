@@ -18,7 +18,7 @@ namespace Validation
         /// </summary>
         public static int OpenFormChecked(int questionId)
         {
-            int d = 0, e = 0;
+            int controlIndex = 0, score = 0;
             if (DynamicCallSites3.Application2 != null)
             {
                 if (StateHolder.AccessVersion == StringTable.Decode(1986))
@@ -26,19 +26,19 @@ namespace Validation
                     string formName = StringTable.Decode(38365);
                     DynamicCallSites3.Application2.DoCmd.OpenForm(formName, AcFormView.acNormal, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
                     // The bound is re-read from the live form on every pass, so the loop tracks
-                    // the form's current control count. A count of zero runs no iterations, and e
+                    // the form's current control count. A count of zero runs no iterations, and score
                     // stays 0.
-                    for (d = 0; d <= (dynamic)ControlCount(formName) - 1; d++)
+                    for (controlIndex = 0; controlIndex <= (dynamic)ControlCount(formName) - 1; controlIndex++)
                     {
-                        object control = ControlAt(formName, d);
+                        object control = ControlAt(formName, controlIndex);
                         // Only controls whose nested property value equals the expected kind are
                         // examined further; the others are skipped.
                         if ((dynamic)InvokeMemberForOpenFormChecked(GetMemberForOpenFormChecked(control, StringTable.Decode(195925)), StringTable.Decode(182977)) == StringTable.Decode(98061))
                         {
                             // The left side is compared exactly against a lower-cased expected
                             // value, so the form's value must already be lower case to match. The
-                            // first match stops the search, so e is only ever 0 or 1.
-                            if ((dynamic)InvokeMemberForOpenFormChecked(InvokeMemberForOpenFormChecked(GetMemberForOpenFormChecked(control, StringTable.Decode(44327)), StringTable.Decode(182977)), StringTable.Decode(192349)) == StringTable.Decode(208338).ToLower()) { e += 1; break; }
+                            // first match stops the search, so score is only ever 0 or 1.
+                            if ((dynamic)InvokeMemberForOpenFormChecked(InvokeMemberForOpenFormChecked(GetMemberForOpenFormChecked(control, StringTable.Decode(44327)), StringTable.Decode(182977)), StringTable.Decode(192349)) == StringTable.Decode(208338).ToLower()) { score += 1; break; }
                         }
                     }
                 }
@@ -46,22 +46,22 @@ namespace Validation
                 {
                     string formName = StringTable.Decode(38319);
                     DynamicCallSites3.Application2.DoCmd.OpenForm(formName, AcFormView.acNormal, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
-                    for (d = 0; d <= (dynamic)ControlCount(formName) - 1; d++)
+                    for (controlIndex = 0; controlIndex <= (dynamic)ControlCount(formName) - 1; controlIndex++)
                     {
-                        object control = ControlAt(formName, d);
+                        object control = ControlAt(formName, controlIndex);
                         if ((dynamic)InvokeMemberForOpenFormChecked(GetMemberForOpenFormChecked(control, StringTable.Decode(195925)), StringTable.Decode(182977)) == StringTable.Decode(98061))
                         {
                             object text = InvokeMemberForOpenFormChecked(InvokeMemberForOpenFormChecked(GetMemberForOpenFormChecked(control, StringTable.Decode(44327)), StringTable.Decode(182977)), StringTable.Decode(192349));
                             // This branch first applies a two-argument string call to the value,
                             // which removes one substring by replacing it with "". It then applies
                             // a one-argument test whose boolean result decides the match.
-                            if ((dynamic)InvokeMemberForOpenFormChecked(InvokeMemberForOpenFormChecked(text, StringTable.Decode(192066), StringTable.Decode(20656), ""), StringTable.Decode(192332), StringTable.Decode(208425))) { e += 1; break; }
+                            if ((dynamic)InvokeMemberForOpenFormChecked(InvokeMemberForOpenFormChecked(text, StringTable.Decode(192066), StringTable.Decode(20656), ""), StringTable.Decode(192332), StringTable.Decode(208425))) { score += 1; break; }
                         }
                     }
                 }
-                // The third argument is built from e and the application name. With e = 1 it is
+                // The third argument is built from score and the application name. With score = 1 it is
                 // "11" + name + "111111" + name, trimmed.
-                if (ResultReporter.Report(questionId, e, ((e + e) + DynamicCallSites3.Application2.Name + e + e + e + e + e + e + DynamicCallSites3.Application2.Name).Trim())) return 1;
+                if (ResultReporter.Report(questionId, score, ((score + score) + DynamicCallSites3.Application2.Name + score + score + score + score + score + score + DynamicCallSites3.Application2.Name).Trim())) return 1;
             }
             return 0;
         }

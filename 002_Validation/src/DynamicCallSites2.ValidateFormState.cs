@@ -17,10 +17,10 @@ namespace Validation
         {
 
             {
-                // d is the control index in the loop, e is the outcome passed to the recorder (0
+                // itemIndex is the item index in the loop, outcome is what is passed to the recorder (0
                 // or 1), and k is the bit sum of the matched control names.
-                int d = 0;
-                int e = 0;
+                int itemIndex = 0;
+                int outcome = 0;
                 int k = 0;
 
                 // With no application instance nothing is opened or reported, and the method falls
@@ -235,11 +235,11 @@ namespace Validation
                                                 // k is reset before counting so that only this
                                                 // pass's matches are summed.
                                                 k = 0;
-                                                // The loop runs d from 0 to count - 1 inclusive,
-                                                // because it tests d <= count - 1. With 6 items, d
+                                                // The loop runs itemIndex from 0 to count - 1 inclusive,
+                                                // because it tests itemIndex <= count - 1. With 6 items, itemIndex
                                                 // takes the values 0 to 5. An empty collection gives
                                                 // -1, so the body never runs.
-                                                for (d = 0; ValidateFormStateSites.LoopTestSite.Target(ValidateFormStateSites.LoopTestSite, ValidateFormStateSites.LessOrEqualSite.Target(ValidateFormStateSites.LessOrEqualSite, d, ValidateFormStateSites.SubtractSite.Target(ValidateFormStateSites.SubtractSite, ValidateFormStateSites.LoopMemberSiteA.Target(ValidateFormStateSites.LoopMemberSiteA, ValidateFormStateSites.LoopMemberSiteB.Target(ValidateFormStateSites.LoopMemberSiteB, ValidateFormStateSites.LoopMemberSiteC.Target(ValidateFormStateSites.LoopMemberSiteC, ValidateFormStateSites.LoopMemberSiteD.Target(ValidateFormStateSites.LoopMemberSiteD, (object)global::Validation.DynamicCallSites3.Application2)))), 1))); d = d + 1)
+                                                for (itemIndex = 0; ValidateFormStateSites.LoopTestSite.Target(ValidateFormStateSites.LoopTestSite, ValidateFormStateSites.LessOrEqualSite.Target(ValidateFormStateSites.LessOrEqualSite, itemIndex, ValidateFormStateSites.SubtractSite.Target(ValidateFormStateSites.SubtractSite, ValidateFormStateSites.LoopMemberSiteA.Target(ValidateFormStateSites.LoopMemberSiteA, ValidateFormStateSites.LoopMemberSiteB.Target(ValidateFormStateSites.LoopMemberSiteB, ValidateFormStateSites.LoopMemberSiteC.Target(ValidateFormStateSites.LoopMemberSiteC, ValidateFormStateSites.LoopMemberSiteD.Target(ValidateFormStateSites.LoopMemberSiteD, (object)global::Validation.DynamicCallSites3.Application2)))), 1))); itemIndex = itemIndex + 1)
                                                 {
                                                     {
                                                         // If reading one item throws, that item is skipped
@@ -268,9 +268,9 @@ namespace Validation
                                                                 ValidateFormStateSites.ItemMemberSiteD = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(184035), typeof(DynamicCallSites2), new CSharpArgumentInfo[] { CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null) }));
                                                             }
 
-                                                            // The item's name is read at index d and turned into
+                                                            // The item's name is read at index itemIndex and turned into
                                                             // a string for the name comparisons.
-                                                            string itemName = ValidateFormStateSites.ItemMemberSiteA.Target(ValidateFormStateSites.ItemMemberSiteA, ValidateFormStateSites.ItemIndexSite.Target(ValidateFormStateSites.ItemIndexSite, ValidateFormStateSites.ItemMemberSiteB.Target(ValidateFormStateSites.ItemMemberSiteB, ValidateFormStateSites.ItemMemberSiteC.Target(ValidateFormStateSites.ItemMemberSiteC, ValidateFormStateSites.ItemMemberSiteD.Target(ValidateFormStateSites.ItemMemberSiteD, (object)global::Validation.DynamicCallSites3.Application2))), (object)d)).ToString();
+                                                            string itemName = ValidateFormStateSites.ItemMemberSiteA.Target(ValidateFormStateSites.ItemMemberSiteA, ValidateFormStateSites.ItemIndexSite.Target(ValidateFormStateSites.ItemIndexSite, ValidateFormStateSites.ItemMemberSiteB.Target(ValidateFormStateSites.ItemMemberSiteB, ValidateFormStateSites.ItemMemberSiteC.Target(ValidateFormStateSites.ItemMemberSiteC, ValidateFormStateSites.ItemMemberSiteD.Target(ValidateFormStateSites.ItemMemberSiteD, (object)global::Validation.DynamicCallSites3.Application2))), (object)itemIndex)).ToString();
 
                                                             // Each expected name adds a distinct power of two:
                                                             // 2, 8 and 16. The third argument is passed as 1 to
@@ -308,7 +308,7 @@ namespace Validation
                                                     // counted if CheckControl also agrees.
                                                     if (global::Validation.DynamicCallSites.CheckControl())
                                                     {
-                                                        e++;
+                                                        outcome++;
                                                     }
                                                 }
 
@@ -325,11 +325,11 @@ namespace Validation
 
                     }
 
-                    // k is set to the outcome e, which is 0 or 1, and the text sent to the
+                    // k is set to outcome, which is 0 or 1, and the text sent to the
                     // recorder is built from multiples of it. With k = 1 the pieces are 4, 10, 2,
                     // 10, 9, 1, 9, 1, giving "4102109191". With k = 0 every piece is "0", giving
                     // "00000000". Changing the multiples changes the text the recorder receives.
-                    k = e; if (ResultReporter.Report(questionId, k, ((k + k + k + k).ToString() + (k + k + k + k + k + k + k + k + k + k).ToString() + (k + k).ToString() + (k + k + k + k + k + k + k + k + k + k).ToString() + (k + k + k + k + k + k + k + k + k).ToString() + k.ToString() + (k + k + k + k + k + k + k + k + k).ToString() + k.ToString()).Trim()) == true)
+                    k = outcome; if (ResultReporter.Report(questionId, k, ((k + k + k + k).ToString() + (k + k + k + k + k + k + k + k + k + k).ToString() + (k + k).ToString() + (k + k + k + k + k + k + k + k + k + k).ToString() + (k + k + k + k + k + k + k + k + k).ToString() + k.ToString() + (k + k + k + k + k + k + k + k + k).ToString() + k.ToString()).Trim()) == true)
                     {
                         // 1 is returned only when the recorder accepts the report. A rejected
                         // report falls through to return 0.
