@@ -13,27 +13,27 @@ namespace Validation
         /// </summary>
         public static int CheckNamedControlSettings(int checkId)
         {
-            int d = 0, e = 0, k = 0;
-            Dictionary<string, string[]> q = new Dictionary<string, string[]>();
+            int controlIndex = 0, matches = 0, k = 0;
+            Dictionary<string, string[]> formControlsByVersion = new Dictionary<string, string[]>();
             // Each entry is keyed by StateHolder.AccessVersion: index 0 is the form name, 1 to 3
             // are control names, 4 and 5 are values compared after a further call.
-            q.Add(StringTable.Decode(1986), new string[] { StringTable.Decode(48804), StringTable.Decode(48207), StringTable.Decode(47500), StringTable.Decode(48222), StringTable.Decode(196927), StringTable.Decode(196948) });
-            q.Add(StringTable.Decode(36425), new string[] { StringTable.Decode(48575), StringTable.Decode(48187), StringTable.Decode(47460), StringTable.Decode(48196), StringTable.Decode(196955), StringTable.Decode(196976) });
-            q.Add(StringTable.Decode(17179), new string[] { StringTable.Decode(49007), StringTable.Decode(48231), StringTable.Decode(47536), StringTable.Decode(48236), StringTable.Decode(196983), StringTable.Decode(197006) });
+            formControlsByVersion.Add(StringTable.Decode(1986), new string[] { StringTable.Decode(48804), StringTable.Decode(48207), StringTable.Decode(47500), StringTable.Decode(48222), StringTable.Decode(196927), StringTable.Decode(196948) });
+            formControlsByVersion.Add(StringTable.Decode(36425), new string[] { StringTable.Decode(48575), StringTable.Decode(48187), StringTable.Decode(47460), StringTable.Decode(48196), StringTable.Decode(196955), StringTable.Decode(196976) });
+            formControlsByVersion.Add(StringTable.Decode(17179), new string[] { StringTable.Decode(49007), StringTable.Decode(48231), StringTable.Decode(47536), StringTable.Decode(48236), StringTable.Decode(196983), StringTable.Decode(197006) });
             if ((object)DynamicCallSites3.Application2 != null)
             {
-                // e starts at 1 once an application is present, so its maximum is 1 plus 3 named
+                // matches starts at 1 once an application is present, so its maximum is 1 plus 3 named
                 // controls plus any further matching controls.
-                e = 1;
-                ((Microsoft.Office.Interop.Access._Application)DynamicCallSites3.Application2).DoCmd.OpenForm(q[StateHolder.AccessVersion][0], Microsoft.Office.Interop.Access.AcFormView.acNormal, Type.Missing, Type.Missing, Microsoft.Office.Interop.Access.AcFormOpenDataMode.acFormPropertySettings, Microsoft.Office.Interop.Access.AcWindowMode.acWindowNormal, Type.Missing);
-                if ((dynamic)InvokeMemberForNamedControlSettings(GetMemberForNamedControlSettings(NamedControl(q[StateHolder.AccessVersion][0], q[StateHolder.AccessVersion][1]), StringTable.Decode(116290), false), StringTable.Decode(182977)) == q[StateHolder.AccessVersion][1]) e++;
-                if ((dynamic)InvokeMemberForNamedControlSettings(GetMemberForNamedControlSettings(NamedControl(q[StateHolder.AccessVersion][0], q[StateHolder.AccessVersion][2]), StringTable.Decode(116290), false), StringTable.Decode(182977)) == q[StateHolder.AccessVersion][2]) e++;
-                if ((dynamic)InvokeMemberForNamedControlSettings(GetMemberForNamedControlSettings(NamedControl(q[StateHolder.AccessVersion][0], q[StateHolder.AccessVersion][3]), StringTable.Decode(116290), false), StringTable.Decode(182977)) == q[StateHolder.AccessVersion][3]) e++;
+                matches = 1;
+                ((Microsoft.Office.Interop.Access._Application)DynamicCallSites3.Application2).DoCmd.OpenForm(formControlsByVersion[StateHolder.AccessVersion][0], Microsoft.Office.Interop.Access.AcFormView.acNormal, Type.Missing, Type.Missing, Microsoft.Office.Interop.Access.AcFormOpenDataMode.acFormPropertySettings, Microsoft.Office.Interop.Access.AcWindowMode.acWindowNormal, Type.Missing);
+                if ((dynamic)InvokeMemberForNamedControlSettings(GetMemberForNamedControlSettings(NamedControl(formControlsByVersion[StateHolder.AccessVersion][0], formControlsByVersion[StateHolder.AccessVersion][1]), StringTable.Decode(116290), false), StringTable.Decode(182977)) == formControlsByVersion[StateHolder.AccessVersion][1]) matches++;
+                if ((dynamic)InvokeMemberForNamedControlSettings(GetMemberForNamedControlSettings(NamedControl(formControlsByVersion[StateHolder.AccessVersion][0], formControlsByVersion[StateHolder.AccessVersion][2]), StringTable.Decode(116290), false), StringTable.Decode(182977)) == formControlsByVersion[StateHolder.AccessVersion][2]) matches++;
+                if ((dynamic)InvokeMemberForNamedControlSettings(GetMemberForNamedControlSettings(NamedControl(formControlsByVersion[StateHolder.AccessVersion][0], formControlsByVersion[StateHolder.AccessVersion][3]), StringTable.Decode(116290), false), StringTable.Decode(182977)) == formControlsByVersion[StateHolder.AccessVersion][3]) matches++;
                 k = 0;
-                d = 0;
+                controlIndex = 0;
                 // Loops over every index of the controls collection in the form's first section,
                 // re-reading the count each pass; an empty section runs zero times.
-                while (d <= (dynamic)GetMemberForNamedControlSettings(GetMemberForNamedControlSettings(((dynamic)GetMemberForNamedControlSettings(OpenedForm(q[StateHolder.AccessVersion][0]), StringTable.Decode(20856), true))[0], StringTable.Decode(182892), false), StringTable.Decode(93794), false) - 1)
+                while (controlIndex <= (dynamic)GetMemberForNamedControlSettings(GetMemberForNamedControlSettings(((dynamic)GetMemberForNamedControlSettings(OpenedForm(formControlsByVersion[StateHolder.AccessVersion][0]), StringTable.Decode(20856), true))[0], StringTable.Decode(182892), false), StringTable.Decode(93794), false) - 1)
                 {
                     try
                     {
@@ -42,31 +42,31 @@ namespace Validation
                         k++;
                         // Only controls other than the three named ones are tested further; each
                         // is compared by one member's value against all three names.
-                        if ((dynamic)InvokeMemberForNamedControlSettings(GetMemberForNamedControlSettings(FormControl(q[StateHolder.AccessVersion][0], d), StringTable.Decode(134116), false), StringTable.Decode(182977)) != q[StateHolder.AccessVersion][1]
-                            && (dynamic)InvokeMemberForNamedControlSettings(GetMemberForNamedControlSettings(FormControl(q[StateHolder.AccessVersion][0], d), StringTable.Decode(134116), false), StringTable.Decode(182977)) != q[StateHolder.AccessVersion][2]
-                            && (dynamic)InvokeMemberForNamedControlSettings(GetMemberForNamedControlSettings(FormControl(q[StateHolder.AccessVersion][0], d), StringTable.Decode(134116), false), StringTable.Decode(182977)) != q[StateHolder.AccessVersion][3])
+                        if ((dynamic)InvokeMemberForNamedControlSettings(GetMemberForNamedControlSettings(FormControl(formControlsByVersion[StateHolder.AccessVersion][0], controlIndex), StringTable.Decode(134116), false), StringTable.Decode(182977)) != formControlsByVersion[StateHolder.AccessVersion][1]
+                            && (dynamic)InvokeMemberForNamedControlSettings(GetMemberForNamedControlSettings(FormControl(formControlsByVersion[StateHolder.AccessVersion][0], controlIndex), StringTable.Decode(134116), false), StringTable.Decode(182977)) != formControlsByVersion[StateHolder.AccessVersion][2]
+                            && (dynamic)InvokeMemberForNamedControlSettings(GetMemberForNamedControlSettings(FormControl(formControlsByVersion[StateHolder.AccessVersion][0], controlIndex), StringTable.Decode(134116), false), StringTable.Decode(182977)) != formControlsByVersion[StateHolder.AccessVersion][3])
                         {
-                            if ((dynamic)InvokeMemberForNamedControlSettings(InvokeMemberForNamedControlSettings(GetMemberForNamedControlSettings(FormControl(q[StateHolder.AccessVersion][0], d), StringTable.Decode(116290), false), StringTable.Decode(182977)), StringTable.Decode(192349)) == q[StateHolder.AccessVersion][4])
+                            if ((dynamic)InvokeMemberForNamedControlSettings(InvokeMemberForNamedControlSettings(GetMemberForNamedControlSettings(FormControl(formControlsByVersion[StateHolder.AccessVersion][0], controlIndex), StringTable.Decode(116290), false), StringTable.Decode(182977)), StringTable.Decode(192349)) == formControlsByVersion[StateHolder.AccessVersion][4])
                             {
-                                if ((dynamic)InvokeMemberForNamedControlSettings(InvokeMemberForNamedControlSettings(GetMemberForNamedControlSettings(FormControl(q[StateHolder.AccessVersion][0], d), StringTable.Decode(134116), false), StringTable.Decode(182977)), StringTable.Decode(192349)) != q[StateHolder.AccessVersion][5])
+                                if ((dynamic)InvokeMemberForNamedControlSettings(InvokeMemberForNamedControlSettings(GetMemberForNamedControlSettings(FormControl(formControlsByVersion[StateHolder.AccessVersion][0], controlIndex), StringTable.Decode(134116), false), StringTable.Decode(182977)), StringTable.Decode(192349)) != formControlsByVersion[StateHolder.AccessVersion][5])
                                 {
-                                    if ((dynamic)InvokeMemberForNamedControlSettings(GetMemberForNamedControlSettings(FormControl(q[StateHolder.AccessVersion][0], d), StringTable.Decode(47747), false), StringTable.Decode(182977)) == StringTable.Decode(196541))
+                                    if ((dynamic)InvokeMemberForNamedControlSettings(GetMemberForNamedControlSettings(FormControl(formControlsByVersion[StateHolder.AccessVersion][0], controlIndex), StringTable.Decode(47747), false), StringTable.Decode(182977)) == StringTable.Decode(196541))
                                     {
-                                        if ((dynamic)InvokeMemberForNamedControlSettings(GetMemberForNamedControlSettings(FormControl(q[StateHolder.AccessVersion][0], d), StringTable.Decode(38041), false), StringTable.Decode(182977)) == StringTable.Decode(38012)) { e++; }
+                                        if ((dynamic)InvokeMemberForNamedControlSettings(GetMemberForNamedControlSettings(FormControl(formControlsByVersion[StateHolder.AccessVersion][0], controlIndex), StringTable.Decode(38041), false), StringTable.Decode(182977)) == StringTable.Decode(38012)) { matches++; }
                                     }
                                 }
                             }
                         }
                     }
                     catch { }
-                    d++;
+                    controlIndex++;
                 }
                 // Bonus point only when all three named controls matched, two other controls
                 // passed every test, and exactly eight controls were visited; k then becomes 9.
-                if (e == 5 && k == 8) { k++; }
-                // Reported string is k and e each repeated three times, summed: k=9, e=5 gives
+                if (matches == 5 && k == 8) { k++; }
+                // Reported string is k and matches each repeated three times, summed: k=9, matches=5 gives
                 // "42".
-                if (ResultReporter.Report(checkId, k, (k + e + k + e + k + e).ToString().Trim())) { return 1; }
+                if (ResultReporter.Report(checkId, k, (k + matches + k + matches + k + matches).ToString().Trim())) { return 1; }
             }
             return 0;
         }
