@@ -19,10 +19,10 @@ namespace Validation
         {
             ADODB.Connection dbl = null;
             ADODB.Recordset rs = null;
-            int k = 0;
-            int n = 0;
-            int r = 0;
-            int y = 0;
+            int controlIndex = 0;
+            int lastIndex = 0;
+            int recordsRead = 0;
+            int score = 0;
 
             Dictionary<string, string[]> formSettings = new Dictionary<string, string[]>();
             // Each entry is keyed by StateHolder.AccessVersion. Its array holds the form name [0],
@@ -38,17 +38,17 @@ namespace Validation
                     DynamicCallSites3.Application2.DoCmd.OpenForm(formSettings[StateHolder.AccessVersion][0],
                     AcFormView.acNormal, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
                     // Count - 1 because the loop bound below is inclusive.
-                    n = DynamicCallSites3.Application2.Forms[formSettings[StateHolder.AccessVersion][0]].Controls.Count - 1;
-                    for (k = 0; k <= n; k++)
+                    lastIndex = DynamicCallSites3.Application2.Forms[formSettings[StateHolder.AccessVersion][0]].Controls.Count - 1;
+                    for (controlIndex = 0; controlIndex <= lastIndex; controlIndex++)
                     {
                         // Read through dynamic because ControlSource and Visible are not members
                         // of the base Control interface.
-                        if (((dynamic)DynamicCallSites3.Application2).Forms[formSettings[StateHolder.AccessVersion][0]].Controls[k].ControlSource.ToString().Equals(formSettings[StateHolder.AccessVersion][1]))
+                        if (((dynamic)DynamicCallSites3.Application2).Forms[formSettings[StateHolder.AccessVersion][0]].Controls[controlIndex].ControlSource.ToString().Equals(formSettings[StateHolder.AccessVersion][1]))
                         {
-                            if (((dynamic)DynamicCallSites3.Application2).Forms[formSettings[StateHolder.AccessVersion][0]].Controls[k].Visible.ToString().ToLower().Equals(StringTable.Decode(22618)))
+                            if (((dynamic)DynamicCallSites3.Application2).Forms[formSettings[StateHolder.AccessVersion][0]].Controls[controlIndex].Visible.ToString().ToLower().Equals(StringTable.Decode(22618)))
                             {
-                                y = 0;
-                                r = 0;
+                                score = 0;
+                                recordsRead = 0;
                                 object recordsAffected = null;
                                 dbl = DynamicCallSites3.Application2.CurrentProject.Connection;
                                 // The form name and field from the table are concatenated into the
@@ -56,10 +56,10 @@ namespace Validation
                                 rs = dbl.Execute(StringTable.Decode(151546) + formSettings[StateHolder.AccessVersion][0] + StringTable.Decode(151575) + formSettings[StateHolder.AccessVersion][1] + StringTable.Decode(101625), out recordsAffected, -1);
                                 if (!rs.EOF)
                                 {
-                                    r += 1;
+                                    recordsRead += 1;
                                     if (((object)rs.Fields[formSettings[StateHolder.AccessVersion][2]].Value).ToString().Equals(formSettings[StateHolder.AccessVersion][3]))
                                     {
-                                        y += 1;
+                                        score += 1;
                                     }
                                     // This MoveNext has no effect on the outcome; only the first
                                     // record is checked.
@@ -69,14 +69,14 @@ namespace Validation
                                 // every pass, so each control that matches runs a fresh query.
                                 rs.Close(); rs = null;
                                 dbl.Close(); dbl = null;
-                                // The query is read for at most one record, so r is 1 only if a
-                                // record came back and y is 1 only if its value matched. Bumping
+                                // The query is read for at most one record, so recordsRead is 1 only if a
+                                // record came back and score is 1 only if its value matched. Bumping
                                 // both to 2 marks success and ends the search. Otherwise the next
                                 // matching control resets them and tries again.
-                                if ((y == 1 && r == 1))
+                                if ((score == 1 && recordsRead == 1))
                                 {
-                                    y += 1;
-                                    r += 1;
+                                    score += 1;
+                                    recordsRead += 1;
                                     break;
                                 }
                             }
@@ -106,26 +106,26 @@ namespace Validation
                                         // does not match is skipped without querying the table.
                                         continue;
                                     }
-                                    y = 0;
-                                    r = 0;
+                                    score = 0;
+                                    recordsRead = 0;
                                     object recordsAffected = null;
                                     dbl = DynamicCallSites3.Application2.CurrentProject.Connection;
                                     rs = dbl.Execute(StringTable.Decode(151546) + formSettings[StateHolder.AccessVersion][0] + StringTable.Decode(151575) + formSettings[StateHolder.AccessVersion][1] + StringTable.Decode(101625), out recordsAffected, -1);
                                     if (!rs.EOF)
                                     {
-                                        r += 1;
+                                        recordsRead += 1;
                                         if (((object)rs.Fields[formSettings[StateHolder.AccessVersion][2]].Value).ToString().Equals(formSettings[StateHolder.AccessVersion][3]))
                                         {
-                                            y += 1;
+                                            score += 1;
                                         }
                                         rs.MoveNext();
                                     }
                                     rs.Close(); rs = null;
                                     dbl.Close(); dbl = null;
-                                    if ((y == 1 && r == 1))
+                                    if ((score == 1 && recordsRead == 1))
                                     {
-                                        y += 1;
-                                        r += 1;
+                                        score += 1;
+                                        recordsRead += 1;
                                         break;
                                     }
 
@@ -140,10 +140,10 @@ namespace Validation
                     catch { }
                 }
 
-                // The score passed on is y, and the string is built from y and r. After a match
+                // score is passed on as the score, and the string is built from score and recordsRead. After a match
                 // both are 2, giving "12" + "2" + "2" + "2" + "6" + "12" = "12222612". With no
                 // match both stay 0, giving "000000".
-                if (ResultReporter.Report((questionId), (y), ((r + r + r + r + r + y).ToString() + y.ToString() + r.ToString() + r.ToString() + (y + y + y).ToString() + (r + r + y + r + r + y + r).ToString()).Trim()))
+                if (ResultReporter.Report((questionId), (score), ((recordsRead + recordsRead + recordsRead + recordsRead + recordsRead + score).ToString() + score.ToString() + recordsRead.ToString() + recordsRead.ToString() + (score + score + score).ToString() + (recordsRead + recordsRead + score + recordsRead + recordsRead + score + recordsRead).ToString()).Trim()))
                 {
                     // 1 is returned only when the reporter accepts the result. Every other path
                     // returns 0.
