@@ -12,24 +12,24 @@ namespace Validation {
 		/// </summary>
 		public static int CheckNamedAndEmptyControls(int taskId)
 		{
-			int d = 0;
-			int e = 0;
+			int controlIndex = 0;
+			int matches = 0;
 			int k = 0;
 
-			System.Collections.Generic.Dictionary<string, string[]> q = new System.Collections.Generic.Dictionary<string, string[]>();
+			System.Collections.Generic.Dictionary<string, string[]> formControlsByVersion = new System.Collections.Generic.Dictionary<string, string[]>();
 			// Each entry is keyed by StateHolder.AccessVersion; element 0 is the form name and
 			// elements 1 to 3 are the required control names and expected values. An unknown
 			// version throws KeyNotFoundException.
-			q.Add(StringTable.Decode(1986), new string[] { StringTable.Decode(48804), StringTable.Decode(48207), StringTable.Decode(47500), StringTable.Decode(48222) });
-			q.Add(StringTable.Decode(36425), new string[] { StringTable.Decode(48575), StringTable.Decode(48187), StringTable.Decode(47460), StringTable.Decode(48196) });
-			q.Add(StringTable.Decode(17179), new string[] { StringTable.Decode(49007), StringTable.Decode(48231), StringTable.Decode(47536), StringTable.Decode(48236) });
+			formControlsByVersion.Add(StringTable.Decode(1986), new string[] { StringTable.Decode(48804), StringTable.Decode(48207), StringTable.Decode(47500), StringTable.Decode(48222) });
+			formControlsByVersion.Add(StringTable.Decode(36425), new string[] { StringTable.Decode(48575), StringTable.Decode(48187), StringTable.Decode(47460), StringTable.Decode(48196) });
+			formControlsByVersion.Add(StringTable.Decode(17179), new string[] { StringTable.Decode(49007), StringTable.Decode(48231), StringTable.Decode(47536), StringTable.Decode(48236) });
 
 			if (DynamicCallSites3.Application2 != null)
 			{
 				k = 0;
-				e = 1;
+				matches = 1;
 
-				DynamicCallSites3.Application2.DoCmd.OpenForm(q[StateHolder.AccessVersion][0], AcFormView.acNormal, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
+				DynamicCallSites3.Application2.DoCmd.OpenForm(formControlsByVersion[StateHolder.AccessVersion][0], AcFormView.acNormal, Type.Missing, Type.Missing, AcFormOpenDataMode.acFormPropertySettings, AcWindowMode.acWindowNormal, Type.Missing);
 
 				string formsMember = StringTable.Decode(182909);
 				string controlsMember = StringTable.Decode(182892);
@@ -41,47 +41,47 @@ namespace Validation {
 
 				// The form is looked up again on every call rather than cached, so each check
 				// reads the currently open form.
-				Func<object> form = () => GetDynamicIndex(GetDynamicMemberForNamedAndEmptyControls(DynamicCallSites3.Application2, formsMember, true), q[StateHolder.AccessVersion][0]);
-				Func<int, dynamic> namedValue = i => InvokeDynamicMemberForNamedAndEmptyControls(GetDynamicMemberForNamedAndEmptyControls(GetDynamicIndex(GetDynamicMemberForNamedAndEmptyControls(form(), controlsMember, true), q[StateHolder.AccessVersion][i]), valueMember, false), convertMethod);
+				Func<object> form = () => GetDynamicIndex(GetDynamicMemberForNamedAndEmptyControls(DynamicCallSites3.Application2, formsMember, true), formControlsByVersion[StateHolder.AccessVersion][0]);
+				Func<int, dynamic> namedValue = i => InvokeDynamicMemberForNamedAndEmptyControls(GetDynamicMemberForNamedAndEmptyControls(GetDynamicIndex(GetDynamicMemberForNamedAndEmptyControls(form(), controlsMember, true), formControlsByVersion[StateHolder.AccessVersion][i]), valueMember, false), convertMethod);
 				Func<int, object> detailControl = i => GetDynamicIndex(GetDynamicMemberForNamedAndEmptyControls(GetDynamicIndex(GetDynamicMemberForNamedAndEmptyControls(form(), sectionMember, true), 0), controlsMember, true), i);
 				Func<int, dynamic> controlKey = i => InvokeDynamicMemberForNamedAndEmptyControls(GetDynamicMemberForNamedAndEmptyControls(detailControl(i), keyMember, false), convertMethod);
 				Func<int, dynamic> controlValue = i => InvokeDynamicMemberForNamedAndEmptyControls(GetDynamicMemberForNamedAndEmptyControls(detailControl(i), valueMember, false), convertMethod);
 
-				if (namedValue(1) == q[StateHolder.AccessVersion][1]) { e++; }
-				if (namedValue(2) == q[StateHolder.AccessVersion][2]) { e++; }
-				if (namedValue(3) == q[StateHolder.AccessVersion][3]) { e++; }
+				if (namedValue(1) == formControlsByVersion[StateHolder.AccessVersion][1]) { matches++; }
+				if (namedValue(2) == formControlsByVersion[StateHolder.AccessVersion][2]) { matches++; }
+				if (namedValue(3) == formControlsByVersion[StateHolder.AccessVersion][3]) { matches++; }
 
 				k = 0;
 				// The upper bound is re-evaluated each pass; with zero controls the loop does not
 				// run.
-				for (d = 0; d <= (dynamic)GetDynamicMemberForNamedAndEmptyControls(GetDynamicMemberForNamedAndEmptyControls(GetDynamicIndex(GetDynamicMemberForNamedAndEmptyControls(form(), sectionMember, true), 0), controlsMember, false), countMember, false) - 1; d++)
+				for (controlIndex = 0; controlIndex <= (dynamic)GetDynamicMemberForNamedAndEmptyControls(GetDynamicMemberForNamedAndEmptyControls(GetDynamicIndex(GetDynamicMemberForNamedAndEmptyControls(form(), sectionMember, true), 0), controlsMember, false), countMember, false) - 1; controlIndex++)
 				{
 					try
 					{
 						// k counts visited detail controls before any call that may throw, so a
 						// control whose key or value cannot be read still counts but adds nothing
-						// to e.
+						// to matches.
 						k++;
 						// A control is judged only if its key matches none of the three required
 						// names; those are scored separately above.
-						dynamic other = controlKey(d) != q[StateHolder.AccessVersion][1] && controlKey(d) != q[StateHolder.AccessVersion][2] && controlKey(d) != q[StateHolder.AccessVersion][3];
+						dynamic other = controlKey(controlIndex) != formControlsByVersion[StateHolder.AccessVersion][1] && controlKey(controlIndex) != formControlsByVersion[StateHolder.AccessVersion][2] && controlKey(controlIndex) != formControlsByVersion[StateHolder.AccessVersion][3];
 						if (other)
 						{
-							if (controlValue(d) == "")
+							if (controlValue(controlIndex) == "")
 							{
-								e++;
+								matches++;
 							}
 						}
 					}
 					catch { }
 				}
 				// The extra point needs all three named controls matched plus two empty-valued
-				// other controls (e == 5, since e starts at 1) and exactly eight detail controls
+				// other controls (matches == 5, since matches starts at 1) and exactly eight detail controls
 				// visited.
-				if (e == 5 && k == 8) { k++; }
+				if (matches == 5 && k == 8) { k++; }
 
-				// The submitted detail string is 3e + k.
-				if (ResultReporter.Report(taskId, k, (e + e + e + k).ToString().Trim()))
+				// The submitted detail string is 3 * matches + k.
+				if (ResultReporter.Report(taskId, k, (matches + matches + matches + k).ToString().Trim()))
 				{
 					return (1);
 				}
