@@ -50,8 +50,8 @@ namespace Validation
 						}
 						// The target and site are captured before the nested call is built. Each
 						// site must be passed back into its own Target delegate.
-						Func<CallSite, object, bool> target = DynamicCallSites2.ValidateOpenFormsSites.BoolSite07.Target;
-						CallSite<Func<CallSite, object, bool>> site = DynamicCallSites2.ValidateOpenFormsSites.BoolSite07;
+						Func<CallSite, object, bool> isTrueCall = DynamicCallSites2.ValidateOpenFormsSites.BoolSite07.Target;
+						CallSite<Func<CallSite, object, bool>> isTrueSite = DynamicCallSites2.ValidateOpenFormsSites.BoolSite07;
 						if (DynamicCallSites2.ValidateOpenFormsSites.BoolSite06 == null)
 						{
 							DynamicCallSites2.ValidateOpenFormsSites.BoolSite06 = CallSite<Func<CallSite, object, bool, object>>.Create(Binder.BinaryOperation(CSharpBinderFlags.None, System.Linq.Expressions.ExpressionType.Equal, typeof(DynamicCallSites2), new CSharpArgumentInfo[]
@@ -60,8 +60,8 @@ namespace Validation
 								CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.Constant, null)
 							}));
 						}
-						Func<CallSite, object, bool, object> target2 = DynamicCallSites2.ValidateOpenFormsSites.BoolSite06.Target;
-						CallSite<Func<CallSite, object, bool, object>> site2 = DynamicCallSites2.ValidateOpenFormsSites.BoolSite06;
+						Func<CallSite, object, bool, object> equalsTrueCall = DynamicCallSites2.ValidateOpenFormsSites.BoolSite06.Target;
+						CallSite<Func<CallSite, object, bool, object>> equalsTrueSite = DynamicCallSites2.ValidateOpenFormsSites.BoolSite06;
 						if (DynamicCallSites2.ValidateOpenFormsSites.TypedSite05 == null)
 						{
 							DynamicCallSites2.ValidateOpenFormsSites.TypedSite05 = CallSite<Func<CallSite, Type, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, StringTable.Decode(185016), null, typeof(DynamicCallSites2), new CSharpArgumentInfo[]
@@ -70,8 +70,8 @@ namespace Validation
 								CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
 							}));
 						}
-						Func<CallSite, Type, object, object> target3 = DynamicCallSites2.ValidateOpenFormsSites.TypedSite05.Target;
-						CallSite<Func<CallSite, Type, object, object>> site3 = DynamicCallSites2.ValidateOpenFormsSites.TypedSite05;
+						Func<CallSite, Type, object, object> convertMethodCall = DynamicCallSites2.ValidateOpenFormsSites.TypedSite05.Target;
+						CallSite<Func<CallSite, Type, object, object>> convertMethodSite = DynamicCallSites2.ValidateOpenFormsSites.TypedSite05;
 						// The Convert type is passed as a static-type argument. The dynamic invoke
 						// then binds to a static method of System.Convert instead of to a member
 						// of a COM object.
@@ -83,8 +83,8 @@ namespace Validation
 								CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
 							}));
 						}
-						Func<CallSite, object, object> target4 = DynamicCallSites2.ValidateOpenFormsSites.UnarySite04.Target;
-						CallSite<Func<CallSite, object, object>> site4 = DynamicCallSites2.ValidateOpenFormsSites.UnarySite04;
+						Func<CallSite, object, object> gateInvokeCall = DynamicCallSites2.ValidateOpenFormsSites.UnarySite04.Target;
+						CallSite<Func<CallSite, object, object>> gateInvokeSite = DynamicCallSites2.ValidateOpenFormsSites.UnarySite04;
 						if (DynamicCallSites2.ValidateOpenFormsSites.UnarySite03 == null)
 						{
 							DynamicCallSites2.ValidateOpenFormsSites.UnarySite03 = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(191623), typeof(DynamicCallSites2), new CSharpArgumentInfo[]
@@ -92,8 +92,8 @@ namespace Validation
 								CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
 							}));
 						}
-						Func<CallSite, object, object> target5 = DynamicCallSites2.ValidateOpenFormsSites.UnarySite03.Target;
-						CallSite<Func<CallSite, object, object>> site5 = DynamicCallSites2.ValidateOpenFormsSites.UnarySite03;
+						Func<CallSite, object, object> gatePropertyCall = DynamicCallSites2.ValidateOpenFormsSites.UnarySite03.Target;
+						CallSite<Func<CallSite, object, object>> gatePropertySite = DynamicCallSites2.ValidateOpenFormsSites.UnarySite03;
 						if (DynamicCallSites2.ValidateOpenFormsSites.BinarySite02 == null)
 						{
 							DynamicCallSites2.ValidateOpenFormsSites.BinarySite02 = CallSite<Func<CallSite, object, object, object>>.Create(Binder.GetIndex(CSharpBinderFlags.None, typeof(DynamicCallSites2), new CSharpArgumentInfo[]
@@ -102,8 +102,8 @@ namespace Validation
 								CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
 							}));
 						}
-						Func<CallSite, object, object, object> target6 = DynamicCallSites2.ValidateOpenFormsSites.BinarySite02.Target;
-						CallSite<Func<CallSite, object, object, object>> site6 = DynamicCallSites2.ValidateOpenFormsSites.BinarySite02;
+						Func<CallSite, object, object, object> formIndexCall = DynamicCallSites2.ValidateOpenFormsSites.BinarySite02.Target;
+						CallSite<Func<CallSite, object, object, object>> formIndexSite = DynamicCallSites2.ValidateOpenFormsSites.BinarySite02;
 						if (DynamicCallSites2.ValidateOpenFormsSites.UnarySite01 == null)
 						{
 							// ResultIndexed tells the binder that this member's result is indexed
@@ -118,14 +118,14 @@ namespace Validation
 						// through a System.Convert method. It then compares that with true using
 						// dynamic equality and applies IsTrue. The answer property is read only
 						// when this whole chain yields true.
-						if (target(site, target2(site2, target3(site3, typeFromHandle, target4(site4, target5(site5, target6(site6, DynamicCallSites2.ValidateOpenFormsSites.UnarySite01.Target(DynamicCallSites2.ValidateOpenFormsSites.UnarySite01, DynamicCallSites3.Application2), StringTable.Decode(48575))))), true)))
+						if (isTrueCall(isTrueSite, equalsTrueCall(equalsTrueSite, convertMethodCall(convertMethodSite, typeFromHandle, gateInvokeCall(gateInvokeSite, gatePropertyCall(gatePropertySite, formIndexCall(formIndexSite, DynamicCallSites2.ValidateOpenFormsSites.UnarySite01.Target(DynamicCallSites2.ValidateOpenFormsSites.UnarySite01, DynamicCallSites3.Application2), StringTable.Decode(48575))))), true)))
 						{
 							if (DynamicCallSites2.ValidateOpenFormsSites.StringSite12 == null)
 							{
 								DynamicCallSites2.ValidateOpenFormsSites.StringSite12 = CallSite<Func<CallSite, object, string>>.Create(Binder.Convert(CSharpBinderFlags.None, typeof(string), typeof(DynamicCallSites2)));
 							}
-							Func<CallSite, object, string> target7 = DynamicCallSites2.ValidateOpenFormsSites.StringSite12.Target;
-							CallSite<Func<CallSite, object, string>> site7 = DynamicCallSites2.ValidateOpenFormsSites.StringSite12;
+							Func<CallSite, object, string> stringConversionCall = DynamicCallSites2.ValidateOpenFormsSites.StringSite12.Target;
+							CallSite<Func<CallSite, object, string>> stringConversionSite = DynamicCallSites2.ValidateOpenFormsSites.StringSite12;
 							if (DynamicCallSites2.ValidateOpenFormsSites.UnarySite11 == null)
 							{
 								DynamicCallSites2.ValidateOpenFormsSites.UnarySite11 = CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, StringTable.Decode(182977), null, typeof(DynamicCallSites2), new CSharpArgumentInfo[]
@@ -133,8 +133,8 @@ namespace Validation
 									CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
 								}));
 							}
-							Func<CallSite, object, object> target8 = DynamicCallSites2.ValidateOpenFormsSites.UnarySite11.Target;
-							CallSite<Func<CallSite, object, object>> site8 = DynamicCallSites2.ValidateOpenFormsSites.UnarySite11;
+							Func<CallSite, object, object> answerInvokeCall = DynamicCallSites2.ValidateOpenFormsSites.UnarySite11.Target;
+							CallSite<Func<CallSite, object, object>> answerInvokeSite = DynamicCallSites2.ValidateOpenFormsSites.UnarySite11;
 							if (DynamicCallSites2.ValidateOpenFormsSites.UnarySite10 == null)
 							{
 								DynamicCallSites2.ValidateOpenFormsSites.UnarySite10 = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(38068), typeof(DynamicCallSites2), new CSharpArgumentInfo[]
@@ -142,8 +142,8 @@ namespace Validation
 									CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
 								}));
 							}
-							Func<CallSite, object, object> target9 = DynamicCallSites2.ValidateOpenFormsSites.UnarySite10.Target;
-							CallSite<Func<CallSite, object, object>> site9 = DynamicCallSites2.ValidateOpenFormsSites.UnarySite10;
+							Func<CallSite, object, object> answerPropertyCall = DynamicCallSites2.ValidateOpenFormsSites.UnarySite10.Target;
+							CallSite<Func<CallSite, object, object>> answerPropertySite = DynamicCallSites2.ValidateOpenFormsSites.UnarySite10;
 							if (DynamicCallSites2.ValidateOpenFormsSites.BinarySite09 == null)
 							{
 								DynamicCallSites2.ValidateOpenFormsSites.BinarySite09 = CallSite<Func<CallSite, object, object, object>>.Create(Binder.GetIndex(CSharpBinderFlags.None, typeof(DynamicCallSites2), new CSharpArgumentInfo[]
@@ -152,8 +152,8 @@ namespace Validation
 									CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
 								}));
 							}
-							Func<CallSite, object, object, object> target10 = DynamicCallSites2.ValidateOpenFormsSites.BinarySite09.Target;
-							CallSite<Func<CallSite, object, object, object>> site10 = DynamicCallSites2.ValidateOpenFormsSites.BinarySite09;
+							Func<CallSite, object, object, object> answerFormIndexCall = DynamicCallSites2.ValidateOpenFormsSites.BinarySite09.Target;
+							CallSite<Func<CallSite, object, object, object>> answerFormIndexSite = DynamicCallSites2.ValidateOpenFormsSites.BinarySite09;
 							if (DynamicCallSites2.ValidateOpenFormsSites.UnarySite08 == null)
 							{
 								DynamicCallSites2.ValidateOpenFormsSites.UnarySite08 = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.ResultIndexed, StringTable.Decode(182909), typeof(DynamicCallSites2), new CSharpArgumentInfo[]
@@ -164,7 +164,7 @@ namespace Validation
 							// The answer value is read by a separate dynamic chain on the same
 							// form. Its result is converted to string through a dynamic Convert
 							// binder, not through ToString.
-							text = target7(site7, target8(site8, target9(site9, target10(site10, DynamicCallSites2.ValidateOpenFormsSites.UnarySite08.Target(DynamicCallSites2.ValidateOpenFormsSites.UnarySite08, DynamicCallSites3.Application2), StringTable.Decode(48575)))));
+							text = stringConversionCall(stringConversionSite, answerInvokeCall(answerInvokeSite, answerPropertyCall(answerPropertySite, answerFormIndexCall(answerFormIndexSite, DynamicCallSites2.ValidateOpenFormsSites.UnarySite08.Target(DynamicCallSites2.ValidateOpenFormsSites.UnarySite08, DynamicCallSites3.Application2), StringTable.Decode(48575)))));
 							// The two decoded substrings are removed before lowercasing, and the
 							// removal is case-sensitive. Only the exact casing of those substrings
 							// is stripped. For example, if a removed substring were a space, "Ab
@@ -196,8 +196,8 @@ namespace Validation
 								CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
 							}));
 						}
-						Func<CallSite, object, bool> target11 = DynamicCallSites2.ValidateOpenFormsSites.BoolSite19.Target;
-						CallSite<Func<CallSite, object, bool>> site11 = DynamicCallSites2.ValidateOpenFormsSites.BoolSite19;
+						Func<CallSite, object, bool> isTrueCall = DynamicCallSites2.ValidateOpenFormsSites.BoolSite19.Target;
+						CallSite<Func<CallSite, object, bool>> isTrueSite = DynamicCallSites2.ValidateOpenFormsSites.BoolSite19;
 						if (DynamicCallSites2.ValidateOpenFormsSites.BoolSite18 == null)
 						{
 							DynamicCallSites2.ValidateOpenFormsSites.BoolSite18 = CallSite<Func<CallSite, object, bool, object>>.Create(Binder.BinaryOperation(CSharpBinderFlags.None, System.Linq.Expressions.ExpressionType.Equal, typeof(DynamicCallSites2), new CSharpArgumentInfo[]
@@ -206,8 +206,8 @@ namespace Validation
 								CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.Constant, null)
 							}));
 						}
-						Func<CallSite, object, bool, object> target12 = DynamicCallSites2.ValidateOpenFormsSites.BoolSite18.Target;
-						CallSite<Func<CallSite, object, bool, object>> site12 = DynamicCallSites2.ValidateOpenFormsSites.BoolSite18;
+						Func<CallSite, object, bool, object> equalsTrueCall = DynamicCallSites2.ValidateOpenFormsSites.BoolSite18.Target;
+						CallSite<Func<CallSite, object, bool, object>> equalsTrueSite = DynamicCallSites2.ValidateOpenFormsSites.BoolSite18;
 						if (DynamicCallSites2.ValidateOpenFormsSites.TypedSite17 == null)
 						{
 							DynamicCallSites2.ValidateOpenFormsSites.TypedSite17 = CallSite<Func<CallSite, Type, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, StringTable.Decode(185016), null, typeof(DynamicCallSites2), new CSharpArgumentInfo[]
@@ -216,8 +216,8 @@ namespace Validation
 								CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
 							}));
 						}
-						Func<CallSite, Type, object, object> target13 = DynamicCallSites2.ValidateOpenFormsSites.TypedSite17.Target;
-						CallSite<Func<CallSite, Type, object, object>> site13 = DynamicCallSites2.ValidateOpenFormsSites.TypedSite17;
+						Func<CallSite, Type, object, object> convertMethodCall = DynamicCallSites2.ValidateOpenFormsSites.TypedSite17.Target;
+						CallSite<Func<CallSite, Type, object, object>> convertMethodSite = DynamicCallSites2.ValidateOpenFormsSites.TypedSite17;
 						Type typeFromHandle2 = typeof(Convert);
 						if (DynamicCallSites2.ValidateOpenFormsSites.UnarySite16 == null)
 						{
@@ -226,8 +226,8 @@ namespace Validation
 								CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
 							}));
 						}
-						Func<CallSite, object, object> target14 = DynamicCallSites2.ValidateOpenFormsSites.UnarySite16.Target;
-						CallSite<Func<CallSite, object, object>> site14 = DynamicCallSites2.ValidateOpenFormsSites.UnarySite16;
+						Func<CallSite, object, object> gateInvokeCall = DynamicCallSites2.ValidateOpenFormsSites.UnarySite16.Target;
+						CallSite<Func<CallSite, object, object>> gateInvokeSite = DynamicCallSites2.ValidateOpenFormsSites.UnarySite16;
 						if (DynamicCallSites2.ValidateOpenFormsSites.UnarySite15 == null)
 						{
 							DynamicCallSites2.ValidateOpenFormsSites.UnarySite15 = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(191623), typeof(DynamicCallSites2), new CSharpArgumentInfo[]
@@ -235,8 +235,8 @@ namespace Validation
 								CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
 							}));
 						}
-						Func<CallSite, object, object> target15 = DynamicCallSites2.ValidateOpenFormsSites.UnarySite15.Target;
-						CallSite<Func<CallSite, object, object>> site15 = DynamicCallSites2.ValidateOpenFormsSites.UnarySite15;
+						Func<CallSite, object, object> gatePropertyCall = DynamicCallSites2.ValidateOpenFormsSites.UnarySite15.Target;
+						CallSite<Func<CallSite, object, object>> gatePropertySite = DynamicCallSites2.ValidateOpenFormsSites.UnarySite15;
 						if (DynamicCallSites2.ValidateOpenFormsSites.BinarySite14 == null)
 						{
 							DynamicCallSites2.ValidateOpenFormsSites.BinarySite14 = CallSite<Func<CallSite, object, object, object>>.Create(Binder.GetIndex(CSharpBinderFlags.None, typeof(DynamicCallSites2), new CSharpArgumentInfo[]
@@ -245,8 +245,8 @@ namespace Validation
 								CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
 							}));
 						}
-						Func<CallSite, object, object, object> target16 = DynamicCallSites2.ValidateOpenFormsSites.BinarySite14.Target;
-						CallSite<Func<CallSite, object, object, object>> site16 = DynamicCallSites2.ValidateOpenFormsSites.BinarySite14;
+						Func<CallSite, object, object, object> formIndexCall = DynamicCallSites2.ValidateOpenFormsSites.BinarySite14.Target;
+						CallSite<Func<CallSite, object, object, object>> formIndexSite = DynamicCallSites2.ValidateOpenFormsSites.BinarySite14;
 						if (DynamicCallSites2.ValidateOpenFormsSites.UnarySite13 == null)
 						{
 							DynamicCallSites2.ValidateOpenFormsSites.UnarySite13 = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.ResultIndexed, StringTable.Decode(182909), typeof(DynamicCallSites2), new CSharpArgumentInfo[]
@@ -256,14 +256,14 @@ namespace Validation
 						}
 						// This is the same true-check gate as in the first branch, applied to this
 						// branch's form.
-						if (target11(site11, target12(site12, target13(site13, typeFromHandle2, target14(site14, target15(site15, target16(site16, DynamicCallSites2.ValidateOpenFormsSites.UnarySite13.Target(DynamicCallSites2.ValidateOpenFormsSites.UnarySite13, DynamicCallSites3.Application2), StringTable.Decode(49007))))), true)))
+						if (isTrueCall(isTrueSite, equalsTrueCall(equalsTrueSite, convertMethodCall(convertMethodSite, typeFromHandle2, gateInvokeCall(gateInvokeSite, gatePropertyCall(gatePropertySite, formIndexCall(formIndexSite, DynamicCallSites2.ValidateOpenFormsSites.UnarySite13.Target(DynamicCallSites2.ValidateOpenFormsSites.UnarySite13, DynamicCallSites3.Application2), StringTable.Decode(49007))))), true)))
 						{
 							if (DynamicCallSites2.ValidateOpenFormsSites.StringSite24 == null)
 							{
 								DynamicCallSites2.ValidateOpenFormsSites.StringSite24 = CallSite<Func<CallSite, object, string>>.Create(Binder.Convert(CSharpBinderFlags.None, typeof(string), typeof(DynamicCallSites2)));
 							}
-							Func<CallSite, object, string> target17 = DynamicCallSites2.ValidateOpenFormsSites.StringSite24.Target;
-							CallSite<Func<CallSite, object, string>> site17 = DynamicCallSites2.ValidateOpenFormsSites.StringSite24;
+							Func<CallSite, object, string> stringConversionCall = DynamicCallSites2.ValidateOpenFormsSites.StringSite24.Target;
+							CallSite<Func<CallSite, object, string>> stringConversionSite = DynamicCallSites2.ValidateOpenFormsSites.StringSite24;
 							if (DynamicCallSites2.ValidateOpenFormsSites.UnarySite23 == null)
 							{
 								DynamicCallSites2.ValidateOpenFormsSites.UnarySite23 = CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, StringTable.Decode(182977), null, typeof(DynamicCallSites2), new CSharpArgumentInfo[]
@@ -271,8 +271,8 @@ namespace Validation
 									CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
 								}));
 							}
-							Func<CallSite, object, object> target18 = DynamicCallSites2.ValidateOpenFormsSites.UnarySite23.Target;
-							CallSite<Func<CallSite, object, object>> site18 = DynamicCallSites2.ValidateOpenFormsSites.UnarySite23;
+							Func<CallSite, object, object> answerInvokeCall = DynamicCallSites2.ValidateOpenFormsSites.UnarySite23.Target;
+							CallSite<Func<CallSite, object, object>> answerInvokeSite = DynamicCallSites2.ValidateOpenFormsSites.UnarySite23;
 							if (DynamicCallSites2.ValidateOpenFormsSites.UnarySite22 == null)
 							{
 								DynamicCallSites2.ValidateOpenFormsSites.UnarySite22 = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(38068), typeof(DynamicCallSites2), new CSharpArgumentInfo[]
@@ -280,8 +280,8 @@ namespace Validation
 									CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
 								}));
 							}
-							Func<CallSite, object, object> target19 = DynamicCallSites2.ValidateOpenFormsSites.UnarySite22.Target;
-							CallSite<Func<CallSite, object, object>> site19 = DynamicCallSites2.ValidateOpenFormsSites.UnarySite22;
+							Func<CallSite, object, object> answerPropertyCall = DynamicCallSites2.ValidateOpenFormsSites.UnarySite22.Target;
+							CallSite<Func<CallSite, object, object>> answerPropertySite = DynamicCallSites2.ValidateOpenFormsSites.UnarySite22;
 							if (DynamicCallSites2.ValidateOpenFormsSites.BinarySite21 == null)
 							{
 								DynamicCallSites2.ValidateOpenFormsSites.BinarySite21 = CallSite<Func<CallSite, object, object, object>>.Create(Binder.GetIndex(CSharpBinderFlags.None, typeof(DynamicCallSites2), new CSharpArgumentInfo[]
@@ -290,8 +290,8 @@ namespace Validation
 									CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
 								}));
 							}
-							Func<CallSite, object, object, object> target20 = DynamicCallSites2.ValidateOpenFormsSites.BinarySite21.Target;
-							CallSite<Func<CallSite, object, object, object>> site20 = DynamicCallSites2.ValidateOpenFormsSites.BinarySite21;
+							Func<CallSite, object, object, object> answerFormIndexCall = DynamicCallSites2.ValidateOpenFormsSites.BinarySite21.Target;
+							CallSite<Func<CallSite, object, object, object>> answerFormIndexSite = DynamicCallSites2.ValidateOpenFormsSites.BinarySite21;
 							if (DynamicCallSites2.ValidateOpenFormsSites.UnarySite20 == null)
 							{
 								DynamicCallSites2.ValidateOpenFormsSites.UnarySite20 = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.ResultIndexed, StringTable.Decode(182909), typeof(DynamicCallSites2), new CSharpArgumentInfo[]
@@ -299,7 +299,7 @@ namespace Validation
 									CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
 								}));
 							}
-							text = target17(site17, target18(site18, target19(site19, target20(site20, DynamicCallSites2.ValidateOpenFormsSites.UnarySite20.Target(DynamicCallSites2.ValidateOpenFormsSites.UnarySite20, DynamicCallSites3.Application2), StringTable.Decode(49007)))));
+							text = stringConversionCall(stringConversionSite, answerInvokeCall(answerInvokeSite, answerPropertyCall(answerPropertySite, answerFormIndexCall(answerFormIndexSite, DynamicCallSites2.ValidateOpenFormsSites.UnarySite20.Target(DynamicCallSites2.ValidateOpenFormsSites.UnarySite20, DynamicCallSites3.Application2), StringTable.Decode(49007)))));
 							// This applies the same stripping and lowercasing as the first branch,
 							// so answers are normalized the same way in every mode.
 							text = text.Replace(StringTable.Decode(38083), "").Replace(StringTable.Decode(38086), "").ToLower();
@@ -327,8 +327,8 @@ namespace Validation
 								CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
 							}));
 						}
-						Func<CallSite, object, bool> target21 = DynamicCallSites2.ValidateOpenFormsSites.BoolSite31.Target;
-						CallSite<Func<CallSite, object, bool>> site21 = DynamicCallSites2.ValidateOpenFormsSites.BoolSite31;
+						Func<CallSite, object, bool> isTrueCall = DynamicCallSites2.ValidateOpenFormsSites.BoolSite31.Target;
+						CallSite<Func<CallSite, object, bool>> isTrueSite = DynamicCallSites2.ValidateOpenFormsSites.BoolSite31;
 						if (DynamicCallSites2.ValidateOpenFormsSites.BoolSite30 == null)
 						{
 							DynamicCallSites2.ValidateOpenFormsSites.BoolSite30 = CallSite<Func<CallSite, object, bool, object>>.Create(Binder.BinaryOperation(CSharpBinderFlags.None, System.Linq.Expressions.ExpressionType.Equal, typeof(DynamicCallSites2), new CSharpArgumentInfo[]
@@ -337,8 +337,8 @@ namespace Validation
 								CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType | CSharpArgumentInfoFlags.Constant, null)
 							}));
 						}
-						Func<CallSite, object, bool, object> target22 = DynamicCallSites2.ValidateOpenFormsSites.BoolSite30.Target;
-						CallSite<Func<CallSite, object, bool, object>> site22 = DynamicCallSites2.ValidateOpenFormsSites.BoolSite30;
+						Func<CallSite, object, bool, object> equalsTrueCall = DynamicCallSites2.ValidateOpenFormsSites.BoolSite30.Target;
+						CallSite<Func<CallSite, object, bool, object>> equalsTrueSite = DynamicCallSites2.ValidateOpenFormsSites.BoolSite30;
 						if (DynamicCallSites2.ValidateOpenFormsSites.TypedSite29 == null)
 						{
 							DynamicCallSites2.ValidateOpenFormsSites.TypedSite29 = CallSite<Func<CallSite, Type, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, StringTable.Decode(185016), null, typeof(DynamicCallSites2), new CSharpArgumentInfo[]
@@ -347,8 +347,8 @@ namespace Validation
 								CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
 							}));
 						}
-						Func<CallSite, Type, object, object> target23 = DynamicCallSites2.ValidateOpenFormsSites.TypedSite29.Target;
-						CallSite<Func<CallSite, Type, object, object>> site23 = DynamicCallSites2.ValidateOpenFormsSites.TypedSite29;
+						Func<CallSite, Type, object, object> convertMethodCall = DynamicCallSites2.ValidateOpenFormsSites.TypedSite29.Target;
+						CallSite<Func<CallSite, Type, object, object>> convertMethodSite = DynamicCallSites2.ValidateOpenFormsSites.TypedSite29;
 						Type typeFromHandle3 = typeof(Convert);
 						if (DynamicCallSites2.ValidateOpenFormsSites.UnarySite28 == null)
 						{
@@ -357,8 +357,8 @@ namespace Validation
 								CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
 							}));
 						}
-						Func<CallSite, object, object> target24 = DynamicCallSites2.ValidateOpenFormsSites.UnarySite28.Target;
-						CallSite<Func<CallSite, object, object>> site24 = DynamicCallSites2.ValidateOpenFormsSites.UnarySite28;
+						Func<CallSite, object, object> gateInvokeCall = DynamicCallSites2.ValidateOpenFormsSites.UnarySite28.Target;
+						CallSite<Func<CallSite, object, object>> gateInvokeSite = DynamicCallSites2.ValidateOpenFormsSites.UnarySite28;
 						if (DynamicCallSites2.ValidateOpenFormsSites.UnarySite27 == null)
 						{
 							DynamicCallSites2.ValidateOpenFormsSites.UnarySite27 = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(191623), typeof(DynamicCallSites2), new CSharpArgumentInfo[]
@@ -366,8 +366,8 @@ namespace Validation
 								CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
 							}));
 						}
-						Func<CallSite, object, object> target25 = DynamicCallSites2.ValidateOpenFormsSites.UnarySite27.Target;
-						CallSite<Func<CallSite, object, object>> site25 = DynamicCallSites2.ValidateOpenFormsSites.UnarySite27;
+						Func<CallSite, object, object> gatePropertyCall = DynamicCallSites2.ValidateOpenFormsSites.UnarySite27.Target;
+						CallSite<Func<CallSite, object, object>> gatePropertySite = DynamicCallSites2.ValidateOpenFormsSites.UnarySite27;
 						if (DynamicCallSites2.ValidateOpenFormsSites.BinarySite26 == null)
 						{
 							DynamicCallSites2.ValidateOpenFormsSites.BinarySite26 = CallSite<Func<CallSite, object, object, object>>.Create(Binder.GetIndex(CSharpBinderFlags.None, typeof(DynamicCallSites2), new CSharpArgumentInfo[]
@@ -376,8 +376,8 @@ namespace Validation
 								CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
 							}));
 						}
-						Func<CallSite, object, object, object> target26 = DynamicCallSites2.ValidateOpenFormsSites.BinarySite26.Target;
-						CallSite<Func<CallSite, object, object, object>> site26 = DynamicCallSites2.ValidateOpenFormsSites.BinarySite26;
+						Func<CallSite, object, object, object> formIndexCall = DynamicCallSites2.ValidateOpenFormsSites.BinarySite26.Target;
+						CallSite<Func<CallSite, object, object, object>> formIndexSite = DynamicCallSites2.ValidateOpenFormsSites.BinarySite26;
 						if (DynamicCallSites2.ValidateOpenFormsSites.UnarySite25 == null)
 						{
 							DynamicCallSites2.ValidateOpenFormsSites.UnarySite25 = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.ResultIndexed, StringTable.Decode(182909), typeof(DynamicCallSites2), new CSharpArgumentInfo[]
@@ -386,14 +386,14 @@ namespace Validation
 							}));
 						}
 						// This is the same true-check gate, applied to this mode's form.
-						if (target21(site21, target22(site22, target23(site23, typeFromHandle3, target24(site24, target25(site25, target26(site26, DynamicCallSites2.ValidateOpenFormsSites.UnarySite25.Target(DynamicCallSites2.ValidateOpenFormsSites.UnarySite25, DynamicCallSites3.Application2), StringTable.Decode(48804))))), true)))
+						if (isTrueCall(isTrueSite, equalsTrueCall(equalsTrueSite, convertMethodCall(convertMethodSite, typeFromHandle3, gateInvokeCall(gateInvokeSite, gatePropertyCall(gatePropertySite, formIndexCall(formIndexSite, DynamicCallSites2.ValidateOpenFormsSites.UnarySite25.Target(DynamicCallSites2.ValidateOpenFormsSites.UnarySite25, DynamicCallSites3.Application2), StringTable.Decode(48804))))), true)))
 						{
 							if (DynamicCallSites2.ValidateOpenFormsSites.StringSite36 == null)
 							{
 								DynamicCallSites2.ValidateOpenFormsSites.StringSite36 = CallSite<Func<CallSite, object, string>>.Create(Binder.Convert(CSharpBinderFlags.None, typeof(string), typeof(DynamicCallSites2)));
 							}
-							Func<CallSite, object, string> target27 = DynamicCallSites2.ValidateOpenFormsSites.StringSite36.Target;
-							CallSite<Func<CallSite, object, string>> site27 = DynamicCallSites2.ValidateOpenFormsSites.StringSite36;
+							Func<CallSite, object, string> stringConversionCall = DynamicCallSites2.ValidateOpenFormsSites.StringSite36.Target;
+							CallSite<Func<CallSite, object, string>> stringConversionSite = DynamicCallSites2.ValidateOpenFormsSites.StringSite36;
 							if (DynamicCallSites2.ValidateOpenFormsSites.UnarySite35 == null)
 							{
 								DynamicCallSites2.ValidateOpenFormsSites.UnarySite35 = CallSite<Func<CallSite, object, object>>.Create(Binder.InvokeMember(CSharpBinderFlags.None, StringTable.Decode(182977), null, typeof(DynamicCallSites2), new CSharpArgumentInfo[]
@@ -401,8 +401,8 @@ namespace Validation
 									CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
 								}));
 							}
-							Func<CallSite, object, object> target28 = DynamicCallSites2.ValidateOpenFormsSites.UnarySite35.Target;
-							CallSite<Func<CallSite, object, object>> site28 = DynamicCallSites2.ValidateOpenFormsSites.UnarySite35;
+							Func<CallSite, object, object> answerInvokeCall = DynamicCallSites2.ValidateOpenFormsSites.UnarySite35.Target;
+							CallSite<Func<CallSite, object, object>> answerInvokeSite = DynamicCallSites2.ValidateOpenFormsSites.UnarySite35;
 							if (DynamicCallSites2.ValidateOpenFormsSites.UnarySite34 == null)
 							{
 								DynamicCallSites2.ValidateOpenFormsSites.UnarySite34 = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.None, StringTable.Decode(38068), typeof(DynamicCallSites2), new CSharpArgumentInfo[]
@@ -410,8 +410,8 @@ namespace Validation
 									CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
 								}));
 							}
-							Func<CallSite, object, object> target29 = DynamicCallSites2.ValidateOpenFormsSites.UnarySite34.Target;
-							CallSite<Func<CallSite, object, object>> site29 = DynamicCallSites2.ValidateOpenFormsSites.UnarySite34;
+							Func<CallSite, object, object> answerPropertyCall = DynamicCallSites2.ValidateOpenFormsSites.UnarySite34.Target;
+							CallSite<Func<CallSite, object, object>> answerPropertySite = DynamicCallSites2.ValidateOpenFormsSites.UnarySite34;
 							if (DynamicCallSites2.ValidateOpenFormsSites.BinarySite33 == null)
 							{
 								DynamicCallSites2.ValidateOpenFormsSites.BinarySite33 = CallSite<Func<CallSite, object, object, object>>.Create(Binder.GetIndex(CSharpBinderFlags.None, typeof(DynamicCallSites2), new CSharpArgumentInfo[]
@@ -420,8 +420,8 @@ namespace Validation
 									CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.UseCompileTimeType, null)
 								}));
 							}
-							Func<CallSite, object, object, object> target30 = DynamicCallSites2.ValidateOpenFormsSites.BinarySite33.Target;
-							CallSite<Func<CallSite, object, object, object>> site30 = DynamicCallSites2.ValidateOpenFormsSites.BinarySite33;
+							Func<CallSite, object, object, object> answerFormIndexCall = DynamicCallSites2.ValidateOpenFormsSites.BinarySite33.Target;
+							CallSite<Func<CallSite, object, object, object>> answerFormIndexSite = DynamicCallSites2.ValidateOpenFormsSites.BinarySite33;
 							if (DynamicCallSites2.ValidateOpenFormsSites.UnarySite32 == null)
 							{
 								DynamicCallSites2.ValidateOpenFormsSites.UnarySite32 = CallSite<Func<CallSite, object, object>>.Create(Binder.GetMember(CSharpBinderFlags.ResultIndexed, StringTable.Decode(182909), typeof(DynamicCallSites2), new CSharpArgumentInfo[]
@@ -429,7 +429,7 @@ namespace Validation
 									CSharpArgumentInfo.Create(CSharpArgumentInfoFlags.None, null)
 								}));
 							}
-							text = target27(site27, target28(site28, target29(site29, target30(site30, DynamicCallSites2.ValidateOpenFormsSites.UnarySite32.Target(DynamicCallSites2.ValidateOpenFormsSites.UnarySite32, DynamicCallSites3.Application2), StringTable.Decode(48804)))));
+							text = stringConversionCall(stringConversionSite, answerInvokeCall(answerInvokeSite, answerPropertyCall(answerPropertySite, answerFormIndexCall(answerFormIndexSite, DynamicCallSites2.ValidateOpenFormsSites.UnarySite32.Target(DynamicCallSites2.ValidateOpenFormsSites.UnarySite32, DynamicCallSites3.Application2), StringTable.Decode(48804)))));
 							// This uses the same normalization as the other branches.
 							text = text.Replace(StringTable.Decode(38083), "").Replace(StringTable.Decode(38086), "").ToLower();
 							// Either accepted answer for this form scores the point.
