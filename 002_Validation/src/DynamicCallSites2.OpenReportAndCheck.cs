@@ -77,7 +77,7 @@ namespace Validation
 
                         if (IsTrue(ref OpenReportAndCheckSites.IsTrueSite1, AreEqual(ref OpenReportAndCheckSites.EqualSite1, firstValue, settings[StateHolder.AccessVersion][1], false)))
                         {
-                            object firstProperty2 = ReadIndex(ref OpenReportAndCheckSites.GetIndexSite7,
+                            object firstFlagProperty = ReadIndex(ref OpenReportAndCheckSites.GetIndexSite7,
                                 ReadMember(ref OpenReportAndCheckSites.GetMemberSite10, CSharpBinderFlags.ResultIndexed, 182892,
                                     ReadIndex(ref OpenReportAndCheckSites.GetIndexSite8,
                                         ReadMember(ref OpenReportAndCheckSites.GetMemberSite11, CSharpBinderFlags.ResultIndexed, 20856,
@@ -86,7 +86,7 @@ namespace Validation
                             // The second check reads a different member of the same property. It
                             // must equal a fixed decoded string before the match counts.
                             object firstFlag = CallMember(ref OpenReportAndCheckSites.InvokeSite3, 182977,
-                                ReadMember(ref OpenReportAndCheckSites.GetMemberSite9, CSharpBinderFlags.None, 47747, firstProperty2));
+                                ReadMember(ref OpenReportAndCheckSites.GetMemberSite9, CSharpBinderFlags.None, 47747, firstFlagProperty));
 
                             if (IsTrue(ref OpenReportAndCheckSites.IsTrueSite2, AreEqual(ref OpenReportAndCheckSites.EqualSite2, firstFlag, StringTable.Decode(196541), true)))
                             {
@@ -110,14 +110,14 @@ namespace Validation
 
                             if (IsTrue(ref OpenReportAndCheckSites.IsTrueSite3, AreEqual(ref OpenReportAndCheckSites.EqualSite3, secondValue, settings[StateHolder.AccessVersion][2], false)))
                             {
-                                object secondProperty2 = ReadIndex(ref OpenReportAndCheckSites.GetIndexSite13,
+                                object secondFlagProperty = ReadIndex(ref OpenReportAndCheckSites.GetIndexSite13,
                                     ReadMember(ref OpenReportAndCheckSites.GetMemberSite18, CSharpBinderFlags.ResultIndexed, 182892,
                                         ReadIndex(ref OpenReportAndCheckSites.GetIndexSite14,
                                             ReadMember(ref OpenReportAndCheckSites.GetMemberSite19, CSharpBinderFlags.ResultIndexed, 20856,
                                                 ReadIndex(ref OpenReportAndCheckSites.GetIndexSite15,
                                                     ReadMember(ref OpenReportAndCheckSites.GetMemberSite20, CSharpBinderFlags.ResultIndexed, 183007, app), 0)), 6)), index);
                                 object secondFlag = CallMember(ref OpenReportAndCheckSites.InvokeSite6, 182977,
-                                    ReadMember(ref OpenReportAndCheckSites.GetMemberSite17, CSharpBinderFlags.None, 47747, secondProperty2));
+                                    ReadMember(ref OpenReportAndCheckSites.GetMemberSite17, CSharpBinderFlags.None, 47747, secondFlagProperty));
 
                                 if (IsTrue(ref OpenReportAndCheckSites.IsTrueSite4, AreEqual(ref OpenReportAndCheckSites.EqualSite4, secondFlag, StringTable.Decode(196541), true)))
                                 {
