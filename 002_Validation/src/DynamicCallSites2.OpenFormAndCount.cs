@@ -13,7 +13,7 @@ namespace Validation
             string value = "";
             int index = 0;
             int matches = 0;
-            int count3 = 0;
+            int score = 0;
             string first = "";
             string second = "";
             Dictionary<string, string[]> conditions = new Dictionary<string, string[]>();
@@ -47,35 +47,35 @@ namespace Validation
 
             if ((object)DynamicCallSites3.Application2 != null)
             {
-                count3 = 0;
+                score = 0;
                 matches = 0;
                 // StateHolder.AccessVersion picks which answer set applies. A version with no key
                 // in conditions makes the indexer throw KeyNotFoundException here, before any
                 // catch.
-                object f = conditions[StateHolder.AccessVersion][0];
-                ((Microsoft.Office.Interop.Access._Application)DynamicCallSites3.Application2).DoCmd.OpenForm(f, Microsoft.Office.Interop.Access.AcFormView.acNormal, System.Type.Missing, System.Type.Missing, Microsoft.Office.Interop.Access.AcFormOpenDataMode.acFormPropertySettings, Microsoft.Office.Interop.Access.AcWindowMode.acWindowNormal, System.Type.Missing);
+                object formName = conditions[StateHolder.AccessVersion][0];
+                ((Microsoft.Office.Interop.Access._Application)DynamicCallSites3.Application2).DoCmd.OpenForm(formName, Microsoft.Office.Interop.Access.AcFormView.acNormal, System.Type.Missing, System.Type.Missing, Microsoft.Office.Interop.Access.AcFormOpenDataMode.acFormPropertySettings, Microsoft.Office.Interop.Access.AcWindowMode.acWindowNormal, System.Type.Missing);
                 index = 0;
                 // The count is read again on every pass, and the loop runs while index <= count -
                 // 1. With 4 entries, index takes 0 to 3; with 0 entries, the body never runs.
-                while (IndexWithinCount(index, GetMemberValue(GetFormEntries(f, false), StringTable.Decode(93794), false)))
+                while (IndexWithinCount(index, GetMemberValue(GetFormEntries(formName, false), StringTable.Decode(93794), false)))
                 {
                     try
                     {
                         // Every check below reads through late-bound calls, so a missing member or
                         // an unconvertible value throws; the empty catch treats such an entry as
                         // not matching and the loop goes on to the next index.
-                        if (ValueEquals(InvokeNoArgs(InvokeNoArgs(GetMemberValue(GetFormEntry(f, index), StringTable.Decode(116290), false), StringTable.Decode(182977)), StringTable.Decode(192349)), conditions[StateHolder.AccessVersion][1]))
+                        if (ValueEquals(InvokeNoArgs(InvokeNoArgs(GetMemberValue(GetFormEntry(formName, index), StringTable.Decode(116290), false), StringTable.Decode(182977)), StringTable.Decode(192349)), conditions[StateHolder.AccessVersion][1]))
                         {
-                            if (ValueEquals(InvokeNoArgs(GetMemberValue(GetFormEntry(f, index), StringTable.Decode(45178), false), StringTable.Decode(182977)), StringTable.Decode(37978)))
+                            if (ValueEquals(InvokeNoArgs(GetMemberValue(GetFormEntry(formName, index), StringTable.Decode(45178), false), StringTable.Decode(182977)), StringTable.Decode(37978)))
                             {
                                 first = conditions[StateHolder.AccessVersion][2];
                                 second = conditions[StateHolder.AccessVersion][3];
-                                value = ToText(InvokeNoArgs(GetMemberValue(GetFormEntry(f, index), StringTable.Decode(44327), false), StringTable.Decode(182977)));
+                                value = ToText(InvokeNoArgs(GetMemberValue(GetFormEntry(formName, index), StringTable.Decode(44327), false), StringTable.Decode(182977)));
                                 // Either of the two accepted texts is enough for the entry to go
                                 // on to the next checks.
                                 if (SqlMatches(value, first) || SqlMatches(value, second))
                                 {
-                                    string[] parts = ToTextArray(InvokeSplit(InvokeNoArgs(GetMemberValue(GetFormEntry(f, index), StringTable.Decode(45120), false), StringTable.Decode(182977)), StringTable.Decode(199879), new string[] {
+                                    string[] parts = ToTextArray(InvokeSplit(InvokeNoArgs(GetMemberValue(GetFormEntry(formName, index), StringTable.Decode(45120), false), StringTable.Decode(182977)), StringTable.Decode(199879), new string[] {
                                                                                                                                                                                StringTable.Decode(20218)
                                                                                                                                                                            }, StringSplitOptions.None));
 
@@ -91,11 +91,11 @@ namespace Validation
                                         {
                                             if (int.Parse(parts[2]) > 0)
                                             {
-                                                if (ValueEquals(InvokeNoArgs(GetMemberValue(GetFormEntry(f, index), StringTable.Decode(45150), false), StringTable.Decode(182977)), StringTable.Decode(16461)))
+                                                if (ValueEquals(InvokeNoArgs(GetMemberValue(GetFormEntry(formName, index), StringTable.Decode(45150), false), StringTable.Decode(182977)), StringTable.Decode(16461)))
                                                 {
                                                     // Only the element at position 0 is checked; any
                                                     // further elements of this collection are ignored.
-                                                    object item = DynamicCallSites.GetItem(GetMemberValue(GetFormEntry(f, index), StringTable.Decode(182892), false), 0);
+                                                    object item = DynamicCallSites.GetItem(GetMemberValue(GetFormEntry(formName, index), StringTable.Decode(182892), false), 0);
                                                     if (ValueEquals(InvokeNoArgs(InvokeNoArgs(GetMemberValue(item, StringTable.Decode(116207), false), StringTable.Decode(182977)), StringTable.Decode(192349)), conditions[StateHolder.AccessVersion][4]))
                                                     {
                                                         matches = matches + 1;
@@ -115,16 +115,16 @@ namespace Validation
                 }
 
                 // The form must hold exactly one matching entry; zero or several matches both
-                // leave count3 at 0.
+                // leave score at 0.
                 if (matches == 1)
                 {
-                    count3 = count3 + 1;
+                    score = score + 1;
                 }
 
-                // The detail string is 3 * matches + count3: one match gives "4", two matches give
+                // The detail string is 3 * matches + score: one match gives "4", two matches give
                 // "6", none gives "0". Returns 1 only when ResultReporter.Report accepts the result;
                 // otherwise, and whenever Application2 is null, the method returns 0.
-                if (ResultReporter.Report(number, count3, (matches + matches + matches + count3).ToString().Trim()) == true)
+                if (ResultReporter.Report(number, score, (matches + matches + matches + score).ToString().Trim()) == true)
                 {
                     return 1;
                 }
