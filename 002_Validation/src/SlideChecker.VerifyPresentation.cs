@@ -144,7 +144,7 @@ namespace Validation
                                     // nodes.
                                     if (score == 6 && assistantCount == 1 && ordinaryCount == 2)
                                     {
-                                        // The last argument is 3 ordinaryCount + 4 score; for a pass with ordinaryCount = 2 and
+                                        // The last argument is 3 * ordinaryCount + 4 * score; for a pass with ordinaryCount = 2 and
                                         // score = 6 that is "30", the same string the live check
                                         // sends.
                                         if (ResultReporter.Report(taskNumber, score, (ordinaryCount + ordinaryCount + ordinaryCount + score + score + score + score).ToString().Trim()) == true)
