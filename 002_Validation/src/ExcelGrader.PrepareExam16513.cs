@@ -241,7 +241,7 @@ namespace Validation
             }
             else
             {
-                // Forcing force to true when the folder or the starting document is missing
+                // Setting force when the folder or the starting document is missing
                 // means the rebuild below runs whenever the question's files are incomplete.
                 force |= !System.IO.Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(753589) + QuestNum);
                 string fileName = StateHolder.DatabasePath + StringTable.Decode(753589) + QuestNum + StringTable.Decode(33990);
