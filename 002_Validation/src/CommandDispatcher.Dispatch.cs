@@ -85,12 +85,18 @@ namespace Validation {
                         }
                     }
                     break;
-                // This task has no phase check. The fallback step and the registry write run in
-                // every phase and for every suite.
+                // Evaluate runs the fallback step and the registry write for every suite.
                 case 7502:
-                    RunFallbackStep(0);
-                    RegistryHelper.WriteValue(StringTable.Decode(763428), StringTable.Decode(789052), 0, false);
-                    FinishStep();
+                    if (StateHolder.Phase == Difficulty.ExcelKind.Prepare)
+                    {
+                        SearchLog.OpenTask(0, true, true);
+                    }
+                    else if (StateHolder.Phase == Difficulty.ExcelKind.Evaluate)
+                    {
+                        RunFallbackStep(0);
+                        RegistryHelper.WriteValue(StringTable.Decode(763428), StringTable.Decode(789052), 0, false);
+                        FinishStep();
+                    }
                     break;
                 // Most cases below follow one shape. Prepare opens the task, Evaluate runs the
                 // patch step for Primary or Secondary and the fallback step otherwise, and then
