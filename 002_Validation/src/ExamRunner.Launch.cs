@@ -158,9 +158,16 @@ namespace Validation
                         catch
                         {
                             // If setting Visible throws, the window is still shown and maximized
-                            // through its handle, so PowerPoint reaches the same state either way.
-                            i = NativeMethods.ShowWindow((SlideColorizer.PowerPointApp.HWND), 5);
-                            SlideColorizer.PowerPointApp.WindowState = PpWindowState.ppWindowMaximized;
+                            // through its handle. If the instance is gone these calls fail too,
+                            // and that is ignored as for the other applications.
+                            try
+                            {
+                                i = NativeMethods.ShowWindow((SlideColorizer.PowerPointApp.HWND), 5);
+                                SlideColorizer.PowerPointApp.WindowState = PpWindowState.ppWindowMaximized;
+                            }
+                            catch
+                            {
+                            }
                         }
                     }
                     if (DynamicCallSites3.Application2 != null)
@@ -175,8 +182,14 @@ namespace Validation
                         }
                         // The Access frame is maximized directly with ShowWindow 3. This runs
                         // outside the try, so it happens even when UserControl or Visible could
-                        // not be set.
-                        i = NativeMethods.ShowWindow(DynamicCallSites3.Application2.hWndAccessApp(), 3);
+                        // not be set. A closed instance's failure here is ignored.
+                        try
+                        {
+                            i = NativeMethods.ShowWindow(DynamicCallSites3.Application2.hWndAccessApp(), 3);
+                        }
+                        catch
+                        {
+                        }
                     }
                     if (CommandDispatcher.TargetWindowHandle > 0)
                     {
