@@ -95,9 +95,8 @@ namespace Validation
 					}
 				}
 				string s = BillingService.Encode(trees);
-				// TreeLinks is parsed from the same ProjectJson as Projects, not from the joined
-				// tree text.
-				DynamicBinder.Entries[0].Tree = new JavaScriptSerializer().Deserialize<List<DynamicBinder.TREE_CHILD_PARENT>>(DynamicBinder.Entries[0].ProjectJson);
+				// Tree is parsed from the joined tree text once it is encoded as JSON.
+				DynamicBinder.Entries[0].Tree = new JavaScriptSerializer().Deserialize<List<DynamicBinder.TREE_CHILD_PARENT>>(s);
 			}
 			DynamicBinder.Entries[0].ResultPath = project.ResultPath;
 			DynamicBinder.Entries[0].IsActive = true;
