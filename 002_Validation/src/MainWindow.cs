@@ -63,9 +63,6 @@ namespace Validation
 
             if (ModeCheckBox.IsChecked == true && currentProject.Mode == 0 && SecondaryCheckBox.IsChecked != true)
             {
-                // savedRevision is reset here, so the rename block further down runs only if
-                // something sets savedRevision again before it is reached.
-                savedRevision = 0;
                 bool error_in_this_step = MaintenanceRunner.CloseProcess(StringTable.Decode(713874));
                 bool no_folder = MaintenanceRunner.CloseProcess(StringTable.Decode(1619912));
                 if (!Directory.Exists(PathTextBox.Text))
