@@ -49,9 +49,9 @@ namespace Validation
             Project activeProject = ProjectApplicationHost.Application.ActiveProject;
             if (activeProject.Name.EndsWith(StringTable.Decode(2927)))
             {
-                // The check passes only when the baseline start text differs from the expected
-                // start text. A baseline saved at that date therefore fails.
-                if (activeProject.BaselineStart.ToString() != StringTable.Decode(757239))
+                // The check passes only when the baseline start text equals the expected
+                // start text, so a baseline saved at that date passes.
+                if (activeProject.BaselineStart.ToString() == StringTable.Decode(757239))
                 {
                     // Project resource collections are 1-based, so this is the third resource row.
                     // The indexer throws if the plan has fewer than three resources.

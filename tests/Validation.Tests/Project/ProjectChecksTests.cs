@@ -180,6 +180,23 @@ namespace Validation.Tests
         }
 
         [Fact]
+        public void BaselineSavedAtStartDateAndThirdResourceCost()
+        {
+            Project project = NewProject();
+            project.Name = StringTable.Decode(1) + StringTable.Decode(2927);
+            for (int i = 1; i <= 3; i++)
+            {
+                project.Resources.Add(StringTable.Decode(i)).Cost = 0.0;
+            }
+            project.BaselineStart = StringTable.Decode(757239);
+            AssertRecorded(Run(15574, 1), 1, "21");
+
+            // No baseline saved.
+            project.BaselineStart = "NA";
+            AssertRecorded(Run(15574, 1), 0, "20");
+        }
+
+        [Fact]
         public void ConstraintTypeAndDate()
         {
             Project project = NewProject();
