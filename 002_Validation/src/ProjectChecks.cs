@@ -502,6 +502,11 @@ namespace Validation
                         }
                     }
                 }
+                // An empty chain (a link with several or unparsable successors) checked no task.
+                if (maxId == 0)
+                {
+                    score = 0;
+                }
                 // The message is "100" on a pass and "99" on a fail.
                 if (ResultReporter.Report(checkId, score, (score + 99).ToString()))
                 {

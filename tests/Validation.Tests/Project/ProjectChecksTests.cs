@@ -180,6 +180,21 @@ namespace Validation.Tests
         }
 
         [Fact]
+        public void SuccessorChainThatCannotBeFollowedFails()
+        {
+            Project project = NewProject();
+            Task[] tasks = AddTasks(project, 3);
+            project.Resources.Add(StringTable.Decode(735889));
+            for (int i = 1; i <= 3; i++)
+            {
+                tasks[i].Assignments.Add(StringTable.Decode(735889));
+            }
+            // Task 1 with two successors gives no chain to check.
+            tasks[1].Successors = "2,3";
+            AssertRecorded(Run(15503, 1), 0, "99");
+        }
+
+        [Fact]
         public void BaselineSavedAtStartDateAndThirdResourceCost()
         {
             Project project = NewProject();
