@@ -23,7 +23,7 @@ namespace Validation
 						ExcelHost.ActiveWorkbook = ExcelHost.Application2.Workbooks.Open(StateHolder.DatabasePath + StringTable.Decode(1477377));
 					}
 					score = 0;
-					if (MaintenanceRunner.StrComp(ExcelHost.ActiveWorkbook.Sheets[1].Cells[2, 2].Value.ToString(), StringTable.Decode(331048), 1) == 0 || MaintenanceRunner.StrComp(ExcelHost.ActiveWorkbook.Sheets[1].Cells[2, 2].Value.ToString(), StringTable.Decode(331080), 1) == 0 || ExcelHost.ActiveWorkbook.Sheets[1].Cells[2, 2].Value.ToString().Contains(StringTable.Decode(421660)))
+					if (MaintenanceRunner.StrComp(Convert.ToString((object)ExcelHost.ActiveWorkbook.Sheets[1].Cells[2, 2].Value), StringTable.Decode(331048), 1) == 0 || MaintenanceRunner.StrComp(Convert.ToString((object)ExcelHost.ActiveWorkbook.Sheets[1].Cells[2, 2].Value), StringTable.Decode(331080), 1) == 0 || Convert.ToString((object)ExcelHost.ActiveWorkbook.Sheets[1].Cells[2, 2].Value).Contains(StringTable.Decode(421660)))
 					{
 						// Column 1 must be exactly 99 and column 3 exactly 48. Column 2 passes at
 						// 49 to 51, or at 34 to 36 only when the AccessVersion matches.

@@ -546,6 +546,17 @@ namespace Validation.Tests
         }
 
         [Fact]
+        public void WorkbookWithEmptyNameCellGradedAndReported()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "wordworkbook") + Path.DirectorySeparatorChar;
+            StateHolder.DatabasePath = folder;
+            NewDocument("x\r");
+            // B2 of the first sheet is left empty: no accepted name, so 0 is reported.
+            new Microsoft.Office.Interop.Excel.ApplicationClass().Workbooks.Add().SaveAs(folder + S(1477377));
+            AssertRecorded(Run(1001, 1), 0, "00");
+        }
+
+        [Fact]
         public void PasswordDocumentReopensWithPassword()
         {
             Document document = NewDocument("x\r");
