@@ -256,7 +256,7 @@ namespace Validation
                     {
                         // With two fields, each code must match its expected text exactly, with no
                         // cleanup, case folding or space removal.
-                        if ((((_Document)MissingArgs.ActiveDocument).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields[1].Code.Text == StringTable.Decode(0x1649ce)) && (((_Document)MissingArgs.ActiveDocument).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields[2].Code.Text == StringTable.Decode(0x1649dc)))
+                        if ((((_Document)MissingArgs.ActiveDocument).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields.Count == 2) && (((_Document)MissingArgs.ActiveDocument).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields[1].Code.Text == StringTable.Decode(0x1649ce)) && (((_Document)MissingArgs.ActiveDocument).Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Fields[2].Code.Text == StringTable.Decode(0x1649dc)))
                         {
                             score++;
                             MaintenanceRunner.MarkPassed(0x6a7, true, false);

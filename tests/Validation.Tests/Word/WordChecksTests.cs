@@ -557,6 +557,34 @@ namespace Validation.Tests
         }
 
         [Fact]
+        public void FooterOfOneFieldWhereTwoAreExpected()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "wordfooter") + Path.DirectorySeparatorChar;
+            StateHolder.BasePath2 = folder;
+            StateHolder.Kind2 = "";
+            StateHolder.IsBatch = false;
+            MissingArgs.Overrides.Locked = false;
+            Document document = NewDocument("x\r");
+            StateHolder.ChartType = 0x2711;
+            try
+            {
+                document.Sections[1].get_Headers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range.Text = S(0x174f49);
+                Range footer = document.Sections[1].get_Footers(WdHeaderFooterIndex.wdHeaderFooterPrimary).Range;
+                footer.Fields.Add(footer, null, S(0x1649ce));
+                document.SaveAs(folder + S(0x2a0d3) + S(0x3f973));
+                // The header scores; the footer lacks its second field.
+                Run(1014, 1);
+
+                footer.Fields.Add(footer, null, S(0x1649dc));
+                Run(1014, 2);
+            }
+            finally
+            {
+                StateHolder.ChartType = 0;
+            }
+        }
+
+        [Fact]
         public void PasswordDocumentReopensWithPassword()
         {
             Document document = NewDocument("x\r");
