@@ -273,6 +273,13 @@ namespace Validation
                                 else
                                     errors += MaintenanceRunner.FailMessage(1720, false, false, -1);
                             }
+                            else
+                            {
+                                errors += MaintenanceRunner.FailMessage(1721, false, false, -1);
+                                errors += MaintenanceRunner.FailMessage(1720, false, false, -1);
+                                errors += MaintenanceRunner.FailMessage(1719, false, false, -1);
+                                errors += MaintenanceRunner.FailMessage(1718, false, false, -1);
+                            }
                         }
                         catch
                         {
