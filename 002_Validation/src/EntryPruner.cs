@@ -284,7 +284,7 @@ namespace Validation
 
 			// Entries and EntryCount are reset before the switch, so check entries from an earlier
 			// command are not carried over.
-			Entries = null;
+			PrepareChecks();
 			EntryCount = 0;
 			switch (command)
 			{
