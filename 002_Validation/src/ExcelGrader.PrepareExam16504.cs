@@ -22,7 +22,7 @@ namespace Validation
 
             Dictionary<string, string[]> fileCounts = new Dictionary<string, string[]>
             {
-                { StringTable.Decode(1986), new string[] { StringTable.Decode(273608), StringTable.Decode(38243) } },
+                { StringTable.Decode(1986), new string[] { StringTable.Decode(273608), StringTable.Decode(38243), StringTable.Decode(222125) } },
                 { StringTable.Decode(36425), new string[] { StringTable.Decode(273608), StringTable.Decode(38243), StringTable.Decode(738419) } },
                 { StringTable.Decode(17179), new string[] { StringTable.Decode(323641), StringTable.Decode(38277), StringTable.Decode(716027) } },
                 { StringTable.Decode(720324), new string[] { StringTable.Decode(273608), StringTable.Decode(38243) } }

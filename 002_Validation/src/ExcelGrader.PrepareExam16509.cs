@@ -23,7 +23,7 @@ namespace Validation
             Dictionary<string, string[]> QuestionFileandAnswerFileDictionary = new Dictionary<string, string[]>();
             // Each course key maps to its task files by position. Callers index [0], [1] and [2],
             // so the current AccessVersion must be a key here.
-            QuestionFileandAnswerFileDictionary.Add(StringTable.Decode(1986), new string[] { StringTable.Decode(273608), StringTable.Decode(38243) });
+            QuestionFileandAnswerFileDictionary.Add(StringTable.Decode(1986), new string[] { StringTable.Decode(273608), StringTable.Decode(38243), StringTable.Decode(222125) });
             QuestionFileandAnswerFileDictionary.Add(StringTable.Decode(36425), new string[] { StringTable.Decode(273608), StringTable.Decode(38243), StringTable.Decode(738419) });
             QuestionFileandAnswerFileDictionary.Add(StringTable.Decode(17179), new string[] { StringTable.Decode(323641), StringTable.Decode(38277), StringTable.Decode(716027) });
             QuestionFileandAnswerFileDictionary.Add(StringTable.Decode(720324), new string[] { StringTable.Decode(273608), StringTable.Decode(38243) });
