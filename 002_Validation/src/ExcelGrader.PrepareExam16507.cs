@@ -56,8 +56,11 @@ namespace Validation
                     // Close the attempt presentations that are still open
                     if (presentations.Count > 0)
                     {
-                        foreach (PowerPointPresentation pres in presentations)
+                        // The open presentations are taken by index from the last one, so
+                        // closing one does not move those still to be checked.
+                        for (int k = presentations.Count; k >= 1; k--)
                         {
+                            PowerPointPresentation pres = presentations[k];
                             // This is a plain substring test, so the check for attempt 1 also
                             // matches attempt 10, 11 and so on.
                             if (pres.FullName.Contains(StringTable.Decode(753550) + (index + 1).ToString()))
