@@ -181,12 +181,12 @@ MaintenanceRunner.Wait(300);
 catch
 {
 }
-// This check runs inside the retry loop, so the message appears after each attempt that leaves the
-// folder in place.
+}
+// This check runs after the retry loop, so the message appears once when the folder is still in
+// place.
 if(Directory.Exists(StateHolder.DatabasePath+StringTable.Decode(714103)+projectNumber.ToString()))
 {
 MessageBox.Show(StateHolder.Texts[428]+StateHolder.DatabasePath+StringTable.Decode(714103)+projectNumber.ToString(), StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
-}
 }
 deleteTimer.Stop();
 try

@@ -212,15 +212,14 @@ namespace Validation {
                             MaintenanceRunner.Wait(300);
                         }
                         catch { }
+                    }
 
-                        // Unlike the full reset, this check runs inside the loop, so a stubborn
-                        // folder can raise a message after every failed delete until the 4-second
-                        // limit.
-                        if (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(732088) + exNo))
-                        {
-                            System.Windows.MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(732088) + exNo,
-                                                    StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
-                        }
+                    // As in the full reset, a folder still there after the 4-second limit raises
+                    // the message once.
+                    if (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(732088) + exNo))
+                    {
+                        System.Windows.MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(732088) + exNo,
+                                                StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
                     }
                     myStopwatch.Stop();
 

@@ -230,8 +230,7 @@ namespace Validation
                     }
                     stopwatch2 = new Stopwatch();
                     stopwatch2.Start();
-                    // Same 4-second delete retry as the full reset. Here the warning is shown
-                    // inside the loop, so it can appear once for each failed attempt.
+                    // Same 4-second delete retry and warning as the full reset.
                     while (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(714103) + task) && stopwatch2.ElapsedMilliseconds < 4000)
                     {
                         try
@@ -242,11 +241,11 @@ namespace Validation
                         catch
                         {
                         }
+                    }
 
-                        if (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(714103) + task))
-                        {
-                            MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(714103) + task, StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
-                        }
+                    if (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(714103) + task))
+                    {
+                        MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(714103) + task, StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
                     }
                     stopwatch2.Stop();
                     try

@@ -180,10 +180,10 @@ namespace Validation
 					catch
 					{
 					}
-					if (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(714103) + taskNumber.ToString()))
-					{
-						MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(714103) + taskNumber.ToString(), StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
-					}
+				}
+				if (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(714103) + taskNumber.ToString()))
+				{
+					MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(714103) + taskNumber.ToString(), StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
 				}
 				stopwatch2.Stop();
 				try

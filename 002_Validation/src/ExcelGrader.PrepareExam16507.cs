@@ -353,14 +353,13 @@ namespace Validation
                         catch
                         {
                         }
+                    }
 
-                        // This warning sits inside the retry loop, so the user can see it on every
-                        // pass while the folder is still present. It is not only shown once the 4
-                        // seconds have run out.
-                        if (Directory.Exists(StateHolder.DatabasePath + "Attempt" + attemptNumber.ToString()))
-                        {
-                            MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + "Attempt" + attemptNumber.ToString(), StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
-                        }
+                    // This warning is shown once, when the folder is still present after the 4
+                    // seconds have run out.
+                    if (Directory.Exists(StateHolder.DatabasePath + "Attempt" + attemptNumber.ToString()))
+                    {
+                        MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + "Attempt" + attemptNumber.ToString(), StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
                     }
 
                     deleteTimer.Stop();

@@ -257,8 +257,7 @@ namespace Validation
                     System.Diagnostics.Stopwatch timer = new System.Diagnostics.Stopwatch();
                     timer.Start();
 
-                    // Same bounded retry as the full reset. Here the message can appear on every
-                    // pass while the folder persists.
+                    // Same bounded retry and message as the full reset.
                     while (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(714103) + taskNo.ToString()) && timer.ElapsedMilliseconds < 4000)
                     {
                         try
@@ -270,10 +269,10 @@ namespace Validation
                         {
 
                         }
-                        if (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(714103) + taskNo.ToString()))
-                        {
-                            MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(714103) + taskNo.ToString(), StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
-                        }
+                    }
+                    if (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(714103) + taskNo.ToString()))
+                    {
+                        MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(714103) + taskNo.ToString(), StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
                     }
 
                     timer.Stop();

@@ -197,13 +197,13 @@ namespace Validation
                         {
 
                         }
+                    }
 
-                        // This check runs inside the retry loop, so each failed pass can show
-                        // another error box before the 4000 ms run out.
-                        if (System.IO.Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(714103) + taskNumber.ToString()))
-                        {
-                            MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(714103) + taskNumber.ToString(), StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Error);
-                        }
+                    // This check runs after the retry loop, so one error box is shown when the
+                    // folder is still there after the 4000 ms.
+                    if (System.IO.Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(714103) + taskNumber.ToString()))
+                    {
+                        MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(714103) + taskNumber.ToString(), StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Error);
                     }
                     deleteTimer.Stop();
 

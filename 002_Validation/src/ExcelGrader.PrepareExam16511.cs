@@ -246,13 +246,12 @@ namespace Validation
                     {
                         try { Directory.Delete(StateHolder.DatabasePath + StringTable.Decode(753589) + projectNumber.ToString(), true); MaintenanceRunner.Wait(300); }
                         catch { }
-                        // In this branch the warning is shown on every failed retry inside the
-                        // loop, not once after it. A folder that stays locked can therefore show
-                        // the message several times in 4 seconds.
-                        if (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(753589) + projectNumber.ToString()))
-                        {
-                            System.Windows.MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(753589) + projectNumber.ToString(), StateHolder.Texts[1], System.Windows.MessageBoxButton.OK, MessageBoxImage.Hand);
-                        }
+                    }
+                    // As in the full reset, the warning is shown once after the retries, when the
+                    // folder is still locked after 4 seconds.
+                    if (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(753589) + projectNumber.ToString()))
+                    {
+                        System.Windows.MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(753589) + projectNumber.ToString(), StateHolder.Texts[1], System.Windows.MessageBoxButton.OK, MessageBoxImage.Hand);
                     }
                     stopwatch.Stop();
                     try

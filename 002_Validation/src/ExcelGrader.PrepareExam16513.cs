@@ -289,14 +289,13 @@ namespace Validation
                         {
                             // do nothing
                         }
-                        // Here the check runs inside the retry loop. The error message can
-                        // therefore be shown after each failed attempt, and each one blocks until
-                        // the user dismisses it.
-                        if (System.IO.Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(753589) + QuestNum))
-                        {
-                            System.Windows.MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(753589) + QuestNum,
-                                StateHolder.Texts[1], System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
-                        }
+                    }
+                    // As in the full reset, the error message is shown once, after the retries,
+                    // when the folder is still there.
+                    if (System.IO.Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(753589) + QuestNum))
+                    {
+                        System.Windows.MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(753589) + QuestNum,
+                            StateHolder.Texts[1], System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
                     }
                     spw.Stop();
 

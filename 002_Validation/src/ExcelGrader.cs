@@ -262,9 +262,8 @@ namespace Validation
 
                     stopwatch.Start();
 
-                    // Unlike the full reset, the warning is shown inside the retry loop, so the
-                    // user may see it on each 300 ms pass until the folder goes or 4 seconds
-                    // elapse.
+                    // As in the full reset, the warning is shown once, when the folder is still
+                    // there after 4 seconds of retries.
                     while (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(714103) + book.ToString()) && (stopwatch.ElapsedMilliseconds < 4000))
                     {
                         try
@@ -275,11 +274,11 @@ namespace Validation
                         {
 
                         }
+                    }
 
-                        if (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(714103) + book.ToString()))
-                        {
-                            MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(714103) + book.ToString(), StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
-                        }
+                    if (Directory.Exists(StateHolder.DatabasePath + StringTable.Decode(714103) + book.ToString()))
+                    {
+                        MessageBox.Show(StateHolder.Texts[428] + StateHolder.DatabasePath + StringTable.Decode(714103) + book.ToString(), StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
                     }
 
                     stopwatch.Stop();
