@@ -168,13 +168,13 @@ namespace Validation
         Application.Current.Shutdown();
         return false;
       }
-      using (BinaryWriter binaryWriter = new BinaryWriter((Stream) System.IO.File.Open(StateHolder.app_path + exeName, FileMode.Create)))
-        binaryWriter.Write(exeBytes);
-      if (string.Compare(GetHash(System.IO.File.ReadAllBytes(StateHolder.app_path + exeName)), updateInfo.MD5Exe, true) != 0)
+      if (string.Compare(GetHash(exeBytes), updateInfo.MD5Exe, true) != 0)
       {
         MessageBox.Show((Window) MainWindowAccess.Instance, StateHolder.Texts[79].Replace(StringTable.Decode(1324637), exeName) + Environment.NewLine + StateHolder.Texts[565], StateHolder.Texts[1], MessageBoxButton.OK, MessageBoxImage.Hand);
         return false;
       }
+      using (BinaryWriter binaryWriter = new BinaryWriter((Stream) System.IO.File.Open(StateHolder.app_path + exeName, FileMode.Create)))
+        binaryWriter.Write(exeBytes);
       try
       {
         List<string> stringList = new List<string>();
