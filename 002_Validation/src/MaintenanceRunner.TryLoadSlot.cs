@@ -38,9 +38,8 @@ namespace Validation
             }
             bool ok = ParseBool(xmlNode.SelectSingleNode(StringTable.Decode(315823)).InnerText);
             string errorText = xmlNode.SelectSingleNode(StringTable.Decode(315838)).InnerText;
-            // A false status with empty error text does not stop here and falls through to read
-            // the entry as if it had succeeded.
-            if (!ok && errorText.Length > 0)
+            // A false status stops here, even with empty error text.
+            if (!ok)
             {
                 errorMessage = errorText;
                 return false;

@@ -328,6 +328,18 @@ namespace Validation.Tests
         }
 
         [Fact]
+        public void SlotIsRefusedOnAFalseStatusEvenWithoutErrorText()
+        {
+            StateHolder.Components = new string[0];
+            StateHolder.Slots = new[] { new StateHolder.SLOT { Id = 3, Revision = 2, UseCache = true } };
+            this.server.Answer(S(1632599), "<" + S(315814) + "><" + S(315823) + ">0</" + S(315823) + "><" + S(315838) + "></" + S(315838) + "></" + S(315814) + ">");
+            string error = "";
+            Assert.False(MaintenanceRunner.TryLoadSlot(0, ref error));
+            Assert.Equal("", error);
+            Assert.Equal(-1, StateHolder.CurrentSlot);
+        }
+
+        [Fact]
         public void FinishedSessionSendsTheCheckedQuestionsWithTheScoreOfTheExam()
         {
             StateHolder.SessionId = "31";
