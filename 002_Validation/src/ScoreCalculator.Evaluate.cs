@@ -238,8 +238,8 @@ namespace Validation
             // can still leave the archive locked or partial.
             Thread.Sleep(1500);
             // Unpacks the saved copy under the database path into the working folder. If the
-            // extraction fails, the whole geometric pass is skipped, and the score keeps only the
-            // automation points.
+            // extraction fails, the whole geometric pass is skipped, its step 4359 fails, and the
+            // score keeps only the automation points.
             if (DynamicCallSites.ExtractPackage(string.Concat(StateHolder.DatabasePath, PathParts.Separator, StringTable.Decode(1062398)), filepath))
             {
                 if (File.Exists(string.Concat(filepath, StringTable.Decode(812561))))
@@ -757,6 +757,14 @@ namespace Validation
                         errors += MaintenanceRunner.FailMessage(4359, false, false, -1);
                     }
                 }
+                else
+                {
+                    errors += MaintenanceRunner.FailMessage(4359, false, false, -1);
+                }
+            }
+            else
+            {
+                errors += MaintenanceRunner.FailMessage(4359, false, false, -1);
             }
             // Reporting runs only for one app kind or in batch mode. Otherwise the raw score is
             // returned and nothing is submitted.

@@ -378,5 +378,28 @@ namespace Validation.Tests
             document.Set(shape + D(1062351), D(1));
             Assert.Equal(1, PathParts.Run(11011));
         }
+
+        // ScoreCalculator.Evaluate, id 11011: every document step passes, but there is no saved file to unpack
+        // for the shapes' places, so the task fails instead of taking the entry's maximum.
+        [Fact]
+        public void Evaluate_FailsWithoutTheSavedFile()
+        {
+            StartEntry(11011);
+            DynamicBinder.Entries[0].Points = new[] { 9 };
+            StateHolder.DatabasePath = StateHolder.OutputFolder;
+            StateHolder.Kind2 = D(175247);
+            CadObject document = new CadObject().Set(D(820375), D(1)).Set(D(926821), "4");
+            int[] seconds = { 1, 1062270, 1, 1 };
+            for (int i = 0; i < 4; i++)
+            {
+                string shape = D(1062087) + i;
+                document.Set(shape + D(1037773), i < 2 ? D(1062128) : D(1)).Set(shape + D(1062189), "")
+                    .Set(shape + D(1062220), i == 0 ? "" : D(seconds[i])).Set(shape + D(1062247), "101");
+            }
+            document.On("Close", args => null).On("Quit", args => null).On("PrintOut", args => null).On("Open", args => null);
+            ScriptHost.Document2 = document;
+            Assert.Equal(5, PathParts.Run(11011));
+            Assert.False(DynamicBinder.Entries[0].IsCompleted);
+        }
     }
 }
