@@ -74,8 +74,7 @@ namespace Validation
                     tableIndex = 0;
                     indexPosition = 0;
                     messages = "";
-                    // tableCount holds the number of tables only for this loop. It is reused later
-                    // for index counts, so it must not be read as a table count after the loop.
+                    // tableCount holds the number of tables for this loop.
                     int tableCount = DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs.Count;
                     tableIndex = 0;
                     for (; tableIndex < tableCount; tableIndex++)
@@ -239,11 +238,10 @@ namespace Validation
                                                     messages +=  MaintenanceRunner.FailMessage(656, true, false, -1);
                                                 }
                                                 // Indexes are looked up by table name here instead
-                                                // of by position. tableCount now holds the index
-                                                // count.
-                                                tableCount = DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Indexes.Count;
+                                                // of by position.
+                                                int tableIndexCount = DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Indexes.Count;
                                                 indexPosition = 0;
-                                                for (; indexPosition < tableCount; indexPosition++)
+                                                for (; indexPosition < tableIndexCount; indexPosition++)
                                                 {
                                                     // The member named by the decoded string is read
                                                     // from the index's Fields collection and compared as

@@ -80,8 +80,8 @@ namespace Validation
 					s = 0;
 					e = "";
 					x = "";
-					int tableOrIndexCount = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs.Count;
-					for (k = 0; k < tableOrIndexCount; k++)
+					int tableCount = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs.Count;
+					for (k = 0; k < tableCount; k++)
 					{
 						// Only tables created on the reference date (all three date parts equal)
 						// are candidates; older tables in the database are ignored.
@@ -253,8 +253,8 @@ namespace Validation
 												}
 												// From here the table is addressed by its name in de
 												// rather than by index k.
-												tableOrIndexCount = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[de].Indexes.Count;
-												for (s = 0; s < tableOrIndexCount; s++)
+												fieldOrIndexCount = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[de].Indexes.Count;
+												for (s = 0; s < fieldOrIndexCount; s++)
 												{
 													if ((GetMemberValue(Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[de].Indexes[s].Fields, StringTable.Decode(93794)).ToString() == StringTable.Decode(16461)))
 													{

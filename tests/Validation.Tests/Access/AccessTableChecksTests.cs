@@ -1,3 +1,5 @@
+using System;
+using Microsoft.Office.Interop.Access;
 using Microsoft.Office.Interop.Access.Dao;
 using Xunit;
 using static Validation.Tests.AccessSetup;
@@ -199,6 +201,81 @@ namespace Validation.Tests
             Assert.Equal(1, DynamicCallSites3.Run(3008));
             Assert.Equal(0, Entry.Score);
             Assert.Equal("122220", Entry.Result);
+        }
+
+        // The table checks of entries 3015 to 3017 grade the learner's open project; a batch run
+        // with failures returns the points counted.
+        private static Database Project(string file)
+        {
+            StateHolder.DatabasePath = "/exam/";
+            return new Database { Name = "/exam/" + file };
+        }
+
+        private static int RunBatch(int entryId, Database database)
+        {
+            Application application = Start(entryId, S(36425), database);
+            application.Visible = true;
+            DynamicCallSites3.ConfigConstants.ResetCountOnFail = false;
+            MaintenanceRunner.Records = new MaintenanceRunner.RecordSettings[1];
+            StateHolder.IsBatch = true;
+            try
+            {
+                return DynamicCallSites3.Run(entryId);
+            }
+            finally
+            {
+                StateHolder.IsBatch = false;
+            }
+        }
+
+        private static TableDef TodaysTable(string name, params Field[] fields)
+        {
+            TableDef table = Table(name, fields);
+            table.DateCreated = DateTime.Now;
+            return table;
+        }
+
+        /// <summary>An index on one field, whose Fields answer the member the checks read with the count text.</summary>
+        private static Index SingleFieldIndex(string field, bool primary, bool unique)
+        {
+            Fields fields = new Fields();
+            fields.Add(Field(field, 4, 4, 1));
+            fields.Set(S(93794), S(16461));
+            return new Index { Name = field, Primary = primary, Unique = unique, Fields = fields };
+        }
+
+        private static TableDef KeyGuidValueTable(string name, bool guidIndexUnique)
+        {
+            TableDef table = TodaysTable(name, Field("Id", 4, 4, 17), Field("G", 4, 4, 1), Field("V", 10, 50, 2));
+            table.Indexes.Add(SingleFieldIndex("Id", true, true));
+            table.Indexes.Add(SingleFieldIndex("G", false, guidIndexUnique));
+            return table;
+        }
+
+        [Fact]
+        public void CreatedToday_TableWithoutIndexesFirst_TheNextTableIsGradedToo()
+        {
+            Database database = Project(S(175295) + S(150668));
+            database.TableDefs.Add(TodaysTable("T1", Field("A", 10, 50, 2), Field("B", 10, 50, 2)));
+            database.TableDefs.Add(KeyGuidValueTable("T2", false));
+            database.Results[S(175470) + "T1" + S(38086)] = new DataRows("A", "B");
+            database.Results[S(175470) + "T2" + S(38086)] = new DataRows("Id", "G", "V");
+
+            Assert.Equal(10, RunBatch(3016, database));
+        }
+
+        [Fact]
+        public void Tables_TableWithoutIndexesFirst_TheBetterNextTableCounts()
+        {
+            Database database = Project(S(175295) + S(150668));
+            database.TableDefs.Add(TodaysTable("T1", Field("A", 10, 50, 2), Field("B", 10, 50, 2), Field("C", 10, 50, 2)));
+            TableDef second = TodaysTable("T2", Field("Id", 4, 4, 17), Field("N", 4, 4, 1), Field("D", 8, 8, 1));
+            second.Indexes.Add(SingleFieldIndex("Id", true, true));
+            database.TableDefs.Add(second);
+            database.Results[S(175470) + "T1" + S(38086)] = new DataRows("A", "B", "C");
+            database.Results[S(175470) + "T2" + S(38086)] = new DataRows("Id", "N", "D").Add(1, S(16461), S(16461));
+
+            Assert.Equal(7, RunBatch(3017, database));
         }
 
         [Fact]
