@@ -259,11 +259,10 @@ namespace Validation
                                                         }
                                                     }
                                                 }
-                                                // The branch taken depends on the current table's
-                                                // field count, and hasNonUniqueIndex is left set to
-                                                // the result of that test. The following else-if
-                                                // depends on that value.
-                                                if (hasNonUniqueIndex = DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableIndex].Fields.Count >= 3)
+                                                // A table of 3 or more fields needs a non-unique
+                                                // index on the GUID field; a 2-field table passes
+                                                // without one.
+                                                if (hasNonUniqueIndex && DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableIndex].Fields.Count >= 3)
                                                 {
                                                     MaintenanceRunner.AddDetail(true, StringTable.Decode(175424), guidFieldName);
                                                     MaintenanceRunner.AddDetail(false, StringTable.Decode(175447), tableName);

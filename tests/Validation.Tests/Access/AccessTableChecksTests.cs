@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Microsoft.Office.Interop.Access;
 using Microsoft.Office.Interop.Access.Dao;
 using Xunit;
@@ -250,6 +251,17 @@ namespace Validation.Tests
             table.Indexes.Add(SingleFieldIndex("Id", true, true));
             table.Indexes.Add(SingleFieldIndex("G", false, guidIndexUnique));
             return table;
+        }
+
+        [Fact]
+        public void CreatedToday_GuidFieldIndexUnique_Fails659()
+        {
+            Database database = Project(S(175295) + S(150668));
+            database.TableDefs.Add(KeyGuidValueTable("T", true));
+            database.Results[S(175470) + "T" + S(38086)] = new DataRows("Id", "G", "V");
+
+            Assert.Equal(5, RunBatch(3016, database));
+            Assert.False(MaintenanceRunner.Records.Single(record => record.Step == 659).Passed);
         }
 
         [Fact]
