@@ -935,35 +935,84 @@ namespace Validation
 									// message further down. It becomes 1 only when the two-part route
 									// earns 610.
 									marker = 0;
-									if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(44327)].Value != null && Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(44327)].Value.ToString() != "")
+									try
 									{
-										propertyValue = MaintenanceRunner.Replace(Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(44327)].Value.ToString(), MaintenanceRunner.Chr(34), StringTable.Decode(32127), 1, -1, 1);
-										// The property is split on ';'. UBound 1 means exactly two
-										// parts and UBound 3 means four. The parts are compared
-										// concatenated, so the split position does not matter:
-										// "ab;" and "a;b" both give "ab". A trailing ';' adds an
-										// empty part: "a;b;" has UBound 2 and falls to the 611
-										// failure.
-										parts = propertyValue.Split(new char[]
+										if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(44327)].Value != null && Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(44327)].Value.ToString() != "")
 										{
-											';'
-										});
-										if (StringTable.Decode(36425) == StateHolder.AccessVersion)
-										{
-											if (MaintenanceRunner.UpperBound(parts) == 1)
+											propertyValue = MaintenanceRunner.Replace(Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(44327)].Value.ToString(), MaintenanceRunner.Chr(34), StringTable.Decode(32127), 1, -1, 1);
+											// The property is split on ';'. UBound 1 means exactly two
+											// parts and UBound 3 means four. The parts are compared
+											// concatenated, so the split position does not matter:
+											// "ab;" and "a;b" both give "ab". A trailing ';' adds an
+											// empty part: "a;b;" has UBound 2 and falls to the 611
+											// failure.
+											parts = propertyValue.Split(new char[]
 											{
-												if (parts[0] + parts[1] == StringTable.Decode(173794) || parts[0] + parts[1] == StringTable.Decode(173823) || parts[0] + parts[1] == StringTable.Decode(173852))
+												';'
+											});
+											if (StringTable.Decode(36425) == StateHolder.AccessVersion)
+											{
+												if (MaintenanceRunner.UpperBound(parts) == 1)
 												{
-													MaintenanceRunner.MarkPassed(611, true, false);
-													if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45178)].Value.ToString() == StringTable.Decode(16461) && Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45150)].Value.ToString() == StringTable.Decode(16461))
+													if (parts[0] + parts[1] == StringTable.Decode(173794) || parts[0] + parts[1] == StringTable.Decode(173823) || parts[0] + parts[1] == StringTable.Decode(173852))
 													{
-														MaintenanceRunner.MarkPassed(610, true, false);
-														score++;
-														marker = 1;
+														MaintenanceRunner.MarkPassed(611, true, false);
+														if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45178)].Value.ToString() == StringTable.Decode(16461) && Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45150)].Value.ToString() == StringTable.Decode(16461))
+														{
+															MaintenanceRunner.MarkPassed(610, true, false);
+															score++;
+															marker = 1;
+														}
+														else
+														{
+															errors += MaintenanceRunner.FailMessage(610, false, false, -1);
+														}
 													}
 													else
 													{
-														errors += MaintenanceRunner.FailMessage(610, false, false, -1);
+														errors += MaintenanceRunner.FailMessage(611, false, false, -1);
+													}
+												}
+												else if (MaintenanceRunner.UpperBound(parts) == 3)
+												{
+													// The four-part route picks its comparison by which
+													// of the two properties equals the 38012 string. If
+													// it is the first, parts 1 and 3 are joined and
+													// rowParts[0] is checked. If it is the second, parts
+													// 0 and 2 are joined and rowParts[1] is checked. In
+													// both cases rowParts must have exactly two items.
+													// This route only sets lookupValid; it is scored
+													// once further down and never touches 610.
+													if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45178)].Value.ToString() == StringTable.Decode(38012))
+													{
+														if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45150)].Value.ToString() == StringTable.Decode(16461))
+														{
+															if (parts[1] + parts[3] == StringTable.Decode(173794) || parts[1] + parts[3] == StringTable.Decode(173823) || parts[1] + parts[3] == StringTable.Decode(173852) || parts[1] + parts[3] == StringTable.Decode(173873))
+															{
+																rowParts = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45120)].Value.ToString().Split(new char[]
+																{
+																	';'
+																});
+																if (MaintenanceRunner.UpperBound(rowParts) == 1 && rowParts[0] == StringTable.Decode(16172))
+																{
+																	lookupValid = true;
+																}
+															}
+														}
+													}
+													else if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45150)].Value.ToString() == StringTable.Decode(38012))
+													{
+														if (parts[0] + parts[2] == StringTable.Decode(173794) || parts[0] + parts[2] == StringTable.Decode(173823) || parts[0] + parts[2] == StringTable.Decode(173852) || parts[0] + parts[2] == StringTable.Decode(173873))
+														{
+															rowParts = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45120)].Value.ToString().Split(new char[]
+															{
+																';'
+															});
+															if (MaintenanceRunner.UpperBound(rowParts) == 1 && rowParts[1] == StringTable.Decode(16172))
+															{
+																lookupValid = true;
+															}
+														}
 													}
 												}
 												else
@@ -971,69 +1020,61 @@ namespace Validation
 													errors += MaintenanceRunner.FailMessage(611, false, false, -1);
 												}
 											}
-											else if (MaintenanceRunner.UpperBound(parts) == 3)
+											else if (StringTable.Decode(1986) == StateHolder.AccessVersion)
 											{
-												// The four-part route picks its comparison by which
-												// of the two properties equals the 38012 string. If
-												// it is the first, parts 1 and 3 are joined and
-												// rowParts[0] is checked. If it is the second, parts
-												// 0 and 2 are joined and rowParts[1] is checked. In
-												// both cases rowParts must have exactly two items.
-												// This route only sets lookupValid; it is scored
-												// once further down and never touches 610.
-												if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45178)].Value.ToString() == StringTable.Decode(38012))
+												if (MaintenanceRunner.UpperBound(parts) == 1)
 												{
-													if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45150)].Value.ToString() == StringTable.Decode(16461))
+													if (parts[0] + parts[1] == StringTable.Decode(173894) || parts[0] + parts[1] == StringTable.Decode(173929) || parts[0] + parts[1] == StringTable.Decode(173964))
 													{
-														if (parts[1] + parts[3] == StringTable.Decode(173794) || parts[1] + parts[3] == StringTable.Decode(173823) || parts[1] + parts[3] == StringTable.Decode(173852) || parts[1] + parts[3] == StringTable.Decode(173873))
+														MaintenanceRunner.MarkPassed(611, true, false);
+														if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45178)].Value.ToString() == StringTable.Decode(16461) && Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45150)].Value.ToString() == StringTable.Decode(16461))
+														{
+															MaintenanceRunner.MarkPassed(610, true, false);
+															score++;
+															marker = 1;
+														}
+														else
+														{
+															errors += MaintenanceRunner.FailMessage(610, false, false, -1);
+														}
+													}
+													else
+													{
+														errors += MaintenanceRunner.FailMessage(611, false, false, -1);
+													}
+												}
+												else if (MaintenanceRunner.UpperBound(parts) == 3)
+												{
+													if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45178)].Value.ToString() == StringTable.Decode(38012))
+													{
+														if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45150)].Value.ToString() == StringTable.Decode(16461))
+														{
+															if (parts[1] + parts[3] == StringTable.Decode(173894) || parts[1] + parts[3] == StringTable.Decode(173929) || parts[1] + parts[3] == StringTable.Decode(173964) || parts[1] + parts[3] == StringTable.Decode(173991))
+															{
+																rowParts = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45120)].Value.ToString().Split(new char[]
+																{
+																	';'
+																});
+																if (MaintenanceRunner.UpperBound(rowParts) == 1 && rowParts[0] == StringTable.Decode(16172))
+																{
+																	lookupValid = true;
+																}
+															}
+														}
+													}
+													else if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45150)].Value.ToString() == StringTable.Decode(38012))
+													{
+														if (parts[0] + parts[2] == StringTable.Decode(173894) || parts[0] + parts[2] == StringTable.Decode(173929) || parts[0] + parts[2] == StringTable.Decode(173964) || parts[0] + parts[2] == StringTable.Decode(173991))
 														{
 															rowParts = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45120)].Value.ToString().Split(new char[]
 															{
 																';'
 															});
-															if (MaintenanceRunner.UpperBound(rowParts) == 1 && rowParts[0] == StringTable.Decode(16172))
+															if (MaintenanceRunner.UpperBound(rowParts) == 1 && rowParts[1] == StringTable.Decode(16172))
 															{
 																lookupValid = true;
 															}
 														}
-													}
-												}
-												else if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45150)].Value.ToString() == StringTable.Decode(38012))
-												{
-													if (parts[0] + parts[2] == StringTable.Decode(173794) || parts[0] + parts[2] == StringTable.Decode(173823) || parts[0] + parts[2] == StringTable.Decode(173852) || parts[0] + parts[2] == StringTable.Decode(173873))
-													{
-														rowParts = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45120)].Value.ToString().Split(new char[]
-														{
-															';'
-														});
-														if (MaintenanceRunner.UpperBound(rowParts) == 1 && rowParts[1] == StringTable.Decode(16172))
-														{
-															lookupValid = true;
-														}
-													}
-												}
-											}
-											else
-											{
-												errors += MaintenanceRunner.FailMessage(611, false, false, -1);
-											}
-										}
-										else if (StringTable.Decode(1986) == StateHolder.AccessVersion)
-										{
-											if (MaintenanceRunner.UpperBound(parts) == 1)
-											{
-												if (parts[0] + parts[1] == StringTable.Decode(173894) || parts[0] + parts[1] == StringTable.Decode(173929) || parts[0] + parts[1] == StringTable.Decode(173964))
-												{
-													MaintenanceRunner.MarkPassed(611, true, false);
-													if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45178)].Value.ToString() == StringTable.Decode(16461) && Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45150)].Value.ToString() == StringTable.Decode(16461))
-													{
-														MaintenanceRunner.MarkPassed(610, true, false);
-														score++;
-														marker = 1;
-													}
-													else
-													{
-														errors += MaintenanceRunner.FailMessage(610, false, false, -1);
 													}
 												}
 												else
@@ -1041,45 +1082,12 @@ namespace Validation
 													errors += MaintenanceRunner.FailMessage(611, false, false, -1);
 												}
 											}
-											else if (MaintenanceRunner.UpperBound(parts) == 3)
-											{
-												if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45178)].Value.ToString() == StringTable.Decode(38012))
-												{
-													if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45150)].Value.ToString() == StringTable.Decode(16461))
-													{
-														if (parts[1] + parts[3] == StringTable.Decode(173894) || parts[1] + parts[3] == StringTable.Decode(173929) || parts[1] + parts[3] == StringTable.Decode(173964) || parts[1] + parts[3] == StringTable.Decode(173991))
-														{
-															rowParts = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45120)].Value.ToString().Split(new char[]
-															{
-																';'
-															});
-															if (MaintenanceRunner.UpperBound(rowParts) == 1 && rowParts[0] == StringTable.Decode(16172))
-															{
-																lookupValid = true;
-															}
-														}
-													}
-												}
-												else if (Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45150)].Value.ToString() == StringTable.Decode(38012))
-												{
-													if (parts[0] + parts[2] == StringTable.Decode(173894) || parts[0] + parts[2] == StringTable.Decode(173929) || parts[0] + parts[2] == StringTable.Decode(173964) || parts[0] + parts[2] == StringTable.Decode(173991))
-													{
-														rowParts = Validation.DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableName].Fields[fieldName].Properties[StringTable.Decode(45120)].Value.ToString().Split(new char[]
-														{
-															';'
-														});
-														if (MaintenanceRunner.UpperBound(rowParts) == 1 && rowParts[1] == StringTable.Decode(16172))
-														{
-															lookupValid = true;
-														}
-													}
-												}
-											}
-											else
-											{
-												errors += MaintenanceRunner.FailMessage(611, false, false, -1);
-											}
 										}
+									}
+									catch
+									{
+										// A field without a lookup has no such property, and DAO throws; 611 then
+										// fails below.
 									}
 								}
 								else

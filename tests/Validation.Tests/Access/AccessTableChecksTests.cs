@@ -291,6 +291,23 @@ namespace Validation.Tests
         }
 
         [Fact]
+        public void SimilarName_NinthFieldPlainText_Fails611AndGradesOn()
+        {
+            Database database = Project(S(115500) + S(36430) + S(150668));
+            TableDef table = Table(S(38319));
+            for (int i = 1; i <= 8; i++)
+            {
+                table.Fields.Add(Field("F" + i, 10, 50, 2));
+            }
+            table.Fields.Add(Field(S(71093), 10, 50, 2));
+            database.TableDefs.Add(table);
+            database.Results[S(151546) + S(38319)] = new DataRows("F1");
+
+            Assert.NotEqual(0, RunBatch(3015, database));
+            Assert.False(MaintenanceRunner.Records.Single(record => record.Step == 611).Passed);
+        }
+
+        [Fact]
         public void NoApplication_NothingIsReported()
         {
             Start(3001, S(36425), new Database());
