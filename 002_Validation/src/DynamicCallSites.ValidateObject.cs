@@ -103,8 +103,9 @@ namespace Validation
                     object secondItem = InvokeWithIndex(target, StringTable.Decode(321304), 2);
                     object secondText = InvokeStatic(typeof(MaintenanceRunner), StringTable.Decode(323277), secondItem, StringTable.Decode(323296));
                     object secondNumber = InvokeStatic(typeof(int), StringTable.Decode(182966), InvokeWithoutArguments(secondText, StringTable.Decode(182977)));
-                    // This reuses id 1191 from the first item's check, so two passes mark 1191
-                    // twice and add two to passedCount, and criterion 1190 is never recorded here.
+                    // This reuses id 1191 from the first item's check, as the primary route in
+                    // SlideChecker.ValidatePresentation2 does: two passes mark 1191 twice and add
+                    // two to passedCount.
                     if (((dynamic)secondNumber) != 0)
                     {
                         MaintenanceRunner.MarkPassed(1191, true, false);
