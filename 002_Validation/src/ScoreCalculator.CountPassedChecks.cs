@@ -244,8 +244,8 @@ namespace Validation
             }
 
 
-            // The score is reported against a maximum of 15. If the report is rejected, the caller
-            // receives 0 instead of the points counted here.
+            // The points are reported with the text 15 as the entry's result text. If the report
+            // is rejected, the caller receives 0 instead of the points counted here.
             if (ResultReporter.Report(questionNumber, points, 15.ToString().Trim()))
             {
                 return points;
