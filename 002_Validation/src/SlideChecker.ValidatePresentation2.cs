@@ -631,7 +631,7 @@ namespace Validation
                             text = AnimationEffectName(
                                     (int)SlideColorizer.FirstPresentation.Slides[3].SlideShowTransition.EntryEffect)
                                 .ToLower();
-                            if (text != StringTable.Decode(1182795).ToLower() ||
+                            if (text != StringTable.Decode(1182795).ToLower() &&
                                 text != StringTable.Decode(1182824))
                             {
                                 MaintenanceRunner.MarkPassed(1110, true, false);
@@ -1195,7 +1195,7 @@ namespace Validation
                             text = AnimationEffectName(
                                     (int)SlideColorizer.FirstPresentation.Slides[4].SlideShowTransition.EntryEffect)
                                 .ToLower();
-                            if (text != StringTable.Decode(1182795).ToLower() ||
+                            if (text != StringTable.Decode(1182795).ToLower() &&
                                 text != StringTable.Decode(1182824))
                             {
                                 MaintenanceRunner.MarkPassed(1148, true, false);
@@ -1796,7 +1796,7 @@ namespace Validation
                             text = AnimationEffectName(
                                     (int)SlideColorizer.FirstPresentation.Slides[5].SlideShowTransition.EntryEffect)
                                 .ToLower();
-                            if (text != StringTable.Decode(1182795).ToLower() ||
+                            if (text != StringTable.Decode(1182795).ToLower() &&
                                 text != StringTable.Decode(1182824))
                             {
                                 MaintenanceRunner.MarkPassed(1186, true, false);
