@@ -935,8 +935,8 @@ namespace Validation
                             }
 
                             // This collects shapes with a text frame for the three text-box tasks.
-                            // Titles and other text shapes go into the same array, so the count
-                            // below includes them.
+                            // The title, by either of its two names, is left out; other text
+                            // shapes go into the same array, so the count below includes them.
                             shapes = new PowerPoint.Shape[1];
                             n = 0;
                             for (i = 1; i <= SlideColorizer.FirstPresentation.Slides[3].Shapes.Count; i++)
@@ -944,7 +944,7 @@ namespace Validation
                                 text = DynamicCallSites.GetShapeName(SlideColorizer.FirstPresentation.Slides[3].Shapes[i]);
                                 if (SlideColorizer.FirstPresentation.Slides[3].Shapes[i].HasTextFrame == MsoTriState.msoTrue)
                                 {
-                                    if (text != StringTable.Decode(118506) || text != StringTable.Decode(118546))
+                                    if (text != StringTable.Decode(118506) && text != StringTable.Decode(118546))
                                     {
                                         n++;
                                         Array.Resize(ref shapes, n + 1);
@@ -954,7 +954,7 @@ namespace Validation
                             }
 
                             // At least three collected shapes pass 1129. The count includes every
-                            // collected shape, not only the three expected boxes.
+                            // collected shape but the title, not only the three expected boxes.
                             if (MaintenanceRunner.UpperBound(shapes) >= 3)
                             {
                                 MaintenanceRunner.MarkPassed(1129, true, false);
@@ -1485,7 +1485,7 @@ namespace Validation
                                 text = DynamicCallSites.GetShapeName(SlideColorizer.FirstPresentation.Slides[4].Shapes[i]);
                                 if (SlideColorizer.FirstPresentation.Slides[4].Shapes[i].HasTextFrame == MsoTriState.msoTrue)
                                 {
-                                    if (text != StringTable.Decode(118506) || text != StringTable.Decode(118546))
+                                    if (text != StringTable.Decode(118506) && text != StringTable.Decode(118546))
                                     {
                                         n++;
                                         Array.Resize(ref shapes, n + 1);

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Compression;
+using System.Linq;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.PowerPoint;
 using Xunit;
@@ -318,6 +319,28 @@ namespace Validation.Tests
             presentation.Slides[1].HeadersFooters.SlideNumber.Visible = MsoTriState.msoTrue;
             presentation.SlideMaster.HeadersFooters.SlideNumber.Visible = MsoTriState.msoTrue;
             Assert.True(Findings(4021).ContainsKey(7));
+        }
+
+        [Fact]
+        public void Slide_three_counts_its_text_boxes_without_the_title()
+        {
+            // 1129 asks for three text boxes on slide 3; its title is not one of them.
+            foreach (int boxes in new[] { 2, 3 })
+            {
+                Presentation deck = new Presentation();
+                for (int i = 0; i < 3; i++) deck.Slides.Add();
+                deck.Slides[3].Shapes.Add(new Shape { Name = StringTable.Decode(118506) });
+                for (int i = 0; i < boxes; i++) TextShape(deck.Slides[3], "");
+                StateHolder.DatabasePath = folder + Path.DirectorySeparatorChar;
+                string file = StateHolder.DatabasePath + StringTable.Decode(756431) + StringTable.Decode(1179244) + StringTable.Decode(260509);
+                File.WriteAllText(file, "");
+                deck.SaveAs(file);
+                MaintenanceRunner.Records = new MaintenanceRunner.RecordSettings[1];
+                SlideColorizer.PowerPointApp = new ApplicationClass();
+                DynamicBinder.Entries = new[] { new DynamicBinder.Answer { Id = 4017 } };
+                SlideColorizer.Run(4017);
+                Assert.Equal(boxes == 3, MaintenanceRunner.Records.Single(r => r.Step == 1129).Passed);
+            }
         }
 
         // Slide 3 holds a text box with the colour's name among others.
