@@ -1203,9 +1203,8 @@ namespace Validation
                         try
                         {
                             // The cast throws for any control that is not a command button. The
-                            // catch moves on to the next index. The first control that casts
-                            // successfully ends the loop through the break below, whatever its
-                            // caption is.
+                            // catch moves on to the next index. The first command button with the
+                            // expected caption ends the loop through the break below.
                             var button = ((Microsoft.Office.Interop.Access.CommandButtonClass)
                                 (((Microsoft.Office.Interop.Access.Form)
                                   ((Microsoft.Office.Interop.Access.Application)DynamicCallSites3.Application2)
@@ -1229,11 +1228,11 @@ namespace Validation
                                         Diagnostics2.FindingRecorder.Record(taskIndex, 24, true);
                                     }
                                 }
-                            }
 
-                            // Only the first command button found is examined. Any later buttons
-                            // are never checked.
-                            break;
+                                // Only the first command button with that caption is examined. Any
+                                // later buttons are never checked.
+                                break;
+                            }
                         }
                         catch
                         {
@@ -1280,9 +1279,9 @@ namespace Validation
                                     score = score + 1;
                                     Diagnostics2.FindingRecorder.Record(taskIndex, 24, true);
                                 }
-                            }
 
-                            break;
+                                break;
+                            }
                         }
                         catch
                         {

@@ -115,6 +115,10 @@ namespace Microsoft.Office.Interop.Access
                 throw new UnauthorizedAccessException("Not a valid password.");
             }
             Open(database);
+            foreach (Form form in database.FormDesigns)
+            {
+                FormDesigns.Add(form);
+            }
         }
 
         public void NewCurrentDatabase(string filepath, AcNewDatabaseFormat FileFormat = AcNewDatabaseFormat.acNewDatabaseFormatUserDefault, object Template = null, string SiteAddress = "", string ListID = "")

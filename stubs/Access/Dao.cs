@@ -74,6 +74,8 @@ namespace Microsoft.Office.Interop.Access.Dao
         public QueryDefs QueryDefs = new QueryDefs();
         public Relations Relations = new Relations();
         public Properties Properties = new Properties();
+        /// <summary>The forms the file holds: opening the file (OpenCurrentDatabase) puts them among Access's form designs.</summary>
+        public List<Form> FormDesigns = new List<Form>();
         /// <summary>Rows a statement returns, keyed by its text (trimmed, case ignored).</summary>
         public Dictionary<string, DataRows> Results = new Dictionary<string, DataRows>(StringComparer.OrdinalIgnoreCase);
 

@@ -128,6 +128,37 @@ namespace Validation.Tests
             }
         }
 
+        // ValidateDatabase records 24 when its form's button with the expected caption runs the
+        // expected query, whatever button comes before it.
+        [Fact]
+        public void Validate_ButtonAfterAnotherButton_RecordsItsFinding()
+        {
+            foreach (bool older in new[] { false, true })
+            {
+                StateHolder.DatabasePath = "/exam/";
+                string path = "/exam/" + S(older ? 118969 : 119034);
+                Database database = new Database { Name = path };
+                Form form = new Form { Name = S(older ? 38365 : 38319) };
+                CommandButtonClass button = new CommandButtonClass { Name = "Run", Caption = S(older ? 132727 : 132654) };
+                button.Properties.Add(new Property { Name = S(132679), Value = S(132708) + "(" + S(older ? 122647 : 129013) + ")" });
+                form.get_Section(0).Controls.Add(new CommandButtonClass { Name = "Close" });
+                form.get_Section(0).Controls.Add(button);
+                database.FormDesigns.Add(form);
+                Application.Files[path] = database;
+                Start(3012, S(older ? 1986 : 36425), new Database());
+                Diagnostics2.FindingRecorder = new Diagnostics2();
+                try
+                {
+                    DynamicCallSites3.Run(3012);
+                    Assert.True(Diagnostics2.FindingRecorder.Findings.ContainsKey(24));
+                }
+                finally
+                {
+                    Application.Files.Remove(path);
+                }
+            }
+        }
+
         [Fact]
         public void Audit_FileMissing_ScoresNothing()
         {
