@@ -271,12 +271,13 @@ namespace Validation
                         // other form is open, which the Close at the end of each pass keeps true.
                         Microsoft.Office.Interop.Access.Form form = DynamicCallSites3.Application2.Forms[0];
                         // Control index 3 being a navigation button marks a navigation form.
-                        // Without one, the form is graded as the data form.
-                        Microsoft.Office.Interop.Access.NavigationButtonClass navButton = form.Controls[3] as Microsoft.Office.Interop.Access.NavigationButtonClass;
+                        // Without one, or with fewer than four controls, the form is graded as
+                        // the data form.
+                        Microsoft.Office.Interop.Access.NavigationButtonClass navButton = form.Controls.Count > 3 ? form.Controls[3] as Microsoft.Office.Interop.Access.NavigationButtonClass : null;
                         if (navButton != null) if (string.Compare(formObject.Name, expected[StateHolder.AccessVersion][32].ToString()) == 0) { score = score + 1; Diagnostics2.FindingRecorder.Record(taskIndex, 28, true); }
                         if (navButton != null && navButton.NavigationTargetName == expected[StateHolder.AccessVersion][33].ToString() + StringTable.Decode(1005) + expected[StateHolder.AccessVersion][11].ToString())
                         {
-                            navButton = form.Controls[4] as Microsoft.Office.Interop.Access.NavigationButtonClass; if (navButton != null) if (navButton.NavigationTargetName == expected[StateHolder.AccessVersion][34].ToString() + StringTable.Decode(1005) + expected[StateHolder.AccessVersion][11].ToString()) { score = score + 1; Diagnostics2.FindingRecorder.Record(taskIndex, 29, true); }
+                            navButton = form.Controls.Count > 4 ? form.Controls[4] as Microsoft.Office.Interop.Access.NavigationButtonClass : null; if (navButton != null) if (navButton.NavigationTargetName == expected[StateHolder.AccessVersion][34].ToString() + StringTable.Decode(1005) + expected[StateHolder.AccessVersion][11].ToString()) { score = score + 1; Diagnostics2.FindingRecorder.Record(taskIndex, 29, true); }
                         }
                         else if (navButton == null)
                         {

@@ -194,6 +194,8 @@ namespace Microsoft.Office.Interop.Access
             {
                 application.Forms.Add(form);
             }
+            // As in Access, the form opened last is the active one.
+            application.Screen.ActiveForm = form;
         }
 
         public void OpenReport(object ReportName, AcView View = AcView.acViewNormal, object FilterName = null, object WhereCondition = null, AcWindowMode WindowMode = AcWindowMode.acWindowNormal, object OpenArgs = null)

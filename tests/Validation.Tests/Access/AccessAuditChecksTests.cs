@@ -128,6 +128,33 @@ namespace Validation.Tests
             }
         }
 
+        // AuditDatabase reads each form it opens as Forms[0]: a form with fewer than four controls
+        // (no navigation button) is closed as well, so the navigation form after it scores 28.
+        [Fact]
+        public void Audit_SmallFormBeforeTheNavigationForm_RecordsItsFinding()
+        {
+            string path = AuditFile(5, "", false);
+            StateHolder.AccessVersion = S(17179);
+            Form small = new Form { Name = "Small" };
+            small.get_Section(0).Controls.Add(new LabelClass { Name = "Label" });
+            Form navigation = new Form { Name = S(135339) };
+            for (int i = 0; i < 3; i++)
+            {
+                navigation.get_Section(0).Controls.Add(new LabelClass { Name = "Label" + i });
+            }
+            navigation.get_Section(0).Controls.Add(new NavigationButtonClass { Name = "Button" });
+            Application.Files[path].FormDesigns.AddRange(new[] { small, navigation });
+            try
+            {
+                DynamicCallSites3.Run(3040);
+                Assert.True(Diagnostics2.FindingRecorder.Findings.ContainsKey(28));
+            }
+            finally
+            {
+                Application.Files.Remove(path);
+            }
+        }
+
         // ValidateDatabase records 24 when its form's button with the expected caption runs the
         // expected query, whatever button comes before it.
         [Fact]
