@@ -50,22 +50,21 @@ namespace Validation
                     oSheet = (Excel._Worksheet)((Excel._Application)ExcelHost.Application2).Workbooks[1].Worksheets[StringTable.Decode(379407)];
                     matched = false;
                     // Nested comparisons: the first mismatch ends the chain and leaves matched false.
-                    // ToString() is called on each cell value directly, so a blank cell will throw
-                    // here rather than count as a mismatch. These comparisons are case-sensitive,
-                    // unlike the ones in ValidateSheetHeaders.
-                    if (oSheet.get_Range(StringTable.Decode(406161), Type.Missing).get_Value(Type.Missing).ToString() == StringTable.Decode(406166))
+                    // A blank cell reads as empty text and counts as a mismatch. These comparisons
+                    // are case-sensitive, unlike the ones in ValidateSheetHeaders.
+                    if (Convert.ToString((object)oSheet.get_Range(StringTable.Decode(406161), Type.Missing).get_Value(Type.Missing)) == StringTable.Decode(406166))
                     {
-                        if (oSheet.get_Range(StringTable.Decode(406199), Type.Missing).get_Value(Type.Missing).ToString() == StringTable.Decode(406204))
+                        if (Convert.ToString((object)oSheet.get_Range(StringTable.Decode(406199), Type.Missing).get_Value(Type.Missing)) == StringTable.Decode(406204))
                         {
-                            if (oSheet.get_Range(StringTable.Decode(406237), Type.Missing).get_Value(Type.Missing).ToString() == StringTable.Decode(406242))
+                            if (Convert.ToString((object)oSheet.get_Range(StringTable.Decode(406237), Type.Missing).get_Value(Type.Missing)) == StringTable.Decode(406242))
                             {
-                                if (oSheet.get_Range(StringTable.Decode(406175), Type.Missing).get_Value(Type.Missing).ToString() == StringTable.Decode(407275))
+                                if (Convert.ToString((object)oSheet.get_Range(StringTable.Decode(406175), Type.Missing).get_Value(Type.Missing)) == StringTable.Decode(407275))
                                 {
-                                    if (oSheet.get_Range(StringTable.Decode(407288), Type.Missing).get_Value(Type.Missing).ToString() == StringTable.Decode(406180))
+                                    if (Convert.ToString((object)oSheet.get_Range(StringTable.Decode(407288), Type.Missing).get_Value(Type.Missing)) == StringTable.Decode(406180))
                                     {
-                                        if (oSheet.get_Range(StringTable.Decode(406251), Type.Missing).get_Value(Type.Missing).ToString() == StringTable.Decode(407275))
+                                        if (Convert.ToString((object)oSheet.get_Range(StringTable.Decode(406251), Type.Missing).get_Value(Type.Missing)) == StringTable.Decode(407275))
                                         {
-                                            if (oSheet.get_Range(StringTable.Decode(407293), Type.Missing).get_Value(Type.Missing).ToString() == StringTable.Decode(406256))
+                                            if (Convert.ToString((object)oSheet.get_Range(StringTable.Decode(407293), Type.Missing).get_Value(Type.Missing)) == StringTable.Decode(406256))
                                             {
                                                 matched = true;
                                             }
@@ -325,11 +324,11 @@ namespace Validation
                     oSheet = (Excel._Worksheet)((Excel._Application)ExcelHost.Application2).Workbooks[1].Worksheets[StringTable.Decode(404727)];
                     // These checks lowercase both sides, so a value that differs only in letter
                     // case still passes.
-                    if (oSheet.get_Range(StringTable.Decode(40136), Type.Missing).get_Value(Type.Missing).ToString().ToLower() == StringTable.Decode(405948).ToLower())
+                    if (Convert.ToString((object)oSheet.get_Range(StringTable.Decode(40136), Type.Missing).get_Value(Type.Missing)).ToLower() == StringTable.Decode(405948).ToLower())
                     {
-                        if (oSheet.get_Range(StringTable.Decode(192143), Type.Missing).get_Value(Type.Missing).ToString().ToLower() == StringTable.Decode(407298).ToLower())
+                        if (Convert.ToString((object)oSheet.get_Range(StringTable.Decode(192143), Type.Missing).get_Value(Type.Missing)).ToLower() == StringTable.Decode(407298).ToLower())
                         {
-                            if (oSheet.get_Range(StringTable.Decode(327494), Type.Missing).get_Value(Type.Missing).ToString().ToLower() == StringTable.Decode(407311).ToLower())
+                            if (Convert.ToString((object)oSheet.get_Range(StringTable.Decode(327494), Type.Missing).get_Value(Type.Missing)).ToLower() == StringTable.Decode(407311).ToLower())
                             {
                                 matched = true;
                             }
@@ -348,17 +347,17 @@ namespace Validation
                     matched = false;
                     // All six cells must match before items 2357 and 2358 pass together. Any one
                     // mismatch records both as failed.
-                    if (oSheet.get_Range(StringTable.Decode(324217), Type.Missing).get_Value(Type.Missing).ToString().ToLower() == StringTable.Decode(406440).ToLower())
+                    if (Convert.ToString((object)oSheet.get_Range(StringTable.Decode(324217), Type.Missing).get_Value(Type.Missing)).ToLower() == StringTable.Decode(406440).ToLower())
                     {
-                        if (oSheet.get_Range(StringTable.Decode(406459), Type.Missing).get_Value(Type.Missing).ToString().ToLower() == StringTable.Decode(406440).ToLower())
+                        if (Convert.ToString((object)oSheet.get_Range(StringTable.Decode(406459), Type.Missing).get_Value(Type.Missing)).ToLower() == StringTable.Decode(406440).ToLower())
                         {
-                            if (oSheet.get_Range(StringTable.Decode(324227), Type.Missing).get_Value(Type.Missing).ToString().ToLower() == StringTable.Decode(37978).ToLower())
+                            if (Convert.ToString((object)oSheet.get_Range(StringTable.Decode(324227), Type.Missing).get_Value(Type.Missing)).ToLower() == StringTable.Decode(37978).ToLower())
                             {
-                                if (oSheet.get_Range(StringTable.Decode(407340), Type.Missing).get_Value(Type.Missing).ToString().ToLower() == StringTable.Decode(70787).ToLower())
+                                if (Convert.ToString((object)oSheet.get_Range(StringTable.Decode(407340), Type.Missing).get_Value(Type.Missing)).ToLower() == StringTable.Decode(70787).ToLower())
                                 {
-                                    if (oSheet.get_Range(StringTable.Decode(327499), Type.Missing).get_Value(Type.Missing).ToString().ToLower() == StringTable.Decode(407347).ToLower())
+                                    if (Convert.ToString((object)oSheet.get_Range(StringTable.Decode(327499), Type.Missing).get_Value(Type.Missing)).ToLower() == StringTable.Decode(407347).ToLower())
                                     {
-                                        if (oSheet.get_Range(StringTable.Decode(407356), Type.Missing).get_Value(Type.Missing).ToString().ToLower() == StringTable.Decode(407363).ToLower())
+                                        if (Convert.ToString((object)oSheet.get_Range(StringTable.Decode(407356), Type.Missing).get_Value(Type.Missing)).ToLower() == StringTable.Decode(407363).ToLower())
                                         {
                                             matched = true;
                                         }

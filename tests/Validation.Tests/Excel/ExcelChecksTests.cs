@@ -626,5 +626,25 @@ namespace Validation.Tests
             AssertRecorded(Run(2361, 1), 0, "42");
             Assert.False(RegistryHelper.ValueExists(Decoded(93165) + StateHolder.RegistryKeyName + Decoded(93254), Decoded(93281), StateHolder.UseSecureMode));
         }
+
+        // A blank header cell of the solution sheet is a mismatch; the sheet's point still counts.
+        [Fact]
+        public void BlankHeaderCellOfTheSolutionSheetIsAMismatch()
+        {
+            string folder = DatabaseFolder(406955);
+            StateHolder.BasePath2 = folder;
+            Workbook book = NewWorkbook();
+            Sheet(book, 1).Name = Decoded(379407);
+            book.SaveAs(folder + Decoded(406955));
+            StateHolder.IsBatch = true;
+            try
+            {
+                Assert.Equal(1, ExcelHost.Run(2222));
+            }
+            finally
+            {
+                StateHolder.IsBatch = false;
+            }
+        }
     }
 }
