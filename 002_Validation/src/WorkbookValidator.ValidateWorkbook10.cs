@@ -178,7 +178,7 @@ namespace Validation
                     // comparison ignores case because both sides are lowercased.
                     for (int row = 3; row <= 688; row++)
                     {
-                        if (sheet.get_Range(StringTable.Decode(407527) + row).Value.ToString().ToLower() == StringTable.Decode(407530).ToLower())
+                        if (Convert.ToString((object)sheet.get_Range(StringTable.Decode(407527) + row).Value).ToLower() == StringTable.Decode(407530).ToLower())
                         {
                             matchCount++;
                         }
@@ -188,7 +188,7 @@ namespace Validation
                     matchCount = 0;
                     for (int row = 3; row <= 688; row++)
                     {
-                        if (sheet.get_Range(StringTable.Decode(2038) + row).Value.ToString().ToLower() == StringTable.Decode(407530).ToLower())
+                        if (Convert.ToString((object)sheet.get_Range(StringTable.Decode(2038) + row).Value).ToLower() == StringTable.Decode(407530).ToLower())
                         {
                             matchCount++;
                         }
@@ -197,7 +197,7 @@ namespace Validation
                     matchCount = 0;
                     for (int row = 3; row <= 688; row++)
                     {
-                        if (sheet.get_Range(StringTable.Decode(2127) + row).Value.ToString().ToLower() == StringTable.Decode(22598).ToLower())
+                        if (Convert.ToString((object)sheet.get_Range(StringTable.Decode(2127) + row).Value).ToLower() == StringTable.Decode(22598).ToLower())
                         {
                             matchCount++;
                         }

@@ -646,5 +646,39 @@ namespace Validation.Tests
                 StateHolder.IsBatch = false;
             }
         }
+
+        // Blank cells among the scanned rows (named cells here) are no match; the three columns' exact
+        // counts score.
+        [Fact]
+        public void BlankScannedCellsAreNoMatch()
+        {
+            string folder = DatabaseFolder(230406);
+            Workbook book = NewWorkbook();
+            Worksheet sheet = Sheet(book, 1);
+            sheet.Name = Decoded(230406);
+            string[] columns = { Decoded(407527), Decoded(2038), Decoded(2127) };
+            int[] counts = { 343, 45, 665 };
+            for (int row = 3; row <= 688; row++)
+            {
+                for (int column = 0; column < 3; column++)
+                {
+                    book.Names.Add(columns[column] + row, sheet.Cells[row, column + 1]);
+                    if (row < 3 + counts[column])
+                    {
+                        sheet.get_Range(columns[column] + row).Value = Decoded(column < 2 ? 407530 : 22598);
+                    }
+                }
+            }
+            book.SaveAs(folder + Decoded(406955) + Decoded(87362));
+            StateHolder.IsBatch = true;
+            try
+            {
+                Assert.Equal(1, ExcelHost.Run(2224));
+            }
+            finally
+            {
+                StateHolder.IsBatch = false;
+            }
+        }
     }
 }
