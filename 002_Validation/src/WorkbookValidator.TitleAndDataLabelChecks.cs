@@ -87,15 +87,14 @@ namespace Validation
                     }
                     catch
                     {
-                        // A parse or read failure adds a point here, and the point below is always
-                        // added, so the score is 2 after an exception and 1 otherwise. The text
-                        // passed to the report is "True" or "False" and tells whether an error was
-                        // found.
-                        score++;
+                        // A parse or read failure fails the check as a wrong value does: the point
+                        // below is added only when no error was found. The text passed to the
+                        // report is "True" or "False" and tells whether an error was found.
                         errorFound = true;
                     }
 
-                    score++;
+                    if (!errorFound)
+                        score++;
                     if (ResultReporter.Report(taskId, score, errorFound.ToString().Trim()))
                         return 1;
                 }

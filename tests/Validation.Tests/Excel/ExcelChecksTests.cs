@@ -680,5 +680,30 @@ namespace Validation.Tests
                 StateHolder.IsBatch = false;
             }
         }
+
+        // The computed cells score only when every one holds a formula giving the expected value:
+        // an empty sheet or a value too large scores nothing.
+        [Fact]
+        public void ComputedCellsScoreOnlyWithoutAnError()
+        {
+            Workbook book = NewWorkbook();
+            Worksheet sheet = Sheet(book, 1);
+            AssertRecorded(Run(2301, 1), 0, "True");
+
+            for (int row = 4; row <= 23; row++)
+            {
+                sheet.get_Range("C" + row).Value = 3;
+                foreach (string column in new[] { "D", "E", "F", "G", "H" })
+                {
+                    sheet.get_Range(column + "26").Value = 2;
+                    sheet.get_Range(column + row).Value = 6;
+                    sheet.get_Range(column + row).Formula = "=" + column + "26*C" + row;
+                }
+            }
+            AssertRecorded(Run(2301, 1), 1, "False");
+
+            sheet.get_Range("H23").Value = 9;
+            AssertRecorded(Run(2301, 1), 0, "True");
+        }
     }
 }
