@@ -26,7 +26,7 @@ namespace Validation
                     // An empty cell has a null Value, so ToString throws here instead of scoring
                     // the cell as wrong. Every comparison is exact and case-sensitive on the
                     // cell's string form.
-                    score++; if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[5, 1]).Value.ToString() == StringTable.Decode(178340)) { score++; }
+                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[5, 1]).Value.ToString() == StringTable.Decode(178340)) { score++; }
                     if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[6, 1]).Value.ToString() == StringTable.Decode(421434)) { score++; }
                     if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[7, 1]).Value.ToString() == StringTable.Decode(421469)) { score++; }
                     if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[8, 1]).Value.ToString() == StringTable.Decode(421500)) { score++; }
@@ -35,7 +35,7 @@ namespace Validation
                     if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[11, 1]).Value.ToString() == StringTable.Decode(80688)) { score++; }
                     if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[12, 1]).Value.ToString() == StringTable.Decode(421535)) { score++; }
                     if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[13, 1]).Value.ToString() == StringTable.Decode(421556)) { score++; }
-                    score++; if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[4, 2]).Value.ToString() == StringTable.Decode(16172)) { score++; }
+                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[4, 2]).Value.ToString() == StringTable.Decode(16172)) { score++; }
                     if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[5, 2]).Value.ToString() == StringTable.Decode(421579)) { score++; }
                     if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[6, 2]).Value.ToString() == StringTable.Decode(421586)) { score++; }
                     if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[7, 2]).Value.ToString() == StringTable.Decode(26118)) { score++; }

@@ -705,5 +705,18 @@ namespace Validation.Tests
             sheet.get_Range("H23").Value = 9;
             AssertRecorded(Run(2301, 1), 0, "True");
         }
+
+        // Only the cells holding their expected text score: none here, then A5.
+        [Fact]
+        public void CellTextScoresOnlyForMatchingCells()
+        {
+            Workbook book = NewWorkbook();
+            Worksheet sheet = Sheet(book, 1);
+            sheet.get_Range("A4", "C14").Value = Decoded(1);
+            AssertRecorded(Run(2307, 1), 0, "00000000");
+
+            sheet.Cells[5, 1] = Decoded(178340);
+            AssertRecorded(Run(2307, 1), 1, "51111646");
+        }
     }
 }
