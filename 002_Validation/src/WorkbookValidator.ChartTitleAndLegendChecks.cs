@@ -23,40 +23,39 @@ namespace Validation
             int score = 0; if (ExcelHost.Application2.Workbooks.Count > 0) {
                 if (ExcelHost.ActiveWorkbook != null) {
                     score = 0;
-                    // An empty cell has a null Value, so ToString throws here instead of scoring
-                    // the cell as wrong. Every comparison is exact and case-sensitive on the
-                    // cell's string form.
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[5, 1]).Value.ToString() == StringTable.Decode(178340)) { score++; }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[6, 1]).Value.ToString() == StringTable.Decode(421434)) { score++; }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[7, 1]).Value.ToString() == StringTable.Decode(421469)) { score++; }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[8, 1]).Value.ToString() == StringTable.Decode(421500)) { score++; }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[9, 1]).Value.ToString() == StringTable.Decode(116570)) { score++; }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[10, 1]).Value.ToString() == StringTable.Decode(286309)) { score++; }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[11, 1]).Value.ToString() == StringTable.Decode(80688)) { score++; }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[12, 1]).Value.ToString() == StringTable.Decode(421535)) { score++; }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[13, 1]).Value.ToString() == StringTable.Decode(421556)) { score++; }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[4, 2]).Value.ToString() == StringTable.Decode(16172)) { score++; }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[5, 2]).Value.ToString() == StringTable.Decode(421579)) { score++; }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[6, 2]).Value.ToString() == StringTable.Decode(421586)) { score++; }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[7, 2]).Value.ToString() == StringTable.Decode(26118)) { score++; }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[8, 2]).Value.ToString() == StringTable.Decode(26118)) { score++; }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[9, 2]).Value.ToString() == StringTable.Decode(259257)) { score++; }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[10, 2]).Value.ToString() == StringTable.Decode(353088)) { score++; }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[11, 2]).Value.ToString() == StringTable.Decode(421591)) { score++; }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[12, 2]).Value.ToString() == StringTable.Decode(209157)) { score++; }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[13, 2]).Value.ToString() == StringTable.Decode(274335)) { score++; }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[14, 2]).Value.ToString() == StringTable.Decode(38012)) { score++; }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[4, 3]).Value.ToString() == StringTable.Decode(421598)) { score++; }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[5, 3]).Value.ToString() == StringTable.Decode(421605)) { score++; }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[6, 3]).Value.ToString() == StringTable.Decode(421612)) { score++; }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[7, 3]).Value.ToString() == StringTable.Decode(394572)) { score++; }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[8, 3]).Value.ToString() == StringTable.Decode(394572)) { score++; }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[9, 3]).Value.ToString() == StringTable.Decode(421617)) { score++; }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[10, 3]).Value.ToString() == StringTable.Decode(195622)) { score++; }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[11, 3]).Value.ToString() == StringTable.Decode(37978)) { score++; }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[12, 3]).Value.ToString() == StringTable.Decode(38012)) { score++; }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[13, 3]).Value.ToString() == StringTable.Decode(16172)) { score++; }
-                    if (((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[14, 3]).Value.ToString() == StringTable.Decode(16172)) { score++; }
+                    // An empty cell reads as empty text and scores as wrong. Every comparison is
+                    // exact and case-sensitive on the cell's string form.
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[5, 1]).Value) == StringTable.Decode(178340)) { score++; }
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[6, 1]).Value) == StringTable.Decode(421434)) { score++; }
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[7, 1]).Value) == StringTable.Decode(421469)) { score++; }
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[8, 1]).Value) == StringTable.Decode(421500)) { score++; }
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[9, 1]).Value) == StringTable.Decode(116570)) { score++; }
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[10, 1]).Value) == StringTable.Decode(286309)) { score++; }
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[11, 1]).Value) == StringTable.Decode(80688)) { score++; }
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[12, 1]).Value) == StringTable.Decode(421535)) { score++; }
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[13, 1]).Value) == StringTable.Decode(421556)) { score++; }
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[4, 2]).Value) == StringTable.Decode(16172)) { score++; }
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[5, 2]).Value) == StringTable.Decode(421579)) { score++; }
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[6, 2]).Value) == StringTable.Decode(421586)) { score++; }
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[7, 2]).Value) == StringTable.Decode(26118)) { score++; }
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[8, 2]).Value) == StringTable.Decode(26118)) { score++; }
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[9, 2]).Value) == StringTable.Decode(259257)) { score++; }
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[10, 2]).Value) == StringTable.Decode(353088)) { score++; }
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[11, 2]).Value) == StringTable.Decode(421591)) { score++; }
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[12, 2]).Value) == StringTable.Decode(209157)) { score++; }
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[13, 2]).Value) == StringTable.Decode(274335)) { score++; }
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[14, 2]).Value) == StringTable.Decode(38012)) { score++; }
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[4, 3]).Value) == StringTable.Decode(421598)) { score++; }
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[5, 3]).Value) == StringTable.Decode(421605)) { score++; }
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[6, 3]).Value) == StringTable.Decode(421612)) { score++; }
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[7, 3]).Value) == StringTable.Decode(394572)) { score++; }
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[8, 3]).Value) == StringTable.Decode(394572)) { score++; }
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[9, 3]).Value) == StringTable.Decode(421617)) { score++; }
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[10, 3]).Value) == StringTable.Decode(195622)) { score++; }
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[11, 3]).Value) == StringTable.Decode(37978)) { score++; }
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[12, 3]).Value) == StringTable.Decode(38012)) { score++; }
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[13, 3]).Value) == StringTable.Decode(16172)) { score++; }
+                    if (Convert.ToString((object)((Microsoft.Office.Interop.Excel.Range)((Microsoft.Office.Interop.Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[14, 3]).Value) == StringTable.Decode(16172)) { score++; }
                 }
                 // The third argument is built from multiples of the score and joined as text. For
                 // example, a score of 3 gives "15" + "3333" + "18" + "12" + "18", which is

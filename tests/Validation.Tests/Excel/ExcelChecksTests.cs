@@ -706,12 +706,15 @@ namespace Validation.Tests
             AssertRecorded(Run(2301, 1), 0, "True");
         }
 
-        // Only the cells holding their expected text score: none here, then A5.
+        // Only the cells holding their expected text score: none here, then A5. Empty cells are
+        // wrong, and the score is reported.
         [Fact]
         public void CellTextScoresOnlyForMatchingCells()
         {
             Workbook book = NewWorkbook();
             Worksheet sheet = Sheet(book, 1);
+            AssertRecorded(Run(2307, 1), 0, "00000000");
+
             sheet.get_Range("A4", "C14").Value = Decoded(1);
             AssertRecorded(Run(2307, 1), 0, "00000000");
 
