@@ -721,5 +721,24 @@ namespace Validation.Tests
             sheet.Cells[5, 1] = Decoded(178340);
             AssertRecorded(Run(2307, 1), 1, "51111646");
         }
+
+        // Each of the five cells of the third sheet is compared with every accepted form itself;
+        // C15 in one of the last forms does not pass the others.
+        [Fact]
+        public void EachThirdSheetCellHoldsAnAcceptedForm()
+        {
+            Workbook book = NewWorkbook();
+            book.Worksheets.Add(After: Sheet(book, 1));
+            Worksheet sheet = (Worksheet)book.Worksheets.Add(After: Sheet(book, 2));
+            sheet.Cells[15, 3] = Decoded(428906);
+            sheet.get_Range("C5").NumberFormat = Decoded(350916);
+            AssertRecorded(Run(2337, 1), 0, "21");
+
+            sheet.Cells[5, 3] = Decoded(429066);
+            sheet.Cells[5, 9] = Decoded(428234);
+            sheet.Cells[25, 6] = Decoded(429402);
+            sheet.Cells[31, 12] = Decoded(428552);
+            AssertRecorded(Run(2337, 1), 1, "22");
+        }
     }
 }
