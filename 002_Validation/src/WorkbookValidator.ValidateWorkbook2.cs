@@ -70,165 +70,163 @@ namespace Validation
                     // is configured.
                     if (StateHolder.AccessVersion == StringTable.Decode(1986))
                     {
-                        // Rows 21 to 29 call ToString on the cell value without a null check, so
-                        // an empty cell in any of them throws a NullReferenceException instead of
-                        // scoring zero for that row. The exception leaves the method, and the
-                        // report is never sent.
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[21, 2]).Value.ToString() == StringTable.Decode(346930))
+                        // Rows 21 to 29 read an empty cell as empty text, so it scores zero for
+                        // that row and the report is still sent.
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[21, 2]).Value) == StringTable.Decode(346930))
                         {
                             score++;
                         }
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[22, 2]).Value.ToString() == StringTable.Decode(346864))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[22, 2]).Value) == StringTable.Decode(346864))
                         {
                             score++;
                         }
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[23, 2]).Value.ToString() == StringTable.Decode(346893))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[23, 2]).Value) == StringTable.Decode(346893))
                         {
                             score++;
                         }
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[24, 2]).Value.ToString() == StringTable.Decode(346975))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[24, 2]).Value) == StringTable.Decode(346975))
                         {
                             score++;
                         }
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[25, 2]).Value.ToString() == StringTable.Decode(346949))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[25, 2]).Value) == StringTable.Decode(346949))
                         {
                             score++;
                         }
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[26, 2]).Value.ToString() == StringTable.Decode(346904))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[26, 2]).Value) == StringTable.Decode(346904))
                         {
                             score++;
                         }
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[27, 2]).Value.ToString() == StringTable.Decode(346823))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[27, 2]).Value) == StringTable.Decode(346823))
                         {
                             score++;
                         }
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[28, 2]).Value.ToString() == StringTable.Decode(346919))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[28, 2]).Value) == StringTable.Decode(346919))
                         {
                             score++;
                         }
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[29, 2]).Value.ToString() == StringTable.Decode(346964))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[29, 2]).Value) == StringTable.Decode(346964))
                         {
                             score++;
                         }
                     }
                     else if (StateHolder.AccessVersion == StringTable.Decode(17179))
                     {
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[21, 2]).Value.ToString() == StringTable.Decode(347076))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[21, 2]).Value) == StringTable.Decode(347076))
                         {
                             score++;
                         }
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[22, 2]).Value.ToString() == StringTable.Decode(347021))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[22, 2]).Value) == StringTable.Decode(347021))
                         {
                             score++;
                         }
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[23, 2]).Value.ToString() == StringTable.Decode(347042))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[23, 2]).Value) == StringTable.Decode(347042))
                         {
                             score++;
                         }
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[24, 2]).Value.ToString() == StringTable.Decode(347110))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[24, 2]).Value) == StringTable.Decode(347110))
                         {
                             score++;
                         }
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[25, 2]).Value.ToString() == StringTable.Decode(347101))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[25, 2]).Value) == StringTable.Decode(347101))
                         {
                             score++;
                         }
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[26, 2]).Value.ToString() == StringTable.Decode(347057))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[26, 2]).Value) == StringTable.Decode(347057))
                         {
                             score++;
                         }
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[27, 2]).Value.ToString() == StringTable.Decode(352635))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[27, 2]).Value) == StringTable.Decode(352635))
                         {
                             score++;
                         }
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[28, 2]).Value.ToString() == StringTable.Decode(346919))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[28, 2]).Value) == StringTable.Decode(346919))
                         {
                             score++;
                         }
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[29, 2]).Value.ToString() == StringTable.Decode(346964))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[29, 2]).Value) == StringTable.Decode(346964))
                         {
                             score++;
                         }
                     }
                     else if (StateHolder.AccessVersion == StringTable.Decode(2012))
                     {
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[21, 2]).Value.ToString() == StringTable.Decode(354727))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[21, 2]).Value) == StringTable.Decode(354727))
                         {
                             score++;
                         }
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[22, 2]).Value.ToString() == StringTable.Decode(354750))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[22, 2]).Value) == StringTable.Decode(354750))
                         {
                             score++;
                         }
                         // Row 23 reuses the key from the second branch, so these two versions
                         // expect the same text in that cell.
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[23, 2]).Value.ToString() == StringTable.Decode(347042))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[23, 2]).Value) == StringTable.Decode(347042))
                         {
                             score++;
                         }
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[24, 2]).Value.ToString() == StringTable.Decode(354771))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[24, 2]).Value) == StringTable.Decode(354771))
                         {
                             score++;
                         }
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[25, 2]).Value.ToString() == StringTable.Decode(350585))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[25, 2]).Value) == StringTable.Decode(350585))
                         {
                             score++;
                         }
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[26, 2]).Value.ToString() == StringTable.Decode(354786))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[26, 2]).Value) == StringTable.Decode(354786))
                         {
                             score++;
                         }
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[27, 2]).Value.ToString() == StringTable.Decode(363667))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[27, 2]).Value) == StringTable.Decode(363667))
                         {
                             score++;
                         }
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[28, 2]).Value.ToString() == StringTable.Decode(346919))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[28, 2]).Value) == StringTable.Decode(346919))
                         {
                             score++;
                         }
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[29, 2]).Value.ToString() == StringTable.Decode(346964))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[29, 2]).Value) == StringTable.Decode(346964))
                         {
                             score++;
                         }
                     }
                     else
                     {
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[21, 2]).Value.ToString() == StringTable.Decode(350498))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[21, 2]).Value) == StringTable.Decode(350498))
                         {
                             score++;
                         }
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[22, 2]).Value.ToString() == StringTable.Decode(350519))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[22, 2]).Value) == StringTable.Decode(350519))
                         {
                             score++;
                         }
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[23, 2]).Value.ToString() == StringTable.Decode(184035))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[23, 2]).Value) == StringTable.Decode(184035))
                         {
                             score++;
                         }
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[24, 2]).Value.ToString() == StringTable.Decode(354657))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[24, 2]).Value) == StringTable.Decode(354657))
                         {
                             score++;
                         }
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[25, 2]).Value.ToString() == StringTable.Decode(350563))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[25, 2]).Value) == StringTable.Decode(350563))
                         {
                             score++;
                         }
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[26, 2]).Value.ToString() == StringTable.Decode(354674))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[26, 2]).Value) == StringTable.Decode(354674))
                         {
                             score++;
                         }
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[27, 2]).Value.ToString() == StringTable.Decode(363698))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[27, 2]).Value) == StringTable.Decode(363698))
                         {
                             score++;
                         }
                         // Rows 28 and 29 use the same two expected keys in all four branches.
                         // Changing the expected value for either row means editing it in every
                         // branch.
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[28, 2]).Value.ToString() == StringTable.Decode(346919))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[28, 2]).Value) == StringTable.Decode(346919))
                         {
                             score++;
                         }
-                        if (((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[29, 2]).Value.ToString() == StringTable.Decode(346964))
+                        if (Convert.ToString((object)((Excel.Range)((Excel.Worksheet)ExcelHost.ActiveWorkbook.Sheets[1]).Cells[29, 2]).Value) == StringTable.Decode(346964))
                         {
                             score++;
                         }

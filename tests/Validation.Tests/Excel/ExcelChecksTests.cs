@@ -740,5 +740,13 @@ namespace Validation.Tests
             sheet.Cells[31, 12] = Decoded(428552);
             AssertRecorded(Run(2337, 1), 1, "22");
         }
+
+        // Empty answer cells in B21:B29 score zero and the empty B3:B11 their nine points.
+        [Fact]
+        public void EmptyAnswerCellsScoreZero()
+        {
+            NewWorkbook();
+            AssertRecorded(Run(2409, 1), 9, "36");
+        }
     }
 }
