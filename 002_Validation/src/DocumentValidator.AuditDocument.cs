@@ -49,7 +49,7 @@ namespace Validation
 
             #region Word
             // One outer catch covers every Word check, so an exception in checks 1, 2 or 4 skips
-            // the Word checks that remain, and their failure messages are never added.
+            // the Word checks that remain; the catch fails each of them that recorded nothing.
             try
             {
                 // The margin must be 2 cm or 2.54 cm, depending on the version setting, within
@@ -132,6 +132,9 @@ namespace Validation
             catch
             {
                 //Word
+                foreach (int step in new[] { 4977, 4978, 4979, 4980 })
+                    if (!Array.Exists(MaintenanceRunner.Records, recorded => recorded.Step == step))
+                        Messages += MaintenanceRunner.FailMessage(step, false, false, -1);
             }
             try
             {

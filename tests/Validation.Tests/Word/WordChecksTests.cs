@@ -471,6 +471,27 @@ namespace Validation.Tests
             }
         }
 
+        [Fact]
+        public void MultiDocumentChecksFailADocumentOfTwoParagraphs()
+        {
+            // The checks of AppType 92 read paragraph 3: in a document of two, the checks they could
+            // not reach fail (11300: its Word checks).
+            string folder = Path.Combine(Path.GetTempPath(), "wordtwoparagraphs") + Path.DirectorySeparatorChar;
+            StateHolder.DatabasePath = folder;
+            StateHolder.OutputFolder = folder;
+            StateHolder.State = Difficulty.PrinterStates.None;
+            StateHolder.Kind2 = "";
+            ExcelHost.Application2 = null;
+            Document document = NewDocument("a\r" + S(271741) + "\r");
+            MaintenanceRunner.Records = new MaintenanceRunner.RecordSettings[1];
+            MissingArgs.ActiveDocument = document;
+            HandlerNinetyTwo.Run(11300);
+            foreach (int step in new[] { 4978, 4979, 4980 })
+            {
+                Assert.Contains(MaintenanceRunner.Records, r => r.Step == step && !r.Passed);
+            }
+        }
+
         // A late-bound project whose one component holds modules with the given code lines.
         private static void AddMacro(Document document, params string[][] codes)
         {
