@@ -137,8 +137,8 @@ namespace Validation
                 try
                 {
                     // Check 1321 is marked as passed before any property is read. An exception
-                    // thrown later inside this try block is swallowed, so the checks that come
-                    // after the failing line are neither scored nor reported.
+                    // thrown later inside this try block skips the checks that come after the
+                    // failing line; the catch fails 1321, the document as a whole, in their place.
                     MaintenanceRunner.MarkPassed(1321, true, false);
                     // Three colour values are accepted for the first paragraph's shading. The
                     // failure detail still names only the first value, 16711680, as the expected
@@ -380,7 +380,7 @@ namespace Validation
 
                      
                 }
-                catch { }
+                catch { errors = errors + MaintenanceRunner.FailMessage(1321, false, false, -1); }
             }
             else
             {

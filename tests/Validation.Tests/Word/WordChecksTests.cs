@@ -475,7 +475,7 @@ namespace Validation.Tests
         public void MultiDocumentChecksFailADocumentOfTwoParagraphs()
         {
             // The checks of AppType 92 read paragraph 3: in a document of two, the checks they could
-            // not reach fail (11300: its Word checks).
+            // not reach fail (11300: its Word checks; 11303: the document as a whole, 1321).
             string folder = Path.Combine(Path.GetTempPath(), "wordtwoparagraphs") + Path.DirectorySeparatorChar;
             StateHolder.DatabasePath = folder;
             StateHolder.OutputFolder = folder;
@@ -490,6 +490,12 @@ namespace Validation.Tests
             {
                 Assert.Contains(MaintenanceRunner.Records, r => r.Step == step && !r.Passed);
             }
+
+            document.SaveAs(folder + S(258207));
+            MaintenanceRunner.Records = new MaintenanceRunner.RecordSettings[1];
+            DynamicBinder.Entries = new[] { new DynamicBinder.Answer { Id = 11303 } };
+            HandlerNinetyTwo.Run(11303);
+            Assert.Contains(MaintenanceRunner.Records, r => r.Step == 1321 && !r.Passed);
         }
 
         // A late-bound project whose one component holds modules with the given code lines.
