@@ -625,8 +625,11 @@ namespace Validation
             if (found)
             {
 
+                try
+                {
                 // The picture slide, title slide and text slide are fixed by slide index. A deck
-                // with fewer than 4 slides throws here, and this section has no catch.
+                // with fewer than 4 slides throws here; the catch below fails 1338, the deck as a
+                // whole, and the checks go on.
                 int pictureSlide = 2;
                 int titleSlide = 3;
                 int textSlide = 4;
@@ -753,6 +756,8 @@ namespace Validation
                     errors = errors + MaintenanceRunner.FailMessage(1337, false, false, -1);
                 }
 
+                }
+                catch { errors = errors + MaintenanceRunner.FailMessage(1338, false, false, -1); }
             }
             else
             {

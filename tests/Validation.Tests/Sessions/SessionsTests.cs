@@ -179,7 +179,7 @@ namespace Validation.Tests
             Assert.Equal(1, first.Tasks[1].Grade);
         }
 
-        private static int RunChecks(string first, string second)
+        private static int RunChecks(string first, string second, PowerPoint.Presentation deck = null)
         {
             string database = NewFolder();
             StateHolder.DatabasePath = database;
@@ -201,6 +201,13 @@ namespace Validation.Tests
             Worksheet sheet = (Worksheet)book.Worksheets[1];
             sheet.Cells[6, 3] = first;
             sheet.Cells[5, 5] = second;
+            if (deck != null)
+            {
+                // The deck is open in the PowerPoint held, under the name the check looks for.
+                deck.FullName = database + S(259667);
+                SlideColorizer.PowerPointApp = new PowerPoint.ApplicationClass();
+                SlideColorizer.PowerPointApp.Presentations.Attach(deck);
+            }
             return HandlerNinetyTwo.Run(11303);
         }
 
@@ -222,6 +229,18 @@ namespace Validation.Tests
             Assert.Equal(0, RunChecks(S(259257), S(96965)));
             Assert.True(Passed(1328));
             Assert.False(Passed(1322));
+        }
+
+        [Fact]
+        public void RunChecksGoesOnPastADeckOfOneSlide()
+        {
+            // The deck's checks read slides 2 to 4: a deck of one slide fails the deck (1338), and
+            // the workbook's point and the checks after the deck's still count.
+            PowerPoint.Presentation deck = new PowerPoint.Presentation();
+            deck.Slides.Add();
+            Assert.Equal(1, RunChecks(S(96965), S(259257), deck));
+            Assert.True(MaintenanceRunner.Records.Any(r => r.Step == 1338 && !r.Passed));
+            Assert.True(MaintenanceRunner.Records.Any(r => r.Step == 1341 && !r.Passed));
         }
     }
 }
