@@ -129,8 +129,7 @@ namespace Validation
                         errors += MaintenanceRunner.FailMessage(4905);
                     }
 
-                    // This try has an empty catch. If D3 cannot be read, 4906 gets no message and
-                    // no point.
+                    // If D3 cannot be read (a blank D3 makes Value null), the catch fails 4906.
                     try
                     {
                         if (((Microsoft.Office.Interop.Excel.Range)ExcelHost.ActiveWorkbook.ActiveSheet
@@ -147,6 +146,7 @@ namespace Validation
                     }
                     catch
                     {
+                        errors += MaintenanceRunner.FailMessage(4906);
                     }
                 }
                 else

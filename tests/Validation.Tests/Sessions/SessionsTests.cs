@@ -242,5 +242,22 @@ namespace Validation.Tests
             Assert.True(MaintenanceRunner.Records.Any(r => r.Step == 1338 && !r.Passed));
             Assert.True(MaintenanceRunner.Records.Any(r => r.Step == 1341 && !r.Passed));
         }
+
+        [Fact]
+        public void ValidateDocumentsFailsABlankD3()
+        {
+            // The multi-document check 11302 reads D3 of the active sheet: a blank D3 fails 4906.
+            StateHolder.OutputFolder = NewFolder();
+            StateHolder.DatabasePath = NewFolder();
+            MaintenanceRunner.Records = new MaintenanceRunner.RecordSettings[1];
+            MissingArgs.ActiveDocument = null;
+            ExcelApp app = new ExcelApp();
+            ExcelHost.Application2 = app;
+            ExcelHost.ActiveWorkbook = app.Workbooks.Add();
+            ((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[2, 9] = S(271440);
+            HandlerNinetyTwo.Run(11302);
+            Assert.True(Passed(4905));
+            Assert.True(MaintenanceRunner.Records.Any(r => r.Step == 4906 && !r.Passed));
+        }
     }
 }
