@@ -678,8 +678,8 @@ namespace Validation
                     MaintenanceRunner.MarkPassed(4723, true, false);
                     score++;
                     // If anything in this block throws, such as a missing entry at index 1, the
-                    // catch swallows it. Checks not yet reached then get neither a pass nor a
-                    // failure message, so errors can stay empty while points are missing.
+                    // checks not yet reached are skipped; the catch fails each of them that
+                    // recorded nothing.
                     try
                     {
                         CommandDispatcher.SelectFolder(CommandDispatcher.FolderList[folderIndex].Id);
@@ -724,6 +724,9 @@ namespace Validation
                     }
                     catch
                     {
+                        foreach (int step in new[] { 4724, 4725, 4726 })
+                            if (!Array.Exists(MaintenanceRunner.Records, recorded => recorded.Step == step))
+                                errors += MaintenanceRunner.FailMessage(step, false, false, -1);
                     }
                 }
                 else

@@ -156,6 +156,28 @@ namespace Validation.Tests
             }
         }
 
+        // ScoreCalculator.RunChecks2, id 11002: the client's folder is there but holds no item, so each of
+        // its three checks fails instead of being left out of the failures.
+        [Fact]
+        public void RunChecks2_FailsTheChecksOfAnEmptyFolder()
+        {
+            StartEntry(11002);
+            StateHolder.PrinterState = Difficulty.PrinterStates.None;
+            MaintenanceRunner.Records = new MaintenanceRunner.RecordSettings[1];
+            CommandDispatcher.WorkFolder = StateHolder.OutputFolder;
+            Directory.CreateDirectory(StateHolder.OutputFolder + D(645326));
+            try
+            {
+                PathParts.Run(11002);
+                foreach (int step in new[] { 4724, 4725, 4726 })
+                    Assert.Contains(MaintenanceRunner.Records, r => r.Step == step && !r.Passed);
+            }
+            finally
+            {
+                CommandDispatcher.WorkFolder = "";
+            }
+        }
+
         // PathParts.Run takes the running host's documents into the empty holders. Marshal.GetActiveObject
         // reaches no stand-in here, so the host is handed in through ScriptHost.Cache, where the program
         // puts it: its active document becomes Document2, and its member ColorRuleChecker takes Primary
