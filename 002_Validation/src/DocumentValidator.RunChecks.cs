@@ -627,98 +627,109 @@ namespace Validation
 
                 try
                 {
-                // The picture slide, title slide and text slide are fixed by slide index. A deck
-                // with fewer than 4 slides throws here; the catch below fails 1338, the deck as a
-                // whole, and the checks go on.
-                int pictureSlide = 2;
-                int titleSlide = 3;
-                int textSlide = 4;
+                    // The picture slide, title slide and text slide are fixed by slide index. A deck
+                    // with fewer than 4 slides throws here; the catch below fails 1338, the deck as a
+                    // whole, and the checks go on.
+                    int pictureSlide = 2;
+                    int titleSlide = 3;
+                    int textSlide = 4;
 
-                MaintenanceRunner.MarkPassed(1338, true, false);
-                pictureCount = 0;
-                shapes = new PowerPoint.Shape[1];
-                k = 1;
-                while (k <= ((PowerPoint._Slide)((PowerPoint._Presentation)SlideColorizer.Presentation).Slides[pictureSlide]).Shapes.Count)
-                {
-                    if (((PowerPoint._Slide)((PowerPoint._Presentation)SlideColorizer.Presentation).Slides[pictureSlide]).Shapes[k].Type == MsoShapeType.msoPicture)
+                    MaintenanceRunner.MarkPassed(1338, true, false);
+                    pictureCount = 0;
+                    shapes = new PowerPoint.Shape[1];
+                    k = 1;
+                    while (k <= ((PowerPoint._Slide)((PowerPoint._Presentation)SlideColorizer.Presentation).Slides[pictureSlide]).Shapes.Count)
                     {
-                        pictureCount++;
-                        // The array grows by one for each picture so that pictures sit at indices
-                        // 1..pictureCount. With two pictures the array has length 3 and an upper bound of 2.
-                        Array.Resize(ref shapes, pictureCount + 1);
-                        shapes[pictureCount] = ((PowerPoint._Slide)((PowerPoint._Presentation)SlideColorizer.Presentation).Slides[pictureSlide]).Shapes[k];
+                        if (((PowerPoint._Slide)((PowerPoint._Presentation)SlideColorizer.Presentation).Slides[pictureSlide]).Shapes[k].Type == MsoShapeType.msoPicture)
+                        {
+                            pictureCount++;
+                            // The array grows by one for each picture so that pictures sit at indices
+                            // 1..pictureCount. With two pictures the array has length 3 and an upper bound of 2.
+                            Array.Resize(ref shapes, pictureCount + 1);
+                            shapes[pictureCount] = ((PowerPoint._Slide)((PowerPoint._Presentation)SlideColorizer.Presentation).Slides[pictureSlide]).Shapes[k];
+                        }
+                        k++;
                     }
-                    k++;
-                }
-                // Exactly two pictures are required. When the upper bound is 2, the remaining
-                // layout and text checks run. Otherwise only check 1337 is reported and they are
-                // all skipped.
-                if (MaintenanceRunner.UpperBound(shapes) == 2)
-                {
-                    MaintenanceRunner.MarkPassed(1337, true, false);
-                    // The pictures are sorted before the position checks, so index 1 is compared
-                    // with the first expected position and index 2 with the second.
-                    SlideChecker.SortShapes(ref shapes, StringTable.Decode(26632), false);
+                    // Exactly two pictures are required. When the upper bound is 2, the remaining
+                    // layout and text checks run. Otherwise only check 1337 is reported and they are
+                    // all skipped.
+                    if (MaintenanceRunner.UpperBound(shapes) == 2)
+                    {
+                        MaintenanceRunner.MarkPassed(1337, true, false);
+                        // The pictures are sorted before the position checks, so index 1 is compared
+                        // with the first expected position and index 2 with the second.
+                        SlideChecker.SortShapes(ref shapes, StringTable.Decode(26632), false);
 
-                    // Two layouts are accepted, each as a pair of Left values in points within ±10
-                    // pt of the target. One pair is 106.75 and 386, the other is 135.125 and 443.
-                    // The pair must match as a whole; mixing values from both layouts fails.
-                    if ((Math.Abs(shapes[1].Left - 106.75f) < 10 && Math.Abs(shapes[2].Left - 386f) < 10) || (Math.Abs(shapes[1].Left - 135.125f) < 10 && Math.Abs(shapes[2].Left - 443f) < 10))
-                    {
-                        MaintenanceRunner.MarkPassed(1329, true, false);
-                        score++;
-                    }
-                    else
-                    {
-                        errors = errors + MaintenanceRunner.FailMessage(1329, false, false, -1);
-                    }
-                    // Both pictures must be within ±10 pt of the target Top value. The second
-                    // layout allows the second picture at 199.875.
-                    if ((Math.Abs(shapes[1].Top - 157.5f) < 10 && Math.Abs(shapes[2].Top - 157.5f) < 10) || (Math.Abs(shapes[1].Top - 157.5f) < 10 && Math.Abs(shapes[2].Top - 199.875f) < 10))
-                    {
-                        MaintenanceRunner.MarkPassed(1330, true, false);
-                        score++;
-                    }
-                    else
-                    {
-                        errors = errors + MaintenanceRunner.FailMessage(1330, false, false, -1);
-                    }
-                    // Only the second picture's size is checked, within a tighter tolerance of ±3
-                    // pt. For example, a width of 227.25 and a height of 225 pass.
-                    if ((Math.Abs(shapes[2].Width - 227.25f) < 3 && Math.Abs(shapes[2].Height - 225f) < 3) || (Math.Abs(shapes[2].Width - 141.875f) < 3 && Math.Abs(shapes[2].Height - 140.375f) < 3))
-                    {
-                        MaintenanceRunner.MarkPassed(1331, true, false);
-                        score++;
-                    }
-                    else
-                    {
-                        errors = errors + MaintenanceRunner.FailMessage(1331, false, false, -1);
-                    }
-                    // The title text on slide 3 is stripped of spaces and compared against two
-                    // accepted strings, ignoring case.
-                    if (MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((PowerPoint._Slide)((PowerPoint._Presentation)SlideColorizer.Presentation).Slides[titleSlide]).Shapes[1].TextFrame.TextRange.Text.ToString(), false), ((Char)(32)).ToString(), "", 1, -1, 1).ToLower() == StringTable.Decode(259718).ToLower() || MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((PowerPoint._Slide)((PowerPoint._Presentation)SlideColorizer.Presentation).Slides[titleSlide]).Shapes[1].TextFrame.TextRange.Text.ToString(), false), ((Char)(32)).ToString(), "", 1, -1, 1).ToLower() == StringTable.Decode(259747).ToLower())
-                    {
-                        MaintenanceRunner.MarkPassed(1332, true, false);
-                        score++;
-                    }
-                    else
-                    {
-                        errors = errors + MaintenanceRunner.FailMessage(1332, false, false, -1);
-                    }
-                    if (MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((PowerPoint._Slide)((PowerPoint._Presentation)SlideColorizer.Presentation).Slides[textSlide]).Shapes[2].TextFrame.TextRange.Text.ToString(), false), ((Char)(32)).ToString(), "", 1, -1, 1).ToLower() == StringTable.Decode(259919).ToLower() || MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((PowerPoint._Slide)((PowerPoint._Presentation)SlideColorizer.Presentation).Slides[textSlide]).Shapes[2].TextFrame.TextRange.Text.ToString(), false), ((Char)(32)).ToString(), "", 1, -1, 1).ToLower() == StringTable.Decode(260123).ToLower())
-                    {
-                        MaintenanceRunner.MarkPassed(1333, true, false);
-                        score++;
-                    }
-                    else
-                    {
-                        errors = errors + MaintenanceRunner.FailMessage(1333, false, false, -1);
-                    }
-                    // The expected template name depends on the state, following the same split
-                    // used for the file names.
-                    if (isAlternate || isExtended)
-                    {
-                        if (((PowerPoint._Presentation)SlideColorizer.Presentation).TemplateName.ToString().ToLower() == StringTable.Decode(260325).ToLower())
+                        // Two layouts are accepted, each as a pair of Left values in points within ±10
+                        // pt of the target. One pair is 106.75 and 386, the other is 135.125 and 443.
+                        // The pair must match as a whole; mixing values from both layouts fails.
+                        if ((Math.Abs(shapes[1].Left - 106.75f) < 10 && Math.Abs(shapes[2].Left - 386f) < 10) || (Math.Abs(shapes[1].Left - 135.125f) < 10 && Math.Abs(shapes[2].Left - 443f) < 10))
+                        {
+                            MaintenanceRunner.MarkPassed(1329, true, false);
+                            score++;
+                        }
+                        else
+                        {
+                            errors = errors + MaintenanceRunner.FailMessage(1329, false, false, -1);
+                        }
+                        // Both pictures must be within ±10 pt of the target Top value. The second
+                        // layout allows the second picture at 199.875.
+                        if ((Math.Abs(shapes[1].Top - 157.5f) < 10 && Math.Abs(shapes[2].Top - 157.5f) < 10) || (Math.Abs(shapes[1].Top - 157.5f) < 10 && Math.Abs(shapes[2].Top - 199.875f) < 10))
+                        {
+                            MaintenanceRunner.MarkPassed(1330, true, false);
+                            score++;
+                        }
+                        else
+                        {
+                            errors = errors + MaintenanceRunner.FailMessage(1330, false, false, -1);
+                        }
+                        // Only the second picture's size is checked, within a tighter tolerance of ±3
+                        // pt. For example, a width of 227.25 and a height of 225 pass.
+                        if ((Math.Abs(shapes[2].Width - 227.25f) < 3 && Math.Abs(shapes[2].Height - 225f) < 3) || (Math.Abs(shapes[2].Width - 141.875f) < 3 && Math.Abs(shapes[2].Height - 140.375f) < 3))
+                        {
+                            MaintenanceRunner.MarkPassed(1331, true, false);
+                            score++;
+                        }
+                        else
+                        {
+                            errors = errors + MaintenanceRunner.FailMessage(1331, false, false, -1);
+                        }
+                        // The title text on slide 3 is stripped of spaces and compared against two
+                        // accepted strings, ignoring case.
+                        if (MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((PowerPoint._Slide)((PowerPoint._Presentation)SlideColorizer.Presentation).Slides[titleSlide]).Shapes[1].TextFrame.TextRange.Text.ToString(), false), ((Char)(32)).ToString(), "", 1, -1, 1).ToLower() == StringTable.Decode(259718).ToLower() || MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((PowerPoint._Slide)((PowerPoint._Presentation)SlideColorizer.Presentation).Slides[titleSlide]).Shapes[1].TextFrame.TextRange.Text.ToString(), false), ((Char)(32)).ToString(), "", 1, -1, 1).ToLower() == StringTable.Decode(259747).ToLower())
+                        {
+                            MaintenanceRunner.MarkPassed(1332, true, false);
+                            score++;
+                        }
+                        else
+                        {
+                            errors = errors + MaintenanceRunner.FailMessage(1332, false, false, -1);
+                        }
+                        if (MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((PowerPoint._Slide)((PowerPoint._Presentation)SlideColorizer.Presentation).Slides[textSlide]).Shapes[2].TextFrame.TextRange.Text.ToString(), false), ((Char)(32)).ToString(), "", 1, -1, 1).ToLower() == StringTable.Decode(259919).ToLower() || MaintenanceRunner.Replace(MaintenanceRunner.CleanText(((PowerPoint._Slide)((PowerPoint._Presentation)SlideColorizer.Presentation).Slides[textSlide]).Shapes[2].TextFrame.TextRange.Text.ToString(), false), ((Char)(32)).ToString(), "", 1, -1, 1).ToLower() == StringTable.Decode(260123).ToLower())
+                        {
+                            MaintenanceRunner.MarkPassed(1333, true, false);
+                            score++;
+                        }
+                        else
+                        {
+                            errors = errors + MaintenanceRunner.FailMessage(1333, false, false, -1);
+                        }
+                        // The expected template name depends on the state, following the same split
+                        // used for the file names.
+                        if (isAlternate || isExtended)
+                        {
+                            if (((PowerPoint._Presentation)SlideColorizer.Presentation).TemplateName.ToString().ToLower() == StringTable.Decode(260325).ToLower())
+                            {
+                                MaintenanceRunner.MarkPassed(1334, true, false);
+                                score++;
+                            }
+                            else
+                            {
+                                errors = errors + MaintenanceRunner.FailMessage(1334, false, false, -1);
+                            }
+                        }
+
+                        else if (((PowerPoint._Presentation)SlideColorizer.Presentation).TemplateName.ToString().ToLower() == StringTable.Decode(141541).ToLower())
                         {
                             MaintenanceRunner.MarkPassed(1334, true, false);
                             score++;
@@ -727,34 +738,23 @@ namespace Validation
                         {
                             errors = errors + MaintenanceRunner.FailMessage(1334, false, false, -1);
                         }
-                    }
 
-                    else if (((PowerPoint._Presentation)SlideColorizer.Presentation).TemplateName.ToString().ToLower() == StringTable.Decode(141541).ToLower())
-                    {
-                        MaintenanceRunner.MarkPassed(1334, true, false);
-                        score++;
+                        // The second shape on the title slide must be left-aligned. This depends on
+                        // the order of the shapes on that slide.
+                        if (((PowerPoint._Slide)((PowerPoint._Presentation)SlideColorizer.Presentation).Slides[titleSlide]).Shapes[2].TextFrame.TextRange.ParagraphFormat.Alignment == PowerPoint.PpParagraphAlignment.ppAlignLeft)
+                        {
+                            MaintenanceRunner.MarkPassed(1336, true, false);
+                            score++;
+                        }
+                        else
+                        {
+                            errors = errors + MaintenanceRunner.FailMessage(1336, false, false, -1);
+                        }
                     }
                     else
                     {
-                        errors = errors + MaintenanceRunner.FailMessage(1334, false, false, -1);
+                        errors = errors + MaintenanceRunner.FailMessage(1337, false, false, -1);
                     }
-
-                    // The second shape on the title slide must be left-aligned. This depends on
-                    // the order of the shapes on that slide.
-                    if (((PowerPoint._Slide)((PowerPoint._Presentation)SlideColorizer.Presentation).Slides[titleSlide]).Shapes[2].TextFrame.TextRange.ParagraphFormat.Alignment == PowerPoint.PpParagraphAlignment.ppAlignLeft)
-                    {
-                        MaintenanceRunner.MarkPassed(1336, true, false);
-                        score++;
-                    }
-                    else
-                    {
-                        errors = errors + MaintenanceRunner.FailMessage(1336, false, false, -1);
-                    }
-                }
-                else
-                {
-                    errors = errors + MaintenanceRunner.FailMessage(1337, false, false, -1);
-                }
 
                 }
                 catch { errors = errors + MaintenanceRunner.FailMessage(1338, false, false, -1); }
