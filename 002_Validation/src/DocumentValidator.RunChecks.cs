@@ -23,8 +23,8 @@ namespace Validation
         /// <summary>
         /// Runs every check for one exam attempt in a fixed order: word-processing document,
         /// workbook, slide deck, entry file, then mail. Each passed check adds one to the score and
-        /// each failed one appends its message to the error text. The index parameter is not read
-        /// in the body shown.
+        /// each failed one appends its message to the error text. The index parameter is the entry
+        /// id that an error-free run saves its full score under.
         /// </summary>
         public static int RunChecks(int index)
         {
@@ -1006,7 +1006,10 @@ namespace Validation
                     if (ExcelHost.RunOptions.PerformanceMode == false)
                     {
                         score = DynamicBinder.Entries[StateHolder.ResultIndex].MaxScore;
-                        return score;
+                        // The full score is saved as the other graders save it; a failed save
+                        // returns 0.
+                        if (ResultReporter.Report(index, score, score + errors)) { return score; }
+                        return 0;
                     }
                 }
 
