@@ -284,9 +284,10 @@ namespace Validation
                     }
                     else
                     {
-                        // Selecting the first shape on the active sheet makes its chart the active
+                        // Selecting sheet 2 and then its first shape makes that chart the active
                         // chart, which the next line reads through the first window; without the
                         // selection ActiveChart would not refer to this chart.
+                        ExcelHost.ActiveWorkbook.Sheets[2].Select();
                         ExcelHost.ActiveWorkbook.ActiveSheet.Shapes.Item(1).Select();
                         if (ExcelHost.Application2.Windows[1].ActiveChart.ChartArea.Interior.Color.ToString() == StringTable.Decode(279416))
                         {

@@ -475,6 +475,16 @@ namespace Validation.Tests
             AssertRecorded(Run(2284, 1), 0, "0");
         }
 
+        // The chart whose fill is graded is the one on sheet 2, also while sheet 1 is active.
+        [Fact]
+        public void ChartFillReadFromTheSecondSheet()
+        {
+            Workbook book = NewWorkbook();
+            ((Worksheet)book.Worksheets.Add(After: Sheet(book, 1))).Shapes.AddChart();
+            Sheet(book, 1).Activate();
+            AssertRecorded(Run(2020, 1), 0, "0");
+        }
+
         // Without a chart the trendline check reports a miss, and the chart-name check scores
         // nothing; an active chart earns its first point.
         [Fact]
