@@ -31,41 +31,41 @@ namespace Validation
                     {
                         d = 0;
                         // Each matching value scores 2 and each matching colour scores 1. Values
-                        // are compared through ToString, so an empty cell whose Value is null
-                        // throws here rather than scoring zero. Header and body checks total 21
+                        // are compared as text, so an empty cell whose Value is null reads as ""
+                        // and scores zero. Header and body checks total 21
                         // points for values and colours across rows 1 to 7, giving 14 x 2 + 14 x 1
                         // = 42.
-                        if (ExcelHost.ActiveWorkbook.Sheets[2].Cells[1, 1].Value.ToString() == q[StateHolder.AccessVersion][0]) d += 2;
+                        if (Convert.ToString((object)ExcelHost.ActiveWorkbook.Sheets[2].Cells[1, 1].Value) == q[StateHolder.AccessVersion][0]) d += 2;
                         // Colours are compared as the string form of Interior.Color, so the
                         // expected entries must be the same numeric text Excel returns.
                         if (ExcelHost.ActiveWorkbook.Sheets[2].Cells[1, 1].Interior.Color.ToString() == q[StateHolder.AccessVersion][1]) d += 1;
-                        if (ExcelHost.ActiveWorkbook.Sheets[2].Cells[1, 2].Value.ToString() == q[StateHolder.AccessVersion][2]) d += 2;
+                        if (Convert.ToString((object)ExcelHost.ActiveWorkbook.Sheets[2].Cells[1, 2].Value) == q[StateHolder.AccessVersion][2]) d += 2;
                         if (ExcelHost.ActiveWorkbook.Sheets[2].Cells[1, 2].Interior.Color.ToString() == q[StateHolder.AccessVersion][1]) d += 1;
                         // Column-1 body cells need only start with the shared prefix, letting rows
                         // 2 to 7 carry differing suffixes while all matching one entry.
-                        if (ExcelHost.ActiveWorkbook.Sheets[2].Cells[2, 1].Value.ToString().StartsWith(q[StateHolder.AccessVersion][3])) d += 2;
+                        if (Convert.ToString((object)ExcelHost.ActiveWorkbook.Sheets[2].Cells[2, 1].Value).StartsWith(q[StateHolder.AccessVersion][3])) d += 2;
                         if (ExcelHost.ActiveWorkbook.Sheets[2].Cells[2, 1].Interior.Color.ToString() == q[StateHolder.AccessVersion][4]) d += 1;
-                        if (ExcelHost.ActiveWorkbook.Sheets[2].Cells[2, 2].Value.ToString() == q[StateHolder.AccessVersion][5]) d += 2;
+                        if (Convert.ToString((object)ExcelHost.ActiveWorkbook.Sheets[2].Cells[2, 2].Value) == q[StateHolder.AccessVersion][5]) d += 2;
                         if (ExcelHost.ActiveWorkbook.Sheets[2].Cells[2, 2].Interior.Color.ToString() == q[StateHolder.AccessVersion][6]) d += 1;
-                        if (ExcelHost.ActiveWorkbook.Sheets[2].Cells[3, 1].Value.ToString().StartsWith(q[StateHolder.AccessVersion][3])) d += 2;
+                        if (Convert.ToString((object)ExcelHost.ActiveWorkbook.Sheets[2].Cells[3, 1].Value).StartsWith(q[StateHolder.AccessVersion][3])) d += 2;
                         if (ExcelHost.ActiveWorkbook.Sheets[2].Cells[3, 1].Interior.Color.ToString() == q[StateHolder.AccessVersion][4]) d += 1;
-                        if (ExcelHost.ActiveWorkbook.Sheets[2].Cells[3, 2].Value.ToString() == q[StateHolder.AccessVersion][7]) d += 2;
+                        if (Convert.ToString((object)ExcelHost.ActiveWorkbook.Sheets[2].Cells[3, 2].Value) == q[StateHolder.AccessVersion][7]) d += 2;
                         if (ExcelHost.ActiveWorkbook.Sheets[2].Cells[3, 2].Interior.Color.ToString() == q[StateHolder.AccessVersion][6]) d += 1;
-                        if (ExcelHost.ActiveWorkbook.Sheets[2].Cells[4, 1].Value.ToString().StartsWith(q[StateHolder.AccessVersion][3])) d += 2;
+                        if (Convert.ToString((object)ExcelHost.ActiveWorkbook.Sheets[2].Cells[4, 1].Value).StartsWith(q[StateHolder.AccessVersion][3])) d += 2;
                         if (ExcelHost.ActiveWorkbook.Sheets[2].Cells[4, 1].Interior.Color.ToString() == q[StateHolder.AccessVersion][4]) d += 1;
-                        if (ExcelHost.ActiveWorkbook.Sheets[2].Cells[4, 2].Value.ToString() == q[StateHolder.AccessVersion][8]) d += 2;
+                        if (Convert.ToString((object)ExcelHost.ActiveWorkbook.Sheets[2].Cells[4, 2].Value) == q[StateHolder.AccessVersion][8]) d += 2;
                         if (ExcelHost.ActiveWorkbook.Sheets[2].Cells[4, 2].Interior.Color.ToString() == q[StateHolder.AccessVersion][6]) d += 1;
-                        if (ExcelHost.ActiveWorkbook.Sheets[2].Cells[5, 1].Value.ToString().StartsWith(q[StateHolder.AccessVersion][3])) d += 2;
+                        if (Convert.ToString((object)ExcelHost.ActiveWorkbook.Sheets[2].Cells[5, 1].Value).StartsWith(q[StateHolder.AccessVersion][3])) d += 2;
                         if (ExcelHost.ActiveWorkbook.Sheets[2].Cells[5, 1].Interior.Color.ToString() == q[StateHolder.AccessVersion][4]) d += 1;
-                        if (ExcelHost.ActiveWorkbook.Sheets[2].Cells[5, 2].Value.ToString() == q[StateHolder.AccessVersion][9]) d += 2;
+                        if (Convert.ToString((object)ExcelHost.ActiveWorkbook.Sheets[2].Cells[5, 2].Value) == q[StateHolder.AccessVersion][9]) d += 2;
                         if (ExcelHost.ActiveWorkbook.Sheets[2].Cells[5, 2].Interior.Color.ToString() == q[StateHolder.AccessVersion][6]) d += 1;
-                        if (ExcelHost.ActiveWorkbook.Sheets[2].Cells[6, 1].Value.ToString().StartsWith(q[StateHolder.AccessVersion][3])) d += 2;
+                        if (Convert.ToString((object)ExcelHost.ActiveWorkbook.Sheets[2].Cells[6, 1].Value).StartsWith(q[StateHolder.AccessVersion][3])) d += 2;
                         if (ExcelHost.ActiveWorkbook.Sheets[2].Cells[6, 1].Interior.Color.ToString() == q[StateHolder.AccessVersion][4]) d += 1;
-                        if (ExcelHost.ActiveWorkbook.Sheets[2].Cells[6, 2].Value.ToString() == q[StateHolder.AccessVersion][10]) d += 2;
+                        if (Convert.ToString((object)ExcelHost.ActiveWorkbook.Sheets[2].Cells[6, 2].Value) == q[StateHolder.AccessVersion][10]) d += 2;
                         if (ExcelHost.ActiveWorkbook.Sheets[2].Cells[6, 2].Interior.Color.ToString() == q[StateHolder.AccessVersion][6]) d += 1;
-                        if (ExcelHost.ActiveWorkbook.Sheets[2].Cells[7, 1].Value.ToString().StartsWith(q[StateHolder.AccessVersion][3])) d += 2;
+                        if (Convert.ToString((object)ExcelHost.ActiveWorkbook.Sheets[2].Cells[7, 1].Value).StartsWith(q[StateHolder.AccessVersion][3])) d += 2;
                         if (ExcelHost.ActiveWorkbook.Sheets[2].Cells[7, 1].Interior.Color.ToString() == q[StateHolder.AccessVersion][4]) d += 1;
-                        if (ExcelHost.ActiveWorkbook.Sheets[2].Cells[7, 2].Value.ToString() == q[StateHolder.AccessVersion][11]) d += 2;
+                        if (Convert.ToString((object)ExcelHost.ActiveWorkbook.Sheets[2].Cells[7, 2].Value) == q[StateHolder.AccessVersion][11]) d += 2;
                         if (ExcelHost.ActiveWorkbook.Sheets[2].Cells[7, 2].Interior.Color.ToString() == q[StateHolder.AccessVersion][6]) d += 1;
                         // Rows 2 to 8 of columns 1 and 2 on sheet 1 must be empty after the move:
                         // 14 cells, one point each.
@@ -89,33 +89,33 @@ namespace Validation
                         if (ExcelHost.Application2.Workbooks[1].FullName == ExcelHost.ActiveWorkbook.FullName) ExcelHost.TargetWorkbook = ExcelHost.Application2.Workbooks[2];
                         else ExcelHost.TargetWorkbook = ExcelHost.Application2.Workbooks[1];
                         d = 0;
-                        if (ExcelHost.TargetWorkbook.Sheets[1].Cells[1, 1].Value.ToString() == q[StateHolder.AccessVersion][0]) d += 2;
+                        if (Convert.ToString((object)ExcelHost.TargetWorkbook.Sheets[1].Cells[1, 1].Value) == q[StateHolder.AccessVersion][0]) d += 2;
                         if (ExcelHost.TargetWorkbook.Sheets[1].Cells[1, 1].Interior.Color.ToString() == q[StateHolder.AccessVersion][1]) d += 1;
-                        if (ExcelHost.TargetWorkbook.Sheets[1].Cells[1, 2].Value.ToString() == q[StateHolder.AccessVersion][2]) d += 2;
+                        if (Convert.ToString((object)ExcelHost.TargetWorkbook.Sheets[1].Cells[1, 2].Value) == q[StateHolder.AccessVersion][2]) d += 2;
                         if (ExcelHost.TargetWorkbook.Sheets[1].Cells[1, 2].Interior.Color.ToString() == q[StateHolder.AccessVersion][1]) d += 1;
-                        if (ExcelHost.TargetWorkbook.Sheets[1].Cells[2, 1].Value.ToString().StartsWith(q[StateHolder.AccessVersion][3])) d += 2;
+                        if (Convert.ToString((object)ExcelHost.TargetWorkbook.Sheets[1].Cells[2, 1].Value).StartsWith(q[StateHolder.AccessVersion][3])) d += 2;
                         if (ExcelHost.TargetWorkbook.Sheets[1].Cells[2, 1].Interior.Color.ToString() == q[StateHolder.AccessVersion][4]) d += 1;
-                        if (ExcelHost.TargetWorkbook.Sheets[1].Cells[2, 2].Value.ToString() == q[StateHolder.AccessVersion][5]) d += 2;
+                        if (Convert.ToString((object)ExcelHost.TargetWorkbook.Sheets[1].Cells[2, 2].Value) == q[StateHolder.AccessVersion][5]) d += 2;
                         if (ExcelHost.TargetWorkbook.Sheets[1].Cells[2, 2].Interior.Color.ToString() == q[StateHolder.AccessVersion][6]) d += 1;
-                        if (ExcelHost.TargetWorkbook.Sheets[1].Cells[3, 1].Value.ToString().StartsWith(q[StateHolder.AccessVersion][3])) d += 2;
+                        if (Convert.ToString((object)ExcelHost.TargetWorkbook.Sheets[1].Cells[3, 1].Value).StartsWith(q[StateHolder.AccessVersion][3])) d += 2;
                         if (ExcelHost.TargetWorkbook.Sheets[1].Cells[3, 1].Interior.Color.ToString() == q[StateHolder.AccessVersion][4]) d += 1;
-                        if (ExcelHost.TargetWorkbook.Sheets[1].Cells[3, 2].Value.ToString() == q[StateHolder.AccessVersion][7]) d += 2;
+                        if (Convert.ToString((object)ExcelHost.TargetWorkbook.Sheets[1].Cells[3, 2].Value) == q[StateHolder.AccessVersion][7]) d += 2;
                         if (ExcelHost.TargetWorkbook.Sheets[1].Cells[3, 2].Interior.Color.ToString() == q[StateHolder.AccessVersion][6]) d += 1;
-                        if (ExcelHost.TargetWorkbook.Sheets[1].Cells[4, 1].Value.ToString().StartsWith(q[StateHolder.AccessVersion][3])) d += 2;
+                        if (Convert.ToString((object)ExcelHost.TargetWorkbook.Sheets[1].Cells[4, 1].Value).StartsWith(q[StateHolder.AccessVersion][3])) d += 2;
                         if (ExcelHost.TargetWorkbook.Sheets[1].Cells[4, 1].Interior.Color.ToString() == q[StateHolder.AccessVersion][4]) d += 1;
-                        if (ExcelHost.TargetWorkbook.Sheets[1].Cells[4, 2].Value.ToString() == q[StateHolder.AccessVersion][8]) d += 2;
+                        if (Convert.ToString((object)ExcelHost.TargetWorkbook.Sheets[1].Cells[4, 2].Value) == q[StateHolder.AccessVersion][8]) d += 2;
                         if (ExcelHost.TargetWorkbook.Sheets[1].Cells[4, 2].Interior.Color.ToString() == q[StateHolder.AccessVersion][6]) d += 1;
-                        if (ExcelHost.TargetWorkbook.Sheets[1].Cells[5, 1].Value.ToString().StartsWith(q[StateHolder.AccessVersion][3])) d += 2;
+                        if (Convert.ToString((object)ExcelHost.TargetWorkbook.Sheets[1].Cells[5, 1].Value).StartsWith(q[StateHolder.AccessVersion][3])) d += 2;
                         if (ExcelHost.TargetWorkbook.Sheets[1].Cells[5, 1].Interior.Color.ToString() == q[StateHolder.AccessVersion][4]) d += 1;
-                        if (ExcelHost.TargetWorkbook.Sheets[1].Cells[5, 2].Value.ToString() == q[StateHolder.AccessVersion][9]) d += 2;
+                        if (Convert.ToString((object)ExcelHost.TargetWorkbook.Sheets[1].Cells[5, 2].Value) == q[StateHolder.AccessVersion][9]) d += 2;
                         if (ExcelHost.TargetWorkbook.Sheets[1].Cells[5, 2].Interior.Color.ToString() == q[StateHolder.AccessVersion][6]) d += 1;
-                        if (ExcelHost.TargetWorkbook.Sheets[1].Cells[6, 1].Value.ToString().StartsWith(q[StateHolder.AccessVersion][3])) d += 2;
+                        if (Convert.ToString((object)ExcelHost.TargetWorkbook.Sheets[1].Cells[6, 1].Value).StartsWith(q[StateHolder.AccessVersion][3])) d += 2;
                         if (ExcelHost.TargetWorkbook.Sheets[1].Cells[6, 1].Interior.Color.ToString() == q[StateHolder.AccessVersion][4]) d += 1;
-                        if (ExcelHost.TargetWorkbook.Sheets[1].Cells[6, 2].Value.ToString() == q[StateHolder.AccessVersion][10]) d += 2;
+                        if (Convert.ToString((object)ExcelHost.TargetWorkbook.Sheets[1].Cells[6, 2].Value) == q[StateHolder.AccessVersion][10]) d += 2;
                         if (ExcelHost.TargetWorkbook.Sheets[1].Cells[6, 2].Interior.Color.ToString() == q[StateHolder.AccessVersion][6]) d += 1;
-                        if (ExcelHost.TargetWorkbook.Sheets[1].Cells[7, 1].Value.ToString().StartsWith(q[StateHolder.AccessVersion][3])) d += 2;
+                        if (Convert.ToString((object)ExcelHost.TargetWorkbook.Sheets[1].Cells[7, 1].Value).StartsWith(q[StateHolder.AccessVersion][3])) d += 2;
                         if (ExcelHost.TargetWorkbook.Sheets[1].Cells[7, 1].Interior.Color.ToString() == q[StateHolder.AccessVersion][4]) d += 1;
-                        if (ExcelHost.TargetWorkbook.Sheets[1].Cells[7, 2].Value.ToString() == q[StateHolder.AccessVersion][11]) d += 2;
+                        if (Convert.ToString((object)ExcelHost.TargetWorkbook.Sheets[1].Cells[7, 2].Value) == q[StateHolder.AccessVersion][11]) d += 2;
                         if (ExcelHost.TargetWorkbook.Sheets[1].Cells[7, 2].Interior.Color.ToString() == q[StateHolder.AccessVersion][6]) d += 1;
                         // Emptied-source checks still read the active workbook, while placement
                         // checks read the target workbook, so the source and destination are

@@ -475,6 +475,19 @@ namespace Validation.Tests
             AssertRecorded(Run(2284, 1), 0, "0");
         }
 
+        // Empty graded cells score as misses: the moved block on either destination (2046).
+        [Fact]
+        public void EmptyGradedCellsScoreAsMisses()
+        {
+            Workbook book = NewWorkbook();
+            book.Worksheets.Add(After: Sheet(book, 1));
+            StateHolder.ChartType = 10001;
+            AssertRecorded(Run(2046, 1), 29, "58");
+            StateHolder.ChartType = 0;
+            ExcelHost.Application2.Workbooks.Add();
+            AssertRecorded(Run(2046, 1), 29, "58");
+        }
+
         // The chart whose fill is graded is the one on sheet 2, also while sheet 1 is active.
         [Fact]
         public void ChartFillReadFromTheSecondSheet()
