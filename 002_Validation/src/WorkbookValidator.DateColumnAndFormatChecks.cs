@@ -98,6 +98,7 @@ namespace Validation {
                     // An empty cell ends the check and counts as a fail, so a list shorter than
                     // 100 rows never passes.
                     if (((((ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[(row - 1), 1] as Microsoft.Office.Interop.Excel.Range).get_Value(
+                                    System.Type.Missing) == null) || (((ExcelHost.ActiveWorkbook.ActiveSheet as Microsoft.Office.Interop.Excel.Worksheet).Cells[row, 1] as Microsoft.Office.Interop.Excel.Range).get_Value(
                                     System.Type.Missing) == null))) {
                         score = 1;
                         break;

@@ -475,7 +475,8 @@ namespace Validation.Tests
             AssertRecorded(Run(2284, 1), 0, "0");
         }
 
-        // Empty graded cells score as misses: the moved block on either destination (2046).
+        // Empty graded cells score as misses: the moved block on either destination (2046); an
+        // ascending list ends at its first empty cell (2058).
         [Fact]
         public void EmptyGradedCellsScoreAsMisses()
         {
@@ -486,6 +487,13 @@ namespace Validation.Tests
             StateHolder.ChartType = 0;
             ExcelHost.Application2.Workbooks.Add();
             AssertRecorded(Run(2046, 1), 29, "58");
+
+            Sheet(book, 1).Activate();
+            for (int row = 1; row <= 3; row++)
+            {
+                Sheet(book, 1).Cells[row, 1] = row;
+            }
+            AssertRecorded(Run(2058, 1), 1, "3");
         }
 
         // The chart whose fill is graded is the one on sheet 2, also while sheet 1 is active.
