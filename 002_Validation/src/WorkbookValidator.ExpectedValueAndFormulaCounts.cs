@@ -18,119 +18,118 @@ namespace Validation
             // 0 without reporting a result.
             if (ExcelHost.Application2.Workbooks.Count > 0 && ExcelHost.ActiveWorkbook != null) {
                 d = 0;
-                // Value is read from the cell and converted with ToString, so an empty cell has a
-                // null Value and this call throws; nothing here catches it, so an empty graded
-                // cell ends the check with an exception instead of a lower count.
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[2, 1]).Value.ToString() == StringTable.Decode(359619)) {
+                // Value is read from the cell and converted to text; an empty cell has a null
+                // Value, which reads as "", so an empty graded cell only lowers the count.
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[2, 1]).Value) == StringTable.Decode(359619)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[3, 1]).Value.ToString() == StringTable.Decode(359628)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[3, 1]).Value) == StringTable.Decode(359628)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[4, 1]).Value.ToString() == StringTable.Decode(37275)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[4, 1]).Value) == StringTable.Decode(37275)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[5, 1]).Value.ToString() == StringTable.Decode(359637)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[5, 1]).Value) == StringTable.Decode(359637)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[6, 1]).Value.ToString() == StringTable.Decode(118619)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[6, 1]).Value) == StringTable.Decode(118619)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[7, 1]).Value.ToString() == StringTable.Decode(359646)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[7, 1]).Value) == StringTable.Decode(359646)) {
                     d++;
                 }
                 // B2 to B5 are all compared with the same expected string, as are B6 and B7, so
                 // each of these cells scores on its own even though the target text repeats.
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[2, 2]).Value.ToString() == StringTable.Decode(359655)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[2, 2]).Value) == StringTable.Decode(359655)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[3, 2]).Value.ToString() == StringTable.Decode(359655)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[3, 2]).Value) == StringTable.Decode(359655)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[4, 2]).Value.ToString() == StringTable.Decode(359655)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[4, 2]).Value) == StringTable.Decode(359655)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[5, 2]).Value.ToString() == StringTable.Decode(359655)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[5, 2]).Value) == StringTable.Decode(359655)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[6, 2]).Value.ToString() == StringTable.Decode(359668)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[6, 2]).Value) == StringTable.Decode(359668)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[7, 2]).Value.ToString() == StringTable.Decode(359668)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[7, 2]).Value) == StringTable.Decode(359668)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[2, 3]).Value.ToString() == StringTable.Decode(359681)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[2, 3]).Value) == StringTable.Decode(359681)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[3, 3]).Value.ToString() == StringTable.Decode(359686)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[3, 3]).Value) == StringTable.Decode(359686)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[4, 3]).Value.ToString() == StringTable.Decode(359686)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[4, 3]).Value) == StringTable.Decode(359686)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[5, 3]).Value.ToString() == StringTable.Decode(102423)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[5, 3]).Value) == StringTable.Decode(102423)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[6, 3]).Value.ToString() == StringTable.Decode(359691)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[6, 3]).Value) == StringTable.Decode(359691)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[7, 3]).Value.ToString() == StringTable.Decode(274325)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[7, 3]).Value) == StringTable.Decode(274325)) {
                     d++;
                 }
                 // The second block walks rows 21 down to 16 in each column; the order has no
                 // effect on the count, since every comparison is independent.
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[21, 1]).Value.ToString() == StringTable.Decode(359696)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[21, 1]).Value) == StringTable.Decode(359696)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[20, 1]).Value.ToString() == StringTable.Decode(37586)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[20, 1]).Value) == StringTable.Decode(37586)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[19, 1]).Value.ToString() == StringTable.Decode(359705)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[19, 1]).Value) == StringTable.Decode(359705)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[18, 1]).Value.ToString() == StringTable.Decode(359714)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[18, 1]).Value) == StringTable.Decode(359714)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[17, 1]).Value.ToString() == StringTable.Decode(359723)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[17, 1]).Value) == StringTable.Decode(359723)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[16, 1]).Value.ToString() == StringTable.Decode(359732)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[16, 1]).Value) == StringTable.Decode(359732)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[21, 2]).Value.ToString() == StringTable.Decode(359741)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[21, 2]).Value) == StringTable.Decode(359741)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[20, 2]).Value.ToString() == StringTable.Decode(359741)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[20, 2]).Value) == StringTable.Decode(359741)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[19, 2]).Value.ToString() == StringTable.Decode(359741)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[19, 2]).Value) == StringTable.Decode(359741)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[18, 2]).Value.ToString() == StringTable.Decode(359741)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[18, 2]).Value) == StringTable.Decode(359741)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[17, 2]).Value.ToString() == StringTable.Decode(329061)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[17, 2]).Value) == StringTable.Decode(329061)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[16, 2]).Value.ToString() == StringTable.Decode(329061)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[16, 2]).Value) == StringTable.Decode(329061)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[21, 3]).Value.ToString() == StringTable.Decode(359756)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[21, 3]).Value) == StringTable.Decode(359756)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[20, 3]).Value.ToString() == StringTable.Decode(359686)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[20, 3]).Value) == StringTable.Decode(359686)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[19, 3]).Value.ToString() == StringTable.Decode(359761)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[19, 3]).Value) == StringTable.Decode(359761)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[18, 3]).Value.ToString() == StringTable.Decode(359766)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[18, 3]).Value) == StringTable.Decode(359766)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[17, 3]).Value.ToString() == StringTable.Decode(291204)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[17, 3]).Value) == StringTable.Decode(291204)) {
                     d++;
                 }
-                if (((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[16, 3]).Value.ToString() == StringTable.Decode(359761)) {
+                if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.Sheets[(object)1]).Cells[16, 3]).Value) == StringTable.Decode(359761)) {
                     d++;
                 }
                 // The third argument is three times the count as text, for example 36 matches give
