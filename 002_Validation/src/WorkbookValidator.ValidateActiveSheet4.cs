@@ -31,340 +31,339 @@ namespace Validation {
                 // The header checks cover row 1 in columns 1 to 5, 8, 11, 13 and 15. Each
                 // comparison is an exact, case-sensitive ordinal string match against the decoded
                 // table entry, so a single extra space in the cell fails that check.
-                if (CellValue(1, 1).ToString() == StringTable.Decode(394227)) {
+                if (System.Convert.ToString(CellValue(1, 1)) == StringTable.Decode(394227)) {
                     score++;
                 }
-                if (CellValue(1, 2).ToString() == StringTable.Decode(394240)) {
+                if (System.Convert.ToString(CellValue(1, 2)) == StringTable.Decode(394240)) {
                     score++;
                 }
-                if (CellValue(1, 3).ToString() == StringTable.Decode(394253)) {
+                if (System.Convert.ToString(CellValue(1, 3)) == StringTable.Decode(394253)) {
                     score++;
                 }
-                if (CellValue(1, 4).ToString() == StringTable.Decode(394266)) {
+                if (System.Convert.ToString(CellValue(1, 4)) == StringTable.Decode(394266)) {
                     score++;
                 }
-                if (CellValue(1, 5).ToString() == StringTable.Decode(394279)) {
+                if (System.Convert.ToString(CellValue(1, 5)) == StringTable.Decode(394279)) {
                     score++;
                 }
-                if (CellValue(1, 8).ToString() == StringTable.Decode(394292)) {
+                if (System.Convert.ToString(CellValue(1, 8)) == StringTable.Decode(394292)) {
                     score++;
                 }
-                if (CellValue(1, 11).ToString() == StringTable.Decode(394305)) {
+                if (System.Convert.ToString(CellValue(1, 11)) == StringTable.Decode(394305)) {
                     score++;
                 }
-                if (CellValue(1, 13).ToString() == StringTable.Decode(394318)) {
+                if (System.Convert.ToString(CellValue(1, 13)) == StringTable.Decode(394318)) {
                     score++;
                 }
-                if (CellValue(1, 15).ToString() == StringTable.Decode(394331)) {
+                if (System.Convert.ToString(CellValue(1, 15)) == StringTable.Decode(394331)) {
                     score++;
                 }
-                // Each numeric check unboxes the cell value to double and compares it for exact
-                // equality. The unboxing works only when the box holds a double, which is what
-                // Excel supplies for numeric cells. Every expected value is a whole number, and
-                // whole numbers of this size are represented exactly in a double, so exact
-                // equality matches a correctly entered value. A cell that displays the same number
-                // but holds a computed fraction does not match.
-                if ((double)CellValue(1471, 14) == 20.0) {
+                // Each numeric check takes the cell value as a double and compares it for exact
+                // equality. Only a box holding a double, which is what Excel supplies for numeric
+                // cells, can match; an empty or text cell is a miss. Every expected value is a
+                // whole number, and whole numbers of this size are represented exactly in a
+                // double, so exact equality matches a correctly entered value. A cell that
+                // displays the same number but holds a computed fraction does not match.
+                if (CellValue(1471, 14) as double? == 20.0) {
                     score++;
                 }
-                if ((double)CellValue(1092, 3) == -45.0) {
+                if (CellValue(1092, 3) as double? == -45.0) {
                     score++;
                 }
-                if ((double)CellValue(652, 4) == -39.0) {
+                if (CellValue(652, 4) as double? == -39.0) {
                     score++;
                 }
-                if ((double)CellValue(232, 4) == -15.0) {
+                if (CellValue(232, 4) as double? == -15.0) {
                     score++;
                 }
-                if ((double)CellValue(580, 2) == -19.0) {
+                if (CellValue(580, 2) as double? == -19.0) {
                     score++;
                 }
-                if ((double)CellValue(1150, 3) == -45.0) {
+                if (CellValue(1150, 3) as double? == -45.0) {
                     score++;
                 }
-                if ((double)CellValue(412, 4) == 3.0) {
+                if (CellValue(412, 4) as double? == 3.0) {
                     score++;
                 }
-                if ((double)CellValue(181, 14) == -36.0) {
+                if (CellValue(181, 14) as double? == -36.0) {
                     score++;
                 }
-                if ((double)CellValue(1067, 13) == -45.0) {
+                if (CellValue(1067, 13) as double? == -45.0) {
                     score++;
                 }
-                if ((double)CellValue(539, 10) == 8.0) {
+                if (CellValue(539, 10) as double? == 8.0) {
                     score++;
                 }
-                if ((double)CellValue(942, 6) == 43.0) {
+                if (CellValue(942, 6) as double? == 43.0) {
                     score++;
                 }
-                if ((double)CellValue(729, 12) == -15.0) {
+                if (CellValue(729, 12) as double? == -15.0) {
                     score++;
                 }
-                if ((double)CellValue(994, 12) == 4.0) {
+                if (CellValue(994, 12) as double? == 4.0) {
                     score++;
                 }
-                if ((double)CellValue(1309, 14) == -38.0) {
+                if (CellValue(1309, 14) as double? == -38.0) {
                     score++;
                 }
-                if ((double)CellValue(1205, 5) == -45.0) {
+                if (CellValue(1205, 5) as double? == -45.0) {
                     score++;
                 }
-                if ((double)CellValue(49, 15) == -46.0) {
+                if (CellValue(49, 15) as double? == -46.0) {
                     score++;
                 }
-                if ((double)CellValue(415, 3) == 48.0) {
+                if (CellValue(415, 3) as double? == 48.0) {
                     score++;
                 }
-                if ((double)CellValue(943, 9) == -7.0) {
+                if (CellValue(943, 9) as double? == -7.0) {
                     score++;
                 }
-                if ((double)CellValue(1033, 11) == -20.0) {
+                if (CellValue(1033, 11) as double? == -20.0) {
                     score++;
                 }
-                if ((double)CellValue(1118, 15) == 25.0) {
+                if (CellValue(1118, 15) as double? == 25.0) {
                     score++;
                 }
-                if ((double)CellValue(625, 14) == -4.0) {
+                if (CellValue(625, 14) as double? == -4.0) {
                     score++;
                 }
-                if ((double)CellValue(601, 11) == 15.0) {
+                if (CellValue(601, 11) as double? == 15.0) {
                     score++;
                 }
-                if ((double)CellValue(373, 6) == -22.0) {
+                if (CellValue(373, 6) as double? == -22.0) {
                     score++;
                 }
-                if ((double)CellValue(469, 4) == 36.0) {
+                if (CellValue(469, 4) as double? == 36.0) {
                     score++;
                 }
-                if ((double)CellValue(412, 14) == -20.0) {
+                if (CellValue(412, 14) as double? == -20.0) {
                     score++;
                 }
-                if ((double)CellValue(1373, 11) == 23.0) {
+                if (CellValue(1373, 11) as double? == 23.0) {
                     score++;
                 }
-                if ((double)CellValue(41, 2) == -44.0) {
+                if (CellValue(41, 2) as double? == -44.0) {
                     score++;
                 }
-                if ((double)CellValue(937, 9) == -45.0) {
+                if (CellValue(937, 9) as double? == -45.0) {
                     score++;
                 }
-                if ((double)CellValue(1305, 11) == 20.0) {
+                if (CellValue(1305, 11) as double? == 20.0) {
                     score++;
                 }
-                if ((double)CellValue(530, 9) == 11.0) {
+                if (CellValue(530, 9) as double? == 11.0) {
                     score++;
                 }
-                if ((double)CellValue(967, 7) == 34.0) {
+                if (CellValue(967, 7) as double? == 34.0) {
                     score++;
                 }
-                if ((double)CellValue(415, 11) == -30.0) {
+                if (CellValue(415, 11) as double? == -30.0) {
                     score++;
                 }
-                if ((double)CellValue(829, 11) == 19.0) {
+                if (CellValue(829, 11) as double? == 19.0) {
                     score++;
                 }
-                if ((double)CellValue(1271, 5) == 9.0) {
+                if (CellValue(1271, 5) as double? == 9.0) {
                     score++;
                 }
-                if ((double)CellValue(453, 7) == 34.0) {
+                if (CellValue(453, 7) as double? == 34.0) {
                     score++;
                 }
-                if ((double)CellValue(98, 12) == -8.0) {
+                if (CellValue(98, 12) as double? == -8.0) {
                     score++;
                 }
-                if ((double)CellValue(745, 13) == -45.0) {
+                if (CellValue(745, 13) as double? == -45.0) {
                     score++;
                 }
-                if ((double)CellValue(1477, 10) == -16.0) {
+                if (CellValue(1477, 10) as double? == -16.0) {
                     score++;
                 }
-                if ((double)CellValue(415, 10) == 20.0) {
+                if (CellValue(415, 10) as double? == 20.0) {
                     score++;
                 }
-                if ((double)CellValue(736, 12) == -29.0) {
+                if (CellValue(736, 12) as double? == -29.0) {
                     score++;
                 }
-                if ((double)CellValue(312, 3) == 10.0) {
+                if (CellValue(312, 3) as double? == 10.0) {
                     score++;
                 }
-                if ((double)CellValue(457, 9) == -44.0) {
+                if (CellValue(457, 9) as double? == -44.0) {
                     score++;
                 }
-                if ((double)CellValue(637, 2) == -28.0) {
+                if (CellValue(637, 2) as double? == -28.0) {
                     score++;
                 }
-                if ((double)CellValue(386, 2) == -27.0) {
+                if (CellValue(386, 2) as double? == -27.0) {
                     score++;
                 }
-                if ((double)CellValue(28, 2) == 37.0) {
+                if (CellValue(28, 2) as double? == 37.0) {
                     score++;
                 }
-                if ((double)CellValue(1199, 9) == 48.0) {
+                if (CellValue(1199, 9) as double? == 48.0) {
                     score++;
                 }
-                if ((double)CellValue(1020, 6) == -24.0) {
+                if (CellValue(1020, 6) as double? == -24.0) {
                     score++;
                 }
-                if ((double)CellValue(1157, 15) == 27.0) {
+                if (CellValue(1157, 15) as double? == 27.0) {
                     score++;
                 }
-                if ((double)CellValue(883, 4) == -25.0) {
+                if (CellValue(883, 4) as double? == -25.0) {
                     score++;
                 }
-                if ((double)CellValue(623, 4) == 46.0) {
+                if (CellValue(623, 4) as double? == 46.0) {
                     score++;
                 }
-                if ((double)CellValue(833, 7) == 40.0) {
+                if (CellValue(833, 7) as double? == 40.0) {
                     score++;
                 }
-                if ((double)CellValue(964, 3) == 24.0) {
+                if (CellValue(964, 3) as double? == 24.0) {
                     score++;
                 }
-                if ((double)CellValue(612, 9) == -9.0) {
+                if (CellValue(612, 9) as double? == -9.0) {
                     score++;
                 }
-                if ((double)CellValue(826, 14) == -28.0) {
+                if (CellValue(826, 14) as double? == -28.0) {
                     score++;
                 }
-                // An expected value of 0.0 requires the cell to hold the number zero. The
-                // comparison runs on whatever CellValue returns, with no separate handling of
-                // blank cells.
-                if ((double)CellValue(960, 3) == 0.0) {
+                // An expected value of 0.0 requires the cell to hold the number zero; a blank
+                // cell gives no double and does not match.
+                if (CellValue(960, 3) as double? == 0.0) {
                     score++;
                 }
-                if ((double)CellValue(278, 2) == 7.0) {
+                if (CellValue(278, 2) as double? == 7.0) {
                     score++;
                 }
-                if ((double)CellValue(440, 3) == -6.0) {
+                if (CellValue(440, 3) as double? == -6.0) {
                     score++;
                 }
-                if ((double)CellValue(838, 2) == 0.0) {
+                if (CellValue(838, 2) as double? == 0.0) {
                     score++;
                 }
-                if ((double)CellValue(155, 7) == 20.0) {
+                if (CellValue(155, 7) as double? == 20.0) {
                     score++;
                 }
-                if ((double)CellValue(1371, 12) == -19.0) {
+                if (CellValue(1371, 12) as double? == -19.0) {
                     score++;
                 }
-                if ((double)CellValue(1332, 9) == 35.0) {
+                if (CellValue(1332, 9) as double? == 35.0) {
                     score++;
                 }
-                if ((double)CellValue(365, 12) == -18.0) {
+                if (CellValue(365, 12) as double? == -18.0) {
                     score++;
                 }
-                if ((double)CellValue(287, 1) == 36.0) {
+                if (CellValue(287, 1) as double? == 36.0) {
                     score++;
                 }
-                if ((double)CellValue(74, 3) == -13.0) {
+                if (CellValue(74, 3) as double? == -13.0) {
                     score++;
                 }
-                if ((double)CellValue(252, 6) == -1.0) {
+                if (CellValue(252, 6) as double? == -1.0) {
                     score++;
                 }
-                if ((double)CellValue(545, 5) == 5.0) {
+                if (CellValue(545, 5) as double? == 5.0) {
                     score++;
                 }
-                if ((double)CellValue(1094, 14) == 45.0) {
+                if (CellValue(1094, 14) as double? == 45.0) {
                     score++;
                 }
-                if ((double)CellValue(18, 5) == -12.0) {
+                if (CellValue(18, 5) as double? == -12.0) {
                     score++;
                 }
-                if ((double)CellValue(1398, 10) == -32.0) {
+                if (CellValue(1398, 10) as double? == -32.0) {
                     score++;
                 }
-                if ((double)CellValue(195, 7) == -6.0) {
+                if (CellValue(195, 7) as double? == -6.0) {
                     score++;
                 }
-                if ((double)CellValue(929, 2) == -6.0) {
+                if (CellValue(929, 2) as double? == -6.0) {
                     score++;
                 }
-                if ((double)CellValue(1392, 7) == -37.0) {
+                if (CellValue(1392, 7) as double? == -37.0) {
                     score++;
                 }
-                if ((double)CellValue(467, 9) == -37.0) {
+                if (CellValue(467, 9) as double? == -37.0) {
                     score++;
                 }
-                if ((double)CellValue(1062, 3) == -13.0) {
+                if (CellValue(1062, 3) as double? == -13.0) {
                     score++;
                 }
-                if ((double)CellValue(515, 6) == -12.0) {
+                if (CellValue(515, 6) as double? == -12.0) {
                     score++;
                 }
-                if ((double)CellValue(191, 2) == 34.0) {
+                if (CellValue(191, 2) as double? == 34.0) {
                     score++;
                 }
-                if ((double)CellValue(393, 11) == 22.0) {
+                if (CellValue(393, 11) as double? == 22.0) {
                     score++;
                 }
-                if ((double)CellValue(1073, 4) == -47.0) {
+                if (CellValue(1073, 4) as double? == -47.0) {
                     score++;
                 }
-                if ((double)CellValue(690, 10) == -20.0) {
+                if (CellValue(690, 10) as double? == -20.0) {
                     score++;
                 }
-                if ((double)CellValue(960, 9) == 28.0) {
+                if (CellValue(960, 9) as double? == 28.0) {
                     score++;
                 }
-                if ((double)CellValue(106, 12) == 42.0) {
+                if (CellValue(106, 12) as double? == 42.0) {
                     score++;
                 }
-                if ((double)CellValue(1083, 6) == -18.0) {
+                if (CellValue(1083, 6) as double? == -18.0) {
                     score++;
                 }
-                if ((double)CellValue(159, 3) == 30.0) {
+                if (CellValue(159, 3) as double? == 30.0) {
                     score++;
                 }
-                if ((double)CellValue(1052, 12) == 17.0) {
+                if (CellValue(1052, 12) as double? == 17.0) {
                     score++;
                 }
-                if ((double)CellValue(1275, 13) == 11.0) {
+                if (CellValue(1275, 13) as double? == 11.0) {
                     score++;
                 }
-                if ((double)CellValue(1129, 15) == 26.0) {
+                if (CellValue(1129, 15) as double? == 26.0) {
                     score++;
                 }
-                if ((double)CellValue(745, 8) == 23.0) {
+                if (CellValue(745, 8) as double? == 23.0) {
                     score++;
                 }
-                if ((double)CellValue(376, 6) == 49.0) {
+                if (CellValue(376, 6) as double? == 49.0) {
                     score++;
                 }
-                if ((double)CellValue(65, 3) == 26.0) {
+                if (CellValue(65, 3) as double? == 26.0) {
                     score++;
                 }
-                if ((double)CellValue(1176, 11) == 11.0) {
+                if (CellValue(1176, 11) as double? == 11.0) {
                     score++;
                 }
-                if ((double)CellValue(640, 1) == -7.0) {
+                if (CellValue(640, 1) as double? == -7.0) {
                     score++;
                 }
-                if ((double)CellValue(641, 6) == -45.0) {
+                if (CellValue(641, 6) as double? == -45.0) {
                     score++;
                 }
-                if ((double)CellValue(1379, 6) == 37.0) {
+                if (CellValue(1379, 6) as double? == 37.0) {
                     score++;
                 }
-                if ((double)CellValue(371, 11) == -18.0) {
+                if (CellValue(371, 11) as double? == -18.0) {
                     score++;
                 }
-                if ((double)CellValue(1149, 8) == 4.0) {
+                if (CellValue(1149, 8) as double? == 4.0) {
                     score++;
                 }
-                if ((double)CellValue(114, 12) == 22.0) {
+                if (CellValue(114, 12) as double? == 22.0) {
                     score++;
                 }
-                if ((double)CellValue(116, 3) == -4.0) {
+                if (CellValue(116, 3) as double? == -4.0) {
                     score++;
                 }
-                if ((double)CellValue(786, 6) == 9.0) {
+                if (CellValue(786, 6) as double? == 9.0) {
                     score++;
                 }
-                if ((double)CellValue(1449, 2) == -13.0) {
+                if (CellValue(1449, 2) as double? == -13.0) {
                     score++;
                 }
-                if ((double)CellValue(367, 15) == -24.0) {
+                if (CellValue(367, 15) as double? == -24.0) {
                     score++;
                 }
                 // The third argument is twice the score, rendered as text. For example, a score of

@@ -475,14 +475,16 @@ namespace Validation.Tests
             AssertRecorded(Run(2284, 1), 0, "0");
         }
 
-        // Empty graded cells score as misses: the moved block on either destination (2046) and the
-        // fixed layout (2071); an ascending list ends at its first empty cell (2058).
+        // Empty graded cells score as misses: the moved block on either destination (2046), the
+        // fixed layout (2071) and the header and number cells (2171); an ascending list ends at
+        // its first empty cell (2058).
         [Fact]
         public void EmptyGradedCellsScoreAsMisses()
         {
             Workbook book = NewWorkbook();
             book.Worksheets.Add(After: Sheet(book, 1));
             AssertRecorded(Run(2071, 1), 0, "0");
+            AssertRecorded(Run(2171, 1), 0, "0");
 
             StateHolder.ChartType = 10001;
             AssertRecorded(Run(2046, 1), 29, "58");
