@@ -25,78 +25,78 @@ namespace Validation
                         // H hold the matching totals. That gives up to 18 points in the first two
                         // branches. Each row is checked on its own, so one wrong label does not
                         // cost any other point.
-                        if (worksheet.Cells[3,2].Value.ToString() == StringTable.Decode(346823))
+                        if (Convert.ToString((object)worksheet.Cells[3,2].Value) == StringTable.Decode(346823))
                         {
                             score++;
                         }
-                        if (worksheet.Cells[4,2].Value.ToString() == StringTable.Decode(346864))
+                        if (Convert.ToString((object)worksheet.Cells[4,2].Value) == StringTable.Decode(346864))
                         {
                             score++;
                         }
-                        if (worksheet.Cells[5,2].Value.ToString() == StringTable.Decode(346893))
+                        if (Convert.ToString((object)worksheet.Cells[5,2].Value) == StringTable.Decode(346893))
                         {
                             score++;
                         }
-                        if (worksheet.Cells[6,2].Value.ToString() == StringTable.Decode(346904))
+                        if (Convert.ToString((object)worksheet.Cells[6,2].Value) == StringTable.Decode(346904))
                         {
                             score++;
                         }
-                        if (worksheet.Cells[7,2].Value.ToString() == StringTable.Decode(346919))
+                        if (Convert.ToString((object)worksheet.Cells[7,2].Value) == StringTable.Decode(346919))
                         {
                             score++;
                         }
-                        if (worksheet.Cells[8,2].Value.ToString() == StringTable.Decode(346930))
+                        if (Convert.ToString((object)worksheet.Cells[8,2].Value) == StringTable.Decode(346930))
                         {
                             score++;
                         }
-                        if (worksheet.Cells[9,2].Value.ToString() == StringTable.Decode(346949))
+                        if (Convert.ToString((object)worksheet.Cells[9,2].Value) == StringTable.Decode(346949))
                         {
                             score++;
                         }
-                        if (worksheet.Cells[10,2].Value.ToString() == StringTable.Decode(346964))
+                        if (Convert.ToString((object)worksheet.Cells[10,2].Value) == StringTable.Decode(346964))
                         {
                             score++;
                         }
-                        if (worksheet.Cells[11,2].Value.ToString() == StringTable.Decode(346975))
+                        if (Convert.ToString((object)worksheet.Cells[11,2].Value) == StringTable.Decode(346975))
                         {
                             score++;
                         }
                         // Each total in column H counts when it lies within 0.1 of the expected
                         // figure. For example, 9770.45 in H3 passes and 9770.6 does not. The
                         // amounts go from largest in row 3 down to smallest in row 11.
-                        if (Math.Abs((double)worksheet.Cells[3,8].Value2 - 9770.4) < 0.1)
+                        if (Math.Abs((double)(worksheet.Cells[3,8].Value2 ?? 0.0) - 9770.4) < 0.1)
                         {
                             score++;
                         }
-                        if (Math.Abs((double)worksheet.Cells[4,8].Value2 - 4138.26) < 0.1)
+                        if (Math.Abs((double)(worksheet.Cells[4,8].Value2 ?? 0.0) - 4138.26) < 0.1)
                         {
                             score++;
                         }
-                        if (Math.Abs((double)worksheet.Cells[5,8].Value2 - 2891.0) < 0.1)
+                        if (Math.Abs((double)(worksheet.Cells[5,8].Value2 ?? 0.0) - 2891.0) < 0.1)
                         {
                             score++;
                         }
-                        if (Math.Abs((double)worksheet.Cells[6,8].Value2 - 2725.8) < 0.1)
+                        if (Math.Abs((double)(worksheet.Cells[6,8].Value2 ?? 0.0) - 2725.8) < 0.1)
                         {
                             score++;
                         }
-                        if (Math.Abs((double)worksheet.Cells[7,8].Value2 - 2676.24) < 0.1)
+                        if (Math.Abs((double)(worksheet.Cells[7,8].Value2 ?? 0.0) - 2676.24) < 0.1)
                         {
                             score++;
                         }
-                        if (Math.Abs((double)worksheet.Cells[8,8].Value2 - 1416.0) < 0.1)
+                        if (Math.Abs((double)(worksheet.Cells[8,8].Value2 ?? 0.0) - 1416.0) < 0.1)
                         {
                             score++;
                         }
-                        if (Math.Abs((double)worksheet.Cells[9,8].Value2 - 737.5) < 0.1)
+                        if (Math.Abs((double)(worksheet.Cells[9,8].Value2 ?? 0.0) - 737.5) < 0.1)
                         {
                             score++;
                         }
-                        if (Math.Abs((double)worksheet.Cells[10,8].Value2 - 552.24) < 0.1)
+                        if (Math.Abs((double)(worksheet.Cells[10,8].Value2 ?? 0.0) - 552.24) < 0.1)
                         {
                             score++;
                         }
-                        if (Math.Abs((double)worksheet.Cells[11,8].Value2 - 297.36) < 0.1)
+                        if (Math.Abs((double)(worksheet.Cells[11,8].Value2 ?? 0.0) - 297.36) < 0.1)
                         {
                             score++;
                         }
@@ -108,75 +108,75 @@ namespace Validation
                             // This branch uses its own label texts for the second AccessVersion
                             // value. Some entries, such as the ones for rows 7 and 10, are the
                             // same as in the first branch.
-                            if (worksheet.Cells[3,2].Value.ToString() == StringTable.Decode(347000))
+                            if (Convert.ToString((object)worksheet.Cells[3,2].Value) == StringTable.Decode(347000))
                             {
                                 score++;
                             }
-                            if (worksheet.Cells[4,2].Value.ToString() == StringTable.Decode(347021))
+                            if (Convert.ToString((object)worksheet.Cells[4,2].Value) == StringTable.Decode(347021))
                             {
                                 score++;
                             }
-                            if (worksheet.Cells[5,2].Value.ToString() == StringTable.Decode(347042))
+                            if (Convert.ToString((object)worksheet.Cells[5,2].Value) == StringTable.Decode(347042))
                             {
                                 score++;
                             }
-                            if (worksheet.Cells[6,2].Value.ToString() == StringTable.Decode(347057))
+                            if (Convert.ToString((object)worksheet.Cells[6,2].Value) == StringTable.Decode(347057))
                             {
                                 score++;
                             }
-                            if (worksheet.Cells[7,2].Value.ToString() == StringTable.Decode(346919))
+                            if (Convert.ToString((object)worksheet.Cells[7,2].Value) == StringTable.Decode(346919))
                             {
                                 score++;
                             }
-                            if (worksheet.Cells[8,2].Value.ToString() == StringTable.Decode(347076))
+                            if (Convert.ToString((object)worksheet.Cells[8,2].Value) == StringTable.Decode(347076))
                             {
                                 score++;
                             }
-                            if (worksheet.Cells[9,2].Value.ToString() == StringTable.Decode(347101))
+                            if (Convert.ToString((object)worksheet.Cells[9,2].Value) == StringTable.Decode(347101))
                             {
                                 score++;
                             }
-                            if (worksheet.Cells[10,2].Value.ToString() == StringTable.Decode(346964))
+                            if (Convert.ToString((object)worksheet.Cells[10,2].Value) == StringTable.Decode(346964))
                             {
                                 score++;
                             }
-                            if (worksheet.Cells[11,2].Value.ToString() == StringTable.Decode(347110))
+                            if (Convert.ToString((object)worksheet.Cells[11,2].Value) == StringTable.Decode(347110))
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)worksheet.Cells[3,8].Value2 - 9770.4) < 0.1)
+                            if (Math.Abs((double)(worksheet.Cells[3,8].Value2 ?? 0.0) - 9770.4) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)worksheet.Cells[4,8].Value2 - 4138.26) < 0.1)
+                            if (Math.Abs((double)(worksheet.Cells[4,8].Value2 ?? 0.0) - 4138.26) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)worksheet.Cells[5,8].Value2 - 2891.0) < 0.1)
+                            if (Math.Abs((double)(worksheet.Cells[5,8].Value2 ?? 0.0) - 2891.0) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)worksheet.Cells[6,8].Value2 - 2725.8) < 0.1)
+                            if (Math.Abs((double)(worksheet.Cells[6,8].Value2 ?? 0.0) - 2725.8) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)worksheet.Cells[7,8].Value2 - 2676.24) < 0.1)
+                            if (Math.Abs((double)(worksheet.Cells[7,8].Value2 ?? 0.0) - 2676.24) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)worksheet.Cells[8,8].Value2 - 1416.0) < 0.1)
+                            if (Math.Abs((double)(worksheet.Cells[8,8].Value2 ?? 0.0) - 1416.0) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)worksheet.Cells[9,8].Value2 - 737.5) < 0.1)
+                            if (Math.Abs((double)(worksheet.Cells[9,8].Value2 ?? 0.0) - 737.5) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)worksheet.Cells[10,8].Value2 - 552.24) < 0.1)
+                            if (Math.Abs((double)(worksheet.Cells[10,8].Value2 ?? 0.0) - 552.24) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)worksheet.Cells[11,8].Value2 - 297.36) < 0.1)
+                            if (Math.Abs((double)(worksheet.Cells[11,8].Value2 ?? 0.0) - 297.36) < 0.1)
                             {
                                 score++;
                             }
@@ -188,46 +188,46 @@ namespace Validation
                             // same credit as nine matching labels. It replaces any earlier count
                             // rather than adding to it, so this test must stay ahead of the totals
                             // below.
-                            if (Math.Abs((double)worksheet.Cells[3,4].Value2 - 230.0) < 0.1)
+                            if (Math.Abs((double)(worksheet.Cells[3,4].Value2 ?? 0.0) - 230.0) < 0.1)
                             {
                                 score = 9;
                             }
                             // The expected totals here differ from the other two branches, so each
                             // value of AccessVersion has its own answer key. Changing one branch
                             // does not update the others.
-                            if (Math.Abs((double)worksheet.Cells[3,8].Value2 - 8280.0) < 0.1)
+                            if (Math.Abs((double)(worksheet.Cells[3,8].Value2 ?? 0.0) - 8280.0) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)worksheet.Cells[4,8].Value2 - 3507.0) < 0.1)
+                            if (Math.Abs((double)(worksheet.Cells[4,8].Value2 ?? 0.0) - 3507.0) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)worksheet.Cells[5,8].Value2 - 2450.0) < 0.1)
+                            if (Math.Abs((double)(worksheet.Cells[5,8].Value2 ?? 0.0) - 2450.0) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)worksheet.Cells[6,8].Value2 - 2310.0) < 0.1)
+                            if (Math.Abs((double)(worksheet.Cells[6,8].Value2 ?? 0.0) - 2310.0) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)worksheet.Cells[7,8].Value2 - 2268.0) < 0.1)
+                            if (Math.Abs((double)(worksheet.Cells[7,8].Value2 ?? 0.0) - 2268.0) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)worksheet.Cells[8,8].Value2 - 1200.0) < 0.1)
+                            if (Math.Abs((double)(worksheet.Cells[8,8].Value2 ?? 0.0) - 1200.0) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)worksheet.Cells[9,8].Value2 - 1200.0) < 0.1)
+                            if (Math.Abs((double)(worksheet.Cells[9,8].Value2 ?? 0.0) - 1200.0) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)worksheet.Cells[10,8].Value2 - 625.0) < 0.1)
+                            if (Math.Abs((double)(worksheet.Cells[10,8].Value2 ?? 0.0) - 625.0) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)worksheet.Cells[11,8].Value2 - 468.0) < 0.1)
+                            if (Math.Abs((double)(worksheet.Cells[11,8].Value2 ?? 0.0) - 468.0) < 0.1)
                             {
                                 score++;
                             }

@@ -476,8 +476,8 @@ namespace Validation.Tests
         }
 
         // Empty graded cells score as misses: the moved block on either destination (2046), the
-        // fixed layout (2071) and the header and number cells (2171); an ascending list ends at
-        // its first empty cell (2058).
+        // fixed layout (2071), the header and number cells (2171) and the summary table in two
+        // versions (2177); an ascending list ends at its first empty cell (2058).
         [Fact]
         public void EmptyGradedCellsScoreAsMisses()
         {
@@ -485,6 +485,9 @@ namespace Validation.Tests
             book.Worksheets.Add(After: Sheet(book, 1));
             AssertRecorded(Run(2071, 1), 0, "0");
             AssertRecorded(Run(2171, 1), 0, "0");
+            AssertRecorded(Run(2177, 1), 0, "0");
+            StateHolder.AccessVersion = Decoded(2416);
+            AssertRecorded(Run(2177, 1), 0, "0");
 
             StateHolder.ChartType = 10001;
             AssertRecorded(Run(2046, 1), 29, "58");
