@@ -240,7 +240,7 @@ namespace Validation
                             }
 
                             // The pie chart is checked only when a second chart exists; a missing
-                            // second chart records no failure for 2307 or 2309.
+                            // second chart records failure 2307.
                             if (charts.GetUpperBound(0) >= 2)
                             {
                                 if (((_Chart)charts[2]).ChartType == XlChartType.xlPie)
@@ -267,6 +267,10 @@ namespace Validation
                                 {
                                     errors += MaintenanceRunner.FailMessage(2309, false, false, -1);
                                 }
+                            }
+                            else
+                            {
+                                errors += MaintenanceRunner.FailMessage(2307, false, false, -1);
                             }
                         }
                         else
