@@ -266,7 +266,7 @@ namespace Validation
                         range = (Microsoft.Office.Interop.Excel.Range)worksheet.Cells[row + 2,1];
                         if (StateHolder.AccessVersion == StringTable.Decode(1986))
                         {
-                            if (range.Value.ToString() == StringTable.Decode(347127) + row.ToString())
+                            if (Convert.ToString((object)range.Value) == StringTable.Decode(347127) + row.ToString())
                             {
                                 score++;
                                 // The continue stops a cell that matched the version-specific
@@ -277,7 +277,7 @@ namespace Validation
                         }
                         if (StateHolder.AccessVersion == StringTable.Decode(17179))
                         {
-                            if (range.Value.ToString() == StringTable.Decode(347134) + row.ToString())
+                            if (Convert.ToString((object)range.Value) == StringTable.Decode(347134) + row.ToString())
                             {
                                 score++;
                                 continue;
@@ -286,7 +286,7 @@ namespace Validation
                         // The general prefix is tried for every version, including the two handled
                         // above, so a cell that uses it still scores. The highest possible score
                         // is 108.
-                        if (range.Value.ToString() == StringTable.Decode(347141) + row.ToString())
+                        if (Convert.ToString((object)range.Value) == StringTable.Decode(347141) + row.ToString())
                         {
                             score++;
                         }

@@ -476,8 +476,9 @@ namespace Validation.Tests
         }
 
         // Empty graded cells score as misses: the moved block on either destination (2046), the
-        // fixed layout (2071), the header and number cells (2171) and the summary table in two
-        // versions (2177); an ascending list ends at its first empty cell (2058).
+        // fixed layout (2071), the header and number cells (2171), the summary table in two
+        // versions (2177) and the numbered list (2178); an ascending list ends at its first empty
+        // cell (2058).
         [Fact]
         public void EmptyGradedCellsScoreAsMisses()
         {
@@ -488,6 +489,7 @@ namespace Validation.Tests
             AssertRecorded(Run(2177, 1), 0, "0");
             StateHolder.AccessVersion = Decoded(2416);
             AssertRecorded(Run(2177, 1), 0, "0");
+            AssertRecorded(Run(2178, 1), 0, "0");
 
             StateHolder.ChartType = 10001;
             AssertRecorded(Run(2046, 1), 29, "58");
