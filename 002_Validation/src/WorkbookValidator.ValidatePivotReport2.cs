@@ -149,17 +149,17 @@ namespace Validation
                         // same.
                         if (ExtendedCheckOne || ExtendedCheckTwo || ExtendedCheckThree || ExtendedCheckFour)
                         {
-                            // A null cell value makes ToString throw here, so an empty header cell
-                            // is not treated as a simple mismatch.
-                            headersMatch = ((object)sheet.get_Range(StringTable.Decode(404262), System.Type.Missing).get_Value(System.Type.Missing)).ToString() == StringTable.Decode(407004)
-                                && ((object)sheet.get_Range(StringTable.Decode(406013), System.Type.Missing).get_Value(System.Type.Missing)).ToString() == StringTable.Decode(407021)
-                                && ((object)sheet.get_Range(StringTable.Decode(406028), System.Type.Missing).get_Value(System.Type.Missing)).ToString() == StringTable.Decode(407034);
+                            // A null cell value reads as "", so an empty header cell is a simple
+                            // mismatch.
+                            headersMatch = Convert.ToString((object)sheet.get_Range(StringTable.Decode(404262), System.Type.Missing).get_Value(System.Type.Missing)) == StringTable.Decode(407004)
+                                && Convert.ToString((object)sheet.get_Range(StringTable.Decode(406013), System.Type.Missing).get_Value(System.Type.Missing)) == StringTable.Decode(407021)
+                                && Convert.ToString((object)sheet.get_Range(StringTable.Decode(406028), System.Type.Missing).get_Value(System.Type.Missing)) == StringTable.Decode(407034);
                         }
                         else
                         {
-                            headersMatch = ((object)sheet.get_Range(StringTable.Decode(406013), System.Type.Missing).get_Value(System.Type.Missing)).ToString() == StringTable.Decode(407004)
-                                && ((object)sheet.get_Range(StringTable.Decode(406028), System.Type.Missing).get_Value(System.Type.Missing)).ToString() == StringTable.Decode(407021)
-                                && ((object)sheet.get_Range(StringTable.Decode(406018), System.Type.Missing).get_Value(System.Type.Missing)).ToString() == StringTable.Decode(407034);
+                            headersMatch = Convert.ToString((object)sheet.get_Range(StringTable.Decode(406013), System.Type.Missing).get_Value(System.Type.Missing)) == StringTable.Decode(407004)
+                                && Convert.ToString((object)sheet.get_Range(StringTable.Decode(406028), System.Type.Missing).get_Value(System.Type.Missing)) == StringTable.Decode(407021)
+                                && Convert.ToString((object)sheet.get_Range(StringTable.Decode(406018), System.Type.Missing).get_Value(System.Type.Missing)) == StringTable.Decode(407034);
                         }
                         if (headersMatch)
                         {
