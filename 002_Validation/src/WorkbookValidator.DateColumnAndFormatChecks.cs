@@ -16,9 +16,9 @@ namespace Validation {
                     (row <= 184); row = (row + 1)) {
                         // The cell's date minus 1 January 2004 gives a day count that must equal
                         // row * 2 - 2 (read back from its text), so row 1 must hold 1 January 2004
-                        // and row 3 5 January 2004; the cast throws if the cell is empty or holds
-                        // no date.
-                        if ((((System.DateTime)((ExcelHost.ActiveWorkbook.Sheets[1] as Microsoft.Office.Interop.Excel.Worksheet).Cells[row, 1] as Microsoft.Office.Interop.Excel.Range).get_Value(System.Type.Missing)) - baseDate).Days == MaintenanceRunner.ToInt((row * 2 - 2).ToString())) {
+                        // and row 3 5 January 2004; a cell that is empty or holds no date is a
+                        // miss.
+                        if (((((ExcelHost.ActiveWorkbook.Sheets[1] as Microsoft.Office.Interop.Excel.Worksheet).Cells[row, 1] as Microsoft.Office.Interop.Excel.Range).get_Value(System.Type.Missing) as System.DateTime?) - baseDate)?.Days == MaintenanceRunner.ToInt((row * 2 - 2).ToString())) {
                             score = (score + 1);
                         }
                     }

@@ -477,8 +477,8 @@ namespace Validation.Tests
 
         // Empty graded cells score as misses: the moved block on either destination (2046), the
         // fixed layout (2071), the header and number cells (2171), the summary table in two
-        // versions (2177) and the numbered list (2178); an ascending list ends at its first empty
-        // cell (2058).
+        // versions (2177), the numbered list (2178) and the date column (2056); an ascending list
+        // ends at its first empty cell (2058).
         [Fact]
         public void EmptyGradedCellsScoreAsMisses()
         {
@@ -503,6 +503,7 @@ namespace Validation.Tests
                 Sheet(book, 1).Cells[row, 1] = row;
             }
             AssertRecorded(Run(2058, 1), 1, "3");
+            AssertRecorded(Run(2056, 1), 16, "32");
         }
 
         // The chart whose fill is graded is the one on sheet 2, also while sheet 1 is active.
