@@ -65,8 +65,8 @@ namespace Validation
                         PivotTable pivot = (PivotTable)sheet.PivotTables(1);
 
                         // The page field name is compared with case taken into account, unlike the
-                        // other field checks.
-                        if (pivot.PageRange.PivotField.Name.ToString() == StringTable.Decode(367308))
+                        // other field checks; a pivot without a page field has no page range.
+                        if (pivot.PageRange?.PivotField.Name.ToString() == StringTable.Decode(367308))
                         {
                             MaintenanceRunner.MarkPassed(2297, true, false);
                             score++;

@@ -516,10 +516,10 @@ namespace Validation.Tests
             AssertRecorded(Run(2020, 1), 0, "0");
         }
 
-        // Empty header cells of the pivot sheet are a failed step, not the end of the check: in
-        // batch mode the partial count (the pivot's point) comes back.
+        // A pivot without a page field and empty header cells of the pivot sheet are failed steps,
+        // not the end of the check: in batch mode the partial count (the pivot's point) comes back.
         [Fact]
-        public void PivotReportWithEmptyHeaderCells()
+        public void PivotReportMissingPartsFailTheirSteps()
         {
             string folder = DatabaseFolder(406955);
             Workbook book = NewWorkbook();
@@ -528,10 +528,7 @@ namespace Validation.Tests
             data.Cells[1, 1] = Decoded(1);
             data.Cells[1, 2] = Decoded(2);
             Worksheet report = (Worksheet)book.Worksheets.Add(After: data);
-            PivotTable pivot = book.PivotCaches().Create(XlPivotTableSourceType.xlDatabase, data.Name + "!R1C1:R2C2")
-                .CreatePivotTable(report.get_Range("A3"));
-            pivot.PageRange = report.get_Range("A1");
-            ((PivotField)pivot.PivotFields(Decoded(1))).LabelRange = pivot.PageRange;
+            book.PivotCaches().Create(XlPivotTableSourceType.xlDatabase, data.Name + "!R1C1:R2C2").CreatePivotTable(report.get_Range("A3"));
             book.SaveAs(folder + Decoded(406955));
             StateHolder.IsBatch = true;
             try
