@@ -252,13 +252,17 @@ namespace Validation
             return site.Target(site, target);
         }
 
-        /// <summary>Sorts the objects by the named property, in ascending or, with descending, falling order.</summary>
+        /// <summary>
+        /// Sorts the objects by the named property, in ascending or, with descending, falling order,
+        /// in place, so the array keeps its element type; an empty slot (slot zero of an array used
+        /// from 1) sorts as the lowest.
+        /// </summary>
         public static void SortByProperty(ref object[] items, string property, bool descending)
         {
             IEnumerable<object> sorted = descending
-                ? items.OrderByDescending(item => GetProperty(item, property))
-                : items.OrderBy(item => GetProperty(item, property));
-            items = sorted.ToArray();
+                ? items.OrderByDescending(item => item == null ? null : GetProperty(item, property))
+                : items.OrderBy(item => item == null ? null : GetProperty(item, property));
+            Array.Copy(sorted.ToArray(), items, items.Length);
         }
 
         // ---- Steps and failure messages ----------------------------------------------------

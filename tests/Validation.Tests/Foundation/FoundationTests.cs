@@ -64,6 +64,15 @@ namespace Validation.Tests
             Assert.Equal("one\r\ntwo", MaintenanceRunner.CleanText("one\u000btwo", true));
         }
 
+        // An array used from 1 keeps its empty slot zero and its element type when sorted.
+        [Fact]
+        public void SortByPropertyKeepsSlotZeroAndTheArrayType()
+        {
+            object[] items = new string[] { null, "ccc", "a", "bb" };
+            MaintenanceRunner.SortByProperty(ref items, "Length", false);
+            Assert.Equal(new[] { null, "a", "bb", "ccc" }, (string[])items);
+        }
+
         [Fact]
         public void FailedStepsMakeTheFeedbackAndClearTheirFlags()
         {
