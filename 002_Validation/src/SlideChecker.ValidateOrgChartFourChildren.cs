@@ -87,8 +87,8 @@ namespace Validation {
                     {
                       // The top box text is lowercased and the decoded separator is removed before
                       // comparing, so case and that separator do not matter; the two text lines
-                      // must still be joined by the platform newline. Three accepted texts are
-                      // tried in turn.
+                      // must still be two: PowerPoint ends a paragraph with "\r" and a line break
+                      // with "\v", which is taken as "\r". Three accepted texts are tried in turn.
                       if (MaintenanceRunner.
                           Replace(((_Slide) ((
                                 _Presentation)
@@ -96,10 +96,10 @@ namespace Validation {
                              ActivePresentation).Slides[1])
                           .Shapes[2]
                           .Diagram.Nodes[1].TextShape.TextFrame.TextRange.Text.
-                          ToString().ToLower(),
+                          ToString().ToLower().Replace("\v", "\r"),
                         StringTable.Decode(
                           20656), "", 1,
-                        -1, 1) == (StringTable.Decode(1170860) + Environment.NewLine + StringTable.Decode(1170899)).ToLower() ||
+                        -1, 1) == (StringTable.Decode(1170860) + "\r" + StringTable.Decode(1170899)).ToLower() ||
                           (MaintenanceRunner.
                            Replace(((_Slide) ((
                                  _Presentation)
@@ -108,22 +108,22 @@ namespace Validation {
                            .Shapes[2]
                            .Diagram.Nodes[1].TextShape.TextFrame.TextRange.Text
                            .
-                           ToString().ToLower(),
+                           ToString().ToLower().Replace("\v", "\r"),
                          StringTable.Decode(
                            20656), "", 1, -1,
                          1) ==
-                          (StringTable.Decode(658847) + Environment.NewLine + StringTable.Decode(1170916))
+                          (StringTable.Decode(658847) + "\r" + StringTable.Decode(1170916))
                           .ToLower() ||
                           ((_Slide) ((_Presentation)
                            SlideColorizer.
                             ActivePresentation).Slides[1])
                           .Shapes[2]
                           .Diagram.Nodes[1].TextShape.TextFrame.TextRange.Text.
-                          ToLower()
+                          ToLower().Replace("\v", "\r")
                           .Replace(StringTable.Decode(
                                20656), "") ==
                           (StringTable.Decode(
-                            660793) + Environment.NewLine + StringTable.Decode(1170935)).ToLower()))
+                            660793) + "\r" + StringTable.Decode(1170935)).ToLower()))
                       {
                         // Node 1 must own all four others and nodes 2 to 5 must have no children,
                         // giving one level under the top box.
