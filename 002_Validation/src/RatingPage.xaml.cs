@@ -111,7 +111,12 @@ namespace Validation
                     }
                 }
 
-                UrlMkSetSessionOption(URLMON_OPTION_USERAGENT, currentColorScheme, currentColorScheme.Length, 0);
+                // No code for the accent or the mode (the table holds accent colours only): the
+                // session keeps its user agent rather than getting an empty one.
+                if (currentColorScheme.Length > 0)
+                {
+                    UrlMkSetSessionOption(URLMON_OPTION_USERAGENT, currentColorScheme, currentColorScheme.Length, 0);
+                }
             }
             catch
             {
