@@ -63,40 +63,41 @@ namespace Validation
                         }
                         // Each total in column H counts when it lies within 0.1 of the expected
                         // figure. For example, 9770.45 in H3 passes and 9770.6 does not. The
-                        // amounts go from largest in row 3 down to smallest in row 11.
-                        if (Math.Abs((double)(worksheet.Cells[3,8].Value2 ?? 0.0) - 9770.4) < 0.1)
+                        // amounts go from largest in row 3 down to smallest in row 11. A cell
+                        // without a number (empty or text) reads as 0 and misses.
+                        if (Math.Abs((worksheet.Cells[3,8].Value2 as double? ?? 0.0) - 9770.4) < 0.1)
                         {
                             score++;
                         }
-                        if (Math.Abs((double)(worksheet.Cells[4,8].Value2 ?? 0.0) - 4138.26) < 0.1)
+                        if (Math.Abs((worksheet.Cells[4,8].Value2 as double? ?? 0.0) - 4138.26) < 0.1)
                         {
                             score++;
                         }
-                        if (Math.Abs((double)(worksheet.Cells[5,8].Value2 ?? 0.0) - 2891.0) < 0.1)
+                        if (Math.Abs((worksheet.Cells[5,8].Value2 as double? ?? 0.0) - 2891.0) < 0.1)
                         {
                             score++;
                         }
-                        if (Math.Abs((double)(worksheet.Cells[6,8].Value2 ?? 0.0) - 2725.8) < 0.1)
+                        if (Math.Abs((worksheet.Cells[6,8].Value2 as double? ?? 0.0) - 2725.8) < 0.1)
                         {
                             score++;
                         }
-                        if (Math.Abs((double)(worksheet.Cells[7,8].Value2 ?? 0.0) - 2676.24) < 0.1)
+                        if (Math.Abs((worksheet.Cells[7,8].Value2 as double? ?? 0.0) - 2676.24) < 0.1)
                         {
                             score++;
                         }
-                        if (Math.Abs((double)(worksheet.Cells[8,8].Value2 ?? 0.0) - 1416.0) < 0.1)
+                        if (Math.Abs((worksheet.Cells[8,8].Value2 as double? ?? 0.0) - 1416.0) < 0.1)
                         {
                             score++;
                         }
-                        if (Math.Abs((double)(worksheet.Cells[9,8].Value2 ?? 0.0) - 737.5) < 0.1)
+                        if (Math.Abs((worksheet.Cells[9,8].Value2 as double? ?? 0.0) - 737.5) < 0.1)
                         {
                             score++;
                         }
-                        if (Math.Abs((double)(worksheet.Cells[10,8].Value2 ?? 0.0) - 552.24) < 0.1)
+                        if (Math.Abs((worksheet.Cells[10,8].Value2 as double? ?? 0.0) - 552.24) < 0.1)
                         {
                             score++;
                         }
-                        if (Math.Abs((double)(worksheet.Cells[11,8].Value2 ?? 0.0) - 297.36) < 0.1)
+                        if (Math.Abs((worksheet.Cells[11,8].Value2 as double? ?? 0.0) - 297.36) < 0.1)
                         {
                             score++;
                         }
@@ -144,39 +145,39 @@ namespace Validation
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)(worksheet.Cells[3,8].Value2 ?? 0.0) - 9770.4) < 0.1)
+                            if (Math.Abs((worksheet.Cells[3,8].Value2 as double? ?? 0.0) - 9770.4) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)(worksheet.Cells[4,8].Value2 ?? 0.0) - 4138.26) < 0.1)
+                            if (Math.Abs((worksheet.Cells[4,8].Value2 as double? ?? 0.0) - 4138.26) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)(worksheet.Cells[5,8].Value2 ?? 0.0) - 2891.0) < 0.1)
+                            if (Math.Abs((worksheet.Cells[5,8].Value2 as double? ?? 0.0) - 2891.0) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)(worksheet.Cells[6,8].Value2 ?? 0.0) - 2725.8) < 0.1)
+                            if (Math.Abs((worksheet.Cells[6,8].Value2 as double? ?? 0.0) - 2725.8) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)(worksheet.Cells[7,8].Value2 ?? 0.0) - 2676.24) < 0.1)
+                            if (Math.Abs((worksheet.Cells[7,8].Value2 as double? ?? 0.0) - 2676.24) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)(worksheet.Cells[8,8].Value2 ?? 0.0) - 1416.0) < 0.1)
+                            if (Math.Abs((worksheet.Cells[8,8].Value2 as double? ?? 0.0) - 1416.0) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)(worksheet.Cells[9,8].Value2 ?? 0.0) - 737.5) < 0.1)
+                            if (Math.Abs((worksheet.Cells[9,8].Value2 as double? ?? 0.0) - 737.5) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)(worksheet.Cells[10,8].Value2 ?? 0.0) - 552.24) < 0.1)
+                            if (Math.Abs((worksheet.Cells[10,8].Value2 as double? ?? 0.0) - 552.24) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)(worksheet.Cells[11,8].Value2 ?? 0.0) - 297.36) < 0.1)
+                            if (Math.Abs((worksheet.Cells[11,8].Value2 as double? ?? 0.0) - 297.36) < 0.1)
                             {
                                 score++;
                             }
@@ -188,46 +189,46 @@ namespace Validation
                             // same credit as nine matching labels. It replaces any earlier count
                             // rather than adding to it, so this test must stay ahead of the totals
                             // below.
-                            if (Math.Abs((double)(worksheet.Cells[3,4].Value2 ?? 0.0) - 230.0) < 0.1)
+                            if (Math.Abs((worksheet.Cells[3,4].Value2 as double? ?? 0.0) - 230.0) < 0.1)
                             {
                                 score = 9;
                             }
                             // The expected totals here differ from the other two branches, so each
                             // value of AccessVersion has its own answer key. Changing one branch
                             // does not update the others.
-                            if (Math.Abs((double)(worksheet.Cells[3,8].Value2 ?? 0.0) - 8280.0) < 0.1)
+                            if (Math.Abs((worksheet.Cells[3,8].Value2 as double? ?? 0.0) - 8280.0) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)(worksheet.Cells[4,8].Value2 ?? 0.0) - 3507.0) < 0.1)
+                            if (Math.Abs((worksheet.Cells[4,8].Value2 as double? ?? 0.0) - 3507.0) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)(worksheet.Cells[5,8].Value2 ?? 0.0) - 2450.0) < 0.1)
+                            if (Math.Abs((worksheet.Cells[5,8].Value2 as double? ?? 0.0) - 2450.0) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)(worksheet.Cells[6,8].Value2 ?? 0.0) - 2310.0) < 0.1)
+                            if (Math.Abs((worksheet.Cells[6,8].Value2 as double? ?? 0.0) - 2310.0) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)(worksheet.Cells[7,8].Value2 ?? 0.0) - 2268.0) < 0.1)
+                            if (Math.Abs((worksheet.Cells[7,8].Value2 as double? ?? 0.0) - 2268.0) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)(worksheet.Cells[8,8].Value2 ?? 0.0) - 1200.0) < 0.1)
+                            if (Math.Abs((worksheet.Cells[8,8].Value2 as double? ?? 0.0) - 1200.0) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)(worksheet.Cells[9,8].Value2 ?? 0.0) - 1200.0) < 0.1)
+                            if (Math.Abs((worksheet.Cells[9,8].Value2 as double? ?? 0.0) - 1200.0) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)(worksheet.Cells[10,8].Value2 ?? 0.0) - 625.0) < 0.1)
+                            if (Math.Abs((worksheet.Cells[10,8].Value2 as double? ?? 0.0) - 625.0) < 0.1)
                             {
                                 score++;
                             }
-                            if (Math.Abs((double)(worksheet.Cells[11,8].Value2 ?? 0.0) - 468.0) < 0.1)
+                            if (Math.Abs((worksheet.Cells[11,8].Value2 as double? ?? 0.0) - 468.0) < 0.1)
                             {
                                 score++;
                             }

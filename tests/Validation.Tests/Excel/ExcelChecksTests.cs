@@ -814,5 +814,18 @@ namespace Validation.Tests
             NewWorkbook();
             AssertRecorded(Run(2409, 1), 9, "36");
         }
+
+        // A total in column H, or D3, holding text is a miss; the right total in H4 still scores.
+        [Fact]
+        public void TextInSummaryTotalsIsAMiss()
+        {
+            Worksheet sheet = Sheet(NewWorkbook(), 1);
+            sheet.Cells[3, 8] = Decoded(1);
+            sheet.Cells[4, 8] = 4138.26;
+            sheet.Cells[3, 4] = Decoded(1);
+            AssertRecorded(Run(2177, 1), 1, "2");
+            StateHolder.AccessVersion = Decoded(2416);
+            AssertRecorded(Run(2177, 1), 0, "0");
+        }
     }
 }
