@@ -331,14 +331,15 @@ namespace Validation
                         if (ExtendedCheckOne || ExtendedCheckTwo || ExtendedCheckThree || ExtendedCheckFour)
                         {
                             // Cells 3 and 4 must both contain a given substring in their formulas
-                            // and show given values, while cells 1 and 2 must hold given values.
-                            // The extended and plain branches test the same conditions.
+                            // and show given values, while cells 1 and 2 must hold given values
+                            // (an empty one reads as "", a mismatch). The extended and plain
+                            // branches test the same conditions.
                             if (MaintenanceRunner.InStr(1, ((object)sheet.get_Range(cells[3], System.Type.Missing).Formula).ToString(), StringTable.Decode(407244), 1) > 0
                                 && MaintenanceRunner.InStr(1, ((object)sheet.get_Range(cells[4], System.Type.Missing).Formula).ToString(), StringTable.Decode(407244), 1) > 0
                                 && ((object)sheet.get_Range(cells[3], System.Type.Missing).get_Value(System.Type.Missing)).ToString() == StringTable.Decode(26160)
                                 && ((object)sheet.get_Range(cells[4], System.Type.Missing).get_Value(System.Type.Missing)).ToString() == StringTable.Decode(407255)
-                                && ((object)sheet.get_Range(cells[1], System.Type.Missing).get_Value(System.Type.Missing)).ToString() == StringTable.Decode(405965)
-                                && ((object)sheet.get_Range(cells[2], System.Type.Missing).get_Value(System.Type.Missing)).ToString() == StringTable.Decode(407262))
+                                && Convert.ToString((object)sheet.get_Range(cells[1], System.Type.Missing).get_Value(System.Type.Missing)) == StringTable.Decode(405965)
+                                && Convert.ToString((object)sheet.get_Range(cells[2], System.Type.Missing).get_Value(System.Type.Missing)) == StringTable.Decode(407262))
                             {
                                 matched = true;
                             }
@@ -347,8 +348,8 @@ namespace Validation
                             && MaintenanceRunner.InStr(1, ((object)sheet.get_Range(cells[4], System.Type.Missing).Formula).ToString(), StringTable.Decode(407244), 1) > 0
                             && ((object)sheet.get_Range(cells[3], System.Type.Missing).get_Value(System.Type.Missing)).ToString() == StringTable.Decode(26160)
                             && ((object)sheet.get_Range(cells[4], System.Type.Missing).get_Value(System.Type.Missing)).ToString() == StringTable.Decode(407255)
-                            && ((object)sheet.get_Range(cells[1], System.Type.Missing).get_Value(System.Type.Missing)).ToString() == StringTable.Decode(405965)
-                            && ((object)sheet.get_Range(cells[2], System.Type.Missing).get_Value(System.Type.Missing)).ToString() == StringTable.Decode(407262))
+                            && Convert.ToString((object)sheet.get_Range(cells[1], System.Type.Missing).get_Value(System.Type.Missing)) == StringTable.Decode(405965)
+                            && Convert.ToString((object)sheet.get_Range(cells[2], System.Type.Missing).get_Value(System.Type.Missing)) == StringTable.Decode(407262))
                         {
                             matched = true;
                         }
