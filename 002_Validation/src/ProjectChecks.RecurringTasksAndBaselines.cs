@@ -40,9 +40,8 @@ namespace Validation {
                     // The field is matched by its enum name, so any entry reported as pjTaskCPI
                     // fails the question.
                     if (name.ToString() == "pjTaskCPI") {
-                        // This returns 0 straight away, so Report is never called for this
-                        // question when CPI is present.
-                        return 0;
+                        // CPI present fails the question at once, and the fail is reported.
+                        return ResultReporter.Report(question, score, (score + 80).ToString()) ? 1 : 0;
                     }
                 }
                 // The score is raised only when the table has exactly 10 fields and none of them is

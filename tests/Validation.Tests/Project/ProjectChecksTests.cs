@@ -309,8 +309,9 @@ namespace Validation.Tests
             }
             AssertRecorded(Run(15554, 1), 1, "81");
 
+            // The CPI column fails the question, and the fail is recorded.
             fields[10].Field = PjField.pjTaskCPI;
-            Assert.False(Run(15554, 0).IsCompleted);
+            AssertRecorded(Run(15554, 1), 0, "80");
         }
 
         [Fact]
