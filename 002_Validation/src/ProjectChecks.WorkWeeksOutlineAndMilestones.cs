@@ -96,8 +96,8 @@ namespace Validation
 
         /// <summary>
         /// Needs exactly four working weekdays, otherwise it returns 0 without reporting anything.
-        /// Each non-working weekday whose Name equals the expected text adds one, so the reported
-        /// code is 83 plus that count.
+        /// A calendar exception with the expected name gives one point, so the reported code is
+        /// 84 on a pass and 83 on a fail.
         /// </summary>
         public static int CheckWeekdayExceptionsAndWorkingCount(int questionId)
         {
@@ -120,8 +120,9 @@ namespace Validation
             {
                 if (!item.Working)
                 {
-                    // This compares the weekday's own Name, not the name of any exception.
-                    if (item.Name == calendarTestNames[StateHolder.AccessVersion])
+                    // A weekday's own Name is the day's name, so the expected text is looked for
+                    // among the calendar's exceptions; it gives the point once.
+                    if (score == 0 && calendar.Exceptions.Cast<Microsoft.Office.Interop.MSProject.Exception>().Any(exception => exception.Name == calendarTestNames[StateHolder.AccessVersion]))
                     {
                         score++;
                     }

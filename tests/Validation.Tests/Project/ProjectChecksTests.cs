@@ -82,6 +82,22 @@ namespace Validation.Tests
         }
 
         [Fact]
+        public void FourDayWeekWithNamedException()
+        {
+            Project project = NewProject();
+            StateHolder.AccessVersion = "en";
+            for (int day = 2; day <= 5; day++)
+            {
+                project.Calendar.WeekDays[day].Working = true;
+            }
+            project.Calendar.Exceptions.Add(new DateTime(2021, 5, 7), new DateTime(2021, 5, 7), "Vendor Holiday");
+            AssertRecorded(Run(15523, 1), 1, "84");
+
+            project.Calendar.Exceptions[1].Name = StringTable.Decode(1);
+            AssertRecorded(Run(15523, 1), 0, "83");
+        }
+
+        [Fact]
         public void TasksAllAutoScheduled()
         {
             Project project = NewProject();
