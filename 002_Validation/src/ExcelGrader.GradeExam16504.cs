@@ -877,12 +877,15 @@ namespace Validation
                         // workbooks when one's path contains the expected name, and otherwise it
                         // is opened from the database folder. Its first worksheet holds the chart
                         // graded in task 2.
-                        foreach (Microsoft.Office.Interop.Excel.Workbook checkWB in workbooks)
+                        if ((workbooks != null))
                         {
-                            if (checkWB.FullName.Contains((dataDict[StateHolder.AccessVersion][0].ToString() + StringTable.Decode(738596))))
+                            foreach (Microsoft.Office.Interop.Excel.Workbook checkWB in workbooks)
                             {
-                                wbSaved = checkWB;
-                                break;
+                                if (checkWB.FullName.Contains((dataDict[StateHolder.AccessVersion][0].ToString() + StringTable.Decode(738596))))
+                                {
+                                    wbSaved = checkWB;
+                                    break;
+                                }
                             }
                         }
                         if ((wbSaved == null))
