@@ -170,12 +170,12 @@ namespace Validation
                             var fields = table.Fields;
                             var field = fields[settings[StateHolder.AccessVersion][1]];
                             // The field must be Required, and the named property must equal the
-                            // exact StringTable value.
+                            // version's settings entry 3.
                             if (field.Required)
                             {
                                 var property = field.Properties[settings[StateHolder.AccessVersion][2]];
                                 var propertyValue = property.Value.ToString();
-                                if (propertyValue == StringTable.Decode(747776))
+                                if (propertyValue == settings[StateHolder.AccessVersion][3].ToString())
                                 {
                                     project.Tasks[1].Grade = 1;
                                 }

@@ -554,6 +554,32 @@ namespace Validation.Tests
             AssertRecorded(Run(2269, 1), 1, "4");
         }
 
+        // Exam 16512, project 1, task 2 under the second Access version: the required field's
+        // property holds that version's value.
+        [Fact]
+        public void RequiredFieldPropertyOfTheSecondAccessVersion()
+        {
+            StateHolder.AccessVersion = Decoded(17179);
+            StateHolder.ResultIndex = 0;
+            DynamicBinder.MOS2016_PROJECT project = new DynamicBinder.MOS2016_PROJECT { Attempted = true };
+            for (int task = 0; task < 5; task++)
+            {
+                project.Tasks.Add(new DynamicBinder.MOS2016_TASK());
+            }
+            DynamicBinder.Entries = new[] { new DynamicBinder.Answer { Id = 16512, Projects = new System.Collections.Generic.List<DynamicBinder.MOS2016_PROJECT> { project } } };
+            Microsoft.Office.Interop.Access.Dao.Field field = new Microsoft.Office.Interop.Access.Dao.Field { Name = Decoded(732285), Required = true };
+            field.Properties.Add(new Microsoft.Office.Interop.Access.Dao.Property { Name = Decoded(47747), Value = Decoded(747936) });
+            Microsoft.Office.Interop.Access.Dao.TableDef table = new Microsoft.Office.Interop.Access.Dao.TableDef { Name = Decoded(115459) };
+            table.Fields.Add(field);
+            Microsoft.Office.Interop.Access.Dao.Database database = new Microsoft.Office.Interop.Access.Dao.Database { Name = Decoded(732057) + "1" };
+            database.TableDefs.Add(table);
+            DynamicCallSites3.Application2 = new Microsoft.Office.Interop.Access.Application();
+            DynamicCallSites3.Application2.Open(database);
+            new ExcelGrader(false).Evaluate(16512, 0, false);
+            DynamicCallSites3.Application2 = null;
+            Assert.Equal(1, project.Tasks[1].Grade);
+        }
+
         // B9's reference to the input cell is compared in A1 notation.
         [Fact]
         public void B9RefersToTheInputCell()
