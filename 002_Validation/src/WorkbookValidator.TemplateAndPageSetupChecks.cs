@@ -52,7 +52,7 @@ if (cell.Borders[XlBordersIndex.xlEdgeBottom].LineStyle.ToString() == ((int) XlL
 if (cell.Borders[XlBordersIndex.xlEdgeRight].LineStyle.ToString() == ((int) XlLineStyle.xlContinuous).ToString())
 {
  score+= 1;}
-if (cell.Interior.Pattern.ToString() == "xlContinuous")
+if (cell.Interior.Pattern.ToString() == ((int) XlPattern.xlPatternSolid).ToString())
 {
  score+= 1;}
 // An empty B10 earns a point; B10 holds the checked borders, so its value must stay blank.

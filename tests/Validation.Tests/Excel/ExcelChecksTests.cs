@@ -580,6 +580,17 @@ namespace Validation.Tests
             Assert.Equal(1, project.Tasks[1].Grade);
         }
 
+        // A solid fill of B10 earns its point, beside the empty B10's.
+        [Fact]
+        public void SolidFillOfB10Scores()
+        {
+            Workbook book = NewWorkbook();
+            ((Range)Sheet(book, 1).Cells[10, 2]).Interior.Pattern = XlPattern.xlPatternSolid;
+            Sheet(book, 1).Cells[11, 2] = 6;
+            Sheet(book, 1).Cells[10, 3] = 6;
+            AssertRecorded(Run(2036, 1), 2, "6");
+        }
+
         // B9's reference to the input cell is compared in A1 notation.
         [Fact]
         public void B9RefersToTheInputCell()
