@@ -59,11 +59,11 @@ if (cell.Interior.Pattern.ToString() == ((int) XlPattern.xlPatternSolid).ToStrin
 if (cell.Value == null)
 {
  score+= 1;}
-// Value.ToString() throws when B11 or C10 is empty; these two reads are outside the try block.
-if (( ((Range) ((Worksheet) ExcelHost.ActiveWorkbook.Sheets[1]).Cells[11,2]).Value).ToString() == "6.")
+// An empty B11 or C10 reads as empty text and earns no point.
+if (Convert.ToString((object) ((Range) ((Worksheet) ExcelHost.ActiveWorkbook.Sheets[1]).Cells[11,2]).Value) == "6.")
 {
  score+= 1;}
-if (( ((Range) ((Worksheet) ExcelHost.ActiveWorkbook.Sheets[1]).Cells[10,3]).Value).ToString() == "6.")
+if (Convert.ToString((object) ((Range) ((Worksheet) ExcelHost.ActiveWorkbook.Sheets[1]).Cells[10,3]).Value) == "6.")
 {
  score+= 1;}
 // Any COM exception while reading the comment is swallowed so a missing comment does not abort

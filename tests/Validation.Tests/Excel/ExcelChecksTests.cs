@@ -580,14 +580,12 @@ namespace Validation.Tests
             Assert.Equal(1, project.Tasks[1].Grade);
         }
 
-        // A solid fill of B10 earns its point, beside the empty B10's.
+        // A solid fill of B10 earns its point, beside the empty B10's; empty B11 and C10 earn none.
         [Fact]
         public void SolidFillOfB10Scores()
         {
             Workbook book = NewWorkbook();
             ((Range)Sheet(book, 1).Cells[10, 2]).Interior.Pattern = XlPattern.xlPatternSolid;
-            Sheet(book, 1).Cells[11, 2] = 6;
-            Sheet(book, 1).Cells[10, 3] = 6;
             AssertRecorded(Run(2036, 1), 2, "6");
         }
 
