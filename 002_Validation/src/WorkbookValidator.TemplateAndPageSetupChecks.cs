@@ -274,9 +274,9 @@ public static int ValidateShapeAnchor(int taskId)
 {
  if (ExcelHost.ActiveWorkbook != null)
 {
- // Shapes.Item(1) throws when the first worksheet has no shape; the address is requested in A1
- // style without absolute markers.
- if (( ((Worksheet) ExcelHost.ActiveWorkbook.Worksheets[1]).Shapes.Item(1).TopLeftCell.get_Address(false, false, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, System.Type.Missing, System.Type.Missing)).ToString() == "A1")
+ // A first worksheet without a shape earns nothing; the address is requested in A1 style without
+ // absolute markers.
+ if (((Worksheet) ExcelHost.ActiveWorkbook.Worksheets[1]).Shapes.Count > 0 && ( ((Worksheet) ExcelHost.ActiveWorkbook.Worksheets[1]).Shapes.Item(1).TopLeftCell.get_Address(false, false, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, System.Type.Missing, System.Type.Missing)).ToString() == "A1")
 {
  detail = ( ((Worksheet) ExcelHost.ActiveWorkbook.Worksheets[1]).Shapes.Item(1).TopLeftCell.get_Address(false, false, Microsoft.Office.Interop.Excel.XlReferenceStyle.xlA1, System.Type.Missing, System.Type.Missing)).ToString();
 score+= 1;}

@@ -589,6 +589,14 @@ namespace Validation.Tests
             AssertRecorded(Run(2036, 1), 2, "6");
         }
 
+        // A first sheet without a shape reports a miss.
+        [Fact]
+        public void ShapeAnchorWithoutAShape()
+        {
+            NewWorkbook();
+            AssertRecorded(Run(2043, 1), 0, "");
+        }
+
         // B9's reference to the input cell is compared in A1 notation.
         [Fact]
         public void B9RefersToTheInputCell()
