@@ -28,269 +28,266 @@ namespace Validation
 				{
 					// This reset repeats the initial value of d and has no effect on the result.
 					d = 0;
-					// Header checks call ToString on the cell's Value, so an empty header cell
-					// (null Value) throws instead of simply not scoring. The comparison is ordinal
-					// and case-sensitive, so the header text must match the decoded string
-					// exactly.
-					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1, 1]).Value).ToString() == StringTable.Decode(394331))
+					// Header checks read the cell's Value as text, so an empty header cell simply
+					// does not score. The comparison is ordinal and case-sensitive, so the header
+					// text must match the decoded string exactly.
+					if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1, 1]).Value) == StringTable.Decode(394331))
 					{
 						d += 1;
 					}
 
-					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1, 2]).Value).ToString() == StringTable.Decode(394608))
+					if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1, 2]).Value) == StringTable.Decode(394608))
 					{
 						d += 1;
 					}
 
-					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1, 3]).Value).ToString() == StringTable.Decode(394318))
+					if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1, 3]).Value) == StringTable.Decode(394318))
 					{
 						d += 1;
 					}
 
-					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1, 4]).Value).ToString() == StringTable.Decode(394621))
+					if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1, 4]).Value) == StringTable.Decode(394621))
 					{
 						d += 1;
 					}
 
-					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1, 5]).Value).ToString() == StringTable.Decode(394305))
+					if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1, 5]).Value) == StringTable.Decode(394305))
 					{
 						d += 1;
 					}
 
 					// The header checks skip columns 6, 7, 9, 10, 12 and 14; only the listed
 					// columns of row 1 are compared.
-					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1, 8]).Value).ToString() == StringTable.Decode(394292))
+					if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1, 8]).Value) == StringTable.Decode(394292))
 					{
 						d += 1;
 					}
 
-					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1, 11]).Value).ToString() == StringTable.Decode(394279))
+					if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1, 11]).Value) == StringTable.Decode(394279))
 					{
 						d += 1;
 					}
 
-					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1, 13]).Value).ToString() == StringTable.Decode(394253))
+					if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1, 13]).Value) == StringTable.Decode(394253))
 					{
 						d += 1;
 					}
 
-					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1, 15]).Value).ToString() == StringTable.Decode(394227))
+					if (Convert.ToString((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1, 15]).Value) == StringTable.Decode(394227))
 					{
 						d += 1;
 					}
 
-					// Each numeric check casts the cell's Value straight to double, so the cell
-					// must hold a number. Text in the cell makes the unboxing cast throw, and an
-					// empty cell yields null, which also throws when unboxed to double. Either way
-					// the exception ends scoring before anything is reported.
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1195, 10]).Value) == 39d)
+					// Each numeric check takes the cell's Value as a double, so only a cell holding
+					// a number can score; an empty cell or text is a miss.
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1195, 10]).Value as double?) == 39d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[307, 15]).Value) == -47d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[307, 15]).Value as double?) == -47d)
 					{
 						d += 1;
 					}
 
 					// A leading zero in a column index such as 07 is still decimal 7 in C#,
 					// because C# has no octal literals.
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1381, 07]).Value) == 48d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1381, 07]).Value as double?) == 48d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[435, 3]).Value) == 16d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[435, 3]).Value as double?) == 16d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[647, 04]).Value) == 23d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[647, 04]).Value as double?) == 23d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[827, 4]).Value) == 14d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[827, 4]).Value as double?) == 14d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1171, 08]).Value) == 49d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1171, 08]).Value as double?) == 49d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1025, 11]).Value) == 30d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1025, 11]).Value as double?) == 30d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1272, 13]).Value) == -1d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1272, 13]).Value as double?) == -1d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[332, 9]).Value) == 49d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[332, 9]).Value as double?) == 49d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[120, 15]).Value) == -40d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[120, 15]).Value as double?) == -40d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1211, 8]).Value) == -46d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1211, 8]).Value as double?) == -46d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1319, 10]).Value) == 33d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1319, 10]).Value as double?) == 33d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1060, 2]).Value) == -17d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1060, 2]).Value as double?) == -17d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[378, 15]).Value) == 38d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[378, 15]).Value as double?) == 38d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[856, 2]).Value) == 15d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[856, 2]).Value as double?) == 15d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1030, 9]).Value) == -39d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1030, 9]).Value as double?) == -39d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[681, 13]).Value) == -16d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[681, 13]).Value as double?) == -16d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[463, 2]).Value) == 37d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[463, 2]).Value as double?) == 37d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[122, 13]).Value) == -35d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[122, 13]).Value as double?) == -35d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[388, 3]).Value) == -40d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[388, 3]).Value as double?) == -40d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[542, 12]).Value) == 6d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[542, 12]).Value as double?) == 6d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[512, 7]).Value) == -30d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[512, 7]).Value as double?) == -30d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[230, 11]).Value) == 14d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[230, 11]).Value as double?) == 14d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1367, 14]).Value) == 38d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1367, 14]).Value as double?) == 38d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[423, 11]).Value) == 14d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[423, 11]).Value as double?) == 14d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[27, 9]).Value) == 21d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[27, 9]).Value as double?) == 21d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1204, 3]).Value) == 3d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1204, 3]).Value as double?) == 3d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1186, 15]).Value) == 43d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1186, 15]).Value as double?) == 43d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[779, 4]).Value) == -25d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[779, 4]).Value as double?) == -25d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[128, 11]).Value) == 3d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[128, 11]).Value as double?) == 3d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1122, 9]).Value) == -7d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1122, 9]).Value as double?) == -7d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[554, 07]).Value) == 12d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[554, 07]).Value as double?) == 12d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[500, 03]).Value) == -28d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[500, 03]).Value as double?) == -28d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1301, 07]).Value) == -15d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1301, 07]).Value as double?) == -15d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1369, 10]).Value) == 31d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1369, 10]).Value as double?) == 31d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1423, 12]).Value) == 7d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1423, 12]).Value as double?) == 7d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[652, 12]).Value) == 26d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[652, 12]).Value as double?) == 26d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1152, 15]).Value) == -31d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1152, 15]).Value as double?) == -31d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1382, 15]).Value) == 48d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1382, 15]).Value as double?) == 48d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[237, 11]).Value) == -15d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[237, 11]).Value as double?) == -15d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[732, 9]).Value) == -22d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[732, 9]).Value as double?) == -22d)
 					{
 						d += 1;
 					}
@@ -298,292 +295,292 @@ namespace Validation
 					// This check repeats the cell and value tested earlier for row 1152, column
 					// 15, so that cell counts twice toward the score. Removing either copy lowers
 					// the maximum score by one.
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1152, 15]).Value) == -31d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1152, 15]).Value as double?) == -31d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[905, 10]).Value) == 4d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[905, 10]).Value as double?) == 4d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[683, 5]).Value) == 34d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[683, 5]).Value as double?) == 34d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[916, 12]).Value) == -49d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[916, 12]).Value as double?) == -49d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1388, 10]).Value) == 46d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1388, 10]).Value as double?) == 46d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[735, 9]).Value) == 47d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[735, 9]).Value as double?) == 47d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[938, 12]).Value) == -48d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[938, 12]).Value as double?) == -48d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1311, 10]).Value) == -37d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1311, 10]).Value as double?) == -37d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1318, 11]).Value) == 17d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1318, 11]).Value as double?) == 17d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[474, 15]).Value) == -22d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[474, 15]).Value as double?) == -22d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[424, 11]).Value) == 10d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[424, 11]).Value as double?) == 10d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1202, 2]).Value) == 35d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1202, 2]).Value as double?) == 35d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[514, 6]).Value) == -24d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[514, 6]).Value as double?) == -24d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[779, 2]).Value) == -46d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[779, 2]).Value as double?) == -46d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[553, 12]).Value) == 41d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[553, 12]).Value as double?) == 41d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1306, 4]).Value) == -20d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1306, 4]).Value as double?) == -20d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[916, 6]).Value) == 31d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[916, 6]).Value as double?) == 31d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1112, 7]).Value) == 4d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1112, 7]).Value as double?) == 4d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[980, 5]).Value) == -7d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[980, 5]).Value as double?) == -7d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[18, 10]).Value) == 3d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[18, 10]).Value as double?) == 3d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[82, 1]).Value) == -1d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[82, 1]).Value as double?) == -1d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[490, 9]).Value) == -15d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[490, 9]).Value as double?) == -15d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[354, 5]).Value) == 45d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[354, 5]).Value as double?) == 45d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[162, 6]).Value) == 15d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[162, 6]).Value as double?) == 15d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[936, 15]).Value) == 3d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[936, 15]).Value as double?) == 3d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1232, 5]).Value) == 2d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1232, 5]).Value as double?) == 2d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[62, 10]).Value) == 45d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[62, 10]).Value as double?) == 45d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[742, 11]).Value) == 7d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[742, 11]).Value as double?) == 7d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[520, 11]).Value) == 4d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[520, 11]).Value as double?) == 4d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[716, 5]).Value) == 10d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[716, 5]).Value as double?) == 10d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[487, 14]).Value) == 18d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[487, 14]).Value as double?) == 18d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[694, 7]).Value) == 26d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[694, 7]).Value as double?) == 26d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1242, 13]).Value) == -7d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1242, 13]).Value as double?) == -7d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1121, 13]).Value) == 29d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1121, 13]).Value as double?) == 29d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[252, 9]).Value) == 38d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[252, 9]).Value as double?) == 38d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1130, 12]).Value) == 25d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1130, 12]).Value as double?) == 25d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1130, 13]).Value) == -36d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1130, 13]).Value as double?) == -36d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1183, 14]).Value) == -45d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1183, 14]).Value as double?) == -45d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1473, 11]).Value) == -26d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1473, 11]).Value as double?) == -26d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[97, 3]).Value) == 36d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[97, 3]).Value as double?) == 36d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[576, 8]).Value) == 35d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[576, 8]).Value as double?) == 35d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1441, 13]).Value) == -13d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1441, 13]).Value as double?) == -13d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[10, 03]).Value) == 37d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[10, 03]).Value as double?) == 37d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[816, 9]).Value) == -2d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[816, 9]).Value as double?) == -2d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[91, 3]).Value) == 15d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[91, 3]).Value as double?) == 15d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[491, 3]).Value) == -46d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[491, 3]).Value as double?) == -46d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1210, 12]).Value) == 24d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1210, 12]).Value as double?) == 24d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[440, 4]).Value) == 30d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[440, 4]).Value as double?) == 30d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1051, 10]).Value) == 25d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1051, 10]).Value as double?) == 25d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[231, 5]).Value) == -37d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[231, 5]).Value as double?) == -37d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1169, 12]).Value) == 42d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1169, 12]).Value as double?) == 42d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1302, 1]).Value) == -20d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1302, 1]).Value as double?) == -20d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[454, 7]).Value) == -38d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[454, 7]).Value as double?) == -38d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[614, 1]).Value) == -42d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[614, 1]).Value as double?) == -42d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[969, 9]).Value) == 10d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[969, 9]).Value as double?) == 10d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1165, 13]).Value) == -12d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[1165, 13]).Value as double?) == -12d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[660, 6]).Value) == -20d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[660, 6]).Value as double?) == -20d)
 					{
 						d += 1;
 					}
 
-					if (((double)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[400, 5]).Value) == -21d)
+					if (((object)((Range)((Worksheet)ExcelHost.ActiveWorkbook.ActiveSheet).Cells[400, 5]).Value as double?) == -21d)
 					{
 						d += 1;
 					}

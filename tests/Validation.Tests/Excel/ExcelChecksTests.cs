@@ -597,6 +597,18 @@ namespace Validation.Tests
             AssertRecorded(Run(2043, 1), 0, "");
         }
 
+        // Empty header and number cells of the active sheet score as misses; filled ones score.
+        [Fact]
+        public void EmptyActiveSheetCellsScoreAsMisses()
+        {
+            Workbook book = NewWorkbook();
+            AssertRecorded(Run(2172, 1), 0, "0");
+
+            Sheet(book, 1).Cells[1, 1] = Decoded(394331);
+            Sheet(book, 1).Cells[1195, 10] = 39;
+            AssertRecorded(Run(2172, 1), 2, "6");
+        }
+
         // B9's reference to the input cell is compared in A1 notation.
         [Fact]
         public void B9RefersToTheInputCell()
