@@ -162,14 +162,18 @@ namespace Validation
 						catch
 						{
 							// Reached when the first cell check throws, typically because a cell
-							// is empty and get_Value returns null before ToString. An ordinary
-							// mismatch here appends no failure text.
+							// is empty and get_Value returns null before ToString. A mismatch here
+							// fails the step as an empty cell does.
 							try
 							{
 								if (worksheet.get_Range(StringTable.Decode(406459), Type.Missing).get_Value(Type.Missing).ToString() != "" && worksheet.get_Range(StringTable.Decode(324227), Type.Missing).get_Value(Type.Missing).ToString() == StringTable.Decode(406440) && worksheet.get_Range(StringTable.Decode(406430), Type.Missing).get_Value(Type.Missing).ToString() == StringTable.Decode(406440) && worksheet.get_Range(StringTable.Decode(379123), Type.Missing).get_Value(Type.Missing).ToString() == StringTable.Decode(406440))
 								{
 									MaintenanceRunner.MarkPassed(2245, true, false);
 									score++;
+								}
+								else
+								{
+									message += MaintenanceRunner.FailMessage(2245, false, false, -1);
 								}
 							}
 							catch

@@ -609,6 +609,25 @@ namespace Validation.Tests
             AssertRecorded(Run(2172, 1), 2, "6");
         }
 
+        // Fallback marker cells that do not match fail their step, as an empty one does, so the
+        // run's feedback is not clean; the two other steps score.
+        [Fact]
+        public void MismatchedFallbackMarkerCellsFailTheStep()
+        {
+            string folder = DatabaseFolder(404727);
+            StateHolder.BasePath2 = folder;
+            MaintenanceRunner.Records = new MaintenanceRunner.RecordSettings[1];
+            Workbook book = NewWorkbook();
+            Worksheet sheet = Sheet(book, 1);
+            sheet.Name = Decoded(404727);
+            sheet.get_Range(Decoded(406459)).Value = Decoded(406466);
+            sheet.get_Range(Decoded(324227)).Value = Decoded(1);
+            sheet.get_Range(Decoded(406520)).Value = Decoded(406527);
+            book.SaveAs(folder + Decoded(80699) + Decoded(36412) + Decoded(80739));
+            Run(2219, 2);
+            Assert.Contains(MaintenanceRunner.Records, record => record.Step == 2245 && !record.Passed);
+        }
+
         // B9's reference to the input cell is compared in A1 notation.
         [Fact]
         public void B9RefersToTheInputCell()
