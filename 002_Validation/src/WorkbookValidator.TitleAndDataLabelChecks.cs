@@ -71,10 +71,9 @@ namespace Validation
                                 // give 20.
                                 float expected = float.Parse(ExcelHost.Application2.ActiveSheet.Range[MaintenanceRunner.Chr(column) + @"26"].Value.ToString()) * float.Parse(ExcelHost.Application2.ActiveSheet.Range[(@"C").ToString() + row.ToString()].Value.ToString());
 
-                                // Only an overshoot of more than 2 counts as an error; a value far
-                                // below the expected one passes this test. A typed constant fails
-                                // no matter what its value is.
-                                if (!ExcelHost.Application2.ActiveSheet.Range[MaintenanceRunner.Chr(column) + row.ToString()].HasFormula || actual - expected > 2)
+                                // A deviation of more than 2 either way counts as an error. A typed
+                                // constant fails no matter what its value is.
+                                if (!ExcelHost.Application2.ActiveSheet.Range[MaintenanceRunner.Chr(column) + row.ToString()].HasFormula || Math.Abs(actual - expected) > 2)
                                 {
                                     errorFound = true;
                                     // This break leaves only the column loop, so the remaining

@@ -628,6 +628,24 @@ namespace Validation.Tests
             Assert.Contains(MaintenanceRunner.Records, record => record.Step == 2245 && !record.Passed);
         }
 
+        // A computed cell far below its expected value is an error, as one far above is.
+        [Fact]
+        public void ComputedCellFarBelowItsValueScoresNothing()
+        {
+            Worksheet sheet = Sheet(NewWorkbook(), 1);
+            for (int row = 4; row <= 23; row++)
+            {
+                sheet.get_Range("C" + row).Value = 3;
+                foreach (string column in new[] { "D", "E", "F", "G", "H" })
+                {
+                    sheet.get_Range(column + "26").Value = 2;
+                    sheet.get_Range(column + row).Value = row == 23 && column == "H" ? 1 : 6;
+                    sheet.get_Range(column + row).Formula = "=" + column + "26*C" + row;
+                }
+            }
+            AssertRecorded(Run(2301, 1), 0, "True");
+        }
+
         // B9's reference to the input cell is compared in A1 notation.
         [Fact]
         public void B9RefersToTheInputCell()
