@@ -768,15 +768,17 @@ namespace Validation
 						StringTable.Decode(738529)
 					});
 					// Project 4 also needs a second workbook, matched by a name fragment in
-					// workbooks. If workbooks is null, the foreach throws
-					// NullReferenceException and nothing catches it.
-					foreach (object item in workbooks)
+					// workbooks when there are open workbooks; otherwise it is opened from disk.
+					if (workbooks != null)
 					{
-						Workbook candidate = (Workbook)item;
-						if (candidate.FullName.Contains(dictionary[StateHolder.AccessVersion][0].ToString() + StringTable.Decode(738596)))
+						foreach (object item in workbooks)
 						{
-							linkedWorkbook = candidate;
-							break;
+							Workbook candidate = (Workbook)item;
+							if (candidate.FullName.Contains(dictionary[StateHolder.AccessVersion][0].ToString() + StringTable.Decode(738596)))
+							{
+								linkedWorkbook = candidate;
+								break;
+							}
 						}
 					}
 					if (linkedWorkbook == null)
