@@ -170,7 +170,8 @@ namespace Validation
                     {
                         // Same checks as the other branch, but on shape 1. Here texts must match
                         // exactly after lower-casing and removing the decoded fragment, and each
-                        // expected text is two lines joined by Environment.NewLine.
+                        // expected text is two lines joined by "\r", PowerPoint's paragraph end (a
+                        // line break "\v" is taken as one).
                         if (SlideColorizer.Presentation.Slides[1].Shapes[1].Type == Microsoft.Office.Core.MsoShapeType.msoPlaceholder && SlideColorizer.Presentation.Slides[1].Shapes[1].PlaceholderFormat.Type == Microsoft.Office.Interop.PowerPoint.PpPlaceholderType.ppPlaceholderOrgChart)
                         {
                             if (SlideColorizer.Presentation.Slides[1].Shapes[1].Type == Microsoft.Office.Core.MsoShapeType.msoPlaceholder)
@@ -182,8 +183,8 @@ namespace Validation
                                         if (SlideColorizer.Presentation.Slides[1].Shapes[1].Diagram.Nodes.Count == 4)
                                         {
                                             // Either of two two-line root texts is accepted.
-                                            if (MaintenanceRunner.Replace(SlideColorizer.Presentation.Slides[1].Shapes[1].Diagram.Nodes[1].TextShape.TextFrame.TextRange.Text.ToString().ToLower(), StringTable.Decode(20656), "", 1, -1, 1) == (StringTable.Decode(1170860) + Environment.NewLine + StringTable.Decode(1170899)).ToLower()
-                                                || MaintenanceRunner.Replace(SlideColorizer.Presentation.Slides[1].Shapes[1].Diagram.Nodes[1].TextShape.TextFrame.TextRange.Text.ToString().ToLower(), StringTable.Decode(20656), "", 1, -1, 1) == (StringTable.Decode(1171186) + Environment.NewLine + StringTable.Decode(1170916)).ToLower())
+                                            if (MaintenanceRunner.Replace(SlideColorizer.Presentation.Slides[1].Shapes[1].Diagram.Nodes[1].TextShape.TextFrame.TextRange.Text.ToString().ToLower().Replace("\v", "\r"), StringTable.Decode(20656), "", 1, -1, 1) == (StringTable.Decode(1170860) + "\r" + StringTable.Decode(1170899)).ToLower()
+                                                || MaintenanceRunner.Replace(SlideColorizer.Presentation.Slides[1].Shapes[1].Diagram.Nodes[1].TextShape.TextFrame.TextRange.Text.ToString().ToLower().Replace("\v", "\r"), StringTable.Decode(20656), "", 1, -1, 1) == (StringTable.Decode(1171186) + "\r" + StringTable.Decode(1170916)).ToLower())
 
                                             {
                                                 if (SlideColorizer.Presentation.Slides[1].Shapes[1].Diagram.Nodes[1].Children.Count == 3)
@@ -200,14 +201,14 @@ namespace Validation
                                                                     // The replacement call is MaintenanceRunner.Replace
                                                                     // with start 1, count -1 and compare mode 1, whose
                                                                     // meaning is defined in MaintenanceRunner.
-                                                                    if (MaintenanceRunner.Replace(SlideColorizer.Presentation.Slides[1].Shapes[1].Diagram.Nodes[nodeIndex].TextShape.TextFrame.TextRange.Text.ToString().ToLower(), StringTable.Decode(20656), "", 1, -1, 1) == (StringTable.Decode(1171225) + Environment.NewLine + StringTable.Decode(1171266)).ToLower()
-                                                                        || MaintenanceRunner.Replace(SlideColorizer.Presentation.Slides[1].Shapes[1].Diagram.Nodes[nodeIndex].TextShape.TextFrame.TextRange.Text.ToString().ToLower(), StringTable.Decode(20656), "", 1, -1, 1) == (StringTable.Decode(1171313) + Environment.NewLine + StringTable.Decode(1171352)).ToLower())
+                                                                    if (MaintenanceRunner.Replace(SlideColorizer.Presentation.Slides[1].Shapes[1].Diagram.Nodes[nodeIndex].TextShape.TextFrame.TextRange.Text.ToString().ToLower().Replace("\v", "\r"), StringTable.Decode(20656), "", 1, -1, 1) == (StringTable.Decode(1171225) + "\r" + StringTable.Decode(1171266)).ToLower()
+                                                                        || MaintenanceRunner.Replace(SlideColorizer.Presentation.Slides[1].Shapes[1].Diagram.Nodes[nodeIndex].TextShape.TextFrame.TextRange.Text.ToString().ToLower().Replace("\v", "\r"), StringTable.Decode(20656), "", 1, -1, 1) == (StringTable.Decode(1171313) + "\r" + StringTable.Decode(1171352)).ToLower())
                                                                     {
                                                                         matchCount++;
                                                                     }
 
-                                                                    if (MaintenanceRunner.Replace(SlideColorizer.Presentation.Slides[1].Shapes[1].Diagram.Nodes[nodeIndex].TextShape.TextFrame.TextRange.Text.ToString().ToLower(), StringTable.Decode(20656), "", 1, -1, 1) == (StringTable.Decode(1171397) + Environment.NewLine + StringTable.Decode(1171428)).ToLower()
-                                                                        || MaintenanceRunner.Replace(SlideColorizer.Presentation.Slides[1].Shapes[1].Diagram.Nodes[nodeIndex].TextShape.TextFrame.TextRange.Text.ToString().ToLower(), StringTable.Decode(20656), "", 1, -1, 1) == (StringTable.Decode(1171433) + Environment.NewLine + StringTable.Decode(1171428)).ToLower())
+                                                                    if (MaintenanceRunner.Replace(SlideColorizer.Presentation.Slides[1].Shapes[1].Diagram.Nodes[nodeIndex].TextShape.TextFrame.TextRange.Text.ToString().ToLower().Replace("\v", "\r"), StringTable.Decode(20656), "", 1, -1, 1) == (StringTable.Decode(1171397) + "\r" + StringTable.Decode(1171428)).ToLower()
+                                                                        || MaintenanceRunner.Replace(SlideColorizer.Presentation.Slides[1].Shapes[1].Diagram.Nodes[nodeIndex].TextShape.TextFrame.TextRange.Text.ToString().ToLower().Replace("\v", "\r"), StringTable.Decode(20656), "", 1, -1, 1) == (StringTable.Decode(1171433) + "\r" + StringTable.Decode(1171428)).ToLower())
                                                                     {
                                                                         matchCount++;
                                                                     }
@@ -217,11 +218,11 @@ namespace Validation
                                                                     // texts, and uses continue to skip the increment
                                                                     // otherwise. It is the third expected text, written
                                                                     // inverted.
-                                                                    if (MaintenanceRunner.Replace(SlideColorizer.Presentation.Slides[1].Shapes[1].Diagram.Nodes[nodeIndex].TextShape.TextFrame.TextRange.Text.ToString().ToLower(), StringTable.Decode(20656), "", 1, -1, 1) != (StringTable.Decode(1171464) + Environment.NewLine + StringTable.Decode(1171495)).ToLower())
+                                                                    if (MaintenanceRunner.Replace(SlideColorizer.Presentation.Slides[1].Shapes[1].Diagram.Nodes[nodeIndex].TextShape.TextFrame.TextRange.Text.ToString().ToLower().Replace("\v", "\r"), StringTable.Decode(20656), "", 1, -1, 1) != (StringTable.Decode(1171464) + "\r" + StringTable.Decode(1171495)).ToLower())
                                                                     {
-                                                                        if (MaintenanceRunner.Replace(SlideColorizer.Presentation.Slides[1].Shapes[1].Diagram.Nodes[nodeIndex].TextShape.TextFrame.TextRange.Text.ToString().ToLower(), StringTable.Decode(20656), "", 1, -1, 1) != (StringTable.Decode(1171528) + Environment.NewLine + StringTable.Decode(1171559)).ToLower())
+                                                                        if (MaintenanceRunner.Replace(SlideColorizer.Presentation.Slides[1].Shapes[1].Diagram.Nodes[nodeIndex].TextShape.TextFrame.TextRange.Text.ToString().ToLower().Replace("\v", "\r"), StringTable.Decode(20656), "", 1, -1, 1) != (StringTable.Decode(1171528) + "\r" + StringTable.Decode(1171559)).ToLower())
                                                                         {
-                                                                            if (MaintenanceRunner.Replace(SlideColorizer.Presentation.Slides[1].Shapes[1].Diagram.Nodes[nodeIndex].TextShape.TextFrame.TextRange.Text.ToString().ToLower(), StringTable.Decode(20656), "", 1, -1, 1) != (StringTable.Decode(1171528) + Environment.NewLine + StringTable.Decode(1171584)).ToLower())
+                                                                            if (MaintenanceRunner.Replace(SlideColorizer.Presentation.Slides[1].Shapes[1].Diagram.Nodes[nodeIndex].TextShape.TextFrame.TextRange.Text.ToString().ToLower().Replace("\v", "\r"), StringTable.Decode(20656), "", 1, -1, 1) != (StringTable.Decode(1171528) + "\r" + StringTable.Decode(1171584)).ToLower())
                                                                             {
                                                                                 continue;
                                                                             }
