@@ -46,6 +46,20 @@ namespace Validation.Tests
             return DynamicBinder.Entries[0];
         }
 
+        // Runs the entry as a batch run does and gives back what Run returned.
+        private static int RunInBatch(int entryId)
+        {
+            StateHolder.IsBatch = true;
+            try
+            {
+                return ExcelHost.Run(entryId);
+            }
+            finally
+            {
+                StateHolder.IsBatch = false;
+            }
+        }
+
         private static void AssertRecorded(DynamicBinder.Answer entry, int score, string result)
         {
             Assert.True(entry.IsCompleted);
@@ -530,15 +544,7 @@ namespace Validation.Tests
             Worksheet report = (Worksheet)book.Worksheets.Add(After: data);
             book.PivotCaches().Create(XlPivotTableSourceType.xlDatabase, data.Name + "!R1C1:R2C2").CreatePivotTable(report.get_Range("A3"));
             book.SaveAs(folder + Decoded(406955));
-            StateHolder.IsBatch = true;
-            try
-            {
-                Assert.Equal(1, ExcelHost.Run(2221));
-            }
-            finally
-            {
-                StateHolder.IsBatch = false;
-            }
+            Assert.Equal(1, RunInBatch(2221));
         }
 
         // Without a chart the trendline check reports a miss, and the chart-name check scores
@@ -794,15 +800,7 @@ namespace Validation.Tests
             Workbook book = NewWorkbook();
             Sheet(book, 1).Name = Decoded(379407);
             book.SaveAs(folder + Decoded(406955));
-            StateHolder.IsBatch = true;
-            try
-            {
-                Assert.Equal(1, ExcelHost.Run(2222));
-            }
-            finally
-            {
-                StateHolder.IsBatch = false;
-            }
+            Assert.Equal(1, RunInBatch(2222));
         }
 
         // Blank cells among the scanned rows (named cells here) are no match; the three columns' exact
@@ -828,15 +826,7 @@ namespace Validation.Tests
                 }
             }
             book.SaveAs(folder + Decoded(406955) + Decoded(87362));
-            StateHolder.IsBatch = true;
-            try
-            {
-                Assert.Equal(1, ExcelHost.Run(2224));
-            }
-            finally
-            {
-                StateHolder.IsBatch = false;
-            }
+            Assert.Equal(1, RunInBatch(2224));
         }
 
         // The computed cells score only when every one holds a formula giving the expected value:
