@@ -21,7 +21,7 @@ namespace Validation
                 return;
             }
             // Navigation stays disabled while files are prepared; only the failure and fallback
-            // paths below enable it again.
+            // paths below, and a list of which no file was prepared, enable it again.
             AppWindows.Document2.NextButton.IsEnabled = false;
             AppWindows.Document2.PreviousButton.IsEnabled = false;
             AppWindows.Document2.UpdateLayout();
@@ -237,6 +237,14 @@ namespace Validation
                 {
                     AppWindows.Document2.Visibility = Visibility.Visible;
                 }
+            }
+            else
+            {
+                // Every file was skipped (e.g. missing from its archive): nothing will open, so
+                // the navigation is given back here.
+                AppWindows.Document2.NextButton.IsEnabled = true;
+                AppWindows.Document2.PreviousButton.IsEnabled = true;
+                AppWindows.Document2.UpdateLayout();
             }
         }
     }
