@@ -234,11 +234,17 @@ namespace Validation {
             int score = 0;
             int row = 0;
             string format = "";
+            // The score when the row's check began, after its first cell's version check, and
+            // after its second cell's.
+            int rowStart = 0;
+            int afterFirst = 0;
+            int afterSecond = 0;
             if (ExcelHost.Application2.Workbooks.Count > 0) {
                 if (ExcelHost.ActiveWorkbook != null) {
                     score = 0;
                     for (row = 1;
                     (row <= 10); row = (row + 1)) {
+                        rowStart = score;
                         // The three known versions share the same test, and any other version uses
                         // a different substring; each also accepts an exact format once the
                         // removed token is stripped.
@@ -248,6 +254,7 @@ namespace Validation {
                                         || (format.Replace(StringTable.Decode(20656), "") == StringTable.Decode(355027)))) {
                                 score = (score + 1);
                             }
+                            afterFirst = score;
                             format = (((ExcelHost.ActiveWorkbook.Sheets[1] as Microsoft.Office.Interop.Excel.Worksheet).Cells[row, 2] as Microsoft.Office.Interop.Excel.Range).NumberFormat).ToString();
                             if ((format.Contains(StringTable.Decode(355006)) 
                                         || (format.Replace(StringTable.Decode(20656), "") == StringTable.Decode(355027)))) {
@@ -261,6 +268,7 @@ namespace Validation {
                                             || (format.Replace(StringTable.Decode(20656), "") == StringTable.Decode(355027)))) {
                                     score = (score + 1);
                                 }
+                                afterFirst = score;
                                 format = (((ExcelHost.ActiveWorkbook.Sheets[1] as Microsoft.Office.Interop.Excel.Worksheet).Cells[row, 2] as Microsoft.Office.Interop.Excel.Range).NumberFormat).ToString();
                                 if ((format.Contains(StringTable.Decode(355006)) 
                                             || (format.Replace(StringTable.Decode(20656), "") == StringTable.Decode(355027)))) {
@@ -274,6 +282,7 @@ namespace Validation {
                                                 || (format.Replace(StringTable.Decode(20656), "") == StringTable.Decode(355027)))) {
                                         score = (score + 1);
                                     }
+                                    afterFirst = score;
                                     format = (((ExcelHost.ActiveWorkbook.Sheets[1] as Microsoft.Office.Interop.Excel.Worksheet).Cells[row, 2] as Microsoft.Office.Interop.Excel.Range).NumberFormat).ToString();
                                     if ((format.Contains(StringTable.Decode(355006)) 
                                                 || (format.Replace(StringTable.Decode(20656), "") == StringTable.Decode(355027)))) {
@@ -286,6 +295,7 @@ namespace Validation {
                                                 || (format.Replace(StringTable.Decode(20656), "") == StringTable.Decode(355027)))) {
                                         score = (score + 1);
                                     }
+                                    afterFirst = score;
                                     format = (((ExcelHost.ActiveWorkbook.Sheets[1] as Microsoft.Office.Interop.Excel.Worksheet).Cells[row, 2] as Microsoft.Office.Interop.Excel.Range).NumberFormat).ToString();
                                     if ((format.Contains(StringTable.Decode(355052)) 
                                                 || (format.Replace(StringTable.Decode(20656), "") == StringTable.Decode(355027)))) {
@@ -295,17 +305,18 @@ namespace Validation {
                             }
                         }
                         // Reached only while this row or an earlier row failed the version check,
-                        // since two matches per row give exactly 2 * row; a row can then still
-                        // score through the second pair of format tokens, and the score can rise
-                        // above the full mark.
+                        // since two matches per row give exactly 2 * row; a cell of this row that
+                        // failed it can then still score through the second pair of format tokens,
+                        // so each cell scores once and the full mark stays 20.
                         if ((score < (2 * row))) {
+                            afterSecond = score;
                             format = (((ExcelHost.ActiveWorkbook.Sheets[1] as Microsoft.Office.Interop.Excel.Worksheet).Cells[row, 1] as Microsoft.Office.Interop.Excel.Range).NumberFormat).ToString();
-                            if ((format.Contains(StringTable.Decode(354976)) 
+                            if (((afterFirst == rowStart) && format.Contains(StringTable.Decode(354976)) 
                                         && format.Contains(StringTable.Decode(92920)))) {
                                 score = (score + 1);
                             }
                             format = (((ExcelHost.ActiveWorkbook.Sheets[1] as Microsoft.Office.Interop.Excel.Worksheet).Cells[row, 2] as Microsoft.Office.Interop.Excel.Range).NumberFormat).ToString();
-                            if ((format.Contains(StringTable.Decode(354976)) 
+                            if (((afterSecond == afterFirst) && format.Contains(StringTable.Decode(354976)) 
                                         && format.Contains(StringTable.Decode(92920)))) {
                                 score = (score + 1);
                             }

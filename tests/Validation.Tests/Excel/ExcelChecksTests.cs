@@ -909,5 +909,17 @@ namespace Validation.Tests
             StateHolder.AccessVersion = Decoded(2416);
             AssertRecorded(Run(2177, 1), 0, "0");
         }
+
+        // A cell that passes the version's date format is not scored again by the second pair of
+        // tokens: with A1 wrong and B1 in the version's format only, the other 18 cells score once.
+        [Fact]
+        public void DateFormatCellsScoreOnce()
+        {
+            Worksheet sheet = Sheet(NewWorkbook(), 1);
+            sheet.get_Range("A1", "B10").NumberFormat = Decoded(355006) + Decoded(354976) + Decoded(92920);
+            sheet.get_Range("A1").NumberFormat = "General";
+            sheet.get_Range("B1").NumberFormat = Decoded(355006);
+            AssertRecorded(Run(2062, 1), 19, "38");
+        }
     }
 }
