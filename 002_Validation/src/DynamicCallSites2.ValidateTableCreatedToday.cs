@@ -109,6 +109,12 @@ namespace Validation
                                             {
                                                 MaintenanceRunner.MarkPassed(661, true, false);
                                                 score++;
+                                                // Each graded table starts with none of the field
+                                                // names, flags or the index found, so a later
+                                                // table is judged by its own fields only.
+                                                primaryKeyName = keyFieldName = guidFieldName = valueFieldName = "";
+                                                primaryFlag = guidFlag = valueFlag = 0;
+                                                hasNonUniqueIndex = false;
                                                 // fieldCount and fieldIndex are declared together.
                                                 // fieldCount is read once before the loop starts.
                                                 for (int fieldCount = DynamicCallSites3.Application2.DBEngine.Workspaces[0].Databases[0].TableDefs[tableIndex].Fields.Count, fieldIndex = 0; fieldIndex < fieldCount; fieldIndex++)
@@ -193,10 +199,6 @@ namespace Validation
                                                         }
                                                     }
                                                 }
-                                                // primaryFlag, guidFlag and valueFlag are never
-                                                // reset between tables. A flag set by an earlier
-                                                // table that was graded today still counts for a
-                                                // later one.
                                                 if (primaryFlag == 1)
                                                 {
                                                     score++;

@@ -276,6 +276,22 @@ namespace Validation.Tests
             Assert.Equal(10, RunBatch(3016, database));
         }
 
+        // The second table has no text field and a row: it is graded by its own fields, not the
+        // first table's names and flags.
+        [Fact]
+        public void CreatedToday_SecondTableWithOtherFields_IsGradedByItsOwn()
+        {
+            Database database = Project(S(175295) + S(150668));
+            database.TableDefs.Add(KeyGuidValueTable("T1", false));
+            TableDef second = TodaysTable("T2", Field("K", 4, 4, 17), Field("N", 4, 4, 1));
+            second.Indexes.Add(SingleFieldIndex("K", true, true));
+            database.TableDefs.Add(second);
+            database.Results[S(175470) + "T1" + S(38086)] = new DataRows("Id", "G", "V");
+            database.Results[S(175470) + "T2" + S(38086)] = new DataRows("K", "N").Add(1, 2);
+
+            Assert.Equal(10, RunBatch(3016, database));
+        }
+
         [Fact]
         public void Tables_TableWithoutIndexesFirst_TheBetterNextTableCounts()
         {
