@@ -157,29 +157,29 @@ namespace Validation
                         try
                         {
                             var tableDefs = AccessApplication.CurrentDb().TableDefs;
-                            // Kept inside try so a missing table leaves table null, and task 2
-                            // scores 0 instead of throwing.
+                            // Kept inside try so a missing table, field or property leaves task 2
+                            // at 0 instead of throwing.
                             table = tableDefs[settings[StateHolder.AccessVersion][0]];
+
+                            if (table != null)
+                            {
+                                var fields = table.Fields;
+                                var field = fields[settings[StateHolder.AccessVersion][1]];
+                                // The field must be Required, and the named property must equal the
+                                // version's settings entry 3.
+                                if (field.Required)
+                                {
+                                    var property = field.Properties[settings[StateHolder.AccessVersion][2]];
+                                    var propertyValue = property.Value.ToString();
+                                    if (propertyValue == settings[StateHolder.AccessVersion][3].ToString())
+                                    {
+                                        project.Tasks[1].Grade = 1;
+                                    }
+                                }
+                            }
                         }
                         catch
                         {
-                        }
-
-                        if (table != null)
-                        {
-                            var fields = table.Fields;
-                            var field = fields[settings[StateHolder.AccessVersion][1]];
-                            // The field must be Required, and the named property must equal the
-                            // version's settings entry 3.
-                            if (field.Required)
-                            {
-                                var property = field.Properties[settings[StateHolder.AccessVersion][2]];
-                                var propertyValue = property.Value.ToString();
-                                if (propertyValue == settings[StateHolder.AccessVersion][3].ToString())
-                                {
-                                    project.Tasks[1].Grade = 1;
-                                }
-                            }
                         }
 
                         // Task 3

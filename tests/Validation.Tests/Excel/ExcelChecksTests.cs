@@ -565,25 +565,45 @@ namespace Validation.Tests
         [Fact]
         public void RequiredFieldPropertyOfTheSecondAccessVersion()
         {
-            StateHolder.AccessVersion = Decoded(17179);
-            StateHolder.ResultIndex = 0;
-            DynamicBinder.MOS2016_PROJECT project = new DynamicBinder.MOS2016_PROJECT { Attempted = true };
-            for (int task = 0; task < 5; task++)
-            {
-                project.Tasks.Add(new DynamicBinder.MOS2016_TASK());
-            }
-            DynamicBinder.Entries = new[] { new DynamicBinder.Answer { Id = 16512, Projects = new System.Collections.Generic.List<DynamicBinder.MOS2016_PROJECT> { project } } };
             Microsoft.Office.Interop.Access.Dao.Field field = new Microsoft.Office.Interop.Access.Dao.Field { Name = Decoded(732285), Required = true };
             field.Properties.Add(new Microsoft.Office.Interop.Access.Dao.Property { Name = Decoded(47747), Value = Decoded(747936) });
-            Microsoft.Office.Interop.Access.Dao.TableDef table = new Microsoft.Office.Interop.Access.Dao.TableDef { Name = Decoded(115459) };
-            table.Fields.Add(field);
-            Microsoft.Office.Interop.Access.Dao.Database database = new Microsoft.Office.Interop.Access.Dao.Database { Name = Decoded(732057) + "1" };
+            DynamicBinder.MOS2016_PROJECT project = GradeAccessProject(17179, 1, AccessSetup.Table(Decoded(115459), field));
+            Assert.Equal(1, project.Tasks[1].Grade);
+        }
+
+        // Project 1, task 2: a required field without the property fails the task alone; the
+        // project's other tasks and total are still graded.
+        [Fact]
+        public void RequiredFieldWithoutTheProperty()
+        {
+            Microsoft.Office.Interop.Access.Dao.Field field = new Microsoft.Office.Interop.Access.Dao.Field { Name = Decoded(732148), Required = true };
+            DynamicBinder.MOS2016_PROJECT project = GradeAccessProject(36425, 1, AccessSetup.Table(Decoded(732135), field));
+            Assert.Equal(1, project.Grade);
+        }
+
+        // Grades project number (1-based) of exam 16512 under the Access version versionId, its
+        // database, holding this table, open in Access; the earlier projects stand unattempted.
+        private static DynamicBinder.MOS2016_PROJECT GradeAccessProject(int versionId, int number, Microsoft.Office.Interop.Access.Dao.TableDef table)
+        {
+            StateHolder.AccessVersion = Decoded(versionId);
+            StateHolder.ResultIndex = 0;
+            System.Collections.Generic.List<DynamicBinder.MOS2016_PROJECT> projects = new System.Collections.Generic.List<DynamicBinder.MOS2016_PROJECT>();
+            for (int p = 1; p <= number; p++)
+            {
+                projects.Add(new DynamicBinder.MOS2016_PROJECT { Attempted = p == number });
+                for (int task = 0; task < 6; task++)
+                {
+                    projects[p - 1].Tasks.Add(new DynamicBinder.MOS2016_TASK());
+                }
+            }
+            DynamicBinder.Entries = new[] { new DynamicBinder.Answer { Id = 16512, Projects = projects } };
+            Microsoft.Office.Interop.Access.Dao.Database database = new Microsoft.Office.Interop.Access.Dao.Database { Name = Decoded(732057) + number };
             database.TableDefs.Add(table);
             DynamicCallSites3.Application2 = new Microsoft.Office.Interop.Access.Application();
             DynamicCallSites3.Application2.Open(database);
             new ExcelGrader(false).Evaluate(16512, 0, false);
             DynamicCallSites3.Application2 = null;
-            Assert.Equal(1, project.Tasks[1].Grade);
+            return projects[number - 1];
         }
 
         // A solid fill of B10 earns its point, beside the empty B10's; empty B11 and C10 earn none.
