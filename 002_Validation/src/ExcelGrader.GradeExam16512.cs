@@ -1156,53 +1156,65 @@ namespace Validation
 
                         // Task 2
                         project.Tasks[1].Grade = 0;
-                        var detailTable = AccessApplication.CurrentDb().TableDefs[settings[StateHolder.AccessVersion][2]];
-                        if (detailTable.Fields[settings[StateHolder.AccessVersion][3]].Type == 4)
+                        try
                         {
-                            if (AccessApplication.CurrentDb().TableDefs[settings[StateHolder.AccessVersion][2]].Fields[settings[StateHolder.AccessVersion][3]].Attributes == 17)
+                            var detailTable = AccessApplication.CurrentDb().TableDefs[settings[StateHolder.AccessVersion][2]];
+                            if (detailTable.Fields[settings[StateHolder.AccessVersion][3]].Type == 4)
                             {
-                                // Besides the type checks, the data must contain exactly one row
-                                // with 2 fields where field 3 equals the StringTable value and
-                                // field 4 equals setting 5. A duplicate of that row fails the
-                                // task.
-                                if (AccessApplication.CurrentDb().TableDefs[settings[StateHolder.AccessVersion][2]].Fields[settings[StateHolder.AccessVersion][4]].Type == 10)
+                                if (AccessApplication.CurrentDb().TableDefs[settings[StateHolder.AccessVersion][2]].Fields[settings[StateHolder.AccessVersion][3]].Attributes == 17)
                                 {
-                                    object recordsAffected = null;
-                                    int matches = 0;
-                                    var records = AccessApplication.CurrentProject.Connection.Execute(
-                                        StringTable.Decode(100697) + settings[StateHolder.AccessVersion][2].ToString()
-                                        , out recordsAffected
-                                        , -1
-                                    );
-                                    while (!records.EOF)
+                                    // Besides the type checks, the data must contain exactly one row
+                                    // with 2 fields where field 3 equals the StringTable value and
+                                    // field 4 equals setting 5. A duplicate of that row fails the
+                                    // task.
+                                    if (AccessApplication.CurrentDb().TableDefs[settings[StateHolder.AccessVersion][2]].Fields[settings[StateHolder.AccessVersion][4]].Type == 10)
                                     {
-                                        if (records.Fields.Count == 2)
+                                        object recordsAffected = null;
+                                        int matches = 0;
+                                        var records = AccessApplication.CurrentProject.Connection.Execute(
+                                            StringTable.Decode(100697) + settings[StateHolder.AccessVersion][2].ToString()
+                                            , out recordsAffected
+                                            , -1
+                                        );
+                                        while (!records.EOF)
                                         {
-                                            if (records.Fields[settings[StateHolder.AccessVersion][3]].Value.ToString() == StringTable.Decode(16461))
+                                            if (records.Fields.Count == 2)
                                             {
-                                                if (records.Fields[settings[StateHolder.AccessVersion][4]].Value.ToString() == settings[StateHolder.AccessVersion][5].ToString())
+                                                if (records.Fields[settings[StateHolder.AccessVersion][3]].Value.ToString() == StringTable.Decode(16461))
                                                 {
-                                                    matches++;
+                                                    if (records.Fields[settings[StateHolder.AccessVersion][4]].Value.ToString() == settings[StateHolder.AccessVersion][5].ToString())
+                                                    {
+                                                        matches++;
+                                                    }
                                                 }
                                             }
+                                            records.MoveNext();
                                         }
-                                        records.MoveNext();
-                                    }
-                                    if (matches == 1)
-                                    {
-                                        project.Tasks[1].Grade = 1;
+                                        if (matches == 1)
+                                        {
+                                            project.Tasks[1].Grade = 1;
+                                        }
                                     }
                                 }
                             }
                         }
+                        catch
+                        {
+                        }
 
                         // Task 3
                         project.Tasks[2].Grade = 0;
-                        // Task 3 checks only the type of field 3 in the table from setting 13.
-                        var linkTable = AccessApplication.CurrentDb().TableDefs[settings[StateHolder.AccessVersion][13]];
-                        if (linkTable.Fields[settings[StateHolder.AccessVersion][3]].Type == 4)
+                        try
                         {
-                            project.Tasks[2].Grade = 1;
+                            // Task 3 checks only the type of field 3 in the table from setting 13.
+                            var linkTable = AccessApplication.CurrentDb().TableDefs[settings[StateHolder.AccessVersion][13]];
+                            if (linkTable.Fields[settings[StateHolder.AccessVersion][3]].Type == 4)
+                            {
+                                project.Tasks[2].Grade = 1;
+                            }
+                        }
+                        catch
+                        {
                         }
 
                         // Task 4

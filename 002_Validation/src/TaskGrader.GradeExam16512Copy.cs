@@ -740,34 +740,38 @@ namespace Validation
                         }
                         catch { }
                         Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 0;
-                        // No try here, unlike most checks. A missing table or field throws out of
-                        // the method, which skips the remaining tasks and this case's total.
-                        if (accessApp.CurrentDb().TableDefs[answers[StateHolder.AccessVersion][2]].Fields[answers[StateHolder.AccessVersion][3]].Type == 4)
-                            if (accessApp.CurrentDb().TableDefs[answers[StateHolder.AccessVersion][2]].Fields[answers[StateHolder.AccessVersion][3]].Attributes == 17)
-                                if (accessApp.CurrentDb().TableDefs[answers[StateHolder.AccessVersion][2]].Fields[answers[StateHolder.AccessVersion][4]].Type == 10)
-                                {
-                                    ADODB.Recordset records = null;
-                                    object affected = null;
-                                    int matches = 0;
-                                    records = accessApp.CurrentProject.Connection.Execute(StringTable.Decode(100697) + answers[StateHolder.AccessVersion][2].ToString(), out affected, -1);
-                                    while (!records.EOF)
+                        try
+                        {
+                            if (accessApp.CurrentDb().TableDefs[answers[StateHolder.AccessVersion][2]].Fields[answers[StateHolder.AccessVersion][3]].Type == 4)
+                                if (accessApp.CurrentDb().TableDefs[answers[StateHolder.AccessVersion][2]].Fields[answers[StateHolder.AccessVersion][3]].Attributes == 17)
+                                    if (accessApp.CurrentDb().TableDefs[answers[StateHolder.AccessVersion][2]].Fields[answers[StateHolder.AccessVersion][4]].Type == 10)
                                     {
-                                        // Exactly one row of the two-column table may hold the
-                                        // expected key and text. A duplicate row fails the task.
-                                        if (records.Fields.Count == 2)
-                                            if (records.Fields[answers[StateHolder.AccessVersion][3]].Value.ToString() == StringTable.Decode(16461))
-                                                if (records.Fields[answers[StateHolder.AccessVersion][4]].Value.ToString() == answers[StateHolder.AccessVersion][5].ToString())
-                                                    matches++;
-                                        records.MoveNext();
+                                        ADODB.Recordset records = null;
+                                        object affected = null;
+                                        int matches = 0;
+                                        records = accessApp.CurrentProject.Connection.Execute(StringTable.Decode(100697) + answers[StateHolder.AccessVersion][2].ToString(), out affected, -1);
+                                        while (!records.EOF)
+                                        {
+                                            // Exactly one row of the two-column table may hold the
+                                            // expected key and text. A duplicate row fails the task.
+                                            if (records.Fields.Count == 2)
+                                                if (records.Fields[answers[StateHolder.AccessVersion][3]].Value.ToString() == StringTable.Decode(16461))
+                                                    if (records.Fields[answers[StateHolder.AccessVersion][4]].Value.ToString() == answers[StateHolder.AccessVersion][5].ToString())
+                                                        matches++;
+                                            records.MoveNext();
+                                        }
+                                        if (matches == 1)
+                                            Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 1;
                                     }
-                                    if (matches == 1)
-                                        Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 1;
-                                }
+                        }
+                        catch { }
                         Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 0;
-                        // Also unguarded: a missing table or field ends the grading of this
-                        // project with an exception.
-                        if (accessApp.CurrentDb().TableDefs[answers[StateHolder.AccessVersion][13]].Fields[answers[StateHolder.AccessVersion][3]].Type == 4)
-                            Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 1;
+                        try
+                        {
+                            if (accessApp.CurrentDb().TableDefs[answers[StateHolder.AccessVersion][13]].Fields[answers[StateHolder.AccessVersion][3]].Type == 4)
+                                Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 1;
+                        }
+                        catch { }
                         Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[3].Grade = 0;
                         try
                         {

@@ -581,6 +581,15 @@ namespace Validation.Tests
             Assert.Equal(1, project.Grade);
         }
 
+        // Project 6 without its detail and link tables: tasks 2 and 3 fail, the key table's task 1
+        // and the project total are still graded.
+        [Fact]
+        public void AccessProjectSixWithoutDetailAndLinkTables()
+        {
+            DynamicBinder.MOS2016_PROJECT project = GradeAccessProject(36425, 6, AccessSetup.Table(Decoded(230423), AccessSetup.Field(Decoded(750776), 4, 4, 17)));
+            Assert.Equal(1, project.Grade);
+        }
+
         // Grades project number (1-based) of exam 16512 under the Access version versionId, its
         // database, holding this table, open in Access; the earlier projects stand unattempted.
         private static DynamicBinder.MOS2016_PROJECT GradeAccessProject(int versionId, int number, Microsoft.Office.Interop.Access.Dao.TableDef table)
