@@ -126,19 +126,20 @@ namespace Validation
                         Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 0;
                         try
                         {
-                            // A missing table is caught here and leaves table null. The field
-                            // lookup on the next line is only reached when the table exists.
+                            // A missing table, field or property is caught here and leaves the
+                            // task at 0. The field lookup on the next line is only reached when
+                            // the table exists.
                             table = accessApp.CurrentDb().TableDefs[answers[StateHolder.AccessVersion][0]];
+                            Microsoft.Office.Interop.Access.Dao.Field field = table != null ? table.Fields[answers[StateHolder.AccessVersion][1]] : null;
+                            if (table != null && field.Required)
+                            {
+                                // The field must be Required and must also carry the expected value in
+                                // the named property. Both conditions are needed for the task to pass.
+                                if (field.Properties[answers[StateHolder.AccessVersion][2]].Value.ToString() == StringTable.Decode(747776))
+                                    Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 1;
+                            }
                         }
                         catch { }
-                        Microsoft.Office.Interop.Access.Dao.Field field = table != null ? table.Fields[answers[StateHolder.AccessVersion][1]] : null;
-                        if (table != null && field.Required)
-                        {
-                            // The field must be Required and must also carry the expected value in
-                            // the named property. Both conditions are needed for the task to pass.
-                            if (field.Properties[answers[StateHolder.AccessVersion][2]].Value.ToString() == StringTable.Decode(747776))
-                                Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 1;
-                        }
                         Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[2].Grade = 0;
                         try
                         {
