@@ -133,9 +133,10 @@ namespace Validation
                             Microsoft.Office.Interop.Access.Dao.Field field = table != null ? table.Fields[answers[StateHolder.AccessVersion][1]] : null;
                             if (table != null && field.Required)
                             {
-                                // The field must be Required and must also carry the expected value in
-                                // the named property. Both conditions are needed for the task to pass.
-                                if (field.Properties[answers[StateHolder.AccessVersion][2]].Value.ToString() == StringTable.Decode(747776))
+                                // The field must be Required and must also carry the version's
+                                // expected value in the named property. Both conditions are needed
+                                // for the task to pass.
+                                if (field.Properties[answers[StateHolder.AccessVersion][2]].Value.ToString() == answers[StateHolder.AccessVersion][3].ToString())
                                     Entries[StateHolder.ResultIndex].Projects[projectNumber - 1].Tasks[1].Grade = 1;
                             }
                         }
