@@ -98,6 +98,38 @@ namespace Validation.Tests
             AssertRecorded(Grade(7515, "RunFallbackStep"), 1, "4s385771s385771s385771s38577111s38577s385771s38577111");
         }
 
+        // A web mail: its subject, first To and CC recipient (0: none) and body by string id.
+        private static string Mail(int subject, int to, int cc, int body)
+        {
+            return "{\"Subject\":" + Quoted(subject) + ",\"To\":[" + Person(to) + "],\"CC\":[" + Person(cc) + "],\"Body\":" + Quoted(body) + "}";
+        }
+
+        private static string Person(int id)
+        {
+            return id == 0 ? "" : "{\"DisplayName\":" + Quoted(id) + ",\"Address\":" + Quoted(id) + "}";
+        }
+
+        // Writes the web client's data: a folder of no interest, then the folder name holding items.
+        private void WebFolder(int name, params string[] items)
+        {
+            Write(StringTable.Decode(765667), "{\"Folders\":[{\"Name\":" + Quoted(1) + ",\"Items\":[]},{\"Name\":" + Quoted(name) + ",\"Items\":[" + string.Join(",", items) + "]}]}");
+        }
+
+        [Fact]
+        public void WebMailFoundAfterMailLackingRecipientOrSubject()
+        {
+            // Each check passes over a first mail lacking a recipient or a subject and counts the
+            // correct one after it.
+            StateHolder.Mode = Difficulty.ExcelKind.Error;
+            StateHolder.Channel = Difficulty.ExcelKind.Web;
+            WebFolder(766183, Mail(767423, 0, 0, 0), Mail(767423, 178466, 0, 0));
+            AssertRecorded(Grade(7514, "RunFallbackStep"), 2, "12");
+            WebFolder(766183, Mail(313353, 178466, 0, 768908), Mail(313353, 178466, 206738, 768908));
+            AssertRecorded(Grade(7519, "RunFallbackStep"), 1, "4s3597561s3597561s35975611s359756111s359756111s3597561");
+            WebFolder(766082, Mail(653770, 0, 0, 183960), Mail(653770, 652897, 0, 183960));
+            AssertRecorded(Grade(7518, "RunFallbackStep"), 1, "22111212112111212111");
+        }
+
         [Fact]
         public void DesktopFolderHasNoVisibleItem()
         {
