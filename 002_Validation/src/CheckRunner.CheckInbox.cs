@@ -34,12 +34,14 @@ namespace Validation
                     if (StateHolder.Folders[i].Name.ToLower() == StringTable.Decode(766362))
                     {
                         // An exception while reading this folder's items is swallowed; the count
-                        // keeps whatever it had and the next folder is tried.
+                        // keeps whatever it had and the next item is tried.
                         try
                         {
                             j = 0;
                             while (j < StateHolder.Folders[i].Items.Count())
                             {
+                                try
+                                {
                                 if (StateHolder.AccessVersion == StringTable.Decode(17179))
                                 {
                                     // A message counts only if its subject contains the expected
@@ -62,6 +64,10 @@ namespace Validation
                                         break;
                                     }
                                     else { j++; continue; }
+                                }
+                                }
+                                catch
+                                {
                                 }
                                 j++;
                             }

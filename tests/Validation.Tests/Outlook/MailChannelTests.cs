@@ -128,6 +128,8 @@ namespace Validation.Tests
             AssertRecorded(Grade(7519, "RunFallbackStep"), 1, "4s3597561s3597561s35975611s359756111s359756111s3597561");
             WebFolder(766082, Mail(653770, 0, 0, 183960), Mail(653770, 652897, 0, 183960));
             AssertRecorded(Grade(7518, "RunFallbackStep"), 1, "22111212112111212111");
+            WebFolder(766362, "{\"IsRead\":true}", "{\"Subject\":" + Quoted(271239) + ",\"IsRead\":true}");
+            AssertRecorded(Grade(7508, "RunFallbackStep"), 1, "10");
         }
 
         [Fact]
