@@ -38,6 +38,8 @@ namespace Validation
                     {
                         for (e = 0; e <= StateHolder.Folders[d].Items.Count() - 1; e++)
                         {
+                            try
+                            {
                             // The subject only has to contain the text here, whereas the
                             // property-table path below needs an exact match.
                             if (StateHolder.Folders[d].Items[e].Subject.Contains(StringTable.Decode(653770)))
@@ -58,6 +60,10 @@ namespace Validation
                                     // recipients, whether or not its addresses matched.
                                     resultText = StringTable.Decode(786162); break;
                                 }
+                            }
+                            }
+                            catch
+                            {
                             }
                         }
                         if (score > 0)

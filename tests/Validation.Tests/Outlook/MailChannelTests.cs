@@ -130,6 +130,8 @@ namespace Validation.Tests
             AssertRecorded(Grade(7518, "RunFallbackStep"), 1, "22111212112111212111");
             WebFolder(766362, "{\"IsRead\":true}", "{\"Subject\":" + Quoted(271239) + ",\"IsRead\":true}");
             AssertRecorded(Grade(7508, "RunFallbackStep"), 1, "10");
+            WebFolder(766183, "{}", "{\"Subject\":" + Quoted(653770) + ",\"To\":[" + Person(652897) + "," + Person(665229) + "]}");
+            AssertRecorded(Grade(7509, "RunFallbackStep"), 1, "4s7861621s786162s78616211s78616211s7861621s7861621s786162111");
         }
 
         [Fact]
