@@ -141,6 +141,8 @@ namespace Validation
                 SearchLog.Add(StringTable.Decode(765667));
                 for (d = 0; d <= (StateHolder.Folders[1].Items.Length - 1); d++)
                 {
+                    try
+                    {
                     if (StateHolder.Folders[1].Items[d].Marked)
                     {
                         // Only the first marked item whose Subject contains the text counts. e is
@@ -152,6 +154,10 @@ namespace Validation
                             e = 2;
                             break;
                         }
+                    }
+                    }
+                    catch
+                    {
                     }
                 }
             }

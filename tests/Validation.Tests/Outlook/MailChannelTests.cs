@@ -132,6 +132,9 @@ namespace Validation.Tests
             AssertRecorded(Grade(7508, "RunFallbackStep"), 1, "10");
             WebFolder(766183, "{}", "{\"Subject\":" + Quoted(653770) + ",\"To\":[" + Person(652897) + "," + Person(665229) + "]}");
             AssertRecorded(Grade(7509, "RunFallbackStep"), 1, "4s7861621s786162s78616211s78616211s7861621s7861621s786162111");
+            // RunCheckWithDetails reads the second folder, whatever its name.
+            WebFolder(1, "{\"Marked\":true}", "{\"Subject\":" + Quoted(231191) + ",\"Marked\":true}");
+            AssertRecorded(Grade(7512, "RunFallbackStep"), 1, "1812222112");
         }
 
         [Fact]
