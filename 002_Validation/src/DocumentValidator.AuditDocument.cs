@@ -185,8 +185,6 @@ namespace Validation
                         Messages += MaintenanceRunner.FailMessage(4982, false, false, -1);
                     }
 
-                    // An exception here adds no failure message, unlike the checks above, so this
-                    // item can be unscored without being reported.
                     try
                     {
                         if (((Excel._Worksheet)((Excel._Workbook)ExcelHost.ActiveWorkbook).ActiveSheet).PageSetup.PrintGridlines)
@@ -202,6 +200,7 @@ namespace Validation
                     }
                     catch
                     {
+                        Messages += MaintenanceRunner.FailMessage(4983, false, false, -1);
                     }
 
 
@@ -220,6 +219,7 @@ namespace Validation
                     }
                     catch
                     {
+                        Messages += MaintenanceRunner.FailMessage(4984, false, false, -1);
                     }
 
                 }
