@@ -957,7 +957,7 @@ namespace Validation
         /// Holds the running Excel instance when none is held (a new one when none runs), and its
         /// active workbook when no workbook is held.
         /// </summary>
-        private static void Attach()
+        internal static void Attach()
         {
             if (Application2 == null)
             {

@@ -148,7 +148,7 @@ namespace Validation
         /// runs), and fills the documents that are still unset from its open documents: the active
         /// one for grading, the first two for comparing.
         /// </summary>
-        private static void Attach()
+        internal static void Attach()
         {
             if (WordApplication == null)
             {

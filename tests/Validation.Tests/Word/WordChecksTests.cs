@@ -623,5 +623,33 @@ namespace Validation.Tests
             NewDocument("x\r");
             Assert.False(Run(1025, 0).IsCompleted);
         }
+
+        [Fact]
+        public void MultiDocumentChecksInBatchFailWhenNothingIsOpen()
+        {
+            // 11300 as ProcessEntry runs it in batch: the holders let go of, and no Word or Excel runs
+            // (a new one of each is taken, with nothing open), so each of its eight checks fails and the
+            // entry's maximum is not submitted.
+            StateHolder.OutputFolder = Path.Combine(Path.GetTempPath(), "wordnone") + Path.DirectorySeparatorChar;
+            StateHolder.ResultIndex = 0;
+            StateHolder.Kind2 = "";
+            StateHolder.IsBatch = true;
+            MaintenanceRunner.CloseApplications();
+            MaintenanceRunner.Records = new MaintenanceRunner.RecordSettings[1];
+            DynamicBinder.Entries = new[] { new DynamicBinder.Answer { Id = 11300, Points = new[] { 8 } } };
+            try
+            {
+                Assert.Equal(0, HandlerNinetyTwo.Run(11300));
+                Assert.False(DynamicBinder.Entries[0].IsCompleted);
+                for (int step = 4977; step <= 4984; step++)
+                {
+                    Assert.Contains(MaintenanceRunner.Records, r => r.Step == step && !r.Passed);
+                }
+            }
+            finally
+            {
+                StateHolder.IsBatch = false;
+            }
+        }
     }
 }
