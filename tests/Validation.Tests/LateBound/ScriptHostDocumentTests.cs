@@ -1,4 +1,5 @@
 using System.IO;
+using System.IO.Compression;
 using Cad;
 using Xunit;
 
@@ -422,6 +423,31 @@ namespace Validation.Tests
             ScriptHost.Document2 = document;
             Assert.Equal(5, PathParts.Run(11011));
             Assert.False(DynamicBinder.Entries[0].IsCompleted);
+        }
+
+        // ScoreCalculator.Evaluate, id 11011: the saved file places the second shape's start on the line the
+        // first gives (y = x + 90), so the distance step scores: 4353, 4358 and both points of 4359.
+        [Fact]
+        public void Evaluate_MeasuresTheDistanceFromTheShapesPoint()
+        {
+            StartEntry(11011);
+            StateHolder.DatabasePath = StateHolder.OutputFolder;
+            CadObject document = new CadObject().Set(D(820375), D(1)).Set(D(926821), "0").On("Close", args => null);
+            ScriptHost.Document2 = document;
+            // The check reads the unpacked file beside its folder (the two names joined), so the entry steps out of it.
+            string xml = "<r xmlns:a='" + D(1062438) + "'><a:" + D(1062429) + Shape(10, 110, 10, 110) + "/><a:" + D(1062429) + Shape(50, 120, 140, 200)
+                + "/><a:" + D(1062740) + " m='" + D(1062387) + "'/><a:" + D(1062775) + " " + D(1062800) + "='40' " + D(1062811) + "='100' " + D(1062822) + "='90' " + D(1062841) + "='90'/></r>";
+            using (ZipArchive zip = ZipFile.Open(StateHolder.DatabasePath + PathParts.Separator + D(1062398), ZipArchiveMode.Create))
+            using (StreamWriter writer = new StreamWriter(zip.CreateEntry("../" + D(812350) + D(812561)).Open()))
+            {
+                writer.Write(xml);
+            }
+            Assert.Equal(4, PathParts.Run(11011));
+        }
+
+        private static string Shape(int x1, int x2, int y1, int y2)
+        {
+            return " " + D(1062537) + "='" + x1 + "' " + D(1062550) + "='" + x2 + "' " + D(1062563) + "='" + y1 + "' " + D(1062576) + "='" + y2 + "'";
         }
     }
 }
