@@ -555,9 +555,9 @@ namespace Validation
                         {
                             errors += MaintenanceRunner.FailMessage(4353, false, false, -1);
                         }
-                        // Layering rule: the unflagged shape (4351) must not sit above the frame. The test
-                        // pairs each flag with the other shape's order. A failure adds the 4351
-                        // message without taking a point back.
+                        // Layering rule: the unflagged shape (4351) must not sit above the
+                        // frame. The test pairs each flag with the other shape's order. A failure
+                        // adds the 4351 message without taking a point back.
                         if ((secondFlagged && firstOrder > frameOrder) || (firstFlagged && secondOrder > frameOrder))
                         {
                             errors += MaintenanceRunner.FailMessage(4351, false, false, -1);
